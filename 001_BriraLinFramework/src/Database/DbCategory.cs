@@ -1,0 +1,20 @@
+namespace BriraLin.Framework.Database
+{
+  /// <summary>
+  /// 枚举DbCategory
+  /// 数据库类型
+  /// </summary>
+  public enum DbCategory
+  {
+    /// <summary>
+    /// Implicit values follow declaration order, so inserting a member renumbers later ones.
+    /// </summary>
+    Mdb,
+    Accdb,
+    SQLite,
+    SQLServer,
+    MySQL,
+    Oracl,
+    Others,
+  }
+}

@@ -1,0 +1,12 @@
+namespace BriraLin.GclZaojiaAPI.DB.Enum
+{
+    /// <summary>
+    /// Implicit numbering from 0 means De is the default value of an unset field.
+    /// </summary>
+    public enum QuantityType
+    {
+        De,
+        Qd,
+        Swl,
+    }
+}

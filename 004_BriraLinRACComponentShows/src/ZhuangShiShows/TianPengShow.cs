@@ -1,0 +1,35 @@
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.ComponentShows.ShowFactories;
+using System.ComponentModel.Composition;
+using RAC.Model.Custom;
+using BriraLin.RAC.Core.DB.Component.Instances.Extends;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RvtWrapper.Core;
+using BriraLin.RAC.Modeling.Geometry.Model;
+using BriraLin.RAC.Modeling.Core.Helpers;
+
+namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
+{
+    /// <summary>
+    /// 天棚表现层
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentShowExport(typeof(Modeling.Core.ComponentShows.Core.IComponentShow), ComponentType.TianPeng)]
+    public class TianPengShow : ZhuangShiBaseShow
+    {
+        /// <summary>
+        /// A ceiling is always extruded from its ModelArea and never drawn as sketched lines, so
+        /// the layout setting does not change it.
+        /// </summary>
+        public override IElement Show(ModelInstance f)
+        {
+            TianPengInstance aa = f as TianPengInstance;
+            TianPengModel a = new TianPengModel();
+            a.Create(aa);
+            // ModelArea is read only after Create has run on the instance.
+            IElement e = ControlDimensionWhenExtrude(aa, this.DocumentWrapper, a.ModelArea);
+            return e;
+        }
+    }
+}

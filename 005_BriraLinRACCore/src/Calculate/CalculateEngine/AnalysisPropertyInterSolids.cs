@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.Calculate.GeometryEngine;
+using BriraLin.RAC.Core.Framework.Logger;
+
+namespace BriraLin.RAC.Core.Calculate.CalculateEngine
+{
+    public partial class AnalysisPropertyInterSolids
+    {
+        public AnalysisProperty AnalysisProperty { get; private set; }
+        public IList<ISolid> InterSolids { get; private set; }
+
+        /// <summary>
+        /// The intersecting solids are produced once here from the property, so later changes to
+        /// the property are not reflected in InterSolids.
+        /// </summary>
+        public AnalysisPropertyInterSolids(AnalysisProperty analysisProperty)
+        {
+            AnalysisProperty = analysisProperty;
+            InterSolids = RenderSolidData(analysisProperty);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Core.Calculate.CalculateEngine
+{
+    /// <summary>
+    /// Collects model and tool solid pairs from boolean operations, keyed by string, so they can be
+    /// exported for inspection.
+    /// </summary>
+    public interface IBooleanFailedSolidManager
+    {
+        IDictionary<string, BooleanOperationsInfo> BooleanOperationsInfos { get; }
+
+        void Clear();
+
+        void AddBooleanOperationsInfo(ISolid model, ISolid tool, BooleanOperationsType operation);
+
+        void ExportSolid(string filePath, FileFormat fileFormat=FileFormat.Sat);
+
+        /// <summary>
+        /// numberInPage defaults to -1, and the Sat format is used unless another is given.
+        /// </summary>
+        void ExportSolids(int numberInPage=-1,FileFormat fileFormat=FileFormat.Sat);
+    }
+}

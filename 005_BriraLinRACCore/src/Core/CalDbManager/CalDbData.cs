@@ -1,0 +1,61 @@
+using System.ComponentModel.Composition;
+using System.Linq.Expressions;
+using BriraLin.RAC.Core.Core.DrawingPkgManager;
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.Core.TemplateManager;
+using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.DB.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Property.Definition;
+
+namespace BriraLin.RAC.Core.Core.CalDbManager
+{
+    /// <summary>
+    /// Base of a per-project calculation database; the rule managers come from MEF imports and are
+    /// null before composition.
+    /// </summary>
+    public abstract class CalDbData
+    {
+        private string m_DbName;
+
+        public abstract Mode Mode { get; }
+
+        public abstract IChapterItemManager GetChapterItemManager(ChapterItemType type=ChapterItemType.JianZhu);
+
+        public string DbName
+        {
+            get
+            {
+                return m_DbName;
+            }
+            set { m_DbName = value; }
+        }
+
+        [Import]
+        public IOutputRuleManager OutputRuleMgr { get; set; }
+
+        [Import]
+        public IDefaultRuleManager DefaultRuleMgr { get; set; }
+        
+
+        /// <summary>
+        /// Needs both imports satisfied, otherwise this throws NullReferenceException.
+        /// </summary>
+        public virtual bool IsEmpty()
+        {
+            return OutputRuleMgr.IsEmpty() && DefaultRuleMgr.IsEmpty();
+        }
+
+        /// <summary>
+        /// Subclasses that override this without calling it leave the rule managers untouched.
+        /// </summary>
+        public virtual void Clear()
+        {
+            OutputRuleMgr.Clear();
+            DefaultRuleMgr.Clear();
+        }
+    }
+}

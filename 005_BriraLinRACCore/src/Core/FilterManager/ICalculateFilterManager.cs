@@ -1,0 +1,13 @@
+using BriraLin.RAC.Core.DB.Filter.Option;
+
+namespace BriraLin.RAC.Core.Core.FilterManager
+{
+    public interface ICalculateFilterManager : IFilterManager
+    {
+        CalculateFilterOption Option { get; }
+        /// <summary>
+        /// Replaces the current option with the one confirmed by the user.
+        /// </summary>
+        void ConfirmOption(CalculateFilterOption option);
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Measure;
+
+namespace BriraLin.RAC.Core.Core.MeasureManager
+{
+    public interface IMeasureItemManager
+    {
+        IList<MeasureItem> MeasureItemList { get; }
+        /// <summary>
+        /// The second flag controls whether the returned item may be changed.
+        /// </summary>
+        MeasureItem GetMeasureItem(string fdwdm,bool canChange);
+        void Clear();
+    }
+}

@@ -1,0 +1,45 @@
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.UI;
+using System;
+using System.Collections.Generic;
+
+namespace BriraLin.RAC.Core.Core.RevitModel
+{
+    /// <summary>
+    /// Revit文档管理
+    /// </summary>
+    public interface IRevitModelManager
+    {
+        /// <summary>
+        /// 文档集合
+        /// </summary>
+        IList<IRevitModel> RevitModels { get; }
+
+        /// <summary>
+        /// 当前活动文档
+        /// </summary>
+        IRevitModel ActiveRevitModel { get; }
+
+        /// <summary>
+        /// Finds the project model that wraps the given document.
+        /// </summary>
+        IRevitModel GetRevitModel( IDocument doc );
+
+        /// <summary>
+        /// 检验文档是否已经存在并且创建未曾创建的文档，一般此方法应在Application_DocumentOpened事件中调用
+        /// </summary>
+        /// <param name="doc">Revit文档</param>
+        /// <returns>若创建了新文档则返回true，否则返回false</returns>
+        bool CheckRevitModelOrCreate( IDocument doc );
+
+        /// <summary>
+        /// Drops every project model held by the manager.
+        /// </summary>
+        void Clear();
+
+        /// <summary>
+        /// Raised when a project model is opened.
+        /// </summary>
+        event EventHandler RevitModelOpened;
+    }
+}

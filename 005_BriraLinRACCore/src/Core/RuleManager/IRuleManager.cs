@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Rules;
+
+namespace BriraLin.RAC.Core.Core.RuleManager
+{
+    /// <summary>
+    /// Lookup contract for parameter, quantity and deduction rules; Clear empties what the
+    /// dictionaries below hold.
+    /// </summary>
+    public interface IRuleManager
+    {
+        /// <summary>
+        /// Keyed by component type, so each type maps to at most one parameter rule.
+        /// </summary>
+        IDictionary<ComponentType, ParameterRule> PrmRule { get; }
+        DeductionRule DedRule { get; }
+        IDictionary<ComponentType, QuantityRule> QtyRule { get; }
+        /// <summary>
+        /// Keyed by an integer id rather than by component type.
+        /// </summary>
+        IDictionary<int, QtyPriortyDetail> DtlRule { get; }
+            
+        QuantityRule GetQuantityRule(ComponentType compType);
+        /// <summary>
+        /// Single item by id; the overload below returns every item that applies to one instance
+        /// and property.
+        /// </summary>
+        QuantityRuleItem GetQuantityRuleItem(int id);
+        List<QuantityRuleItem> GetQuantityRuleItem(ModelInstance instance, PropertyItem prpItem);
+        DeductionRuleItem GetDeductionRuleItem(int id);
+        /// <summary>
+        /// Deduction lookup needs the property value as a string as well as the component type and
+        /// property.
+        /// </summary>
+        DeductionRuleItem GetDeductionRuleItem(ComponentType compType, PropertyItem prpItem, string propertyValue);
+
+        ParameterRule GetParameterRule(ComponentType compType);
+        ParameterRuleItem GetParameterRuleItem(int id);
+        /// <summary>
+        /// Matches an item by an expression string against the given instance.
+        /// </summary>
+        ParameterRuleItem GetParameterRuleItem(ModelInstance instance, string expression);
+
+        bool IsMatchedParameterRuleItem(ModelInstance instance, ParameterRuleItem item);
+        bool IsMatchedQuantityRuleItem(ModelInstance instance, QuantityRuleItem item);
+        void Clear();
+    }
+}

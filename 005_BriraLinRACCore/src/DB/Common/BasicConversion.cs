@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BriraLin.RAC.Core.DB.Common
+{
+    /// <summary>
+    /// 基础换算项明细
+    /// </summary>
+    public class BasicConversionItem
+    {
+        /// <summary>
+        /// 主键id
+        /// </summary>
+        public int Id { get; set; }
+
+        /// <summary>
+        /// 构件Id
+        /// </summary>
+        public int ComponentId { get; set; }
+
+        /// <summary>
+        /// 构件类别名称
+        /// </summary>
+        public string ComponentName { get; set; }
+
+        /// <summary>
+        /// 构件类别全称
+        /// </summary>
+        public string AttributeName { get; set; }
+
+        /// <summary>
+        /// 编码
+        /// </summary>
+        public string Code { get; set; }
+
+        /// <summary>
+        /// 表达式
+        /// </summary>
+        public string Expression { get; set; }
+
+        /// <summary>
+        /// 计算类型
+        /// </summary>
+        public string Type { get; set; }
+
+        /// <summary>
+        /// 子工程费用性工时量
+        /// </summary>
+        public bool IsChange { get; set; }
+
+        /// <summary>
+        /// 收费方式
+        /// </summary>
+        public string Sgfs { get; set; }
+
+        /// <summary>
+        /// 施工类型
+        /// </summary>
+        public string Sxlx { get; set; }
+
+        /// <summary>
+        /// 清单口径
+        /// </summary>
+        public string Qtcl { get; set; }
+
+        /// <summary>
+        /// 具体部位
+        /// </summary>
+        public string Pmwz { get; set; }
+
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string Unit { get; set; }
+
+        /// <summary>
+        /// 是否参与计算
+        /// </summary>
+        public bool ShowName { get; set; }
+    }
+
+    /// <summary>
+    /// 基础换算
+    /// </summary>
+    public class BasicConversion
+    {
+        /// <summary>
+        /// The dictionary is created here and the setter is private, so outside code can change the
+        /// groups but cannot swap or null the dictionary itself.
+        /// </summary>
+        public BasicConversion()
+        {
+            // The key is the group name and each value holds that group's entries; a group may map
+            // to an empty list.
+            Items = new Dictionary<string, IList<BasicConversionItem>>();
+        }
+
+        /// <summary>
+        /// 所有换算数据（分组）
+        /// </summary>
+        public IDictionary<string, IList<BasicConversionItem>> Items {get; private set;}
+
+        /// <summary>
+        /// This removes every group, not only the entries inside them. The null check never fires
+        /// after construction but keeps the method harmless.
+        /// </summary>
+        public void Clear()
+        {
+            if(Items != null)
+            {
+                Items.Clear();
+            }
+        }
+
+        /// <summary>
+        /// This counts groups, not entries, so one group with an empty list still reports not
+        /// empty.
+        /// </summary>
+        public bool IsEmpty()
+        {
+            return this.Items == null || this.Items.Count <= 0;
+        }
+    }
+}

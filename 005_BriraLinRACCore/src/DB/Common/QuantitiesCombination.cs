@@ -1,0 +1,126 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core;
+
+namespace BriraLin.RAC.Core.DB.Common
+{
+    /// <summary>
+    /// 工程量项
+    /// </summary>
+    public class QuantitiesCombinationItem
+    {
+        /// <summary>
+        /// 有效
+        /// </summary>
+        public bool IsValid { get; set; }
+
+        /// <summary>
+        /// 主键id
+        /// </summary>
+        public int Id { get; set; }
+
+        /// <summary>
+        /// 构件名称
+        /// </summary>
+        public string ComponentName { get; set; }
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string Unit { get; set; }
+
+        /// <summary>
+        /// 编码
+        /// </summary>
+        public string Code { get; set; }
+
+        /// <summary>
+        /// 施工类型
+        /// </summary>
+        public string Sxlx { get; set; }
+
+        /// <summary>
+        /// 表达式
+        /// </summary>
+        public string Expression { get; set; }
+
+        /// <summary>
+        /// 输出项
+        /// </summary>
+        public bool IsOutput { get; set; }
+
+        /// <summary>
+        /// IsAttributeCombination
+        /// </summary>
+        public bool IsAttributeCombination { get; set; }
+
+        /// <summary>
+        /// 换算列表 Id
+        /// </summary>
+        public IList<int> ConversionIds { get; set; }
+
+        /// <summary>
+        /// 分组标识
+        /// </summary>
+        public string GroupSign { get; set; }
+    }
+
+    /// <summary>
+    /// These are combination entries grouped by a string key. ClearOutputItems keeps the groups and
+    /// removes only the output entries.
+    /// </summary>
+    public class QuantitiesCombination
+    {
+        public QuantitiesCombination()
+        {
+            // The setter is private, so the dictionary made here stays the one in use, while its
+            // groups can still change.
+            Items = new Dictionary<string, IList<QuantitiesCombinationItem>>();
+        }
+
+        public IDictionary<string, IList<QuantitiesCombinationItem>> Items {get; private set;}
+
+        public void Clear()
+        {
+            if(Items != null)
+            {
+                Items.Clear();
+            }
+        }
+
+        /// <summary>
+        /// This removes entries with IsOutput set from every group. Groups that end up empty are
+        /// kept as keys.
+        /// </summary>
+        public void ClearOutputItems()
+        {
+            if(Items != null)
+            {
+                //按组遍历
+                foreach(var item in Items.Values)
+                {
+                    // A null group list is skipped, but a null entry inside a list would throw on
+                    // reading IsOutput.
+                    if(item != null)
+                    {
+                        // The loop runs backwards so RemoveAt does not shift entries not yet
+                        // checked. For example, with outputs at positions 1 and 2, removing 2
+                        // first leaves 1 where it was.
+                        for(var i = item.Count - 1; i >= 0; --i)
+                        {
+                            var curItem = item[i];
+                            if(curItem.IsOutput)
+                            {
+                                item.RemoveAt(i);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

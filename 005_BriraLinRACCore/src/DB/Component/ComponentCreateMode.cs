@@ -1,0 +1,11 @@
+namespace BriraLin.RAC.Core.DB.Component
+{
+    /// <summary>
+    /// How a component was created: converted from an existing model or placed by automatic layout.
+    /// </summary>
+    public enum ComponentCreateMode
+    {
+        Translate,
+        AutoLayout,
+    }
+}

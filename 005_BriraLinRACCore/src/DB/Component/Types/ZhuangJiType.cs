@@ -1,0 +1,38 @@
+namespace BriraLin.RAC.Core.DB.Component.Types 
+{
+    /// <summary>
+    /// Values are explicit and not continuous; Default = -1 marks no pile type.
+    /// </summary>
+    public enum ZhuangJiType
+    {
+        Default = -1,
+
+        YuZhiYuanZhuang = 800,
+
+        YuZhiGuanZhuang = 801,
+
+        YuZhiFangZhuang = 802,
+
+        WaKongZhuang = 806,
+
+        XieHuBiWaKongZhuang = 809,
+
+        ChangYuanPingDiZhuang = 823,
+
+        QiuGuanYuanZhuang = 830,
+
+        KuoTouZhaung = 833,
+
+        ChangYuanZhuang = 840,
+
+        YuanXingWaKongZhuang = 841,
+
+        TuoYuanWaKongZhuang = 842,
+
+        ChangYuanWaKongZhuang = 843,
+
+        YiJinChangYuanWaKongZhuang = 844,
+
+        JuXingWaKongZhuang = 845,
+    }
+}

@@ -1,0 +1,14 @@
+using System.Xml.Serialization;
+
+namespace BriraLin.RAC.Core.DB.Enum
+{
+    /// <summary>
+    /// Starts at 1, so 0 is not a valid mode.
+    /// </summary>
+    public enum DeductMode
+    {
+        Deduction = 1,
+        Increase = 2,
+        Mergence = 3,
+    }
+}

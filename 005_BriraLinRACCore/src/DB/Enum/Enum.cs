@@ -1,0 +1,97 @@
+namespace BriraLin.RAC.Core.DB.Enum
+{
+    /// Q 模式 工程量模式
+    /// D 模式 部件模式
+
+    /// 五种模式
+    /// A模式 = Q模式
+    public enum Mode
+    {
+        /// <summary>
+        /// Mode_De is 0 and so is the default.
+        /// </summary>
+        Mode_De = 0,
+        Mode_Qd = 1,
+        Mode_Kc = 2,
+    }
+
+    /// <summary>
+    /// A模式下工程数据的输出方式
+    /// </summary>
+    public enum ENOutputMode
+    {
+        /// <summary>
+        /// Both Q mode outputs give physical quantities; they differ in which drawing mode produced
+        /// the result.
+        /// </summary>
+        QModePhysicalQuantityQ = 0,//工程物理量 绘制工程量模式下的结果
+        QModePhysicalQuantityD = 1,//工程物理量 绘制部件工程量下的结果
+        DMode      = 2,//部件模式下的结果
+    }
+
+    /// <summary>
+    /// Unit_Null = 0 is the default; length, area and volume units come first, then count and
+    /// weight.
+    /// </summary>
+    public enum Unit
+    {
+        Unit_Null = 0,
+        Unit_MM = 1,
+        Unit_CM = 2,
+        Unit_DM = 3,
+        Unit_M = 4,
+        Unit_M2 = 5,
+        Unit_M3 = 6,
+        Unit_N = 7,
+        Unit_Kg = 8
+    }
+
+    /// <summary>
+    /// 原来版本时间管理器里面的类
+    /// 
+    /// 进度模式
+    /// </summary>
+    public enum TimeMode
+    {
+        /// <summary>
+        /// Real gets the implicit value 1.
+        /// </summary>
+        Schedule = 0,
+        Real
+    }
+
+    public enum TimeFilterType
+    {
+        TaskTimeFilter = 0,
+        SpecificTimeFilter
+    }
+
+    /// <summary>
+    /// 属性类型
+    /// 
+    /// 是否是碎石混凝土 砌体
+    /// </summary>
+    public enum PropertyType
+    {
+        /// <summary>
+        /// Masonry gets the implicit value 1.
+        /// </summary>
+        Concrete = 0,
+        Masonry
+    }
+
+    /// <summary>
+    /// 工程项目数据类型
+    /// 
+    /// 项目、工程量、定额、信息价、组价方案
+    /// </summary>
+    public enum ProjectInfoType
+    {
+        ProjectSettings = 0, // 工程设置
+        ProjectProfile = 1, // 工程概况
+        CalDefinition = 2,  // 计算书定义
+        EarthDefinition = 3, // 挖填方计算书
+        TenderCover = 4, // 标书封面
+        Other = 5
+    }
+}

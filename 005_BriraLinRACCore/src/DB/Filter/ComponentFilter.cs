@@ -1,0 +1,39 @@
+using BriraLin.RAC.Core.DataEntity;
+using BriraLin.RAC.Core.DB.Component;
+using System.Collections.Generic;
+
+namespace BriraLin.RAC.Core.DB.Filter
+{
+	/// <summary>
+	/// Each map pairs a group number, layer or component class with a bool. Setters are private, so
+	/// callers edit entries rather than replace maps.
+	/// </summary>
+	public class ComponentFilter
+	{
+		public IDictionary<string, bool> GroupNumberFilter
+		{
+			get;
+			private set;
+		}
+
+		public IDictionary<ProjectDataEntity.Layer, bool> LayerFilter
+		{
+			get;
+			private set;
+		}
+
+		public IDictionary<ComponentClass, bool> ComponentClassFilter
+		{
+			get;
+			private set;
+		}
+
+		public void Clear()
+		{
+		}
+
+		public ComponentFilter()
+		{
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using BriraLin.RAC.Core.DB.Enum;
+using System;
+
+namespace BriraLin.RAC.Core.DB.Filter
+{
+	public class SpecificTimeFilter : ITimeFilter
+	{
+		public bool TimeIsSetted
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Start and end have private setters, so outside code can change them only through
+		/// SetTime. TimeIsSetted is set separately.
+		/// </summary>
+		public DateTime StartTime
+		{
+			get;
+			private set;
+		}
+
+		public DateTime EndTime
+		{
+			get;
+			private set;
+		}
+
+		public TimeFilterType FilterType
+		{
+			get
+			{
+				return default(TimeFilterType);
+			}
+		}
+
+		public void SetTime(DateTime startTime, DateTime endTime)
+		{
+		}
+
+		public void Clear()
+		{
+		}
+
+		public SpecificTimeFilter()
+		{
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Enum;
+
+namespace BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem
+{
+    /// <summary>
+    /// A bill-of-quantities work item whose Mode is always 清单, whatever state the instance holds.
+    /// </summary>
+    public class MethodItemQd : MethodItemBase
+    {
+        public override Mode Mode
+        {
+            get { return Mode.清单; }
+        }
+
+        /// <summary>
+        /// 清单项目组成的定额
+        /// </summary>
+        public IList<MethodItemDe> DeItems { get; private set; }
+        /// <summary>
+        /// 清单项目的特征的名称定额
+        /// </summary>
+        public IDictionary<int, MethodItemFeature> Features { get; private set; }
+
+        /// <summary>
+        /// Two items are equal exactly when their Names are equal; Id, DeItems and Features play no
+        /// part.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            if (obj == null)
+                return false;
+            if (obj is MethodItemQd)
+            {
+                MethodItemQd qdMethodItem = obj as MethodItemQd;
+                if (qdMethodItem.Name.Equals(Name))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Hashes on Name alone to stay consistent with Equals, so renaming an item held in a
+        /// hashed collection loses it.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            return Name.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace BriraLin.RAC.Core.DB.MethodOfWork.Method
+{
+    /// <summary>
+    /// Explicit values, so the numbers must stay as they are.
+    /// </summary>
+    public enum MethodType
+    {
+        Instance = 0,
+        Define = 1,
+        Swl = 2,
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using BriraLin.RAC.Core.DB.Mapping;
+using BriraLin.GclZaojiaAPI.Common;
+using PvLogiciels.dotNetProtector.Runtime;
+using System.Runtime.CompilerServices;
+
+namespace BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping
+{
+    /// <summary>
+    /// Holds the outcome of matching model categories, families and types to construction items.
+    /// </summary>
+    public class ComponentMappingResult
+    {
+        public IList<ComponentMappingResultItem> ResultItems { get; private set; }
+    }
+
+
+    public class ComponentMappingResultItem
+    {
+        /// <summary>
+        /// Marks whether the user has chosen this row.
+        /// </summary>
+        public Boolean IsSelected { set; get; }
+        public String CategoryName { get; set; }
+        public String FamilyName { get; set; }
+        public String ElementName { get; set; }
+        /// <summary>
+        /// The construction item matched to this category, family and type.
+        /// </summary>
+        public ConstructItem MatchedConstructItem { get; set; }
+    }
+}

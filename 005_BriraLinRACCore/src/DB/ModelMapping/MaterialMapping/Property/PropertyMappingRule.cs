@@ -1,0 +1,59 @@
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Formula;
+using System.Collections.Generic;
+
+namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
+{
+    /// <summary>
+    /// 属性材料匹配规则。
+    /// </summary>
+    public abstract class PropertyMappingRule : IMaterialMappingRule
+    {
+        /// <summary>
+        /// Used as the sample row for a new rule; its strings must stay members of MappingTypes and
+        /// PropertyNames.
+        /// </summary>
+        public static readonly PropertyMappingRuleItem DefaultRuleItem = new PropertyMappingRuleItem
+            {
+                ComponentNames = ComponentClass.Wall.ComponentType.GetDescription(),
+                MappingTypeStr = "解析构件名称全名",
+                PropertyName = "可选属性名称"
+            };
+        /// <summary>
+        /// Backing lists are shared across all rules and exposed by reference, so any caller's edit
+        /// changes every instance.
+        /// </summary>
+        private static readonly IList<string> MappingTypeList = new List<string> {"解析构件名称全名", "解析构件名称类型"};
+        private static readonly IList<string> PropertyNameList = new List<string> {"可选属性名称"};
+        #region Properties
+        public abstract MaterialSourceType SourceType { get; }
+        public static IList<string> MappingTypes { get { return MappingTypeList; } }       
+        public static IList<string> PropertyNames { get { return PropertyNameList; } }
+        public IList<PropertyMappingRuleItem> RuleItems { get; private set; }
+        public int Level { get; set; }
+        public bool IsInUse { get; set; }
+        #endregion
+
+        #region Constructor
+        /// <summary>
+        /// New rules start empty, enabled, with Level 100 until a caller sets otherwise.
+        /// </summary>
+        protected PropertyMappingRule()
+        {
+            RuleItems = new List<PropertyMappingRuleItem>();
+            Level = 100;
+            IsInUse = true;
+        }
+        #endregion
+    }
+
+    public class PropertyMappingRuleItem
+    {
+        #region Properties
+        public string ComponentNames { get; set; }
+        public string PropertyName { get; set; }
+        public string MappingTypeStr { get; set; }
+        #endregion
+    }
+}

@@ -1,0 +1,16 @@
+using System.Xml.Serialization;
+using BriraLin.RAC.Core.DB.Enum;
+
+namespace BriraLin.RAC.Core.DB.ProjectDataEntity
+{
+    // 楼层归属方式
+    public enum LayerOwnerMode
+    {
+        /// <summary>
+        /// Top is 0 and so is the default owner mode.
+        /// </summary>
+        Top, // 归属上层
+        Middle, // 归属当层
+        Bottom // 归属下层
+    }
+}

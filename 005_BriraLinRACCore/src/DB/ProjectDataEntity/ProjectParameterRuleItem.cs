@@ -1,0 +1,29 @@
+using BriraLin.RAC.Core.DB.Enum;
+
+namespace BriraLin.RAC.Core.DB.ProjectDataEntity
+{
+    /// <summary>
+    /// 按工程参数计算规则
+    /// </summary>
+    public class ProjectParameterRuleItem
+    {
+        #region 属性
+        /// <summary>
+        /// 规则ID
+        /// </summary>
+        public int Id { get; set; }
+        /// <summary>
+        /// 规则值(层高分类|层数分类|标准层数分类)
+        /// </summary>
+        public SelIndex RuleValue { get; set; }
+        /// <summary>
+        /// 工程参数阈值(m或层)
+        /// </summary>
+        public double Threshold { get; set; }
+        /// <summary>
+        /// 设置工程参数的值
+        /// </summary>
+        public double Parameter { get; set; }
+        #endregion
+    }
+}

@@ -1,0 +1,54 @@
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.MetaData;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Logic;
+using BriraLin.RAC.Core.DB.Resource;
+using BriraLin.RAC.Core.DB.Rule;
+
+namespace BriraLin.RAC.Core.DB.Property
+{
+	/// <summary>
+	/// 属性定义
+	/// </summary>
+	public abstract class ComponentProperty
+	{
+		/// <summary>
+		/// 构造函数
+		/// </summary>
+		/// <param name="string">属性编码</param>
+		/// <returns>无返回值</returns>
+		/// <remarks></remarks>
+		protected ComponentProperty(string code)
+		{
+			Code = code;
+		}
+		
+		/// <summary>
+		/// 克隆
+		/// </summary>
+		/// <returns>无返回值</returns>
+		/// <remarks></remarks>
+		protected ComponentProperty(ComponentProperty property)
+		{
+			// Copies Code, Text and Value only; fields added by subclasses are not copied here.
+			Code = property.Code;
+			Text = property.Text;
+			Value = property.Value;
+		}
+
+		/// <summary>
+		/// 属性编码
+		/// </summary>
+		public string Code { get; private set; }
+
+		/// <summary>
+		/// 源属性值；非源属性，能够Text与Value同时设置时，该字段没有意义
+		/// </summary>
+		public string Text { get; set; }
+
+		/// <summary>
+		/// 属性值
+		/// </summary>
+		public double Value { get; set; }
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
+{
+    public class LayerViewRange
+    {
+        public string TopClipPlaneLevel { get; set; }
+        public string CutPlaneLevel { get; set; }
+        public string BottomClipPlaneLevel { get; set; }
+        public string ViewDepthPlaneLevel { get; set; }
+        public double TopClipPlaneOffset { get; set; }
+        public double CutPlaneOffset { get; set; }
+        public double BottomClipPlaneOffset { get; set; }
+        public double ViewDepthPlaneOffset { get; set; }
+        public DisplayStyle ViewDisplayStyle { get; set; }
+        public string ViewUnderlay { get; set; }
+    }
+    public class Layer
+    {
+        public Guid Id { get; set; }
+        public string RvtId { get; set; }
+        public string Name { get; set; }
+        public double Level { get; set; }
+        public double Height { get; set; }
+        public double Area { get; set; }
+        public bool AreaModified { get; set; }
+        public int ConnectAmount { get; set; }
+        public int StandardLayer { get; set; }
+        public bool IsBase { get; set; }
+        public string Instruction { get; set; }
+
+        private LayerViewRange viewRange;
+        public LayerViewRange ViewRange { get { return viewRange; } }
+
+        public Layer() { }
+
+        public Layer(Layer i)
+        {
+            // Only Id, Area, Level, IsBase, Name and Instruction are copied; every other property
+            // of the new layer keeps its default value.
+            this.Id = i.Id;
+            this.Area = i.Area;
+            this.Level = i.Level;
+            this.IsBase = i.IsBase;
+            this.Name = i.Name;
+            this.Instruction = i.Instruction;
+        }
+
+        /// <summary>
+        /// Two layers are equal when their Ids match, whatever their other values. This overload
+        /// does not override object.Equals, so collections using default equality ignore it. other
+        /// must not be null.
+        /// </summary>
+        public bool Equals(Layer other)
+        {
+            return this.Id == other.Id ? true : false;
+        }
+
+    }
+}

@@ -1,0 +1,147 @@
+namespace BriraLin.RAC.Core.ExteriorWallDatas
+{
+    using BriraLin.RAC.Core.DB.Component.Editors;
+    using BriraLin.RAC.Core.DB.Component.Instances;
+    using BriraLin.RAC.Core.GlobalVariable;
+    using BriraLin.RvtWrapper.Core.Creation;
+    using BriraLin.RvtWrapper.Core.DB;
+    using BriraLin.RAC.Core.GlobalVariables.ComponentParaNames;
+    using BriraLin.RAC.Core.DB.Component;
+    using BriraLin.RAC.Core.DataEntity.RoomDataEntity;
+    using BriraLin.RAC.Core.DataEntity.AreaDataEntity;
+
+    /// <summary>
+    /// Working data for one wall on one level: its curves, linked neighbour data and orientation
+    /// flags.
+    /// </summary>
+    public class WallExtraData
+    {
+        public WallExtraData PreviousWallData { get; set; }
+
+        public WallExtraData EndWallData { get; set; }
+
+        public ModelInstance WallInstance { get; set; }
+
+        public bool IsOriginal { get; set; }
+
+        public ICurve ExteriorCurve { get; set; }
+
+        public ICurve InteriorCurve { get; set; }
+
+        public ICurve CenterCurve { get; set; }
+
+        public IWall ExteriorWall { get; set; }
+
+        /// <summary>
+        /// Reverses all three curves together so exterior, center and interior keep one direction;
+        /// with no exterior curve nothing changes.
+        /// </summary>
+        public void ReverseExterior()
+        {
+            if (this.ExteriorCurve == null)
+            {
+                return;
+            }
+
+            this.ExteriorCurve = this.ExteriorCurve.CreateReverse();
+            this.CenterCurve = this.CenterCurve.CreateReverse();
+            this.InteriorCurve = this.InteriorCurve.CreateReverse();
+            // The wall is rebuilt from the reversed exterior curve before it is marked flipped.
+            this.ExteriorWall.OnCreatingWall(this.ExteriorCurve);
+            this.ExteriorWall.SetFlippedExterior();
+        }
+
+        public bool IsCurrentLayerComponent { get; set; }
+
+        public bool ManualSet { get; set; }
+
+        public bool HasDealedOrientation { get; set; }
+
+        /// <summary>
+        /// The offset follows the room boundary side: Left 0, Middle half the width, Right the full
+        /// width; e.g. width 0.8 gives 0.4 for Middle.
+        /// </summary>
+        private void CreateWallBoundaryInteriorCurve()
+        {
+            double offset = 0;
+
+            Parameter thicknessPara = this.WallInstance.IWall.GetParameter("Width");
+            Wall wall = this.WallInstance as Wall;
+            
+            if(wall.RoomBoundaryType == BoundaryType.Left)
+            {
+                offset = 0;
+                return;
+            }
+            else if (wall.RoomBoundaryType == BoundaryType.Middle)
+            {
+                offset = 0.5 * thicknessPara.AsDouble();
+                return;
+            }
+            else if(wall.RoomBoundaryType == BoundaryType.Right)
+            {
+                offset = thicknessPara.AsDouble();
+                return;
+            }
+        }
+
+        /// <summary>
+        /// Builds an arc around the center projected onto the plane at the given elevation, with
+        /// the Y axis negated and normalized so it turns the other way.
+        /// </summary>
+        private IArc GetReversedArc(ICreationApplication creationApp, IArc arc, double elevation)
+        {
+            IXYZ ixyz = this.ProjectToPlane(arc.Center, new Plane3D(creationApp, elevation, true));
+            IArc reversedArc = creationApp.NewArc2(ixyz, arc.Radius, arc.YAxis.Multiple(-1.0).GetNormalized(), arc.XAxis);
+            return reversedArc;
+        }
+
+        /// <summary>
+        /// Returns local 2D coordinates: the point minus the origin, dotted with the X and Y basis
+        /// vectors; Z is always 0.
+        /// </summary>
+        private XYZ ProjectToPlane(XYZ point, ITransform transform)
+        {
+            XYZ xyz = point.Substraction(transform.Origin);
+            double x = xyz.DotProduct(transform.BasisX);
+            double y = xyz.DotProduct(transform.BasisY);
+            return new XYZ(x, y, 0.0);
+        }
+
+        /// <summary>
+        /// Same projection, but onto a plane built at the given elevation and measured from the
+        /// given origin.
+        /// </summary>
+        private XYZ ProjectToPlane(XYZ point, double elevation, XYZ origin, ICreationApplication creationApp)
+        {
+            Plane3D plane3D = new Plane3D(creationApp, elevation, true);
+            XYZ xyz = new XYZ(point.X, point.Y, point.Z);
+            xyz = xyz.Substraction(origin);
+            double num = xyz.DotProduct(plane3D.basisX);
+            double num2 = xyz.DotProduct(plane3D.basisY);
+            return new XYZ(num, num2, 0.0);
+        }
+
+        /// <summary>
+        /// Gives the start point plus the start-to-end vector, flattened to Z = 0. An arc whose
+        /// normal points down is reversed first and its start is projected, so both cases return a
+        /// point in the plane.
+        /// </summary>
+        private XYZ ProjectToPlane(IArc arc, ICreationApplication creationApp)
+        {
+
+            IXYZ ixyz = arc.Evaluate(0.0);
+            IXYZ ixyz2 = creationApp.NewXYZ(ixyz.X, ixyz.Y, 0.0);
+            IXYZ ixyz3 = arc.Evaluate(1.0);
+            XYZ xyz = new XYZ(ixyz3.X - ixyz.X, ixyz3.Y - ixyz.Y, 0.0);
+            xyz = xyz.Add(ixyz2);
+            if (arc.Normal.Z < 0.0)
+            {
+                IArc reversedArc = this.GetReversedArc(creationApp, arc, 0.0);
+                XYZ xyz3 = this.ProjectToPlane(reversedArc.Evaluate(0.0), new Plane3D(creationApp, 0.0, true));
+                return new XYZ(xyz3.X, xyz3.Y, 0.0);
+            }
+            return xyz;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace BriraLin.RAC.Core.RevitUtilities
+{
+    /// <summary>
+    /// BimcComponentIgnoreConver is 3, the same as BimcComponent | IgnoreModelConvert.
+    /// </summary>
+    [System.Flags]
+    public enum RacComponentFlag
+    {
+        NoDefine = 0,
+        BimcComponent = 1,
+        IgnoreModelConvert = 2,
+        BimcComponentIgnoreConver = 3
+        
+    }
+}

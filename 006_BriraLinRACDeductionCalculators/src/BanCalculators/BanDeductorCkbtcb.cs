@@ -1,0 +1,20 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometries.Operation;
+using BriraLin.RAC.Core.Calculate.PropertyCalculate;
+using BriraLin.RAC.Geometries.Objects;
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+    /// <summary>
+    /// NonShared creation means each import gets its own instance. Registered for slab code
+    /// "CKBTCB" with no behaviour beyond BaseDeductionCalculator.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Ban, "CKBTCB")]
+    public class BanDeductorCkbtcb : BaseDeductionCalculator, IDeductionCalculator
+    {      
+    }
+}

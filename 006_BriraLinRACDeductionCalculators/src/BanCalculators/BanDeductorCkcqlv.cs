@@ -1,0 +1,20 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometries.Operation;
+using BriraLin.RAC.Core.Calculate.PropertyCalculate;
+using BriraLin.RAC.Geometries.Objects;
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+    /// <summary>
+    /// Handles slab code "CKCQLV" with an empty body. Its deduction rules come entirely from
+    /// BaseDeductionCalculator.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Ban, "CKCQLV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class BanDeductorCkcqlv : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,27 @@
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Instances.Host;
+using BriraLin.RAC.Core.DB.Component.Instances.Host.Sub;
+using BriraLin.RAC.Core.DB.Component.Instances.Host.TypeAttributes;
+using BriraLin.RAC.Core.DB.Component.NetTopologys;
+using BriraLin.RAC.Core.DB.Component.Sets;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+	/// <summary>
+	/// Exported for BAN parts under the key "CKLOVE". It adds no members, so it uses the base
+	/// deduction behaviour.
+	/// </summary>
+	[PartCreationPolicy(CreationPolicy.NonShared)]
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.BAN, "CKLOVE")]
+	public class BanDeductorCklove : BaseDeductionCalculator, IDeductionCalculator
+	{
+	}
+}

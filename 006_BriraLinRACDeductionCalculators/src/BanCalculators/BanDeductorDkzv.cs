@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Instances.Host;
+using BriraLin.RAC.Core.DB.Component.Instances.Host.Sub;
+using BriraLin.RAC.Core.DB.Component.Instances.Host.TypeAttributes;
+using BriraLin.RAC.Core.DB.Component.NetTopologys;
+using BriraLin.RAC.Core.DB.Component.Sets;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+	[PartCreationPolicy(CreationPolicy.NonShared)]
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.BAN, "DKZV")]
+	public class BanDeductorDkzv : BaseDeductionCalculator, IDeductionCalculator
+	{
+		/// <summary>
+		/// Returns the base list unchanged. This override only marks a spot where rules specific to
+		/// DKZV can be added.
+		/// </summary>
+		public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
+		{
+			IList<ModelInstance> tDeductInstances = base.GetDeductComponents(i);
+
+			return tDeductInstances;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+	/// <summary>
+	/// Registered for walls under this code, one instance for each import; all behaviour comes from
+	/// BaseDeductionCalculator.
+	/// </summary>
+	[ComponentExport(typeof(IDeductionCalculator), BriraLin.RAC.Core.DB.Component.Types.ComponentType.Wall, "VKTZTV")]
+  [PartCreationPolicy(CreationPolicy.NonShared)]
+  public class BanDeductorVktztv : BaseDeductionCalculator, IDeductionCalculator
+  {
+  }
+}

@@ -1,0 +1,24 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.ParaInstances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.DeductionCalculators.TiaoCalculators;
+using BriraLin.RAC.DeductionCalculators.Util.Common;
+using BriraLin.RAC.DeductionCalculators.Util.Interface;
+using BriraLin.RAC.DeductionCalculators.Util.PropertyCategories;
+using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil;
+using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil.BuildParams;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+    /// <summary>
+    /// 内孔表面积 - 门窗侧立面抹灰饰面引住
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QT, "SKDQLV")]
+    public class XuanTiaoBanDeductorSkdqlv : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

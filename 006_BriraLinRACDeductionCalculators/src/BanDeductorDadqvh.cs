@@ -1,0 +1,29 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types.Publics;
+using BriraLin.RAC.Core.DB.Model.Publics;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.RvtWrapper;
+using BriraLin.RAC.Core.RvtWrapper.Element;
+using BriraLin.RAC.Core.RvtWrapper.Util;
+using BriraLin.RAC.Geometry.Cuter;
+using BriraLin.RAC.Geometry.Element;
+using System.ComponentModel.Composition;
+
+namespace
+BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+
+  /// <summary>
+  /// Exported for code "DADQVH". It derives from BaseBanDeductionCalculator rather than
+  /// BaseDeductionCalculator, so its deduction behaviour comes from that base. NonShared means a
+  /// fresh instance per use.
+  /// </summary>
+  [ComponentExport(typeof(IDeductionCalculator),
+                 BriraLin.RAC.Core.DB.Component.Types.ComponentType.Instance, "DADQVH")]
+  [PartCreationPolicy(CreationPolicy.NonShared)]
+  public class BanDeductorDadqvh : BaseBanDeductionCalculator, IDeductionCalculator
+  
+  {
+    }
+}

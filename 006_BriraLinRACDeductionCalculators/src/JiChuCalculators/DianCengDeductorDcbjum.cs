@@ -1,0 +1,20 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DataProvider.Result;
+using BriraLin.RAC.DeductionCalculators.Services;
+using BriraLin.RAC.Core.Calculate.Methods;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// 构件扣减计算
+    /// </summary>
+    [ComponentExportAttribute(typeof(IDeductionCalculator), ComponentType.DianCeng, "DCBJUM")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class DianCengDeductorDcbjum : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.CalculateHelper;
+using BriraLin.RAC.Core.CalculateHelper.GetValue.GetModelInstance;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using IObject = BriraLin.RAC.Core.DB.Component.IObject;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// Registered for DCKC under "DVKTJV" with no override, so deduction is left entirely to
+    /// BaseDeductionCalculator.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKTJV" })]
+    public class DianCengDeductorDvktjv : BaseDeductionCalculator,IDeductionCalculator
+    { }
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Domain.Query;
+using BriraLin.RAC.Core.DB.Logic;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// 人（手）孔井坑混凝土坡脚挖方量
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.MODEL, "CKQBDJV")]
+    public class FaBanCkqbdjvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+        public override IList<ModelInstance> GetDeductComponents(CalculatorOptions option)
+        {
+            // Only parents of the component are searched, never its children. A parent whose type
+            // ID is not 50357 is dropped, and the result is empty when no parent matches.
+            return _Query.ParentQuery(option.Component).Where(IsDeductType).ToList();
+        }
+
+        private bool IsDeductType(ModelInstance i)
+        {
+            // Matches on the type ID alone, so any parent of component type 50357 is deducted,
+            // whatever its other properties.
+            return i.ComponentType.ID == 50357;
+        }
+    }
+}

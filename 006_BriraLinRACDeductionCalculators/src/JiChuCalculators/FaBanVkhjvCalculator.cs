@@ -1,0 +1,18 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Property;
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core.DB.Component.Instances;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// 筏板VKHJV算量计算器
+    /// </summary>
+    [ComponentExportAttribute(typeof(IDeductionCalculator), Core.DB.Component.Types.ComponentType.FaBan,"VKHJV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class FaBanVkhjvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

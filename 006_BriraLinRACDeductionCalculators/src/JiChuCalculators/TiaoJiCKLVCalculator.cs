@@ -1,0 +1,18 @@
+using System.ComponentModel.Composition;
+using BriraLin.Framework.Compositions;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Model;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// 调，软接
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.RVAT, "CKLV")]
+    public class TiaoJiCKLVCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.DataModel;
+using BriraLin.RAC.Core.DB.PropertyDefine;
+using BriraLin.RAC.PropertyDefine;
+using System.ComponentModel.Composition;
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// 根据当前构件获取工程量
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.JC_CLASS, pflag: "TKLV")]
+    public class TiaoJiTKLVCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

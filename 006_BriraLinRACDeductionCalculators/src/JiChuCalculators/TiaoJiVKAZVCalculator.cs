@@ -1,0 +1,27 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Schemas;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Types.Formulas;
+using BriraLin.RAC.Core.MetaModel.Instances.PropertyDefination;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types.Formulas.Calculator;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// 模版结构 垂直面接触侧面积调极计算
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.SHKJV, "VKAZV")]
+    public class TiaoJiVKAZVCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// This face kind has no override, so it relies entirely on BaseDeductionCalculator.
+        /// NonShared gives each import a new instance, and "VKAZV" is its lookup key.
+        /// </summary>
+        public TiaoJiVKAZVCalculator()
+        {
+        }
+    }
+}

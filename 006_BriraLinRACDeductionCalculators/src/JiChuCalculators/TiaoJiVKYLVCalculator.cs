@@ -1,0 +1,19 @@
+using System.ComponentModel.Composition;
+using BriraLin.Framework.Compositions;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Model;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// 调，Y形过滤器等，管件
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.RVAT, "VKYLV")]
+    public class TiaoJiVKYLVCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+
+    }
+}

@@ -1,0 +1,21 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.DataModel;
+using BriraLin.RAC.Core.DB.PropertyDefine;
+using BriraLin.RAC.PropertyDefine;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.DB;
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// Registered for ZM_MODEL under code ZCKDJV. NonShared gives each import a fresh instance, and
+    /// the empty body inherits all logic from BaseZhuanMoDeductionCalculators.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.ZM_MODEL, pflag: "ZCKDJV")]
+    public class ZhuanMoDeductorZckdjv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
+    {
+    }
+}

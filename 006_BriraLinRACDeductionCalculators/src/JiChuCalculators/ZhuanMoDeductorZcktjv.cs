@@ -1,0 +1,16 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// NonShared gives each import its own instance. All behaviour comes from
+    /// BaseZhuanMoDeductionCalculators.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.ZM_MODEL, pflag: "ZCKTJV")]
+    public class ZhuanMoDeductorZcktjv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
+    {
+    }
+}

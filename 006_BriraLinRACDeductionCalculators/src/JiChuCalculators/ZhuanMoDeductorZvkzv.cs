@@ -1,0 +1,46 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using Sp = BriraLin.RAC.Core.DB.Property.StandardProperties;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
+{
+    /// <summary>
+    /// Exported for component type 50008 under code "ZVKZV". Selection of deducted items is
+    /// inherited from BaseZhuanMoDeductionCalculators.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKZV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class ZhuanMoDeductorZvkzv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
+    {
+        // Methods
+        public ZhuanMoDeductorZvkzv()
+        {
+        }
+
+        /// <summary>
+        /// Runs once per type, before the first instance is created or a static member is used.
+        /// </summary>
+        static ZhuanMoDeductorZvkzv()
+        {
+            Initialize();
+            MatchesIdProperty();
+        }
+        internal static void Initialize() { }
+
+        internal static bool MatchesIdProperty()
+        {
+            // True only when the standard Id property equals this code's Sjrh property.
+            return Sp.Id.IsEquals(ZvkzvImplant.SjrhProperty);
+        }
+        internal static bool MatchesThickProperty()
+        {
+            // True only when the standard Thick property equals this code's Sjxg property.
+            return Sp.Thick.IsEquals(ZvkzvImplant.SjxgProperty);
+        }
+        internal static void Release() { }
+    }
+}

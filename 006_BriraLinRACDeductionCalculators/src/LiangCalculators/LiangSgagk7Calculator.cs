@@ -1,0 +1,25 @@
+using System.Runtime.CompilerServices;
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Values;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Quantity;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Geometry;
+using BriraLin.RvtWrapper.Wrapper;
+
+namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
+{
+    /// <summary>
+    /// Registered for column components under "SGAGK7". Unlike the SKBV and SKJLV calculators, it
+    /// inherits LiangDeductionCalculator, so all of its deduction logic lives there.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Kolonn, "SGAGK7")]
+    public class LiangSgagk7Calculator : LiangDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using System.Runtime.CompilerServices;
+using System.ComponentModel.Composition;
+
+using BriraLin.RvtWrapper.Wrapper;
+
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Values;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Quantity;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.DeductionCalculators.DeductionCalculators;
+using BriraLin.RAC.DeductionCalculators.DeductionCalculators.Extensions;
+using BriraLin.RAC.DeductionCalculators.DeductionCalculators.Joint;
+
+namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
+{
+    /// <summary>
+    /// Registered for column components under the code "SKBV"; the host finds it by that pair.
+    /// NonShared gives each import its own instance, so no state is shared. All behaviour comes
+    /// from BaseDeductionCalculator.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Kolonn, "SKBV")]
+    public class LiangSkbvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Geometry;
+
+namespace BriraLin.RAC.DeductionCalculators.LiangCalculators {
+    /// <summary>
+    /// Registered under key SKGZTV; all deduction behaviour is inherited unchanged from
+    /// BaseDeductionCalculator, with a fresh instance per import.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.SK, "SKGZTV")]
+    public class LiangSkgztvCalculator : BaseDeductionCalculator, IDeductionCalculator {
+    }
+}

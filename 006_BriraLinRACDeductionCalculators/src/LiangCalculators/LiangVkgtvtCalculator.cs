@@ -1,0 +1,32 @@
+using System.ComponentModel.Composition;
+using System.Windows;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB.Structure;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.Util;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.DomainModel;
+using BriraLin.RAC.Core.DB.DomainModel.Component;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Property.Unit;
+using BriraLin.RAC.Core.DB.PropertyNameCommon;
+using BriraLin.RAC.Geometry.Core;
+using BriraLin.RvtWrapper.Core.Types;
+using BriraLin.RvtWrapper.Core.Wrappers;
+using DB = Autodesk.Revit.DB;
+
+namespace BriraLin.RAC.DeductionCalculators.LiangCalculators {
+    /// <summary>
+    /// Registers the base deduction logic under ComponentType.LiangVkgtvt with code "VKGTVT". Keep
+    /// the enum value and code string paired, since two exports for one type would give the
+    /// registry duplicates.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared),
+    ComponentExport(typeof(IDeductionCalculator), ComponentType.LiangVkgtvt, "VKGTVT")]
+    public class LiangVkgtvtCalculator : BaseDeductionCalculator, IDeductionCalculator {
+
+    }
+}

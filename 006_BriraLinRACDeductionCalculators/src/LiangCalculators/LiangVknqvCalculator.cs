@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.UserExtensions;
+using BriraLin.RAC.Core.DB.Helpers;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
+{
+    /// <summary>
+    /// Registered for IFCWINDOW under code VKNQV. Deducted parts are only those whose material
+    /// names contain 腻子.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.IFCWINDOW, "VKNQV")]
+    public class LiangVknqvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+        public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
+        {
+            return base.GetDeductComponents(i).Where(o => o.MaterialName.Contains("腻子"))
+                .ToList();
+        }
+
+        /// <summary>
+        /// True when MaterialName contains none of the G200B entries. A null name would throw.
+        /// </summary>
+        private bool HasNoExcludedMaterial(ModelInstance i)
+        {
+            var m1 = i.MaterialName;
+
+            return !G200B.Any(m1.Contains);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Calculate.DASReader;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.VolumeReader;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.Utility;
+using BriraLin.RAC.Core.Geometry.Polygons;
+using BriraLin.RAC.Core.DB.Property;
+
+using BriraLin.RAC.Core.Parameter.DASMapping;
+using BriraLin.RAC.Core.Parameter.ModelParameter;
+using BriraLin.RAC.Core.Utility.Statistic;
+
+namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
+{
+    /// <summary>
+    /// NonShared gives a fresh instance per import, so no state is shared across calculations. This
+    /// class is registered for StructureBeam under item code SBTCC, and the code has to match the
+    /// host's lookup key.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.StructureBeam, "SBTCC")]
+    public class QuanLiangSbtccCalculator : LiangDeductionCalculator, IDeductionCalculator
+    {
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+
+        }
+    }
+}

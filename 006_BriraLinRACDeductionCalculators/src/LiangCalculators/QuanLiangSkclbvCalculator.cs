@@ -1,0 +1,27 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Property;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Element.Enums;
+
+namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
+{
+    /// <summary>
+    /// Registered for ring beams under SKCLBV, using the shared beam deduction steps.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.RingBeam, "SKCLBV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QuanLiangSkclbvCalculator : LiangDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// Deducts the solid overlap volume first, then adds the reverse-deduction side area in
+        /// that order.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions options, InterResult interResult)
+        {
+            DeductBanHdSolid(options, interResult);
+
+            DeductBan(options, interResult);
+        }
+    }
+}

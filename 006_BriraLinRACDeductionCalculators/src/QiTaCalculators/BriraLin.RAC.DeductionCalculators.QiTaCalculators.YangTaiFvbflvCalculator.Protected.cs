@@ -1,0 +1,24 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Property.Types;
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.Config.Cal;
+using Collection = BriraLin.RAC.Core.Calculate.Common.Collection;
+using Operate = BriraLin.RAC.Core.Calculate.Common.EntityOperation<BriraLin.RAC.Core.DB.Component.Instances.ModelInstance>;
+
+namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
+{
+    /// <summary>
+    /// Registered for YangTai under FVBFLV. The Collection and Config.Cal imports are not used in
+    /// this body; the deduction logic lives entirely in BaseYangTaiDeductionCalculator.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.YangTai, "FVBFLV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class YangTaiFvbflvCalculator : BaseYangTaiDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Property.Types;
+using BriraLin.RAC.Geometry;
+using Operate = BriraLin.RAC.Core.Calculate.Common.EntityOperation<BriraLin.RAC.Core.DB.Component.Instances.ModelInstance>;
+
+namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
+{
+    /// <summary>
+    /// Registered for YangTai under SNBFXBS. The body is empty on purpose, because the deduction
+    /// behaviour is inherited unchanged from BaseYangTaiDeductionCalculator.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.YangTai, "SNBFXBS")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class YangTaiSnbfxbsCalculator : BaseYangTaiDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

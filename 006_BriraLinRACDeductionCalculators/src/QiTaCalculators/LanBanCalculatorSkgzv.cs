@@ -1,0 +1,15 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
+{
+    /// <summary>
+    /// Calculator for SKGZV panels; all deduction behaviour comes from BaseDeductionCalculator.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.LanBan, "SKGZV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class LanBanCalculatorSkgzv : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
+{
+    /// <summary>
+    /// Calculator for VKTQV panels, registered under that subtype key for export.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.LanBan, "VKTQV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class LanBanCalculatorVktqv : BaseDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// Returns the base selection unchanged, so deducted components are the same as the
+        /// default.
+        /// </summary>
+        public override IList<ModelInstance> GetDeductComponents(BriraLin.RAC.Core.Calculate.PropertyAdapter.CalculatorOptions i)
+        {
+            return base.GetDeductComponents(i);
+        }
+    }
+}

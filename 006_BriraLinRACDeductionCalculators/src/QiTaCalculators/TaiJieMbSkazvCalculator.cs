@@ -1,0 +1,20 @@
+namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators//模型空心柜子的扣减模板专用类
+{
+    using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+    using BriraLin.RAC.Core.DB.Component;
+    using BriraLin.RAC.Core.DB.Component.Instances;
+    using BriraLin.RAC.Core.DB.Component.Types;
+    using BriraLin.RAC.Core.DB.Product;
+    using BriraLin.RAC.Geometry.Core.ZhuGeometries;
+    using BriraLin.RAC.Core.Utils;
+    using BriraLin.RvtWrapper.Core.DB;
+    using BriraLin.RAC.Geometry.Core.Operation;
+    using System.ComponentModel.Composition;
+    using BriraLin.RAC.Core.DB.Property;
+    using BriraLin.RAC.Geometry.Core;
+    /// <summary>柜子 - 扣减费 - 模板 </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared), ComponentExport(typeof(IDeductionCalculator), ComponentType.TaiJie, "SKAZV")]
+    public class TaiJieMbSkazvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {       
+    }
+}

@@ -1,0 +1,14 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
+{
+    /// 墙抵扣计算
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NQKTJV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangNqktjvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.CommonLib;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Helpers;
+using BriraLin.RAC.DeductionCalculators.Helpers;
+
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
+{
+    /// <summary>
+    /// Registered under the "NSKCQLV" key; subtracts intersecting components, fittings and openings
+    /// from the element's own geometry.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.RST, "NSKCQLV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangNskcqlvCalculator : BaseQiangCalculator, IDeductionCalculator
+    {
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            // A missing or empty set of the element's model items fails here with a business error
+            // before any geometry work.
+            if(i.ComponentInstance.CalcDetail==null || i.ComponentInstance.CalcDetail.ModelItems==null||i.ComponentInstance.CalcDetail.ModelItems.Count==0) throw new BusinessException(ExceptionType.MathCannotGetComponentModelItems);
+
+            var componentType = EnumHelper.GetEnumDisplayName<ComponentType>(i.ComponentInstance.InstanceType);
+            var calcDetail = i.ComponentInstance.CalcDetail;
+
+            var deductComponents = GetAllDeductComponents(i);
+
+            var insertComponents = new List<ModelInstance>() { i.ComponentInstance }; ;
+         
+            var combineComponent = i.ComponentInstance;
+            var firstCombineComponent = combineComponent;
+            // Unlike the "NSKCQV" version, the intersection runs without first checking for an
+            // empty candidate set, so the helper must accept an empty sequence.
+            var component = CalculateHelper.ModelIntersectionCalc2(insertComponents[0], deductComponents.Where(x => x.IsComponent || x.IsInstallation || x.IsOpening));
+            combineComponent = component;
+
+            // The output takes the volume left after the intersection.
+            o.CompoentVolumn = combineComponent.CalcDetail.Volume;
+            // Writes the result back onto the original instance so later readers of that instance
+            // see the net volume.
+            firstCombineComponent.CalcDetail = combineComponent.CalcDetail;
+            if (firstCombineComponent.CalcDetail != null && firstCombineComponent.CalcDetail.Status == CalculateDetailStatus.CalculateSuccessful) firstCombineComponent.CalcDetail.Volume = combineComponent.CalcDetail.Volume;
+        }
+    }
+}

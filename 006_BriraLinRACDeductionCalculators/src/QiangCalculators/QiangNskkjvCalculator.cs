@@ -1,0 +1,26 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Bases;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+using BriraLin.RvtWrapper;
+using BriraLin.RvtWrapper.Option;
+using Autodesk.Revit;
+using Autodesk.Revit.DB;
+
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
+{
+    #region 构造
+    /// <summary>
+    /// MEF builds a new instance for each import. The export key ties this calculator to the NSKKJV
+    /// component type, and all of its behaviour comes from BaseDeductionCalculator.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.NSKKJV, "NSKKJV")]
+    public class QiangNskkjvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+    #endregion
+}

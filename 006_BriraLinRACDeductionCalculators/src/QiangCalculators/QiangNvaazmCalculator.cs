@@ -1,0 +1,27 @@
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
+{
+    using System.ComponentModel.Composition;
+    using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+    using BriraLin.RAC.Core.DB.Component;
+    using BriraLin.RAC.Core.DB.Component.Instances;
+    using BriraLin.RAC.Core.DB.Component.Repositories;
+    using BriraLin.RAC.Core.DB.Component.Types;
+    using BriraLin.RAC.Core.DB.Library.Repositories;
+    using BriraLin.RAC.Core.DB.Property;
+    using BriraLin.RAC.Core.IDB.Component.Repositories;
+    using BriraLin.RAC.DeductionCalculators;
+    using BriraLin.RAC.Geometry;
+
+    using BriraLin.RAC.Core.Common;
+using BriraLin.RAC.Core.IDB.Library.Repositories;
+
+    /// <summary>
+    /// Registered for 砼柱 under rule code NVAAZM, with a new instance per import. It adds nothing to
+    /// BaseQiangCalculator. The code string in the export is what tells this registration apart
+    /// from the other 砼柱 calculators.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.砼柱, "NVAAZM"), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangNvaazmCalculator : BaseQiangCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.Framework;
+using BriraLin.RvtWrapper.Core;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Rules;
+using BriraLin.RAC.Core.Util;
+
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
+    /// <summary>
+    /// Created fresh for each import (NonShared), so no state carries over between calculations.
+    /// Registered for wall components under the key NVKQDVE; the override assigns nothing to the
+    /// result, so no deduction values are written.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKQDVE")]
+    public class QiangNvkqdveCalculator : BaseDeductionCalculator, IDeductionCalculator {
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
+            Instance instance = i.Component as Instance;
+        }
+
+    }
+}

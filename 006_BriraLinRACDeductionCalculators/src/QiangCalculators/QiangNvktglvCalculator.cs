@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.Framework;
+using BriraLin.RvtWrapper.Core;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Rules;
+using BriraLin.RAC.Core.Util;
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
+    /// <summary>
+    /// Registered under NVKTGLV; only the deducted-element selection is overridden.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKTGLV")]
+    public class QiangNvktglvCalculator : BaseDeductionCalculator, IDeductionCalculator {
+
+        public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
+            var hostInstance = i.Component as ModelInstance;
+            var list = DeductionUtil.GetNvktglvDeductInstance(hostInstance);
+            return list;
+        }
+
+
+    }
+}

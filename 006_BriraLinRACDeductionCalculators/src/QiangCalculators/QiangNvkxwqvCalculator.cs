@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Entity.RvtEntity;
+using BriraLin.RAC.Core.Service.DedcutService;
+
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
+{
+    /// <summary>
+    /// Exported for walls under "NVKXWQV". The calculation step is inherited; only selection is
+    /// overridden.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKXWQV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangNvkxwqvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// Returns null rather than an empty list, so callers must check for null before iterating.
+        /// </summary>
+        public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
+        {
+            return null;
+        }
+    
+        /// <summary>
+        /// A component qualifies only if its material name passes the density check against the
+        /// structure density. ComponentMaterial must be non-null.
+        /// </summary>
+        private bool CheckSample(ModelInstance i)
+        {
+             // The density found is ignored; only the bool outcome decides.
+             double materials;
+            return CalculatorCommon.CheckDensity(_dataBase , _deuductor.StructureDensity , i.ComponentMaterial.MaterialName , out materials);
+        }
+    }
+}

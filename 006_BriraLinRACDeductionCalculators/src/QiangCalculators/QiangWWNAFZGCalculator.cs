@@ -1,0 +1,16 @@
+using BriraLin.RAC.Core.DB.Component.Types;
+using System.ComponentModel.Composition;
+using System.Runtime.CompilerServices;
+
+namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
+{
+    /// <summary>
+    /// Exported under component type 50026 with step code "WWNAFZG"; the body is empty, so every
+    /// deduction rule is inherited from BaseQiangCalculator.
+    /// </summary>
+    [ComponentExport(typeof(Core.Calculate.PropertyAdapter.IDeductionCalculator),(ComponentType)50026,"WWNAFZG")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangWWNAFZGCalculator : BaseQiangCalculator, Core.Calculate.PropertyAdapter.IDeductionCalculator
+    {
+    }
+}

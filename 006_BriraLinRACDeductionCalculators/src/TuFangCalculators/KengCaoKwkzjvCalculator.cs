@@ -1,0 +1,18 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.Instances;
+
+namespace BriraLin.RAC.DeductionCalculators.TuFangCalculators
+{
+    /// <summary>
+    /// Registered under the key "KWKZJV". It defines nothing itself and relies entirely on
+    /// BaseDeductionCalculator.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.AR_TF_KWKK, "KWKZJV")]
+    public class KengCaoKwkzjvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Util;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
+{
+	/// <summary>
+	/// Registered under "VKKJV". It has no members, so all behaviour is inherited from
+	/// BaseDeductionCalculator.
+	/// </summary>
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.JalleRaComponent, "VKKJV"), PartCreationPolicy(CreationPolicy.NonShared)]
+	public class JalleRaVkkjvCalculator : BaseDeductionCalculator, IDeductionCalculator
+	{
+	}
+}

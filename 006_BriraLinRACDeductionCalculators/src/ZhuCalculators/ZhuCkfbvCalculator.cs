@@ -1,0 +1,23 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
+{
+    /// <summary>
+    /// 混凝土-抗剪（拉）符合体积计算器
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuRebars, "CKFBV")]
+    public class ZhuCkfbvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// This calculator only sets a fixed note. All deduction behaviour comes from
+        /// BaseDeductionCalculator.
+        /// </summary>
+        public ZhuCkfbvCalculator()
+        {
+            XuBieInfo = "抗剪拉筋复合体积";
+        }
+    }
+}

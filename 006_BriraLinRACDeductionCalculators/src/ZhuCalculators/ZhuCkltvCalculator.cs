@@ -1,0 +1,23 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
+{
+    /// <summary>
+    /// 混凝土-抗剪（拉）零星体积计算器计算器
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuRebars, "CKLTV")]
+    public class ZhuCkltvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// This calculator only sets a fixed note. All deduction behaviour comes from
+        /// BaseDeductionCalculator.
+        /// </summary>
+        public ZhuCkltvCalculator()
+        {
+            XuBieInfo = "抗剪拉筋零星体积";
+        }
+    }
+}

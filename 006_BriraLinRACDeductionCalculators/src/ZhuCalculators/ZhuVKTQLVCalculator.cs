@@ -1,0 +1,20 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Model.Filter;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.BaseWrapper;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
+{
+    /// <summary>
+    /// Exported for element code "VKTQLV" under QXMaterial. It adds no members, so all of its
+    /// behaviour comes from BaseZhuDeductionCalculator.
+    /// </summary>
+    [ComponentExportAttribute(typeof(IDeductionCalculator), ComponentType.QXMaterial, "VKTQLV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class ZhuVktqlvCalculator : BaseZhuDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.DB.Utils;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.DB.Component;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
+{
+    /// <summary>
+    /// Exported for shaft walls with code "VKTZTV". It has no members, so its deduction behaviour
+    /// is exactly that of BaseDeductionCalculator, created fresh per import.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), BriraLin.RAC.Core.DB.Component.Types.ComponentType.竖井建筑墙, "VKTZTV")]
+    public class ZhuVktztvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+     
+
+       
+    }
+}

@@ -1,0 +1,18 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.ComponentChecker;
+using BriraLin.RAC.Core.DB.Property;
+
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 地面门安装洞口装饰扣减
+    /// </summary>
+    [ComponentExport( typeof( IDeductionCalculator ), ComponentType.FLOOR, "MKZRV" )]
+    [PartCreationPolicy( CreationPolicy.NonShared )]
+    public class DiMianMkzrvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,3 @@
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+}

@@ -1,0 +1,36 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.Logging;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances.Part;
+using BriraLin.RAC.Core.DB.Component.Meta.Part;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometry.DBGeometry;
+using BriraLin.RAC.Geometry.Math;
+using BriraLin.RAC.Core.Misc;
+using BriraLin.RAC.Core.DB.Component.Instances.ElementStyle;
+using BriraLin.RAC.Geometry.Service;
+using BriraLin.RAC.Core.Calculate.Instances;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Registers this rule for QiTaMian code "KNOFACQDC". The string must match the surface code
+    /// exactly. NonShared creates one instance per use, so nothing is kept between calculations.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiTaMian, "KNOFACQDC")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiTaMianKnofacqdcCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// Empty override replaces the ZhuangShi base deduction, so no components are subtracted
+        /// from o for this code.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+        }
+    }
+}

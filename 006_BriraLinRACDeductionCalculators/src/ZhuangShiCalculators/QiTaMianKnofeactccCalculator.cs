@@ -1,0 +1,35 @@
+using BriraLin.RAC.Core.Measure;
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.DBManager;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Query;
+using BriraLin.RAC.Core.DB.CodingRule;
+using BriraLin.RAC.Core.Basic;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 其他面扣板缝
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiTaMianKnofek, "KNOFEACTCC")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiTaMianKnofeactccCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        #region IDeductionCalculator 成员
+
+        /// <summary>
+        /// Overrides the base deduction step for code "KNOFEACTCC" with an empty body. The result
+        /// object o is left exactly as it was received, so this surface keeps its full measured
+        /// quantity.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, BriraLin.RAC.Core.DB.Property.InterResult o)
+        {
+            return;
+        }
+
+        #endregion
+    }
+}

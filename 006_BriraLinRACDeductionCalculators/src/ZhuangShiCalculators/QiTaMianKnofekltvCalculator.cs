@@ -1,0 +1,22 @@
+using BriraLin.RAC.Core.Measure;
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.DBManager;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Query;
+using BriraLin.RAC.Core.DB.CodingRule;
+using BriraLin.RAC.Core.Basic;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 其他面扣板缝
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiTaMianKnofek, "KNOFEKLTV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiTaMianKnofekltvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DBWrapper.Element;
+using BriraLin.RvtWrapper.Core.DBWrapper.Element.FamilyInstance;
+using Autodesk.Revit.DB;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.Utils;
+using BriraLin.RAC.Geometry;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Registers this class under the lookup code for one opening kind on other surfaces. The code
+    /// must match the caller's lookup exactly. NonShared gives a fresh instance per import.
+    /// </summary>
+    [ComponentExport(typeof (IDeductionCalculator), ComponentType.QiTaMiangWoFangKongCai, @"KNOFKDVE")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiTaMianKnofkdveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// Empty override: for this kind, the base deduction is replaced and the finish quantity
+        /// passes through unchanged.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Setting;
+using BriraLin.RAC.Core.Utility.GeometryUtility;
+using BriraLin.RAC.Geometry;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+	/// <summary>
+	/// Registers this finish under its code for MOULD components, using the rules of
+	/// BaseZhuangShiDeductionCalculator rather than BaseDeductionCalculator. NonShared gives each
+	/// import its own instance.
+	/// </summary>
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.MOULD, "KWOFEKMCVE")]//木龙骨木夹板面层
+	[System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+	public class QiTaMianKwofekmcveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+	{
+
+ 
+	}
+}

@@ -1,0 +1,26 @@
+#region
+
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+#endregion
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    ///     其他面做墙、门、窗、洞和构件扣减算法(内墙面扣减)
+    ///     --硬包
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.BaseSquare, "MNOBKLTV")]
+    public class QiTaMianMnobkltvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+        #region Main Methods
+
+        
+
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.ComponentModel.Composition;
+using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Properties;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Stuff.Common;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Geometry3D;
+
+using BriraLin.RAC.Core.DB.Material.Sides;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    [ComponentExport(
+        typeof(IDeductionCalculator),
+        ComponentType.装饰,
+        "MNOFSKTQV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiTaMianMnofsktqvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// Projects the input onto the XY plane, subtracts void volumes, and adds a side-0
+        /// rectangle carrying the net volume.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            //天棚柱面投影面积计算
+            //描述：进行【其他面抹灰】的扣减, 【天棚】不参与计算
+            //输入：无计算结果
+            //输出:将计算后的数值记录下来，用于工程量记录
+            if (i.inputObj != null)
+            {
+                var layeredMaterialVertical = i.inputObj as GeneralMaterial;
+                if (layeredMaterialVertical != null)
+                {
+                    var target = layeredMaterialVertical.Clone() as GeneralMaterial;
+                    if (target != null)
+                    {
+                        var plane = new GIS.Geometry2D.Plane(new GIS.Geometry2D.Vector(0, 0), new GIS.Geometry2D.Vector(1, 0), new GIS.Geometry2D.Vector(0, 1));
+                        target.DownToGivenPlane(plane,0);
+                        var totalvalumein = 0.0;
+                        foreach(var item in target.Brep.BrepShells){
+                            if(item.Count > 0){
+                                // A face whose first boundary has negative signed area is treated
+                                // as a void. For example, area -0.5 with height 3 subtracts 1.5.
+                                var temp = from face in item where face.Boundaries[0].Area < 0 select face;
+                                if(temp.Count()>0){
+                                    foreach(var item1 in temp){
+                                        totalvalumein += Math.Abs(item1.Boundaries[0].Area * target.Height);
+                                    }
+                                }
+                            }
+                        }
+                        var vol = target.Volume - totalvalumein;
+                        // A net volume of zero or less adds nothing.
+                        if(vol>0){
+                            var psrect = new PropertyShareRect(i.DeductInfo.Component, target, SideType.面0, null, vol);
+                            if(psrect != null && psrect.Height > 0){
+                                o.Add(psrect);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+    }
+}

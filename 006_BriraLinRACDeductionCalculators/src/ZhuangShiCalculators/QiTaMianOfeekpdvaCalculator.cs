@@ -1,0 +1,21 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Setting;
+using BriraLin.RAC.Core.Utility.GeometryUtility;
+using BriraLin.RAC.Geometry;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+	/// <summary>
+	/// Registers this finish under its code for MOULD components. NonShared gives each import its
+	/// own instance; all deduction rules come from BaseDeductionCalculator unchanged.
+	/// </summary>
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.MOULD, "OFEKPDVA")]//弹涂涂料
+	[System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+	public class QiTaMianOfeekpdvaCalculator : BaseDeductionCalculator, IDeductionCalculator
+	{
+	}
+}

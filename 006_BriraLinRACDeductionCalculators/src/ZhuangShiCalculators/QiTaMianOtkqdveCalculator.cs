@@ -1,0 +1,14 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
+    /// <summary>
+    /// 其他面OTKQDVE
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.其他面, "OTKQDVE")]
+    public class QiTaMianOtkqdveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator {
+    }
+}

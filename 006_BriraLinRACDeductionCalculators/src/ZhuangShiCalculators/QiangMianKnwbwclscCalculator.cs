@@ -1,0 +1,23 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Parameter;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Registered under finish code KNWBWCLSC for wall faces. NonShared makes MEF build a new
+    /// instance for every import.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.WallFace, "KNWBWCLSC")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangMianKnwbwclscCalculator : BaseZhuangShiDeductionCalculator,IDeductionCalculator
+    {
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            
+        }
+
+    }
+}

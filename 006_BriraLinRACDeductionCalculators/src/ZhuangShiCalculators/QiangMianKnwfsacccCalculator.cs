@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.CompAttribute;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.DataModel;
+using BriraLin.RAC.Core.DB.Property;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB;
+using BriraLin.RAC.Core.DB.Attribute;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// MEF exports this under ComponentType.QiangMian with key KNWFSACCC. NonShared creates a fresh
+    /// instance for every import.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangMian, "KNWFSACCC" )]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangMianKnwfsacccCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// The deduction switch must be stored as a boxed bool, because unboxing null or another
+        /// type throws here.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            //1.管理指标中没有开启扣减功能，取原始基层
+            if (!(bool)i.Properties[PropertyNames.DeductionSwitch])
+            {
+                o.DedactVolume = i.Volume;
+                return;
+            }
+            // Only Wall and Floor components are processed. Anything else returns with o unset.
+            if (i.Component is DB.Wall || i.Component is DB.Floor)
+            { 
+                SpatialElementBoundaryOptions boundaryOptions = new SpatialElementBoundaryOptions();
+                this.ElementFaceMargin(i.Component);
+                /// 得到墙  某一个体面
+                IList<IList<BoundarySegment>> floorBoundaries = this.GetPorcessedBoundaries(i.Target, boundaryOptions);
+
+                /// 取得了所有的外部边缘后偏移
+                floorBoundaries = this.GetExtendedBoundaries(floorBoundaries, -1);
+
+                /// 获得了偏移后的，  外墙 自己的体面及其他构件（ 包含所有关联的  内部构件及其 相关构件 ）
+                IList<CurveLoop> floorCurveLoopList = this.BuildCurveLoopFromBoundarySegments(floorBoundaries);
+                SolidOptions floorPloygonsOptions = new SolidOptions(ElementId.InvalidElementId, ElementId.InvalidElementId);
+                Solid innerPolygonsSolid = null;
+                // An empty loop list skips the extrusion, so AssignmentDeductionVolume gets null.
+                if (floorCurveLoopList.Count > 0)
+                {
+                    // Revit ignores the vector's length, so 2 * BasisZ only gives the direction.
+                    // The solid is 1 ft tall, e.g. z=10 up to z=11.
+                    innerPolygonsSolid = GeometryCreationUtilities.CreateExtrusionGeometry(floorCurveLoopList, 2 * XYZ.BasisZ, 1, floorPloygonsOptions);
+                }
+                this.AssignmentDeductionVolume(innerPolygonsSolid, i, o); 
+            }
+        }
+    }
+}

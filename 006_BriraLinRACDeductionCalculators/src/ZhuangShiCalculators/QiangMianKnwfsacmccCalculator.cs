@@ -1,0 +1,26 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.CompAttribute;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.DataModel;
+using BriraLin.RAC.Core.DB.Property;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB;
+using BriraLin.RAC.Core.DB.Attribute;
+using BriraLin.RAC.Core.DB.Parameter;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Key KNWFSACMCC adds no overrides, so BaseDeductionCalculator supplies everything. NonShared
+    /// means a new instance per import.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangMian, "KNWFSACMCC" )]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangMianKnwfsacmccCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 抢面扣除装饰构件的天棚块料计算器
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), BriraLin.RAC.Core.DB.Component.Types.ComponentType.QiangMian, "KWWBKLTV")]
+    public class QiangMianKwwbkltvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

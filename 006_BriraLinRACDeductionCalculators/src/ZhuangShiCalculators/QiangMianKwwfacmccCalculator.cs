@@ -1,0 +1,19 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.DeductionCalculators.Constants;
+using BriraLin.RAC.DeductionCalculators.Utils;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Declares no members and derives from BaseDeductionCalculator, so that class alone runs under
+    /// key KWWFACMCC.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.WALLHOLE, "KWWFACMCC")]
+    public class QiangMianKwwfacmccCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Model.Boundaries;
+using BriraLin.RvtWrapper.Model.Elements;
+using BriraLin.RAC.Geometry;
+using BriraLin.RvtWrapper.Core;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Registered under "KWWFEACMCC". All behaviour is inherited from BaseDeductionCalculator.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangMian, "KWWFEACMCC")]
+    public class QiangMianKwwfeacmccCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Model.Boundaries;
+using BriraLin.RvtWrapper.Model.Elements;
+using BriraLin.RAC.Geometry;
+using BriraLin.RvtWrapper.Core;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Registered under "KWWFEKYBV". All behaviour is inherited from BaseDeductionCalculator.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangMian, "KWWFEKYBV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangMianKwwfekybvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

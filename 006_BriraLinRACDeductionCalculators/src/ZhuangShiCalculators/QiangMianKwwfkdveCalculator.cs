@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.Utils;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+   /// <summary>
+   /// Exported under the key KWWFKDVE. Its logic matches the other empty-wall calculators.
+   /// </summary>
+   [ComponentExport(typeof(IDeductionCalculator), ComponentType.QIANGMIANWF, "KWWFKDVE")]
+   [PartCreationPolicy(CreationPolicy.NonShared)]
+   /// <summary>
+   /// 空墙面无防开顶棚
+   /// </summary>
+   public class QiangMianKwwfkdveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+   {
+       /// <summary>
+       /// 计算扣除构件
+       /// </summary>
+       /// <param name="option"></param>
+       /// <param name="result"></param>
+       public override void DedcutCompoent(CalculatorOptions option, InterResult result)
+       {
+
+           //计算扣美施面砖门窗水电设备基础等构件存储至dictionary
+           //构件扣除构件类型1 直接扣除内面积  2 记录做法 关联覆地面 乘以厚度 3 当前墙裙未应用的规则体积记录 
+
+           Dictionary<ComponentType, double> zjkczjlx2 = new Dictionary<ComponentType, double>();
+           Dictionary<ComponentType, double> zjkczjlx3 = new Dictionary<ComponentType, double>();
+           // A repeated unhandled ComponentType throws on Add into zjkczjlx3, so a selection
+           // holding two such models fails.
+           foreach (var item in option.SelectModels)
+           {
+               switch(item.ComponentType)
+               {
+                   case ComponentType.MEN:
+                       this.RuleCalculator(item, ComponentType.MEN, result, zjkczjlx2, zjkczjlx3);
+                       break;
+                   case ComponentType.CHUANG:
+                       this.RuleCalculator(item, ComponentType.CHUANG, result, zjkczjlx2, zjkczjlx3);
+                       break;
+                   case ComponentType.ZHUANGSHIMM:
+                       this.RuleCalculator(item, ComponentType.ZHUANGSHIMM, result, zjkczjlx2, zjkczjlx3);
+                       break;
+                   case ComponentType.GZ:
+                       this.RuleCalculator(item, ComponentType.GZ, result, zjkczjlx2, zjkczjlx3);
+                       break;
+                   default:
+                       //未做扣除的规则
+                       zjkczjlx3.Add(item.ComponentType, item.Volume);
+                       break;
+               }
+           }
+
+           // Only the grouping is done here. This method appends nothing from huifen11Dictionary
+           // to result.
+           foreach (var item in zjkczjlx2)
+           {
+               GetHuifenDictionary( item.Value, huifen11Dictionary, item.Key, CalType.KWQM_KCTZMMSDSB);
+           }
+       }
+    }
+}

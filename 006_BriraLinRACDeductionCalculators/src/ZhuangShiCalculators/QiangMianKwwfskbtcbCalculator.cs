@@ -1,0 +1,41 @@
+using BriraLin.RAC.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Revit.Calculator.Common;
+using System.ComponentModel.Composition;
+using System.Linq;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Exported for code KWWFSKBTCB; NonShared gives each import its own instance.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangMian, "KWWFSKBTCB")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangMianKwwfskbtcbCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            var casidiff = ((ModelInstance)i.CurrentConponent);
+
+            // Only the first related KongXiao component is used; any others on the wall face are
+            // ignored.
+            var fsk = casidiff.GetCBComponents(ComponentType.KongXiao).FirstOrDefault();
+
+            if (fsk != null)
+            {
+                var ji = i.CalcOptProc.DedcutTotalData(fsk, casidiff);
+                o.AdjuestResult = ji;
+            }
+            else
+            {
+                // None found: the result is left as it was and a not-exist message is appended
+                // instead.
+                var ji = ResultAdapter.NotExist(casidiff, ComponentType.KongXiao, "墙面的计算思路(KongXiao)");
+                i.CalcOptProc.MoreResult.AddRange(ji.Select(p =>(MessageInstance)p));
+            }
+        }
+    }
+}

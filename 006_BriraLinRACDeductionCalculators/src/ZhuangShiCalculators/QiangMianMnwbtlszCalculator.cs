@@ -1,0 +1,34 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Primitives;
+using BriraLin.RAC.Geometry3D.ModelData;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.Primitives.DB.Component;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Geometry3D.Geometry;
+using BriraLin.RAC.Core.Utils;
+using BriraLin.RAC.DeductionCalculators;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.DB.Classifications;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Geometry3D.Extensions;
+using BriraLin.RAC.Core;
+using BriraLin.RvtWrapper.Core.Elements;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Created fresh per import and exported for the MNWBTLSZ code under MiaoNiWaiQiangMian.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.MiaoNiWaiQiangMian, "MNWBTLSZ")]
+    public class QiangMianMnwbtlszCalculator : BaseZhuangShiDeductionCalculator
+    {
+        /// <summary>
+        /// With this empty body, components of this code keep their geometry with nothing deducted.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+        }
+    }
+}

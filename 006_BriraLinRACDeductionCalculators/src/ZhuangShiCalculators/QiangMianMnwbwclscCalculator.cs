@@ -1,0 +1,36 @@
+using BriraLin.RAC.Geometry3D.Extensions;
+using BriraLin.RAC.Geometry3D.ModelData;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Types;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Geometry3D.Primitives;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Primitives;
+using BriraLin.RAC.Core.Calculate.Primitives.DB.Component;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.DeductionCalculators;
+using BriraLin.RAC.Geometry3D.Geometry;
+using BriraLin.RvtWrapper.Core.Elements;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Created fresh per import and exported for the MWWBWCLSC-style code MNWBWCLSC under
+    /// MiaoNiWaiQiangMian.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.MiaoNiWaiQiangMian, "MNWBWCLSC")]
+    public class QiangMianMnwbwclscCalculator : BaseZhuangShiDeductionCalculator
+    {
+        /// <summary>
+        /// With this empty body, components of this code keep their geometry with nothing deducted.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+
+        }
+    }
+}

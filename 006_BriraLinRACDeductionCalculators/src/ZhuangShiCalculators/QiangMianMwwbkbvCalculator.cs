@@ -1,0 +1,24 @@
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Extend.LogicCalculation;
+using BriraLin.RAC.Core.Extend.LogicCalculation.PropertyAdapter;
+
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Property.Units;
+using BriraLin.RAC.Core.DB.Property.Types;
+
+using BriraLin.RAC.Geometry;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
+    /// <summary>
+    /// Registered for MWWBKBV. It derives from BaseDeductionCalculator and overrides nothing, so
+    /// all behaviour comes from that base.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZHUANGSHI, "MWWBKBV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangMianMwwbkbvCalculator : BaseDeductionCalculator,IDeductionCalculator {
+        // Nothing
+    }
+}

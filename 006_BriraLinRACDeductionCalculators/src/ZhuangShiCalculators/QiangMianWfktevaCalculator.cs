@@ -1,0 +1,16 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+   [ComponentExport(typeof(IDeductionCalculator), ComponentType.QIANGMIANWF, "WFKTEVA")]
+   [PartCreationPolicy(CreationPolicy.NonShared)]
+   /// <summary>
+   /// 墙面-压、顶粉刷墙面-顶棚找平-刮水泥
+   /// </summary>
+   public class QiangMianWfktevaCalculator : BaseDeductionCalculator, IDeductionCalculator
+   {
+    }
+}

@@ -1,0 +1,19 @@
+using BriraLin.RAC.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Revit.Calculator.Common;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Adds no logic of its own; all behaviour for code WFSKZTV comes from BaseDeductionCalculator.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangMian, "WFSKZTV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangMianWfskztvCalculator: BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core.DB.Geometry;
+using BriraLin.RAC.Core.DB.Units;
+using BriraLin.RAC.Core.RvtToInter.WallUnit.BasicInfo;
+
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.BasicInfo;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.Framework.Logger;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// The class body is empty because the deduction logic is inherited. Only the export key
+    /// "LZACDC" distinguishes it, and NonShared gives every request a separate instance.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuangShi,
+        "LZACDC")]
+    public class QiangMianWlzacdcCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property3d;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Entities;
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Entities.Collections;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Registered for wall-surface 3D work under this key, with no body of its own, so all
+    /// deduction behaviour comes from the base calculator. NonShared gives each import a fresh
+    /// instance.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QM_WALL3D, "WTKPDVA")]
+    public class QiangMianWtkpdvaCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,39 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Common.Geometries.Trims;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Shared;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using Utils = BriraLin.RAC.Core.Calculate.PropertyAdapter.Utils;
+using BriraLin.RAC.Geometry.Core;
+using BriraLin.RvtWrapper.Core.RvtAdapter.Abstractions;
+using BriraLin.RvtWrapper.Core.RvtAdapter.Options;
+using BriraLin.RvtWrapper.Core.RvtAdapter.Putaway;
+using BriraLin.RvtWrapper.Model.RvtAdapter.Abstractions;
+using BriraLin.RvtWrapper.Putaway.RvtTools;
+using BriraLin.RAC.DeductionCalculators.Core.Other;
+
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 墙身_阴角保温层厨房
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.墙身_普通房间_阴角保温层厨房, "KNQBACQDC")]
+    public class QiangQunKnqbacqdcCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// 扣减构建
+        /// </summary>
+        /// <param name="i">计算选项</param>
+        /// <param name="o">输出</param>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            // Every call, whatever the options, goes straight to the base ThrowException. No
+            // transaction is opened and o is left as it was passed in.
+            ThrowException();
+        }
+    }
+}

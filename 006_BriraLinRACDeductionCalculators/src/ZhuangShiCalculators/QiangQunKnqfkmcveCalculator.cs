@@ -1,0 +1,24 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.Calculator;
+using BriraLin.RAC.Core.Calculate.FormulaParser;
+using BriraLin.RAC.Core.DB.Property;
+using System.Collections.Concurrent;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Extend;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    //钢龙骨防火面漆
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangQun, "KNQFKMCVE"),PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangQunKnqfkmcveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+      
+
+        //扣减
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+        }
+    }
+}

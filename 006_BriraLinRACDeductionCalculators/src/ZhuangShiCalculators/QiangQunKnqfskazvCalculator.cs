@@ -1,0 +1,14 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
+    /// <summary>
+    /// 墙面KNQFSKAZV
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.墙面, "KNQFSKAZV")]
+    public class QiangQunKnqfskazvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator {
+    }
+}

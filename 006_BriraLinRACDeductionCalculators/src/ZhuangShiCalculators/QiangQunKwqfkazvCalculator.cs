@@ -1,0 +1,29 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.Calculator;
+using BriraLin.RAC.Core.Calculate.FormulaParser;
+using BriraLin.RAC.Core.DB.Property;
+using System.Collections.Concurrent;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Extend;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    //铜结构_铜防火面漆（阿姆斯压型）
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangQun, "KWQFKAZV"),PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangQunKwqfkazvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+       
+
+        //扣减
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+
+            //扣铜体墙饰面
+            base.DedcutCompoent(i, o);
+        }
+
+      
+    }
+}

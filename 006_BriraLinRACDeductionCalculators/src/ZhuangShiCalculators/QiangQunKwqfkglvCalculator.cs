@@ -1,0 +1,27 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.Calculator;
+using BriraLin.RAC.Core.Calculate.FormulaParser;
+using BriraLin.RAC.Core.DB.Property;
+using System.Collections.Concurrent;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Extend;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    //铜结构_铜防火面漆(工字钢)
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangQun, "KWQFKGLV"),PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangQunKwqfkglvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+      
+     
+
+        //扣减
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            //扣铜体墙饰面
+            base.DedcutCompoent(i, o);
+        }
+    }
+}

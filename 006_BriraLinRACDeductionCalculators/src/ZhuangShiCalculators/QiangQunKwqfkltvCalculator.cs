@@ -1,0 +1,21 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Geometry.Geometry2D;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 墙群框扣亮瓦体扣减
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), Core.DB.Component.Types.ComponentType.KWQFKLTV, "KWQFKLTV")]
+    public class QiangQunKwqfkltvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

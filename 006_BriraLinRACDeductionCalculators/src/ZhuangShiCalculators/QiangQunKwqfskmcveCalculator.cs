@@ -1,0 +1,18 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 孔外侧风口方形铁皮风筒板门窗洞
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangQun, "KWQFSKMCVE")]
+    public class QiangQunKwqfskmcveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

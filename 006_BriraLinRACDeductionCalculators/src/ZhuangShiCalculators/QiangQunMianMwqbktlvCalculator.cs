@@ -1,0 +1,15 @@
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+	using System.ComponentModel.Composition;
+	using BriraLin.RAC.Core.DB.Component.Types;
+	using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+
+	/// <summary>
+	/// Exported for rule code "MWQBKTLV". Every member comes from BaseZhuangShiDeductionCalculator.
+	/// </summary>
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.ZHUANG_SHI_QIANG_QUN_MIAN, "MWQBKTLV")]
+	[PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+	public class QiangQunMianMwqbktlvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+	{
+	}
+}

@@ -1,0 +1,22 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Constant;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Exceptions;
+using BriraLin.RAC.Geometry;
+using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.Infrastructure;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// This calculator is registered under this key with no members of its own, so its results come
+    /// entirely from the general base class.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.MNQFK, "MNQFKLTV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangQunMnqfkltvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

@@ -1,0 +1,25 @@
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+	using System.ComponentModel.Composition;
+	using BriraLin.RAC.Core.DB.Component.Types;
+	using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+	using BriraLin.RAC.Core.DB.Property;
+	using BriraLin.RAC.Core.DB.Component.Instances;
+	using Rac = BriraLin.RAC.Core;
+
+	/// <summary>
+	/// Registered for rule code "MWQBACDC". NonShared gives each import its own instance, so no
+	/// fields carry over between imports.
+	/// </summary>
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.ZHUANG_SHI_QIANG_QUN_MIAN, "MWQBACDC")]
+	[PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+	public class QiangQunMwqbacdcCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+	{
+		/// <summary>
+		/// Replaces the base deduction step for this rule code with this body.
+		/// </summary>
+		public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+		{
+		}
+	}
+}

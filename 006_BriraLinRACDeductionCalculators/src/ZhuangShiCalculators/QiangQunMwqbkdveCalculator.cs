@@ -1,0 +1,23 @@
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+	using System.ComponentModel.Composition;
+	using BriraLin.RAC.Core.DB.Component.Types;
+	using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+	using BriraLin.RAC.Core.DB.Property;
+	using BriraLin.RAC.Core.DB.Component.Instances;
+
+	/// <summary>
+	/// Registered for rule code "MWQBKDVE". NonShared gives each import its own instance.
+	/// </summary>
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.ZHUANG_SHI_QIANG_QUN_MIAN, "MWQBKDVE")]
+	[PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+	public class QiangQunMwqbkdveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+	{
+		/// <summary>
+		/// Replaces the base deduction step for this rule code with this body.
+		/// </summary>
+		public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+		{
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Utils.LinqUnion;
+using BriraLin.RAC.Core.DB.Property.ZhuangShi;
+using BriraLin.RAC.Core.UnitDeclaration;
+using BriraLin.RAC.DeductionCalculators.Core;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
+    /// <summary>
+    /// 墙裙墙面一次成型粉刷扣除工程量计算 
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExportAttribute(typeof(IDeductionCalculator), ComponentType.QiangQun, "MWQBWCTJSC")]
+    public class QiangQunMwqbwctjscCalculator : BaseDeductionCalculator {
+    }
+}

@@ -1,0 +1,29 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Constant;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Exceptions;
+using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.Infrastructure;
+using BriraLin.RAC.Geometry;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 门窗开口（侧立面）
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.MNQFK, "MWQFKQLV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangQunMwqfkqlvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// 扣减主体（默认为墙体）算法
+        /// </summary>
+        /// <param name="i"></param>
+        /// <param name="o"></param>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// Registers under "MWQFSKLTV" and derives from the general base calculator, not the ZhuangShi
+    /// one, adding no members of its own.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.RoomWorkPlaneFinishOpening, "MWQFSKLTV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiangQunMwqfskltvCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

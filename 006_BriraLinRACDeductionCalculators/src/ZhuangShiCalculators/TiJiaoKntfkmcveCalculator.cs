@@ -1,0 +1,29 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.Framework.Utility;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Element;
+using RvtWrapper;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 提交“KNTFKMCVE”扣减计算程序
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuangShi, "KNTFKMCVE")]
+    public class TiJiaoKntfkmcveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+		/// <summary>
+		/// 扣减计算
+		/// </summary>
+		/// <param name="i">输入数据</param>
+		/// <param name="o">输出数据</param>
+		public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+            //【人防孔内墙防爆波活门进风口铁皮包边成品】=(【构件尺寸.预留洞尺寸】*2+【构件尺寸.预留洞宽】)*【强制参数.铁皮包边厚度】*【强制参数.包边含量系数】
+    }
+    }
+}

@@ -1,0 +1,67 @@
+#pragma warning disable 1591
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    using System.Runtime.CompilerServices;
+    using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+    using BriraLin.RAC.Core.Calculate.PropertyAdapter.HelperClass;
+    using BriraLin.RAC.Core.DB.Hint;
+    using BriraLin.RAC.Core.DB.Property;
+    using BriraLin.RAC.Core.DB.ProjectQuantity;
+    using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators;
+    using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.HelperClass;
+    using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.HelperClass.SinglePoDiao;
+    using BriraLin.RAC.Utility;
+    using BriraLin.RAC.Utility.ExpressionCalculateEngine;
+    using BriraLin.RAC.Utility.Extension;
+    using BriraLin.RAC.Geometry;
+    using System.ComponentModel.Composition;
+    using BriraLin.RAC.Utility.ExpressionCalculateEngine.Function;
+
+    /// <summary>
+    /// 墙面龙骨扣独立装饰面侧底层
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), Core.DB.Component.Types.ComponentType.KCTMZXDKD, "MNTFEKQDVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class TiJiaoMntfekqdveCalculator : BaseZhuangShiDeductionCalculator,
+        IDeductionCalculator
+    {
+    }
+
+    /// <summary>
+    /// 墙面龙骨扣独立装饰面底边
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), Core.DB.Component.Types.ComponentType.KCTMZXDKD, "MNTFEKDVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class TiJiaoMntfekdveCalculator : BaseZhuangShiDeductionCalculator,
+        IDeductionCalculator
+    {
+    }
+
+    /// <summary>
+    /// 墙面龙骨扣独立装饰面墙侧顶层
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), Core.DB.Component.Types.ComponentType.KCTMZXDKD, "MNTFEKMCVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class TiJiaoMntfekmcveCalculator : BaseZhuangShiDeductionCalculator,
+        IDeductionCalculator
+    {
+    }
+
+    /// <summary>
+    /// 墙面龙骨扣独立装顶板侧
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), Core.DB.Component.Types.ComponentType.KCTMZXDKD, "MNTFEKCVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class TiJiaoMntfekcveCalculator : BaseZhuangShiDeductionCalculator,
+        IDeductionCalculator
+    {
+    }
+
+    /// <summary>
+    /// 墙面龙骨扣独立装墙面侧
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), Core.DB.Component.Types.ComponentType.KCTMZXDKD, "MNTFEKTCV"), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class TiJiaoMntfektcvCalculator : BaseZhuangShiDeductionCalculator,
+        IDeductionCalculator
+    {
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,20 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.Framework.Utility;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Element;
+using RvtWrapper;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 提交“TFKTEVA”扣减计算程序
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuangShi, "TFKTEVA")]
+    public class TiJiaoTfktevaCalculator : BaseDeductionCalculator, IDeductionCalculator
+    {
+    }
+}

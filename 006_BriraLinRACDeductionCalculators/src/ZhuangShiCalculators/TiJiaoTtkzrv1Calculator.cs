@@ -1,0 +1,32 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.LogicComponent;
+using BriraLin.RAC.Core.DB.Value;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Procedures;
+using BriraLin.RAC.Core.DB.Property.Equation;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.CADComponent;
+using BriraLin.RAC.Geometry;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// NonShared makes MEF build a fresh instance for each import, so no state carries over between
+    /// calculations. The export registers this class under the wall-surface component type with the
+    /// code "TTKZRV1", which must stay unique.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), BriraLin.RAC.Core.DB.Component.Types.ComponentType.DBDuiXiangWaiWeiShiMian, "TTKZRV1")]
+    public class TiJiaoTtkzrv1Calculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        /// <summary>
+        /// This override is empty and never calls the base version, so running it leaves o exactly
+        /// as it was passed in.
+        /// </summary>
+        public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+        {
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Geo;
+using BriraLin.RAC.Geometry;
+using BriraLin.RvtWrapper.Core.BIM;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DocumentManagement;
+using BriraLin.RvtWrapper.Core.Geometry;
+using BriraLin.RvtWrapper.Core.GeometryDefinitions;
+using BriraLin.RvtWrapper.Core.GeometryObjects;
+using BriraLin.RvtWrapper.Core.IDocument;
+using BriraLin.RvtWrapper.Core.Physical;
+using BriraLin.RAC.Core.DB.Component.Instances.RevitInstances;
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.RF, "OMKBDV")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class TianPengOmkbdvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+    {
+        //获取扣减实体的构件实例
+        public override IList<ModelInstance> GetDeductComponents(CalculatorOptions options)
+        {
+            IList<ModelInstance> components = null;
+
+            // The cast uses as, so geometry of another kind yields null instead of throwing.
+            ZhuangshiComponentGeometry zhuangShiGeometry = options.DeductInstance.TypeInstance.Geometry as
+                ZhuangshiComponentGeometry;
+            if (zhuangShiGeometry != null)
+            {
+                components = zhuangShiGeometry.GetRelevantInstances(options.Layer);
+            }
+
+            return components;
+        }
+    }
+}

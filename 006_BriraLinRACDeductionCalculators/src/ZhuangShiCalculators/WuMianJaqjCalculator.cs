@@ -1,0 +1,26 @@
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+	using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+	using BriraLin.RAC.Core.DB.Component.Types;
+	using BriraLin.RAC.Core.DB.Property;
+	using BriraLin.RAC.DeductionCalculators.Helpers;
+	using BriraLin.RAC.DeductionCalculators.Helpers.Decutors;
+	using BriraLin.RAC.DeductionCalculators.Helpers.MirrorFinder;
+	using System.ComponentModel.Composition;
+
+	/// <summary>
+	/// NonShared gives each import a new instance; the host finds this calculator by category
+	/// WuMian and code JAQJ.
+	/// </summary>
+	[PartCreationPolicy(CreationPolicy.NonShared)]
+	[ComponentExport(typeof(IDeductionCalculator), ComponentType.WuMian, "JAQJ")]
+	public class WuMianJaqjCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
+	{
+		/// <summary>
+		/// The body is empty, so calling this leaves the options and shared results untouched.
+		/// </summary>
+		public override void DedcutCompoent(CalculatorOptions i, InterResult o)
+		{
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Geometry.Core.MenChuangGeometries
+{
+    /// <summary>
+    /// A bay window combines window and hole geometry and adds its surrounding slab solids.
+    /// </summary>
+    public interface IPiaoChuangGeometry : IMenChuangGeometry, IHoleBaseGeometry
+    {
+        /// <summary>
+        /// Null means no bay window type applies; callers should check before using the part
+        /// solids.
+        /// </summary>
+        PiaoChuangType GetPiaoChuangType();
+
+        /// <summary>
+        /// Part one and part two hole solids.
+        /// </summary>
+        ISolid GetPartOneHoleSolid();
+        ISolid GetPartTwoHoleSolid();
+        IFace GetHoleSection2();
+        ISolid GetTopBanSolid();
+        ISolid GetBottomBanSolid();
+        ISolid GetLeftBanSolid();
+        ISolid GetRightBanSolid();
+        ISolid GetFrameAndGlassUnionSolid();
+    }
+}

@@ -1,0 +1,17 @@
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Level;
+using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
+using BriraLin.RvtWrapper.Core.Adapters.DB;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries
+{
+    /// <summary>
+    /// 门连窗几何
+    /// 
+    /// </summary>
+    public class MenLianChuangGeometry : MenChuangGeometry, IMenLianChuangGeometry
+    {
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using BriraLin.RAC.Geometry.Core.Service;
+using BriraLin.RAC.Geometry.Service;
+using BriraLin.RAC.Geometry.Core.QiTaGeometries;
+using BriraLin.RAC.Core.Calculate.Core.Service;
+using BriraLin.RAC.Core.Entity;
+using BriraLin.Framework.CrossCutting.Constants;
+using BriraLin.RvtWrapper.Core;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Service;
+using BriraLin.RAC.Core.Calculate.Geometry;
+using BriraLin.RAC.Geometry.Factory;
+using BriraLin.RAC.Core.Constant;
+using BriraLin.RAC.Core.Calculate.Core;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.Framework.CrossCutting.Enum;
+using BriraLin.RAC.Core.DataAdapter;
+using BriraLin.RAC.Geometry.Core.Basic;
+using BriraLin.RAC.Geometry.Core;
+
+namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
+{
+    /// <summary>
+    /// Exported through MEF as a non-shared part, so every import receives its own instance and the
+    /// Sides and OriginalAreaFaceSolid of one element are never overwritten by another.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [Export(typeof(IJianZhuMianJiGeometry))]
+    public class JianZhuMianJiGeometry : BaseGeometry, IJianZhuMianJiGeometry
+    {
+        private ISolid originalAreaFaceSolid;
+
+        public ISolid OriginalAreaFaceSolid
+        {
+            get
+            {
+                return this.originalAreaFaceSolid;
+            }
+            private set
+            {
+                this.originalAreaFaceSolid = value;
+            }
+        }
+
+        private IList<ICurve> sides;
+
+        public IList<ICurve> Sides
+        {
+            get
+            {
+                return this.sides;
+            }
+            private set
+            {
+                this.sides = value;
+            }
+        }
+
+        #region override
+
+        public override void AnalysisGeometryItself()
+        {
+            // Only the first boundary loop with at least four segments is used; a cast failure
+            // throws if GetBoundarySegments returns a different list type, and a null result from
+            // FirstOrDefault throws on the next line.
+            var boundarySegments = ((List<IList<IBoundarySegment>>)this.BaseComponent.Element.GetBoundarySegments(CalculateVersionConstants.VERSION_OPTIONS)).FirstOrDefault(p => p.Count >= 4);
+            this.Sides = boundarySegments.Select(boundarySegment => boundarySegment.GetCurve()).ToList();
+            // The direction of the first side is passed as the normal, so the resulting solid
+            // depends on the order of the boundary segments.
+            var normal = (this.Sides[0].GetEndPoint(1) - this.Sides[0].GetEndPoint(0)).Normalize();
+            this.OriginalAreaFaceSolid = this.GetResultSolid(normal, this.Sides, false);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Linq;
+
+using BriraLin.RAC.Core.Core.BuildingAreaManager;
+using BriraLin.RAC.Core.BuildingAreaDatas;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Component.Instances;
+
+namespace BriraLin.RAC.Impl.DataManager.BuildingAreaManager
+{
+    public class BuildingAreaWithLayersManager : IBuildingAreaWithLayersManager
+    {
+        private IDictionary<Layer, BuildingAreaDataOneLayer> _layerDatas;
+        public IDictionary<Layer, BuildingAreaDataOneLayer> BuildingAreaInfos
+        {
+            get { return _layerDatas;}
+            set { _layerDatas = value; }
+        }
+
+        public BuildingAreaWithLayersManager()
+        {
+            
+        }
+
+        public ModelInstance FindSourceModelInstance(ModelInstance copyTarget)
+        {
+            // Finds the floor whose copies include the target, matched by reference equality on
+            // CopyInstance. Throws if BuildingAreaInfos is null.
+            var info = this.BuildingAreaInfos.FirstOrDefault(pair => {
+                var sourceDict = pair.Value.SourceAndCopyInstances;
+                return  sourceDict.Values
+                                 .Any(pairInstance => pairInstance.CopyInstance == copyTarget);
+            });
+
+            // When no floor matches, FirstOrDefault yields a default pair with a null Value, which
+            // leads to returning null.
+            return info.Value != null
+                 ? info.Value.SourceAndCopyInstances
+                                    .FirstOrDefault(pairInstance =>
+                                                           pairInstance.Value.CopyInstance == copyTarget)
+                                    .Value
+                                    .SourceInstance
+                 : null;
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+
+using BriraLin.RAC.Core.Core.CalDbManager;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Enum;
+
+namespace BriraLin.RAC.Impl.DataManager.CalDbManager
+{
+    /// <summary>
+    /// A single shared MEF instance, so every importer sees the same loaded settings until Clear is
+    /// called.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    [Export(typeof(ICalDbDataManager))]
+    public class CalDbDataManager : ICalDbDataManager
+    {
+        private readonly IRevitModelManager _remManager;
+
+        /// <summary>
+        /// Region names here are both the lookup keys for GetProvinceId and the name part of each
+        /// settings file name built in LoadCalDb.
+        /// </summary>
+        private readonly IDictionary<string, ProvinceId> _pvcNameIdPairs;
+        /// <summary>
+        /// Stays null until LoadCalDb runs and is null again after Clear, so every lookup checks
+        /// for null first.
+        /// </summary>
+        private       IDictionary<Mode, IDictionary<string, CalDbData>> _dbDict;
+        
+        [ImportingConstructor]
+        public CalDbDataManager(IRevitModelManager manager)
+        {
+            _remManager = manager;
+
+            _pvcNameIdPairs = new Dictionary<string, ProvinceId>
+            {
+                { "全国", ProvinceId.DEFAULT },
+                { "北京", ProvinceId.BEIJING },
+                { "上海", ProvinceId.SHANGHAI },
+                { "安徽", ProvinceId.ANHUI   },
+                { "广西", ProvinceId.GUANGXI }
+            };
+        }
+
+        public IDictionary<Mode, IDictionary<string, CalDbData>> CalDbDict
+        {
+            get { return _dbDict; }
+            private set { _dbDict = value; }
+        }
+
+        /// <summary>
+        /// An unknown name falls back to DEFAULT rather than failing, so a lookup for it returns
+        /// the DEFAULT region's settings. A null name throws from ContainsKey.
+        /// </summary>
+        public ProvinceId GetProvinceId(string pvcName)
+        {
+            return _pvcNameIdPairs.ContainsKey(pvcName)
+                ? _pvcNameIdPairs[pvcName]
+                : ProvinceId.DEFAULT;
+        }
+
+        /// <summary>
+        /// Matches on provinceId, not on the dictionary key. If several entries share a region, the
+        /// first in enumeration order wins. Returns null before loading or when the mode has no
+        /// match.
+        /// </summary>
+        public CalDbData GetCalDbData(Mode mode, string pvcName)
+        {
+            CalDbData result = null;
+            var provinceId = this.GetProvinceId(pvcName);
+
+            if (CalDbDict == null)
+                return result;
+
+            if (CalDbDict.ContainsKey(mode))
+            {
+                result = CalDbDict[mode].FirstOrDefault(
+                    dbData => dbData.Value.provinceId == provinceId).Value;
+            }
+
+            return result;
+        }
+
+        public CalDbData GetCalDbData(bool isDangAn, string pvcName)
+        {
+            var mode = isDangAn ? Mode.DangAn : Mode.KanCha;
+
+            return this.GetCalDbData(mode, pvcName);
+        }
+
+        public CalDbData GetCalDbData(string pvcName)
+        {
+            // CurAppModelMode is read as a flag: true selects DangAn and false selects KanCha.
+            var isDangAn = _remManager.CurAppModelMode;
+
+            return this.GetCalDbData(isDangAn, pvcName);
+        }
+
+        /// <summary>
+        /// Returns at most one entry per mode, DangAn first. An empty list means nothing loaded or
+        /// no match.
+        /// </summary>
+        public IList<CalDbData> GetCalDbData(ProvinceId pvcId)
+        {
+            var result = new List<CalDbData>();
+
+            if (CalDbDict == null)
+                return result;
+
+            Mode[] avaiableModes = { Mode.DangAn, Mode.KanCha };
+            foreach (var mode in avaiableModes)
+            {
+                if (CalDbDict.ContainsKey(mode))
+                {
+                    var target = CalDbDict[mode].FirstOrDefault(
+                        dbData => dbData.Value.provinceId == pvcId).Value;
+                    if (target != null)
+                        result.Add(target);
+                }
+            }
+
+            return result;
+        }
+
+        public CalDbData GetActiveDbData(Mode mode)
+        {
+            CalDbData result = null;
+         
+            if (CalDbDict == null)
+                return result;
+
+            if (CalDbDict.ContainsKey(mode))
+            {
+                // Only the first entry flagged isActive is returned, even if more than one is
+                // flagged.
+                result = CalDbDict[mode].FirstOrDefault(
+                    dbData => dbData.Value.isActive).Value;
+            }
+
+            return result;
+        }
+
+        public CalDbData GetActiveDbData(bool isDangAn)
+        {
+            var mode = isDangAn ? Mode.DangAn : Mode.KanCha;
+
+            return this.GetActiveDbData(mode);
+        }
+
+        /// <summary>
+        /// Loads every region in both modes, for example 5 regions times 2 modes gives 10 files,
+        /// named like "{dir}/DazaoDatas_北京_DangAn.xml".
+        /// </summary>
+        public void LoadCalDb()
+        {
+            Mode[] avaiableModes = { Mode.DangAn, Mode.KanCha };
+            var dir = _remManager.CurAppTemplateDirectory;
+
+            foreach (var pair in _pvcNameIdPairs)
+            {
+                foreach (var mode in avaiableModes)
+                {
+                    var filePath = String.Format("{0}/DazaoDatas_{1}_{2}.xml",
+                                                 dir, pair.Key, mode.ToString());
+                    this.LoadDbFromFile(filePath, mode);
+                }
+            }
+        }
+
+        private void LoadDbFromFile(string filePath, Mode mode)
+        {
+            // Creates the mode buckets lazily, so a mode bucket exists even when none of its files
+            // load.
+            if (CalDbDict == null)
+                CalDbDict = new Dictionary<Mode, IDictionary<string, CalDbData>>();
+
+            if (!CalDbDict.ContainsKey(mode))
+                CalDbDict[mode] = new Dictionary<string, CalDbData>();
+
+            CalDbData data = DataSerializer.XMLDeserializeData<CalDbData>(filePath);
+
+            // Keyed by PvcName from inside the file, not by the file name. A later file with the
+            // same PvcName is skipped, so the first one loaded is kept.
+            if (data != null && !CalDbDict[mode].ContainsKey(data.PvcName))
+                CalDbDict[mode].Add(data.PvcName, data); 
+        }
+
+        public void Clear()
+        {
+            CalDbDict = null;
+        }
+    }
+}

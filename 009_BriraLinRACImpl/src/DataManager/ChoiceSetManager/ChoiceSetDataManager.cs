@@ -1,0 +1,60 @@
+namespace BriraLin.RAC.Impl.DataManager.ChoiceSetManager
+{
+    using System.Linq;
+    using System.Collections.Generic;
+    using BriraLin.RAC.Core.Core.ChoiceSetManager;
+    using BriraLin.RAC.Core.Core.Settings;
+    using BriraLin.RAC.Core.Core.Settings.Data;
+    using BriraLin.RAC.Core.DB.ChoiceSet;
+    using BriraLin.RAC.Core.DB.ChoiceSet.Types;
+
+    public class ChoiceSetDataManager : IChoiceSetDataManager
+    {
+        public ChoiceSetDataManager()
+        {
+            // The list is shared with the settings singleton, so adds and clears here change the
+            // stored settings data.
+            ChoiceSetDatas = Setting.Instance.ChoiceSetData;
+        }
+
+        #region [Property]
+
+        public IList<ChoiceSetData> ChoiceSetDatas
+        {
+            get;
+            private set;
+        }
+
+        #endregion [Property]
+
+        #region [IDataManager Implementation]
+
+        public ChoiceSetData CreateChoiceSetData()
+        {
+            ChoiceSetData setData = new ChoiceSetData();
+
+            // The new entry joins the shared settings list before it is returned.
+            ChoiceSetDatas.Add(setData);
+
+            return setData;
+        }
+
+        #endregion [IDataManager Implementation]
+
+        #region [Interface Implementation]
+
+        public void Clear()
+        {
+            ChoiceSetDatas.Clear();
+        }
+
+        public ChoiceSetData GetChoiceSetData(string fullPath, string uniqueId)
+        {
+            // Matches ParentUniqueId against fullPath; First throws InvalidOperationException when
+            // nothing matches, and the first of any duplicates is returned.
+            return ChoiceSetDatas.Where(setData => setData.ParentUniqueId == fullPath && setData.UniqueId == uniqueId).First();
+        }
+
+        #endregion [Interface Implementation]
+    }
+}

@@ -1,0 +1,286 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using System;
+using System.Linq;
+using System.Text;
+using Property = BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.Impl.DataManager.ComponentManager
+{
+    /// <summary>
+    /// Exported as a single shared instance, so every importer sees and mutates the same four
+    /// catalogues; Clear affects all of them.
+    /// </summary>
+    [Export(typeof (IComponentGroupManager))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class ComponentGroupManager : IComponentGroupManager
+    {
+        private IDictionary<ComponentGroupID, ComponentGroup> m_Groups;
+        private IDictionary<ComponentGroupID, IList<ComponentClass>> m_ComponentClasses;
+        private IDictionary<ComponentType, ComponentClass> m_ComponentClassesByTypes;
+        private IDictionary<ComponentGroupID, IDictionary<ComponentType, IList<ConstructType>>> m_ConstructTypes;
+
+        public ComponentGroupManager()
+        {
+            m_Groups = new Dictionary<ComponentGroupID, ComponentGroup>();
+            m_ComponentClasses = new Dictionary<ComponentGroupID, IList<ComponentClass>>();
+            m_ComponentClassesByTypes = new Dictionary<ComponentType, ComponentClass>();
+            m_ConstructTypes = new Dictionary<ComponentGroupID, IDictionary<ComponentType, IList<ConstructType>>>();
+        }
+
+        public IDictionary<ComponentGroupID, ComponentGroup> Groups
+        {
+            get { return m_Groups; }
+            private set { m_Groups = value; }
+        }
+
+        public IDictionary<ComponentGroupID, IList<ComponentClass>> ComponentClasses
+        {
+            get { return m_ComponentClasses; }
+            private set { m_ComponentClasses = value; }
+        }
+
+        public IDictionary<ComponentType, ComponentClass> ComponentClassesByTypes
+        {
+            get { return m_ComponentClassesByTypes; }
+            private set { m_ComponentClassesByTypes = value; }
+        }
+
+        public IDictionary<ComponentGroupID, IDictionary<ComponentType, IList<ConstructType>>> ConstructTypes
+        {
+            get { return m_ConstructTypes; }
+            private set { m_ConstructTypes = value; }
+        }
+
+        public ComponentGroup GetGroup(ComponentGroupID c)
+        {
+            return Groups.GetVal(c);
+        }
+
+        public void AddComponentGroup(ComponentGroup c)
+        {
+            Groups.Add(c.ID, c);
+        }
+
+        /// <summary>
+        /// Component types must be unique: a second class with an already registered Type is
+        /// rejected and false returned, leaving both indexes unchanged.
+        /// </summary>
+        public bool AddComponentClass(ComponentClass c)
+        {
+            // This check must run before either Add below, or ComponentClassesByTypes.Add would
+            // throw on the duplicate key after the group list had already been extended.
+            if (GetComponent(c.Type) != null)
+            {
+                return false;
+            }
+
+            if (ComponentClasses.ContainsKey(c.Group.ID) == false)
+            {
+                ComponentClasses.Add(c.Group.ID, new List<ComponentClass>());
+            }
+
+            // Stores a new ComponentClass rather than the caller's object, but Properties and
+            // Group are the same references, so changes to them still show through. BaseTypes is
+            // not carried over.
+            var newComponent = new ComponentClass
+                            {
+                                DisplayString = c.DisplayString,
+                                Group = c.Group,
+                                ID = c.ID,
+                                Limit = c.Limit,
+                                IsProject = c.IsProject,
+                                Properties = c.Properties,
+                                Type = c.Type
+                            };
+
+            ComponentClasses[c.Group.ID].Add(newComponent);
+            ComponentClassesByTypes.Add(c.Type, newComponent);
+            return true;
+        }
+
+        public ComponentClass GetComponent(ComponentType c)
+        {
+            return ComponentClassesByTypes.GetVal(c);
+        }
+
+        /// <summary>
+        /// Linear scan over all groups; returns the first class whose DisplayString matches
+        /// exactly, or null when none does.
+        /// </summary>
+        public ComponentClass GetComponent(string c)
+        {
+            return ComponentClasses.SelectMany(e => e.Value).Where(i => i.DisplayString == c).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Searches the type itself first, then its base types in hierarchy order, so a property on
+        /// the derived type wins over one of the same DisplayString further up.
+        /// </summary>
+        public Property.PropertyItem GetProperty(ComponentType c, string e)
+        {
+            var componentType = GetTypeHierarchy(c);
+            var ss = (from items in componentType
+                    select GetComponent(items))
+                     .SelectMany(item => item.Properties)
+                     .Where(items => items.DisplayString == e);
+
+            return ss.FirstOrDefault();
+        }
+
+        public IList<Property.PropertyItem> GetProperties(ComponentType c)
+        {
+            var componentType = GetTypeHierarchy(c);
+            var ss = (from items in componentType
+                    select GetComponent(items))
+                     .SelectMany(item => item.Properties);
+
+            return ss.ToList();
+        }
+
+        /// <summary>
+        /// Returns the type followed by all its base types, depth first, with duplicates removed
+        /// keeping first occurrence. An unregistered type yields an empty list, so property lookups
+        /// on it return null or empty.
+        /// </summary>
+        private IList<ComponentType> GetTypeHierarchy(ComponentType c)
+        {
+            var componentType = new List<ComponentType>();
+            var component = GetComponent(c);
+
+            if (component == null)
+            {
+                return componentType;
+            }
+
+            componentType.Add(c);
+
+            if (component.BaseTypes == null)
+            {
+                return componentType;
+            }
+
+            foreach (var item in component.BaseTypes)
+            {
+                // Recursion has no cycle guard: a type that is reachable from its own BaseTypes
+                // recurses without end.
+                componentType.AddRange(GetTypeHierarchy(item));
+            }
+
+            return componentType.Distinct().ToList();
+        }
+
+        public ConstructType GetConstructType(ConstructTypeID c)
+        {
+            return m_ConstructTypes.SelectMany(e => e.Value.SelectMany(i => i.Value)).Where(i => i.ID == c).FirstOrDefault();
+        }
+
+        public ConstructType GetConstructType(string c)
+        {
+            return m_ConstructTypes.SelectMany(e => e.Value.SelectMany(i => i.Value)).Where(i => i.DisplayString == c).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns the list for the first group whose inner dictionary holds the type, or null when
+        /// no group does; callers must check for null.
+        /// </summary>
+        public IList<ConstructType> GetConstructTypes(ComponentType c)
+        {
+            for (int i = 0; i < ConstructTypes.Count; ++i)
+            {
+                if (ConstructTypes[ConstructTypes.Keys.ElementAt(i)].ContainsKey(c))
+                {
+                    return ConstructTypes[ConstructTypes.Keys.ElementAt(i)][c];
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Joins with commas and no spaces, e.g. types A and B give "A,B"; an empty list gives an
+        /// empty string.
+        /// </summary>
+        public string ConvertComponentTypesToString(IList<ComponentType> c)
+        {
+            var strBuilder = new StringBuilder();
+
+            foreach (var item in c)
+            {
+                strBuilder.Append(item.ToString());
+                strBuilder.Append(",");
+            }
+
+            if (strBuilder.Length != 0)
+            {
+                // Drops the trailing comma added after the last item; skipped when nothing was
+                // appended.
+                strBuilder.Length--;
+            }
+
+            return strBuilder.ToString();
+        }
+
+        /// <summary>
+        /// Inverse of ConvertComponentTypesToString. An empty input still splits into one empty
+        /// element, so one ComponentType is built from an empty string.
+        /// </summary>
+        public IList<ComponentType> ConvertStringToComponentTypes(string c)
+        {
+            var strSplit = c.Split(',');
+            var componetLists = new List<ComponentType>();
+
+            foreach (var item in strSplit)
+            {
+                componetLists.Add(new ComponentType(item));
+            }
+
+            return componetLists;
+        }
+
+        /// <summary>
+        /// Same comma format as ConvertComponentTypesToString, applied to construct type IDs.
+        /// </summary>
+        public string ConvertConstructTypeIdsToString(IList<ConstructTypeID> c)
+        {
+            var strBuilder = new StringBuilder();
+
+            foreach (var item in c)
+            {
+                strBuilder.Append(item.ToString());
+                strBuilder.Append(",");
+            }
+
+            if (strBuilder.Length != 0)
+            {
+                strBuilder.Length--;
+            }
+
+            return strBuilder.ToString();
+        }
+
+        public IList<ConstructTypeID> ConvertStringToConstructTypeIds(string c)
+        {
+            var strSplit = c.Split(',');
+            var constructTypes = new List<ConstructTypeID>();
+
+            foreach (var item in strSplit)
+            {
+                constructTypes.Add(new ConstructTypeID(item));
+            }
+
+            return constructTypes;
+        }
+
+        public void Clear()
+        {
+            Groups.Clear();
+            ComponentClasses.Clear();
+            ComponentClassesByTypes.Clear();
+            ConstructTypes.Clear();
+        }
+    }
+}

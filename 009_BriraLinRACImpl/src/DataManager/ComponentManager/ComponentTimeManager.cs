@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Data;
+using System.Linq;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
+
+namespace BriraLin.RAC.Impl.DataManager.ComponentManager
+{
+    /// <summary>
+    /// Has no Export attribute, unlike ComponentGroupManager.
+    /// </summary>
+    public class ComponentTimeManager : IComponentTimeManager
+    {
+        private IList<ComponentTime> m_ComponentTimes;
+        private readonly IDictionary<Guid, ComponentTime> r_IdComponentTimeDic = new Dictionary<Guid, ComponentTime>();
+        private readonly IDictionary<DateTime, IList<ComponentTime>> r_DateComponentListDic = new Dictionary<DateTime, IList<ComponentTime>>();
+        private SortedSet<DateTime> m_DateSet;
+
+        /// <summary>
+        /// Appends every row of each model's component time table, then indexes them; calling again
+        /// without ClearComponentTime re-indexes earlier entries and the ID index throws on the
+        /// repeated keys.
+        /// </summary>
+        public void Initialize(IEnumerable<ModelInstance> doc)
+        {
+            DataTable componentData = new DataTable();
+            Guid modelInstanceId;
+
+            foreach (var model in doc)
+            {
+                componentData = model.GetComponentTime();
+                modelInstanceId = model.ID;
+
+                for (int i = 0; i < componentData.Rows.Count; i++)
+                {
+                    ComponentTimes.Add(new ComponentTime(componentData.Rows[i], modelInstanceId));
+                }
+            }
+            BuildIndexes();
+        }
+
+        private void BuildIndexes()
+        {
+            foreach (var item in ComponentTimes)
+            {
+                // Component IDs must be unique across all models; a repeat throws here.
+                r_IdComponentTimeDic.Add(item.m_ComponentId, item);
+
+                if (!r_DateComponentListDic.ContainsKey(item.m_EndTime))
+                {
+                    r_DateComponentListDic.Add(item.m_EndTime, new List<ComponentTime>());
+                }
+
+                r_DateComponentListDic[item.m_EndTime].Add(item);
+
+                // The sorted set of end times drives range queries; each date in it always has an
+                // entry in r_DateComponentListDic.
+                m_DateSet.Add(item.m_EndTime);
+            }
+        }
+
+        /// <summary>
+        /// An unknown ID returns a fresh empty ComponentTime instead of null.
+        /// </summary>
+        public ComponentTime GetComponentTime(Guid c)
+        {
+            if (r_IdComponentTimeDic.ContainsKey(c))
+            {
+                return r_IdComponentTimeDic[c];
+            }
+            return new ComponentTime();
+        }
+
+        /// <summary>
+        /// Returns the stored list itself when the date is present, so a caller adding to it
+        /// changes the index. Matching is on the exact DateTime, time of day included.
+        /// </summary>
+        public IList<ComponentTime> GetComponentTimeByDate(DateTime c)
+        {
+            var componentTimeList = new List<ComponentTime>();
+
+            if (r_DateComponentListDic.ContainsKey(c))
+            {
+                return r_DateComponentListDic[c];
+            }
+
+            return componentTimeList;
+        }
+
+        /// <summary>
+        /// Both bounds are inclusive; a range with c later than e yields an empty list.
+        /// </summary>
+        public IList<ComponentTime> GetComponentTimeBetweenDate(DateTime c, DateTime e)
+        {
+            var resultList = new List<ComponentTime>();
+
+            foreach (var item in m_DateSet.Where(date => c <= date && date <= e))
+            {
+                resultList.AddRange(r_DateComponentListDic[item]);
+            }
+
+            return resultList;
+        }
+
+        public void ClearComponentTime()
+        {
+            ComponentTimes.Clear();
+            r_IdComponentTimeDic.Clear();
+            r_DateComponentListDic.Clear();
+            m_DateSet.Clear();
+        }
+
+        public ComponentTime CreateComponentTime()
+        {
+            return new ComponentTime();
+        }
+
+        public IList<ComponentTime> ComponentTimes
+        {
+            get
+            {
+                return m_ComponentTimes;
+            }
+        }
+
+        public ComponentTimeManager()
+        {
+            m_ComponentTimes = new List<ComponentTime>();
+            m_DateSet = new SortedSet<DateTime>();
+        }
+    }
+}

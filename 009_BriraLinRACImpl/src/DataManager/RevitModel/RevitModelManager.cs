@@ -1,0 +1,87 @@
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RvtWrapper.Core.DB;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+
+namespace BriraLin.RAC.Impl.DataManager.RevitModel
+{
+    /// <summary>
+    /// Tracks each open model document once, plus which one is active.
+    /// </summary>
+    [Export(typeof(IRevitModelManager))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    internal class RevitModelManager : IRevitModelManager
+    {
+        /// <summary>
+        /// Raised only when a document is seen for the first time, after its model is initialised
+        /// and listed.
+        /// </summary>
+        public event EventHandler RevitModelOpened;
+
+        private RevitModelManager()
+        {
+            RevitModels = new List<IRevitModel>();
+        }
+
+        public IList<IRevitModel> RevitModels { get; private set; }
+
+        public IRevitModel ActiveRevitModel { get; private set; }
+
+        /// <summary>
+        /// Matches by IDocument.IsEqual, not by reference. Returns null if no tracked model
+        /// matches.
+        /// </summary>
+        public IRevitModel GetRevitModel(IDocument doc)
+        {
+            return RevitModels.FirstOrDefault(rm => rm.ModelDoc.IsEqual(doc));
+        }
+
+        /// <summary>
+        ///     检查Revit模型是否存在；如果不存在，则创建。
+        ///     如果是通过创建时，则返回true，否则返回false
+        /// </summary>
+        public bool CheckRevitModelOrCreate(IDocument doc)
+        {
+            // A null document leaves the active model unchanged.
+            if (doc == null)
+            {
+                return false;
+            }
+            var isNew = false;
+            var revitModel = GetRevitModel(doc);
+            if (revitModel == null)
+            {
+                revitModel = new RevitModel(doc);
+                revitModel.InitData();
+                // The model is added before the event fires, so handlers can already find it in
+                // RevitModels.
+                RevitModels.Add(revitModel);
+                OnRevitModelOpened();
+                isNew = true;
+            }
+            // Set on every call, new or existing, so the last checked document becomes active.
+            ActiveRevitModel = revitModel;
+            return isNew;
+        }
+
+        /// <summary>
+        /// Does not raise any event. The next check of an already open document counts as new
+        /// again.
+        /// </summary>
+        public void Clear()
+        {
+            RevitModels.Clear();
+            ActiveRevitModel = null;
+        }
+
+        private void OnRevitModelOpened()
+        {
+            if (RevitModelOpened != null)
+            {
+                RevitModelOpened(this, EventArgs.Empty);
+            }
+        }
+    }
+}

@@ -1,0 +1,612 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RvtWrapper.Core.Transaction;
+using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.Core.DB;
+
+namespace BriraLin.RAC.Impl.DataManager.RuleManager
+{
+    /// <summary>
+    /// Output rules live in in-memory lists. Removal only sets Deleted, and codes must be unique
+    /// before an add or modify is accepted.
+    /// </summary>
+    public class ProjOutputRuleManager : IProjOutputRuleManager
+    {
+        private QuantitiesCombination m_QuantitiesCombination;
+        private QuantitiesCombination m_deQuantitiesCombination;
+        private BasicConversion m_basicConversion;
+
+        public QuantitiesCombination QdQuantitiesCombination
+        {
+            get
+            {
+                // Built once on first read and cached. Later edits go to the same instance.
+                if (m_QuantitiesCombination == null)
+                {
+                    QuantitiesCombination temp = new QuantitiesCombination();
+                    temp.Title = "清单计算公式";
+
+                    QuantitiesCombinationItem item = new QuantitiesCombinationItem(temp);
+                    item.TypeCode = RuleDataClass.CA62_MULTIPLICATION;
+                    item.TypeName = "乘(*)";
+                    item.Code = RuleDataClass.CODE_MULTIPLICATION;
+                    item.Name = "乘(*)";
+                    item.Unit = "";
+
+                    QuantitiesCombinationItem item1 = new QuantitiesCombinationItem(temp);
+                    item1.TypeCode = RuleDataClass.CA63_DIVIDE;
+                    item1.TypeName = "除(/)";
+                    item1.Code = RuleDataClass.CODE_DIVIDE;
+                    item1.Name = "除(/)";
+                    item1.Unit = "";
+
+                    QuantitiesCombinationItem item2 = new QuantitiesCombinationItem(temp);
+                    item2.TypeCode = RuleDataClass.CA64_LEFT_BRACKET;
+                    item2.TypeName = "左括号";
+                    item2.Code = RuleDataClass.CODE_LEFT_BRACKET;
+                    item2.Name = "左本括号";
+                    item2.Unit = "";
+
+                    QuantitiesCombinationItem item3 = new QuantitiesCombinationItem(temp);
+                    item3.TypeCode = RuleDataClass.CA65_RIGHT_BRACKET;
+                    item3.TypeName = "右括号";
+                    item3.Code = RuleDataClass.CODE_RIGHT_BRACKET;
+                    item3.Name = "右本括号";
+                    item3.Unit = "";
+
+                    QuantitiesCombinationItem item4 = new QuantitiesCombinationItem(temp);
+                    item4.TypeCode = RuleDataClass.CA66_PLUS;
+                    item4.TypeName = "加(+)";
+                    item4.Code = RuleDataClass.CODE_PLUS;
+                    item4.Name = "加(+)";
+                    item4.Unit = "";
+
+                    QuantitiesCombinationItem item5 = new QuantitiesCombinationItem(temp);
+                    item5.TypeCode = RuleDataClass.CA67_MIMUS;
+                    item5.TypeName = "减(-)";
+                    item5.Code = RuleDataClass.CODE_MIMUS;
+                    item5.Name = "减(-)";
+                    item5.Unit = "";
+
+                    // The six operator items are added in a fixed order: multiply, divide, left
+                    // bracket, right bracket, plus, minus.
+                    temp.Items.Add(item);
+                    temp.Items.Add(item1);
+                    temp.Items.Add(item2);
+                    temp.Items.Add(item3);
+
+                    temp.Items.Add(item4);
+                    temp.Items.Add(item5);
+
+                    m_QuantitiesCombination = temp;
+                }
+                return m_QuantitiesCombination;
+            }
+            private set
+            {
+                m_QuantitiesCombination = value;
+            }
+        }
+
+        public QuantitiesCombination DeQuantitiesCombination
+        {
+            get 
+            {
+                // Holds the same six operator items as the bill formula list. The manager's
+                // lookups and edits all work on this list.
+                if (m_deQuantitiesCombination == null)
+                {
+                    QuantitiesCombination temp = new QuantitiesCombination();
+                    temp.Title = "定额计算公式";
+
+                    QuantitiesCombinationItem item = new QuantitiesCombinationItem(temp);
+                    item.TypeCode = RuleDataClass.CA62_MULTIPLICATION;
+                    item.TypeName = "乘(*)";
+                    item.Code = RuleDataClass.CODE_MULTIPLICATION;
+                    item.Name = "乘(*)";
+                    item.Unit = "";
+
+                    QuantitiesCombinationItem item1 = new QuantitiesCombinationItem(temp);
+                    item1.TypeCode = RuleDataClass.CA63_DIVIDE;
+                    item1.TypeName = "除(/)";
+                    item1.Code = RuleDataClass.CODE_DIVIDE;
+                    item1.Name = "除(/)";
+                    item1.Unit = "";
+
+                    QuantitiesCombinationItem item2 = new QuantitiesCombinationItem(temp);
+                    item2.TypeCode = RuleDataClass.CA64_LEFT_BRACKET;
+                    item2.TypeName = "左括号";
+                    item2.Code = RuleDataClass.CODE_LEFT_BRACKET;
+                    item2.Name = "左本括号";
+                    item2.Unit = "";
+
+                    QuantitiesCombinationItem item3 = new QuantitiesCombinationItem(temp);
+                    item3.TypeCode = RuleDataClass.CA65_RIGHT_BRACKET;
+                    item3.TypeName = "右括号";
+                    item3.Code = RuleDataClass.CODE_RIGHT_BRACKET;
+                    item3.Name = "右本括号";
+                    item3.Unit = "";
+
+                    QuantitiesCombinationItem item4 = new QuantitiesCombinationItem(temp);
+                    item4.TypeCode = RuleDataClass.CA66_PLUS;
+                    item4.TypeName = "加(+)";
+                    item4.Code = RuleDataClass.CODE_PLUS;
+                    item4.Name = "加(+)";
+                    item4.Unit = "";
+
+                    QuantitiesCombinationItem item5 = new QuantitiesCombinationItem(temp);
+                    item5.TypeCode = RuleDataClass.CA67_MIMUS;
+                    item5.TypeName = "减(-)";
+                    item5.Code = RuleDataClass.CODE_MIMUS;
+                    item5.Name = "减(-)";
+                    item5.Unit = "";
+
+                    temp.Items.Add(item);
+                    temp.Items.Add(item1);
+                    temp.Items.Add(item2);
+                    temp.Items.Add(item3);
+
+                    temp.Items.Add(item4);
+                    temp.Items.Add(item5);
+
+                    m_deQuantitiesCombination = temp;
+                }
+                return m_deQuantitiesCombination; 
+            }
+            private set { m_deQuantitiesCombination = value; }
+        }
+
+        public BasicConversion BasicConversion 
+        {
+            get 
+            {
+                // Created empty on first use. Items arrive only through ModifyBasicConversionItem.
+                if (m_basicConversion == null)
+                {
+                    m_basicConversion = new BasicConversion();
+                }
+                return m_basicConversion; 
+            }
+            private set { m_basicConversion = value; }
+        }
+
+        /// <summary>
+        /// Internal, so instances come only from within this assembly.
+        /// </summary>
+        internal ProjOutputRuleManager()
+        {
+        }
+
+        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c,bool e)
+        {
+            return GetOutputRules(c, e, null);
+        }
+
+        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c, bool e, string f)
+        {
+            List<QuantitiesCombinationItem> results = new List<QuantitiesCombinationItem>();
+
+            // Checked before anything else; the type code lookups dereference c.Id.
+            if (c == null)
+                throw new ApplicationException("传入参数为空");
+
+            // True uses the qtll type code for the component and false the qdll one. Both filter
+            // DeQuantitiesCombination to items that are live and valid.
+            if (e)
+            {
+                IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Where(item => 
+                {
+                    return !item.Deleted && item.IsValid;
+                }).ToList();
+                string sxlx = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
+                string text = sxlx;
+                IList<QuantitiesCombinationItem> list2 = list1.Where(i =>i.TypeCode == text).ToList();
+                results = list2.ToList();
+            }
+            else
+            {
+                IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).ToList();
+                string text2 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id); // 通过相关构件查找对应的《清单量类型编码》
+                string text3 = text2;
+                IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == text3).ToList();
+                results = list4.ToList();
+            }
+            return results;
+        }
+
+        /// <summary>
+        /// The first define type with a non-empty result wins, in the order GetComponentDefineTypes
+        /// yields them. A null c or no match returns null rather than an empty list.
+        /// </summary>
+        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentDefine c, bool e)
+        {
+            if (c != null)
+            {
+                foreach (ComponentDefineType current in c.GetComponentDefineTypes())
+                {
+                    IList<QuantitiesCombinationItem> outputRules = this.GetOutputRules(current, e);
+                    if (outputRules != null && outputRules.Count > 0)
+                    {
+                        return outputRules;
+                    }
+                }
+            }
+            return null;
+        }
+
+        public IList<QuantitiesCombinationItem> GetOutputRules(ModelInstance c, bool e)
+        {
+            // c must not be null. When no define has c's TypeId, the null define passes on and the
+            // result is null.
+            ComponentDefine[] componentDefines = c.GetComponentDefines();
+            ComponentDefine defineByType = componentDefines.FirstOrDefault((ComponentDefine i) => i.TypeId == c.TypeId);
+            return this.GetOutputRules(defineByType, e);
+        }
+
+        public IList<QuantitiesCombinationItem> GetAttributeCombination(ComponentType c, bool e)
+        {
+            return this.GetOutputRules(c, e);
+        }
+
+        public int GetNextBasicConversionNumber(ComponentType c)
+        {
+            // Default used when the component type has no live basic conversion items yet.
+            int result = 1;
+            if (c == null)
+                throw new ApplicationException("传入参数为空");
+            IList<BasicConversionItem> basicConversionItem = this.BasicConversion.Items;
+            try
+            {
+                basicConversionItem = (from i in basicConversionItem
+                                       where !i.Deleted
+                                       select i).ToList();
+                basicConversionItem = (from i in basicConversionItem
+                                       where i.TypeCode == c.CategoryCode
+                                       select i).ToList();
+                basicConversionItem = (from i in basicConversionItem
+                                       orderby i.Number
+                                       select i).ToList();
+                // Last throws when no item of this type is left. The empty catch swallows that, so
+                // the result stays 1. Otherwise it is the highest Number plus one: numbers 1, 2
+                // and 5 give 6, and gaps are never reused.
+                result = basicConversionItem.Last<BasicConversionItem>().Number + 1;
+            }
+            catch
+            {
+            }
+            return result;
+        }
+
+        public IList<BasicConversionItem> GetAllBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
+        {
+            // A null c returns live items of every type. The e argument is not used in the filter.
+            return this.BasicConversion.Items.Where(i => !i.Deleted && (c == null || i.TypeCode == c.CategoryCode)).ToList();
+        }
+
+        public IList<BasicConversionItem> GetSelectedBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
+        {
+            return this.GetAllBasicConversionItems(c, e);
+        }
+
+        public void ModifyQuantitiesCombinationItem(ComponentType c,QuantitiesCombinationItem e, bool f)
+        {
+            // The code must be unique across every item in the list, including items already
+            // marked Deleted. The item being edited is skipped only by reference, so an equal copy
+            // of it still counts as a clash.
+            if (this.DeQuantitiesCombination.Items.Where((QuantitiesCombinationItem i) => !object.ReferenceEquals(i, e) && i.Code == e.Code).ToList<QuantitiesCombinationItem>().Count > 0)
+            {
+                throw new ApplicationException("该编码已存在");
+            }
+            #region 通过传入构件局部变量c，判断出首需要修改的工程量规则属于工程量还是定额量
+            // f selects the type code source. True looks it up through qtllLocateByComponentGuid
+            // and false through qdllLocateByComponentGuid. Both branches read and write
+            // DeQuantitiesCombination.
+            if (f)
+            {
+                IList<QuantitiesCombinationItem> list = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).ToList();
+                string text = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id);
+                string text2 = text;
+                QuantitiesCombinationItem quantitiesCombinationItem = this.DeQuantitiesCombination.Items.Where(item =>
+                                                                     {
+                                                                         return !item.Deleted && item.IsValid;
+                                                                     }).Concat(
+                list.Where(i =>
+                {
+                    return i.TypeCode == text2;
+                }).ToList()
+                ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
+                {
+                    return i.Code == e.Code;
+                }); 
+                //工程量修改规则：修改Name和Note的值
+                if (quantitiesCombinationItem != null)
+                {
+                    quantitiesCombinationItem.Name = e.Name;
+                    quantitiesCombinationItem.Note = e.Note;
+                    return;
+                }
+                // With no live match, a new item is created under the type code found for the
+                // component, with its type name looked up from that code and an empty unit.
+                quantitiesCombinationItem = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
+                quantitiesCombinationItem.TypeCode = text;
+                quantitiesCombinationItem.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateTypeNameByTypeCode(text);
+                quantitiesCombinationItem.Code = e.Code;
+                quantitiesCombinationItem.Name = e.Name;
+                quantitiesCombinationItem.Note = e.Note;
+                quantitiesCombinationItem.Unit = "";
+                this.DeQuantitiesCombination.Items.Add(quantitiesCombinationItem);
+            }
+            #endregion
+            else
+            {
+                #region 定额规则
+                IList<QuantitiesCombinationItem> list2 = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).ToList();
+                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id);
+                string text4 = text3;
+                QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).Concat(
+                list2.Where(i =>
+                {
+                    return i.TypeCode == text4;
+                }).ToList()
+                ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
+                {
+                    return i.Code == e.Code;
+                });
+                // Same rule as the other branch: a live match keeps its type fields and takes only
+                // Name and Note from e.
+                if (quantitiesCombinationItem2 != null)
+                {
+                    quantitiesCombinationItem2.Name = e.Name;
+                    quantitiesCombinationItem2.Note = e.Note;
+                    return;
+                }
+                // The new item's type code and name come from the qdll lookups.
+                quantitiesCombinationItem2 = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
+                quantitiesCombinationItem2.TypeCode = text3;
+                quantitiesCombinationItem2.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateTypeNameByTypeCode(text3);
+                quantitiesCombinationItem2.Code = e.Code;
+                quantitiesCombinationItem2.Name = e.Name;
+                quantitiesCombinationItem2.Note = e.Note;
+                quantitiesCombinationItem2.Unit = "";
+                this.DeQuantitiesCombination.Items.Add(quantitiesCombinationItem2);
+                #endregion
+            }
+        }
+
+        public void ModifyBasicConversionItem(ComponentType c, BasicConversionItem e)
+        {
+            if (e == null)
+            {
+                throw new NullReferenceException("无关联的基本换算项");
+            }
+            // Uniqueness is checked across all basic conversion items, deleted ones included. The
+            // passed item itself is skipped by reference only.
+            if (this.BasicConversion.Items.Where((BasicConversionItem i) => i.Code == e.Code && !object.ReferenceEquals(i, e)).ToList<BasicConversionItem>().Count > 0)
+            {
+                throw new ApplicationException("该编码已存在");
+            }
+            // After the uniqueness check, the only item that can still match this code is e
+            // itself. So a match means e is already in the list and its fields are written back
+            // onto it; no match means a new item is built from e and added.
+            BasicConversionItem basicConversionItem = this.BasicConversion.Items.Where(delegate (BasicConversionItem i)
+            {
+                return i.Code == e.Code;
+            }).ToList<BasicConversionItem>().FirstOrDefault<BasicConversionItem>();
+            if (basicConversionItem != null)
+            {
+                basicConversionItem.Code = e.Code;
+                basicConversionItem.Title = e.Title;
+                basicConversionItem.ConversionValue = e.ConversionValue;
+                basicConversionItem.Unit = e.Unit;
+                basicConversionItem.Note = e.Note;
+                basicConversionItem.Remark = e.Remark;
+                return;
+            }
+            basicConversionItem = new BasicConversionItem(this.BasicConversion);
+            basicConversionItem.Code = e.Code;
+            basicConversionItem.Title = e.Title;
+            basicConversionItem.ConversionValue = e.ConversionValue;
+            basicConversionItem.Unit = e.Unit;
+            basicConversionItem.Note = e.Note;
+            basicConversionItem.Remark = e.Remark;
+            // Goes through AddItem rather than Items.Add, unlike the quantity combination branch.
+            this.BasicConversion.AddItem(basicConversionItem);
+        }
+
+        public void Clear()
+        {
+            // Deletion here is a soft flag. Items stay in their lists and every reader filters on
+            // Deleted, so Clear can be undone only by resetting that flag.
+            DeQuantitiesCombination.Items.ForEach((QuantitiesCombinationItem i) => { i.Deleted = true; });
+            BasicConversion.Items.ForEach((BasicConversionItem i) => { i.Deleted = true; });
+        }
+
+        public void ClearOutputItems()
+        {
+            // Only the quantity combination items are flagged; basic conversion items are left as
+            // they are.
+            DeQuantitiesCombination.Items.ForEach((QuantitiesCombinationItem i) => { i.Deleted = true; });
+        }
+
+        public bool DeleteBasicConversionItem(ComponentType c,string e)
+        {
+            // Refuses deletion while a live basic conversion item of this component type carries e
+            // as its ConversionUID. A null c widens the check to all types.
+            if (this.GetAllBasicConversionItems(c, null).Where(i => i.ConversionUID == e).ToList().Count > 0)
+            {
+                throw new ApplicationException("该项已有关联，不能删除");
+            }
+            // Only live items that are AttributeValueItemAssemble are scanned for labour hour
+            // links.
+            foreach (AttributeValueItemAssemble current in 
+            (from i in this.DeQuantitiesCombination.Items
+             where !i.Deleted
+             select i).ToList().OfType<AttributeValueItemAssemble>().ToList())
+            {
+                // Any child whose LabourHourUID equals e blocks the deletion.
+                if (current.AttrChildren.Where((QuantitiesCombinationItem i) => i.LabourHourUID == e).ToList<QuantitiesCombinationItem>().Count > 0)
+                {
+                    throw new ApplicationException("该项已有关联，不能删除");
+                }
+            }
+            foreach (BasicConversionItem current2 in 
+            (from i in this.BasicConversion.Items
+             where !i.Deleted
+             select i).ToList())
+            {
+                // Only live details of live items count, and only when they link by
+                // BasicConversionUID. Links under any other key do not block.
+                if ((from i in current2.Details
+                     where !i.Deleted
+                     select i).ToList().Where(i => i.LinkedUID == e && i.LinkKey == BasicConversionDetailKey.BasicConversionUID).ToList().Count > 0)
+                {
+                    throw new ApplicationException("该项已有关联，不能删除");
+                }
+            }
+            // The lookup by UID also finds items already flagged Deleted. Flagging one again still
+            // returns true.
+            BasicConversionItem deletedItem = this.BasicConversion.Items.FirstOrDefault(i => i.UID == e);
+            if (deletedItem == null)
+            {
+                // False means no item has this UID. All reference checks above have passed by
+                // then.
+                return false;
+            }
+            deletedItem.Deleted = true;
+            return true;
+        }
+
+        /// <summary>
+        /// e is a rule code and f picks the qtll or qdll type code, as in
+        /// ModifyQuantitiesCombinationItem. Deletion is a soft flag and returns true once no live
+        /// rule refers to the code.
+        /// </summary>
+        public bool DeleteAttrCombineItem(ComponentType c,string e,bool f)
+        {
+            if (f)
+            {
+                IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).ToList();
+                string text1 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id); //通过构件属性locateByComponent确定这个工程量的类型
+                string text2 = text1; 
+                QuantitiesCombinationItem quantitiesCombinationItem1 = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).Concat(
+                    list1.Where(i =>
+                    {
+                        return i.TypeCode == text2;
+                    }).ToList()
+                    ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
+                    {
+                        return i.Code == e;
+                    });
+                // The flag is set before the reference scan, so the rule being removed is not
+                // counted as referring to itself.
+                if (quantitiesCombinationItem1 != null)
+                    quantitiesCombinationItem1.Deleted = true;
+                IList<QuantitiesCombinationItem> list2 = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).ToList();
+                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id);
+                string text4 = text3;
+                IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Where(item =>
+                {
+                    return !item.Deleted && item.IsValid;
+                }).Concat(
+                list2.Where(i => i.TypeCode == text4).ToList()
+                ).ToList().Where(delegate (QuantitiesCombinationItem i)
+                {
+                    AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
+                    // A reference is any expression text containing e as a substring. Code "A1" is
+                    // therefore also found inside "A12".
+                    return assemble != null && assemble.ExprString != null && assemble.ExprString.IndexOf(e) > -1;
+                }).ToList();
+                // The loop exits on its first element. The message gives how many rules refer to
+                // the code and names the first of them.
+                foreach (QuantitiesCombinationItem current in list3)
+                {
+                    throw new ApplicationException(string.Concat(new object[]
+                    {
+                        "有",
+                        list3.Count<QuantitiesCombinationItem>(),
+                        "套规则关联，不能删除，优先删除：",
+                        current.Code,
+                        " ",
+                        current.Name
+                    }));
+                }
+                return true;
+            }
+            IList<QuantitiesCombinationItem> list4 = this.DeQuantitiesCombination.Items.Where(item =>
+            {
+                return !item.Deleted && item.IsValid;
+            }).ToList();
+            string text5 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id);
+            string text6 = text5;
+            QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Where(item =>
+            {
+                return !item.Deleted && item.IsValid;
+            }).Concat(
+                list4.Where(i => i.TypeCode == text6)
+                ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
+                {
+                    return i.Code == e;
+                });
+            // Same order as the other branch: flag first, then scan the remaining live rules.
+            if (quantitiesCombinationItem2 != null)
+                quantitiesCombinationItem2.Deleted = true;
+            IList<QuantitiesCombinationItem> list5 = this.DeQuantitiesCombination.Items.Where(item =>
+            {
+                return !item.Deleted && item.IsValid;
+            }).ToList();
+            string text7 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id);
+            string text8 = text7;
+            IList<QuantitiesCombinationItem> list6 = this.DeQuantitiesCombination.Items.Where(item =>
+            {
+                return !item.Deleted && item.IsValid;
+            }).Concat(
+                list5.Where(i => i.TypeCode == text8)
+                ).ToList().Where(delegate (QuantitiesCombinationItem i)
+                {
+                    AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
+                    // Substring match on ExprString, as above. Items that are not
+                    // AttributeValueItemAssemble or have no expression never block.
+                    return assemble != null && assemble.ExprString != null && assemble.ExprString.IndexOf(e) > -1;
+                }).ToList();
+            foreach (QuantitiesCombinationItem current2 in list6)
+            {
+                throw new ApplicationException(string.Concat(new object[]
+                {
+                    "有",
+                    list6.Count<QuantitiesCombinationItem>(),
+                    "套规则关联，不能删除，优先删除：",
+                    current2.Code,
+                    " ",
+                    current2.Name
+                }));
+            }
+            return true;
+        }
+    }
+}

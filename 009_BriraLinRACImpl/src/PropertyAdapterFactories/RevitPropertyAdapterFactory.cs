@@ -1,0 +1,21 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Utility;
+using BriraLin.Entity;
+using BriraLin.DB.Infrastructure;
+using BriraLin.RAC.Impl.UndoRedo.Cache;
+using BriraLin.DB.Filter;
+using System.Linq.Expressions;
+
+namespace BriraLin.RAC.Impl.PropertyAdapterFactories
+{
+    /// <summary>
+    /// 实现插件规则适配器工厂类。
+    /// </summary>
+    [Export(typeof(IRevitPropertyAdapterFactory))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class RevitPropertyAdapterFactory : BaseFactoryWithCache<IRevitPropertyAdapter>, IRevitPropertyAdapterFactory
+    {
+        }
+    }

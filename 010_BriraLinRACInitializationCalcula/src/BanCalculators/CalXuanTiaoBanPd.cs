@@ -1,0 +1,160 @@
+using System;
+
+
+
+
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+
+using BriraLin.RAC.Core.DB.Property;
+
+using System.ComponentModel.Composition;
+
+using BriraLin.Framework;
+
+using BriraLin.RAC.Core.DB;
+
+using BriraLin.RAC.Core.DB.Component.Types;
+
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Extension;
+
+
+
+namespace BriraLin.RAC.InitializationCalculators.BanCalculators
+
+{
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.XUAN_TIAO, "PD")]
+
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+
+    public class CalXuanTiaoBanPd : BaseCalculator, IInitializationCalculator
+
+    {
+
+        public InterResult Calculate(CalculatorOptions c)
+
+        {
+
+            ////板长
+
+            if (c.Property.PropID == 50)
+
+            {
+
+                return InterResult.SKIP;
+
+            }
+
+            else if (c.Property.PropID == 51)
+
+            {
+
+                var length = c.ComponentFrom["9"]["28"].DoubleValue;
+
+                double width = c.ComponentFrom["1"]["6"].DoubleValue;
+
+                if (length <= width / 2)
+                {
+                    return InterResult.CACULATE;
+                }
+                else
+                {
+                    c.Property.Value = Math.Round((c.ComponentFrom["9"]["28"].DoubleValue - c.ComponentFrom["1"]["6"].DoubleValue / 2), PluginConstant.DECIMAL_PLACE).ToString();
+                    return InterResult.ERROR_SKIP;
+
+                }
+
+            }
+
+            //// 板厚
+
+            else if (c.Property.PropID == 52)
+
+            {
+
+                c.Property.TextValue = "(见备注)";
+
+                c.Property.DoubleValue = double.MinValue;
+
+                return InterResult.SKIP;
+
+            }
+
+            else if (c.Property.PropID == 53)
+
+            {
+
+                if (c.ComponentFrom["18"] != null)
+
+                {
+
+                    if (c.ComponentFrom["18"].Value == "切头切尾(二烫口)")
+
+                    {
+
+                        try
+
+                        {
+
+                            c.Property.DoubleValue = c.ComponentFrom["1"]["6"].DoubleValue - 2 * c.ComponentFrom["1"]["8"].DoubleValue;
+
+
+
+                            if (c.Property.Value == "-3.79E-005")
+
+                            {
+
+                                c.Property.DoubleValue = 0;
+
+                            }
+
+
+
+                            return InterResult.CACULATE;
+
+                        }
+
+                        catch (Exception)
+                        {
+
+                            return InterResult.FALSE;
+
+                        }
+
+                    }
+
+                    else
+
+                    {
+
+                        try
+
+                        {
+
+                            return InterResult.SKIP;
+
+                        }
+
+                        catch (Exception)
+
+                        {
+
+                            return InterResult.FALSE;
+
+                        }
+
+                    }
+
+                }
+                else
+                return InterResult.CACULATE;
+
+            }
+
+            return InterResult.CACULATE;
+
+        }
+
+    }
+
+}

@@ -1,0 +1,25 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.BLL;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
+{
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.LouTi, @"SBD")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class LouTiSbdCalculator : BaseCalculator, IInitializationCalculator
+    {
+        /// <summary>
+        /// 计算的主方法
+        /// </summary>
+        /// <param name="c">计算参数类</param>
+        /// <returns>计算结果，如果要中断计算的时候，默认值下返回null</returns>
+        public InterResult Calculate(CalculatorOptions c)
+        {
+            return c.ResultMember.Value;
+        }
+        
+    }
+}

@@ -1,0 +1,37 @@
+using System.Windows.Controls;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Types.Door;
+using BriraLin.RAC.Core.DB.Component.Types.Liang;
+using BriraLin.RAC.Core.DB.Component.Types.Wall;
+using BriraLin.RAC.Core.DB.Component.Types.Window;
+using BriraLin.RAC.Core.DB.Comps;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Geo;
+using BriraLin.RAC.InitializationCalculators.LiangCalculators;
+using BriraLin.RAC.InitializationCalculators.MeasureCalculators;
+using System.ComponentModel.Composition;
+using BriraLin.RvtWrapper.Core.Wrappers;
+
+namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
+{
+    /// <summary>
+    /// 门窗-高度（过梁-Sq-上部砌体高度）
+    /// </summary>
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GuoLiang, "Sq")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class CalGuoLiangSq : LiangCommonCalculator, IInitializationCalculator
+    {
+        /// <summary>
+        /// The key "Sq" is case-sensitive in the sense that it must equal the property code
+        /// exactly. Each use gets a new instance under the NonShared policy.
+        /// </summary>
+        public InterResult Calculate(CalculatorOptions c)
+        {
+            // Passes the height mode to the common lintel calculation. Changing the mode here
+            // would change what this property measures.
+            return Calculate(c,CalType.Height);
+        }
+    }
+}

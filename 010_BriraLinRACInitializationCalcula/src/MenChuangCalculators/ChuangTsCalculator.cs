@@ -1,0 +1,100 @@
+using System;
+using System.Linq;
+
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Containers;
+using BriraLin.RvtWrapper.Core.DB.Containers;
+
+using Wrapper = BriraLin.RvtWrapper.Core.DB;
+using RAC = BriraLin.RAC.Core.DB;
+using InterResult = BriraLin.RAC.Core.DB.Property.InterResult;
+using BriraLin.RvtWrapper.Core.DB.Elements;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter.Calculators;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
+{
+    /// <summary>
+    /// Registered for door/window code "NS". Slots: 0 count, 1 area, 2 inner section area, 3 inner
+    /// perimeter.
+    /// </summary>
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.DoorWindow, "NS")]
+    [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+    public class ChuangTsCalculator : BaseCalculator, IInitializationCalculator
+    {
+        public InterResult Calculate(CalculatorOptions c)
+        {
+            var component = c.Component;
+            var fiSet = GetFamilyInstanceCollection(c.Component);
+
+            //写入属性值代码
+            var component_PropertiesList = c.GetPropertyList();
+
+            #region   1.字段：数量
+            // A family component counts as "1" whenever instances exist. Otherwise
+            // SymbolicRepCount is summed over the instances.
+            if (component.IsFamilyComponent == true)//族构件
+            {
+                component_PropertiesList.SetValue(0,fiSet != null ? "1" : "0");
+            }
+            else//系统族构件
+            {
+                component_PropertiesList.SetValue(0, fiSet != null ? (fiSet.GetInstance().Sum(fi => fi.SymbolicRepCount)).ToString() : "0");
+            }
+            #endregion //1.字段：数量
+
+            #region   2. 字段：面积
+
+            // A family component with no instances falls through to "0".
+            if (component.IsFamilyComponent == true&&fiSet!=null)//族构件
+            {
+                // Rounding to 6 places keeps float noise from deciding the maximum.
+                var areafaces = fiSet.GetInstance().Select(x => Math.Round(x.StMarkFace.StArea, 6)).ToList();
+                double area = areafaces.Max();
+                component_PropertiesList.SetValue(1, area.ToString());
+
+            }
+            else//系统族构件
+            {
+                // Absolute face areas are averaged so reversed faces do not cancel.
+                component_PropertiesList.SetValue(1,fiSet != null ? (fiSet.GetFace().Average(i => Math.Abs(i.StArea))).ToString() : "0");
+            }
+            #endregion//2. 字段：面积
+
+            #region    3. 字段：管壁内侧截面积
+            
+            if (component.IsFamilyComponent == true)//族构件
+            {
+                component_PropertiesList.SetValue(2, "0");
+            }
+            else//系统族构件
+            {
+                // Writes the same average of absolute face areas as slot 1.
+                component_PropertiesList.SetValue(2, fiSet != null ? (fiSet.GetFace().Average(i => Math.Abs(i.StArea))).ToString() : "0");
+            }
+
+            #endregion  // 3. 字段：管壁内侧截面积
+
+            #region    4. 字段：管道内侧周长
+
+            if (component.IsFamilyComponent == true)//族构件
+            {
+                component_PropertiesList.SetValue(3, "0");
+            }
+            else//系统族构件
+            {
+               // Takes the first instance's height in metres, rounded with the "管壁内侧周长" precision
+               // key.
+               if (fiSet != null)
+                    component_PropertiesList.SetValue(3, Math.Round( UnitConvertHelper.ConvertFootToMeter(fiSet.GetOne().GetHeightValue()), (c.NamesAndPrecisions)["管壁内侧周长"]).ToString());
+               else
+               component_PropertiesList.SetValue(3, "0");
+            }
+            #endregion // 4. 字段：管道内侧周长
+
+            return InterResult.DEFAULTINTERRESULT;
+           }
+    }
+}

@@ -1,0 +1,68 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Unit;
+using BriraLin.RAC.Geometry.Tools;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using ResourceSystemComponentType = BriraLin.RAC.Core.DB.Component.Types.ComponentType;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core;
+using System.Xml.Schema;
+
+
+namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
+{
+    /// <summary>
+    /// LDI型台阶初值计算器
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IInitializationCalculator), (ResourceSystemComponentType)50043, "LDI")]
+    public class TaiJieLdiCalculator : QiTaCommonCalculator, IInitializationCalculator
+    {
+        /// <summary>
+        /// 进行计算
+        /// </summary>
+        /// <param name="options"></param>
+        /// <returns></returns>
+        public InterResult Calculate(CalculatorOptions options)
+        {
+            // Any failure while reading properties or building boxes is rethrown with the
+            // instance's identity.
+            try
+            {
+                var ss = options.SourceInstance.getProValueToDouble("03_DIMlong");
+            var sk = options.SourceInstance.getProValueToDouble("04_DIMwidth");
+            var sh = options.SourceInstance.getProValueToDouble("05_DIMheight");
+
+            var b = options.SourceInstance.getProValueToDouble("11_level_surface");
+            var l = options.SourceInstance.getProValueToDouble("13_length");
+            var shi = options.SourceInstance.getProValueToDouble("14_widths");
+            var H = options.SourceInstance.getProValueToDouble("15_highs");
+            var qh = options.SourceInstance.getProValueToDouble("16_heights");
+            var rd = options.SourceInstance.getProValueToDouble("17_deeps");
+            var qd = options.SourceInstance.getProValueToDouble("18_the_length");
+            var mk = options.SourceInstance.getProValueToDouble("19_width_of_step_surface");
+            var mh = options.SourceInstance.getProValueToDouble("20_height_of_step_surface");
+            var n = options.SourceInstance.getProValueToDouble("21_number_of_steps");
+            var rst = new InterResult { ResultList = new List<InputObject>() };
+            // The count is fixed at 28, so n has no effect on the layout.
+            for (int i = 0; i < 28; ++i)
+            {
+                // This layout matches the S1 and LD calculators: offsets of l*i and H*i, width mk,
+                // depth ss.
+                rst.ResultList.Add(new InputObject { GeoType = "CUBE", Left = L + (l * i), Bottom = b + (H * i), Behind = -56, Width = mk, Depth = ss, Height = mh + qh });
+            }
+            return rst;
+        }
+        catch (Exception ex)
+            {
+                // The message joins the subcategory name, the option ID and the original exception
+                // text with no separators.
+                throw new Exception(options.SourceInstance.SubCategory.Name + options.ID+ex.ToString());
+            }
+        }
+    }
+}

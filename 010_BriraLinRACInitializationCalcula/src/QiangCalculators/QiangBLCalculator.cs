@@ -1,0 +1,27 @@
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Properties;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Datas;
+using BriraLin.RAC.Core.DB.Enums;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Shared;
+using BriraLin.RAC.Core.Helpers;
+using BriraLin.RAC.Geometry;
+using BriraLin.RvtWrapper;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Struct;
+
+namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
+{
+    /// <summary>
+    /// 计算建筑面积构件的计算插件
+    /// </summary>
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.End_Business_Logic, "BL")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    class QiangBLCalculator : QiangCommonCalculator, IInitializationCalculator
+    {
+    }
+}

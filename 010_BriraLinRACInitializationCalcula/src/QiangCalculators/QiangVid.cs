@@ -1,0 +1,31 @@
+using System.ComponentModel.Composition;
+using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.Calculate.Geometry;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.RuleUnit;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.RevitUtilities;
+using BriraLin.RAC.Geometry.Core.QiangGeometries;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.Utilities;
+using BriraLin.RvtWrapper.Core;
+
+namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
+{
+    /// <summary>
+    /// Registered under "Vjd". It only returns a named result with no value and sets no solid.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Qiang, "Vjd")]
+    internal class QiangVid : QiangCommonCalculator, IInitializationCalculator
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public InterResult Calculate(CalculatorOptions options)
+        {
+            return new InterResult(ProtectedStrings.Get(692));
+        }
+    }
+}

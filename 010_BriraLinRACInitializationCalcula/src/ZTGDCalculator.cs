@@ -1,0 +1,34 @@
+using System.ComponentModel.Composition;
+
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.ProjectData;
+
+namespace BriraLin.RAC.InitializationCalculators
+{
+    /// <summary>
+    /// 主體高度
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Profile, "U")]
+    public class ZTGDCalculator : BaseCalculator, IInitializationCalculator
+    {
+        /// <summary>
+        /// Calculates the property value for this object.
+        /// </summary>
+        /// <param name="options">The optional arguments for calculations.</param>
+        /// <returns>The property value for the object.</returns>
+        public InterResult Calculate(CalculatorOptions options)
+        {
+            // For key "U", every call returns InterResult.Empty whatever the options hold. The
+            // options are never read.
+            var r = InterResult.Empty;
+
+            return r;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Entity;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter.Models;
+using BriraLin.RAC.Core.DB.Interface.LDB;
+
+namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
+{
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Colligation, "Sm")] 
+    public class GouZaoZhuSmCalculators : BaseCalculator, IInitializationCalculator
+    {
+        /// <summary>
+        /// Unlike its siblings, the base routine here returns bare property data, so the result
+        /// must be wrapped by hand.
+        /// </summary>
+        public InterResult Calculate(CalculatorOptions options)
+        {
+            PropertyData property = this.PropertyUpdateThickness(options);
+            InterResult result = new InterResult();
+
+            // No refresh animation is requested; leaving the style unset would fall back to the
+            // default style instead.
+            result.RefreshStyle = GrowAnamationStyle.None;
+            result.Result = property;
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Geometry.Core;
+using BriraLin.RAC.Geometry.Core.DB;
+using BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators;
+using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Geometry;
+using BriraLin.RAC.Core.DB.Constants;
+using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Utility;
+using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Calculator;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// 墙面装饰计算（防水层）
+    /// </summary>
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.WuMianZhuangShi, "FSXC")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class WuMianFsxcCalculator : BaseCalculator, IInitializationCalculator
+    {
+
+        /// <summary>
+        /// Same flow as PJXC: no solids are subtracted, and the area fallback uses wall perimeters.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BriraLin.RAC.Core.DB.Property.InterResult Calculate(BriraLin.RAC.Core.Calculate.PropertyAdapter.CalculatorOptions calculatorOptions)
+        {
+            //新建一个结果的实体
+            BriraLin.RAC.Core.DB.Property.InterResult result = new BriraLin.RAC.Core.DB.Property.InterResult();
+            result.PropertyValues = new Dictionary<string, double>();
+            #region 获取附加属性中的参数
+            ComponentType koudingtype = calculatorOptions.ModelInstance.ComponentType;
+            #endregion
+
+            #region 获取被构建几何实体
+            IGeometryCalculator g = base.GetGeometryCalculator(calculatorOptions.ModelInstance, GeometrySolidType.NoOpening) as IGeometryCalculator;
+            #endregion
+            #region 体积方向计算
+            double tiji = 0.0;
+            tiji = Math.Round(g.GetVolume(), 6);//去掉截取构件之后的体积 
+            #endregion
+            //体积写入结果中
+            result.PropertyValues.Add(ModelStatics.Volume, tiji);
+
+            #region 长度方向的计算
+            //在面装饰中，用户只需要手动输入的是面积，程序计算的是体积，长度，周长等属性
+            #region 使用数据
+            //如果被斩断，需要取“首层底几何、有扣减净的”实体 
+            ISolid solid = g.GetFirstFloorSolid();//floorSolid1被截取之后的实体
+            //墙的方向
+            CoordinateSystem coordinate = g.CoordinateCalculator.GetFirstFloorCoordinate();
+            #endregion
+
+            double chang = 0.0;
+            // With a first-floor solid and a coordinate system, the length is the projection's out
+            // value; otherwise the whole geometry's length is used.
+            if (solid != null && coordinate != null)
+            {
+                //使用垂直方向投影，得到一个床剪纸
+                ISolid projectDownToPlaneSolid = solid.ProjectDownToPlane(coordinate.MinZ, out chang);
+            }
+            else
+            {
+                chang = g.GetLength();
+            }
+            //长度写入结果中
+            result.PropertyValues.Add(ModelStatics.ChangDu, Math.Round(chang, 6));
+            #endregion
+
+            #region 量纲
+            //量纲
+            double minMianji = 0.0;
+            double minZhouchang = 0.0;
+            // A non-numeric or missing minimum area becomes 0, so no replacement happens.
+            if (Double.TryParse(calculatorOptions.GetParameterValue(ParameterBuiltIn.CBM_MIN_MIANJI), out _) == false)
+            {
+                minMianji = 0;
+            }
+            else
+            {
+                minMianji = double.Parse(calculatorOptions.GetParameterValue(ParameterBuiltIn.CBM_MIN_MIANJI));
+            }
+
+            // A non-numeric or missing minimum perimeter becomes 0.
+            if (Double.TryParse(calculatorOptions.GetParameterValue(ParameterBuiltIn.CBM_MIN_ZHOUCHANG), out _) == false)
+            {
+                minZhouchang = 0;
+            }
+            else
+            {
+                minZhouchang = double.Parse(calculatorOptions.GetParameterValue(ParameterBuiltIn.CBM_MIN_ZHOUCHANG));
+            }
+
+            //面积标志位：属性中的面积没有赋值的时候为false
+            bool mianjiflag = SquareLicenForSurface(calculatorOptions, result, minMianji);
+            //计算周长满足标志位：属性中的周长没有赋值的时候为false
+            bool zhouchangflag = PerimeterLicenForLine(calculatorOptions, result, minZhouchang);
+
+            #endregion
+            return result;
+        }
+
+        #region 量纲
+        /// <summary>
+        /// 计算最大面积、周长（防水层）
+        /// </summary>
+        /// <param name="calculatorOptions"></param>
+        /// <param name="generalDic"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool SquareLicenForSurface(CalculatorOptions calculatorOptions, InterResult result, double minMianji)
+        {
+            ComponentType koudingtype = calculatorOptions.ModelInstance.ComponentType;
+            GeneralLdByFactorDefinition generalDic = this.GetFactorsMin(calculatorOptions.ComponentType, calculatorOptions.FactorDictionary);
+            // Without a Wall entry the entered area is kept unchanged.
+            if (generalDic.Wall != null)
+            {
+                if (result.PropertyValues[ModelStatics.MianJi] < minMianji)
+                {       
+                    // A below-minimum area is replaced by the largest wall perimeter, rounded to 6
+                    // decimal places.
+                    result.PropertyValues[ModelStatics.MianJi] = Math.Round((this.GetMaxWallArea(calculatorOptions, generalDic)), 6);
+                }
+            }
+            // The return value is always false.
+            return false;
+        }
+        #endregion
+
+        #region 获取周长最大值和房间的最大边界
+        /// <summary>
+        /// 获取墙的周长，最大值（防水层）
+        /// </summary>
+        /// <param name="calculatorOptions"></param>
+        /// <param name="generalDic"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private double GetMaxWallArea(CalculatorOptions calculatorOptions, GeneralLdByFactorDefinition generalDic)
+        {
+            IList<ModelInstance> walls = calculatorOptions.GetDependencyInstances(generalDic.Wall.Id);
+            List<double> perimeters = new List<double>();
+            for (int i = 0; i < walls.Count; i++)
+            {
+                IGeometryCalculator geometryCalculator = base.GetGeometryCalculator(walls[i], GeometrySolidType.NoOpening) as IGeometryCalculator;
+                ISolid firstFloorSolid = geometryCalculator.GetFirstFloorSolid();
+                // The first-floor solid's perimeter is taken with argument 0; the second output is
+                // ignored.
+                double calculatePerimeter = firstFloorSolid.CalculatePerimeter(0, out _);
+                perimeters.Add(calculatePerimeter);
+            }
+            // The longest perimeter is returned. Max throws InvalidOperationException if there are
+            // no walls.
+            return perimeters.Max();
+        }
+        #endregion
+
+    }
+}

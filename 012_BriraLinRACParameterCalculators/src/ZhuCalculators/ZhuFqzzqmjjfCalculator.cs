@@ -1,0 +1,16 @@
+namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
+{
+    using System.ComponentModel.Composition;
+    using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+    using BriraLin.RAC.Core.DB.Property;
+
+    /// <summary>
+    /// Registered under the "FQZZQMJJF" key. All of its behaviour comes from BaseZhuCalculator.
+    /// </summary>
+    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "FQZZQMJJF")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class ZhuFqzzqmjjfCalculator : BaseZhuCalculator, IParameterCalculator
+    {
+
+    }
+}

@@ -1,0 +1,16 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
+{
+    /// <summary>
+    /// 板的属性适配器
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared), ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.ShuXuanBan, "SCZ")]
+    public class ShuXuanBanSczAdaptor : BasePropAdapter, IProfessionPropertyAdapter
+    {
+    }
+}

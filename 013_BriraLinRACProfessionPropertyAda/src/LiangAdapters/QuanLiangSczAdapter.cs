@@ -1,0 +1,19 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.NineKindStructure;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.Framework.LogCookie;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.LiangAdapters
+{
+    /// <summary>
+    /// 墙面量属性适配器
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.减法量, "SCZ")]
+    public class QuanLiangSczAdapter : BasePropAdapter, IProfessionPropertyAdapter
+    {
+    }
+}

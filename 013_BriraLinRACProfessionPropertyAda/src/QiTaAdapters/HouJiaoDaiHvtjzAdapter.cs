@@ -1,0 +1,25 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+
+using Defaults = BriraLin.RAC.Core.Defaults.CalculateDefaults;
+using s = BriraLin.RAC.Core.Strings.CalculateResStrings;
+using pp = BriraLin.RAC.Core.DB.Component.Types.QiTaCalc;
+using BriraLin.RAC.AutoLoadUtility;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Property;
+using QiTa = BriraLin.RAC.Core.Strings.QiTaResStrings;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.QiTaAdapters
+{
+    /// <summary>
+    /// Attribute order does not matter here. This adapter registers for HouJiaoDai under "HVTJZ",
+    /// with an empty body and NonShared creation.
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.HouJiaoDai, "HVTJZ")]
+    public class HouJiaoDaiHvtjzAdapter : BasePropAdapter, IProfessionPropertyAdapter
+    {
+    }
+}

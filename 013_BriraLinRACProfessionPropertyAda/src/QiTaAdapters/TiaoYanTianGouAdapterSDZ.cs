@@ -1,0 +1,15 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.QiTaAdapters
+{
+	/// <summary>
+	/// TiaoYanTianGou adapter for property code SDZ. It inherits all of its logic.
+	/// </summary>
+	[ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.TiaoYanTianGou, "SDZ")]
+	[PartCreationPolicy(CreationPolicy.NonShared)]
+	public class TiaoYanTianGouAdapterSDZ : BasePropAdapter, IProfessionPropertyAdapter
+	{
+	}
+}

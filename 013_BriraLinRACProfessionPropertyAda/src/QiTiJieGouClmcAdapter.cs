@@ -1,0 +1,44 @@
+using System;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Family;
+using BriraLin.RAC.Core.DB.Project;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter
+{
+    [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.QTFZGJ, "CLMC")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QiTiJieGouClmcAdapter : BasePropAdapter, IProfessionPropertyAdapter
+    {
+        public override ProfessionProperty GetComponentProp(ComponentDefine define)
+        {
+            if (define.StrValue == null)
+            {
+                return null;
+            }
+
+            // Falls back to an empty ConstructType when the model has no above/below-ground split
+            // entry.
+            ConstructType comtypeadp = new ConstructType();
+
+            //区分地上地下的特殊处理
+            if (RevitModelManager.ModelParams.ContainsKey("DIFFER_DSDX_KEY".ToLower()))
+                comtypeadp = RevitModelManager.ModelParams["DIFFER_DSDX_KEY".ToLower()] as ConstructType;
+
+            // The default is looked up by the define ID as a string; a null value in the model
+            // parameter makes the cast produce null and this line throws.
+            define.StrDefault = comtypeadp.ParameterExpr[define.ID.ToString()] == null ? null : comtypeadp.ParameterExpr[define.ID.ToString()];
+
+
+            return define;
+
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.NineKindStructure;
+using BriraLin.RAC.Core.DB.Defines;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.Framework.LogCookie;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.TuFangAdapters
+{
+    /// <summary>
+    /// 土方-基坑-护坡桩填入土石比例(1)
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.土方, "HHt")]
+    public class DaJiKengHHtAdapter : BasePropAdapter, IProfessionPropertyAdapter
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.NineKindStructure;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Defines;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.TuFangAdapters
+{
+    /// <summary>
+    /// 土方-基坑-土石比例(1)
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.土方, "YTJL")]
+    public class DaJiKengYtjlAdapter : BasePropAdapter, IProfessionPropertyAdapter
+    {
+    }
+}

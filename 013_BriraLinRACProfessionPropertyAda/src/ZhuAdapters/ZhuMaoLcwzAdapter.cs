@@ -1,0 +1,18 @@
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.ZhuAdapters
+{
+    /// <summary>
+    /// Same key "LCWZ" as ZhuLcwzAdapter but category LCWZBGXSXB, so the two exports differ by
+    /// category. NonShared.
+    /// </summary>
+    [ComponentExportAttribute(typeof(IProfessionPropertyAdapter), BriraLin.RAC.Core.DB.Component.Types.ComponentType.LCWZBGXSXB, "LCWZ")]
+    [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+    public class ZhuMaoLcwzAdapter : BasePropAdapter, IProfessionPropertyAdapter
+    {
+    }
+}

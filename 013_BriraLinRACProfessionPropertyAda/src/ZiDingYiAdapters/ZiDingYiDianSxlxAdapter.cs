@@ -1,0 +1,53 @@
+using System;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.Framework.Common.CLogger;
+using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.CGI.CGInterface;
+using BriraLin.RAC.Core.Message;
+using BriraLin.RAC.Core.Calculate.GICalculate;
+using BriraLin.RvtWrapper.Core;
+using RvtWrapper;
+using RvtWrapper.Element;
+using Autodesk.Revit.DB;
+using BriraLin.RAC.ProfessionPropertyAdapter.PreCalc;
+using BriraLin.RAC.Core.DB.Component.Assistant;
+using BriraLin.RAC.Core.Calculate.DrawingPlugin;
+
+namespace BriraLin.RAC.ProfessionPropertyAdapter.ZiDingYiAdapters
+{
+    /// <summary>
+    /// 自定义类型(自定义点->属性列表->属性名称[属性记录内容])
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.自定义点, "SXLX")]
+    public class ZiDingYiDianSxlxAdapter : BasePropAdapter, IProfessionPropertyAdapter
+    {
+        #region 重载GetComponentProp方法
+        /// <summary>
+        /// 读取属性
+        /// </summary>
+        /// <param name="i">构建信息(出口参数)</param>
+        /// <returns>返回属性列表</returns>
+        public override ProfessionProperty GetComponentProp(ComponentDefine i)
+        {
+            // The base call runs first so that Path and ChildProps are set up for this component
+            // before they are used below.
+            base.GetComponentProp(i);
+            // The extension data is read into a dictionary keyed by property name; the lookup
+            // below goes through its EnDictionary.
+            RvtWrapper.Property.PPExtStorage DicProp = CommCalcs.ExtensPropertyToDictionary(i.ExtStorage);
+            // The point's stored 属性名称 value is shown unchanged as a read-only string; the first
+            // two false flags keep it so. If the key is absent, the indexer throws here, since
+            // nothing in this method catches it.
+            ProfessionProperty props = new ProfessionProperty(Path.Split('.')[0], ReinforceLineTypes.自定义点, ReinforceLineLevels.属性列表, "属性名称", DicProp.EnDictionary[GKPointProperties.属性名称.ToString()], false, false, ProfessionPropertyType.String);
+            this.ChildProps.Add(props);
+            return this;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Only a parameterless constructor is shown; it performs no startup work.
+/// </summary>
+public class AppStartup
+{
+	public AppStartup()
+	{
+	}
+}

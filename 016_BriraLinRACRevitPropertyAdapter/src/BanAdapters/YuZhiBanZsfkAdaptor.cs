@@ -1,0 +1,37 @@
+using System.ComponentModel.Composition;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.CalPropertyPower;
+using BriraLin.RAC.Core.Utility;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.CalculateJudgeRule;
+using BriraLin.RAC.Core.Calculate.CalPropertyPower.PropertyCaled;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
+{
+    /// <summary>
+    /// 板预制适配器
+    /// </summary>
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.YuZhiBan, "ZSFK")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    
+    public class YuZhiBanZsfkAdaptor : BanCommonAdapter, IRevitPropertyAdapter
+    {
+        #region 实现接口
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            BanZsfkProperty BanZsfkProperty = new BanZsfkProperty(f);
+
+            /// 混凝土总体积--------------------------------------------------
+            double hunningtuzz = PubFunc.UnitHelperCovertToDB(PubFunc.GetSumOfMaterialVolume(BanZsfkProperty.Element), Autodesk.Revit.DB.UnitType.UT_Volume);
+
+            // The result comes entirely from the base adapter with the original element. The
+            // volume computed above does not feed into it.
+            return base.GetComponentProp(f);
+        }
+        #endregion
+    }
+}

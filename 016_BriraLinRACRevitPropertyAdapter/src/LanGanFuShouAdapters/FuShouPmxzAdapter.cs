@@ -1,0 +1,29 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RvtWrapper.Core.DB;
+
+////////////////////////////
+namespace BriraLin.RAC.RevitPropertyAdapter.LanGanFuShouAdapters
+{
+    /// <summary>
+    /// 姝ゆ妸鏈夌洓绉嶅敖鏁涘竷灞炴?璁锋齿鍏秈绫伙紝宸﹀彸绔栨潌鍦ㄥ懆闆嗗竷鍙婁簩閰嶇殑褰㈠紡锛岀敱閰嶄功璁¤嫤灞炵壒娈婁綅缃?
+    /// </summary>
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.FuShou, "PMXZ")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class FuShouPmxzAdapter : IRevitPropertyAdapter
+    {
+        /// <summary>
+        /// 鑾峰彇灞炴?
+        /// </summary>
+        /// <param name="f"></param>
+        /// <returns></returns>
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            // Always returns an empty property, so this type code produces no description.
+            return new TranslateProperty();
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+namespace BriraLin.RAC.RevitPropertyAdapter.LanGanFuShouAdapters
+{
+    /// <summary>
+    /// Exported under LanGan with key "ZJB"; it copies the same fields as ZZB, ZJH and ZZH.
+    /// </summary>
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.LanGan, "ZJB")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class LanGanZjbAdapter : LanGanFuShouCommonAdapters, IRevitPropertyAdapter
+    {
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            // 统计范围
+            String statistical_scope = COM_BS_TJFW(f);
+            f.SetParameterValue(PileProperty.STATISTICAL_SCOPE, statistical_scope);
+            // 砖墙名称
+            String brick_wall_name = f.GetEleTypeProperty("砖墙名称");
+            f.SetParameterValue(PileProperty.BRICK_WALL_NAME, brick_wall_name);
+            // 砖墙厚度
+            String brick_wall_thickness = COM_BS_ENLQFHD(f);
+            f.SetParameterValue(PileProperty.BRICK_WALL_THICKNESS, brick_wall_thickness);
+            // 砖墙高度
+            String brick_wall_height = COM_BS_ZLGD(f);
+            f.SetParameterValue(PileProperty.BRICK_WALL_HEIGHT, brick_wall_height);
+            // 备注
+            String remarks = COM_BS_BZ(f);
+            f.SetParameterValue(PileProperty.REMARKS, remarks);
+
+            // Runs last, so the common step sees the brick wall fields already set.
+            return base.SetPublicProperty(f);
+        }
+    }
+}

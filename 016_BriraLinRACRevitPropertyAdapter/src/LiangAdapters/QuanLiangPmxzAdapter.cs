@@ -1,0 +1,32 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.LiangAdapters
+{
+    /// <summary>
+    /// Exported for the QuanLiang beam kind under PMXZ; it is built the same way as the JMXZ
+    /// adapter, and both report the same constant.
+    /// </summary>
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.QuanLiang, "PMXZ"), PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QuanLiangPmxzAdapter : BasePropAdapter, IRevitPropertyAdapter
+    {
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            if (!ElemHelper.IsElementInRightCategory(f, "C50017")) { return null; }
+            //成员类型
+            base.ct(f, this.ci(f, "成员类型") as object);
+            TranslateProperty prop = new TranslateProperty();
+            prop.Value = 20.0;
+
+            return prop;
+        }
+
+    }
+
+
+
+
+}

@@ -1,0 +1,26 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
+{
+    /// <summary>
+    /// 窗dgd属性处理
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.Window, "DGD")]
+    public class ChuangDgdAdapter : HoleCommonAdapter, IRevitPropertyAdapter
+    {
+        /// <summary>
+        /// 公共属性取值
+        /// </summary>
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            // Always returns null and never reads f. The export uses ComponentType.Window with key
+            // "DGD", matching QiangDongDgdAdapter's key under a different component type.
+            return null;
+        }
+    }
+}

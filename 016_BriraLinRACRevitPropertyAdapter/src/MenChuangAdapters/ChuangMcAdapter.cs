@@ -1,0 +1,27 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
+{
+    /// <summary>
+    /// 窗宽 属性处理
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.Window, "MC")]
+    public class ChuangMcAdapter : HoleCommonAdapter, IRevitPropertyAdapter
+    {
+        /// <summary>
+        /// 公共属性取值
+        /// </summary>
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            // Always returns null and never reads f. The export uses ComponentType.Window with key
+            // "MC", and NonShared means each import gets its own instance.
+            return null;
+        }
+
+    }
+}

@@ -1,0 +1,26 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using System.ComponentModel.Composition;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
+{
+    /// <summary>
+    /// 过梁B属性处理
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.GuoLiang, "B")]
+    public class GuoLiangBAdapter : BasePropAdapter, IRevitPropertyAdapter
+    {
+        /// <summary>
+        /// 公共属性取值
+        /// </summary>
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            // Always returns null and never reads f. The export uses ComponentType.GuoLiang with
+            // key "B", and NonShared means each import creates a new instance.
+            return null;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Architecture;
+using BriraLin.RvtWrapper.Core.DB.Structural;
+using BriraLin.RvtWrapper.Core;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
+{
+    /// <summary>
+    /// 门连窗离地高度适配器
+    /// </summary>
+     [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.MenLianChaung, "LDG")]
+    public class MenLianChuangLdgAdapter : HoleCommonAdapter, IRevitPropertyAdapter
+    {
+
+        #region IRevitPropertyAdapter 成员
+
+        /// <summary>
+        /// Same body as MenLdgAdapter, but it is discovered only for ComponentType.MenLianChaung
+        /// with code "LDG".
+        /// </summary>
+        public new TranslateProperty GetComponentProp(IElement f)
+        {
+            // Height above ground is read by the shared HoleCommonAdapter logic.
+            return base.GetComponentProp(f);
+        }
+
+        #endregion
+    }
+}

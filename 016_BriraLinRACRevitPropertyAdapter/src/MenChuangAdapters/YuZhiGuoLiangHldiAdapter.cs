@@ -1,0 +1,54 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
+{
+    /// <summary>
+    /// 预制过梁底高度
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.PrefabLintel, "DGD")]
+    public class YuZhiGuoLiangHldiAdapter : BasePropAdapter, IRevitPropertyAdapter
+    {
+        #region IRevitPropertyAdapter 成员
+
+        /// <summary>
+        /// 底部高度
+        /// </summary>
+        /// <param name="f"></param>
+        /// <returns></returns>
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            if (null == f)
+                return null;
+
+            // Elements holding a rectification hole give no lintel properties, matching the other
+            // lintel adapters.
+            if (this.IsContainsRectificationHole(f))
+            {
+                return null;
+            }
+
+            // Only elements of type Camera carry the Bottom value read below.
+            var camera = f as Camera;
+
+            if (null == camera)
+                return null;
+
+            var result = new TranslateProperty();
+
+            result.Name = PropertyTranslateConst.LinedrawingComponentProp.DGD;
+
+            // Unlike the B adapter, a Bottom of zero is still reported here.
+            result.Value = camera.Bottom;
+
+            return result;
+        }
+
+        #endregion
+    }
+}

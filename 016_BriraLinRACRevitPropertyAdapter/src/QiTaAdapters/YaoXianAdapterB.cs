@@ -1,0 +1,57 @@
+using BriraLin.RAC.RevitUtilities.DimensionCalculators;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.RevitUtilities;
+using BriraLin.RAC.Core.FormulaEditor;
+using BriraLin.RAC.Core.RevitModel;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.Application;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
+{
+    /// <summary>
+    /// Registered through MEF as the YAOXIAN adapter for key "B". Only the first property differs
+    /// from the H and DGD adapters.
+    /// </summary>
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.YAOXIAN, "B")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class YaoXianAdapterB : YaoXianCommonAdapter, IRevitPropertyAdapter
+    {
+
+        public TranslateProperty GetComponentProp(BriraLin.RvtWrapper.Core.DB.IElement f)
+        {
+            TranslateProperty prop = null;
+            // When "序列号" is absent, the full set is built. The entries after the first are the
+            // same shared waistline setters used by the H and DGD adapters.
+            if (f.GetParameters("序列号", false) == null)
+            {
+                prop = new TranslateProperty()
+                {
+                    setB(f),
+                    setSpzdzpbh(f),
+                    setYaoSzcl(f),
+                    setYaoSjzl(f),
+                    setYaoGlgjb(f),
+                    setYaoZgcy(f),
+                    setYaoZgcg(f),
+                    setYaoSzmc(f),
+                    setYaoXlh(f),
+                };
+            }
+            else
+            {   //只针对裁减瘦身的盆板构件类型
+                // Trimmed components keep only the first property.
+                prop = new TranslateProperty()
+                { 
+                   setB(f)
+                };
+            }
+            return prop; 
+        }
+        
+
+    }
+
+}

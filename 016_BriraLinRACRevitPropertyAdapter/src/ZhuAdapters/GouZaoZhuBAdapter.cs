@@ -1,0 +1,83 @@
+using System;
+using System.ComponentModel.Composition;
+
+using Autodesk.Revit.DB;
+
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Helper;
+using BriraLin.RAC.Core.Calculate.Select;
+using BriraLin.Framework.Log;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.RevitPropertyAdapter.Helper;
+using BriraLin.RAC.Core.Helper.Common;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Common.Relation;
+using Autodesk.Revit.DB.Structure;
+
+using StructStair = BriraLin.RAC.Core.DB.Component.Types.StructType;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
+{
+    /// <summary>
+    /// 构造柱-B类型的适配器
+    /// </summary>
+    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50013, "B")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class GouZaoZhuBAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
+    {
+        /// <summary>
+        /// 获取构件的转换属性
+        /// </summary>
+        /// <returns>返回转换结果</returns>
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            //获取转换实体
+            TranslateProperty prop = new TranslateProperty();
+
+            //实现属性值转换
+            prop.IfcName = Check(GetIFC(() => ErrorConstants.IFC_CONSTANTS_GZB), () => GetIfcName(f));
+            // The subtype's long-name constant is the fallback when the element supplies none.
+            prop.IfcLongName = Check(ErrorConstants.IFC_LONGNAME_CONSTANTS_GZB, () => GetIfcLongName(f));
+            prop.IntName = Check(ConstInt.UE5, () => GetIntName(f, this.GetXinJianBuWei(f)));
+            prop.ComponentCode = GetIFC(() => GetHeight(f)).ToString();
+
+            // Name and standard code share the same parts. Change them together.
+            prop.Name = Check(CreateTypeString(StructStair.B), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
+            prop.StandardCode = Check(ErrorConstants.GZB, () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
+
+            prop.Material = Check(GetIFC(() => GetHeight(f)));
+
+            // A height that rounds to 0.000 after conversion counts as missing.
+            prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight(f)), ConvertLengthType.Length), 3);
+            if (Math.Round(prop.Height, 3) == 0.0)
+            {
+                // PkLength replaces a missing height as is, without rounding.
+                prop.Height = prop.PkLength;
+            }
+            // Length is assigned after the fallback so it follows the final height.
+            prop.Length = Math.Round(prop.Height, 3);//高度等于长度 
+
+            prop.StructWidth = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetWidth(f)), ConvertLengthType.Length), 3);
+            if (Math.Round(prop.StructWidth, 3) == 0.0)
+            {
+                prop.StructWidth = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetWidth(f)), ConvertLengthType.Length), 3);
+            }
+            // Thickness copies the width, so the section is reported as square.
+            prop.Thickness = Math.Round(prop.StructWidth, 3);
+            // Each side is scaled by the converted 0.001, rounded to 3 decimals, then multiplied
+            // by 1000. If that conversion returns 0.001, a width of 240 gives "240x240".
+            prop.StructSectionSize = Check(CalCommonHelper.GetValueString(Math.Round(prop.StructWidth * UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(0.001, ConvertLengthType.Length), 3) * 1000) + "x" + CalCommonHelper.GetValueString(Math.Round(prop.Thickness * UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(0.001, ConvertLengthType.Length), 3) * 1000));
+
+            // Area and volume use the squared and cubed conversion types.
+            prop.Area = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetArea(f)), ConvertLengthType.Area), 3);
+            prop.Volume = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetVolume(f)), ConvertLengthType.Volumn), 3);
+
+            //返回
+            return prop;
+        }
+    }
+}

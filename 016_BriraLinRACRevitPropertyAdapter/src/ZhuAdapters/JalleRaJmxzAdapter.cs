@@ -1,0 +1,96 @@
+using System;
+using System.ComponentModel.Composition;
+
+using Autodesk.Revit.DB;
+
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Core.Helper;
+using BriraLin.RAC.Core.Calculate.Select;
+using BriraLin.Framework.Log;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.RevitPropertyAdapter.Helper;
+using BriraLin.RAC.Core.Helper.Common;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Common.Relation;
+using Autodesk.Revit.DB.Structure;
+
+using StructStair = BriraLin.RAC.Core.DB.Component.Types.StructType;
+
+namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
+{
+    /// <summary>
+    /// 暗柱-JMXZ类型的适配器
+    /// </summary>
+    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "JMXZ")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class JalleRaJmxzAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
+    {
+        /// <summary>
+        /// 获取构件的转换属性
+        /// </summary>
+        /// <returns>返回转换结果</returns>
+        public TranslateProperty GetComponentProp(IElement f)
+        {
+            //获取转换实体
+            TranslateProperty prop = new TranslateProperty();
+
+            //实现属性值转换
+            prop.IfcName = Check(GetIFC(() => ErrorConstants.IFC_CONSTANTS_MRJMZ), () => GetIfcName(f));
+            // The subtype's long-name constant is the fallback when the element supplies none.
+            prop.IfcLongName = Check(ErrorConstants.IFC_LONGNAME_CONSTANTS_MRJMZ, () => GetIfcLongName(f));
+            // ConstInt.UE5 is the fallback for the internal name, as in every column adapter.
+            prop.IntName = Check(ConstInt.UE5, () => GetIntName(f, this.GetXinJianBuWei(f)));
+            prop.ComponentCode = GetIFC(() => GetComponentCode(f)).ToString();
+
+            // Name and standard code are both long name plus internal name. Only their fallbacks
+            // differ, so a change to one usually belongs in both.
+            prop.Name = Check(CreateTypeString(StructStair.JMXZ), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
+            prop.StandardCode = Check(ErrorConstants.JMZ, () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
+
+            prop.Material = Check(GetIFC(() => GetMaterial(f)));
+
+            // Height is converted and rounded to 3 decimals before the zero test, so a value that
+            // rounds to 0.000 counts as missing.
+            prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight()), ConvertLengthType.Length), 3);
+            if (Math.Round(prop.Height, 3) == 0.0)
+            {
+                // With no height, PkLength is used instead. It is copied as is, without rounding.
+                prop.Height = prop.PkLength;
+            }
+            // Length must be set after the fallback so it follows the final height.
+            prop.Length = Math.Round(prop.Height, 3);//高度等于长度 
+
+            // prop.Width is read before anything in this method assigns it. Only when it rounds to
+            // zero is the element's own width used.
+            prop.StructWidth = Math.Round(prop.Width, 3);
+            if (Math.Round(prop.StructWidth, 3) == 0.0)
+            {
+                prop.StructWidth = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetWidth()), ConvertLengthType.Length), 3);
+            }
+            // Thickness copies the width, so the section is reported as square.
+            prop.Thickness = Math.Round(prop.StructWidth, 3);
+
+            // Each side is multiplied by the converted value of 0.001, rounded to 3 decimals, then
+            // multiplied by 1000. If that conversion returns 0.001, a width of 240 gives 0.24,
+            // then 240, and the string reads "240x240". The 3-decimal rounding keeps whole units
+            // after the multiply.
+            prop.StructSectionSize = Check(CalCommonHelper.GetValueString(Math.Round(prop.StructWidth * UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(0.001, ConvertLengthType.Length), 3) * 1000) + "x" + CalCommonHelper.GetValueString(Math.Round(prop.Thickness * UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(0.001, ConvertLengthType.Length), 3) * 1000));
+            // Space carries the same "WxT" string as the section size.
+            prop.Space = Check(CalCommonHelper.GetValueString(Math.Round(prop.StructWidth * UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(0.001, ConvertLengthType.Length), 3) * 1000) + "x" + CalCommonHelper.GetValueString(Math.Round(prop.Thickness * UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(0.001, ConvertLengthType.Length), 3) * 1000));
+
+            // Area and volume come from the element's geometry, not from the width and height
+            // above.
+            prop.Area = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetArea(f)), ConvertLengthType.Area), 3);
+            prop.Volume = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetVolume(f)), ConvertLengthType.Volumn), 3);
+
+
+
+            //返回
+            return prop;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System.Reflection;
+using System.Windows;
+using System.Windows.Forms;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+using BriraLin.RAC.Framework;
+using BriraLin.RAC.Framework.Events;
+using BriraLin.RAC.Modeling.Services;
+using BriraLin.RAC.UserInterfaces.Addins.Data;
+using BriraLin.RAC.UserInterfaces.UI;
+using BriraLin.RvtWrapper;
+using BriraLin.RvtWrapper.Services.WindowsInput;
+using Microsoft.Practices.Prism.Events; 
+using BriraLin.RAC.UserInterfaces.Addins.ViewModels;
+using BriraLin.RAC.UserInterfaces.Addins.Views;
+using BriraLin.RAC.UserInterfaces.Controls.Tools;
+using BriraLin.Services;
+using Button = NetOffice.OfficeApi.Button;
+using ButtonToolTipProvider = BriraLin.Services.ButtonToolTipProvider;
+using MessageBox = System.Windows.MessageBox;
+using NetOffice;
+using NetOffice.ExcelApi;
+using NetOffice.ExcelApi.Enums;
+using ActivateClient;
+using Environment = System.Environment;
+using Window = System.Windows.Window;
+
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
+{
+    /// <summary>
+    /// Revit starts no transaction under manual mode, so an export that writes to the model must
+    /// manage its own.
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
+    public class ExportToZaoJiaCommand : BaseCommand
+    {
+        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            Result result = Result.Cancelled;
+
+            UIDocument currentUiDoc = commandData.Application.ActiveUIDocument;
+
+            // A failed environment check returns Cancelled before any indicator is shown, so there
+            // is nothing to close.
+            if (ValidateEnvironment(currentUiDoc) == false)
+                return result;
+
+            var document = currentUiDoc.Document;
+
+            ValidateDocument(document);
+
+            // AddInStartup must already hold a container that resolves IEventAggregator, or this
+            // line throws before the indicator opens.
+            var eventAggregator = AddInStartup.GetInstance().IoCContainer.GetInstance<IEventAggregator>();
+            // The indicator stays open while the message box blocks, and Close is only published
+            // after the box is dismissed.
+            eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Open));
+
+            MessageBox.Show("export to zaojia");
+            // Success is recorded before the indicator closes, and the returned value is the same
+            // either way.
+            result = Result.Succeeded;
+
+            // If anything between Open and here throws, this Close is skipped and the indicator
+            // stays visible.
+            eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System.Windows;
+
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.Addins;
+using BriraLin.RAC.Modeling.Core.DB.Uniqueness;
+using BriraLin.RAC.UserInterfaces.Helpers;
+using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers;
+using BriraLin.RAC.UserInterfaces.Services;
+using BriraLin.RAC.UserInterfaces.ViewModels;
+using BriraLin.RAC.UserInterfaces.Windows;
+using BriraLin.RAC.UserInterfaces.Windows.Project;
+using BriraLin.RAC.Modeling.Core.DB.Update;
+
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
+{
+    [Transaction(TransactionMode.Manual)]
+    [Regeneration(RegenerationOption.Manual)]
+    public class CheckUpdateInfoCommand : IExternalCommand, IExternalCommandAvailability
+    {
+        public bool IsCommandAvailable(UIApplication applicationData, CategorySet selectedCategories)
+        {
+            return true;
+        }
+
+        public Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
+        {
+            StartFromRvt.S(commandData);
+            bool commandExcuted = false;
+            try
+            {
+                // The project check runs only while this config name is null. Otherwise the
+                // command does nothing.
+                if (AddinPanelProvider.CheckUpdateInfoConfigName == null)
+                {
+                    CheckUpdateInfoList checkUpdateInfo = new CheckUpdateInfoList();
+                    // The result is not read afterwards, and the list allocated just above is
+                    // replaced at once.
+                    checkUpdateInfo = ProjectCheckService.CheckProjectUpdateNew();
+                }
+            }
+            catch { }
+            finally
+            {
+                StartFromRvt.E();
+            }
+            return commandExcuted ? Result.Succeeded : Result.Cancelled;
+        }
+    }
+}

@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using BriraLin.RAC.Common;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.ComponentEditCommands;
+using BriraLin.RAC.UserInterfaces.ComponentEditCommands.ModelImprove.RvtCommands.ComponentEdit;
+using Autodesk.Revit.UI;
+using BriraLin.RAC.UserInterfaces.ComponentEditCommands.ModelImprove;
+
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ModelImprove.BaseCommands
+{
+    /// <summary>
+    /// Base for commands that cut line members where they meet other elements and re-create the
+    /// crossing elements as new column-type records; subclasses decide how the location curves are
+    /// broken.
+    /// </summary>
+    public abstract class LineComponentToColumn
+        :ModelImproveBaseCommand
+    {
+        readonly IList<ComponentType> checkComponentTypes;
+        readonly IList<BuiltInCategory> checkCategories;
+
+        protected IList<LineComponentBreakData> LineComponentBreakDatas;
+
+        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            if (this.Document.CheckProject())
+                return Result.Cancelled;
+            this.ComponentImprove(this.Report);
+            return Result.Succeeded;
+        }
+
+
+        public override void ComponentImprove(Action<int, int, string> report)
+        {
+            try
+            {
+
+
+                if (this.Document.IsModifiable)
+                    return;
+                // Breaking and calculation run in one transaction, so the temporary copies and any
+                // curve breaks can be undone together.
+                using (var transaction = new Transaction(this.Document,"计算构件"))
+                {
+                    transaction.Start();
+                    this.BreakLocationCurve();
+                    //计算打断线构件
+                    this.caculateLineComponentBreak(report);
+
+                    // When no line member produced a record, everything from this transaction is
+                    // rolled back and the batch transaction never starts.
+                    if (this.LineComponentBreakDatas.Count == 0)
+                    {
+                        transaction.RollBack();
+                        return;       
+                    }
+                    transaction.Commit();
+                
+                }
+
+                // Order inside this transaction matters: new records are copied from the crossing
+                // elements' existing records before those records are removed.
+                using (var transaction =  new Transaction(this.Document,"批处理构件"))
+                {
+
+                    transaction.Start();
+
+                    //创建打断柱
+                    this.CreateLineComponentBreakColumn();
+
+
+                    //删除打断线构件
+                    this.DeleteLineComponentBreak();
+
+                    //修改共享构件参数
+                    this.ChangeComonentInstanceProperty();
+
+
+                    transaction.Commit();
+                }
+
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+           
+
+
+         
+        }
+
+
+
+
+
+        /// <summary>
+        /// 修改构件属性
+        /// </summary>
+        void ChangeComonentInstanceProperty( )
+        {
+
+            // Removes the original model records of the crossing elements; their data already
+            // lives on under the new identities from CreateLineComponentBreakColumn.
+            var linecomponentbreakDatas = this.LineComponentBreakDatas;
+
+
+            if (linecomponentbreakDatas == null || linecomponentbreakDatas.Count <= 0)
+                return;
+            foreach (var linecomponentbreak in linecomponentbreakDatas)
+            {
+                foreach (var athangoneElement in linecomponentbreak.ZhuElements)
+                {
+                    var found = this.BaseModelService.Instances.TryGetTargetModelInstance(athangoneElement.UniqueId);
+                    if (found !=null)
+                    {
+                        var modeInstance = new ModelInstance(found.ClientId, found);
+                        this.BaseModelService.Instances.DeleteInstance(modeInstance);
+                    }
+
+
+           
+                }
+            }
+            
+            
+            
+        }
+
+
+
+
+
+        void caculateLineComponentBreak(Action<int, int, string> report)
+        {
+            // Rebuilt on every run so records from a previous run never carry over.
+            this.LineComponentBreakDatas = new List<LineComponentBreakData>();
+
+            foreach (var component in this.Document.ModelElements().Where(q =>checkCategories.Contains(q.Category.GetBuiltInCategory())))
+            {
+                var lineElement = component as FamilyInstance;
+
+                if (lineElement == null)
+                    continue;
+
+                this.ModelExtension.ComponentsException.RemoveComponentByLocationCurve(lineElement);
+
+
+                // Line members with no component type in the model data get no record and keep
+                // their model instance.
+                var compoenntType = this.BaseModelService.Types.GetComponentTypeByElement(lineElement);
+
+                if (compoenntType == null)
+                    continue;
+
+                var lineComponentBreakData = new LineComponentBreakData(lineElement);
+
+
+
+
+                var locationCurve = lineElement.Location as LocationCurve;
+
+                if (locationCurve == null)
+                    continue;
+                    
+                
+                // The second argument is a translation vector, so each copy is shifted by the
+                // vector to the curve's midpoint (normalized parameter 0.5). The copies exist only
+                // to test for obstructions and are deleted in both branches below.
+                var copyElementIds = ElementTransformUtils.CopyElements(this.Document, new List<ElementId>()
+                    {
+                        lineElement.Id
+                    }, locationCurve.Curve.Evaluate(0.5, true));
+
+             
+                // The original member's transform is kept alongside its pieces.
+                lineComponentBreakData.CurveTransform = lineElement.GetTransform();
+
+                    
+                
+                var intersectElement = this.BaseModelService.GetObstructionElements(lineElement,null);
+
+                if (intersectElement == null)
+                {
+                    return;
+                }
+            
+                // One record per line element id; a repeated element adds its curves and crossing
+                // elements to the existing record instead of a second one.
+                var tempBreakData = lineComponentBreakData;
+                if (this.LineComponentBreakDatas.Any(q => q.LineElement.Id.Equals(lineElement.Id)))
+                {
+
+                    tempBreakData = this.LineComponentBreakDatas.First(q => q.LineElement.Id.Equals(lineElement.Id));
+                            
+                        
+      
+                        
+                }
+                else
+                {
+
+                    this.LineComponentBreakDatas.Add(lineComponentBreakData);
+                }
+                
+                foreach (var copyElement in copyElementIds.Select(q => this.Document.GetElement(q)))
+                {
+
+                    var curve = (copyElement as FamilyInstance).GetLocationCurve();
+
+
+
+                    // Copies that meet nothing are removed and add neither a curve nor crossing
+                    // elements.
+                    var cutElement = BaseModelService.GetObstructionElements(lineElement, curve);
+                    if (cutElement == null || cutElement.Count <= 0)
+                    {
+                        this.Document.Delete(copyElement.Id);
+                        continue;
+                    }
+                    
+
+                    // The curve is read before the copy is deleted, so the record keeps the
+                    // geometry after the copy is gone.
+                    tempBreakData.Curves.Add((copyElement.Location as LocationCurve).Curve);
+
+
+                    
+                    foreach (var athangoneElement in cutElement)
+                    {
+                        tempBreakData.ZhuElements.Add(athangoneElement);
+                    }
+                    
+
+
+                    this.Document.Delete(copyElement.Id);
+               
+                }
+                // The line member's model instance is removed here during calculation, keyed by
+                // its UniqueId and type.
+                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineElement.UniqueId,compoenntType));
+
+            }
+
+            // Progress is reported once, at 50 of 100, after all members are processed.
+            report(50, 100, "计算打断线构件...");
+        }
+
+        /// <summary>
+        /// 沿着线打断
+        /// </summary>
+        protected abstract void BreakLocationCurve();
+    
+      
+       /// <summary>
+       /// Per line member: the crossing pieces' curves, the elements they meet, and the member's
+       /// transform.
+       /// </summary>
+       public class LineComponentBreakData
+        {
+
+        
+        public Element LineElement
+        {
+            get; private set;
+        }
+
+        public LineComponentBreakData(Element e)
+        {
+            this.Curves = new List<Curve>();
+            this.ZhuElements = new List<Element>();
+            this.LineElement = e;
+        }
+      
+        public Transform CurveTransform { get; set; }
+        public IList<Element> ZhuElements { get; private set; }
+
+        public IList<Curve> Curves { get; private set; }
+    }
+        private void CreateLineComponentBreakColumn()
+        {
+            // One new type and instance per crossing element; an element met by several line
+            // members appears in several records and is processed once for each.
+            foreach (var lineComponentBreakData in LineComponentBreakDatas.SelectMany(q => q.ZhuElements))
+            {
+
+                // The same identity serves both the new type and its instance.
+                var id = BaseModelService.CreateIdentity();
+
+
+                // For an element named "B1" in category "Columns" this gives "B1_Columns_类型".
+                var typeName = string.Format("{0}_{1}_类型", lineComponentBreakData.Name, lineComponentBreakData.GetCategory().Name);
+                var findType = new ComponentType(BaseModelService.IdentityService.ClientId, id, ResourceType.ModelObjectType,
+                    BaseModelService.GetObjectTypeName(lineComponentBreakData), typeName, DateTime.Now, this.ModelService.ClientId, DateTime.Now, this.ModelService.ClientId);
+            
+                var briraLinComponent = this.BaseModelService.Types.GetComponentTypeByElement(lineComponentBreakData);
+
+                this.BaseModelService.Types.CopyModelType(briraLinComponent,
+                    findType);
+       
+
+                var componentInstance= new ModelInstance(id,
+                    findType);
+                  this.BaseModelService.Instances.CopyModelInstance(new ModelInstance(lineComponentBreakData.UniqueId, briraLinComponent),
+                    componentInstance);
+            }
+        }
+
+
+
+
+
+        private void DeleteLineComponentBreak()
+        {
+            foreach (var lineComponentBreakData in LineComponentBreakDatas.SelectMany(q => q.ZhuElements))
+            {
+                // Each crossing element is limited by its own transform before the line members'
+                // instances are removed.
+                lineComponentBreakData.LimitElementBy2Normal(lineComponentBreakData.GetTransform());
+            }
+            foreach (var lineComponentBreakData in LineComponentBreakDatas)
+            {
+
+            
+
+                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement));
+            }
+        }
+    }
+}

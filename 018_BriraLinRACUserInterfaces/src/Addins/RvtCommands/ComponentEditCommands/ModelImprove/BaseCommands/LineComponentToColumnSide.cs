@@ -1,0 +1,96 @@
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ModelImprove.BaseCommands {
+    using System.Linq;
+    using Autodesk.Revit.DB;
+    using Autodesk.Revit.UI;
+    using BriraLin.Framework;
+    using BriraLin.RAC.Common.IDataServices.ViewModels;
+    using BriraLin.RAC.Core.DB.Component.Types;
+    using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ModelImprove.ViewModels;
+
+    /// <summary>
+    /// 线状构件转柱（边）
+    /// </summary>
+    public abstract class LineComponentToColumnSide : LineComponentToColumn {
+        /// <summary>
+        /// 打断定位线
+        /// </summary>
+        protected override void BreakLocationCurve() {
+            var curveElements = new FilteredElementCollector(this.RvtDocument)
+                .WherePasses(new ElementClassFilter(typeof(CurveElement)))
+                .WherePasses(new ElementOwnerViewFilter(this.ActiveView.Id))
+                .Cast<CurveElement>()
+                .ToList();
+            foreach (var curveElement in curveElements) {
+                var bbox = curveElement.get_BoundingBox(this.ActiveView);
+                // A flat box (equal Min and Max Z) gives no solid, so the later steps fall back to
+                // the box outline as a polyline.
+                var outSolid = bbox.Max.Z.Equals(bbox.Min.Z) ? null : this.GetSolid(bbox.ToSolid());
+                var outLine = outSolid.IsNull() ? null : outSolid.ToPolyLine();
+                var intersectElements = new FilteredElementCollector(this.RvtDocument)
+                    .WherePasses(new BoundingBoxIntersectsFilter(bbox.ToOutline()))
+                    .WherePasses(new ElementMulticlassFilter(this.IntersectsComponentTypes.Select(c => c.Key).ToList()))
+                    .Cast<Element>()
+                    .Select(el => el.ToComponent())
+                    .ToList();
+                var line = (this.RvtDocument.FindElement(curveElement.Id) as CurveElement).GeometryCurve as Line;
+                var points = intersectElements
+                    .SelectMany(component => {
+                        // The member is resolved from the component again, so the geometry read is
+                        // that of the current document element.
+                        var element = component.ToElement(this.RvtDocument);
+                        var geometry = element.get_Geometry(new Options());
+                        Solid solid;
+                        // Members whose geometry holds no solid give no points.
+                        if (!geometry.ToSolid(out solid)) {
+                            return Enumerable.Empty<XYZ>();
+                        }
+                        var inSolid = this.GetSolid(geometry);
+                        if (inSolid.IsNull()) {
+                            return Enumerable.Empty<XYZ>();
+                        }
+                        // When a box solid exists, a member that does not overlap it gives no
+                        // points, even though its bounding box matched.
+                        if (!outSolid.IsNull()) {
+                            var intersection = outSolid.IntersectDispose(inSolid);
+                            if (intersection.IsNull()) {
+                                return Enumerable.Empty<XYZ>();
+                            }
+                        }
+                        // Only the first segment of the intersection is used, so a member the line
+                        // enters twice adds only one pair of points.
+                        var intersectData = this.GetSolidCurveIntersection(inSolid, outLine ?? bbox.ToPolyLine());
+                        if (intersectData.IsNull() || intersectData.SegmentCount == 0) {
+                            return Enumerable.Empty<XYZ>();
+                        }
+                        var points2 = this.GetGeometryCurvePoints(intersectData.GetCurveSegment(0));
+                        // With a flat box there is no face check; every point of the segment is
+                        // kept.
+                        if (outSolid.IsNull()) {
+                            return points2;
+                        }
+                        // The flag is true when the member's box solid volume, divided by the view
+                        // scale, equals the member solid volume; then all points are kept.
+                        var flag = ((this.GetSolid(element.get_BoundingBox(this.ActiveView).ToSolid()) ?? inSolid).Volume / this.ActiveView.Scale).Equals(inSolid.Volume);
+                        // For each axis, unit lines from the box corners give the line parameters
+                        // used to accept a point as lying on the box boundary.
+                        var list = new XYZ[] { new XYZ(1.0, 0.0, 0.0), new XYZ(0.0, 1.0, 0.0), new XYZ(0.0, 0.0, 1.0) }.Select(axis => {
+                            double num = this.GetSimpleCurveIntersect(Line.CreateBound(bbox.Min, bbox.Min.Add(axis)), line);
+                            double num2 = this.GetSimpleCurveIntersect(Line.CreateBound(bbox.Max, bbox.Max.Add(axis.Negate())), line);
+                            return new { num, num2 };
+                        });
+                        // Without the flag, a point is kept only if its parameter on the line
+                        // matches a boundary parameter for all three axes.
+                        return points2.Where(p => flag || list.All(bound => {
+                            var parameter = line.Project(p).Parameter;
+                            return parameter == bound.num || bound.num2.Equals(parameter);
+                        }));
+                    })
+                    .Distinct()
+                    .ToList();
+                if (points.Any()) {
+                    curveElement.BreakCurve(points);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BriraLin.RAC.Models;
+using BriraLin.RvtWrapper;
+using BriraLin.RvtWrapper.DB;
+
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
+{
+    /// <summary>
+    /// 清除状态
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    public class ClearMethodCommand : BaseCommand
+    {
+        /// <summary>
+        /// Clears check states by calling AutoModifyElements on the current document, the one in
+        /// focus, not necessarily the project document.
+        /// </summary>
+        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            Document doc = DocumentService.Instance.CurrentDocument;
+            doc.AutoModifyElements();
+            return Result.Succeeded;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BriraLin.RAC.Core.Utility;
+using BriraLin.RAC.UserInterfaces.Addins.Commands;
+using BriraLin.RAC.UserInterfaces.Addins.ModelCommands;
+using BriraLin.RAC.UserInterfaces.ModelingUI.View;
+using BriraLin.RAC.DAO.DAOModel;
+using BriraLin.RAC.DAO.DAOModel.DocumentNamespace;
+using BriraLin.RAC.DAO.DAOModel.MaterialNamespace;
+using BriraLin.RAC.ModelManL1.ModelManL1_DbContext;
+using System.Windows;
+using BriraLin.RAC.Core.Utility.RevitHelper;
+
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
+{
+    /// <summary>
+    /// Runs the model check window against the active document.
+    /// </summary>
+    [Transaction(TransactionMode.Manual)]
+    public class ModelCheckCommand : BaseCommand
+    {
+        protected override Result ExecuteInternal(ExternalCommandData Commanddata, ref string message, ElementSet elementSet)
+        {
+            var ret = Result.Succeeded;
+            Document Doc = Commanddata.Application.ActiveUIDocument.Document;
+            
+
+
+            // This push is paired with the PopAction in finally, which keeps the logger stack
+            // balanced on every exit path.
+            Logger.PushAction("ModelCheckCommand", this.GetType().Name);
+            try
+            {
+
+                Window w = new RAC.UserInterfaces.ModelingUI.View.ModelCheck(Doc);
+                w.ShowDialog(); 
+           
+                }
+                catch (Exception e)
+                {
+                    // Errors are reported in a message box and the result stays Succeeded.
+                    CommandUtils.ShowExceptionMessageBox(e);
+                }
+                finally
+                {
+                    Logger.PopAction();
+                }
+
+                  
+            return ret;
+        }
+    }
+}

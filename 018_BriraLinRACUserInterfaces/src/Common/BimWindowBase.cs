@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Media;
+using System;
+
+namespace BriraLin.RAC.UserInterfaces.Common
+{
+    public class BimWindowBase : Window 
+    {
+        private readonly ImageSource _originalIcon;
+
+        public BimWindowBase()
+        {
+            Loaded += OnLoaded;
+        }
+
+        /// <summary>
+        /// The icon and startup location are set when the window is loaded, not in the constructor.
+        /// </summary>
+        private void OnLoaded(object sender, EventArgs e)
+        {
+            Icon = "/BriraLin.RAC.UserInterfaces;component/Resources/logo2.png".CreateBitmapIcon();
+            WindowStartupLocation = WindowStartupLocation.CenterOwner;
+        }
+    }
+}

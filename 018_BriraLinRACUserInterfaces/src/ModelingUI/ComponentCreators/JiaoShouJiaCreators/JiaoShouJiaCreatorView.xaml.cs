@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.UserInterfaces.Common;
+
+namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCreators
+{
+    /// <summary>
+    /// Interaction logic for JiaoShouJiaCreatorView.xaml
+    /// </summary>
+    [Export]
+    [PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
+    public partial class JiaoShouJiaCreatorView : BimWindowBase
+    {
+        /// <summary>
+        /// Filled by MEF after construction, so it is still null while the constructor runs.
+        /// </summary>
+        [Import]
+        public JiaoShouJiaCreatorViewModel ViewModel { get; set; }
+        public JiaoShouJiaCreatorView()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

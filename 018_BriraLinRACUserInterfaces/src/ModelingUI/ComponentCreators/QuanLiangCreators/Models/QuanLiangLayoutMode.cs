@@ -1,0 +1,15 @@
+namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Models
+{
+    /// <summary>
+    /// Null is last (2), so the default value 0 is Manual.
+    /// </summary>
+    public enum QuanLiangLayoutMode
+    {
+        Manual,
+        AutoLayout,
+        /// <summary>
+        /// 不设定,用来恢复窗口大小
+        /// </summary>
+        Null
+    }
+}

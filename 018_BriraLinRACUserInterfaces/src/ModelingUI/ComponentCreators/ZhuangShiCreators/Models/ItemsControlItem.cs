@@ -1,0 +1,34 @@
+namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Models
+{
+    /// <summary>
+    /// Plain name and value pair with no change notification, so bindings do not see edits made
+    /// after the item is displayed.
+    /// </summary>
+    public class ItemsControlItem
+    {
+        private string _name;
+        private string _value;
+        public string Name
+        {
+            get
+            {
+                return _name;
+            }
+            set
+            {
+                _name = value;
+            }
+        }
+        public string Value
+        {
+            get
+            {
+                return _value;
+            }
+            set
+            {
+                _value = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using BriraLin.RAC.UserInterfaces.Common;
+
+namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
+{
+    /// <summary>
+    /// Tree node for picking a level; LayerId identifies the layer and Level holds its numeric
+    /// value.
+    /// </summary>
+    public class LayerDataViewModel : CheckableTreeNode
+    {
+        Guid _layerId;
+        double _level;
+
+        public Guid LayerId
+        {
+            get { return _layerId; }
+            set { _layerId = value; RaisePropertyChanged("LayerId"); }
+        }
+
+        public double Level
+        {
+            get { return _level; }
+            set { _level = value; RaisePropertyChanged("Level"); }
+        }
+
+        public LayerDataViewModel():base()
+        {
+
+        }
+
+    }
+}

@@ -1,0 +1,37 @@
+using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.Properties;
+using System.Windows.Media;
+
+namespace BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.ViewModels
+{
+    /// <summary>
+    /// 省份节点类
+    /// </summary>
+    public class ProvinceCheckableNode : CheckableTreeNode
+    {
+        /// <summary>
+        /// 用于显示名称
+        /// </summary>
+        public string DisplayName
+        {
+            get
+            {
+                // Returns the name as is, with no template, unlike the root node.
+                return base.Name;
+            }
+        }
+
+        /// <summary>
+        /// 树节点颜色
+        /// </summary>
+        public Brush NameColor
+        {
+            get
+            {
+                // Province nodes stay black like area nodes; only root and category nodes are
+                // blue.
+                return Brushes.Black;
+            }
+        }
+    }
+}

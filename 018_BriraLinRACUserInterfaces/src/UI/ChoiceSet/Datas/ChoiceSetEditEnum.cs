@@ -1,0 +1,13 @@
+namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Datas
+{
+    /// <summary>
+    /// These are the four edit operations on the choice-set tree, covering folders and sets.
+    /// </summary>
+    public enum ChoiceSetEditEnum
+    {
+        AddNewFolder,
+        AddNewSet,
+        RenameFolderName,
+        RenameSetName
+    }
+}

@@ -1,0 +1,14 @@
+using BriraLin.RAC.UserInterfaces.Common;
+
+namespace BriraLin.RAC.UserInterfaces.UI.FilterViewModels
+{
+    /// <summary>
+    /// Adds no members; all check state and tree behaviour come from CheckableTreeNode.
+    /// </summary>
+    public class ComponentGroupViewModel : CheckableTreeNode
+    {
+        public ComponentGroupViewModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Common.Command2;
+using BriraLin.RAC.Common.Event;
+using BriraLin.RAC.UserInterfaces.Common;
+using System.Windows.Controls;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels;
+using BriraLin.RAC.UserInterfaces.Utility;
+
+namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument
+{
+    /// <summary>
+    /// BindingManagementWindow.xaml 的交互逻辑
+    /// </summary>
+    [Export]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class BindingManagementWindow : BimWindowBase
+    {
+        /// <summary>
+        /// Set by MEF composition, not by the constructor, so it is null until the window has been
+        /// composed.
+        /// </summary>
+        [Import]
+        public BindingManagementViewModel BindingManagementViewModel { get; set; }
+
+        public BindingManagementWindow()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

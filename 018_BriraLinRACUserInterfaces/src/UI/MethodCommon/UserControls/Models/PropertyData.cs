@@ -1,0 +1,71 @@
+namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
+{
+    /// <summary>
+    /// 属性表数据
+    /// </summary>
+    public class PropertyData
+    {
+        /// <summary>
+        /// One row of the property table; every field is a plain string, so colour and type are
+        /// stored as text and not checked here.
+        /// </summary>
+        private string m_PropertyName;
+
+        /// <summary>
+        /// 属性名
+        /// </summary>
+        public string PropertyName
+        {
+            get { return m_PropertyName; }
+            set { m_PropertyName = value; }
+        }
+
+        private string m_PropertyCode;
+
+        /// <summary>
+        /// 属性代码
+        /// </summary>
+        public string PropertyCode
+        {
+            get { return m_PropertyCode; }
+            set { m_PropertyCode = value; }
+        }
+
+        /// <summary>
+        /// Kept as text; it is converted to a colour elsewhere, so any format change must match
+        /// that conversion.
+        /// </summary>
+        private string m_ColorStr;
+
+        /// <summary>
+        /// 属性颜色
+        /// </summary>
+        public string ColorStr
+        {
+            get { return m_ColorStr; }
+            set { m_ColorStr = value; }
+        }
+
+        private string m_Type;
+
+        /// <summary>
+        /// 属性类别
+        /// </summary>
+        public string Type
+        {
+            get { return m_Type; }
+            set { m_Type = value; }
+        }
+
+        private string m_GroupName;
+
+        /// <summary>
+        /// 属性分组名
+        /// </summary>
+        public string GroupName
+        {
+            get { return m_GroupName; }
+            set { m_GroupName = value; }
+        }
+    }
+}

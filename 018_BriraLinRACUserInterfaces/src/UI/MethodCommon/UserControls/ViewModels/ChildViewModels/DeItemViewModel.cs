@@ -1,0 +1,168 @@
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
+using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.Utility.StringHelper;
+namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
+{
+    /// <summary>
+    /// A read-only wrapper over ItemDe. Every property reads the wrapped item, so de must not be
+    /// null.
+    /// </summary>
+    public class DeItemViewModel
+    {
+        private readonly ItemDe _itemDe;
+
+        public DeItemViewModel(ItemDe de)
+        {
+            _itemDe = de;
+        }
+
+        #region 需要绑定的属性
+
+        /// <summary>
+        ///     获取编号字符串
+        /// </summary>
+        public string NumberText
+        {
+            // The code is Number followed by Code2, joined as plain strings with no separator.
+            get { return _itemDe.Number + _itemDe.Code2; }
+        }
+
+        /// <summary>
+        ///     获取名称
+        /// </summary>
+        public string Name
+        {
+            get { return _itemDe.Name; }
+        }
+
+        /// <summary>
+        ///     获取单位
+        /// </summary>
+        public string Unit
+        {
+            get { return _itemDe.Unit; }
+        }
+
+        /// <summary>
+        ///     获取是否是措施子目
+        /// </summary>
+        public bool IsCs
+        {
+            // The measure flag comes from Code2 alone, unlike QdItemViewModel, which builds it
+            // from the reversed full code.
+            get { return new MeasureNumberStyle(_itemDe.Code2).IsCs; }
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    ///     定额树或列表对象
+    /// </summary>
+    public class DeTreeItemViewModel : SelectableTreeNode
+    {
+        private readonly ChapterDe _chapterDe;
+        private List<DeItemViewModel> _deItems;
+        private System.Windows.Data.ListCollectionView _deItemsView;
+
+        public DeTreeItemViewModel(ChapterDe chapterDe)
+        {
+            _chapterDe = chapterDe;
+        }
+
+        #region 属性
+
+        /// <summary>
+        ///     获取节点名称
+        /// </summary>
+        public string Name
+        {
+            get { return _chapterDe.Name; }
+        }
+
+        /// <summary>
+        ///     获取ID
+        /// </summary>
+        public int Id
+        {
+            get { return _chapterDe.Id; }
+        }
+
+        /// <summary>
+        ///     获取节点PID
+        /// </summary>
+        public int Pid
+        {
+            get { return _chapterDe.Pid; }
+        }
+
+        /// <summary>
+        ///     获取儿子节点ID集合
+        /// </summary>
+        public IList<int> ChildrenIds
+        {
+            // A new list is built on every read, so adding to the result does not change the
+            // chapter.
+            get { return _chapterDe.Children.Select(v => v.Id).ToList(); }
+        }
+
+        /// <summary>
+        ///     获取子目集合
+        /// </summary>
+        public List<DeItemViewModel> DeItems
+        {
+            get { return _deItems; }
+        }
+
+        /// <summary>
+        ///     获取定额ItemsView
+        /// </summary>
+        public System.Windows.Data.ListCollectionView DeItemsView
+        {
+            get { return _deItemsView; }
+        }
+
+        #endregion
+
+        /// <summary>
+        ///     添加子节点
+        /// </summary>
+        /// <param name="viewModel"></param>
+        public void AddChild(DeTreeItemViewModel viewModel)
+        {
+            Children.Add(viewModel);
+            viewModel.Parent = this;
+        }
+
+        /// <summary>
+        ///     填充定额清单
+        /// </summary>
+        /// <param name="viewModels"></param>
+        public void FillDeItems(List<DeItemViewModel> viewModels)
+        {
+            // Only the first call takes effect. Later calls are ignored, so the list and its view
+            // are never replaced.
+            if (_deItems == null)
+            {
+                _deItems = viewModels;
+
+                //初始化子目列表的绑定DeItemsView对象
+                _deItemsView = new System.Windows.Data.ListCollectionView(_deItems);
+            }
+        }
+
+        /// <summary>
+        ///     添加定额清单
+        /// </summary>
+        /// <param name="viewModel"></param>
+        public void AddDeItem(DeItemViewModel viewModel)
+        {
+            // Items added here before FillDeItems create the list without a view, and FillDeItems
+            // then does nothing, so DeItemsView stays null.
+            _deItems = _deItems ?? new List<DeItemViewModel>();
+            _deItems.Add(viewModel);
+        }
+    }
+}

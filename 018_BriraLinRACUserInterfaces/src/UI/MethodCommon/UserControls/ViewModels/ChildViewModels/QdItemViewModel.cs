@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
+using BriraLin.RAC.Utility.StringHelper;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
+{
+    /// <summary>
+    ///     清单子目列表模型
+    /// </summary>
+    public class QdItemViewModel
+    {
+        private readonly ItemQd _itemQd;
+
+        /// <summary>
+        ///     带参构造函数
+        /// </summary>
+        /// <param name="qd"></param>
+        public QdItemViewModel(ItemQd qd)
+        {
+            _itemQd = qd;
+        }
+
+        #region 属性集
+
+        /// <summary>
+        ///     获取编号字符串
+        /// </summary>
+        public string NumberText
+        {
+            // The joined code is reversed into a char array before GetLeftString is applied to it.
+            get { return (_itemQd.Number + _itemQd.Code2).Reverse().ToArray().GetLeftString(); }
+        }
+
+        /// <summary>
+        ///     获取名称
+        /// </summary>
+        public string Name
+        {
+            get { return _itemQd.Name; }
+        }
+
+        /// <summary>
+        ///     获取单位
+        /// </summary>
+        public string Unit
+        {
+            get { return _itemQd.DanWei; }
+        }
+
+        /// <summary>
+        ///     获取工作内容
+        /// </summary>
+        public string WorkContent
+        {
+            get { return _itemQd.Gzcontent; }
+        }
+
+        /// <summary>
+        ///     获取计算规则
+        /// </summary>
+        public string CalRule
+        {
+            get { return _itemQd.Rules; }
+        }
+
+        /// <summary>
+        ///     获取特征集
+        /// </summary>
+        public IDictionary<int, ItemFeature> Features
+        {
+            get { return _itemQd.Features; }
+        }
+
+        /// <summary>
+        ///     获取是否是措施子目
+        /// </summary>
+        public bool IsCs
+        {
+            // The same reversed code as NumberText is passed to MeasureNumberStyle here.
+            get { return new MeasureNumberStyle((_itemQd.Number + _itemQd.Code2).Reverse().ToArray()).IsCs; }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,96 @@
+using System.Windows.Data;
+using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
+{
+    /// <summary>
+    /// Tree node for one chapter of bill-of-quantity items; its name, ids and child ids all read
+    /// through to the wrapped ChapterQd rather than keeping copies.
+    /// </summary>
+    public class QdTreeItemViewModel : Common.SelectableTreeNode
+    {
+        private readonly ChapterQd _currentChapterQd;
+        
+        private List<QdItemViewModel> _qdItems;
+
+        public QdTreeItemViewModel(ChapterQd node)
+        {
+            _currentChapterQd = node;
+        }
+
+        /// <summary>
+        /// 节点(章)名称……SelectableTreeNode的NameStr
+        /// </summary>
+        public string Name { get { return _currentChapterQd.Name; } }
+
+        public int Id { get { return _currentChapterQd.Id; } }
+
+        public int Pid { get { return _currentChapterQd.Pid; } }
+
+        public IList<int> ChildrenIds { get { return _currentChapterQd.ChildrenIds; } }
+
+        /// <summary>
+        /// 此章节下的清单项
+        /// </summary>
+        public List<QdItemViewModel> QdItems
+        {
+            get
+            {
+                if (_qdItems == null)
+                {
+                    _qdItems = new List<QdItemViewModel>();
+                }
+
+                return _qdItems;
+            }
+        }
+
+        /// <summary>
+        /// Never assigned in this class, so QdItemsView stays null and does not follow QdItems.
+        /// </summary>
+        private ListCollectionView _qdItemsView;
+
+        /// <summary>
+        /// 树节点(章)的清单项
+        /// </summary>
+        public ListCollectionView QdItemsView { get { return _qdItemsView; } }
+
+        /// <summary>
+        /// 添加子节点(章)
+        /// </summary>
+        /// <param name="child">要添加的子节点(章)</param>
+        public void AddChild(QdTreeItemViewModel child)
+        {
+            Children.Add(child);
+            // Keeps the ChapterQd's own child id list in step with the view tree, so Children and
+            // ChildrenIds must always be added together.
+            _currentChapterQd.ChildrenIds.Add(child.Id);
+        }
+
+        /// <summary>
+        /// 填充清单项
+        /// </summary>
+        /// <param name="qdItems">待填充的清单项</param>
+        public void FillQdItems(List<QdItemViewModel> qdItems)
+        {
+            // Replaces the list by reference, so later AddQdItem calls write into the caller's
+            // list; passing null makes QdItems start a fresh empty list.
+            _qdItems = qdItems;
+        }
+
+        /// <summary>
+        /// 添加清单项
+        /// </summary>
+        /// <param name="item">待添加的清单项</param>
+        public void AddQdItem(QdItemViewModel item)
+        {
+            if (_qdItems == null)
+            {
+                _qdItems = new List<QdItemViewModel>();
+            }
+
+            _qdItems.Add(item); //平铺, 不计算等级
+        }
+    }
+}

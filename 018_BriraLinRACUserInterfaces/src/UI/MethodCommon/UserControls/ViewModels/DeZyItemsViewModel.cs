@@ -1,0 +1,62 @@
+using Microsoft.Practices.Prism.ViewModel;
+
+using BriraLin.RAC.Core.DB.Component.Entity;
+using BriraLin.RAC.Core.DB.Component.Types;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Api;
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
+{
+    [Export]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class DeZyItemsViewModel : DeBaseViewModel
+    {
+        private ChapterItemType _itemChapterType;
+
+        /// <summary>
+        /// The component type and ownership are kept so that Refresh can reload without the caller
+        /// passing them again.
+        /// </summary>
+        private ComponentType _currentComponentType;
+        private string _currentOwnerShip;
+
+        private string _currentSelectedOwnerShip;
+
+        public void UpdateDeZy(ComponentType currentComponentType, string currentOwnerShip)
+        {
+            this.UpdateDeZyItems(ChapterItemType.Cl, currentComponentType, currentOwnerShip);
+        }
+
+        private void UpdateDeZyItems(ChapterItemType itemType,ComponentType currentComponentType, string currentOwnerShip, string currentSelectedOwnerShip = null)
+        {
+            this._itemChapterType = itemType;
+            this._currentComponentType = currentComponentType;
+            this._currentOwnerShip = currentOwnerShip;
+
+            // The shared item list is replaced on every update and filtered by the current
+            // ownership and component type.
+            this.QdDeViewModelDataManager.DeProItemsList = FjItemController.GetInstance().GetAllFjProItemData(this._currentOwnerShip, this._currentComponentType);
+
+            // The view is cleared only when the selected ownership actually changes, so a repeated
+            // Refresh with the same value keeps the current list and its filter.
+            if (currentSelectedOwnerShip != null && currentSelectedOwnerShip != this._currentSelectedOwnerShip)
+            {
+                this._currentSelectedOwnerShip = currentSelectedOwnerShip;
+
+                this.SelectedQdChapterOwndQdItems = null;
+            }
+        }
+
+        public void Refresh(ChapterItemType itemType, string currentSelectedOwnerShip)
+        {
+            // The stored selected ownership is passed as the ownership to load, and the new value
+            // is passed as the selection to compare against.
+            this.UpdateDeZyItems(itemType, this._currentComponentType, this._currentSelectedOwnerShip, currentSelectedOwnerShip);
+        }
+
+        public DeZyItemsViewModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
+using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Models;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces
+{
+    /// <summary>
+    /// 工法模板集提供器
+    /// </summary>
+    public interface IMethodTemplateProvider
+    {
+        /// <summary>
+        /// 获取工法模板集
+        /// </summary>
+        IList<MethodTemplateBase> GetMethodTemplates();
+
+        /// <summary>
+        /// Remove and the two Move methods change the order of the list returned by
+        /// GetMethodTemplates.
+        /// </summary>
+        void RemoveMethodTemplate(MethodTemplateBase methodTemplateBase);
+
+        void MoveUpMethodTemplate(MethodTemplateBase methodTemplateBase);
+
+        void MoveDownMethodTemplate(MethodTemplateBase methodTemplateBase);
+
+        /// <summary>
+        /// This binds the provider to a component type, a component name, and a template manager.
+        /// </summary>
+        void Initialize(ComponentType componentType, string componentName, IMethodTemplateManager methodTemplateManager);
+
+        void AddMethodTemplate(MethodTemplate methodTemplate);
+    }
+}

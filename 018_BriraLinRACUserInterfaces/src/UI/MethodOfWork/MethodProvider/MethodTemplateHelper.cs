@@ -1,0 +1,36 @@
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+using System.Windows.Controls;
+using BriraLin.RAC.Core.DB.ListQuantitative;
+using System.Windows;
+using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.UserControls;
+using C1.WPF.FlexGrid;
+using BriraLin.RAC.Core.Utilities;
+using BriraLin.GUI.Widgets;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.MethodProvider
+{
+    public class MethodTemplateHelper
+    {
+        /// <summary>
+        /// 根据构件名称获取制定工作内容的Type类型
+        /// </summary>
+        /// <param name="componentName"></param>
+        /// <param name="componentType"></param>
+        /// <returns></returns>
+        public static string GetProTypeByComponentName(string componentName, string componentType)
+        {
+            // Returns an empty string when no entry matches both the component name and the type.
+            string typeString = "";
+
+            // The loop never stops early, so with several matching entries the last one in the
+            // list wins.
+            foreach(var item in ShareData.InfoList)
+            {
+                if (item.ComponentName == componentName && item.ComponentType == componentType)
+                    typeString = item.ProType;
+            }
+
+            return typeString;
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces;
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
+using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Models;
+using BriraLin.RAC.UserInterfaces.Core;
+using System.Windows.Controls;
+using BriraLin.RAC.Core.DB.ListQuantitative;
+using System.Windows;
+using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.UserControls;
+using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Providers;
+using System.Collections;
+using BriraLin.RAC.Core.DB.MethodOfWork.PropertyInfo;
+using BriraLin.RAC.Core.Utilities;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.MethodProvider
+{
+    /// <summary>
+    /// 清单定额模板工作内容提供类，实例中提供清单定额工作内容的各种使用方法
+    /// </summary>
+    [Export("Qd", typeof(IMethodTemplateProvider))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QdMethodTemplateProvider : IMethodTemplateProvider
+    {
+        /// <summary>
+        /// These fields stay null until Initialize runs, so every other member needs Initialize to
+        /// be called first.
+        /// </summary>
+        IMethodTemplateManager methodTemplateManager;
+        string componentName;
+        ComponentType componentType;
+ 
+     
+        /// <summary>
+        /// Every operation passes the same component name and type to the manager, so the provider
+        /// only ever works on that one component's list.
+        /// </summary>
+        public IList<MethodTemplateBase> GetMethodTemplates()
+        {
+            return methodTemplateManager.GetMethodTemplateList(componentName, componentType);
+        }
+
+        public void RemoveMethodTemplate(MethodTemplateBase methodTemplate)
+        {
+            methodTemplateManager.RemoveMethodTemplate(componentName, componentType, methodTemplate);
+        }
+
+        public void MoveUpMethodTemplate(MethodTemplateBase methodTemplate)
+        {
+            methodTemplateManager.MoveUpMethodTemplate(componentName, componentType, methodTemplate);
+        }
+
+        public void MoveDownMethodTemplate(MethodTemplateBase methodTemplate)
+        {
+            methodTemplateManager.MoveDownMethodTemplate(componentName, componentType, methodTemplate);
+        }
+
+        /// <summary>
+        /// Note the argument order: the type comes before the name here, while the manager calls
+        /// take the name first.
+        /// </summary>
+        public void Initialize(ComponentType componentType, string componentName, IMethodTemplateManager methodTemplateManager)
+        {
+            this.componentName = componentName;
+            this.componentType = componentType;
+            this.methodTemplateManager = methodTemplateManager;
+        }
+
+        /// <summary>
+        /// 添加输入项模板
+        /// </summary>
+        /// <param name="propertyModel">工作内容模板</param>
+        public void AddMethodTemplate(Models.MethodTemplate propertyModel)
+        {
+            // The template is rebuilt from the model field by field, so properties not copied here
+            // never reach the manager. The cast to double makes the variable value a double
+            // whatever its type on the model.
+            MethodTemplateBase methodTemplateInfo = new MethodTemplateBase()
+            {
+                InputItemCode = propertyModel.IptCode,            
+                Formula = propertyModel.Qpld,
+                IsEnable = propertyModel.Enabled,
+                VarName = propertyModel.VarName,
+                VarValue = (double)propertyModel.VarValue,
+            };
+            methodTemplateManager.AddMethodTemplate(componentName, componentType, methodTemplateInfo);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
+using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
+{
+    /// <summary>
+    /// Template for bills of quantities. QdDbName is a plain property without change notification.
+    /// </summary>
+    public class QdTemplate : TemplateBase
+    {
+        private string _db;
+
+        /// <summary>
+        /// 数据库
+        /// </summary>
+        public string QdDbName
+        {
+            get { return _db; }
+            set { _db = value ; }
+        }
+        public QdTemplate()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
+namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services
+{
+    /// <summary>
+    /// Orders rows by MethodItemId only, so rows with the same ID compare as equal. Null rows
+    /// throw.
+    /// </summary>
+    public class MethodDataComparer : IComparer<MethodDataBase>
+    {
+        public int Compare(MethodDataBase x, MethodDataBase y)
+        {
+            var result = x.MethodItemId.CompareTo(y.MethodItemId);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Prism.ViewModel;
+
+namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
+{
+    /// <summary>
+    /// A component tree node that carries the deduction rules shown for that node.
+    /// </summary>
+    public class DedTreeNode : ComponentTreeNode
+    {
+        private IList<DeductionRuleData> nodeToItems;
+        /// <summary>
+        /// Raises no change notification, so replacing the list after binding does not refresh the
+        /// screen. Edits inside the list are only seen if the list itself notifies.
+        /// </summary>
+        public IList<DeductionRuleData> NodeToItems
+        {
+            get
+            {
+                return this.nodeToItems;
+            }
+            set
+            {
+                // The check compares references only, so assigning a different list with equal
+                // contents still replaces the stored list.
+                if (this.nodeToItems != value)
+                {
+                    this.nodeToItems = value;
+                }
+            }
+        }
+        public DedTreeNode()
+        {
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Common;
+
+namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
+{
+    public class ProjOutputFlexData : NotificationObject
+    {
+        /// <summary>
+        /// Keeps the source combination item; it can be set only here, since the setter is private.
+        /// </summary>
+        public ProjOutputFlexData(QuantitiesCombinationItem qci)
+        {
+            QuantitiesCombinationItem = qci;
+        }
+
+        public ProjOutputFlexData()
+        {
+
+        }
+
+        private string code;
+
+        public string Code
+        {
+            get { return code; }
+            set { code = value; OnPropertyChanged(() => Code); }
+        }
+
+
+        /// <summary>
+        /// Only Code, IsOutput, IsQd and TypeId raise change notifications; the other properties
+        /// set here will not refresh a bound view.
+        /// </summary>
+        public string ComponentName { get; set; }
+        public string Expression { get; set; }
+        public string GroupSign { get; set; }
+        public int Id { get; set; }
+        private bool isOutput;
+
+        public bool IsOutput
+        {
+            get { return isOutput; }
+            set { isOutput = value; OnPropertyChanged(() => IsOutput); }
+        }
+        public string Name { get; set; }
+        public string Unit { get; set; }
+        public string Sxlx { get; set; }
+        public bool IsAttributeCombination { get; set; }
+        /// <summary>
+        /// Null unless set by the caller, because neither constructor creates a list.
+        /// </summary>
+        public IList<int> ConversionIds { get; set; }
+        public string BasicConverter { get; set; }
+
+        private bool isQd;
+
+        public bool IsQd
+        {
+            get { return isQd; }
+            set
+            {
+                isQd = value;
+                OnPropertyChanged(() => IsQd);
+            }
+        }
+
+        /// <summary>
+        /// Null when the parameterless constructor is used.
+        /// </summary>
+        public QuantitiesCombinationItem QuantitiesCombinationItem { get; private set; }
+
+        private ComponentType typeId;
+
+        /// <summary>
+        /// 构件类别
+        /// </summary>
+        public ComponentType TypeId
+        {
+            get { return typeId; }
+            set { typeId = value; OnPropertyChanged(() => TypeId); }
+        }
+
+
+        /// <summary>
+        /// Plain flag with no notification; nothing in this class sets it.
+        /// </summary>
+        public bool IsChanged { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
+{
+    /// <summary>
+    /// 设置规则窗口中对应的选项
+    /// </summary>
+    public enum RuleTabItems
+    {
+        /// <summary>
+        /// 构件工程量输出
+        /// </summary>
+        ProjectOutput,
+        /// <summary>
+        /// 扣减规则
+        /// </summary>
+        DeductionRules,
+        /// <summary>
+        /// 参数规则
+        /// </summary>
+        ParameterRules,
+        /// <summary>
+        /// 实物工程量输出
+        /// </summary>
+        MeasureOutput,
+        /// <summary>
+        /// 规则条件
+        /// </summary>
+        RuleConditions
+    }
+}

@@ -1,0 +1,29 @@
+using System.Windows.Controls;
+using C1.WPF.FlexGrid;
+
+namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls
+{
+    /// <summary>
+    /// TclSettingControl.xaml 的交互逻辑
+    /// </summary>
+    public partial class TclSettingControl : UserControl
+    {
+        public TclSettingControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Moves editing down one row in the same column; nothing happens on the last row, so no
+        /// edit is opened past the end.
+        /// </summary>
+        private void EndEditingFlexGrid(object sender, CellRangeEventArgs e)
+        {
+            C1FlexGrid flexGrid = sender as C1FlexGrid;
+            if (flexGrid != null && e.CellRange.Row < flexGrid.Rows.Count - 1)
+            {
+                flexGrid.StartEditing(true, flexGrid.CurrentCell.Row + 1, flexGrid.CurrentCell.Column);
+            }
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.Core.Core.ComponentManager.ComponentDataManag;
+using BriraLin.RAC.Core.Revit.ComponentManager.ComponentDataManag;
+
+namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
+{
+    /// <summary>
+    /// One property mapping row: which components it covers, the property name, and the mapping
+    /// type held as display text.
+    /// </summary>
+    public class RevitPropertyDataViewModel : NotificationObject
+    {
+        private String _componentNames;
+        private String _propertyName;
+        private String _mappingTypeStr;
+
+        /// <summary>
+        /// Holds component names in a single string rather than a list.
+        /// </summary>
+        public String ComponentNames
+        {
+            get { return this._componentNames; }
+            set
+            {
+                if (this._componentNames != value)
+                {
+                    this._componentNames = value;
+                    this.RaisePropertyChanged("ComponentNames");
+                }
+            }
+        }
+
+        public String PropertyName
+        {
+            get { return this._propertyName; }
+            set
+            {
+                if (this._propertyName != value)
+                {
+                    this._propertyName = value;
+                    this.RaisePropertyChanged("PropertyName");
+                }
+            }
+        }
+
+        public String MappingTypeStr
+        {
+            get { return this._mappingTypeStr; }
+            set
+            {
+                if (this._mappingTypeStr != value)
+                {
+                    this._mappingTypeStr = value;
+                    this.RaisePropertyChanged("MappingTypeStr");
+                }
+            }
+        }
+
+        /// <summary>
+        /// All three fields start as empty strings so the grid never binds to null and the first
+        /// real assignment raises a change.
+        /// </summary>
+        public RevitPropertyDataViewModel()
+        {
+            this.ComponentNames = String.Empty;
+            this.PropertyName = String.Empty;
+            this.MappingTypeStr = String.Empty;
+        }
+    }
+}

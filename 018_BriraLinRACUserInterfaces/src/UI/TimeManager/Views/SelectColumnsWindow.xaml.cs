@@ -1,0 +1,23 @@
+using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels;
+using System.ComponentModel.Composition;
+using System.Windows;
+using BriraLin.RAC.UserInterfaces.Common;
+
+namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Views {
+    /// <summary>
+    /// SelectColumnsWindow.xaml 的交互逻辑
+    /// </summary>
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [Export(typeof(SelectColumnsWindow))]
+    public partial class SelectColumnsWindow : BimWindowBase {
+        /// <summary>
+        /// MEF fills this after the constructor returns, so it is still null inside the
+        /// constructor.
+        /// </summary>
+        [Import]
+        public SelectColumnsWindowViewModel SelectColumnsWindowViewModel { get; set; }
+        public SelectColumnsWindow() {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels;
+using C1.WPF.FlexGrid;
+using System.Windows.Threading;
+using System.Timers;
+
+namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Controls
+{
+    /// <summary>
+    /// QdMethodTemplateControl.xaml 的交互逻辑
+    /// </summary>
+    public partial class QdMethodTemplateControl : UserControl
+    {
+        public QdMethodTemplateControl()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 当flexgrid的单元格选择置改变方法
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void FlexGrid_SelectionChanged(object sender, CellRangeEventArgs e)
+        {
+            var flexGrid = sender as C1.WPF.FlexGrid.C1FlexGrid;
+            // Editing starts only when the grid itself has focus, so selection set from code does
+            // not open an editor.
+            if (flexGrid != null && flexGrid.IsFocused)
+            {
+                flexGrid.StartEditing(false, e.Row, e.Column);
+            }
+        }
+
+        /// <summary>
+        /// Holds the last editor that lost focus so the delayed callback can place the caret in it
+        /// again.
+        /// </summary>
+        TextBox _qdNameTextBox = null;
+        /// <summary>
+        /// textbox失去焦点，验证模板名称的合法性
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void TextBox_LostFocus(object sender, RoutedEventArgs e)
+        {
+            _qdNameTextBox = sender as TextBox;
+            if (_qdNameTextBox == null)
+                return;
+
+            var vm = this.DataContext as QdTemplateControlViewModel;
+            if (vm != null)
+            {
+                // On an invalid name, focus is returned to the editor so the user must correct it
+                // before leaving.
+                if (!vm.CheckTemplateName())
+                {
+                    SafeSetFocus();
+                }
+            }
+        }
+
+        Timer _timer;
+
+        /// <summary>
+        /// 删除timer
+        /// </summary>
+        private void DeleteTimer()
+        {
+            _timer.Stop();
+            _timer.Close();
+            _timer = null;
+        }
+        /// <summary>
+        /// 创建定时器
+        /// </summary>
+        private void SafeSetFocus()
+        {
+            // A second failure before the delay runs out restarts the same timer instead of
+            // queuing another callback.
+            if (_timer == null)
+            {
+                // One-shot 100 ms delay lets the focus change that raised LostFocus finish before
+                // editing is reopened.
+                _timer = new Timer(100) { AutoReset = false };
+                _timer.Elapsed += new ElapsedEventHandler(_SetFocus);
+            }
+            else
+                _timer.Stop();
+
+            //启动计时器
+            _timer.Start();
+        }
+
+        /// <summary>
+        /// timer回调函数
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void _SetFocus(object sender, ElapsedEventArgs e)
+        {
+            // The timer is dropped first, so the next failed check builds a fresh one.
+            DeleteTimer();
+
+            // Elapsed runs on a thread-pool thread, so the text box and grid are touched only
+            // through the dispatcher.
+            this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+               {
+                   _qdNameTextBox.SelectionStart = _qdNameTextBox.Text.Length;
+                   // 编辑选中的单元格
+                   templateFlexGrid.StartEditing(true, templateFlexGrid.SelectedIndex, 2);
+               }
+                                                       ));
+        }
+    }
+}

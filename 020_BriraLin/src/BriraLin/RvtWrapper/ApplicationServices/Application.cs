@@ -1,0 +1,179 @@
+using System;
+using System.Runtime.CompilerServices;
+using BRW=BriraLin.RvtWrapper;
+using BRWC=BriraLin.RvtWrapper.Core;
+using BRWCA=BriraLin.RvtWrapper.Core.ApplicationServices;
+
+namespace BriraLin.RvtWrapper.ApplicationServices
+{
+	/// <summary>
+	/// Adapts the Revit application object to the shared IApplication interface; every member
+	/// forwards to the wrapped instance.
+	/// </summary>
+	public class Application : BRWCA.IApplication, IDisposable
+	{
+		private Autodesk.Revit.ApplicationServices.Application app;
+		/// <summary>
+		/// Static, so every instance shares one value and the last non-null application constructed
+		/// sets it.
+		/// </summary>
+		private static double shortCurveTolerance;
+
+		public Autodesk.Revit.ApplicationServices.Application RvtApplication
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				return this.app;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]private set
+			{
+				this.app = value;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Application(Autodesk.Revit.ApplicationServices.Application r)
+		{
+			this.RvtApplication = r;
+			// A null application leaves the shared tolerance at its previous value, or zero if
+			// none was ever set.
+			if (r != null)
+			{
+				shortCurveTolerance = r.ShortCurveTolerance;
+			}
+        }
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+	    public void Dispose()
+		{
+			// Only suppresses finalization; the wrapped Revit application is neither released nor
+			// cleared.
+			GC.SuppressFinalize(this);
+        }
+
+		/// <summary>
+		///  Creates a new family document.
+		/// </summary>
+		/// <param name="familyTemplateFilename">something like _C:\ProgramData\Autodesk\RVT 2016\Family Templates\en-US\Metric Generic Model.rft_</param>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public BRWC.DB.IDocument NewFamilyDocument(string familyTemplateFilename)
+		{
+            return (BRWC.DB.IDocument)new BRW.DB.Document(this.RvtApplication.NewFamilyDocument(familyTemplateFilename));
+		}
+
+		/// <summary>
+		///  create a new project from the template file
+		/// </summary>
+		/// <param name="templateFile"></param>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public BRWC.DB.IDocument NewProjectDocument(string templateFile)
+		{
+            return (BRWC.DB.IDocument)new BRW.DB.Document(this.RvtApplication.NewProjectDocument(templateFile));
+		}
+		
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public BRWC.DB.IDocument OpenDocumentFile(string filePath)
+		{
+			return new BRW.DB.Document(this.RvtApplication.OpenDocumentFile(filePath));
+		}
+				
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public BRWC.DB.IDocument OpenIFCDocument(string filePath)
+		{
+			return new BRW.DB.Document(this.RvtApplication.OpenIFCDocument(filePath));
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+        public BRWC.DB.IDefinitionFile OpenSharedParameterFile()
+		{
+			// Any failure to open the shared parameter file yields null, the same as when no file
+			// is set.
+			try
+			{
+				Autodesk.Revit.DB.DefinitionFile file = this.RvtApplication.OpenSharedParameterFile();
+				// Revit returns null when no shared parameter file is configured, so null is
+				// passed through rather than wrapped.
+				return file == null ? null : new BRW.DB.DefinitionFile(file);
+			}
+			catch
+			{
+				return null;
+			}
+		}
+
+		public BRWCA.LanguageType Language
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				// Cast assumes the wrapper enum mirrors Revit's language values one for one.
+				return (BRWCA.LanguageType)this.RvtApplication.Language;
+			}
+		}
+
+        /// <summary>
+        /// Reads the cached copy, so it works without an instance but stays zero until an
+        /// Application is built with a non-null Revit object.
+        /// </summary>
+        public static double ShortCurveTolerance
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+                return shortCurveTolerance;
+            }
+		}
+
+		public BRWCA.ProductType Product
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				return (BRWCA.ProductType)this.RvtApplication.Product;
+			}
+		}
+
+		public BRWC.Creation.ICreationApplication Create
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				// Returns a new wrapper on every read.
+				return new BRW.Creation.CreationApplication(this.RvtApplication.Create);
+			}
+		}
+				
+		public BRWC.DB.IDocumentSet Documents
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				// Wraps the live document set on each read.
+				return new BRW.DB.DocumentSet(this.RvtApplication.Documents);
+			}
+		}
+
+		public string FamilyTemplatePath
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				return this.RvtApplication.FamilyTemplatePath;
+			}
+		}
+		
+		public string Username
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				return this.RvtApplication.Username;
+			}
+		}
+
+		public string SharedParametersFilename
+		{
+		    [MethodImpl(MethodImplOptions.NoInlining)]get
+			{
+				return this.RvtApplication.SharedParametersFilename;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]set
+			{
+				this.RvtApplication.SharedParametersFilename = value;
+			}
+		}
+	}
+}

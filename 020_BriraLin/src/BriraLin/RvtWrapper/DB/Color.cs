@@ -1,0 +1,17 @@
+using BriraLin.RvtWrapper.Core.DB;
+using RvtColor = Autodesk.Revit.DB.Color;
+
+namespace BriraLin.RvtWrapper.DB
+{
+    /// <summary>
+    /// Colour channels are bytes, so each is limited to 0 to 255.
+    /// </summary>
+    public class Color : APIObject, IColor
+    {
+        public RvtColor RvtColor { get; }
+        
+        public byte Blue { get; }
+        public byte Green { get; }
+        public byte Red { get; }
+    }
+}

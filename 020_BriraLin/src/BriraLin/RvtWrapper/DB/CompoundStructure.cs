@@ -1,0 +1,100 @@
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Structure;
+using RvtCompoundStructure = Autodesk.Revit.DB.CompoundStructure;
+
+namespace BriraLin.RvtWrapper.DB
+{
+    /// <summary>
+    /// Forwards every call to the wrapped Revit compound structure; layer indices are passed
+    /// through unchanged.
+    /// </summary>
+    public class CompoundStructure : ICompoundStructure
+    {
+        private RvtCompoundStructure _structure;
+
+        public RvtCompoundStructure RvtCompoundStructure
+        {
+            get
+            {
+                return _structure;
+            }
+            private set
+            {
+                _structure = value;
+            }
+        }
+        public CompoundStructure(RvtCompoundStructure c)
+        {
+            RvtCompoundStructure = c;
+        }
+
+        /// <summary>
+        /// The cast relies on the wrapper enum sharing its underlying values with the Revit enum.
+        /// </summary>
+        public EndCapCondition EndCap
+        {
+            get
+            {
+                return (EndCapCondition) _structure.EndCap;
+            }
+            set
+            {
+                _structure.EndCap = (Autodesk.Revit.DB.EndCapCondition)value;
+            }
+        }
+
+        public bool IsVerticallyCompound => _structure.IsVerticallyCompound;
+        public int LayerCount => _structure.LayerCount;
+
+        public bool DeleteLayer(int c) => _structure.DeleteLayer(c);
+
+        public MaterialFunctionAssignment GetLayerFunction(int c) => (MaterialFunctionAssignment) _structure.GetLayerFunction(c);
+
+        /// <summary>
+        /// Each Revit layer is wrapped in a new proxy, so the returned list is a fresh copy.
+        /// </summary>
+        public IList<ICompoundStructureLayer> GetLayers()
+        {
+            return _structure.GetLayers().Select(r => new CompoundStructureLayerProxy(r)).ToList<ICompoundStructureLayer>();
+        }
+
+        public double GetLayerWidth(int c) => _structure.GetLayerWidth(c);
+
+        public int GetFirstCoreLayerIndex() => _structure.GetFirstCoreLayerIndex();
+        public int GetLastCoreLayerIndex() => _structure.GetLastCoreLayerIndex();
+
+        public bool IsVerticallyHomogeneous() => _structure.IsVerticallyHomogeneous();
+
+        public bool IsCoreLayer(int c) => _structure.IsCoreLayer(c);
+
+        public double GetOffsetForLocationLine(WallLocationLine c) => _structure.GetOffsetForLocationLine((Autodesk.Revit.DB.WallLocationLine) c);
+
+        /// <summary>
+        /// Every layer must be a CompoundStructureLayerProxy, because the cast to that type fails
+        /// for any other implementation.
+        /// </summary>
+        public void SetLayers(IList<ICompoundStructureLayer> c) => _structure.SetLayers(c.Select(layer => ((CompoundStructureLayerProxy)layer).RvtCompoundStructureLayer).ToList());
+
+        public void SetLayerWidth(int c, double d) => _structure.SetLayerWidth(c, d);
+
+        /// <summary>
+        /// The field is set to null after disposal, so later member calls throw
+        /// NullReferenceException, while a second Dispose call does nothing.
+        /// </summary>
+        public void Dispose()
+        {
+            _structure?.Dispose();
+            _structure = null;
+        }
+
+        public IList<int> GetRegionsAssociatedToLayer(int c) => _structure.GetRegionsAssociatedToLayer(c);
+
+        /// <summary>
+        /// This is a direct cast, so the Revit return value must itself implement IBoundingBoxUV or
+        /// the cast throws.
+        /// </summary>
+        public IBoundingBoxUV GetRegionEnvelope(int c) => (IBoundingBoxUV) _structure.GetRegionEnvelope(c);
+    }
+}

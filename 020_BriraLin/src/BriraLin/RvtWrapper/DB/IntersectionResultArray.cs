@@ -1,0 +1,47 @@
+using System.Collections;
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RvtWrapper.DB
+{
+    public class IntersectionResultArray : APIObject, IIntersectionResultArray, IEnumerable
+    {
+        /// <summary>
+        /// Every member reads from this list, not from the Revit array, and this class never
+        /// assigns it.
+        /// </summary>
+        private readonly IList<IIntersectionResult> results;
+
+        public new Autodesk.Revit.DB.IntersectionResultArray RvtIntersectionResultArray
+        {
+            get { return ctx as Autodesk.Revit.DB.IntersectionResultArray; }
+        }
+
+        /// <summary>
+        /// Enumerates the wrapped results, so they come in the list's order.
+        /// </summary>
+        public IEnumerator GetEnumerator()
+        {
+            return results.GetEnumerator();
+        }
+
+        public bool IsEmpty
+        {
+            get { return results.Count == 0; }
+        }
+
+        public int Size
+        {
+            get { return results.Count; }
+        }
+
+        /// <summary>
+        /// Throws ArgumentOutOfRangeException unless 0 &lt;= i &lt; Size.
+        /// </summary>
+        public IIntersectionResult get_Item(int i)
+        {
+            return results[i];
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using Autodesk.Revit.DB.ExtensibleStorage;
+using Autodesk.Revit.UI;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Mechanical;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RvtWrapper.Serialisation;
+
+// ReSharper disable once CheckNamespace
+namespace BriraLin.RvtWrapper.DB.Mechanical
+{
+    /// <summary>
+    /// Maps the host tool's flex duct to this wrapper so the mapping layer can wrap elements of
+    /// that type.
+    /// </summary>
+    [Mappings.WrapperMapping( typeof( Autodesk.Revit.DB.Mechanical.FlexDuct ), typeof( IFlexDuct ), typeof( FlexDuct ) )]
+    public class FlexDuct : MEPCurve, IFlexDuct
+    {
+        public XYZ EndTangent
+        {
+            get { return RvtFlexDuct.EndTangent.ToBriraLinXYZ(); }
+            // Setters are empty, so assigning any of these properties has no effect; values always
+            // come from the wrapped element.
+            set { }
+        }
+
+        public IFlexDuctType FlexDuctType
+        {
+            get
+            {
+                return RvtFlexDuct.FlexDuctType.ToBimRvtFlexDuctType();
+            }
+            set { }
+        }
+
+        public IList<XYZ> Points
+        {
+            // Builds a new list on each read, so changes to it never reach the element.
+            get { return RvtFlexDuct.Points.Select( p => p.ToBriraLinXYZ() ).ToList(); }
+            set { }
+        }
+
+        public XYZ StartTangent
+        {
+            get { return RvtFlexDuct.StartTangent.ToBriraLinXYZ(); }
+            set { }
+        }
+
+        public Autodesk.Revit.DB.Mechanical.FlexDuct RvtFlexDuct
+        {
+            // Null when the wrapped element is not a flex duct, and every getter above would then
+            // throw.
+            get { return RvtElement as Autodesk.Revit.DB.Mechanical.FlexDuct; }
+        }
+    }
+}

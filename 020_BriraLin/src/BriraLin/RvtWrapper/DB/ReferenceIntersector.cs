@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.DBExtensions;
+using RA = Autodesk.Revit.DB;
+
+
+namespace BriraLin.RvtWrapper.DB
+{
+    public class ReferenceIntersector : Core.DB.IReferenceIntersector
+    {
+        RA.ReferenceIntersector ReferenceIntersector_;
+
+        public RA.ReferenceIntersector RvtReferenceIntersector
+        {
+            get { return ReferenceIntersector_; }
+            private set { ReferenceIntersector_ = value; }
+        }
+
+        public ReferenceIntersector(Core.DB.IElementId c, Core.DB.FindReferenceTarget d, Core.DB.IView3D e)
+        {
+            // The wrapped arguments are cast straight to their Revit types, so each must wrap, or
+            // convert to, the matching Revit object.
+            ReferenceIntersector_ = new Autodesk.Revit.DB.ReferenceIntersector((ElementId)c, (RA.FindReferenceTarget)d, (Autodesk.Revit.DB.View3D)e);
+        }
+
+        public IList<IReferenceWithContext> Find(Core.DB.XYZ c, Core.DB.XYZ d)
+        {
+            // Each Revit hit is wrapped in turn, so the returned list keeps Revit's order and
+            // count; no hits gives an empty list.
+            return ReferenceIntersector_.Find((RA.XYZ)c, (RA.XYZ)d).Select(i => new ReferenceWithContext(i)).ToList<IReferenceWithContext>();
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+
+namespace BriraLin.RvtWrapper.DB
+{
+    /// <summary>
+    /// The mapping attribute ties the Revit Solid type to this wrapper so FromRvt can choose this
+    /// class.
+    /// </summary>
+    [global::Mappings.WrapperMappingAttribute(typeof(Autodesk.Revit.DB.Solid), typeof(BriraLin.RvtWrapper.Core.DB.ISolid), typeof(Solid))]
+    public class Solid : GeometryObject, BriraLin.RvtWrapper.Core.DB.ISolid, BriraLin.RvtWrapper.Core.DB.IGeometryObject, BriraLin.RvtWrapper.Core.DB.IAPIObject, System.IDisposable
+    {
+        public Autodesk.Revit.DB.Solid RvtSolid
+        {
+			get
+			{
+				return (Autodesk.Revit.DB.Solid)this.RvtGeometryObject;
+			}
+        }
+
+		public BriraLin.RvtWrapper.Core.DB.IEdgeArray Edges
+        {
+			get
+			{
+				// This cast succeeds only if the Revit edge array also implements the library
+				// interface; the Revit object is not wrapped here.
+				return (BriraLin.RvtWrapper.Core.DB.IEdgeArray)((Autodesk.Revit.DB.Solid) this.RvtSolid).Edges;
+			}
+        }
+
+        public BriraLin.RvtWrapper.Core.DB.IFaceArray Faces
+        {
+			get
+			{
+				return (BriraLin.RvtWrapper.Core.DB.IFaceArray)((Autodesk.Revit.DB.Solid) this.RvtSolid).Faces;
+			}
+        }
+
+        public double SurfaceArea
+        {
+			get
+			{
+				return ((Autodesk.Revit.DB.Solid) this.RvtSolid).SurfaceArea;
+			}
+        }
+
+        public double Volume
+        {
+			get
+			{
+				return ((Autodesk.Revit.DB.Solid) this.RvtSolid).Volume;
+			}
+        }
+
+        public BriraLin.RvtWrapper.Core.DB.XYZ ComputeCentroid()
+        {
+			return new BriraLin.RvtWrapper.Core.DB.XYZ(((Autodesk.Revit.DB.Solid) this.RvtSolid).ComputeCentroid());
+        }
+
+        public BriraLin.RvtWrapper.Core.DB.IBoundingBoxXYZ GetBoundingBox()
+        {
+			return new BriraLin.RvtWrapper.Core.DB.BoundingBoxXYZ(((Autodesk.Revit.DB.Solid) this.RvtSolid).GetBoundingBox() as Autodesk.Revit.DB.BoundingBoxXYZ);
+        }
+
+        public BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersection IntersectWithCurve(BriraLin.RvtWrapper.Core.DB.ICurve curve, BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersectionOptions options)
+        {
+            // Both arguments are looked up in RvtObjectWrapperTbl rather than cast directly, so
+            // they must already be registered there.
+            return
+				(BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersection)
+					new SolidCurveIntersection(((Autodesk.Revit.DB.Solid)this.RvtSolid).IntersectWithCurve(
+                            (RvtObjectWrapperTbl[curve] as Curve).RvtCurve, (RvtObjectWrapperTbl[options] as SolidCurveIntersectionOptions).RvtSolidCurveIntersectionOptions));
+        }
+
+        public BriraLin.RvtWrapper.Core.DB.ISolid Clone()
+        {
+			// A copy is made by transforming with the identity, giving a new Revit solid with the
+			// same shape that is independent of this one.
+			return (BriraLin.RvtWrapper.Core.DB.ISolid)FromRvt((Autodesk.Revit.DB.SolidUtils.CreateTransformed(this.RvtSolid, Autodesk.Revit.DB.Transform.Identity)));
+        }
+    }
+}

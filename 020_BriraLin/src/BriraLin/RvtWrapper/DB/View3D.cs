@@ -1,0 +1,22 @@
+using Autodesk.Revit.DB;
+using BriraLin.RvtWrapper.Core.DB;
+
+
+namespace BriraLin.RvtWrapper.DB
+{
+    /// <summary>
+    /// Represents a 3-dimensional view, including camera and orientation views.
+    /// </summary>
+    [Mappings.WrapperMapping(typeof(global::Autodesk.Revit.DB.View3D), typeof(IView3D), typeof(View3D))]
+    public class View3D : View, IView3D
+    {
+        #region Properties
+
+        /// <summary>
+        /// A reference to the parent Revit view object being wrapped
+        /// </summary>
+        public Autodesk.Revit.DB.View3D RvtView3D => (Autodesk.Revit.DB.View3D)RvtElement;
+
+        #endregion
+    }
+}

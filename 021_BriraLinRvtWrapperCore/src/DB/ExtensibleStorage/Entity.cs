@@ -1,0 +1,42 @@
+namespace BriraLin.RvtWrapper.Core.DB.ExtensibleStorage {
+    /// <summary>
+    /// The kind of container depends on fields, which the relative schema is defined by.
+    /// </summary>
+    public enum ContainerType {
+        /// <summary>
+        /// No explicit values, so Simple is zero, Array one and Map two.
+        /// </summary>
+        Simple,
+        Array,
+        Map,
+    }
+
+    /// <summary>
+    /// Schema and SchemaGUID identify the definition that the entity's fields come from.
+    /// </summary>
+    public interface IEntity {
+        ISchema Schema {
+            get;
+        }
+        System.Guid SchemaGUID {
+            get;
+        }
+        /// <summary>
+        /// Each operation can address a field either by field object or by field name.
+        /// </summary>
+        void Clear(IField p0);
+        void Clear(string p0);
+        TFieldType Get<TFieldType>(IField p0);
+        TFieldType Get<TFieldType>(string p0);
+        /// <summary>
+        /// Overloads taking a display unit type are for reading or writing values in a given unit.
+        /// </summary>
+        TFieldType Get<TFieldType>(IField p0, DisplayUnitType p1);
+        TFieldType Get<TFieldType>(string p0, DisplayUnitType p1);
+        bool IsValid();
+        void Set<TFieldType>(IField p0, TFieldType p1);
+        void Set<TFieldType>(string p0, TFieldType p1);
+        void Set<TFieldType>(IField p0, TFieldType p1, DisplayUnitType p2);
+        void Set<TFieldType>(string p0, TFieldType p1, DisplayUnitType p2);
+    }
+}

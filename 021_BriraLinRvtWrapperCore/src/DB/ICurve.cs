@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// Abstract curve contract; all geometry and identity members are left to the implementing
+	/// wrapper type.
+	/// </summary>
+	public interface ICurve : IGeometryObject, IAPIObject, IDisposable
+	{
+		double ApproximateLength { get; }
+		bool IsBound { get; }
+		bool IsCyclic { get; }
+		double Length { get; }
+		double Period { get; }
+		IReference Reference { get; }
+		ICurve Clone();
+		ITransform ComputeDerivatives(double p0, bool p1);
+		double ComputeNormalizedParameter(double p0);
+		double ComputeRawParameter(double p0);
+		ICurve CreateTransformed(ITransform p0);
+		double Distance(XYZ p0);
+		XYZ Evaluate(double p0, bool p1);
+		double GetEndParameter(int p0);
+		XYZ GetEndPoint(int p0);
+		IReference GetEndPointReference(int p0);
+		SetComparisonResult Intersect(ICurve p0);
+		/// <summary>
+		/// The out overload also returns the individual intersection points, beyond the overall
+		/// comparison result.
+		/// </summary>
+		SetComparisonResult Intersect(ICurve p0, out IIntersectionResultArray p1);
+		bool IsInside(double p0);
+		bool IsInside(double p0, out int p1);
+		/// <summary>
+		/// Turns the curve into a bounded one between the two given parameters.
+		/// </summary>
+		void MakeBound(double p0, double p1);
+		void MakeUnbound();
+		IIntersectionResult Project(XYZ p0);
+		IList<XYZ> Tessellate();
+	}
+}

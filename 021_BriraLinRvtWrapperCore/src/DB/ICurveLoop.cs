@@ -1,0 +1,26 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// Ordered sequence of curves; Append adds at the end and Flip reverses the order.
+	/// </summary>
+	public interface ICurveLoop : IEnumerable<ICurve>, IEnumerable, IDisposable
+	{
+		void Append(ICurve p0);
+		double GetExactLength();
+		IPlane GetPlane();
+		double GetRectangularHeight(IPlane p0);
+		double GetRectangularWidth(IPlane p0);
+		bool HasPlane();
+		/// <summary>
+		/// Orientation is judged against the given direction vector, so the answer depends on it.
+		/// </summary>
+		bool IsCounterclockwise(XYZ p0);
+		bool IsOpen();
+		bool IsRectangular(IPlane p0);
+		void Flip();
+	}
+}

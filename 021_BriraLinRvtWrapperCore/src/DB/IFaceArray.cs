@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// Face collection with indexing, appending and clearing.
+	/// </summary>
+	public interface IFaceArray : IAPIObject, IDisposable, IEnumerable<IFace>, IEnumerable
+	{
+		bool IsEmpty { get; }
+		int Size { get; }
+		void Append(IFace p0);
+		IFace get_Item(int p0);
+		void Clear();
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// One reported failure with its text, severity and failing elements.
+	/// </summary>
+	public interface IFailureMessageAccessor : IDisposable
+	{
+		string GetDescriptionText();
+		ICollection<IElementId> GetFailingElementIds();
+		FailureSeverity GetSeverity();
+	}
+}

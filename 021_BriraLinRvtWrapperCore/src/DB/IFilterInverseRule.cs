@@ -1,0 +1,11 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// Rule that inverts the result of its inner rule.
+	/// </summary>
+	public interface IFilterInverseRule : IFilterRule
+	{
+		IFilterRule GetInnerRule();
+		void SetInnerRule(IFilterRule p0);
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface IHostObject : IElement, IDisposable
+	{
+		/// <summary>
+		/// The four flags choose which kinds of inserts are returned.
+		/// </summary>
+		IList<IElementId> FindInserts(bool p0, bool p1, bool p2, bool p3);
+	}
+}

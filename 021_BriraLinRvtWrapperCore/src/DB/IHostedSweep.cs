@@ -1,0 +1,27 @@
+using System;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// Sweep hosted along references, with offsets, flips and end parameters.
+	/// </summary>
+	public interface IHostedSweep : IHostObject, IElement, IDisposable
+	{
+		double Angle { get; set; }
+		bool HorizontalFlipped { get; }
+		double HorizontalOffset { get; set; }
+		double Length { get; }
+		bool VerticalFlipped { get; }
+		double VerticalOffset { get; set; }
+		void AddSegment(IReference p0);
+		ICurve get_ReferenceCurve(IReference p0);
+		double GetEndPointParameter(IReference p0, int p1);
+		void HorizontalFlip();
+		void RemoveSegment(IReference p0);
+		/// <summary>
+		/// Returns whether the end parameter was applied.
+		/// </summary>
+		bool SetEndPointParameter(IReference p0, int p1, double p2);
+		void VerticalFlip();
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// Triangle mesh; get_Triangle takes an index below NumTriangles.
+	/// </summary>
+	public interface IMesh : IGeometryObject, IAPIObject, IDisposable
+	{
+		int NumTriangles { get; }
+		IList<XYZ> Vertices { get; }
+		IMesh get_Transformed(ITransform p0);
+		IMeshTriangle get_Triangle(int p0);
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	/// <summary>
+	/// Outline comparisons take a tolerance as the second argument.
+	/// </summary>
+	public interface IOutLine : IDisposable
+	{
+		bool IsEmpty { get; }
+		bool ContainsOtherOutline(IOutLine p0, double p1);
+		bool Intersects(IOutLine p0, double p1);
+	}
+}

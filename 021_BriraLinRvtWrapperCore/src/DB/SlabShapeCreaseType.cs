@@ -1,0 +1,15 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+    /// <summary>
+    /// Invalid is 0, so an unset value reads as Invalid.
+    /// </summary>
+    public enum SlabShapeCreaseType
+    {
+        #region Enum Members
+        Invalid,
+        Boundary,
+        UserDrawn,
+        Auto
+        #endregion
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace BriraLin.RvtWrapper.Core.UI
+{
+    public interface IExternalApplicationArrayIterator : IEnumerator, IEnumerator<IIExternalApplication>, IDisposable
+    {       
+        /// <summary>
+        /// new hides the inherited Current and MoveNext with typed versions.
+        /// </summary>
+        new IIExternalApplication Current {
+            get; }
+        new bool MoveNext();        
+    }
+
+    public interface IExternalApplicationArray : IAPIObject, IDisposable, IEnumerable
+    {
+		bool IsEmpty {
+			get; }
+		int Size {
+			get; }
+		void Append(IIExternalApplication p0);
+		void Clear();
+		IExternalApplicationArrayIterator ForwardIterator();
+		/// <summary>
+		/// Index access goes through get_Item and set_Item, with no indexer.
+		/// </summary>
+		IIExternalApplication get_Item(int p0);
+		void Insert(IIExternalApplication p0, int p1);
+		IExternalApplicationArrayIterator ReverseIterator();
+		void set_Item(int p0, IIExternalApplication p1);
+	}
+}

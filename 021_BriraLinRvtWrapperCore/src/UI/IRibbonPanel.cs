@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace BriraLin.RvtWrapper.Core.UI {
+    public interface IRibbonPanel {
+        IList<IRibbonItem> GetItems();
+        void AddSeparator();
+        IRibbonItem AddItem(IRibbonItemData p0);
+        /// <summary>
+        /// Stacked items come in twos or threes only, one overload for each.
+        /// </summary>
+        IList<IRibbonItem> AddStackedItems(IRibbonItemData p0, IRibbonItemData p1, IRibbonItemData p2);
+        IList<IRibbonItem> AddStackedItems(IRibbonItemData p0, IRibbonItemData p1);
+        void AddSlideOut();
+        /// <summary>
+        /// The U1 attribute marshals the bool return as one byte.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        bool Equals(object p0);
+        bool Enabled {
+            get;
+            set;
+        }
+
+        bool Visible {
+            get;
+            set;
+        }
+
+        string Title {
+            get;
+            set;
+        }
+
+        string Name {
+            get;
+            set;
+        }
+    }
+}

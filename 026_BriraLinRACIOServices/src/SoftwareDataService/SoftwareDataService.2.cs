@@ -1,0 +1,315 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Data;
+using System.IO;
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.Framework.Database;
+using BriraLin.Framework.Utilities;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Core.IO;
+using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Rule;
+using BriraLin.RAC.Core.DB.SoftwareConfig;
+using BriraLin.RAC.Core.Core.CalDbManager;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.DrawFrame;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De;
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.CalWork;
+using BriraLin.RAC.Core.Core.Soft;
+using BriraLin.RAC.Core.DB.MachineData;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodItem;
+using BriraLin.RAC.Core.DB.MethodOfWork.Method;
+using BriraLin.RAC.Core.Core.SoftDebugControl;
+using BriraLin.RAC.Core.DB.ModelCheck;
+using BriraLin.RAC.Core.CostInitial;
+
+namespace BriraLin.RAC.IOServices.SoftwareDataService
+{
+    /// <summary>
+    /// Shared creation policy means one instance serves every importer for the container's
+    /// lifetime.
+    /// </summary>
+    [Export(typeof(ISoftwareDataService))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class SoftwareDataService : ISoftwareDataService
+    {
+        #region 私有字段&导入接口
+
+        [Import]
+        private ICalDataService CalDataServicer { get; set; }
+
+        [Import]
+        private ICalDbDataManager CalDbDataManager { get; set; }
+
+        [Import]
+        private ISoftwareConfigService SoftwareConfigService { get; set; }
+
+        [Import]
+        private ICommonIoService CommonIoService { get; set; }
+
+        #endregion
+
+        #region 创建日志数据表
+
+        /// <summary>
+        /// Safe to call on every start: the folder, file and table are each created only when
+        /// absent.
+        /// </summary>
+        public void CreateLoggerDbTable()
+        {
+            //日志库路径
+            string path = Path.Combine(FrameworkSetting.LogFolder, "Log.db");
+            //创建日志文件夹
+            if (!Directory.Exists(FrameworkSetting.LogFolder))
+            {
+                Directory.CreateDirectory(FrameworkSetting.LogFolder);
+            }
+            using (var db = new DbOperator(path, DbCategory.Sqlite))
+            {
+                // The file is created only when missing, so an existing log file and its rows are
+                // kept.
+                if (!File.Exists(path))
+                {
+                    db.CreateFile(path, DbCategory.Sqlite);
+                }
+                db.Open();
+                // The second argument only names the result table; the check relies on
+                // sqlite_master returning no row when PROG_RUN_LOG does not exist yet.
+                DataSet ds = db.ExecuteDataSet("Select * from sqlite_master where type = 'table' and name = 'PROG_RUN_LOG'", "ZONE_FLOOR");
+                if (ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+                {
+                    // SQLite accepts unknown type names through type affinity, so the declared
+                    // column types are not enforced as written.
+                    db.ExecuteSQL(@"CREATE TABLE PROG_RUN_LOG  (
+                                    LOG_VERSION  NUMERIC(10, 0) DEFAULT - 999999999 NOT NULL,
+                                    LOG_DATE     DATETIME(20, 0) default current_timestamp NOT NULL,
+                                    USER_NAME    VARCHAR(50),
+                                    LOG_LEVEL    VARCUAR(20),
+                                    LOG_MESSAGE  VARCHAR(100),
+                                    LOG_DETAIL   VARCHAR(2000),
+                                    LINK_URL     VARCHAR(100)
+                                )", null);
+                }
+            }
+        }
+        #endregion
+
+        #region 加载软件基础数据
+
+        /// <summary>
+        /// Configuration must load before the calculation databases.
+        /// </summary>
+        public void LoadSoftwareData()
+        {
+            LoadConfigData();
+
+            CalDbDataManager.LoadCalDb();
+        }
+
+
+        #endregion
+
+        #region 保存软件基础数据
+
+        public void SaveSoftwareData()
+        {
+        }
+
+        #endregion
+
+        #region 清空数据
+
+        public void ClearSoftwareData()
+        {
+        }
+
+        #endregion
+
+        #region 加载算量模板信息
+
+        /// <summary>
+        /// Both template sets are cleared before loading, so reloading for another project never
+        /// mixes in old templates.
+        /// </summary>
+        private void LoadMethodTemplate(IDbOperator linker, IRevitModel revitModel)
+        {
+            IMethodTemplateManager methodTemplateManager = revitModel.MethodTemplateManager;
+
+            methodTemplateManager.Clear(true);
+            methodTemplateManager.Clear(false);
+
+            // Order matters: each template is added before the items and features that belong to
+            // it.
+            CommonIoService.LoadQdMethodTemplate(linker, methodTemplateManager.AddQdMethodTemplate);
+            CommonIoService.LoadQdMethodQdItem(linker, methodTemplateManager.AddQdMethodQdItem);
+            CommonIoService.LoadQdMethodDeItem(linker, methodTemplateManager.AddQdMethodDeItem);
+            CommonIoService.LoadQdMethodFeature(linker, methodTemplateManager.AddQdMethodFeature);
+
+            CommonIoService.LoadDeMethodTemplate(linker, methodTemplateManager.AddDeMethodTemplate);
+            CommonIoService.LoadDeMethodDeItem(linker, methodTemplateManager.AddDeMethodDeItem);
+
+            //处理判断条件中的通配符
+            IList<QdMethodTemplate> qdList = methodTemplateManager.GetQdMethodTemplate(ComponentType.Outline);
+            IList<DeMethodTemplate> deList = methodTemplateManager.GetDeMethodTemplate(ComponentType.Outline);
+            foreach (QdMethodTemplate qdTemplate in qdList)
+            {
+                qdTemplate.JudgeCondition = qdTemplate.JudgeCondition.Replace(RuleKeyword.关键字.通配符, string.Equals(qdTemplate.PropType, PropertyNameConst.TopCoverThickness) ? PropertyNameConst.OutlineHeight : PropertyNameConst.ConstructThickness);
+            }
+            foreach (DeMethodTemplate deTemplate in deList)
+            {
+                deTemplate.JudgeCondition = deTemplate.JudgeCondition.Replace(RuleKeyword.关键字.通配符, string.Equals(deTemplate.PropType, PropertyNameConst.TopCoverThickness) ? PropertyNameConst.OutlineHeight : PropertyNameConst.ConstructThickness);
+            }
+        }
+
+        /// <summary>
+        /// When neither file exists, nothing is cleared or loaded, and the templates already in the
+        /// manager remain.
+        /// </summary>
+        public void LoadMethodTemplate(IRevitModel revitModel)
+        {
+            //判断是否存在模板
+            string templateName = revitModel.ProjInfoMgr.GetProjectInfoText(ProjectInfoTextType.DefBillTemplate);
+            string tmpFileName = string.Format("MethodOfWork_{0}.db", templateName);
+            string path = Path.Combine(CoreSetting.RulesFolder, MethodTemplateConstant.QdMethodTemplateFolder, tmpFileName);
+
+            //自定义文件
+            string cusPath = Path.Combine(CoreSetting.UserFolder, MethodTemplateConstant.UserQdMethodTemplateFolder, tmpFileName);
+            // A user-customised copy with the same file name takes priority over the built-in
+            // template.
+            if (File.Exists(cusPath))
+            {
+                using (var db = new DbOperator(cusPath, DbCategory.Sqlite))
+                {
+                    LoadMethodTemplate(db, revitModel);
+                }
+            }
+            else if (File.Exists(path))
+            {
+                using (var db = new DbOperator(path, DbCategory.Sqlite))
+                {
+                    LoadMethodTemplate(db, revitModel);
+                }
+            }
+        }
+        #endregion
+          
+        #region 加载计算内核数据
+         
+        public void LoadCalDbData(Mode mode, IRevitModel revitModel)
+        {
+            // QD mode keys on the QD bill template and every other mode on the default bill
+            // template, so the two modes can read different files.
+            string templateName = revitModel.ProjInfoMgr.GetProjectInfoText(mode == Mode.QD ? ProjectInfoTextType.QdBillTemplate : ProjectInfoTextType.DefBillTemplate);
+            CalDbData calDbData = CalDbDataManager.GetCalDbData(mode, templateName);
+            // Continues only when cached data exists and is still empty, so each mode and template
+            // pair is filled once; a null result is never created here.
+            if (calDbData == null || !calDbData.IsEmpty())
+            {
+                return;
+            }
+            if ( mode == Mode.QD)
+            {
+                // QD mode reads only output rules and chapter items from its own calculation
+                // database.
+                string tmpFileName2 = string.Format("CalDb_{0}.db", templateName);
+                string path2 = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.QdCalDbFolder, tmpFileName2);
+                if (File.Exists(path2))
+                {
+                    using (var db = new DbOperator(path2, DbCategory.Sqlite))
+                    {
+                        CalDataServicer.LoadOutputRules(db, calDbData);
+                        CalDataServicer.LoadQdChapterItem(db, calDbData);
+                    }
+                }
+            }
+            else
+            {
+                //定额部分
+                string tmpFileName = string.Format("MethodOfWork_{0}.db", templateName);
+                string path = Path.Combine(CoreSetting.RulesFolder, MethodTemplateConstant.QdMethodTemplateFolder, tmpFileName);
+                if (File.Exists(path))
+                {
+                    using (var db = new DbOperator(path, DbCategory.Sqlite))
+                    {
+                        // Conversion, default project values, output rules and chapter items
+                        // always come from the built-in file, even when a user copy exists.
+                        CalDataServicer.LoadBasicCoversion(db, calDbData);
+                        CalDataServicer.LoadDefaultProjInfoValue(db, calDbData);
+                        CalDataServicer.LoadOutputRules(db, calDbData);
+                        CalDataServicer.LoadDeChapterItem(db, calDbData);
+                    }
+                }
+                //自定义所属文件
+                string cusPath = Path.Combine(CoreSetting.UserFolder, MethodTemplateConstant.UserQdMethodTemplateFolder, tmpFileName);
+                // Only the automatic methods prefer the user-customised copy, falling back to the
+                // built-in file.
+                if (File.Exists(cusPath))
+                {
+                    using (var db = new DbOperator(cusPath, DbCategory.Sqlite))
+                    {
+                        CalDataServicer.LoadAutoMethod(db, calDbData);
+                    }
+                }
+                else if (File.Exists(path))
+                {
+                    using (var db = new DbOperator(path, DbCategory.Sqlite))
+                    {
+                        CalDataServicer.LoadAutoMethod(db, calDbData);
+                    }
+                }
+            }
+            //默认条件文件
+            string tmpFileName3 = string.Format("DefaultCondition_{0}.db", templateName);
+            // Default deduction and parameter rules are read in both modes, after the
+            // mode-specific data.
+            string path3 = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.UserDefaultMethodStartModelPosition, tmpFileName3);
+            if (File.Exists(path3))
+            {
+                using (var db = new DbOperator(path3, DbCategory.Sqlite))
+                {
+                    CalDataServicer.LoadDefaultDeductionRule(db, calDbData);
+                    CalDataServicer.LoadDefaultParamRule(db, calDbData);
+                }
+            }
+        }
+        #endregion
+         
+        #region 加载配置数据
+
+        private void LoadConfigData()
+        {
+            // Every configuration table is read from one connection to the configuration database.
+            using (var db = new DbOperator(CoreSetting.DatabaseConfigPath, DbCategory.Sqlite))
+            {
+                //加载计算量相关方法的配置数据
+                this.SoftwareConfigService.LoadProjAttribute(db);//项目属性数据
+
+                this.SoftwareConfigService.LoadStratumItem(db); //地层类型数据列表
+
+                this.SoftwareConfigService.LoadComponent(db); //构件、属性、子属性数据
+
+                this.SoftwareConfigService.LoadCalRule(db); //加载计算规则
+
+                this.SoftwareConfigService.LoadLocalRule(db);//加载地区规则
+
+                this.SoftwareConfigService.LoadMeasureItem(db); //加载措施项数据
+
+                this.SoftwareConfigService.LoadStructureSet(db); //加载构造列表数据
+
+                this.SoftwareConfigService.LoadModelCheckData(db); //加载模型检查数据
+            }
+            // Mapping plans are loaded after the connection is disposed and take no database
+            // argument.
+            this.SoftwareConfigService.LoadMappingPlanDatas();
+        }
+        #endregion
+    }
+}
