@@ -18,7 +18,8 @@ namespace BriraLin.Framework
 
     static public ILogger Logger
     {
-      get { return _logger; }
+      get { return _logger ?? (_logger = new Logger.Logger("BriraLin")); }
+      set { _logger = value; }
     }
 
     public static string LogConfigTagName = "BIMExceptionLogConfig";

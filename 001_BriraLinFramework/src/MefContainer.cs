@@ -15,6 +15,7 @@ namespace BriraLin.Framework
     public static CompositionContainer Container
     {
       get { return _container; }
+      set { _container = value; }
     }
 
     private static AggregateCatalog ContainerCatalog()

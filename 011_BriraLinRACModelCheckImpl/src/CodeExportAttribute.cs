@@ -24,6 +24,8 @@ namespace BriraLin.RAC.ModelCheck.Impl
         }
 
         public string Key { get; private set; }
+
+        public int Priority { get; set; }
         
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using System.Data;
 using System.Data.Common;
-using Prompt;
 
 namespace BriraLin.Framework.Database
 {
@@ -499,12 +498,12 @@ namespace BriraLin.Framework.Database
         /// </summary>
         public bool IsTableExist(string name)
         {
-            return this.DbClassCreator.IsTableExist(name);
+            return this.DbClassCreator.IsTableExist(this.Connection, name);
         }
 
         public bool IsColumnExist(string tableName, string columnName)
         {
-            return this.DbClassCreator.IsColumnExist(tableName, columnName);
+            return this.DbClassCreator.IsColumnExist(this.Connection, tableName, columnName);
         }
         #endregion
     }

@@ -80,6 +80,16 @@ namespace BriraLin.Framework.Database
     /// </summary>
     /// <param name="dbfile">数据库文件全路径</param>
     void CreateFile(string dbfile);
+    /// <summary>
+    /// 方法IsTableExist
+    /// 连接的数据库中是否存在该表
+    /// </summary>
+    bool IsTableExist(IDbConnection connection, string tableName);
+    /// <summary>
+    /// 方法IsColumnExist
+    /// 连接的数据库中该表是否存在该列
+    /// </summary>
+    bool IsColumnExist(IDbConnection connection, string tableName, string columnName);
     #endregion
   }
 }

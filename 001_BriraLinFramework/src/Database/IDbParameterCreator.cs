@@ -6,7 +6,7 @@ namespace BriraLin.Framework.Database
     /// 类IDbParameterCreator
     /// 数据库参数创建器
     /// </summary>
-    public interface IDbParameterCreator
+    public interface IDbParameterCreator : System.IDisposable
     {
         #region IDbParameterCreator接口成员
         /// <summary>

@@ -13,6 +13,12 @@ namespace BriraLin.Framework.Factories
     /// 属性索引名，只读，声明类型TKey
     /// </summary>
     TKey Key { get; }
+
+    /// <summary>
+    /// 属性Priority
+    /// 同键值产品的优先级，大者覆盖小者
+    /// </summary>
+    int Priority { get; }
     #endregion
   }
 }

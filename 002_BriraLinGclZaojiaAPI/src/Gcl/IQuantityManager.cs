@@ -1,6 +1,7 @@
 using BriraLin.GclZaojiaAPI.DB.QuantityCombination;
 using System;
 using System.Collections.Generic;
+using BriraLin.GclZaojiaAPI.DB.Enum;
 using BriraLin.GclZaojiaAPI.DB.Filters;
 
 namespace BriraLin.GclZaojiaAPI.Gcl

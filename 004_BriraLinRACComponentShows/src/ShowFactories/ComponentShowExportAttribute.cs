@@ -15,6 +15,8 @@ namespace BriraLin.RAC.ComponentShows.ShowFactories
     {
         public ComponentType Key { get; set; }
 
+        public int Priority { get; set; }
+
         public ComponentShowExportAttribute() { }
 
         /// <summary>

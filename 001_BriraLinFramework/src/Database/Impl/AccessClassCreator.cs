@@ -107,6 +107,18 @@ namespace BriraLin.Framework.Database.Impl
         /// <returns>создатель параметров запроса БД</returns>
         public IDbParameterCreator ParameterCreator { get { return new AccessParameterCreator();} }
 
+        public bool IsTableExist(IDbConnection connection, string tableName)
+        {
+            DataTable tables = ((OleDbConnection)connection).GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, tableName, "TABLE" });
+            return tables != null && tables.Rows.Count > 0;
+        }
+
+        public bool IsColumnExist(IDbConnection connection, string tableName, string columnName)
+        {
+            DataTable columns = ((OleDbConnection)connection).GetOleDbSchemaTable(OleDbSchemaGuid.Columns, new object[] { null, null, tableName, columnName });
+            return columns != null && columns.Rows.Count > 0;
+        }
+
         #endregion
 
     }

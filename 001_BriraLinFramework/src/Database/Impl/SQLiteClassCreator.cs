@@ -113,6 +113,26 @@ namespace BriraLin.Framework.Database.Impl
             SQLiteConnection.CreateFile(databaseFileName);
         }
 
+        public bool IsTableExist(IDbConnection connection, string tableName)
+        {
+            return Count(connection, "SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = @table", tableName, null) > 0;
+        }
+
+        public bool IsColumnExist(IDbConnection connection, string tableName, string columnName)
+        {
+            return Count(connection, "SELECT COUNT(*) FROM pragma_table_info(@table) WHERE name = @column", tableName, columnName) > 0;
+        }
+
+        private long Count(IDbConnection connection, string sql, string tableName, string columnName)
+        {
+            using (var cmd = new SQLiteCommand(sql, (SQLiteConnection)connection))
+            {
+                cmd.Parameters.AddWithValue("@table", tableName);
+                if (columnName != null) cmd.Parameters.AddWithValue("@column", columnName);
+                return System.Convert.ToInt64(cmd.ExecuteScalar());
+            }
+        }
+
         #endregion
     }
 }

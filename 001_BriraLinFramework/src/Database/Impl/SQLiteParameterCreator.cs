@@ -162,6 +162,13 @@ namespace BriraLin.Framework.Database.Impl
                 sourceColumn, sourceVersion, sourceColumnNullMapping, value);
         }
 
+        /// <summary>
+        /// The creator holds no resources of its own.
+        /// </summary>
+        public void Dispose()
+        {
+        }
+
         #endregion
     }
 }

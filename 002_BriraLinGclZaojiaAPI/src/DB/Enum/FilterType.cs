@@ -8,5 +8,11 @@ namespace BriraLin.GclZaojiaAPI.DB.Enum
     {
         TreeFilter,
         ListFilter,
+        SpecialtyType,
+        Level,
+        Workset,
+        Custom,
+        Abandoned,
+        OrderId,
     }
 }

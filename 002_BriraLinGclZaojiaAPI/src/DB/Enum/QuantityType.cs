@@ -8,5 +8,8 @@ namespace BriraLin.GclZaojiaAPI.DB.Enum
         De,
         Qd,
         Swl,
+        De定额子目 = De,
+        Qd清单项目 = Qd,
+        Swl措施综合 = Swl,
     }
 }

@@ -7,5 +7,9 @@ namespace BriraLin.GclZaojiaAPI.DB.Enum
     {
         Architecture = 1,
         Mep = 2,
+        /// <summary>
+        /// 全部专业
+        /// </summary>
+        InitialSpecialtyType = Architecture | Mep,
     }
 }

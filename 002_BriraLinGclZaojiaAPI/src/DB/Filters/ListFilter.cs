@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ServiceModel;
 using BriraLin.GclZaojiaAPI.DB;
-using BriraLin.GclZaojiaAPI.DB.Elements;
-using BriraLin.GclZaojiaAPI.DB.Table;
 using BriraLin.GclZaojiaAPI.DB.Enum;
-using Entity = BriraLin.GclZaojiaAPI.DB.Entities;
 using BriraLin.GclZaojiaAPI.DB.Filters;
 
 #endregion

@@ -3,11 +3,8 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using BriraLin.GclZaojiaAPI.DB;
-using BriraLin.GclZaojiaAPI.DB.Elements;
-using BriraLin.GclZaojiaAPI.DB.Table;
 using BriraLin.GclZaojiaAPI.DB.Enum;
 using BriraLin.GclZaojiaAPI.DB.Filters;
-using Entity = BriraLin.GclZaojiaAPI.DB.Entities;
 
 
 
@@ -54,7 +51,13 @@ namespace BriraLin.GclZaojiaAPI.DB.Filters
             ComponentNameStatus = new SortedDictionary<string, bool>();
             ComponentNumberStatus = new SortedDictionary<string, bool>();
             GroupNumberStatus = new SortedDictionary<string, bool>();
+            ChildrenFilterStatus = new Dictionary<string, IFilterStatus>();
         }
+
+        /// <summary>
+        /// 子级过滤状态
+        /// </summary>
+        public IDictionary<string, IFilterStatus> ChildrenFilterStatus { get; private set; }
 
         /// <summary>
         /// 类型

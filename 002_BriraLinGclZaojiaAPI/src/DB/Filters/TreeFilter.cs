@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ServiceModel;
 using BriraLin.GclZaojiaAPI.DB;
-using BriraLin.GclZaojiaAPI.DB.Elements;
-using BriraLin.GclZaojiaAPI.DB.Table;
 using BriraLin.GclZaojiaAPI.DB.Enum;
 using BriraLin.GclZaojiaAPI.DB.Filters;
-using Entity = BriraLin.GclZaojiaAPI.DB.Entities;
 #endregion
 
 namespace BriraLin.GclZaojiaAPI.DB.Filters

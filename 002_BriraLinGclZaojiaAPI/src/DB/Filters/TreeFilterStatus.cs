@@ -5,11 +5,8 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using BriraLin.GclZaojiaAPI.DB;
-using BriraLin.GclZaojiaAPI.DB.Elements;
-using BriraLin.GclZaojiaAPI.DB.Table;
 using BriraLin.GclZaojiaAPI.DB.Enum;
 using BriraLin.GclZaojiaAPI.DB.Filters;
-using Entity = BriraLin.GclZaojiaAPI.DB.Entities;
 
 #endregion
 
@@ -46,6 +43,25 @@ namespace BriraLin.GclZaojiaAPI.DB.Filters
             // when the state is sent through the service.
             Status = new SortedDictionary<string, IDictionary<string, IDictionary<string, bool>>>();
             GroupNumberStatus = new SortedDictionary<string, bool>();
+            ChildrenFilterStatus = new Dictionary<string, IFilterStatus>();
+            FilterStatusByFilterType = new Dictionary<FilterType, IFilterStatus>();
+        }
+
+        /// <summary>
+        /// 子级过滤状态
+        /// </summary>
+        [DataMember]
+        public IDictionary<string, IFilterStatus> ChildrenFilterStatus { get; private set; }
+
+        /// <summary>
+        /// 各类型过滤器的状态
+        /// </summary>
+        [DataMember]
+        public IDictionary<FilterType, IFilterStatus> FilterStatusByFilterType { get; private set; }
+
+        public IFilterStatus this[FilterType filterType]
+        {
+            get { return FilterStatusByFilterType[filterType]; }
         }
 
         /// <summary>

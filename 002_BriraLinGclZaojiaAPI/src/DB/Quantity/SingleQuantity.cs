@@ -51,6 +51,9 @@ namespace BriraLin.GclZaojiaAPI.DB.Quantity
         }
 
         [DataMember]
+        public SpecialtyType SpecialtyType { get; set; }
+
+        [DataMember]
         public bool IsInUse
         {
             get { return isInUse; }

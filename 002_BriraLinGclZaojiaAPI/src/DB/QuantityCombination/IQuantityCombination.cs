@@ -71,5 +71,17 @@ namespace BriraLin.GclZaojiaAPI.DB.QuantityCombination
         /// members without going through this instance.
         /// </summary>
         IQuantityCombination Clone();
+        /// <summary>
+        /// 子级工程量组合的Id
+        /// </summary>
+        IList<Guid> ChildrenGuids { get; }
+        /// <summary>
+        /// 父级工程量组合的Id，顶级为空
+        /// </summary>
+        string ParentGuid { get; }
+        /// <summary>
+        /// 过滤器
+        /// </summary>
+        BriraLin.GclZaojiaAPI.DB.Filters.IFilter Filter { get; }
     }
 }

@@ -103,6 +103,44 @@ namespace BriraLin.GclZaojiaAPI.DB.QuantityCombination
             private set { gjQuantities = value; }
         }
 
+        [DataMember]
+        public IList<Guid> ChildrenGuids { get; private set; } = new List<Guid>();
+
+        [DataMember]
+        public string ParentGuid { get; set; }
+
+        public BriraLin.GclZaojiaAPI.DB.Filters.IFilter Filter { get; set; }
+
+        public IQuantityCombination Ancestor { get; set; }
+
+        public IQuantityCombination Parent { get; set; }
+
+        [DataMember]
+        public string UID { get; set; }
+
+        public IList<IQuantityCombination> Children { get; set; }
+
+        [DataMember]
+        public string Code { get; set; }
+
+        [DataMember]
+        public string SimpleUnit { get; set; }
+
+        [DataMember]
+        public double Amount { get; set; }
+
+        [DataMember]
+        public double Quantity { get; set; }
+
+        [DataMember]
+        public string Formula { get; set; }
+
+        [DataMember]
+        public string Comments { get; set; }
+
+        [DataMember]
+        public bool CanStatisticWorkforce { get; set; }
+
         public abstract BriraLin.GclZaojiaAPI.DB.Enum.QuantityType QuantityType { get; }//定义工程量类型
 
         /// <summary>

@@ -15,6 +15,8 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
         /// </summary>
         public UndoRedoType Key { get; private set; }
 
+        public int Priority { get; set; }
+
         /// <summary>
         /// Key keeps the enum's default value here.
         /// </summary>

@@ -27,6 +27,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.Factory
         }
 
         public ReportType Key { get; set; }
+
+        public int Priority { get; set; }
     }
     #endregion
 
