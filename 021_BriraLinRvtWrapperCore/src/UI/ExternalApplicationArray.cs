@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RvtWrapper.Core.UI
 {

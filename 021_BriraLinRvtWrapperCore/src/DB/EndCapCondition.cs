@@ -1,0 +1,9 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public enum EndCapCondition
+	{
+		NoEndCap = 0,
+		Exterior = 1,
+		Interior = 2,
+	}
+}

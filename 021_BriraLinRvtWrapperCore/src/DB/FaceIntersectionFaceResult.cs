@@ -1,0 +1,9 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public enum FaceIntersectionFaceResult
+	{
+		NonIntersecting = 0,
+		Intersecting = 1,
+		Failure = 2,
+	}
+}

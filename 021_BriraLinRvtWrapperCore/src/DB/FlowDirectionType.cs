@@ -1,0 +1,9 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public enum FlowDirectionType
+	{
+		Bidirectional = 0,
+		In = 1,
+		Out = 2,
+	}
+}

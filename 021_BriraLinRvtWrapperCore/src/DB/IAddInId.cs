@@ -1,0 +1,10 @@
+using System;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface IAddInId : IDisposable
+	{
+		Guid GetGUID();
+		string GetAddInName();
+	}
+}

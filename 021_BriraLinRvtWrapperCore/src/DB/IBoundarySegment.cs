@@ -1,0 +1,8 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface IBoundarySegment
+	{
+		ICurve Curve { get; }
+		IElement GetElement(IDocument p0);
+	}
+}

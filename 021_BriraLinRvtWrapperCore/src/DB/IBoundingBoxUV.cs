@@ -1,0 +1,8 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface IBoundingBoxUV
+	{
+		IUV Min { get; set; }
+		IUV Max { get; set; }
+	}
+}

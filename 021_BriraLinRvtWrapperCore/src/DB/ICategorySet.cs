@@ -1,0 +1,9 @@
+using System;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface ICategorySet : IAPIObject, IDisposable
+	{
+		bool Insert(ICategory p0);
+	}
+}

@@ -1,0 +1,7 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface ICopyPasteOptions
+	{
+		void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler p0);
+	}
+}

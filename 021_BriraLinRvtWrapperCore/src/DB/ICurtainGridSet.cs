@@ -1,0 +1,9 @@
+using System;
+using System.Collections;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface ICurtainGridSet : IAPIObject, IEnumerable, IDisposable
+	{
+	}
+}

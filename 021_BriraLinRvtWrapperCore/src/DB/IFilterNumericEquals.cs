@@ -1,0 +1,6 @@
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface IFilterNumericEquals : IFilterNumericRuleEvaluator
+	{
+	}
+}
