@@ -20,6 +20,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 		double ComputeNormalizedParameter(double p0);
 		double ComputeRawParameter(double p0);
 		ICurve CreateTransformed(ITransform p0);
+		ICurve CreateReversed();
+		ICurve CreateOffset(double p0, XYZ p1);
 		double Distance(XYZ p0);
 		XYZ Evaluate(double p0, bool p1);
 		double GetEndParameter(int p0);

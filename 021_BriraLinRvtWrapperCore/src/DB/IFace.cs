@@ -20,6 +20,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		bool get_IsCyclic(int p0);
 		double get_Period(int p0);
 		IList<IFace> GetRegions();
+		IList<ICurveLoop> GetEdgesAsCurveLoops();
 		SetComparisonResult Intersect(ICurve p0);
 		SetComparisonResult Intersect(ICurve p0, out IIntersectionResultArray p1);
 		FaceIntersectionFaceResult Intersect(IFace p0, out ICurve p1);

@@ -11,6 +11,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFamilyInstance : IElement, IDisposable
 	{
 		IElement Host { get; }
+		IElement SuperComponent { get; }
 		IMEPModel MEPModel { get; }
 		IFamilySymbol Symbol { get; set; }
 		StructuralInstanceUsage StructuralUsage { get; set; }

@@ -1,0 +1,8 @@
+using System;
+
+namespace BriraLin.RvtWrapper.Core.DB
+{
+	public interface IModelArc : IModelCurve, ICurveElement, IElement, IDisposable
+	{
+	}
+}
