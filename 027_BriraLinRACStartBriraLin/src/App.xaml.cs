@@ -123,35 +123,7 @@ namespace BriraLin.RAC.StartBriraLin
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetRevitFileName(string revitFilePath)
 		{
-			var revitFilePathTmp = string.Empty;
-			if (!string.IsNullOrEmpty(revitFilePath))
-			{
-				// Missing files and empty paths both give an empty string, so startup goes on with
-				// no model to open.
-				FileInfo modelFile = new FileInfo(revitFilePath);
-				string extension = modelFile.Extension;
-				if (modelFile.Exists)
-				{
-					// The extension comparison is ordinal and case sensitive, so a file whose
-					// extension differs only in case falls to the unsupported branch.
-					if (extension.Equals(StartSetting.ExtensionRvt))//Revit 模型文件
-					{
-						revitFilePathTmp = revitFilePath;
-					}
-					else if (extension.Equals(StartSetting.ExtensionBimc))//BriraLin 本地文件
-					{
-						// Only the trailing extension is swapped for the model extension, ignoring
-						// case, and the target file's existence is not checked.
-						var reg = new Regex(string.Format("(?i){0}$", StartSetting.ExtensionBimc));
-						revitFilePathTmp = reg.Replace(revitFilePath, StartSetting.ExtensionRvt);
-					}
-					else//不支持后缀文件
-					{
-						revitFilePathTmp = CommonData.m_strNOEXT;
-					}
-				}
-			}
-			return revitFilePathTmp;
+			return StartSetting.GetRevitFileName(revitFilePath);
 		}
 	}
 }

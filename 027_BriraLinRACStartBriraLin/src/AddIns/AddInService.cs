@@ -92,7 +92,9 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             {
                 throw new Exception("加载配置文件失败！");
             }
-            RevitAddInManifest revitAddInManifest = AddInManifestUtility.GetRevitAddInManifest(this._addInData.AddinPath);
+            // The template is named .cfg, which AddInManifestUtility refuses, so it is loaded directly.
+            RevitAddInManifest revitAddInManifest = new RevitAddInManifest();
+            revitAddInManifest.Load(this._addInData.AddinPath);
             foreach (RevitAddInApplication revitAddInApplication in revitAddInManifest.AddInApplications)
             {
                 revitAddInApplication.Assembly = this._addInData.Assembly;
@@ -114,7 +116,8 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
         }
 
         /// <summary>
-        /// The copy keeps the template's file name and overwrites any existing file of that name.
+        /// The copy keeps the template's name with the .addin extension Revit reads, and overwrites
+        /// any existing file of that name.
         /// </summary>
         private void CopyAddinToSpecifyFolder(string targetPath, string tempPath)
         {
@@ -122,7 +125,7 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             {
                 Directory.CreateDirectory(targetPath);
             }
-            string str = Path.Combine(targetPath, Path.GetFileName(this._addInData.AddinPath));
+            string str = Path.Combine(targetPath, Path.ChangeExtension(Path.GetFileName(this._addInData.AddinPath), ".addin"));
             File.Copy(tempPath, str, true);
         }
 

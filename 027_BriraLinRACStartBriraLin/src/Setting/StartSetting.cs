@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
+using BriraLin.RAC.StartBriraLin.Utils;
 
 
 namespace BriraLin.RAC.StartBriraLin.Setting
@@ -100,6 +102,56 @@ namespace BriraLin.RAC.StartBriraLin.Setting
         /// BriraLinProductRunFlagPath
         /// </summary>
         public static readonly string BriraLinProductRunFlagPath = Path.Combine(UserFolder, @"BriraLinProductRunFlag");
+
+        /// <summary>
+        /// 环境变量：代替Revit.exe启动的程序（如Revit的替身宿主）；没有Revit的机器上，产品查找也把它当作已安装的Revit
+        /// </summary>
+        public const string RevitHostVariable = "BRIRALIN_REVIT_HOST";
+
+        /// <summary>
+        /// The program started for the chosen product: the one RevitHostVariable names, else
+        /// Revit.exe in the product's install folder.
+        /// </summary>
+        public static string GetRevitExePath(string installLocation)
+        {
+            var hostPath = Environment.GetEnvironmentVariable(RevitHostVariable);
+            if (!string.IsNullOrEmpty(hostPath)) return hostPath;
+            return Path.Combine(installLocation ?? string.Empty, "Revit.exe");
+        }
+
+        //得到Revit的文件地址
+        public static string GetRevitFileName(string revitFilePath)
+        {
+            var revitFilePathTmp = string.Empty;
+            if (!string.IsNullOrEmpty(revitFilePath))
+            {
+                // Missing files and empty paths both give an empty string, so startup goes on with
+                // no model to open.
+                FileInfo modelFile = new FileInfo(revitFilePath);
+                string extension = modelFile.Extension;
+                if (modelFile.Exists)
+                {
+                    // The extension comparison is ordinal and case sensitive, so a file whose
+                    // extension differs only in case falls to the unsupported branch.
+                    if (extension.Equals(StartSetting.ExtensionRvt))//Revit 模型文件
+                    {
+                        revitFilePathTmp = revitFilePath;
+                    }
+                    else if (extension.Equals(StartSetting.ExtensionBimc))//BriraLin 本地文件
+                    {
+                        // Only the trailing extension is swapped for the model extension, ignoring
+                        // case, and the target file's existence is not checked.
+                        var reg = new Regex(string.Format("(?i){0}$", StartSetting.ExtensionBimc));
+                        revitFilePathTmp = reg.Replace(revitFilePath, StartSetting.ExtensionRvt);
+                    }
+                    else//不支持后缀文件
+                    {
+                        revitFilePathTmp = CommonDataManage.m_strNOEXT;
+                    }
+                }
+            }
+            return revitFilePathTmp;
+        }
 
         private static string GetRevitSupportVersionConfigPath()
         {

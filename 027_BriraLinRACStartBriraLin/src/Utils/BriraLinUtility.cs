@@ -74,7 +74,7 @@ namespace BriraLin.RAC.StartBriraLin.Utils
             if (bIsInProductsAlready)
                 return;
 
-            // Example: an install path ending in "2014" gives "Autodesk Revit 2014".
+            // Example: an install path ending in "Revit 2014" gives "Autodesk Revit 2014".
             var productName = GetProductFullName(currentRevitProduct.InstallLocation);
             var bIsPrductNameNull = string.IsNullOrEmpty(productName);
             if (bIsPrductNameNull)
@@ -146,10 +146,10 @@ namespace BriraLin.RAC.StartBriraLin.Utils
         /// <returns></returns>
         private static string GetProductFullName(string installPath)
         {
-            string[] u1 = installPath.Split(new[] {@"\"}, StringSplitOptions.RemoveEmptyEntries);
+            string[] u1 = installPath.Split(new[] {@"\", "/"}, StringSplitOptions.RemoveEmptyEntries);
             var length = u1.Length;
             if (length > 0)
-                return string.Format("Autodesk Revit {0}", u1[length - 1]);
+                return string.Format("Autodesk {0}", u1[length - 1]);
             return string.Empty;
         }
 
@@ -160,8 +160,8 @@ namespace BriraLin.RAC.StartBriraLin.Utils
         /// <returns></returns>
         private static string GetRevitInPath(string productName)
         {
-            var u1 =  Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-            return string.Format(@"{0}{1}{2}\{3}",u1, @"\AppData\Roaming\Autodesk\Revit\Autodesk Revit ", productName, @"Journals\Revit.ini");
+            var u1 =  Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            return Path.Combine(u1, "Autodesk", "Revit", productName, "Journals", "Revit.ini");
         }
 
         /// <summary>
