@@ -351,11 +351,11 @@ namespace BriraLin.RAC.Progress.Server
                 {
                     if (e.ProgressPercentage == (int)ProgressStatus.Start)
                     {
-                        this.StepInfoList[this.Progressable.Steps - 1].StepStatus = StepStatus.Start;
+                        this.StepInfoList[this.Progressable.Steps - 1].Status = StepStatus.Processing;
                     }
                     else//ProgressStatus.Done
                     {
-                        this.StepInfoList[this.Progressable.Steps - 1].StepStatus = StepStatus.Done;
+                        this.StepInfoList[this.Progressable.Steps - 1].Status = StepStatus.Done;
                     }
                 }
             }

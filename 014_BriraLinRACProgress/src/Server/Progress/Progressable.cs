@@ -12,7 +12,7 @@ namespace BriraLin.RAC.Progress.Server.Progress
     /// Process-wide holder for progress notifications and the cancel state; the service proxy and
     /// the window share this one instance.
     /// </summary>
-    public class Progressable : IProgressable
+    public partial class Progressable : IProgressable
     {
         static Progressable instance;
 
@@ -41,6 +41,7 @@ namespace BriraLin.RAC.Progress.Server.Progress
             {
                 handler(this, e);
             }
+            this.OnStatusReceived(e);
         }
 
         bool isCanceled;
