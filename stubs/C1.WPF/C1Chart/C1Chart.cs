@@ -120,7 +120,7 @@ namespace C1.WPF.C1Chart
             this.Children = new ObservableCollection<DataSeries>();
         }
 
-        public ObservableCollection<DataSeries> Children { get; private set; }
+        public ObservableCollection<DataSeries> Children { get; }
 
         /// <summary>The items the series' bindings read their values from.</summary>
         public IEnumerable ItemsSource { get; set; }

@@ -60,12 +60,12 @@ namespace C1.WPF.FlexGrid
             set { this.SetValue(ItemsSourceProperty, value); }
         }
 
-        public RowCollection Rows { get; private set; }
+        public RowCollection Rows { get; }
 
-        public ColumnCollection Columns { get; private set; }
+        public ColumnCollection Columns { get; }
 
         /// <summary>The panel of the cells the grid shows.</summary>
-        public GridPanel Cells { get; private set; }
+        public GridPanel Cells { get; }
 
         public CellFactory CellFactory
         {
@@ -156,7 +156,7 @@ namespace C1.WPF.FlexGrid
         /// <summary>
         /// Writes a value to a data row's item through its column's binding path.
         /// </summary>
-        public void SetCellData(int row, int column, object value)
+        void SetCellData(int row, int column, object value)
         {
             var r = this.Rows[row];
             var c = this.Columns[column];
@@ -222,14 +222,14 @@ namespace C1.WPF.FlexGrid
         /// Ends the editing of the cell being edited: raises RowEditEnding and CellEditEnded and
         /// shows the cell's value again.
         /// </summary>
-        public bool FinishEditing(bool cancel = false)
+        internal bool FinishEditing(bool cancel = false)
         {
             if (this.editing.Row < 0) return false;
             var range = new CellRange(this, this.editing.Row, this.editing.Column, this.editing.Row, this.editing.Column);
             this.editing = new CellRange(-1, -1);
             var rowEditEnding = this.RowEditEnding;
             if (rowEditEnding != null && range.Row < this.Rows.Count)
-                rowEditEnding(this, new RowEditEndingEventArgs(this.Rows[range.Row], cancel ? RowEditAction.Cancel : RowEditAction.Commit));
+                rowEditEnding(this, new RowEditEndingEventArgs(cancel ? RowEditAction.Cancel : RowEditAction.Commit));
             var cellEditEnded = this.CellEditEnded;
             if (cellEditEnded != null) cellEditEnded(this, new CellRangeEventArgs(range));
             this.Invalidate();

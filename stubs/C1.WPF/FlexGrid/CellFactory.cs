@@ -22,7 +22,9 @@ namespace C1.WPF.FlexGrid
             {
                 if (rng.Column == 0 && groupRow.Group != null)
                 {
-                    text.Text = string.Format("{0} ({1})", groupRow.Group.Name, groupRow.Group.ItemCount);
+                    text.Text = grid.GroupHeaderConverter != null
+                        ? System.Convert.ToString(grid.GroupHeaderConverter.Convert(groupRow.Group.Name, typeof(string), grid, System.Globalization.CultureInfo.CurrentCulture))
+                        : string.Format("{0} ({1})", groupRow.Group.Name, groupRow.Group.ItemCount);
                 }
             }
             else
@@ -62,9 +64,9 @@ namespace C1.WPF.FlexGrid
         }
 
         /// <summary>
-        /// Puts the column's header into a header cell.
+        /// Puts the column's header into a header cell (the grid's header row).
         /// </summary>
-        public virtual void CreateColumnHeaderContent(C1FlexGrid grid, Border bdr, CellRange rng)
+        internal void CreateColumnHeaderContent(C1FlexGrid grid, Border bdr, CellRange rng)
         {
             var column = grid.Columns[rng.Column];
             bdr.Child = new TextBlock { Text = column.Header != null ? column.Header.ToString() : column.ColumnName, Margin = new Thickness(2, 0, 2, 0), FontWeight = FontWeights.Bold };

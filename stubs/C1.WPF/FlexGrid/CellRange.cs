@@ -34,10 +34,10 @@ namespace C1.WPF.FlexGrid
             this.Column2 = column2;
         }
 
-        public int Row { get; set; }
-        public int Column { get; set; }
-        public int Row2 { get; set; }
-        public int Column2 { get; set; }
+        public int Row { get; private set; }
+        public int Column { get; private set; }
+        public int Row2 { get; private set; }
+        public int Column2 { get; private set; }
 
         /// <summary>The first column (same as Column).</summary>
         public int Col { get { return this.Column; } }
@@ -51,14 +51,8 @@ namespace C1.WPF.FlexGrid
         public int C1 { get { return this.LeftColumn; } }
         public int C2 { get { return this.RightColumn; } }
 
-        public bool IsValid { get { return this.Row > -1 && this.Column > -1; } }
 
-        public bool IsSingleCell { get { return this.Row == this.Row2 && this.Column == this.Column2; } }
 
-        public bool Contains(int row, int column)
-        {
-            return row >= this.TopRow && row <= this.BottomRow && column >= this.LeftColumn && column <= this.RightColumn;
-        }
 
         /// <summary>
         /// The data item of the range's top row; null when the range has no grid or the row no
@@ -107,8 +101,6 @@ namespace C1.WPF.FlexGrid
 
         public int Row { get { return this.Range.Row; } }
         public int Column { get { return this.Range.Column; } }
-
-        public bool Cancel { get; set; }
     }
 
     public enum RowEditAction
@@ -119,14 +111,11 @@ namespace C1.WPF.FlexGrid
 
     public class RowEditEndingEventArgs : EventArgs
     {
-        public RowEditEndingEventArgs(Row row, RowEditAction editAction)
+        public RowEditEndingEventArgs(RowEditAction editAction)
         {
-            this.Row = row;
             this.EditAction = editAction;
         }
 
-        public Row Row { get; private set; }
         public RowEditAction EditAction { get; private set; }
-        public bool Cancel { get; set; }
     }
 }

@@ -16,7 +16,6 @@ namespace C1.WPF.FlexGrid
     {
         double height = -1;
         int level = -1;
-        Visibility visibility = Visibility.Visible;
 
         public Row()
         {
@@ -57,18 +56,12 @@ namespace C1.WPF.FlexGrid
             set { this.height = value; this.Invalidate(); }
         }
 
-        public Visibility Visibility
-        {
-            get { return this.visibility; }
-            set { this.visibility = value; this.Invalidate(); }
-        }
 
-        /// <summary>False when the row is hidden, itself or under a collapsed group.</summary>
-        public virtual bool IsVisible
+        /// <summary>False when the row is under a collapsed group.</summary>
+        internal bool IsVisible
         {
             get
             {
-                if (this.visibility != Visibility.Visible) return false;
                 var parent = this.ParentGroup;
                 return parent == null || (!parent.IsCollapsed && parent.IsVisible);
             }
@@ -163,7 +156,6 @@ namespace C1.WPF.FlexGrid
 
         public FrameworkElement HeaderPresenter { get; set; }
 
-        public DataTemplate CellTemplate { get; set; }
 
         public DataTemplate CellEditingTemplate { get; set; }
 

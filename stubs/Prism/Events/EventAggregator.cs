@@ -40,32 +40,14 @@ namespace Microsoft.Practices.Prism.Events
         /// <summary>The handler runs on the thread that publishes.</summary>
         PublisherThread,
         /// <summary>The handler runs on the aggregator's UI context; without one, on the publisher thread.</summary>
-        UIThread,
-        /// <summary>The handler runs on a pool thread.</summary>
-        BackgroundThread
+        UIThread
     }
 
     /// <summary>
-    /// Identifies one subscription, to unsubscribe it.
+    /// Identifies one subscription.
     /// </summary>
-    public class SubscriptionToken : IEquatable<SubscriptionToken>
+    public class SubscriptionToken
     {
-        readonly Guid token = Guid.NewGuid();
-
-        public bool Equals(SubscriptionToken other)
-        {
-            return other != null && this.token == other.token;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return this.Equals(obj as SubscriptionToken);
-        }
-
-        public override int GetHashCode()
-        {
-            return this.token.GetHashCode();
-        }
     }
 
     /// <summary>
@@ -105,36 +87,12 @@ namespace Microsoft.Practices.Prism.Events
             }
         }
 
-        public virtual void Unsubscribe(SubscriptionToken token)
-        {
-            lock (this.subscriptions)
-            {
-                this.subscriptions.RemoveAll(s => s.Token.Equals(token));
-            }
-        }
-
-        public virtual bool Contains(SubscriptionToken token)
-        {
-            lock (this.subscriptions)
-            {
-                return this.subscriptions.Exists(s => s.Token.Equals(token));
-            }
-        }
-
-        protected IEventSubscription Find(Delegate action)
-        {
-            lock (this.subscriptions)
-            {
-                return this.subscriptions.Find(s => s.Matches(action));
-            }
-        }
     }
 
     public interface IEventSubscription
     {
         SubscriptionToken Token { get; set; }
         bool IsAlive { get; }
-        bool Matches(Delegate action);
         void Deliver(object payload, SynchronizationContext uiContext);
     }
 
@@ -147,13 +105,11 @@ namespace Microsoft.Practices.Prism.Events
         readonly Action<TPayload> strongAction;
         readonly WeakReference target;
         readonly System.Reflection.MethodInfo method;
-        readonly Predicate<TPayload> filter;
         readonly ThreadOption threadOption;
 
-        public EventSubscription(Action<TPayload> action, Predicate<TPayload> filter, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
+        public EventSubscription(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
         {
             if (action == null) throw new ArgumentNullException("action");
-            this.filter = filter;
             this.threadOption = threadOption;
             if (keepSubscriberReferenceAlive || action.Target == null)
             {
@@ -183,18 +139,12 @@ namespace Microsoft.Practices.Prism.Events
             }
         }
 
-        public bool Matches(Delegate action)
-        {
-            var own = this.Action;
-            return own != null && own.Equals(action);
-        }
 
         public void Deliver(object payload, SynchronizationContext uiContext)
         {
             var action = this.Action;
             if (action == null) return;
             var value = (TPayload)payload;
-            if (this.filter != null && !this.filter(value)) return;
             switch (this.threadOption)
             {
                 case ThreadOption.UIThread:
@@ -204,9 +154,6 @@ namespace Microsoft.Practices.Prism.Events
                         return;
                     }
                     break;
-                case ThreadOption.BackgroundThread:
-                    ThreadPool.QueueUserWorkItem(o => action(value));
-                    return;
             }
             action(value);
         }
@@ -219,27 +166,12 @@ namespace Microsoft.Practices.Prism.Events
     {
         public SubscriptionToken Subscribe(Action<TPayload> action)
         {
-            return this.Subscribe(action, ThreadOption.PublisherThread);
+            return this.Subscribe(action, ThreadOption.PublisherThread, false);
         }
 
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption)
+        public virtual SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
         {
-            return this.Subscribe(action, threadOption, false);
-        }
-
-        public SubscriptionToken Subscribe(Action<TPayload> action, bool keepSubscriberReferenceAlive)
-        {
-            return this.Subscribe(action, ThreadOption.PublisherThread, keepSubscriberReferenceAlive);
-        }
-
-        public SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive)
-        {
-            return this.Subscribe(action, threadOption, keepSubscriberReferenceAlive, null);
-        }
-
-        public virtual SubscriptionToken Subscribe(Action<TPayload> action, ThreadOption threadOption, bool keepSubscriberReferenceAlive, Predicate<TPayload> filter)
-        {
-            return this.InternalSubscribe(new EventSubscription<TPayload>(action, filter, threadOption, keepSubscriberReferenceAlive));
+            return this.InternalSubscribe(new EventSubscription<TPayload>(action, threadOption, keepSubscriberReferenceAlive));
         }
 
         public virtual void Publish(TPayload payload)
@@ -247,15 +179,5 @@ namespace Microsoft.Practices.Prism.Events
             this.InternalPublish(payload);
         }
 
-        public virtual void Unsubscribe(Action<TPayload> subscriber)
-        {
-            var subscription = this.Find(subscriber);
-            if (subscription != null) this.Unsubscribe(subscription.Token);
-        }
-
-        public virtual bool Contains(Action<TPayload> subscriber)
-        {
-            return this.Find(subscriber) != null;
-        }
     }
 }

@@ -26,9 +26,5 @@ namespace Microsoft.Practices.Prism.MefExtensions
             throw new ActivationException(string.Format("No export of {0} was found.", key ?? serviceType.FullName), null);
         }
 
-        protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
-        {
-            return this.compositionContainer.GetExportedValues<object>(AttributedModelServices.GetContractName(serviceType)).ToList();
-        }
     }
 }

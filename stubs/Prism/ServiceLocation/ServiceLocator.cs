@@ -2,18 +2,13 @@
 // package has another namespace. No vendor source recalled; written from the callers.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace Microsoft.Practices.ServiceLocation
 {
     public interface IServiceLocator : IServiceProvider
     {
         object GetInstance(Type serviceType);
-        object GetInstance(Type serviceType, string key);
-        IEnumerable<object> GetAllInstances(Type serviceType);
         TService GetInstance<TService>();
-        TService GetInstance<TService>(string key);
-        IEnumerable<TService> GetAllInstances<TService>();
     }
 
     public delegate IServiceLocator ServiceLocatorProvider();
@@ -63,7 +58,7 @@ namespace Microsoft.Practices.ServiceLocation
             return this.GetInstance(serviceType, null);
         }
 
-        public virtual object GetInstance(Type serviceType, string key)
+        protected object GetInstance(Type serviceType, string key)
         {
             try
             {
@@ -75,35 +70,14 @@ namespace Microsoft.Practices.ServiceLocation
             }
         }
 
-        public virtual IEnumerable<object> GetAllInstances(Type serviceType)
-        {
-            try
-            {
-                return this.DoGetAllInstances(serviceType);
-            }
-            catch (Exception ex)
-            {
-                throw new ActivationException(string.Format("Activation error occurred while trying to get all instances of type {0}", serviceType.Name), ex);
-            }
-        }
 
         public virtual TService GetInstance<TService>()
         {
             return (TService)this.GetInstance(typeof(TService), null);
         }
 
-        public virtual TService GetInstance<TService>(string key)
-        {
-            return (TService)this.GetInstance(typeof(TService), key);
-        }
 
-        public virtual IEnumerable<TService> GetAllInstances<TService>()
-        {
-            return this.GetAllInstances(typeof(TService)).Cast<TService>();
-        }
 
         protected abstract object DoGetInstance(Type serviceType, string key);
-
-        protected abstract IEnumerable<object> DoGetAllInstances(Type serviceType);
     }
 }

@@ -19,7 +19,7 @@ namespace Stimulsoft.Report.Dictionary
     {
         object valueObject;
 
-        public StiVariable(string category, string name, object value)
+        internal StiVariable(string category, string name, object value)
             : this(category, name, name, string.Empty, value == null ? typeof(object) : value.GetType(), value == null ? null : value.ToString(), false)
         {
             this.valueObject = value;
@@ -63,10 +63,6 @@ namespace Stimulsoft.Report.Dictionary
             get { return this.FirstOrDefault(v => v.Name == name); }
         }
 
-        public bool Contains(string name)
-        {
-            return this[name] != null;
-        }
 
         /// <summary>Adds a variable of this name and value (replacing one of the same name).</summary>
         public void Add(string name, object value)

@@ -4,15 +4,10 @@ using System.Drawing;
 
 namespace Stimulsoft.Base.Drawing
 {
-    [System.Flags]
     public enum StiBorderSides
     {
-        None = 0,
-        Left = 1,
-        Right = 2,
-        Top = 4,
-        Bottom = 8,
-        All = Left | Right | Top | Bottom
+        None,
+        All
     }
 
     public enum StiPenStyle

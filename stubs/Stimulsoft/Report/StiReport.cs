@@ -49,10 +49,10 @@ namespace Stimulsoft.Report
         public StiPagesCollection RenderedPages { get; private set; }
 
         /// <summary>The data registered with RegData, by name.</summary>
-        public Dictionary<string, object> DataStore { get; private set; }
+        internal Dictionary<string, object> DataStore { get; private set; }
 
         /// <summary>The objects registered with RegBusinessObject, by name.</summary>
-        public Dictionary<string, object> BusinessObjects { get; private set; }
+        internal Dictionary<string, object> BusinessObjects { get; private set; }
 
         /// <summary>A variable's value; setting one the dictionary lacks adds it.</summary>
         public object this[string name]
