@@ -70,8 +70,8 @@ namespace Microsoft.Practices.Prism.Events
         }
 
         /// <summary>
-        /// Runs every live subscription whose filter accepts the payload; subscriptions whose
-        /// weakly held subscriber is gone are dropped.
+        /// Runs every live subscription; subscriptions whose weakly held subscriber is gone are
+        /// dropped.
         /// </summary>
         protected void InternalPublish(object payload)
         {
@@ -86,7 +86,6 @@ namespace Microsoft.Practices.Prism.Events
                 subscription.Deliver(payload, this.SynchronizationContext);
             }
         }
-
     }
 
     public interface IEventSubscription
@@ -97,8 +96,8 @@ namespace Microsoft.Practices.Prism.Events
     }
 
     /// <summary>
-    /// One subscriber: its action (held strongly, or through a weak reference to its target),
-    /// its filter and the thread it wants.
+    /// One subscriber: its action (held strongly, or through a weak reference to its target)
+    /// and the thread it wants.
     /// </summary>
     public class EventSubscription<TPayload> : IEventSubscription
     {
@@ -139,21 +138,15 @@ namespace Microsoft.Practices.Prism.Events
             }
         }
 
-
         public void Deliver(object payload, SynchronizationContext uiContext)
         {
             var action = this.Action;
             if (action == null) return;
             var value = (TPayload)payload;
-            switch (this.threadOption)
+            if (this.threadOption == ThreadOption.UIThread && uiContext != null)
             {
-                case ThreadOption.UIThread:
-                    if (uiContext != null)
-                    {
-                        uiContext.Post(o => action(value), null);
-                        return;
-                    }
-                    break;
+                uiContext.Post(o => action(value), null);
+                return;
             }
             action(value);
         }
@@ -178,6 +171,5 @@ namespace Microsoft.Practices.Prism.Events
         {
             this.InternalPublish(payload);
         }
-
     }
 }
