@@ -19,12 +19,13 @@ namespace BriraLin.RAC.StartBriraLin.Tests
     /// </summary>
     static class TestMachine
     {
-        public static readonly string Root = Path.Combine(Path.GetTempPath(), "StartBriraLinTests", Guid.NewGuid().ToString("N"));
+        public static readonly string Root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestMachine");
         public static readonly string HostFolder = Path.Combine(Root, "RevitHost");
         public static readonly string AppData = Path.Combine(Root, "AppData");
 
         static TestMachine()
         {
+            if (Directory.Exists(Root)) Directory.Delete(Root, true);
             Directory.CreateDirectory(HostFolder);
             Directory.CreateDirectory(AppData);
             File.WriteAllText(Path.Combine(HostFolder, "Revit.exe"), "");

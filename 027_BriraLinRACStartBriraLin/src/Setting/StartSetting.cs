@@ -119,7 +119,7 @@ namespace BriraLin.RAC.StartBriraLin.Setting
             return Path.Combine(installLocation ?? string.Empty, "Revit.exe");
         }
 
-        //得到Revit的文件地址
+        //得到Revit的文件地址 (App.GetRevitFileName's body, here outside the WPF App class)
         public static string GetRevitFileName(string revitFilePath)
         {
             var revitFilePathTmp = string.Empty;
