@@ -1,6 +1,6 @@
 namespace BriraLin.RAC.Core
 {
-    using Framework;
+    using BriraLin.Framework;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -78,7 +78,7 @@ namespace BriraLin.RAC.Core
             if (File.Exists(LogConfigPath))
             {
                 // If the log config file is absent, the logger is not configured here at all.
-                Framework.Logger.LogConfigurator.ConfigureAndWatch(new FileInfo(LogConfigPath));
+                log4net.Config.XmlConfigurator.ConfigureAndWatch(new FileInfo(LogConfigPath));
             }
             ProjectVersion = LoadVersionInfo();
         }

@@ -5,7 +5,6 @@ namespace BriraLin.RAC.Core
 	using System.Linq;
 	using System.Security.Cryptography;
 	using System.Xml.Serialization;
-	using Omu.ValueInjecter;  
 	using System.Text;
 
 	[XmlType]

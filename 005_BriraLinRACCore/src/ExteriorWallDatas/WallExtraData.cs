@@ -1,14 +1,9 @@
 namespace BriraLin.RAC.Core.ExteriorWallDatas
 {
-    using BriraLin.RAC.Core.DB.Component.Editors;
     using BriraLin.RAC.Core.DB.Component.Instances;
-    using BriraLin.RAC.Core.GlobalVariable;
     using BriraLin.RvtWrapper.Core.Creation;
     using BriraLin.RvtWrapper.Core.DB;
-    using BriraLin.RAC.Core.GlobalVariables.ComponentParaNames;
     using BriraLin.RAC.Core.DB.Component;
-    using BriraLin.RAC.Core.DataEntity.RoomDataEntity;
-    using BriraLin.RAC.Core.DataEntity.AreaDataEntity;
 
     /// <summary>
     /// Working data for one wall on one level: its curves, linked neighbour data and orientation
@@ -43,9 +38,9 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
                 return;
             }
 
-            this.ExteriorCurve = this.ExteriorCurve.CreateReverse();
-            this.CenterCurve = this.CenterCurve.CreateReverse();
-            this.InteriorCurve = this.InteriorCurve.CreateReverse();
+            this.ExteriorCurve = this.ExteriorCurve.CreateReversed();
+            this.CenterCurve = this.CenterCurve.CreateReversed();
+            this.InteriorCurve = this.InteriorCurve.CreateReversed();
             // The wall is rebuilt from the reversed exterior curve before it is marked flipped.
             this.ExteriorWall.OnCreatingWall(this.ExteriorCurve);
             this.ExteriorWall.SetFlippedExterior();
@@ -58,6 +53,11 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
         public bool HasDealedOrientation { get; set; }
 
         /// <summary>
+        /// Which side of the wall bounds the room.
+        /// </summary>
+        public BoundaryType RoomBoundaryType { get; set; }
+
+        /// <summary>
         /// The offset follows the room boundary side: Left 0, Middle half the width, Right the full
         /// width; e.g. width 0.8 gives 0.4 for Middle.
         /// </summary>
@@ -65,8 +65,8 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
         {
             double offset = 0;
 
-            Parameter thicknessPara = this.WallInstance.IWall.GetParameter("Width");
-            Wall wall = this.WallInstance as Wall;
+            IParameter thicknessPara = this.WallInstance.IWall.get_Parameter("Width");
+            WallExtraData wall = this;
             
             if(wall.RoomBoundaryType == BoundaryType.Left)
             {
@@ -91,8 +91,8 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
         /// </summary>
         private IArc GetReversedArc(ICreationApplication creationApp, IArc arc, double elevation)
         {
-            IXYZ ixyz = this.ProjectToPlane(arc.Center, new Plane3D(creationApp, elevation, true));
-            IArc reversedArc = creationApp.NewArc2(ixyz, arc.Radius, arc.YAxis.Multiple(-1.0).GetNormalized(), arc.XAxis);
+            XYZ ixyz = this.ProjectToPlane(arc.Center, creationApp.NewTransformTranslation(new XYZ(0.0, 0.0, elevation)));
+            IArc reversedArc = creationApp.NewArc(ixyz, arc.Radius, arc.GetEndParameter(0), arc.GetEndParameter(1), arc.YDirection.Multiply(-1.0).Normalize(), arc.XDirection);
             return reversedArc;
         }
 
@@ -102,7 +102,7 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
         /// </summary>
         private XYZ ProjectToPlane(XYZ point, ITransform transform)
         {
-            XYZ xyz = point.Substraction(transform.Origin);
+            XYZ xyz = point.Subtract(transform.Origin);
             double x = xyz.DotProduct(transform.BasisX);
             double y = xyz.DotProduct(transform.BasisY);
             return new XYZ(x, y, 0.0);
@@ -114,11 +114,11 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
         /// </summary>
         private XYZ ProjectToPlane(XYZ point, double elevation, XYZ origin, ICreationApplication creationApp)
         {
-            Plane3D plane3D = new Plane3D(creationApp, elevation, true);
+            ITransform plane3D = creationApp.NewTransformTranslation(new XYZ(0.0, 0.0, elevation));
             XYZ xyz = new XYZ(point.X, point.Y, point.Z);
-            xyz = xyz.Substraction(origin);
-            double num = xyz.DotProduct(plane3D.basisX);
-            double num2 = xyz.DotProduct(plane3D.basisY);
+            xyz = xyz.Subtract(origin);
+            double num = xyz.DotProduct(plane3D.BasisX);
+            double num2 = xyz.DotProduct(plane3D.BasisY);
             return new XYZ(num, num2, 0.0);
         }
 
@@ -130,15 +130,15 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
         private XYZ ProjectToPlane(IArc arc, ICreationApplication creationApp)
         {
 
-            IXYZ ixyz = arc.Evaluate(0.0);
-            IXYZ ixyz2 = creationApp.NewXYZ(ixyz.X, ixyz.Y, 0.0);
-            IXYZ ixyz3 = arc.Evaluate(1.0);
+            XYZ ixyz = arc.Evaluate(0.0, true);
+            XYZ ixyz2 = new XYZ(ixyz.X, ixyz.Y, 0.0);
+            XYZ ixyz3 = arc.Evaluate(1.0, true);
             XYZ xyz = new XYZ(ixyz3.X - ixyz.X, ixyz3.Y - ixyz.Y, 0.0);
             xyz = xyz.Add(ixyz2);
             if (arc.Normal.Z < 0.0)
             {
                 IArc reversedArc = this.GetReversedArc(creationApp, arc, 0.0);
-                XYZ xyz3 = this.ProjectToPlane(reversedArc.Evaluate(0.0), new Plane3D(creationApp, 0.0, true));
+                XYZ xyz3 = this.ProjectToPlane(reversedArc.Evaluate(0.0, true), creationApp.NewTransformTranslation(new XYZ(0.0, 0.0, 0.0)));
                 return new XYZ(xyz3.X, xyz3.Y, 0.0);
             }
             return xyz;

@@ -4,8 +4,6 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-    using BriraLin.RAC.Core.DataEntity.RoomDataEntity;
-    using BriraLin.RAC.Core.DataEntity.AreaDataEntity;
 
     /// <summary>
     /// Wall data gathered for a single level.

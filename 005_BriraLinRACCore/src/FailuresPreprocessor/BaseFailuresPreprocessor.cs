@@ -42,7 +42,7 @@ namespace BriraLin.RAC.Core.FailuresPreprocessor
                         return true;
                     }
                     
-                    FailureDefinitionId failureDefinitionId = _.GetFailureDefinitionId();
+                    IFailureDefinitionId failureDefinitionId = _.GetFailureDefinitionId();
                     return failureDefinitionId.Guid.ToString() != "e861ca4e-a094-415d-a03a-4b4f020ad31f";
                 });
             
@@ -70,7 +70,7 @@ namespace BriraLin.RAC.Core.FailuresPreprocessor
             {
                 foreach (IFailureMessageAccessor iFailureMessageAccessor in failureMessages)
                 {
-                    FailureDefinitionId failureDefinitionId = iFailureMessageAccessor.GetFailureDefinitionId();
+                    IFailureDefinitionId failureDefinitionId = iFailureMessageAccessor.GetFailureDefinitionId();
                     if (failureDefinitionId.Guid.ToString() == "e861ca4e-a094-415d-a03a-4b4f020ad31f")
                     {
                         continue;

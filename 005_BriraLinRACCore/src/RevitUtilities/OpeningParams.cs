@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.Extensions;
-using BriraLin.RAC.Core.Extenstion;
-using BriraLin.RvtWrapper.Core.Extensions;
 
 namespace BriraLin.RAC.Core.RevitUtilities
 {

@@ -1,7 +1,6 @@
 using System;
 using BriraLin.Framework.AddIn.Utilities;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -99,7 +98,7 @@ namespace BriraLin.RAC.Core.RevitUtilities
             if (edgeArray == null || edgeArray.IsEmpty || edgeArray.Size < 3)
                 throw new ArgumentException(nameof(edgeArray));
             // Only the start point of each edge is taken, so curved edges are reduced to chords.
-            var points = edgeArray.Select(edge => edge.AsCurve().GetEndPoint(0)).ToList();
+            var points = Enumerable.Range(0, edgeArray.Size).Select(i => edgeArray.GetItem(i).AsCurve().GetEndPoint(0)).ToList();
             var p = points.FirstOrDefault();
             // The first point is appended again to close the ring, and GetPolygonArea removes it.
             points.Add(p);
@@ -126,9 +125,9 @@ namespace BriraLin.RAC.Core.RevitUtilities
             else
             {
                 var lastCurve = curveLoop.LastOrDefault();
-                // The message reads the last curve's Id without a null check, so it throws a
-                // different error when the curve itself is null.
-                throw new ArgumentNullException($"元素Id：{lastCurve?.Document?.GetContent(lastCurve.Id.GetIdValue())}投射出来的曲线为空");
+                // The message names the element of the last curve's reference; it is empty when the
+                // curve itself is null.
+                throw new ArgumentNullException($"元素Id：{lastCurve?.Reference?.ElementId}投射出来的曲线为空");
             }
 
 

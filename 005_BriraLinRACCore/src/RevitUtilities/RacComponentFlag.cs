@@ -9,7 +9,9 @@ namespace BriraLin.RAC.Core.RevitUtilities
         NoDefine = 0,
         BimcComponent = 1,
         IgnoreModelConvert = 2,
-        BimcComponentIgnoreConver = 3
+        BimcComponentIgnoreConver = 3,
+
+        None = NoDefine,
         
     }
 }

@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.ExtensibleStorage;
-using BriraLin.RvtWrapper.Core.Extensions;
 using System;
 
 namespace BriraLin.RAC.Core.RevitUtilities

@@ -50,10 +50,10 @@ namespace BriraLin.RAC.Core.RevitUtilities
         /// </summary>
         public static XYZ ProjectToPlane(this XYZ c, IPlane e)
         {
-            XYZ xYZ = c - e.GetPlaneCoordOrigin();
-            double num = xYZ.DotProduct(e.GetPlaneCoordNormal());
-            XYZ xYZ1 = xYZ - (e.GetPlaneCoordNormal() * num);
-            return e.GetPlaneCoordOrigin() + xYZ1;
+            XYZ xYZ = c - e.Origin;
+            double num = xYZ.DotProduct(e.Normal);
+            XYZ xYZ1 = xYZ - (e.Normal * num);
+            return e.Origin + xYZ1;
         }
 
         public static double MinAngleBetweenVector(this XYZ c, XYZ e)

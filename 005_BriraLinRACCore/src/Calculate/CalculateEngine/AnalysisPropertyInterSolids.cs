@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.Calculate.GeometryEngine;
-using BriraLin.RAC.Core.Framework.Logger;
 
 namespace BriraLin.RAC.Core.Calculate.CalculateEngine
 {

@@ -5,7 +5,7 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine
     /// <summary>
     /// Accumulates elapsed time that callers measure elsewhere and add in.
     /// </summary>
-    public abstract class BaseTimer
+    public abstract partial class BaseTimer
     {
         protected TimeSpan TotalTime = TimeSpan.Zero;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property.Parameter.Evaluator;
-using BriraLin.RAC.Core.DB.Property.Parameter.Evaluator.Adapter.Bases;
 
 namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 {
@@ -49,13 +47,13 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             }
             foreach (var product in parts)
             {
-                if (!PartCache.ContainsKey(product.Metadata.MeasureType))
+                if (!PartCache.ContainsKey(product.Metadata.Code))
                 {
-                    PartCache[product.Metadata.MeasureType] = new Dictionary<ComponentType, T>();
+                    PartCache[product.Metadata.Code] = new Dictionary<ComponentType, T>();
                 }
                 // Reading Value creates the part now; a duplicate measure type and component type
                 // pair keeps the last part seen.
-                PartCache[product.Metadata.MeasureType][product.Metadata.ComponentType] = product.Value;
+                PartCache[product.Metadata.Code][product.Metadata.ComponentType] = product.Value;
             }
         }
 
@@ -70,6 +68,27 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             // Throws KeyNotFoundException when either the method or the component type was never
             // cached.
             return PartCache[arg][component];
+        }
+
+        /// <summary>
+        /// 根据类名获取产品
+        /// </summary>
+        /// <param name="typeName">产品类的程序集限定名、全名或类名</param>
+        /// <returns></returns>
+        public T New(string typeName)
+        {
+            // Only parts this factory imported are searched; an unknown name throws
+            // KeyNotFoundException, as GetProduct does for an unknown key.
+            var product = (Parts ?? Enumerable.Empty<Lazy<T, IComponentMetadata>>())
+                .Select(part => part.Value)
+                .FirstOrDefault(value => value != null && (value.GetType().AssemblyQualifiedName == typeName
+                                                           || value.GetType().FullName == typeName
+                                                           || value.GetType().Name == typeName));
+            if (product == null)
+            {
+                throw new KeyNotFoundException(typeName);
+            }
+            return product;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     /// solved, its solid and the deduction rule in use. Calculators read and write these settable
     /// members directly.
     /// </summary>
-    public class CalculatorOptions
+    public partial class CalculatorOptions
     {
         private IList<IFace> _originalFaces;
 

@@ -11,5 +11,10 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         /// Products are keyed by component type together with attribute name.
         /// </summary>
         T GetProduct(ComponentType componentType, string attributeName);
+
+        /// <summary>
+        /// The part whose class has the given assembly-qualified, full or short name.
+        /// </summary>
+        T New(string typeName);
     }
 }

@@ -1,15 +1,12 @@
 using System.ComponentModel.Composition;
 using System.Linq.Expressions;
-using BriraLin.RAC.Core.Core.DrawingPkgManager;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Core.Core.TemplateManager;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
-using BriraLin.RAC.Core.DB.Property.Definition;
 
 namespace BriraLin.RAC.Core.Core.CalDbManager
 {

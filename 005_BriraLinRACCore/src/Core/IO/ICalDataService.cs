@@ -1,7 +1,5 @@
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.Core.CalDbManager;
-using BriraLin.RAC.Core.DataEntity.ConfigEntity;
-using BriraLin.RAC.Core.DataEntity.RuleEntity;
 using BriraLin.RAC.Core.Core.RevitModel;
 
 namespace BriraLin.RAC.Core.Core.IO

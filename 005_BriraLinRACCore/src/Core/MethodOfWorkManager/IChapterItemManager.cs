@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BriraLin.RAC.Core.DataEntity.RuleEntity;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;

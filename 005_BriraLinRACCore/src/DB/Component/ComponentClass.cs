@@ -117,7 +117,7 @@ namespace BriraLin.RAC.Core.DB.Component
         public void ModifyProperty(PropertyItem item)
         {
             PropertyItem curItem;
-            if (this.properties.TryGetValue(item.Id, out curItem))
+            if (this.properties.TryGetValue(item.Id.ToString(), out curItem))
             {
                 curItem.Name = item.Name;
                 curItem.DefaultValue = item.DefaultValue;
@@ -128,7 +128,7 @@ namespace BriraLin.RAC.Core.DB.Component
                 curItem.OrderIndex = item.OrderIndex;
                 curItem.PropertyType = item.PropertyType;
                 // The key already maps to curItem, so this store leaves the dictionary unchanged.
-                this.Properties[item.Id] = curItem;
+                this.Properties[item.Id.ToString()] = curItem;
             }
         }
 

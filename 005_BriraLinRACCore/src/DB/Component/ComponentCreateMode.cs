@@ -7,5 +7,12 @@ namespace BriraLin.RAC.Core.DB.Component
     {
         Translate,
         AutoLayout,
+        /// <summary>
+        /// Made from a template, tied to no Revit element.
+        /// </summary>
+        Template,
+
+        // Created from a Revit element.
+        Revit = Translate,
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.ExceptionServices;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.Shared;
 
 namespace BriraLin.RAC.Core.DB.Component
 {

@@ -1,9 +1,9 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.Shared;
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.Shared;
 
 namespace BriraLin.RAC.Core.DB.Component
 {
@@ -46,7 +46,7 @@ namespace BriraLin.RAC.Core.DB.Component
                 return null;
             // Codes are compared ordinally and case-sensitively; with duplicates the first in list
             // order wins, and null means not found.
-            return props.FirstOrDefault(prop => prop.Id == code);
+            return props.FirstOrDefault(prop => prop.Code == code);
         }
     }
 }

@@ -19,5 +19,9 @@ namespace BriraLin.RAC.Core.DB.Enum
         Data_Char = 10,
         Data_String = 11,
         Data_HighDouble = 12,
+
+        // Other spellings callers use for the numeric kinds.
+        Int = Data_Int,
+        Double = Data_Double,
     }
 }

@@ -7,6 +7,10 @@ namespace BriraLin.RAC.Core.DB.Enum
     /// </summary>
     public enum DeductMode
     {
+        /// <summary>
+        /// Neither deducted nor increased.
+        /// </summary>
+        Normal = 0,
         Deduction = 1,
         Increase = 2,
         Mergence = 3,

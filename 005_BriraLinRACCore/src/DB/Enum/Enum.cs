@@ -13,6 +13,19 @@ namespace BriraLin.RAC.Core.DB.Enum
         Mode_De = 0,
         Mode_Qd = 1,
         Mode_Kc = 2,
+
+        // Other spellings callers use for the same modes: 定额 (De), 清单/Bill (Qd), 勘察 (Kc).
+        De = Mode_De,
+        DE = Mode_De,
+        Qd = Mode_Qd,
+        QD = Mode_Qd,
+        Bill = Mode_Qd,
+        清单 = Mode_Qd,
+        Kc = Mode_Kc,
+        KC = Mode_Kc,
+        KanCha = Mode_Kc,
+        // A quota (定额) item that replaces within a bill template.
+        替换 = Mode_De,
     }
 
     /// <summary>

@@ -16,7 +16,7 @@ namespace BriraLin.RAC.Core.DB.Filter
 			private set;
 		}
 
-		public IDictionary<ProjectDataEntity.Layer, bool> LayerFilter
+		public IDictionary<DataEntity.ProjectDataEntity.Layer, bool> LayerFilter
 		{
 			get;
 			private set;

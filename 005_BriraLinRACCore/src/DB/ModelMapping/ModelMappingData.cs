@@ -1,9 +1,6 @@
-using Omu.ValueInjecter;
 using System.Xml.Serialization;
-using Omu.ValueInjecter.Utils;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
-using PvLogiciels.dotNetProtector.Runtime;
 using System.Runtime.CompilerServices;
 
 namespace BriraLin.RAC.Core.DB.ModelMapping

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.Core.DB.Property
 	/// <summary>
 	/// Analysis property that also carries the computed results gathered under it.
 	/// </summary>
-	public class AnalysisProperty : ComponentProperty
+	public partial class AnalysisProperty : ComponentProperty
 	{
 		public IList<InterResult> InterResults { get; private set; }
 	

@@ -1,9 +1,5 @@
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Component.MetaData;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Logic;
-using BriraLin.RAC.Core.DB.Resource;
-using BriraLin.RAC.Core.DB.Rule;
 
 namespace BriraLin.RAC.Core.DB.Property
 {
@@ -12,6 +8,13 @@ namespace BriraLin.RAC.Core.DB.Property
 	/// </summary>
 	public abstract class ComponentProperty
 	{
+		/// <summary>
+		/// A property without a code yet; subclasses that are built member by member start here.
+		/// </summary>
+		protected ComponentProperty()
+		{
+		}
+
 		/// <summary>
 		/// 构造函数
 		/// </summary>
@@ -50,5 +53,10 @@ namespace BriraLin.RAC.Core.DB.Property
 		/// 属性值
 		/// </summary>
 		public double Value { get; set; }
+
+		/// <summary>
+		/// 属性名称
+		/// </summary>
+		public string Name { get; set; }
 	}
 }

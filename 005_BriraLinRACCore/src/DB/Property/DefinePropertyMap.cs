@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Logic;
-using BriraLin.RAC.Core.DB.Rule;
 
 
 namespace BriraLin.RAC.Core.DB.Property

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Logic;
-using BriraLin.RAC.Core.Common;
 using BriraLin.GclZaojiaAPI.DB.Enum;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property.ZaoJia;
-using BriraLin.RAC.Core.DB.Rule;
 
 
 namespace BriraLin.RAC.Core.DB.Property
@@ -150,7 +147,7 @@ namespace BriraLin.RAC.Core.DB.Property
         {
             // Goes through the getter so an empty list is created for a new quantity type; adding
             // the same object twice stores it twice.
-            GetZaoJiaProperties(zaoJiaProperty.QuantityType).Add(zaoJiaProperty);
+            GetZaoJiaProperties(zaoJiaProperty.Type).Add(zaoJiaProperty);
             
         }
 
@@ -163,7 +160,7 @@ namespace BriraLin.RAC.Core.DB.Property
         {
             // Returns false when the property is not in its type's list; even so, an empty list is
             // left for that type.
-            return GetZaoJiaProperties(zaoJiaProperty.QuantityType).Remove(zaoJiaProperty);
+            return GetZaoJiaProperties(zaoJiaProperty.Type).Remove(zaoJiaProperty);
             
         }
 

@@ -1,7 +1,5 @@
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Logic;
-using BriraLin.RAC.Core.DB.Resource;
 
 namespace BriraLin.RAC.Core.DB.Property
 {

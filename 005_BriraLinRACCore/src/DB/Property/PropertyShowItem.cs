@@ -25,5 +25,25 @@ namespace BriraLin.RAC.Core.DB.Property
         public string PropType { get; set; }
 
         public bool IsCheck { get; set; }
+        /// <summary>
+        /// 顺序索引
+        /// </summary>
+        public int OrderIndex { get; set; }
+        /// <summary>
+        /// 属性类型（与PropType同值）
+        /// </summary>
+        public string PropertyType
+        {
+            get { return PropType; }
+            set { PropType = value; }
+        }
+        /// <summary>
+        /// 对视图可见
+        /// </summary>
+        public bool Visiable { get; set; }
+        /// <summary>
+        /// 对应用浏览器可见
+        /// </summary>
+        public bool VisiableApBrowser { get; set; }
     }
 }

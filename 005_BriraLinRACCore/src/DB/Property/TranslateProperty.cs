@@ -11,6 +11,14 @@ namespace BriraLin.RAC.Core.DB.Property
     /// </summary>
     public class TranslateProperty : ComponentProperty
     {
+        public TranslateProperty()
+        {
+        }
+
+        public TranslateProperty(string code)
+            : base(code)
+        {
+        }
     }
     /// <summary>
     /// Plain data holder with no checks: every string may be null or empty, and SubType defaults to
@@ -46,7 +54,7 @@ namespace BriraLin.RAC.Core.DB.Property
     /// <summary>
     /// 中间表对象
     /// </summary>
-    public class InterResult : ComponentProperty
+    public partial class InterResult : ComponentProperty
     {
         /// <summary>
         /// 构架表达式
@@ -214,6 +222,26 @@ namespace BriraLin.RAC.Core.DB.Property
         /// 是否可编辑
         /// </summary>
         public bool Editable { get; set; }
+        /// <summary>
+        /// 默认值
+        /// </summary>
+        public string DefaultValue { get; set; }
+        /// <summary>
+        /// 对视图可见
+        /// </summary>
+        public bool Visiable { get; set; }
+        /// <summary>
+        /// 对应用浏览器可见
+        /// </summary>
+        public bool VisiableApBrowser { get; set; }
+        /// <summary>
+        /// 属性类型
+        /// </summary>
+        public string PropertyType { get; set; }
+        /// <summary>
+        /// 计算器类的程序集限定名
+        /// </summary>
+        public string CalculatorAssemblyQualifiedName { get; set; }
         /// <summary>
         /// 是否数字型
         /// </summary>

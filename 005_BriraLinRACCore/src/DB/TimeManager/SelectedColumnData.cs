@@ -1,4 +1,3 @@
-using BriraLin.Framework.UI.Data;
 
 namespace BriraLin.RAC.Core.DB.TimeManager
 {

@@ -1,5 +1,4 @@
 using System;
-using BriraLin.RAC.Core.DB.Task;
 
 namespace BriraLin.RAC.Core.DB.TimeManager
 {

@@ -16,5 +16,11 @@ namespace BriraLin.RAC.Core.UndoRedo.DB
         ModifyModelInstanceDefine,//修改构件的Define
         ModifyDefineProfessionProperty,//修改构件Define的专业默认属性
         ModifyInstanceProfessionProperty,//修改构件Instance的专业默认属性
+
+        // Other spellings callers use for the same changes.
+        Delete = RemoveModelInstance,
+        MODIFY_MODEL_RVT_ID = ModifyModelInstanceRvtId,
+        MODIFY_MODEL_DEF = ModifyModelInstanceDefine,
+        DefineProfessionPropertyModified = ModifyDefineProfessionProperty,
     }
 }

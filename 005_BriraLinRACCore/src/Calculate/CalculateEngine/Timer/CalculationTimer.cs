@@ -1,7 +1,6 @@
 using System.Threading;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Framework.Logger;
 
 namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Framework.Logger;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
@@ -24,7 +23,7 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
             // times are guarded independently.
             lock (_dicoTime)
             {
-                if (string.IsNullOrEmpty(name.PropertyName)) return;
+                if (string.IsNullOrEmpty(name.Name)) return;
                 if (!_dicoTime.ContainsKey(name))
                     _dicoTime.Add(name, TimeSpan.Zero);
                 _dicoTime[name] = _dicoTime[name].Add(ts);
@@ -41,8 +40,8 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
                    "构件属性编号,属性名称,求解时间(s)\r\n" +
                    string.Join("\r\n",
                                _dicoTime.Select(a =>
-                                                a.Key.ItemCode + "," +
-                                                a.Key.PropertyName + "," +
+                                                a.Key.Code + "," +
+                                                a.Key.Name + "," +
                                                 a.Value.TotalSeconds)) +
                    "\r\n" + base.ToString();
         }

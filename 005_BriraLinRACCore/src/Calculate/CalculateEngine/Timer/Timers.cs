@@ -7,7 +7,7 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
     /// <summary>
     /// 多个计时器
     /// </summary>
-    public class Timers : BaseTimer
+    public partial class Timers : BaseTimer
     {
         /// <summary>
         /// 额外的消息

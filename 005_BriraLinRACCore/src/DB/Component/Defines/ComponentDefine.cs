@@ -7,12 +7,33 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
     /// Base for components; subclasses set Id themselves, since this class assigns nothing and a
     /// missing assignment leaves Guid.Empty.
     /// </summary>
-    public abstract class ComponentDefine
+    public class ComponentDefine
     {
+        private readonly ComponentCategory m_category;
+
+        public ComponentDefine()
+        {
+        }
+
+        /// <summary>
+        /// A define of the given category with the given Id, tied or not to a Revit element.
+        /// </summary>
+        public ComponentDefine(ComponentCategory category, Guid id, bool hasRvtElement)
+        {
+            m_category = category;
+            Id = id;
+            HasRvtElement = hasRvtElement;
+        }
+
+        public bool HasRvtElement { get; private set; }
+
         public Guid Id { get; set; }
         public Guid LayerId { get; set; }
         public ComponentType TypeId { get; set; }
 
-        public abstract ComponentCategory GetCategory();
+        public virtual ComponentCategory GetCategory()
+        {
+            return m_category;
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// <summary>
     /// 模型构件实例定义。
     /// </summary>
-    public class ModelInstance : ComponentInstance
+    public partial class ModelInstance : ComponentInstance
     {
         /// <summary>
         /// The shared empty instance stands for the whole project; it is a single mutable object,

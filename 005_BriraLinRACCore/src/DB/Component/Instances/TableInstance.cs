@@ -25,6 +25,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return m_count; }
             set { m_count = value; }
         }
+
+        /// <summary>
+        /// The number of pieces the table row stands for (the same value as Count).
+        /// </summary>
+        public int TableCount
+        {
+            get { return m_count; }
+            set { m_count = value; }
+        }
         public override ComponentCategory GetCategory()
         {
             // Fixed category that lets table instances be told apart from model instances.

@@ -7,5 +7,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
     {
         Model,
         Table,
+        ZhuangShiCategory,
+
+        // Other spellings callers use for the same categories.
+        ModelCategory = Model,
+        TableCategory = Table,
     }
 }

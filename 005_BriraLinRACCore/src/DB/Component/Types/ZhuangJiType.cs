@@ -7,6 +7,11 @@ namespace BriraLin.RAC.Core.DB.Component.Types
     {
         Default = -1,
 
+        /// <summary>
+        /// Stands for every pile type at once when asking for properties.
+        /// </summary>
+        All = -2,
+
         YuZhiYuanZhuang = 800,
 
         YuZhiGuanZhuang = 801,

@@ -8,5 +8,9 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method
         Instance = 0,
         Define = 1,
         Swl = 2,
+
+        // Other spellings callers use for the work-quantity (实物量) kind.
+        Work = Swl,
+        Quantities = Swl,
     }
 }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using BriraLin.RAC.Core.DB.Mapping;
-using BriraLin.GclZaojiaAPI.Common;
-using PvLogiciels.dotNetProtector.Runtime;
 using System.Runtime.CompilerServices;
 
 namespace BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping

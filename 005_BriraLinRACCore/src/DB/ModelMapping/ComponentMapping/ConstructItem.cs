@@ -1,7 +1,6 @@
 using System;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.Xml.Serialization;
-using PvLogiciels.dotNetProtector.Runtime;
 using System.Runtime.CompilerServices;
 
 namespace BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping

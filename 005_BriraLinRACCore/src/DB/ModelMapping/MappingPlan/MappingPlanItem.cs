@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
-using PvLogiciels.dotNetProtector.Runtime;
 using System.Runtime.CompilerServices;
 
 namespace BriraLin.RAC.Core.DB.ModelMapping.MappingPlan
@@ -12,6 +11,11 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MappingPlan
     /// </summary>
     public class MappingPlanItem
     {
+        public MappingPlanItem()
+        {
+            ComponentMappingRule = new ComponentMappingRule();
+        }
+
         public String PlanName { get; set; }
 
         public ComponentMappingRule ComponentMappingRule { get; private set; }

@@ -8,5 +8,13 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping
         FromFamilyName = 0,
         FromTypeProperty = 1,
         FromInstanceProperty = 2,
+
+        // Other spellings callers use for the same sources.
+        Family = FromFamilyName,
+        FamilyName = FromFamilyName,
+        Type = FromTypeProperty,
+        TypeProperty = FromTypeProperty,
+        Instance = FromInstanceProperty,
+        InstanceProperty = FromInstanceProperty,
     }
 }

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.DB.BaseTable;
 
 namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
 {

@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Formula;
 using System.Collections.Generic;
 
 namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
@@ -16,7 +15,7 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
         /// </summary>
         public static readonly PropertyMappingRuleItem DefaultRuleItem = new PropertyMappingRuleItem
             {
-                ComponentNames = ComponentClass.Wall.ComponentType.GetDescription(),
+                ComponentNames = "墙",
                 MappingTypeStr = "解析构件名称全名",
                 PropertyName = "可选属性名称"
             };

@@ -1,0 +1,10 @@
+namespace BriraLin.RAC.Core.DB.Enum
+{
+    /// <summary>
+    /// The index of the option chosen for a parameter rule, stored as a number; the rule's option
+    /// list says what each index means.
+    /// </summary>
+    public enum SelIndex
+    {
+    }
+}
