@@ -21,6 +21,16 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         IRevitModel ActiveRevitModel { get; }
 
         /// <summary>
+        /// The model being worked on (the active one).
+        /// </summary>
+        IRevitModel CurrentModel { get; }
+
+        /// <summary>
+        /// The document of the current model.
+        /// </summary>
+        IDocument Document { get; }
+
+        /// <summary>
         /// Finds the project model that wraps the given document.
         /// </summary>
         IRevitModel GetRevitModel( IDocument doc );

@@ -24,6 +24,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return Id; }
         }
 
+        /// <summary>
+        /// The instance Id (another spelling of Id).
+        /// </summary>
+        public Guid ID
+        {
+            get { return Id; }
+        }
+
         public string Name { get; set; }
 
         /// <summary>
