@@ -17,6 +17,7 @@ namespace BriraLin.RAC.Core.DB.Enum
         // Other spellings callers use for the same modes: 定额 (De), 清单/Bill (Qd), 勘察 (Kc).
         De = Mode_De,
         DE = Mode_De,
+        定额 = Mode_De,
         Qd = Mode_Qd,
         QD = Mode_Qd,
         Bill = Mode_Qd,

@@ -10,6 +10,19 @@ namespace BriraLin.RAC.Core.DB.ModelMapping
     /// </summary>
     public class ModelMappingData
     {
+        #region 表名与列名
+
+        public const string MODEL_MAPPING_FOLDER_NAME = "ModelMapping";
+        public const string MODEL_MAPPING_MDB_FILE_NAME_TEMPLATE = "ModelMapping{0}";
+        public const string TABLE_COMPONENT_RULE = "COMPONENT_RULE";
+        public const string TABLE_COMPONENT_RESULT = "COMPONENT_RESULT";
+        public const string TABLE_MATERIAL_RULE_TYPE = "MATERIAL_RULE_TYPE";
+        public const string TABLE_MATERIAL_RULE_FAMILY = "MATERIAL_RULE_FAMILY";
+        public const string TABLE_MATERIAL_RULE_PROP = "MATERIAL_RULE_PROP";
+        public const string TABLE_MATERIAL_RULE_TYPE_PROP = "MATERIAL_RULE_TYPE_PROP";
+
+        #endregion
+
         /// <summary>
         /// The private setters mean these members can only be replaced from inside this class.
         /// </summary>

@@ -29,6 +29,14 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method
         public IEnumerable<MethodItemBase> FeatureItem { get; set; }
 
         /// <summary>
+        /// Adds an item after the subject items.
+        /// </summary>
+        public void AddMethodItem(MethodItemBase item)
+        {
+            SubjectItem = SubjectItem.Concat(new[] { item }).ToList();
+        }
+
+        /// <summary>
         /// Removes every item.
         /// </summary>
         public virtual void Clear()

@@ -16,6 +16,19 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping
 
     public class ComponentMappingResultItem
     {
+        #region 表名与列名
+
+        public const string COLUMN_SELECTED = "SELECTED";
+        public const string COLUMN_CATEGORYNAME = "CATEGORYNAME";
+        public const string COLUMN_FAMILYNAME = "FAMILYNAME";
+        public const string COLUMN_ELEMENTNAME = "ELEMENTNAME";
+        public const string COLUMN_ITEMNAME = "ITEMNAME";
+        public const string COLUMN_DEFAULTMATCHVALUE = "DEFAULTMATCHVALUE";
+        public const string COLUMN_COMPONENTID = "COMPONENTID";
+        public const string COLUMN_CONSTRUCTTYPEID = "CONSTRUCTTYPEID";
+
+        #endregion
+
         /// <summary>
         /// Marks whether the user has chosen this row.
         /// </summary>

@@ -4,6 +4,14 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping
 {
 	public class ComponentMappingRule
 	{
+		#region 表名与列名
+
+		public const string COLUMN_BIMNAME = "BIMNAME";
+		public const string COLUMN_REVITKEY = "REVITKEY";
+		public const string COLUMN_GROUPNAME = "GROUPNAME";
+
+		#endregion
+
 		public IList<ComponentMappingRuleItem> RuleItems { get; private set; }
 		public ComponentMappingRule()
 		{

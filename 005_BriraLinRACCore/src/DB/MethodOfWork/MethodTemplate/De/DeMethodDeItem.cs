@@ -8,6 +8,19 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De
     /// </summary>
     public class DeMethodDeItem
     {
+        #region 表名与列名
+
+        public const string TABLE_NAME = "DeMethodDeItem";
+        public const string COLUMN_NAME = "name";
+        public const string COLUMN_UNIT = "unit";
+        public const string COLUMN_EXPRESSION = "info";
+        public const string COLUMN_CODE_COV = "codes";
+        public const string COLUMN_ASSIGNED_COV = "assignedCsDef";
+        public const string COLUMN_RELATED_COMPONENT = "relatedComponent";
+        public const string COLUMN_IS_CS = "csType";
+
+        #endregion
+
         public int MethodItemId { get; set; }
 
         public string NumberText { get; set; }

@@ -5,6 +5,15 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De
 	/// </summary>
 	public class DeMethodTemplate : MethodTemplateBase
 	{
+		#region 表名与列名
+
+		public const string TABLE_NAME = "DeMethodTemplate";
+		public const string COLUMN_MATERIALS = "materials";
+		public const string COLUMN_NOTE = "note";
+		public const string COLUMN_REFERENCE = "reference";
+
+		#endregion
+
 		public string Materials
 		{
 			get;

@@ -5,6 +5,18 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
     /// </summary>
     public class QdMethodFeature
     {
+        #region 表名与列名
+
+        public const string TABLE_NAME = "QdMethodFeature";
+        public const string COLUMN_ID = "id";
+        public const string COLUMN_FEATURE = "feature";
+        public const string COLUMN_FEATURE_ID = "featureId";
+        public const string COLUMN_IS_OUT = "isOut";
+        public const string COLUMN_MERGE_CONDITION = "mergeCondition";
+        public const string COLUMN_VARIABLE = "variable";
+
+        #endregion
+
         /// <summary>
         /// MethodItemId is the link back to the calculation-rule item this feature belongs to.
         /// </summary>

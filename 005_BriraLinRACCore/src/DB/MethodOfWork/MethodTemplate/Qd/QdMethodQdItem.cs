@@ -8,6 +8,18 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
     /// </summary>
     public class QdMethodQdItem
     {
+        #region 表名与列名
+
+        public const string TABLE_NAME = "QdMethodQdItem";
+        public const string COLUMN_METHOD_ITEM_ID = "methodItemId";
+        public const string COLUMN_SERIAL_NUMBER = "numText";
+        public const string COLUMN_NAME = "name";
+        public const string COLUMN_UNIT = "unit";
+        public const string COLUMN_EXPRESSION = "info";
+        public const string COLUMN_RELATED_COMPONENT = "relatedComponent";
+
+        #endregion
+
         /// <summary>
         /// 清单所属计算规则名
         /// </summary>

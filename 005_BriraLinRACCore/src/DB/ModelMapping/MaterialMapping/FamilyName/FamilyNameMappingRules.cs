@@ -4,6 +4,14 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName
 {
 	public class FamilyNameMappingRule : IMaterialMappingRule
 	{
+		#region 表名与列名
+
+		public const string COLUMN_TYPE = "TYPE";
+		public const string COLUMN_EXAMPLENAME = "EXAMPLENAME";
+		public const string COLUMN_SPILTCHAR = "SPILTCHAR";
+
+		#endregion
+
 		public MaterialSourceType SourceType { get { return MaterialSourceType.Family; } }
 		public IList<FamilyNameOption> FamilyNameOptions { get; private set; }
 		public int Level { get; set; }

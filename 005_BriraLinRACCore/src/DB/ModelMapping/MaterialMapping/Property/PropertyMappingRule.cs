@@ -9,6 +9,14 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
     /// </summary>
     public abstract class PropertyMappingRule : IMaterialMappingRule
     {
+        #region 表名与列名
+
+        public const string COLUMN_TYPE = "TYPE";
+        public const string COLUMN_COMPONENTNAMES = "COMPONENTNAMES";
+        public const string COLUMN_PROPERTYNAMES = "PROPERTYNAMES";
+
+        #endregion
+
         /// <summary>
         /// Used as the sample row for a new rule; its strings must stay members of MappingTypes and
         /// PropertyNames.
