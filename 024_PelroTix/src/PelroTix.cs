@@ -75,6 +75,10 @@ namespace PelroTix
     [ComImport, Guid("9976AF34-DA3B-4BFB-ACAD-C183E0CCB97F"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), ComSourceInterfaces("PelroTix._DDalvoTecEvents4\0\0"), ClassInterface(ClassInterfaceType.None)]
     public class DalvoTec4Class : _DDalvoTec4, DalvoTec4, _DDalvoTecEvents4_Event
     {
+        public virtual extern event _DDalvoTecEvents4_DblClickEventHandler DblClick;
+        public virtual extern event _DDalvoTecEvents4_EditChangedEventHandler EditChanged;
+        public virtual extern event _DDalvoTecEvents4_BeforeEditEventHandler BeforeEdit;
+
         // Methods
         [DispId(1), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void SetInit();

@@ -5,14 +5,12 @@ namespace PelroTix
 	using System.Collections;
 
 	#region _DDalvoTecEvents4_Event interface
-	internal interface _DDalvoTecEvents4_Event 
+	[ComEventInterface(typeof(_DDalvoTecEvents4), typeof(_DDalvoTecEvents4_EventProvider)), ComVisible(false)]
+	public interface _DDalvoTecEvents4_Event 
 	{
-		void add_DblClick(_DDalvoTecEvents4_DblClickEventHandler handler);
-		void remove_DblClick(_DDalvoTecEvents4_DblClickEventHandler handler);
-		void add_EditChanged(_DDalvoTecEvents4_EditChangedEventHandler handler);
-		void remove_EditChanged(_DDalvoTecEvents4_EditChangedEventHandler handler);
-		void add_BeforeEdit(_DDalvoTecEvents4_BeforeEditEventHandler handler);
-		void remove_BeforeEdit(_DDalvoTecEvents4_BeforeEditEventHandler handler);
+		event _DDalvoTecEvents4_DblClickEventHandler DblClick;
+		event _DDalvoTecEvents4_EditChangedEventHandler EditChanged;
+		event _DDalvoTecEvents4_BeforeEditEventHandler BeforeEdit;
 	};
 	#endregion
 
@@ -37,7 +35,9 @@ namespace PelroTix
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
-		public void add_DblClick(_DDalvoTecEvents4_DblClickEventHandler handler)
+		public event _DDalvoTecEvents4_DblClickEventHandler DblClick
+		{
+		add
 		{
 			_DDalvoTecEvents4_SinkHelper pSink;
 			int dwCookie;
@@ -58,13 +58,13 @@ namespace PelroTix
 				m_ConnectionPoint.Advise(pSink, out dwCookie);
 
 				pSink.m_dwCookie = dwCookie;
-				pSink.m_DblClickDelegate = handler;
+				pSink.m_DblClickDelegate = value;
 
 				m_aEventSinkHelpers.Add(pSink);
 			}
 		}
 
-		public void remove_DblClick(_DDalvoTecEvents4_DblClickEventHandler handler)
+		remove
 		{
 			lock(this)
 			{
@@ -79,7 +79,7 @@ namespace PelroTix
 						
 						// Only the first matching sink is removed, so a handler added twice needs
 						// two removals.
-						if(pSink.m_DblClickDelegate != null && pSink.m_DblClickDelegate.Equals(handler))
+						if(pSink.m_DblClickDelegate != null && pSink.m_DblClickDelegate.Equals(value))
 						{
 							//Call interface here to remove the interface pointer here
 							m_aEventSinkHelpers.RemoveAt(index);
@@ -103,8 +103,11 @@ namespace PelroTix
 				}
 			}	
 		}
+		}
 
-		public void add_EditChanged(_DDalvoTecEvents4_EditChangedEventHandler handler)
+		public event _DDalvoTecEvents4_EditChangedEventHandler EditChanged
+		{
+		add
 		{
 			_DDalvoTecEvents4_SinkHelper pSink;
 			int dwCookie;
@@ -119,13 +122,13 @@ namespace PelroTix
 				m_ConnectionPoint.Advise(pSink, out dwCookie);
 
 				pSink.m_dwCookie = dwCookie;
-				pSink.m_EditChangedDelegate = handler;
+				pSink.m_EditChangedDelegate = value;
 
 				m_aEventSinkHelpers.Add(pSink);
 			}
 		}
 
-		public void remove_EditChanged(_DDalvoTecEvents4_EditChangedEventHandler handler)
+		remove
 		{
 			lock(this)
 			{
@@ -137,7 +140,7 @@ namespace PelroTix
 					{
 						_DDalvoTecEvents4_SinkHelper pSink = (_DDalvoTecEvents4_SinkHelper)(m_aEventSinkHelpers[index]);
 						
-						if(pSink.m_EditChangedDelegate != null && pSink.m_EditChangedDelegate.Equals(handler))
+						if(pSink.m_EditChangedDelegate != null && pSink.m_EditChangedDelegate.Equals(value))
 						{
 							//Call interface here to remove the interface pointer here
 							m_aEventSinkHelpers.RemoveAt(index);
@@ -156,8 +159,11 @@ namespace PelroTix
 				}
 			}	
 		}
+		}
 
-		public void add_BeforeEdit(_DDalvoTecEvents4_BeforeEditEventHandler handler)
+		public event _DDalvoTecEvents4_BeforeEditEventHandler BeforeEdit
+		{
+		add
 		{
 			_DDalvoTecEvents4_SinkHelper pSink;
 			int dwCookie;
@@ -172,13 +178,13 @@ namespace PelroTix
 				m_ConnectionPoint.Advise(pSink, out dwCookie);
 
 				pSink.m_dwCookie = dwCookie;
-				pSink.m_BeforeEditDelegate = handler;
+				pSink.m_BeforeEditDelegate = value;
 
 				m_aEventSinkHelpers.Add(pSink);
 			}
 		}
 
-		public void remove_BeforeEdit(_DDalvoTecEvents4_BeforeEditEventHandler handler)
+		remove
 		{
 			lock(this)
 			{
@@ -190,7 +196,7 @@ namespace PelroTix
 					{
 						_DDalvoTecEvents4_SinkHelper pSink = (_DDalvoTecEvents4_SinkHelper)(m_aEventSinkHelpers[index]);
 						
-						if(pSink.m_BeforeEditDelegate != null && pSink.m_BeforeEditDelegate.Equals(handler))
+						if(pSink.m_BeforeEditDelegate != null && pSink.m_BeforeEditDelegate.Equals(value))
 						{
 							//Call interface here to remove the interface pointer here
 							m_aEventSinkHelpers.RemoveAt(index);
@@ -208,6 +214,7 @@ namespace PelroTix
 					}
 				}
 			}	
+		}
 		}
 
 		/// <summary>
@@ -222,7 +229,7 @@ namespace PelroTix
 		public void Dispose()
 		{
 			// Runs the finalizer's cleanup now, then stops it from running a second time.
-			this.Finalize();
+			this.Cleanup();
 			GC.SuppressFinalize(this);
 		}
 	}
