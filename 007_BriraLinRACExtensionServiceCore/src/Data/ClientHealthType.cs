@@ -25,6 +25,20 @@ namespace BriraLin.RAC.ExtensionService.Core.Data
 
         CollectProjectInfo = 4,
 
-        CollectLog = 5
+        CollectLog = 5,
+
+        /// <summary>
+        /// The heartbeat's answers: the session goes on, the online count is over the limit (the
+        /// online sessions come with it), or the session ends as offline, expired or to upgrade.
+        /// </summary>
+        Normal = 6,
+
+        Disconnected = 7,
+
+        OfflineUtilTime = 8,
+
+        OfflineExpired = 9,
+
+        UpgradeUtilTime = 10
     }
 }

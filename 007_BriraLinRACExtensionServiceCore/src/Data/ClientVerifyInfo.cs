@@ -77,7 +77,22 @@ namespace BriraLin.RAC.ExtensionService.Core.Data
         }
 
         public ClientHealthType ClientHealthType { get; set; }
-        public List<ClientOnlineInfo> ClientOnlineInfos { get; private set; }
+        public List<ClientOnlineInfo> ClientOnlineInfos { get; set; }
+    }
+
+    /// <summary>
+    /// The user's answer when the online count is over the limit: the sessions to take offline.
+    /// </summary>
+    public class ClientOnlineManage
+    {
+        public ClientOnlineManage()
+        {
+            NeedToOfflinesList = new List<string>();
+        }
+
+        public string SerialNumber { get; set; }
+        public string Token { get; set; }
+        public List<string> NeedToOfflinesList { get; set; }
     }
 
     public class ClientDogInfo

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using BriraLin.ExterenalService.Core;
 using System.Management;
-using ActivateClient;
 using System.Net.NetworkInformation;
 
 

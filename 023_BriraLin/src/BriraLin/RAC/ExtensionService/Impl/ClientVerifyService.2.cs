@@ -9,6 +9,7 @@ using BriraLin.Framework;
 using BriraLin.ExterenalService.Core;
 using System.ServiceModel.Security;
 using BriraLin.ExterenalService.Core.DataContract;
+using VerifyServiceProxies;
 namespace BriraLin.RAC.ExtensionService.Impl
 {
     /// <summary>
@@ -231,7 +232,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
             };
 
             BriraLin.ExterenalService.Core.DataContract.LimitResult response = ClientVerifyServiceFactory.GetLimitResult(client);
-            return new ClientLimitResult { LimitType = response.LimitType, UpdateUrl = response.UpdateUrl };
+            return new ClientLimitResult { LimitType = (ClientLimitType)response.LimitType, UpdateUrl = response.UpdateUrl };
         }
         /// <summary>
         /// year is passed through unchanged. A null response returns an empty ClientVersionInfo, as
@@ -283,7 +284,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
                 ClientVerifyServiceFactory.GetLimitResultBySerialNumber(serialNumber, GetClientVersion(clientLocalVersion));
 
             // Unlike the version lookups, this assumes the server never returns null.
-            return new ClientLimitResult { LimitType = response.LimitType, UpdateUrl = response.UpdateUrl };
+            return new ClientLimitResult { LimitType = (ClientLimitType)response.LimitType, UpdateUrl = response.UpdateUrl };
         }
 
         private ClientVersion GetClientVersion(ClientLocalVersion o)
@@ -357,7 +358,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
         {
             ClientHealthBackInfo result = new ClientHealthBackInfo
             {
-                ClientHealthType = o.HealthType
+                ClientHealthType = GetClientHealthType(o.HealthType)
             };
             foreach (OnlineInfo item in o.OnlineInfos)
             {
@@ -369,6 +370,53 @@ namespace BriraLin.RAC.ExtensionService.Impl
                 });
             }
             return result;
+        }
+
+        /// <summary>
+        /// The heartbeat's answer for the client: over the online limit the user picks sessions to
+        /// take offline; every other answer but a normal one ends the session.
+        /// </summary>
+        private static ClientHealthType GetClientHealthType(HealthType healthType)
+        {
+            switch (healthType)
+            {
+                case HealthType.NormalHealth:
+                    return ClientHealthType.Normal;
+                case HealthType.UpperToLimit:
+                    return ClientHealthType.Disconnected;
+                case HealthType.SelfOut:
+                case HealthType.TimeOut:
+                    return ClientHealthType.OfflineUtilTime;
+                default:
+                    return ClientHealthType.OfflineExpired;
+            }
+        }
+
+        /// <summary>
+        /// The verify service has one heartbeat cycle; the A-prefixed calls of the interface go
+        /// through it too.
+        /// </summary>
+        public ClientHealthBackInfo StartAHealth(ClientHealthInfo healthInfo)
+        {
+            return StartHealth(healthInfo);
+        }
+
+        public ClientHealthBackInfo OnAHealth(ClientHealthInfo healthInfo)
+        {
+            return OnHealth(healthInfo);
+        }
+
+        public ClientHealthBackInfo EndAHealth(ClientHealthInfo healthInfo)
+        {
+            return EndHealth(healthInfo);
+        }
+
+        /// <summary>
+        /// The verify service takes no dongle information.
+        /// </summary>
+        public void UploadDogInfo(ClientDogInfo infos)
+        {
+            throw new NotSupportedException("UploadDogInfo");
         }
 
         /// <summary>

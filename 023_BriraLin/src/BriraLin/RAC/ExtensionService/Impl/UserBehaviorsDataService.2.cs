@@ -16,7 +16,6 @@ using System.IO.Packaging;
 using System.Text.RegularExpressions;
 using BriraLin.RAC.ExtensionService.Impl.InstallInfo;
 using System.Data;
-using pdT0RCRHQqv8nFgl4Z;
 using UserBehaviorProxy;
 
 namespace BriraLin.RAC.ExtensionService.Impl
@@ -71,7 +70,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
                         };
 
                         //保存起来
-                        dbOperator.ExecuteSQL("insert into ProjectBehavior(ProjectName,Size,LayerCount,QdDelLib,ComponentCount,Area,OperatorDate) values(@ProjectName,@Size,@LayerCount,@QdDelLib,@ComponentCount,@Area,@OperatorDate) ", parameters);
+                        dbOperator.ExecuteSQL("insert into Message(ProjectName,Size,LayerCount,QdDelLib,ComponentCount,Area,OperatorDate) values(@ProjectName,@Size,@LayerCount,@QdDelLib,@ComponentCount,@Area,@OperatorDate) ", parameters);
 
                         //提交事务
                         dbTransaction.Commit();
@@ -343,7 +342,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
         {
             // All reads, writes and uploads in this class use this single file path.
             string dbPath = CoreSetting.UserBehaviorsPath;
-            DbOperator dbOperator = new DbOperator(dbPath, string.Empty, "System.Data.SQLite.SQLiteConnection, System.Data.SQLite", DbCategory.AccessOleDb);
+            DbOperator dbOperator = new DbOperator("Data Source=" + dbPath, DbCategory.SQLite);
             // The parent folder is created first because creating the database file fails if the
             // folder is missing.
             if (!File.Exists(dbPath))
@@ -353,7 +352,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
                     Directory.CreateDirectory(CoreSetting.TempFolder);
                 }
 
-                dbOperator.CreateFile(dbPath, DbCategory.AccessOleDb);
+                dbOperator.CreateFile(dbPath, DbCategory.SQLite);
             }
 
             // Callers own the returned operator, which is already open, and must dispose it.
@@ -465,6 +464,25 @@ namespace BriraLin.RAC.ExtensionService.Impl
             });
             // Fire-and-forget; failures are only logged.
             task.BeginInvoke(null, null);
+        }
+
+        /// <summary>
+        /// The user-behaviours service is the one service these uploads go to; the A-prefixed
+        /// calls of the interface take the same arguments and go through the uploads above.
+        /// </summary>
+        public void SendABehaviorsToServer(string token)
+        {
+            SendBehaviorsToServer(token);
+        }
+
+        public void SendALogsToServer(string token)
+        {
+            SendLogsToServer(token);
+        }
+
+        public void SendAInstallEnvironment(string token, Func<byte[]> doGetHardwareInfo)
+        {
+            SendInstallEnvironment(token, doGetHardwareInfo);
         }
     }
 }

@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.Xml;
 using System.Xml.Serialization;
 using BriraLin.RAC.Core.BriraLinInfo;
-using BriraLin.RAC.Core.ProductFiles;
 
 namespace BriraLin.RAC.ExtensionService.Impl.FactoryPool
 {
