@@ -73,10 +73,11 @@ namespace BriraLin.Framework.Database.Impl
         /// <returns>объект <see cref="DbConnectionStringBuilder"/></returns>
         public DbConnectionStringBuilder GetConnectionStringBuilder(string dataSource, string user, string password)
         { 
-            // The user is dropped because SQLite has no user accounts. The password is assigned
-            // even when it is null or empty, so how an empty password is treated depends on
-            // System.Data.SQLite.
-            return new SQLiteConnectionStringBuilder { DataSource = dataSource, Password = password};
+            // The user is dropped because SQLite has no user accounts. A password is set only when
+            // one is given: an empty one would ask for an encrypted database.
+            var builder = new SQLiteConnectionStringBuilder { DataSource = dataSource };
+            if (!string.IsNullOrEmpty(password)) builder.Password = password;
+            return builder;
         }
 
         /// <returns>объект подготовленного запроса в БД</returns>
