@@ -33,7 +33,7 @@ namespace BriraLin.RAC.Core.PropertyWrappers
             if (!isPreviewContext)
             {
                 ReModelM = RevitModelManagerFactory.Create(ZhuangJi.Document);
-                TCManager = new TableCalculationManager(ZhuangJi);
+                TCManager = BriraLin.Framework.MefContainer.Container.GetExportedValue<ITableCalculationManager>();
             }
         }
 

@@ -140,6 +140,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Room = FangJian,
         DI_MIAN = DiMian,
         TIAN_PENG = TianPeng,
+        Ceiling = TianPeng,
         天棚 = TianPeng,
         墙面 = QiangMian,
         QITAMIAN = QiTaMian,
