@@ -102,10 +102,9 @@ namespace BriraLin.RAC.Core.Tests
 
             Assert.Equal("Sq", copy.Code);
             Assert.Equal(3.5, copy.Value);
-            Assert.Equal(0.24, result.GetValue("W"));
-            Assert.Equal(0.3, copy.GetValue("W"));
+            Assert.Equal(0.24, result["W"]);
+            Assert.Equal(0.3, copy["W"]);
             Assert.Equal("0.000-0.000m", copy["HS"]);
-            Assert.Equal(0, result.GetValue("HS"));
             Assert.Null(result["missing"]);
             Assert.Throws<ArgumentException>(() => result.Add("H", 4.0));
         }

@@ -101,26 +101,6 @@ namespace BriraLin.RAC.Core.DB.Property
             _values[name] = value;
         }
 
-        public bool ContainsKey(string name)
-        {
-            return _values.ContainsKey(name);
-        }
-
-        /// <summary>
-        /// A named partial value read as a number: 0 when it is missing or not a number.
-        /// </summary>
-        public double GetValue(string name)
-        {
-            var value = this[name];
-            if (value == null)
-            {
-                return 0;
-            }
-            double result;
-            return double.TryParse(System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture),
-                System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out result) ? result : 0;
-        }
-
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
         {
             return _values.GetEnumerator();
