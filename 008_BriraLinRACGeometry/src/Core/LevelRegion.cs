@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using BriraLin.RAC.Core.Core.ModelStructure;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core.BanGeometries;
 

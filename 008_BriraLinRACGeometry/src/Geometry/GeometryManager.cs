@@ -4,20 +4,16 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
-using BriraLin.RAC.Core.Base;
-using BriraLin.RAC.Core.Base.Events;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Calculate.CalculateEngine.Timer;
 using BriraLin.RAC.Core.Calculate.DocumentOperation;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.ViewModels;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.Ribbon.States;
 
 namespace BriraLin.RAC.Geometry.Geometry
 {

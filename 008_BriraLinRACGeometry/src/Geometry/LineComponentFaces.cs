@@ -10,8 +10,7 @@ namespace BriraLin.RAC.Geometry.Geometry
     public class LineComponentFaces
     {
         /// <summary>
-        /// These six fields are set only through the private setters, so nothing outside this class
-        /// fills them, and each stays null until that happens.
+        /// The geometry that classifies the faces fills these six lists; each stays null until then.
         /// </summary>
         IList<IFace> topFaces;
         IList<IFace> bottomFaces;
@@ -28,7 +27,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             // The getter returns the stored list itself, so a caller that adds or removes faces
             // changes what every other reader of this object sees.
             get { return topFaces; }
-            private set { topFaces = value; }
+            set { topFaces = value; }
         }
         /// <summary>
         /// 底部界面对象集合。
@@ -36,7 +35,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         public IList<IFace> BottomFaces
         {
             get { return bottomFaces; }
-            private set { bottomFaces = value; }
+            set { bottomFaces = value; }
         }
         /// <summary>
         /// 左侧界面对象集合。
@@ -44,7 +43,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         public IList<IFace> LeftSideFaces
         {
             get { return leftSideFaces; }
-            private set { leftSideFaces = value; }
+            set { leftSideFaces = value; }
         }
         /// <summary>
         /// 右侧界面对象集合。
@@ -52,7 +51,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         public IList<IFace> RightSideFaces
         {
             get { return rightSideFaces; }
-            private set { rightSideFaces = value; }
+            set { rightSideFaces = value; }
         }
         /// <summary>
         /// 始端界面对象集合。
@@ -60,7 +59,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         public IList<IFace> StartTipFaces
         {
             get { return startTipFaces; }
-            private set { startTipFaces = value; }
+            set { startTipFaces = value; }
         }
         /// <summary>
         /// 末端界面对象集合。
@@ -68,7 +67,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         public IList<IFace> EndTipFaces
         {
             get { return endTipFaces; }
-            private set { endTipFaces = value; }
+            set { endTipFaces = value; }
         }
     }
 }

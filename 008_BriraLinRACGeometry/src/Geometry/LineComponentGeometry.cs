@@ -8,6 +8,7 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.Framework.Functions;
 using BriraLin.Framework;
+using IXYZ = BriraLin.RvtWrapper.Core.DB.XYZ;
 
 namespace BriraLin.RAC.Geometry.Geometry {
     /// <summary>
@@ -26,7 +27,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         public ICurve CenterLine {
             get {
-                return m_centerLine;
+                return m_centerLine ?? LocationCurve;
             }
         }
 
@@ -34,8 +35,8 @@ namespace BriraLin.RAC.Geometry.Geometry {
 
         #region 截面面
         /// <summary>
-        /// Nothing in this class assigns this field, so every face accessor below throws
-        /// NullReferenceException unless a derived class sets it.
+        /// Filled from AnalysisFaces on first use; stays null (and every face list with it) when
+        /// the derived class does not classify faces.
         /// </summary>
         private LineComponentFaces m_faces = null;
         /// <summary>
@@ -43,11 +44,13 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         protected LineComponentFaces Faces {
             get {
-                return m_faces;
+                return m_faces ?? (m_faces = this.AnalysisFaces());
             }
         }
 
         ICurve LocationCurve_Field = null;
+
+        private readonly RvtExportContext m_RvtExportContext = new RvtExportContext();
 
         private IList<ModelInstance> m_zhiZuos = null;
         #endregion
@@ -58,7 +61,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         public IList<IFace> StartTipFaces {
             get {
-                return m_faces.StartTipFaces;
+                return Faces == null ? null : Faces.StartTipFaces;
             }
         }
 
@@ -67,7 +70,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         public IList<IFace> EndTipFaces {
             get {
-                return m_faces.EndTipFaces;
+                return Faces == null ? null : Faces.EndTipFaces;
             }
         }
         #endregion
@@ -78,7 +81,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         public IList<IFace> LeftSideFaces {
             get {
-                return m_faces.LeftSideFaces;
+                return Faces == null ? null : Faces.LeftSideFaces;
             }
         }
 
@@ -87,7 +90,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         public IList<IFace> RightSideFaces {
             get {
-                return m_faces.RightSideFaces;
+                return Faces == null ? null : Faces.RightSideFaces;
             }
         }
         #endregion
@@ -98,7 +101,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         public IList<IFace> TopFaces {
             get {
-                return m_faces.TopFaces;
+                return Faces == null ? null : Faces.TopFaces;
             }
         }
 
@@ -107,7 +110,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
         /// </summary>
         public IList<IFace> BottomFaces {
             get {
-                return m_faces.BottomFaces;
+                return Faces == null ? null : Faces.BottomFaces;
             }
         }
         #endregion
@@ -292,8 +295,8 @@ namespace BriraLin.RAC.Geometry.Geometry {
 
             IList<ICurve> resultlist = new List<ICurve>();
             // This throws if the solid has no faces or the first loop is empty.
-            ICurve max_currve = solid.Faces[0].EdgeLoops[0].ToList()[0];
-            foreach (ICurveLoop curveLoop in solid.Faces[0].EdgeLoops) {
+            ICurve max_currve = solid.Faces.get_Item(0).GetEdgesAsCurveLoops()[0].First();
+            foreach (ICurveLoop curveLoop in solid.Faces.get_Item(0).GetEdgesAsCurveLoops()) {
                 foreach (ICurve curve in curveLoop) {
                     if (curve.Length > max_currve.Length) {
                         max_currve = curve;
@@ -319,12 +322,11 @@ namespace BriraLin.RAC.Geometry.Geometry {
             // If several cyclic cylindrical faces exist, the last one's curve is returned.
             foreach (IFace face in solid.Faces)
             {
-                ISurface surface = face.GetSurface();
-                if (surface is ICylindricalSurface)
+                ICylindricalFace cs = face as ICylindricalFace;
+                if (cs != null)
                 {
-                    if (surface.IsCyclic)
+                    if (face.get_IsCyclic(0))
                     {
-                        ICylindricalSurface cs = surface as ICylindricalSurface;
                         result = cs.CreateEllipse();
                     }
                 }

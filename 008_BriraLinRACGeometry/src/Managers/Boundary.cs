@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core.BanGeometries;
-using BriraLin.RAC.Geometry.Core.CrossPointGeometries;
-using BriraLin.RAC.Geometry.Core.CrossPointGeometries.BanCrossPointGeometries;
-using BriraLin.RAC.Geometry.Core.CrossPointGeometries.LiangCrossPointGeometries;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RvtWrapper.Core.Utilities;
 using BriraLin.RvtWrapper.Core.DB;
@@ -14,9 +11,6 @@ namespace BriraLin.RAC.Geometry.Managers
 
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Geometry.Core.BanGeometries;
-    using BriraLin.RAC.Geometry.Core.CrossPointGeometries;
-    using BriraLin.RAC.Geometry.Core.CrossPointGeometries.BanCrossPointGeometries;
-    using BriraLin.RAC.Geometry.Core.CrossPointGeometries.LiangCrossPointGeometries;
     using BriraLin.RAC.Geometry.Core.LiangGeometries;
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RvtWrapper.Core.Utilities;

@@ -5,8 +5,6 @@ using System.Windows;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Management.Environment;
-using BriraLin.RAC.Core.Settings;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.BanGeometries;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
@@ -23,8 +21,6 @@ namespace BriraLin.RAC.Geometry.Managers
     using BriraLin.RAC.Core.Calculate.Geometry;
     using BriraLin.RAC.Core.Core.RevitModel;
     using BriraLin.RAC.Core.DB.Component.Instances;
-    using BriraLin.RAC.Core.DB.Component.Management.Environment;
-    using BriraLin.RAC.Core.Settings;
     using BriraLin.RAC.Geometry.Core;
     using BriraLin.RAC.Geometry.Core.BanGeometries;
     using BriraLin.RAC.Geometry.Core.LiangGeometries;

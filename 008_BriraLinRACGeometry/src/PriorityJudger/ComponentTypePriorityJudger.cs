@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Types.Instances;
 using BriraLin.RAC.Core.Calculate.CalculateEngine.PriorityJudgers;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.ZhuQiangInstances;
 
 namespace BriraLin.RAC.Geometry.QiangGeometries
 {

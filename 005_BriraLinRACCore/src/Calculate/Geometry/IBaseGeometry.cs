@@ -24,5 +24,10 @@ namespace BriraLin.RAC.Core.Calculate.Geometry
         ISolid GetCalculatedSolid(string operatorFamilyName, bool isWantModifing);
 
         void ModifyCalculatedSolid(string operatorFamilyName, ISolid solid, bool isWantModifing);
+
+        /// <summary>
+        /// Drops what the analysis calculated (the calculated solids); the geometry itself stays.
+        /// </summary>
+        void Clear();
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Common.Core.Utility;
 namespace BriraLin.RAC.Geometry.Core.QiTaGeometries
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Common.Core.Utility;
 
 namespace  BriraLin.RAC.Geometry.Core.TuFangGeometries
 {

@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
-using BriraLin.RAC.Common.Core.Utility;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Geometry.Core.JiChuGeometries;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Enum;
 
 namespace BriraLin.RAC.Geometry.Geometry.JiChuGeometries
 {

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Component.Definitions;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core.JiChuGeometries;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.ParameterTable;
 
 
 namespace BriraLin.RAC.Geometry.Geometry.JiChuGeometries

@@ -1,7 +1,5 @@
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Component.Definitions;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.ParameterTable;
 using BriraLin.RAC.Geometry.Core.JiChuGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 

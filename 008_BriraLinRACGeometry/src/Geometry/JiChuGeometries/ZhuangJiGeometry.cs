@@ -1,14 +1,7 @@
 using BriraLin.RAC.Core.Calculate.Geometry;
-using BriraLin.RAC.Core.Code;
-using BriraLin.RAC.Core.Code.Extensions;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Concipient.Base;
-using BriraLin.RAC.Core.DB.Definition.Instances;
 using BriraLin.RAC.Geometry.Core.JiChuGeometries;
-using BriraLinCloud.RAC.Geometry.Geometry.Logger;
-using BriraLinCloud.RAC.Geometry.Geometry.RvtWrapper.CustomProxy;
-using BriraLinCloud.RAC.Geometry.Geometry.RvtWrapper.CustomProxy.ToDoProxy;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
 using System;

@@ -1,15 +1,11 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.RelationShips;
 using BriraLin.RAC.Core.DB.Extend.BaseValueDBAccess;
 using BriraLin.RAC.Core.DB.ValueTypes;
-using BriraLin.RAC.Core.Extend.BaseValues;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.LanGanFuShouGeometries;
 using BriraLin.RAC.GlobalValues;
-using BriraLin.RAC.Utility;
-using BriraLin.RvtWrapper.Api.RvtDB;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Geometry.Geometry.LanGanFuShouGeometries

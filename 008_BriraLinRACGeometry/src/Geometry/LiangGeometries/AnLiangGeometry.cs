@@ -1,7 +1,3 @@
-using BriraLin.RAC.Core.Calculate.Common;
-using BriraLin.RAC.Core.Calculate.CommonCalculate;
-using BriraLin.RAC.Core.Calculate.DataEntity.LouTiProject;
-using BriraLin.RAC.Core.Common;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 

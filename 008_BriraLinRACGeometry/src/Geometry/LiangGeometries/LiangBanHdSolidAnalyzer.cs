@@ -410,7 +410,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
             var intersectCurveList = new List<ICurve>();
             // CurveSegments mode returns the pieces of each curve lying inside the solid, not just
             // the crossing points.
-            var options = CreationApplication.NewSolidCurveIntersectionOptions(SolidCurveIntersectionMode.CurveSegments);
+            var options = CreationApplication.NewSolidCurveIntersectionOptions(SolidCurveIntersectionMode.CurveSegmentsInside);
             foreach (var curve in otherSideCurveList)
             {
                 var curveInters = solid.IntersectWithCurve(curve, options);

@@ -1,13 +1,10 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.RelationShips;
 using BriraLin.RAC.Core.DB.Extend.BaseValueDBAccess;
 using BriraLin.RAC.Core.DB.ValueTypes;
-using BriraLin.RAC.Core.Extend.BaseValues;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RAC.GlobalValues;
-using BriraLin.RvtWrapper.Api.RvtDB;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries

@@ -1,11 +1,9 @@
-using BriraLin.RAC.Common;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.WrapperFactory;
 
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 {

@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using BriraLin.RAC.Component.StringTable;
-using BriraLin.RAC.Component.StringTable.Doc;
 using BriraLin.RAC.Core.Calculate.Geometry;
-using BriraLin.RAC.CustomWpfControls.Constants;
-using BriraLin.RAC.Core.Calculate.Geometry.Utils;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsLandingGeometries;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsRunGeometries;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsSupportGeometies;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Geometry;
 
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 {

@@ -4,14 +4,8 @@ using System.Linq;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.Architecture;
-using BriraLin.RAC.Core.Calculate.Houing;
-using BriraLin.RAC.Core.Calculate.Process;
 using BriraLin.RAC.Core.Calculate.Geometry;
-using BriraLin.RAC.Core.Common.Layers;
-using BriraLin.RAC.Core.Common.Model;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries;
-using BriraLin.RAC.Common.DataIntegration.Utils;
-using BriraLin.RAC.Common.Extensions;
 
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 {

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Level;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Manager;
-using BriraLin.RAC.Core.DB.Manager.Structure;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
-using BriraLin.RvtWrapper.Core.Adapters.DB;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries

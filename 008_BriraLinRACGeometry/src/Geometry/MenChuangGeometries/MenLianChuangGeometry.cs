@@ -1,8 +1,6 @@
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Level;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
-using BriraLin.RvtWrapper.Core.Adapters.DB;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries

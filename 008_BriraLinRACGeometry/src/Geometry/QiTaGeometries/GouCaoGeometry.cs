@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
-using BriraLin.RAC.Geometry.Utility;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.GeometryObject;
 
 
 

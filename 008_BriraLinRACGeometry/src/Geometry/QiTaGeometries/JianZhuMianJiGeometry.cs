@@ -2,23 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RAC.Geometry.Core.Service;
-using BriraLin.RAC.Geometry.Service;
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
-using BriraLin.RAC.Core.Calculate.Core.Service;
-using BriraLin.RAC.Core.Entity;
-using BriraLin.Framework.CrossCutting.Constants;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Service;
 using BriraLin.RAC.Core.Calculate.Geometry;
-using BriraLin.RAC.Geometry.Factory;
-using BriraLin.RAC.Core.Constant;
-using BriraLin.RAC.Core.Calculate.Core;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.Framework.CrossCutting.Enum;
-using BriraLin.RAC.Core.DataAdapter;
-using BriraLin.RAC.Geometry.Core.Basic;
 using BriraLin.RAC.Geometry.Core;
 
 namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries

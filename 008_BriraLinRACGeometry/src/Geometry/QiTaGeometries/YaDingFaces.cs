@@ -1,6 +1,5 @@
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.Geometries;
 
 namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
 {

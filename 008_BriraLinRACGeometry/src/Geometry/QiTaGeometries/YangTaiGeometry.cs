@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Geometry.Core.Calculate.Geometries;
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 

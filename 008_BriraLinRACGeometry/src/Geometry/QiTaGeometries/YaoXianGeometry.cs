@@ -2,8 +2,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Model.DB;
-using BriraLin.RAC.RvtWrapper.Element;
 
 namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
 {

@@ -4,6 +4,8 @@ using System.Linq;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.QiangGeometries;
 
@@ -64,7 +66,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
             var wallSolid = Util.GetFirstSolid(this.ObjectId.AsElementId().AsElement());
             // Height is the largest vertical rise of any solid edge, so a sloped or stepped top
             // still yields the tallest extent. Throws if the solid has no edges.
-            return wallSolid.Edges.Max(e => Math.Abs(e.AsCurve().EndPoint.Z - e.AsCurve().StartPoint.Z));
+            return wallSolid.Edges.Cast<IEdge>().Max(e => Math.Abs(e.AsCurve().GetEndPoint(1).Z - e.AsCurve().GetEndPoint(0).Z));
         }
 
         /// <summary>
@@ -97,7 +99,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
         private bool AnalysisIsLeftOutside()
         {
             var wall = this.ObjectId.AsElementId().AsElement().AsWall();
-            var direction = wall.Location.AsLocationCurve().Curve.Line.Direction;
+            var direction = CurveUtils.GetDirection(wall.Location.AsLocationCurve().Curve);
             // Left of the location line is the direction rotated 90° anticlockwise in plan. For
             // example, a direction of (1,0,0) gives (0,1,0).
             var leftDirection = new XYZ(-direction.Y, direction.X, 0.0);
@@ -141,7 +143,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
             if (faceWall != null)
                 return this.AnalysisFaceWallSolid(faceWall);
             var wall = element.AsWall();
-            switch (wall.WallKind)
+            switch (wall.WallType.Kind)
             {
                 // Only basic and stacked walls are rebuilt with the configured extensions. Other
                 // kinds use their model solid unchanged.
@@ -211,8 +213,8 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
             // The centre line is recomputed here rather than taken from a cached value, so every
             // call opens a new session.
             var centerLine = this.AnalysisCenterLine();
-            var startPoint = centerLine.StartPoint;
-            var endPoint = centerLine.EndPoint;
+            var startPoint = centerLine.GetEndPoint(0);
+            var endPoint = centerLine.GetEndPoint(1);
             var lineDirection = (endPoint - startPoint).Normalize();
             var leftDirection = new XYZ(-lineDirection.Y, lineDirection.X, 0.0);
 
@@ -261,12 +263,12 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
             }
             return new LineComponentFaces
             {
-                Inner = innerFaces,
-                Outer = outerFaces,
-                Start = startFaces,
-                End = endFaces,
-                Top = topFaces,
-                Bottom = bottomFaces,
+                LeftSideFaces = this.IsLeftOutside ? outerFaces : innerFaces,
+                RightSideFaces = this.IsLeftOutside ? innerFaces : outerFaces,
+                StartTipFaces = startFaces,
+                EndTipFaces = endFaces,
+                TopFaces = topFaces,
+                BottomFaces = bottomFaces,
             };
         }
 
@@ -282,24 +284,22 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
             if (wall == null)
                 throw new ApplicationException("为找到轴线构件");
             var hostObject = wall.CreateZhuBangFilter().FirstOrDefault();
-            // Only the first host found is considered, and it must also pass the model-name,
-            // property and support-beam checks.
-            if (hostObject != null && hostObject.ObjectModel == "梁柱砌筑工程" && this.Document.IsBeliveProperty(hostObject)
-                && this.IsSupportBeam(hostObject))
+            // Only the first host found (the nearest one under the wall) is considered, and it
+            // must be a beam.
+            if (hostObject != null && this.IsSupportBeam(hostObject))
                 result.Add(hostObject);
 
             return result;
         }
 
         /// <summary>
-        /// 根据族类型来判断是否是主梁范围
+        /// 根据构件类型来判断是否是梁
         /// </summary>
         /// <param name="instance"></param>
         /// <returns></returns>
         private bool IsSupportBeam(ModelInstance instance)
         {
-            if (instance.IsFamilyInstance &&
-                    1 == ((FamilyInstance)(instance)).Instance.Symbol.CanInstanceType(6))
+            if (instance.ComponentType == ComponentType.Liang)
                 return true;
 
             return false;

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.Core.ElementGeometry;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.QiangGeometries;
 using BriraLin.RAC.Geometry.Core.ZhuGeometries;

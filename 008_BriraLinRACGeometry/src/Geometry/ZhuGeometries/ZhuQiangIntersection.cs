@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BriraLin.Framework;
 using BriraLin.Framework.Utils;
-using BriraLin.RAC.Core.Core.ElementGeometry;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core.QiangGeometries;
 using BriraLin.RAC.Geometry.Core.ZhuGeometries;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.QiangInstances;
-using BriraLin.RAC.Core.DB.Component.Instances.ZhuQiangInstances;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries

@@ -5,7 +5,6 @@ using BriraLin.RAC.Geometry.Core.QiangGeometries;
 using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries;
 using BriraLin.RAC.Geometry.QiangGeometries;
 using BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries;
-using System.Windows.Media;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB;
 

@@ -1,17 +1,13 @@
 namespace BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries
 {
-    using BriraLin.Framework.Diagnostics;
-    using BriraLin.RAC.Common;
     using BriraLin.RAC.Core.Calculate.Geometry;
     using BriraLin.RAC.Core.Core;
     using BriraLin.RAC.Core.Core.RevitModel;
-    using BriraLin.RAC.Core.DB.Component.Generals;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RvtWrapper.Core.Creation;
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RvtWrapper.Core.Utilities;
-    using Geometry.RvtModels;
     using System;
     using System.Collections.Generic;
     using System.Windows;

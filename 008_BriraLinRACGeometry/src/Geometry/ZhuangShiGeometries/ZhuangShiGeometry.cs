@@ -1,23 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.Calculate.Geometry.ZhuangShiGeometries;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Geometry;
 using BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Calculate.Exceptions;
-using BriraLin.RAC.Core.Calculate.PublicAlgorithm;
-using BriraLin.RAC.Core.DB.CONSTDefine;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.BodyParam;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.SideParam;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.BottomParam;
-using BriraLin.RvtWrapper.InterGeometry;
-using BriraLin.RAC.Core.DB.Property.TemplateProperty.Zhuangshi;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries

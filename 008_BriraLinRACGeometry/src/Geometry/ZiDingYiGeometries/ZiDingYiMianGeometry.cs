@@ -1,17 +1,4 @@
-using BriraLin.RAC.Core.Services.Database.ZiDingYiFrom;
-using BriraLin.RAC.Core.IO.FileSystem.Manifest;
-using BriraLin.RAC.Geometry.Geometry.PointComponents.Points.SupportLine;
-using BriraLin.RAC.Geometry.Geometry.PointComponents.Points.SupportPoint;
-using BriraLin.RAC.Geometry.Geometry.PointComponents.Points.SupportSurface;
-using BriraLin.RAC.Geometry.Geometry.PointComponents.PipeSystem.RatingParameter;
-using BriraLin.RAC.Core.IO.RevitReader.Instances.RPointComponentInstances;
-using Microsoft.Practices.Unity;
-using BriraLin.RAC.Core.Services.Database.CompleteBuidingConstructComponent;
-using BriraLin.RAC.Core.Services.Database.ResourceFile;
-using BriraLin.RAC.Geometry.Geometry.Bezieres;
-using BriraLin.RAC.Core.Services.Database.ComponentLibrary;
-using BriraLin.RAC.Core.InterfaceTranslater;
-
+using BriraLin.RAC.Geometry.Core.ZiDingYiGeometries;
 namespace BriraLin.RAC.Geometry.Geometry.ZiDingYiGeometries
 {
     /// <summary>

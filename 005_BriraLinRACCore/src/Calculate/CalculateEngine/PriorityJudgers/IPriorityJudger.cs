@@ -8,7 +8,12 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine.PriorityJudgers
     public enum PriorityEnum
     {
         First, Second, Third, Fourth, Fifth,
-        Sixth, Seventh, Eighth, Ninth
+        Sixth, Seventh, Eighth, Ninth,
+
+        // The rules the judgers apply (each judger tags itself with its rule), asked in this order
+        // after the numbered priorities.
+        ComponentType, ConstructType, Layer, Material, DecorateTime,
+        Elevation, Thickness, SectionalArea
     }
 
     /// <summary>

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using BriraLin.Framework;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.Utilities;
 
 namespace BriraLin.RAC.Core.DB.Component.Instances
 {
@@ -68,6 +72,80 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         {
             get { return RvtId; }
             set { RvtId = value; }
+        }
+
+        /// <summary>
+        /// The location curve of the Revit element, or null when it has none (a point-located or
+        /// unplaced element).
+        /// </summary>
+        public ICurve LocationCurve
+        {
+            get
+            {
+                var location = Instance == null ? null : Instance.Location as ILocationCurve;
+                return location == null ? null : location.Curve;
+            }
+        }
+
+        /// <summary>
+        /// The Id of the define the instance is made from (Guid.Empty without a define).
+        /// </summary>
+        public Guid DefineByType
+        {
+            get { return ComponentDef == null ? Guid.Empty : ComponentDef.Id; }
+        }
+
+        /// <summary>
+        /// The solid of the Revit element: its geometry's solids with volume (instance geometry
+        /// included), joined into one; null without an element or a solid.
+        /// </summary>
+        public ISolid Solid
+        {
+            get
+            {
+                if (Instance == null)
+                {
+                    return null;
+                }
+                var creation = MefContainer.Container.GetExportedValue<ICreationApplication>();
+                var solids = new List<ISolid>();
+                CollectSolids(Instance.get_Geometry(creation.NewOptions()), solids);
+                if (solids.Count == 0)
+                {
+                    return null;
+                }
+                var result = solids[0];
+                if (solids.Count > 1)
+                {
+                    var booleanUtils = MefContainer.Container.GetExportedValue<IBooleanOperationsUtils>();
+                    for (var i = 1; i < solids.Count; i++)
+                    {
+                        result = booleanUtils.ExecuteBooleanOperation(result, solids[i], BooleanOperationsType.Union);
+                    }
+                }
+                return result;
+            }
+        }
+
+        private static void CollectSolids(IGeometryElement geometry, IList<ISolid> solids)
+        {
+            if (geometry == null)
+            {
+                return;
+            }
+            foreach (var geometryObject in geometry)
+            {
+                var solid = geometryObject as ISolid;
+                if (solid != null && solid.Volume > 0.0)
+                {
+                    solids.Add(solid);
+                }
+                var instance = geometryObject as IGeometryInstance;
+                if (instance != null)
+                {
+                    CollectSolids(instance.GetInstanceGeometry(), solids);
+                }
+            }
         }
 
         /// <summary>

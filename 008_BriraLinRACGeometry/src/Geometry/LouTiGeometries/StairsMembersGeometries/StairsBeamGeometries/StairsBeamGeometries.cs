@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RAC.Core.Calculate.Common;
-using BriraLin.RAC.Core.Calculate.DataEntity.LouTiProject.StairsMember;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies;

@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Calculate.Common;
-using BriraLin.RAC.Core.Calculate.CommonCalculate;
-using BriraLin.RAC.Core.Calculate.DataEntity.LouTiProject.StairsMember;
-using BriraLin.RAC.Core.Common;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies;
 using BriraLin.RAC.Geometry.Geometry.LiangGeometries;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsLandingGeometries;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsRunGeometries;
-using BriraLin.RAC.Geometry.Geometry.MagicalGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsBeamGeometries
 {

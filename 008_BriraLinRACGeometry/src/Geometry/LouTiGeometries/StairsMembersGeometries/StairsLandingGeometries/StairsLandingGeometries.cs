@@ -5,8 +5,6 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
     using System.ComponentModel.Composition.Hosting;
     using System.Linq;
     using BriraLin.RvtWrapper.Core.DB;
-    using BriraLin.RvtWrapper.Core.DB.Macros;
-    using BriraLin.RAC.Geometry.Geometry.Extensions;
 
     public class StairsLandingGeometries : BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies.ILouTiBanGeometry
     {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.BanGeometries;
 using BriraLin.RAC.Geometry.Core.BanGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsRunGeometries;

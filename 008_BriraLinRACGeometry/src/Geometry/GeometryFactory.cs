@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.Geometry;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometry.Geometry.BanGeometries;
+using BriraLin.RAC.Geometry.Geometry.JiChuGeometries;
+using BriraLin.RAC.Geometry.Geometry.LiangGeometries;
+using BriraLin.RAC.Geometry.Geometry.QiangGeometries;
+
+namespace BriraLin.RAC.Geometry.Geometry
+{
+    /// <summary>
+    /// 按构件类型建立几何分析对象。
+    /// </summary>
+    internal static class GeometryFactory
+    {
+        /// <summary>
+        /// The geometry class of each component type that has one.
+        /// </summary>
+        private static readonly IDictionary<ComponentType, Type> GeometryTypes = new Dictionary<ComponentType, Type>
+        {
+            { ComponentType.Qiang, typeof(QiangGeometry) },
+            { ComponentType.RenFangQiang, typeof(QiangGeometry) },
+            { ComponentType.Ban, typeof(BaseBanGeometry) },
+            { ComponentType.YuZhiBan, typeof(BaseBanGeometry) },
+            { ComponentType.XuanTiaoBan, typeof(BaseBanGeometry) },
+            { ComponentType.FaBan, typeof(FaBanGeometry) },
+            { ComponentType.Liang, typeof(LiangGeometry) },
+            { ComponentType.QuanLiang, typeof(QuanLiangGeometry) },
+            { ComponentType.AnLiang, typeof(AnLiangGeometry) },
+        };
+
+        /// <summary>
+        /// 构件实例的几何分析对象（未分析）；该类型没有几何分析时为null。
+        /// </summary>
+        internal static IBaseGeometry Create(ModelInstance instance)
+        {
+            Type type;
+            if (instance == null || !GeometryTypes.TryGetValue(instance.ComponentType, out type))
+            {
+                return null;
+            }
+            var withInstance = type.GetConstructor(new[] { typeof(ModelInstance) });
+            var geometry = withInstance != null
+                ? (BaseGeometry)withInstance.Invoke(new object[] { instance })
+                : (BaseGeometry)Activator.CreateInstance(type, true);
+            geometry.CurrentModelInstance = instance;
+            if (MefContainer.Container != null)
+            {
+                MefContainer.Container.SatisfyImportsOnce(geometry);
+            }
+            return geometry;
+        }
+    }
+}

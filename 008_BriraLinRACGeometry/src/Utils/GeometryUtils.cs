@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.RevitUtilities;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Geometry
+{
+    /// <summary>
+    /// 几何通用工具：图元的实体、单位换算和容差。
+    /// </summary>
+    public static class GeometryUtils
+    {
+        /// <summary>
+        /// 1 mm in feet (the internal length unit).
+        /// </summary>
+        public const double MilliMeter2Feet = 1.0 / 304.8;
+
+        /// <summary>
+        /// 1 ft in mm.
+        /// </summary>
+        public const double Feet2MilliMeter = 304.8;
+
+        /// <summary>
+        /// Tolerance on unit-vector components (about 0.8 degrees).
+        /// </summary>
+        public const double AngleTolerance = 1.0e-4;
+
+        /// <summary>
+        /// Tolerance on lengths in feet.
+        /// </summary>
+        public const double LengthTolerance = 1.0e-6;
+
+        /// <summary>
+        /// 图元几何中体积不为零的全部实体（几何实例展开为实例几何）；图元为null或没有几何时为空表。
+        /// </summary>
+        public static IList<ISolid> GetSolids(IElement element)
+        {
+            var solids = new List<ISolid>();
+            if (element == null)
+            {
+                return solids;
+            }
+            var geometry = element.get_Geometry(GeometryServices.CreationApplication.NewOptions());
+            CollectSolids(geometry, solids);
+            return solids;
+        }
+
+        /// <summary>
+        /// 几何元素中体积不为零的全部实体（几何实例展开为实例几何）。
+        /// </summary>
+        public static IList<ISolid> GetSolids(IGeometryElement geometry)
+        {
+            var solids = new List<ISolid>();
+            CollectSolids(geometry, solids);
+            return solids;
+        }
+
+        private static void CollectSolids(IGeometryElement geometry, IList<ISolid> solids)
+        {
+            if (geometry == null)
+            {
+                return;
+            }
+            foreach (var geometryObject in geometry)
+            {
+                var solid = geometryObject as ISolid;
+                if (solid != null)
+                {
+                    if (solid.Volume > 0.0)
+                    {
+                        solids.Add(solid);
+                    }
+                    continue;
+                }
+                var instance = geometryObject as IGeometryInstance;
+                if (instance != null)
+                {
+                    CollectSolids(instance.GetInstanceGeometry(), solids);
+                }
+            }
+        }
+    }
+}
