@@ -8,7 +8,7 @@ namespace BriraLin.RAC.Geometry.Core
     /// <summary>
     /// Регион этажа
     /// </summary>
-    public class LevelRegion
+    public partial class LevelRegion
     {
         private ModelInstance _modelInstance;
         private double _bottomLevel;

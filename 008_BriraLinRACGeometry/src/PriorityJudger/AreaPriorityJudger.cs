@@ -82,7 +82,7 @@ namespace BriraLin.RAC.Geometry.PriorityJudger
             
             // Only faces whose normal Z is exactly 1 or -1 count, so slightly tilted faces add
             // nothing. For example, a top face of 2.0 and a bottom face of 2.0 give 4.0.
-            double horArea = faces.Sum(i => Math.Abs(i.FaceNormal.Z) == 1 ? i.Area : 0);
+            double horArea = faces.Sum(i => Math.Abs(i.FaceNormal().Z) == 1 ? i.Area : 0);
 
             // Zero total horizontal area is treated like no faces at all. Rounding to 12 decimals
             // stops tiny floating errors from breaking a tie.

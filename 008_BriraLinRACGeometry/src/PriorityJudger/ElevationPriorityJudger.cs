@@ -75,11 +75,11 @@ namespace BriraLin.RAC.Geometry.PriorityJudger
 
             // Each face pointing upward, with normal Z above 0, adds its elevation weighted by
             // area. For example, elevation 3 with area 2 plus elevation 5 with area 2 gives 16.
-            double calElevation = faces.Sum(i => i.FaceNormal.Z > 0 ? i.Elevation * i.Area : 0);
+            double calElevation = faces.Sum(i => i.FaceNormal().Z > 0 ? i.Elevation() * i.Area : 0);
 
             // Dividing by the upward area gives the area-weighted mean, 16 / 4 = 4 in the example
             // above. With no upward faces this is 0 / 0, which gives NaN.
-            return (calElevation / faces.Sum(i => i.FaceNormal.Z > 0 ? i.Area : 0)).RoundToDecimal(12);
+            return (calElevation / faces.Sum(i => i.FaceNormal().Z > 0 ? i.Area : 0)).RoundToDecimal(12);
         }
     }
 }

@@ -91,7 +91,7 @@ namespace BriraLin.RAC.Geometry.PriorityJudger
 
             // Sectional areas of all solids are added up. For example, two solids of 0.5 each give
             // 1.0. No rounding is applied, so near-equal totals may not tie.
-            return solids.Sum(i => i.SectionalArea);
+            return solids.Sum(i => i.SectionalArea());
         }
     }
 }

@@ -91,7 +91,7 @@ namespace BriraLin.RAC.Geometry.PriorityJudger
 
             // Width times height is added up over all solids. For example, 0.2 by 0.3 plus 0.1 by
             // 0.4 gives 0.10. No rounding is applied before comparing.
-            return solids.Sum(i => i.Width * i.Height);
+            return solids.Sum(i => i.Width() * i.Height());
         }
     }
 }

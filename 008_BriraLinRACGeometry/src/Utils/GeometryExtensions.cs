@@ -178,6 +178,38 @@ namespace BriraLin.RAC.Geometry
             return result;
         }
 
+        /// <summary>
+        /// 数值是否已给出（不为零、不为 NaN）。
+        /// </summary>
+        internal static bool NotEmpty(this double value)
+        {
+            return !double.IsNaN(value) && Math.Abs(value) > GeometryUtils.LengthTolerance;
+        }
+
+        /// <summary>
+        /// 在长度容差外大于。
+        /// </summary>
+        internal static bool GreaterThan(this double value, double other)
+        {
+            return value - other > GeometryUtils.LengthTolerance;
+        }
+
+        /// <summary>
+        /// 在长度容差外小于。
+        /// </summary>
+        internal static bool LessThan(this double value, double other)
+        {
+            return other - value > GeometryUtils.LengthTolerance;
+        }
+
+        /// <summary>
+        /// 以分隔符连接各项的文字。
+        /// </summary>
+        internal static string LinkToString<T>(this IEnumerable<T> items, string separator)
+        {
+            return string.Join(separator, items);
+        }
+
         internal static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
         {
             return items == null || !items.Any();

@@ -16,6 +16,12 @@ namespace BriraLin.RAC.Geometry.Core.ZhuGeometries
         /// Member names are used as they stand; renaming one changes the enum's public surface.
         /// </summary>
         TwoSideBugled,
+
+        // Other spellings the intersections use: the column eats into the wall on no side (stays
+        // within both wall faces), bulges out on one side, or crosses the wall.
+        ErodeMetope_Both = NoSideBulged,
+        ErodeMetope_Single = OneSideBulged,
+        Crossover = TwoSideBugled,
     }
 
     /// <summary>

@@ -24,12 +24,12 @@ namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries
         public IList<IFace> GetHoleSideFaces()
         {
             // Throws if called before AnalysisGeometryItself, since holeSolidFaces is still null.
-            return this.holeSolidFaces.HoleSideFaces;
+            return this.holeSolidFaces.SideFaces;
         }
 
         public IList<IFace> GetHoleFaces()
         {
-            return this.holeSolidFaces.GetAllHoleFaces();
+            return this.holeSolidFaces.HoleFaces;
         }
 
         private IList<ISolid> holeSolids;

@@ -32,9 +32,9 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuGeometries
                     return 1;
                 }
             }
-            else if (intersection0.BulgeMetopeMode == BulgeMetopes.Mode1)
+            else if (intersection0.BulgeMetopeMode == BulgeMetopeMode.NoSideBulged)
             {
-                // Mode1 entries skip the width test and are ordered by wall id alone.
+                // Columns within both wall faces skip the width test and are ordered by wall id alone.
                 return intersection0.Qiang.Id.CompareTo(intersection1.Qiang.Id);
             }
             else

@@ -88,6 +88,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// The Id of the component the instance belongs to (its parent; Guid.Empty without one).
+        /// </summary>
+        public Guid BelongedComponentID
+        {
+            get { return ParentId; }
+        }
+
+        /// <summary>
         /// The Id of the define the instance is made from (Guid.Empty without a define).
         /// </summary>
         public Guid DefineByType
