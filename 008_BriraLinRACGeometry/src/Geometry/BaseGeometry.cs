@@ -251,6 +251,43 @@ namespace BriraLin.RAC.Geometry.Geometry
 
         #endregion
 
+        /// <summary>
+        /// 由边界曲线围成的面做成的薄实体（厚 1 mm）：沿边界所在平面的法线（水平面为向上）拉伸，reverse 为真时反向。
+        /// direction 是边界面内的一个方向，只在边界不在一个平面上时用来定拉伸方向（与它和竖直方向都垂直）。
+        /// 边界不足三条曲线时为null。
+        /// </summary>
+        protected ISolid GetResultSolid(XYZ direction, IList<ICurve> sides, bool reverse)
+        {
+            if (sides == null || sides.Count < 3)
+            {
+                return null;
+            }
+            var loop = GeometryServices.CreationApplication.NewCurveLoop(sides);
+            XYZ normal;
+            if (loop.HasPlane())
+            {
+                normal = loop.GetPlane().Normal.Normalize();
+                if (normal.Z < 0.0)
+                {
+                    normal = normal.Negate();
+                }
+            }
+            else
+            {
+                normal = direction.CrossProduct(XYZ.BasisZ).Normalize();
+            }
+            if (!loop.IsCounterclockwise(normal))
+            {
+                loop.Flip();
+            }
+            if (reverse)
+            {
+                normal = normal.Negate();
+                loop.Flip();
+            }
+            return GeometryServices.GeometryCreationUtilities.CreateExtrusionGeometry(new List<ICurveLoop> { loop }, normal, FaceUtils.DefaultFaceSolidThickness);
+        }
+
         private static string CalculatedSolidKey(string operatorFamilyName, bool isWantModifing)
         {
             return (isWantModifing ? "1|" : "0|") + operatorFamilyName;

@@ -7,8 +7,12 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry.Geometry.BanGeometries;
 using BriraLin.RAC.Geometry.Geometry.JiChuGeometries;
+using BriraLin.RAC.Geometry.Geometry.LanGanFuShouGeometries;
 using BriraLin.RAC.Geometry.Geometry.LiangGeometries;
+using BriraLin.RAC.Geometry.Geometry.MenChuangGeometries;
+using BriraLin.RAC.Geometry.Geometry.QiTaGeometries;
 using BriraLin.RAC.Geometry.Geometry.QiangGeometries;
+using BriraLin.RAC.Geometry.Geometry.ZiDingYiGeometries;
 
 namespace BriraLin.RAC.Geometry.Geometry
 {
@@ -31,6 +35,20 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.Liang, typeof(LiangGeometry) },
             { ComponentType.QuanLiang, typeof(QuanLiangGeometry) },
             { ComponentType.AnLiang, typeof(AnLiangGeometry) },
+            { ComponentType.GuoLiang, typeof(GuoLiangGeometry) },
+            { ComponentType.YuZhiGuoLiang, typeof(GuoLiangGeometry) },
+            { ComponentType.TiaoJiJiChuLiang, typeof(TiaoJiGeometry) },
+            { ComponentType.DuJiChengTai, typeof(DuJiChengTaiGeometry) },
+            { ComponentType.DianCeng, typeof(DianCengGeometry) },
+            { ComponentType.KengJi, typeof(KengJiGeometry) },
+            { ComponentType.LanGan, typeof(LanGanGeometry) },
+            { ComponentType.FuShou, typeof(LanGanGeometry) },
+            { ComponentType.LanBan, typeof(LanBanGeometry) },
+            { ComponentType.SanShui, typeof(SanShuiGeometry) },
+            { ComponentType.JianZhuMianJi, typeof(JianZhuMianJiGeometry) },
+            { ComponentType.ZiDingYiDian, typeof(ZiDingYiDianGeometry) },
+            { ComponentType.ZiDingYiXian, typeof(ZiDingYiXianGeometry) },
+            { ComponentType.ZiDingYiMian, typeof(ZiDingYiMianGeometry) },
         };
 
         /// <summary>

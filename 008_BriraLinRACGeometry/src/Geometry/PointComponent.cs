@@ -32,8 +32,8 @@ namespace BriraLin.RAC.Geometry.Geometry
 	public abstract class PointComponentGeometry : BaseGeometry, IPointComponentGeometry
 	{
 		/// <summary>
-		/// Nothing shown assigns this field, so TopFaces, BottomFaces and SideFaces throw
-		/// NullReferenceException unless a derived class sets it.
+		/// Filled from AnalysisFaces on first use; stays null (and every face list with it) when
+		/// the derived class does not classify faces.
 		/// </summary>
 		private PointComponentFaces m_faces = null;
 		/// <summary>
@@ -43,7 +43,7 @@ namespace BriraLin.RAC.Geometry.Geometry
 		{
 			get 
 			{
-				return m_faces;
+				return m_faces ?? (m_faces = this.AnalysisFaces());
 			}
 		}
 
@@ -54,8 +54,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         {
             get
             {
-                // This reads through Faces and has no null check.
-                return this.Faces.TopFaces;
+                return this.Faces == null ? null : this.Faces.TopFaces;
             }
         }
 
@@ -66,7 +65,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         {
             get
             {
-                return this.Faces.BottomFaces;
+                return this.Faces == null ? null : this.Faces.BottomFaces;
             }
         }
 
@@ -77,7 +76,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         {
             get
             {
-                return this.Faces.SideFaces;
+                return this.Faces == null ? null : this.Faces.SideFaces;
             }
         }
 		/// <summary>

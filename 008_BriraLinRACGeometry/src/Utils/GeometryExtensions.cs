@@ -210,6 +210,47 @@ namespace BriraLin.RAC.Geometry
             return string.Join(separator, items);
         }
 
+        /// <summary>
+        /// 实体的全部面（边界选项对实体的面没有影响）。
+        /// </summary>
+        internal static IList<IFace> GetFaces(this ISolid solid, ISpatialElementBoundaryOptions options)
+        {
+            return solid.Faces.ToList();
+        }
+
+        /// <summary>
+        /// 空间图元（房间、面积 ...）按边界选项的边界段，每个闭合环一组；其他图元为空表。
+        /// </summary>
+        internal static IList<IList<IBoundarySegment>> GetBoundarySegments(this IElement element, ISpatialElementBoundaryOptions options)
+        {
+            var spatialElement = element as ISpatialElement;
+            var segments = spatialElement == null ? null : spatialElement.GetBoundarySegments(options);
+            return segments == null ? new List<IList<IBoundarySegment>>() : new List<IList<IBoundarySegment>>(segments);
+        }
+
+        internal static ICurve GetCurve(this IBoundarySegment segment)
+        {
+            return segment.Curve;
+        }
+
+        /// <summary>
+        /// 两条直线是否共线（方向平行且在同一条无限直线上）。
+        /// </summary>
+        internal static bool IsCollinear(this ICurve curve, ICurve other)
+        {
+            if (!(curve is ILine) || !(other is ILine))
+            {
+                return false;
+            }
+            var direction = CurveUtils.GetDirection(curve);
+            if (direction.CrossProduct(CurveUtils.GetDirection(other)).GetLength() > GeometryUtils.AngleTolerance)
+            {
+                return false;
+            }
+            var offset = other.GetEndPoint(0) - curve.GetEndPoint(0);
+            return offset.CrossProduct(direction).GetLength() < AccuracyConstant.DIMENSION_TOLERANCE;
+        }
+
         internal static bool IsNullOrEmpty<T>(this IEnumerable<T> items)
         {
             return items == null || !items.Any();
