@@ -12,7 +12,7 @@ namespace BriraLin.RAC.ComponentShows.ShowFactories
     /// </summary>
     [Export(typeof(IComponentShowFactory))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class ComponentShowFactory : FactoryWithOneKey<IComponentShow, ComponentType>,
+    public partial class ComponentShowFactory : FactoryWithOneKey<IComponentShow, ComponentType>,
         IComponentShowFactory
     {
     }

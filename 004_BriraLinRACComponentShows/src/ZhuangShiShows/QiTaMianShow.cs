@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.ComponentShows.ShowFactories;
 using RAC.Model.Custom;
-using BriraLin.RAC.Core.DB.Component.Instances.Extends;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.ComponentShows.ZhuangShiShows

@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.ComponentShows.ShowFactories;
 using RAC.Model.Custom;
-using BriraLin.RAC.Core.DB.Component.Instances.Extends;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RAC.Modeling.Core.Helpers;

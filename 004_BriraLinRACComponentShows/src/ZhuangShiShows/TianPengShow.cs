@@ -3,10 +3,8 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.ComponentShows.ShowFactories;
 using System.ComponentModel.Composition;
 using RAC.Model.Custom;
-using BriraLin.RAC.Core.DB.Component.Instances.Extends;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core;
-using BriraLin.RAC.Modeling.Geometry.Model;
 using BriraLin.RAC.Modeling.Core.Helpers;
 
 namespace BriraLin.RAC.ComponentShows.ZhuangShiShows

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 
@@ -36,6 +38,55 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
         public IList<ISolid> GetAllBanHdSolid(bool isYiFu)
         {
             return new List<ISolid>(GetBanHdSolids(isYiFu).Values);
+        }
+
+        /// <summary>
+        /// 梁的面：法线与中心线方向近于平行的是端面（按面心离起点还是终点近分为始端、末端），
+        /// 法线水平的是侧面（按在中心线左侧还是右侧分），其余按法线朝上朝下分为顶面、底面。
+        /// </summary>
+        public override LineComponentFaces AnalysisFaces()
+        {
+            var solid = GetOriginalSolid();
+            var centerLine = CenterLine;
+            if (solid == null || centerLine == null)
+            {
+                return null;
+            }
+            var startPoint = centerLine.GetEndPoint(0);
+            var endPoint = centerLine.GetEndPoint(1);
+            var lineDirection = (endPoint - startPoint).Normalize();
+            var leftDirection = XYZ.BasisZ.CrossProduct(lineDirection).Normalize();
+            var faces = new LineComponentFaces
+            {
+                TopFaces = new List<IFace>(),
+                BottomFaces = new List<IFace>(),
+                LeftSideFaces = new List<IFace>(),
+                RightSideFaces = new List<IFace>(),
+                StartTipFaces = new List<IFace>(),
+                EndTipFaces = new List<IFace>(),
+            };
+            foreach (var face in solid.Faces)
+            {
+                var normal = FaceUtils.GetFaceCenterPointNormal(face);
+                if (normal == null)
+                {
+                    continue;
+                }
+                if (Math.Abs(normal.DotProduct(lineDirection)) > 0.99)
+                {
+                    var centre = FaceUtils.GetFaceCenter(face);
+                    (centre.DistanceTo(startPoint) < centre.DistanceTo(endPoint) ? faces.StartTipFaces : faces.EndTipFaces).Add(face);
+                }
+                else if (Math.Abs(normal.Z) < 0.01)
+                {
+                    (normal.DotProduct(leftDirection) > 0.0 ? faces.LeftSideFaces : faces.RightSideFaces).Add(face);
+                }
+                else
+                {
+                    (normal.Z > 0.0 ? faces.TopFaces : faces.BottomFaces).Add(face);
+                }
+            }
+            return faces;
         }
 
         public override void Clear()
