@@ -17,7 +17,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LanGanFuShouGeometries
     [Export(typeof(ILanGanGeometry))]
     [ExportMetadata(BaseValueDBAccesser.GEOMETRY_KIND_PROPERTY, GeometryKind.LANGAN_FUSHOU_GEOMETRY_KIND)]
     [ExportMetadata(BaseValueDBAccesser.BASENAME_PROPERTY, PropertyNameList.BanGeometry)]
-    public class LanGanGeometry : BaseGeometry
+    public class LanGanGeometry : BaseGeometry, ILanGanGeometry
     {
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
     [Export(typeof(ILiangGeometry))]
     [ExportMetadata(BaseValueDBAccesser.GEOMETRY_KIND_PROPERTY, GeometryKind.LIANG_GEOMETRY_KIND)]
     [ExportMetadata(BaseValueDBAccesser.BASENAME_PROPERTY, PropertyNameList.BanGeometry)]
-    public class LiangGeometry : BaseLiangGeometry
+    public class LiangGeometry : BaseLiangGeometry, ILiangGeometry
     {
     }
 }

@@ -16,7 +16,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
     [Export(typeof(ILiangGeometry))]
     [ExportMetadata(BaseValueDBAccesser.GEOMETRY_KIND_PROPERTY, GeometryKind.LIANG_GEOMETRY_KIND)]
     [ExportMetadata(BaseValueDBAccesser.BASENAME_PROPERTY, PropertyNameList.BanGeometry)]
-    public class QuanLiangGeometry : BaseLiangGeometry
+    public class QuanLiangGeometry : BaseLiangGeometry, ILiangGeometry
     {
     }
 }
