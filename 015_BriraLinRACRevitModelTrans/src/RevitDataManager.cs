@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Massing;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Creation;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Core.Core.RevitModel
@@ -15,6 +17,51 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         public static IDocument GetDocument(this IRevitModelManager manager)
         {
             return manager.ActiveRevitModel == null ? null : manager.ActiveRevitModel.ModelDoc;
+        }
+
+        /// <summary>
+        /// The elements of the current document, element types left out; empty when no document is open.
+        /// </summary>
+        public static IList<IElement> GetCurrentDocElements(this IRevitModelManager manager)
+        {
+            return GetInstanceElements(manager.Document).ToList();
+        }
+
+        /// <summary>
+        /// The levels of the current document.
+        /// </summary>
+        public static IList<IElement> GetCurrentDocLevels(this IRevitModelManager manager)
+        {
+            return GetInstanceElements(manager.Document).Where(element => element is ILevel).ToList();
+        }
+
+        /// <summary>
+        /// The element types of the current document by category name; with fitCriteria only the types whose
+        /// category has a name.
+        /// </summary>
+        public static IDictionary<string, IList<IElement>> GetElementTypes(this IRevitModelManager manager, bool fitCriteria)
+        {
+            var doc = manager.Document;
+            var types = doc == null ? new List<IElement>() : doc.GetAllElements().Where(element => element is IElementType);
+            if (fitCriteria)
+            {
+                types = types.Where(element => element.Category != null && !string.IsNullOrEmpty(element.Category.Name));
+            }
+            return types.GroupBy(element => element.Category == null ? string.Empty : element.Category.Name ?? string.Empty)
+                .ToDictionary(group => group.Key, group => (IList<IElement>)group.ToList());
+        }
+
+        /// <summary>
+        /// The elements (not types) of the documents of every model the manager holds.
+        /// </summary>
+        public static IList<IElement> GetAllElements(this IRevitModelManager manager)
+        {
+            return manager.RevitModels.Where(model => model != null).SelectMany(model => GetInstanceElements(model.ModelDoc)).ToList();
+        }
+
+        private static IEnumerable<IElement> GetInstanceElements(IDocument doc)
+        {
+            return doc == null ? Enumerable.Empty<IElement>() : doc.GetAllElements().Where(element => !(element is IElementType));
         }
     }
 }

@@ -7,6 +7,7 @@ namespace BriraLin.RAC.Common
     public class Setting : CoreSetting
     {
         public const string RevitSupportVersionConfigName = "RevitSupportVersion.config";
+        public const string RacAssembliesConfigName = "BriraLinRac.cfg";
 
         public static readonly string LogoPath;
         public static readonly string HelpDocumentPath;

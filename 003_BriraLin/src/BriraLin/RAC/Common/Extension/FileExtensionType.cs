@@ -16,6 +16,9 @@ namespace BriraLin.RAC.Common.Extension
         MaterialMappingRule,
         FamilyParameterMappingRule,
         CustomConvertData,
-        MappingRule
+        MappingRule,
+        ExtensionRacGml,
+        ExtensionRvt,
+        ExtensionRfa
     }
 }

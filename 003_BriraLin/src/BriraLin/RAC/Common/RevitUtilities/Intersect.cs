@@ -33,7 +33,7 @@ namespace BriraLin.RAC.Common.RevitUtilities
         public IEnumerable<IElement> GetIntersectsEnumerable(IDocument doc, IElement elem)
         {
             //获取模型单元的包围盒
-            var geometry = elem.Geometry;
+            var geometry = elem.get_Geometry();
             // An element without geometry has no bounding box to test, so an empty list is
             // returned.
             if (geometry == null)

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Modeling.Core.RevitModelTrans.Core
+{
+    /// <summary>
+    /// Revit数据查询：当前文档的元素、标高和类型
+    /// </summary>
+    public interface IRevitDataManager
+    {
+        /// <summary>
+        /// 当前文档的元素
+        /// </summary>
+        IList<IElement> GetCurrentDocElements();
+
+        /// <summary>
+        /// 当前文档的标高
+        /// </summary>
+        IList<IElement> GetCurrentDocLevels();
+
+        /// <summary>
+        /// 元素类型，按名称分组
+        /// </summary>
+        IDictionary<String, IList<IElement>> GetElementTypes(Boolean fitCriteria);
+
+        /// <summary>
+        /// 可创建构件且有类别名称的全部元素
+        /// </summary>
+        IList<IElement> GetAllElements();
+    }
+}
