@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using BriraLin.RAC.StartBriraLin.Configs;
+using BriraLin.RAC.Core;
 using BriraLin.RAC.StartBriraLin.Setting;
 
 namespace BriraLin.RAC.StartBriraLin

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using BriraLin.RAC.StartBriraLin;
 using BriraLin.RAC.StartBriraLin.AddIns;
+using BriraLin.RAC.StartBriraLin.Configs;
 using BriraLin.RAC.StartBriraLin.Setting;
 using BriraLin.RAC.StartBriraLin.Utils;
 using Xunit;
@@ -99,6 +100,14 @@ namespace BriraLin.RAC.StartBriraLin.Tests
 
             Assert.Equal(Path.Combine(TestMachine.Root, "Project.rvt"), StartSetting.GetRevitFileName(bimc));
             Assert.Equal(CommonDataManage.m_strNOEXT, StartSetting.GetRevitFileName(other));
+        }
+
+        [Fact]
+        public void SplashTitleAndVersionComeFromTheProductConfigs()
+        {
+            // Copyright.config.xml names the file that holds the copyright information.
+            Assert.Equal("BriraLin RAC", ConfigManager.Instance.CopyrightInfo.SuiteName);
+            Assert.Equal("1.0.0.0", ConfigManager.Instance.ProjectVersion.Version);
         }
 
         [Fact]

@@ -121,6 +121,17 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
     };
 
     /// <summary>
+    /// UnSupportProduct is -1, so WithoutUpdateRelease takes 0.
+    /// </summary>
+    public enum UpdateReleaseType
+    {
+        UnSupportProduct = -1,
+        WithoutUpdateRelease,
+        UpdateRelease1,
+        UpdateRelease2
+    }
+
+    /// <summary>
     /// NoWarning is 0, the default value of the enum, so an unset warning reads as no warning.
     /// </summary>
     public enum WarningType

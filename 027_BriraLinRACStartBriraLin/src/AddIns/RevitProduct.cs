@@ -91,6 +91,38 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
                 return _mVersion;
             }
         }
+
+        public Guid ProductCode
+        {
+            get
+            {
+                return _mProductCode;
+            }
+        }
+
+        public uint SubVersion
+        {
+            get
+            {
+                return _mSubversion;
+            }
+        }
+
+        public AddInArchitecture Architecture
+        {
+            get
+            {
+                return _mArchitecture;
+            }
+        }
+
+        public LanguageType LanguageType
+        {
+            get
+            {
+                return _mLanguage;
+            }
+        }
         
         public string AllUsersAddInFolder
         {
@@ -124,6 +156,8 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             }
         }
         public int PackageVersion { get; set; }
+
+        public UpdateReleaseType UpdateReleaseType { get; set; }
 
         public bool IsNeedUpdate { get; set; }
 

@@ -10,37 +10,50 @@ using BriraLin.RAC.StartBriraLin.Utils;
 namespace BriraLin.RAC.StartBriraLin.AddIns
 {
     /// <summary>
-    /// Finds the Revit products installed on this machine. On Windows they are the installer's
-    /// uninstall entries named "Autodesk Revit [Architecture|Structure|MEP] &lt;year&gt;". No Revit
-    /// installs elsewhere: there the program named by StartSetting.RevitHostVariable, when it
-    /// exists, stands for an installed Revit of every version.
+    /// Finds the Revit products installed on this machine: the installer's uninstall entries named
+    /// "[Autodesk ]Revit [Architecture|Structure|MEP] &lt;year&gt;" in both registry views, each
+    /// product code once (Mono keeps a registry of its own off Windows). No Revit installs off
+    /// Windows: there the program named by StartSetting.RevitHostVariable, when it exists, stands
+    /// for an installed Revit of every version the entries don't name. The launcher (AddInService)
+    /// and the add-in inventory (023's AddInExtension) both read this list.
     /// </summary>
     public static class RevitProductUtility
     {
         private const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
 
         private static readonly Regex ProductNameRegex =
-            new Regex(@"^Autodesk Revit(?: (?<product>Architecture|Structure|MEP))? (?<year>\d{4})$");
+            new Regex(@"^(?:Autodesk )?Revit(?: (?<product>Architecture|Structure|MEP))? (?<year>\d{4})$");
 
         public static IList<RevitProduct> GetAllInstalledRevitProducts()
         {
             var products = new List<RevitProduct>();
-            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            if (Environment.Is64BitOperatingSystem)
             {
-                if (Environment.Is64BitOperatingSystem)
-                {
-                    AddInstalledProducts(products, RegistryView.Registry64, AddInArchitecture.OS64bit);
-                }
-                AddInstalledProducts(products, RegistryView.Registry32, AddInArchitecture.OS32bit);
+                AddInstalledProducts(products, RegistryView.Registry64, AddInArchitecture.OS64bit);
             }
-            else
+            AddInstalledProducts(products, RegistryView.Registry32, AddInArchitecture.OS32bit);
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
             {
                 AddHostProducts(products);
             }
             return products;
         }
 
+        /// <summary>
+        /// A registry view that can't be read holds no products.
+        /// </summary>
         private static void AddInstalledProducts(List<RevitProduct> products, RegistryView view, AddInArchitecture architecture)
+        {
+            try
+            {
+                AddUninstallEntries(products, view, architecture);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private static void AddUninstallEntries(List<RevitProduct> products, RegistryView view, AddInArchitecture architecture)
         {
             using (var baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view))
             using (var uninstallKey = baseKey.OpenSubKey(UninstallKey))
@@ -52,7 +65,7 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
                 foreach (var subKeyName in uninstallKey.GetSubKeyNames())
                 {
                     Guid productCode;
-                    if (!Guid.TryParse(subKeyName, out productCode))
+                    if (!Guid.TryParse(subKeyName, out productCode) || products.Exists(p => p.ProductCode == productCode))
                     {
                         continue;
                     }
@@ -64,12 +77,15 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
                         {
                             continue;
                         }
-                        var product = CreateProduct(productCode, match.Groups["product"].Value, match.Groups["year"].Value,
-                            architecture, displayName, GetProductInfo(subKeyName, "InstallLocation"));
-                        if (product != null)
+                        var installLocation = productKey.GetValue("InstallLocation") as string;
+                        if (string.IsNullOrEmpty(installLocation) && Environment.OSVersion.Platform == PlatformID.Win32NT)
                         {
-                            products.Add(product);
+                            installLocation = GetProductInfo(subKeyName, "InstallLocation");
                         }
+                        var product = CreateProduct(productCode, match.Groups["product"].Value, match.Groups["year"].Value,
+                            architecture, displayName, installLocation);
+                        product.SetLanguage(GetLanguage(productKey.GetValue("Language")));
+                        products.Add(product);
                     }
                 }
             }
@@ -89,7 +105,7 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             var architecture = Environment.Is64BitOperatingSystem ? AddInArchitecture.OS64bit : AddInArchitecture.OS32bit;
             foreach (RevitVersion version in Enum.GetValues(typeof(RevitVersion)))
             {
-                if (version == RevitVersion.Unknown)
+                if (version == RevitVersion.Unknown || products.Exists(p => p.Version == version))
                 {
                     continue;
                 }
@@ -99,8 +115,9 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
         }
 
         /// <summary>
-        /// Null when the year names no known RevitVersion. The add-in folders are the per-year
-        /// manifest folders for all users and for the current user.
+        /// A year that names no known RevitVersion gives RevitVersion.Unknown (the inventory lists
+        /// it; the launcher supports only the versions its config names). The add-in folders are
+        /// the per-year manifest folders for all users and for the current user.
         /// </summary>
         private static RevitProduct CreateProduct(Guid productCode, string productName, string year,
             AddInArchitecture architecture, string name, string installLocation)
@@ -108,7 +125,7 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             RevitVersion version;
             if (!Enum.TryParse("Revit" + year, out version))
             {
-                return null;
+                version = RevitVersion.Unknown;
             }
             ProductType productType;
             if (!Enum.TryParse(productName, out productType))
@@ -133,6 +150,33 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             var length = 1024;
             var value = new StringBuilder(length);
             return Win32APIUtils.MsiGetProductInfo(productCode, property, value, ref length) == 0 ? value.ToString() : string.Empty;
+        }
+
+        /// <summary>
+        /// The uninstall entry gives the language as a Windows locale id.
+        /// </summary>
+        private static LanguageType GetLanguage(object localeId)
+        {
+            switch (Convert.ToInt32(localeId ?? -1))
+            {
+                case 1033: return LanguageType.English_USA;
+                case 1031: return LanguageType.German;
+                case 1034:
+                case 3082: return LanguageType.Spanish;
+                case 1036: return LanguageType.French;
+                case 1040: return LanguageType.Italian;
+                case 1043: return LanguageType.Dutch;
+                case 2052: return LanguageType.Chinese_Simplified;
+                case 1028: return LanguageType.Chinese_Traditional;
+                case 1041: return LanguageType.Japanese;
+                case 1042: return LanguageType.Korean;
+                case 1049: return LanguageType.Russian;
+                case 1029: return LanguageType.Czech;
+                case 1045: return LanguageType.Polish;
+                case 1038: return LanguageType.Hungarian;
+                case 1046: return LanguageType.Brazilian_Portuguese;
+                default: return LanguageType.Unknown;
+            }
         }
     }
 }

@@ -1,4 +1,6 @@
 using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.BriraLinInfo;
 using BriraLin.RAC.StartBriraLin.AddIns;
 using BriraLin.RAC.StartBriraLin.Configs.UpdateConfigs;
 using BriraLin.RAC.StartBriraLin.Setting;

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.ExtensionService.Impl.InstallInfo
         /// Formats one installed product as a multi-line diagnostic block. Every value goes through
         /// string.Format, so a null field prints as empty.
         /// </summary>
-        public static string GetInfomation(this BriraLin.RAC.ExtensionService.Impl.InstallInfo.AddIn.RevitProduct product)
+        public static string GetInfomation(this BriraLin.RAC.StartBriraLin.AddIns.RevitProduct product)
         {
             return string.Format("找到Revit ---->         {0},  \n    Product名称：{1},         \n 支持系统框架：{2},         \n    安装位置：{3},         \n     Addin安装位置：{4},         \n AddIn当前登录账户安装位置：{5},    " +
                 " \n    图片文字显示语言：{6},  \n   Revit安装部件序列号：{7}， \n   产品SubVersion版本：{8},   \n Revit--->version：{9}，\n Package安装包--->Version版本：{10}，\n Revit更新版本类型：{11}" + "\n",
@@ -34,7 +34,7 @@ namespace BriraLin.RAC.ExtensionService.Impl.InstallInfo
         /// Multi-line diagnostic block for one application add-in. Placeholders 11 and 12 receive
         /// VendorDescription and VendorId in that order, which is the reverse of the labels.
         /// </summary>
-        public static string GetInfomation(this BriraLin.RAC.ExtensionService.Impl.InstallInfo.AddIn.RevitAddInApplication app)
+        public static string GetInfomation(this BriraLin.RAC.StartBriraLin.AddIns.RevitAddInApplication app)
         {
             return string.Format("找到ApplicationAddIn --->             " + "\n   插件唯一标识符：{0}, " +
                                                              "\n  插件Application重载到已经存在的session：{1}, " +
@@ -74,7 +74,7 @@ namespace BriraLin.RAC.ExtensionService.Impl.InstallInfo
         {
             // Report order: each product with its all-users and current-user manifests, then the
             // data-centre folder, then the version if known.
-            var candidates = BriraLin.RAC.ExtensionService.Impl.InstallInfo.AddIn.RevitProductUtility.GetAllInstalledRevitProducts();
+            var candidates = BriraLin.RAC.StartBriraLin.AddIns.RevitProductUtility.GetAllInstalledRevitProducts();
             StringBuilder newWindowInstallInfo = new StringBuilder();
 
             newWindowInstallInfo.Append("◆◆◆◆◆◆◆Revit Extension Install Info  ◆◆◆◆◆◆◆" + "\n");
@@ -126,7 +126,7 @@ namespace BriraLin.RAC.ExtensionService.Impl.InstallInfo
                     // stop the report.
                     try
                     {
-                      var addinFileInfo = BriraLin.RAC.ExtensionService.Impl.InstallInfo.AddIn.AddInManifestUtility.GetRevitAddInManifest(file);
+                      var addinFileInfo = BriraLin.RAC.StartBriraLin.AddIns.AddInManifestUtility.GetRevitAddInManifest(file);
                       if (addinFileInfo != null)
                       {
                           foreach (var item in addinFileInfo.AddInApplications)

@@ -2,7 +2,7 @@ namespace BriraLin.RAC.ExtensionService.Impl.InstallInfo.AddIn
 {
     using System.Collections;
 
-    public static partial class RevitProductUtility
+    public static class RevitProductUtility
     {
         /// <summary>
         /// Non-generic table: keys and values are object, so reads need casts.
