@@ -1,0 +1,545 @@
+// A stand-in for the Revit API: solids, faces, edges, geometry elements and the solid utilities.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class GeometryObject : APIObject
+    {
+        internal GeometryObject() { }
+        public ElementId GraphicsStyleId { get; internal set; } = ElementId.InvalidElementId;
+        public bool IsElementGeometry => true;
+        public Visibility Visibility => Visibility.Visible;
+    }
+
+    public enum Visibility { Visible = 0, Highlight = 1, Contextual = 2, Invisible = 3 }
+
+    public class Edge : GeometryObject
+    {
+        internal readonly Curve curve;
+        internal readonly List<Face> faces = new List<Face>();
+        internal Edge(Curve c) { curve = c; }
+        public Curve AsCurve() => curve.Clone();
+        public Curve AsCurveFollowingFace(Face faceForDir) => curve.Clone();
+        public double ApproximateLength => curve.Length;
+        public XYZ Evaluate(double param) => curve.Evaluate(param, true);
+        public IList<XYZ> Tessellate() => curve.Tessellate();
+        public Face GetFace(int index) => index < faces.Count ? faces[index] : null;
+        public Reference Reference { get; internal set; }
+    }
+
+    public class EdgeArray : ApiArray<Edge> { }
+    public class EdgeArrayArray : ApiArray<EdgeArray> { }
+    public class FaceArray : ApiArray<Face> { }
+
+    /// <summary>A bounded face: its loops of edges and its area.</summary>
+    public abstract class Face : GeometryObject
+    {
+        internal readonly List<List<Edge>> loops = new List<List<Edge>>();
+        public abstract double Area { get; }
+        public abstract XYZ Evaluate(UV params1);
+        public abstract BoundingBoxUV GetBoundingBox();
+        internal abstract UV ToUV(XYZ p);
+        internal abstract bool InsideUV(UV uv);
+        internal abstract Face Map(Transform t);
+        public virtual XYZ ComputeNormal(UV point) => null;
+        public EdgeArrayArray EdgeLoops
+        {
+            get { var a = new EdgeArrayArray(); foreach (var l in loops) { var e = new EdgeArray(); l.ForEach(e.Append); a.Append(e); } return a; }
+        }
+        public IList<CurveLoop> GetEdgesAsCurveLoops() => loops.Select(l => CurveLoop.Create(l.Select(e => e.AsCurve()).ToList())).ToList();
+        public bool IsInside(UV point) => InsideUV(point);
+        public bool IsInside(UV point, out IntersectionResult result)
+        {
+            result = InsideUV(point) ? new IntersectionResult { UVPoint = point, XYZPoint = Evaluate(point) } : null;
+            return result != null;
+        }
+        /// <summary>The nearest point of the face's surface to <paramref name="point"/>, or null where it falls outside the face.</summary>
+        public IntersectionResult Project(XYZ point)
+        {
+            var uv = ToUV(point);
+            if (!InsideUV(uv)) return null;
+            var q = Evaluate(uv);
+            return new IntersectionResult { UVPoint = uv, XYZPoint = q, Distance = q.DistanceTo(point) };
+        }
+        public SetComparisonResult Intersect(Curve curve) => Intersect(curve, out _);
+        /// <summary>Where the curve passes through the face (the curve tessellated, each piece tested).</summary>
+        public SetComparisonResult Intersect(Curve curve, out IntersectionResultArray results)
+        {
+            results = new IntersectionResultArray();
+            var pts = curve.Tess(curve.IsCurved ? 128 : 1);
+            for (int i = 0; i + 1 < pts.Count; i++)
+            {
+                var p = Cross(pts[i], pts[i + 1]);
+                if (p != null && !results.Items.Any(r => r.XYZPoint.IsAlmostEqualTo(p)))
+                    results.Append(new IntersectionResult { XYZPoint = p, UVPoint = ToUV(p), Parameter = curve.Project(p).Parameter });
+            }
+            return results.Size > 0 ? SetComparisonResult.Overlap : SetComparisonResult.Disjoint;
+        }
+        internal virtual XYZ Cross(XYZ a, XYZ b)
+        {
+            for (int k = 0; k <= 64; k++)
+            {
+                var p = a.Add(b.Subtract(a).Multiply(k / 64.0));
+                var uv = ToUV(p);
+                if (InsideUV(uv) && Evaluate(uv).DistanceTo(p) < 1e-6) return p;
+            }
+            return null;
+        }
+        public Reference Reference { get; internal set; }
+        public ElementId MaterialElementId { get; internal set; } = ElementId.InvalidElementId;
+        public bool IsTwoSided => false;
+        internal IEnumerable<XYZ> Vertices() => loops.SelectMany(l => l.SelectMany(e => e.curve.Tess(e.curve.IsCurved ? 16 : 1)));
+        internal static List<Edge> EdgesOf(IList<XYZ> poly) =>
+            Enumerable.Range(0, poly.Count).Select(i => new Edge(Line.CreateBound(poly[i], poly[(i + 1) % poly.Count]))).ToList();
+    }
+
+    public class PlanarFace : Face
+    {
+        private readonly Plane plane;
+        private readonly List<List<UV>> uvLoops;
+        /// <summary>A planar face from its polygons (the first the outer one) and its outward normal.</summary>
+        internal PlanarFace(IList<IList<XYZ>> polygons, XYZ normal)
+        {
+            plane = new Plane(normal, polygons[0][0]);
+            uvLoops = polygons.Select(p => p.Select(plane.ToUV).ToList()).ToList();
+            foreach (var p in polygons) { var es = EdgesOf(p); es.ForEach(e => e.faces.Add(this)); loops.Add(es); }
+        }
+        private PlanarFace(Plane pl, List<List<UV>> uv, List<List<Edge>> edges) { plane = pl; uvLoops = uv; loops.AddRange(edges); }
+        public XYZ FaceNormal => plane.Normal;
+        public XYZ Normal => plane.Normal;
+        public XYZ Origin => plane.Origin;
+        public XYZ XVector => plane.XVec;
+        public XYZ YVector => plane.YVec;
+        public override double Area
+        {
+            get
+            {
+                var areas = uvLoops.Select(l => Math.Abs(Area2(l))).ToList();
+                return areas.Count == 0 ? 0 : 2 * areas.Max() - areas.Sum();
+            }
+        }
+        private static double Area2(List<UV> l) { double a = 0; for (int i = 0; i < l.Count; i++) a += l[i].CrossProduct(l[(i + 1) % l.Count]); return a / 2; }
+        public override XYZ Evaluate(UV p) => plane.FromUV(p.U, p.V);
+        public override XYZ ComputeNormal(UV point) => plane.Normal;
+        internal override UV ToUV(XYZ p) => plane.ToUV(p);
+        internal override bool InsideUV(UV uv)
+        {
+            var outer = uvLoops.OrderByDescending(l => Math.Abs(Area2(l))).First();
+            return Geo.InPolygon(outer, uv) && !uvLoops.Where(l => l != outer).Any(h => Geo.InPolygon(h, uv));
+        }
+        internal override XYZ Cross(XYZ a, XYZ b)
+        {
+            double da = a.Subtract(plane.Origin).DotProduct(plane.Normal), db = b.Subtract(plane.Origin).DotProduct(plane.Normal);
+            if (da * db > 0 || Math.Abs(da - db) < 1e-12) return null;
+            var p = a.Add(b.Subtract(a).Multiply(da / (da - db)));
+            return InsideUV(ToUV(p)) ? p : null;
+        }
+        public override BoundingBoxUV GetBoundingBox()
+        {
+            var all = uvLoops.SelectMany(l => l).ToList();
+            return new BoundingBoxUV(all.Min(p => p.U), all.Min(p => p.V), all.Max(p => p.U), all.Max(p => p.V));
+        }
+        internal override Face Map(Transform t) =>
+            new PlanarFace(loops.Select(l => (IList<XYZ>)l.Select(e => t.OfPoint(e.curve.GetEndPoint(0))).ToList()).ToList(), t.OfVector(plane.Normal).Normalize());
+    }
+
+    /// <summary>The face swept by a curve moved along a straight vector (the side of an extrusion).</summary>
+    public class RuledFace : Face
+    {
+        private readonly Curve path;
+        private readonly XYZ sweep;
+        internal RuledFace(Curve c, XYZ d)
+        {
+            path = c; sweep = d;
+            var a = c; var b = c.CreateTransformed(Transform.CreateTranslation(d));
+            var l0 = Line.CreateBound(c.GetEndPoint(1), b.GetEndPoint(1)); var l1 = Line.CreateBound(b.GetEndPoint(0), c.GetEndPoint(0));
+            var es = new List<Edge> { new Edge(a), new Edge(l0), new Edge(b.CreateReversed()), new Edge(l1) };
+            es.ForEach(e => e.faces.Add(this));
+            loops.Add(es);
+        }
+        /// <summary>The integral of |c'(t) × d| over the curve (Simpson's rule).</summary>
+        public override double Area
+        {
+            get
+            {
+                const int n = 64;
+                double t0 = path.GetEndParameter(0), t1 = path.GetEndParameter(1), h = (t1 - t0) / n, s = 0;
+                for (int i = 0; i <= n; i++)
+                    s += (i == 0 || i == n ? 1 : i % 2 == 1 ? 4 : 2) * path.DerivAt(t0 + i * h).CrossProduct(sweep).GetLength();
+                return Math.Abs(s * h / 3);
+            }
+        }
+        public override XYZ Evaluate(UV p) => path.Evaluate(p.U, true).Add(sweep.Multiply(p.V));
+        public override XYZ ComputeNormal(UV p) => path.ComputeDerivatives(p.U, true).BasisX.CrossProduct(sweep).Normalize();
+        internal override UV ToUV(XYZ p)
+        {
+            var along = sweep.Normalize();
+            var v = p.Subtract(path.GetEndPoint(0)).DotProduct(along) / sweep.GetLength();
+            var r = path.Project(p.Subtract(sweep.Multiply(v)));
+            return new UV(path.ComputeNormalizedParameter(r.Parameter), v);
+        }
+        internal override bool InsideUV(UV uv) => uv.U >= -1e-9 && uv.U <= 1 + 1e-9 && uv.V >= -1e-9 && uv.V <= 1 + 1e-9;
+        public override BoundingBoxUV GetBoundingBox() => new BoundingBoxUV(0, 0, 1, 1);
+        internal override Face Map(Transform t) => new RuledFace(path.CreateTransformed(t), t.OfVector(sweep));
+    }
+
+    public class CylindricalFace : RuledFace { internal CylindricalFace(Arc a, XYZ d) : base(a, d) { } }
+    public class RevolvedFace : Face
+    {
+        internal RevolvedFace() { }
+        public override double Area => 0;
+        public override XYZ Evaluate(UV p) => XYZ.Zero;
+        public override BoundingBoxUV GetBoundingBox() => new BoundingBoxUV(0, 0, 0, 0);
+        internal override UV ToUV(XYZ p) => UV.Zero;
+        internal override bool InsideUV(UV uv) => false;
+        internal override Face Map(Transform t) => this;
+    }
+    public class HermiteFace : RevolvedFace { internal HermiteFace() { } }
+
+    /// <summary>
+    /// A solid: its faces, volume and centroid, and a test of whether a point lies inside it.
+    /// Box-shaped solids (unions of axis-aligned boxes) also keep their boxes, on which the Boolean operations are exact.
+    /// </summary>
+    public class Solid : GeometryObject
+    {
+        internal readonly List<Face> faces;
+        internal readonly double volume;
+        internal readonly XYZ centroid;
+        internal readonly List<Box> boxes;
+        internal readonly Func<XYZ, bool> contains;
+        internal Solid(List<Face> f, double v, XYZ c, List<Box> b, Func<XYZ, bool> inside) { faces = f; volume = v; centroid = c; boxes = b; contains = inside; }
+        public double Volume => volume;
+        public double SurfaceArea => faces.Sum(f => f.Area);
+        public FaceArray Faces { get { var a = new FaceArray(); faces.ForEach(a.Append); return a; } }
+        public EdgeArray Edges
+        {
+            get
+            {
+                var a = new EdgeArray();
+                foreach (var e in faces.SelectMany(f => f.loops.SelectMany(l => l)))
+                    if (!a.Items.Any(x => Same(x, e))) a.Append(e);
+                return a;
+            }
+        }
+        private static bool Same(Edge a, Edge b)
+        {
+            XYZ a0 = a.curve.GetEndPoint(0), a1 = a.curve.GetEndPoint(1), b0 = b.curve.GetEndPoint(0), b1 = b.curve.GetEndPoint(1);
+            return (a0.IsAlmostEqualTo(b0) && a1.IsAlmostEqualTo(b1)) || (a0.IsAlmostEqualTo(b1) && a1.IsAlmostEqualTo(b0));
+        }
+        public BoundingBoxXYZ GetBoundingBox() => BoundingBoxXYZ.Of(faces.SelectMany(f => f.Vertices())) ?? new BoundingBoxXYZ { Min = XYZ.Zero, Max = XYZ.Zero };
+        public XYZ ComputeCentroid() => centroid;
+        /// <summary>The pieces of the curve inside the solid (the curve sampled, the ends of each piece refined by bisection).</summary>
+        public SolidCurveIntersection IntersectWithCurve(Curve curve, SolidCurveIntersectionOptions options)
+        {
+            var res = new SolidCurveIntersection { ResultType = options?.ResultType ?? SolidCurveIntersectionMode.CurveSegmentsInside };
+            double t0 = curve.GetEndParameter(0), t1 = curve.GetEndParameter(1);
+            const int n = 400;
+            Func<double, bool> inside = t => contains(curve.Evaluate(t, false));
+            Func<double, double, double> edge = (a, b) =>
+            {
+                bool ia = inside(a);
+                for (int k = 0; k < 50; k++) { var m = (a + b) / 2; if (inside(m) == ia) a = m; else b = m; }
+                return (a + b) / 2;
+            };
+            bool wantInside = res.ResultType == SolidCurveIntersectionMode.CurveSegmentsInside;
+            double? start = null; double prev = t0;
+            for (int i = 0; i <= n; i++)
+            {
+                var t = t0 + (t1 - t0) * i / n;
+                bool keep = inside(t) == wantInside;
+                if (keep && start == null) start = i == 0 ? t : edge(prev, t);
+                if ((!keep || i == n) && start != null)
+                {
+                    var end = keep ? t : edge(prev, t);
+                    if (Math.Abs(end - start.Value) > 1e-9) { var c = curve.Clone(); c.MakeBound(start.Value, end); res.segments.Add(c); }
+                    start = null;
+                }
+                prev = t;
+            }
+            return res;
+        }
+        internal bool IsBoxShaped => boxes != null;
+    }
+
+    public enum SolidCurveIntersectionMode { CurveSegmentsInside = 0, CurveSegmentsOutside = 1 }
+
+    public class SolidCurveIntersectionOptions : APIObject
+    {
+        public SolidCurveIntersectionMode ResultType { get; set; }
+    }
+
+    public class SolidCurveIntersection : APIObject, IEnumerable<Curve>
+    {
+        internal readonly List<Curve> segments = new List<Curve>();
+        public SolidCurveIntersectionMode ResultType { get; internal set; }
+        public int SegmentCount => segments.Count;
+        public Curve GetCurveSegment(int index) => segments[index];
+        public IEnumerator<Curve> GetEnumerator() => segments.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class GeometryElement : GeometryObject, IEnumerable<GeometryObject>
+    {
+        internal readonly List<GeometryObject> objects = new List<GeometryObject>();
+        internal GeometryElement(IEnumerable<GeometryObject> items) { objects.AddRange(items); }
+        public IEnumerator<GeometryObject> GetEnumerator() => objects.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public GeometryElement GetTransformed(Transform transform) => new GeometryElement(objects.Select(o => SolidUtils.Map(o, transform)));
+        public BoundingBoxXYZ GetBoundingBox() => BoundingBoxXYZ.Of(objects.OfType<Solid>().SelectMany(s => s.faces.SelectMany(f => f.Vertices())));
+    }
+
+    public class GeometryInstance : GeometryObject
+    {
+        internal GeometryInstance(GeometryElement symbolGeometry, Transform t) { symbol = symbolGeometry; Transform = t; }
+        private readonly GeometryElement symbol;
+        public Transform Transform { get; }
+        public GeometryElement GetSymbolGeometry() => symbol;
+        public GeometryElement GetInstanceGeometry() => symbol.GetTransformed(Transform);
+        public GeometryElement SymbolGeometry => symbol;
+    }
+
+    public class Options : APIObject
+    {
+        public bool ComputeReferences { get; set; }
+        public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Medium;
+        public bool IncludeNonVisibleObjects { get; set; }
+        public View View { get; set; }
+    }
+
+    public class SolidOptions : APIObject
+    {
+        public SolidOptions(ElementId materialId, ElementId graphicsStyleId) { MaterialId = materialId; GraphicsStyleId = graphicsStyleId; }
+        public ElementId MaterialId { get; set; }
+        public ElementId GraphicsStyleId { get; set; }
+    }
+
+    public enum BooleanOperationsType { Union = 0, Difference = 1, Intersect = 2 }
+
+    /// <summary>An axis-aligned box.</summary>
+    internal struct Box
+    {
+        public double X0, Y0, Z0, X1, Y1, Z1;
+        public Box(double x0, double y0, double z0, double x1, double y1, double z1) { X0 = x0; Y0 = y0; Z0 = z0; X1 = x1; Y1 = y1; Z1 = z1; }
+        public bool Has(XYZ p) => p.X >= X0 - 1e-9 && p.X <= X1 + 1e-9 && p.Y >= Y0 - 1e-9 && p.Y <= Y1 + 1e-9 && p.Z >= Z0 - 1e-9 && p.Z <= Z1 + 1e-9;
+        public double Lo(int a) => a == 0 ? X0 : a == 1 ? Y0 : Z0;
+        public double Hi(int a) => a == 0 ? X1 : a == 1 ? Y1 : Z1;
+    }
+
+    public static class GeometryCreationUtilities
+    {
+        public static Solid CreateExtrusionGeometry(IList<CurveLoop> profileLoops, XYZ extrusionDir, double extrusionDist) =>
+            CreateExtrusionGeometry(profileLoops, extrusionDir, extrusionDist, null);
+        /// <summary>The solid swept by planar loops along a direction (loops inside another loop are holes).</summary>
+        public static Solid CreateExtrusionGeometry(IList<CurveLoop> profileLoops, XYZ extrusionDir, double extrusionDist, SolidOptions options)
+        {
+            if (profileLoops == null || profileLoops.Count == 0 || profileLoops.Any(l => l.IsOpen()))
+                throw new Exceptions.ArgumentException("The profile loops must be closed.");
+            if (extrusionDist <= 0) throw new Exceptions.ArgumentOutOfRangeException("extrusionDist", "The distance must be positive.");
+            var d = extrusionDir.Normalize().Multiply(extrusionDist);
+            var plane = profileLoops[0].GetPlane();
+            if (Math.Abs(d.DotProduct(plane.Normal)) < 1e-9) throw new Exceptions.ArgumentException("The direction lies in the profile's plane.");
+            var up = d.DotProduct(plane.Normal) > 0 ? plane.Normal : plane.Normal.Negate();
+            var polys = profileLoops.Select(l => l.Points()).ToList();
+            // nesting depth decides outer loops (even) and holes (odd); outer loops run counterclockwise about the extrusion
+            var depth = polys.Select(p => polys.Count(q => q != p && Geo.InPolygon(q.Select(plane.ToUV).ToList(), plane.ToUV(p[0])))).ToList();
+            var loops = new List<CurveLoop>();
+            for (int i = 0; i < profileLoops.Count; i++)
+            {
+                var l = CurveLoop.CreateViaCopy(profileLoops[i]);
+                if (l.IsCounterclockwise(up) != (depth[i] % 2 == 0)) l.Flip();
+                loops.Add(l);
+            }
+            var pts = loops.Select(l => l.Points()).ToList();
+            double area = pts.Sum(p => Geo.SignedArea(p, up));
+            var faces = new List<Face>();
+            var mat = options?.MaterialId ?? ElementId.InvalidElementId;
+            faces.Add(new PlanarFace(pts.Select(p => (IList<XYZ>)Enumerable.Reverse(p).ToList()).ToList(), up.Negate()));
+            faces.Add(new PlanarFace(pts.Select(p => (IList<XYZ>)p.Select(x => x.Add(d)).ToList()).ToList(), up));
+            foreach (var c in loops.SelectMany(l => l.curves))
+            {
+                if (c is Line) { var a = c.GetEndPoint(0); var b = c.GetEndPoint(1); faces.Add(new PlanarFace(new List<IList<XYZ>> { new List<XYZ> { a, b, b.Add(d), a.Add(d) } }, b.Subtract(a).CrossProduct(d).Normalize())); }
+                else if (c is Arc arc) faces.Add(new CylindricalFace(arc, d));
+                else faces.Add(new RuledFace(c, d));
+            }
+            faces.ForEach(f => f.MaterialElementId = mat);
+            var moment = pts.Aggregate(XYZ.Zero, (s, p) => s.Add(Geo.Centroid(p, up).Multiply(Geo.SignedArea(p, up))));
+            var centroid = (Math.Abs(area) < 1e-15 ? pts[0][0] : moment.Divide(area)).Add(d.Divide(2));
+            var basePlane = new Plane(up, pts[0][0]);
+            var uvs = pts.Select(p => p.Select(basePlane.ToUV).ToList()).ToList();
+            double h = d.DotProduct(up);
+            Func<XYZ, bool> inside = p =>
+            {
+                var z = p.Subtract(basePlane.Origin).DotProduct(up);
+                if (z < -1e-9 || z > h + 1e-9) return false;
+                var q = basePlane.ToUV(p.Subtract(d.Multiply(z / h)));
+                return uvs.Count(u => Geo.InPolygon(u, q)) % 2 == 1;
+            };
+            var box = AsBox(loops, d);
+            return new Solid(faces, Math.Abs(area) * h, centroid, box == null ? null : new List<Box> { box.Value }, inside);
+        }
+        /// <summary>The box of an axis-aligned rectangle extruded along an axis, or null.</summary>
+        private static Box? AsBox(List<CurveLoop> loops, XYZ d)
+        {
+            if (loops.Count != 1 || loops[0].curves.Count != 4 || !loops[0].curves.All(c => c is Line)) return null;
+            bool axis(XYZ v) { var n = v.Normalize(); return new[] { n.X, n.Y, n.Z }.Count(x => Math.Abs(Math.Abs(x) - 1) < 1e-9) == 1; }
+            if (!axis(d) || !loops[0].curves.All(c => axis(((Line)c).Direction))) return null;
+            var pts = loops[0].Points().SelectMany(p => new[] { p, p.Add(d) }).ToList();
+            return new Box(pts.Min(p => p.X), pts.Min(p => p.Y), pts.Min(p => p.Z), pts.Max(p => p.X), pts.Max(p => p.Y), pts.Max(p => p.Z));
+        }
+    }
+
+    public static class BooleanOperationsUtils
+    {
+        /// <summary>Union, difference or intersection of two solids: exact for box-shaped solids; other solids are refused.</summary>
+        public static Solid ExecuteBooleanOperation(Solid solid0, Solid solid1, BooleanOperationsType booleanType)
+        {
+            if (solid0 == null || solid1 == null) throw new Exceptions.ArgumentNullException(solid0 == null ? "solid0" : "solid1");
+            if (!solid0.IsBoxShaped || !solid1.IsBoxShaped)
+                throw new Exceptions.InvalidOperationException("Failed to perform the Boolean operation for the two solids.");
+            Func<bool, bool, bool> op = booleanType == BooleanOperationsType.Union ? (a, b) => a || b
+                : booleanType == BooleanOperationsType.Difference ? (Func<bool, bool, bool>)((a, b) => a && !b) : (a, b) => a && b;
+            return BoxSolids.Make(BoxSolids.Combine(solid0.boxes, solid1.boxes, op));
+        }
+        public static void ExecuteBooleanOperationModifyingOriginalSolid(Solid solid0, Solid solid1, BooleanOperationsType booleanType)
+        {
+            throw new Exceptions.InvalidOperationException("The original solid cannot be modified in place here; use ExecuteBooleanOperation.");
+        }
+    }
+
+    public static class SolidUtils
+    {
+        public static Solid Clone(Solid solid) => CreateTransformed(solid, Transform.Identity);
+        public static Solid CreateTransformed(Solid solid, Transform transform)
+        {
+            var inv = transform.Inverse;
+            List<Box> boxes = null;
+            if (solid.boxes != null && transform.IsTranslation)
+            {
+                var o = transform.Origin;
+                boxes = solid.boxes.Select(b => new Box(b.X0 + o.X, b.Y0 + o.Y, b.Z0 + o.Z, b.X1 + o.X, b.Y1 + o.Y, b.Z1 + o.Z)).ToList();
+            }
+            var det = Math.Abs(transform.Determinant);
+            return new Solid(solid.faces.Select(f => f.Map(transform)).ToList(), solid.volume * det, transform.OfPoint(solid.centroid), boxes, p => solid.contains(inv.OfPoint(p)));
+        }
+        internal static GeometryObject Map(GeometryObject o, Transform t) =>
+            o is Solid s ? CreateTransformed(s, t) : o is Curve c ? c.CreateTransformed(t) : o is GeometryInstance gi ? new GeometryInstance(gi.GetSymbolGeometry(), t.Multiply(gi.Transform)) : o;
+        /// <summary>The connected parts of a box-shaped solid; any other solid is one part.</summary>
+        public static IList<Solid> SplitVolumes(Solid solid)
+        {
+            if (!solid.IsBoxShaped) return new List<Solid> { solid };
+            var rest = solid.boxes.ToList(); var parts = new List<Solid>();
+            while (rest.Count > 0)
+            {
+                var part = new List<Box> { rest[0] }; rest.RemoveAt(0);
+                for (bool grew = true; grew;)
+                {
+                    grew = false;
+                    foreach (var b in rest.ToList())
+                        if (part.Any(p => Touch(p, b))) { part.Add(b); rest.Remove(b); grew = true; }
+                }
+                parts.Add(BoxSolids.Make(part));
+            }
+            return parts;
+        }
+        private static bool Touch(Box a, Box b)
+        {
+            int shared = 0;
+            for (int k = 0; k < 3; k++)
+            {
+                double lo = Math.Max(a.Lo(k), b.Lo(k)), hi = Math.Min(a.Hi(k), b.Hi(k));
+                if (hi < lo - 1e-9) return false;
+                if (hi > lo + 1e-9) shared++;
+            }
+            return shared >= 2;
+        }
+        public static bool IsValidForTessellation(Solid solid) => true;
+    }
+
+    /// <summary>Box-shaped solids on the grid of their box coordinates.</summary>
+    internal static class BoxSolids
+    {
+        private static double[] Grid(IEnumerable<Box> boxes, int axis) =>
+            boxes.SelectMany(b => new[] { b.Lo(axis), b.Hi(axis) }).OrderBy(x => x).Aggregate(new List<double>(), (l, x) => { if (l.Count == 0 || x - l[l.Count - 1] > 1e-9) l.Add(x); return l; }).ToArray();
+
+        /// <summary>The cells of the common grid kept by <paramref name="op"/>, merged along x into boxes.</summary>
+        internal static List<Box> Combine(List<Box> a, List<Box> b, Func<bool, bool, bool> op)
+        {
+            var all = a.Concat(b).ToList();
+            var gx = Grid(all, 0); var gy = Grid(all, 1); var gz = Grid(all, 2);
+            var res = new List<Box>();
+            for (int k = 0; k + 1 < gz.Length; k++)
+                for (int j = 0; j + 1 < gy.Length; j++)
+                {
+                    int run = -1;
+                    for (int i = 0; i + 1 <= gx.Length; i++)
+                    {
+                        bool keep = false;
+                        if (i + 1 < gx.Length)
+                        {
+                            var c = new XYZ((gx[i] + gx[i + 1]) / 2, (gy[j] + gy[j + 1]) / 2, (gz[k] + gz[k + 1]) / 2);
+                            keep = op(a.Any(x => x.Has(c)), b.Any(x => x.Has(c)));
+                        }
+                        if (keep && run < 0) run = i;
+                        if (!keep && run >= 0) { res.Add(new Box(gx[run], gy[j], gz[k], gx[i], gy[j + 1], gz[k + 1])); run = -1; }
+                    }
+                }
+            return res;
+        }
+
+        /// <summary>The solid of disjoint boxes: its volume, centroid and outer faces (exposed cell sides, merged in rows).</summary>
+        internal static Solid Make(List<Box> boxes)
+        {
+            var faces = new List<Face>();
+            double vol = boxes.Sum(b => (b.X1 - b.X0) * (b.Y1 - b.Y0) * (b.Z1 - b.Z0));
+            var cen = vol <= 0 ? XYZ.Zero : boxes.Aggregate(XYZ.Zero, (s, b) => s.Add(new XYZ(b.X0 + b.X1, b.Y0 + b.Y1, b.Z0 + b.Z1).Multiply((b.X1 - b.X0) * (b.Y1 - b.Y0) * (b.Z1 - b.Z0) / 2))).Divide(vol);
+            if (boxes.Count > 0)
+            {
+                var g = new[] { Grid(boxes, 0), Grid(boxes, 1), Grid(boxes, 2) };
+                Func<int, int, int, bool> filled = (i, j, k) =>
+                    i >= 0 && j >= 0 && k >= 0 && i + 1 < g[0].Length && j + 1 < g[1].Length && k + 1 < g[2].Length &&
+                    boxes.Any(b => b.Has(new XYZ((g[0][i] + g[0][i + 1]) / 2, (g[1][j] + g[1][j + 1]) / 2, (g[2][k] + g[2][k + 1]) / 2)));
+                for (int ax = 0; ax < 3; ax++)
+                {
+                    int u = (ax + 1) % 3, v = (ax + 2) % 3;
+                    for (int w = 0; w < g[ax].Length; w++)
+                        foreach (var sign in new[] { 1, -1 })
+                        {
+                            // sides at grid plane w whose filled cell lies on the -sign side and empty cell on the +sign side
+                            for (int jv = 0; jv + 1 < g[v].Length; jv++)
+                            {
+                                int run = -1;
+                                for (int ju = 0; ju + 1 <= g[u].Length; ju++)
+                                {
+                                    bool side = false;
+                                    if (ju + 1 < g[u].Length)
+                                    {
+                                        var idx = new int[3]; idx[u] = ju; idx[v] = jv;
+                                        idx[ax] = sign > 0 ? w - 1 : w; bool inner = filled(idx[0], idx[1], idx[2]);
+                                        idx[ax] = sign > 0 ? w : w - 1; bool outer = filled(idx[0], idx[1], idx[2]);
+                                        side = inner && !outer;
+                                    }
+                                    if (side && run < 0) run = ju;
+                                    if (!side && run >= 0) { faces.Add(Rect(ax, g[ax][w], sign, g[u][run], g[u][ju], g[v][jv], g[v][jv + 1])); run = -1; }
+                                }
+                            }
+                        }
+                }
+            }
+            var copy = boxes.ToList();
+            return new Solid(faces, vol, cen, copy, p => copy.Any(b => b.Has(p)));
+        }
+
+        private static Face Rect(int ax, double at, int sign, double u0, double u1, double v0, double v1)
+        {
+            int u = (ax + 1) % 3, v = (ax + 2) % 3;
+            Func<double, double, XYZ> P = (a, b) => { var c = new double[3]; c[ax] = at; c[u] = a; c[v] = b; return new XYZ(c[0], c[1], c[2]); };
+            var n = new double[3]; n[ax] = sign;
+            var pts = new List<XYZ> { P(u0, v0), P(u1, v0), P(u1, v1), P(u0, v1) };
+            if (sign < 0) pts.Reverse();
+            return new PlanarFace(new List<IList<XYZ>> { pts }, new XYZ(n[0], n[1], n[2]));
+        }
+    }
+}

@@ -1,0 +1,361 @@
+// A stand-in for the Revit API: stairs, site, gutters and the MEP elements (plain holders of the values set on them).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public enum FlowDirectionType { Bidirectional = 0, In = 1, Out = 2 }
+    public enum ConnectorProfileType { Invalid = -1, Round = 0, Rectangular = 1, Oval = 2 }
+    public enum PartType { Undefined = -1, Normal = 0, Elbow = 5, Tee = 6, Transition = 7, Cross = 8, Cap = 9, Union = 13 }
+    public enum MEPSystemClassification { UndefinedSystemClassification = 0, SupplyAir = 1, ReturnAir = 2, ExhaustAir = 3, SupplyHydronic = 7, ReturnHydronic = 8, DomesticHotWater = 17, DomesticColdWater = 18, Sanitary = 19, Vent = 20, Storm = 21 }
+
+    public class Connector : APIObject { public XYZ Origin { get; internal set; } = XYZ.Zero; }
+    public class ConnectorSet : ApiArray<Connector> { }
+    public class ConnectorManager : APIObject
+    {
+        public ConnectorSet Connectors { get; } = new ConnectorSet();
+        public ConnectorSet UnusedConnectors => Connectors;
+    }
+    public class MEPModel : APIObject { public ConnectorManager ConnectorManager { get; } = new ConnectorManager(); }
+
+    public class MEPCurveType : ElementType { internal MEPCurveType(Document d, BuiltInCategory c) : base(d, c) { } }
+    public class MEPSystem : Element { internal MEPSystem(Document d, BuiltInCategory c) : base(d, c) { } }
+
+    /// <summary>A pipe, duct, cable tray or wire along its location curve.</summary>
+    public class MEPCurve : HostObject
+    {
+        internal MEPCurve(Document d, BuiltInCategory c, Curve path, ElementId level) : base(d, c) { levelId = level; if (path != null) Location = new LocationCurve(this, path); }
+        public ConnectorManager ConnectorManager { get; } = new ConnectorManager();
+        public double Diameter { get; set; }
+        public double Width { get; set; }
+        public double Height { get; set; }
+        public double LevelOffset { get; set; }
+        public MEPSystem MEPSystem { get; internal set; }
+        public Level ReferenceLevel { get => Document.GetElement(levelId) as Level; set => levelId = value?.Id ?? ElementId.InvalidElementId; }
+    }
+
+    public class InsulationLiningBase : Element
+    {
+        internal InsulationLiningBase(Document d, BuiltInCategory c, ElementId host) : base(d, c) { HostElementId = host; }
+        public ElementId HostElementId { get; }
+        public double Thickness { get; set; }
+    }
+}
+
+namespace Autodesk.Revit.DB.Architecture
+{
+    public enum StairsRunJustification { Left = 0, Center = 1, Right = 2, LeftExterior = 3, RightExterior = 4 }
+    public enum StairsRunStyle { Winder = 1, Sketched = 2, Straight = 3, Spiral = 4 }
+    public enum StairsNumberSystemReferenceOption { Center = 0, Left = 1, Right = 2, LeftQuarter = 3, RightQuarter = 4 }
+
+    /// <summary>A stair: its height divided into equal risers; runs and landings are elements of their own.</summary>
+    public class Stairs : Element
+    {
+        internal Stairs(Document d) : base(d, BuiltInCategory.OST_Stairs) { }
+        public double BaseElevation { get; set; }
+        public double Height { get; set; }
+        public double TopElevation => BaseElevation + Height;
+        public int DesiredRisersNumber { get; set; } = 1;
+        public int ActualRisersNumber => DesiredRisersNumber;
+        public double ActualRiserHeight => ActualRisersNumber == 0 ? 0 : Height / ActualRisersNumber;
+        public int ActualTreadsNumber => Math.Max(0, ActualRisersNumber - 1);
+        public double ActualTreadDepth { get; set; }
+        public int NumberOfStories => 1;
+        public bool IsInEditMode() => false;
+        public ICollection<ElementId> GetStairsRuns() => Document.Elements.OfType<StairsRun>().Where(r => r.stairs == Id).Select(r => r.Id).ToList();
+        public ICollection<ElementId> GetStairsLandings() => Document.Elements.OfType<StairsLanding>().Where(r => r.stairs == Id).Select(r => r.Id).ToList();
+        public ICollection<ElementId> GetStairsSupports() => new List<ElementId>();
+        public ICollection<ElementId> GetAssociatedRailings() => new List<ElementId>();
+    }
+
+    public class StairsType : ElementType { internal StairsType(Document d) : base(d, BuiltInCategory.OST_Stairs) { } }
+
+    public class StairsRun : Element
+    {
+        internal ElementId stairs;
+        internal CurveLoop boundary, path;
+        internal StairsRun(Document d, ElementId stairsId) : base(d, BuiltInCategory.OST_StairsRuns) { stairs = stairsId; }
+        public Stairs GetStairs() => Document.GetElement(stairs) as Stairs;
+        public double BaseElevation { get; set; }
+        public double TopElevation { get; set; }
+        public double Height => TopElevation - BaseElevation;
+        public double ActualRunWidth { get; set; }
+        public int ActualRisersNumber => (int)Math.Round(Height / (GetStairs()?.ActualRiserHeight ?? 1));
+        public int ActualTreadsNumber => Math.Max(0, ActualRisersNumber - 1);
+        public bool BeginsWithRiser { get; set; } = true;
+        public bool EndsWithRiser { get; set; } = true;
+        public double ExtensionBelowRiserBase { get; set; }
+        public double ExtensionBelowTreadBase { get; set; }
+        public StairsRunJustification LocationLineJustification { get; set; } = StairsRunJustification.Center;
+        public StairsRunStyle StairsRunStyle => StairsRunStyle.Straight;
+        public CurveLoop GetFootprintBoundary() => boundary ?? new CurveLoop();
+        public CurveLoop GetStairsPath() => path ?? new CurveLoop();
+        public IList<ElementId> GetAllSupports() => new List<ElementId>();
+        public IList<ElementId> GetLeftSupports() => new List<ElementId>();
+        public IList<ElementId> GetRightSupports() => new List<ElementId>();
+        public Reference GetNumberSystemReference(StairsNumberSystemReferenceOption referenceOption) => new Reference(this);
+    }
+
+    public class StairsLanding : Element
+    {
+        internal ElementId stairs;
+        internal CurveLoop boundary, path;
+        internal StairsLanding(Document d, ElementId stairsId) : base(d, BuiltInCategory.OST_StairsLandings) { stairs = stairsId; }
+        public Stairs GetStairs() => Document.GetElement(stairs) as Stairs;
+        public double BaseElevation { get; set; }
+        public double Thickness { get; set; }
+        public bool IsAutomaticLanding => false;
+        public CurveLoop GetFootprintBoundary() => boundary ?? new CurveLoop();
+        public CurveLoop GetStairsPath() => path ?? new CurveLoop();
+        public IList<ElementId> GetAllSupports() => new List<ElementId>();
+    }
+
+    public class GutterType : HostedSweepType { internal GutterType(Document d) : base(d, BuiltInCategory.OST_Gutter) { } }
+
+    public class Gutter : HostedSweep
+    {
+        internal Gutter(Document d) : base(d, BuiltInCategory.OST_Gutter) { }
+        public GutterType GutterType { get => Document.GetElement(typeId) as GutterType; set => ChangeTypeId(value.Id); }
+    }
+
+    /// <summary>A toposurface through its points; its boundary points are those on the points' convex hull.</summary>
+    public class TopographySurface : Element
+    {
+        private readonly List<XYZ> points;
+        private TopographySurface(Document d, IList<XYZ> pts) : base(d, BuiltInCategory.OST_Topography) { points = pts.ToList(); }
+        public static TopographySurface Create(Document document, IList<XYZ> points) => new TopographySurface(document, points);
+        public IList<XYZ> GetPoints() => points.ToList();
+        public IList<XYZ> GetBoundaryPoints()
+        {
+            var p = points.OrderBy(x => x.X).ThenBy(x => x.Y).ToList();
+            if (p.Count < 3) return p;
+            Func<XYZ, XYZ, XYZ, double> cross = (o, a, b) => (a.X - o.X) * (b.Y - o.Y) - (a.Y - o.Y) * (b.X - o.X);
+            var hull = new List<XYZ>();
+            foreach (var pass in new[] { p, Enumerable.Reverse(p).ToList() })
+            {
+                int start = hull.Count;
+                foreach (var x in pass)
+                {
+                    while (hull.Count >= start + 2 && cross(hull[hull.Count - 2], hull[hull.Count - 1], x) <= 0) hull.RemoveAt(hull.Count - 1);
+                    hull.Add(x);
+                }
+                hull.RemoveAt(hull.Count - 1);
+            }
+            return hull;
+        }
+        public bool IsSiteSubRegion => false;
+    }
+
+    public class SiteSubRegion : APIObject
+    {
+        private SiteSubRegion(TopographySurface s, ElementId host) { TopographySurface = s; HostId = host; }
+        public TopographySurface TopographySurface { get; }
+        public ElementId HostId { get; }
+        public static SiteSubRegion Create(Document document, IList<CurveLoop> curveLoops, ElementId hostTopoSurfaceId) =>
+            new SiteSubRegion(TopographySurface.Create(document, curveLoops.SelectMany(l => l.Points()).ToList()), hostTopoSurfaceId);
+        public static SiteSubRegion Create(Document document, IList<CurveLoop> curveLoops) => Create(document, curveLoops, ElementId.InvalidElementId);
+    }
+}
+
+namespace Autodesk.Revit.DB.Plumbing
+{
+    public enum PipeFlowState { MultiValues = -1, LaminarState = 0, TransitionState = 1, TurbulentState = 2 }
+
+    public class PipeType : MEPCurveType { internal PipeType(Document d) : base(d, BuiltInCategory.OST_PipeCurves) { } }
+    public class FlexPipeType : MEPCurveType { internal FlexPipeType(Document d) : base(d, BuiltInCategory.OST_FlexPipeCurves) { } }
+    public class PipeScheduleType : ElementType { internal PipeScheduleType(Document d) : base(d, BuiltInCategory.OST_PipeCurves) { } }
+    public class PipeInsulationType : ElementType { internal PipeInsulationType(Document d) : base(d, BuiltInCategory.OST_PipeInsulations) { } }
+    public class PipeInsulation : InsulationLiningBase { internal PipeInsulation(Document d, ElementId host) : base(d, BuiltInCategory.OST_PipeInsulations, host) { } }
+    public class PipingSystem : MEPSystem { internal PipingSystem(Document d) : base(d, BuiltInCategory.OST_PipingSystem) { } }
+
+    public class Pipe : MEPCurve
+    {
+        internal Pipe(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_PipeCurves, c, level) { }
+        public PipeType PipeType { get => Document.GetElement(typeId) as PipeType; set => ChangeTypeId(value.Id); }
+        public bool IsPlaceholder => false;
+        /// <summary>The flow state for the Reynolds number the stand-in does not compute: laminar.</summary>
+        public PipeFlowState FlowState => PipeFlowState.LaminarState;
+    }
+
+    public class FlexPipe : MEPCurve
+    {
+        private FlexPipe(Document d, ElementId type, ElementId level, IList<XYZ> pts) : base(d, BuiltInCategory.OST_FlexPipeCurves, null, level)
+        {
+            typeId = type; Points = pts.ToList();
+            if (Points.Count >= 2) Location = new LocationCurve(this, HermiteSpline.Create(Points, false));
+        }
+        public static FlexPipe Create(Document document, ElementId systemTypeId, ElementId pipeTypeId, ElementId levelId, IList<XYZ> points) => new FlexPipe(document, pipeTypeId, levelId, points);
+        public static FlexPipe Create(Document document, ElementId systemTypeId, ElementId pipeTypeId, ElementId levelId, XYZ startTangent, XYZ endTangent, IList<XYZ> points) =>
+            new FlexPipe(document, pipeTypeId, levelId, points) { StartTangent = startTangent, EndTangent = endTangent };
+        public IList<XYZ> Points { get; set; }
+        public XYZ StartTangent { get; set; }
+        public XYZ EndTangent { get; set; }
+        public FlexPipeType FlexPipeType { get => Document.GetElement(typeId) as FlexPipeType; set => ChangeTypeId(value.Id); }
+        public static bool IsFlexPipeTypeId(Document document, ElementId id) => document.GetElement(id) is FlexPipeType;
+        public static bool IsLevelId(Document document, ElementId id) => document.GetElement(id) is Level;
+        public static bool IsPipingSystemTypeId(Document document, ElementId id) => document.GetElement(id) is ElementType;
+    }
+
+    public class FluidTemperature : APIObject
+    {
+        public FluidTemperature(double temperature, double viscosity, double density) { Temperature = temperature; Viscosity = viscosity; Density = density; }
+        public double Temperature { get; set; }
+        public double Viscosity { get; set; }
+        public double Density { get; set; }
+    }
+
+    public class FluidTemperatureSetIterator : APIObject, IEnumerator<FluidTemperature>
+    {
+        private readonly List<FluidTemperature> items; private int i = -1;
+        internal FluidTemperatureSetIterator(IEnumerable<FluidTemperature> l) { items = l.ToList(); }
+        public FluidTemperature Current => items[i];
+        object System.Collections.IEnumerator.Current => Current;
+        public bool MoveNext() => ++i < items.Count;
+        public bool IsDone() => i >= items.Count;
+        public void Reset() => i = -1;
+    }
+
+    /// <summary>A fluid and its properties at the temperatures added, ordered by temperature.</summary>
+    public class FluidType : ElementType, IEnumerable<FluidTemperature>
+    {
+        private readonly SortedDictionary<double, FluidTemperature> temps = new SortedDictionary<double, FluidTemperature>();
+        internal FluidType(Document d) : base(d, BuiltInCategory.INVALID) { }
+        public void AddTemperature(FluidTemperature temperature) { if (temps.ContainsKey(temperature.Temperature)) throw new Exceptions.ArgumentException("The temperature is already present."); temps[temperature.Temperature] = temperature; }
+        public void RemoveTemperature(double temperature) => temps.Remove(temperature);
+        public void ClearAllTemperatures() => temps.Clear();
+        public FluidTemperature GetTemperature(double temperature) => temps.TryGetValue(temperature, out var t) ? t : null;
+        public FluidTemperatureSetIterator GetFluidTemperatureSetIterator() => new FluidTemperatureSetIterator(temps.Values);
+        public IEnumerator<FluidTemperature> GetEnumerator() => temps.Values.GetEnumerator();
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class PipeFittingAndAccessoryConnectorData : APIObject
+    {
+        public int Index { get; internal set; }
+        public int LinkIndex { get; internal set; } = -1;
+        public double Angle { get; internal set; }
+        public Transform Coordination { get; internal set; } = Transform.Identity;
+        public double Diameter { get; internal set; }
+        public double Width { get; internal set; }
+        public double Height { get; internal set; }
+        public double Flow { get; internal set; }
+        public double VelocityPressure { get; internal set; }
+        public FlowDirectionType FlowDirection { get; internal set; }
+        public ConnectorProfileType Profile { get; internal set; }
+    }
+
+    public class PipeFittingAndAccessoryData : APIObject
+    {
+        private readonly List<PipeFittingAndAccessoryConnectorData> connectors = new List<PipeFittingAndAccessoryConnectorData>();
+        public ElementId GetFamilyInstanceId() => ElementId.InvalidElementId;
+        public IList<PipeFittingAndAccessoryConnectorData> GetAllConnectorData() => connectors.ToList();
+        public ExtensibleStorage.Entity GetEntity() => new ExtensibleStorage.Entity();
+        public XYZ Origin { get; internal set; } = XYZ.Zero;
+        public double FluidDensity { get; internal set; }
+        public double FluidViscosity { get; internal set; }
+        public string ServerGUID { get; internal set; } = "";
+        public PartType PartType { get; internal set; }
+        public MEPSystemClassification SystemClassification { get; internal set; }
+        public int BehaviorType { get; internal set; }
+    }
+
+    public class PipeFittingAndAccessoryPressureDropItem : APIObject
+    {
+        public int BeginConnectorIndex { get; internal set; }
+        public int EndConnectorIndex { get; internal set; }
+        public double Coefficient { get; set; }
+        public double VelocityPressure { get; internal set; }
+    }
+
+    public class PipeFittingAndAccessoryPressureDropData : APIObject
+    {
+        private readonly List<PipeFittingAndAccessoryPressureDropItem> items = new List<PipeFittingAndAccessoryPressureDropItem>();
+        private readonly PipeFittingAndAccessoryData data = new PipeFittingAndAccessoryData();
+        public PipeFittingAndAccessoryData GetPipeFittingAndAccessoryData() => data;
+        public IList<PipeFittingAndAccessoryPressureDropItem> GetPresureDropItems() => items.ToList();
+        public int CalculationType { get; internal set; }
+        public void SetDefaultEntity(ExtensibleStorage.Entity entity) { }
+    }
+}
+
+namespace Autodesk.Revit.DB.Mechanical
+{
+    public class FlexDuctType : MEPCurveType { internal FlexDuctType(Document d) : base(d, BuiltInCategory.OST_FlexDuctCurves) { } }
+    public class Duct : MEPCurve { internal Duct(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_DuctCurves, c, level) { } }
+    public class FlexDuct : MEPCurve
+    {
+        internal FlexDuct(Document d, ElementId level, IList<XYZ> pts) : base(d, BuiltInCategory.OST_FlexDuctCurves, pts.Count >= 2 ? HermiteSpline.Create(pts, false) : null, level) { Points = pts.ToList(); }
+        public IList<XYZ> Points { get; set; }
+        public XYZ StartTangent { get; set; }
+        public XYZ EndTangent { get; set; }
+        public FlexDuctType FlexDuctType { get => Document.GetElement(typeId) as FlexDuctType; set => ChangeTypeId(value.Id); }
+    }
+}
+
+namespace Autodesk.Revit.DB.Electrical
+{
+    public enum WiringType { Arc = 0, Chamfer = 1 }
+    public enum CableTrayShape { Invalid = 0, Channel = 1, Ladder = 2 }
+    public enum CircuitType { Circuit = 0, Spare = 1, Space = 2 }
+    public enum ElectricalSystemType { UndefinedSystemType = 0, Data = 5, PowerCircuit = 6, Telephone = 9, Security = 10, FireAlarm = 11, NurseCall = 12, Controls = 13, Communication = 14, PowerBalanced = 30, PowerUnBalanced = 31 }
+    public enum PowerFactorStateType { Leading = 0, Lagging = 1 }
+
+    public class CableTrayConduitBase : MEPCurve { internal CableTrayConduitBase(Document d, BuiltInCategory c, Curve path, ElementId level) : base(d, c, path, level) { } }
+
+    public class CableTray : CableTrayConduitBase
+    {
+        private CableTray(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_CableTray, c, level) { }
+        public static CableTray Create(Document document, ElementId cableTrayType, XYZ startPoint, XYZ endPoint, ElementId levelId) =>
+            new CableTray(document, Line.CreateBound(startPoint, endPoint), levelId) { typeId = cableTrayType };
+        public XYZ CurveNormal { get; set; } = XYZ.BasisZ;
+        public double RungSpace { get; set; }
+        public CableTrayShape GetShapeType() => CableTrayShape.Ladder;
+        public static bool IsValidCableTrayType(Document document, ElementId typeId) => document.GetElement(typeId) is MEPCurveType;
+        public bool IsValidRungSpace(double space) => space > 0;
+    }
+
+    public class Wire : MEPCurve
+    {
+        internal Wire(Document d) : base(d, BuiltInCategory.OST_Wire, null, ElementId.InvalidElementId) { }
+        public WiringType WiringType { get; set; }
+        public int HotConductorNum { get; set; }
+        public int NeutralConductorNum { get; set; }
+        public int GroundConductorNum { get; set; }
+    }
+
+    /// <summary>An electrical circuit: the loads on it and the values set on it (no load calculation is made).</summary>
+    public class ElectricalSystem : MEPSystem
+    {
+        private readonly List<ElementId> loads = new List<ElementId>();
+        internal ElectricalSystem(Document d) : base(d, BuiltInCategory.OST_ElectricalCircuit) { }
+        public bool AddToCircuit(ElementSet components) { foreach (var e in components) if (!loads.Contains(e.Id)) loads.Add(e.Id); return true; }
+        public void RemoveFromCircuit(ElementSet components) { foreach (var e in components) loads.Remove(e.Id); }
+        public void SelectPanel(FamilyInstance panel) => BaseEquipment = panel;
+        public void DisconnectPanel() => BaseEquipment = null;
+        public FamilyInstance BaseEquipment { get; private set; }
+        public string PanelName => BaseEquipment?.Name ?? "";
+        public string CircuitNumber => Id.ToString();
+        public CircuitType CircuitType => CircuitType.Circuit;
+        public ElectricalSystemType SystemType => ElectricalSystemType.PowerCircuit;
+        public string LoadName { get; set; } = "";
+        public string LoadClassifications => "";
+        public double Rating { get; set; }
+        public double Length => 0;
+        public double Voltage => 0;
+        public double VoltageDrop => 0;
+        public int PolesNumber => 1;
+        public int RunsNumber => 1;
+        public int HotConductorsNumber => 1;
+        public int NeutralConductorsNumber => 1;
+        public int GroundConductorsNumber => 1;
+        public string WireSizeString => "";
+        public double PowerFactor => 1;
+        public PowerFactorStateType PowerFactorState => PowerFactorStateType.Lagging;
+        public bool BalancedLoad => true;
+        public double ApparentLoad => 0; public double ApparentLoadPhaseA => 0; public double ApparentLoadPhaseB => 0; public double ApparentLoadPhaseC => 0;
+        public double ApparentCurrent => 0; public double ApparentCurrentPhaseA => 0; public double ApparentCurrentPhaseB => 0; public double ApparentCurrentPhaseC => 0;
+        public double TrueLoad => 0; public double TrueLoadPhaseA => 0; public double TrueLoadPhaseB => 0; public double TrueLoadPhaseC => 0;
+        public double TrueCurrent => 0; public double TrueCurrentPhaseA => 0; public double TrueCurrentPhaseB => 0; public double TrueCurrentPhaseC => 0;
+    }
+}
