@@ -31,8 +31,10 @@ namespace Autodesk.Revit.DB
         public Document Document { get; }
         public ElementId Id { get; }
         public string UniqueId { get; }
-        public virtual string Name { get => name; set { Document.Journal(() => { var old = name; return () => name = old; }); name = value; } }
+        /// <summary>The name given, else (for instances) their type's name, as the host shows it.</summary>
+        public virtual string Name { get => name != "" || this is ElementType ? name : Document.GetElement(typeId)?.Name ?? ""; set { Document.Journal(() => { var old = name; return () => name = old; }); name = value; } }
         internal void InitName(string n) => name = n;
+        internal string OwnName => name;
         public Category Category => category;
         public virtual ElementId LevelId => levelId;
         public Location Location { get; internal set; }

@@ -201,9 +201,11 @@ namespace Autodesk.Revit.DB
                         break;
                 }
                 if (x == null) continue;
-                x.AddFirst(new XAttribute("id", K(e.Id)));
-                if (!(e is Family)) { x.Add(new XAttribute("name", e.Name ?? "")); x.Add(Named(e, L)); }
-                else x.Add(new XAttribute("name", e.Name ?? ""));
+                x.SetAttributeValue("id", K(e.Id));
+                if (e.OwnName != "") x.Add(new XAttribute("name", e.OwnName));
+                var mark = e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK)?.AsString();
+                if (!string.IsNullOrEmpty(mark)) x.Add(new XAttribute("mark", mark));
+                if (!(e is Family)) x.Add(Named(e, L));
                 root.Add(x);
             }
             new XDocument(root).Save(path);
