@@ -43,14 +43,14 @@ namespace Autodesk.Revit.DB
         public bool IsLinked { get; internal set; }
         public bool IsModified { get; internal set; }
         public bool IsReadOnly => false;
-        public bool IsWorkshared => false;
         public bool IsDetached => false;
         public bool IsValidObject { get; private set; } = true;
         public bool IsModifiable => openTransaction != null;
         public View ActiveView { get; internal set; }
         public BindingMap ParameterBindings { get; }
         public DisplayUnit DisplayUnitSystem => DisplayUnit.METRIC;
-        public Family OwnerFamily => null;
+        private FamilyManager familyManager;
+        public FamilyManager FamilyManager => IsFamilyDocument ? familyManager ?? (familyManager = new FamilyManager()) : null;
         public IEnumerable<Element> Elements => elements.Values.ToList();
 
         public Element GetElement(ElementId id) => id != null && elements.TryGetValue(id.IntegerValue, out var e) ? e : null;
@@ -63,8 +63,6 @@ namespace Autodesk.Revit.DB
                 : defaultTypeId == ElementTypeGroup.RoofType ? typeof(RoofType) : defaultTypeId == ElementTypeGroup.TextNoteType ? typeof(TextNoteType) : typeof(ElementType);
             return elements.Values.FirstOrDefault(e => t.IsInstanceOfType(e))?.Id ?? ElementId.InvalidElementId;
         }
-        public ElementId GetDefaultFamilyTypeId(ElementId familyCategoryId) =>
-            elements.Values.OfType<FamilySymbol>().FirstOrDefault(s => s.Category?.Id == familyCategoryId)?.Id ?? ElementId.InvalidElementId;
 
         internal ElementId AddElement(Element e)
         {
@@ -139,10 +137,8 @@ namespace Autodesk.Revit.DB
         internal void ClearChanges() { added.Clear(); modified.Clear(); deletedIds.Clear(); geometry.Clear(); parameters.Clear(); }
 
         public void Regenerate() { }
-        public void AutoJoinElements() { }
         public bool Save() { if (string.IsNullOrEmpty(PathName)) throw new Exceptions.InvalidOperationException("The document has no path; use SaveAs."); ModelFile.Save(this, PathName); IsModified = false; return true; }
         public void SaveAs(string filepath) { PathName = filepath; Title = System.IO.Path.GetFileNameWithoutExtension(filepath); Save(); }
-        public void SaveAs(string filepath, SaveAsOptions options) => SaveAs(filepath);
         public bool Close() => Close(false);
         public bool Close(bool saveModified)
         {
@@ -169,9 +165,29 @@ namespace Autodesk.Revit.DB
         public override string ToString() => Title;
     }
 
+    /// <summary>The parameters of a family being edited.</summary>
+    public class FamilyManager : APIObject
+    {
+        internal readonly List<FamilyParameter> parameters = new List<FamilyParameter>();
+        public FamilyParameterSet Parameters { get { var s = new FamilyParameterSet(); parameters.ForEach(s.Append); return s; } }
+        public FamilyParameter get_Parameter(string name) => parameters.FirstOrDefault(p => p.Definition.Name == name);
+        public FamilyParameter NewParameter(string parameterName, BuiltInParameterGroup parameterGroup, ParameterType parameterType, bool isInstance)
+        {
+            if (get_Parameter(parameterName) != null) throw new Exceptions.ArgumentException("The family already has a parameter named " + parameterName + ".");
+            var p = new FamilyParameter(new Definition(parameterName, parameterType, parameterGroup), isInstance);
+            parameters.Add(p); return p;
+        }
+    }
+    public class FamilyParameter : APIObject
+    {
+        internal FamilyParameter(Definition d, bool instance) { Definition = d; IsInstance = instance; }
+        public Definition Definition { get; }
+        public bool IsInstance { get; }
+    }
+    public class FamilyParameterSet : ApiArray<FamilyParameter> { }
+
     public enum ElementTypeGroup { WallType = 0, FloorType = 1, RoofType = 2, TextNoteType = 3, ViewTypeThreeD = 4 }
     public enum DisplayUnit { IMPERIAL = 0, METRIC = 1 }
-    public class SaveAsOptions : APIObject { public bool OverwriteExistingFile { get; set; } }
 
     public class Settings : APIObject
     {
@@ -181,12 +197,6 @@ namespace Autodesk.Revit.DB
     public class ProjectInfo : Element
     {
         internal ProjectInfo(Document d) : base(d, BuiltInCategory.OST_ProjectInformation) { InitName(d.Title); }
-        public string Address { get; set; } = "";
-        public string Author { get; set; } = "";
-        public string BuildingName { get; set; } = "";
-        public string Number { get; set; } = "";
-        public string Status { get; set; } = "";
-        public string ClientName { get; set; } = "";
     }
 
     public enum TransactionStatus { Uninitialized = 0, Started = 1, RolledBack = 2, Committed = 3, Pending = 4, Error = 5, Proceed = 6 }
@@ -301,7 +311,6 @@ namespace Autodesk.Revit.DB
         public bool HasEnded() => status == TransactionStatus.Committed || status == TransactionStatus.RolledBack;
         public string GetName() => name;
         public void SetName(string name) => this.name = name;
-        public bool IsFailureHandlingForcedModal { get; set; }
         public void Dispose() { if (status == TransactionStatus.Started) RollBack(); }
     }
 
@@ -323,8 +332,6 @@ namespace Autodesk.Revit.DB
         public FailureHandlingOptions SetClearAfterRollback(bool clear) { ClearAfterRollback = clear; return this; }
         public bool ForcedModalHandling { get; private set; } = true;
         public FailureHandlingOptions SetForcedModalHandling(bool forced) { ForcedModalHandling = forced; return this; }
-        public bool DelayedMiniWarnings { get; private set; }
-        public FailureHandlingOptions SetDelayedMiniWarnings(bool delayed) { DelayedMiniWarnings = delayed; return this; }
     }
 
     public class FailureDefinitionId : APIObject
@@ -356,7 +363,6 @@ namespace Autodesk.Revit.DB
         public bool HasResolutionOfType(FailureResolutionType type) => HasResolutions() && type == FailureResolutionType.DeleteElements;
         public IList<FailureResolutionType> GetResolutions() => HasResolutions() ? new List<FailureResolutionType> { FailureResolutionType.DeleteElements } : new List<FailureResolutionType>();
         public void SetCurrentResolutionType(FailureResolutionType type) => current = type;
-        public FailureResolutionType GetCurrentResolutionType() => current;
     }
 
     public class FailuresAccessor : APIObject
@@ -376,7 +382,6 @@ namespace Autodesk.Revit.DB
         public void ResolveFailures(IList<FailureMessageAccessor> failures) { foreach (var f in failures.ToList()) ResolveFailure(f); }
         public bool IsFailureAddin(FailureMessageAccessor failure) => false;
         public TransactionStatus RollBackPendingTransaction() { doc.openTransaction?.RollBack(); return TransactionStatus.RolledBack; }
-        public string GetTransactionName() => doc.openTransaction?.GetName();
     }
 
     public static class BuiltInFailures
@@ -384,16 +389,12 @@ namespace Autodesk.Revit.DB
         public static class OverlapFailures
         {
             public static FailureDefinitionId DimensionMutuallyConstrained => new FailureDefinitionId(new Guid("11111111-0000-0000-0000-000000000001"));
-            public static FailureDefinitionId WallsOverlap => new FailureDefinitionId(new Guid("11111111-0000-0000-0000-000000000002"));
-            public static FailureDefinitionId DuplicateInstances => new FailureDefinitionId(new Guid("11111111-0000-0000-0000-000000000003"));
         }
     }
 
     public class FailureDefinitionRegistry : APIObject
     {
-        public FailureDefinition FindFailureDefinition(FailureDefinitionId id) => null;
     }
-    public class FailureDefinition : APIObject { }
 
     public class DocumentSet : ApiArray<Document>
     {
@@ -446,8 +447,6 @@ namespace Autodesk.Revit.ApplicationServices
         public string Username { get; set; } = Environment.UserName;
         public string FamilyTemplatePath => "";
         public double ShortCurveTolerance => 1.0 / 256;
-        public double VertexTolerance => 0.0005233832795;
-        public double AngleTolerance => 0.00174532925199433;
         public Document OpenDocumentFile(string filename)
         {
             var d = ModelFile.Load(this, filename);

@@ -39,9 +39,7 @@ namespace Autodesk.Revit.DB
         public virtual ElementId LevelId => levelId;
         public Location Location { get; internal set; }
         public ElementId OwnerViewId { get; internal set; } = ElementId.InvalidElementId;
-        public bool ViewSpecific => OwnerViewId != ElementId.InvalidElementId;
         public ElementId GroupId { get; internal set; } = ElementId.InvalidElementId;
-        public ElementId AssemblyInstanceId => ElementId.InvalidElementId;
         public bool Pinned { get; set; }
         public override bool IsValidObject => !deleted;
         public ParameterSet Parameters { get { var s = new ParameterSet(); parms.ForEach(s.Append); return s; } }
@@ -51,10 +49,8 @@ namespace Autodesk.Revit.DB
         public Parameter get_Parameter(Guid guid) => parms.FirstOrDefault(p => p.Definition is ExternalDefinition d && d.GUID == guid);
         public Parameter LookupParameter(string name) => parms.FirstOrDefault(p => p.Definition.Name == name);
         public IList<Parameter> GetParameters(string name) => parms.Where(p => p.Definition.Name == name).ToList();
-        public IList<Parameter> GetOrderedParameters() => parms.ToList();
         public ElementId GetTypeId() => typeId;
         public virtual void ChangeTypeId(ElementId typeId) { Document.Journal(() => { var old = this.typeId; return () => this.typeId = old; }); this.typeId = typeId; }
-        public bool IsValidType(ElementId typeId) => Document.GetElement(typeId) is ElementType t && t.GetType() == Document.GetElement(this.typeId)?.GetType();
         public ICollection<ElementId> GetValidTypes() => Document.Elements.Where(e => e.GetType() == Document.GetElement(typeId)?.GetType()).Select(e => e.Id).ToList();
 
         /// <summary>The element's solid, made anew from its present parameters; null for elements without one.</summary>
@@ -69,8 +65,6 @@ namespace Autodesk.Revit.DB
         public GeometryObject GetGeometryObjectFromReference(Reference reference) => BuildSolid();
         public ICollection<ElementId> GetGeneratingElementIds(GeometryObject geometryObject) => new List<ElementId> { Id };
         public ICollection<ElementId> GetMaterialIds(bool returnPaintMaterials) => new List<ElementId>();
-        public double GetMaterialVolume(ElementId materialId) => 0;
-        public double GetMaterialArea(ElementId materialId, bool usePaintMaterial) => 0;
         public bool CanBeHidden(View view) => view != null && Category != null;
         public bool IsHidden(View view) => view != null && view.hidden.Contains(Id);
         /// <summary>The elements that depend on this one: the hosted inserts and the elements of this type, passing <paramref name="filter"/>.</summary>
@@ -85,7 +79,6 @@ namespace Autodesk.Revit.DB
             if (!Entity.holders.Contains(this)) Entity.holders.Add(this);
         }
         public bool DeleteEntity(Schema schema) { var had = entities.Remove(schema.GUID); return had; }
-        public IList<Guid> GetEntitySchemaGuids() => entities.Keys.ToList();
 
         internal Parameter P(BuiltInParameter bip, StorageType st, ParameterType pt, object value, bool readOnly = false)
         {
@@ -143,7 +136,6 @@ namespace Autodesk.Revit.DB
         }
         public virtual string FamilyName => familyName;
         public bool CanBeDeleted => true;
-        public bool CanBeRenamed => true;
         /// <summary>A copy of this type under a new name, with its parameter values.</summary>
         public virtual ElementType Duplicate(string name)
         {
@@ -180,10 +172,8 @@ namespace Autodesk.Revit.DB
         /// <summary>The sum of the layers of the type's structure.</summary>
         public double Width => structure?.GetWidth() ?? 0;
         public WallKind Kind { get; internal set; } = WallKind.Basic;
-        public WallFunction Function { get; set; }
     }
 
-    public enum WallFunction { Interior = 0, Exterior = 1, Foundation = 2, Retaining = 3, Soffit = 4, CoreShaft = 5 }
 
     public class FloorType : HostObjAttributes
     {
@@ -195,7 +185,6 @@ namespace Autodesk.Revit.DB
         }
         internal override ElementType Blank() => new FloorType(Document, 0) { structure = structure?.Copy() };
         public bool IsFoundationSlab { get; internal set; }
-        public double ThermalMass => 0;
     }
 
     public class RoofType : HostObjAttributes { internal RoofType(Document d) : base(d, BuiltInCategory.OST_Roofs) { } }
@@ -254,6 +243,7 @@ namespace Autodesk.Revit.DB
         public void Flip() { Flipped = !Flipped; }
         public StructuralWallUsage StructuralUsage { get; set; }
         public CurtainGrid CurtainGrid => null;
+        public IList<ElementId> GetStackedWallMemberIds() => new List<ElementId>();
         public XYZ Orientation
         {
             get
@@ -363,6 +353,7 @@ namespace Autodesk.Revit.DB
         internal Family(Document d, BuiltInCategory cat, string name) : base(d, BuiltInCategory.INVALID) { FamilyCategory = d.Settings.Categories.get_Item(cat); InitName(name); }
         public Category FamilyCategory { get; set; }
         public bool IsInPlace => false;
+        public bool IsUserCreated => true;
         public bool IsEditable => true;
         public ISet<ElementId> GetFamilySymbolIds() => new HashSet<ElementId>(Document.Elements.OfType<FamilySymbol>().Where(s => s.familyId == Id).Select(s => s.Id));
         public FamilySymbolSet Symbols { get { var s = new FamilySymbolSet(); foreach (var e in Document.Elements.OfType<FamilySymbol>().Where(x => x.familyId == Id)) s.Insert(e); return s; } }
@@ -386,7 +377,6 @@ namespace Autodesk.Revit.DB
     {
         internal Instance(Document d, BuiltInCategory c) : base(d, c) { }
         public virtual Transform GetTransform() => Transform.Identity;
-        public Transform GetTotalTransform() => GetTransform();
     }
 
     /// <summary>
@@ -423,24 +413,13 @@ namespace Autodesk.Revit.DB
         }
         public FamilySymbol Symbol { get => Document.GetElement(typeId) as FamilySymbol; set => ChangeTypeId(value.Id); }
         public Element Host => Document.GetElement(hostId);
-        public Reference HostFace => null;
-        public double HostParameter => 0;
         public StructuralType StructuralType { get; }
-        public Material StructuralMaterialType => null;
-        public ElementId StructuralMaterialId => ElementId.InvalidElementId;
         public Element SuperComponent { get; internal set; }
         public ICollection<ElementId> GetSubComponentIds() => Document.Elements.OfType<FamilyInstance>().Where(f => f.SuperComponent == this).Select(f => f.Id).ToList();
-        public bool Mirrored => false;
         public bool HandFlipped { get; private set; }
         public bool FacingFlipped { get; private set; }
-        public bool flipHand() { HandFlipped = !HandFlipped; return true; }
-        public bool flipFacing() { FacingFlipped = !FacingFlipped; return true; }
-        public bool CanFlipHand => true;
-        public bool CanFlipFacing => true;
         public MEPModel MEPModel => null;
         public Architecture.Room Room => Document.Elements.OfType<Architecture.Room>().FirstOrDefault(r => r.IsPointInRoom(LocPoint));
-        public Architecture.Room FromRoom => Room;
-        public Architecture.Room ToRoom => Room;
         private XYZ LocPoint => (Location as LocationPoint)?.Point ?? (Location as LocationCurve)?.Curve.Evaluate(0.5, true) ?? XYZ.Zero;
         private double Rot => (Location as LocationPoint)?.Rotation ?? 0;
         public XYZ HandOrientation => (Host is Wall w ? ((LocationCurve)w.Location).Curve.ComputeDerivatives(0.5, true).BasisX.Normalize() : new XYZ(Math.Cos(Rot), Math.Sin(Rot), 0)).Multiply(HandFlipped ? -1 : 1);

@@ -84,7 +84,6 @@ namespace Autodesk.Revit.DB
         public static double ConvertFromInternalUnits(double value, DisplayUnitType displayUnit) => value * F(displayUnit);
         public static double ConvertToInternalUnits(double value, DisplayUnitType displayUnit) => value / F(displayUnit);
         public static double Convert(double value, DisplayUnitType currentDisplayUnit, DisplayUnitType desiredDisplayUnit) => value / F(currentDisplayUnit) * F(desiredDisplayUnit);
-        public static bool IsValidDisplayUnit(DisplayUnitType displayUnit) => PerInternal.ContainsKey(displayUnit);
     }
 }
 

@@ -62,7 +62,6 @@ namespace Autodesk.Revit.DB
         internal readonly List<ElementFilter> filters;
         internal ElementLogicalFilter(IEnumerable<ElementFilter> f) { filters = f.ToList(); }
         public IList<ElementFilter> GetFilters() => filters.ToList();
-        public void SetFilters(IList<ElementFilter> f) { filters.Clear(); filters.AddRange(f); }
     }
 
     public class LogicalAndFilter : ElementLogicalFilter
@@ -204,7 +203,6 @@ namespace Autodesk.Revit.DB
     public abstract class FilterValueRule : FilterRule
     {
         internal FilterableValueProvider provider;
-        public FilterableValueProvider GetValueProvider() => provider;
     }
 
     public abstract class FilterNumericValueRule : FilterValueRule

@@ -65,8 +65,6 @@ namespace Autodesk.Revit.DB
         public double V { get; }
         public double this[int i] => i == 0 ? U : V;
         public static UV Zero => new UV(0, 0);
-        public static UV BasisU => new UV(1, 0);
-        public static UV BasisV => new UV(0, 1);
         public UV Add(UV o) => new UV(U + o.U, V + o.V);
         public UV Subtract(UV o) => new UV(U - o.U, V - o.V);
         public UV Multiply(double f) => new UV(U * f, V * f);
@@ -186,8 +184,6 @@ namespace Autodesk.Revit.DB
         public XYZ Max { get; set; }
         public Transform Transform { get; set; }
         public bool Enabled { get; set; } = true;
-        public bool get_MinEnabled(int dim) => true;
-        public bool get_MaxEnabled(int dim) => true;
         internal static BoundingBoxXYZ Of(IEnumerable<XYZ> pts)
         {
             var l = pts.ToList();
@@ -214,11 +210,6 @@ namespace Autodesk.Revit.DB
         public XYZ MinimumPoint { get; set; }
         public XYZ MaximumPoint { get; set; }
         public bool IsEmpty => MinimumPoint.X > MaximumPoint.X || MinimumPoint.Y > MaximumPoint.Y || MinimumPoint.Z > MaximumPoint.Z;
-        public void AddPoint(XYZ p)
-        {
-            MinimumPoint = new XYZ(Math.Min(MinimumPoint.X, p.X), Math.Min(MinimumPoint.Y, p.Y), Math.Min(MinimumPoint.Z, p.Z));
-            MaximumPoint = new XYZ(Math.Max(MaximumPoint.X, p.X), Math.Max(MaximumPoint.Y, p.Y), Math.Max(MaximumPoint.Z, p.Z));
-        }
         public bool Contains(XYZ p, double tolerance) =>
             p.X >= MinimumPoint.X - tolerance && p.Y >= MinimumPoint.Y - tolerance && p.Z >= MinimumPoint.Z - tolerance &&
             p.X <= MaximumPoint.X + tolerance && p.Y <= MaximumPoint.Y + tolerance && p.Z <= MaximumPoint.Z + tolerance;
@@ -255,14 +246,18 @@ namespace Autodesk.Revit.DB
         internal abstract Curve Copy();
         internal abstract Curve Map(Transform t);
         public XYZ GetEndPoint(int index) => At(index == 0 ? t0 : t1);
-        public XYZ get_EndPoint(int index) => GetEndPoint(index);
         public double GetEndParameter(int index) => index == 0 ? t0 : t1;
-        public double get_EndParameter(int index) => GetEndParameter(index);
         public virtual double Length => IsBound ? Tess(256).Zip(Tess(256).Skip(1), (a, b) => a.DistanceTo(b)).Sum() : double.PositiveInfinity;
         public double ApproximateLength => Length;
         public XYZ Evaluate(double parameter, bool normalized) => At(normalized ? t0 + parameter * (t1 - t0) : parameter);
         public double ComputeNormalizedParameter(double raw) => (raw - t0) / (t1 - t0);
         public double ComputeRawParameter(double normalized) => t0 + normalized * (t1 - t0);
+        /// <summary>Whether the raw parameter lies on the bound curve; <paramref name="end"/> is the end it falls on (0 or 1), else -1.</summary>
+        public bool IsInside(double parameter, out int end)
+        {
+            end = Math.Abs(parameter - t0) < 1e-9 ? 0 : Math.Abs(parameter - t1) < 1e-9 ? 1 : -1;
+            return IsInside(parameter);
+        }
         public bool IsInside(double parameter) => !IsBound || (parameter >= Math.Min(t0, t1) - 1e-9 && parameter <= Math.Max(t0, t1) + 1e-9);
         public Transform ComputeDerivatives(double parameter, bool normalized)
         {
@@ -482,9 +477,7 @@ namespace Autodesk.Revit.DB
         internal PolyLine(IList<XYZ> pts) { coordinates = pts.ToList(); }
         private readonly List<XYZ> coordinates;
         public static PolyLine Create(IList<XYZ> coordinates) => new PolyLine(coordinates);
-        public int NumberOfCoordinates => coordinates.Count;
         public IList<XYZ> GetCoordinates() => coordinates.ToList();
-        public XYZ GetCoordinate(int index) => coordinates[index];
         public Outline GetOutline() { var b = BoundingBoxXYZ.Of(coordinates); return new Outline(b.Min, b.Max); }
     }
 
@@ -543,7 +536,6 @@ namespace Autodesk.Revit.DB
             var p = Points().Select(x => x.DotProduct(axis)).ToList();
             return p.Max() - p.Min();
         }
-        public IEnumerator<Curve> GetCurveLoopIterator() => curves.GetEnumerator();
         public IEnumerator<Curve> GetEnumerator() => curves.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public bool IsValidObject => true;
@@ -570,8 +562,6 @@ namespace Autodesk.Revit.DB
     }
 
     public class CurveArray : ApiArray<Curve> { }
-    public class CurveArrArray : ApiArray<CurveArray> { }
-    public class DoubleArray : ApiArray<double> { }
 
     /// <summary>Plane geometry helpers of the stand-in.</summary>
     internal static class Geo

@@ -18,10 +18,6 @@ namespace Autodesk.Revit.Creation
             geometryCurve is Line ? new ModelLine(doc, geometryCurve, BuiltInCategory.OST_Lines, CurveElementType.ModelCurve) { SketchPlane = sketchPlane }
             : geometryCurve is Arc ? new ModelArc(doc, geometryCurve, BuiltInCategory.OST_Lines, CurveElementType.ModelCurve) { SketchPlane = sketchPlane }
             : new ModelCurve(doc, geometryCurve) { SketchPlane = sketchPlane };
-        public ModelCurveArray NewModelCurveArray(CurveArray geometryCurveArray, SketchPlane sketchPlane)
-        {
-            var a = new ModelCurveArray(); foreach (var c in geometryCurveArray) a.Append(NewModelCurve(c, sketchPlane)); return a;
-        }
         public DetailCurve NewDetailCurve(View view, Curve geometryCurve) => geometryCurve is Arc ? new DetailArc(doc, geometryCurve, view) : geometryCurve is Line ? new DetailLine(doc, geometryCurve, view) : new DetailCurve(doc, geometryCurve, view);
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, StructuralType structuralType) => NewFamilyInstance(location, symbol, (DB.Level)null, structuralType);
         public FamilyInstance NewFamilyInstance(XYZ location, FamilySymbol symbol, DB.Level level, StructuralType structuralType) =>
@@ -40,6 +36,12 @@ namespace Autodesk.Revit.Creation
             NewFamilyInstance(location, symbol, referenceDirection, (Element)null, StructuralType.NonStructural);
         public TextNote NewTextNote(View view, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, string text) =>
             new TextNote(doc, view, origin, text) { BaseDirection = baseVec, UpDirection = upVec, Width = lineWidth, Align = textAlign };
+        public TextNote NewTextNote(View view, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, TextNoteLeaderTypes leaderType, TextNoteLeaderStyles leaderStyle, XYZ leaderEnd, XYZ leaderElbow, string text)
+        {
+            var t = NewTextNote(view, origin, baseVec, upVec, lineWidth, textAlign, text);
+            var l = t.AddLeader(leaderType); l.End = leaderEnd; l.Elbow = leaderElbow;
+            return t;
+        }
         public Group NewGroup(ICollection<ElementId> elementIds) => new Group(doc, new GroupType(doc), elementIds);
         public Opening NewOpening(Element hostElement, CurveArray profile, bool bPerpendicularFace) => new Opening(doc, hostElement, profile, null);
     }
@@ -68,7 +70,7 @@ namespace Autodesk.Revit.Creation
         public Room NewRoom(DB.Level level, UV point) => new Room(doc, level.Id, new CurveLoop[0]);
         public Room NewRoom(Room room, PlanCircuit circuit) => room;
         public RoomTag NewRoomTag(LinkElementId roomId, UV point, ElementId viewId) =>
-            new RoomTag(doc, doc.GetElement(roomId.HostElementId) as Room, doc.GetElement(viewId) as View) { TagHeadPosition = new XYZ(point.U, point.V, 0) };
+            new RoomTag(doc, doc.GetElement(roomId.HostElementId) as Room, doc.GetElement(viewId) as View);
         public Area NewArea(ViewPlan areaView, UV point) => new Area(doc, areaView.GenLevel?.Id ?? ElementId.InvalidElementId, new CurveLoop[0]) { AreaScheme = doc.GetElement(areaView.AreaScheme) as AreaScheme };
         public ModelCurve NewAreaBoundaryLine(SketchPlane sketchPlane, Curve geometryCurve, ViewPlan areaView) =>
             new ModelCurve(doc, geometryCurve, BuiltInCategory.OST_AreaSchemeLines, CurveElementType.AreaSeparation) { SketchPlane = sketchPlane };
@@ -91,11 +93,9 @@ namespace Autodesk.Revit.Creation
         public Line NewLine(XYZ start, XYZ end, bool bound) => bound ? Line.CreateBound(start, end) : Line.CreateUnbound(start, end.Subtract(start));
         public Line NewLineBound(XYZ start, XYZ end) => Line.CreateBound(start, end);
         public Arc NewArc(XYZ start, XYZ end, XYZ pointOnArc) => Arc.Create(start, end, pointOnArc);
-        public ElementSet NewElementSet() => new ElementSet();
         public ReferenceArray NewReferenceArray() => new ReferenceArray();
         public CategorySet NewCategorySet() => new CategorySet();
         public InstanceBinding NewInstanceBinding(CategorySet categorySet) => new InstanceBinding(categorySet);
-        public TypeBinding NewTypeBinding(CategorySet categorySet) => new TypeBinding(categorySet);
         public GeometryElement NewGeometrySet() => new GeometryElement(new GeometryObject[0]);
     }
 }
@@ -119,7 +119,6 @@ namespace Autodesk.Revit.DB
         public AddInId AddInId { get; }
         public Guid Guid { get; }
         public Guid GetGUID() => Guid;
-        public AddInId GetAddInId() => AddInId;
         public override bool Equals(object obj) => obj is UpdaterId u && u.Guid == Guid;
         public override int GetHashCode() => Guid.GetHashCode();
     }
@@ -129,8 +128,6 @@ namespace Autodesk.Revit.DB
     {
         internal Func<ElementId, DocumentChangedEventArgs, bool> test;
         internal bool additions, deletions;
-        public static ChangeType ConcatenateChangeTypes(ChangeType a, ChangeType b) =>
-            new ChangeType { test = (id, e) => (a.test?.Invoke(id, e) ?? false) || (b.test?.Invoke(id, e) ?? false), additions = a.additions || b.additions, deletions = a.deletions || b.deletions };
     }
 
     public class UpdaterData : APIObject
@@ -173,9 +170,6 @@ namespace Autodesk.Revit.DB
         public static void UnregisterUpdater(UpdaterId id, Document document) => regs.RemoveAll(r => r.Updater.GetUpdaterId().Equals(id) && r.Doc == document);
         public static bool IsUpdaterRegistered(UpdaterId id) => Find(id) != null;
         public static bool IsUpdaterRegistered(UpdaterId id, Document document) => Find(id, document) != null;
-        public static void EnableUpdater(UpdaterId id) { foreach (var r in regs.Where(r => r.Updater.GetUpdaterId().Equals(id))) r.Enabled = true; }
-        public static void DisableUpdater(UpdaterId id) { foreach (var r in regs.Where(r => r.Updater.GetUpdaterId().Equals(id))) r.Enabled = false; }
-        public static bool IsUpdaterEnabled(UpdaterId id) => Find(id)?.Enabled ?? false;
         public static void AddTrigger(UpdaterId id, ElementFilter filter, ChangeType change) => Need(id).Triggers.Add(Tuple.Create(filter, change, (ICollection<ElementId>)null));
         public static void AddTrigger(UpdaterId id, Document document, ElementFilter filter, ChangeType change) => Need(id).Triggers.Add(Tuple.Create(filter, change, (ICollection<ElementId>)null));
         public static void AddTrigger(UpdaterId id, Document document, ICollection<ElementId> elements, ChangeType change) => Need(id).Triggers.Add(Tuple.Create((ElementFilter)null, change, elements));
@@ -222,7 +216,6 @@ namespace Autodesk.Revit.DB.Events
         public ICollection<ElementId> GetAddedElementIds() => added.ToList();
         public ICollection<ElementId> GetModifiedElementIds() => modified.ToList();
         public ICollection<ElementId> GetDeletedElementIds() => deleted.ToList();
-        public IList<string> GetTransactionNames() => new List<string> { name };
         public UndoOperation Operation => UndoOperation.TransactionCommitted;
     }
 
@@ -230,7 +223,6 @@ namespace Autodesk.Revit.DB.Events
     {
         internal DocumentOpenedEventArgs(Document d) { Document = d; }
         public Document Document { get; }
-        public RevitAPIEventStatus Status => RevitAPIEventStatus.Succeeded;
     }
 
     public class DocumentCreatedEventArgs : EventArgs { internal DocumentCreatedEventArgs(Document d) { Document = d; } public Document Document { get; } }
@@ -240,7 +232,6 @@ namespace Autodesk.Revit.DB.Events
     {
         internal DocumentClosingEventArgs(Document d) { Document = d; }
         public Document Document { get; }
-        public bool Cancellable => false;
         public void Cancel() => throw new Exceptions.InvalidOperationException("Closing this document cannot be cancelled.");
     }
 
@@ -255,9 +246,6 @@ namespace Autodesk.Revit.DB.Events
     {
         internal FailuresProcessingEventArgs(FailuresAccessor f) { accessor = f; }
         private readonly FailuresAccessor accessor; private FailureProcessingResult result = FailureProcessingResult.Continue;
-        public FailuresAccessor GetFailuresAccessor() => accessor;
-        public void SetProcessingResult(FailureProcessingResult r) => result = r;
-        public FailureProcessingResult GetProcessingResult() => result;
     }
 }
 
@@ -278,12 +266,9 @@ namespace Autodesk.Revit.Attributes
 {
     public enum TransactionMode { Automatic = 0, Manual = 1, ReadOnly = 2 }
     public enum RegenerationOption { Automatic = 0, Manual = 1 }
-    public enum JournalingMode { UsingCommandData = 0, NoCommandData = 1 }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class TransactionAttribute : Attribute { public TransactionAttribute(TransactionMode mode) { Mode = mode; } public TransactionMode Mode { get; } }
     [AttributeUsage(AttributeTargets.Class)]
     public class RegenerationAttribute : Attribute { public RegenerationAttribute(RegenerationOption option) { Option = option; } public RegenerationOption Option { get; } }
-    [AttributeUsage(AttributeTargets.Class)]
-    public class JournalingAttribute : Attribute { public JournalingAttribute(JournalingMode mode) { Mode = mode; } public JournalingMode Mode { get; } }
 }

@@ -46,12 +46,8 @@ namespace Autodesk.Revit.DB
         public Category Parent { get; }
         public CategoryType CategoryType => Name.EndsWith("Tags") || Name.Contains("Annotation") || Name.Contains("Text") ? CategoryType.Annotation : CategoryType.Model;
         public CategoryNameMap SubCategories { get { var m = new CategoryNameMap(); subs.ForEach(s => m.Insert(s.Name, s)); return m; } }
-        public bool AllowsBoundParameters => Parent == null;
-        public bool CanAddSubcategory => Parent == null;
         public bool HasMaterialQuantities => CategoryType == CategoryType.Model;
-        public bool IsCuttable => true;
         public Material Material { get; set; }
-        public Color LineColor { get; set; } = new Color(0, 0, 0);
         public static Category GetCategory(Document document, BuiltInCategory categoryId) => document.Settings.Categories.get_Item(categoryId);
         public static Category GetCategory(Document document, ElementId categoryId) => document.Settings.Categories.ById(categoryId);
         /// <summary>The readable name of a built-in category: "OST_StructuralColumns" gives "Structural Columns".</summary>
@@ -151,8 +147,6 @@ namespace Autodesk.Revit.DB
         public Definition Definition { get; }
         public StorageType StorageType { get; }
         public override bool IsReadOnly => isReadOnly;
-        public bool UserModifiable => !isReadOnly;
-        public bool IsShared => Definition is ExternalDefinition;
         public Guid GUID => (Definition as ExternalDefinition)?.GUID ?? throw new Exceptions.InvalidOperationException("The parameter is not shared.");
         public ElementId Id => Definition is InternalDefinition d ? new ElementId(d.BuiltInParameter) : new ElementId(Math.Abs(Definition.Name.GetHashCode() % 1000000) + 1000000);
         public bool HasValue => Value != null;

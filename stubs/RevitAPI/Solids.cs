@@ -111,8 +111,6 @@ namespace Autodesk.Revit.DB
         public XYZ FaceNormal => plane.Normal;
         public XYZ Normal => plane.Normal;
         public XYZ Origin => plane.Origin;
-        public XYZ XVector => plane.XVec;
-        public XYZ YVector => plane.YVec;
         public override double Area
         {
             get
@@ -298,14 +296,12 @@ namespace Autodesk.Revit.DB
         public Transform Transform { get; }
         public GeometryElement GetSymbolGeometry() => symbol;
         public GeometryElement GetInstanceGeometry() => symbol.GetTransformed(Transform);
-        public GeometryElement SymbolGeometry => symbol;
     }
 
     public class Options : APIObject
     {
         public bool ComputeReferences { get; set; }
         public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Medium;
-        public bool IncludeNonVisibleObjects { get; set; }
         public View View { get; set; }
     }
 
@@ -455,7 +451,6 @@ namespace Autodesk.Revit.DB
             }
             return shared >= 2;
         }
-        public static bool IsValidForTessellation(Solid solid) => true;
     }
 
     /// <summary>Box-shaped solids on the grid of their box coordinates.</summary>

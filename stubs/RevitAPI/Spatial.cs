@@ -43,7 +43,7 @@ namespace Autodesk.Revit.DB
         public Level Level => Document.GetElement(levelId) as Level;
         public double Area => Geo.NetArea(boundary.Select(l => l.Points()).ToList());
         public double Perimeter => boundary.Sum(l => l.GetExactLength());
-        public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options) =>
+        public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options = null) =>
             boundary.Select(l => (IList<BoundarySegment>)l.Select(c => new BoundarySegment(c.Clone(), Bounding(c))).ToList()).ToList();
         private Element Bounding(Curve c)
         {
@@ -61,7 +61,6 @@ namespace Autodesk.Revit.DB
     {
         internal Area(Document d, ElementId level, IEnumerable<CurveLoop> loops) : base(d, BuiltInCategory.OST_Areas, level, loops) { }
         public AreaScheme AreaScheme { get; internal set; }
-        public bool IsGrossInterior => AreaScheme?.IsGrossBuildingArea ?? false;
     }
 
     public class AreaScheme : Element
@@ -75,7 +74,6 @@ namespace Autodesk.Revit.DB
         internal SpatialElementTag(Document d, BuiltInCategory c, View view) : base(d, c) { OwnerViewId = view?.Id ?? ElementId.InvalidElementId; }
         public View View => Document.GetElement(OwnerViewId) as View;
         public bool HasLeader { get; set; }
-        public XYZ TagHeadPosition { get; set; }
     }
 
     public class PlanTopology : APIObject
@@ -120,9 +118,7 @@ namespace Autodesk.Revit.DB.Architecture
             P(BuiltInParameter.ROOM_VOLUME, StorageType.Double, ParameterType.Volume, () => Volume);
         }
         public double UnboundedHeight => D(BuiltInParameter.ROOM_UPPER_OFFSET);
-        public double LimitOffset { get => UnboundedHeight; set => get_Parameter(BuiltInParameter.ROOM_UPPER_OFFSET).Set(value); }
         public double BaseOffset { get; set; }
-        public Level UpperLimit => Level;
         public double Volume => BuildSolid()?.Volume ?? 0;
         internal override Solid BuildSolid()
         {
@@ -142,6 +138,5 @@ namespace Autodesk.Revit.DB.Architecture
         internal RoomTag(Document d, Room room, View view) : base(d, BuiltInCategory.OST_RoomTags, view) { Room = room; }
         public Room Room { get; }
         public RoomTagType RoomTagType { get => Document.GetElement(typeId) as RoomTagType; set => ChangeTypeId(value.Id); }
-        public bool IsInRoom => Room != null;
     }
 }

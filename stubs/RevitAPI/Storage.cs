@@ -38,7 +38,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         internal string name, doc; internal Type valueType, keyType; internal ContainerType container; internal UnitType unitType = UnitType.UT_Undefined;
         public FieldBuilder SetDocumentation(string documentation) { doc = documentation; return this; }
         public FieldBuilder SetUnitType(UnitType unitType) { this.unitType = unitType; return this; }
-        public bool NeedsUnits() => valueType == typeof(double) || valueType == typeof(float) || valueType == typeof(XYZ) || valueType == typeof(UV);
     }
 
     /// <summary>The schemas made in this session, by GUID.</summary>
@@ -48,7 +47,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         internal readonly List<Field> fields = new List<Field>();
         internal Schema(SchemaBuilder b)
         {
-            GUID = b.guid; SchemaName = b.name; VendorId = b.vendor ?? ""; Documentation = b.doc ?? ""; ReadAccessLevel = b.read; WriteAccessLevel = b.write; ApplicationGUID = b.app;
+            GUID = b.guid; SchemaName = b.name; VendorId = b.vendor ?? ""; Documentation = b.doc ?? ""; ReadAccessLevel = b.read; WriteAccessLevel = b.write;
             foreach (var f in b.fields) fields.Add(new Field(this, f));
             all[GUID] = this;
         }
@@ -58,7 +57,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public string Documentation { get; }
         public AccessLevel ReadAccessLevel { get; }
         public AccessLevel WriteAccessLevel { get; }
-        public Guid ApplicationGUID { get; }
         public IList<Field> ListFields() => fields.ToList();
         public Field GetField(string name) => fields.FirstOrDefault(f => f.FieldName == name);
         public bool ReadAccessGranted() => true;
@@ -75,7 +73,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
     public class SchemaBuilder : APIObject
     {
-        internal readonly Guid guid; internal string name, vendor, doc; internal AccessLevel read = AccessLevel.Public, write = AccessLevel.Public; internal Guid app;
+        internal readonly Guid guid; internal string name, vendor, doc; internal AccessLevel read = AccessLevel.Public, write = AccessLevel.Public;
         internal readonly List<FieldBuilder> fields = new List<FieldBuilder>();
         public SchemaBuilder(Guid guid)
         {
@@ -88,7 +86,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         public SchemaBuilder SetDocumentation(string documentation) { doc = documentation; return this; }
         public SchemaBuilder SetReadAccessLevel(AccessLevel readAccessLevel) { read = readAccessLevel; return this; }
         public SchemaBuilder SetWriteAccessLevel(AccessLevel writeAccessLevel) { write = writeAccessLevel; return this; }
-        public SchemaBuilder SetApplicationGUID(Guid applicationGUID) { app = applicationGUID; return this; }
         private FieldBuilder Add(string n, Type v, Type k, ContainerType c)
         {
             if (fields.Any(f => f.name == n)) throw new Exceptions.ArgumentException("The schema already has a field named " + n + ".");

@@ -15,7 +15,6 @@ namespace Autodesk.Revit.DB
     public class ConnectorManager : APIObject
     {
         public ConnectorSet Connectors { get; } = new ConnectorSet();
-        public ConnectorSet UnusedConnectors => Connectors;
     }
     public class MEPModel : APIObject { public ConnectorManager ConnectorManager { get; } = new ConnectorManager(); }
 
@@ -144,7 +143,6 @@ namespace Autodesk.Revit.DB.Architecture
             }
             return hull;
         }
-        public bool IsSiteSubRegion => false;
     }
 
     public class SiteSubRegion : APIObject

@@ -41,47 +41,38 @@ namespace Autodesk.Revit.DB
         public string ViewName { get => Name; set => Name = value; }
         internal virtual bool Shows(Element e) => (isolated == null || isolated.Contains(e.Id)) && (e.Category == null || !hiddenCategories.Contains(e.Category.Id));
         public bool CanBeDeleted() => true;
-        public bool IsInTemporaryViewMode(TemporaryViewMode mode) => mode == TemporaryViewMode.TemporaryHideIsolate && isolated != null;
         public void IsolateElementsTemporary(ICollection<ElementId> elementIds) { isolated = new HashSet<ElementId>(elementIds); }
-        public void IsolateElementTemporary(ElementId elementId) => IsolateElementsTemporary(new[] { elementId });
         public void DisableTemporaryViewMode(TemporaryViewMode mode) { if (mode == TemporaryViewMode.TemporaryHideIsolate) isolated = null; }
         public void HideElements(ICollection<ElementId> elementIds) { foreach (var id in elementIds) hidden.Add(id); }
         public void UnhideElements(ICollection<ElementId> elementIds) { foreach (var id in elementIds) hidden.Remove(id); }
         public bool GetCategoryHidden(ElementId categoryId) => hiddenCategories.Contains(categoryId);
         public bool GetCategoryHidden(BuiltInCategory category) => GetCategoryHidden(new ElementId(category));
         public void SetCategoryHidden(ElementId categoryId, bool hide) { if (hide) hiddenCategories.Add(categoryId); else hiddenCategories.Remove(categoryId); }
-        public bool GetVisibility(Category category) => !GetCategoryHidden(category.Id);
-        public void SetVisibility(Category category, bool visible) => SetCategoryHidden(category.Id, !visible);
         public OverrideGraphicSettings GetElementOverrides(ElementId elementId) => elementOverrides.TryGetValue(elementId, out var o) ? o : new OverrideGraphicSettings();
         public void SetElementOverrides(ElementId elementId, OverrideGraphicSettings overrideGraphicSettings) => elementOverrides[elementId] = overrideGraphicSettings;
         public OverrideGraphicSettings GetCategoryOverrides(ElementId categoryId) => categoryOverrides.TryGetValue(categoryId, out var o) ? o : new OverrideGraphicSettings();
         public void SetCategoryOverrides(ElementId categoryId, OverrideGraphicSettings overrideGraphicSettings) => categoryOverrides[categoryId] = overrideGraphicSettings;
         public ICollection<ElementId> GetFilters() => filters.Keys.ToList();
         public void AddFilter(ElementId filterElementId) { if (!filters.ContainsKey(filterElementId)) filters[filterElementId] = true; }
-        public void RemoveFilter(ElementId filterElementId) => filters.Remove(filterElementId);
         public bool GetFilterVisibility(ElementId filterElementId) => !filters.TryGetValue(filterElementId, out var v) || v;
         public void SetFilterVisibility(ElementId filterElementId, bool visibility) => filters[filterElementId] = visibility;
-        public OverrideGraphicSettings GetFilterOverrides(ElementId filterElementId) => filterOverrides.TryGetValue(filterElementId, out var o) ? o : new OverrideGraphicSettings();
         public void SetFilterOverrides(ElementId filterElementId, OverrideGraphicSettings overrideGraphicSettings) { AddFilter(filterElementId); filterOverrides[filterElementId] = overrideGraphicSettings; }
+        public string Title => (ViewType == ViewType.ThreeD ? "三维视图" : ViewType == ViewType.FloorPlan ? "楼层平面" : ViewType.ToString()) + ": " + Name;
+        public bool IsInRevealHiddenMode { get; private set; }
+        public void EnableRevealHiddenMode() => IsInRevealHiddenMode = true;
         public void ShowActiveWorkPlane() { }
-        public void HideActiveWorkPlane() { }
-        public bool AreGraphicsOverridesAllowed() => true;
     }
 
     public class View3D : View
     {
         internal View3D(Document d) : base(d, ViewType.ThreeD) { ViewDirection = new XYZ(-1, 1, -1).Normalize(); }
-        public bool IsPerspective { get; internal set; }
         public bool IsSectionBoxActive { get; set; }
         private BoundingBoxXYZ sectionBox;
-        public BoundingBoxXYZ GetSectionBox() => sectionBox;
         public void SetSectionBox(BoundingBoxXYZ boundingBox) { sectionBox = boundingBox; IsSectionBoxActive = boundingBox != null; }
         private ViewOrientation3D orientation = new ViewOrientation3D(XYZ.Zero, new XYZ(1, -1, 2).Normalize(), new XYZ(-1, 1, -1).Normalize());
-        public ViewOrientation3D GetOrientation() => orientation;
         public void SetOrientation(ViewOrientation3D newViewOrientation3D) { orientation = newViewOrientation3D; ViewDirection = newViewOrientation3D.ForwardDirection; UpDirection = newViewOrientation3D.UpDirection; }
         public bool IsLocked => false;
         public static View3D CreateIsometric(Document document, ElementId viewFamilyTypeId) { var v = new View3D(document); v.InitName("{三维}"); return v; }
-        public static View3D CreatePerspective(Document document, ElementId viewFamilyTypeId) { var v = CreateIsometric(document, viewFamilyTypeId); v.IsPerspective = true; return v; }
         internal override bool Shows(Element e) => base.Shows(e) && (!IsSectionBoxActive || sectionBox == null || e.get_BoundingBox(null) is BoundingBoxXYZ b && new Outline(b.Min, b.Max).Intersects(new Outline(sectionBox.Min, sectionBox.Max), 0));
     }
 
@@ -131,22 +122,10 @@ namespace Autodesk.Revit.DB
     public class OverrideGraphicSettings : APIObject
     {
         public int Transparency { get; private set; }
-        public bool Halftone { get; private set; }
-        public Color ProjectionLineColor { get; private set; } = Color.InvalidColorValue;
-        public Color ProjectionFillColor { get; private set; } = Color.InvalidColorValue;
-        public Color CutFillColor { get; private set; } = Color.InvalidColorValue;
-        public ElementId ProjectionFillPatternId { get; private set; } = ElementId.InvalidElementId;
         public ElementId CutFillPatternId { get; private set; } = ElementId.InvalidElementId;
-        public bool IsProjectionFillPatternVisible { get; private set; } = true;
         public ViewDetailLevel DetailLevel { get; private set; }
         public OverrideGraphicSettings SetSurfaceTransparency(int transparency) { Transparency = transparency; return this; }
-        public OverrideGraphicSettings SetHalftone(bool halftone) { Halftone = halftone; return this; }
-        public OverrideGraphicSettings SetProjectionLineColor(Color color) { ProjectionLineColor = color; return this; }
-        public OverrideGraphicSettings SetProjectionFillColor(Color color) { ProjectionFillColor = color; return this; }
-        public OverrideGraphicSettings SetCutFillColor(Color color) { CutFillColor = color; return this; }
-        public OverrideGraphicSettings SetProjectionFillPatternId(ElementId id) { ProjectionFillPatternId = id; return this; }
         public OverrideGraphicSettings SetCutFillPatternId(ElementId id) { CutFillPatternId = id; return this; }
-        public OverrideGraphicSettings SetProjectionFillPatternVisible(bool visible) { IsProjectionFillPatternVisible = visible; return this; }
         public OverrideGraphicSettings SetDetailLevel(ViewDetailLevel level) { DetailLevel = level; return this; }
     }
 
