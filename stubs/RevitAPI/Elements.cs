@@ -320,7 +320,7 @@ namespace Autodesk.Revit.DB
             P(BuiltInParameter.LEVEL_PARAM, StorageType.ElementId, ParameterType.Invalid, () => levelId);
             P(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM, StorageType.Double, ParameterType.Length, 0.0);
             P(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM, StorageType.Double, ParameterType.Length, () => FloorType?.GetCompoundStructure()?.GetWidth() ?? 0);
-            P(BuiltInParameter.HOST_AREA_COMPUTED, StorageType.Double, ParameterType.Area, () => Geo.NetArea(boundary.Select(l => l.Points()).ToList()));
+            P(BuiltInParameter.HOST_AREA_COMPUTED, StorageType.Double, ParameterType.Area, () => Geo.NetArea(boundary));
             P(BuiltInParameter.HOST_PERIMETER_COMPUTED, StorageType.Double, ParameterType.Length, () => boundary.Sum(l => l.GetExactLength()));
             P(BuiltInParameter.HOST_VOLUME_COMPUTED, StorageType.Double, ParameterType.Volume, () => BuildSolid()?.Volume ?? 0);
         }

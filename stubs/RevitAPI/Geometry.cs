@@ -524,7 +524,7 @@ namespace Autodesk.Revit.DB
         internal List<XYZ> Points() => curves.SelectMany(c => c.Tess(c.IsCurved ? 32 : 1).Take(c.IsCurved ? 32 : 1)).ToList();
         public bool HasPlane() => Geo.PlaneOf(Points()) != null;
         public Plane GetPlane() => Geo.PlaneOf(Points()) ?? throw new Exceptions.InvalidOperationException("The curve loop is not planar.");
-        public bool IsCounterclockwise(XYZ normal) => Geo.SignedArea(Points(), normal) > 0;
+        public bool IsCounterclockwise(XYZ normal) => Geo.LoopArea(curves, normal) > 0;
         public bool IsRectangular(Plane plane) =>
             curves.Count == 4 && curves.All(c => c is Line) &&
             Enumerable.Range(0, 4).All(i => Math.Abs(((Line)curves[i]).Direction.DotProduct(((Line)curves[(i + 1) % 4]).Direction)) < 1e-6);
@@ -587,13 +587,32 @@ namespace Autodesk.Revit.DB
             for (int i = 0; i < pts.Count; i++) s = s.Add(pts[i].CrossProduct(pts[(i + 1) % pts.Count]));
             return s.DotProduct(normal.Normalize()) / 2;
         }
-        /// <summary>The area of polygons of one plane, the largest the outer one and the others its holes.</summary>
-        internal static double NetArea(IList<List<XYZ>> polys)
+        /// <summary>
+        /// The area a closed chain of curves encloses seen along <paramref name="normal"/>, positive when counterclockwise:
+        /// the polygon through the curves' points plus, for each arc, its circular segment (exact for lines and arcs).
+        /// </summary>
+        internal static double LoopArea(IList<Curve> curves, XYZ normal)
         {
-            if (polys.Count == 0) return 0;
-            var pl = PlaneOf(polys[0]);
+            var pts = new List<XYZ>(); double seg = 0;
+            foreach (var c in curves)
+            {
+                if (c is Arc a)
+                {
+                    pts.Add(c.GetEndPoint(0));
+                    var th = Math.Abs(a.GetEndParameter(1) - a.GetEndParameter(0));
+                    seg += Math.Sign(a.Normal.DotProduct(normal)) * a.Radius * a.Radius / 2 * (th - Math.Sin(th));
+                }
+                else pts.AddRange(c.Tess(c.IsCurved ? 64 : 1).Take(c.IsCurved ? 64 : 1));
+            }
+            return SignedArea(pts, normal) + seg;
+        }
+        /// <summary>The area of loops of one plane, the largest the outer one and the others its holes.</summary>
+        internal static double NetArea(IList<CurveLoop> loops)
+        {
+            if (loops.Count == 0) return 0;
+            var pl = PlaneOf(loops[0].Points());
             if (pl == null) return 0;
-            var a = polys.Select(p => Math.Abs(SignedArea(p, pl.Normal))).ToList();
+            var a = loops.Select(l => Math.Abs(LoopArea(l.curves, pl.Normal))).ToList();
             return 2 * a.Max() - a.Sum();
         }
         internal static XYZ Centroid(IList<XYZ> pts, XYZ normal)

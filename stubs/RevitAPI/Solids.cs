@@ -92,30 +92,30 @@ namespace Autodesk.Revit.DB
         public ElementId MaterialElementId { get; internal set; } = ElementId.InvalidElementId;
         public bool IsTwoSided => false;
         internal IEnumerable<XYZ> Vertices() => loops.SelectMany(l => l.SelectMany(e => e.curve.Tess(e.curve.IsCurved ? 16 : 1)));
-        internal static List<Edge> EdgesOf(IList<XYZ> poly) =>
-            Enumerable.Range(0, poly.Count).Select(i => new Edge(Line.CreateBound(poly[i], poly[(i + 1) % poly.Count]))).ToList();
     }
 
     public class PlanarFace : Face
     {
         private readonly Plane plane;
         private readonly List<List<UV>> uvLoops;
-        /// <summary>A planar face from its polygons (the first the outer one) and its outward normal.</summary>
-        internal PlanarFace(IList<IList<XYZ>> polygons, XYZ normal)
+        /// <summary>A planar face from its loops of edge curves (the outer one and its holes) and its outward normal.</summary>
+        internal PlanarFace(IList<IList<Curve>> curveLoops, XYZ normal)
         {
-            plane = new Plane(normal, polygons[0][0]);
-            uvLoops = polygons.Select(p => p.Select(plane.ToUV).ToList()).ToList();
-            foreach (var p in polygons) { var es = EdgesOf(p); es.ForEach(e => e.faces.Add(this)); loops.Add(es); }
+            plane = new Plane(normal, curveLoops[0][0].GetEndPoint(0));
+            uvLoops = curveLoops.Select(l => l.SelectMany(c => c.Tess(c.IsCurved ? 32 : 1).Take(c.IsCurved ? 32 : 1)).Select(plane.ToUV).ToList()).ToList();
+            foreach (var l in curveLoops) { var es = l.Select(c => new Edge(c)).ToList(); es.ForEach(e => e.faces.Add(this)); loops.Add(es); }
         }
-        private PlanarFace(Plane pl, List<List<UV>> uv, List<List<Edge>> edges) { plane = pl; uvLoops = uv; loops.AddRange(edges); }
+        internal PlanarFace(IList<XYZ> polygon, XYZ normal) : this(new List<IList<Curve>> { Poly(polygon) }, normal) { }
+        private static IList<Curve> Poly(IList<XYZ> p) => Enumerable.Range(0, p.Count).Select(i => (Curve)Line.CreateBound(p[i], p[(i + 1) % p.Count])).ToList();
         public XYZ FaceNormal => plane.Normal;
         public XYZ Normal => plane.Normal;
         public XYZ Origin => plane.Origin;
+        /// <summary>The outer loop's area less its holes' (arcs exact).</summary>
         public override double Area
         {
             get
             {
-                var areas = uvLoops.Select(l => Math.Abs(Area2(l))).ToList();
+                var areas = loops.Select(l => Math.Abs(Geo.LoopArea(l.Select(e => e.curve).ToList(), plane.Normal))).ToList();
                 return areas.Count == 0 ? 0 : 2 * areas.Max() - areas.Sum();
             }
         }
@@ -141,7 +141,7 @@ namespace Autodesk.Revit.DB
             return new BoundingBoxUV(all.Min(p => p.U), all.Min(p => p.V), all.Max(p => p.U), all.Max(p => p.V));
         }
         internal override Face Map(Transform t) =>
-            new PlanarFace(loops.Select(l => (IList<XYZ>)l.Select(e => t.OfPoint(e.curve.GetEndPoint(0))).ToList()).ToList(), t.OfVector(plane.Normal).Normalize());
+            new PlanarFace(loops.Select(l => (IList<Curve>)l.Select(e => e.curve.CreateTransformed(t)).ToList()).ToList(), t.OfVector(plane.Normal).Normalize());
     }
 
     /// <summary>The face swept by a curve moved along a straight vector (the side of an extrusion).</summary>
@@ -349,14 +349,15 @@ namespace Autodesk.Revit.DB
                 loops.Add(l);
             }
             var pts = loops.Select(l => l.Points()).ToList();
-            double area = pts.Sum(p => Geo.SignedArea(p, up));
+            double area = loops.Sum(l => Geo.LoopArea(l.curves, up));
             var faces = new List<Face>();
             var mat = options?.MaterialId ?? ElementId.InvalidElementId;
-            faces.Add(new PlanarFace(pts.Select(p => (IList<XYZ>)Enumerable.Reverse(p).ToList()).ToList(), up.Negate()));
-            faces.Add(new PlanarFace(pts.Select(p => (IList<XYZ>)p.Select(x => x.Add(d)).ToList()).ToList(), up));
+            var shift = Transform.CreateTranslation(d);
+            faces.Add(new PlanarFace(loops.Select(l => (IList<Curve>)Enumerable.Reverse(l.curves).Select(c => c.CreateReversed()).ToList()).ToList(), up.Negate()));
+            faces.Add(new PlanarFace(loops.Select(l => (IList<Curve>)l.curves.Select(c => c.CreateTransformed(shift)).ToList()).ToList(), up));
             foreach (var c in loops.SelectMany(l => l.curves))
             {
-                if (c is Line) { var a = c.GetEndPoint(0); var b = c.GetEndPoint(1); faces.Add(new PlanarFace(new List<IList<XYZ>> { new List<XYZ> { a, b, b.Add(d), a.Add(d) } }, b.Subtract(a).CrossProduct(d).Normalize())); }
+                if (c is Line) { var a = c.GetEndPoint(0); var b = c.GetEndPoint(1); faces.Add(new PlanarFace(new List<XYZ> { a, b, b.Add(d), a.Add(d) }, b.Subtract(a).CrossProduct(d).Normalize())); }
                 else if (c is Arc arc) faces.Add(new CylindricalFace(arc, d));
                 else faces.Add(new RuledFace(c, d));
             }
@@ -534,7 +535,7 @@ namespace Autodesk.Revit.DB
             var n = new double[3]; n[ax] = sign;
             var pts = new List<XYZ> { P(u0, v0), P(u1, v0), P(u1, v1), P(u0, v1) };
             if (sign < 0) pts.Reverse();
-            return new PlanarFace(new List<IList<XYZ>> { pts }, new XYZ(n[0], n[1], n[2]));
+            return new PlanarFace(pts, new XYZ(n[0], n[1], n[2]));
         }
     }
 }

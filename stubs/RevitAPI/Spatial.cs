@@ -41,7 +41,7 @@ namespace Autodesk.Revit.DB
         }
         public string Number { get => get_Parameter(BuiltInParameter.ROOM_NUMBER).AsString(); set => get_Parameter(BuiltInParameter.ROOM_NUMBER).Set(value); }
         public Level Level => Document.GetElement(levelId) as Level;
-        public double Area => Geo.NetArea(boundary.Select(l => l.Points()).ToList());
+        public double Area => Geo.NetArea(boundary);
         public double Perimeter => boundary.Sum(l => l.GetExactLength());
         public IList<IList<BoundarySegment>> GetBoundarySegments(SpatialElementBoundaryOptions options = null) =>
             boundary.Select(l => (IList<BoundarySegment>)l.Select(c => new BoundarySegment(c.Clone(), Bounding(c))).ToList()).ToList();
