@@ -65,7 +65,7 @@ namespace Autodesk.Revit.DB
             var doc = new Document(app, path);
             var units = (string)root.Attribute("units") ?? "mm";
             var r = new Reader { Doc = doc, Scale = units == "ft" ? 1 : units == "m" ? 1 / 0.3048 : 1 / 304.8 };
-            if (root.Attribute("title") != null) doc.Title = (string)root.Attribute("title");
+            if (root.Attribute("title") != null) { doc.Title = (string)root.Attribute("title"); doc.ProjectInformation.InitName(doc.Title); }
             doc.loading = true;
             try
             {

@@ -11,10 +11,7 @@ namespace Autodesk.Revit.DB
         internal GeometryObject() { }
         public ElementId GraphicsStyleId { get; internal set; } = ElementId.InvalidElementId;
         public bool IsElementGeometry => true;
-        public Visibility Visibility => Visibility.Visible;
     }
-
-    public enum Visibility { Visible = 0, Highlight = 1, Contextual = 2, Invisible = 3 }
 
     public class Edge : GeometryObject
     {
