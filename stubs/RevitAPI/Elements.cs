@@ -22,8 +22,8 @@ namespace Autodesk.Revit.DB
         {
             Document = document;
             category = cat == BuiltInCategory.INVALID ? null : document.Settings.Categories.get_Item(cat);
-            UniqueId = Guid.NewGuid().ToString() + "-" + "00000000";
             Id = document.AddElement(this);
+            UniqueId = Guid.NewGuid().ToString() + "-" + Id.IntegerValue.ToString("x8");
             P(BuiltInParameter.ELEM_CATEGORY_PARAM, StorageType.ElementId, ParameterType.Invalid, () => Category?.Id ?? ElementId.InvalidElementId);
             P(BuiltInParameter.ALL_MODEL_MARK, StorageType.String, ParameterType.Text, "");
             P(BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS, StorageType.String, ParameterType.Text, "");

@@ -50,8 +50,16 @@ namespace Autodesk.Revit.DB
         public Material Material { get; set; }
         public static Category GetCategory(Document document, BuiltInCategory categoryId) => document.Settings.Categories.get_Item(categoryId);
         public static Category GetCategory(Document document, ElementId categoryId) => document.Settings.Categories.ById(categoryId);
-        /// <summary>The readable name of a built-in category: "OST_StructuralColumns" gives "Structural Columns".</summary>
-        internal static string NameOf(BuiltInCategory c) => Regex.Replace(c.ToString().Replace("OST_", "").Replace("_", " "), "(?<=[a-z])(?=[A-Z])", " ");
+        private static readonly Dictionary<BuiltInCategory, string> names = new Dictionary<BuiltInCategory, string>
+        {
+            { BuiltInCategory.OST_Walls, "墙" }, { BuiltInCategory.OST_Floors, "楼板" }, { BuiltInCategory.OST_Levels, "标高" }, { BuiltInCategory.OST_Doors, "门" },
+            { BuiltInCategory.OST_Windows, "窗" }, { BuiltInCategory.OST_StructuralColumns, "结构柱" }, { BuiltInCategory.OST_Columns, "柱" },
+            { BuiltInCategory.OST_StructuralFraming, "结构框架" }, { BuiltInCategory.OST_Rooms, "房间" }, { BuiltInCategory.OST_Areas, "面积" },
+            { BuiltInCategory.OST_Roofs, "屋顶" }, { BuiltInCategory.OST_Ceilings, "天花板" }, { BuiltInCategory.OST_GenericModel, "常规模型" },
+            { BuiltInCategory.OST_Stairs, "楼梯" }, { BuiltInCategory.OST_Views, "视图" }, { BuiltInCategory.OST_Lines, "线" }, { BuiltInCategory.OST_Materials, "材质" },
+        };
+        /// <summary>The category's name in a Chinese-language host for the common ones, else readable: "OST_CableTray" gives "Cable Tray".</summary>
+        internal static string NameOf(BuiltInCategory c) => names.TryGetValue(c, out var n) ? n : Regex.Replace(c.ToString().Replace("OST_", "").Replace("_", " "), "(?<=[a-z])(?=[A-Z])", " ");
     }
 
     public enum CategoryType { Invalid = 0, Model = 1, Annotation = 2, Internal = 3, AnalyticalModel = 4 }
