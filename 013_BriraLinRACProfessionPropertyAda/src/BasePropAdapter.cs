@@ -1,11 +1,9 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.Solution;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Family;
-using BriraLin.RAC.Core.DB.Project;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
 using BriraLin.RAC.Core.DB.Property;
@@ -37,10 +35,18 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
         /// <returns></returns>
         public virtual ProfessionProperty GetComponentProp(ComponentDefine define)
         {
-            // Default adapter: the define is returned unchanged, so subclasses with no override,
-            // such as the SZLZ and SGFS adapters, pass properties through as they are.
-            return define;
+            // Default adapter: the property is passed through as its definition gives it (the
+            // definition of this adapter's type and code, with its default text), so subclasses with
+            // no override, such as the SZLZ and SGFS adapters, pass properties through as they are.
+            ComponentExportAttribute key = (ComponentExportAttribute)Attribute.GetCustomAttribute(GetType(), typeof(ComponentExportAttribute));
+            PropertyItem item = define == null || key == null ? null : ComponentGroupManager.GetProperty(key.ComponentType, key.Code);
+            return item == null ? null : new ProfessionProperty(item.Code) { Name = item.Name, Text = item.DefaultValue };
         }
+
+#if OTHER_VERSION
+        // The members below come from another version: they read the selected element's parameter-code
+        // relations, the rebar flat-method settings ("结构平法设置") and the project parameter lists, none of
+        // which this product has. Nothing calls them, so they stay out of the build.
 
         /// <summary>
         /// 获取选中构件的自定义属性编码
@@ -403,5 +409,6 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
 
         }
 
+#endif
     }
 }

@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.Util;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.DB.Part;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters

@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.Util;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters

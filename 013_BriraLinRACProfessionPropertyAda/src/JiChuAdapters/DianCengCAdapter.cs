@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utility;
 namespace BriraLin.RAC.ProfessionPropertyAdapter.JiChuAdapters
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.BLL;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
 

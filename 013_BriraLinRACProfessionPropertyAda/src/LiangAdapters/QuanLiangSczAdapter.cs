@@ -2,9 +2,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.NineKindStructure;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.Framework.LogCookie;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.LiangAdapters
 {

@@ -1,7 +1,5 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using s = BriraLin.RAC.Core.Strings.CalculateResStrings;
-using pp = BriraLin.RAC.Core.DB.Component.Types.QiTaCalc;
 using BriraLin.RAC.Core.DB.Component.Types;
 namespace BriraLin.RAC.ProfessionPropertyAdapter.QiTaAdapters
 {

@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Common.Util;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.QiTaAdapters

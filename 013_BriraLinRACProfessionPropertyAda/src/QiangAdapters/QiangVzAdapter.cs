@@ -1,14 +1,10 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Log;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Design;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.WK;
-using BriraLin.RAC.Core.Calculate.Params;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.QiangAdapters
 {

@@ -3,10 +3,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.NineKindStructure;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Defines;
-using BriraLin.Framework.LogCookie;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.TuFangAdapters
 {

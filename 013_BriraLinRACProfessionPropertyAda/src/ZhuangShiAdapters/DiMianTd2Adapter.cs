@@ -1,9 +1,6 @@
-using BriraLin.RAC.Common.Helpers;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Attributes;
-using BriraLin.RAC.Core.DB.Property.Types;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Defines;
 

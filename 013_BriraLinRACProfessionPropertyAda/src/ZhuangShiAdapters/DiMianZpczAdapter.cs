@@ -1,13 +1,8 @@
-using BriraLin.RAC.Common.Helpers;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Attributes;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.DB.Property.Types;
-using BriraLin.RAC.Core.DB.DataDictionary;
-using BriraLin.RAC.Core.DB.DataDictionary.Types;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.ZhuangShiAdapters
 {

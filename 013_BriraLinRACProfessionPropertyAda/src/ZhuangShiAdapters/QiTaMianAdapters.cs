@@ -114,7 +114,7 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.ZhuangShiAdapters
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
     [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.QiTaMianSqmz, "SQTZf")]
-    public class QiTaMianSqmzfAdapter : BriraLin.RAC.ProfessionPropertyAdapter.ZhuangShiAdapters.BasePropAdapter, BriraLin.RAC.Core.Calculate.PropertyAdapter.IProfessionPropertyAdapter
+    public class QiTaMianSqmzfAdapter : BasePropAdapter, BriraLin.RAC.Core.Calculate.PropertyAdapter.IProfessionPropertyAdapter
     {
     }
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
@@ -129,7 +129,7 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.ZhuangShiAdapters
     }
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
     [ComponentExport(typeof(IProfessionPropertyAdapter), ComponentType.QiTaMianSqmz, "MSQTZ")]
-    public class QiTaMianMsqmzAdapter : BriraLin.RAC.ProfessionPropertyAdapter.ZhuangShiAdapters.BasePropAdapter, BriraLin.RAC.Core.Calculate.PropertyAdapter.IProfessionPropertyAdapter
+    public class QiTaMianMsqmzAdapter : BasePropAdapter, BriraLin.RAC.Core.Calculate.PropertyAdapter.IProfessionPropertyAdapter
     {
     }
     /// <summary>

@@ -1,7 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Assist;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;

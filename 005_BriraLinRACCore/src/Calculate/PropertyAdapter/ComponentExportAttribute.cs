@@ -29,6 +29,14 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             _domain = code;
         }
 
+        /// <summary>
+        /// The form some exports write their code in: an array whose first element is the code.
+        /// </summary>
+        public ComponentExportAttribute(Type type, ComponentType componentType, object[] codes)
+            : this(type, componentType, codes != null && codes.Length > 0 ? (string)codes[0] : "")
+        {
+        }
+
         //组件类型
         public ComponentType ComponentType
         {

@@ -151,5 +151,26 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         同结构 = TongJieGou,
         所有类型 = SuoYouLeiXing,
         CE_BI = CeBi,
+
+        // Keys the profession property adapters (013) export under: each group's class names and codes
+        // show the member (the codes of a group complement those exported under the member itself).
+        BanJLQuLuan = Ban,
+        FBJL = FaBan,
+        MBLJ = DianCeng,
+        土方 = DaJiKeng,
+        SXB = Zhu,
+        LCWZBGXSXB = ZhuMao,
+        Structure = Liang,
+        StructureQuantity = QuanLiang,
+        减法量 = QuanLiang,
+        ZXB = Qiang,
+        JZhuChuangHu = JianZhuMianJi,
+        Joint = TaiJie,
+        栏杆扶手 = FuShou,
+        DiMianZPCZ = DiMian,
+        TianPengNormal = TianPeng,
+        QiangQunWall = QiangQun,
+        QiTaMianSqmz = QiTaMian,
+        QTFZGJ = QiTiJieGou,
     }
 }
