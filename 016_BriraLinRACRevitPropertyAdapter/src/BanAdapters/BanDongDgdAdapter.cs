@@ -3,11 +3,7 @@ using System.ComponentModel.Composition;
 using Autodesk.Revit.UI;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.CalPropertyPower;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Utility;
-using BriraLin.RAC.Core.DB.CalculateJudgeRule;
-using BriraLin.RAC.Core.Calculate.CalPropertyPower.PropertyCaled;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters

@@ -3,13 +3,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.CalPropertyPower;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.CalculateJudgeRule;
-using BriraLin.RAC.Core.Calculate.CalPropertyPower.PropertyCaled;
-using BriraLin.RAC.Core.DB.CalcPropertyFormula;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
 {

@@ -2,9 +2,7 @@ using System.ComponentModel.Composition;
 using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.CalPropertyPower;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.Core.DB.Property;
 
 

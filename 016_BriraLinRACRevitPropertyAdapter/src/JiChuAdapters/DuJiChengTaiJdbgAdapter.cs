@@ -1,9 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.RevitPropertyAdapter.JiChuUtil.DuJiDataTypeUtil;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.BuiltInParameterUtil;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters

@@ -1,12 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.RevitPropertyAdapter.JiChuUtil;
-using BriraLin.RAC.RevitPropertyAdapter.JiChuUtil.DuJiDataTypeUtil;
-using BriraLin.RAC.RevitPropertyAdapter.ZhuJianUtil.ZuJian;
-using BriraLin.RAC.RevitPropertyAdapter.ZhuJianUtils;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.BuiltInParameterUtil;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;

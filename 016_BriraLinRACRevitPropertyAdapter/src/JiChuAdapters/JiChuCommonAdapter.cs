@@ -6,8 +6,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 
 using BuiltInCategory = BriraLin.RvtWrapper.Core.DB.BuiltInCategory;
-using REFERENCETYPE = BriraLin.RvtWrapper.Core.DB.REFERENCE_TYPE;
-using RFADefinition = BriraLin.RvtWrapper.Core.DB.Definition;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
 {

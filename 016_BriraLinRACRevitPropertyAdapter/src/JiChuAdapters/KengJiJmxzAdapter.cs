@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Data;
 namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
 {
     /// <summary>

@@ -2,12 +2,10 @@ using System;
 using System.Text;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Common.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.DataContract;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
 {

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Common.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System;
 using System.Text;
@@ -7,8 +6,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Core.BIS;
-using BriraLin.RAC.Core.DB.DataContract;
 
 
 namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters

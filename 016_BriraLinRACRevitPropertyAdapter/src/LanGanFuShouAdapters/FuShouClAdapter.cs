@@ -4,8 +4,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Element;
-using BriraLin.RvtWrapper.Core.DB.Element;
 using BriraLin.RvtWrapper.Core.Utilities;
 
 ////////////////////////////

@@ -1,12 +1,10 @@
 using System;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Core.Element;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Element;
 
 ////////////////////////////
 namespace BriraLin.RAC.RevitPropertyAdapter.LanGanFuShouAdapters

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Core.Element;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Element;
 using BriraLin.RvtWrapper.Core.Utilities;
 
 ////////////////////////////

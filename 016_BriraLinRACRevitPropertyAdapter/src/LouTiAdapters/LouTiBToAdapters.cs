@@ -1,12 +1,8 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Parameter;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.RevitPropertyAdapter.AdapterImpl;
-using BriraLin.Framework.Common.Logging;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Aspect;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
 {

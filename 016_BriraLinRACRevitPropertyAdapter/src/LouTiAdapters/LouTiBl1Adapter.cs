@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Property.DescriptorTypes;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters

@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.Architecture;
-using BriraLin.RvtWrapper.Core.DB.Structural;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.RevitPropertyAdapter;

@@ -3,7 +3,6 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RAC.Common;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;

@@ -2,11 +2,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 {
     #region Namespaces
     using BIMAddinAssistant;
-    using BriraLin.RAC.Common;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RvtWrapper.Core.ACC;
     using BriraLin.RvtWrapper.Core.DB;
     using System;
     using System.ComponentModel.Composition;

@@ -4,8 +4,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using RvtDB = BriraLin.RvtWrapper.v2015.DB;
-using RvtDef = BriraLin.RvtWrapper.v2015.Def;
 using System.ComponentModel.Composition;
 using System.Linq;
 

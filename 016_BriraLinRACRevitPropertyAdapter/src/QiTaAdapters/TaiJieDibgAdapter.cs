@@ -2,7 +2,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using RvtDB = BriraLin.RvtWrapper.v2015.DB;
 using System.ComponentModel.Composition;
 namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 {

@@ -5,7 +5,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
-using Def = BriraLin.RvtWrapper.v2015.Def;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 {

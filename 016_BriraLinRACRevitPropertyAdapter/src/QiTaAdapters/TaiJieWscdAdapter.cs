@@ -3,8 +3,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using RvtDef = BriraLin.RvtWrapper.v2015.Def;
-using RvtDB = BriraLin.RvtWrapper.v2015.DB;
 using System.ComponentModel.Composition;
 using System.Linq;
 

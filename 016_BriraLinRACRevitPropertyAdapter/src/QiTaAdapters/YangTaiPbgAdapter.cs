@@ -1,11 +1,7 @@
-using BriraLin.RAC.RevitUtilities.DimensionCalculators;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.RevitUtilities;
-using BriraLin.RAC.Core.FormulaEditor;
-using BriraLin.RAC.Core.RevitModel;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Application;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 

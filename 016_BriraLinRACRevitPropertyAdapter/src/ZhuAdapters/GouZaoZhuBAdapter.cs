@@ -8,17 +8,10 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Core.Helper;
-using BriraLin.RAC.Core.Calculate.Select;
-using BriraLin.Framework.Log;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.RevitPropertyAdapter.Helper;
-using BriraLin.RAC.Core.Helper.Common;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Common.Relation;
 using Autodesk.Revit.DB.Structure;
 
-using StructStair = BriraLin.RAC.Core.DB.Component.Types.StructType;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
 {

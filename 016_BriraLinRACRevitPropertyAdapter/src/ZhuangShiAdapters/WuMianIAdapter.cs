@@ -8,15 +8,9 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Core.Helper;
-using BriraLin.RAC.Core.Calculate.Select;
-using BriraLin.Framework.Log;
-using BriraLin.RAC.Core.Calculate.Select.Documents;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Common.Relation;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
-using WallType = BriraLin.RAC.Core.DB.Component.Types.WallType;
 
 
 namespace BriraLin.RAC.RevitPropertyAdapter.ZhuangShiAdapters

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RVT.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RVT.Core;
 using System.ComponentModel.Composition;
-using BriraLin.RVT.Core.Config;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.ZiDingYiAdapters
 {

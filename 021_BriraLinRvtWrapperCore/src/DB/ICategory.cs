@@ -6,5 +6,10 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		IElementId Id { get; }
 		string Name { get; }
+		/// <summary>
+		/// The built-in category this category is (Revit: (BuiltInCategory)Id.IntegerValue);
+		/// INVALID for a user category.
+		/// </summary>
+		BuiltInCategory BuiltInCategory { get; }
 	}
 }
