@@ -3,6 +3,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.Architecture;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core;
 
 namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters

@@ -172,5 +172,14 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         QiangQunWall = QiangQun,
         QiTaMianSqmz = QiTaMian,
         QTFZGJ = QiTiJieGou,
+
+        // Keys the Revit property adapters (016) export under, spellings of the member their classes
+        // name (MenChaung is misspelt as MenLianChaung is; Lx is the 零星 prefix).
+        MenChaung = Men,
+        QiangDongT = QiangDong,
+        WallHole = QiangDong,
+        MenChuangGuoLiangHld = GuoLiang,
+        LxHouJiaoDai = HouJiaoDai,
+        TiduanQsg = TiDuan,
     }
 }
