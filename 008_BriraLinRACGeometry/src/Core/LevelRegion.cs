@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
-using BriraLin.RAC.Core.Core.ModelStructure;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core.BanGeometries;
 
@@ -9,7 +8,7 @@ namespace BriraLin.RAC.Geometry.Core
     /// <summary>
     /// Регион этажа
     /// </summary>
-    public class LevelRegion
+    public partial class LevelRegion
     {
         private ModelInstance _modelInstance;
         private double _bottomLevel;
