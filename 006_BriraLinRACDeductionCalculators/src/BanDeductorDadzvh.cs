@@ -1,11 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Types.Publics;
-using BriraLin.RAC.Core.DB.Model.Publics;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Cuter;
-using BriraLin.RAC.Geometry.Element;
 using System.ComponentModel.Composition;
 
 namespace

@@ -1,9 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Types.Publics;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.RvtWrapper.Util;
-using BriraLin.RAC.Geometry.Element;
 using System.ComponentModel.Composition;
 
 namespace

@@ -2,10 +2,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Geometries.Operation;
-using BriraLin.RAC.Core.Calculate.PropertyCalculate;
-using BriraLin.RAC.Geometries.Objects;
-using BriraLin.RAC.Geometries.WPFGraphic;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators

@@ -2,9 +2,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Geometries.Operation;
-using BriraLin.RAC.Core.Calculate.PropertyCalculate;
-using BriraLin.RAC.Geometries.Objects;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

@@ -6,7 +6,6 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RAC.Core.Geometery;
     using BriraLin.RAC.DeductionCalculators;
 
     /// <summary>

@@ -2,10 +2,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.GeomTopology;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.DB.Geometry;
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {
 	/// <summary>

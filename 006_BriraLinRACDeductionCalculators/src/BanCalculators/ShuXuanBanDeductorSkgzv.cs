@@ -3,11 +3,8 @@ using System.ComponentModel.Design;
 
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Relations;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Maths;
 using PvLogiciels;
-using RvtWrapper;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

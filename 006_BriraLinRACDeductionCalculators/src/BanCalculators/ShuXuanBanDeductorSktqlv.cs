@@ -3,10 +3,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.Util.PropertyCategories;
-using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil;
-using BriraLin.RAC.Geometry.Model3D;
-using BriraLin.RAC.DeductionCalculators.Util.Interface;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

@@ -1,13 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.Util.PropertyCategories;
-using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil;
-using BriraLin.RAC.Geometry.Model3D;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Geometry.Model3D.Primitives;
-using BriraLin.RAC.Core.DB.Component.ParaInstances;
-using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil.BuildParams;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

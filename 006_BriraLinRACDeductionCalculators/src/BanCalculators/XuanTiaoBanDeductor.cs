@@ -2,9 +2,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.DeductionCalculators;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.PropertyExpress;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RvtWrapper.Core.Component;
 using BriraLin.RAC.Core.Calculate;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators

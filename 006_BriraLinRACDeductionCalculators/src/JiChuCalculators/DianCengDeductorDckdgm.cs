@@ -3,8 +3,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.DeductionCalculators.Services;
-using BriraLin.RAC.Core.Calculate.Methods;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

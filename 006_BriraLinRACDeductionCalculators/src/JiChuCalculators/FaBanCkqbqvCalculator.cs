@@ -4,8 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Domain.Query;
-using BriraLin.RAC.Core.DB.Logic;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

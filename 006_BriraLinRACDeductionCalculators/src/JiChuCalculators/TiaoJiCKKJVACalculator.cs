@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
-using BriraLin.Framework.Compositions;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Model;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

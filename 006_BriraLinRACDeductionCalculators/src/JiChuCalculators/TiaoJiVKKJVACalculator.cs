@@ -1,11 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Schemas;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Types.Formulas;
-using BriraLin.RAC.Core.MetaModel.Instances.PropertyDefination;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.DB.Component.Types.Formulas.Calculator;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

@@ -2,12 +2,10 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Num;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.GeometryInterface;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

@@ -4,7 +4,6 @@ using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.Framework.Geometry;
 
 using BriraLin.RAC.Core.DB.Component.Types;
 

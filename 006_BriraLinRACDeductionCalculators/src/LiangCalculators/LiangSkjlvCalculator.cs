@@ -1,19 +1,13 @@
 using System.Runtime.CompilerServices;
 using System.ComponentModel.Composition;
 
-using BriraLin.RvtWrapper.Wrapper;
 
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Values;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Quantity;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.DeductionCalculators.DeductionCalculators;
-using BriraLin.RAC.DeductionCalculators.DeductionCalculators.Extensions;
-using BriraLin.RAC.DeductionCalculators.DeductionCalculators.Joint;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

@@ -3,18 +3,11 @@ using System.Windows;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.Util;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.DomainModel;
-using BriraLin.RAC.Core.DB.DomainModel.Component;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Unit;
-using BriraLin.RAC.Core.DB.PropertyNameCommon;
 using BriraLin.RAC.Geometry.Core;
-using BriraLin.RvtWrapper.Core.Types;
-using BriraLin.RvtWrapper.Core.Wrappers;
 using DB = Autodesk.Revit.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators {

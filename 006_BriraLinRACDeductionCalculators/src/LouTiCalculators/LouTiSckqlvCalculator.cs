@@ -2,23 +2,17 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
 {
     using System.ComponentModel.Composition;
 
-    using BriraLin.RAC.Core.DB.Models.Architecture;
-    using BriraLin.RAC.Core.DB.Models.Architecture.Enums;
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
-    using BriraLin.RAC.Core.DB.Property.Old;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RAC.Core.DB.Regulation;
-    using BriraLin.RAC.Geometry.Helper;
 
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RvtWrapper.Core.DB.Architecture;
 
     using BriraLin.Framework.Utils;
-    using BriraLin.RAC.Core.DB.Regulation.Types;
 
     /// <summary>
     /// Exported for SCKQLV. The body is empty, so this calculator behaves exactly like

@@ -2,9 +2,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property.Types;
 using BriraLin.RAC.Geometry;
-using Operate = BriraLin.RAC.Core.Calculate.Common.EntityOperation<BriraLin.RAC.Core.DB.Component.Instances.ModelInstance>;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
 {

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Model.Context.RevitContext;
 using System.Runtime.CompilerServices;
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
 {

@@ -1,7 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property.Types;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
 {

@@ -1,11 +1,8 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property.Types;
-using BriraLin.RAC.Core.DB.Property.Instances;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utility;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
 {

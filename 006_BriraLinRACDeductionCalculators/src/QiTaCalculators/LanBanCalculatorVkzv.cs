@@ -1,10 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Utility;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property.Types;
-using BriraLin.RAC.Core.Utility.Calculate;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators

@@ -3,9 +3,6 @@ using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Material;
-using BriraLin.RAC.Core.DB.Model;
-using BriraLin.RAC.Core.DB.SpecialProperty.TaiJie;
 using BriraLin.RAC.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators

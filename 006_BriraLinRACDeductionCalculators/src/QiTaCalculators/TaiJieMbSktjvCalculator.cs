@@ -4,9 +4,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators//模型天井的扣�
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.DB.Product;
     using BriraLin.RAC.Geometry.Core.ZhuGeometries;
-    using BriraLin.RAC.Core.Utils;
     using BriraLin.RvtWrapper.Core.DB;
     using System.ComponentModel.Composition;
     using BriraLin.RAC.Core.DB.Property;

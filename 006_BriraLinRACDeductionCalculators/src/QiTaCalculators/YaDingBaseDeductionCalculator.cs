@@ -4,10 +4,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
     using BriraLin.RAC.Geometry.Core.ZhuGeometries;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB.Component.Instances;
-    using BriraLin.RAC.Core.DB.Product;
     using BriraLin.RvtWrapper.Core.DB;
-    using BriraLin.RAC.Geometry.Core.Operation;
-    using BriraLin.RAC.Core.Utils;
     using BriraLin.RAC.Core.DB.Property;
     using BriraLin.RAC.Geometry.Core;
     /// <summary>

@@ -4,12 +4,9 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators//模型沙井的扣�
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.DB.Product;
     using BriraLin.RAC.Core.Framework;
     using BriraLin.RAC.Geometry.Core.ZhuGeometries;
-    using BriraLin.RAC.Core.Utils;
     using BriraLin.RvtWrapper.Core.DB;
-    using BriraLin.RAC.Geometry.Core.Operation;
     using System.ComponentModel.Composition;
     using BriraLin.RAC.Core.DB.Property;
 

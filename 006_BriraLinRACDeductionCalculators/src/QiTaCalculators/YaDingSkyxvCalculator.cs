@@ -4,11 +4,8 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators//模型洞口的扣�
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.DB.Product;
     using BriraLin.RAC.Geometry.Core.ZhuGeometries;
-    using BriraLin.RAC.Core.Utils;
     using BriraLin.RvtWrapper.Core.DB;
-    using BriraLin.RAC.Geometry.Core.Operation;
     using System.ComponentModel.Composition;
     using BriraLin.RAC.Core.DB.Property;
     using BriraLin.RAC.Geometry.Core;

@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.Calculate.Entity;
 
 using BriraLin.RAC.Core.DB.Component.Types;
 
@@ -14,7 +13,6 @@ using BriraLin.RAC.Core.DB.Component;
 
 using BriraLin.RAC.Core.DB.Property;
 
-using BriraLin.RAC.Core.DB.Option;
 
 
 

@@ -2,7 +2,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.Calculate.Entity;
 
 using BriraLin.RAC.Core.DB.Component.Types;
 
@@ -10,7 +9,6 @@ using BriraLin.RAC.Core.DB.Component;
 
 using BriraLin.RAC.Core.DB.Property;
 
-using BriraLin.RAC.Core.DB.Option;
 
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators

@@ -1,10 +1,8 @@
 using System.ComponentModel.Composition;
 using System.Linq.Expressions;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Collection;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Identifier;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Rules;
 using BriraLin.RAC.Geometry;

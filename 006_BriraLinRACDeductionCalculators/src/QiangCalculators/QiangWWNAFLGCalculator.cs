@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.RvtAdapter;
 using System.Runtime.CompilerServices;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators

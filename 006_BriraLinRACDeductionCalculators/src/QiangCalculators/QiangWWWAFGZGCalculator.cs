@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.RvtAdapter;
 using System.Runtime.CompilerServices;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators

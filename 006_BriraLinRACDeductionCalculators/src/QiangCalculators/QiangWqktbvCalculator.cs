@@ -2,12 +2,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.ModelMapping;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Property.Types;
-using BriraLin.RAC.Core.ModelMapping.Spatial;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.XYZ;
 using BriraLin.RvtWrapper.Core;
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
 {

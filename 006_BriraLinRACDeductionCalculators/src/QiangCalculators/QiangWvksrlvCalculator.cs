@@ -1,11 +1,7 @@
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Operations.SearchIntersection;
 using BriraLin.RAC.Core.DB.Component.Types;
-using System.Windows.Media.Media3D;
-using BriraLin.RAC.Geometry.Operations.Elements;
-using BriraLin.RAC.Geometry.Operations.Model;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.ComponentModel.Composition;
 

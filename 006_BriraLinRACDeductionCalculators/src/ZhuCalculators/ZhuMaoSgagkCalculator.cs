@@ -3,14 +3,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Service;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.GeometryEngine;
-using BriraLin.RAC.Geometry.GeometryEngine.DataSource;
-using BriraLin.RAC.Geometry.GeometryEngine.TesselatorProvider;
-using BriraLin.RvtWrapper.Core.Geometry;
-using BriraLin.RAC.Core.DB.Component.SpecialData;
-using BriraLin.RvtWrapper.Core.CurveElement;
 
 #pragma warning disable 1591
 

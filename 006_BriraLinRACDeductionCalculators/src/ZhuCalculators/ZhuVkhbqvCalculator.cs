@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Utils;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;

@@ -2,11 +2,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.RvtWrapper.NET;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Component;
-using BriraLin.RAC.Geometry.Interfaces.Element;
-using BriraLin.RAC.Geometry.Elements.Element;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

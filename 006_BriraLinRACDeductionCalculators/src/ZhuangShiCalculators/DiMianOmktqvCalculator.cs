@@ -1,7 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.ComponentChecker;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 

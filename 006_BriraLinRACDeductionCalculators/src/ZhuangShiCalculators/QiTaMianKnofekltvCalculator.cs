@@ -1,12 +1,7 @@
-using BriraLin.RAC.Core.Measure;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.DBManager;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Query;
-using BriraLin.RAC.Core.DB.CodingRule;
-using BriraLin.RAC.Core.Basic;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

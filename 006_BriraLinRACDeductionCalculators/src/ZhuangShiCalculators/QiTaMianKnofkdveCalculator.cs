@@ -1,11 +1,8 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Core.DBWrapper.Element;
-using BriraLin.RvtWrapper.Core.DBWrapper.Element.FamilyInstance;
 using Autodesk.Revit.DB;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.Utils;
 using BriraLin.RAC.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -1,9 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.Utils;
-using BriraLin.RvtWrapper.Core.DBWrapper.Element;
-using BriraLin.RvtWrapper.Core.DBWrapper.Element.FamilyInstance;
 using Autodesk.Revit.DB;
 using System.ComponentModel.Composition;
 

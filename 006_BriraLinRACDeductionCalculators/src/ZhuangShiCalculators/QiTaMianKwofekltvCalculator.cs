@@ -3,8 +3,6 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Setting;
-using BriraLin.RAC.Core.Utility.GeometryUtility;
 using BriraLin.RAC.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

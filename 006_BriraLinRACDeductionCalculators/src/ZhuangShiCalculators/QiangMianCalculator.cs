@@ -1,8 +1,6 @@
 using System.ComponentModel.Composition;
-using BriraLin.RAC.DeductionCalculators.Utils;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Constant;
 using BriraLin.RAC.Core.DB.Property;
 using PvLogiciels.dotNetProtector.Runtime;
 

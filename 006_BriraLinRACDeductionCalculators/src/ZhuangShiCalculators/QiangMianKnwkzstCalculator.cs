@@ -2,9 +2,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property.Types.HandType.DaoJian;
-using BriraLin.RAC.Core.DB.Component.Types.CompGeneral;
-using BriraLin.RAC.Core.DB.Extensions;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
@@ -12,7 +9,6 @@ using BriraLin.RAC.Core.DB.Component;
 using System.ComponentModel.Composition;
 
 using Geom = BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.DB.Property.Types.HandType;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -2,8 +2,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.DeductionCalculators.Constants;
-using BriraLin.RAC.DeductionCalculators.Utils;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

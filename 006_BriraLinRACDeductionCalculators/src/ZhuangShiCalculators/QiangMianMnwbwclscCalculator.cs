@@ -1,18 +1,10 @@
-using BriraLin.RAC.Geometry3D.Extensions;
-using BriraLin.RAC.Geometry3D.ModelData;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.DB.Types;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Geometry3D.Primitives;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Primitives;
-using BriraLin.RAC.Core.Calculate.Primitives.DB.Component;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.DeductionCalculators;
-using BriraLin.RAC.Geometry3D.Geometry;
-using BriraLin.RvtWrapper.Core.Elements;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

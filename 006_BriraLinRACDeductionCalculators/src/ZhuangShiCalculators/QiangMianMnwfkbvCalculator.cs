@@ -1,18 +1,12 @@
 using System.ComponentModel.Composition;
 
-using BriraLin.RvtWrapper.Core.Entities;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.Entities;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.InterfaceAdapters;
 
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Utility;
 
-using BriraLin.RAC.Core.ExtensionMethod;
-using BriraLin.RAC.Core.DB.Profession;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

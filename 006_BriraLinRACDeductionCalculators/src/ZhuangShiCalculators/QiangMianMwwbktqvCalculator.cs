@@ -7,7 +7,6 @@ using BriraLin.RAC.Core.DB.Property;
 
 using BriraLin.RAC.Geometry;
 
-using BriraLin.RvtWrapper.Core.GeoWrapper;
 
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

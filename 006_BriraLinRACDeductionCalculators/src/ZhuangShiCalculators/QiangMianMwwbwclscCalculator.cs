@@ -1,15 +1,9 @@
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Primitives;
-using BriraLin.RAC.Geometry3D.ModelData;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.Primitives.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Geometry3D.Extensions;
-using BriraLin.RvtWrapper.Core.Elements;
-using BriraLin.RAC.Geometry3D.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -6,10 +6,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 
-using BriraLin.RAC.Core.DB.Types;
-using BriraLin.RAC.Core.DB.Extension;
 
-using BriraLin.Extension;
 using System.Collections.Concurrent;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -3,10 +3,7 @@ using DbComponentType = BriraLin.RAC.Core.DB.Component.Types.ComponentType;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Types;
-using BriraLin.RAC.Core.DB.Extension;
 
-using BriraLin.Extension;
 using System.Collections.Concurrent;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

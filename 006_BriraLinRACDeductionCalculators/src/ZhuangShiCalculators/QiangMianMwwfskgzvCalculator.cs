@@ -2,12 +2,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Helper;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Data;
-using BriraLin.RAC.Core.Misc;
-using BriraLin.RAC.Core.RulesEngine;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

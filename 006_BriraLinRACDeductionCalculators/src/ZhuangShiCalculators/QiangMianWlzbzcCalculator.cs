@@ -1,11 +1,7 @@
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.DB.Geometry;
-using BriraLin.RAC.Core.DB.Units;
-using BriraLin.RAC.Core.RvtToInter.WallUnit.BasicInfo;
 
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.BasicInfo;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;

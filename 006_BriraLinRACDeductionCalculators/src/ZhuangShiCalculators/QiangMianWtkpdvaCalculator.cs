@@ -1,10 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property3d;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Entities;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Entities.Collections;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -2,20 +2,12 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property.Types.HandType.DaoJian;
-using BriraLin.RAC.Core.DB.Component.Types.CompGeneral;
-using BriraLin.RAC.Core.DB.Extensions;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.DB.Extensions.CalculateResultExtensions;
-using BriraLin.RAC.Geometry.ModelWall.ModelDoorWindowStrategys;
-using RevitOp = BriraLin.RvtWrapper.Operate;
-using RevitGeom = BriraLin.RvtWrapper.Geometry;
 using Geom = BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.DB.Property.Types.HandType;
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
     /// <summary>

@@ -2,14 +2,9 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.BaseInterface;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators;
-using BriraLin.RAC.Core.BaseInterface.BaseDrawRule;
-using BriraLin.RAC.Core.Common;
-using BriraLin.RAC.Core.Common.Common;
-using BriraLin.RAC.Core.Common.CommonCalculate;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -2,7 +2,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.BaseInterface;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB;
 

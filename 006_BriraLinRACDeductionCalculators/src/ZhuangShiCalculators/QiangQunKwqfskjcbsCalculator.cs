@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.REDB.CloudDataRow;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

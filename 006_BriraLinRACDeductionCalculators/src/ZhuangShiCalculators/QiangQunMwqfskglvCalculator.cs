@@ -3,17 +3,9 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.DbUtilities;
-using BriraLin.RAC.Core.DB.Material.Instances;
-using BriraLin.RAC.Core.DB.Model.Component;
-using BriraLin.RAC.Core.DB.Model.Material;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Support.Instances;
-using BriraLin.RAC.Core.DB.Support.Types;
-using BriraLin.RAC.Core.Definition;
 using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators;
 using BriraLin.RAC.Geometry;
-using BriraLin.RvtWrapper.DbUtilities;
 #region Comment
 /***************************************************
  * 墙群门窗扣减墙抹灰砂浆量

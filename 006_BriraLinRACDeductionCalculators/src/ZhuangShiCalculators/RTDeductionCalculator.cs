@@ -2,7 +2,6 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
     using System.ComponentModel.Composition;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-    using BriraLin.RAC.Core.DB.Component.Definition;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Property;

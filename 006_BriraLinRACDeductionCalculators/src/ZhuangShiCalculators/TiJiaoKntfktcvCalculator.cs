@@ -4,19 +4,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
     using System.Runtime.CompilerServices;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-    using BriraLin.RAC.Core.Calculate.PropertyAdapter.HelperClass;
-    using BriraLin.RAC.Core.DB.Hint;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RAC.Core.DB.ProjectQuantity;
     using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators;
-    using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.HelperClass;
-    using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.HelperClass.SinglePoDiao;
-    using BriraLin.RAC.Utility;
-    using BriraLin.RAC.Utility.ExpressionCalculateEngine;
-    using BriraLin.RAC.Utility.Extension;
     using BriraLin.RAC.Geometry;
     using System.ComponentModel.Composition;
-    using BriraLin.RAC.Utility.ExpressionCalculateEngine.Function;
 
     /// <summary>
     /// 天棚龙骨扣闪光灯孔槽

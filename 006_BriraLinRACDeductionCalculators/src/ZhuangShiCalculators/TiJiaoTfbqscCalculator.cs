@@ -1,11 +1,8 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.Framework.Utility;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Element;
-using RvtWrapper;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -13,7 +10,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// 提交“TFBQSC”扣减计算程序
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuangShi, "TFBQSC")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "TFBQSC")]
     public class TiJiaoTfbqscCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
 		/// <summary>

@@ -1,13 +1,8 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.LogicComponent;
-using BriraLin.RAC.Core.DB.Value;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Procedures;
-using BriraLin.RAC.Core.DB.Property.Equation;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Component.CADComponent;
 using BriraLin.RAC.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

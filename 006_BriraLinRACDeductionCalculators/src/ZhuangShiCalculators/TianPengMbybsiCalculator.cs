@@ -4,7 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using ExternalApplication.AddInUtility;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -3,9 +3,6 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 	using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 	using BriraLin.RAC.Core.DB.Component.Types;
 	using BriraLin.RAC.Core.DB.Property;
-	using BriraLin.RAC.DeductionCalculators.Helpers;
-	using BriraLin.RAC.DeductionCalculators.Helpers.Decutors;
-	using BriraLin.RAC.DeductionCalculators.Helpers.MirrorFinder;
 	using System.ComponentModel.Composition;
 
 	/// <summary>

@@ -55,6 +55,23 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             set { DeductInstance = value; }
         }
 
+        private System.Collections.Generic.IList<ModelInstance> _deductComponents;
+
+        /// <summary>
+        /// In a deduction, the components deducted in this call: as set, else the one DeductComponent
+        /// names (none without it).
+        /// </summary>
+        public System.Collections.Generic.IList<ModelInstance> DeductComponents
+        {
+            get
+            {
+                return _deductComponents ?? (DeductInstance == null
+                    ? new System.Collections.Generic.List<ModelInstance>()
+                    : new System.Collections.Generic.List<ModelInstance> { DeductInstance });
+            }
+            set { _deductComponents = value; }
+        }
+
         /// <summary>
         /// The host of the current component (the wall of an opening, the slab of a hole).
         /// </summary>
