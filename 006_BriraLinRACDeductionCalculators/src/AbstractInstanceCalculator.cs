@@ -166,6 +166,19 @@ namespace BriraLin.RAC.DeductionCalculators
             }
         }
 
+        /// <summary>
+        /// 结果中名为 targetName 的量（初值为宿主已算出的该量）减去宿主已算出的 sourceName 的量。
+        /// </summary>
+        protected void CalculatePropertyValue(InterResult result, string targetName, string sourceName)
+        {
+            if (result == null || Option == null || Option.BaseComponent == null)
+            {
+                return;
+            }
+            var before = result[targetName] as double?;
+            result[targetName] = (before ?? Option.GetPropertyValue(targetName)) - Option.GetPropertyValue(sourceName);
+        }
+
         #region 相交构件
 
         /// <summary>
@@ -181,6 +194,15 @@ namespace BriraLin.RAC.DeductionCalculators
             }
             var components = manager.GetIntersectComponents(host) ?? new List<ModelInstance>();
             return components.Where(c => c != null && c.Id != host.Id).ToList();
+        }
+
+        /// <summary>
+        /// 缺省的扣减构件：与宿主相交且可扣的构件。
+        /// </summary>
+        protected IList<ModelInstance> GetDefaultDeductComponents(CalculatorOptions options)
+        {
+            Option = options;
+            return GetIntersectComponents(options).Where(IsDeductComponent).ToList();
         }
 
         /// <summary>

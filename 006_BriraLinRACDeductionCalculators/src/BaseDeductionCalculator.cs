@@ -18,6 +18,7 @@ namespace BriraLin.RAC.DeductionCalculators
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions options)
         {
+            Option = options;
             return new List<ModelInstance>();
         }
 
