@@ -9,7 +9,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// 根据当前构件获取工程量
     /// </summary>
 	[PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.JC_CLASS, pflag: "TKBDV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.JC_CLASS, "TKBDV")]
     public class TiaoJiTKBDVCalculator : BaseDeductionCalculator, IDeductionCalculator
     {
     }

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// 根据当前构件获取工程量
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.JC_CLASS, pflag: "TKTJV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.JC_CLASS, "TKTJV")]
     public class TiaoJiTKTJVCalculator : BaseDeductionCalculator, IDeductionCalculator
     {
     }

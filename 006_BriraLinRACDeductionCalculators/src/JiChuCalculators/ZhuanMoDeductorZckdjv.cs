@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// the empty body inherits all logic from BaseZhuanMoDeductionCalculators.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.ZM_MODEL, pflag: "ZCKDJV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZM_MODEL, "ZCKDJV")]
     public class ZhuanMoDeductorZckdjv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
     }

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseZhuanMoDeductionCalculators.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.ZM_MODEL, pflag: "ZCKTJV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZM_MODEL, "ZCKTJV")]
     public class ZhuanMoDeductorZcktjv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
     }

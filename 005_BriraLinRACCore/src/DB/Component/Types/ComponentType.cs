@@ -398,5 +398,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         kZhuangJi = ZhuangJi,
         DCKC = DianCeng,
         MOULD = QiTaMian,
+        JC_CLASS = TiaoJiJiChuLiang,
+        ZM_MODEL = ZhuanMo,
     }
 }
