@@ -400,5 +400,6 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MOULD = QiTaMian,
         JC_CLASS = TiaoJiJiChuLiang,
         ZM_MODEL = ZhuanMo,
+        ModelInstanceGongCheng = GouCao,
     }
 }
