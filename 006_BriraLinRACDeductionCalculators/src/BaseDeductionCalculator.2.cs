@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.DbIO;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.DB.DataModel;
+using BriraLin.Framework.Log;
 
 namespace BriraLin.RAC.DeductionCalculators
 {

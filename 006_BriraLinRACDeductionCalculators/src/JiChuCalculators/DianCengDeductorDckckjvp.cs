@@ -1,9 +1,12 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.CalculateHelper;
+using BriraLin.RAC.Core.CalculateHelper.GetValue.GetModelInstance;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using IObject = BriraLin.RAC.Core.DB.Component.IObject;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

@@ -4,6 +4,8 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Domain.Query;
+using BriraLin.RAC.Core.DB.Logic;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

@@ -4,11 +4,16 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter.Attribute;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Instances.Facts;
+using BriraLin.RAC.Geometry.Extends;
 using Autodesk.Revit.DB;
+using BriraLin.RAC.Core.DB.Component.Instances.Geometries;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
     /// <summary>

@@ -1,9 +1,12 @@
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter.Attribute;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Geometry.Extends;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

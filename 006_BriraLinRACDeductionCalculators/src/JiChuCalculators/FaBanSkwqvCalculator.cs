@@ -6,6 +6,7 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Core.DB.Component.Types;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

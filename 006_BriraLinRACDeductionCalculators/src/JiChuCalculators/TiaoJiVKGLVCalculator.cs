@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using BriraLin.Framework.Compositions;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Model;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

@@ -4,10 +4,18 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Sets;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Element.Instances;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Quantity;
+using BriraLin.RAC.Core.DB.Quantity.Calculators;
+using BriraLin.RAC.Core.DB.Rule.Calculators;
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Utility.ExceptionHandling;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Reference;
+using BriraLin.RvtWrapper.Core.DB.Type;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

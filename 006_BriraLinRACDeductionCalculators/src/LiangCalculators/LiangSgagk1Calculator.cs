@@ -3,10 +3,13 @@ using System.ComponentModel.Composition;
 
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Values;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Quantity;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Geometry;
+using BriraLin.RvtWrapper.Wrapper;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

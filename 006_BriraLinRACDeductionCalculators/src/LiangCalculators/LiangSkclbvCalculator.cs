@@ -7,6 +7,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Geometry.GeometryInterface;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

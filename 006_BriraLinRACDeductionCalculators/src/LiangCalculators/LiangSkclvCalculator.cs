@@ -4,6 +4,7 @@ using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.Framework.Geometry;
 
 using BriraLin.RAC.Core.DB.Component.Types;
 

@@ -4,6 +4,7 @@ using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Geometry.GeometryInterface;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

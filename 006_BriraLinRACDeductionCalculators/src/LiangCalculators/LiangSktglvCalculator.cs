@@ -6,6 +6,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.DB.Parameter;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators {
     [PartCreationPolicy(CreationPolicy.NonShared)]

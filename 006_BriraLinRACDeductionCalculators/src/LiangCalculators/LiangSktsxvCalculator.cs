@@ -1,4 +1,5 @@
 using System.ComponentModel.Composition;
+using BriraLin.Framework.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;

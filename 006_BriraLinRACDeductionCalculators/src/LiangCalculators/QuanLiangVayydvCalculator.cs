@@ -3,6 +3,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.Options;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;
 using System.Runtime.CompilerServices;

@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Geometry.Lines;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.AttrName;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Repository;
 
 //113 坑槽(平Box)实体基础扣减量计算
 namespace BriraLin.RAC.DeductionCalculators.TuFangCalculators

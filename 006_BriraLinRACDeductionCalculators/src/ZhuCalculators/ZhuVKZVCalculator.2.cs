@@ -4,6 +4,7 @@ using System.Linq;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.DB.Utils;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;

@@ -3,6 +3,7 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Framework;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 

@@ -3,8 +3,10 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.ComponentChecker;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
+using BriraLin.Framework.Basic;
 
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

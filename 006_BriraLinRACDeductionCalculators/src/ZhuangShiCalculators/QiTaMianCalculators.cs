@@ -1,6 +1,9 @@
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Geometry;
+using RevitWrapper;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Geometry.SolidAnalysi;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -4,9 +4,12 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Parameters.Geom;
+using BriraLin.RAC.Core.DB.Component.Relations.Host.Infos;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using Autodesk.Revit.DB;
+using Elem = BriraLin.RAC.Core.DB.Element;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.DeductionCalculators.Helper;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core;
 

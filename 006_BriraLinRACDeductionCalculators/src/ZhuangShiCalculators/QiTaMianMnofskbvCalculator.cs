@@ -3,6 +3,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Material.Sides;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

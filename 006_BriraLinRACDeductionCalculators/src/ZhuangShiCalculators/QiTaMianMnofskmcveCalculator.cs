@@ -4,8 +4,14 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometry3D;
+using BriraLin.RAC.Core.DB.Material;
+using BriraLin.RAC.Core.DB.Properties;
+using BriraLin.RAC.Core.DB.Material.Sides;
+using BriraLin.GIS.Geometry2D;
 
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -2,8 +2,11 @@ using System;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometry3D;
+using BriraLin.RAC.Core.DB.Material.Sides;
 
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -4,9 +4,13 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Properties;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.Calculate;
+using BriraLin.RAC.Geometry3D;
 
+using BriraLin.RAC.Core.DB.Material.Sides;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

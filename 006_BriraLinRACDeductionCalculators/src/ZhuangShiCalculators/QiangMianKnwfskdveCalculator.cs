@@ -3,7 +3,10 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.Sql;
 using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.CommandParser;
+using BriraLin.RAC.Core.LogRAC;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

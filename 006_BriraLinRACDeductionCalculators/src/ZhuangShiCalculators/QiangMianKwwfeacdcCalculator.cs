@@ -1,10 +1,12 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RvtWrapper.Model.Boundaries;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Model.Elements;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core;
 

@@ -3,8 +3,12 @@ using BriraLin.RAC.Geometry;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.Sql;
 using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.CommandParser;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.LogRAC;
+using BriraLin.RAC.Extensions.LinearAlgebra;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

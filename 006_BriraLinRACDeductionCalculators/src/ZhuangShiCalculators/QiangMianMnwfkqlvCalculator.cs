@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Utils;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

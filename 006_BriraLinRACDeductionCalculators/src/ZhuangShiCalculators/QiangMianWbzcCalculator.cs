@@ -1,6 +1,8 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property3d;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Entities;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

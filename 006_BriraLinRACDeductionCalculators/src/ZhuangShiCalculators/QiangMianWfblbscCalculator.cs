@@ -5,8 +5,12 @@ using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Rules;
+using BriraLin.RAC.Core.DB.Component.Rules.Options;
+using BriraLin.Framework.Log.Html;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -7,6 +7,9 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Geometry.Geometry2D;
+using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -4,6 +4,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Define;
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
     /// <summary>

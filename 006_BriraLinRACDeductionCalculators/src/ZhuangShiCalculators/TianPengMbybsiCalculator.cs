@@ -4,6 +4,7 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using ExternalApplication.AddInUtility;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
