@@ -25,7 +25,6 @@ using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Rules;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De;
 using BriraLin.RAC.Core.DB.Component;
@@ -33,8 +32,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 
-using BriraLin.Services;
-using BriraLin.Services.Utils;
 
 namespace BriraLin.RAC.IOServices.SoftwareDataService
 {

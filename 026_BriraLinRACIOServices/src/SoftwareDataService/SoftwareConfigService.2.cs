@@ -10,7 +10,6 @@ using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
-using BriraLin.RAC.Core.Core.PropertyManager;
 using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DB;

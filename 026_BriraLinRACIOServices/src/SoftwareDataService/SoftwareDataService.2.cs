@@ -6,30 +6,20 @@ using System.IO;
 using System.Linq;
 using BriraLin.Framework;
 using BriraLin.Framework.Database;
-using BriraLin.Framework.Utilities;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Rule;
-using BriraLin.RAC.Core.DB.SoftwareConfig;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.DrawFrame;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.Core.CalWork;
-using BriraLin.RAC.Core.Core.Soft;
-using BriraLin.RAC.Core.DB.MachineData;
-using BriraLin.RAC.Core.DB.MethodOfWork.MethodItem;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
-using BriraLin.RAC.Core.Core.SoftDebugControl;
 using BriraLin.RAC.Core.DB.ModelCheck;
-using BriraLin.RAC.Core.CostInitial;
 
 namespace BriraLin.RAC.IOServices.SoftwareDataService
 {

@@ -18,15 +18,13 @@ namespace BriraLin.RAC.Core.Core.IO
         void LoadDeChapterItem(IDbOperator dbOperator, CalDbData calDbData);
  
         /// <summary>
-        /// The auto-method loaders read from a file path and fill the given model.
+        /// Reads the automatic work-method templates of a calculation database through the operator.
         /// </summary>
-        void LoadAutoMethod(string filePath, IRevitModel revitModel);
-        void LoadQdAutoMethod(string filePath, IRevitModel revitModel);
-        void LoadDeAutoMethod(string filePath, IRevitModel revitModel);
+        void LoadAutoMethod(IDbOperator linker, CalDbData dbData);
         /// <summary>
-        /// Saving takes the model first and the path second, the reverse of loading.
+        /// Writes the automatic work-method templates (bill or quota ones) through the operator.
         /// </summary>
-        void SaveAutoMethod(IRevitModel revitModel, string filePath);
+        void SaveAutoMethod(IDbOperator linker, CalDbData data, bool isQd = true);
         
     }
 }

@@ -20,10 +20,6 @@ namespace BriraLin.RAC.Core.Core.IO
         void LoadQdMethodFeature(IDbOperator dbOperator, Action<QdMethodFeature> addTemplate);
 
         void LoadDeMethodTemplate(IDbOperator dbOperator, Action<DeMethodTemplate> addTemplate);
-        /// <summary>
-        /// Works on templates already held by the manager, so the template loads should run first.
-        /// </summary>
-        void UpdateJudgeCondition(IMethodTemplateManager methodTemplateManager);
         void LoadDeMethodDeItem(IDbOperator dbOperator, Action<DeMethodDeItem> addTemplate);
 
         void SaveModelMappingData(IDbOperator dbOperator, ModelMappingData data);

@@ -5,8 +5,6 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using BriraLin.RAC.Core;
 using BriraLin.RvtWrapper.Core;
-using BriraLin.Utility;
-using BriraLin.RvtWrapper.PluginApi;
 
 namespace BriraLin.RAC.IOServices.ProjectService.ProjectConfigService
 {

@@ -6,33 +6,15 @@ using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Feature;
-using BriraLin.RAC.Core.DB.FeatureDefine;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.SpecialComponents.PreCutWall;
-using BriraLin.RAC.Core.DB.WorkSet;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Core.DataEntity.SpecialComponentEntity;
-using BriraLin.RAC.Core.Event;
-using BriraLin.RAC.Core.Log;
-using BriraLin.RAC.Core.Models;
-using BriraLin.RAC.Core.Resource;
-using BriraLin.RAC.Core.Tools;
 using BriraLin.RAC.Core.Core.IO;
 using System.Data;
-using BriraLin.RAC.Core.Core.Model;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.Framework.Database;
-using BriraLin.Framework.Database.AccessAdapters;
-using BriraLin.Framework.Database.OleDBAccess;
-using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem.MethodItemBuildStrategy;
-using BriraLin.RAC.Core.DB.SpecialComponents;
-using BriraLin.RAC.Core.DB.MethodOfWork.Converter;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Core.RevitModel.ModelPorperty;
-using BriraLin.Framework.Utility.ExpressionEvaluator;
 
 
 namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService

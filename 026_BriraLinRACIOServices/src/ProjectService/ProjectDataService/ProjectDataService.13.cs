@@ -1,27 +1,12 @@
 using BriraLin.RAC.Core.Core.IO;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Core.Soft;
-using BriraLin.RAC.Core.Core.UndoRedoSys;
-using BriraLin.RAC.Core.DB.Project;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.DB.Location;
-using BriraLin.Framework.Utilities;
-using BriraLin.RAC.Core.DB.CalResult;
-using BriraLin.RAC.Core.DB.ReportForm;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.TransactionModel;
 using BriraLin.RAC.Core.Core.CalDbManager;
-using BriraLin.RAC.Core.DB.Snapshot;
-using BriraLin.RAC.Core.DB.CostRes;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.QdDetailGeneration;
-using BriraLin.RAC.Core.Core.Service;
-using BriraLin.RAC.Core.Core.QdDetailGeneration;
-using BriraLin.RAC.Core.DB.DetailsReport;
-using BriraLin.RAC.Core.Core.RebarModel;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 
 namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService

@@ -10,10 +10,8 @@ using BriraLin.RAC.Common;
 
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.RevitModule;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
-using BriraLin.RAC.Core.Core.LayerManager;
 
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;

@@ -11,7 +11,6 @@ using BriraLin.RAC.Core.Core.FilterManager;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Filter;
-using BriraLin.RAC.Core.DB.Layer;
 using BriraLin.RAC.Core.DB.Filter.Option;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.TimeManager;

@@ -1,7 +1,5 @@
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.Core.IO;
-using BriraLin.RAC.Core.DB.ReportForm;
-using BriraLin.RAC.Core.Core.ParamController;
 
 namespace BriraLin.RAC.IOServices.ProjectService.ReportFormFileService
 {

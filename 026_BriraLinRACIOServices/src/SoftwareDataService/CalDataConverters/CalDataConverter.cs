@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Core;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.DB.Enum;
 

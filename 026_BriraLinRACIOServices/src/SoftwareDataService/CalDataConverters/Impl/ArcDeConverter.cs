@@ -2,15 +2,10 @@ using System;
 using System.Linq;
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.Core.MessageBox;
-using BriraLin.RAC.Core.DB.Entity;
 using BriraLin.RAC.Core.Core;
-using ConverterExports;
 using BriraLin.RAC.Core.Core.CalDbManager;
-using BriraLin.RAC.Core.Core.SoftwareConfigManager;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Core;
 
 namespace BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Impl
 {

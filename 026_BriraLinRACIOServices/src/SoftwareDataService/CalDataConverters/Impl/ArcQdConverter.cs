@@ -1,12 +1,8 @@
 using System;
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.DB.Entity;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Core;
-using ConverterExports;
-using BriraLin.RAC.Core.Core.Constant;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Core;
 

@@ -1,13 +1,10 @@
 using System;
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.DB.Entity;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Core;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Core;
-using BriraLin.RAC.Core.Core.Constant;
 
 namespace BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Impl
 {
