@@ -134,7 +134,7 @@ namespace BriraLin.RAC.IOServices
                     Expression = row[QdMethodDeItem.COLUMN_EXPRESSION].ToString(),
                     CodeConversions = row[QdMethodDeItem.COLUMN_CODE_COV].ToString(),
                     AssignedConversion = row[QdMethodDeItem.COLUMN_ASSIGNED_COV].ToString(),
-                    IsFromFriend = string.Equals(row[QdMethodDeItem.COLUMN_IS_FROMFRIEND].ToString(), "1"),
+                    IsFromFriend = string.Equals(row[QdMethodDeItem.COLUMN_IS_FROMFRIEND].ToString(), "2"),
                     IsCs = BMath.IsNotZero(Convert.ToDouble(row[QdMethodDeItem.COLUMN_IS_CS]))
                 };
                 addMethod(item);
@@ -285,7 +285,7 @@ namespace BriraLin.RAC.IOServices
                     CodeConversions = row[DeMethodDeItem.COLUMN_CODE_COV].ToString(),
                     AssignedConversion = row[DeMethodDeItem.COLUMN_ASSIGNED_COV].ToString(),
                     RelatedComponent = row[DeMethodDeItem.COLUMN_RELATED_COMPONENT].ToString(),
-                    IsFromFriend = string.Equals(row[QdMethodDeItem.COLUMN_IS_FROMFRIEND].ToString(), "1"),
+                    IsFromFriend = string.Equals(row[QdMethodDeItem.COLUMN_IS_FROMFRIEND].ToString(), "2"),
                     IsCs = BMath.IsNotZero(Convert.ToDouble(row[DeMethodDeItem.COLUMN_IS_CS]))
                 };
                 addMethod(item);
@@ -372,7 +372,7 @@ namespace BriraLin.RAC.IOServices
                     linker.ParameterCreator.GetParameter(MaterialMappingRule.COLUMN_TYPE,
                                                          Convert.ToString((int) materialRule.SourceType)),
                     linker.ParameterCreator.GetParameter(MaterialMappingRule.COLUMN_USAGE,
-                                                         materialRule.IsInUse ? "Y" : "N"),
+                                                         materialRule.IsInUse ? "1" : "0"),
                     linker.ParameterCreator.GetParameter(MaterialMappingRule.COLUMN_LEVEL,
                                                          Convert.ToString(materialRule.Level)),
                 };
@@ -508,7 +508,7 @@ namespace BriraLin.RAC.IOServices
                 var paramCollection = new IDbDataParameter[]
                 {
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_SELECTED,
-                                                         item.IsSelected ? "Y" : "N"),
+                                                         item.IsSelected),
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_CATEGORYNAME,
                                                          item.CategoryName),
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_FAMILYNAME,
@@ -607,11 +607,12 @@ namespace BriraLin.RAC.IOServices
             };
 
             var mdbFileName = string.Format(ModelMappingData.MODEL_MAPPING_MDB_FILE_NAME_TEMPLATE,
-                                            ExtensionManager.GetExtensionName(FileExtensionType.ModelMapping));
+                                            ExtensionManager.GetExtensionName(FileExtensionType.MappingRule));
             var filePath = Path.Combine(CoreSetting.DataFolder, ModelMappingData.MODEL_MAPPING_FOLDER_NAME,
                                         mdbFileName);
-            using (var defaultDbOperator = new DbOperator(filePath, DbCategory.JET))
+            using (var defaultDbOperator = new DbOperator(filePath, null, null, DbCategory.SQLite))
             {
+                defaultDbOperator.Open();
                 if (!defaultDbOperator.IsTableExist(ModelMappingData.TABLE_COMPONENT_RULE))
                 {
                     FrameworkSetting.Logger.Warn("错误类型不存在");
@@ -642,11 +643,12 @@ namespace BriraLin.RAC.IOServices
         public void LoadDefaultMappingData(ModelMappingData mappingData)
         {
             var mdbFileName = string.Format(ModelMappingData.MODEL_MAPPING_MDB_FILE_NAME_TEMPLATE,
-                                            ExtensionManager.GetExtensionName(FileExtensionType.ModelMapping));
+                                            ExtensionManager.GetExtensionName(FileExtensionType.MappingRule));
             var filePath = Path.Combine(CoreSetting.DataFolder, ModelMappingData.MODEL_MAPPING_FOLDER_NAME,
                                         mdbFileName);
-            using (var defaultDbOperator = new DbOperator(filePath, DbCategory.JET))
+            using (var defaultDbOperator = new DbOperator(filePath, null, null, DbCategory.SQLite))
             {
+                defaultDbOperator.Open();
                 if (!defaultDbOperator.IsTableExist(ModelMappingData.TABLE_COMPONENT_RULE))
                 {
                     FrameworkSetting.Logger.Warn("错误类型不存在");
@@ -838,16 +840,16 @@ namespace BriraLin.RAC.IOServices
                         SplitChars = spiltChars.ToCharArray(),
                     };
                     int i = 0;
-                    // Split characters pair up with Property-type keys in order, the first
-                    // character going to the first Property key. Keys of other types take no
+                    // Split characters pair up with split-character keys in order, the first
+                    // character going to the first such key. Keys of other types take no
                     // character. This matches the save path, which writes SplitChars as one string
                     // with no separator.
-                    foreach (FamilyNameClass name in familyItem.OptionKeys.Where(o => o.FamilyNameType == FamilyNameType.Property))
+                    foreach (FamilyNameClass name in familyItem.OptionKeys.Where(o => o.FamilyNameType == FamilyNameType.SpiltChar))
                     {
-                        // Property keys beyond the number of stored split characters are skipped
-                        // and keep the name returned by the family-name class manager. Example:
-                        // with keys [Property, Property, Property] and split chars "-_", only the
-                        // first two receive "-" and "_".
+                        // Split-character keys beyond the number of stored split characters are
+                        // skipped and keep the name returned by the family-name class manager.
+                        // Example: with three such keys and split chars "-_", only the first two
+                        // receive "-" and "_".
                         if (i >= spiltChars.Length)
                         {
                             continue;

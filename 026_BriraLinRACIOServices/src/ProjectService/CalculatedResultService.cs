@@ -38,7 +38,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
                 return null;
             }
 
-            var extensionName = ExtensionManager.GetExtensionName(FileExtensionType.CalculatedResult);
+            var extensionName = ExtensionManager.GetExtensionName(FileExtensionType.JieGuoKu);
             return filePath + extensionName;
         } 
         #endregion
@@ -80,8 +80,8 @@ namespace BriraLin.RAC.IOServices.ProjectService
             // The database is built in a side file and copied over the target only after a commit,
             // so a failed save never leaves a half-written result file in place.
             string tmpFile = filePath + ".tmp";
-            var dbOperator = new DbOperator(tmpFile, DbCategory.Access);
-            dbOperator.CreateFile(tmpFile, DbCategory.Access);
+            var dbOperator = new DbOperator(tmpFile, null, null, DbCategory.Accdb);
+            dbOperator.CreateFile(tmpFile, DbCategory.Accdb);
             dbOperator.Open();
             var transaction = dbOperator.BeginTransaction();
             try
@@ -225,7 +225,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
             {
                 // The file is read directly, with no temporary copy or transaction, since nothing
                 // is written.
-                using (var dbOperator = new DbOperator(filePath, DbCategory.Access))
+                using (var dbOperator = new DbOperator(filePath, null, null, DbCategory.Accdb))
                 {
                     dbOperator.Open();
                     LoadInstanceCalculatedResult(revitModel, dbOperator, true, true);

@@ -124,7 +124,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
                 return null;
             }
 
-            var extensionName = ExtensionManager.GetExtensionName(FileExtensionType.Project);
+            var extensionName = ExtensionManager.GetExtensionName(FileExtensionType.Document);
             return filePath + extensionName;
         }  
         #endregion

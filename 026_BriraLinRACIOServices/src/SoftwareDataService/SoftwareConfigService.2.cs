@@ -816,14 +816,15 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 {
                     // Only files with the plan extension are opened, each as its own SQLite
                     // database. The plan name is the file name without its extension.
-                    if (!planPath.EndsWith(ExtensionManager.GetExtensionName(FileExtensionType.MPN)))
+                    if (!planPath.EndsWith(ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan)))
                         continue;
                     // Directory.GetFiles already returns full paths. Path.Combine keeps a rooted
                     // second argument, so path is the same as planPath.
                     var path = Path.Combine(directoryInfo, planPath);
-                    using (var linker = new DbOperator(path,
-                        BriraLin.Framework.Database.DbCategory.Sqlite))
+                    using (var linker = new DbOperator(path, null, null,
+                        BriraLin.Framework.Database.DbCategory.SQLite))
                     {
+                        linker.Open();
                         var planItem = new MappingPlanItem
                         {
                             PlanName = Path.GetFileNameWithoutExtension(path)

@@ -62,13 +62,13 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
             {
                 Directory.CreateDirectory(FrameworkSetting.LogFolder);
             }
-            using (var db = new DbOperator(path, DbCategory.Sqlite))
+            using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
             {
                 // The file is created only when missing, so an existing log file and its rows are
                 // kept.
                 if (!File.Exists(path))
                 {
-                    db.CreateFile(path, DbCategory.Sqlite);
+                    db.CreateFile(path, DbCategory.SQLite);
                 }
                 db.Open();
                 // The second argument only names the result table; the check relies on
@@ -145,18 +145,6 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
 
             CommonIoService.LoadDeMethodTemplate(linker, methodTemplateManager.AddDeMethodTemplate);
             CommonIoService.LoadDeMethodDeItem(linker, methodTemplateManager.AddDeMethodDeItem);
-
-            //处理判断条件中的通配符
-            IList<QdMethodTemplate> qdList = methodTemplateManager.GetQdMethodTemplate(ComponentType.Outline);
-            IList<DeMethodTemplate> deList = methodTemplateManager.GetDeMethodTemplate(ComponentType.Outline);
-            foreach (QdMethodTemplate qdTemplate in qdList)
-            {
-                qdTemplate.JudgeCondition = qdTemplate.JudgeCondition.Replace(RuleKeyword.关键字.通配符, string.Equals(qdTemplate.PropType, PropertyNameConst.TopCoverThickness) ? PropertyNameConst.OutlineHeight : PropertyNameConst.ConstructThickness);
-            }
-            foreach (DeMethodTemplate deTemplate in deList)
-            {
-                deTemplate.JudgeCondition = deTemplate.JudgeCondition.Replace(RuleKeyword.关键字.通配符, string.Equals(deTemplate.PropType, PropertyNameConst.TopCoverThickness) ? PropertyNameConst.OutlineHeight : PropertyNameConst.ConstructThickness);
-            }
         }
 
         /// <summary>
@@ -176,15 +164,17 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
             // template.
             if (File.Exists(cusPath))
             {
-                using (var db = new DbOperator(cusPath, DbCategory.Sqlite))
+                using (var db = new DbOperator(cusPath, null, null, DbCategory.SQLite))
                 {
+                    db.Open();
                     LoadMethodTemplate(db, revitModel);
                 }
             }
             else if (File.Exists(path))
             {
-                using (var db = new DbOperator(path, DbCategory.Sqlite))
+                using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
                 {
+                    db.Open();
                     LoadMethodTemplate(db, revitModel);
                 }
             }
@@ -213,8 +203,9 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 string path2 = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.QdCalDbFolder, tmpFileName2);
                 if (File.Exists(path2))
                 {
-                    using (var db = new DbOperator(path2, DbCategory.Sqlite))
+                    using (var db = new DbOperator(path2, null, null, DbCategory.SQLite))
                     {
+                        db.Open();
                         CalDataServicer.LoadOutputRules(db, calDbData);
                         CalDataServicer.LoadQdChapterItem(db, calDbData);
                     }
@@ -227,8 +218,9 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 string path = Path.Combine(CoreSetting.RulesFolder, MethodTemplateConstant.QdMethodTemplateFolder, tmpFileName);
                 if (File.Exists(path))
                 {
-                    using (var db = new DbOperator(path, DbCategory.Sqlite))
+                    using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
                     {
+                        db.Open();
                         // Conversion, default project values, output rules and chapter items
                         // always come from the built-in file, even when a user copy exists.
                         CalDataServicer.LoadBasicCoversion(db, calDbData);
@@ -243,15 +235,17 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 // built-in file.
                 if (File.Exists(cusPath))
                 {
-                    using (var db = new DbOperator(cusPath, DbCategory.Sqlite))
+                    using (var db = new DbOperator(cusPath, null, null, DbCategory.SQLite))
                     {
+                        db.Open();
                         CalDataServicer.LoadAutoMethod(db, calDbData);
                     }
                 }
                 else if (File.Exists(path))
                 {
-                    using (var db = new DbOperator(path, DbCategory.Sqlite))
+                    using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
                     {
+                        db.Open();
                         CalDataServicer.LoadAutoMethod(db, calDbData);
                     }
                 }
@@ -263,8 +257,9 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
             string path3 = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.UserDefaultMethodStartModelPosition, tmpFileName3);
             if (File.Exists(path3))
             {
-                using (var db = new DbOperator(path3, DbCategory.Sqlite))
+                using (var db = new DbOperator(path3, null, null, DbCategory.SQLite))
                 {
+                    db.Open();
                     CalDataServicer.LoadDefaultDeductionRule(db, calDbData);
                     CalDataServicer.LoadDefaultParamRule(db, calDbData);
                 }
@@ -277,8 +272,9 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
         private void LoadConfigData()
         {
             // Every configuration table is read from one connection to the configuration database.
-            using (var db = new DbOperator(CoreSetting.DatabaseConfigPath, DbCategory.Sqlite))
+            using (var db = new DbOperator(CoreSetting.DatabaseConfigPath, null, null, DbCategory.SQLite))
             {
+                db.Open();
                 //加载计算量相关方法的配置数据
                 this.SoftwareConfigService.LoadProjAttribute(db);//项目属性数据
 

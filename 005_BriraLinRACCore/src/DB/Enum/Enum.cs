@@ -27,6 +27,10 @@ namespace BriraLin.RAC.Core.DB.Enum
         KanCha = Mode_Kc,
         // A quota (定额) item that replaces within a bill template.
         替换 = Mode_De,
+        // The three rule sets the project file stores deduction rules under: 定额 (quota), 手填 (filled by
+        // hand, the bill's) and 未匹配 (unmatched, the survey's).
+        手填 = Mode_Qd,
+        未匹配 = Mode_Kc,
     }
 
     /// <summary>
@@ -77,7 +81,10 @@ namespace BriraLin.RAC.Core.DB.Enum
     public enum TimeFilterType
     {
         TaskTimeFilter = 0,
-        SpecificTimeFilter
+        SpecificTimeFilter,
+        // The shorter spellings the project-file filter code uses.
+        Task = TaskTimeFilter,
+        Specific = SpecificTimeFilter
     }
 
     /// <summary>

@@ -11,6 +11,10 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// </summary>
         Top, // 归属上层
         Middle, // 归属当层
-        Bottom // 归属下层
+        Bottom, // 归属下层
+        /// <summary>
+        /// A stored mode that could not be read.
+        /// </summary>
+        Undefined = -1
     }
 }

@@ -29,9 +29,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         /// </summary>
         private void LoadZhuangShiDefine()
         {
-            DataSet dataSetModel = ReadTableData("装饰定义模型层");
-            DataSet dataSetDefines = ReadTableData("装饰定义");
-            DataSet dataSetProfessionProperties = ReadTableData("专业工程量计算规则");
+            DataSet dataSetModel = ReadTableData("RevitModel_Task_ConditionInfo_Layers");
+            DataSet dataSetDefines = ReadTableData("RevitModel_Task_ConditionInfo_IfcEntity");
+            DataSet dataSetProfessionProperties = ReadTableData("RevitModel_Task_ConditionInfo_Property");
 
             IList<Layer> selectedLayers = _model.ZhuangShiDefineManager.SelectedLayers;
             Layer layer;
@@ -52,7 +52,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 {
                     // A stored Guid that no longer matches a project layer is skipped, so deleted
                     // layers drop out of the selection quietly.
-                    layer = _model.ProjLayerMgr.GetLayer(new Guid(Convert.ToString(row["Guid"])));
+                    layer = _model.ProjLayerMgr.GetLayer(new Guid(Convert.ToString(row["LayersId"])));
                     if (layer == null) continue;
                     if (layer.IsBase) continue;
                     // The Contains check prevents duplicate rows from adding the same layer twice
@@ -78,33 +78,33 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // unknown value yields an enum value outside the named members rather than an
                 // error.
                 zhuangShiDefines.Add(new ZhuangShiDefine(
-                    (ComponentType) Convert.ToInt32(row["ComponentType"]), Convert.ToString(row["Name"]))
+                    (ComponentType) Convert.ToInt32(row["IfcComponent"]), Convert.ToString(row["IfcName"]))
                 {
-                    Id = new Guid(Convert.ToString(row["Guid"]))
+                    Id = new Guid(Convert.ToString(row["IfcId"]))
                 });
             }
 
             ZhuangShiDefine zhuangShiDefine;
             foreach (DataRow row in dataSetProfessionProperties.Tables[0].Rows)
             {
-                // Each property row points to its definition through Guid. This lookup therefore
+                // Each property row points to its definition through IfcId. This lookup therefore
                 // needs all definitions to be added first, which is why the loops run in this
                 // order.
-                Guid id = new Guid(Convert.ToString(row["Guid"]));
+                Guid id = new Guid(Convert.ToString(row["IfcId"]));
                 zhuangShiDefine =
                     zhuangShiDefines.FirstOrDefault(item => item.Id == id);
                 // A property row whose definition was not loaded is ignored.
                 if (zhuangShiDefine == null) continue;
                 var componentProperties = zhuangShiDefine.ComponentProperties;
-                var code = Convert.ToString(row["Code"]);
+                var code = Convert.ToString(row["PropertyCode"]);
                 // The first row for a given Code wins. Later rows with the same Code on the same
                 // definition are dropped.
                 var exist = componentProperties.Any(item => item.Code == code);
                 if (exist) continue;
                 componentProperties.Add(new ProfessionProperty(code)
                 {
-                    Value = Convert.ToDouble(row["Value"]),
-                    Text = Convert.ToString(row["Text"]),
+                    Value = Convert.ToDouble(row["PropertyValue"]),
+                    Text = Convert.ToString(row["ValueText"]),
                     IsValueFromText = Convert.ToBoolean(row["IsValueFromText"])
                 });
             }
@@ -157,56 +157,25 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // 保存 Qd 计算规则
         private void SaveDefineMethodQd(bool isModel)
         {
-            // The Layer filter decides which rows this pass owns. The model-layer and
-            // business-layer calls each clear and rewrite only their own rows, so calling this
-            // once with true and once with false leaves both layers in place.
-            var condition = $@" WHERE Layer='{(isModel ? 
-                GlobalConstant.LAYER_MODEL : GlobalConstant.LAYER_BUSINESS)}' ";
-            var sql = $@"DELETE FROM MethodDefine{condition}";
-            var sqlMethodDefine = @"INSERT INTO MethodDefine(
-                        Layer,Guid,CategoryGuid,ComponentTypeInt,Name,CustomName,ComponentName,
-                        MaterialName,IsDefault,LockTimeStr,LockUser,LastEditTimeStr,LastEditUser,BuildStrategyGuid,
-                        Selected,Priority,ExpressionsForCheck,GroupNumber,UsedMethodItems,CurrentMethodItems
-                        ) VALUES(
-                        @Layer,@Guid,@CategoryGuid,@ComponentTypeInt,@Name,@CustomName,@ComponentName,
-                        @MaterialName,@IsDefault,@LockTimeStr,@LockUser,@LastEditTimeStr,@LastEditUser,@BuildStrategyGuid,
-                        @Selected,@Priority,@ExpressionsForCheck,@GroupNumber,@UsedMethodItems,@CurrentMethodItems)";
+            // The model layer and the business layer each have their own tables (_M and _P), so
+            // calling this once with true and once with false leaves both layers in place.
+            var methodTable = string.Format("RV_METHOD_DEFINE_{0}", isModel ? "M" : "P");
+            var sql = $@"DELETE FROM {methodTable}";
+            var sqlMethodDefine = $@"INSERT INTO {methodTable}(GUID,INNODES,DEFAULTINNODES) VALUES(@Guid,@UsedMethodItems,@CurrentMethodItems)";
 
             // 清除表中所有数据
             _dbOperator.ExecuteSQL(sql);
-            // Each delete runs before any insert. The items written below can then be written
-            // without first checking whether a row already exists, and rerunning the save never
-            // duplicates items for this layer.
-            sql = $@"DELETE FROM MethodItem_Qd{condition}";
-            var sqlMethodItem = @"INSERT INTO MethodItem_Qd(
-                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
-                                RelationProperty,MeasureExpression,MeasureUnit,Alias,Code,Density,DensityType,ThickExpression,
-                                OffsetTopExpression,OffsetButtonExpression,OffsetLeftExpression,OffsetRightExpression,ExlcudeVoidVol,
-                                ExlcudeVoidArea,ExlcudeVoidGirth,DeClassificationCode,IsCutElement,BuildStrategyGuid,MaterialName)
-                                VALUES(
-                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
-                                @RelationProperty,@MeasureExpression,@MeasureUnit,@Alias,@Code,@Density,@DensityType,@ThickExpression,
-                                @OffsetTopExpression,@OffsetButtonExpression,@OffsetLeftExpression,@OffsetRightExpression,@ExlcudeVoidVol,
-                                @ExlcudeVoidArea,@ExlcudeVoidGirth,@DeClassificationCode,@IsCutElement,@BuildStrategyGuid,@MaterialName)";
+            // Each delete runs before any insert, so rerunning the save never duplicates items
+            // for this layer.
+            sql = $@"DELETE FROM RV_METHOD_QD_{methodTable}";
+            var sqlMethodItem = $@"INSERT INTO RV_METHOD_QD_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@CalculateExpression)";
             _dbOperator.ExecuteSQL(sql);
-            // MethodItem_De rows for this layer are cleared here because the Qd pass rewrites
-            // every De item hanging off each Qd item below. Leaving the old rows would keep De
-            // items that were removed from a Qd item.
-            sql = $@"DELETE FROM MethodItem_De{condition}";
-            var sqlMethodItemDe = @"INSERT INTO MethodItem_De(
-                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
-                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
-                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
-                                VALUES(
-                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
-                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
-                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
+            // The De items hanging off each Qd item are rewritten below with it.
+            sql = $@"DELETE FROM RV_METHOD_DE_{methodTable}";
+            var sqlMethodItemDe = $@"INSERT INTO RV_METHOD_DE_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM MethodItemGeometry_Qd{condition}";
-            var sqlMethodItemGeometry = @"INSERT INTO MethodItemGeometry_Qd(
-                                Layer,MethodItemId,Name,DefineGuid,Description,CalcExpression)
-                                VALUES(
-                                @Layer,@MethodItemId,@Name,@DefineGuid,@Description,@CalcExpression)";
+            sql = $@"DELETE FROM RV_METHOD_FEATURE_{methodTable}";
+            var sqlMethodItemGeometry = $@"INSERT INTO RV_METHOD_FEATURE_{methodTable}(QDID,Id,Feature,Variable,MergeCondition,FeatureId,IsOut) VALUES(@ItemId,@FeatId,@Feature,@Variable,@MergeCondition,@RelateFeatId,@IsOut)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
             var methodDefines = _model.QdMethodManager.GetAllMethodDefine(isModel);
@@ -219,9 +188,6 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // The current items are kept apart from all used items, so a reload can tell which
                 // of the stored items are active.
                 var currentMethodItems = string.Join(",", methodDefine.GetCurrentMethodItems().Select(item => item.Id));
-                // Only Guid and the item-id lists are built here. Every other named placeholder in
-                // the insert depends on how the database operator binds the parameters it is
-                // given.
                 var parameters = new[]
                 {
                     _dbOperator.ParameterCreator.GetParameter("Guid", methodDefine.DefineGuid.ToString()),
@@ -244,10 +210,12 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     foreach (var methodItemDe in methodItemQd.DeItems)
                     {
                         var parameterMethodItemDe = GetDbDataParameters(methodItemDe);
+                        // The row is keyed by its Qd item, which is how the loader finds the owner.
+                        parameterMethodItemDe[0].Value = methodItemQd.Id.ToString();
                         _dbOperator.ExecuteSQL(sqlMethodItemDe, parameterMethodItemDe);
                     }
-                    // Feature rows carry the owning item's Id as MethodItemId, which ties each
-                    // geometry row back to its Qd item.
+                    // Feature rows carry the owning item's Id as QDID, which ties each feature row
+                    // back to its Qd item.
                     foreach (var methodItemFeature in methodItemQd.Features.Values)
                     {
                         var parameterMethodItemFeatures = GetDbDataParameters(methodItemFeature, methodItemQd.Id);
@@ -261,51 +229,22 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // 保存 Qd 具体实例对应的计算规则
         private void SaveInstanceMethodQd(bool isModel)
         {
-            var condition = $@" WHERE Layer='{(isModel ? GlobalConstant.LAYER_MODEL : GlobalConstant.LAYER_BUSINESS)}' ";
-            // Instance rules are written the same way as definition rules but go to MethodInstance
-            // and are keyed by InstanceGuid, with the extra IsAuto column.
-            var sql = $@"DELETE FROM MethodInstance{condition}";
-            var sqlMethodInstance = @"INSERT INTO MethodInstance(
-                        Layer,Guid,CategoryGuid,ComponentTypeInt,Name,CustomName,ComponentName,
-                        MaterialName,IsDefault,LockTimeStr,LockUser,LastEditTimeStr,LastEditUser,BuildStrategyGuid,
-                        Selected,Priority,ExpressionsForCheck,GroupNumber,UsedMethodItems,CurrentMethodItems, IsAuto
-                        ) VALUES(
-                        @Layer,@Guid,@CategoryGuid,@ComponentTypeInt,@Name,@CustomName,@ComponentName,
-                        @MaterialName,@IsDefault,@LockTimeStr,@LockUser,@LastEditTimeStr,@LastEditUser,@BuildStrategyGuid,
-                        @Selected,@Priority,@ExpressionsForCheck,@GroupNumber,@UsedMethodItems,@CurrentMethodItems,@IsAuto)";
+            var methodTable = string.Format("RV_METHOD_INSTANCE_{0}", isModel ? "M" : "P");
+            // Instance rules are written the same way as definition rules but go to the instance
+            // tables and are keyed by InstanceGuid, with the extra ISAUTO column.
+            var sql = $@"DELETE FROM {methodTable}";
+            var sqlMethodInstance = $@"INSERT INTO {methodTable}(GUID,ISAUTO,INNODES,DEFAULTINNODES) VALUES(@Guid,@IsAuto,@UsedMethodItems,@CurrentMethodItems)";
 
             // 清除表中所有数据
             _dbOperator.ExecuteSQL(sql);
-            // This delete clears the same Qd item table and layer as the definition pass. Run
-            // after it, it also removes the definition items written there, so the instance items
-            // written below are the ones left in it.
-            sql = $@"DELETE FROM MethodItem_Qd{condition}";
-            var sqlMethodItem = @"INSERT INTO MethodItem_Qd(
-                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
-                                RelationProperty,MeasureExpression,MeasureUnit,Alias,Code,Density,DensityType,ThickExpression,
-                                OffsetTopExpression,OffsetButtonExpression,OffsetLeftExpression,OffsetRightExpression,ExlcudeVoidVol,
-                                ExlcudeVoidArea,ExlcudeVoidGirth,DeClassificationCode,IsCutElement,BuildStrategyGuid,MaterialName)
-                                VALUES(
-                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
-                                @RelationProperty,@MeasureExpression,@MeasureUnit,@Alias,@Code,@Density,@DensityType,@ThickExpression,
-                                @OffsetTopExpression,@OffsetButtonExpression,@OffsetLeftExpression,@OffsetRightExpression,@ExlcudeVoidVol,
-                                @ExlcudeVoidArea,@ExlcudeVoidGirth,@DeClassificationCode,@IsCutElement,@BuildStrategyGuid,@MaterialName)";
+            sql = $@"DELETE FROM RV_METHOD_QD_{methodTable}";
+            var sqlMethodItem = $@"INSERT INTO RV_METHOD_QD_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@CalculateExpression)";
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM MethodItem_De{condition}";
-            var sqlMethodItemDe = @"INSERT INTO MethodItem_De(
-                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
-                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
-                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
-                                VALUES(
-                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
-                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
-                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
+            sql = $@"DELETE FROM RV_METHOD_DE_{methodTable}";
+            var sqlMethodItemDe = $@"INSERT INTO RV_METHOD_DE_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM MethodItemGeometry_Qd{condition}";
-            var sqlMethodItemGeometry = @"INSERT INTO MethodItemGeometry_Qd(
-                                Layer,MethodItemId,Name,DefineGuid,Description,CalcExpression)
-                                VALUES(
-                                @Layer,@MethodItemId,@Name,@DefineGuid,@Description,@CalcExpression)";
+            sql = $@"DELETE FROM RV_METHOD_FEATURE_{methodTable}";
+            var sqlMethodItemGeometry = $@"INSERT INTO RV_METHOD_FEATURE_{methodTable}(QDID,Id,Feature,Variable,MergeCondition,FeatureId,IsOut) VALUES(@ItemId,@FeatId,@Feature,@Variable,@MergeCondition,@RelateFeatId,@IsOut)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
             var methodInstances = _model.QdMethodManager.GetAllMethodInstance(isModel);
@@ -318,7 +257,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     _dbOperator.ParameterCreator.GetParameter("Guid", methodInstance.InstanceGuid.ToString()),
                     _dbOperator.ParameterCreator.GetParameter("UsedMethodItems", usedMethodItems),
                     _dbOperator.ParameterCreator.GetParameter("CurrentMethodItems", currentMethodItems),
-                    _dbOperator.ParameterCreator.GetParameter("IsAuto", methodInstance.IsAuto ? "是" : "否"),
+                    _dbOperator.ParameterCreator.GetParameter("IsAuto", methodInstance.IsAuto),
                 };
                 _dbOperator.ExecuteSQL(sqlMethodInstance, parameters);
 
@@ -331,6 +270,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     foreach (var methodItemDe in methodItemQd.DeItems)
                     {
                         var parameterMethodItemDe = GetDbDataParameters(methodItemDe);
+                        // The row is keyed by its Qd item, which is how the loader finds the owner.
+                        parameterMethodItemDe[0].Value = methodItemQd.Id.ToString();
                         _dbOperator.ExecuteSQL(sqlMethodItemDe, parameterMethodItemDe);
                     }
                     foreach (var methodItemFeature in methodItemQd.Features.Values)
@@ -345,42 +286,19 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // Qd 切割构件
         private void SaveMethodSwlQd()
         {
-            // The whole MethodSwl table is cleared because it has no Layer column. Every
-            // cut-component rule is rewritten from the manager on each save.
+            // Every cut-component rule is rewritten from the manager on each save.
             string sql;
             // 清除表中所有数据
-            sql = @"DELETE FROM MethodSwl";
+            sql = @"DELETE FROM RV_METHOD_SWL";
             _dbOperator.ExecuteSQL(sql);
-            // Cut-component items share MethodItem_Qd and MethodItem_De with definitions and
-            // instances. The fixed 'SwlBusiness' layer keeps this delete from touching the rows
-            // that the definition and instance passes wrote.
-            sql = @"DELETE FROM MethodItem_Qd WHERE Layer='SwlBusiness'";
-            var sql2 = @"INSERT INTO MethodItem_Qd(
-                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
-                                RelationProperty,MeasureExpression,MeasureUnit,Alias,Code,Density,DensityType,ThickExpression,
-                                OffsetTopExpression,OffsetButtonExpression,OffsetLeftExpression,OffsetRightExpression,ExlcudeVoidVol,
-                                ExlcudeVoidArea,ExlcudeVoidGirth,DeClassificationCode,IsCutElement,BuildStrategyGuid,MaterialName)
-                                VALUES(
-                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
-                                @RelationProperty,@MeasureExpression,@MeasureUnit,@Alias,@Code,@Density,@DensityType,@ThickExpression,
-                                @OffsetTopExpression,@OffsetButtonExpression,@OffsetLeftExpression,@OffsetRightExpression,@ExlcudeVoidVol,
-                                @ExlcudeVoidArea,@ExlcudeVoidGirth,@DeClassificationCode,@IsCutElement,@BuildStrategyGuid,@MaterialName)";
+            sql = @"DELETE FROM RV_METHOD_QD_RV_METHOD_SWL";
+            var sql2 = @"INSERT INTO RV_METHOD_QD_RV_METHOD_SWL(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@CalculateExpression)";
             _dbOperator.ExecuteSQL(sql);
-            sql = @"DELETE FROM MethodItem_De WHERE Layer='SwlBusiness'";
-            var sql3 = @"INSERT INTO MethodItem_De(
-                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
-                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
-                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
-                                VALUES(
-                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
-                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
-                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
+            sql = @"DELETE FROM RV_METHOD_DE_RV_METHOD_SWL";
+            var sql3 = @"INSERT INTO RV_METHOD_DE_RV_METHOD_SWL(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
-            var sql1 = @"INSERT INTO MethodSwl(
-                            ComponentName,Name,Expression,PropExpression,Conversions,GroupNumber,UsedMethodItems
-                        )VALUES(
-                            @ComponentName,@Name,@Expression,@PropExpression,@Conversions,@GroupNumber,@CurrentMethodItems)";
+            var sql1 = @"INSERT INTO RV_METHOD_SWL(COMPONENTNAME,PRODUCTNAME,EXPRESSION,PROPEXPRESSION,CONVERSIONS,GROUPNUMBER,DEFAULTINNODES) VALUES(@ComponentName,@Name,@Expression,@PropExpression,@Conversions,@GroupNumber,@CurrentMethodItems)";
 
             var methodSwls = _model.QdMethodManager.GetAllMethodSwl();
             foreach (var methodSwl in methodSwls)
@@ -417,6 +335,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     foreach (var methodItemDe in methodItemQd.DeItems)
                     {
                         var parameterMethodItemDe = GetDbDataParameters(methodItemDe);
+                        parameterMethodItemDe[0].Value = methodItemQd.Id.ToString();
                         _dbOperator.ExecuteSQL(sql3, parameterMethodItemDe);
                     }
                 }
@@ -430,32 +349,16 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // De 模型
         private void SaveDefineMethodDe(bool isModel)
         {
-            // This uses the same Layer filter as the Qd definition pass and deletes from the same
-            // MethodDefine and MethodItem_De tables. Which rows remain therefore depends on
-            // SaveMethods running the Qd passes before the De passes.
-            var condition = $@" WHERE Layer='{(isModel ? GlobalConstant.LAYER_MODEL : GlobalConstant.LAYER_BUSINESS)}' ";
-            var sql = $@"DELETE FROM MethodDefine{condition}";
-            var sqlMethodDefine = @"INSERT INTO MethodDefine(
-                        Layer,Guid,CategoryGuid,ComponentTypeInt,Name,CustomName,ComponentName,
-                        MaterialName,IsDefault,LockTimeStr,LockUser,LastEditTimeStr,LastEditUser,BuildStrategyGuid,
-                        Selected,Priority,ExpressionsForCheck,GroupNumber,UsedMethodItems,CurrentMethodItems
-                        )VALUES(
-                        @Layer,@Guid,@CategoryGuid,@ComponentTypeInt,@Name,@CustomName,@ComponentName,
-                        @MaterialName,@IsDefault,@LockTimeStr,@LockUser,@LastEditTimeStr,@LastEditUser,@BuildStrategyGuid,
-                        @Selected,@Priority,@ExpressionsForCheck,@GroupNumber,@UsedMethodItems,@CurrentMethodItems)";
+            // Quota definitions have their own tables (RV_METHOD_DEFINE_DE_M/_P and their items).
+            var methodTable = string.Format("RV_METHOD_DEFINE_DE_{0}", isModel ? "M" : "P");
+            var sql = $@"DELETE FROM {methodTable}";
+            var sqlMethodDefine = $@"INSERT INTO {methodTable}(GUID,INNODES,DEFAULTINNODES) VALUES(@Guid,@UsedMethodItems,@CurrentMethodItems)";
 
 
             // 清除表中所有数据
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM MethodItem_De{condition}";
-            var sqlMethodItem = @"INSERT INTO MethodItem_De(
-                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
-                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
-                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
-                                VALUES(
-                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
-                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
-                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
+            sql = $@"DELETE FROM RV_METHOD_DE_{methodTable}";
+            var sqlMethodItem = $@"INSERT INTO RV_METHOD_DE_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
             var methodDefines = _model.DeMethodManager.GetAllMethodDefine(isModel);

@@ -31,19 +31,19 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
             // Each save clears the whole table and writes it again, so rows for instances that no
             // longer exist do not remain.
-            var deleteSql = string.Format(@"TRUNCATE TABLE {0};", tableName);
+            var deleteSql = string.Format(@"DELETE FROM {0};", tableName);
 
             var instSql = string.Format(@"INSERT INTO {0} 
                                             VALUES(@InstanceId, @UsedMethodItems, @CurrentMethodItems, @IsAuto);", tableName);
 
             _dbOperator.ExecuteSQL(deleteSql);
 
-            var deleteInstitemSql = string.Format(@"TRUNCATE TABLE {0}{1};", tableName, @"Item");
+            var deleteInstitemSql = string.Format(@"DELETE FROM {0}{1};", tableName, @"Item");
 
             // This INSERT has no column list, so the parameters are matched by position. Their
             // order must follow the column order of the table exactly.
             var institemSql = string.Format(@"INSERT INTO {0}{1} 
-                                            VALUES ( @ItemId, @ItemShowId,@ItemNumber,@IsCs, @ItemName, @Expression, @Unit,@PropExpression,@Value, @CalculateExpression, @IsFromFriend, @CodeConversions, @AssignedConversion, @TranslatedConversions,@BindElementIds, @BindDeviceName);", tableName, @"Item");
+                                            VALUES ( @ItemId, @ItemShowId,@ItemNumber,@IsCs, @ItemName, @Expression, @Unit,@PropExpression,@Value, @CalculateExpression, @IsFromFriend, @CodeConversions, @AssignedConversion, @TranslatedConversions);", tableName, @"Item");
 
             _dbOperator.ExecuteSQL(deleteInstitemSql);
 
@@ -51,10 +51,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
             foreach (var instance in instances)
             {
-                // The item ids are joined with "|". For example, ids 3, 7 and 12 become "3|7|12",
+                // The item ids are joined with ",". For example, ids 3, 7 and 12 become "3,7,12",
                 // and an instance with no items stores an empty string.
-                var methodItemIds = string.Join(@"|", instance.GetAllUsedMethodItems().Select(c => c.Id));
-                var currentmethodItemIds = string.Join(@"|", instance.GetCurrentMethodItems().Select(c => c.Id));
+                var methodItemIds = string.Join(@",", instance.GetAllUsedMethodItems().Select(c => c.Id));
+                var currentmethodItemIds = string.Join(@",", instance.GetCurrentMethodItems().Select(c => c.Id));
 
                 // IsAuto is stored as the text "1" or "0", not as a bit value.
                 var sqlparams = new []
@@ -89,12 +89,12 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         {
             // SwlMethodItemDe and SwlMethodInstanceItem are both cleared first, so this save
             // replaces all earlier exchange-condition items.
-            string SqlDelete = @"TRUNCATE TABLE SwlMethodItemDe;";
+            string SqlDelete = @"DELETE FROM SwlMethodItemDe;";
             _dbOperator.ExecuteSQL(SqlDelete);
 
-            string SqlSwl = string.Format(@"TRUNCATE TABLE {0}{1};", @"SwlMethodInstance", @"Item");
+            string SqlSwl = string.Format(@"DELETE FROM {0}{1};", @"SwlMethodInstance", @"Item");
             string SqlSwlItem = string.Format(@"INSERT INTO {0}{1} 
-                                            VALUES ( @ItemId, @ItemShowId,@ItemNumber,@IsCs, @ItemName, @Expression, @Unit,@PropExpression,@Value, @CalculateExpression, @IsFromFriend, @CodeConversions, @AssignedConversion, @TranslatedConversions,@BindElementIds, @BindDeviceName);", @"SwlMethodInstance", @"Item");
+                                            VALUES ( @ItemId, @ItemShowId,@ItemNumber,@IsCs, @ItemName, @Expression, @Unit,@PropExpression,@Value, @CalculateExpression, @IsFromFriend, @CodeConversions, @AssignedConversion, @TranslatedConversions);", @"SwlMethodInstance", @"Item");
 
             _dbOperator.ExecuteSQL(SqlSwl);
 
@@ -102,7 +102,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
             foreach (var odeSwl in odeSwls)
             {
-                var currentmethodItemIds = string.Join(@"|", odeSwl.GetCurrentMethodItems().Select(c => c.Id));
+                var currentmethodItemIds = string.Join(@",", odeSwl.GetCurrentMethodItems().Select(c => c.Id));
 
                 var swlParams = new[]
                                     {
@@ -146,7 +146,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // otherwise. The flag also picks which method manager supplies the instances.
             string tableName = string.Format(@"{0}InstanceFail", isQd ? @"Quantity" : @"Detail");
 
-            string SqlDelete = string.Format(@"TRUNCATE TABLE {0};", tableName);
+            string SqlDelete = string.Format(@"DELETE FROM {0};", tableName);
             _dbOperator.ExecuteSQL(SqlDelete);
 
             string SqlInstert = string.Format(@"INSERT INTO {0} VALUES(@InstanceId,@IsModelType);", tableName);
@@ -306,11 +306,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         /// </summary>
         private int GetNextShowId<T>(ICollection<T> items, int defaultId) where T :  MethodBase
         {
-            // Empty ShowIds are ignored, and the rest are parsed as integers, so a value that is
-            // not numeric throws. For example, methods with ShowIds "2","5" and "9","" give 9 + 1
-            // = 10. Concat(1) keeps Max from running on an empty sequence, so when no ShowIds are
-            // filled the result is 2. An empty collection returns defaultId.
-            return items.Any() ? items.Select(c => c.GetAllMethodItems()).Where(c => c.Any(d => d.ShowId != "")).Select(c => c.Where(d => d.ShowId != "").Max(d => Convert.ToInt32(d.ShowId))).Concat(new []{1}).Max() + 1 : defaultId;
+            // Unset (0) ShowIds are ignored. For example, methods with ShowIds 2, 5 and 9, 0 give
+            // 9 + 1 = 10. Concat(1) keeps Max from running on an empty sequence, so when no ShowIds
+            // are set the result is 2. An empty collection returns defaultId.
+            return items.Any() ? items.Select(c => c.GetAllUsedMethodItems()).Where(c => c.Any(d => d.ShowId != 0)).Select(c => c.Where(d => d.ShowId != 0).Max(d => Convert.ToInt32(d.ShowId))).Concat(new []{1}).Max() + 1 : defaultId;
         }
         #endregion
     }

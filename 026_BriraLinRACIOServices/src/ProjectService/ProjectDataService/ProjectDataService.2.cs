@@ -40,9 +40,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                             ,_dbOperator.ParameterCreator.GetParameter("单位", item.Unit)
                                             };
 
-                    // The same parameter set goes out for each item, so the row's 类型 flag is what
-                    // tells the clearance (isQd) and quota lists apart when reloading.
-                    _dbOperator.ExecuteSQL("如果存在类型为1的那么删了！将这些QuantitiesCombinationItem插入到数据库中", sqlParameters);
+                    // The row's 类型 flag is what tells the clearance (isQd) and quota lists apart
+                    // when reloading.
+                    _dbOperator.ExecuteSQL("Insert Into 工程量项组合 (类型,ID,构件类名,项目名,编码,属性类型,表达式,是否算量项,是否属性组合项,基础换算ID列表,分组标志,单位) " +
+                        "Values (@类型,@ID,@构件类名,@项目名,@编码,@属性类型,@表达式,@是否算量项,@是否属性组合项,@基础换算ID列表,@分组标志,@单位)", sqlParameters);
 
                 }
             }
@@ -74,7 +75,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                             ,_dbOperator.ParameterCreator.GetParameter("单位", item.Unit)
                             ,_dbOperator.ParameterCreator.GetParameter("是否排除", item.ShowName)
                                             };
-                    _dbOperator.ExecuteSQL("插入工程基础换算设置", sqlParameters);
+                    _dbOperator.ExecuteSQL("Insert Into 工程基础换算设置 (ID,构件ID,构件类名,属性名,编码,表达式,类型,是否修改,算法分析,属性类型,取特殊值,偏码位置,单位,是否排除) " +
+                        "Values (@ID,@构件ID,@构件类名,@属性名,@编码,@表达式,@类型,@是否修改,@算法分析,@属性类型,@取特殊值,@偏码位置,@单位,@是否排除)", sqlParameters);
                 }
             }
         }
@@ -249,8 +251,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // Both rule tables are emptied before inserting because the ids below are renumbered
             // from 1 on every save. Old rows would otherwise clash with, or be joined to, the new
             // ids.
-            _dbOperator.ExecuteSQL("将数据库表中的所有extraction_deduction_rule给删除以便后续插入时不再冲突", null);
-            _dbOperator.ExecuteSQL("将数据库表中的所有extraction_deduction_rule表中的所有deduction_rule_id给删除以便后续插入时不再冲突", null);
+            _dbOperator.ExecuteSQL("Delete From extraction_deduction_rule", null);
+            _dbOperator.ExecuteSQL("Delete From extraction_deduction_rule_list", null);
             // The mode order here only affects which ids each mode gets. Loading looks rules up by
             // id and mode_type, so it does not depend on this order.
             foreach (Mode mode in new Mode[] { Mode.定额, Mode.手填, Mode.未匹配 })
@@ -264,10 +266,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     identity++;
                     IDbDataParameter[] sqlParameters = new IDbDataParameter[] {
                         _dbOperator.ParameterCreator.GetParameter("id", identity.ToString())
-                        ,_dbOperator.ParameterCreator.GetParameter("mode_type",mode.ToString())
+                        ,_dbOperator.ParameterCreator.GetParameter("mode_type",((int)mode).ToString())
                         ,_dbOperator.ParameterCreator.GetParameter("quantity_item_id",projDed.QuantityItemId.ToString())
                     };
-                    _dbOperator.ExecuteSQL("插入数据到extraction_deduction_rule", sqlParameters);
+                    _dbOperator.ExecuteSQL("Insert Into extraction_deduction_rule (id,mode_type,quantity_item_id) Values (@id,@mode_type,@quantity_item_id)", sqlParameters);
 
                     // One list row is written per deduction rule id. A rule with no ids writes
                     // only its parent row.
@@ -277,7 +279,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                             _dbOperator.ParameterCreator.GetParameter("extraction_deduction_rule_id", identity.ToString())
                             ,_dbOperator.ParameterCreator.GetParameter("deduction_rule_id", deductionId.ToString())
                         };
-                        _dbOperator.ExecuteSQL("插入数据到extraction_deduction_rule_list表", dsqlParameters);
+                        _dbOperator.ExecuteSQL("Insert Into extraction_deduction_rule_list (extraction_deduction_rule_id,deduction_rule_id) Values (@extraction_deduction_rule_id,@deduction_rule_id)", dsqlParameters);
                     }
                 }
             }
@@ -298,8 +300,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             {
                 foreach (Mode mode in new Mode[] { Mode.定额, Mode.手填, Mode.未匹配 })
                 {
-                    string sql = string.Format("Select * from {0} WHERE mode_type = {1};", tableName, mode.ToString());
-                    DataSet ds = _dbOperator.ExecuteDataSet(sql, "");
+                    string sql = string.Format("Select * from {0} WHERE mode_type = {1};", tableName, (int)mode);
+                    DataSet ds = _dbOperator.ExecuteDataSet(sql, "ds");
                     if (ds.Tables.Count == 0) continue;
                     IList<ProjectDeductionRule> rule = _model.ProjDeductionRuleMgr.GetRule(mode);
                     foreach (DataRow dr in ds.Tables[0].Rows)
@@ -344,7 +346,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         {
             // The whole table is emptied first, so after saving it holds exactly the current 定额
             // and 手填 rules.
-            _dbOperator.ExecuteSQL("将数据库中的所有extraction_parameter_rule的表给删了以便后续插入", null);
+            _dbOperator.ExecuteSQL("Delete From extraction_parameter_rule", null);
             // Parameter rules exist only for 定额 and 手填. 定额 is passed as true to GetParameterRule,
             // and every other mode in this loop as false.
             foreach (Mode mode in new Mode[] { Mode.定额, Mode.手填 })
@@ -355,13 +357,13 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 foreach (ProjectParameterRuleItem projectParameterRuleItem in rule)
                 {
                     IDbDataParameter[] sqlParameters = new IDbDataParameter[] {
-                        _dbOperator.ParameterCreator.GetParameter("mode_type",mode.ToString())
+                        _dbOperator.ParameterCreator.GetParameter("mode_type",((int)mode).ToString())
                         ,_dbOperator.ParameterCreator.GetParameter("extraction_deduction_rule_id",projectParameterRuleItem.Id.ToString())
                         ,_dbOperator.ParameterCreator.GetParameter("parameter",projectParameterRuleItem.Parameter)
                         ,_dbOperator.ParameterCreator.GetParameter("rule_value",((int)projectParameterRuleItem.RuleValue).ToString())
                         ,_dbOperator.ParameterCreator.GetParameter("threshold",projectParameterRuleItem.Threshold)
                     };
-                    _dbOperator.ExecuteSQL("插入抽取规则模式数据到extraction_parameter_rule表", sqlParameters);
+                    _dbOperator.ExecuteSQL("Insert Into extraction_parameter_rule (mode_type,extraction_deduction_rule_id,parameter,rule_value,threshold) Values (@mode_type,@extraction_deduction_rule_id,@parameter,@rule_value,@threshold)", sqlParameters);
                 }
             }
         }
@@ -377,8 +379,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
             foreach (Mode mode in new Mode[] { Mode.定额, Mode.手填 })
             {
-                string sql = string.Format("Select * from {0} WHERE mode_type = {1};", tableName, mode.ToString());
-                DataSet ds = _dbOperator.ExecuteDataSet(sql, "");
+                string sql = string.Format("Select * from {0} WHERE mode_type = {1};", tableName, (int)mode);
+                DataSet ds = _dbOperator.ExecuteDataSet(sql, "ds");
                 if (ds.Tables.Count == 0) continue;
 
                 // This must pair modes with lists the same way the save does: 定额 with the Qd list

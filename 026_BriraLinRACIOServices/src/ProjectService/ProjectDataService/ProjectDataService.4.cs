@@ -43,8 +43,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _model.ProjStructureSetMgr.ProjectQtclSettings.Clear();
             foreach (DataRow dataRow in projectQtclSettingsTable.Tables[0].Rows)
             {
-                var layers = _model.ProjLayerMgr.ConvertStringToLayers(Convert.ToString(dataRow["Layers"]));
-                var componentTypes = ComponentGroupManager.ConvertStringToComponentTypes(Convert.ToString(dataRow["ComponentTypeIds"]));
+                var layers = _model.ProjLayerMgr.ConvertStringToLayers(Convert.ToString(dataRow["LayerIds"]));
+                var componentTypes = ComponentGroupManager.ConvertStringToComponentTypes(Convert.ToString(dataRow["ActionTypeIds"]));
                 var qtclSetting = new ProjectQtclSetting
                 {
                     Layers = layers,
@@ -71,8 +71,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _model.ProjStructureSetMgr.ProjectKzdjSettings.Clear();
             foreach (DataRow dataRow in projectKzdjSettingsTable.Tables[0].Rows)
             {
-                var layers = _model.ProjLayerMgr.ConvertStringToLayers(Convert.ToString(dataRow["Layers"]));
-                var componentTypes = ComponentGroupManager.ConvertStringToComponentTypes(Convert.ToString(dataRow["ComponentTypeIds"]));
+                var layers = _model.ProjLayerMgr.ConvertStringToLayers(Convert.ToString(dataRow["LayerIds"]));
+                var componentTypes = ComponentGroupManager.ConvertStringToComponentTypes(Convert.ToString(dataRow["ActionTypeIds"]));
                 var constructTypeIds = ComponentGroupManager.ConvertStringToConstructTypeIds(Convert.ToString(dataRow["ConstructTypeIds"]));
                 var kzdjSetting = new ProjectKzdjSetting
                 {
@@ -99,8 +99,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _model.ProjStructureSetMgr.ProjectJdffSettings.Clear();
             foreach (DataRow dataRow in projectJdffSettingsTable.Tables[0].Rows)
             {
-                var layers = _model.ProjLayerMgr.ConvertStringToLayers(Convert.ToString(dataRow["Layers"]));
-                var componentTypes = ComponentGroupManager.ConvertStringToComponentTypes(Convert.ToString(dataRow["ComponentTypeIds"]));
+                var layers = _model.ProjLayerMgr.ConvertStringToLayers(Convert.ToString(dataRow["LayerIds"]));
+                var componentTypes = ComponentGroupManager.ConvertStringToComponentTypes(Convert.ToString(dataRow["ActionTypeIds"]));
                 var constructTypeIds = ComponentGroupManager.ConvertStringToConstructTypeIds(Convert.ToString(dataRow["ConstructTypeIds"]));
                 var jdffSetting = new ProjectJdffSetting
                 {
@@ -127,7 +127,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _model.ProjStructureSetMgr.ProjectJglxSettings.Clear();
             foreach (DataRow dataRow in projectJglxSettingsTable.Tables[0].Rows)
             {
-                var name = Convert.ToString(dataRow["Name"]);
+                var name = Convert.ToString(dataRow["Wrapper"]);
                 // Rows whose name has no matching construct type are skipped, so unknown names are
                 // dropped without an error.
                 var constructType = ComponentGroupManager.GetConstructType(name);
@@ -306,7 +306,6 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     _dbOperator.ParameterCreator.GetParameter(FieldName_Instance_ChildrenId, childIds),
                     _dbOperator.ParameterCreator.GetParameter(FieldName_Modal_Mode, ((int) modelInstance.Mode).ToString()),
                     _dbOperator.ParameterCreator.GetParameter(FieldName_Instance_ComponentStatus, ((int)modelInstance.ComponentStatus).ToString()),
-                    _dbOperator.ParameterCreator.GetParameter(FieldName_Instance_AnalysisStatus, ((int)modelInstance.AnalysisStatus).ToString()),
                     _dbOperator.ParameterCreator.GetParameter(FieldName_Instance_HashValue, modelInstance.HashValue.ToString())
                 };
                 _dbOperator.ExecuteSQL(SqlInfo.InsertModelInstance, paramArray);
@@ -322,9 +321,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
             var dataTable = modelInstanceTable.Tables[0];
             // Older project databases may lack these columns. Each missing column falls back to a
-            // default when the row is read: Normal status, UnAnalysed, and a hash of 0.
+            // default when the row is read: Normal status and a hash of 0.
             bool compontentStatusExisted = dataTable.Columns.Contains(FieldName_Instance_ComponentStatus);
-            bool analysisStatusExisted = dataTable.Columns.Contains(FieldName_Instance_AnalysisStatus);
             bool hashValueExisted = dataTable.Columns.Contains(FieldName_Instance_HashValue);
 
             _invalidInstanceGuids.Clear();
@@ -343,12 +341,12 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 var linkInstanceId = Convert.ToString(dataRow[FieldName_Component_LinkInstanceId]);
                 if (string.IsNullOrEmpty(linkInstanceId))
                 {
-                    // An instance is dropped only when its element is missing, its definition was
-                    // found and it is not a ModelWall. ModelWall instances and rows with no
-                    // matching definition are always kept, even with no element behind them.
-                    if (_model.ModelDoc.GetElement(rvtId) == null && modelDefine!=null && modelDefine.TypeId!=ComponentType.ModelWall)
+                    // An instance is dropped only when its element is missing and its definition was
+                    // found. Rows with no matching definition are always kept, even with no element
+                    // behind them.
+                    if (_model.ModelDoc.GetElement(rvtId) == null && modelDefine!=null)
                     {
-                        //schema中没有的元素，且非导入的模型墙
+                        //schema中没有的元素
                         _invalidInstanceGuids.Add(instanceId);
                         continue;
                     }
@@ -358,9 +356,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     // A non-empty link id means the element lives in a linked model, so it is
                     // looked up in that document rather than the host document.
                     var linkModel = _model.GetRevitModelByLinkInstanceId(linkInstanceId);
-                    if (linkModel.ModelDoc.GetElement(rvtId) == null && modelDefine != null && modelDefine.TypeId != ComponentType.ModelWall)
+                    if (linkModel.ModelDoc.GetElement(rvtId) == null && modelDefine != null)
                     {
-                        //schema中没有的元素，且非导入的模型墙
+                        //schema中没有的元素
                         _invalidInstanceGuids.Add(instanceId);
                         continue;
                     }
@@ -374,7 +372,6 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     ChildrenIds = Convert.ToString(dataRow[FieldName_Instance_ChildrenId]).Split(',').Where(guidString => !string.IsNullOrEmpty(guidString)).Select(guidString => new Guid(guidString)).ToList(),
                     Mode = (ComponentCreateMode)Convert.ToInt32(dataRow[FieldName_Modal_Mode]),
                     ComponentStatus = compontentStatusExisted ? (ComponentStatus)Convert.ToInt32(dataRow[FieldName_Instance_ComponentStatus]) : ComponentStatus.Normal,
-                    AnalysisStatus = analysisStatusExisted ? (AnalysisStatus)Convert.ToInt32(dataRow[FieldName_Instance_AnalysisStatus]) : AnalysisStatus.UnAnalysed,
                     HashValue = hashValueExisted ? Convert.ToUInt32(dataRow[FieldName_Instance_HashValue]) : 0
                 };
 

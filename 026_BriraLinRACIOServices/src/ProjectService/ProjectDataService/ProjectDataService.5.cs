@@ -255,7 +255,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             string insertSQL = "INSERT INTO " +
                               defType +
                               " (DBCompDefID, CODE, VALUE, TEXT, ISVALUEFROMTEXT) " +
-                              "VALUES (?DBCompDefID, ?CODE, ?VALUE, ?TEXT, ?ISVALUEFROMTEXT)";
+                              "VALUES (@DBCompDefID, @CODE, @VALUE, @TEXT, @ISVALUEFROMTEXT)";
 
             // The old rows are cleared before any insert so that re-saving does not duplicate CODE
             // rows for the same definition.
@@ -296,7 +296,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             string insertSQL = "INSERT INTO " +
                                 insType +
                                 " (DBCompInsID, CODE, VALUE, TEXT, ISVALUEFROMTEXT) " +
-                                "VALUES (?DBCompInsID, ?CODE, ?VALUE, ?TEXT, ?ISVALUEFROMTEXT)";
+                                "VALUES (@DBCompInsID, @CODE, @VALUE, @TEXT, @ISVALUEFROMTEXT)";
 
             // The old rows are cleared before inserts so that each save rewrites the instance
             // properties instead of appending to them.

@@ -31,6 +31,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // whole current list and never a merge with an earlier save.
             _dbOperator.ExecuteSQL("DROP TABLE IF EXISTS CHECK_RESULTS;", null);
             _dbOperator.ExecuteSQL("DROP TABLE IF EXISTS RELATED_IDS_TO_RESULTS;", null);
+            _dbOperator.ExecuteSQL(DBScriptContainer.GetCreateTableScript("CHECK_RESULTS"), null);
+            _dbOperator.ExecuteSQL(DBScriptContainer.GetCreateTableScript("RELATED_IDS_TO_RESULTS"), null);
             // The list index doubles as the result key, so a RESULT_ID only links rows written in
             // the same save.
             IList<CheckResultData> results = _model.CheckResultDataManager.CheckResultDatas;
@@ -179,6 +181,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // save.
             _dbOperator.ExecuteSQL("DROP TABLE IF EXISTS CHOICE_SETS;", null);
             _dbOperator.ExecuteSQL("DROP TABLE IF EXISTS ATTACHED_IDS_TO_CHOICE_SETS;", null);
+            _dbOperator.ExecuteSQL(DBScriptContainer.GetCreateTableScript("CHOICE_SETS"), null);
+            _dbOperator.ExecuteSQL(DBScriptContainer.GetCreateTableScript("ATTACHED_IDS_TO_CHOICE_SETS"), null);
             IList<ChoiceSetData> sets = _model.ChoiceSetDataManager.ChoiceSetDatas;
             // Sets keep their list order; the parent link is stored only as FATHER_ID text.
             foreach (ChoiceSetData data in sets)
@@ -320,6 +324,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // back.
             string query = "DROP TABLE IF EXISTS MAP_SETTING;";
             _dbOperator.ExecuteSQL(query, null);
+            _dbOperator.ExecuteSQL(DBScriptContainer.GetCreateTableScript("MAP_SETTING"), null);
             foreach (KeyValuePair<string, bool> kvp in settingDict)
             {
                 IDbDataParameter nameParam = _dbOperator.ParameterCreator.GetParameter("MAP_NAME", kvp.Key);
@@ -352,7 +357,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 string mapName = Convert.ToString(dr["MAP_NAME"]);
-                bool isConn = Convert.ToBoolean(dr["IS_CONNECTED"]);
+                bool isConn = Convert.ToString(dr["IS_CONNECTED"]) == "是";
                 _model.MapSettingDict[mapName] = isConn;
             }
         }
@@ -365,6 +370,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // Dropping first makes the table hold only the current search result for every layer.
             string query = "DROP TABLE IF EXISTS EXTERIOR_WALL_SEARCH_RESULT_WITH_LAYER;";
             _dbOperator.ExecuteSQL(query, null);
+            _dbOperator.ExecuteSQL(DBScriptContainer.GetCreateTableScript("EXTERIOR_WALL_SEARCH_RESULT_WITH_LAYER"), null);
 
             IExternalWallsWithLayersManager externalWallsWithLayersManager = _model.ExternalWallsWithLayersManager;
             // One row is written per wall, not per layer. A layer with no walls writes no row, so
@@ -460,6 +466,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // The table is rebuilt from scratch on every save.
             string query = "DROP TABLE IF EXISTS BUILDING_AREA_COPIEDINSTANCE_INFO;";
             _dbOperator.ExecuteSQL(query, null);
+            _dbOperator.ExecuteSQL(DBScriptContainer.GetCreateTableScript(TableName.Bld_BUILDINGAREA_COPYINFO), null);
 
             IBuildingAreaWithLayersManager buildingAreaWithLayersManager = _model.BuildingAreaWithLayersManager;
             foreach (var item in buildingAreaWithLayersManager.BuildingAreaInfos)

@@ -105,13 +105,13 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // and data tables; an empty list skips the save and leaves earlier rows in place.
             if (autoLayoutDataMananger.GuoLiangRuleDatas.Count != 0)
             {
-                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.GuoLiangRuleDatas, TableName.Bld_ATLOT_GLCT_RULE, TableName.Bld_ATLOT_GLCT_DATA);
+                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.GuoLiangRuleDatas, "DELETE FROM " + TableName.Bld_ATLOT_GLCT_RULE, TableName.Bld_ATLOT_GLCT_DATA);
             }
 
             //压顶数据
             if (autoLayoutDataMananger.YaDingRuleDatas.Count!=0)
             {
-                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.YaDingRuleDatas, TableName.Bld_ATLOT_YD_RULE, TableName.Bld_ATLOT_YD_DATA);
+                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.YaDingRuleDatas, "DELETE FROM " + TableName.Bld_ATLOT_YD_RULE, TableName.Bld_ATLOT_YD_DATA);
             }
 
             // Ring beam save comes last and has its own empty-list check, like the other savers.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BriraLin.Framework;
 using BriraLin.Framework.Database;
@@ -53,9 +54,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // never leaves a half-written project at the real path.
             string directory = path + ".tmp";
 
-            _dbOperator = new DbOperator(directory, DbCategory.Sqlite);
-            this._dbOperator.CreateFile(directory, DbCategory.Sqlite);
+            _dbOperator = new DbOperator(directory, null, null, DbCategory.SQLite);
+            this._dbOperator.CreateFile(directory, DbCategory.SQLite);
             _dbOperator.Open();
+            DBScriptContainer.CreateTables(_dbOperator);
 
             // All save steps share one transaction, so the temporary database ends up either
             // complete or rolled back.
@@ -141,7 +143,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             }
 
             _model = model;
-            _dbOperator = new DbOperator(path, DbCategory.Sqlite);
+            _dbOperator = new DbOperator(path, null, null, DbCategory.SQLite);
 
             // Disposing the operator at the end of the block ties its lifetime to this one load.
             using (IDbOperator operator2 = _dbOperator)
@@ -188,42 +190,13 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     LoadBuildingAreaCopyInfosWithLayers();
                     LoadAutoLayoutData();
                     LoadMethods();
-                    // Each template loaded from the file gets its id initialised before it is
-                    // registered with the model.
-                    this.CommonIoService.LoadQdMethodTemplate(_dbOperator, delegate(QdMethodTemplate template)
-                    {
-                        ((QdMethodTemplate)template).InitId();
-                    });
-                    this.CommonIoService.LoadQdMethodQdItem(_dbOperator, OnQdMethodQdItemLoaded);
-                    this.CommonIoService.LoadQdMethodDeItem(_dbOperator, OnQdMethodDeItemLoaded);
-                    this.CommonIoService.LoadQdMethodFeature(_dbOperator, OnQdMethodFeatureLoaded);
-                    this.CommonIoService.LoadDeMethodTemplate(_dbOperator, OnDeMethodTemplateLoaded);
-                    this.CommonIoService.LoadDeMethodDeItem(_dbOperator, OnDeMethodDeItemLoaded);
+                    this.CommonIoService.LoadQdMethodTemplate(_dbOperator, AddQdMethodTemplate);
+                    this.CommonIoService.LoadQdMethodQdItem(_dbOperator, AddQdMethodQdItem);
+                    this.CommonIoService.LoadQdMethodDeItem(_dbOperator, AddQdMethodDeItem);
+                    this.CommonIoService.LoadQdMethodFeature(_dbOperator, AddQdMethodFeature);
+                    this.CommonIoService.LoadDeMethodTemplate(_dbOperator, AddDeMethodTemplate);
+                    this.CommonIoService.LoadDeMethodDeItem(_dbOperator, AddDeMethodDeItem);
 
-                    // PropType / JudgeCondition fix
-                    IList<QdMethodTemplate> qd = this._model.MethodTemplateManager.GetQdMethodTemplate(ComponentType.TableInstance);
-                    // Table-instance templates have their leading "ModelIndependentComponent&&"
-                    // condition rewritten to the instance-kind check that matches PropType. Any
-                    // PropType other than "ModelInstance" maps to "IsTableInstance".
-                    foreach (QdMethodTemplate template in qd)
-                    {
-                        // This replacement also drops the "&&". For example,
-                        // "ModelIndependentComponent&&X" becomes "IsModelInstanceX".
-                        string str = string.Equals(((MethodTemplateBase)template).PropType, "ModelInstance") 
-                            ? "IsModelInstance" : "IsTableInstance";
-                        ((MethodTemplateBase)template).JudgeCondition = ((MethodTemplateBase)template).JudgeCondition.Replace(
-                            "ModelIndependentComponent&&", str);
-                    }
-                    // The same rewrite is applied to table-instance DE templates.
-                    IList<DeMethodTemplate> de = this._model.MethodTemplateManager.GetDeMethodTemplate(ComponentType.TableInstance);
-                    foreach (DeMethodTemplate template2 in de)
-                    {
-                        string str2 = string.Equals(((MethodTemplateBase)template2).PropType, "ModelInstance") 
-                            ? "IsModelInstance" : "IsTableInstance";
-                        ((MethodTemplateBase)template2).JudgeCondition = ((MethodTemplateBase)template2).JudgeCondition.Replace(
-                            "ModelIndependentComponent&&", str2);
-                    }
-                    // This runs after the template rewrite, so it is the last thing loaded.
                     LoadZhuangShiDefine();
                     return true;
                 }
@@ -243,6 +216,15 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
         private DataSet ReadTableData(string tableName)
         {
+            // Callers pass either a table name or a whole SELECT statement; the table checked is the
+            // one named after FROM.
+            string querySql = tableName.TrimStart().StartsWith("select", StringComparison.OrdinalIgnoreCase)
+                ? tableName : string.Format("SELECT * FROM {0}", tableName);
+            if (querySql == tableName)
+            {
+                tableName = Regex.Match(querySql, @"\bfrom\s+[\[""]?([^\s\]"";]+)", RegexOptions.IgnoreCase).Groups[1].Value;
+            }
+
             // A missing table yields null after a warning, so files that lack newer tables still
             // load. Callers must handle null.
             if (!(IsTableExist(tableName)))
@@ -250,10 +232,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 return null;
             }
 
-            // The table name is placed directly into the SQL text. It is only ever called here
-            // with fixed table names.
-            string querySql = string.Format("SELECT * FROM {0}", tableName);
-            return _dbOperator.ExecuteDataSet(querySql, string.Empty);
+            return _dbOperator.ExecuteDataSet(querySql, "ds");
         }
 
         private bool IsTableExist(string tableName)
@@ -328,9 +307,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 return;
             }
             DataRow row = set.Tables[0].Rows[0];
-            // The read uses the column name "RevitModelGuid", while the save inserts into a column
-            // named "Guid".
-            _model.Id = new Guid(Convert.ToString(row["RevitModelGuid"]));
+            _model.Id = new Guid(Convert.ToString(row["Guid"]));
         }
 
         private void SaveLinkDocManagementData()
@@ -364,7 +341,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _model.LinkRevitModels.Clear();
             foreach (DataRow row in set.Tables[0].Rows)
             {
-                string str = Convert.ToString(row["RevitModelLinkedInstanceId"]);
+                string str = Convert.ToString(row["Guid"]);
                 // Convert.ToString returns an empty string for DBNull, so this check does not
                 // filter empty ids.
                 if (str != null)
@@ -400,7 +377,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             foreach (DataRow row in set.Tables[0].Rows)
             {
                 string code = Convert.ToString(row["code"]);
-                string text = Convert.ToString(row["text"]);
+                string text = Convert.ToString(row["textValue"]);
                 // Only codes that the manager already knows are updated. Rows are not added as new
                 // entries.
                 _model.ProjInfoMgr.ModifyProjectInfoText(code, text);
@@ -449,7 +426,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
         private void SaveProjectOutputRule()
         {
-            string sql = "Delete From t_Quantities_Combination";
+            string sql = "Delete From 工程量项组合";
             _dbOperator.ExecuteSQL(sql, null);
 
             // Combinations are saved in two passes, once with true and once with false, into the
@@ -457,7 +434,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             SaveQuantitiesCombination(true);
             SaveQuantitiesCombination(false);
 
-            sql = "Delete From t_Basic_Conversion";
+            sql = "Delete From 工程基础换算设置";
             _dbOperator.ExecuteSQL(sql, null);
 
             SaveBasicConversion();

@@ -42,6 +42,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         {
         }
         /// <summary>
+        /// 由Revit中的Id和构件定义构造实例（读取工程文件时使用）。
+        /// </summary>
+        public ModelInstance(string rvtId, ComponentDefine define)
+            : base(define)
+        {
+            m_revitId = rvtId;
+        }
+        /// <summary>
         /// 空的构件实例，代表整个工程。
         /// </summary>
         public static ModelInstance EmptyInstance

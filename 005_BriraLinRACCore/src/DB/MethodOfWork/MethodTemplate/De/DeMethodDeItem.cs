@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De
     {
         #region 表名与列名
 
-        public const string TABLE_NAME = "DeMethodDeItem";
+        public const string TABLE_NAME = "RevitModel_UserDeMethodDeItem";
         public const string COLUMN_NAME = "name";
         public const string COLUMN_UNIT = "unit";
         public const string COLUMN_EXPRESSION = "info";

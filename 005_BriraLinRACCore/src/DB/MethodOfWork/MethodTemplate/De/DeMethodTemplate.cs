@@ -7,7 +7,7 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De
 	{
 		#region 表名与列名
 
-		public const string TABLE_NAME = "DeMethodTemplate";
+		public const string TABLE_NAME = "RevitModel_UserDeMethodTemplate";
 		public const string COLUMN_MATERIALS = "materials";
 		public const string COLUMN_NOTE = "note";
 		public const string COLUMN_REFERENCE = "reference";

@@ -10,15 +10,15 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
     {
         #region 表名与列名
 
-        public const string TABLE_NAME = "QdMethodDeItem";
-        public const string COLUMN_DEID = "deId";
+        public const string TABLE_NAME = "RevitModel_UserQdMethodDeItem";
+        public const string COLUMN_DEID = "relatedItemId";
         public const string COLUMN_SERIAL_NUMBER = "numText";
         public const string COLUMN_NAME = "name";
         public const string COLUMN_UNIT = "unit";
         public const string COLUMN_EXPRESSION = "info";
         public const string COLUMN_CODE_COV = "codeConversions";
         public const string COLUMN_ASSIGNED_COV = "assignedConversion";
-        public const string COLUMN_IS_FROMFRIEND = "isFromFriend";
+        public const string COLUMN_IS_FROMFRIEND = "itType";
         public const string COLUMN_IS_CS = "csType";
 
         #endregion

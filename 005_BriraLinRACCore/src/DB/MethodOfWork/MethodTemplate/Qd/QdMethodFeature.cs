@@ -7,8 +7,8 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
     {
         #region 表名与列名
 
-        public const string TABLE_NAME = "QdMethodFeature";
-        public const string COLUMN_ID = "id";
+        public const string TABLE_NAME = "RevitModel_UserQdMethodFeature";
+        public const string COLUMN_ID = "itemWJZH";
         public const string COLUMN_FEATURE = "feature";
         public const string COLUMN_FEATURE_ID = "featureId";
         public const string COLUMN_IS_OUT = "isOut";

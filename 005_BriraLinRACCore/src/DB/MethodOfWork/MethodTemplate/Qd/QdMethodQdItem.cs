@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
     {
         #region 表名与列名
 
-        public const string TABLE_NAME = "QdMethodQdItem";
+        public const string TABLE_NAME = "RevitModel_UserQdMethodQdItem";
         public const string COLUMN_METHOD_ITEM_ID = "methodItemId";
         public const string COLUMN_SERIAL_NUMBER = "numText";
         public const string COLUMN_NAME = "name";
