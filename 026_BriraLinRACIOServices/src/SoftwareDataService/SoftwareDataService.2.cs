@@ -33,7 +33,11 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
     {
         #region 私有字段&导入接口
 
-        [Import]
+        /// <summary>
+        /// The rule-database reader; its implementation (CalDataService) is not in this build (see README), so the
+        /// import may stay empty. LoadSoftwareData does not use it.
+        /// </summary>
+        [Import(AllowDefault = true)]
         private ICalDataService CalDataServicer { get; set; }
 
         [Import]

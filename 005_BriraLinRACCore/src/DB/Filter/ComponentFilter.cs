@@ -34,6 +34,9 @@ namespace BriraLin.RAC.Core.DB.Filter
 
 		public ComponentFilter()
 		{
+			GroupNumberFilter = new Dictionary<string, bool>();
+			LayerFilter = new Dictionary<DataEntity.ProjectDataEntity.Layer, bool>();
+			ComponentClassFilter = new Dictionary<ComponentClass, bool>();
 		}
 	}
 }

@@ -24,13 +24,21 @@ namespace BriraLin.RAC.Core.DB.ModelMapping
         #endregion
 
         /// <summary>
-        /// The private setters mean these members can only be replaced from inside this class.
+        /// The private setters mean these members can only be replaced from inside this class; the
+        /// constructor creates them empty.
         /// </summary>
         public MaterialMappingRules MaterialMappingRules { get; private set; }
 
         public ComponentMappingRule ComponentMappingRule { get; private set; }
 
         public ComponentMappingResult ComponentMappingResult { get; private set; }
+
+        public ModelMappingData()
+        {
+            MaterialMappingRules = new MaterialMappingRules();
+            ComponentMappingRule = new ComponentMappingRule();
+            ComponentMappingResult = new ComponentMappingResult();
+        }
         
     }
 }

@@ -30,7 +30,7 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public bool IsBase { get; set; }
         public string Instruction { get; set; }
 
-        private LayerViewRange viewRange;
+        private LayerViewRange viewRange = new LayerViewRange();
         public LayerViewRange ViewRange { get { return viewRange; } }
 
         public Layer() { }

@@ -11,6 +11,11 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping
     public class ComponentMappingResult
     {
         public IList<ComponentMappingResultItem> ResultItems { get; private set; }
+
+        public ComponentMappingResult()
+        {
+            ResultItems = new List<ComponentMappingResultItem>();
+        }
     }
 
 

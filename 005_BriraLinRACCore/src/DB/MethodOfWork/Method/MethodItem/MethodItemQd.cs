@@ -14,6 +14,12 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem
             get { return Mode.清单; }
         }
 
+        public MethodItemQd()
+        {
+            DeItems = new List<MethodItemDe>();
+            Features = new Dictionary<int, MethodItemFeature>();
+        }
+
         /// <summary>
         /// 清单项目组成的定额
         /// </summary>
