@@ -112,12 +112,17 @@ namespace BriraLin.RAC.Core.DB.Component
 
         /// <summary>
         /// Copies fields onto the stored item instead of replacing it, so other holders of that
-        /// instance see the change; an id not already present is ignored, never added.
+        /// instance see the change; an id not present yet is added (this is how the configuration
+        /// database's properties come onto the class).
         /// </summary>
         public void ModifyProperty(PropertyItem item)
         {
             PropertyItem curItem;
-            if (this.properties.TryGetValue(item.Id.ToString(), out curItem))
+            if (!this.properties.TryGetValue(item.Id.ToString(), out curItem))
+            {
+                this.Properties[item.Id.ToString()] = item;
+            }
+            else
             {
                 curItem.Name = item.Name;
                 curItem.DefaultValue = item.DefaultValue;

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.Core.DB.Rules
         public string Material { get; set; }
         public string PlanePos { get; set; }
 
-        public IList<int> Indexes { get; set; }
+        public IList<int> Indexes { get; set; } = new List<int>();
         #endregion
     }
 
