@@ -83,6 +83,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
             var dbOperator = new DbOperator(tmpFile, null, null, DbCategory.Accdb);
             dbOperator.CreateFile(tmpFile, DbCategory.Accdb);
             dbOperator.Open();
+            ProjectDataService.DBScriptContainer.CreateCalculatedResultTables(dbOperator);
             var transaction = dbOperator.BeginTransaction();
             try
             {

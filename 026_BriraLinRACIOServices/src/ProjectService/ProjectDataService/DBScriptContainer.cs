@@ -210,6 +210,21 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             return string.Format("CREATE TABLE IF NOT EXISTS [{0}] ({1})", tableName, Tables[tableName]);
         }
 
+        /// <summary>
+        /// Creates the tables of the calculated-results file (an Access database): for model and BoQ components, bill
+        /// and quota results, the analysis properties and their intermediate results.
+        /// </summary>
+        public static void CreateCalculatedResultTables(IDbOperator dbOperator)
+        {
+            foreach (string prefix in new[] { "Model_Qd", "Model_De", "BoQ_Qd", "BoQ_De" })
+            {
+                dbOperator.ExecuteSQL("CREATE TABLE [" + prefix + "_AnalysisProperty] ([ID] TEXT(50), [ObjectGuid] TEXT(50), " +
+                                      "[CalculatorCode] TEXT(255), [Value] DOUBLE, [Text] MEMO)", null);
+                dbOperator.ExecuteSQL("CREATE TABLE [" + prefix + "_InterResult] ([ID] TEXT(50), [CalculatorCode] TEXT(255), " +
+                                      "[Value] DOUBLE, [Text] MEMO, [Express] MEMO)", null);
+            }
+        }
+
         public static string GetTableInstanceScript(SqlTableInstanceType type)
         {
             switch (type)
