@@ -9,6 +9,7 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using Xunit;
@@ -51,6 +52,10 @@ namespace BriraLin.RAC.IOServices.Tests
             instance.AddMethodItem(new MethodItemDe { Id = 5, ShowId = 2, NumberText = "5-2-1", Name = "墙面抹灰", Unit = "m2", IsInUse = true, IsFromFriend = true });
             project.DeInstances.Add(instance);
 
+            project.QdTemplates.Add(new QdMethodTemplate { Name = "混凝土墙", ComponentName = "墙", CreatedDate = DateTime.Today, Ids = new List<int> { 9 }, IsDefault = true, JudgeCondition = "" });
+            project.QdTemplateItems.Add(new QdMethodQdItem { MethodName = "混凝土墙", MethodItemId = 9, NumberText = "010504001", Name = "直形墙" });
+            project.QdTemplateDeItems.Add(new QdMethodDeItem { MethodItemId = 9, Id = 4, NumberText = "5-1-1", IsFromFriend = true });
+
             project.MappingData.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { BimName = "墙", RevitKey = "外墙", GroupName = "墙" });
             return project;
         }
@@ -87,6 +92,11 @@ namespace BriraLin.RAC.IOServices.Tests
             var plaster = (MethodItemDe)instance.GetCurrentMethodItems().Single();
             Assert.Equal("墙面抹灰", plaster.Name);
             Assert.True(plaster.IsFromFriend);
+            var template = loaded.QdTemplates.Single();
+            Assert.True(template.IsDefault);
+            Assert.Equal(new[] { 9 }, template.Ids);
+            Assert.Equal("直形墙", loaded.QdTemplateItems.Single().Name);
+            Assert.True(loaded.QdTemplateDeItems.Single().IsFromFriend);
             Assert.Equal("外墙", loaded.MappingData.ComponentMappingRule.RuleItems.Single().RevitKey);
         }
 

@@ -15,6 +15,7 @@ using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Filter.Option;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
 using BriraLin.RAC.Core.DB.ModelMapping;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using Moq;
@@ -42,6 +43,9 @@ namespace BriraLin.RAC.IOServices.Tests
         public readonly List<MethodDefine> QdDefines = new List<MethodDefine>();
         public readonly List<MethodInstance> DeInstances = new List<MethodInstance>();
         public readonly ModelMappingData MappingData = new ModelMappingData();
+        public readonly List<QdMethodTemplate> QdTemplates = new List<QdMethodTemplate>();
+        public readonly List<QdMethodQdItem> QdTemplateItems = new List<QdMethodQdItem>();
+        public readonly List<QdMethodDeItem> QdTemplateDeItems = new List<QdMethodDeItem>();
 
         public ProjectModelDouble()
         {
@@ -79,6 +83,15 @@ namespace BriraLin.RAC.IOServices.Tests
             deMethods.Setup(m => m.GetAllMethodInstance(false)).Returns(new List<MethodInstance>());
             deMethods.Setup(m => m.AddMethodInstance(It.IsAny<MethodInstance>(), true)).Callback((MethodInstance i, bool root) => DeInstances.Add(i));
             Model.Setup(m => m.DeMethodManager).Returns(deMethods.Object);
+
+            var templates = new Mock<IMethodTemplateManager> { DefaultValue = DefaultValue.Mock };
+            templates.Setup(m => m.GetAllQdMethodTemplates()).Returns(QdTemplates);
+            templates.Setup(m => m.AddQdMethodTemplate(It.IsAny<QdMethodTemplate>())).Callback((QdMethodTemplate t) => QdTemplates.Add(t));
+            templates.Setup(m => m.GetQdMethodQdItem(It.IsAny<int>())).Returns((int id) => QdTemplateItems.FirstOrDefault(i => i.MethodItemId == id));
+            templates.Setup(m => m.AddQdMethodQdItem(It.IsAny<QdMethodQdItem>())).Callback((QdMethodQdItem i) => QdTemplateItems.Add(i));
+            templates.Setup(m => m.GetQdMethodDeItem(It.IsAny<int>())).Returns((int id) => QdTemplateDeItems.Where(i => i.MethodItemId == id).ToList());
+            templates.Setup(m => m.AddQdMethodDeItem(It.IsAny<QdMethodDeItem>())).Callback((QdMethodDeItem i) => QdTemplateDeItems.Add(i));
+            Model.Setup(m => m.MethodTemplateManager).Returns(templates.Object);
 
             var outputRules = new Mock<IProjOutputRuleManager> { DefaultValue = DefaultValue.Mock };
             outputRules.Setup(m => m.QdQuantitiesCombination).Returns(new QuantitiesCombination());
