@@ -316,7 +316,7 @@ namespace Autodesk.Revit.DB
 
     public enum FailureProcessingResult { Continue = 0, ProceedWithRollBack = 1, ProceedWithCommit = 2, WaitForUserInput = 3 }
     public enum FailureSeverity { None = 0, Warning = 1, Error = 2, DocumentCorruption = 3 }
-    public enum FailureResolutionType { Invalid = -1, Default = 0, MoveElements = 1, DeleteElements = 2, DetachElements = 3, FixElements = 4, UnlockConstraints = 5, SkipElements = 6, SetValue = 7, SaveDocument = 8, ShowElements = 9, CreateElements = 10, QuitEditMode = 11, Others = 12 }
+    public enum FailureResolutionType { Invalid = -1, Default = 0, MoveElements = 4, DeleteElements = 2, DetachElements = 6, FixElements = 5, UnlockConstraints = 8, SkipElements = 3, SetValue = 9, SaveDocument = 10, ShowElements = 11, CreateElements = 1, QuitEditMode = 7, Others = 12 }
 
     public interface IFailuresPreprocessor
     {

@@ -127,7 +127,7 @@ namespace Autodesk.Revit.DB
         internal override bool Pass(Element e) => e.Location is LocationCurve;
     }
 
-    public enum CurveElementType { Invalid = 0, ModelCurve = 1, DetailCurve = 2, SymbolicCurve = 3, CurveByPoints = 4, RoomSeparation = 5, SpaceSeparation = 6, AreaSeparation = 7 }
+    public enum CurveElementType { Invalid = -1, ModelCurve = 0, DetailCurve = 1, SymbolicCurve = 2, CurveByPoints = 4, RoomSeparation = 5, SpaceSeparation = 7, AreaSeparation = 6 }
 
     public class CurveElementFilter : ElementQuickFilter
     {

@@ -231,7 +231,7 @@ namespace Autodesk.Revit.DB
 
     public class IntersectionResultArray : ApiArray<IntersectionResult> { }
 
-    public enum SetComparisonResult { LeftEmpty = 2, RightEmpty = 4, BothEmpty = 6, Disjoint = 8, Overlap = 16, Subset = 32, Superset = 64, Equal = 128 }
+    public enum SetComparisonResult { LeftEmpty = 2, RightEmpty = 4, BothEmpty = 6, Disjoint = 32, Overlap = 64, Subset = 8, Superset = 16, Equal = 24 }
 
     /// <summary>A curve: bound between two raw parameters, or unbound.</summary>
     public abstract class Curve : GeometryObject

@@ -8,7 +8,7 @@ namespace Autodesk.Revit.DB
     public enum FlowDirectionType { Bidirectional = 0, In = 1, Out = 2 }
     public enum ConnectorProfileType { Invalid = -1, Round = 0, Rectangular = 1, Oval = 2 }
     public enum PartType { Undefined = -1, Normal = 0, Elbow = 5, Tee = 6, Transition = 7, Cross = 8, Cap = 9, Union = 13 }
-    public enum MEPSystemClassification { UndefinedSystemClassification = 0, SupplyAir = 1, ReturnAir = 2, ExhaustAir = 3, SupplyHydronic = 7, ReturnHydronic = 8, DomesticHotWater = 17, DomesticColdWater = 18, Sanitary = 19, Vent = 20, Storm = 21 }
+    public enum MEPSystemClassification { UndefinedSystemClassification = 0, SupplyAir = 1, ReturnAir = 2, ExhaustAir = 3, SupplyHydronic = 4, ReturnHydronic = 5, DomesticHotWater = 6, DomesticColdWater = 7, Sanitary = 8, Vent = 12, Storm = 13 }
 
     public class Connector : APIObject { public XYZ Origin { get; internal set; } = XYZ.Zero; }
     public class ConnectorSet : ApiArray<Connector> { }
