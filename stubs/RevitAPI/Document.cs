@@ -137,8 +137,8 @@ namespace Autodesk.Revit.DB
         internal void ClearChanges() { added.Clear(); modified.Clear(); deletedIds.Clear(); geometry.Clear(); parameters.Clear(); }
 
         public void Regenerate() { }
-        public bool Save() { if (string.IsNullOrEmpty(PathName)) throw new Exceptions.InvalidOperationException("The document has no path; use SaveAs."); ModelFile.Save(this, PathName); IsModified = false; return true; }
-        public void SaveAs(string filepath) { PathName = filepath; Title = System.IO.Path.GetFileNameWithoutExtension(filepath); Save(); }
+        public bool Save() { if (string.IsNullOrEmpty(PathName)) throw new Exceptions.InvalidOperationException("The document has no path; use SaveAs."); if (Application != null && !Application.OnSaving(this)) return false; ModelFile.Save(this, PathName); IsModified = false; Application?.OnSaved(this); return true; }
+        public void SaveAs(string filepath) { if (Application != null && !Application.OnSavingAs(this, filepath)) return; PathName = filepath; Title = System.IO.Path.GetFileNameWithoutExtension(filepath); Save(); Application?.OnSavedAs(this); }
         public bool Close() => Close(false);
         public bool Close(bool saveModified)
         {
@@ -163,6 +163,28 @@ namespace Autodesk.Revit.DB
         public Document EditFamily(Family loadedFamily) => throw new Exceptions.InvalidOperationException("Family editing needs the host's family editor.");
         public void Dispose() { }
         public override string ToString() => Title;
+            public PlanTopology get_PlanTopology(Level level) => new PlanTopology(this, level);
+        /// <summary>Loads one type of a family: the family named after the file (made when missing) with a type named <paramref name="symbolName"/>.</summary>
+        public bool LoadFamilySymbol(string filename, string symbolName)
+        {
+            var name = System.IO.Path.GetFileNameWithoutExtension(filename);
+            var family = elements.Values.OfType<Family>().FirstOrDefault(f => f.Name == name);
+            if (family != null && elements.Values.OfType<FamilySymbol>().Any(s => s.familyId == family.Id && s.Name == symbolName)) return false;
+            if (family == null) family = new Family(this, BuiltInCategory.OST_GenericModel, name);
+            new FamilySymbol(this, family, BuiltInCategory.OST_GenericModel).InitName(symbolName);
+            return true;
+        }
+        /// <summary>IFC and SAT files are written by the host's exporters only: nothing is exported here.</summary>
+        public bool Export(string folder, string name, IFCExportOptions options) => false;
+        public bool Export(string folder, string name, ICollection<ElementId> views, SATExportOptions options) => false;
+        /// <summary>An import instance for the file, placed in the view (the file's geometry is read by the host only).</summary>
+        public ElementId Import(string file, SATImportOptions options, View pDBView)
+        {
+            if (Application != null && !Application.OnImporting(this)) return ElementId.InvalidElementId;
+            var id = new ImportInstance(this) { OwnerViewId = pDBView?.Id ?? ElementId.InvalidElementId }.Id;
+            Application?.OnImported(this);
+            return id;
+        }
     }
 
     /// <summary>The parameters of a family being edited.</summary>
@@ -334,10 +356,15 @@ namespace Autodesk.Revit.DB
         public FailureHandlingOptions SetForcedModalHandling(bool forced) { ForcedModalHandling = forced; return this; }
     }
 
-    public class FailureDefinitionId : APIObject
+    public class GuidEnum : APIObject
     {
-        public FailureDefinitionId(Guid guid) { Guid = guid; }
+        public GuidEnum(Guid guid) { Guid = guid; }
         public Guid Guid { get; }
+    }
+
+    public class FailureDefinitionId : GuidEnum
+    {
+        public FailureDefinitionId(Guid guid) : base(guid) { }
         public override bool Equals(object obj) => obj is FailureDefinitionId f && f.Guid == Guid;
         public override int GetHashCode() => Guid.GetHashCode();
         public static bool operator ==(FailureDefinitionId a, FailureDefinitionId b) => ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
@@ -392,8 +419,40 @@ namespace Autodesk.Revit.DB
         }
     }
 
+    public class FailureDefinitionAccessor : APIObject
+    {
+        private readonly FailureDefinitionId id; private readonly FailureSeverity severity; private readonly string text;
+        private FailureResolutionType defaultResolution;
+        internal FailureDefinitionAccessor(FailureDefinitionId id, FailureSeverity severity, string text)
+        {
+            this.id = id; this.severity = severity; this.text = text;
+            defaultResolution = HasResolutions() ? FailureResolutionType.DeleteElements : FailureResolutionType.Invalid;
+        }
+        public FailureDefinitionId GetId() => id;
+        public FailureSeverity GetSeverity() => severity;
+        public string GetDescriptionText() => text;
+        /// <summary>Errors are resolved by deleting the failing elements, as the host's failure processing does here.</summary>
+        public IList<FailureResolutionType> GetApplicableResolutionTypes() => HasResolutions() ? new List<FailureResolutionType> { FailureResolutionType.DeleteElements } : new List<FailureResolutionType>();
+        public bool HasResolutions() => severity == FailureSeverity.Error;
+        public bool IsResolutionApplicable(FailureResolutionType type) => GetApplicableResolutionTypes().Contains(type);
+        public string GetResolutionCaption(FailureResolutionType type) => IsResolutionApplicable(type) ? "Delete Element(s)" : "";
+        public FailureResolutionType GetDefaultResolutionType() => defaultResolution;
+        public void SetDefaultResolutionType(FailureResolutionType type)
+        {
+            if (!IsResolutionApplicable(type)) throw new Exceptions.ArgumentException("The resolution type is not applicable to the failure.");
+            defaultResolution = type;
+        }
+    }
+
     public class FailureDefinitionRegistry : APIObject
     {
+            /// <summary>The failures the host knows: those it raises itself.</summary>
+        private static readonly List<FailureDefinitionAccessor> definitions = new List<FailureDefinitionAccessor>
+        {
+            new FailureDefinitionAccessor(BuiltInFailures.OverlapFailures.DimensionMutuallyConstrained, FailureSeverity.Warning, "Dimensions are mutually constrained."),
+        };
+        public FailureDefinitionAccessor FindFailureDefinition(FailureDefinitionId id) => definitions.FirstOrDefault(d => d.GetId() == id);
+        public IList<FailureDefinitionAccessor> ListAllFailureDefinitions() => definitions.ToList();
     }
 
     public class DocumentSet : ApiArray<Document>
@@ -421,6 +480,44 @@ namespace Autodesk.Revit.ApplicationServices
         public event EventHandler<DocumentSavedEventArgs> DocumentSaved;
         public event EventHandler<DocumentCreatedEventArgs> DocumentCreated;
         public event EventHandler<FailuresProcessingEventArgs> FailuresProcessing;
+        public event EventHandler<DocumentOpeningEventArgs> DocumentOpening;
+        public event EventHandler<DocumentCreatingEventArgs> DocumentCreating;
+        public event EventHandler<DocumentSavingEventArgs> DocumentSaving;
+        public event EventHandler<DocumentSavingAsEventArgs> DocumentSavingAs;
+        public event EventHandler<DocumentSavedAsEventArgs> DocumentSavedAs;
+        public event EventHandler<FileImportingEventArgs> FileImporting;
+        public event EventHandler<FileImportedEventArgs> FileImported;
+        /// <summary>Raised by the host's printing, exporting, worksharing and start-up, which the stand-in has not.</summary>
+        public event EventHandler<DocumentPrintingEventArgs> DocumentPrinting;
+        public event EventHandler<DocumentPrintedEventArgs> DocumentPrinted;
+        public event EventHandler<ViewPrintingEventArgs> ViewPrinting;
+        public event EventHandler<ViewPrintedEventArgs> ViewPrinted;
+        public event EventHandler<DocumentSynchronizingWithCentralEventArgs> DocumentSynchronizingWithCentral;
+        public event EventHandler<DocumentSynchronizedWithCentralEventArgs> DocumentSynchronizedWithCentral;
+        public event EventHandler<FileExportingEventArgs> FileExporting;
+        public event EventHandler<FileExportedEventArgs> FileExported;
+        public event EventHandler<ApplicationInitializedEventArgs> ApplicationInitialized;
+        public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
+        internal bool Raise<T>(EventHandler<T> handler, T args) where T : EventArgs { handler?.Invoke(this, args); return !(args is RevitAPIPreEventArgs pre && pre.IsCancelled()); }
+        internal bool OnOpening(string path) => Raise(DocumentOpening, new DocumentOpeningEventArgs(path));
+        internal bool OnCreating(string template) => Raise(DocumentCreating, new DocumentCreatingEventArgs(template));
+        internal bool OnSaving(Document d) => Raise(DocumentSaving, new DocumentSavingEventArgs(d));
+        internal bool OnSavingAs(Document d, string path) => Raise(DocumentSavingAs, new DocumentSavingAsEventArgs(d, path));
+        internal void OnSavedAs(Document d) => Raise(DocumentSavedAs, new DocumentSavedAsEventArgs(d));
+        internal bool OnImporting(Document d) => Raise(FileImporting, new FileImportingEventArgs(d));
+        internal void OnImported(Document d) => Raise(FileImported, new FileImportedEventArgs(d));
+        public Creation.Application Create { get; } = new Creation.Application();
+        public AddInId ActiveAddInId { get; internal set; } = new AddInId(Guid.Empty);
+        public bool IsQuiescent => true;
+        public bool IsLateAddinLoading => false;
+        public string RecordingJournalFilename => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "journal.txt");
+        private readonly List<string> journal = new List<string>();
+        public IList<string> JournalComments => journal.ToList();
+        public void WriteJournalComment(string comment, bool timeStamp) => journal.Add(timeStamp ? DateTime.Now.ToString("s") + " " + comment : comment);
+        private IDictionary<string, string> libraryPaths = new Dictionary<string, string>();
+        public IDictionary<string, string> GetLibraryPaths() => new Dictionary<string, string>(libraryPaths);
+        public void SetLibraryPaths(IDictionary<string, string> paths) => libraryPaths = new Dictionary<string, string>(paths);
+        public DefinitionFile OpenSharedParameterFile() => string.IsNullOrEmpty(SharedParametersFilename) ? null : DefinitionFile.Open(SharedParametersFilename);
         public string VersionNumber => "2014";
         public string VersionName => "Revit 2014";
         public string VersionBuild => "20130308_1515(x64)";
@@ -443,12 +540,12 @@ namespace Autodesk.Revit.ApplicationServices
     {
         private readonly DocumentSet documents = new DocumentSet();
         public DocumentSet Documents => documents;
-        public Creation.Application Create { get; } = new Creation.Application();
         public string Username { get; set; } = Environment.UserName;
         public string FamilyTemplatePath => "";
         public double ShortCurveTolerance => 1.0 / 256;
         public Document OpenDocumentFile(string filename)
         {
+            if (!OnOpening(filename)) throw new Exceptions.OperationCanceledException("Opening the document was cancelled.");
             var d = ModelFile.Load(this, filename);
             documents.Insert(d);
             OnOpened(d);
@@ -458,6 +555,7 @@ namespace Autodesk.Revit.ApplicationServices
         /// <summary>A new empty project (the template is not read) holding one level at zero.</summary>
         public Document NewProjectDocument(string templateFileName)
         {
+            if (!OnCreating(templateFileName)) throw new Exceptions.OperationCanceledException("Creating the document was cancelled.");
             var d = new Document(this, null);
             d.loading = true; new Level(d, 0).InitName("标高 1"); d.loading = false;
             documents.Insert(d);
@@ -467,7 +565,6 @@ namespace Autodesk.Revit.ApplicationServices
         public Document NewProjectDocument(UnitSystem unitSystem) => NewProjectDocument("");
         public Document NewFamilyDocument(string templateFileName) { var d = new Document(this, null) { IsFamilyDocument = true, Title = "族1" }; documents.Insert(d); return d; }
         public Document OpenIFCDocument(string fileName) => throw new Exceptions.InvalidOperationException("IFC files cannot be opened here.");
-        public DefinitionFile OpenSharedParameterFile() => string.IsNullOrEmpty(SharedParametersFilename) ? null : DefinitionFile.Open(SharedParametersFilename);
         public FailureDefinitionRegistry GetFailureDefinitionRegistry() => new FailureDefinitionRegistry();
         public void RegisterFailuresProcessor(IFailuresProcessor processor) { }
         internal void Closed(Document d) { documents.Erase(d); OnClosed(d); }

@@ -148,6 +148,8 @@ namespace Autodesk.Revit.DB
         }
         /// <summary>A new type of the same kind, for <see cref="Duplicate"/>.</summary>
         internal virtual ElementType Blank() => throw new Exceptions.InvalidOperationException("This type cannot be duplicated.");
+            /// <summary>The types of the document this one may be swapped for: those of the same kind and category, itself included.</summary>
+        public ICollection<ElementId> GetSimilarTypes() => Document.Elements.OfType<ElementType>().Where(t => t.GetType() == GetType() && Equals(t.Category?.Id, Category?.Id)).Select(t => t.Id).ToList();
     }
 
     public class HostObjAttributes : ElementType
@@ -189,6 +191,15 @@ namespace Autodesk.Revit.DB
 
     public class RoofType : HostObjAttributes { internal RoofType(Document d) : base(d, BuiltInCategory.OST_Roofs) { } }
 
+    public class Grid : DatumPlane
+    {
+        private readonly Curve curve;
+        internal Grid(Document d, Curve c) : base(d, BuiltInCategory.OST_Grids) { curve = c; }
+        public Curve Curve => curve.Clone();
+        public static Grid Create(Document document, Line line) => new Grid(document, line);
+        public static Grid Create(Document document, Arc arc) => new Grid(document, arc);
+    }
+
     public class Level : DatumPlane
     {
         internal Level(Document d, double elevation) : base(d, BuiltInCategory.OST_Levels)
@@ -198,6 +209,7 @@ namespace Autodesk.Revit.DB
         public double Elevation { get => D(BuiltInParameter.LEVEL_ELEV); set => get_Parameter(BuiltInParameter.LEVEL_ELEV).Set(value); }
         public double ProjectElevation => Elevation;
         public static Level Create(Document document, double elevation) => new Level(document, elevation) { };
+            public Reference PlaneReference => new Reference(this);
     }
 
     public class DatumPlane : Element
@@ -346,7 +358,19 @@ namespace Autodesk.Revit.DB
         public RoofType RoofType { get => Document.GetElement(typeId) as RoofType; set => ChangeTypeId(value.Id); }
     }
 
-    public class FootPrintRoof : RoofBase { internal FootPrintRoof(Document d) : base(d) { } }
+    public class FootPrintRoof : RoofBase
+    {
+        internal FootPrintRoof(Document d) : base(d) { }
+        private readonly Dictionary<ElementId, bool> definesSlope = new Dictionary<ElementId, bool>();
+        private readonly Dictionary<ElementId, double> offset = new Dictionary<ElementId, double>(), slopeAngle = new Dictionary<ElementId, double>();
+        public CurtainGridSet CurtainGrids => new CurtainGridSet();
+        public bool get_DefinesSlope(ModelCurve curve) => definesSlope.TryGetValue(curve.Id, out var v) && v;
+        public void set_DefinesSlope(ModelCurve curve, bool value) => definesSlope[curve.Id] = value;
+        public double get_Offset(ModelCurve curve) => offset.TryGetValue(curve.Id, out var v) ? v : 0;
+        public void set_Offset(ModelCurve curve, double value) => offset[curve.Id] = value;
+        public double get_SlopeAngle(ModelCurve curve) => slopeAngle.TryGetValue(curve.Id, out var v) ? v : 0;
+        public void set_SlopeAngle(ModelCurve curve, double value) => slopeAngle[curve.Id] = value;
+    }
 
     public class Family : Element
     {
@@ -482,6 +506,15 @@ namespace Autodesk.Revit.DB
             var p = LocPoint;
             return Box(new XYZ(p.X, p.Y, z0), new XYZ(Math.Cos(Rot), Math.Sin(Rot), 0), new XYZ(-Math.Sin(Rot), Math.Cos(Rot), 0), b, h, z1 - z0);
         }
+            public Structure.StructuralInstanceUsage StructuralUsage { get; set; }
+        /// <summary>Doors and windows (hosted or placed by a point) can be flipped.</summary>
+        public bool CanFlipFacing => hostId != ElementId.InvalidElementId || Location is LocationPoint;
+        public bool CanFlipHand => CanFlipFacing;
+        public bool FlipFacing() { if (!CanFlipFacing) return false; Document.Journal(() => () => FacingFlipped = !FacingFlipped); FacingFlipped = !FacingFlipped; Document.Touch(Id, null, true); return true; }
+        public bool FlipHand() { if (!CanFlipHand) return false; Document.Journal(() => () => HandFlipped = !HandFlipped); HandFlipped = !HandFlipped; Document.Touch(Id, null, true); return true; }
+        /// <summary>The geometry before it is cut or joined: the same solid here, where instances are not cut.</summary>
+        public GeometryElement GetOriginalGeometry(Options options) => get_Geometry(options);
+        public GeometryElement GetOriginalGeometry() => get_Geometry(new Options());
     }
 
     public class Mullion : FamilyInstance { internal Mullion(Document d) : base(d, null, null, ElementId.InvalidElementId, null, StructuralType.NonStructural) { } }

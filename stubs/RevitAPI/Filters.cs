@@ -195,20 +195,24 @@ namespace Autodesk.Revit.DB
     public class FilterInverseRule : FilterRule
     {
         public FilterInverseRule(FilterRule innerRule) { InnerRule = innerRule; }
-        public FilterRule InnerRule { get; }
+        public FilterRule InnerRule { get; private set; }
         public FilterRule GetInnerRule() => InnerRule;
+        public void SetInnerRule(FilterRule rule) => InnerRule = rule;
         public override bool ElementPasses(Element element) => !InnerRule.ElementPasses(element);
     }
 
     public abstract class FilterValueRule : FilterRule
     {
         internal FilterableValueProvider provider;
+            /// <summary>The parameter the rule tests, where its value provider reads a parameter.</summary>
+        internal ElementId GetParameterId() => (provider as ParameterValueProvider)?.Parameter;
     }
 
     public abstract class FilterNumericValueRule : FilterValueRule
     {
         internal FilterNumericRuleEvaluator evaluator;
         public FilterNumericRuleEvaluator GetEvaluator() => evaluator;
+            public void SetEvaluator(FilterNumericRuleEvaluator evaluator) => this.evaluator = evaluator;
     }
 
     public class FilterDoubleRule : FilterNumericValueRule
@@ -236,25 +240,30 @@ namespace Autodesk.Revit.DB
 
     public class FilterStringRule : FilterValueRule
     {
-        private readonly FilterStringRuleEvaluator evaluator;
+        private FilterStringRuleEvaluator evaluator;
         public FilterStringRule(FilterableValueProvider valueProvider, FilterStringRuleEvaluator evaluator, string ruleString, bool caseSensitive)
         { provider = valueProvider; this.evaluator = evaluator; RuleString = ruleString; CaseSensitive = caseSensitive; }
         public string RuleString { get; set; }
         public bool CaseSensitive { get; }
         public FilterStringRuleEvaluator GetEvaluator() => evaluator;
         public override bool ElementPasses(Element e) => provider.IsStringValueSupported(e) && evaluator.Evaluate(provider.GetStringValue(e) ?? "", RuleString ?? "", CaseSensitive);
+            public void SetEvaluator(FilterStringRuleEvaluator evaluator) => this.evaluator = evaluator;
     }
 
-    public abstract class FilterNumericRuleEvaluator : APIObject { internal abstract bool Evaluate(double value, double rule, double eps); }
-    public class FilterNumericEquals : FilterNumericRuleEvaluator { internal override bool Evaluate(double v, double r, double e) => Math.Abs(v - r) <= e; }
-    public class FilterNumericGreater : FilterNumericRuleEvaluator { internal override bool Evaluate(double v, double r, double e) => v > r + e; }
-    public class FilterNumericGreaterOrEqual : FilterNumericRuleEvaluator { internal override bool Evaluate(double v, double r, double e) => v >= r - e; }
-    public class FilterNumericLess : FilterNumericRuleEvaluator { internal override bool Evaluate(double v, double r, double e) => v < r - e; }
-    public class FilterNumericLessOrEqual : FilterNumericRuleEvaluator { internal override bool Evaluate(double v, double r, double e) => v <= r + e; }
+    public abstract class FilterNumericRuleEvaluator : APIObject
+    {
+        public abstract bool Evaluate(double value, double rule, double eps);
+        public bool Evaluate(int value, int rule) => Evaluate(value, rule, 0);
+    }
+    public class FilterNumericEquals : FilterNumericRuleEvaluator { public override bool Evaluate(double v, double r, double e) => Math.Abs(v - r) <= e; }
+    public class FilterNumericGreater : FilterNumericRuleEvaluator { public override bool Evaluate(double v, double r, double e) => v > r + e; }
+    public class FilterNumericGreaterOrEqual : FilterNumericRuleEvaluator { public override bool Evaluate(double v, double r, double e) => v >= r - e; }
+    public class FilterNumericLess : FilterNumericRuleEvaluator { public override bool Evaluate(double v, double r, double e) => v < r - e; }
+    public class FilterNumericLessOrEqual : FilterNumericRuleEvaluator { public override bool Evaluate(double v, double r, double e) => v <= r + e; }
 
     public abstract class FilterStringRuleEvaluator : APIObject
     {
-        internal bool Evaluate(string v, string r, bool cs) => Test(cs ? v : v.ToLowerInvariant(), cs ? r : r.ToLowerInvariant());
+        public bool Evaluate(string v, string r, bool cs) => Test(cs ? v : v.ToLowerInvariant(), cs ? r : r.ToLowerInvariant());
         internal abstract bool Test(string v, string r);
     }
     public class FilterStringEquals : FilterStringRuleEvaluator { internal override bool Test(string v, string r) => v == r; }

@@ -84,6 +84,14 @@ namespace Autodesk.Revit.DB
         public static UV operator *(double f, UV a) => a.Multiply(f);
         public static UV operator /(UV a, double f) => a.Divide(f);
         public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.000000000}, {1:0.000000000})", U, V);
+            /// <summary>The angle from this vector to <paramref name="source"/>, counterclockwise, from 0 to 2π.</summary>
+        public double AngleTo(UV source)
+        {
+            var a = Math.Atan2(CrossProduct(source), DotProduct(source));
+            return a < 0 ? a + 2 * Math.PI : a;
+        }
+        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < XYZ.Tol;
+        public bool IsZeroLength() => GetLength() < XYZ.Tol;
     }
 
     public class Transform : APIObject
@@ -145,6 +153,19 @@ namespace Autodesk.Revit.DB
             }
         }
         public bool AlmostEqual(Transform o) => Origin.IsAlmostEqualTo(o.Origin) && BasisX.IsAlmostEqualTo(o.BasisX) && BasisY.IsAlmostEqualTo(o.BasisY) && BasisZ.IsAlmostEqualTo(o.BasisZ);
+            /// <summary>Bases of equal length, at right angles to each other.</summary>
+        public bool IsConformal
+        {
+            get
+            {
+                double l = BasisX.GetLength();
+                return Math.Abs(BasisY.GetLength() - l) < 1e-9 && Math.Abs(BasisZ.GetLength() - l) < 1e-9
+                    && Math.Abs(BasisX.DotProduct(BasisY)) < 1e-9 && Math.Abs(BasisY.DotProduct(BasisZ)) < 1e-9 && Math.Abs(BasisZ.DotProduct(BasisX)) < 1e-9;
+            }
+        }
+        public Transform ScaleBasis(double scale) => new Transform(Origin, BasisX.Multiply(scale), BasisY.Multiply(scale), BasisZ.Multiply(scale));
+        public Transform ScaleBasisAndOrigin(double scale) => new Transform(Origin.Multiply(scale), BasisX.Multiply(scale), BasisY.Multiply(scale), BasisZ.Multiply(scale));
+        public void set_Basis(int i, XYZ basis) { if (i == 0) BasisX = basis; else if (i == 1) BasisY = basis; else BasisZ = basis; }
     }
 
     public class Plane : APIObject
@@ -217,6 +238,7 @@ namespace Autodesk.Revit.DB
             MinimumPoint.X <= o.MaximumPoint.X + tolerance && o.MinimumPoint.X <= MaximumPoint.X + tolerance &&
             MinimumPoint.Y <= o.MaximumPoint.Y + tolerance && o.MinimumPoint.Y <= MaximumPoint.Y + tolerance &&
             MinimumPoint.Z <= o.MaximumPoint.Z + tolerance && o.MinimumPoint.Z <= MaximumPoint.Z + tolerance;
+            public bool ContainsOtherOutline(Outline other, double tolerance) => Contains(other.MinimumPoint, tolerance) && Contains(other.MaximumPoint, tolerance);
     }
 
     public class IntersectionResult : APIObject
@@ -309,6 +331,8 @@ namespace Autodesk.Revit.DB
             return resultArray.Size > 0 ? SetComparisonResult.Overlap : SetComparisonResult.Disjoint;
         }
         public Reference Reference { get; internal set; }
+        /// <summary>The reference of an end of a curve of an element's geometry: its element's, at the end point.</summary>
+        public Reference GetEndPointReference(int index) => Reference == null ? null : new Reference(Reference) { GlobalPoint = GetEndPoint(index) };
     }
 
     public class Line : Curve

@@ -242,10 +242,49 @@ namespace Autodesk.Revit.DB.Events
         public RevitAPIEventStatus Status => RevitAPIEventStatus.Succeeded;
     }
 
+    /// <summary>The arguments of an event raised before an action, which a handler may cancel.</summary>
+    public class RevitAPIPreEventArgs : EventArgs
+    {
+        private bool cancelled;
+        public bool Cancellable => true;
+        public void Cancel() => cancelled = true;
+        public bool IsCancelled() => cancelled;
+    }
+
+    public class RevitAPIPreDocEventArgs : RevitAPIPreEventArgs { internal RevitAPIPreDocEventArgs(Document d) { Document = d; } public Document Document { get; } }
+    public class RevitAPIPostDocEventArgs : EventArgs { internal RevitAPIPostDocEventArgs(Document d) { Document = d; } public Document Document { get; } }
+
+    public class DocumentOpeningEventArgs : RevitAPIPreEventArgs { internal DocumentOpeningEventArgs(string path) { PathName = path; } public string PathName { get; } }
+    public class DocumentCreatingEventArgs : RevitAPIPreEventArgs { internal DocumentCreatingEventArgs(string template) { Template = template; } public string Template { get; } }
+    public class DocumentSavingEventArgs : RevitAPIPreDocEventArgs { internal DocumentSavingEventArgs(Document d) : base(d) { } }
+    public class DocumentSavingAsEventArgs : RevitAPIPreDocEventArgs { internal DocumentSavingAsEventArgs(Document d, string path) : base(d) { PathName = path; } public string PathName { get; } }
+    public class DocumentSavedAsEventArgs : RevitAPIPostDocEventArgs { internal DocumentSavedAsEventArgs(Document d) : base(d) { } }
+    public class DocumentPrintingEventArgs : RevitAPIPreDocEventArgs { internal DocumentPrintingEventArgs(Document d) : base(d) { } }
+    public class DocumentPrintedEventArgs : RevitAPIPostDocEventArgs { internal DocumentPrintedEventArgs(Document d) : base(d) { } }
+    public class ViewPrintingEventArgs : RevitAPIPreDocEventArgs { internal ViewPrintingEventArgs(Document d) : base(d) { } }
+    public class ViewPrintedEventArgs : RevitAPIPostDocEventArgs { internal ViewPrintedEventArgs(Document d) : base(d) { } }
+    public class DocumentSynchronizingWithCentralEventArgs : RevitAPIPreDocEventArgs { internal DocumentSynchronizingWithCentralEventArgs(Document d) : base(d) { } }
+    public class DocumentSynchronizedWithCentralEventArgs : RevitAPIPostDocEventArgs { internal DocumentSynchronizedWithCentralEventArgs(Document d) : base(d) { } }
+    public class FileExportingEventArgs : RevitAPIPreDocEventArgs { internal FileExportingEventArgs(Document d) : base(d) { } }
+    public class FileExportedEventArgs : RevitAPIPostDocEventArgs { internal FileExportedEventArgs(Document d) : base(d) { } }
+    public class FileImportingEventArgs : RevitAPIPreDocEventArgs { internal FileImportingEventArgs(Document d) : base(d) { } }
+    public class FileImportedEventArgs : RevitAPIPostDocEventArgs { internal FileImportedEventArgs(Document d) : base(d) { } }
+    public class ApplicationInitializedEventArgs : EventArgs { }
+    public class ProgressChangedEventArgs : EventArgs
+    {
+        internal ProgressChangedEventArgs(string caption, int position, int upperRange) { Caption = caption; Position = position; UpperRange = upperRange; }
+        public string Caption { get; }
+        public int Position { get; }
+        public int UpperRange { get; }
+    }
+
     public class FailuresProcessingEventArgs : EventArgs
     {
         internal FailuresProcessingEventArgs(FailuresAccessor f) { accessor = f; }
         private readonly FailuresAccessor accessor; private FailureProcessingResult result = FailureProcessingResult.Continue;
+            public FailuresAccessor GetFailuresAccessor() => accessor;
+        public FailureProcessingResult GetProcessingResult() => result;
+        public void SetProcessingResult(FailureProcessingResult result) => this.result = result;
     }
 }
 

@@ -6,11 +6,16 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
+    public enum Visibility { Visible = 0, Highlight = 1, Contextual = 2, Invisible = 3 }
+
+    public enum FaceIntersectionFaceResult { NonIntersecting = 0, Intersecting = 1, Failure = 2 }
+
     public class GeometryObject : APIObject
     {
         internal GeometryObject() { }
         public ElementId GraphicsStyleId { get; internal set; } = ElementId.InvalidElementId;
         public bool IsElementGeometry => true;
+            public Visibility Visibility { get; internal set; } = Visibility.Visible;
     }
 
     public class Edge : GeometryObject
@@ -25,6 +30,10 @@ namespace Autodesk.Revit.DB
         public IList<XYZ> Tessellate() => curve.Tessellate();
         public Face GetFace(int index) => index < faces.Count ? faces[index] : null;
         public Reference Reference { get; internal set; }
+            public Transform ComputeDerivatives(double param) => curve.ComputeDerivatives(param, true);
+        public UV EvaluateOnFace(double param, Face face) => face.ToUV(Evaluate(param));
+        public IList<UV> TessellateOnFace(Face face) => Tessellate().Select(face.ToUV).ToList();
+        public Reference GetEndPointReference(int index) => curve.GetEndPointReference(index);
     }
 
     public class EdgeArray : ApiArray<Edge> { }
@@ -89,6 +98,60 @@ namespace Autodesk.Revit.DB
         public ElementId MaterialElementId { get; internal set; } = ElementId.InvalidElementId;
         public bool IsTwoSided => false;
         internal IEnumerable<XYZ> Vertices() => loops.SelectMany(l => l.SelectMany(e => e.curve.Tess(e.curve.IsCurved ? 16 : 1)));
+            /// <summary>Faces here are not split into regions.</summary>
+        public bool HasRegions => false;
+        public IList<Face> GetRegions() => new List<Face>();
+        /// <summary>The point (origin), the derivatives along u and v (by central differences) and the normal at <paramref name="point"/>.</summary>
+        public Transform ComputeDerivatives(UV point)
+        {
+            const double h = 1e-6;
+            var du = Evaluate(new UV(point.U + h, point.V)).Subtract(Evaluate(new UV(point.U - h, point.V))).Divide(2 * h);
+            var dv = Evaluate(new UV(point.U, point.V + h)).Subtract(Evaluate(new UV(point.U, point.V - h))).Divide(2 * h);
+            return new Transform(Evaluate(point), du, dv, ComputeNormal(point) ?? du.CrossProduct(dv).Normalize());
+        }
+        /// <summary>The faces here are bounded pieces of planes and ruled surfaces: periodic in neither direction.</summary>
+        public bool get_IsCyclic(int direction) => false;
+        public double get_Period(int direction) => 0;
+        public Mesh Triangulate() => Triangulate(0.5);
+        /// <summary>Triangles over the face's UV box (finer for a higher level of detail, 0 to 1) whose centres fall on the face.</summary>
+        public Mesh Triangulate(double levelOfDetail)
+        {
+            var box = GetBoundingBox();
+            var n = Math.Max(1, (int)Math.Round(4 + 28 * Math.Max(0, Math.Min(1, levelOfDetail))));
+            var mesh = new Mesh();
+            Func<int, int, UV> at = (i, j) => new UV(box.Min.U + (box.Max.U - box.Min.U) * i / n, box.Min.V + (box.Max.V - box.Min.V) * j / n);
+            for (int i = 0; i < n; i++)
+                for (int j = 0; j < n; j++)
+                {
+                    var a = at(i, j); var b = at(i + 1, j); var c = at(i + 1, j + 1); var d = at(i, j + 1);
+                    foreach (var t in new[] { new[] { a, b, c }, new[] { a, c, d } })
+                        if (InsideUV(new UV((t[0].U + t[1].U + t[2].U) / 3, (t[0].V + t[1].V + t[2].V) / 3)))
+                            mesh.Add(Evaluate(t[0]), Evaluate(t[1]), Evaluate(t[2]));
+                }
+            return mesh;
+        }
+        /// <summary>Where two faces cross: the segment between the outermost points where an edge of one passes through the other.</summary>
+        public FaceIntersectionFaceResult Intersect(Face face, out Curve result)
+        {
+            result = null;
+            var pts = new List<XYZ>();
+            foreach (var pair in new[] { Tuple.Create(this, face), Tuple.Create(face, this) })
+                foreach (var loop in pair.Item1.loops)
+                    foreach (var e in loop)
+                    {
+                        var tess = e.curve.Tessellate();
+                        for (int i = 0; i + 1 < tess.Count; i++)
+                        {
+                            var p = pair.Item2.Cross(tess[i], tess[i + 1]);
+                            if (p != null && !pts.Any(q => q.IsAlmostEqualTo(p))) pts.Add(p);
+                        }
+                    }
+            if (pts.Count < 2) return FaceIntersectionFaceResult.NonIntersecting;
+            var best = Tuple.Create(pts[0], pts[1]);
+            foreach (var p in pts) foreach (var q in pts) if (p.DistanceTo(q) > best.Item1.DistanceTo(best.Item2)) best = Tuple.Create(p, q);
+            result = Line.CreateBound(best.Item1, best.Item2);
+            return FaceIntersectionFaceResult.Intersecting;
+        }
     }
 
     public class PlanarFace : Face
@@ -179,9 +242,21 @@ namespace Autodesk.Revit.DB
         internal override bool InsideUV(UV uv) => uv.U >= -1e-9 && uv.U <= 1 + 1e-9 && uv.V >= -1e-9 && uv.V <= 1 + 1e-9;
         public override BoundingBoxUV GetBoundingBox() => new BoundingBoxUV(0, 0, 1, 1);
         internal override Face Map(Transform t) => new RuledFace(path.CreateTransformed(t), t.OfVector(sweep));
+            /// <summary>The two rulings' curves: 0 the path, 1 the path moved along the sweep.</summary>
+        public Curve get_Curve(int index) => index == 0 ? path.Clone() : path.CreateTransformed(Transform.CreateTranslation(sweep));
+        /// <summary>A ruled face here always runs between two curves, never to a point.</summary>
+        public XYZ get_Point(int index) => null;
     }
 
-    public class CylindricalFace : RuledFace { internal CylindricalFace(Arc a, XYZ d) : base(a, d) { } }
+    public class CylindricalFace : RuledFace
+    {
+        private readonly Arc arc; private readonly XYZ axis;
+        internal CylindricalFace(Arc a, XYZ d) : base(a, d) { arc = a; axis = d; }
+        public XYZ Axis => axis.Normalize();
+        public XYZ Origin => arc.Center;
+        /// <summary>The radius vectors: index 0 along the arc's X direction, 1 along its Y direction.</summary>
+        public XYZ get_Radius(int index) => (index == 0 ? arc.XDirection : arc.YDirection).Multiply(arc.Radius);
+    }
     public class RevolvedFace : Face
     {
         internal RevolvedFace() { }
@@ -286,6 +361,38 @@ namespace Autodesk.Revit.DB
         public BoundingBoxXYZ GetBoundingBox() => BoundingBoxXYZ.Of(objects.OfType<Solid>().SelectMany(s => s.faces.SelectMany(f => f.Vertices())));
     }
 
+    /// <summary>Triangles with their vertices (a face's <see cref="Face.Triangulate()"/>).</summary>
+    public class Mesh : GeometryObject
+    {
+        private readonly List<XYZ> vertices = new List<XYZ>();
+        private readonly List<int[]> triangles = new List<int[]>();
+        internal void Add(XYZ a, XYZ b, XYZ c) => triangles.Add(new[] { a, b, c }.Select(Index).ToArray());
+        private int Index(XYZ p)
+        {
+            var i = vertices.FindIndex(v => v.IsAlmostEqualTo(p));
+            if (i < 0) { vertices.Add(p); i = vertices.Count - 1; }
+            return i;
+        }
+        public IList<XYZ> Vertices => vertices.ToList();
+        public int NumTriangles => triangles.Count;
+        public MeshTriangle get_Triangle(int index) => new MeshTriangle(this, triangles[index]);
+        public Mesh get_Transformed(Transform transform)
+        {
+            var m = new Mesh();
+            foreach (var t in triangles) m.Add(transform.OfPoint(vertices[t[0]]), transform.OfPoint(vertices[t[1]]), transform.OfPoint(vertices[t[2]]));
+            return m;
+        }
+        internal XYZ Vertex(int i) => vertices[i];
+    }
+
+    public class MeshTriangle : APIObject
+    {
+        private readonly Mesh mesh; private readonly int[] indices;
+        internal MeshTriangle(Mesh m, int[] i) { mesh = m; indices = i; }
+        public uint get_Index(int idx) => (uint)indices[idx];
+        public XYZ get_Vertex(int idx) => mesh.Vertex(indices[idx]);
+    }
+
     public class GeometryInstance : GeometryObject
     {
         internal GeometryInstance(GeometryElement symbolGeometry, Transform t) { symbol = symbolGeometry; Transform = t; }
@@ -293,6 +400,9 @@ namespace Autodesk.Revit.DB
         public Transform Transform { get; }
         public GeometryElement GetSymbolGeometry() => symbol;
         public GeometryElement GetInstanceGeometry() => symbol.GetTransformed(Transform);
+            public Element Symbol { get; internal set; }
+        public GeometryElement GetSymbolGeometry(Transform transform) => symbol.GetTransformed(transform);
+        public GeometryElement GetInstanceGeometry(Transform transform) => symbol.GetTransformed(transform.Multiply(Transform));
     }
 
     public class Options : APIObject

@@ -18,8 +18,98 @@ namespace Autodesk.Revit.DB
     }
     public class MEPModel : APIObject { public ConnectorManager ConnectorManager { get; } = new ConnectorManager(); }
 
-    public class MEPCurveType : ElementType { internal MEPCurveType(Document d, BuiltInCategory c) : base(d, c) { } }
-    public class MEPSystem : Element { internal MEPSystem(Document d, BuiltInCategory c) : base(d, c) { } }
+    public class MEPCurveType : HostObjAttributes
+    {
+        internal MEPCurveType(Document d, BuiltInCategory c) : base(d, c) { }
+        public FamilySymbol Cross { get; set; }
+        public FamilySymbol Elbow { get; set; }
+        public FamilySymbol MultiShapeTransition { get; set; }
+        public FamilySymbol Tap { get; set; }
+        public FamilySymbol Tee { get; set; }
+        public FamilySymbol Transition { get; set; }
+        public FamilySymbol Union { get; set; }
+        public double Roughness { get; set; }
+        public RoutingPreferenceManager RoutingPreferenceManager => manager ?? (manager = new RoutingPreferenceManager(Id));
+        private RoutingPreferenceManager manager;
+    }
+
+    public enum PreferredJunctionType { Tee = 0, Tap = 1 }
+    public enum RoutingPreferenceErrorLevel { None = 0, Warning = 1, Error = 2 }
+
+    public enum RoutingPreferenceRuleGroupType { Undefined = -1, Segments = 0, Elbows = 1, Junctions = 2, Crosses = 3, Transitions = 4, Unions = 5, MechanicalJoints = 6, TransitionsRectangularToRound = 7, TransitionsRectangularToOval = 8, TransitionsOvalToRound = 9 }
+
+    /// <summary>The rules by which the host picks fittings and segments: kept per group, in order.</summary>
+    public class RoutingPreferenceManager : APIObject
+    {
+        private readonly Dictionary<RoutingPreferenceRuleGroupType, List<RoutingPreferenceRule>> rules = new Dictionary<RoutingPreferenceRuleGroupType, List<RoutingPreferenceRule>>();
+        internal RoutingPreferenceManager(ElementId owner) { OwnerId = owner; }
+        public ElementId OwnerId { get; }
+        public PreferredJunctionType PreferredJunctionType { get; set; }
+        private List<RoutingPreferenceRule> Group(RoutingPreferenceRuleGroupType g) => rules.TryGetValue(g, out var l) ? l : rules[g] = new List<RoutingPreferenceRule>();
+        public void AddRule(RoutingPreferenceRuleGroupType ruleGroupType, RoutingPreferenceRule rule) { Group(ruleGroupType).Add(rule); rule.RoutingPreferenceManager = this; }
+        public void AddRule(RoutingPreferenceRuleGroupType ruleGroupType, RoutingPreferenceRule rule, int index) { Group(ruleGroupType).Insert(index, rule); rule.RoutingPreferenceManager = this; }
+        public int GetNumberOfRules(RoutingPreferenceRuleGroupType ruleGroupType) => Group(ruleGroupType).Count;
+        public RoutingPreferenceRule GetRule(RoutingPreferenceRuleGroupType ruleGroupType, int index) => Group(ruleGroupType)[index];
+        /// <summary>The part of the first rule of the group (rules here take every condition).</summary>
+        public ElementId GetMEPPartId(RoutingPreferenceRuleGroupType groupType, RoutingConditions conditions) => Group(groupType).Select(r => r.MEPPartId).FirstOrDefault() ?? ElementId.InvalidElementId;
+        public IList<ElementId> GetSharedSizes(double size, ConnectorProfileType connectorProfileType) => new List<ElementId>();
+    }
+
+    public class RoutingPreferenceRule : APIObject
+    {
+        private readonly List<RoutingCriterionBase> criteria = new List<RoutingCriterionBase>();
+        public RoutingPreferenceRule(ElementId MEPPartId, string description) { this.MEPPartId = MEPPartId; Description = description; }
+        public ElementId MEPPartId { get; set; }
+        public string Description { get; set; }
+        public void AddCriterion(RoutingCriterionBase criterion) => criteria.Add(criterion);
+        public RoutingCriterionBase GetCriterion(int index) => criteria[index];
+        public void RemoveCriterion(int index) => criteria.RemoveAt(index);
+        public int NumberOfCriteria => criteria.Count;
+            public RoutingPreferenceManager RoutingPreferenceManager { get; internal set; }
+    }
+
+    public class RoutingCriterionBase : APIObject
+    {
+        public bool IsEqual(RoutingCriterionBase criterion) => ReferenceEquals(this, criterion);
+    }
+
+    public class RoutingCondition : APIObject
+    {
+        public RoutingCondition(double diameter) { Diameter = diameter; }
+        public double Diameter { get; }
+    }
+
+    public class RoutingConditions : APIObject
+    {
+        private readonly List<RoutingCondition> conditions = new List<RoutingCondition>();
+        public void AppendCondition(RoutingCondition condition) => conditions.Add(condition);
+        public void Clear() => conditions.Clear();
+        public RoutingCondition GetConditionAt(int index) => conditions[index];
+        public int GetNumberOfConditions() => conditions.Count;
+            public RoutingConditions(RoutingPreferenceErrorLevel errorLevel) { ErrorLevel = errorLevel; }
+        public RoutingPreferenceErrorLevel ErrorLevel { get; set; }
+        public PreferredJunctionType PreferredJunctionType { get; set; }
+    }
+    public class MEPSystem : Element
+    {
+        internal MEPSystem(Document d, BuiltInCategory c) : base(d, c) { }
+        internal readonly List<ElementId> members = new List<ElementId>();
+        public FamilyInstance BaseEquipment { get; internal set; }
+        public Connector BaseEquipmentConnector => BaseEquipment == null ? null : ConnectorManager.Connectors.Cast<Connector>().FirstOrDefault();
+        public ConnectorManager ConnectorManager { get; } = new ConnectorManager();
+        public ElementSet Elements { get { var s = new ElementSet(); foreach (var e in members.Select(Document.GetElement).Where(e => e != null)) s.Insert(e); return s; } }
+        public bool IsEmpty => Elements.IsEmpty;
+        public bool IsValid => true;
+        /// <summary>The system's members form one network here; flow calculations are the host's.</summary>
+        public int GetPhysicalNetworksNumber() => IsEmpty ? 0 : 1;
+        public bool IsMultipleNetwork => GetPhysicalNetworksNumber() > 1;
+        public bool IsSystemDividable() => IsMultipleNetwork;
+        public ICollection<ElementId> DivideSystem(Document document) => new List<ElementId>();
+        public double PressureLossOfCriticalPath => 0;
+        public int SectionsCount => 0;
+        public IList<int> GetCriticalPathSectionNumbers() => new List<int>();
+        public void Remove(ICollection<ElementId> elementIds) { foreach (var id in elementIds) members.Remove(id); }
+    }
 
     /// <summary>A pipe, duct, cable tray or wire along its location curve.</summary>
     public class MEPCurve : HostObject
@@ -158,14 +248,31 @@ namespace Autodesk.Revit.DB.Architecture
 
 namespace Autodesk.Revit.DB.Plumbing
 {
+    public enum PipeSystemType { UndefinedSystemType = 0, SupplyHydronic = 7, ReturnHydronic = 8, Sanitary = 16, Vent = 17, DomesticHotWater = 19, DomesticColdWater = 20, OtherPipe = 22, FireProtectWet = 23, FireProtectDry = 24, FireProtectPreaction = 25, FireProtectOther = 26, Fitting = 28, Global = 29 }
+
     public enum PipeFlowState { MultiValues = -1, LaminarState = 0, TransitionState = 1, TurbulentState = 2 }
 
-    public class PipeType : MEPCurveType { internal PipeType(Document d) : base(d, BuiltInCategory.OST_PipeCurves) { } }
+    public class PipeType : MEPCurveType
+    {
+        internal PipeType(Document d) : base(d, BuiltInCategory.OST_PipeCurves) { }
+        public PipeScheduleType Class { get; set; }
+    }
     public class FlexPipeType : MEPCurveType { internal FlexPipeType(Document d) : base(d, BuiltInCategory.OST_FlexPipeCurves) { } }
     public class PipeScheduleType : ElementType { internal PipeScheduleType(Document d) : base(d, BuiltInCategory.OST_PipeCurves) { } }
     public class PipeInsulationType : ElementType { internal PipeInsulationType(Document d) : base(d, BuiltInCategory.OST_PipeInsulations) { } }
     public class PipeInsulation : InsulationLiningBase { internal PipeInsulation(Document d, ElementId host) : base(d, BuiltInCategory.OST_PipeInsulations, host) { } }
-    public class PipingSystem : MEPSystem { internal PipingSystem(Document d) : base(d, BuiltInCategory.OST_PipingSystem) { } }
+    public class PipingSystem : MEPSystem
+    {
+        internal PipingSystem(Document d) : base(d, BuiltInCategory.OST_PipingSystem) { }
+        public Plumbing.PipeSystemType SystemType { get; set; } = Plumbing.PipeSystemType.UndefinedSystemType;
+        public ElementSet PipingNetwork => Elements;
+        public bool IsWellConnected => !IsEmpty;
+        public double FixtureUnits => 0;
+        public double Flow => 0;
+        public double StaticPressure => 0;
+        public bool IsFlowServerMissing() => false;
+        public bool IsPressureDropServerMissing() => false;
+    }
 
     public class Pipe : MEPCurve
     {
@@ -280,7 +387,14 @@ namespace Autodesk.Revit.DB.Plumbing
 namespace Autodesk.Revit.DB.Mechanical
 {
     public class FlexDuctType : MEPCurveType { internal FlexDuctType(Document d) : base(d, BuiltInCategory.OST_FlexDuctCurves) { } }
-    public class Duct : MEPCurve { internal Duct(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_DuctCurves, c, level) { } }
+    public class Duct : MEPCurve
+    {
+        internal Duct(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_DuctCurves, c, level) { }
+        public DuctType DuctType { get => Document.GetElement(typeId) as DuctType; set => ChangeTypeId(value.Id); }
+        public bool IsPlaceholder => false;
+    }
+
+    public class DuctType : MEPCurveType { internal DuctType(Document d) : base(d, BuiltInCategory.OST_DuctCurves) { } }
     public class FlexDuct : MEPCurve
     {
         internal FlexDuct(Document d, ElementId level, IList<XYZ> pts) : base(d, BuiltInCategory.OST_FlexDuctCurves, pts.Count >= 2 ? HermiteSpline.Create(pts, false) : null, level) { Points = pts.ToList(); }
@@ -299,7 +413,13 @@ namespace Autodesk.Revit.DB.Electrical
     public enum ElectricalSystemType { UndefinedSystemType = 0, Data = 5, PowerCircuit = 6, Telephone = 9, Security = 10, FireAlarm = 11, NurseCall = 12, Controls = 13, Communication = 14, PowerBalanced = 30, PowerUnBalanced = 31 }
     public enum PowerFactorStateType { Leading = 0, Lagging = 1 }
 
-    public class CableTrayConduitBase : MEPCurve { internal CableTrayConduitBase(Document d, BuiltInCategory c, Curve path, ElementId level) : base(d, c, path, level) { } }
+    public class CableTrayConduitBase : MEPCurve
+    {
+        internal CableTrayConduitBase(Document d, BuiltInCategory c, Curve path, ElementId level) : base(d, c, path, level) { }
+        /// <summary>The run this piece belongs to: here each piece is its own run, with no fittings.</summary>
+        public ElementId RunId => Id;
+        public bool IsWithFitting() => false;
+    }
 
     public class CableTray : CableTrayConduitBase
     {
@@ -325,13 +445,11 @@ namespace Autodesk.Revit.DB.Electrical
     /// <summary>An electrical circuit: the loads on it and the values set on it (no load calculation is made).</summary>
     public class ElectricalSystem : MEPSystem
     {
-        private readonly List<ElementId> loads = new List<ElementId>();
         internal ElectricalSystem(Document d) : base(d, BuiltInCategory.OST_ElectricalCircuit) { }
-        public bool AddToCircuit(ElementSet components) { foreach (var e in components) if (!loads.Contains(e.Id)) loads.Add(e.Id); return true; }
-        public void RemoveFromCircuit(ElementSet components) { foreach (var e in components) loads.Remove(e.Id); }
+        public bool AddToCircuit(ElementSet components) { foreach (var e in components) if (!members.Contains(e.Id)) members.Add(e.Id); return true; }
+        public void RemoveFromCircuit(ElementSet components) { foreach (var e in components) members.Remove(e.Id); }
         public void SelectPanel(FamilyInstance panel) => BaseEquipment = panel;
         public void DisconnectPanel() => BaseEquipment = null;
-        public FamilyInstance BaseEquipment { get; private set; }
         public string PanelName => BaseEquipment?.Name ?? "";
         public string CircuitNumber => Id.ToString();
         public CircuitType CircuitType => CircuitType.Circuit;

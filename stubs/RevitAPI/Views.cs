@@ -127,6 +127,30 @@ namespace Autodesk.Revit.DB
         public OverrideGraphicSettings SetSurfaceTransparency(int transparency) { Transparency = transparency; return this; }
         public OverrideGraphicSettings SetCutFillPatternId(ElementId id) { CutFillPatternId = id; return this; }
         public OverrideGraphicSettings SetDetailLevel(ViewDetailLevel level) { DetailLevel = level; return this; }
+            public Color CutFillColor { get; private set; } = Color.InvalidColorValue;
+        public bool IsCutFillPatternVisible { get; private set; } = true;
+        public Color CutLineColor { get; private set; } = Color.InvalidColorValue;
+        public ElementId CutLinePatternId { get; private set; } = ElementId.InvalidElementId;
+        public int CutLineWeight { get; private set; } = -1;
+        public bool Halftone { get; private set; }
+        public Color ProjectionFillColor { get; private set; } = Color.InvalidColorValue;
+        public ElementId ProjectionFillPatternId { get; private set; } = ElementId.InvalidElementId;
+        public bool IsProjectionFillPatternVisible { get; private set; } = true;
+        public Color ProjectionLineColor { get; private set; } = Color.InvalidColorValue;
+        public ElementId ProjectionLinePatternId { get; private set; } = ElementId.InvalidElementId;
+        public int ProjectionLineWeight { get; private set; } = -1;
+        public OverrideGraphicSettings SetCutFillColor(Color color) { CutFillColor = color; return this; }
+        public OverrideGraphicSettings SetCutFillPatternVisible(bool visible) { IsCutFillPatternVisible = visible; return this; }
+        public OverrideGraphicSettings SetCutLineColor(Color color) { CutLineColor = color; return this; }
+        public OverrideGraphicSettings SetCutLinePatternId(ElementId id) { CutLinePatternId = id; return this; }
+        public OverrideGraphicSettings SetCutLineWeight(int weight) { CutLineWeight = weight; return this; }
+        public OverrideGraphicSettings SetHalftone(bool halftone) { Halftone = halftone; return this; }
+        public OverrideGraphicSettings SetProjectionFillColor(Color color) { ProjectionFillColor = color; return this; }
+        public OverrideGraphicSettings SetProjectionFillPatternId(ElementId id) { ProjectionFillPatternId = id; return this; }
+        public OverrideGraphicSettings SetProjectionFillPatternVisible(bool visible) { IsProjectionFillPatternVisible = visible; return this; }
+        public OverrideGraphicSettings SetProjectionLineColor(Color color) { ProjectionLineColor = color; return this; }
+        public OverrideGraphicSettings SetProjectionLinePatternId(ElementId id) { ProjectionLinePatternId = id; return this; }
+        public OverrideGraphicSettings SetProjectionLineWeight(int weight) { ProjectionLineWeight = weight; return this; }
     }
 
     public class Color : APIObject
