@@ -163,7 +163,7 @@ namespace Autodesk.Revit.DB
         public Document EditFamily(Family loadedFamily) => throw new Exceptions.InvalidOperationException("Family editing needs the host's family editor.");
         public void Dispose() { }
         public override string ToString() => Title;
-            public PlanTopology get_PlanTopology(Level level) => new PlanTopology(this, level);
+        public PlanTopology get_PlanTopology(Level level) => new PlanTopology(this, level);
         /// <summary>Loads one type of a family: the family named after the file (made when missing) with a type named <paramref name="symbolName"/>.</summary>
         public bool LoadFamilySymbol(string filename, string symbolName)
         {
@@ -565,8 +565,10 @@ namespace Autodesk.Revit.ApplicationServices
         public Document NewProjectDocument(UnitSystem unitSystem) => NewProjectDocument("");
         public Document NewFamilyDocument(string templateFileName) { var d = new Document(this, null) { IsFamilyDocument = true, Title = "族1" }; documents.Insert(d); return d; }
         public Document OpenIFCDocument(string fileName) => throw new Exceptions.InvalidOperationException("IFC files cannot be opened here.");
-        public FailureDefinitionRegistry GetFailureDefinitionRegistry() => new FailureDefinitionRegistry();
-        public void RegisterFailuresProcessor(IFailuresProcessor processor) { }
+        public static FailureDefinitionRegistry GetFailureDefinitionRegistry() => new FailureDefinitionRegistry();
+        /// <summary>The processor the host hands the failures no transaction handled (the stand-in posts none).</summary>
+        public static void RegisterFailuresProcessor(IFailuresProcessor processor) => FailuresProcessor = processor;
+        internal static IFailuresProcessor FailuresProcessor { get; private set; }
         internal void Closed(Document d) { documents.Erase(d); OnClosed(d); }
     }
 

@@ -39,7 +39,7 @@ namespace Autodesk.Revit.DB
         OST_Walls = -2000011, OST_WindowTags = -2000450, OST_Windows = -2000014, OST_CLines = -2000140, OST_DisplacementElements = -2000141,
         OST_DetailComponents = -2000142, OST_ImportObjectStyles = -2000143, OST_EdgeSlab = -2000144, OST_Gutter = -2000145, OST_Topography = -2000146,
         OST_PipeInsulations = -2000147, OST_PipingSystem = -2000148, OST_Wire = -2000149, OST_ElectricalCircuit = -2100046,
-        OST_Furniture = -2000080,
+        OST_Furniture = -2000080, OST_DuctSystem = -2000152,
     }
 
     public enum BuiltInParameter

@@ -192,6 +192,18 @@ namespace Autodesk.Revit.DB
         public abstract bool ElementPasses(Element element);
     }
 
+    /// <summary>Passes the elements of the given categories.</summary>
+    public class FilterCategoryRule : FilterRule
+    {
+        private ICollection<ElementId> categories;
+        public FilterCategoryRule(ICollection<ElementId> categories) { this.categories = categories.ToList(); }
+        public ICollection<ElementId> GetCategories() => categories.ToList();
+        public bool SetCategories(ICollection<ElementId> categories) { this.categories = categories.ToList(); return true; }
+        public override bool ElementPasses(Element element) => element.Category != null && categories.Contains(element.Category.Id);
+            /// <summary>Whether each id names a category of elements (a built-in category).</summary>
+        public static bool AllCategoriesFilterable(ICollection<ElementId> categories) => categories.All(c => c.IntegerValue < -1 && Enum.IsDefined(typeof(BuiltInCategory), c.IntegerValue));
+    }
+
     public class FilterInverseRule : FilterRule
     {
         public FilterInverseRule(FilterRule innerRule) { InnerRule = innerRule; }

@@ -225,6 +225,25 @@ namespace Autodesk.Revit.DB
         public UV Max { get; set; }
     }
 
+    /// <summary>An origin and three basis vectors (a coordinate frame).</summary>
+    public class Frame : APIObject
+    {
+        public Frame() : this(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ) { }
+        public Frame(XYZ origin, XYZ basisX, XYZ basisY, XYZ basisZ) { Origin = origin; BasisX = basisX; BasisY = basisY; BasisZ = basisZ; }
+        public XYZ Origin { get; set; }
+        public XYZ BasisX { get; set; }
+        public XYZ BasisY { get; set; }
+        public XYZ BasisZ { get; set; }
+    }
+
+    /// <summary>Two vertex indices (of a slab shape or a mesh).</summary>
+    public class VertexPair : APIObject
+    {
+        public VertexPair(int first, int second) { First = first; Second = second; }
+        public int First { get; set; }
+        public int Second { get; set; }
+    }
+
     public class Outline : APIObject
     {
         public Outline(XYZ minimumPoint, XYZ maximumPoint) { MinimumPoint = minimumPoint; MaximumPoint = maximumPoint; }
@@ -333,6 +352,20 @@ namespace Autodesk.Revit.DB
         public Reference Reference { get; internal set; }
         /// <summary>The reference of an end of a curve of an element's geometry: its element's, at the end point.</summary>
         public Reference GetEndPointReference(int index) => Reference == null ? null : new Reference(Reference) { GlobalPoint = GetEndPoint(index) };
+            /// <summary>A copy moved <paramref name="offsetDist"/> sideways, towards the tangent × <paramref name="referenceVector"/>:
+        /// a line moved parallel, an arc about the same centre with the radius changed.</summary>
+        public Curve CreateOffset(double offsetDist, XYZ referenceVector)
+        {
+            if (this is Line line)
+                return CreateTransformed(Transform.CreateTranslation(line.Direction.CrossProduct(referenceVector).Normalize().Multiply(offsetDist)));
+            if (this is Arc arc)
+            {
+                var r = arc.Radius + (arc.Normal.DotProduct(referenceVector) >= 0 ? offsetDist : -offsetDist);
+                if (r <= 0) throw new Exceptions.InvalidOperationException("The offset arc would have no radius.");
+                return new Arc(arc.Center, r, arc.XDirection, arc.YDirection, t0, t1) { IsBound = IsBound };
+            }
+            throw new Exceptions.InvalidOperationException("Only lines and arcs can be offset here.");
+        }
     }
 
     public class Line : Curve

@@ -34,6 +34,11 @@ namespace Autodesk.Revit.Creation
             NewFamilyInstance(location, symbol, referenceDirection, doc.GetElement(reference), StructuralType.NonStructural);
         public FamilyInstance NewFamilyInstance(Face face, XYZ location, XYZ referenceDirection, FamilySymbol symbol) =>
             NewFamilyInstance(location, symbol, referenceDirection, (Element)null, StructuralType.NonStructural);
+        /// <summary>A view-specific instance (a detail item) along a line, or at a point, owned by the view.</summary>
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) =>
+            new FamilyInstance(doc, symbol, new LocationCurve(null, line), specView?.GenLevel?.Id ?? ElementId.InvalidElementId, null, StructuralType.NonStructural) { OwnerViewId = specView?.Id ?? ElementId.InvalidElementId };
+        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) =>
+            new FamilyInstance(doc, symbol, new LocationPoint(origin, 0), specView?.GenLevel?.Id ?? ElementId.InvalidElementId, null, StructuralType.NonStructural) { OwnerViewId = specView?.Id ?? ElementId.InvalidElementId };
         public TextNote NewTextNote(View view, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, string text) =>
             new TextNote(doc, view, origin, text) { BaseDirection = baseVec, UpDirection = upVec, Width = lineWidth, Align = textAlign };
         public TextNote NewTextNote(View view, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, TextNoteLeaderTypes leaderType, TextNoteLeaderStyles leaderStyle, XYZ leaderEnd, XYZ leaderElbow, string text)
@@ -49,6 +54,9 @@ namespace Autodesk.Revit.Creation
     public class Document : ItemFactoryBase
     {
         internal Document(DB.Document d) : base(d) { }
+        /// <summary>An elbow fitting where the two connectors meet (its shape is the host's fitting family's).</summary>
+        public FamilyInstance NewElbowFitting(Connector connector1, Connector connector2) =>
+            new FamilyInstance(doc, null, new LocationPoint(connector1.Origin.Add(connector2.Origin).Divide(2), 0), ElementId.InvalidElementId, null, StructuralType.NonStructural);
         public Floor NewFloor(CurveArray profile, bool structural) => NewFloor(profile, doc.DefaultType<FloorType>(), doc.Elements.OfType<DB.Level>().OrderBy(l => l.Elevation).FirstOrDefault(), structural);
         /// <summary>A floor with its top at the level, the profile's curves chained into its boundary loop.</summary>
         public Floor NewFloor(CurveArray profile, FloorType floorType, DB.Level level, bool structural)
@@ -80,10 +88,9 @@ namespace Autodesk.Revit.Creation
     {
         internal FamilyItemFactory(DB.Document d) : base(d) { }
         /// <summary>A form capping the closed profile: the planar region it bounds, as a thin extrusion.</summary>
-        public Form NewFormByCap(bool isSolid, ReferenceArray profile) => new Form(doc);
+        public DB.Form NewFormByCap(bool isSolid, ReferenceArray profile) => new DB.Form(doc);
     }
 
-    public class Form : GenericForm { internal Form(DB.Document d) : base(d) { } }
 
     /// <summary>Makes plain geometry objects and arrays (the older creation calls).</summary>
     public class Application

@@ -22,6 +22,7 @@ namespace Autodesk.Revit.DB
         public Element Element { get; }
         public ElementId ElementId => Element?.Id ?? ElementId.InvalidElementId;
         public ElementId LinkElementId => ElementId.InvalidElementId;
+            public Element GetElement(Document document) => Element == null ? null : document.GetElement(Element.Id);
     }
 
     /// <summary>A room or area: its boundary loops (as the model gives them) on its level, and what they enclose.</summary>
@@ -91,6 +92,8 @@ namespace Autodesk.Revit.DB
                 return s;
             }
         }
+            /// <summary>The rooms on the plan's level.</summary>
+        public ICollection<ElementId> GetRoomIds() => doc.Elements.OfType<Architecture.Room>().Where(r => r.LevelId == level.Id).Select(r => r.Id).ToList();
     }
 
     public class PlanCircuit : APIObject

@@ -129,6 +129,14 @@ namespace Autodesk.Revit.DB
         internal InsulationLiningBase(Document d, BuiltInCategory c, ElementId host) : base(d, c) { HostElementId = host; }
         public ElementId HostElementId { get; }
         public double Thickness { get; set; }
+            /// <summary>The insulations (pipe and duct insulations) on an element.</summary>
+        public static ICollection<ElementId> GetInsulationIds(Document document, ElementId elemId) =>
+            document.Elements.OfType<InsulationLiningBase>().Where(i => i.HostElementId == elemId && IsInsulation(i)).Select(i => i.Id).ToList();
+        /// <summary>The linings (the other insulation and lining elements) on an element.</summary>
+        public static ICollection<ElementId> GetLiningIds(Document document, ElementId elemId) =>
+            document.Elements.OfType<InsulationLiningBase>().Where(i => i.HostElementId == elemId && !IsInsulation(i)).Select(i => i.Id).ToList();
+        private static bool IsInsulation(InsulationLiningBase i) => i.Category != null && i.Category.Name.Contains("Insulation");
+        public static bool IsValidThickness(double thickness) => thickness > 0;
     }
 }
 
@@ -272,13 +280,23 @@ namespace Autodesk.Revit.DB.Plumbing
         public double StaticPressure => 0;
         public bool IsFlowServerMissing() => false;
         public bool IsPressureDropServerMissing() => false;
+        public static PipingSystem Create(Document document, ElementId typeId) => new PipingSystem(document) { typeId = typeId };
+        public static PipingSystem Create(Document document, ElementId typeId, string name) { var s = Create(document, typeId); s.InitName(name); return s; }
     }
 
     public class Pipe : MEPCurve
     {
         internal Pipe(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_PipeCurves, c, level) { }
         public PipeType PipeType { get => Document.GetElement(typeId) as PipeType; set => ChangeTypeId(value.Id); }
-        public bool IsPlaceholder => false;
+        public bool IsPlaceholder { get; private set; }
+        public static Pipe Create(Document document, ElementId systemTypeId, ElementId pipeTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint) =>
+            new Pipe(document, Line.CreateBound(startPoint, endPoint), levelId) { typeId = pipeTypeId };
+        /// <summary>A pipe drawn as a placeholder line (no fittings), to be converted later.</summary>
+        public static Pipe CreatePlaceholder(Document document, ElementId systemTypeId, ElementId pipeTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint) =>
+            new Pipe(document, Line.CreateBound(startPoint, endPoint), levelId) { typeId = pipeTypeId, IsPlaceholder = true };
+        public static bool IsLevelId(Document document, ElementId levelId) => document.GetElement(levelId) is Level;
+        public static bool IsPipeTypeId(Document document, ElementId pipeTypeId) => document.GetElement(pipeTypeId) is PipeType;
+        public static bool IsPipingSystemTypeId(Document document, ElementId systemTypeId) => document.GetElement(systemTypeId) is ElementType;
         /// <summary>The flow state for the Reynolds number the stand-in does not compute: laminar.</summary>
         public PipeFlowState FlowState => PipeFlowState.LaminarState;
     }
@@ -333,6 +351,16 @@ namespace Autodesk.Revit.DB.Plumbing
         public FluidTemperatureSetIterator GetFluidTemperatureSetIterator() => new FluidTemperatureSetIterator(temps.Values);
         public IEnumerator<FluidTemperature> GetEnumerator() => temps.Values.GetEnumerator();
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+            public static FluidType Create(Document document, string fluidTypeName) { var f = new FluidType(document); f.InitName(fluidTypeName); return f; }
+        /// <summary>A new fluid with the temperatures of another.</summary>
+        public static FluidType Create(Document document, string fluidTypeName, FluidType basedOnFluidType)
+        {
+            var f = Create(document, fluidTypeName);
+            foreach (var t in basedOnFluidType) f.AddTemperature(new FluidTemperature(t.Temperature, t.Viscosity, t.Density));
+            return f;
+        }
+        /// <summary>Whether a piping system type of the document uses the fluid (none refers to one here).</summary>
+        public static bool IsFluidInUse(Document document, ElementId fluidId) => false;
     }
 
     public class PipeFittingAndAccessoryConnectorData : APIObject
@@ -359,7 +387,7 @@ namespace Autodesk.Revit.DB.Plumbing
         public XYZ Origin { get; internal set; } = XYZ.Zero;
         public double FluidDensity { get; internal set; }
         public double FluidViscosity { get; internal set; }
-        public string ServerGUID { get; internal set; } = "";
+        public Guid ServerGUID { get; internal set; }
         public PartType PartType { get; internal set; }
         public MEPSystemClassification SystemClassification { get; internal set; }
         public int BehaviorType { get; internal set; }
@@ -386,12 +414,35 @@ namespace Autodesk.Revit.DB.Plumbing
 
 namespace Autodesk.Revit.DB.Mechanical
 {
+    public enum DuctSystemType { UndefinedSystemType = 0, SupplyAir = 1, ReturnAir = 2, ExhaustAir = 3, OtherAir = 4, Fitting = 28, Global = 29 }
+
+    public class MechanicalSystem : MEPSystem
+    {
+        internal MechanicalSystem(Document d) : base(d, BuiltInCategory.OST_DuctSystem) { }
+        public static MechanicalSystem Create(Document document, ElementId typeId) => new MechanicalSystem(document) { typeId = typeId };
+        public static MechanicalSystem Create(Document document, ElementId typeId, string name) { var s = Create(document, typeId); s.InitName(name); return s; }
+        public DuctSystemType SystemType { get; set; } = DuctSystemType.UndefinedSystemType;
+        public ElementSet DuctNetwork => Elements;
+        public bool IsWellConnected => !IsEmpty;
+        public double Flow => 0;
+        public double StaticPressure => 0;
+        public bool IsPressureDropServerMissing() => false;
+    }
+
     public class FlexDuctType : MEPCurveType { internal FlexDuctType(Document d) : base(d, BuiltInCategory.OST_FlexDuctCurves) { } }
     public class Duct : MEPCurve
     {
         internal Duct(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_DuctCurves, c, level) { }
         public DuctType DuctType { get => Document.GetElement(typeId) as DuctType; set => ChangeTypeId(value.Id); }
-        public bool IsPlaceholder => false;
+        public bool IsPlaceholder { get; private set; }
+        public static Duct Create(Document document, ElementId systemTypeId, ElementId ductTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint) =>
+            new Duct(document, Line.CreateBound(startPoint, endPoint), levelId) { typeId = ductTypeId };
+        /// <summary>A duct drawn as a placeholder line (no fittings), to be converted later.</summary>
+        public static Duct CreatePlaceholder(Document document, ElementId systemTypeId, ElementId ductTypeId, ElementId levelId, XYZ startPoint, XYZ endPoint) =>
+            new Duct(document, Line.CreateBound(startPoint, endPoint), levelId) { typeId = ductTypeId, IsPlaceholder = true };
+        public static bool IsDuctTypeId(Document document, ElementId ductTypeId) => document.GetElement(ductTypeId) is DuctType;
+        public static bool IsHvacSystemTypeId(Document document, ElementId systemTypeId) => document.GetElement(systemTypeId) is ElementType;
+        public static bool IsLevelId(Document document, ElementId levelId) => document.GetElement(levelId) is Level;
     }
 
     public class DuctType : MEPCurveType { internal DuctType(Document d) : base(d, BuiltInCategory.OST_DuctCurves) { } }
@@ -402,6 +453,12 @@ namespace Autodesk.Revit.DB.Mechanical
         public XYZ StartTangent { get; set; }
         public XYZ EndTangent { get; set; }
         public FlexDuctType FlexDuctType { get => Document.GetElement(typeId) as FlexDuctType; set => ChangeTypeId(value.Id); }
+            public static FlexDuct Create(Document document, ElementId systemTypeId, ElementId ductTypeId, ElementId levelId, IList<XYZ> points) => new FlexDuct(document, levelId, points) { typeId = ductTypeId };
+        public static FlexDuct Create(Document document, ElementId systemTypeId, ElementId ductTypeId, ElementId levelId, XYZ startTangent, XYZ endTangent, IList<XYZ> points) =>
+            new FlexDuct(document, levelId, points) { typeId = ductTypeId, StartTangent = startTangent, EndTangent = endTangent };
+        public static bool IsFlexDuctTypeId(Document document, ElementId ductTypeId) => document.GetElement(ductTypeId) is FlexDuctType;
+        public static bool IsHvacSystemTypeId(Document document, ElementId systemTypeId) => document.GetElement(systemTypeId) is ElementType;
+        public static bool IsLevelId(Document document, ElementId levelId) => document.GetElement(levelId) is Level;
     }
 }
 
@@ -419,6 +476,19 @@ namespace Autodesk.Revit.DB.Electrical
         /// <summary>The run this piece belongs to: here each piece is its own run, with no fittings.</summary>
         public ElementId RunId => Id;
         public bool IsWithFitting() => false;
+    }
+
+    public class Conduit : CableTrayConduitBase
+    {
+        private Conduit(Document d, Curve c, ElementId level) : base(d, BuiltInCategory.OST_Conduit, c, level) { }
+        public static Conduit Create(Document document, ElementId conduitType, XYZ startPoint, XYZ endPoint, ElementId levelId) =>
+            new Conduit(document, Line.CreateBound(startPoint, endPoint), levelId) { typeId = conduitType };
+    }
+
+    public class ConduitType : MEPCurveType
+    {
+        internal ConduitType(Document d) : base(d, BuiltInCategory.OST_Conduit) { }
+        public bool IsWithFitting => Elbow != null;
     }
 
     public class CableTray : CableTrayConduitBase

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Diagnostics;
+using System.Linq;
 using BriraLin.RvtWrapper.Core.Exceptions;
 using BriraLin.RvtWrapper.DB;
 using ApplicationException = BriraLin.RvtWrapper.Core.Exceptions.ApplicationException;
@@ -296,6 +297,114 @@ namespace BriraLin.RvtWrapper
             }
 
             return (BriraLin.RvtWrapper.Core.DB.IFilterStringRuleEvaluator)ActivatorUtils.GetInstance(bimType, filterStringRuleEvaluator);
+        }
+
+        private static readonly Assembly RevitAssembly = typeof(Autodesk.Revit.DB.Element).Assembly;
+        private static readonly Assembly BimAssembly = typeof(BriraLin.RvtWrapper.Core.DB.IElement).Assembly;
+        private static readonly IDictionary<Type, FieldInfo[]> Holders = new Dictionary<Type, FieldInfo[]>();
+
+        internal static bool IsRevitType(Type type)
+        {
+            return type.Assembly == RevitAssembly;
+        }
+
+        /// <summary>
+        /// The wrapper of any host value: host XYZ as the neutral XYZ, a host enum as the neutral
+        /// enum of the same name (cast by value), a host object as its registered wrapper; other
+        /// values (numbers, strings, neutral objects) as they are.
+        /// </summary>
+        internal static object NewObject(object rvtObject)
+        {
+            if (rvtObject == null)
+            {
+                return null;
+            }
+            var xyz = rvtObject as Autodesk.Revit.DB.XYZ;
+            if (xyz != null)
+            {
+                return xyz.ToXYZ();
+            }
+            var type = rvtObject.GetType();
+            if (!IsRevitType(type))
+            {
+                return rvtObject;
+            }
+            if (type.IsEnum)
+            {
+                var bimEnum = MirrorType(type, BimAssembly, "Autodesk.Revit", "BriraLin.RvtWrapper.Core");
+                return bimEnum == null ? rvtObject : Enum.ToObject(bimEnum, System.Convert.ToInt64(rvtObject));
+            }
+            return ActivatorUtils.GetInstance(GetBimInstanceType(type), rvtObject);
+        }
+
+        /// <summary>
+        /// The host value of a wrapper: the reverse of NewObject. A wrapper gives the host object
+        /// it holds.
+        /// </summary>
+        internal static object GetRevitObject(object bimObject)
+        {
+            if (bimObject == null)
+            {
+                return null;
+            }
+            var xyz = bimObject as BriraLin.RvtWrapper.Core.DB.XYZ;
+            if (xyz != null)
+            {
+                return xyz.ToRevitXYZ();
+            }
+            var type = bimObject.GetType();
+            if (type.IsEnum)
+            {
+                var rvtEnum = type.Assembly == BimAssembly ? MirrorType(type, RevitAssembly, "BriraLin.RvtWrapper.Core", "Autodesk.Revit") : null;
+                return rvtEnum == null ? bimObject : Enum.ToObject(rvtEnum, System.Convert.ToInt64(bimObject));
+            }
+            if (IsRevitType(type) || type.Assembly != Assembly.GetExecutingAssembly())
+            {
+                return bimObject;
+            }
+            foreach (var field in HoldersOf(type))
+            {
+                var value = field.GetValue(bimObject);
+                if (value != null)
+                {
+                    return value;
+                }
+            }
+            return null;
+        }
+
+        private static Type MirrorType(Type type, Assembly assembly, string from, string to)
+        {
+            return type.FullName.StartsWith(from) ? assembly.GetType(to + type.FullName.Substring(from.Length)) : null;
+        }
+
+        /// <summary>
+        /// The fields of a wrapper that hold its host object, the wrapper's own class first: those
+        /// typed for the host type its TypeMatcher names, else any typed for a host object.
+        /// </summary>
+        private static FieldInfo[] HoldersOf(Type type)
+        {
+            lock (Holders)
+            {
+                FieldInfo[] holders;
+                if (!Holders.TryGetValue(type, out holders))
+                {
+                    Type rvtType = null;
+                    for (var t = type; t != null && rvtType == null; t = t.BaseType)
+                    {
+                        var attr = Attribute.GetCustomAttribute(t, typeof(TypeMatcherAttribute)) as TypeMatcherAttribute;
+                        rvtType = attr == null ? null : attr.RevitType;
+                    }
+                    var fields = new List<FieldInfo>();
+                    for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                    {
+                        fields.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => IsRevitType(f.FieldType) && !f.FieldType.IsEnum));
+                    }
+                    var typed = fields.Where(f => rvtType != null && (f.FieldType.IsAssignableFrom(rvtType) || rvtType.IsAssignableFrom(f.FieldType))).ToArray();
+                    Holders[type] = holders = typed.Length > 0 ? typed : fields.ToArray();
+                }
+                return holders;
+            }
         }
     }
 }

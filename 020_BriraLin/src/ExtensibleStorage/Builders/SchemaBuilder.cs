@@ -77,7 +77,7 @@ namespace ExtensibleStorage.Builders
         {
             // Wraps the finished native schema; later setters on this builder act on a builder
             // already finished.
-            return new global::ExtensibleStorage.Schemas.SchemaWrapper(m_schemaBuilder.Finish());
+            return new BriraLin.RvtWrapper.DB.ExtensibleStorage.Schema(m_schemaBuilder.Finish());
         }
 
         /// <inheritdoc />

@@ -175,5 +175,20 @@ namespace BriraLin.RvtWrapper.ApplicationServices
 				this.RvtApplication.SharedParametersFilename = value;
 			}
 		}
+	
+
+		/// <summary>
+		/// Host values to wrappers and back, for the wrappers that convert through the
+		/// application; BimTypesAndRevitTypesMatcher does the work.
+		/// </summary>
+		internal static BRWC.DB.XYZ WrapXYZ(Autodesk.Revit.DB.XYZ xyz) { return (BRWC.DB.XYZ)BimTypesAndRevitTypesMatcher.NewObject(xyz); }
+		internal static Autodesk.Revit.DB.XYZ UnWrapXYZ(BRWC.DB.XYZ xyz) { return (Autodesk.Revit.DB.XYZ)BimTypesAndRevitTypesMatcher.GetRevitObject(xyz); }
+		internal static BRWC.DB.ICurve WrapCurve(Autodesk.Revit.DB.Curve curve) { return (BRWC.DB.ICurve)BimTypesAndRevitTypesMatcher.NewObject(curve); }
+		internal static Autodesk.Revit.DB.Curve UnWrapCurve(BRWC.DB.ICurve curve) { return (Autodesk.Revit.DB.Curve)BimTypesAndRevitTypesMatcher.GetRevitObject(curve); }
+		internal static BRWC.DB.IElementArray WrapElementArray(Autodesk.Revit.DB.ElementArray elements) { return (BRWC.DB.IElementArray)BimTypesAndRevitTypesMatcher.NewObject(elements); }
+		internal static BRWC.DB.IConnectorManager WrapConnectorManager(Autodesk.Revit.DB.ConnectorManager manager) { return (BRWC.DB.IConnectorManager)BimTypesAndRevitTypesMatcher.NewObject(manager); }
+		internal static BRWC.DB.IMEPSystem WrapMEPSystem(Autodesk.Revit.DB.MEPSystem system) { return (BRWC.DB.IMEPSystem)BimTypesAndRevitTypesMatcher.NewObject(system); }
+		internal static BRWC.DB.ILevel WrapLevel(Autodesk.Revit.DB.Level level) { return (BRWC.DB.ILevel)BimTypesAndRevitTypesMatcher.NewObject(level); }
+		internal static Autodesk.Revit.DB.Level UnWrapLevel(BRWC.DB.ILevel level) { return (Autodesk.Revit.DB.Level)BimTypesAndRevitTypesMatcher.GetRevitObject(level); }
 	}
 }

@@ -362,7 +362,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             // A foreign or null materialId fails at the cast or the property read, before the host
             // sees the width.
-            return new CompoundStructure(Autodesk.Revit.DB.CompoundStructure.CreateSingleLayerCompoundStructure(layerFunction, width, ((ElementId)materialId).RvtElementId));
+            return new CompoundStructure(Autodesk.Revit.DB.CompoundStructure.CreateSingleLayerCompoundStructure((Autodesk.Revit.DB.MaterialFunctionAssignment)layerFunction, width, ((ElementId)materialId).RvtElementId));
         }
 
         /// <summary>
@@ -750,7 +750,7 @@ namespace BriraLin.RvtWrapper.Creation
         /// 
         public IUV NewUV(double u, double v)
         {
-            return new UV(u, v);
+            return new DB.UV(u, v);
         }
 
         /// <summary>
@@ -1215,7 +1215,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             // The mode is set on a fresh host options object, which is then wrapped. Later changes
             // to the host object through the wrapper affect what is used in intersection calls.
-            var solidCurveIntersectionOptions = new Autodesk.Revit.DB.SolidCurveIntersectionOptions {ResultType = mode};
+            var solidCurveIntersectionOptions = new Autodesk.Revit.DB.SolidCurveIntersectionOptions {ResultType = (Autodesk.Revit.DB.SolidCurveIntersectionMode)mode};
             return new SolidCurveIntersectionOptions(solidCurveIntersectionOptions);
         }
 
@@ -1477,7 +1477,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             // The GUID is passed through as given. SchemaBuilderGUIDIsValid below can be used to
             // check it first.
-            return new SchemaBuilder(guid);
+            return new global::ExtensibleStorage.Builders.SchemaBuilderWrapper(guid);
         }
 
         /// <summary>
@@ -1492,7 +1492,7 @@ namespace BriraLin.RvtWrapper.Creation
         /// 
         public bool SchemaBuilderGUIDIsValid(Guid guid)
         {
-            return SchemaBuilder.GUIDIsValid(guid);
+            return global::ExtensibleStorage.Builders.SchemaBuilderWrapper.IsSchemaGuidValid(guid);
         }
 
         /// <summary>
@@ -1507,7 +1507,7 @@ namespace BriraLin.RvtWrapper.Creation
         /// 
         public IFieldBuilder NewFieldBuilder(IField field, ISchemaBuilder schemaBuilder)
         {
-            return new FieldBuilder(field, schemaBuilder);
+            return new global::ExtensibleStorage.Fields.FieldBuilderWrapper(field, schemaBuilder);
         }
 
         /// <summary>
@@ -2534,6 +2534,62 @@ namespace BriraLin.RvtWrapper.Creation
             // This is the same as the overload above, but it also gives the new system the
             // supplied name.
             return PipingSystem.Create(ADocument, typeId, name);
+        }
+
+        public Core.DB.Electrical.IConduit CreateConduit(IDocument document, IElementId conduitType, XYZ startPoint, XYZ endPoint, IElementId levelId)
+        {
+            return Utils.Wrap<Core.DB.Electrical.IConduit>(Autodesk.Revit.DB.Electrical.Conduit.Create(document.ToRvtDb_Document(), conduitType.ToRvtDb_ElementId(), startPoint.ToRevitXYZ(), endPoint.ToRevitXYZ(), levelId.ToRvtDb_ElementId()));
+        }
+
+        public IMechanicalSystem NewMechanicalSystem(IDocument document, IElementId typeId)
+        {
+            return Utils.Wrap<IMechanicalSystem>(Autodesk.Revit.DB.Mechanical.MechanicalSystem.Create(document.ToRvtDb_Document(), typeId.ToRvtDb_ElementId()));
+        }
+
+        public IMechanicalSystem NewMechanicalSystem(IDocument document, IElementId typeId, string name)
+        {
+            return Utils.Wrap<IMechanicalSystem>(Autodesk.Revit.DB.Mechanical.MechanicalSystem.Create(document.ToRvtDb_Document(), typeId.ToRvtDb_ElementId(), name));
+        }
+
+        public IFilledRegion Create(IDocument document, IElementId typeId, IElementId viewId, IList<ICurveLoop> boundaries)
+        {
+            return Utils.Wrap<IFilledRegion>(Autodesk.Revit.DB.FilledRegion.Create(document.ToRvtDb_Document(), typeId.ToRvtDb_ElementId(), viewId.ToRvtDb_ElementId(),
+                boundaries.Select(loop => (Autodesk.Revit.DB.CurveLoop)Convert.getRevitObject(loop)).ToList()));
+        }
+
+        public INurbSpline Create(IList<XYZ> controlPoints, IList<double> weights)
+        {
+            return Utils.Wrap<INurbSpline>(Autodesk.Revit.DB.NurbSpline.Create(controlPoints.Select(p => p.ToRevitXYZ()).ToList(), weights));
+        }
+
+        public INurbSpline Create(IList<XYZ> controlPoints, IList<double> weights, IList<double> knots, int degree, bool closed, bool rational)
+        {
+            return Utils.Wrap<INurbSpline>(Autodesk.Revit.DB.NurbSpline.Create(controlPoints.Select(p => p.ToRevitXYZ()).ToList(), weights, knots, degree, closed, rational));
+        }
+
+        public IBoundingBoxIsInsideFilter NewBoundingBoxIsInsideFilter(IOutLine outLine)
+        {
+            return new BoundingBoxIsInsideFilter(outLine);
+        }
+
+        public IBoundingBoxIsInsideFilter NewBoundingBoxIsInsideFilter(IOutLine outLine, double tolerance)
+        {
+            return new BoundingBoxIsInsideFilter(outLine, tolerance);
+        }
+
+        public ICategorySet NewCategorySet()
+        {
+            return Utils.Wrap<ICategorySet>(new Autodesk.Revit.DB.CategorySet());
+        }
+
+        public IInstanceBinding NewInstanceBinding(ICategorySet categorySet)
+        {
+            return Utils.Wrap<IInstanceBinding>(new Autodesk.Revit.DB.InstanceBinding((Autodesk.Revit.DB.CategorySet)Convert.getRevitObject(categorySet)));
+        }
+
+        public IFilteredElementCollector NewCollector(IDocument document, ICollection<IElementId> elementIds)
+        {
+            return new FilteredElementCollector(new Autodesk.Revit.DB.FilteredElementCollector(document.ToRvtDb_Document(), elementIds.Select(id => id.ToRvtDb_ElementId()).ToList()));
         }
 
         #endregion

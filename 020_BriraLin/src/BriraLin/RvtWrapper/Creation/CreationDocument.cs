@@ -1,12 +1,10 @@
 using System;
-using BriraLin.RvtWrapper.DB.Structure;
 using RvtStruct = Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Creation;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.Architecture;
 using BriraLin.RvtWrapper.DB;
-using BriraLin.RvtWrapper.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
 using BriraLin.RvtWrapper.DB.Architecture;
 using BriraLin.RvtWrapper.Core;
@@ -30,6 +28,13 @@ namespace BriraLin.RvtWrapper.Creation
 
         internal CreationDocument(global::Autodesk.Revit.Creation.Document document) : base(document){}
 
+        public IFamilyInstance NewElbowFitting(IConnector connector1, IConnector connector2)
+        {
+            return Utils.Wrap<IFamilyInstance>(RvtDocument.NewElbowFitting(
+                Convert.getRevitObject(connector1) as global::Autodesk.Revit.DB.Connector,
+                Convert.getRevitObject(connector2) as global::Autodesk.Revit.DB.Connector));
+        }
+
         /// <summary>
         /// Every argument must be this assembly's concrete wrapper; another implementation of the
         /// interface casts to null and the call throws.
@@ -41,7 +46,7 @@ namespace BriraLin.RvtWrapper.Creation
                     (curve as BriraLin.RvtWrapper.DB.Curve).RvtCurve,
                     (symbol as BriraLin.RvtWrapper.DB.FamilySymbol).RvtFamilySymbol,
                     (level as BriraLin.RvtWrapper.DB.Level).RvtLevel,
-                    structuralType
+                    (Autodesk.Revit.DB.Structure.StructuralType)structuralType
                 )
                 );
         }
@@ -53,7 +58,7 @@ namespace BriraLin.RvtWrapper.Creation
                     XYZExtern.ToRevitXYZ(location),
                     (symbol as BriraLin.RvtWrapper.DB.FamilySymbol).RvtFamilySymbol,
                     (level as BriraLin.RvtWrapper.DB.Level).RvtLevel,
-                    structuralType
+                    (Autodesk.Revit.DB.Structure.StructuralType)structuralType
                 )
                 );
         }
@@ -66,7 +71,7 @@ namespace BriraLin.RvtWrapper.Creation
                     (symbol as BriraLin.RvtWrapper.DB.FamilySymbol).RvtFamilySymbol,
                     (host as BriraLin.RvtWrapper.DB.Element).RvtElement,
                     (level as BriraLin.RvtWrapper.DB.Level).RvtLevel,
-                    structuralType
+                    (Autodesk.Revit.DB.Structure.StructuralType)structuralType
                 )
                 );
         }
@@ -76,7 +81,7 @@ namespace BriraLin.RvtWrapper.Creation
                 (RvtDocument as global::Autodesk.Revit.Creation.ItemFactoryBase).NewFamilyInstance(
                     XYZExtern.ToRevitXYZ(location),
                     (symbol as BriraLin.RvtWrapper.DB.FamilySymbol).RvtFamilySymbol,
-                    structuralType)
+                    (Autodesk.Revit.DB.Structure.StructuralType)structuralType)
                 );
         }
 
@@ -156,7 +161,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             return new global::BriraLin.RvtWrapper.DB.Architecture.Room(this.RvtDocument.NewRoom(
                 (level as Level).RvtLevel,
-                (point as UV).RvtUV
+                (point as DB.UV).RvtUV
                 ));
         }
 
@@ -172,7 +177,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             global::Autodesk.Revit.DB.Architecture.RoomTag buff = this.RvtDocument.NewRoomTag(
                 (roomId as LinkElementId).RvtLinkElementId,
-                (point as UV).RvtUV,
+                (point as DB.UV).RvtUV,
                 (viewId as ElementId).RvtElementId
                 );
             // Revit can give no tag back, so null is returned instead of wrapping it.
@@ -193,7 +198,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             return new BriraLin.RvtWrapper.DB.Area(this.RvtDocument.NewArea(
                 (areaView as ViewPlan).RvtViewPlan,
-                (point as UV).RvtUV
+                (point as DB.UV).RvtUV
                 ));
         }
 

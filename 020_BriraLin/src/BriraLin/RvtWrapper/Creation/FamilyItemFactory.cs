@@ -27,7 +27,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             // Arrays from outside this layer give null rather than an exception.
             DB.ReferenceArray refArray = profile as DB.ReferenceArray;
-            return refArray != null ? new DB.Form( this.RvtFamilyFactory.NewFormByCap( isSolid, refArray.RvtReferenceArray ) ) : null;
+            return refArray != null ? Utils.Wrap<IForm>( this.RvtFamilyFactory.NewFormByCap( isSolid, refArray.RvtReferenceArray ) ) : null;
         }
     }
 }

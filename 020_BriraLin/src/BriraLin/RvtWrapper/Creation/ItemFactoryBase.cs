@@ -35,7 +35,7 @@ namespace BriraLin.RvtWrapper.Creation
         [MethodImpl( MethodImplOptions.NoInlining )]
         public ITextNote NewTextNote( IView pView, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, string strText )
         {
-            return new DB.TextNote( RvtItemFactoryBase.NewTextNote( ( ( DB.View )pView ).RvtView, origin.ToRevitXYZ(), baseVec.ToRevitXYZ(), upVec.ToRevitXYZ(), lineWidth, textAlign, strText ) );
+            return new DB.TextNote( RvtItemFactoryBase.NewTextNote( ( ( DB.View )pView ).RvtView, origin.ToRevitXYZ(), baseVec.ToRevitXYZ(), upVec.ToRevitXYZ(), lineWidth, (Autodesk.Revit.DB.TextAlignFlags)textAlign, strText ) );
         }
         /// <summary>
         /// Adds the leader type, style, end and elbow points to the plain overload; both points are
@@ -44,13 +44,33 @@ namespace BriraLin.RvtWrapper.Creation
         [MethodImpl( MethodImplOptions.NoInlining )]
         public ITextNote NewTextNote( IView pView, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, TextNoteLeaderTypes leaderType, TextNoteLeaderStyles leaderStyle, XYZ leaderEnd, XYZ leaderElbow, string strText )
         {
-            return new DB.TextNote( RvtItemFactoryBase.NewTextNote( ( ( DB.View )pView ).RvtView, origin.ToRevitXYZ(), baseVec.ToRevitXYZ(), upVec.ToRevitXYZ(), lineWidth, textAlign, leaderType, leaderStyle, leaderEnd.ToRevitXYZ(), leaderElbow.ToRevitXYZ(), strText ) );
+            return new DB.TextNote( RvtItemFactoryBase.NewTextNote( ( ( DB.View )pView ).RvtView, origin.ToRevitXYZ(), baseVec.ToRevitXYZ(), upVec.ToRevitXYZ(), lineWidth, (Autodesk.Revit.DB.TextAlignFlags)textAlign, (Autodesk.Revit.DB.TextNoteLeaderTypes)leaderType, (Autodesk.Revit.DB.TextNoteLeaderStyles)leaderStyle, leaderEnd.ToRevitXYZ(), leaderElbow.ToRevitXYZ(), strText ) );
         }
 
         /// <summary>
         /// The face overload places the instance on a face; the reference overload below places it
         /// on a referenced face.
         /// </summary>
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        public ITextNote NewTextNote( IView pView, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, string strText, ITextNoteType textNoteType )
+        {
+            var note = NewTextNote( pView, origin, baseVec, upVec, lineWidth, textAlign, strText );
+            note.TextNoteType = textNoteType;
+            return note;
+        }
+
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        public IFamilyInstance NewFamilyInstance( ILine line, IFamilySymbol symbol, IView specView )
+        {
+            return new DB.FamilyInstance( RvtItemFactoryBase.NewFamilyInstance( ( ( DB.Line )line ).RvtLine, ( ( DB.FamilySymbol )symbol ).RvtFamilySymbol, ( ( DB.View )specView ).RvtView ) );
+        }
+
+        [MethodImpl( MethodImplOptions.NoInlining )]
+        public IFamilyInstance NewFamilyInstance( XYZ origin, IFamilySymbol symbol, IView specView )
+        {
+            return new DB.FamilyInstance( RvtItemFactoryBase.NewFamilyInstance( origin.ToRevitXYZ(), ( ( DB.FamilySymbol )symbol ).RvtFamilySymbol, ( ( DB.View )specView ).RvtView ) );
+        }
+
         [MethodImpl( MethodImplOptions.NoInlining )]
         public IFamilyInstance NewFamilyInstance( IFace face, XYZ location, XYZ referenceDirection, IFamilySymbol symbol )
         {

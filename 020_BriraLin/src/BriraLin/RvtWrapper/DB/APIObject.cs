@@ -27,6 +27,29 @@ namespace BriraLin.RvtWrapper.DB
             this.rvtAPIObject = c;
         }
 
+        /// <summary>
+        /// For wrappers made without their native object; the wrapper mapping binds it afterwards
+        /// through RvtAPIObject.
+        /// </summary>
+        protected APIObject()
+        {
+        }
+
+        /// <summary>The native object under the names the derived wrappers read it by.</summary>
+        internal Autodesk.Revit.DB.APIObject InternalObject
+        {
+            get
+            {
+                return this.rvtAPIObject;
+            }
+        }
+
+        internal Autodesk.Revit.DB.APIObject Value => this.rvtAPIObject;
+        internal Autodesk.Revit.DB.APIObject RevitAPIObject => this.rvtAPIObject;
+        internal Autodesk.Revit.DB.APIObject ctx => this.rvtAPIObject;
+        internal Autodesk.Revit.DB.APIObject RvtObject => this.rvtAPIObject;
+        internal Autodesk.Revit.DB.APIObject APIObj => this.rvtAPIObject;
+
         public void Dispose()
         {
             // Only drops the reference, so any later member access on this wrapper throws a null

@@ -9,6 +9,15 @@ namespace BriraLin.RvtWrapper.DB
     /// </summary>
     public class BoundingBoxXYZ : APIObject, IBoundingBoxXYZ
     {
+        public BoundingBoxXYZ(Autodesk.Revit.DB.BoundingBoxXYZ boundingBoxXYZ)
+            : base(boundingBoxXYZ)
+        {
+        }
+
+        protected BoundingBoxXYZ()
+        {
+        }
+
         public RvtBoundingBox RevitBoundingBoxXyz { get; }
         public XYZ Max { get; set; }
         public XYZ Min { get; set; }

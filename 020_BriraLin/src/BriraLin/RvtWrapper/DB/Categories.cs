@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RvtWrapper.Core.DB;
 using RvtCategories = Autodesk.Revit.DB.Categories;
 using RvtCategory = Autodesk.Revit.DB.Category;
@@ -11,18 +12,24 @@ namespace BriraLin.RvtWrapper.DB
         readonly IList<ICategory> _list;
         public RvtCategories RevitCategories { get; }
 
+        public Categories(RvtCategories categories)
+        {
+            RevitCategories = categories;
+            _list = categories.Select(c => (ICategory)new Category(c)).ToList();
+        }
+
         /// <summary>
         /// Each lookup builds a new Category wrapper, so two lookups of the same category give
         /// distinct wrapper instances.
         /// </summary>
-        public ICategory this[BuiltInCategory c] => new Category(((RvtCategories)APIObject)[(Autodesk.Revit.DB.BuiltInCategory)c]);
+        public ICategory this[BuiltInCategory c] => new Category(RevitCategories.get_Item((Autodesk.Revit.DB.BuiltInCategory)c));
 
         public ICategory NewSubcategory(ICategory c, string d)
         {
-            return new Category(((RvtCategories)APIObject).NewSubcategory((RvtCategory)((Category)c).APIObject, d));
+            return new Category(RevitCategories.NewSubcategory((RvtCategory)((Category)c).RvtAPIObject, d));
         }
 
-        public ICategory this[string c] => new Category(((RvtCategories)APIObject)[c]);
+        public ICategory this[string c] => new Category(RevitCategories.get_Item(c));
 
         /// <summary>
         /// Enumeration walks the wrapper's own list rather than the underlying Revit categories.

@@ -7,6 +7,15 @@ namespace BriraLin.RvtWrapper.DB
     /// </summary>
     public class Category : APIObject, ICategory
     {
+        public Category(Autodesk.Revit.DB.Category category)
+            : base(category)
+        {
+        }
+
+        protected Category()
+        {
+        }
+
         public RvtCategory RvtCategory { get; }
         public IElementId Id { get; }
         public string Name { get; }

@@ -18,7 +18,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public bool Insert(ICategory c)
         {
-            var rvtCategory = ((Category)c).APIObject as RvtCategory;
+            var rvtCategory = ((Category)c).RvtAPIObject as RvtCategory;
             return RevitCategories.Insert(rvtCategory);
         }
         

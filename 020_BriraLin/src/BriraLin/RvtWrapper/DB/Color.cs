@@ -8,6 +8,15 @@ namespace BriraLin.RvtWrapper.DB
     /// </summary>
     public class Color : APIObject, IColor
     {
+        public Color(Autodesk.Revit.DB.Color color)
+            : base(color)
+        {
+        }
+
+        protected Color()
+        {
+        }
+
         public RvtColor RvtColor { get; }
         
         public byte Blue { get; }

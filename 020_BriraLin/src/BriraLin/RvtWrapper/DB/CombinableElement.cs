@@ -10,6 +10,15 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(RvtCurveElement), typeof(ICombinableElement), typeof(CombinableElement))]
     public class CombinableElement : Element, ICombinableElement
     {
+        public CombinableElement(Autodesk.Revit.DB.CombinableElement combinableElement)
+            : base(combinableElement)
+        {
+        }
+
+        protected CombinableElement()
+        {
+        }
+
         public RvtCurveElement RevitCurveElement { get; }
     }
 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Structure;
 using RvtCompoundStructure = Autodesk.Revit.DB.CompoundStructure;
 
 namespace BriraLin.RvtWrapper.DB
@@ -28,6 +27,11 @@ namespace BriraLin.RvtWrapper.DB
         public CompoundStructure(RvtCompoundStructure c)
         {
             RvtCompoundStructure = c;
+        }
+
+        internal static RvtCompoundStructure GetRvtItem(ICompoundStructure c)
+        {
+            return c == null ? null : ((CompoundStructure)c).RvtCompoundStructure;
         }
 
         /// <summary>
@@ -57,7 +61,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public IList<ICompoundStructureLayer> GetLayers()
         {
-            return _structure.GetLayers().Select(r => new CompoundStructureLayerProxy(r)).ToList<ICompoundStructureLayer>();
+            return _structure.GetLayers().Select(r => new CompoundStructureLayer(r)).ToList<ICompoundStructureLayer>();
         }
 
         public double GetLayerWidth(int c) => _structure.GetLayerWidth(c);
@@ -72,10 +76,10 @@ namespace BriraLin.RvtWrapper.DB
         public double GetOffsetForLocationLine(WallLocationLine c) => _structure.GetOffsetForLocationLine((Autodesk.Revit.DB.WallLocationLine) c);
 
         /// <summary>
-        /// Every layer must be a CompoundStructureLayerProxy, because the cast to that type fails
+        /// Every layer must be a CompoundStructureLayer, because the cast to that type fails
         /// for any other implementation.
         /// </summary>
-        public void SetLayers(IList<ICompoundStructureLayer> c) => _structure.SetLayers(c.Select(layer => ((CompoundStructureLayerProxy)layer).RvtCompoundStructureLayer).ToList());
+        public void SetLayers(IList<ICompoundStructureLayer> c) => _structure.SetLayers(c.Select(layer => ((CompoundStructureLayer)layer).RvtCompoundStructureLayer).ToList());
 
         public void SetLayerWidth(int c, double d) => _structure.SetLayerWidth(c, d);
 

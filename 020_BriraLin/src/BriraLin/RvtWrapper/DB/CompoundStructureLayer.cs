@@ -29,8 +29,8 @@ namespace BriraLin.RvtWrapper.DB
         public MaterialFunctionAssignment Function
         {
             // Getting and setting pass straight through to the Revit layer, with no check here.
-            get { return RvtCompoundStructureLayer.Function; }
-            set { RvtCompoundStructureLayer.Function = value; }
+            get { return (BriraLin.RvtWrapper.Core.DB.MaterialFunctionAssignment)RvtCompoundStructureLayer.Function; }
+            set { RvtCompoundStructureLayer.Function = (Autodesk.Revit.DB.MaterialFunctionAssignment)value; }
         }
 
         /// <summary>

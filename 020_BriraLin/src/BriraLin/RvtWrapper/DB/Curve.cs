@@ -3,7 +3,7 @@ using System.Linq;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Extensions;
-using Mappings;
+using static Mappings;
 using RevitApi = Autodesk.Revit.DB;
 
 namespace BriraLin.RvtWrapper.DB
@@ -15,6 +15,15 @@ namespace BriraLin.RvtWrapper.DB
 	[WrapperMapping(typeof(RevitApi.Curve), typeof(ICurve), typeof(Curve))]
 	public class Curve : GeometryObject, ICurve
 	{
+		public Curve(Autodesk.Revit.DB.Curve curve)
+		    : base(curve)
+		{
+		}
+
+		protected Curve()
+		{
+		}
+
 		public RevitApi.Curve RvtCurve { get { return (RevitApi.Curve)this.InternalObject; } }
 
         public ICurve Clone()
@@ -124,6 +133,16 @@ namespace BriraLin.RvtWrapper.DB
         public bool IsCyclic
         {
             get { return ((RevitApi.Curve) this.InternalObject).IsCyclic; }
+        }
+
+        public ICurve CreateReversed()
+        {
+            return ((RevitApi.Curve)this.InternalObject).CreateReversed().Wrap<ICurve>();
+        }
+
+        public ICurve CreateOffset(double offsetDist, XYZ referenceVector)
+        {
+            return ((RevitApi.Curve)this.InternalObject).CreateOffset(offsetDist, new RevitApi.XYZ(referenceVector.X, referenceVector.Y, referenceVector.Z)).Wrap<ICurve>();
         }
 
         public double Length

@@ -1,7 +1,7 @@
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Extensions;
-using Mappings;
+using static Mappings;
 using RevitApi = Autodesk.Revit.DB;
 
 namespace BriraLin.RvtWrapper.DB
@@ -13,6 +13,15 @@ namespace BriraLin.RvtWrapper.DB
 	[WrapperMapping(typeof(RevitApi.CurveElement), typeof(ICurveElement), typeof(CurveElement))]
 	public class CurveElement : Element, ICurveElement
 	{
+		public CurveElement(Autodesk.Revit.DB.CurveElement curveElement)
+		    : base(curveElement)
+		{
+		}
+
+		protected CurveElement()
+		{
+		}
+
 		public RevitApi.CurveElement RevitCurveElement { get { return (RevitApi.CurveElement)this.InternalObject; } }
 
         public ICurve GeometryCurve {

@@ -15,7 +15,7 @@ namespace BriraLin.RvtWrapper.DB
 
         internal CurveElementFilter(BriraLin.RvtWrapper.Core.DB.CurveElementType curveElementType)
         {
-            RvtCurveElementFilter = new Autodesk.Revit.DB.CurveElementFilter(curveElementType);
+            RvtCurveElementFilter = new Autodesk.Revit.DB.CurveElementFilter((Autodesk.Revit.DB.CurveElementType)curveElementType);
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         internal CurveElementFilter(BriraLin.RvtWrapper.Core.DB.CurveElementType curveElementType, Boolean inverted)
         {
-            RvtCurveElementFilter = new Autodesk.Revit.DB.CurveElementFilter(curveElementType, inverted);
+            RvtCurveElementFilter = new Autodesk.Revit.DB.CurveElementFilter((Autodesk.Revit.DB.CurveElementType)curveElementType, inverted);
         }
 
         #endregion
@@ -34,7 +34,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             get
             {
-                return RvtCurveElementFilter.CurveElementType;
+                return (BriraLin.RvtWrapper.Core.DB.CurveElementType)RvtCurveElementFilter.CurveElementType;
             }
         }
 

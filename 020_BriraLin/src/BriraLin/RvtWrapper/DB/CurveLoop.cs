@@ -114,6 +114,11 @@ namespace BriraLin.RvtWrapper.DB
         }
 
         [MethodImpl( MethodImplOptions.NoInlining )]
+        public double GetExactLength()
+        {
+            return this.RvtCurveLoop.GetExactLength();
+        }
+
         public bool IsCounterclockwise( XYZ normal )
         {
             return this.RvtCurveLoop.IsCounterclockwise( normal.ToRevitXYZ() );

@@ -10,6 +10,15 @@ namespace BriraLin.RvtWrapper.DB {
     /// wrapped set, so APIObj must hold an Autodesk.Revit.DB.DocumentSet.
     /// </summary>
     public class DocumentSet : APIObject, IDocumentSet {
+        public DocumentSet(Autodesk.Revit.DB.DocumentSet documentSet)
+            : base(documentSet)
+        {
+        }
+
+        protected DocumentSet()
+        {
+        }
+
         public Autodesk.Revit.DB.DocumentSet RvtDocumentSet {
             get { return APIObj as Autodesk.Revit.DB.DocumentSet; }
         }

@@ -30,6 +30,26 @@ namespace BriraLin.RvtWrapper.DB
             RvtElement = rvtElement;
         }
 
+        /// <summary>
+        /// For wrappers made without their element; the wrapper mapping binds it afterwards through
+        /// RvtElement.
+        /// </summary>
+        protected Element()
+        {
+        }
+
+        /// <summary>The Revit element under the names the derived wrappers read it by.</summary>
+        internal Autodesk.Revit.DB.Element InternalObject => RvtElement;
+        internal Autodesk.Revit.DB.Element RevitElement => RvtElement;
+        internal Autodesk.Revit.DB.Element ARvtElement => RvtElement;
+        internal Autodesk.Revit.DB.Element Owner => RvtElement;
+        internal Autodesk.Revit.DB.Element Value => RvtElement;
+        internal Autodesk.Revit.DB.Element ctx => RvtElement;
+        internal Autodesk.Revit.DB.Element I => RvtElement;
+        internal Autodesk.Revit.DB.Element o => RvtElement;
+        internal Autodesk.Revit.DB.Element _Ix => RvtElement;
+        internal Autodesk.Revit.DB.Element GetInternalRevitElement() => RvtElement;
+
         #region Revit parity APIs
 
         /// <inheritdoc cref="IElement.Category"/>
@@ -69,7 +89,7 @@ namespace BriraLin.RvtWrapper.DB
         public IList<IParameter> Parameters => RvtElement.Parameters.AsList(e => new Parameter(e));
 
         /// <inheritdoc cref="IElement.Geometry(IOptions)"/>
-        public IGeometryElement get_Geometry(IOptions options) => new GeometryElement(RvtElement.get_Geometry((Autodesk.Revit.DB.Options)options.RvtOptions));
+        public IGeometryElement get_Geometry(IOptions options) => new GeometryElement(RvtElement.get_Geometry(Convert.getRevitObject(options) as Autodesk.Revit.DB.Options));
 
         /// <inheritdoc cref="IElement.Geometry"/>
         public IGeometryElement get_Geometry() => new GeometryElement(RvtElement.get_Geometry(new Autodesk.Revit.DB.Options()));

@@ -19,6 +19,15 @@ namespace BriraLin.RvtWrapper.DB
         public Autodesk.Revit.DB.ElementFilter RevitElementFilter { get => _revitElementFilter; protected set => _revitElementFilter = value; }
 
         /// <inheritdoc cref="IElementFilter.Dispose()"/>
+        public ElementFilter(Autodesk.Revit.DB.ElementFilter elementFilter)
+        {
+            RevitElementFilter = elementFilter;
+        }
+
+        protected ElementFilter()
+        {
+        }
+
         public void Dispose() => RevitElementFilter.Dispose();
     }
 }

@@ -5,6 +5,15 @@ namespace BriraLin.RvtWrapper.DB
 {
 	public class FilterElement : Element, IFilterElement, IElement, IDisposable
 	{
+		public FilterElement(Autodesk.Revit.DB.FilterElement filterElement)
+		    : base(filterElement)
+		{
+		}
+
+		protected FilterElement()
+		{
+		}
+
 		public bool IsNameUnique(string name)
 		{
 			// Checks the name against the document this element belongs to, not against the

@@ -84,5 +84,9 @@ namespace BriraLin.RvtWrapper.DB
 		public FilterableValueProvider()
 		{
 		}
+		public FilterableValueProvider(Autodesk.Revit.DB.FilterableValueProvider filterableValueProvider)
+		{
+			RvtFilterableValueProvider = filterableValueProvider;
+		}
 	}
 }

@@ -37,7 +37,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public GraphicsStyleType GraphicsStyleType
         {
-            get { return RvtGraphicsStyle.GraphicsStyleType; }
+            get { return (BriraLin.RvtWrapper.Core.DB.GraphicsStyleType)RvtGraphicsStyle.GraphicsStyleType; }
         }
         #endregion
 

@@ -14,6 +14,15 @@ namespace BriraLin.RvtWrapper.DB
 	[Mappings.WrapperMapping(typeof(Autodesk.Revit.DB.Group), typeof(BriraLin.RvtWrapper.Core.DB.IGroup), typeof(BriraLin.RvtWrapper.DB.Group))]
 	public class Group : Element, IGroup
 	{
+		public Group(Autodesk.Revit.DB.Group group)
+		    : base(group)
+		{
+		}
+
+		protected Group()
+		{
+		}
+
 		public Autodesk.Revit.DB.Group RvtGroup
 		{
 			get { return (Autodesk.Revit.DB.Group)RvtElement; }

@@ -10,6 +10,15 @@ namespace BriraLin.RvtWrapper.DB
 	[Mappings.WrapperMapping(typeof(Autodesk.Revit.DB.HostObjAttributes), typeof(BriraLin.RvtWrapper.Core.DB.IHostObjAttributes), typeof(BriraLin.RvtWrapper.DB.HostObjAttributes))]
 	public class HostObjAttributes : ElementType, IHostObjAttributes
 	{
+		public HostObjAttributes(Autodesk.Revit.DB.HostObjAttributes hostObjAttributes)
+		    : base(hostObjAttributes)
+		{
+		}
+
+		protected HostObjAttributes()
+		{
+		}
+
 		public Autodesk.Revit.DB.HostObjAttributes RvtHostObjAttributes
 		{
 			get { return (Autodesk.Revit.DB.HostObjAttributes)RvtElementType; }

@@ -12,5 +12,10 @@ namespace BriraLin.RvtWrapper.DB
         /// Derived wrappers bind the Revit object they wrap through this.
         /// </summary>
         internal abstract void SetRvtObject(T context);
+
+        internal T RvtObject
+        {
+            set { SetRvtObject(value); }
+        }
     }
 }

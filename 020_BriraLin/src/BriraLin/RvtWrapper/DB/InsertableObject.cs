@@ -4,6 +4,15 @@ namespace BriraLin.RvtWrapper.DB
 {
     public class InsertableObject : ElementType
     {
+        public InsertableObject(Autodesk.Revit.DB.InsertableObject insertableObject)
+            : base(insertableObject)
+        {
+        }
+
+        protected InsertableObject()
+        {
+        }
+
         /// <summary>
         /// Yields null when the wrapped object is not a Revit InsertableObject.
         /// </summary>

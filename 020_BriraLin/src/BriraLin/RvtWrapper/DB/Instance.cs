@@ -5,6 +5,15 @@ namespace BriraLin.RvtWrapper.DB
 {
     public class Instance : Element, IInstance
     {
+        public Instance(Autodesk.Revit.DB.Instance instance)
+            : base(instance)
+        {
+        }
+
+        protected Instance()
+        {
+        }
+
         /// <summary>
         /// Yields null when the wrapped object is not a Revit Instance, and GetTransform then
         /// throws.

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper.Core.DB;
 
@@ -19,5 +21,13 @@ namespace BriraLin.RvtWrapper.DB
             get { return RvtInsulationLining.Thickness; }
             set { RvtInsulationLining.Thickness = value; }
         }
+
+        public static ICollection<IElementId> GetInsulationIds(IDocument document, IElementId elemId) =>
+            Autodesk.Revit.DB.InsulationLiningBase.GetInsulationIds(document.ToRvtDb_Document(), elemId.ToRvtDb_ElementId()).Select(id => (IElementId)new ElementId(id)).ToList();
+
+        public static ICollection<IElementId> GetLiningIds(IDocument document, IElementId elemId) =>
+            Autodesk.Revit.DB.InsulationLiningBase.GetLiningIds(document.ToRvtDb_Document(), elemId.ToRvtDb_ElementId()).Select(id => (IElementId)new ElementId(id)).ToList();
+
+        public static bool IsValidThickness(double thickness) => Autodesk.Revit.DB.InsulationLiningBase.IsValidThickness(thickness);
     }
 }

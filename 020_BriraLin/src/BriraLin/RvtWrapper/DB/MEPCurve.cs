@@ -1,3 +1,4 @@
+using Application = BriraLin.RvtWrapper.ApplicationServices.Application;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RvtWrapper.DB
@@ -8,6 +9,15 @@ namespace BriraLin.RvtWrapper.DB
   [Mappings.WrapperMapping(typeof(Autodesk.Revit.DB.MEPCurve), typeof(IMEPCurve), typeof(MEPCurve))]
   public class MEPCurve : HostObject, IMEPCurve
   {
+      public MEPCurve(Autodesk.Revit.DB.MEPCurve mEPCurve)
+          : base(mEPCurve)
+      {
+      }
+
+      protected MEPCurve()
+      {
+      }
+
     private Autodesk.Revit.DB.MEPCurve RvtMepCurve
     {
       // The as cast gives null for any other element, so every member below would then throw

@@ -1,3 +1,4 @@
+using Application = BriraLin.RvtWrapper.ApplicationServices.Application;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RvtWrapper.DB

@@ -14,6 +14,15 @@ namespace BriraLin.RvtWrapper.DB
         APIObject,
         IModelCurveArray
     {
+        public ModelCurveArray(Autodesk.Revit.DB.ModelCurveArray modelCurveArray)
+            : base(modelCurveArray)
+        {
+        }
+
+        protected ModelCurveArray()
+        {
+        }
+
         private readonly IList<IModelCurve> _list;
 
         public Autodesk.Revit.DB.ModelCurveArray RevitModelCurveArray

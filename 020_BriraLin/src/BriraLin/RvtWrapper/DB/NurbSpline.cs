@@ -11,6 +11,15 @@ namespace BriraLin.RvtWrapper.DB
         Curve, 
         INurbSpline
     {
+        public NurbSpline(Autodesk.Revit.DB.NurbSpline nurbSpline)
+            : base(nurbSpline)
+        {
+        }
+
+        protected NurbSpline()
+        {
+        }
+
         internal Autodesk.Revit.DB.NurbSpline GetRevitNurbSpline()
         {
             return (Autodesk.Revit.DB.NurbSpline)RevitGeomObject;

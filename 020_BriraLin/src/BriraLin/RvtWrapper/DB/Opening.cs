@@ -10,6 +10,15 @@ namespace BriraLin.RvtWrapper.DB
         Element, 
         IOpening
     {
+        public Opening(Autodesk.Revit.DB.Opening opening)
+            : base(opening)
+        {
+        }
+
+        protected Opening()
+        {
+        }
+
         public bool IsRectBoundary { get { return RevitOpening.IsRectBoundary; } }
 
         public Autodesk.Revit.DB.Opening RevitOpening { get { return (Autodesk.Revit.DB.Opening)RevitElement; } }

@@ -21,25 +21,25 @@ namespace BriraLin.RvtWrapper.DB
 
         public IElementId GetLevelId(PlanViewPlane planViewPlane)
         {
-            return new ElementId(RvtPlanViewRange.GetLevelId(planViewPlane));
+            return new ElementId(RvtPlanViewRange.GetLevelId((Autodesk.Revit.DB.PlanViewPlane)planViewPlane));
         }
 
         public Double GetOffset(PlanViewPlane planViewPlane)
         {
-            return RvtPlanViewRange.GetOffset(planViewPlane);
+            return RvtPlanViewRange.GetOffset((Autodesk.Revit.DB.PlanViewPlane)planViewPlane);
         }
 
         public void SetLevelId(PlanViewPlane planViewPlane, IElementId id)
         {
             // The id must be this assembly's ElementId; any other IElementId makes the cast null
             // and the call throws.
-            RvtPlanViewRange.SetLevelId(planViewPlane,
+            RvtPlanViewRange.SetLevelId((Autodesk.Revit.DB.PlanViewPlane)planViewPlane,
               (id as ElementId).RvtElementId);
         }
 
         public void SetOffset(PlanViewPlane planViewPlane, Double offset)
         {
-            RvtPlanViewRange.SetOffset(planViewPlane, offset);
+            RvtPlanViewRange.SetOffset((Autodesk.Revit.DB.PlanViewPlane)planViewPlane, offset);
         }
 
         #endregion

@@ -5,6 +5,15 @@ using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RvtWrapper.DB {
   public class Reference : APIObject, IReference {
+      public Reference(Autodesk.Revit.DB.Reference reference)
+          : base(reference)
+      {
+      }
+
+      protected Reference()
+      {
+      }
+
     public Autodesk.Revit.DB.Reference RvtReference { get => (Autodesk.Revit.DB.Reference)base.RvtObject; }
 
     /// <summary>
@@ -12,7 +21,7 @@ namespace BriraLin.RvtWrapper.DB {
     /// turned back into a reference.
     /// </summary>
     public string ConvertToStableRepresentation(IDocument document)
-      => Utils.WP(() => this.RvtReference.ConvertToStableRepresentation(document.RvtDocument));
+      => Utils.WP(() => this.RvtReference.ConvertToStableRepresentation(document.ToRvtDb_Document()));
     public IReference CreateReferenceInLink() => Utils.WP(() => Utils.Wrap<Reference>(RvtReference.CreateReferenceInLink()));
     public IElementId ElementId => Utils.WP(() => Utils.Wrap<ElementId>(RvtReference.ElementId));
     public Core.DB.ElementReferenceType ElementReferenceType => Utils.WP(() => Utils.Convert(RvtReference.ElementReferenceType));

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.DBExtensions;
 using RA = Autodesk.Revit.DB;
 
 
@@ -22,14 +21,14 @@ namespace BriraLin.RvtWrapper.DB
         {
             // The wrapped arguments are cast straight to their Revit types, so each must wrap, or
             // convert to, the matching Revit object.
-            ReferenceIntersector_ = new Autodesk.Revit.DB.ReferenceIntersector((ElementId)c, (RA.FindReferenceTarget)d, (Autodesk.Revit.DB.View3D)e);
+            ReferenceIntersector_ = new Autodesk.Revit.DB.ReferenceIntersector((ElementId)c, (RA.FindReferenceTarget)d, ((View3D)e).RvtView3D);
         }
 
         public IList<IReferenceWithContext> Find(Core.DB.XYZ c, Core.DB.XYZ d)
         {
             // Each Revit hit is wrapped in turn, so the returned list keeps Revit's order and
             // count; no hits gives an empty list.
-            return ReferenceIntersector_.Find((RA.XYZ)c, (RA.XYZ)d).Select(i => new ReferenceWithContext(i)).ToList<IReferenceWithContext>();
+            return ReferenceIntersector_.Find(c.ToRevitXYZ(), d.ToRevitXYZ()).Select(i => new ReferenceWithContext(i)).ToList<IReferenceWithContext>();
         }
     }
 }

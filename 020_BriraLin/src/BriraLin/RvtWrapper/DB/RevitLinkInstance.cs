@@ -12,6 +12,15 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(RvtOut.RevitLinkInstance), typeof(Core.DB.IRevitLinkInstance), typeof(RevitLinkInstance))]
     public class RevitLinkInstance : Instance, Core.DB.IRevitLinkInstance
     {
+        public RevitLinkInstance(Autodesk.Revit.DB.RevitLinkInstance revitLinkInstance)
+            : base(revitLinkInstance)
+        {
+        }
+
+        protected RevitLinkInstance()
+        {
+        }
+
         /// <summary>
         /// Wrapper-compatible wrapper to RevitLinkInstance API instance
         /// </summary>

@@ -7,6 +7,15 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(RvtOut.RoofBase), typeof(Core.DB.IRoofBase), typeof(RoofBase))]
     public class RoofBase : HostObject, Core.DB.IRoofBase
     {
+        public RoofBase(Autodesk.Revit.DB.RoofBase roofBase)
+            : base(roofBase)
+        {
+        }
+
+        protected RoofBase()
+        {
+        }
+
         RoofType m_roofType = null;
         SlabShapeEditor m_slabShapeEditor = null;
 

@@ -35,7 +35,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Each call returns a new wrapper around the vertex Revit creates, so two calls never
             // share a wrapper instance.
-            return (BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex)new BriraLin.RvtWrapper.DB.SlabShapeVertex((Autodesk.Revit.DB.SlabShapeVertex)((Autodesk.Revit.DB.SlabShapeEditor)this.GetRvtSlabShapeEditor()).DrawPoint(point.RvtXYZ));
+            return (BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex)new BriraLin.RvtWrapper.DB.SlabShapeVertex((Autodesk.Revit.DB.SlabShapeVertex)((Autodesk.Revit.DB.SlabShapeEditor)this.GetRvtSlabShapeEditor()).DrawPoint(point.ToRevitXYZ()));
         }
 
         public BriraLin.RvtWrapper.Core.DB.ISlabShapeCreaseArray DrawSplitLine(BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex vertex1, BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex vertex2)

@@ -28,7 +28,7 @@ namespace BriraLin.RvtWrapper.DB
 			get
 			{
 				// A fresh XYZ wrapper is built on every read.
-				return new BriraLin.RvtWrapper.Core.DB.XYZ(((Autodesk.Revit.DB.SlabShapeVertex) this.GetRvtSlabShapeVertex()).Position);
+				return ((Autodesk.Revit.DB.SlabShapeVertex) this.GetRvtSlabShapeVertex()).Position.ToXYZ();
 			}
         }
 

@@ -9,6 +9,15 @@ namespace BriraLin.RvtWrapper.DB
     [global::Mappings.WrapperMappingAttribute(typeof(Autodesk.Revit.DB.Solid), typeof(BriraLin.RvtWrapper.Core.DB.ISolid), typeof(Solid))]
     public class Solid : GeometryObject, BriraLin.RvtWrapper.Core.DB.ISolid, BriraLin.RvtWrapper.Core.DB.IGeometryObject, BriraLin.RvtWrapper.Core.DB.IAPIObject, System.IDisposable
     {
+        public Solid(Autodesk.Revit.DB.Solid solid)
+            : base(solid)
+        {
+        }
+
+        protected Solid()
+        {
+        }
+
         public Autodesk.Revit.DB.Solid RvtSolid
         {
 			get
@@ -53,29 +62,28 @@ namespace BriraLin.RvtWrapper.DB
 
         public BriraLin.RvtWrapper.Core.DB.XYZ ComputeCentroid()
         {
-			return new BriraLin.RvtWrapper.Core.DB.XYZ(((Autodesk.Revit.DB.Solid) this.RvtSolid).ComputeCentroid());
+			return ((Autodesk.Revit.DB.Solid) this.RvtSolid).ComputeCentroid().ToXYZ();
         }
 
         public BriraLin.RvtWrapper.Core.DB.IBoundingBoxXYZ GetBoundingBox()
         {
-			return new BriraLin.RvtWrapper.Core.DB.BoundingBoxXYZ(((Autodesk.Revit.DB.Solid) this.RvtSolid).GetBoundingBox() as Autodesk.Revit.DB.BoundingBoxXYZ);
+			return new BriraLin.RvtWrapper.DB.BoundingBoxXYZ(((Autodesk.Revit.DB.Solid) this.RvtSolid).GetBoundingBox() as Autodesk.Revit.DB.BoundingBoxXYZ);
         }
 
         public BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersection IntersectWithCurve(BriraLin.RvtWrapper.Core.DB.ICurve curve, BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersectionOptions options)
         {
-            // Both arguments are looked up in RvtObjectWrapperTbl rather than cast directly, so
-            // they must already be registered there.
+            // Both arguments must be this layer's Curve and SolidCurveIntersectionOptions.
             return
 				(BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersection)
 					new SolidCurveIntersection(((Autodesk.Revit.DB.Solid)this.RvtSolid).IntersectWithCurve(
-                            (RvtObjectWrapperTbl[curve] as Curve).RvtCurve, (RvtObjectWrapperTbl[options] as SolidCurveIntersectionOptions).RvtSolidCurveIntersectionOptions));
+                            (curve as Curve).RvtCurve, (options as SolidCurveIntersectionOptions).RvtSolidCurveIntersectionOptions));
         }
 
         public BriraLin.RvtWrapper.Core.DB.ISolid Clone()
         {
 			// A copy is made by transforming with the identity, giving a new Revit solid with the
 			// same shape that is independent of this one.
-			return (BriraLin.RvtWrapper.Core.DB.ISolid)FromRvt((Autodesk.Revit.DB.SolidUtils.CreateTransformed(this.RvtSolid, Autodesk.Revit.DB.Transform.Identity)));
+			return Utils.Wrap<BriraLin.RvtWrapper.Core.DB.ISolid>((Autodesk.Revit.DB.SolidUtils.CreateTransformed(this.RvtSolid, Autodesk.Revit.DB.Transform.Identity)));
         }
     }
 }

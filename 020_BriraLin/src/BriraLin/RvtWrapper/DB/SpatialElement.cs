@@ -11,6 +11,15 @@ namespace BriraLin.RvtWrapper.DB
     [global::Mappings.WrapperMappingAttribute(typeof(Autodesk.Revit.DB.SpatialElement), typeof(BriraLin.RvtWrapper.Core.DB.ISpatialElement), typeof(SpatialElement))]
     public class SpatialElement : Element, BriraLin.RvtWrapper.Core.DB.ISpatialElement, BriraLin.RvtWrapper.Core.DB.IElement, System.IDisposable
     {
+        public SpatialElement(Autodesk.Revit.DB.SpatialElement spatialElement)
+            : base(spatialElement)
+        {
+        }
+
+        protected SpatialElement()
+        {
+        }
+
         public Autodesk.Revit.DB.SpatialElement RvtSpatialElement
         {
 			get

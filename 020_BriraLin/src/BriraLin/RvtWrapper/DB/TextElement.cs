@@ -23,8 +23,19 @@ namespace BriraLin.RvtWrapper.DB
         {
             get
             {
-                return RvtTextElement.Align;
+                return (BriraLin.RvtWrapper.Core.DB.TextAlignFlags)RvtTextElement.Align;
             }
+        }
+
+        public HorizontalTextAlignment HorizontalAlignment
+        {
+            get { return (HorizontalTextAlignment)RvtTextElement.HorizontalAlignment; }
+            set { RvtTextElement.HorizontalAlignment = (Autodesk.Revit.DB.HorizontalTextAlignment)value; }
+        }
+
+        public VerticalTextAlignment VerticalAlignment
+        {
+            get { return (VerticalTextAlignment)RvtTextElement.VerticalAlignment; }
         }
 
         public XYZ BaseDirection

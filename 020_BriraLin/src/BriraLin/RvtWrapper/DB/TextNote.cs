@@ -22,7 +22,7 @@ namespace BriraLin.RvtWrapper.DB
         public ILeader AddLeader(TextNoteLeaderTypes value)
         {
             // The leader Revit creates is returned wrapped; the note itself holds the new leader.
-            return new Leader(RvtTextNote.AddLeader(value));
+            return new Leader(RvtTextNote.AddLeader((Autodesk.Revit.DB.TextNoteLeaderTypes)value));
         }
 
         public void RemoveLeaders()
@@ -38,9 +38,9 @@ namespace BriraLin.RvtWrapper.DB
             set { RvtTextNote.Coord = XYZExtern.ToRevitXYZ(value); }
         }
 
-        public ILeaderArray Leaders
+        public System.Collections.Generic.IList<ILeader> Leaders
         {
-            get { return new LeaderArray(RvtTextNote.Leaders); }
+            get { return System.Linq.Enumerable.ToList(new LeaderArray(RvtTextNote.Leaders)); }
         }
 
         public ITextNoteType TextNoteType

@@ -33,7 +33,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Only the underlying document is kept; the wrapper never holds the IDocument itself,
             // so doc must be non-null and expose a Revit document at construction.
-            RvtTransaction = new Autodesk.Revit.DB.Transaction(doc.RvtDocument);
+            RvtTransaction = new Autodesk.Revit.DB.Transaction(doc.ToRvtDb_Document());
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <param name="name">The name for this transaction</param>
         public Transaction(IDocument doc, string name)
         {
-            RvtTransaction = new Autodesk.Revit.DB.Transaction(doc.RvtDocument, name);
+            RvtTransaction = new Autodesk.Revit.DB.Transaction(doc.ToRvtDb_Document(), name);
         }
 
         #endregion

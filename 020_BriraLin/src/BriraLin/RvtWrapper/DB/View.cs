@@ -11,6 +11,15 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(global::Autodesk.Revit.DB.View), typeof(IView), typeof(View))]
     public class View : Element, IView
     {
+        public View(Autodesk.Revit.DB.View view)
+            : base(view)
+        {
+        }
+
+        protected View()
+        {
+        }
+
         #region Properties
 
         /// <summary>
@@ -98,7 +107,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Each id's ReferenceValue must hold a Revit ElementId, otherwise the cast throws;
             // ToList is needed because the Revit method takes an ICollection, not a lazy sequence.
-            RvtView.HideElements(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId)x.ReferenceValue).ToList());
+            RvtView.HideElements(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId)x.ToRvtDb_ElementId()).ToList());
         }
 
         /// <summary>
@@ -106,7 +115,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public void UnhideElements(ICollection<IElementId> elementIds)
         {
-            RvtView.UnhideElements(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId) x.ReferenceValue).ToList());
+            RvtView.UnhideElements(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId) x.ToRvtDb_ElementId()).ToList());
         }
 
         /// <summary>
@@ -117,7 +126,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Each call returns a new wrapper around the settings Revit returns; editing it does
             // not change the view until it is passed to SetCategoryOverrides.
-            return new OverrideGraphicSettings(RvtView.GetCategoryOverrides((global::Autodesk.Revit.DB.ElementId)categoryId.ReferenceValue));
+            return new OverrideGraphicSettings(RvtView.GetCategoryOverrides((global::Autodesk.Revit.DB.ElementId)categoryId.ToRvtDb_ElementId()));
         }
 
         /// <summary>
@@ -126,7 +135,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <param name="elementId">The element id.</param>
         public IOverrideGraphicSettings GetElementOverrides(IElementId elementId)
         {
-            return new OverrideGraphicSettings(RvtView.GetElementOverrides((global::Autodesk.Revit.DB.ElementId)elementId.ReferenceValue));
+            return new OverrideGraphicSettings(RvtView.GetElementOverrides((global::Autodesk.Revit.DB.ElementId)elementId.ToRvtDb_ElementId()));
         }
 
         /// <summary>
@@ -138,7 +147,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // The settings must be this library's OverrideGraphicSettings class so that its Revit
             // object can be unwrapped; other implementations throw InvalidCastException.
-            RvtView.SetCategoryOverrides((global::Autodesk.Revit.DB.ElementId)categoryId.ReferenceValue, ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
+            RvtView.SetCategoryOverrides((global::Autodesk.Revit.DB.ElementId)categoryId.ToRvtDb_ElementId(), ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
         }
 
         /// <summary>
@@ -148,7 +157,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <param name="settings">The graphics overrides applied to the element in the current view.</param>
         public void SetElementOverrides(IElementId elementId, IOverrideGraphicSettings settings)
         {
-            RvtView.SetElementOverrides((global::Autodesk.Revit.DB.ElementId)elementId.ReferenceValue, ((OverrideGraphicSettings) settings).RvtOverrideGraphicSettings);
+            RvtView.SetElementOverrides((global::Autodesk.Revit.DB.ElementId)elementId.ToRvtDb_ElementId(), ((OverrideGraphicSettings) settings).RvtOverrideGraphicSettings);
         }
 
         /// <summary>
@@ -158,7 +167,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <param name="settings">The graphics overrides applied to the elements matching the filter in the current view.</param>
         public void SetFilterOverrides(IElementId filterId, IOverrideGraphicSettings settings)
         {
-            RvtView.SetFilterOverrides((global::Autodesk.Revit.DB.ElementId)filterId.ReferenceValue, ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
+            RvtView.SetFilterOverrides((global::Autodesk.Revit.DB.ElementId)filterId.ToRvtDb_ElementId(), ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
         }
 
         /// <summary>
@@ -172,7 +181,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </param>
         public void SetFilterVisibility(IElementId filterId, bool visible)
         {
-            RvtView.SetFilterVisibility((global::Autodesk.Revit.DB.ElementId)filterId.ReferenceValue, visible);
+            RvtView.SetFilterVisibility((global::Autodesk.Revit.DB.ElementId)filterId.ToRvtDb_ElementId(), visible);
         }
 
         /// <summary>
@@ -197,7 +206,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <returns>True if the elements in the view that match the filter criteria are visible, False if not.</returns>
         public bool GetFilterVisibility(IElementId filterId)
         {
-            return RvtView.GetFilterVisibility((global::Autodesk.Revit.DB.ElementId)filterId.ReferenceValue);
+            return RvtView.GetFilterVisibility((global::Autodesk.Revit.DB.ElementId)filterId.ToRvtDb_ElementId());
         }
 
         /// <summary>
@@ -217,7 +226,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Every id is converted before the Revit call, so a single id whose ReferenceValue is
             // not a Revit ElementId fails the whole call before anything is isolated.
-            RvtView.IsolateElementsTemporary(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId)x.ReferenceValue).ToList());
+            RvtView.IsolateElementsTemporary(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId)x.ToRvtDb_ElementId()).ToList());
         }
 
         #endregion

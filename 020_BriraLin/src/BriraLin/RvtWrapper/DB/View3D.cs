@@ -10,6 +10,15 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(global::Autodesk.Revit.DB.View3D), typeof(IView3D), typeof(View3D))]
     public class View3D : View, IView3D
     {
+        public View3D(Autodesk.Revit.DB.View3D view3D)
+            : base(view3D)
+        {
+        }
+
+        protected View3D()
+        {
+        }
+
         #region Properties
 
         /// <summary>

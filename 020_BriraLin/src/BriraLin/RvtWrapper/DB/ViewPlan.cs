@@ -11,6 +11,15 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(global::Autodesk.Revit.DB.ViewPlan), typeof(IViewPlan), typeof(ViewPlan))]
     public class ViewPlan : View, IViewPlan
     {
+        public ViewPlan(Autodesk.Revit.DB.ViewPlan viewPlan)
+            : base(viewPlan)
+        {
+        }
+
+        protected ViewPlan()
+        {
+        }
+
         #region Properties
 
         /// <summary>

@@ -15,6 +15,15 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(DB.Wall), typeof(IWall), typeof(Wall))]
     public class Wall : HostObject, IWall
     {
+        public Wall(Autodesk.Revit.DB.Wall wall)
+            : base(wall)
+        {
+        }
+
+        protected Wall()
+        {
+        }
+
         public DB.Wall RvtWall => (DB.Wall)RvtElement;
         public StructuralWallUsage StructuralUsage
         {

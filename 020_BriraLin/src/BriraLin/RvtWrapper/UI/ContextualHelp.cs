@@ -12,6 +12,7 @@ namespace BriraLin.RvtWrapper.UI
         internal Rvt.ContextualHelp RevitContextualHelp { get; private set; }
 
         internal ContextualHelp(Rvt.ContextualHelp contextualHelp) { RevitContextualHelp = contextualHelp; }
+        internal Rvt.ContextualHelp GetNativeContextualHelp() { return RevitContextualHelp; }
 
         /// <summary>
         /// The help type is mapped by a numeric cast, so the values of both enums must correspond.

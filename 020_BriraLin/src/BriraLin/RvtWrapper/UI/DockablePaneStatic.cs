@@ -12,7 +12,7 @@ namespace BriraLin.RvtWrapper.UI
         public static bool PaneIsBuiltIn(DockablePaneId id)
         {
             // The id is cast directly to the host pane id, so it must convert to one.
-            return Rvt.DockablePane.PaneIsBuiltIn((Rvt.DockablePaneId)id);
+            return Rvt.DockablePane.PaneIsBuiltIn(new Rvt.DockablePaneId(id.Guid));
         }
 
         bool IDockablePaneStatic.PaneIsBuiltIn(DockablePaneId id)
@@ -22,7 +22,7 @@ namespace BriraLin.RvtWrapper.UI
 
         public static bool PaneIsRegistered(DockablePaneId id)
         {
-            return Rvt.DockablePane.PaneIsRegistered((Rvt.DockablePaneId)id);
+            return Rvt.DockablePane.PaneIsRegistered(new Rvt.DockablePaneId(id.Guid));
         }
 
         bool IDockablePaneStatic.PaneIsRegistered(DockablePaneId id)
@@ -32,7 +32,7 @@ namespace BriraLin.RvtWrapper.UI
 
         public static bool PaneExists(DockablePaneId id)
         {
-            return Rvt.DockablePane.PaneExists((Rvt.DockablePaneId)id);
+            return Rvt.DockablePane.PaneExists(new Rvt.DockablePaneId(id.Guid));
         }
 
         bool IDockablePaneStatic.PaneExists(DockablePaneId id)

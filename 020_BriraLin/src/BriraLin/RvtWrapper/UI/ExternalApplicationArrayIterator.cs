@@ -29,6 +29,7 @@ namespace BriraLin.RvtWrapper.UI
     public bool IsReadOnly { get { return false; } }
     public bool MoveNext() { return GetInnerEnumerator.MoveNext(); }
     public void Reset() { GetInnerEnumerator.Reset(); }
-    public object Current { get { return GetInnerEnumerator.Current; } }
+    public Core.UI.IIExternalApplication Current { get { return new ExternalApplication((Autodesk.Revit.UI.IExternalApplication)GetInnerEnumerator.Current); } }
+    object System.Collections.IEnumerator.Current { get { return Current; } }
   }
 }

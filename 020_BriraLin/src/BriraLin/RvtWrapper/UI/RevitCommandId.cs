@@ -63,7 +63,7 @@ namespace BriraLin.RvtWrapper.UI
 		/// <value>The identifier.</value>
 		public uint Id
 		{
-			get { return GetNativeCommandId().Id; }
+			get { return (uint)GetNativeCommandId().Id; }
 		}
 
 		/// <summary>

@@ -18,6 +18,11 @@ namespace BriraLin.RvtWrapper.UI
 		/// Gets the ribbon item data.
 		/// </summary>
 		/// <returns>The ribbon item data.</returns>
+		internal Autodesk.Revit.UI.RibbonItemData RevitPushButtonData
+		{
+			get { return GetNativeRibbonItemData(); }
+		}
+
 		internal Autodesk.Revit.UI.RibbonItemData GetNativeRibbonItemData()
 		{
 			return nativeRibbonItemData;

@@ -19,16 +19,16 @@ namespace BriraLin.RvtWrapper.Utilities
         {
             // Each returned Revit id is wrapped in a new ElementId, and the list is materialized
             // so later changes to the Revit collection cannot affect callers.
-            return RvtDB.ElementTransformUtils.CopyElement(doc.file,
-                elemId.basis,
-                new RvtDB.XYZ(v.x, v.y, v.z)).Select(id => new ElementId() { basis = id } as IElementId).ToList();
+            return RvtDB.ElementTransformUtils.CopyElement(doc.ToRvtDb_Document(),
+                elemId.ToRvtDb_ElementId(),
+                new RvtDB.XYZ(v.X, v.Y, v.Z)).Select(id => new ElementId() { basis = id } as IElementId).ToList();
         }
 
         public ICollection<IElementId> CopyElements(IDocument doc, ICollection<IElementId> elemIds, XYZ v)
         {
-            return RvtDB.ElementTransformUtils.CopyElements(doc.file,
-                elemIds.Select(id => id.basis).ToList(),
-                new RvtDB.XYZ(v.x, v.y, v.z)).Select(id => new ElementId() { basis = id } as IElementId).ToList();
+            return RvtDB.ElementTransformUtils.CopyElements(doc.ToRvtDb_Document(),
+                elemIds.Select(id => id.ToRvtDb_ElementId()).ToList(),
+                new RvtDB.XYZ(v.X, v.Y, v.Z)).Select(id => new ElementId() { basis = id } as IElementId).ToList();
         }
 
         /// <summary>
@@ -37,11 +37,11 @@ namespace BriraLin.RvtWrapper.Utilities
         /// </summary>
         public ICollection<IElementId> CopyElements(IDocument doc, ICollection<IElementId> elemIds, IDocument doc_2, ITransform transform, ICopyPasteOptions copy_paste_options)
         {
-            return RvtDB.ElementTransformUtils.CopyElements(doc.file,
-                elemIds.Select(id => id.basis).ToList(),
-                doc_2.file,
-                transform.basis,
-                copy_paste_options.basis).Select(id => new ElementId() { basis = id } as IElementId).ToList();
+            return RvtDB.ElementTransformUtils.CopyElements(doc.ToRvtDb_Document(),
+                elemIds.Select(id => id.ToRvtDb_ElementId()).ToList(),
+                doc_2.ToRvtDb_Document(),
+                (RvtDB.Transform)Convert.getRevitObject(transform),
+                (RvtDB.CopyPasteOptions)Convert.getRevitObject(copy_paste_options)).Select(id => new ElementId() { basis = id } as IElementId).ToList();
         }
 
         /// <summary>
@@ -50,9 +50,9 @@ namespace BriraLin.RvtWrapper.Utilities
         /// </summary>
         public void MoveElements(IDocument doc, ICollection<IElementId> elemIds, XYZ v)
         {
-            RvtDB.ElementTransformUtils.MoveElements(doc.file,
-            elemIds.Select(id => id.basis).ToList(),
-            new RvtDB.XYZ(v.x, v.y, v.z));
+            RvtDB.ElementTransformUtils.MoveElements(doc.ToRvtDb_Document(),
+            elemIds.Select(id => id.ToRvtDb_ElementId()).ToList(),
+            new RvtDB.XYZ(v.X, v.Y, v.Z));
         }
 
         /// <summary>
@@ -61,17 +61,17 @@ namespace BriraLin.RvtWrapper.Utilities
         /// </summary>
         public void RotateElement(IDocument doc, IElementId elemId, ILine line, double f)
         {
-            RvtDB.ElementTransformUtils.RotateElement(doc.file,
-                elemId.basis,
-                line.basis,
+            RvtDB.ElementTransformUtils.RotateElement(doc.ToRvtDb_Document(),
+                elemId.ToRvtDb_ElementId(),
+                (RvtDB.Line)Convert.getRevitObject(line),
                 f);
         }
 
         public void RotateElements(IDocument doc, ICollection<IElementId> elemIds, ILine line, double f)
         {
-            RvtDB.ElementTransformUtils.RotateElements(doc.file,
-                elemIds.Select(id => id.basis).ToList(),
-                line.basis,
+            RvtDB.ElementTransformUtils.RotateElements(doc.ToRvtDb_Document(),
+                elemIds.Select(id => id.ToRvtDb_ElementId()).ToList(),
+                (RvtDB.Line)Convert.getRevitObject(line),
                 f);
         }
 

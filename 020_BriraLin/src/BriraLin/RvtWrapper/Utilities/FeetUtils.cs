@@ -100,42 +100,22 @@ namespace BriraLin.RvtWrapper.Utilities
         /// </summary>
         public XYZ ToMm(XYZ xyz, int digits = 10)
         {
-            return new XYZ
-            {
-                x = ToMm(xyz.x, digits),
-                y = ToMm(xyz.y, digits),
-                z = ToMm(xyz.z, digits)
-            };
+            return new XYZ(ToMm(xyz.X, digits), ToMm(xyz.Y, digits), ToMm(xyz.Z, digits));
         }
 
         public XYZ MmTo(XYZ mm, int digits = 10)
         {
-            return new XYZ
-            {
-                x = MmTo(mm.x, digits),
-                y = MmTo(mm.y, digits),
-                z = MmTo(mm.z, digits)
-            };
+            return new XYZ(MmTo(mm.X, digits), MmTo(mm.Y, digits), MmTo(mm.Z, digits));
         }
 
         public XYZ ToMeter(XYZ xyz, int digits = 7)
         {
-            return new XYZ
-            {
-                x = ToMeter(xyz.x, digits),
-                y = ToMeter(xyz.y, digits),
-                z = ToMeter(xyz.z, digits)
-            };   
+            return new XYZ(ToMeter(xyz.X, digits), ToMeter(xyz.Y, digits), ToMeter(xyz.Z, digits));   
         }
 
         public XYZ MeterTo(XYZ xyz, int digits = 7)
         {
-            return new XYZ
-            {
-                x = MeterTo(xyz.x, digits),
-                y = MeterTo(xyz.y, digits),
-                z = MeterTo(xyz.z, digits)
-            };
+            return new XYZ(MeterTo(xyz.X, digits), MeterTo(xyz.Y, digits), MeterTo(xyz.Z, digits));
         }
 
         public FeetUtils()

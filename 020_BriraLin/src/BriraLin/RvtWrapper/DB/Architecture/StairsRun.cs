@@ -45,7 +45,7 @@ namespace BriraLin.RvtWrapper.DB.Architecture
         {
             // The wrapper enum is passed straight to the host method, so its values must match the
             // host enum.
-            Autodesk.Revit.DB.Reference revitReference = RvtStairsRun.GetNumberSystemReference(referenceOption);
+            Autodesk.Revit.DB.Reference revitReference = RvtStairsRun.GetNumberSystemReference((Autodesk.Revit.DB.Architecture.StairsNumberSystemReferenceOption)referenceOption);
             // Wraps the returned reference without a null check.
             return new Reference(revitReference);
         }
@@ -191,12 +191,12 @@ namespace BriraLin.RvtWrapper.DB.Architecture
             {
                 // Returned without conversion, so the wrapper enum must line up with the host
                 // enum.
-                return RvtStairsRun.LocationLineJustification;
+                return (BriraLin.RvtWrapper.Core.DB.Architecture.StairsRunJustification)RvtStairsRun.LocationLineJustification;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                RvtStairsRun.LocationLineJustification = value;
+                RvtStairsRun.LocationLineJustification = (Autodesk.Revit.DB.Architecture.StairsRunJustification)value;
             }
         }
 
@@ -205,7 +205,7 @@ namespace BriraLin.RvtWrapper.DB.Architecture
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return RvtStairsRun.StairsRunStyle;
+                return (BriraLin.RvtWrapper.Core.DB.Architecture.StairsRunStyle)RvtStairsRun.StairsRunStyle;
             }
         }
 

@@ -9,6 +9,15 @@ namespace BriraLin.RvtWrapper.DB.Architecture
     [Mappings.WrapperMapping(typeof(Autodesk.Revit.DB.Architecture.TopographySurface), typeof(ITopographySurface), typeof(TopographySurface))]
     public partial class TopographySurface : Element, ITopographySurface
     {
+        public TopographySurface(Autodesk.Revit.DB.Architecture.TopographySurface topographySurface)
+            : base(topographySurface)
+        {
+        }
+
+        protected TopographySurface()
+        {
+        }
+
         public static ITopographySurface Create(IDocument document, IList<XYZ> points)
         {
             // Copies each wrapper point into a native Revit XYZ, which the Revit Create call

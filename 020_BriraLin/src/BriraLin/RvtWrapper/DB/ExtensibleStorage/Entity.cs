@@ -65,13 +65,13 @@ namespace BriraLin.RvtWrapper.DB.ExtensibleStorage
         /// </summary>
         public TFieldType Get<TFieldType>(IField @field, BriraLin.RvtWrapper.Core.DB.DisplayUnitType displayUnits)
         {
-            return RvtEntity.Get<TFieldType>(((Field)@field).RvtField, displayUnits);
+            return RvtEntity.Get<TFieldType>(((Field)@field).RvtField, (Autodesk.Revit.DB.DisplayUnitType)displayUnits);
         }
 
 
         public TFieldType Get<TFieldType>(string fieldName, BriraLin.RvtWrapper.Core.DB.DisplayUnitType displayUnits)
         {
-            return RvtEntity.Get<TFieldType>(fieldName, displayUnits);
+            return RvtEntity.Get<TFieldType>(fieldName, (Autodesk.Revit.DB.DisplayUnitType)displayUnits);
         }
 
 
@@ -95,13 +95,13 @@ namespace BriraLin.RvtWrapper.DB.ExtensibleStorage
 
         public void Set<TFieldType>(IField @field, TFieldType value, BriraLin.RvtWrapper.Core.DB.DisplayUnitType displayUnits)
         {
-            RvtEntity.Set(((Field)@field).RvtField, value, displayUnits);
+            RvtEntity.Set(((Field)@field).RvtField, value, (Autodesk.Revit.DB.DisplayUnitType)displayUnits);
         }
 
 
         public void Set<TFieldType>(string fieldName, TFieldType value, BriraLin.RvtWrapper.Core.DB.DisplayUnitType displayUnits)
         {
-            RvtEntity.Set(fieldName, value, displayUnits);
+            RvtEntity.Set(fieldName, value, (Autodesk.Revit.DB.DisplayUnitType)displayUnits);
         }
 
 

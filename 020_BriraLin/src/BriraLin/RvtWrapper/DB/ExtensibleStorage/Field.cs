@@ -25,7 +25,7 @@ namespace BriraLin.RvtWrapper.DB.ExtensibleStorage
 
         public bool CompatibleDisplayUnitType(DisplayUnitType type)
         {
-            return RvtField.CompatibleDisplayUnitType(type);
+            return RvtField.CompatibleDisplayUnitType((Autodesk.Revit.DB.DisplayUnitType)type);
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace BriraLin.RvtWrapper.DB.ExtensibleStorage
         /// </summary>
         public Core.DB.ExtensibleStorage.ContainerType ContainerType
         {
-            get { return RvtField.ContainerType; }
+            get { return (BriraLin.RvtWrapper.Core.DB.ExtensibleStorage.ContainerType)RvtField.ContainerType; }
         }
 
         public string Documentation
@@ -67,7 +67,7 @@ namespace BriraLin.RvtWrapper.DB.ExtensibleStorage
 
         public UnitType UnitType
         {
-            get { return RvtField.UnitType; }
+            get { return (BriraLin.RvtWrapper.Core.DB.UnitType)RvtField.UnitType; }
         }
 
         public Type ValueType

@@ -60,7 +60,7 @@ namespace BriraLin.RvtWrapper.DB.ExtensibleStorage
         }
 
         public BriraLin.RvtWrapper.Core.DB.ExtensibleStorage.AccessLevel ReadAccessLevel {
-            get { return RvtSchema.ReadAccessLevel; }
+            get { return (BriraLin.RvtWrapper.Core.DB.ExtensibleStorage.AccessLevel)RvtSchema.ReadAccessLevel; }
         }
 
         public string SchemaName
@@ -74,7 +74,7 @@ namespace BriraLin.RvtWrapper.DB.ExtensibleStorage
         }
 
         public BriraLin.RvtWrapper.Core.DB.ExtensibleStorage.AccessLevel WriteAccessLevel {
-            get { return RvtSchema.WriteAccessLevel; }
+            get { return (BriraLin.RvtWrapper.Core.DB.ExtensibleStorage.AccessLevel)RvtSchema.WriteAccessLevel; }
         }
         #endregion
 

@@ -52,5 +52,17 @@ namespace BriraLin.RvtWrapper.DB.Mechanical
             // throw.
             get { return RvtElement as Autodesk.Revit.DB.Mechanical.FlexDuct; }
         }
+
+        public static IFlexDuct Create(IDocument document, IElementId systemTypeId, IElementId ductTypeId, IElementId levelId, IList<XYZ> points) =>
+            Utils.Wrap<IFlexDuct>(Autodesk.Revit.DB.Mechanical.FlexDuct.Create(document.ToRvtDb_Document(), systemTypeId.ToRvtDb_ElementId(), ductTypeId.ToRvtDb_ElementId(), levelId.ToRvtDb_ElementId(), points.Select(p => p.ToRevitXYZ()).ToList()));
+
+        public static IFlexDuct Create(IDocument document, IElementId systemTypeId, IElementId ductTypeId, IElementId levelId, XYZ startTangent, XYZ endTangent, IList<XYZ> points) =>
+            Utils.Wrap<IFlexDuct>(Autodesk.Revit.DB.Mechanical.FlexDuct.Create(document.ToRvtDb_Document(), systemTypeId.ToRvtDb_ElementId(), ductTypeId.ToRvtDb_ElementId(), levelId.ToRvtDb_ElementId(), startTangent.ToRevitXYZ(), endTangent.ToRevitXYZ(), points.Select(p => p.ToRevitXYZ()).ToList()));
+
+        public static bool IsFlexDuctTypeId(IDocument document, IElementId ductTypeId) => Autodesk.Revit.DB.Mechanical.FlexDuct.IsFlexDuctTypeId(document.ToRvtDb_Document(), ductTypeId.ToRvtDb_ElementId());
+
+        public static bool IsHvacSystemTypeId(IDocument document, IElementId systemTypeId) => Autodesk.Revit.DB.Mechanical.FlexDuct.IsHvacSystemTypeId(document.ToRvtDb_Document(), systemTypeId.ToRvtDb_ElementId());
+
+        public static bool IsLevelId(IDocument document, IElementId levelId) => Autodesk.Revit.DB.Mechanical.FlexDuct.IsLevelId(document.ToRvtDb_Document(), levelId.ToRvtDb_ElementId());
     }
 }

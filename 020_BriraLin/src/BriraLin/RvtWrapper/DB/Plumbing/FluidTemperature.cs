@@ -5,6 +5,8 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
     public class FluidTemperature : IFluidTemperature
     {
         internal Autodesk.Revit.DB.Plumbing.FluidTemperature RevitFluidTemperature { get; private set; }
+
+        internal Autodesk.Revit.DB.Plumbing.FluidTemperature NativeFluidTemperature => RevitFluidTemperature;
        
         /// <summary>
         /// Argument order is density, temperature, viscosity, matching the Revit constructor, so

@@ -65,5 +65,14 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
         {
             return this.GetEnumerator();
         }
+
+        public static IFluidType Create(BriraLin.RvtWrapper.Core.DB.IDocument document, string fluidTypeName) =>
+            Utils.Wrap<IFluidType>(ARDB.Plumbing.FluidType.Create(document.ToRvtDb_Document(), fluidTypeName));
+
+        public static IFluidType Create(BriraLin.RvtWrapper.Core.DB.IDocument document, string fluidTypeName, IFluidType basedOnFluidType) =>
+            Utils.Wrap<IFluidType>(ARDB.Plumbing.FluidType.Create(document.ToRvtDb_Document(), fluidTypeName, Convert.getRevitObject(basedOnFluidType) as ARDB.Plumbing.FluidType));
+
+        public static bool IsFluidInUse(BriraLin.RvtWrapper.Core.DB.IDocument document, BriraLin.RvtWrapper.Core.DB.IElementId fluidId) =>
+            ARDB.Plumbing.FluidType.IsFluidInUse(document.ToRvtDb_Document(), fluidId.ToRvtDb_ElementId());
     }
 }

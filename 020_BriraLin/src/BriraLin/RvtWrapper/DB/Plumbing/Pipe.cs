@@ -34,5 +34,17 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
             // changes.
             set { this.NativePipe.PipeType = ((DB.Plumbing.PipeType)value).NativePipeType; }
         }
+
+        public static IPipe Create(BriraLin.RvtWrapper.Core.DB.IDocument document, BriraLin.RvtWrapper.Core.DB.IElementId systemTypeId, BriraLin.RvtWrapper.Core.DB.IElementId pipeTypeId, BriraLin.RvtWrapper.Core.DB.IElementId levelId, BriraLin.RvtWrapper.Core.DB.XYZ startPoint, BriraLin.RvtWrapper.Core.DB.XYZ endPoint) =>
+            Utils.Wrap<IPipe>(ARPL.Pipe.Create(document.ToRvtDb_Document(), systemTypeId.ToRvtDb_ElementId(), pipeTypeId.ToRvtDb_ElementId(), levelId.ToRvtDb_ElementId(), startPoint.ToRevitXYZ(), endPoint.ToRevitXYZ()));
+
+        public static IPipe CreatePlaceholder(BriraLin.RvtWrapper.Core.DB.IDocument document, BriraLin.RvtWrapper.Core.DB.IElementId systemTypeId, BriraLin.RvtWrapper.Core.DB.IElementId pipeTypeId, BriraLin.RvtWrapper.Core.DB.IElementId levelId, BriraLin.RvtWrapper.Core.DB.XYZ startPoint, BriraLin.RvtWrapper.Core.DB.XYZ endPoint) =>
+            Utils.Wrap<IPipe>(ARPL.Pipe.CreatePlaceholder(document.ToRvtDb_Document(), systemTypeId.ToRvtDb_ElementId(), pipeTypeId.ToRvtDb_ElementId(), levelId.ToRvtDb_ElementId(), startPoint.ToRevitXYZ(), endPoint.ToRevitXYZ()));
+
+        public static bool IsLevelId(BriraLin.RvtWrapper.Core.DB.IDocument document, BriraLin.RvtWrapper.Core.DB.IElementId levelId) => ARPL.Pipe.IsLevelId(document.ToRvtDb_Document(), levelId.ToRvtDb_ElementId());
+
+        public static bool IsPipeTypeId(BriraLin.RvtWrapper.Core.DB.IDocument document, BriraLin.RvtWrapper.Core.DB.IElementId pipeTypeId) => ARPL.Pipe.IsPipeTypeId(document.ToRvtDb_Document(), pipeTypeId.ToRvtDb_ElementId());
+
+        public static bool IsPipingSystemTypeId(BriraLin.RvtWrapper.Core.DB.IDocument document, BriraLin.RvtWrapper.Core.DB.IElementId systemTypeId) => ARPL.Pipe.IsPipingSystemTypeId(document.ToRvtDb_Document(), systemTypeId.ToRvtDb_ElementId());
     }
 }

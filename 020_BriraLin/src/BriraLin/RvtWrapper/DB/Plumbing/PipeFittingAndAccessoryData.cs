@@ -46,7 +46,7 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
         /// <summary>
         /// Get origin
         /// </summary>
-        public Core.DB.XYZ Origin => new Core.DB.XYZ(GetRevitObject().Origin);
+        public Core.DB.XYZ Origin => GetRevitObject().Origin.ToXYZ();
 
         /// <summary>
         /// Pipe fitting and accessory part type

@@ -22,13 +22,13 @@ namespace BriraLin.RvtWrapper.UI.Selection
         /// </summary>
         public bool AllowElement(Autodesk.Revit.DB.Element elem)
         {
-            return _selectionFilter.AllowElement(new Core.DB.Element(elem));
+            return _selectionFilter.AllowElement(Utils.Wrap<Core.DB.IElement>(elem));
         }
 
         public bool AllowReference(Autodesk.Revit.DB.Reference reference, Autodesk.Revit.DB.XYZ position)
         {
             // Only the reference is wrapped; the position is passed through as a Revit XYZ.
-            return _selectionFilter.AllowReference(new Reference(reference), position);
+            return _selectionFilter.AllowReference(new Reference(reference), position.ToXYZ());
         }
     }
 }

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RvtWrapper.DB
+{
+    using DB = Autodesk.Revit.DB;
+
+    /// <summary>
+    /// Holds a host Face and forwards each member to it.
+    /// </summary>
+    [Mappings.WrapperMapping(typeof(DB.Face), typeof(IFace), typeof(Face))]
+    public class Face : GeometryObject, IFace
+    {
+        public Face(DB.Face face)
+            : base(face)
+        {
+        }
+
+        protected Face()
+            : base((DB.GeometryObject)null)
+        {
+        }
+
+        public DB.Face RvtFace => (DB.Face)RvtAPIObject;
+
+        public double Area => RvtFace.Area;
+
+        public IEdgeArrayArray EdgeLoops => Utils.Wrap<IEdgeArrayArray>(RvtFace.EdgeLoops);
+
+        public bool HasRegions => RvtFace.HasRegions;
+
+        public bool IsTwoSided => RvtFace.IsTwoSided;
+
+        public IElementId MaterialElementId => Utils.Wrap<IElementId>(RvtFace.MaterialElementId);
+
+        public IReference Reference => Utils.Wrap<IReference>(RvtFace.Reference);
+
+        public ITransform ComputeDerivatives(IUV p0) => Utils.Wrap<ITransform>(RvtFace.ComputeDerivatives(Convert.getRevitObject(p0) as DB.UV));
+
+        public XYZ ComputeNormal(IUV p0) => Utils.Convert(RvtFace.ComputeNormal(Convert.getRevitObject(p0) as DB.UV));
+
+        public XYZ Evaluate(IUV p0) => Utils.Convert(RvtFace.Evaluate(Convert.getRevitObject(p0) as DB.UV));
+
+        public bool get_IsCyclic(int p0) => RvtFace.get_IsCyclic(p0);
+
+        public double get_Period(int p0) => RvtFace.get_Period(p0);
+
+        public IList<IFace> GetRegions() => RvtFace.GetRegions().Select(x => Utils.Wrap<IFace>(x)).ToList();
+
+        public IList<ICurveLoop> GetEdgesAsCurveLoops() => RvtFace.GetEdgesAsCurveLoops().Select(x => Utils.Wrap<ICurveLoop>(x)).ToList();
+
+        public SetComparisonResult Intersect(ICurve p0) => (SetComparisonResult)RvtFace.Intersect(Convert.getRevitObject(p0) as DB.Curve);
+
+        public SetComparisonResult Intersect(ICurve p0, out IIntersectionResultArray p1)
+        {
+            var result = (SetComparisonResult)RvtFace.Intersect(Convert.getRevitObject(p0) as DB.Curve, out var rvtp1);
+            p1 = Utils.Wrap<IIntersectionResultArray>(rvtp1);
+            return result;
+        }
+
+        public FaceIntersectionFaceResult Intersect(IFace p0, out ICurve p1)
+        {
+            var result = (FaceIntersectionFaceResult)RvtFace.Intersect(Convert.getRevitObject(p0) as DB.Face, out var rvtp1);
+            p1 = Utils.Wrap<ICurve>(rvtp1);
+            return result;
+        }
+
+        public IBoundingBoxUV GetBoundingBox() => Utils.Wrap<IBoundingBoxUV>(RvtFace.GetBoundingBox());
+
+        public bool IsInside(IUV p0) => RvtFace.IsInside(Convert.getRevitObject(p0) as DB.UV);
+
+        public bool IsInside(IUV p0, out IIntersectionResult p1)
+        {
+            var result = RvtFace.IsInside(Convert.getRevitObject(p0) as DB.UV, out var rvtp1);
+            p1 = Utils.Wrap<IIntersectionResult>(rvtp1);
+            return result;
+        }
+
+        public IIntersectionResult Project(XYZ p0) => Utils.Wrap<IIntersectionResult>(RvtFace.Project(Utils.Convert(p0)));
+
+        public IMesh Triangulate() => Utils.Wrap<IMesh>(RvtFace.Triangulate());
+
+        public IMesh Triangulate(double p0) => Utils.Wrap<IMesh>(RvtFace.Triangulate(p0));
+
+        public bool IsEqual(IFace p0) => RvtFace.Equals(Convert.getRevitObject(p0));
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RvtWrapper.DB
+{
+    using DB = Autodesk.Revit.DB;
+
+    /// <summary>
+    /// Holds a host Location and forwards each member to it.
+    /// </summary>
+    [Mappings.WrapperMapping(typeof(DB.Location), typeof(ILocation), typeof(Location))]
+    public class Location : APIObject, ILocation
+    {
+        public Location(DB.Location location)
+            : base(location)
+        {
+        }
+
+        protected Location()
+            : base((DB.APIObject)null)
+        {
+        }
+
+        public DB.Location RvtLocation => (DB.Location)RvtAPIObject;
+
+        public bool Move(XYZ p0) => RvtLocation.Move(Utils.Convert(p0));
+
+        public bool Rotate(ILine p0, double p1) => RvtLocation.Rotate(Convert.getRevitObject(p0) as DB.Line, p1);
+    }
+}

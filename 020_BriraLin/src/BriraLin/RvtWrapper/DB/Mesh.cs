@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RvtWrapper.DB
+{
+    using DB = Autodesk.Revit.DB;
+
+    /// <summary>
+    /// Holds a host Mesh and forwards each member to it.
+    /// </summary>
+    [Mappings.WrapperMapping(typeof(DB.Mesh), typeof(IMesh), typeof(Mesh))]
+    public class Mesh : GeometryObject, IMesh
+    {
+        public Mesh(DB.Mesh mesh)
+            : base(mesh)
+        {
+        }
+
+        protected Mesh()
+            : base((DB.GeometryObject)null)
+        {
+        }
+
+        public DB.Mesh RvtMesh => (DB.Mesh)RvtAPIObject;
+
+        public int NumTriangles => RvtMesh.NumTriangles;
+
+        public IList<XYZ> Vertices => RvtMesh.Vertices.Select(x => Utils.Convert(x)).ToList();
+
+        public IMesh get_Transformed(ITransform p0) => Utils.Wrap<IMesh>(RvtMesh.get_Transformed(Convert.getRevitObject(p0) as DB.Transform));
+
+        public IMeshTriangle get_Triangle(int p0) => Utils.Wrap<IMeshTriangle>(RvtMesh.get_Triangle(p0));
+    }
+}
