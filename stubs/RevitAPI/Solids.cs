@@ -493,6 +493,40 @@ namespace Autodesk.Revit.DB
             var pts = loops[0].Points().SelectMany(p => new[] { p, p.Add(d) }).ToList();
             return new Box(pts.Min(p => p.X), pts.Min(p => p.Y), pts.Min(p => p.Z), pts.Max(p => p.X), pts.Max(p => p.Y), pts.Max(p => p.Z));
         }
+            /// <summary>The translation that carries every point of <paramref name="from"/> onto <paramref name="to"/> (same curves in the same order), or null.</summary>
+        private static XYZ Shift(CurveLoop from, CurveLoop to)
+        {
+            if (from.curves.Count != to.curves.Count || from.curves.Count == 0) return null;
+            var d = to.curves[0].GetEndPoint(0).Subtract(from.curves[0].GetEndPoint(0));
+            for (int i = 0; i < from.curves.Count; i++)
+                foreach (var t in new[] { 0.0, 0.5, 1.0 })
+                    if (!from.curves[i].Evaluate(t, true).Add(d).IsAlmostEqualTo(to.curves[i].Evaluate(t, true))) return null;
+            return d;
+        }
+        /// <summary>A blend of a loop into a moved copy of itself: the extrusion between the two (other blends are the host's).</summary>
+        public static Solid CreateBlendGeometry(CurveLoop profileLoop0, CurveLoop profileLoop1, ICollection<VertexPair> vertexPairs)
+        {
+            var d = Shift(profileLoop0, profileLoop1) ?? throw new Exceptions.InvalidOperationException("Only a loop and a moved copy of it can be blended here.");
+            return CreateExtrusionGeometry(new List<CurveLoop> { profileLoop0 }, d, d.GetLength());
+        }
+        /// <summary>Revolving needs the host's geometry kernel.</summary>
+        public static Solid CreateRevolvedGeometry(Frame coordinateFrame, IList<CurveLoop> profileLoops, double startAngle, double endAngle) =>
+            throw new Exceptions.InvalidOperationException("Revolved solids are not computed here.");
+        /// <summary>A sweep along a straight path: the extrusion of the profile along it (curved paths are the host's).</summary>
+        public static Solid CreateSweptGeometry(CurveLoop sweepPath, int pathAttachmentCrvIdx, double pathAttachmentParam, IList<CurveLoop> profileLoops)
+        {
+            var lines = sweepPath.curves.OfType<Line>().ToList();
+            if (lines.Count != sweepPath.curves.Count || lines.Any(l => !l.Direction.IsAlmostEqualTo(lines[0].Direction)))
+                throw new Exceptions.InvalidOperationException("Only straight sweep paths are swept here.");
+            return CreateExtrusionGeometry(profileLoops, lines[0].Direction, lines.Sum(l => l.Length));
+        }
+        /// <summary>A swept blend along a line between a profile and moved copies of it: the extrusion along the line.</summary>
+        public static Solid CreateSweptBlendGeometry(Curve pathCurve, IList<double> pathParameters, IList<CurveLoop> profileLoops, ICollection<ICollection<VertexPair>> vertexPairs)
+        {
+            if (!(pathCurve is Line line) || profileLoops.Count == 0 || profileLoops.Any(l => Shift(profileLoops[0], l) == null))
+                throw new Exceptions.InvalidOperationException("Only straight swept blends of one profile are computed here.");
+            return CreateExtrusionGeometry(new List<CurveLoop> { profileLoops[0] }, line.Direction, line.Length);
+        }
     }
 
     public static class BooleanOperationsUtils
