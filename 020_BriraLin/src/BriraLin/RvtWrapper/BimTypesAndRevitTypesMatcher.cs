@@ -72,6 +72,26 @@ namespace BriraLin.RvtWrapper
                     BimInterfaceIndexes[attr.BimInterfaceType] = attr;
                 }
             }
+
+            // A wrapper without a TypeMatcher is matched by its name: BriraLin.RvtWrapper.DB.Wall
+            // wraps Autodesk.Revit.DB.Wall as BriraLin.RvtWrapper.Core.DB.IWall, where it
+            // implements that interface and no TypeMatcher claims either side.
+            foreach (var type in types)
+            {
+                if (!type.IsClass || type.IsAbstract || type.IsGenericTypeDefinition || !type.FullName.StartsWith("BriraLin.RvtWrapper.") || Attribute.GetCustomAttribute(type, typeof(TypeMatcherAttribute)) != null)
+                {
+                    continue;
+                }
+                var name = type.FullName.Substring("BriraLin.RvtWrapper.".Length);
+                var rvtType = RevitAssembly.GetType("Autodesk.Revit." + name);
+                var bimInterfaceType = rvtType == null ? null : BimAssembly.GetType("BriraLin.RvtWrapper.Core." + name.Substring(0, name.LastIndexOf('.') + 1) + "I" + type.Name);
+                if (bimInterfaceType != null && bimInterfaceType.IsAssignableFrom(type) && !RevitIndexes.ContainsKey(rvtType) && !BimInterfaceIndexes.ContainsKey(bimInterfaceType))
+                {
+                    var attr = new TypeMatcherAttribute(rvtType, bimInterfaceType, type);
+                    RevitIndexes[rvtType] = attr;
+                    BimInterfaceIndexes[bimInterfaceType] = attr;
+                }
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
