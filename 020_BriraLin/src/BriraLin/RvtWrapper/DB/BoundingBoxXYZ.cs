@@ -18,9 +18,9 @@ namespace BriraLin.RvtWrapper.DB
         {
         }
 
-        public RvtBoundingBox RevitBoundingBoxXyz { get; }
-        public XYZ Max { get; set; }
-        public XYZ Min { get; set; }
-        public ITransform Transform { get; set; }
+        public RvtBoundingBox RevitBoundingBoxXyz => (RvtBoundingBox)RvtAPIObject;
+        public XYZ Max { get => RevitBoundingBoxXyz.Max.ToXYZ(); set => RevitBoundingBoxXyz.Max = value.ToRevitXYZ(); }
+        public XYZ Min { get => RevitBoundingBoxXyz.Min.ToXYZ(); set => RevitBoundingBoxXyz.Min = value.ToRevitXYZ(); }
+        public ITransform Transform { get => Utils.Wrap<ITransform>(RevitBoundingBoxXyz.Transform); set => RevitBoundingBoxXyz.Transform = (Autodesk.Revit.DB.Transform)Convert.getRevitObject(value); }
     }
 }

@@ -16,8 +16,9 @@ namespace BriraLin.RvtWrapper.DB
         {
         }
 
-        public RvtCategory RvtCategory { get; }
-        public IElementId Id { get; }
-        public string Name { get; }
+        public RvtCategory RvtCategory => (RvtCategory)RvtAPIObject;
+        public IElementId Id => new ElementId(RvtCategory.Id);
+        public string Name => RvtCategory.Name;
+        public BuiltInCategory BuiltInCategory => (BuiltInCategory)RvtCategory.Id.IntegerValue;
     }
 }

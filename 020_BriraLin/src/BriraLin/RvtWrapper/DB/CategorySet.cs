@@ -10,7 +10,7 @@ namespace BriraLin.RvtWrapper.DB
     [Mappings.WrapperMapping(typeof(RvtCategorySet), typeof(ICategorySet), typeof(CategorySet))]
     public class CategorySet : APIObject, ICategorySet
     {
-        public RvtCategorySet RevitCategories { get; }
+        public RvtCategorySet RevitCategories => (RvtCategorySet)RvtAPIObject;
 
         /// <summary>
         /// The argument must be a Category wrapper, since the cast to Category fails for any other

@@ -17,10 +17,10 @@ namespace BriraLin.RvtWrapper.DB
         {
         }
 
-        public RvtColor RvtColor { get; }
+        public RvtColor RvtColor => (RvtColor)RvtAPIObject;
         
-        public byte Blue { get; }
-        public byte Green { get; }
-        public byte Red { get; }
+        public byte Blue => RvtColor.Blue;
+        public byte Green => RvtColor.Green;
+        public byte Red => RvtColor.Red;
     }
 }

@@ -19,6 +19,6 @@ namespace BriraLin.RvtWrapper.DB
         {
         }
 
-        public RvtCurveElement RevitCurveElement { get; }
+        public RvtCurveElement RevitCurveElement => (RvtCurveElement)RvtElement;
     }
 }
