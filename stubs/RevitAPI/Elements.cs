@@ -252,7 +252,7 @@ namespace Autodesk.Revit.DB
         public WallType WallType { get => Document.GetElement(typeId) as WallType; set => ChangeTypeId(value.Id); }
         public double Width => WallType?.Width ?? 0;
         public bool Flipped { get; private set; }
-        public void Flip() { Flipped = !Flipped; }
+        public void Flip() { Document.Journal(() => () => Flipped = !Flipped); Flipped = !Flipped; Document.Touch(Id, null, true); }
         public StructuralWallUsage StructuralUsage { get; set; }
         public CurtainGrid CurtainGrid => null;
         public IList<ElementId> GetStackedWallMemberIds() => new List<ElementId>();

@@ -11,6 +11,11 @@ namespace BriraLin.RvtWrapper.Core.ApplicationServices
 	public interface IApplication : IDisposable
 	{
 		/// <summary>
+		/// Raised after the host has opened a document.
+		/// </summary>
+		event EventHandler<DocumentOpenedEventArgs> DocumentOpened;
+
+		/// <summary>
 		/// Both creators take the template file name rather than a document, so the template must
 		/// already exist on disk.
 		/// </summary>

@@ -14,6 +14,11 @@ namespace BriraLin.RvtWrapper.Core.Creation {
 	/// one will not compile, even if it returns something else.
 	/// </summary>
 	public interface ICreationApplication {
+		/// <summary>
+		/// Whether an element is one of the model elements the creation methods make: an element
+		/// of a model category, not an element type and not drawn in one view only.
+		/// </summary>
+		bool IsCreationElement(IElement element);
 		IReference ParseFromStableRepresentation(IDocument p0, string p1);
 		IOptions NewOptions();
 		ISpatialElementBoundaryOptions NewSpatialElementBoundaryOptions();

@@ -4,5 +4,9 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		ICurve Curve { get; }
 		IElement GetElement(IDocument p0);
+		/// <summary>
+		/// The curve of the segment (the same curve as Curve).
+		/// </summary>
+		ICurve GetCurve();
 	}
 }

@@ -28,6 +28,14 @@ namespace BriraLin.RvtWrapper.Core.DB
 		IParameter get_Parameter(BuiltInParameter p0);
 		IParameter get_Parameter(string p0);
 		IParameter get_Parameter(IDefinition p0);
+		/// <summary>
+		/// The parameters of the element with the given name (a name may be shared by several).
+		/// </summary>
+		IList<IParameter> GetParameters(string name);
+		/// <summary>
+		/// The first parameter of the element with the given name, or null.
+		/// </summary>
+		IParameter LookupParameter(string name);
 		IBoundingBoxXYZ get_BoundingBox(IView p0);
 		IElementId GetTypeId();
 		bool CanBeHidden(IView p0);

@@ -11,5 +11,9 @@ namespace BriraLin.RvtWrapper.Core.DB
 		string GetDescriptionText();
 		ICollection<IElementId> GetFailingElementIds();
 		FailureSeverity GetSeverity();
+		/// <summary>
+		/// The id of the failure's definition (which failure this is).
+		/// </summary>
+		IFailureDefinitionId GetFailureDefinitionId();
 	}
 }

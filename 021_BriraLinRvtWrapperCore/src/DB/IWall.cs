@@ -19,5 +19,9 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// Returns the ids of the members of a stacked wall.
 		/// </summary>
 		IEnumerable<IElementId> GetStackedWallMemberIds();
+		/// <summary>
+		/// Flips the wall: its exterior and interior faces swap sides about its location line.
+		/// </summary>
+		void Flip();
 	}
 }

@@ -31,6 +31,12 @@ namespace BriraLin.RvtWrapper.ApplicationServices
 			}
 		}
 
+		public event EventHandler<BRWC.DB.DocumentOpenedEventArgs> DocumentOpened
+		{
+			add { RvtApplication.DocumentOpened += EventBridge.Add<Autodesk.Revit.DB.Events.DocumentOpenedEventArgs, BRWC.DB.DocumentOpenedEventArgs>(RvtApplication, "DocumentOpened", this, value, e => new BRWC.DB.DocumentOpenedEventArgs(Utils.Wrap<BRWC.DB.IDocument>(e.Document))); }
+			remove { RvtApplication.DocumentOpened -= EventBridge.Remove<Autodesk.Revit.DB.Events.DocumentOpenedEventArgs>(RvtApplication, "DocumentOpened", value); }
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Application(Autodesk.Revit.ApplicationServices.Application r)
 		{

@@ -58,6 +58,17 @@ namespace BriraLin.RvtWrapper.Creation
         ///Get the command minimum service for short curve length limit for the API software procedures.Return value: The minimum curve length limit, if the API application encounters constructing curve length less than the minimum curve length limit, it will return error.
         /// </remarks>
         /// 
+        /// <summary>
+        /// Model elements the creation methods make: of a model category, not element types and
+        /// not drawn in one view only.
+        /// </summary>
+        public bool IsCreationElement(IElement element)
+        {
+            var rvtElement = element.ToRvtDb_Element();
+            return rvtElement != null && !(rvtElement is Autodesk.Revit.DB.ElementType) && rvtElement.Category != null
+                && rvtElement.Category.CategoryType == Autodesk.Revit.DB.CategoryType.Model && rvtElement.OwnerViewId == Autodesk.Revit.DB.ElementId.InvalidElementId;
+        }
+
         public double ShortCurveTolerance
         {
             // This reads a static on the wrapper Application rather than RvtApplication, so it

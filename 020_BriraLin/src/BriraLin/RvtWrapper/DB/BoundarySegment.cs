@@ -31,6 +31,11 @@ namespace BriraLin.RvtWrapper.DB
             this.RvtBoundarySegment = c;
         }
 
+        public BriraLin.RvtWrapper.Core.DB.ICurve GetCurve()
+        {
+            return Curve;
+        }
+
         /// <summary>Curve that defines the boundary.</summary>
         public BriraLin.RvtWrapper.Core.DB.ICurve Curve
         {

@@ -118,6 +118,14 @@ namespace BriraLin.RvtWrapper.DB
             return new Parameter(RvtElement.get_Parameter(((Definition)definition).RvtDefinition));
         }
 
+        public IList<IParameter> GetParameters(string name) => RvtElement.GetParameters(name).Select(p => (IParameter)new Parameter(p)).ToList();
+
+        public IParameter LookupParameter(string name)
+        {
+            var parameter = RvtElement.LookupParameter(name);
+            return parameter == null ? null : new Parameter(parameter);
+        }
+
         /// <inheritdoc cref="IElement.GetTypeId"/>
         public IElementId GetTypeId() => new ElementId(RvtElement.GetTypeId());
 

@@ -25,6 +25,8 @@ namespace BriraLin.RvtWrapper.DB
 
         public DB.FailureMessageAccessor RvtFailureMessageAccessor => (DB.FailureMessageAccessor)RvtAPIObject;
 
+        public IFailureDefinitionId GetFailureDefinitionId() => Utils.Wrap<IFailureDefinitionId>(RvtFailureMessageAccessor.GetFailureDefinitionId());
+
         public string GetDescriptionText() => RvtFailureMessageAccessor.GetDescriptionText();
 
         public ICollection<IElementId> GetFailingElementIds() => RvtFailureMessageAccessor.GetFailingElementIds().Select(x => Utils.Wrap<IElementId>(x)).ToList();

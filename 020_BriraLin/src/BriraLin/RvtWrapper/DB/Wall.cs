@@ -56,5 +56,10 @@ namespace BriraLin.RvtWrapper.DB
             // The query is lazy, so each enumeration wraps the member ids afresh.
             return RvtWall.GetStackedWallMemberIds().Select(id => ElementId.CreateAPIObject<ElementId>(id));
         }
+
+        public void Flip()
+        {
+            RvtWall.Flip();
+        }
     }
 }
