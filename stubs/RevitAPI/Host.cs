@@ -79,7 +79,7 @@ namespace Autodesk.Revit.Creation
         public Room NewRoom(Room room, PlanCircuit circuit) => room;
         public RoomTag NewRoomTag(LinkElementId roomId, UV point, ElementId viewId) =>
             new RoomTag(doc, doc.GetElement(roomId.HostElementId) as Room, doc.GetElement(viewId) as View);
-        public Area NewArea(ViewPlan areaView, UV point) => new Area(doc, areaView.GenLevel?.Id ?? ElementId.InvalidElementId, new CurveLoop[0]) { AreaScheme = doc.GetElement(areaView.AreaScheme) as AreaScheme };
+        public Area NewArea(ViewPlan areaView, UV point) => new Area(doc, areaView.GenLevel?.Id ?? ElementId.InvalidElementId, new CurveLoop[0]) { AreaScheme = areaView.AreaScheme };
         public ModelCurve NewAreaBoundaryLine(SketchPlane sketchPlane, Curve geometryCurve, ViewPlan areaView) =>
             new ModelCurve(doc, geometryCurve, BuiltInCategory.OST_AreaSchemeLines, CurveElementType.AreaSeparation) { SketchPlane = sketchPlane };
     }

@@ -77,7 +77,7 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>The document's categories: one for each built-in category, made on first use, and the subcategories added.</summary>
-    public class Categories : IEnumerable<Category>
+    public class Categories : APIObject, IEnumerable<Category>
     {
         private readonly Dictionary<int, Category> byId = new Dictionary<int, Category>();
         private int nextSub = -100;

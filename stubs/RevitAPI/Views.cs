@@ -91,11 +91,12 @@ namespace Autodesk.Revit.DB
         private PlanViewRange range = new PlanViewRange();
         internal ViewPlan(Document d, ViewType type, ElementId levelId) : base(d, type) { level = levelId; }
         public override Level GenLevel => Document.GetElement(level) as Level;
-        public ElementId AreaScheme { get; internal set; } = ElementId.InvalidElementId;
+        internal ElementId areaSchemeId = ElementId.InvalidElementId;
+        public AreaScheme AreaScheme => Document.GetElement(areaSchemeId) as AreaScheme;
         public PlanViewRange GetViewRange() => range;
         public void SetViewRange(PlanViewRange newViewRange) => range = newViewRange;
         public static ViewPlan Create(Document document, ElementId viewFamilyTypeId, ElementId levelId) => new ViewPlan(document, ViewType.FloorPlan, levelId) { };
-        public static ViewPlan CreateAreaPlan(Document document, ElementId areaSchemeId, ElementId levelId) => new ViewPlan(document, ViewType.AreaPlan, levelId) { AreaScheme = areaSchemeId };
+        public static ViewPlan CreateAreaPlan(Document document, ElementId areaSchemeId, ElementId levelId) => new ViewPlan(document, ViewType.AreaPlan, levelId) { areaSchemeId = areaSchemeId };
         internal override bool Shows(Element e) => base.Shows(e) && (level == ElementId.InvalidElementId || e.LevelId == ElementId.InvalidElementId || e.LevelId == level);
     }
 

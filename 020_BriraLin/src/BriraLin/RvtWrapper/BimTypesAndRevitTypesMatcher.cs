@@ -178,6 +178,17 @@ namespace BriraLin.RvtWrapper
                 return typeof(BriraLin.RvtWrapper.DB.GeometryObject);
             }
 
+            // Any other host type takes the wrapper of its nearest registered base type.
+            for (var baseType = revitType.BaseType; baseType != null; baseType = baseType.BaseType)
+            {
+                if (RevitIndexes.ContainsKey(baseType))
+                {
+                    Trace.WriteLine(string.Format("Отсутствует TypeMatcher для {0} (определен как {1}) ", revitType.Name, baseType.Name));
+
+                    return RevitIndexes[baseType].BimInstanceType;
+                }
+            }
+
             // Reached only when no attribute matches and the type derives from none of the base
             // kinds above.
             var functionId = new StackTrace(new StackFrame(true)).GetFrame(0);

@@ -16,6 +16,7 @@ namespace BriraLin.RvtWrapper.Creation
     /// Turns wrapper arguments into Revit objects, calls the Revit creation document and wraps the
     /// result.
     /// </summary>
+    [Mappings.WrapperMapping(typeof(global::Autodesk.Revit.Creation.Document), typeof(ICreationDocument), typeof(CreationDocument))]
     internal class CreationDocument : ItemFactoryBase, ICreationDocument
     {
         internal global::Autodesk.Revit.Creation.Document RvtDocument

@@ -13,6 +13,7 @@ namespace BriraLin.RvtWrapper.DB
         public RvtCategories RevitCategories { get; }
 
         public Categories(RvtCategories categories)
+            : base(categories)
         {
             RevitCategories = categories;
             _list = categories.Select(c => (ICategory)new Category(c)).ToList();

@@ -53,7 +53,7 @@ namespace BriraLin.RvtWrapper.DB
         #region Revit parity APIs
 
         /// <inheritdoc cref="IElement.Category"/>
-        public ICategory Category => new Category(RvtElement.Category);
+        public ICategory Category => RvtElement.Category == null ? null : new Category(RvtElement.Category);
 
         /// <inheritdoc cref="IElement.Document"/>
         public IDocument Document => new Document(RvtElement.Document);
@@ -68,7 +68,7 @@ namespace BriraLin.RvtWrapper.DB
         public IElementId GroupId => new ElementId(RvtElement.GroupId);
 
         /// <inheritdoc cref="IElement.Location"/>
-        public virtual ILocation Location => new Location(RvtElement.Location);
+        public virtual ILocation Location => BimTypesAndRevitTypesMatcher.NewLocation(RvtElement.Location);
 
         /// <inheritdoc cref="IElement.Name"/>
         public virtual string Name
@@ -89,10 +89,10 @@ namespace BriraLin.RvtWrapper.DB
         public IList<IParameter> Parameters => RvtElement.Parameters.AsList(e => new Parameter(e));
 
         /// <inheritdoc cref="IElement.Geometry(IOptions)"/>
-        public IGeometryElement get_Geometry(IOptions options) => new GeometryElement(RvtElement.get_Geometry(Convert.getRevitObject(options) as Autodesk.Revit.DB.Options));
+        public IGeometryElement get_Geometry(IOptions options) => Utils.Wrap<IGeometryElement>(RvtElement.get_Geometry(Convert.getRevitObject(options) as Autodesk.Revit.DB.Options));
 
         /// <inheritdoc cref="IElement.Geometry"/>
-        public IGeometryElement get_Geometry() => new GeometryElement(RvtElement.get_Geometry(new Autodesk.Revit.DB.Options()));
+        public IGeometryElement get_Geometry() => Utils.Wrap<IGeometryElement>(RvtElement.get_Geometry(new Autodesk.Revit.DB.Options()));
 
         /// <inheritdoc cref="IElement.Parameter(Core.DB.BuiltInParameter)"/>
         public IParameter get_Parameter(Core.DB.BuiltInParameter builtInParameter)

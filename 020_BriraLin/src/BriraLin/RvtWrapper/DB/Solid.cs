@@ -30,9 +30,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				// This cast succeeds only if the Revit edge array also implements the library
-				// interface; the Revit object is not wrapped here.
-				return (BriraLin.RvtWrapper.Core.DB.IEdgeArray)((Autodesk.Revit.DB.Solid) this.RvtSolid).Edges;
+				return Utils.Wrap<BriraLin.RvtWrapper.Core.DB.IEdgeArray>(((Autodesk.Revit.DB.Solid) this.RvtSolid).Edges);
 			}
         }
 
@@ -40,7 +38,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				return (BriraLin.RvtWrapper.Core.DB.IFaceArray)((Autodesk.Revit.DB.Solid) this.RvtSolid).Faces;
+				return Utils.Wrap<BriraLin.RvtWrapper.Core.DB.IFaceArray>(((Autodesk.Revit.DB.Solid) this.RvtSolid).Faces);
 			}
         }
 

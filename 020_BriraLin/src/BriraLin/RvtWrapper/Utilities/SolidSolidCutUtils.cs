@@ -24,7 +24,7 @@ namespace BriraLin.RvtWrapper.Utilities
             List<IElementId> list = new List<IElementId>();
             // c is cast directly to the host element, so it must be backed by one or the cast
             // throws.
-            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetCuttingSolids((Rvt.Element)c))
+            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetCuttingSolids((Rvt.Element)Convert.getRevitObject(c)))
             {
                 ElementId id = new ElementId(rvtId);
                 list.Add((IElementId)id);
@@ -39,7 +39,7 @@ namespace BriraLin.RvtWrapper.Utilities
         public ICollection<IElementId> GetSolidsBeingCut(IElement c)
         {
             List<IElementId> list = new List<IElementId>();
-            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetSolidsBeingCut((Rvt.Element)c))
+            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetSolidsBeingCut((Rvt.Element)Convert.getRevitObject(c)))
             {
                 ElementId id = new ElementId(rvtId);
                 list.Add((IElementId)id);
@@ -53,7 +53,7 @@ namespace BriraLin.RvtWrapper.Utilities
         /// </summary>
         public void RemoveCutBetweenSolids(IDocument c, IElement d, IElement e)
         {
-            Rvt.SolidSolidCutUtils.RemoveCutBetweenSolids((Rvt.Document)c, (Rvt.Element)d, (Rvt.Element)e);
+            Rvt.SolidSolidCutUtils.RemoveCutBetweenSolids((Rvt.Document)Convert.getRevitObject(c), (Rvt.Element)Convert.getRevitObject(d), (Rvt.Element)Convert.getRevitObject(e));
         }
     }
 }

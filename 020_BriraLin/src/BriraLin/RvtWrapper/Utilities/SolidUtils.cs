@@ -21,7 +21,7 @@ namespace BriraLin.RvtWrapper.Utilities
         /// </summary>
         public IList<ISolid> SplitVolumes(ISolid c)
         {
-            IList<Rvt.Solid> rvtSolids = Rvt.SolidUtils.SplitVolumes((Rvt.Solid) c);
+            IList<Rvt.Solid> rvtSolids = Rvt.SolidUtils.SplitVolumes((Rvt.Solid)Convert.getRevitObject(c));
             return rvtSolids.Select(rvtSolid => (ISolid) new Solid(rvtSolid)).ToList();
         }
     }
