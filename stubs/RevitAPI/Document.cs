@@ -37,6 +37,16 @@ namespace Autodesk.Revit.DB
         public Creation.FamilyItemFactory FamilyCreate => IsFamilyDocument ? new Creation.FamilyItemFactory(this) : null;
         public Settings Settings { get; }
         public ProjectInfo ProjectInformation { get; }
+        private ProjectLocation activeProjectLocation;
+        /// <summary>The project's location, made when first asked for.</summary>
+        public ProjectLocation ActiveProjectLocation
+        {
+            get
+            {
+                if (activeProjectLocation == null) { var l = loading; loading = true; activeProjectLocation = new ProjectLocation(this); loading = l; }
+                return activeProjectLocation;
+            }
+        }
         public string Title { get; internal set; }
         public string PathName { get; internal set; }
         public bool IsFamilyDocument { get; internal set; }

@@ -142,6 +142,14 @@ namespace Autodesk.Revit.DB
 
 namespace Autodesk.Revit.DB.Architecture
 {
+    public class Railing : Element
+    {
+        internal Railing(Document d) : base(d, BuiltInCategory.OST_StairsRailing) { }
+        public RailingType RailingType => Document.GetElement(typeId) as RailingType;
+    }
+
+    public class RailingType : ElementType { internal RailingType(Document d) : base(d, BuiltInCategory.OST_StairsRailing) { } }
+
     public enum StairsRunJustification { Left = 0, Center = 1, Right = 2, LeftExterior = 3, RightExterior = 4 }
     public enum StairsRunStyle { Winder = 1, Sketched = 2, Straight = 3, Spiral = 4 }
     public enum StairsNumberSystemReferenceOption { Center = 0, Left = 1, Right = 2, LeftQuarter = 3, RightQuarter = 4 }
@@ -464,6 +472,15 @@ namespace Autodesk.Revit.DB.Mechanical
 
 namespace Autodesk.Revit.DB.Electrical
 {
+    public class CableTrayType : MEPCurveType
+    {
+        internal CableTrayType(Document d) : base(d, BuiltInCategory.OST_CableTray) { }
+        public double BendMultiplier { get; set; } = 1;
+        public bool IsWithFitting => Elbow != null;
+        public CableTrayShape ShapeType { get; internal set; } = CableTrayShape.Ladder;
+        public bool IsValidBendMultiplier(double multiplier) => multiplier > 0;
+    }
+
     public enum WiringType { Arc = 0, Chamfer = 1 }
     public enum CableTrayShape { Invalid = 0, Channel = 1, Ladder = 2 }
     public enum CircuitType { Circuit = 0, Spare = 1, Space = 2 }

@@ -27,10 +27,27 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsValidObject => RvtFailureHandlingOptions.IsValidObject;
 
-        public IFailuresPreprocessor GetFailuresPreprocessor() => Utils.Wrap<IFailuresPreprocessor>(RvtFailureHandlingOptions.GetFailuresPreprocessor());
+        public IFailuresPreprocessor GetFailuresPreprocessor() => (RvtFailureHandlingOptions.GetFailuresPreprocessor() as FailuresPreprocessorAdapter)?.Preprocessor;
 
         public IFailureHandlingOptions SetClearAfterRollback(bool p0) => Utils.Wrap<IFailureHandlingOptions>(RvtFailureHandlingOptions.SetClearAfterRollback(p0));
 
-        public IFailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor p0) => Utils.Wrap<IFailureHandlingOptions>(RvtFailureHandlingOptions.SetFailuresPreprocessor(Convert.getRevitObject(p0) as DB.IFailuresPreprocessor));
+        public IFailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor p0) => Utils.Wrap<IFailureHandlingOptions>(RvtFailureHandlingOptions.SetFailuresPreprocessor(p0 == null ? null : new FailuresPreprocessorAdapter(p0)));
+
+        /// <summary>
+        /// The host's preprocessor interface over a preprocessor of the wrapper layer: the host's
+        /// failures accessor is wrapped for it and its result handed back.
+        /// </summary>
+        private class FailuresPreprocessorAdapter : DB.IFailuresPreprocessor
+        {
+            internal FailuresPreprocessorAdapter(IFailuresPreprocessor preprocessor)
+            {
+                Preprocessor = preprocessor;
+            }
+
+            internal IFailuresPreprocessor Preprocessor { get; }
+
+            public DB.FailureProcessingResult PreprocessFailures(DB.FailuresAccessor failuresAccessor) =>
+                (DB.FailureProcessingResult)Preprocessor.PreprocessFailures(Utils.Wrap<IFailuresAccessor>(failuresAccessor));
+        }
     }
 }
