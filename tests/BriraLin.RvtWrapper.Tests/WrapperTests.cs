@@ -129,12 +129,14 @@ namespace BriraLin.RvtWrapper.Tests
         }
 
         [Fact]
-        public void IdsOfOneElementAreEqualAsWrappers()
+        public void WrappersOfOneElementAreEqual()
         {
             var wall = Of(BuiltInCategory.OST_Walls)[0];
-            Assert.Equal(wall.Id, document.GetElement(wall.Id).Id);
-            Assert.Equal(wall.Id.GetHashCode(), document.GetElement(wall.Id).Id.GetHashCode());
-            Assert.IsAssignableFrom<IWall>(document.GetElement(wall.UniqueId));
+            var again = document.GetElement(wall.UniqueId);
+            Assert.IsAssignableFrom<IWall>(again);
+            Assert.Equal(wall.Id, again.Id);
+            Assert.Single(new[] { wall, again, document.GetElement(wall.Id) }.Distinct());
+            Assert.Equal(3, Of(BuiltInCategory.OST_Walls).Concat(Of(BuiltInCategory.OST_Walls)).Distinct().Count());
         }
 
         /// <summary>The wrappers cast enumerations to their mirrors by value.</summary>

@@ -25,6 +25,11 @@ namespace BriraLin.RvtWrapper.DB
         public DB.Document Owner => RvtDocument;
         public DB.Document file => RvtDocument;
 
+        /// <summary>Wrappers of one host document are equal.</summary>
+        public override bool Equals(object obj) => obj is Document other && ReferenceEquals(RvtDocument, other.RvtDocument);
+
+        public override int GetHashCode() => RvtDocument == null ? 0 : RvtDocument.GetHashCode();
+
         public Core.ApplicationServices.IApplication Application => Utils.Wrap<Core.ApplicationServices.IApplication>(RvtDocument.Application);
 
         public IView ActiveView => Utils.Wrap<IView>(RvtDocument.ActiveView);

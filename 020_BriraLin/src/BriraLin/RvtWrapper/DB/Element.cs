@@ -174,6 +174,14 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public bool Equals(IElement other) => RvtElement.Equals(((Element)other).RvtElement);
 
+        /// <summary>
+        /// Wrappers of one Revit element are equal (each read makes a new wrapper), so elements
+        /// can be compared and used as keys.
+        /// </summary>
+        public override bool Equals(object obj) => obj is Element other && Equals(RvtElement, other.RvtElement);
+
+        public override int GetHashCode() => RvtElement == null ? 0 : RvtElement.GetHashCode();
+
         #endregion
     }
 }

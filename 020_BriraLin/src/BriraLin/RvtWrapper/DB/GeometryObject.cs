@@ -39,6 +39,11 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsEquals(IGeometryObject p0) => RvtGeometryObject.Equals(Convert.getRevitObject(p0));
 
-        public override int GetHashCode() => RvtGeometryObject.GetHashCode();
+        /// <summary>
+        /// Wrappers of one host geometry object are equal, as the hash code says.
+        /// </summary>
+        public override bool Equals(object obj) => obj is GeometryObject other && Equals(RvtGeometryObject, other.RvtGeometryObject);
+
+        public override int GetHashCode() => RvtGeometryObject == null ? 0 : RvtGeometryObject.GetHashCode();
     }
 }
