@@ -19,5 +19,6 @@ namespace BriraLin.RvtWrapper.DB
         public RvtCategory RvtCategory { get; }
         public IElementId Id { get; }
         public string Name { get; }
+        public BuiltInCategory BuiltInCategory { get { return (BuiltInCategory)RvtCategory.Id.IntegerValue; } }
     }
 }

@@ -25,8 +25,11 @@ namespace BriraLin.RAC.Common.Extension
             if (ReferenceEquals(fileExtensions, null))
             {
                 IDictionary<FileExtensionType, FileExtension> dict = new Dictionary<FileExtensionType, FileExtension>();
-                // The map holds only these three types; any other key makes the getters throw
-                // KeyNotFoundException.
+                // Types missing from the map make the getters throw KeyNotFoundException.
+                dict.Add(FileExtensionType.Document, new FileExtension(".bimc", "工程文件"));
+                dict.Add(FileExtensionType.JieGuoKu, new FileExtension(".mdb", "计算结果库"));
+                dict.Add(FileExtensionType.MappingPlan, new FileExtension(".mpn", "映射方案"));
+                dict.Add(FileExtensionType.MappingRule, new FileExtension(".db", "映射规则"));
                 dict.Add(FileExtensionType.ExtensionRacGml, new FileExtension(RacGmlReadWrite.GetFileExtension()));
                 dict.Add(FileExtensionType.ExtensionRvt, new FileExtension(SaveAsOptions.DefaultExtenstion));
                 dict.Add(FileExtensionType.ExtensionRfa, new FileExtension(LoadAsFamilyOptions.DefaultExtenstion));
