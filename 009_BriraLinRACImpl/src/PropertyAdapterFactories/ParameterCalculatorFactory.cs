@@ -1,11 +1,7 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Utility;
-using BriraLin.DB.Infrastructure;
-using BriraLin.DB.Filter;
 using System.Linq.Expressions;
-using BriraLin.DB.Common;
 
 
 namespace BriraLin.RAC.Impl.PropertyAdapterFactories

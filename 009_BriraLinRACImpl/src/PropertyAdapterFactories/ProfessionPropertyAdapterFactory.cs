@@ -1,16 +1,7 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Utility;
-using BriraLin.RAC.Impl.DbInfrastructure;
-using BriraLin.GP.BIMTable;
-using BriraLin.RAC.Impl.BimProject;
-using BriraLin.DB.Infrastructure;
-using BriraLin.DB.Filter;
 using System.Linq.Expressions;
-using BriraLin.DB.Common;
-using BriraLin.RAC.Core.Calculate.CalculateEntry;
-using BriraLin.RAC.Core.ProjectSettings;
 
 
 namespace BriraLin.RAC.Impl.PropertyAdapterFactories

@@ -1,11 +1,6 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Utility;
-using BriraLin.Entity;
-using BriraLin.DB.Infrastructure;
-using BriraLin.RAC.Impl.UndoRedo.Cache;
-using BriraLin.DB.Filter;
 using System.Linq.Expressions;
 
 namespace BriraLin.RAC.Impl.PropertyAdapterFactories
