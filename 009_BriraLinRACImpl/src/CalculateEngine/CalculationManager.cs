@@ -63,6 +63,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
         public IDictionary<XYZ, IList<IGrid>> GridsNodes { get; private set; }
 
+        [Import]
         public ICalculationTimerManager CalculationTimerManager { get; private set; }
 
 
@@ -164,13 +165,13 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // 初始化pointed_libs属性值
             if (propertyName == AnlaysisPropertyConst.POINTED_LIBS && property == null)
             {
-                // A missing POINTED_LIBS property is treated as an initialized empty list rather
-                // than null, so callers can always enumerate it.
+                // A missing POINTED_LIBS property is treated as an initialized count of zero rather
+                // than null, so callers can always read it.
                 property = new AnalysisProperty
                 {
                     ModelInstance = instance,
                     WhoDecide = WhoDecideFlag.INITIALIZED,
-                    Value = new List<ModelInstance>()
+                    Value = 0
                 };
             }
 
@@ -212,6 +213,12 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         /// </summary>
         public void ClearPropertyResult()
         {
+            // The results of the instances given to Init, and the record of which failed elements
+            // were already taken apart.
+            if (_modelInstances != null)
+                foreach (var modelInstance in _modelInstances.Values.SelectMany(mi => mi).Where(mi => mi.AnalysisStatus != null))
+                    modelInstance.AnalysisStatus.Results.Clear();
+            _isolatedModelInstances.Clear();
         }
 
 
@@ -251,7 +258,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                 return;
 
             // 按构件组中的优先级最高的构件首先开始进行计算,接着按照优先级次按顺序进行计算
-            foreach (var modelInstancePair in modelInstances.ToList().OrderByDescending(mi => mi.Key.Priority))
+            foreach (var modelInstancePair in modelInstances.ToList().OrderByDescending(mi => GetPriority(mi.Key)))
             {
                 var modelInstanceList = modelInstancePair.Value.ToList();
 
@@ -263,7 +270,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                     if (IsCanceled)
                         break;
 
-                    CalculateModelInstanceWithinGroup(modelInstance, RuleManager.Items, true, intersections);
+                    CalculateModelInstanceWithinGroup(modelInstance, ComponentGroupManager.GetProperties(modelInstance.ComponentType), true, intersections);
 
                     // The callback receives the group total and a step of 1 each time, so the
                     // receiver has to accumulate progress. Each instance reports twice per group,
@@ -301,10 +308,13 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         private void PriorityJudgerIsolations()
         {
             // 如果实体在图元替换时发生问题，那么拆分成该构件为单独的组进行计算
+            // An element is taken apart once per run: if it fails again it stays recorded, and the
+            // recalculation does not start over.
             var modelInstances = BooleanFailedSolidManager.Solids
+                .Where(s => _isolatedModelInstances.Add(s.Key))
                 .Select(s =>
                     new KeyValuePair<ComponentType, List<ModelInstance>>(
-                        s.Key.ComponentType, new List<ModelInstance> { s.Key }));
+                        s.Key.ComponentType, new List<ModelInstance> { s.Key })).ToList();
 
             // Each element whose boolean operation failed gets a fresh priority and is placed in
             // its own single-element group, so it is recalculated apart from the geometry it
@@ -312,12 +322,12 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             foreach (var modelInstance in modelInstances)
             {
                 // 设置优先级
-                modelInstance.Key.Priority = GetNextPriority();
+                SetPriority(modelInstance.Key, GetNextPriority());
             }
 
             // 按间距对构件进行分組,比如：相互将全部的柱子做布尔优先级分組
             var modelInstanceGroups =
-                GroupByDistance(modelInstances.ToDictionary(mi => mi.Key, mi => (IList<ModelInstance>)mi.Value));
+                GroupByDistance(modelInstances.GroupBy(mi => mi.Key).ToDictionary(g => g.Key, g => (IList<ModelInstance>)g.SelectMany(mi => mi.Value).ToList()));
 
             // 并行处理组与组之间的关系
             foreach (var modelInstanceGroup in modelInstanceGroups.AsParallel())
@@ -406,7 +416,6 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                 {
                     return new AnalysisProperty
                     {
-                        Value = ex,
                         WhoDecide = WhoDecideFlag.PROCESS_FAILED,
                         Exception = ex,
                         ModelInstance = modelInstance,
@@ -443,7 +452,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             outlines.Insert(0, outlineOriginal);
             // Every outline's Y extent is moved by -20 cm, converted to feet, before it is used
             // for filtering.
-            outlines.ForEach(outline => outline.SetRangeYExtend(outline.YExtend.Move(FeetUtils.CMToFeet(-20))));
+            outlines.ForEach(outline => outline.SetRangeYExtend(outline.YExtend.Move(FeetUtils.MmTo(-200))));
 
             if (BriraLinDevContext.GetSettingsByType<OpeningProtectionSettings>(options.ModelInstance.ComponentType).IsChecked)
             {
@@ -479,7 +488,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         /// </summary>
         /// <param name="modelInstance">构件实例</param>
         private void CalculateModelInstanceWithinGroup
-        (ModelInstance modelInstance, IEnumerable<Rule> rules, bool recursive, IDictionary<Guid, IList<AnalysisPropertyInterSolids>> intersections)
+        (ModelInstance modelInstance, IEnumerable<PropertyItem> rules, bool recursive, IDictionary<Guid, IList<AnalysisPropertyInterSolids>> intersections)
         {
             var pointedElementsFlags = BriraLinDevContext.GetSettings<PointedElementSetting[]>();
             // Only property items whose names belong to unchecked pointed-element settings are
@@ -492,13 +501,13 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                 // 如果相交列表中不存储任何数据，则直接置当前引穿属性值为“未引穿”状态，不进行运算
                 IList<AnalysisPropertyInterSolids> instanceInterSolids;
                 var propertyInterSolids = intersections.TryGetValue(modelInstance.Id, out instanceInterSolids) ? instanceInterSolids?.FirstOrDefault(i => i.AnalysisProperty.Name == AnlaysisPropertyConst.POINTED_LIBS) : null;
-                // An existing but empty POINTED_LIBS list means nothing intersects, so the result
-                // is stored directly as an empty INTERSECTION_RESULT without running a calculator.
-                if (propertyInterSolids != null && propertyInterSolids.AnalysisProperty.Value is List<ModelInstance> && ((List<ModelInstance>)propertyInterSolids.AnalysisProperty.Value).Count == 0)
+                // An existing POINTED_LIBS count of zero means nothing intersects, so the result
+                // is stored directly as a zero INTERSECTION_RESULT without running a calculator.
+                if (propertyInterSolids != null && propertyInterSolids.AnalysisProperty.Value == 0)
                 {
                     var result = new InterResult
                     {
-                        Value = new List<ModelInstance>(),
+                        Value = 0,
                         WhoDecide = WhoDecideFlag.INTERSECTION_RESULT,
                         DeductMode = DeductMode.Normal,
                     };
@@ -528,6 +537,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // it.
             var calculator = InitializationCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
             var interResult = calculator.Calculate(calculatorOptions);
+            options.InterResult = interResult;
             if (!IsDeductionEnabled(options)) return interResult;
 
             // 获取抵扣后的属性值及计算器的修正模式
@@ -566,19 +576,19 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // status as true; any other combination leaves the method without changes.
             if (candidateModelInstance.ComponentType == ComponentType.Beam && prop.Name == AnlaysisPropertyConst.IS_BACK_OF_COLUMN)
             {
-                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = true };
+                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = 1 };
             }
             else if (candidateModelInstance.ComponentType == ComponentType.Wall && prop.Name == AnlaysisPropertyConst.IS_BACK_OF_COLUMN)
             {
-                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = true };
+                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = 1 };
             }
             else if (candidateModelInstance.ComponentType == ComponentType.Column && prop.Name == AnlaysisPropertyConst.IS_BACK_OF_WALL)
             {
-                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = true };
+                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = 1 };
             }
             else if (candidateModelInstance.ComponentType == ComponentType.Wall && prop.Name == AnlaysisPropertyConst.IS_BACK_OF_WALL)
             {
-                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = true };
+                analysisStatusCandidate.Results[prop.Name] = new InterResult { Value = 1 };
             }
             else
             {
@@ -635,19 +645,19 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // IS_BACK_OF_COLUMN set in a single pass.
             if (modelInstance.ComponentType == ComponentType.Beam && modelInstance.AnalysisStatus.GetProperty(AnlaysisPropertyConst.IS_BACK_OF_COLUMN) == null)
             {
-                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_COLUMN, new InterResult { Value = false });
+                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_COLUMN, new InterResult { Value = 0 });
             }
             else if (modelInstance.ComponentType == ComponentType.Wall && modelInstance.AnalysisStatus.GetProperty(AnlaysisPropertyConst.IS_BACK_OF_COLUMN) == null)
             {
-                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_COLUMN, new InterResult { Value = false });
+                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_COLUMN, new InterResult { Value = 0 });
             }
             else if (modelInstance.ComponentType == ComponentType.Column && modelInstance.AnalysisStatus.GetProperty(AnlaysisPropertyConst.IS_BACK_OF_WALL) == null)
             {
-                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_WALL, new InterResult { Value = false });
+                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_WALL, new InterResult { Value = 0 });
             }
             else if (modelInstance.ComponentType == ComponentType.Wall && modelInstance.AnalysisStatus.GetProperty(AnlaysisPropertyConst.IS_BACK_OF_WALL) == null)
             {
-                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_WALL, new InterResult { Value = false });
+                modelInstance.AnalysisStatus.SetResult(AnlaysisPropertyConst.IS_BACK_OF_WALL, new InterResult { Value = 0 });
             }
         }
 
@@ -733,7 +743,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             var newValue = ApplyDeductionByProperty(options);
             // The log compares values through Convert.ToInt16, so values that cannot be converted
             // to a 16-bit integer will throw here.
-            var daType = Convert.ToInt16(oldValue.Value) == Convert.ToInt16(newValue?.Value) ? "不抵扣" : "抵扣：同时实行的抵扣属性名：" + options.DeductionSelected?.RuleProperty + "、抵扣值：" + options.DeductionSelected?.RuleValue + "";
+            var daType = Convert.ToInt16(oldValue.Value) == Convert.ToInt16(newValue?.Value) ? "不抵扣" : "抵扣：同时实行的抵扣属性名：" + options.DeductionRuleItem?.InterQtyCode + "、抵扣值：" + options.DeductionRuleItem?.BillRuleVal + "";
             options.ModelInstance?.MyRuntimeProperties?.Log($"{oldValue.Name}属性由{oldValue.Value}变为{newValue?.Value}，原因是{daType}");
 
             return newValue == null ? oldValue : new AnalysisProperty { ModelInstance = options.ModelInstance, Name = options.PropertyItem.Name, WhoDecide = WhoDecideFlag.AECHED, Value = newValue.Value };
@@ -744,18 +754,17 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
         private void SetPrimaryElementPriority(IDictionary<ComponentType, IList<ModelInstance>> modelInstances)
         {
-            // 电梯最后计算   
-            modelInstances.Where(mi => mi.Key != ComponentType.ElevatorLift)
+            modelInstances
                 .AsParallel()
                 .ToList()
-                .ForEach(mi => mi.Key.Priority = GetNextPriority());
+                .ForEach(mi => SetPriority(mi.Key, GetNextPriority()));
 
             // 重新初始化计数器
             InitPriorityJudger();
         }
 
 
-        private IList<AnalysisPropertyInterSolids> CalculateInterSolidsForModelInstance(ModelInstance modelInstance, IEnumerable<Rule> rules)
+        private IList<AnalysisPropertyInterSolids> CalculateInterSolidsForModelInstance(ModelInstance modelInstance, IEnumerable<PropertyItem> rules)
         {
             // Solids are cached per instance Id until ClearGeometry runs, so later rule or setting
             // changes do not rebuild an entry that is already cached.
@@ -781,7 +790,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                         {
                             ModelInstance = modelInstance,
                             Name = p,
-                            Value = new List<ModelInstance>(),
+                            Value = 0,
                             WhoDecide = WhoDecideFlag.INITIALIZED,
                             Exception = null,
                         })
@@ -792,11 +801,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             foreach (var ap in analysisProperties)
             {
                 var analysisPropertyInterSolids =
-                    new AnalysisPropertyInterSolids
-                    {
-                        Solids = solids,
-                        AnalysisProperty = ap,
-                    };
+                    new AnalysisPropertyInterSolids(ap, solids);
 
                 interSolids.Add(analysisPropertyInterSolids);
             }
@@ -816,7 +821,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             foreach (var modelInstance in modelInstances.AsParallel())
             {
                 intersectionSolids.Add(
-                    modelInstance.Id, CalculateInterSolidsForModelInstance(modelInstance, RuleManager.Items));
+                    modelInstance.Id, CalculateInterSolidsForModelInstance(modelInstance, ComponentGroupManager.GetProperties(modelInstance.ComponentType)));
             }
 
             return intersectionSolids;
@@ -825,21 +830,17 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
         private void CreateGridsNodes()
         {
-            var storyTypes = RevitModelManager.ReceiveStoryTypes(null, null).Run();
-            var storeyTypeIds = storyTypes.Select(st => st.ModelInstance.Id);
-
-            var storyInstances = RevitModelManager.ReceiveStoryInstances(null, null).Run();
-            var storyInstanceGrids =
-                storyInstances.AsParallel()
-                    .Where(si => storeyTypeIds.Any(id => id.Equals(((ModelInstance)si).MyRuntimeProperties.ComponentStoreyTypeId)) && si.ComponentType == ComponentType.Grid)
-                    .Select(si => (IGrid)si);
+            // The grids of the open document.
+            var storyInstanceGrids = RevitModelManager.Document == null
+                ? new List<IGrid>()
+                : RevitModelManager.Document.GetAllElements().OfType<IGrid>().ToList();
 
             GridsNodes = new Dictionary<XYZ, IList<IGrid>>();
             foreach (var item in storyInstanceGrids)
             {
                 // Nodes are keyed by XYZ value, so grids that meet at the same point share a
                 // single entry holding a list of those grids.
-                var xyzs = item.CalculateGridNodes(HelperJson.GenericNullValue);
+                var xyzs = CalculateGridNodes(item, storyInstanceGrids);
                 foreach (var xyz in xyzs.AsParallel())
                     if (!GridsNodes.ContainsKey(xyz))
                         GridsNodes.Add(xyz, new List<IGrid> { item });

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 
@@ -17,6 +18,26 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine
         {
             AnalysisProperty = analysisProperty;
             InterSolids = RenderSolidData(analysisProperty);
+        }
+
+        /// <summary>
+        /// The property with the solids it is analysed against.
+        /// </summary>
+        public AnalysisPropertyInterSolids(AnalysisProperty analysisProperty, IList<ISolid> interSolids)
+        {
+            AnalysisProperty = analysisProperty;
+            InterSolids = interSolids ?? new List<ISolid>();
+        }
+
+        /// <summary>
+        /// The boxes around the solids.
+        /// </summary>
+        public IEnumerable<RangeBox> ControlSolidsOutlines
+        {
+            get
+            {
+                return InterSolids.Where(s => s != null).Select(s => RangeBox.FromBoundingBox(s.GetBoundingBox())).Where(b => b != null);
+            }
         }
     }
 }

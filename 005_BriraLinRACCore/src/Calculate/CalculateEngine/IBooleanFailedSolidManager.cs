@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Core.Calculate.CalculateEngine
@@ -12,6 +13,11 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine
         IDictionary<string, BooleanOperationsInfo> BooleanOperationsInfos { get; }
 
         void Clear();
+
+        /// <summary>
+        /// The instances whose solids failed in a boolean operation, with the solids that failed.
+        /// </summary>
+        IDictionary<ModelInstance, IList<ISolid>> Solids { get; }
 
         void AddBooleanOperationsInfo(ISolid model, ISolid tool, BooleanOperationsType operation);
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.ComponentModel.Composition;
+using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RvtWrapper.Core.ApplicationServices;
@@ -9,7 +11,9 @@ using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Impl.CalculateEngine.CalculationTimerManager
 {
-    public class CalculationTimerManager:ICalculationTimerManager
+    [Export(typeof(ICalculationTimerManager))]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public partial class CalculationTimerManager:ICalculationTimerManager
     {
         private readonly IList<BaseTimer> _list;
         private IRevitModel _revitModel;
@@ -20,7 +24,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine.CalculationTimerManager
         }
 
         /// <summary>
-        /// This must be called before SavetToLogger, which reads the logger through this model.
+        /// The model whose calculation is timed.
         /// </summary>
         public void InitialRevitModel(IRevitModel revitModel)
         {
@@ -44,9 +48,9 @@ namespace BriraLin.RAC.Impl.CalculateEngine.CalculationTimerManager
             // overlapping timers are counted twice. An empty list logs a zero total.
             var timespan = _list.Aggregate(default(TimeSpan), (total, eachTimer) => total.Add(eachTimer.Elapsed));
             builder.AppendLine(" 总用时 "+timespan);
-            // The summary goes to the log at Debug level. Timers are kept until Clear is called,
+            // The summary goes to the framework log at Debug level. Timers are kept until Clear is called,
             // so calling this twice repeats the earlier entries.
-            _revitModel.LoggerManager.MongoLogger.AppendLog(LogLevel.Debug, builder.ToString());
+            FrameworkSetting.Logger.Debug(builder.ToString());
         }
 
         public void Clear()
@@ -57,9 +61,9 @@ namespace BriraLin.RAC.Impl.CalculateEngine.CalculationTimerManager
         {
             switch (type)
             {
-                case ProductType.Arc:
+                case ProductType.Architecture:
                     return @"c:\ArcLogger.txt";
-                case ProductType.Str:
+                case ProductType.Structure:
                     return @"c:\StrLogger.txt";
                 default:
                     return @"c:\CalculatinLogger.txt";

@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.CalculateEngine.PriorityJudgers;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using RAC.Domain;
 
 namespace BriraLin.RAC.Impl.CalculateEngine.PriorityJudgers
 {
@@ -42,9 +41,9 @@ namespace BriraLin.RAC.Impl.CalculateEngine.PriorityJudgers
             var sortedJudegrs = this.Judgers.ToList().OrderBy(o=> o.Priority);
             foreach (var item in sortedJudegrs)
             {
-                // The first judge that says yes decides; a no from a judge only passes the
-                // question on and never vetoes.
-                if (item.Judge(thisInstance, otherInstance))
+                // The first judge that favours this instance (a positive result) decides; any
+                // other answer only passes the question on and never vetoes.
+                if (item.Judge(thisInstance, otherInstance) > 0)
                 {
                     return true;
                 }

@@ -20,5 +20,10 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
         public ModelInstance ModelInstance { get; set; }
 
         public PropertyItem PropertyItem { get; set; }
+
+        /// <summary>
+        /// The host the time was taken in.
+        /// </summary>
+        public HostSystemTypeSettings HostSystemTypeSettings { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
 {
@@ -35,5 +36,15 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine.Timer
         /// The timers of the calculation step.
         /// </summary>
         public Timers CalculationTimers { get; set; }
+
+        /// <summary>
+        /// The times taken per instance property.
+        /// </summary>
+        public IList<PropertyTimer> PropertyTimers
+        {
+            get { return _propertyTimers ?? (_propertyTimers = new List<PropertyTimer>()); }
+        }
+
+        private IList<PropertyTimer> _propertyTimers;
     }
 }

@@ -37,6 +37,11 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public IDictionary<string, InterResult> Results { get; private set; }
 
         /// <summary>
+        /// The boxes the engine set for the calculators of this instance, or null.
+        /// </summary>
+        public BriraLin.RAC.Core.Calculate.CalculateEngine.CalculatorSettings CalculatorSettings { get; set; }
+
+        /// <summary>
         /// The result calculated for the property, or null.
         /// </summary>
         public InterResult GetResult(string propertyName)

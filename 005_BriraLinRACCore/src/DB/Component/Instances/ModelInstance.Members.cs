@@ -7,6 +7,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     public partial class ModelInstance
     {
         private IdDispatcher m_idDispatcher;
+        private ModelInstanceRuntimeProperties m_runtimeProperties;
+
+        /// <summary>
+        /// What the calculation keeps on the instance while it runs.
+        /// </summary>
+        public ModelInstanceRuntimeProperties MyRuntimeProperties
+        {
+            get { return m_runtimeProperties ?? (m_runtimeProperties = new ModelInstanceRuntimeProperties()); }
+        }
 
         /// <summary>
         /// The component type of the instance's define; Null without a define.
