@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -7,7 +9,7 @@ using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using System.Reflection;
 
 
-using AppExportSolidsToFiles = System.Func<BriraLin.RvtWrapper.Core.ApplicationServices.IApplication, System.Collections.Generic.IEnumerable<BriraLin.RvtWrapper.Core.DB.ISolid>, string, string, bool>;
+using AppExportSolidsToFiles = System.Func<BriraLin.RvtWrapper.Core.ApplicationServices.IApplication, System.Collections.Generic.IEnumerable<BriraLin.RvtWrapper.Core.DB.ISolid>, string, string, bool, bool>;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Impl.CalculateEngine
@@ -22,6 +24,15 @@ namespace BriraLin.RAC.Impl.CalculateEngine
     {
         #region Properties 
         public IDictionary<string, BooleanOperationsInfo> BooleanOperationsInfos
+        {
+            get;
+            private set;
+        }
+
+        /// <summary>
+        /// 求体运算失败的构件及其失败的实体
+        /// </summary>
+        public IDictionary<ModelInstance, IList<ISolid>> Solids
         {
             get;
             private set;
@@ -42,6 +53,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         public BooleanFailedSolidManager()
         {
             BooleanOperationsInfos = new Dictionary<string, BooleanOperationsInfo>();
+            Solids = new ConcurrentDictionary<ModelInstance, IList<ISolid>>();
         }
         #endregion
 
@@ -49,6 +61,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         public void Clear()
         {
             BooleanOperationsInfos.Clear();
+            Solids.Clear();
         }
 
         /// <summary>  
@@ -73,7 +86,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         /// Returns null on success with the delegate set; otherwise returns a message and sets the
         /// delegate to null, and callers must check the message before invoking it.
         /// </summary>
-        private string PrepareSolidExport(out AppExportSolidsToFiles ExportSolidsToFiles, FileFormat format = FileFormat._3DDWF)
+        private string PrepareSolidExport(out AppExportSolidsToFiles ExportSolidsToFiles, FileFormat format = FileFormat.Sat)
         {
             // The application is checked before the open model, so with neither present the
             // message reports the missing application.
@@ -120,7 +133,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             return null;
         }
 
-        public void ExportSolid(string file, FileFormat format = FileFormat._3DDWF)
+        public void ExportSolid(string file, FileFormat format = FileFormat.Sat)
         {
             AppExportSolidsToFiles action;
             string error = PrepareSolidExport(out action, format);
@@ -150,7 +163,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             }
         }
 
-        public void ExportSolids(int exportSolidType = -1, FileFormat format = FileFormat._3DDWF)
+        public void ExportSolids(int exportSolidType = -1, FileFormat format = FileFormat.Sat)
         {
 
             AppExportSolidsToFiles action;

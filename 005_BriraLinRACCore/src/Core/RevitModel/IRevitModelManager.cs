@@ -31,6 +31,11 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         IDocument Document { get; }
 
         /// <summary>
+        /// The Revit application the documents are opened in; null before one is known.
+        /// </summary>
+        BriraLin.RvtWrapper.Core.ApplicationServices.IApplication RevitApplication { get; }
+
+        /// <summary>
         /// Finds the project model that wraps the given document.
         /// </summary>
         IRevitModel GetRevitModel( IDocument doc );
