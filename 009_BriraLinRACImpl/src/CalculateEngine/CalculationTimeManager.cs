@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RAC.Common.Util;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Core.ComponentManager;
@@ -8,15 +7,9 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using RAC.Domain;
 using BriraLin.RAC.Core.Core;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Calculate.CalExp;
-using BriraLin.RAC.Core.DB.Calculate;
-using BriraLin.RAC.Core.DB.Component.Specialty;
-using BriraLin.RAC.Core.Calculate.CalculateEngine.RacRevitAdpater;
 using BriraLin.GclZaojiaAPI.DB.Enum;
-using RAC.Common.Exceptions;
 
 namespace BriraLin.RAC.Impl.CalculateEngine
 {

@@ -1,23 +1,17 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using RAC.Domain;
-using RAC.IOC;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
-using RAC.Common.Util;
-using RAC.Domain.Exceptions;
 using BriraLin.RAC.Core.Core.RevitModel;
 using System;
-using BriraLin.RAC.Core.DB.Calculate.CalExp;
+using System.Linq;
+using RAC.Domain.Exceptions;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.CalculateEngine.RacRevitAdpater;
 using BriraLin.RAC.Core.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using RAC.Common.Exceptions;
-using BriraLin.RAC.Core.DB.Calculate;
 
 namespace BriraLin.RAC.Impl.CalculateEngine
 {
@@ -69,7 +63,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             {
                 throw new PromptRACException("没有打开Revit模型,属性计算不起作用");
             }
-            IList<ComponentInstance> tableInstances = this.ComponentGroupManager.GetTableInstances();
+            IList<ComponentInstance> tableInstances = this.RevitModelManager.CurrentModel.TableComponentManager.GetAllComponentInstances().Cast<ComponentInstance>().ToList();
 
             for (int i = 0; i < tableInstances.Count; i++)
             {
@@ -100,7 +94,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                     
                     // Only the key is passed here, so the overload taking a string builds a new
                     // PropertyItem from it.
-                    AnalysisProperty analysisProperty = this.GetProperty(tableInstance, supportedProperty[i].Key, false);
+                    AnalysisProperty analysisProperty = this.GetProperty(tableInstance, supportedProperty[i].Key, false) as AnalysisProperty;
                     if (analysisProperty != null)
                     {
                         analysisPropertys.Add(analysisProperty);

@@ -142,6 +142,26 @@ namespace BriraLin.RAC.Core.DB.Property
     /// </summary>
     public class PropertyItem
     {
+        public PropertyItem()
+        {
+        }
+
+        /// <summary>
+        /// An item known by its key (its code) only.
+        /// </summary>
+        public PropertyItem(string key)
+        {
+            Code = key;
+        }
+
+        /// <summary>
+        /// The key the item is asked for by: its code.
+        /// </summary>
+        public string Key
+        {
+            get { return Code; }
+        }
+
         /// <summary>
         /// 属性组id
         /// </summary>
