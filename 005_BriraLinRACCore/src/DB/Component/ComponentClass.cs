@@ -87,6 +87,11 @@ namespace BriraLin.RAC.Core.DB.Component
             private set { properties = value; }
         }
 
+        /// <summary>
+        /// The types this type takes properties from, nearest first; null for none.
+        /// </summary>
+        public IList<ComponentType> BaseTypes { get; set; }
+
         public IDictionary<int, PropertyShowItem> ShowProperties
         {
             get { return showProperties; }

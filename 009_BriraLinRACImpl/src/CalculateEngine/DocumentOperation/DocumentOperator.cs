@@ -7,9 +7,7 @@ using BriraLin.RAC.Core.Calculate.DocumentOperation;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.Utilities;
-using BriraLin.RvtWrapper.API;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.API.Extension;
 namespace BriraLin.RAC.Impl.CalculateEngine.DocumentOperation
 {
     /// <summary>

@@ -6,10 +6,11 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using System;
 using System.Linq;
 using System.Text;
-using Property = BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.Impl.DataManager.ComponentManager
 {
+    using Property = BriraLin.RAC.Core.DB.Property;
+
     /// <summary>
     /// Exported as a single shared instance, so every importer sees and mutates the same four
     /// catalogues; Clear affects all of them.
@@ -62,43 +63,33 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
 
         public void AddComponentGroup(ComponentGroup c)
         {
-            Groups.Add(c.ID, c);
+            Groups.Add(c.GroupId, c);
         }
 
         /// <summary>
-        /// Component types must be unique: a second class with an already registered Type is
+        /// Component types must be unique: a second class with an already registered TypeId is
         /// rejected and false returned, leaving both indexes unchanged.
         /// </summary>
         public bool AddComponentClass(ComponentClass c)
         {
             // This check must run before either Add below, or ComponentClassesByTypes.Add would
             // throw on the duplicate key after the group list had already been extended.
-            if (GetComponent(c.Type) != null)
+            if (GetComponent(c.TypeId) != null)
             {
                 return false;
             }
 
-            if (ComponentClasses.ContainsKey(c.Group.ID) == false)
+            if (ComponentClasses.ContainsKey(c.GroupId) == false)
             {
-                ComponentClasses.Add(c.Group.ID, new List<ComponentClass>());
+                ComponentClasses.Add(c.GroupId, new List<ComponentClass>());
             }
 
-            // Stores a new ComponentClass rather than the caller's object, but Properties and
-            // Group are the same references, so changes to them still show through. BaseTypes is
-            // not carried over.
-            var newComponent = new ComponentClass
-                            {
-                                DisplayString = c.DisplayString,
-                                Group = c.Group,
-                                ID = c.ID,
-                                Limit = c.Limit,
-                                IsProject = c.IsProject,
-                                Properties = c.Properties,
-                                Type = c.Type
-                            };
+            // Stores the caller's object, so a pile class keeps its added properties and the
+            // properties attached to it later show through.
+            var newComponent = c;
 
-            ComponentClasses[c.Group.ID].Add(newComponent);
-            ComponentClassesByTypes.Add(c.Type, newComponent);
+            ComponentClasses[c.GroupId].Add(newComponent);
+            ComponentClassesByTypes.Add(c.TypeId, newComponent);
             return true;
         }
 
@@ -108,25 +99,25 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
         }
 
         /// <summary>
-        /// Linear scan over all groups; returns the first class whose DisplayString matches
+        /// Linear scan over all groups; returns the first class whose Name matches
         /// exactly, or null when none does.
         /// </summary>
         public ComponentClass GetComponent(string c)
         {
-            return ComponentClasses.SelectMany(e => e.Value).Where(i => i.DisplayString == c).FirstOrDefault();
+            return ComponentClasses.SelectMany(e => e.Value).Where(i => i.Name == c).FirstOrDefault();
         }
 
         /// <summary>
         /// Searches the type itself first, then its base types in hierarchy order, so a property on
-        /// the derived type wins over one of the same DisplayString further up.
+        /// the derived type wins over one of the same Name further up.
         /// </summary>
         public Property.PropertyItem GetProperty(ComponentType c, string e)
         {
             var componentType = GetTypeHierarchy(c);
             var ss = (from items in componentType
                     select GetComponent(items))
-                     .SelectMany(item => item.Properties)
-                     .Where(items => items.DisplayString == e);
+                     .SelectMany(item => item.Properties.Values)
+                     .Where(items => items.Name == e);
 
             return ss.FirstOrDefault();
         }
@@ -136,7 +127,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             var componentType = GetTypeHierarchy(c);
             var ss = (from items in componentType
                     select GetComponent(items))
-                     .SelectMany(item => item.Properties);
+                     .SelectMany(item => item.Properties.Values);
 
             return ss.ToList();
         }
@@ -175,12 +166,12 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
 
         public ConstructType GetConstructType(ConstructTypeID c)
         {
-            return m_ConstructTypes.SelectMany(e => e.Value.SelectMany(i => i.Value)).Where(i => i.ID == c).FirstOrDefault();
+            return m_ConstructTypes.SelectMany(e => e.Value.SelectMany(i => i.Value)).Where(i => i.TypeId == c).FirstOrDefault();
         }
 
         public ConstructType GetConstructType(string c)
         {
-            return m_ConstructTypes.SelectMany(e => e.Value.SelectMany(i => i.Value)).Where(i => i.DisplayString == c).FirstOrDefault();
+            return m_ConstructTypes.SelectMany(e => e.Value.SelectMany(i => i.Value)).Where(i => i.Name == c).FirstOrDefault();
         }
 
         /// <summary>
@@ -235,7 +226,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
 
             foreach (var item in strSplit)
             {
-                componetLists.Add(new ComponentType(item));
+                componetLists.Add((ComponentType)Enum.Parse(typeof(ComponentType), item));
             }
 
             return componetLists;
@@ -269,7 +260,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
 
             foreach (var item in strSplit)
             {
-                constructTypes.Add(new ConstructTypeID(item));
+                constructTypes.Add((ConstructTypeID)Enum.Parse(typeof(ConstructTypeID), item));
             }
 
             return constructTypes;

@@ -9,7 +9,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Rules;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Impl.DataManager.RevitModel;
 
 namespace BriraLin.RAC.Impl.DataManager.RuleManager
 {
@@ -32,6 +31,10 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         internal RuleManager(IRevitModelManager modelManager)
         {
             _modelManager = modelManager;
+            _parameterRule = new Dictionary<ComponentType, ParameterRule>();
+            _deductionRule = new DeductionRule();
+            _quantityRule = new Dictionary<ComponentType, QuantityRule>();
+            _detailRule = new Dictionary<int, QtyPriortyDetail>();
         }
 
         public IDictionary<ComponentType, ParameterRule> PrmRule { get { return _parameterRule; } private set { _parameterRule = value; } }
@@ -40,8 +43,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         public IDictionary<int, QtyPriortyDetail> DtlRule { get { return _detailRule; } private set { _detailRule = value; } }
 
         /// <summary>
-        /// Throws if the quantity rules are unset, for example after Clear; a missing component
-        /// type gives null.
+        /// A missing component type gives null.
         /// </summary>
         public QuantityRule GetQuantityRule(ComponentType compType)
         {
@@ -55,7 +57,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         {
             // Searches items across every component type, so the first item with the id wins, in
             // dictionary enumeration order.
-            var rule = _quantityRule.SelectMany(x => x.Value.Items).FirstOrDefault(item => item.Id == qtyRuleItemId);
+            var rule = _quantityRule.SelectMany(x => x.Value.Items.Values).FirstOrDefault(item => item.Id == qtyRuleItemId);
             if (rule != null)
             {
                 return rule;
@@ -65,8 +67,8 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         }
 
         /// <summary>
-        /// An item is returned only when its Grouping equals prop and the instance also matches the
-        /// item itself, so one instance can match items from several component types.
+        /// An item is returned only when its Name is the property's name and the instance also
+        /// matches the item itself, so one instance can match items from several component types.
         /// </summary>
         public List<QuantityRuleItem> GetQuantityRuleItem(ModelInstance data, PropertyItem prop)
         {
@@ -74,9 +76,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
             foreach (var item in _quantityRule)
             {
-                foreach (var item2 in item.Value.Items)
+                foreach (var item2 in item.Value.Items.Values)
                 {
-                    if (item2.Grouping == prop && data.IsMatchedQuantityRuleItem(item2) == true)
+                    if (item2.Name == prop.Name && IsMatchedQuantityRuleItem(data, item2) == true)
                     {
                         list.Add(item2);
                     }
@@ -88,7 +90,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         public DeductionRuleItem GetDeductionRuleItem(int deductionRuleItemId)
         {
-            var rule = _deductionRule.Items.FirstOrDefault(item => item.Id == deductionRuleItemId);
+            var rule = _deductionRule.Items.Values.FirstOrDefault(item => item.Id == deductionRuleItemId);
             if (rule != null)
             {
                 return rule;
@@ -99,12 +101,14 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         public DeductionRuleItem GetDeductionRuleItem(ComponentType c, PropertyItem compProperty, string openerOffset)
         {
-            // Both offsets must be non-null to match, so a null opener offset never finds a rule.
-            var rule = _deductionRule.Items.FirstOrDefault(
-                item => item.Type == c &&
-                        item.Grouping1 == compProperty &&
-                        item.Offset != null && openerOffset != null &&
-                        item.Offset.UnformatedValue == openerOffset
+            // The rule belongs to a quantity rule of the type and deducts the property's quantity
+            // code; its choices must hold the value, so a null value never finds a rule.
+            var quantityRule = GetQuantityRule(c);
+            var rule = _deductionRule.Items.Values.FirstOrDefault(
+                item => quantityRule != null && quantityRule.Items.ContainsKey(item.ItemId) &&
+                        item.InterQtyCode == compProperty.Code &&
+                        item.RuleList != null && openerOffset != null &&
+                        item.RuleList.Contains(openerOffset)
                         );
             if (rule != null)
             {
@@ -124,7 +128,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         public ParameterRuleItem GetParameterRuleItem(int parameterRuleItemId)
         {
-            var rule = _parameterRule.SelectMany(x => x.Value.Items).FirstOrDefault(item => item.Id == parameterRuleItemId);
+            var rule = _parameterRule.SelectMany(x => x.Value.Items.Values).FirstOrDefault(item => item.Id == parameterRuleItemId);
             if (rule != null)
             {
                 return rule;
@@ -134,16 +138,15 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         }
 
         /// <summary>
-        /// The component type is computed again for each dictionary entry while searching; a
-        /// missing type leaves a default pair with a null Value, which gives null.
+        /// A missing type leaves a default pair with a null Value, which gives null.
         /// </summary>
         public ParameterRuleItem GetParameterRuleItem(ModelInstance element, string parameterName)
         {
             var rule = _parameterRule.FirstOrDefault(
-                item => item.Key == element.CalculateComponentType(this));
+                item => item.Key == element.ComponentType);
             if (rule.Value != null)
             {
-                var item = rule.Value.Items.FirstOrDefault(
+                var item = rule.Value.Items.Values.FirstOrDefault(
                     item2 => IsMatchedParameterRuleItem(element, item2));
                 if (item != null)
                 {
@@ -155,18 +158,18 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         }
 
         /// <summary>
-        /// All four groupings must match; each level accepts either the plain property or its
-        /// EtcHasParameter variant.
+        /// All four groupings (name, material, construct type, plane position) must match; each
+        /// level accepts either the instance's value or the value that stands for any.
         /// </summary>
         public bool IsMatchedParameterRuleItem(ModelInstance element, ParameterRuleItem rule)
         {
-            if (rule.Grouping1 == element.CalculateComponentProperty1() || rule.Grouping1 == element.CalculateComponentProperty1EtcHasParameter())
+            if (rule.Name == element.CalculateComponentProperty1() || rule.Name == element.CalculateComponentProperty1EtcHasParameter())
             {
-                if (rule.Grouping2 == element.CalculateComponentProperty2() || rule.Grouping2 == element.CalculateComponentProperty2EtcHasParameter())
+                if (rule.Material == element.CalculateComponentProperty2() || rule.Material == element.CalculateComponentProperty2EtcHasParameter())
                 {
-                    if (rule.Grouping3 == element.CalculateComponentProperty3() || rule.Grouping3 == element.CalculateComponentProperty3EtcHasParameter())
+                    if (rule.ConstructType == element.CalculateComponentProperty3() || rule.ConstructType == element.CalculateComponentProperty3EtcHasParameter())
                     {
-                        if (rule.Grouping4 == element.CalculateComponentProperty4() || rule.Grouping4 == element.CalculateComponentProperty4EtcHasParameter())
+                        if (rule.PlanePos == element.CalculateComponentProperty4() || rule.PlanePos == element.CalculateComponentProperty4EtcHasParameter())
                         {
                             return true;
                         }
@@ -183,7 +186,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         /// </summary>
         public bool IsMatchedQuantityRuleItem(ModelInstance element, QuantityRuleItem rule)
         {
-            if (rule.Grouping == element.CalculateComponentProperty1() || rule.Grouping == element.CalculateComponentProperty1EtcHasParameter())
+            if (rule.ComponentName == element.CalculateComponentProperty1() || rule.ComponentName == element.CalculateComponentProperty1EtcHasParameter())
             {
                 return true;
             }
@@ -192,31 +195,15 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         }
 
         /// <summary>
-        /// After this call, every lookup that reads a dictionary or the deduction rule throws until
-        /// the rules are set again.
+        /// Empties the rules, which the loader then fills again.
         /// </summary>
         public void Clear()
         {
-            _parameterRule = null;
-            _deductionRule = null;
-            _quantityRule = null;
-            _detailRule = null;
+            _parameterRule.Clear();
+            _deductionRule.Clear();
+            _quantityRule.Clear();
+            _detailRule.Clear();
         }
 
-        /// <summary>
-        /// Returns the active model's link entry whose type-parameter property equals the
-        /// instance's own property, or that property when there is no such entry; either way the
-        /// value compares equal to the input.
-        /// </summary>
-        ComponentProperty GetOpeningDeductionComponentProperty(ModelInstance data)
-        {
-            var prop = _modelManager.GetActiveRevitModel().LinkData.Where(t => t.ComponentPropertyByTypeParameter == data.OpeningDeductionFamilyTypeProp).FirstOrDefault();
-            return prop == null ?  data.OpeningDeductionFamilyTypeProp : prop.ComponentPropertyByTypeParameter;
-        }
-        ComponentProperty GetWallOpeningDeductionComponentProperty(ModelInstance data)
-        {
-            var prop = _modelManager.GetActiveRevitModel().LinkData.Where(t => t.ComponentPropertyByTypeParameter == data.WallOpeningDeductionFamilyTypeProp).FirstOrDefault();
-            return prop == null ? data.WallOpeningDeductionFamilyTypeProp : prop.ComponentPropertyByTypeParameter;
-        }
     }
 }
