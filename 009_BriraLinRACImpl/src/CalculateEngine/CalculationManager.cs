@@ -754,8 +754,10 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
         private void SetPrimaryElementPriority(IDictionary<ComponentType, IList<ModelInstance>> modelInstances)
         {
+            // Ordered, so the types keep the caller's order: the first type is calculated first.
             modelInstances
                 .AsParallel()
+                .AsOrdered()
                 .ToList()
                 .ForEach(mi => SetPriority(mi.Key, GetNextPriority()));
 
