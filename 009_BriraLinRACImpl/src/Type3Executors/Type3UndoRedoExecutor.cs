@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.UndoRedo.DB;
-using BriraLin.RAC.Core.UndoRedo.DB.UndoRedoDatas;
 using BriraLin.RAC.Core.UndoRedo.Executor;
 using BriraLin.RAC.Impl.UndoRedo.Executor;
 using PvLogiciels.dotNetProtector.Runtime.Attributes;

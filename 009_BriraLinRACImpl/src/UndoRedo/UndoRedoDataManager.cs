@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.UndoRedo;
 using BriraLin.RAC.Core.UndoRedo.DB;
-using BriraLin.RAC.Core.UndoRedo.DB.UndoRedoDatas;
 using PvLogiciels.dotNetProtector.Runtime.Attributes;
 using System.Collections.Generic;
 

@@ -3,10 +3,7 @@ namespace BriraLin.RAC.Impl.DataManager.ChoiceSetManager
     using System.Linq;
     using System.Collections.Generic;
     using BriraLin.RAC.Core.Core.ChoiceSetManager;
-    using BriraLin.RAC.Core.Core.Settings;
-    using BriraLin.RAC.Core.Core.Settings.Data;
     using BriraLin.RAC.Core.DB.ChoiceSet;
-    using BriraLin.RAC.Core.DB.ChoiceSet.Types;
 
     public class ChoiceSetDataManager : IChoiceSetDataManager
     {

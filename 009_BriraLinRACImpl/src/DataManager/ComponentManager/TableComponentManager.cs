@@ -15,12 +15,12 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
     public class TableComponentManager : BaseComponentManager<TableDefine, TableInstance>, ITableComponentManager, IComponentManager<TableDefine, TableInstance>
     {
         /// <summary>
-        /// The new definition is bound to the current base layer and is returned without being
+        /// The new definition is bound to the given layer and is returned without being
         /// registered here.
         /// </summary>
         public TableDefine CreateComponentDefine(Guid guid, ComponentType style)
         {
-            TableDefine tableDefine = new TableDefine(guid, base.Layer, style);
+            TableDefine tableDefine = new TableDefine { LayerId = guid, TypeId = style };
             return tableDefine;
         }
 

@@ -5,7 +5,6 @@ using System.Linq;
 
 using BriraLin.GclZaojiaAPI.DB.Enum;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Core.Acl;
 using BriraLin.RAC.Core.Core.FilterManager;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
@@ -13,9 +12,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Filter;
 using BriraLin.RAC.Core.DB.Filter.Option;
-using BriraLin.RAC.Core.DB.Service;
-using BriraLin.RAC.Core.DB.Work;
-using BriraLin.RAC.Core.DataEntity.ComponentDataEntity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.Core.RevitModel;
 

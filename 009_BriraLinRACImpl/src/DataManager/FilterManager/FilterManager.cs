@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Core.Acl;
 using BriraLin.RAC.Core.Core.FilterManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component;
@@ -11,7 +10,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Filter;
-using BriraLin.RAC.Core.DB.Work;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 
 namespace BriraLin.RAC.Impl.DataManager.FilterManager {

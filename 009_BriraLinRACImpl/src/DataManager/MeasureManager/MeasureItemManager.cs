@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Core.Acl;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.DB.Measure;
 

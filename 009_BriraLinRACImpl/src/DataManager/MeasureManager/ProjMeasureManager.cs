@@ -1,7 +1,6 @@
 using System;
 
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Core.Acl;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.DB.Measure;
 

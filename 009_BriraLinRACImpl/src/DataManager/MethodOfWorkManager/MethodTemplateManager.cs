@@ -4,19 +4,12 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
     using System.ComponentModel.Composition;
     using System.Linq;
     using Core.Core.MethodOfWorkManager;
-    using Core.DataManager.MethodOfWorkManager;
     using Core.DB;
     using Core.DB.Component.Types;
-    using Core.DB.Component.Types.Dao;
-    using Core.DB.Component.Types.Dao.Defaults.Impl;
     using Core.DB.Enum;
     using Core.DB.MethodOfWork;
     using Core.DB.MethodOfWork.MethodTemplate.Qd;
-    using Core.DB.MethodOfWork.MethodTemplate.Qd.Dao;
-    using Core.DB.MethodOfWork.MethodTemplate.Qd.Dao.Defaults.Impl;
     using Core.DB.MethodOfWork.MethodTemplate.De;
-    using Core.DB.MethodOfWork.MethodTemplate.De.Dao;
-    using Core.DB.MethodOfWork.MethodTemplate.De.Dao.Defaults.Impl;
 
     ///<summary>
     /// 工作方法 - 工作方法表达式管理器

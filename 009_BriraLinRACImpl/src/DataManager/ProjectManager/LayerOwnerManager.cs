@@ -10,7 +10,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
     using BriraLin.RAC.Core.DB;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.DB.ModelRelation;
     using BriraLin.RAC.Core.DB.ProjectDataEntity;
 
     [PartCreationPolicy(CreationPolicy.Shared), Export(typeof(ILayerOwnerManager))]

@@ -8,7 +8,6 @@ using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
-using BriraLin.RAC.Impl.DataManager.ModelManager;
 #endregion
 
 namespace BriraLin.RAC.Impl.DataManager.ProjectManager

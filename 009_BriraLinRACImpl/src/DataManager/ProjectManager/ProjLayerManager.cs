@@ -4,25 +4,16 @@ using System.Linq;
 
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Enum;
-using BriraLin.RAC.Impl.Util;
 
-using BriraLin.RAC.Core.Core.Setting;
-using BriraLin.RAC.Core.Properties;
 using BriraLin.RAC.Core.DataEntity;
-using BriraLin.RAC.Core.Util;
 
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Impl.DataEntity.ProjectDataEntity.LayerRule;
 
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.RevitModel;
-using BriraLin.RvtWrapper.Wrappers;
 
-using BriraLin.RAC.Impl.DataEntity.ProjectDataEntity.SortRule;
 
 using BriraLin.RAC.Core.Core.Property;
 

@@ -7,7 +7,6 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.Utilities;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;

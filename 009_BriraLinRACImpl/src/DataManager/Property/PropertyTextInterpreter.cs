@@ -9,7 +9,6 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.Framework;
 using BriraLin.Framework.Utils;
-using BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Util;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;

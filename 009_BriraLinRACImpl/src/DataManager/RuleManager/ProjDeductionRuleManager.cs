@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.Core.RuleManager.RuleEventArgs;
-using BriraLin.RAC.Core.Core.SpecialtyInitManager.SpecialtyInitEventArgs;
 using BriraLin.RAC.Core.Core.CalDbManager;
 
 namespace BriraLin.RAC.Impl.DataManager.RuleManager

@@ -4,7 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RvtWrapper.Core.Transaction;
 using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB;

@@ -1,7 +1,6 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.Core.DB.TreeEntity;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.Core.RuleManager.RuleEventArgs;

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RAC.Core.Config;
 using BriraLin.RAC.Core.Core;
-using BriraLin.RAC.Core.Core.FromIFC;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.UndoRedo.DB;
-using BriraLin.RAC.Core.UndoRedo.DB.UndoRedoDatas;
 using BriraLin.RAC.Core.UndoRedo.Executor;
 using PvLogiciels.dotNetProtector.Runtime.Attributes;
 

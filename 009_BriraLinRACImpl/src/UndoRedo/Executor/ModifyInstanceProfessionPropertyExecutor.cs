@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.UndoRedo.DB;
-using BriraLin.RAC.Core.UndoRedo.DB.UndoRedoDatas;
 using BriraLin.RAC.Core.UndoRedo.Executor;
 using PvLogiciels.dotNetProtector.Runtime.Attributes;
 using System.ComponentModel.Composition;

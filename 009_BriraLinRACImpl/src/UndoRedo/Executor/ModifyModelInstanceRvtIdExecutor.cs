@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.UndoRedo.DB;
-using BriraLin.RAC.Core.UndoRedo.DB.UndoRedoDatas;
 using BriraLin.RAC.Core.UndoRedo.Executor;
 using PvLogiciels.dotNetProtector.Runtime.Attributes;
 

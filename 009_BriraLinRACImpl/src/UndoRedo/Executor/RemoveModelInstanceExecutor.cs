@@ -1,11 +1,8 @@
 using BriraLin.RAC.Core.UndoRedo.DB;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Repositories;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.UndoRedo.Data;
 using BriraLin.RAC.Core.UndoRedo;
 using BriraLin.RAC.Core.UndoRedo.Executor;
-using BriraLin.RAC.Impl.BimProject;
 namespace BriraLin.RAC.Impl.UndoRedo.Executor
 {
     /// <summary>

@@ -29,6 +29,13 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
 
         public Guid Id { get; set; }
         public Guid LayerId { get; set; }
+
+        /// <summary>
+        /// The define's name, unique within its layer.
+        /// </summary>
+        public string Name { get; set; }
+
+        public string Remark { get; set; }
         public ComponentType TypeId { get; set; }
 
         public virtual ComponentCategory GetCategory()

@@ -7,18 +7,11 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
     using BriraLin.RAC.Core.Core.RevitModel;
     using BriraLin.RAC.Core.Core.ComponentManager;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.DB.BaseProperty.Parameter;
     using BriraLin.RAC.Core.DB.Component.Instances;
-    using BriraLin.RAC.Core.Core.RacRule.RuleNameCollection;
-    using BriraLin.RAC.Core.Core.ProgressLog.ProgressEventArgs;
     using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
 
     using BriraLin.RvtWrapper.Core.DB;
-    using BriraLin.RvtWrapper.RvtAdapter.DBUtility;
 
-    using App.Creation.Categories;
-    using App.Creation.Groups;
-    using SolidIntersection;
 
     public class IntersectComponentManager : IIntersectComponentManager
     {
