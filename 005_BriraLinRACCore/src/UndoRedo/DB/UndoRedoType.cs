@@ -22,5 +22,7 @@ namespace BriraLin.RAC.Core.UndoRedo.DB
         MODIFY_MODEL_RVT_ID = ModifyModelInstanceRvtId,
         MODIFY_MODEL_DEF = ModifyModelInstanceDefine,
         DefineProfessionPropertyModified = ModifyDefineProfessionProperty,
+        ModifyDefinePropName = ModifyDefineProfessionProperty,
+        ModifyInstancePropertyValue = ModifyInstanceProfessionProperty,
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -77,6 +78,20 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             _modelInstanceProperties.Clear();
             _tableDefineProperties.Clear();
             _tableInstanceProperties.Clear();
+        }
+
+        /// <summary>
+        /// Removes the cost (ZaoJia) properties of every model and table instance.
+        /// </summary>
+        public void ClearZaoJiaProperties()
+        {
+            foreach (var map in _modelInstanceProperties.Values.Concat(_tableInstanceProperties.Values))
+            {
+                foreach (var zaoJiaProperty in map.GetZaoJiaProperties())
+                {
+                    map.RemoveZaoJiaProperty(zaoJiaProperty);
+                }
+            }
         }
 
         /// <summary>
@@ -268,8 +283,8 @@ namespace BriraLin.RAC.Impl.DataManager.Property
                 {
                     foreach (ModelInstance instance in instances)
                     {
-                        // `|=` keeps any flags the instance already has and only adds these two.
-                        instance.AnalysisStatus |= AnalysisStatus.CanBeAnalysis | AnalysisStatus.NeedCalculate;
+                        // Dropping the results makes the next calculation calculate the instance again.
+                        instance.AnalysisStatus?.Results.Clear();
                     }
                 }
             }
@@ -282,7 +297,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
                     {
                         // Table instances get a plain assignment, so any earlier status value is
                         // replaced.
-                        instance.ComponentStatus = ComponentStatus.NeedCalculate;
+                        instance.ComponentStatus = ComponentStatus.Modified;
                     }
                 }
             }
@@ -410,11 +425,11 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             if (isModelInstance)
             {
                 var modelIns = ins as ModelInstance;
-                modelIns.AnalysisStatus |= AnalysisStatus.CanBeAnalysis | AnalysisStatus.NeedCalculate;
+                modelIns.AnalysisStatus?.Results.Clear();
             }
             else
             {
-                ins.ComponentStatus = ComponentStatus.NeedCalculate;
+                ins.ComponentStatus = ComponentStatus.Modified;
             }
 
             // Unlike the define overload, this event fires after the status is marked.
@@ -522,7 +537,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             IDictionary<Guid, InstancePropertyMap> inscontainer = (ins as ModelInstance) != null ? _modelInstanceProperties : _tableInstanceProperties;
             if (inscontainer.ContainsKey(ins.Id))
             {
-                prop = inscontainer[ins.Id].GetProfessionProperty(code) ??
+                prop = (ComponentProperty)inscontainer[ins.Id].GetProfessionProperty(code) ??
                        inscontainer[ins.Id].GetAnalysisProperty(code, isQd);
             }
 

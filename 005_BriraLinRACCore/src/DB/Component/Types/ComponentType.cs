@@ -112,6 +112,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         FLOOR = Ban,
         BAN = Ban,
         RACFloor = Ban,
+        NonLaminatedSlab = Ban,
+        LaminatedSlab = YuZhiBan,
         板 = Ban,
         楼板 = Ban,
         Wall = Qiang,
