@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System;
+using BriraLin.RAC.Core.DB.Rules;
 
 namespace BriraLin.RAC.Impl.DataManager.RuleManager
 {
@@ -67,33 +68,18 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
     public IList<ProjectParameterRuleItem> GetParameterRule(bool release)
     {
-      // The release flag is not used here; the list is chosen only by the active mode, and any
-      // mode other than DE or ZAO gets a new empty list on each call, so additions to it are lost.
-      switch (this.RuleManager.ActiveMode)
-      {
-        case Mode.DE:
-          return this.DeParameterRules;
-        case Mode.ZAO:
-          return this.QdParameterRules;
-        default:
-          return (IList<ProjectParameterRuleItem>) new List<ProjectParameterRuleItem>();
-      }
+      // release true is the bill (Qd) list, false the quota (De) list.
+      return release ? this.QdParameterRules : this.DeParameterRules;
     }
 
     public IList<ProjectParameterRuleItem> DeParameterRules
     {
       get
       {
-        // Loaded once per list; a null field means not loaded yet, which is why Clear sets the
-        // field back to null to force a reload on next access.
+        // Created empty on first use; the project data service fills it when a project is opened,
+        // and Clear sets the field back to null so the next use starts empty again.
         if (this.deParameterRules == null)
-        {
-          this.deParameterRules = this.DbDataManager.GetProjParameterRules();
-          // Each rule gets its evaluation data loaded right after the list is read, before the
-          // list is handed out.
-          foreach (ProjectParameterRuleItem parameterRuleItem in (IEnumerable<ProjectParameterRuleItem>) this.deParameterRules)
-            this.calDbDataManager.LoadProjParaEval(parameterRuleItem);
-        }
+          this.deParameterRules = new List<ProjectParameterRuleItem>();
         return this.deParameterRules;
       }
       private set
@@ -107,11 +93,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
       get
       {
         if (this.qdParameterRules == null)
-        {
-          this.qdParameterRules = this.DbDataManager.GetQdProjParameterRules();
-          foreach (ProjectParameterRuleItem parameterRuleItem in (IEnumerable<ProjectParameterRuleItem>) this.qdParameterRules)
-            this.calDbDataManager.LoadProjParaEval(parameterRuleItem);
-        }
+          this.qdParameterRules = new List<ProjectParameterRuleItem>();
         return this.qdParameterRules;
       }
       private set
@@ -123,30 +105,22 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
     public ProjectParameterRuleItem GetParameterRuleItem(int paraId, bool release)
     {
       ProjectParameterRuleItem parameterRuleItem = this.FindOrLoadRuleItem(paraId, release);
-      using (Session session = new Session())
-      {
-        // The item is queried again every time, even when it was just found in the cache, so
-        // callers always get fresh parameter data.
-        session.Run(c => !parameterRuleItem.Release ? this.DbDataManager.QueryPara(parameterRuleItem) : this.DbDataManager.QueryParaRlation(parameterRuleItem), -1);
-      }
       return parameterRuleItem;
     }
 
     public void ModifyParameterRuleItem(ProjectParameterRuleItem item, bool release)
     {
-      using (Session session = new Session())
-      {
-        session.Run(c => this.DbDataManager.ModifyEntity((ProjectDataEntityBase) item), -1);
-      }
-      // The cached instance is updated after the database write, so later lookups see the change
-      // without a reload. If the id is not cached, a new item is loaded and added first, then
-      // overwritten with the saved state.
-      this.FindOrLoadRuleItem(item.PARAMETERID, release).CopyStateFrom((ProjectDataEntityBase) item);
+      // The kept item takes the new values, so later lookups see the change; an id not kept yet
+      // is added first. The project data service saves the lists with the project.
+      ProjectParameterRuleItem kept = this.FindOrLoadRuleItem(item.Id, release);
+      kept.RuleValue = item.RuleValue;
+      kept.Threshold = item.Threshold;
+      kept.Parameter = item.Parameter;
       EventHandler<RuleItemModifyEventArgs> handler = this._projectParameterRuleModified;
       // Listeners are told only after both the save and the cache update have finished.
       if (handler == null)
         return;
-      handler((object) this, new RuleItemModifyEventArgs(item.PARAMETERID));
+      handler((object) this, new RuleItemModifyEventArgs { ModifiedRuleItemId = item.Id, Mode = release ? Mode.Mode_Qd : Mode.Mode_De });
     }
 
     public void Clear(bool release)
@@ -167,20 +141,38 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
     private ProjectParameterRuleItem FindOrLoadRuleItem(int paraId, bool release)
     {
-      ProjectParameterRuleItem parameterRuleItem = this.GetParameterRule(release).FirstOrDefault<ProjectParameterRuleItem>((Func<ProjectParameterRuleItem, bool>) (c => c.PARAMETERID == paraId));
-      // An id not in the active list is loaded from the database and appended to it, so a repeated
-      // lookup finds it in the cache.
+      ProjectParameterRuleItem parameterRuleItem = this.GetParameterRule(release).FirstOrDefault<ProjectParameterRuleItem>((Func<ProjectParameterRuleItem, bool>) (c => c.Id == paraId));
+      // An id not in the list is added to it, so a repeated lookup finds it.
       if (parameterRuleItem == null)
       {
         parameterRuleItem = new ProjectParameterRuleItem();
-        parameterRuleItem.PARAMETERID = paraId;
-        using (Session session = new Session())
-        {
-          session.Run(c => !parameterRuleItem.Release ? this.DbDataManager.QueryPara(parameterRuleItem) : this.DbDataManager.QueryParaRlation(parameterRuleItem), -1);
-        }
+        parameterRuleItem.Id = paraId;
         this.GetParameterRule(release).Add(parameterRuleItem);
       }
       return parameterRuleItem;
+    }
+
+    /// <summary>
+    /// The project's item for the calculation rule of the instance's type that matches the instance
+    /// and sets the parameter (its quantity code); null when none does or the project has no item
+    /// for it.
+    /// </summary>
+    public ProjectParameterRuleItem GetParameterRuleItem(ModelInstance instance, string attribute, bool isQd)
+    {
+      ParameterRule rule = this.RuleManager.GetParameterRule(instance.ComponentType);
+      ParameterRuleItem ruleItem = rule == null ? null : rule.Items.Values.FirstOrDefault(i => i.QtyCode == attribute && this.RuleManager.IsMatchedParameterRuleItem(instance, i));
+      return ruleItem == null ? null : this.GetParameterRule(isQd).FirstOrDefault(c => c.Id == ruleItem.Id);
+    }
+
+    /// <summary>
+    /// The project's item for a calculation rule of the type that sets the parameter; null when
+    /// none does or the project has no item for it.
+    /// </summary>
+    public ProjectParameterRuleItem GetParameterRuleItem(ComponentType type, string attribute, bool isQd)
+    {
+      ParameterRule rule = this.RuleManager.GetParameterRule(type);
+      IEnumerable<int> ids = rule == null ? Enumerable.Empty<int>() : rule.Items.Values.Where(i => i.QtyCode == attribute).Select(i => i.Id);
+      return this.GetParameterRule(isQd).FirstOrDefault(c => ids.Contains(c.Id));
     }
   }
 }
