@@ -15,8 +15,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
         #region public properties
 
         /// <summary>
-        /// Returns null when there is nothing to undo or when the top of the undo stack is not a
-        /// RacUndoRedoCommand, so callers must handle null.
+        /// Returns null when there is nothing to undo, so callers must handle null.
         /// </summary>
         public override string NextUndoCommandName
         {
@@ -27,7 +26,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
                 {
                     return null;
                 }
-                RacUndoRedoCommand racCmd = UndoStack.Peek() as RacUndoRedoCommand;
+                ICommand racCmd = UndoStack.Peek();
                 if (racCmd == null)
                 {
                     return null;
@@ -37,8 +36,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
         }
 
         /// <summary>
-        /// Mirrors NextUndoCommandName on the redo stack: null if redo is impossible or the top
-        /// entry is not a RacUndoRedoCommand.
+        /// Mirrors NextUndoCommandName on the redo stack: null if redo is impossible.
         /// </summary>
         public override string NextRedoCommandName
         {
@@ -49,7 +47,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
                 {
                     return null;
                 }
-                RacUndoRedoCommand racCmd = RedoStack.Peek() as RacUndoRedoCommand;
+                ICommand racCmd = RedoStack.Peek();
                 if (racCmd == null)
                 {
                     return null;

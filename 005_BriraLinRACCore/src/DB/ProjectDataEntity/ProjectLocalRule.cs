@@ -16,6 +16,11 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// A plain double with no range check; zero is a valid stored value.
         /// </summary>
         public double Value { get; set; }
+
+        /// <summary>
+        /// Whether the project uses the rule; Clear of the project's local rules resets it.
+        /// </summary>
+        public bool IsInUse { get; set; }
         #endregion
     }
 }

@@ -25,20 +25,19 @@ namespace BriraLin.RAC.Impl.DataManager.BuildingAreaManager
         public ModelInstance FindSourceModelInstance(ModelInstance copyTarget)
         {
             // Finds the floor whose copies include the target, matched by reference equality on
-            // CopyInstance. Throws if BuildingAreaInfos is null.
+            // CurrentInstance. Throws if BuildingAreaInfos is null.
             var info = this.BuildingAreaInfos.FirstOrDefault(pair => {
-                var sourceDict = pair.Value.SourceAndCopyInstances;
-                return  sourceDict.Values
-                                 .Any(pairInstance => pairInstance.CopyInstance == copyTarget);
+                var sourceDict = pair.Value.CompareInstances;
+                return  sourceDict
+                                 .Any(pairInstance => pairInstance.CurrentInstance == copyTarget);
             });
 
             // When no floor matches, FirstOrDefault yields a default pair with a null Value, which
             // leads to returning null.
             return info.Value != null
-                 ? info.Value.SourceAndCopyInstances
+                 ? info.Value.CompareInstances
                                     .FirstOrDefault(pairInstance =>
-                                                           pairInstance.Value.CopyInstance == copyTarget)
-                                    .Value
+                                                           pairInstance.CurrentInstance == copyTarget)
                                     .SourceInstance
                  : null;
         }

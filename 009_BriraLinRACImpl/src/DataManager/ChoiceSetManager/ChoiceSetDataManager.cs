@@ -9,9 +9,8 @@ namespace BriraLin.RAC.Impl.DataManager.ChoiceSetManager
     {
         public ChoiceSetDataManager()
         {
-            // The list is shared with the settings singleton, so adds and clears here change the
-            // stored settings data.
-            ChoiceSetDatas = Setting.Instance.ChoiceSetData;
+            // The project's own list; the project data service loads and saves it.
+            ChoiceSetDatas = new List<ChoiceSetData>();
         }
 
         #region [Property]
@@ -47,9 +46,9 @@ namespace BriraLin.RAC.Impl.DataManager.ChoiceSetManager
 
         public ChoiceSetData GetChoiceSetData(string fullPath, string uniqueId)
         {
-            // Matches ParentUniqueId against fullPath; First throws InvalidOperationException when
+            // Matches FullPath against fullPath; First throws InvalidOperationException when
             // nothing matches, and the first of any duplicates is returned.
-            return ChoiceSetDatas.Where(setData => setData.ParentUniqueId == fullPath && setData.UniqueId == uniqueId).First();
+            return ChoiceSetDatas.Where(setData => setData.FullPath == fullPath && setData.UniqueId == uniqueId).First();
         }
 
         #endregion [Interface Implementation]

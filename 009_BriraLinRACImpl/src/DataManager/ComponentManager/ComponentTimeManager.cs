@@ -20,23 +20,26 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
         private SortedSet<DateTime> m_DateSet;
 
         /// <summary>
-        /// Appends every row of each model's component time table, then indexes them; calling again
-        /// without ClearComponentTime re-indexes earlier entries and the ID index throws on the
-        /// repeated keys.
+        /// Takes the time each instance carries (a time shared by instances once), then indexes
+        /// them; calling again without ClearComponentTime re-indexes earlier entries and the ID
+        /// index throws on the repeated keys.
         /// </summary>
         public void Initialize(IEnumerable<ModelInstance> doc)
         {
-            DataTable componentData = new DataTable();
-            Guid modelInstanceId;
-
             foreach (var model in doc)
             {
-                componentData = model.GetComponentTime();
-                modelInstanceId = model.ID;
-
-                for (int i = 0; i < componentData.Rows.Count; i++)
+                var componentTime = model.ComponentTime;
+                if (componentTime == null)
                 {
-                    ComponentTimes.Add(new ComponentTime(componentData.Rows[i], modelInstanceId));
+                    continue;
+                }
+                if (!componentTime.GetComponentInstances().Contains(model))
+                {
+                    componentTime.AddComponent(model);
+                }
+                if (!ComponentTimes.Contains(componentTime))
+                {
+                    ComponentTimes.Add(componentTime);
                 }
             }
             BuildIndexes();
@@ -47,18 +50,21 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             foreach (var item in ComponentTimes)
             {
                 // Component IDs must be unique across all models; a repeat throws here.
-                r_IdComponentTimeDic.Add(item.m_ComponentId, item);
-
-                if (!r_DateComponentListDic.ContainsKey(item.m_EndTime))
+                foreach (var component in item.GetComponentInstances())
                 {
-                    r_DateComponentListDic.Add(item.m_EndTime, new List<ComponentTime>());
+                    r_IdComponentTimeDic.Add(component.Id, item);
                 }
 
-                r_DateComponentListDic[item.m_EndTime].Add(item);
+                if (!r_DateComponentListDic.ContainsKey(item.ScheduleEnd))
+                {
+                    r_DateComponentListDic.Add(item.ScheduleEnd, new List<ComponentTime>());
+                }
+
+                r_DateComponentListDic[item.ScheduleEnd].Add(item);
 
                 // The sorted set of end times drives range queries; each date in it always has an
                 // entry in r_DateComponentListDic.
-                m_DateSet.Add(item.m_EndTime);
+                m_DateSet.Add(item.ScheduleEnd);
             }
         }
 

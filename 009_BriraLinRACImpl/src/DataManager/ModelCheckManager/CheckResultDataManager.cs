@@ -33,7 +33,7 @@ namespace BriraLin.RAC.Impl.DataManager.ModelCheckManager
         {
             this.checkResultDatas = new List<CheckResultData>();
             this.CheckResultDatas = this.checkResultDatas;
-            return new CheckResultData(this.CheckResultDatas);
+            return new CheckResultData();
         }
     }
 }

@@ -33,7 +33,7 @@ namespace BriraLin.RAC.Impl.DataManager.ModelMappingManager
         public IList<FamilyNameClass> GetAllSplitClasses()
         {
             return (from c in familyNameClasses
-                    where c.IsSplit
+                    where c.CanIdentify
                     select c).ToList();
         }
 
@@ -43,7 +43,7 @@ namespace BriraLin.RAC.Impl.DataManager.ModelMappingManager
         public FamilyNameClass GetFamilyNameClass(FamilyNameType c)
         {
             return (from e in familyNameClasses
-                    where e.type == c && e.IsSplit
+                    where e.FamilyNameType == c && e.CanIdentify
                     select e).FirstOrDefault();
         }
 
@@ -54,10 +54,10 @@ namespace BriraLin.RAC.Impl.DataManager.ModelMappingManager
         public void ReSetSplitClasses(IList<FamilyNameClass> classes)
         {
             (from c in familyNameClasses
-             where c.IsSplit
+             where c.CanIdentify
              select c).ToList().ForEach(delegate (FamilyNameClass c)
              {
-                 c.IsSplit = false;
+                 c.CanIdentify = false;
              });
             foreach (FamilyNameClass current in classes)
             {
@@ -67,7 +67,7 @@ namespace BriraLin.RAC.Impl.DataManager.ModelMappingManager
                     // SingleOrDefault throws when two stored categories share a type; that
                     // exception is swallowed, so such a type is never marked split.
                     c = (from ello in familyNameClasses
-                         where ello.type == current.type
+                         where ello.FamilyNameType == current.FamilyNameType
                          select ello).SingleOrDefault();
                 }
                 catch (Exception exception)
@@ -76,7 +76,7 @@ namespace BriraLin.RAC.Impl.DataManager.ModelMappingManager
                 }
                 if (c != null)
                 {
-                    c.IsSplit = true;
+                    c.CanIdentify = true;
                 }
             }
         }

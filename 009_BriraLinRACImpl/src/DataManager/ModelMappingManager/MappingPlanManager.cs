@@ -28,7 +28,7 @@ namespace BriraLin.RAC.Impl.DataManager.ModelMappingManager
         public IList<string> GetAllPlanNames()
         {
             return (from item in this.plans
-                    select item.planName).ToList<string>();
+                    select item.PlanName).ToList<string>();
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace BriraLin.RAC.Impl.DataManager.ModelMappingManager
         public MappingPlanItem GetPlanItemByName(string planName)
         {
             return (from item in this.plans
-                    where item.planName == planName
+                    where item.PlanName == planName
                     select item).FirstOrDefault<MappingPlanItem>();
         }
 

@@ -90,8 +90,8 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         public string GetProjAttrDefaultValue(string key)
         {
             var projInfoItem = GetProjAttr(key);
-            // Returns the definition's InfoValue as the default, or null when the name is unknown.
-            return projInfoItem == null ? null : projInfoItem.InfoValue;
+            // Returns the definition's DefVal as the default, or null when the name is unknown.
+            return projInfoItem == null ? null : projInfoItem.DefVal;
         }
 
         public void Clear()
@@ -105,10 +105,10 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         private void LoadProjInfo()
         {
-            // Replaces the dictionary reference, so any reference held from an earlier load keeps
-            // the old data.
-            ProjAttrDict = calDbManager.LoadDefProjectInfo();
-            StratumItems = calDbManager.LoadStratumItems();
+            // Replaces the dictionary reference with empty ones, which the software configuration
+            // service fills; any reference held from an earlier load keeps the old data.
+            ProjAttrDict = new Dictionary<string, ProjectInfoItem>();
+            StratumItems = new List<StratumItem>();
         }
 
         #endregion

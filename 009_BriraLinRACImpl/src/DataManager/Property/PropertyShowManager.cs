@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -23,9 +24,9 @@ namespace BriraLin.RAC.Impl.DataManager.Property
         /// </summary>
         public bool GetPropertyShowValue(ComponentType componentType, int categoryType)
         {
-            _componentGroupManager = ModelSet.Instance.GetObject<IComponentGroupManager>();
-            // Throws if the category index is not present in that group's collection.
-            return _componentGroupManager.GetPropGroup(componentType).OriginalBaseArgsCollection[categoryType];
+            _componentGroupManager = MefContainer.Container.GetExportedValue<IComponentGroupManager>();
+            // Throws if the category index is not present in that class's show items.
+            return _componentGroupManager.GetComponent(componentType).ShowProperties[categoryType].IsCheck;
         }
 
         public void ModifyPropertyShowValue(int categoryType, bool isExpanded)
@@ -34,14 +35,14 @@ namespace BriraLin.RAC.Impl.DataManager.Property
 
         public IDictionary<int, bool> GetAllModifiedPropertyShow()
         {
-            // The lock target is a fresh array from each GetValues call, so it never blocks
-            // another thread.
-            lock ((IEnumerable<PropertyType>) Enum.GetValues(typeof (PropertyType)))
+            // The categories are the show items of the wall class.
+            var types = MefContainer.Container.GetExportedValue<IComponentGroupManager>().GetComponent(ComponentType.Wall).ShowProperties.Keys.ToList();
+            lock (types)
             {
                 // Only categories whose show flag is true for Wall are kept, so every value in the
                 // result is true; the flag is read twice per category.
                 return
-                    ((IEnumerable<PropertyType>) Enum.GetValues(typeof (PropertyType))).Where(
+                    types.Where(
                         type => GetPropertyShowValue(ComponentType.Wall, (int) type)).ToDictionary(
                         type => (int) type, type => GetPropertyShowValue(ComponentType.Wall, (int) type));
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.ApplicationServices;
@@ -482,24 +483,8 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
    public RevitModel(IDocument doc)
    {
        ModelDoc = doc;
-       // Only the active document, when not being restored, takes this branch: it writes parameter
-       // mapping, marks the model as newly added and creates fresh mapping data. InitData is not
-       // called here, so the managers stay null on this path.
-       if (doc.Equals(RaCApplication.RvtDocument) && !RaCApplication.IsRestore)
+       // Every document loads its links and then builds all managers.
        {
-           ParameterMappingService.WriteParaMappingToSpecificModel(ModelDoc);
-
-           _isadd = true;
-           InitializeLinkRevitModels(doc);
-           ModelMappingData = DataBaseService.Instance.CreateAndSetModelMappingData();
-
-           //第一次实例化revitmodel的时候  如果模型中不存在设置参数则写入（只存在一次）
-           if (ParameterSetDocUtil.GetAllParameterSet(ModelDoc) == null) ParameterSetDocUtil.WritDefaultPropertySet(this);
-       }
-       else
-       {
-           // Every other document, such as a restored or non-active one, loads its links and then
-           // builds all managers from the data already stored.
            ModelDoc = doc;
            InitializeLinkRevitModels(doc);
            InitData();
@@ -518,9 +503,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        _linkRevitModels = new List<ILinkRevitModel>();
        _linkRevitModelDictionary = new Dictionary<string, ILinkRevitModel>();
 
-       FilteredElementCollector results = new FilteredElementCollector(doc);
-       results.OfClass(typeof(RevitLinkInstance));
-       IList<IRevitLinkInstance> linkInstances = results.ToElements().Cast<IRevitLinkInstance>().ToList();
+       IList<IRevitLinkInstance> linkInstances = doc.GetAllElements().OfType<IRevitLinkInstance>().ToList();
 
        try
        {
@@ -535,7 +518,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                // null for such links.
                IDocument fileDoc = linkInstance.GetLinkDocument();
 
-               ILinkRevitModel linkRevitModel = new LinkRevitModel(fileDoc, this, linkInstance);
+               ILinkRevitModel linkRevitModel = new LinkRevitModel(linkInstance, doc.GetElement(linkInstance.GetTypeId()) as IRevitLinkType);
                _linkRevitModels.Add(linkRevitModel);
                // Dictionary.Add throws on a duplicate UniqueId, and the catch below then ends the
                // loop, so any link after the duplicate is left unloaded while the ones before it
@@ -545,7 +528,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        }
        catch (Exception ex)
        {
-           Application.ErrorLogService.SaveLog(ex);
+           FrameworkSetting.Logger.Error("RevitModel.InitializeLinkRevitModels", ex);
        }
    }
    /// <summary>
@@ -566,7 +549,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
            // Looks the link instance up again in the host document by UniqueId, because the
            // dictionary only holds links that were already wrapped; an empty match returns null
            // before First is called.
-           List<IRevitLinkInstance> linkinstances = new FilteredElementCollector(ModelDoc).OfClass(typeof(RevitLinkInstance)).Select(c => c as IRevitLinkInstance).AsEnumerable().Where(e => e.UniqueId == linkInstanceId).ToList();
+           List<IRevitLinkInstance> linkinstances = ModelDoc.GetAllElements().OfType<IRevitLinkInstance>().Select(c => c as IRevitLinkInstance).AsEnumerable().Where(e => e.UniqueId == linkInstanceId).ToList();
            if (linkinstances.Count <= 0) return null;
            IRevitLinkInstance linkinstance = linkinstances.First();
            // The collector casts each element with "as", so an entry can be null; such a link is
@@ -582,32 +565,8 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                return null;
            }
 
-           //  在执行IfcSetting时 如果 从ifc文件导入的 连接ifc在 草图文档中结束了其生命周期时，若仍然访问该LinkRevitModel将导致异常
-           //  此时 应将 其视为  未知连接！！   不再返回！！！
-           #region 解决 已经从"连接"删除仍然报错问题
-           if (linkinstance.GetLinkDocument().Title.Contains("IfcToProject"))
-           {
-               // For a link whose title holds "IfcToProject", it is treated as unknown only when
-               // the host holds exactly two link types and both are named after the IFC portal or
-               // structure view models. Any other count or name lets the link through.
-               FilteredElementCollector collections = new FilteredElementCollector(ModelDoc);
-               ElementClassFilter linkTypeFilter = new ElementClassFilter(typeof(RevitLinkType));
-               IList<IElement> linkTypeElements = collections.WherePasses(linkTypeFilter).ToElements();
-               if (linkTypeElements.Count == 2)  // 文件中存在两个link类型，
-               {
-                   if ((linkTypeElements.ElementAt(0).Name == ImportIfcService.ifcPortalViewModel.ToString()
-                       || linkTypeElements.ElementAt(0).Name == ImportIfcService.ifcStructureViewModel.ToString())
-                       && (linkTypeElements.ElementAt(1).Name == ImportIfcService.ifcPortalViewModel.ToString()
-                       || linkTypeElements.ElementAt(1).Name == ImportIfcService.ifcStructureViewModel.ToString()))
-                   {
-                       return null;
-                   }
-               }
-           }
-           #endregion
-
            IDocument Doc = linkinstance.GetLinkDocument();
-           ILinkRevitModel linkRevitModel = new LinkRevitModel(Doc, this, linkinstance);
+           ILinkRevitModel linkRevitModel = new LinkRevitModel(linkinstance, ModelDoc.GetElement(linkinstance.GetTypeId()) as IRevitLinkType);
            _linkRevitModels.Add(linkRevitModel);
            // Adds to both the list and the dictionary so later lookups by instance id hit the
            // cache at the top of this method.
@@ -619,7 +578,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        {
            // Any failure is logged and returned as null, so callers cannot tell an error apart
            // from a missing link.
-           Application.ErrorLogService.SaveLog(ex);
+           FrameworkSetting.Logger.Error("RevitModel.CreateOrGetLinkRevitModel", ex);
            return null;
        }
    }
@@ -633,7 +592,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
    {
        // SingleOrDefault throws when two entries share an instance id, and this method has no
        // catch for it.
-       ILinkRevitModel m = LinkRevitModels.Where(r => r.LinkInstanceId == linkInstanceId).SingleOrDefault();
+       ILinkRevitModel m = LinkRevitModels.Where(r => r.RevitLinkInstanceId == linkInstanceId).SingleOrDefault();
        if(null == m)   return false;
 
        // Removes the entry from both collections so the list and the dictionary stay in step.
@@ -652,49 +611,51 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        // Every manager receives this model. The order is kept as written: filter, component and
        // property managers come before the rule, layer and mapping managers, and category
        // visibility is read last once all of them exist.
-       _statisticsFilterManager = new BriraLin.RAC.Impl.FilterManager.StatisticsFilterManager(this);
-       _calculateFilterManager = new BriraLin.RAC.Impl.FilterManager.CalculateFilterManager(this);
+       _statisticsFilterManager = new BriraLin.RAC.Impl.DataManager.FilterManager.StatisticsFilterManager(this);
+       // CalculateFilterManager rests on another product's filter data and access rights (left out
+       // of the build), so the model has no calculation filter.
+       _calculateFilterManager = null;
        GroupNumberManager = new GroupNumberManager(this);
 
        _modelcomponentManager = new ModelComponentManager(this);
 
        _intersectComponentManager = new IntersectComponentManager(this);
 
-       _tableComponentManager = new TableComponentManager(this);
+       _tableComponentManager = new TableComponentManager();
 
-       _propertyShowmanager = new PropertyShowManager(this);
+       _propertyShowmanager = new PropertyShowManager();
 
        _qDmethodmanager = new MethodManager(this, DataBaseService.qdMethodClassificationCode);
        _dEmethodmanager = new MethodManager(this, DataBaseService.deMethodClassificationCode);
        _methodTemplateManager = new MethodTemplateManager(this);
-       _racCommandManager = new RacCommandManager(this);
-       // Undo history is keyed by the document title, not by this instance, so two models with the
-       // same title would share a key.
-       _undoRedoDataManager = new UndoRedoDataManager(ModelDoc.Title);
+       _racCommandManager = new RacCommandManager();
 
        _componentPropertyMgr = new PropertyManager(this);
+       // The undo data follows the changes of this model's components and properties.
+       _undoRedoDataManager = new UndoRedoDataManager(_modelcomponentManager, _componentPropertyMgr);
 
-       _projInfoMgr = new ProjInfoEntryManager(this);
-       _projLayerMgr = new LayerManager(this); 
-       _projMeasureMgr = new ProjMeasureManager(this);
-       _projParameterRuleMgr = new ProjParameterRuleManager(this);
-       _projOutputRuleMgr = new OutputRuleManager(this);
-       _projLocalRuleMgr = new ProjLocalRuleManager(this);
-       _projDeductionRuleMgr = new ProjDeductionRuleManager(this);
-       _projStructureSetMgr = new ProjectStructureSettingManager(this);
+       _projInfoMgr = new ProjInfoValueManager();
+       _projLayerMgr = new ProjLayerManager(this); 
+       // ProjMeasureManager is created only with a measure right of another product's access
+       // control (left out of the build), so the model has no measure manager.
+       _projMeasureMgr = null;
+       _projParameterRuleMgr = new ProjParameterRuleManager();
+       _projOutputRuleMgr = new ProjOutputRuleManager();
+       _projLocalRuleMgr = new ProjLocalRuleManager();
+       _projDeductionRuleMgr = new ProjDeductionRuleManager();
+       _projStructureSetMgr = new ProjStructureSetManager(this);
 
-       // Here mapping data is read from the database. The constructor path for the active document
-       // creates it instead.
-       _modelMappingData = DataBaseService.Instance.GetModelMappingData();
-       _layerOwnerMgr = new LayerOwnerManager(this);
+       // The mapping data starts empty; the project service loads it when the project opens.
+       _modelMappingData = new ModelMappingData();
+       _layerOwnerMgr = new LayerOwnerManager();
 
-       _componentTimeManager = new ComponentTimeManager(this);
-       _checkResultDataManager = new CheckResultDataManager(this);
-       _choiceSetDataManager = new ChoiceSetDataManager(this);
+       _componentTimeManager = new ComponentTimeManager();
+       _checkResultDataManager = new CheckResultDataManager();
+       _choiceSetDataManager = new ChoiceSetDataManager();
        _timeManagerManager = new TimeManagerManager(this);
        _externalWallsWithLayersManager = new ExternalWallsWithLayersManager(this);
 
-       _buildingAreaWithLayersManager = new BuildingAreaWithLayersManager(this);
+       _buildingAreaWithLayersManager = new BuildingAreaWithLayersManager();
 
        _autoLayoutDataManager = new AutoLayoutDataManager(this);
        _zhuangshiDefineManager = new ProjZhuangShiDefineManager(this);
@@ -730,12 +691,11 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
            ModelDoc = null;
            return;
        }
-       FilteredElementCollector collection = new FilteredElementCollector(ModelDoc);
-       IEnumerable<IElement> elements = collection.ToElements();
-       // Only elements with an Id and a non-empty GUID are deleted.
+       IEnumerable<IElement> elements = ModelDoc.GetAllElements();
+       // Only elements with an Id and a unique id are deleted.
        IList<IElement> iElements = (from element in elements
                                     where null != element.Id
-                                    where Guid.Empty != element.GUID
+                                    where !string.IsNullOrEmpty(element.UniqueId)
                                     select element).ToList();
        ModelDoc.Delete(iElements);
        // After Clear the links and document are null, so any lookup over LinkRevitModels will
@@ -753,7 +713,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
     public IRevitModelBase GetRevitModelByLinkInstanceId(string linkInstanceId)
     {
         var revitModels = from m in LinkRevitModels
-                         where m.LinkInstanceId == linkInstanceId
+                         where m.RevitLinkInstanceId == linkInstanceId
                          select m;
         // Returns null when no link matches; if several share the id, the first one is returned.
         if (revitModels.Count() <= 0) return null;
@@ -763,7 +723,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
     //传入linkRevitModel.ModelDoc，返回实例Id
     public string GetLinkInstanceIdByDocument(IDocument doc)
     {
-        IEnumerable<IRevitLinkInstance> revitLinkInstance = from Instances in new FilteredElementCollector(this.ModelDoc).OfClass(typeof(RevitLinkInstance)).Cast<IRevitLinkInstance>()
+        IEnumerable<IRevitLinkInstance> revitLinkInstance = from Instances in this.ModelDoc.GetAllElements().OfType<IRevitLinkInstance>()
                                                            select Instances;
         IRevitLinkInstance[] rli = revitLinkInstance.ToArray();
 

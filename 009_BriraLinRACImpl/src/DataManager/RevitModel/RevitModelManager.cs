@@ -1,4 +1,5 @@
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RvtWrapper.Core.ApplicationServices;
 using BriraLin.RvtWrapper.Core.DB;
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,30 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         public IList<IRevitModel> RevitModels { get; private set; }
 
         public IRevitModel ActiveRevitModel { get; private set; }
+
+        /// <summary>
+        /// The active model.
+        /// </summary>
+        public IRevitModel CurrentModel
+        {
+            get { return ActiveRevitModel; }
+        }
+
+        /// <summary>
+        /// The document of the active model, or null.
+        /// </summary>
+        public IDocument Document
+        {
+            get { return ActiveRevitModel == null ? null : ActiveRevitModel.ModelDoc; }
+        }
+
+        /// <summary>
+        /// The application the active model's document is open in, or null.
+        /// </summary>
+        public IApplication RevitApplication
+        {
+            get { return Document == null ? null : Document.Application; }
+        }
 
         /// <summary>
         /// Matches by IDocument.IsEqual, not by reference. Returns null if no tracked model

@@ -83,7 +83,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return 0;
             }
 
-            ProjectLocalRule rule = _projectLocalRules.Where(r => r.FeeCode == feeCode).FirstOrDefault();
+            ProjectLocalRule rule = _projectLocalRules.Where(r => r.Index == feeCode).FirstOrDefault();
 
             if (rule == null)
             {
@@ -106,7 +106,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return;
             }
 
-            ProjectLocalRule rule = _projectLocalRules.Where(r => r.FeeCode == feeCode).FirstOrDefault();
+            ProjectLocalRule rule = _projectLocalRules.Where(r => r.Index == feeCode).FirstOrDefault();
 
             if (rule == null)
             {
@@ -127,7 +127,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return false;
             }
 
-            ProjectLocalRule rule = _projectLocalRules.Where(r => r.FeeCode == feeCode).FirstOrDefault();
+            ProjectLocalRule rule = _projectLocalRules.Where(r => r.Index == feeCode).FirstOrDefault();
 
             if (rule == null)
             {
