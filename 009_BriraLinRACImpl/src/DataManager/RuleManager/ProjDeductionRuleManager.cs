@@ -35,9 +35,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         #region Private Fields
 
-        private IList<ProjectDeductionRule> _deDeductionRules = null;
-        private IList<ProjectDeductionRule> _kcDeductionRules = null;
-        private IList<ProjectDeductionRule> _qdDeductionRules = null;
+        private IList<ProjectDeductionRule> _deDeductionRules = new List<ProjectDeductionRule>();
+        private IList<ProjectDeductionRule> _kcDeductionRules = new List<ProjectDeductionRule>();
+        private IList<ProjectDeductionRule> _qdDeductionRules = new List<ProjectDeductionRule>();
 
         #endregion
 
@@ -151,8 +151,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         /// <returns>规则编号</returns>
         public IList<int> GetSelectedItems(int projId, Mode mode)
         {
-            // Reads from the stored project rules, not the in-memory lists, so the result reflects
-            // what was last saved. An empty list comes back when the store returns null.
+            // The deduction rules selected for the quantity item; an empty list when none are.
             return GetModeRules(projId, mode);
         }
 
@@ -181,23 +180,20 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
             #endregion
 
-            // Unknown ids in selectedItems are ignored and duplicates select a rule only once. A
-            // null selectedItems throws here, after the checks above but before anything is
-            // cleared.
-            IList<ProjectDeductionRule> modifiedRules = deductionRules.Where(r => selectedItems.Contains(r.Id)).ToList();
-            foreach (ProjectDeductionRule r in modifiedRules)
-            {
-                r.IsInUse = true;
-            }
+            // Duplicates select a rule only once. A null selectedItems throws here, after the checks
+            // above but before anything is changed.
+            IList<int> modifiedRules = selectedItems.Distinct().ToList();
 
             //先清除规则
-            _calDbDataManager.ProjDeductionRule.Clear(projId, mode);
+            ProjectDeductionRule rule = deductionRules.FirstOrDefault(r => r.QuantityItemId == projId);
 
             //添加新规则
-            foreach (ProjectDeductionRule rule in modifiedRules)
+            if (rule == null)
             {
-                _calDbDataManager.ProjDeductionRule.Insert(projId, mode, rule);
+                rule = new ProjectDeductionRule { QuantityItemId = projId };
+                deductionRules.Add(rule);
             }
+            rule.DeductionRuleIds = modifiedRules;
         }
 
         /// <summary>
@@ -222,22 +218,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return;
             }
 
-            // Only resets the in-memory IsInUse flags. The stored project rules are left as they
-            // are.
-            foreach (ProjectDeductionRule rule in deductionRules)
-            {
-                if (rule.IsInUse == false)
-                {
-                    continue;
-                }
-
-                rule.IsInUse = false;
-            }
+            // Drops the mode's rules from memory; the stored project rules are left as they are.
+            deductionRules.Clear();
         }
 
         /// <summary>
-        /// Resets the flags for all three modes in turn. A mode with no loaded list is skipped, not
-        /// treated as an error.
+        /// Clears the rules of all three modes in turn. A mode with no rules is skipped, not treated
+        /// as an error.
         /// </summary>
         public void Clear()
         {
@@ -250,11 +237,11 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         IList<int> GetModeRules(int projId, Mode mode)
         {
-            IList<ProjectDeductionRule> rules = _calDbDataManager.ProjDeductionRule.GetAllByMode(projId, mode);
+            IList<ProjectDeductionRule> rules = GetRule(mode).Where(r => r.QuantityItemId == projId && r.DeductionRuleIds != null).ToList();
 
-            if (rules != null)
+            if (rules.Count > 0)
             {
-                return rules.Select(r => r.Id).ToList();
+                return rules.SelectMany(r => r.DeductionRuleIds).ToList();
             }
             else
             {
