@@ -28,14 +28,14 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
             _revitLinkInstance = revitLinkInstance;
             // Cached at construction so the id stays readable even after the link instance is
             // deleted.
-            revitLinkInstanceId = _revitLinkInstance.Id;
+            revitLinkInstanceId = _revitLinkInstance.UniqueId;
             _revitLinkType = revitLinkType;
         }
 
         public string PathName { get { return _pathName; } set { _pathName = value; } }
         public IRevitLinkType RevitLinkType { get { return _revitLinkType; } private set { _revitLinkType = value; } }
         public string RevitLinkInstanceId { get { return revitLinkInstanceId; } }
-        public bool IsDeleted { get { return _revitLinkInstance.IsDeleted; } }
+        public bool IsDeleted { get { return !_revitLinkInstance.IsValidObject; } }
         /// <summary>
         /// PathName and ModelDoc are only set once every step has run; if saving or opening throws,
         /// they keep their previous values.
@@ -44,16 +44,13 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         {
             var duplicatedPath = GetDuplicatedFileName();
 
-            _revitLinkInstance.IsDuplicateWhenSingleSave = true;
-            _revitLinkInstance.SaveToPath(duplicatedPath);
-            
+            // The linked document is saved to the copy, which is then opened on its own.
+            var linkDocument = _revitLinkInstance.GetLinkDocument();
+            linkDocument.SaveAs(duplicatedPath);
 
-            _revitLinkInstance.IsActive = false;
-            _revitLinkInstance.RefreshActiveView();
-
-            // Called only after the link has been saved to the copy and deactivated, so the
-            // document opened here follows those two steps.
-            _modelDoc = _revitLinkInstance.OpenModelDocument();
+            // Called only after the link has been saved to the copy, so the document opened here
+            // is the copy.
+            _modelDoc = linkDocument.Application.OpenDocumentFile(duplicatedPath);
 
             _pathName = duplicatedPath;
         }
@@ -72,7 +69,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
         private string GetDuplicatedFileName()
         {
-            var directory = RevitApi.ApplicationServices.RacMainApplication.UpdaterPath;
+            var directory = BriraLin.RAC.Core.CoreSetting.TempFolder;
             
                 // A fresh GUID in the name lets repeated copies of the same link instance sit side
                 // by side without clashing.

@@ -21,7 +21,6 @@ using BriraLin.RAC.Impl.DataManager.RuleManager;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Impl.DataManager.StructureSettingManager;
 using BriraLin.RAC.Core.Core.MeasureManager;
-using BriraLin.RAC.Impl.DataManager.MeasureManager;
 using BriraLin.RAC.Impl.UndoRedo;
 using BriraLin.RAC.Core.UndoRedo;
 using BriraLin.RAC.Core.Core.ModelCheckManager;
@@ -625,9 +624,11 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
        _propertyShowmanager = new PropertyShowManager();
 
-       _qDmethodmanager = new MethodManager(this, DataBaseService.qdMethodClassificationCode);
-       _dEmethodmanager = new MethodManager(this, DataBaseService.deMethodClassificationCode);
-       _methodTemplateManager = new MethodTemplateManager(this);
+       // The bill and the quota method managers share the model; MethodManager takes no
+       // classification code.
+       _qDmethodmanager = new MethodManager(this);
+       _dEmethodmanager = new MethodManager(this);
+       _methodTemplateManager = new MethodTemplateManager(MefContainer.Container.GetExportedValue<IComponentGroupManager>());
        _racCommandManager = new RacCommandManager();
 
        _componentPropertyMgr = new PropertyManager(this);
@@ -652,12 +653,12 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        _componentTimeManager = new ComponentTimeManager();
        _checkResultDataManager = new CheckResultDataManager();
        _choiceSetDataManager = new ChoiceSetDataManager();
-       _timeManagerManager = new TimeManagerManager(this);
+       _timeManagerManager = new DataManager.TimeManagerManager.TimeManagerManager(this);
        _externalWallsWithLayersManager = new ExternalWallsWithLayersManager(this);
 
        _buildingAreaWithLayersManager = new BuildingAreaWithLayersManager();
 
-       _autoLayoutDataManager = new AutoLayoutDataManager(this);
+       _autoLayoutDataManager = new AutoLayoutDataManager();
        _zhuangshiDefineManager = new ProjZhuangShiDefineManager(this);
 
        // Visible is set to true only on this path, so a model built through the active-document
@@ -697,7 +698,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                                     where null != element.Id
                                     where !string.IsNullOrEmpty(element.UniqueId)
                                     select element).ToList();
-       ModelDoc.Delete(iElements);
+       ModelDoc.Delete(iElements.Select(element => element.Id).ToList());
        // After Clear the links and document are null, so any lookup over LinkRevitModels will
        // throw until the model is set up again.
        LinkRevitModels = null;

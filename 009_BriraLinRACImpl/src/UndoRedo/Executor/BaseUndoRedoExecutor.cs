@@ -29,14 +29,14 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
         {
             get
             {
-                return RevitModelManager.ModelComponentManager;
+                return RevitModelManager.CurrentModel.ModelComponentManager;
             }
         }
         protected IPropertyManager PropertyManager
         {
             get
             {
-                return RevitModelManager.PropertyManager;
+                return RevitModelManager.CurrentModel.ComponentPropertyMgr;
             }
         }
         #endregion
