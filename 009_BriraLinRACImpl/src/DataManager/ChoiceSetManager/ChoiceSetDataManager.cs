@@ -3,18 +3,14 @@ namespace BriraLin.RAC.Impl.DataManager.ChoiceSetManager
     using System.Linq;
     using System.Collections.Generic;
     using BriraLin.RAC.Core.Core.ChoiceSetManager;
-    using BriraLin.RAC.Core.Core.Settings;
-    using BriraLin.RAC.Core.Core.Settings.Data;
     using BriraLin.RAC.Core.DB.ChoiceSet;
-    using BriraLin.RAC.Core.DB.ChoiceSet.Types;
 
     public class ChoiceSetDataManager : IChoiceSetDataManager
     {
         public ChoiceSetDataManager()
         {
-            // The list is shared with the settings singleton, so adds and clears here change the
-            // stored settings data.
-            ChoiceSetDatas = Setting.Instance.ChoiceSetData;
+            // The project's own list; the project data service loads and saves it.
+            ChoiceSetDatas = new List<ChoiceSetData>();
         }
 
         #region [Property]
@@ -50,9 +46,9 @@ namespace BriraLin.RAC.Impl.DataManager.ChoiceSetManager
 
         public ChoiceSetData GetChoiceSetData(string fullPath, string uniqueId)
         {
-            // Matches ParentUniqueId against fullPath; First throws InvalidOperationException when
+            // Matches FullPath against fullPath; First throws InvalidOperationException when
             // nothing matches, and the first of any duplicates is returned.
-            return ChoiceSetDatas.Where(setData => setData.ParentUniqueId == fullPath && setData.UniqueId == uniqueId).First();
+            return ChoiceSetDatas.Where(setData => setData.FullPath == fullPath && setData.UniqueId == uniqueId).First();
         }
 
         #endregion [Interface Implementation]

@@ -113,6 +113,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         BAN = Ban,
         RACFloor = Ban,
         ComponentYiBan = Ban,
+        NonLaminatedSlab = Ban,
+        LaminatedSlab = YuZhiBan,
         板 = Ban,
         楼板 = Ban,
         Wall = Qiang,
