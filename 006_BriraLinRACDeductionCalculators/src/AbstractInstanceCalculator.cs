@@ -23,7 +23,7 @@ namespace BriraLin.RAC.DeductionCalculators
     /// 扣减量是两者实体的交（宿主中的洞口为洞口自身的实体），面类构件（装饰）扣面积，其余扣体积，
     /// 面积以平方毫米、体积以立方毫米计，与初始化计算器的结果同一单位。
     /// </summary>
-    public abstract class AbstractInstanceCalculator : IDeductionCalculator
+    public abstract partial class AbstractInstanceCalculator : IDeductionCalculator
     {
         private const double MmPerFoot = GeometryUtils.Feet2MilliMeter;
 
