@@ -4,11 +4,7 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Types;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.Config.Cal;
-using Collection = BriraLin.RAC.Core.Calculate.Common.Collection;
-using Operate = BriraLin.RAC.Core.Calculate.Common.EntityOperation<BriraLin.RAC.Core.DB.Component.Instances.ModelInstance>;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
 {
