@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Geometry;
-using RevitWrapper;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Geometry.SolidAnalysi;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -4,9 +4,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Properties;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.BaseGeometry;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -1,12 +1,9 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Extend.LogicCalculation;
-using BriraLin.RAC.Core.Extend.LogicCalculation.PropertyAdapter;
 
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Units;
 using BriraLin.RAC.Core.DB.Property.Types;
 
 using BriraLin.RAC.Geometry;

@@ -2,15 +2,11 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Connection;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DataCore.Const;
-using BriraLin.RAC.Utility.MyClipper;
-using BriraLin.RAC.Utility.Calculate;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Utility.BoostComponents;
 using BriraLin.RAC.Geometry;
 using BriraLin.Framework;
+using BriraLin.RAC.DataCore.Const;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

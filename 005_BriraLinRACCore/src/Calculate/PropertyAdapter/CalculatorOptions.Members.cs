@@ -38,6 +38,15 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>
+        /// The component being calculated, as it was handed in.
+        /// </summary>
+        public ModelInstance OriginalComponent
+        {
+            get { return CurrentInstance; }
+            set { CurrentInstance = value; }
+        }
+
+        /// <summary>
         /// In a deduction, the component whose quantity is deducted from.
         /// </summary>
         public ModelInstance BaseComponent

@@ -101,6 +101,17 @@ namespace BriraLin.RAC.Core.DB.Property
             _values[name] = value;
         }
 
+        /// <summary>
+        /// Adds an amount to a named numeric value (absent counts as 0) and returns the new total.
+        /// </summary>
+        public double AddValue(string name, double value)
+        {
+            var before = this[name] as double?;
+            var total = (before ?? 0.0) + value;
+            _values[name] = total;
+            return total;
+        }
+
         public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
         {
             return _values.GetEnumerator();
