@@ -111,6 +111,19 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         }
 
         [Fact]
+        public void SpaceFloorDeductsAnElementListedTwiceOnce()
+        {
+            var door = Instance(ComponentType.Men, "D1");
+            var sameDoor = Instance(ComponentType.Men, "D1");
+            var floor = Instance(ComponentType.KongGe, "W1", door, sameDoor);
+
+            var result = _factory.GetProduct(ComponentType.KongGe, "KMKQV")
+                .Calculate(new CalculatorOptions { ModelInstance = floor }, 6000.0 * 3000.0);
+
+            Assert.Equal(6000.0 * 3000.0 - 900.0 * 2100.0, result.Value, 3);
+        }
+
+        [Fact]
         public void ComponentNotMarkedForDeductionIsLeftWhole()
         {
             var door = Instance(ComponentType.Men, "D1");

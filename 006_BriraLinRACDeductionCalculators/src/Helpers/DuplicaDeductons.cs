@@ -47,14 +47,20 @@ namespace BriraLin.RAC.Framework
             }
             foreach (var component in manager.GetIntersectComponents(host) ?? new List<ModelInstance>())
             {
-                if (component == null || component.Id == host.Id
-                    || result.Any(c => c.Id == component.Id || (!string.IsNullOrEmpty(c.RvtId) && c.RvtId == component.RvtId)))
+                if (component == null || component.Id == host.Id || result.Any(c => IsSame(c, component)))
                 {
                     continue;
                 }
                 result.Add(component);
             }
             return result;
+        }
+
+        private static bool IsSame(ModelInstance a, ModelInstance b)
+        {
+            return a.Id == b.Id
+                   || (!string.IsNullOrEmpty(a.RvtId) && a.RvtId == b.RvtId)
+                   || (a.Instance != null && b.Instance != null && a.Instance.Id.IntegerValue == b.Instance.Id.IntegerValue);
         }
     }
 }
