@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public enum ViewType { Undefined = 0, FloorPlan = 1, CeilingPlan = 2, Elevation = 3, ThreeD = 4, Schedule = 5, DrawingSheet = 6, ProjectBrowser = 7, Report = 8, DraftingView = 10, Legend = 11, EngineeringPlan = 115, AreaPlan = 116, Section = 117, Detail = 118, CostReport = 119, LoadsReport = 120, PresureLossReport = 121, ColumnSchedule = 122, PanelSchedule = 123, Walkthrough = 124, Rendering = 125, SystemBrowser = 126, GraphicalColumnSchedule = 127, Internal = 214 }
+    public enum ViewType { Undefined = 0, FloorPlan = 1, CeilingPlan = 2, Elevation = 3, ThreeD = 4, Schedule = 5, DrawingSheet = 6, ProjectBrowser = 7, Report = 8, DraftingView = 10, Legend = 11, EngineeringPlan = 115, AreaPlan = 116, Section = 117, Detail = 118, CostReport = 119, LoadsReport = 120, PresureLossReport = 121, ColumnSchedule = 122, PanelSchedule = 123, Walkthrough = 124, Rendering = 125, SystemBrowser = 12, GraphicalColumnSchedule = 127, Internal = 214 }
     public enum ViewDetailLevel { Undefined = 0, Coarse = 1, Medium = 2, Fine = 3 }
     public enum DisplayStyle { Undefined = 0, Wireframe = 1, HLR = 2, Shading = 3, ShadingWithEdges = 4, Rendering = 5, Realistic = 6, FlatColors = 7, RealisticWithEdges = 8 }
     public enum TemporaryViewMode { RevealHiddenElements = 1, TemporaryHideIsolate = 2, WorksharingDisplay = 3, TemporaryViewProperties = 4, Raytrace = 5, ExplodedView = 6 }
@@ -127,6 +127,30 @@ namespace Autodesk.Revit.DB
         public OverrideGraphicSettings SetSurfaceTransparency(int transparency) { Transparency = transparency; return this; }
         public OverrideGraphicSettings SetCutFillPatternId(ElementId id) { CutFillPatternId = id; return this; }
         public OverrideGraphicSettings SetDetailLevel(ViewDetailLevel level) { DetailLevel = level; return this; }
+            public Color CutFillColor { get; private set; } = Color.InvalidColorValue;
+        public bool IsCutFillPatternVisible { get; private set; } = true;
+        public Color CutLineColor { get; private set; } = Color.InvalidColorValue;
+        public ElementId CutLinePatternId { get; private set; } = ElementId.InvalidElementId;
+        public int CutLineWeight { get; private set; } = -1;
+        public bool Halftone { get; private set; }
+        public Color ProjectionFillColor { get; private set; } = Color.InvalidColorValue;
+        public ElementId ProjectionFillPatternId { get; private set; } = ElementId.InvalidElementId;
+        public bool IsProjectionFillPatternVisible { get; private set; } = true;
+        public Color ProjectionLineColor { get; private set; } = Color.InvalidColorValue;
+        public ElementId ProjectionLinePatternId { get; private set; } = ElementId.InvalidElementId;
+        public int ProjectionLineWeight { get; private set; } = -1;
+        public OverrideGraphicSettings SetCutFillColor(Color color) { CutFillColor = color; return this; }
+        public OverrideGraphicSettings SetCutFillPatternVisible(bool visible) { IsCutFillPatternVisible = visible; return this; }
+        public OverrideGraphicSettings SetCutLineColor(Color color) { CutLineColor = color; return this; }
+        public OverrideGraphicSettings SetCutLinePatternId(ElementId id) { CutLinePatternId = id; return this; }
+        public OverrideGraphicSettings SetCutLineWeight(int weight) { CutLineWeight = weight; return this; }
+        public OverrideGraphicSettings SetHalftone(bool halftone) { Halftone = halftone; return this; }
+        public OverrideGraphicSettings SetProjectionFillColor(Color color) { ProjectionFillColor = color; return this; }
+        public OverrideGraphicSettings SetProjectionFillPatternId(ElementId id) { ProjectionFillPatternId = id; return this; }
+        public OverrideGraphicSettings SetProjectionFillPatternVisible(bool visible) { IsProjectionFillPatternVisible = visible; return this; }
+        public OverrideGraphicSettings SetProjectionLineColor(Color color) { ProjectionLineColor = color; return this; }
+        public OverrideGraphicSettings SetProjectionLinePatternId(ElementId id) { ProjectionLinePatternId = id; return this; }
+        public OverrideGraphicSettings SetProjectionLineWeight(int weight) { ProjectionLineWeight = weight; return this; }
     }
 
     public class Color : APIObject

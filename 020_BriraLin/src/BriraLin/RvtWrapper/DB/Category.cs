@@ -7,8 +7,18 @@ namespace BriraLin.RvtWrapper.DB
     /// </summary>
     public class Category : APIObject, ICategory
     {
+        public Category(Autodesk.Revit.DB.Category category)
+            : base(category)
+        {
+        }
+
+        protected Category()
+        {
+        }
+
         public RvtCategory RvtCategory { get; }
         public IElementId Id { get; }
         public string Name { get; }
+        public BuiltInCategory BuiltInCategory { get { return (BuiltInCategory)RvtCategory.Id.IntegerValue; } }
     }
 }
