@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Work;
 using BriraLin.RAC.Core.Utilities;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
@@ -11,7 +10,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Core.RevitModel;
 
 using BriraLin.RvtWrapper.Core.Utilities;
-using BriraLin.RvtWrapper.RevitAPI;
 
 namespace BriraLin.RAC.TableCalculators
 {

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Work;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
@@ -11,7 +10,7 @@ using BriraLin.RvtWrapper.Core.Utilities;
 namespace BriraLin.RAC.TableCalculators.JiChuCalculators
 {
     // SCF计算器
-    [ComponentExport(typeof(ITableCalculator), ComponentType.ZhuangShi, "SCf")]
+    [ComponentExport(typeof(ITableCalculator), ComponentType.ZhuangJi, "SCf")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuangJiScfCalculators : ZhuangJiTableCalculator, ITableCalculator
     {

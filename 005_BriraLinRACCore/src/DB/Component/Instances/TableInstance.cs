@@ -8,7 +8,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// <summary>
     /// 表格实例定义。
     /// </summary>
-    public class TableInstance : ComponentInstance
+    public partial class TableInstance : ComponentInstance
     {
         /// <summary>
         /// Defaults to 0 until set; nothing here keeps it non-negative.
