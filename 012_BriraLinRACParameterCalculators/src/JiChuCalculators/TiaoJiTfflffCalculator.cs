@@ -12,9 +12,7 @@ using BriraLin.RAC.Core;
 using BriraLin.RAC.ParameterCalculators.JiChuCalculators;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Utility.Extend;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.Framework.Patterns.EvenAggregator;
 
 namespace BriraLin.RAC.ParameterCalculators.JiChuCalculators
 {

@@ -11,9 +11,7 @@ using Autodesk.Revit.DB.ExtensibleStorage;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.ParameterCalculators.JiChuCalculators;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.Utility.Extend;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.Framework.Patterns.EvenAggregator;
 
 namespace BriraLin.RAC.ParameterCalculators.JiChuCalculators
 {

@@ -1,4 +1,3 @@
-using BriraLin.RvtWrapper.Core.Geometry;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB.Enum;

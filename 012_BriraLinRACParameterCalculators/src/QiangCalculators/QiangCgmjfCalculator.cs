@@ -7,8 +7,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.Structure;
 using BriraLin.RAC.Core.DB.Enum;
 using System.ComponentModel.Composition;
-using BriraLin.RvtWrapper.Generic;
-using BriraLin.RAC.Core.DB.Geometry;
 
 namespace BriraLin.RAC.ParameterCalculators.QiangCalculators
 {

@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Generic;
 using BriraLin.RvtWrapper.Core.DB.Structure;
 
 namespace BriraLin.RAC.ParameterCalculators.QiangCalculators

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RvtWrapper.Generic;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.ParameterCalculators.QiangCalculators

@@ -7,7 +7,6 @@ using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.Structure;
-using BriraLin.RvtWrapper.Generic;
 
 namespace BriraLin.RAC.ParameterCalculators.QiangCalculators
 {

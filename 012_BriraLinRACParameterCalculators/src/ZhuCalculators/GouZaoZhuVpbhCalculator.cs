@@ -1,8 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Properties.CalculationRuleItems;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Reinforcement.Instances;
 using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
 

@@ -7,7 +7,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// <summary>
     /// Registered under the "CGMJF" key. All of its behaviour comes from BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "CGMJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "CGMJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuCgmjfCalculator : BaseZhuCalculator, IParameterCalculator
     {

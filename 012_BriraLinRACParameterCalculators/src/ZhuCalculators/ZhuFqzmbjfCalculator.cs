@@ -7,7 +7,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// <summary>
     /// Registered under the "FQZMBJF" key. All of its behaviour comes from BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "FQZMBJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "FQZMBJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuFqzmbjfCalculator : BaseZhuCalculator, IParameterCalculator
     {

@@ -7,7 +7,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// <summary>
     /// Registered under the "FQZTJJF" key. All of its behaviour comes from BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "FQZTJJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "FQZTJJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuFqztjjfCalculator : BaseZhuCalculator, IParameterCalculator
     {

@@ -7,7 +7,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// <summary>
     /// Registered under the "FQZZQMJJF" key. All of its behaviour comes from BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "FQZZQMJJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "FQZZQMJJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuFqzzqmjjfCalculator : BaseZhuCalculator, IParameterCalculator
     {

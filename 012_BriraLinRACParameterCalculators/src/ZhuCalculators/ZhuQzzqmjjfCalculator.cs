@@ -7,7 +7,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// <summary>
     /// Registered under the "QZZQMJJF" key. All of its behaviour comes from BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "QZZQMJJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "QZZQMJJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuQzzqmjjfCalculator : BaseZhuCalculator, IParameterCalculator
     {

@@ -7,7 +7,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// <summary>
     /// Registered under the "QZZQTJJF" key. All of its behaviour comes from BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "QZZQTJJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "QZZQTJJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuQzzqtjjfCalculator : BaseZhuCalculator, IParameterCalculator
     {

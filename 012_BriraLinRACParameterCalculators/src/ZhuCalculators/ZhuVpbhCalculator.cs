@@ -7,7 +7,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// <summary>
     /// Registered under the "VPBH" key. All of its behaviour comes from BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "VPBH")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "VPBH")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuVpbhCalculator : BaseZhuCalculator, IParameterCalculator
     {

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// Registered under the "YXFQZJF" key. Unlike its siblings it derives from
     /// BaseParameterCalculator, not BaseZhuCalculator.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "YXFQZJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "YXFQZJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuYxfqzjfCalculator : BaseParameterCalculator, IParameterCalculator
     {

@@ -6,5 +6,9 @@ namespace BriraLin.RAC.Core.DB.Enum
     /// </summary>
     public enum SelIndex
     {
+        未定义 = -1,
+        A = 0,
+        B = 1,
+        C = 2,
     }
 }

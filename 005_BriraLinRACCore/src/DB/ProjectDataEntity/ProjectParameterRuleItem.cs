@@ -5,7 +5,7 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
     /// <summary>
     /// 按工程参数计算规则
     /// </summary>
-    public class ProjectParameterRuleItem
+    public partial class ProjectParameterRuleItem
     {
         #region 属性
         /// <summary>

@@ -183,5 +183,14 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MenChuangGuoLiangHld = GuoLiang,
         LxHouJiaoDai = HouJiaoDai,
         TiduanQsg = TiDuan,
+
+        // Keys the parameter calculators (012) export under, spellings of the member their classes name
+        // (CeBi*, Zhu*, ZhuMao*, YaoXian*, GouZaoZhu* (构造柱, Liang_Cell_Wall), TiaoJi* calculators).
+        CeBiModel = CeBi,
+        ZhuCalculator = Zhu,
+        RevitZhuMaoGongCheng = ZhuMao,
+        YieldRebarsFloor = YaoXian,
+        LiangCellWall = GouZaoZhu,
+        TiaoJi = TiaoJiJiChuLiang,
     }
 }
