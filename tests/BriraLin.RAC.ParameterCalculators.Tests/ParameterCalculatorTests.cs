@@ -1,18 +1,12 @@
-using System;
-using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
-using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Misc;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Core.Creation;
-using BriraLin.RvtWrapper.Core.DB;
 using Xunit;
 
 namespace BriraLin.RAC.ParameterCalculators.Tests
@@ -23,10 +17,12 @@ namespace BriraLin.RAC.ParameterCalculators.Tests
     {
     }
 
+    /// <summary>
+    /// On the stand-in model: W-high stands on 1F (0 m) up to 2F (4.5 m), W-2F from 2F up to 3F (7.5 m);
+    /// both are 6 m long and 0.2 m thick.
+    /// </summary>
     public class ParameterCalculatorTests
     {
-        private const double Foot = 0.3048;
-
         private static IParameterCalculator Calculator(ComponentType type, string code)
         {
             var catalog = new AggregateCatalog(new AssemblyCatalog(typeof(BaseParameterCalculator).Assembly),
@@ -34,88 +30,23 @@ namespace BriraLin.RAC.ParameterCalculators.Tests
             return new CompositionContainer(catalog).GetExportedValue<IParameterCalculatorFactory>().GetProduct(type, code);
         }
 
-        private static XYZ P(double x, double y, double z)
+        private static CalculatorOptions On(string mark)
         {
-            return new XYZ(x / Foot, y / Foot, z / Foot);
+            return new CalculatorOptions { CurrentInstance = StandInModel.Component("walls.xml", mark) };
         }
 
-        /// <summary>A wall element standing from 0 to the given height (m).</summary>
-        private static ModelInstance Wall(double height)
+        private static ProjectParameterRuleItem Rule(SelIndex by, double threshold, double parameter)
         {
-            var box = Fake<IBoundingBoxXYZ>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["get_Min"] = a => P(0, 0, 0),
-                ["get_Max"] = a => P(5, 0.2, height),
-            });
-            var element = Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["get_BoundingBox"] = a => box,
-            });
-            return new ModelInstance { Instance = element };
-        }
-
-        /// <summary>A planar face bounded by the corner points (m), with the given normal.</summary>
-        private static IFace Face(XYZ normal, double area, params XYZ[] corners)
-        {
-            var curves = corners.Select((c, i) => Fake<ICurve>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["Tessellate"] = a => (IList<XYZ>)new List<XYZ> { c, corners[(i + 1) % corners.Length] },
-            })).ToList();
-            var loop = Fake<ICurveLoop>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["GetEnumerator"] = a => curves.GetEnumerator(),
-            });
-            return Fake<IPlanarFace>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["get_Normal"] = a => normal,
-                ["get_Area"] = a => area / Foot / Foot,
-                ["GetEdgesAsCurveLoops"] = a => (IList<ICurveLoop>)new List<ICurveLoop> { loop },
-            });
-        }
-
-        /// <summary>A component whose element's one solid has the faces.</summary>
-        private static ModelInstance Component(params IFace[] faces)
-        {
-            var faceArray = Fake<IFaceArray>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["GetEnumerator"] = a => ((IEnumerable<IFace>)faces).GetEnumerator(),
-            });
-            var solid = Fake<ISolid>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["get_Volume"] = a => 1.0,
-                ["get_Faces"] = a => faceArray,
-            });
-            var geometry = Fake<IGeometryElement>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["GetEnumerator"] = a => new List<IGeometryObject> { solid }.GetEnumerator(),
-            });
-            var element = Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["get_Geometry"] = a => geometry,
-            });
-            var container = new CompositionContainer();
-            container.ComposeExportedValue(Fake<ICreationApplication>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["NewOptions"] = a => Fake<IOptions>.Of(new Dictionary<string, Func<object[], object>>()),
-            }));
-            MefContainer.Container = container;
-            return new ModelInstance { Instance = element };
-        }
-
-        private static ProjectParameterRuleItem HeightRule(double threshold, double parameter)
-        {
-            return new ProjectParameterRuleItem { RuleValue = SelIndex.A, Threshold = threshold, Parameter = parameter };
+            return new ProjectParameterRuleItem { RuleValue = by, Threshold = threshold, Parameter = parameter };
         }
 
         [Fact]
         public void A_wall_higher_than_the_rule_threshold_takes_the_rule_value()
         {
             var result = new InterResult();
-            var rule = HeightRule(3.6, 1.5);
+            var rule = Rule(SelIndex.A, 3.6, 1.5);
 
-            var applied = Calculator(ComponentType.Qiang, "CGMJF").Calculate(rule, result, new CalculatorOptions { CurrentInstance = Wall(4.5) });
-
-            Assert.True(applied);
+            Assert.True(Calculator(ComponentType.Qiang, "CGMJF").Calculate(rule, result, On("W-high")));
             Assert.Equal(1.5, result.Value, 9);
             Assert.Equal(1.5, rule.RuleParaValue, 9);
         }
@@ -124,44 +55,46 @@ namespace BriraLin.RAC.ParameterCalculators.Tests
         public void A_wall_not_higher_than_the_threshold_leaves_the_result_alone()
         {
             var result = new InterResult(7.0);
-            var rule = HeightRule(3.6, 1.5);
+            var rule = Rule(SelIndex.A, 4.5, 1.5);
 
-            var applied = Calculator(ComponentType.Qiang, "CGMJF").Calculate(rule, result, new CalculatorOptions { CurrentInstance = Wall(3.0) });
-
-            Assert.False(applied);
+            Assert.False(Calculator(ComponentType.Qiang, "CGMJF").Calculate(rule, result, On("W-2F")));
             Assert.Equal(7.0, result.Value, 9);
             Assert.Equal(0.0, rule.RuleParaValue, 9);
         }
 
         [Fact]
-        public void A_side_face_counts_its_area_above_the_rule_band_times_the_rule_count()
+        public void A_floor_number_rule_counts_the_levels_up_to_the_wall_level()
         {
-            // A side face 2 m wide and 3 m high; the rule leaves out a 1 m band at its foot and counts
-            // the rest twice.
-            var face = Face(new XYZ(0, -1, 0), 6.0, P(0, 0, 0), P(2, 0, 0), P(2, 0, 3), P(0, 0, 3));
-            var rule = new ProjectParameterRuleItem { Component = Component(face) };
-            rule.Parameters.Add(new RuleParameter("D14", "2"));
-            rule.Parameters.Add(new RuleParameter("D12", "1"));
+            var result = new InterResult();
 
-            var applied = Calculator(ComponentType.CeBi, "ZCZDK").Calculate(rule, new InterResult(), new CalculatorOptions());
-
-            Assert.True(applied);
-            Assert.Equal(8.0, rule.RuleParaValue, 6);
-            Assert.Equal(new[] { 1.0, 1.0 }, rule.RangeResult);
+            Assert.False(Calculator(ComponentType.Qiang, "TJJF").Calculate(Rule(SelIndex.B, 1, 2.0), result, On("W-high")));
+            Assert.True(Calculator(ComponentType.Qiang, "TJJF").Calculate(Rule(SelIndex.B, 1, 2.0), result, On("W-2F")));
+            Assert.Equal(2.0, result.Value, 9);
         }
 
         [Fact]
-        public void Each_level_bottom_face_is_exported_to_the_result_on_its_side()
+        public void The_faces_count_their_area_above_the_rule_band_times_the_rule_count()
         {
-            // A soffit 2 m by 1 m facing down, beside a side face that is not counted.
-            var bottom = Face(new XYZ(0, 0, -1), 2.0, P(0, 0, 3), P(0, 1, 3), P(2, 1, 3), P(2, 0, 3));
-            var side = Face(new XYZ(0, -1, 0), 6.0, P(0, 0, 0), P(2, 0, 0), P(2, 0, 3), P(0, 0, 3));
-            var rule = new ProjectParameterRuleItem { Component = Component(bottom, side) };
+            // Above a 1 m band at their foot: the two sides 6 m x 3.5 m, the two ends 0.2 m x 3.5 m; the
+            // level top and bottom lie within their own band. Counted twice.
+            var rule = new ProjectParameterRuleItem { Component = StandInModel.Component("walls.xml", "W-high") };
+            rule.Parameters.Add(new RuleParameter("D14", "2"));
+            rule.Parameters.Add(new RuleParameter("D12", "1"));
+
+            Assert.True(Calculator(ComponentType.CeBi, "ZCZDK").Calculate(rule, new InterResult(), new CalculatorOptions()));
+            Assert.Equal(2 * (2 * 6 * 3.5 + 2 * 0.2 * 3.5), rule.RuleParaValue, 6);
+            Assert.Equal(Enumerable.Repeat(1.0, 12), rule.RangeResult);
+        }
+
+        [Fact]
+        public void The_level_bottom_face_is_exported_to_the_result_on_its_side()
+        {
+            var rule = new ProjectParameterRuleItem { Component = StandInModel.Component("walls.xml", "W-high") };
             var result = new InterResult();
 
             Calculator(ComponentType.CeBi, "ZTCJDTJ").Calculate(rule, result, new CalculatorOptions());
 
-            Assert.Equal(2.0, result.Value, 6);
+            Assert.Equal(6 * 0.2, result.Value, 6);
             Assert.Equal(OUTC_Type.BOTTOM, result.SubItems.Single().Outc);
             Assert.Equal(new[] { 0.0, 0.0 }, result.RangeResult);
         }
