@@ -15,7 +15,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// Registered under the "ZMGDJF" key for the Zhu calculator type, and created anew on each
     /// import because of the NonShared policy.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "ZMGDJF")]
+    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "ZMGDJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuZmgdjfCalculator : BaseParameterCalculator, IParameterCalculator
     {
