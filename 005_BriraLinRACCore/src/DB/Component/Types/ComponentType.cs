@@ -113,6 +113,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         BAN = Ban,
         RACFloor = Ban,
         ComponentYiBan = Ban,
+        NonLaminatedSlab = Ban,
+        LaminatedSlab = YuZhiBan,
         板 = Ban,
         楼板 = Ban,
         Wall = Qiang,
@@ -183,6 +185,15 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MenChuangGuoLiangHld = GuoLiang,
         LxHouJiaoDai = HouJiaoDai,
         TiduanQsg = TiDuan,
+
+        // Keys the parameter calculators (012) export under, spellings of the member their classes name
+        // (CeBi*, Zhu*, ZhuMao*, YaoXian*, GouZaoZhu* (构造柱, Liang_Cell_Wall), TiaoJi* calculators).
+        CeBiModel = CeBi,
+        ZhuCalculator = Zhu,
+        RevitZhuMaoGongCheng = ZhuMao,
+        YieldRebarsFloor = YaoXian,
+        LiangCellWall = GouZaoZhu,
+        TiaoJi = TiaoJiJiChuLiang,
 
         // Keys the deduction calculators (006) export under: each names the member the exported classes'
         // names start with (QiangMian..., FaBan..., LiangV... ); the codes of a group complement those
