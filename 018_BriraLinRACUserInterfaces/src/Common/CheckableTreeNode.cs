@@ -81,6 +81,7 @@ namespace BriraLin.RAC.UserInterfaces.Common
 
         protected override void OnAddChild(IList<CheckableTreeNode> list)
         {
+            base.OnAddChild(list);
             // Children are kept sorted by Name, ignoring case, each time one is added.
             list.Sort(delegate(CheckableTreeNode left, CheckableTreeNode right)
                       {

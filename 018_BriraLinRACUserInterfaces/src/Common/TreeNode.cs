@@ -1,7 +1,10 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
 
 using Microsoft.Practices.Prism.ViewModel;
 
@@ -75,6 +78,16 @@ namespace BriraLin.RAC.UserInterfaces.Common
                 item.Parent = null;
         }
 
+        protected void NotifyPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            RaisePropertyChanged(propertyName);
+        }
+
+        protected void NotifyPropertyChanged<TProperty>(Expression<Func<TProperty>> propertyExpression)
+        {
+            RaisePropertyChanged(propertyExpression);
+        }
+
         #endregion Private Methods
 
         #region Public Properties
@@ -106,6 +119,11 @@ namespace BriraLin.RAC.UserInterfaces.Common
                     RaisePropertyChanged(() => IsExpanded);
                 }
             }
+        }
+
+        public bool HasChild
+        {
+            get { return Children.Count > 0; }
         }
 
         public ObservableCollection<T> Children

@@ -46,5 +46,89 @@ namespace BriraLin.RAC.UserInterfaces.Properties
         {
             resourceCulture = value;
         }
+
+        /// <summary>
+        ///   The culture of the lookups below; null means the current UI culture.
+        /// </summary>
+        internal static global::System.Globalization.CultureInfo Culture
+        {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+
+        internal static string I_Information
+        {
+            get { return ResourceManager.GetString("I_Information", resourceCulture); }
+        }
+
+        internal static string FCCompleteForThisTime
+        {
+            get { return ResourceManager.GetString("FCCompleteForThisTime", resourceCulture); }
+        }
+
+        internal static string Error
+        {
+            get { return ResourceManager.GetString("Error", resourceCulture); }
+        }
+
+        internal static string ErrorMessage
+        {
+            get { return ResourceManager.GetString("ErrorMessage", resourceCulture); }
+        }
+
+        internal static string NotNotificationsTitle
+        {
+            get { return ResourceManager.GetString("NotNotificationsTitle", resourceCulture); }
+        }
+
+        internal static string Element
+        {
+            get { return ResourceManager.GetString("Element", resourceCulture); }
+        }
+
+        internal static string Layer
+        {
+            get { return ResourceManager.GetString("Layer", resourceCulture); }
+        }
+
+        internal static string LayerDoesNotAllowed
+        {
+            get { return ResourceManager.GetString("LayerDoesNotAllowed", resourceCulture); }
+        }
+
+        internal static string StringWord1
+        {
+            get { return ResourceManager.GetString("StringWord1", resourceCulture); }
+        }
+
+        internal static string StringWord2
+        {
+            get { return ResourceManager.GetString("StringWord2", resourceCulture); }
+        }
+
+        internal static string StringWord3
+        {
+            get { return ResourceManager.GetString("StringWord3", resourceCulture); }
+        }
+
+        internal static string StringWord4
+        {
+            get { return ResourceManager.GetString("StringWord4", resourceCulture); }
+        }
+
+        internal static string StringWord5
+        {
+            get { return ResourceManager.GetString("StringWord5", resourceCulture); }
+        }
+
+        internal static string StringWord6
+        {
+            get { return ResourceManager.GetString("StringWord6", resourceCulture); }
+        }
+
+        internal static string QdMethodDataService_DuplicateMethodTemplateM
+        {
+            get { return ResourceManager.GetString("QdMethodDataService_DuplicateMethodTemplateM", resourceCulture); }
+        }
     }
 }

@@ -6,6 +6,8 @@ using System.Windows.Shapes;
 
 namespace BriraLin.RAC.UserInterfaces.Common.Themes
 {
+    using Geometry = System.Windows.Media.Geometry;
+
     /// <summary>
     /// The panel sits inside a TreeViewItem template and draws that item's connector lines as a
     /// gray, one-pixel Path sized to the item.

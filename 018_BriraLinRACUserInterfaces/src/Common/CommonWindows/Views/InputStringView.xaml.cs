@@ -1,5 +1,4 @@
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.MefExtensions.Modularity;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
