@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Threading;
-using BriraLin.RAC.UserInterfaces.Common.FileOperationProgressBar;
 
 namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using BriraLin.RAC.UserInterfaces.Common.Constant;
 
 namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
 {
@@ -11,6 +10,10 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
     {
         NotStarted,
         Processing,
-        Done
+        Done,
+        Waitting = NotStarted,
+        InProgress = Processing,
+        Completed = Done,
+        Failed
     }
 }
