@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Formula;
 using System.Collections.Generic;
 
 namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
@@ -10,13 +9,21 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
     /// </summary>
     public abstract class PropertyMappingRule : IMaterialMappingRule
     {
+        #region 表名与列名
+
+        public const string COLUMN_TYPE = "TYPE";
+        public const string COLUMN_COMPONENTNAMES = "COMPONENTNAMES";
+        public const string COLUMN_PROPERTYNAMES = "PROPERTYNAMES";
+
+        #endregion
+
         /// <summary>
         /// Used as the sample row for a new rule; its strings must stay members of MappingTypes and
         /// PropertyNames.
         /// </summary>
         public static readonly PropertyMappingRuleItem DefaultRuleItem = new PropertyMappingRuleItem
             {
-                ComponentNames = ComponentClass.Wall.ComponentType.GetDescription(),
+                ComponentNames = "墙",
                 MappingTypeStr = "解析构件名称全名",
                 PropertyName = "可选属性名称"
             };
