@@ -1,7 +1,6 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.Services;
-using BriraLin.RAC.UserInterfaces.Windows;
 using BriraLin.RAC.UserInterfaces.Helpers;
 using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers;
 

@@ -6,9 +6,9 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 
 using BriraLin.Framework;
-using BriraLin.RAC.UserInterfaces.Windows;
-using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.FeaturesCommands;
+using BriraLin.RAC.UserInterfaces.Helpers;
 using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers;
+using Category = BriraLin.RAC.UserInterfaces.Helpers.Category;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
 {
@@ -16,7 +16,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
     /// Runs the optional audit and then ExecuteInternal. Known exception types become user
     /// messages, and anything else shows the full exception text.
     /// </summary>
-    public abstract class BaseCommand : CommandCommon, IExternalCommand
+    public abstract partial class BaseCommand : CommandCommon, IExternalCommand
     {
         public Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {

@@ -8,8 +8,7 @@ using Autodesk.Revit.UI;
 using BriraLin.Framework;
 using BriraLin.RAC.UserInterfaces.Services;
 using BriraLin.RAC.UserInterfaces.Helpers;
-using ProView = BriraLin.RAC.UserInterfaces.Windows.Project;
-using DBProj = BriraLin.RAC.Modeling.Core.DB.Project;
+using Category = BriraLin.RAC.UserInterfaces.Helpers.Category;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
 {

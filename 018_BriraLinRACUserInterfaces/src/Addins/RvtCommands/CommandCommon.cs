@@ -121,6 +121,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
         static CommandCommon()
         {
             TypeToCommandNameDict = new Dictionary<Type, string>(){
+#if OTHER_PRODUCT_RIBBON // command types of another product's ribbon
                 { typeof(Configs.LoginCommand       ), RvtCommandHelper.LoginCommandName},
                 { typeof(Configs.Install3DCommand   ), RvtCommandHelper.Install3DCommandName},
                 { typeof(UpdatesCommand             ), RvtCommandHelper.UpdatesCommandName},
@@ -131,6 +132,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
                 { typeof(ErrorMessageBoxCommand     ), RvtCommandHelper.ErrorMessageBoxCommandName},
                 { typeof(WarningMessageBoxCommand   ), RvtCommandHelper.WarningMessageBoxCommandName},
                 { typeof(LoggingCommand             ), RvtCommandHelper.LoggingCommandName},
+                // CheckUpdateInfoCommand calls that product's update check (BriraLin.RAC.Modeling.Core.DB.Update).
                 { typeof(CheckUpdateInfoCommand     ), RvtCommandHelper.CheckUpdateInfoCommandName},
                 { typeof(ListStructureCommand       ), RvtCommandHelper.ListStructureCommandName},
                 { typeof(AssemblyCodeCommand        ), RvtCommandHelper.AssemblyCodeCommandName},
@@ -140,11 +142,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
                 { typeof(ProjectComponentsCommand   ), RvtCommandHelper.ProjectComponentsCommandName},
                 { typeof(ProjectStatisticsCommand   ), RvtCommandHelper.ProjectStatisticsCommandName},
                 { typeof(WorksetManageCommand       ), RvtCommandHelper.WorksetManageCommandName},
+#endif
                 { typeof(HelpCommand                ), RvtCommandHelper.HelpCommandName},
                 { typeof(AboutCommand               ), RvtCommandHelper.AboutCommandName},
+#if OTHER_PRODUCT_RIBBON // command types of another product's ribbon, defined nowhere in this one
                 { typeof(Configs.InstallComplete3DChecker), RvtCommandHelper.InstallComplete3DCheckerName },
                 { typeof(Configs.InstallComplete3DCheckerForBase), RvtCommandHelper.InstallComplete3DCheckerForBaseName },
                 { typeof(Configs.ChangeProjectLoginCommand), RvtCommandHelper.ChangeProjectLoginCommandName }
+#endif
             };
         }
     }
