@@ -1,5 +1,3 @@
-using BriraLin.RAC.UserInterfaces.Properties;
-
 namespace BriraLin.RAC.UserInterfaces.Helpers
 {
     /// <summary>
@@ -13,7 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.Helpers
         /// </summary>
         public static string GetString(string key)
         {
-            string text = Resources.ResourceManager.GetString(key, Resources.Culture);
+            string text = Properties.Resources.ResourceManager.GetString(key, Properties.Resources.Culture);
             return text ?? key;
         }
     }

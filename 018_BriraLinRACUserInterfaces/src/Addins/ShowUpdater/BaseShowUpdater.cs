@@ -14,6 +14,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
     {
         protected readonly AddInId AddInId;
 
+        /// <summary>
+        /// The show updaters belong to this add-in (ShowUpdaterIds.AddInId).
+        /// </summary>
+        protected BaseShowUpdater()
+            : this(ShowUpdaterIds.AddInId)
+        {
+        }
+
         protected BaseShowUpdater(AddInId addInId)
         {
             AddInId = addInId;

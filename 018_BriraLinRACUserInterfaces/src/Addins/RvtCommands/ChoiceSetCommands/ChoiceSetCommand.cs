@@ -17,7 +17,7 @@ using BriraLin.RAC.Core.DB.Locations.Managers;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.Common.LoadWindow;
 using BriraLin.RAC.Loader;
-using BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor;
+using BriraLin.RAC.Core.FailuresPreprocessor;
 using BriraLin.RAC.UserInterfaces.Addins;
 using BriraLin.RAC.UserInterfaces.Addins.ExtensionService.Interface;
 using BriraLin.RAC.ExtensionService.Core;

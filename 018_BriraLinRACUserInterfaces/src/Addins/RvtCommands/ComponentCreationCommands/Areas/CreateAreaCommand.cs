@@ -19,7 +19,7 @@ using BriraLin.RAC.Core.DB.Locations.Managers;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.UserInterfaces.Common.LoadWindow;
 using BriraLin.RAC.Core.Services.Search.Simplest.Request;
-using BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor;
+using BriraLin.RAC.Core.FailuresPreprocessor;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels;
 
 using WPFWindow = System.Windows.Window;

@@ -20,7 +20,7 @@ using BriraLin.RAC.Core.DB.Locations.Managers;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.Extensions.Revit.BasicObjectExtensions;
 using BriraLin.RAC.Core.DB.Index.Managers;
-using BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor;
+using BriraLin.RAC.Core.FailuresPreprocessor;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands.AreaBoundaryBaseCommands;
 

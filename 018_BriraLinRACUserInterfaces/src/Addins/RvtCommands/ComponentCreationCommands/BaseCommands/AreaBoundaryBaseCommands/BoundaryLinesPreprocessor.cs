@@ -7,7 +7,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 
 using BriraLin.RAC.Core.DB.Models;
-using BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor;
+using BriraLin.RAC.Core.FailuresPreprocessor;
 
 #endregion
 
