@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
 namespace BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers

@@ -23,7 +23,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         /// </summary>
         protected override UserDefinedAreaScheme AreaScheme
         {
-            get { return UserDefinedAreaScheme.NewIndependentAreaScheme; }
+            get { return UserDefinedAreaScheme.JianZhuMianJi; }
         }             
         /// <summary>
         /// The schema name is built with both flags set.
