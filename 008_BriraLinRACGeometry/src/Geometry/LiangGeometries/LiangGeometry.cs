@@ -1,15 +1,11 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.Geometry;
-using BriraLin.RAC.Core.Config;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.RelationShips;
 using BriraLin.RAC.Core.DB.Extend.BaseValueDBAccess;
 using BriraLin.RAC.Core.DB.ValueTypes;
-using BriraLin.RAC.Core.Extend.BaseValues;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RAC.GlobalValues;
-using BriraLin.RvtWrapper.Api.RvtDB;
 using BriraLin.RvtWrapper.Core.DB;
 
 
@@ -23,7 +19,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
     [Export(typeof(ILiangGeometry))]
     [ExportMetadata(BaseValueDBAccesser.GEOMETRY_KIND_PROPERTY, GeometryKind.LIANG_GEOMETRY_KIND)]
     [ExportMetadata(BaseValueDBAccesser.BASENAME_PROPERTY, PropertyNameList.BanGeometry)]
-    public class LiangGeometry : BaseLiangGeometry
+    public class LiangGeometry : BaseLiangGeometry, ILiangGeometry
     {
     }
 }

@@ -112,6 +112,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         FLOOR = Ban,
         BAN = Ban,
         RACFloor = Ban,
+        ComponentYiBan = Ban,
         板 = Ban,
         楼板 = Ban,
         Wall = Qiang,
@@ -120,6 +121,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         RACWall = Qiang,
         Q_Qiang = Qiang,
         墙体 = Qiang,
+        ComponentXuanTiaoBan = XuanTiaoBan,
         Door = Men,
         DOOR = Men,
         MEN = Men,
@@ -151,5 +153,35 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         同结构 = TongJieGou,
         所有类型 = SuoYouLeiXing,
         CE_BI = CeBi,
+
+        // Keys the profession property adapters (013) export under: each group's class names and codes
+        // show the member (the codes of a group complement those exported under the member itself).
+        BanJLQuLuan = Ban,
+        FBJL = FaBan,
+        MBLJ = DianCeng,
+        土方 = DaJiKeng,
+        SXB = Zhu,
+        LCWZBGXSXB = ZhuMao,
+        Structure = Liang,
+        StructureQuantity = QuanLiang,
+        减法量 = QuanLiang,
+        ZXB = Qiang,
+        JZhuChuangHu = JianZhuMianJi,
+        Joint = TaiJie,
+        栏杆扶手 = FuShou,
+        DiMianZPCZ = DiMian,
+        TianPengNormal = TianPeng,
+        QiangQunWall = QiangQun,
+        QiTaMianSqmz = QiTaMian,
+        QTFZGJ = QiTiJieGou,
+
+        // Keys the Revit property adapters (016) export under, spellings of the member their classes
+        // name (MenChaung is misspelt as MenLianChaung is; Lx is the 零星 prefix).
+        MenChaung = Men,
+        QiangDongT = QiangDong,
+        WallHole = QiangDong,
+        MenChuangGuoLiangHld = GuoLiang,
+        LxHouJiaoDai = HouJiaoDai,
+        TiduanQsg = TiDuan,
     }
 }
