@@ -167,9 +167,9 @@ namespace BriraLin.RAC.UserInterfaces.Common
         /// </summary>
         public static string BriraLinSubKey
         {
-            // Each read builds a new AddInID from the fixed Guid and returns that Guid as a
+            // Each read builds a new AddInId from the fixed Guid and returns that Guid as a
             // string, so callers get the same text every time.
-            [MethodImpl(MethodImplOptions.NoInlining)]get { AddInID securityguid = new AddInID(new Guid("00000000-0000-0000-0000-000000000000")); return securityguid.GetGUID().ToString(); }
+            [MethodImpl(MethodImplOptions.NoInlining)]get { AddInId securityguid = new AddInId(new Guid("00000000-0000-0000-0000-000000000000")); return securityguid.GetGUID().ToString(); }
         }
 
         ///<summary>

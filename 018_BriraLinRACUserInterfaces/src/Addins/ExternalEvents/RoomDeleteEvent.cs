@@ -5,7 +5,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.Common.Page;
 using BriraLin.RAC.UserInterfaces.Common.DockablePane;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.ExternalEvents

@@ -3,7 +3,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Framework.Events;
-using BriraLin.RAC.Modeling.Services;
 using BriraLin.RAC.UserInterfaces.Addins.Data;
 using BriraLin.RAC.UserInterfaces.UI;
 using Microsoft.Practices.Prism.Events;

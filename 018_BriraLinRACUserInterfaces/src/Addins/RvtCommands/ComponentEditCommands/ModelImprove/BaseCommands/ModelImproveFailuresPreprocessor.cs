@@ -1,6 +1,5 @@
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ModelImprove.BaseCommands {
     using Autodesk.Revit.DB;
-    using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ModelImprove.Interfaces;
 
     /// <summary>
     /// 模型完善失败处理预处理
