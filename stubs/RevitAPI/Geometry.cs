@@ -84,6 +84,14 @@ namespace Autodesk.Revit.DB
         public static UV operator *(double f, UV a) => a.Multiply(f);
         public static UV operator /(UV a, double f) => a.Divide(f);
         public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.000000000}, {1:0.000000000})", U, V);
+            /// <summary>The angle from this vector to <paramref name="source"/>, counterclockwise, from 0 to 2π.</summary>
+        public double AngleTo(UV source)
+        {
+            var a = Math.Atan2(CrossProduct(source), DotProduct(source));
+            return a < 0 ? a + 2 * Math.PI : a;
+        }
+        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < XYZ.Tol;
+        public bool IsZeroLength() => GetLength() < XYZ.Tol;
     }
 
     public class Transform : APIObject
@@ -145,6 +153,19 @@ namespace Autodesk.Revit.DB
             }
         }
         public bool AlmostEqual(Transform o) => Origin.IsAlmostEqualTo(o.Origin) && BasisX.IsAlmostEqualTo(o.BasisX) && BasisY.IsAlmostEqualTo(o.BasisY) && BasisZ.IsAlmostEqualTo(o.BasisZ);
+            /// <summary>Bases of equal length, at right angles to each other.</summary>
+        public bool IsConformal
+        {
+            get
+            {
+                double l = BasisX.GetLength();
+                return Math.Abs(BasisY.GetLength() - l) < 1e-9 && Math.Abs(BasisZ.GetLength() - l) < 1e-9
+                    && Math.Abs(BasisX.DotProduct(BasisY)) < 1e-9 && Math.Abs(BasisY.DotProduct(BasisZ)) < 1e-9 && Math.Abs(BasisZ.DotProduct(BasisX)) < 1e-9;
+            }
+        }
+        public Transform ScaleBasis(double scale) => new Transform(Origin, BasisX.Multiply(scale), BasisY.Multiply(scale), BasisZ.Multiply(scale));
+        public Transform ScaleBasisAndOrigin(double scale) => new Transform(Origin.Multiply(scale), BasisX.Multiply(scale), BasisY.Multiply(scale), BasisZ.Multiply(scale));
+        public void set_Basis(int i, XYZ basis) { if (i == 0) BasisX = basis; else if (i == 1) BasisY = basis; else BasisZ = basis; }
     }
 
     public class Plane : APIObject
@@ -204,6 +225,25 @@ namespace Autodesk.Revit.DB
         public UV Max { get; set; }
     }
 
+    /// <summary>An origin and three basis vectors (a coordinate frame).</summary>
+    public class Frame : APIObject
+    {
+        public Frame() : this(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ) { }
+        public Frame(XYZ origin, XYZ basisX, XYZ basisY, XYZ basisZ) { Origin = origin; BasisX = basisX; BasisY = basisY; BasisZ = basisZ; }
+        public XYZ Origin { get; set; }
+        public XYZ BasisX { get; set; }
+        public XYZ BasisY { get; set; }
+        public XYZ BasisZ { get; set; }
+    }
+
+    /// <summary>Two vertex indices (of a slab shape or a mesh).</summary>
+    public class VertexPair : APIObject
+    {
+        public VertexPair(int first, int second) { First = first; Second = second; }
+        public int First { get; set; }
+        public int Second { get; set; }
+    }
+
     public class Outline : APIObject
     {
         public Outline(XYZ minimumPoint, XYZ maximumPoint) { MinimumPoint = minimumPoint; MaximumPoint = maximumPoint; }
@@ -217,6 +257,7 @@ namespace Autodesk.Revit.DB
             MinimumPoint.X <= o.MaximumPoint.X + tolerance && o.MinimumPoint.X <= MaximumPoint.X + tolerance &&
             MinimumPoint.Y <= o.MaximumPoint.Y + tolerance && o.MinimumPoint.Y <= MaximumPoint.Y + tolerance &&
             MinimumPoint.Z <= o.MaximumPoint.Z + tolerance && o.MinimumPoint.Z <= MaximumPoint.Z + tolerance;
+            public bool ContainsOtherOutline(Outline other, double tolerance) => Contains(other.MinimumPoint, tolerance) && Contains(other.MaximumPoint, tolerance);
     }
 
     public class IntersectionResult : APIObject
@@ -231,7 +272,7 @@ namespace Autodesk.Revit.DB
 
     public class IntersectionResultArray : ApiArray<IntersectionResult> { }
 
-    public enum SetComparisonResult { LeftEmpty = 2, RightEmpty = 4, BothEmpty = 6, Disjoint = 8, Overlap = 16, Subset = 32, Superset = 64, Equal = 128 }
+    public enum SetComparisonResult { LeftEmpty = 2, RightEmpty = 4, BothEmpty = 6, Disjoint = 32, Overlap = 64, Subset = 8, Superset = 16, Equal = 24 }
 
     /// <summary>A curve: bound between two raw parameters, or unbound.</summary>
     public abstract class Curve : GeometryObject
@@ -309,6 +350,22 @@ namespace Autodesk.Revit.DB
             return resultArray.Size > 0 ? SetComparisonResult.Overlap : SetComparisonResult.Disjoint;
         }
         public Reference Reference { get; internal set; }
+        /// <summary>The reference of an end of a curve of an element's geometry: its element's, at the end point.</summary>
+        public Reference GetEndPointReference(int index) => Reference == null ? null : new Reference(Reference) { GlobalPoint = GetEndPoint(index) };
+            /// <summary>A copy moved <paramref name="offsetDist"/> sideways, towards the tangent × <paramref name="referenceVector"/>:
+        /// a line moved parallel, an arc about the same centre with the radius changed.</summary>
+        public Curve CreateOffset(double offsetDist, XYZ referenceVector)
+        {
+            if (this is Line line)
+                return CreateTransformed(Transform.CreateTranslation(line.Direction.CrossProduct(referenceVector).Normalize().Multiply(offsetDist)));
+            if (this is Arc arc)
+            {
+                var r = arc.Radius + (arc.Normal.DotProduct(referenceVector) >= 0 ? offsetDist : -offsetDist);
+                if (r <= 0) throw new Exceptions.InvalidOperationException("The offset arc would have no radius.");
+                return new Arc(arc.Center, r, arc.XDirection, arc.YDirection, t0, t1) { IsBound = IsBound };
+            }
+            throw new Exceptions.InvalidOperationException("Only lines and arcs can be offset here.");
+        }
     }
 
     public class Line : Curve

@@ -34,6 +34,11 @@ namespace Autodesk.Revit.Creation
             NewFamilyInstance(location, symbol, referenceDirection, doc.GetElement(reference), StructuralType.NonStructural);
         public FamilyInstance NewFamilyInstance(Face face, XYZ location, XYZ referenceDirection, FamilySymbol symbol) =>
             NewFamilyInstance(location, symbol, referenceDirection, (Element)null, StructuralType.NonStructural);
+        /// <summary>A view-specific instance (a detail item) along a line, or at a point, owned by the view.</summary>
+        public FamilyInstance NewFamilyInstance(Line line, FamilySymbol symbol, View specView) =>
+            new FamilyInstance(doc, symbol, new LocationCurve(null, line), specView?.GenLevel?.Id ?? ElementId.InvalidElementId, null, StructuralType.NonStructural) { OwnerViewId = specView?.Id ?? ElementId.InvalidElementId };
+        public FamilyInstance NewFamilyInstance(XYZ origin, FamilySymbol symbol, View specView) =>
+            new FamilyInstance(doc, symbol, new LocationPoint(origin, 0), specView?.GenLevel?.Id ?? ElementId.InvalidElementId, null, StructuralType.NonStructural) { OwnerViewId = specView?.Id ?? ElementId.InvalidElementId };
         public TextNote NewTextNote(View view, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, string text) =>
             new TextNote(doc, view, origin, text) { BaseDirection = baseVec, UpDirection = upVec, Width = lineWidth, Align = textAlign };
         public TextNote NewTextNote(View view, XYZ origin, XYZ baseVec, XYZ upVec, double lineWidth, TextAlignFlags textAlign, TextNoteLeaderTypes leaderType, TextNoteLeaderStyles leaderStyle, XYZ leaderEnd, XYZ leaderElbow, string text)
@@ -49,6 +54,9 @@ namespace Autodesk.Revit.Creation
     public class Document : ItemFactoryBase
     {
         internal Document(DB.Document d) : base(d) { }
+        /// <summary>An elbow fitting where the two connectors meet (its shape is the host's fitting family's).</summary>
+        public FamilyInstance NewElbowFitting(Connector connector1, Connector connector2) =>
+            new FamilyInstance(doc, null, new LocationPoint(connector1.Origin.Add(connector2.Origin).Divide(2), 0), ElementId.InvalidElementId, null, StructuralType.NonStructural);
         public Floor NewFloor(CurveArray profile, bool structural) => NewFloor(profile, doc.DefaultType<FloorType>(), doc.Elements.OfType<DB.Level>().OrderBy(l => l.Elevation).FirstOrDefault(), structural);
         /// <summary>A floor with its top at the level, the profile's curves chained into its boundary loop.</summary>
         public Floor NewFloor(CurveArray profile, FloorType floorType, DB.Level level, bool structural)
@@ -80,10 +88,9 @@ namespace Autodesk.Revit.Creation
     {
         internal FamilyItemFactory(DB.Document d) : base(d) { }
         /// <summary>A form capping the closed profile: the planar region it bounds, as a thin extrusion.</summary>
-        public Form NewFormByCap(bool isSolid, ReferenceArray profile) => new Form(doc);
+        public DB.Form NewFormByCap(bool isSolid, ReferenceArray profile) => new DB.Form(doc);
     }
 
-    public class Form : GenericForm { internal Form(DB.Document d) : base(d) { } }
 
     /// <summary>Makes plain geometry objects and arrays (the older creation calls).</summary>
     public class Application
@@ -242,10 +249,49 @@ namespace Autodesk.Revit.DB.Events
         public RevitAPIEventStatus Status => RevitAPIEventStatus.Succeeded;
     }
 
+    /// <summary>The arguments of an event raised before an action, which a handler may cancel.</summary>
+    public class RevitAPIPreEventArgs : EventArgs
+    {
+        private bool cancelled;
+        public bool Cancellable => true;
+        public void Cancel() => cancelled = true;
+        public bool IsCancelled() => cancelled;
+    }
+
+    public class RevitAPIPreDocEventArgs : RevitAPIPreEventArgs { internal RevitAPIPreDocEventArgs(Document d) { Document = d; } public Document Document { get; } }
+    public class RevitAPIPostDocEventArgs : EventArgs { internal RevitAPIPostDocEventArgs(Document d) { Document = d; } public Document Document { get; } }
+
+    public class DocumentOpeningEventArgs : RevitAPIPreEventArgs { internal DocumentOpeningEventArgs(string path) { PathName = path; } public string PathName { get; } }
+    public class DocumentCreatingEventArgs : RevitAPIPreEventArgs { internal DocumentCreatingEventArgs(string template) { Template = template; } public string Template { get; } }
+    public class DocumentSavingEventArgs : RevitAPIPreDocEventArgs { internal DocumentSavingEventArgs(Document d) : base(d) { } }
+    public class DocumentSavingAsEventArgs : RevitAPIPreDocEventArgs { internal DocumentSavingAsEventArgs(Document d, string path) : base(d) { PathName = path; } public string PathName { get; } }
+    public class DocumentSavedAsEventArgs : RevitAPIPostDocEventArgs { internal DocumentSavedAsEventArgs(Document d) : base(d) { } }
+    public class DocumentPrintingEventArgs : RevitAPIPreDocEventArgs { internal DocumentPrintingEventArgs(Document d) : base(d) { } }
+    public class DocumentPrintedEventArgs : RevitAPIPostDocEventArgs { internal DocumentPrintedEventArgs(Document d) : base(d) { } }
+    public class ViewPrintingEventArgs : RevitAPIPreDocEventArgs { internal ViewPrintingEventArgs(Document d) : base(d) { } }
+    public class ViewPrintedEventArgs : RevitAPIPostDocEventArgs { internal ViewPrintedEventArgs(Document d) : base(d) { } }
+    public class DocumentSynchronizingWithCentralEventArgs : RevitAPIPreDocEventArgs { internal DocumentSynchronizingWithCentralEventArgs(Document d) : base(d) { } }
+    public class DocumentSynchronizedWithCentralEventArgs : RevitAPIPostDocEventArgs { internal DocumentSynchronizedWithCentralEventArgs(Document d) : base(d) { } }
+    public class FileExportingEventArgs : RevitAPIPreDocEventArgs { internal FileExportingEventArgs(Document d) : base(d) { } }
+    public class FileExportedEventArgs : RevitAPIPostDocEventArgs { internal FileExportedEventArgs(Document d) : base(d) { } }
+    public class FileImportingEventArgs : RevitAPIPreDocEventArgs { internal FileImportingEventArgs(Document d) : base(d) { } }
+    public class FileImportedEventArgs : RevitAPIPostDocEventArgs { internal FileImportedEventArgs(Document d) : base(d) { } }
+    public class ApplicationInitializedEventArgs : EventArgs { }
+    public class ProgressChangedEventArgs : EventArgs
+    {
+        internal ProgressChangedEventArgs(string caption, int position, int upperRange) { Caption = caption; Position = position; UpperRange = upperRange; }
+        public string Caption { get; }
+        public int Position { get; }
+        public int UpperRange { get; }
+    }
+
     public class FailuresProcessingEventArgs : EventArgs
     {
         internal FailuresProcessingEventArgs(FailuresAccessor f) { accessor = f; }
         private readonly FailuresAccessor accessor; private FailureProcessingResult result = FailureProcessingResult.Continue;
+            public FailuresAccessor GetFailuresAccessor() => accessor;
+        public FailureProcessingResult GetProcessingResult() => result;
+        public void SetProcessingResult(FailureProcessingResult result) => this.result = result;
     }
 }
 

@@ -2,9 +2,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.DataModel;
-using BriraLin.RAC.Core.DB.PropertyDefine;
-using BriraLin.RAC.PropertyDefine;
 using System.ComponentModel.Composition;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
@@ -12,7 +9,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// 根据当前构件获取工程量
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ptype: ComponentType.JC_CLASS, pflag: "TKKJVA")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.JC_CLASS, "TKKJVA")]
     public class TiaoJiTKKJVACalculator : BaseDeductionCalculator, IDeductionCalculator
     {
     }

@@ -38,6 +38,15 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>
+        /// The component being calculated, as it was handed in.
+        /// </summary>
+        public ModelInstance OriginalComponent
+        {
+            get { return CurrentInstance; }
+            set { CurrentInstance = value; }
+        }
+
+        /// <summary>
         /// In a deduction, the component whose quantity is deducted from.
         /// </summary>
         public ModelInstance BaseComponent
@@ -53,6 +62,23 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         {
             get { return DeductInstance; }
             set { DeductInstance = value; }
+        }
+
+        private System.Collections.Generic.IList<ModelInstance> _deductComponents;
+
+        /// <summary>
+        /// In a deduction, the components deducted in this call: as set, else the one DeductComponent
+        /// names (none without it).
+        /// </summary>
+        public System.Collections.Generic.IList<ModelInstance> DeductComponents
+        {
+            get
+            {
+                return _deductComponents ?? (DeductInstance == null
+                    ? new System.Collections.Generic.List<ModelInstance>()
+                    : new System.Collections.Generic.List<ModelInstance> { DeductInstance });
+            }
+            set { _deductComponents = value; }
         }
 
         /// <summary>

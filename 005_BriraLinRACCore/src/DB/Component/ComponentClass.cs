@@ -87,6 +87,11 @@ namespace BriraLin.RAC.Core.DB.Component
             private set { properties = value; }
         }
 
+        /// <summary>
+        /// The types this type takes properties from, nearest first; null for none.
+        /// </summary>
+        public IList<ComponentType> BaseTypes { get; set; }
+
         public IDictionary<int, PropertyShowItem> ShowProperties
         {
             get { return showProperties; }
@@ -112,12 +117,17 @@ namespace BriraLin.RAC.Core.DB.Component
 
         /// <summary>
         /// Copies fields onto the stored item instead of replacing it, so other holders of that
-        /// instance see the change; an id not already present is ignored, never added.
+        /// instance see the change; an id not present yet is added (this is how the configuration
+        /// database's properties come onto the class).
         /// </summary>
         public void ModifyProperty(PropertyItem item)
         {
             PropertyItem curItem;
-            if (this.properties.TryGetValue(item.Id.ToString(), out curItem))
+            if (!this.properties.TryGetValue(item.Id.ToString(), out curItem))
+            {
+                this.Properties[item.Id.ToString()] = item;
+            }
+            else
             {
                 curItem.Name = item.Name;
                 curItem.DefaultValue = item.DefaultValue;

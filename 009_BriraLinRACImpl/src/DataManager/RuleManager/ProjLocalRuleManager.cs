@@ -3,10 +3,8 @@ using System.Linq;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
-using BriraLin.RAC.Core.Core.SpecialtyInitManager;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.Core.RuleManager.RuleEventArgs;
-using BriraLin.RAC.Core.Core.SpecialtyInitManager.SpecialtyInitEventArgs;
 using BriraLin.RAC.Core.Core.CalDbManager;
 
 namespace BriraLin.RAC.Impl.DataManager.RuleManager
@@ -85,7 +83,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return 0;
             }
 
-            ProjectLocalRule rule = _projectLocalRules.Where(r => r.FeeCode == feeCode).FirstOrDefault();
+            ProjectLocalRule rule = _projectLocalRules.Where(r => r.Index == feeCode).FirstOrDefault();
 
             if (rule == null)
             {
@@ -108,7 +106,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return;
             }
 
-            ProjectLocalRule rule = _projectLocalRules.Where(r => r.FeeCode == feeCode).FirstOrDefault();
+            ProjectLocalRule rule = _projectLocalRules.Where(r => r.Index == feeCode).FirstOrDefault();
 
             if (rule == null)
             {
@@ -129,7 +127,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return false;
             }
 
-            ProjectLocalRule rule = _projectLocalRules.Where(r => r.FeeCode == feeCode).FirstOrDefault();
+            ProjectLocalRule rule = _projectLocalRules.Where(r => r.Index == feeCode).FirstOrDefault();
 
             if (rule == null)
             {

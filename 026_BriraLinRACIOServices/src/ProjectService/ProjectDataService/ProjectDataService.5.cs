@@ -6,9 +6,7 @@ using System.Linq;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.IO;
-using BriraLin.RAC.Core.Core.ProjectData;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.BimFile;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
@@ -257,7 +255,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             string insertSQL = "INSERT INTO " +
                               defType +
                               " (DBCompDefID, CODE, VALUE, TEXT, ISVALUEFROMTEXT) " +
-                              "VALUES (?DBCompDefID, ?CODE, ?VALUE, ?TEXT, ?ISVALUEFROMTEXT)";
+                              "VALUES (@DBCompDefID, @CODE, @VALUE, @TEXT, @ISVALUEFROMTEXT)";
 
             // The old rows are cleared before any insert so that re-saving does not duplicate CODE
             // rows for the same definition.
@@ -298,7 +296,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             string insertSQL = "INSERT INTO " +
                                 insType +
                                 " (DBCompInsID, CODE, VALUE, TEXT, ISVALUEFROMTEXT) " +
-                                "VALUES (?DBCompInsID, ?CODE, ?VALUE, ?TEXT, ?ISVALUEFROMTEXT)";
+                                "VALUES (@DBCompInsID, @CODE, @VALUE, @TEXT, @ISVALUEFROMTEXT)";
 
             // The old rows are cleared before inserts so that each save rewrites the instance
             // properties instead of appending to them.
