@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
-using BriraLin.RAC.Core.Utility;
 using System.Windows;
 using Autodesk.Revit.DB;
-using BriraLin.RAC.Core.DataEntity.Member;
 
 namespace BriraLin.RAC.UserInterfaces.Tool
 {

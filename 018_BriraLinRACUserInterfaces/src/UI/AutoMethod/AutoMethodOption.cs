@@ -1,4 +1,3 @@
-using BriraLin.RAC.UserInterfaces.Common.Enum;
 
 namespace BriraLin.RAC.UserInterfaces.UI.AutoMethod
 {

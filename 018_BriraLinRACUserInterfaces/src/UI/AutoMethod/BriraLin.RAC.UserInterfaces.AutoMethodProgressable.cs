@@ -1,7 +1,5 @@
 using System;
-using BriraLin.RAC.UserInterfaces.RevitServices;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
-using BriraLin.RAC.UserInterfaces.Common.Enum;
 
 namespace BriraLin.RAC.UserInterfaces.UI.AutoMethod
 {

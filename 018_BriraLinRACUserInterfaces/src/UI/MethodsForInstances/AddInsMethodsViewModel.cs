@@ -9,13 +9,10 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodsForInstances.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModels;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Collections.ObjectModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.UserControls;
-using BriraLin.RAC.Core.DB.MethodApply;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsForInstances
 {

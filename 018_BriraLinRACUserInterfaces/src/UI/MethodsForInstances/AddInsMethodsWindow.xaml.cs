@@ -1,8 +1,6 @@
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodsForInstances.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.UserControls;
 using Microsoft.Practices.Prism.Events;
 using System.ComponentModel;
 using System.ComponentModel.Composition;

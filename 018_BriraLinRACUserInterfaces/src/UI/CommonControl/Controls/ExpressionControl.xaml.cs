@@ -1,17 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.Core.Core;
-using BriraLin.RAC.Core.DB.Cache;
-using BriraLin.RAC.Core.FileStorage;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
-using BriraLin.RAC.Modeling.ValueInjects;
-using BriraLin.RAC.Core.DB.Price;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Rules;
-using BriraLin.RAC.Core.DB.Rules.Sets;
-using BriraLin.RAC.Core.DB.Rules.Items;
-using BriraLin.RAC.Core.DB.Component.Base; 
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Common;
 

@@ -1,7 +1,5 @@
-using BriraLin.RAC.Core.DB.MethodOfWork.PropertyInfo;
 using System.Windows;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.DB.MethodOfWork.TemplateProperty;
 using BriraLin.RAC.Core.Utilities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Models

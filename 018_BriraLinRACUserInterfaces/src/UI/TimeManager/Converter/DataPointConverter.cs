@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Data;
-using BriraLin.RAC.UserInterfaces.API;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Common;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Datas;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Enum;

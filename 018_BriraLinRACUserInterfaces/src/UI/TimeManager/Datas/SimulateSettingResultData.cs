@@ -1,5 +1,4 @@
 using System;
-using BriraLin.RAC.Core.Misc;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Datas
 {

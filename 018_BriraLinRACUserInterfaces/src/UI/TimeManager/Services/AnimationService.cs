@@ -8,13 +8,9 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI.Events;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Datas;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas;
-using BriraLin.RAC.UserInterfaces.UI.WPFUtilities;
 using System.Timers;
-using BriraLin.RAC.UserInterfaces.Utilities;
-using BriraLin.RAC.UserInterfaces.UI.ViewInfoUtilities;
 using System.Windows.Controls;
 using System.Windows.Interop;
-using BriraLin.RAC.UserInterfaces.WPFUtilities;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Services

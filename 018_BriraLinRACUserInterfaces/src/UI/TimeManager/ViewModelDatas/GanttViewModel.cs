@@ -5,7 +5,6 @@ using System.Linq;
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.ViewModel;
 using C1.WPF.C1Chart;
-using BriraLin.RAC.UserInterfaces.Constants;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Enum;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.UI.ProjectManager;
 using System.Collections.Specialized;
 using System.Windows;
 

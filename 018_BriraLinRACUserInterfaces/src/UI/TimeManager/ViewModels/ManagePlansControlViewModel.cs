@@ -18,21 +18,13 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.UserInterfaces.UI.ChoiceSet;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.UI.Convert.Converters;
-using BriraLin.RAC.UserInterfaces.UI.SmartColumns.ViewModels;
 using BriraLin.RAC.Core.DB.Property.ZaoJia;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.Interface;
 using BriraLin.RAC.Modeling.Core;
 using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Datas;
-using BriraLin.RAC.Odata.Logic;
-using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Visitors;
 using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModelDatas;
-using BriraLin.RAC.UserInterfaces.UI.Selection.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Views;
-using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Service;
-using BriraLin.RAC.UserInterfaces.UI.GeneralView.Services;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
 {

@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System;
 using System.Windows;
 using Microsoft.Practices.Prism.Commands;
-using BriraLin.RAC.UserInterfaces.UI.BasicManager.ViewModels;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;

@@ -6,7 +6,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using BriraLin.RAC.Common;
-using BriraLin.RAC.Common.Helpers;
 
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -15,12 +14,10 @@ using BriraLin.RAC.Core.DB.MethodOfWork;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.UserInterfaces.Properties;
 
-using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Templates;
 
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.ItemDetail;
 
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
-using BriraLin.RAC.UserInterfaces.ViewModels.ChineseCalculateTool;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces;

@@ -1,4 +1,3 @@
-using BriraLin.RAC.UserInterfaces.UI.ContrlsViewModel;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewModel

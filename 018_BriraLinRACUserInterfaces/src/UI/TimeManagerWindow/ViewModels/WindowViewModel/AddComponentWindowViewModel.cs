@@ -5,17 +5,13 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.Progress;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DTO;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.UI.Common;
 using BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewModel;
 using BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewModel.Enums;
-using BriraLin.RAC.UserInterfaces.UI.Util;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 

@@ -7,9 +7,7 @@ using BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewModel;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Commands;
 
-using BriraLin.RAC.UserInterfaces.WindowsHelper;
 
-using BriraLin.Framework.Utilities.Path;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.WindowViewModel
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels;
 using System.Windows.Interop;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Controls;
-using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ControlItems;
 using C1.WPF.FlexGrid;
 namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Controls
 {

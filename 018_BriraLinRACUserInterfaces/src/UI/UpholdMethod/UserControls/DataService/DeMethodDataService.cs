@@ -18,7 +18,6 @@ using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.Method
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodItem;
 using System.IO;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.UserInterfaces.Resources;
 using BriraLin.RAC.Core.Core.IO;
 
 namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService

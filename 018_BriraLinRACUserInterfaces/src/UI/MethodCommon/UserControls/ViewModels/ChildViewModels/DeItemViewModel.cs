@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.Utility.StringHelper;
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Utility.StringHelper;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
 {

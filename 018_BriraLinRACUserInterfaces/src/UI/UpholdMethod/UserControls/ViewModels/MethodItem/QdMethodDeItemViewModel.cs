@@ -2,7 +2,6 @@ using System;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.Framework;
-using BriraLin.RAC.UserInterfaces.UI.CalculationsConfig.ViewModels;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.Framework;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.UI.CalculationsConfig.ViewModels;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodFeature;
