@@ -54,5 +54,11 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
             OutputRuleMgr.Clear();
             DefaultRuleMgr.Clear();
         }
+
+        /// <summary>
+        /// The method templates (做法模板) the rule database holds: the library side of the method screens,
+        /// beside the model's own (IRevitModel.MethodTemplateManager). Set by whoever loads the database.
+        /// </summary>
+        public IMethodTemplateManager MethodTemplateManager { get; set; }
     }
 }

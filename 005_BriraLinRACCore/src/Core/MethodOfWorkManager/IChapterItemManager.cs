@@ -9,7 +9,14 @@ namespace BriraLin.RAC.Core.Core.MethodOfWorkManager
     public enum ChapterItemType
     {
         JianZhu,
-        ZhuangShi
+        ZhuangShi,
+        // The chapter sets the method screens look items up in: bill (清单) items, quota (定额) items, material
+        // (材料) items and the project's own method items.
+        Qd,
+        De,
+        DE = De,
+        Cl,
+        ProjectUpholdMethod
     }
     public interface IChapterItemManager
     {

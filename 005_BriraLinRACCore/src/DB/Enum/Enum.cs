@@ -31,6 +31,12 @@ namespace BriraLin.RAC.Core.DB.Enum
         // hand, the bill's) and 未匹配 (unmatched, the survey's).
         手填 = Mode_Qd,
         未匹配 = Mode_Kc,
+        // How a method item takes part in its template (the method screens show and export them): 合并 (Merge)
+        // against code conversion, 定 (Htj, fixed by the library) against 自 (own), 减 (Subtraction) against
+        // 加. Items of this product's templates carry none of them, so each is a value of its own.
+        Merge = 3,
+        Htj = 4,
+        Subtraction = 5,
     }
 
     /// <summary>

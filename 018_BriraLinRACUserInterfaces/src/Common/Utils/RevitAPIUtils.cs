@@ -55,9 +55,9 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
 
         public static Element GetElement(this Document document, ModelInstance instance)
         {
-            // LocatId is taken as the integer id of the element in this document; the result is
+            // The instance's Revit id is the element's unique id in this document; the result is
             // null when no element has that id.
-            return document.GetElement(new ElementId(instance.LocatId));
+            return document.GetElement(instance.RvtId);
         }
 
         public static TaskDialogResult Show(string title, string content)

@@ -16,6 +16,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.AutoMethod
         bool IsCanceled { get; }
 
         /// <summary>
+        /// 进度回调
+        /// </summary>
+        ProgressPara ProgressPara { get; set; }
+
+        /// <summary>
         /// 自动套项选项数据
         /// </summary>
         AutoMethodOption AutoMethodOption { get; }

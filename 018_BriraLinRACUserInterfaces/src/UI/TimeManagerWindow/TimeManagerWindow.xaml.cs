@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using C1.WPF.C1Chart;
 using BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewModel;
+using BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewModel.Converters;
+using Enums = BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewModel.Enums;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow
 {

@@ -92,6 +92,9 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // a new type.
         None = Null,
         Unspecified = Null,
+        // The placeholder a new tree node of the method screens starts with.
+        Unknown = Null,
+        T = Null,
         NONE = Null,
         Grid = Axis,
         Dujichengtai = DuJiChengTai,

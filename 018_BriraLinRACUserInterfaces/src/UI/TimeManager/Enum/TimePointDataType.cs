@@ -8,5 +8,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Enum
     Schedule,
     Real,
     Both,
+    /// <summary>
+    /// A point of the cost limit of the design (限额设计).
+    /// </summary>
+    限额设计,
   }
 }

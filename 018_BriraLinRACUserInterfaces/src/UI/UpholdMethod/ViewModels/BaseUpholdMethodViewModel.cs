@@ -233,6 +233,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.ViewModels
         }
 
         /// <summary>
+        /// 导入方法对话框标题
+        /// </summary>
+        protected string FilePath
+        {
+            get { return "打开方式"; }
+        }
+
+        /// <summary>
         /// 方法库类型(参数化库或关联规则库)
         /// </summary>
         public MethodMode MethodMode

@@ -44,7 +44,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.ViewModels
 
                 _methodModeStr = value;
                 this.RaisePropertyChanged(new string[] {
-                    PropertySupport.ExtractPropertyName(() => DefaultMethodCheckedData),
+                    PropertySupport.ExtractPropertyName(() => IsDefaultMethod),
                     PropertySupport.ExtractPropertyName(() => CurrentMethodModeStr),
                 });
                 //触发刷新构件数据
@@ -185,7 +185,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.ViewModels
             this.RaisePropertyChanged(new string[] {
                 PropertySupport.ExtractPropertyName(() => this.ComponentTreeDatas),
                 PropertySupport.ExtractPropertyName(() => this.CurrentMethodModeStr),
-                PropertySupport.ExtractPropertyName(() => this.DefaultMethodCheckedData),
+                PropertySupport.ExtractPropertyName(() => this.IsDefaultMethod),
             });
             //加载构件树事件
             this.RaiseTreeNodeChanged();
@@ -211,7 +211,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.ViewModels
             this.RaisePropertyChanged(new string[] {
                     PropertySupport.ExtractPropertyName(() => this.ComponentTreeDatas),
                     PropertySupport.ExtractPropertyName(() => this.CurrentMethodModeStr),
-                    PropertySupport.ExtractPropertyName(() => this.DefaultMethodCheckedData),
+                    PropertySupport.ExtractPropertyName(() => this.IsDefaultMethod),
                 });
             //加载构件树事件
             this.RaiseTreeNodeChanged();

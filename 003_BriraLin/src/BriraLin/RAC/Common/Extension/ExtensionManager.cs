@@ -33,6 +33,9 @@ namespace BriraLin.RAC.Common.Extension
                 dict.Add(FileExtensionType.ExtensionRacGml, new FileExtension(RacGmlReadWrite.GetFileExtension()));
                 dict.Add(FileExtensionType.ExtensionRvt, new FileExtension(SaveAsOptions.DefaultExtenstion));
                 dict.Add(FileExtensionType.ExtensionRfa, new FileExtension(LoadAsFamilyOptions.DefaultExtenstion));
+                dict.Add(FileExtensionType.MethodExtensionName, new FileExtension("mth", "做法文件"));
+                dict.Add(FileExtensionType.ExpertData, new FileExtension(".mth", "做法文件"));
+                dict.Add(FileExtensionType.Zip, new FileExtension(".mth", "做法文件"));
                 // The local dictionary is filled completely before it is published to the field.
                 fileExtensions = dict;
             }

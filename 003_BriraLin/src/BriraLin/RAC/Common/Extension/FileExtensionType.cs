@@ -19,6 +19,11 @@ namespace BriraLin.RAC.Common.Extension
         MappingRule,
         ExtensionRacGml,
         ExtensionRvt,
-        ExtensionRfa
+        ExtensionRfa,
+        // The method (做法) database files the method screens export and import: the bill screen names the
+        // extension without its dot, the quota screen with it, the import dialogs by Zip.
+        MethodExtensionName,
+        ExpertData,
+        Zip
     }
 }

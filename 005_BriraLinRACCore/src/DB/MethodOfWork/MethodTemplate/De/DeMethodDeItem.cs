@@ -40,5 +40,26 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De
         {
             get { return Mode.Bill; }
         }
+
+        public DeMethodDeItem()
+        {
+        }
+
+        /// <summary>
+        /// A copy of another item.
+        /// </summary>
+        public DeMethodDeItem(DeMethodDeItem other)
+        {
+            MethodItemId = other.MethodItemId;
+            NumberText = other.NumberText;
+            Name = other.Name;
+            Unit = other.Unit;
+            Expression = other.Expression;
+            CodeConversions = other.CodeConversions;
+            AssignedConversion = other.AssignedConversion;
+            RelatedComponent = other.RelatedComponent;
+            IsFromFriend = other.IsFromFriend;
+            IsCs = other.IsCs;
+        }
     }
 }

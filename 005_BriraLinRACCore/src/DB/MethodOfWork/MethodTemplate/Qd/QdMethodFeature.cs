@@ -27,5 +27,23 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
         public string MergeCondition { get; set; }
         public int FeatureId { get; set; }
         public bool IsOut { get; set; }
+
+        public QdMethodFeature()
+        {
+        }
+
+        /// <summary>
+        /// A copy of another feature.
+        /// </summary>
+        public QdMethodFeature(QdMethodFeature other)
+        {
+            MethodItemId = other.MethodItemId;
+            Id = other.Id;
+            Feature = other.Feature;
+            Variable = other.Variable;
+            MergeCondition = other.MergeCondition;
+            FeatureId = other.FeatureId;
+            IsOut = other.IsOut;
+        }
     }
 }

@@ -38,5 +38,24 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
         {
             get { return Mode.Bill; }
         }
+
+        public QdMethodQdItem()
+        {
+        }
+
+        /// <summary>
+        /// A copy of another item.
+        /// </summary>
+        public QdMethodQdItem(QdMethodQdItem other)
+        {
+            MethodName = other.MethodName;
+            MethodItemId = other.MethodItemId;
+            NumberText = other.NumberText;
+            Name = other.Name;
+            Unit = other.Unit;
+            Expression = other.Expression;
+            RelatedComponent = other.RelatedComponent;
+            IsCs = other.IsCs;
+        }
     }
 }

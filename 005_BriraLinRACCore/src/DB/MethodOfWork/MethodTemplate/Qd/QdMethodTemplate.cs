@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 
 namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
 {
@@ -25,5 +26,28 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
         /// 清单数据库路径
         /// </summary>
         public string QdDbName { get; set; }
+
+        public QdMethodTemplate()
+        {
+        }
+
+        /// <summary>
+        /// A copy of another template (the method screens duplicate and import templates so); the id list is a
+        /// list of its own.
+        /// </summary>
+        public QdMethodTemplate(QdMethodTemplate other)
+        {
+            Id = other.Id;
+            Name = other.Name;
+            ComponentName = other.ComponentName;
+            Description = other.Description;
+            JudgeCondition = other.JudgeCondition;
+            CreatedDate = other.CreatedDate;
+            PropType = other.PropType;
+            Ids = other.Ids == null ? null : new List<int>(other.Ids);
+            IsParam = other.IsParam;
+            IsDefault = other.IsDefault;
+            QdDbName = other.QdDbName;
+        }
     }
 }

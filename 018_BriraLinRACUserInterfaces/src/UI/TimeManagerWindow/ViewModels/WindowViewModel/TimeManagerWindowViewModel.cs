@@ -26,6 +26,7 @@ using BriraLin.RvtWrapper;
 using C1.WPF.C1Chart;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using Visibility = System.Windows.Visibility;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.WindowViewModel
 {

@@ -99,7 +99,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
 
             foreach (var node in treeNodes)
             {
-                foreach (var childNode in node.Children)
+                foreach (DeComponentTreeNode childNode in node.Children)
                 {
                     // A second-level node with no children gets templates for its whole component
                     // type. With children, each third-level node gets templates filtered by its
@@ -110,7 +110,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
                     }
                     else
                     {
-                        foreach (var childNode2 in childNode.Children)
+                        foreach (DeComponentTreeNode childNode2 in childNode.Children)
                         {
                             childNode2.NodeToItems = GetNodeToItems(childNode.ComponentTypeId,
                                 childNode2.NodeName);

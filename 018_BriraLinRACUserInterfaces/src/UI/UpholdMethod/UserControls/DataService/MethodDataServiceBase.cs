@@ -64,8 +64,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
         /// </summary>
         public virtual void Initilize()
         {
-            // The result is used directly, so the active working database must be a DeDbData.
-            var activeDbData = CalDbDataManager.GetActiveDbData(ModeMap.WORKING) as DeDbData;
+            // The result is used directly, so an active working database must be loaded.
+            var activeDbData = CalDbDataManager.GetActiveDbData(ModeMap.WORKING);
 
             _methodTemplateMgr = activeDbData.MethodTemplateManager;
             _userMethodTemplateMgr = RevitModelMgr.ActiveRevitModel.MethodTemplateManager;
@@ -107,7 +107,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
                 {
                     // Other and Beam classes never get a node, so a group holding only those
                     // classes ends up childless and is dropped by the count check below.
-                    if (cls.GroupId == ComponentGroupID.Other || cls.GroupId == ComponentGroupID.Beam)
+                    if (cls.GroupId == ComponentGroupID.Group_QiTa || cls.GroupId == ComponentGroupID.Group_Liang)
                     {
                         continue;
                     }
@@ -193,7 +193,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
 
         public void SaveToDbData(bool isQd)
         {
-            var dbData = CalDbDataManager.GetActiveDbData(ModeMap.WORKING) as DeDbData;
+            var dbData = CalDbDataManager.GetActiveDbData(ModeMap.WORKING);
 
             // The database file name is the active database name plus the method database suffix,
             // so each library database gets its own file.
@@ -210,7 +210,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             var methodDbFilePath = Path.Combine(CoreSetting.UserFolder, StringTable.VRHasSaveUpadateModelFile, fileName);
             // The using block closes the Access connection once the save returns, including when
             // SaveAutoMethod throws.
-            using (var machineDbOperator = new DbOperator(methodDbFilePath, DbCategory.Access))
+            using (var machineDbOperator = new DbOperator(methodDbFilePath, DbCategory.Mdb))
             {
                 //在这里传入将工法树保存在数据库的函数
                 CalDataService.SaveAutoMethod(machineDbOperator, dbData, isQd);

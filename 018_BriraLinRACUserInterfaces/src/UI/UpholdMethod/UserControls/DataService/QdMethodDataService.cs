@@ -99,7 +99,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
 
             foreach (var topNode in trees)//工程实体、措施项目
             {
-                foreach (var rootNode in topNode.Children)//建筑、装修
+                foreach (QdComponentTreeNode rootNode in topNode.Children)//建筑、装修
                 {
                     // A leaf node under a top category gets templates by component type alone.
                     // Otherwise each child node gets them by its node name, used as the property
@@ -110,7 +110,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
                     }
                     else
                     {
-                        foreach (var childNode in rootNode.Children)//第二次分类，如：墙、平面
+                        foreach (QdComponentTreeNode childNode in rootNode.Children)//第二次分类，如：墙、平面
                         {
                             childNode.NodeToItems = this.GetNodeToItems(rootNode.ComponentTypeId, childNode.NodeName);
                         }

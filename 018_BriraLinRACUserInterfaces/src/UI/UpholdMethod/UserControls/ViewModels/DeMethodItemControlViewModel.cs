@@ -6,6 +6,7 @@ using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildV
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
+using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.EnumType;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodItem;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodTemplate;

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd
+{
+    /// <summary>
+    /// 清单子目: a bill item of the bill chapters, with its features (特征) keyed by feature id.
+    /// </summary>
+    public class ItemQd : ItemBase
+    {
+        public ItemQd()
+        {
+            Features = new Dictionary<int, ItemFeature>();
+        }
+
+        /// <summary>
+        /// 工作模式
+        /// </summary>
+        public override Enum.Mode Mode { get { return Enum.Mode.Qd; } }
+
+        /// <summary>
+        /// 项目特征
+        /// </summary>
+        public IDictionary<int, ItemFeature> Features { get; private set; }
+    }
+}
