@@ -9,7 +9,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Helpers;
 using BriraLin.RAC.Core.DB;
 
 namespace BriraLin.RAC.InitializationCalculators

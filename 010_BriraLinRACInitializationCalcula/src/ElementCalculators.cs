@@ -6,17 +6,9 @@ using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.ResultAdapter;
-using BriraLin.RAC.Core.Connect;
-using BriraLin.RAC.Core.Convert;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Mapping;
-using BriraLin.RAC.Core.DB.PropertyResultConstraintAccess;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.Core.RevitUtilities;
 using DbObject = BriraLin.RvtWrapper.Core.DB.IDocument;
-using BriraLin.Framework.Extensions;
-using BriraLin.RAC.Geometry.Core.Spatial;
 
 namespace BriraLin.RAC.InitializationCalculators
 {

@@ -5,15 +5,9 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.CustomAttributeHelpers;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Adapter;
-using BriraLin.RAC.Core.ProjectData;
 using BriraLin.RAC.Core.RevitUtilities;
-using BriraLin.RAC.Core.RevitUtilities.Calculations;
-using BriraLin.RAC.Core.RevitUtilities.Geometry;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Spatial;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.InitializationCalculators

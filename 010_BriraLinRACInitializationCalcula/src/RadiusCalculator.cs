@@ -8,9 +8,7 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.ProjectData;
 using BriraLin.RAC.Core.RevitUtilities;
-using BriraLin.RAC.Core.RevitUtilities.Geometry;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.InitializationCalculators

@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.ProjectData;
 
 namespace BriraLin.RAC.InitializationCalculators
 {

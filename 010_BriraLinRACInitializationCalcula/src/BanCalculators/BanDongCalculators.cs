@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Model;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;

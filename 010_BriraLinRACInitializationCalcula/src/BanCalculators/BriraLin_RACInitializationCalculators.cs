@@ -1,24 +1,11 @@
 using System;
-using BriraLin.RvtWrapper.Core.Document;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Types;
-using BriraLin.RAC.Geometry.Linear;
-using BriraLin.Geometry;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Geometry.Constants;
-using BriraLin.RvtWrapper.Core.Families;
-using BriraLin.RvtWrapper.Core.DB.Elements;
-using BriraLin.RAC.Geometry.Part;
-using BriraLin.RAC.Core.Definition;
-using BriraLin.RAC.Core.Definition.Types.AMS;
-using BriraLin.Common;
-using BriraLin.RAC.Core.DB.Material;
-using BriraLin.RvtWrapper.Core.DB.Elements.Constants;
 namespace BriraLin.RAC.InitializationCalculators.BanCalculators {
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.Ban, "VCG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]

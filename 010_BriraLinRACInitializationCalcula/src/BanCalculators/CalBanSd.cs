@@ -4,10 +4,8 @@ using System.ComponentModel.Composition;
 using System.Diagnostics;
 
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Base;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utils;
 
 
 

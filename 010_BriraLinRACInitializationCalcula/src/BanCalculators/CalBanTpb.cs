@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Geometry;
 
 namespace BriraLin.RAC.InitializationCalculators.BanCalculators
 {

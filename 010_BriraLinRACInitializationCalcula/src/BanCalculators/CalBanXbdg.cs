@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
 using System.Windows;
-using System.Windows.Media;
 
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Geometry;
 
 namespace BriraLin.RAC.InitializationCalculators.BanCalculators
 {

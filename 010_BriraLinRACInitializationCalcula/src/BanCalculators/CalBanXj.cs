@@ -6,13 +6,8 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Handling;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.ComponentData;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Core.IFCSCHEMA;
-using BriraLin.RAC.Core.MessageService;
-using BriraLin.RAC.Core.PropertyWrappers;
 
 namespace BriraLin.RAC.InitializationCalculators.BanCalculators
 {

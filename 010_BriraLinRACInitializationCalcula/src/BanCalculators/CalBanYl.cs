@@ -4,8 +4,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.Windows;
-using System.Windows.Media;
-using BriraLin.RAC.Core.DB.Geometry;
 using System;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB;

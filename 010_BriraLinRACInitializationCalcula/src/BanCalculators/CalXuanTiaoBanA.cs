@@ -15,9 +15,7 @@ using BriraLin.Framework;
 using BriraLin.RAC.Core.DB;
 
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Extension;
 
-using BriraLin.RAC.ElementAccessInRevit;
 using BriraLin.RAC.Core;
 
 

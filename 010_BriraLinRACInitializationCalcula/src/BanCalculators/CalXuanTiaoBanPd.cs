@@ -16,7 +16,6 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Extension;
 
 
 

@@ -14,7 +14,6 @@ using BriraLin.Framework;
 using BriraLin.RAC.Core.DB;
 
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Extension;
 
 
 

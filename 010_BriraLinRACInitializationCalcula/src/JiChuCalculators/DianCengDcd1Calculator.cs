@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Exchange;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
 using System;

@@ -3,8 +3,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.Framework.Service;
-using BriraLin.Framework.Service.Attr;
 using BriraLin.RAC.Geometry;
 using RacUnit = BriraLin.RAC.Geometry.Unit;
 using BriraLin.RvtWrapper.Core.DB;

@@ -6,8 +6,6 @@ using RacUnit = BriraLin.RAC.Geometry.Unit;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.Framework.Service;
-using BriraLin.Framework.Service.Attr;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators

@@ -3,8 +3,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.Framework.Service;
-using BriraLin.Framework.Service.Attr;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Geometry;
 

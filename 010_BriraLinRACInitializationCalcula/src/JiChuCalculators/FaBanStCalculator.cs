@@ -3,9 +3,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.Framework.Service;
 using System.ComponentModel.Composition;
-using BriraLin.Framework.Service.Attr;
 using BriraLin.RAC.Geometry;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators

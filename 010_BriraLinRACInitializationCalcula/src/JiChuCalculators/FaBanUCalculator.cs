@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
 using System.ComponentModel.Composition;
-using BriraLin.Framework.DB.Dictionary;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {

@@ -5,8 +5,6 @@ using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.Framework.Service;
-using BriraLin.Framework.Service.Attr;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators

@@ -1,14 +1,10 @@
 using System;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Geometry.Geometries;
-using BriraLin.RAC.Core.DB.Geometry;
-using BriraLin.RAC.Geometry.CAD;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry.Core.JiChuGeometries;
-using BriraLin.Framework.Utility;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {

@@ -1,8 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Common;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Product;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core.DB;

@@ -1,10 +1,7 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.DAO;
-using BriraLin.RAC.Core.DB.Entity;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.GeometryHelper;
 using PvLogiciels.dotNetProtector;
 
 namespace BriraLin.RAC.InitializationCalculators.LanGanFuShouCalculators {

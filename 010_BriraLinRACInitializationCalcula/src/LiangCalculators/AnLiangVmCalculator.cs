@@ -1,7 +1,5 @@
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.Base;
-using BriraLin.RAC.Core.Calculate.Base.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;

@@ -6,10 +6,8 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB;
     using BriraLin.RAC.Core.DB.Component.Instances;
-    using BriraLin.RAC.Core.DB.Component.Operations;
     using BriraLin.RAC.Geometry;
     using BriraLin.RvtWrapper.Core.DB;
-    using BriraLin.RvtWrapper.Core.DB.Extension;
 
     public partial class LiangCommonCalculator : BaseCalculator
     {

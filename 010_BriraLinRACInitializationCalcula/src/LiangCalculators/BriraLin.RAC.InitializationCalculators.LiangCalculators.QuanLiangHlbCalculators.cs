@@ -2,7 +2,6 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
 {
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB.Component.Instances;
-    using BriraLin.RAC.Core.DB.Component.Operations;
     using BriraLin.RAC.Core.DB.Component.Types;
 
     /// <summary>

@@ -1,11 +1,8 @@
 using System;
 using System.ComponentModel.Composition;
 
-using BriraLin.RAC.Core.Base;
-using BriraLin.RAC.Core.Calculate.Base.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Basic;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 

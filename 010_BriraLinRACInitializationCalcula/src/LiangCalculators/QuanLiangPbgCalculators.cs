@@ -6,11 +6,6 @@ using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Geometry.Calculate.DB.Component;
-using BriraLin.RAC.Geometry.Calculate.DB.Component.Elements;
-using BriraLin.RAC.Geometry.Calculate.DB.Component.Elements.Steel.StructuralFraming;
-using BriraLin.RAC.Geometry.Calculate.DB.Property;
-using System.Windows.Media.Media3D;
 using PvLogiciels.dotNetProtector.Runtime;
 namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
 {

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RvtWrapper.Helpers;
 
 using System.Dynamic;
 

@@ -7,11 +7,6 @@ using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Geometry.Calculate.DB.Component;
-using BriraLin.RAC.Geometry.Calculate.DB.Component.Elements;
-using BriraLin.RAC.Geometry.Calculate.DB.Component.Elements.Steel.StructuralFraming;
-using BriraLin.RAC.Geometry.Calculate.DB.Property;
-using BriraLin.RAC.Geometry.MathOperation;
 using PvLogiciels.dotNetProtector.Runtime;
 namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
 {

@@ -1,11 +1,7 @@
 using System.Linq;
 using System.ComponentModel.Composition;
-using BriraLin.FamilyParamsModifer.Utility;
-using BriraLin.RAC.Core.Debug;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Config;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.DBModel;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.ValueTypes;
 using BriraLin.RAC.Core.DB.Component.Types;

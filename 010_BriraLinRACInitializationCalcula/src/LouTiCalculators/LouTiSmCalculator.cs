@@ -1,5 +1,4 @@
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.BLL;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;

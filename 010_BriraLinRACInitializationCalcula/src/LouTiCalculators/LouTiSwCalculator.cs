@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.BLL;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;

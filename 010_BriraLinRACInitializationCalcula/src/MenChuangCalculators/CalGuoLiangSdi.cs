@@ -1,18 +1,9 @@
-using System.Windows.Controls;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Types.Door;
-using BriraLin.RAC.Core.DB.Component.Types.Liang;
-using BriraLin.RAC.Core.DB.Component.Types.Wall;
-using BriraLin.RAC.Core.DB.Component.Types.Window;
-using BriraLin.RAC.Core.DB.Comps;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Geo;
 using BriraLin.RAC.InitializationCalculators.LiangCalculators;
-using BriraLin.RAC.InitializationCalculators.MeasureCalculators;
 using System.ComponentModel.Composition;
-using BriraLin.RvtWrapper.Core.Wrappers;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {

@@ -2,14 +2,8 @@ using System;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Types.Door;
-using BriraLin.RAC.Core.DB.Component.Types.Liang;
-using BriraLin.RAC.Core.DB.Component.Types.Window;
-using BriraLin.RAC.Core.DB.Comps;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Geo;
 using System.ComponentModel.Composition;
-using BriraLin.RvtWrapper.Core.Wrappers;
 using Door = BriraLin.RAC.Core.DB.Component.Types.Door.Door;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators

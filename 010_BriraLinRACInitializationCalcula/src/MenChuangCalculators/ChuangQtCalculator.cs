@@ -4,8 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Containers;
-using BriraLin.RvtWrapper.Core.DB.Containers;
 
 using Wrapper = BriraLin.RvtWrapper.Core.DB;
 using RAC = BriraLin.RAC.Core.DB;

@@ -5,14 +5,10 @@ using System.Linq;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Containers;
-using BriraLin.RvtWrapper.Core.DB.Containers;
 
 using Wrapper = BriraLin.RvtWrapper.Core.DB;
 using RAC = BriraLin.RAC.Core.DB;
 using InterResult = BriraLin.RAC.Core.DB.Property.InterResult;
-using BriraLin.RvtWrapper.Core.DB.Elements;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Calculators;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {

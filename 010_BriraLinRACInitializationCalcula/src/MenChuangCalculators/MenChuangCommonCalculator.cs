@@ -9,11 +9,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Element.Types;
-using BriraLin.RAC.Core.DB.Identifier;
-using BriraLin.RvtWrapper.Core.Element;
-using BriraLin.RAC.Core.DB.RacImaging;
-using BriraLin.RvtWrapper.Core.RacImaging;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {

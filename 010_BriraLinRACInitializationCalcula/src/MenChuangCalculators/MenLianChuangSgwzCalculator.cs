@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.Framework.BuildingBase;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {

@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.Framework.BuildingBase;
 using BriraLin.RvtWrapper.Core;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators

@@ -3,18 +3,9 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Component.Structures;
-using BriraLin.RAC.Core.DB.Component.Masking;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Common;
-using BriraLin.RAC.Core.Common;
-using BriraLin.RAC.Core.Base.Constants;
 
-using BriraLin.RAC.Geometry.Base.Impl;
-using BriraLin.RAC.Geometry.Base.Interface;
-using BriraLin.RAC.Geometry.Base.PB;
 
-using BriraLin.RAC.Core.DB.Setting;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {

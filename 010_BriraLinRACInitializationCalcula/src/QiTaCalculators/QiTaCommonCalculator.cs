@@ -3,8 +3,6 @@ using System.Linq;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Unit;
-using BriraLin.RAC.Geometry.Tools;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 

@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Tools;
 using BriraLin.RvtWrapper.Core.DB;
 
 using ResourceSystemComponentType = BriraLin.RAC.Core.DB.Component.Types.ComponentType;

@@ -2,8 +2,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Unit;
-using BriraLin.RAC.Geometry.Tools;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using ResourceSystemComponentType = BriraLin.RAC.Core.DB.Component.Types.ComponentType;

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RvtWrapper.Core.Elements.ElementShapes;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using PvLogiciels.dotNetProtector.Runtime;

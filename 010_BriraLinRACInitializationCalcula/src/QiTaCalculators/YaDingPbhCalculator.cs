@@ -6,10 +6,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.CL;
-using BriraLin.RvtWrapper.Core.Element;
-using BriraLin.RAC.Core.DB.Identifier;
-using BriraLin.RvtWrapper.Core.Element.Types;
 
 namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
 {

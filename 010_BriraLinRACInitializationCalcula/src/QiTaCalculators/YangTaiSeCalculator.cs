@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.InitializationCalculators.Tool;
 using System.ComponentModel.Composition;
 
 

@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.InitializationCalculators.Tool;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators

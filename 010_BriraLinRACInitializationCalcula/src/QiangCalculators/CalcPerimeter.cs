@@ -8,8 +8,6 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
   using BriraLin.RAC.Core.DB;
   using BriraLin.RAC.Core.DB.Component.Types;
   using BriraLin.RAC.Core.DB.Property;
-  using BriraLin.RAC.Core.DB.Property.Var;
-  using BriraLin.RAC.Core.Rule.Calculate;
   using BriraLin.RAC.Geometry;
 
   /// <summary>

@@ -5,9 +5,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Var;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.CSG;
 using PvLogiciels.dotNetProtector;
 
 namespace BriraLin.RAC.InitializationCalculators.QiangCalculators

@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.RuleUnit;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;

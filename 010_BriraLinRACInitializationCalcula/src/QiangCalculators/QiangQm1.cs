@@ -7,7 +7,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.IntersectItemMng;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.QiangGeometries;

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using BriraLin.Framework.Utils;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.RuleUnit;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;

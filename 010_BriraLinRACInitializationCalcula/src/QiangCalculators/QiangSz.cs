@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.RuleUnit;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;

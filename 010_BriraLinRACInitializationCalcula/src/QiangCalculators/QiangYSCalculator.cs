@@ -2,17 +2,11 @@ using System.ComponentModel.Composition;
 
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Properties;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Datas;
-using BriraLin.RAC.Core.DB.Enums;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Shared;
-using BriraLin.RAC.Core.Helpers;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Struct;
 
 namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
 {

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Var;
 using PvLogiciels.dotNetProtector;
 
 namespace BriraLin.RAC.InitializationCalculators.QiangCalculators

@@ -1,12 +1,9 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Store;
-using BriraLin.RAC.Core.DB.SVRA;
-using BriraLin.RAC.Core.Tools;
+using Types = BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.Model.MathTree;
 
 namespace BriraLin.RAC.InitializationCalculators.TianPengCalculators
 {

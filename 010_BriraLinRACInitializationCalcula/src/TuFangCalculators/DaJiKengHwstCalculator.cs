@@ -2,8 +2,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Extension;
-using BriraLin.RvtWrapper.Helpers;
 
 namespace BriraLin.RAC.InitializationCalculators.TuFangCalculators
 {

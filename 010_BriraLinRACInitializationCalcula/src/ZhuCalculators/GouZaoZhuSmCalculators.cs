@@ -1,10 +1,7 @@
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Entity;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Models;
-using BriraLin.RAC.Core.DB.Interface.LDB;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 {

@@ -1,8 +1,6 @@
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.FaceAnalyth;
 using BriraLin.RvtWrapper.Core;
-using BriraLin.RAC.Core.DB.Entity;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 

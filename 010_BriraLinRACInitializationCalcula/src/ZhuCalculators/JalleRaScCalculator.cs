@@ -1,12 +1,9 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Helper;
-using BriraLin.RvtWrapper.Core.Element;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using static DAGs.BuiltIn.Property.Types;
 
 
 

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.Interface.DB;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 {

@@ -3,10 +3,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Extensions;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Extended;
-using BriraLin.RAC.Core.Interface.DB;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 {

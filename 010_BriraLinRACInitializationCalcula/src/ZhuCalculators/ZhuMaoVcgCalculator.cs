@@ -1,7 +1,5 @@
-using BriraLin.RAC.Calculators.Common;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Catalog;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;

@@ -1,11 +1,8 @@
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Calculators.Common;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Component.Catalog;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Common;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators

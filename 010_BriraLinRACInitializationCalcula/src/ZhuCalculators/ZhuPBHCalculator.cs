@@ -3,7 +3,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
-using BriraLin.RvtWrapper.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate;
 

@@ -1,13 +1,10 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RAC.Core.DB.Element;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RvtWrapper.Core.Adapters;
-using BriraLin.BCMath.Position;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 {

@@ -1,15 +1,11 @@
 using System;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Element;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Core.Adapters;
 using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
-using BriraLin.BCMath.Position;
-using BriraLin.BCMath;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 {

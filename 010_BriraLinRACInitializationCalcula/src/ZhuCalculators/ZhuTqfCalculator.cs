@@ -3,9 +3,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Extended;
-using BriraLin.RAC.Core.Interface.DB;
-using BriraLin.RAC.Core.DB.Extensions;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 {

@@ -4,10 +4,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.RevitGeometry;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Enums;
 using DateTime = System.DateTime;
 using Guid = System.Guid;
 

@@ -6,10 +6,8 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.RevitGeometry;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Enums;
 using Guid = System.Guid;
 using NS = System.Globalization.NumberStyles;
 

@@ -4,16 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Geometry.Core.DB;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Geometry.Core;
-using BriraLin.RAC.Core.DB.Constants;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Geometry;
 using System.Runtime.CompilerServices;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utility;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Calculator;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators

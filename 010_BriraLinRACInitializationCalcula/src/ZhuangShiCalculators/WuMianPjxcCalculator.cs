@@ -6,15 +6,10 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core;
-using BriraLin.RAC.Geometry.Core.DB;
 using BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Geometry;
-using BriraLin.RAC.Core.DB.Constants;
 using System.Runtime.CompilerServices;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Calculator;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators

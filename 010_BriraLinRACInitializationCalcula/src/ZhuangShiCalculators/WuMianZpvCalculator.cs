@@ -3,12 +3,8 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Constants;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.Geometry.Core;
-using BriraLin.RAC.Geometry.Core.DB;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Geometry;
 using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
 

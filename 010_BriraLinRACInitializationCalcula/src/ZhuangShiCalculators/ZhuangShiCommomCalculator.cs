@@ -2,15 +2,10 @@ using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.Geometry.Core;
-using BriraLin.RAC.Geometry.Core.DB;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Geometry;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.Runtime.CompilerServices;
-using BriraLin.RAC.Core.DB.Constants;
-using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries.Calculator;
 
 namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
 {

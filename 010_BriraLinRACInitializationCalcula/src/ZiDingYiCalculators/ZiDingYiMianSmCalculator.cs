@@ -3,11 +3,8 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Helper;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Element;
 using BriraLin.RAC.Core.DB.Property;
-using static DAGs.BuiltIn.Property.Types;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 

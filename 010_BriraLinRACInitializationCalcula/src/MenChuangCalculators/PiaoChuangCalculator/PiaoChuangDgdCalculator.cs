@@ -1,18 +1,14 @@
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Linq.Expressions;
-using BriraLin.RAC.Core.Calculate.Exceptions;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Constants.Enum;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Utils.Extensions;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Extensions;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator
 {

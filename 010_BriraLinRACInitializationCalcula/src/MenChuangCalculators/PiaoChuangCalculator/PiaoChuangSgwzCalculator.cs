@@ -6,7 +6,6 @@ using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Extensions;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator
 {

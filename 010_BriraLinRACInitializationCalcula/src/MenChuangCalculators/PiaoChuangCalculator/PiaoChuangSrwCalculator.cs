@@ -5,12 +5,6 @@ using BriraLin.RAC.Core.DB.Property;
 using WVT = BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
-using BriraLin.RAC.Core.DB.Wrapper;
-using BriraLin.RAC.Core.Constants;
-using BriraLin.RAC.Core.Utilities;
-using BriraLin.RAC.Core.Utilities.Projects;
-using BriraLin.RAC.Core.Constants.Strings;
-using BriraLin.RAC.LibraryDataTypes;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator

@@ -3,9 +3,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Component.MenChuangComponents;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.MenChuangCommon;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 

@@ -183,5 +183,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MenChuangGuoLiangHld = GuoLiang,
         LxHouJiaoDai = HouJiaoDai,
         TiduanQsg = TiDuan,
+
+        // Keys the initialization calculators (010) export under, spellings of the member their classes
+        // compute (the wall calculators OR this spelling with Qiang, which keeps Qiang).
+        WallCuoDouCaoWei = Qiang,
+        TiPengCeiling = TianPeng,
     }
 }
