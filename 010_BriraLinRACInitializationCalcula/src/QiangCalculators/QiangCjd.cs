@@ -15,7 +15,7 @@ using BriraLin.RvtWrapper.Core;
 namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
 {
     /// <summary>
-    /// Registered for "Cjd". It returns an empty named result and does not touch options.
+    /// Registered for "Cjd". It returns an empty result (its name is in a hidden string table) and does not touch options.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.Qiang, "Cjd")]
@@ -24,7 +24,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            return new InterResult(ProtectedStrings.Get(4664));
+            return new InterResult();
         }
     }
 }

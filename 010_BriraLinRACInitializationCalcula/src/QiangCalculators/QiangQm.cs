@@ -27,7 +27,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            InterResult interResult = new InterResult(ProtectedStrings.Get(4674));
+            InterResult interResult = new InterResult();
             IQiangGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IQiangGeometry;
             if (geo == null)
             {

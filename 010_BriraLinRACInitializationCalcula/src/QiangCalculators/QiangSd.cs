@@ -26,7 +26,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            InterResult interResult = new InterResult(ProtectedStrings.Get(404));
+            InterResult interResult = new InterResult();
             IQiangGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IQiangGeometry;
             // Without geometry or top faces, the result keeps its initial value and the options
             // are left unchanged.

@@ -24,7 +24,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            InterResult interResult = new InterResult(ProtectedStrings.Get(254));
+            InterResult interResult = new InterResult();
             // A missing geometry, or one that is not a wall geometry, leaves the result at its
             // initial value.
             IQiangGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IQiangGeometry;

@@ -15,7 +15,7 @@ using BriraLin.RvtWrapper.Core;
 namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
 {
     /// <summary>
-    /// Registered under "Vjd". It only returns a named result with no value and sets no solid.
+    /// Registered under "Vjd". It only returns a result with no value (its name is in a hidden string table) and sets no solid.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.Qiang, "Vjd")]
@@ -24,7 +24,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            return new InterResult(ProtectedStrings.Get(692));
+            return new InterResult();
         }
     }
 }
