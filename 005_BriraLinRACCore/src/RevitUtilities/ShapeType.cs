@@ -1,12 +1,17 @@
 namespace BriraLin.RAC.Core.RevitUtilities
 {
     /// <summary>
-    /// Others = 2 covers every shape that is neither rectangle nor circle.
+    /// Others = 2 covers every shape that is neither rectangle nor circle (nor, where a caller tells
+    /// it apart, an outline with an arc: Arc).
     /// </summary>
     public enum ShapeType
     {
         Rectangle = 0,
         Circle = 1,
         Others = 2,
+        Arc = 3,
+
+        // Another spelling the calculators use.
+        圆 = Circle,
     }
 }

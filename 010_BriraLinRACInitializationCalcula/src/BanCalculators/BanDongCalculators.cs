@@ -20,7 +20,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口形状
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "JMXZ")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "JMXZ")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongJmxzCalculator : BaseCalculator, IInitializationCalculator
         {
@@ -29,7 +29,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
                 var result = new InterResult(CnPropertyName.JMXZ);
                 // The cast yields null for elements whose geometry is not hole geometry. Those
                 // elements get the default result instead of an exception.
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleFaces();
@@ -47,7 +47,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口宽度B
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "B")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "B")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongBCalculator : BaseCalculator, IInitializationCalculator
         {
@@ -56,7 +56,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
                 // The default returned when the instance has no hole geometry or no faces. The
                 // height, radius and volume calculators follow the same pattern.
                 var width = 0.0;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleFaces();
@@ -72,14 +72,14 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口高度H
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "H")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "H")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongHCalculator : BaseCalculator, IInitializationCalculator
         {
             public InterResult Calculate(CalculatorOptions options)
             {
                 var height = 0.0;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleFaces();
@@ -95,14 +95,14 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口半径R
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "R")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "R")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongRCalculator : BaseCalculator, IInitializationCalculator
         {
             public InterResult Calculate(CalculatorOptions options)
             {
                 var radius = 0.0;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleFaces();
@@ -127,7 +127,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口延伸面
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "YXMS")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "YXMS")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongYxmsCalculator : BaseCalculator, IInitializationCalculator
         {
@@ -135,7 +135,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
             {
                 // Stays empty unless a first hole face exists.
                 var ccms = string.Empty;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleFaces();
@@ -152,14 +152,14 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口周长
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "U")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "U")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongUCalculator : BaseCalculator, IInitializationCalculator
         {
             public InterResult Calculate(CalculatorOptions options)
             {
                 var perimeter = 0.0;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleFaces();
@@ -179,14 +179,14 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// Computes the opening's area, exported under the key "Sm".
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "Sm")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "Sm")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongSmCalculator : BaseCalculator, IInitializationCalculator
         {
             public InterResult Calculate(CalculatorOptions options)
             {
                 var area = 0.0;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleFaces();
@@ -210,14 +210,14 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口侧面积
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "SC")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "SC")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongScCalculator : BaseCalculator, IInitializationCalculator
         {
             public InterResult Calculate(CalculatorOptions options)
             {
                 var area = 0.0;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeFaces = geoHoles.GetHoleSideFaces();
@@ -238,14 +238,14 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// 计算洞口体积
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "Vm")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "Vm")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongVmCalculator : BaseCalculator, IInitializationCalculator
         {
             public InterResult Calculate(CalculatorOptions options)
             {
                 var volume = 0.0;
-                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                var geoHoles = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geoHoles != null)
                 {
                     var holeSolid = geoHoles.GetHoleSolids();
@@ -264,7 +264,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// <summary>
         /// Location, exported under the key "SSBH". It does not depend on hole geometry.
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "SSBH")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "SSBH")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongSsbhCalculator : BaseCalculator, IInitializationCalculator
         {
@@ -278,7 +278,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
         /// Construction measure, exported under the key "SGCL". It is taken straight from the
         /// instance, with no geometry lookup.
         /// </summary>
-        [ComponentExport(typeof(IInitializationCalculator), ComponentType.板, "SGCL")]
+        [ComponentExport(typeof(IInitializationCalculator), ComponentType.BanDong, "SGCL")]
         [PartCreationPolicy(CreationPolicy.NonShared)]
         public class BanDongSgclCalculator : BaseCalculator, IInitializationCalculator
         {

@@ -32,7 +32,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 var result = new InterResult(Message.Shape);
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -53,7 +53,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -76,7 +76,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -97,7 +97,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     var faces = geo.GetHoleFaces();
@@ -126,7 +126,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 string result = string.Empty;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -149,7 +149,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -176,7 +176,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -202,7 +202,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> sideFaces = geo.GetHoleSideFaces();
@@ -229,7 +229,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     List<IFace> downFaces = new List<IFace>();

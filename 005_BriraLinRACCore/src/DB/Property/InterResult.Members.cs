@@ -38,6 +38,15 @@ namespace BriraLin.RAC.Core.DB.Property
         }
 
         /// <summary>
+        /// A result whose value is a text (a shape, a position, a material).
+        /// </summary>
+        public InterResult(string code, string text)
+            : this(code)
+        {
+            Text = text;
+        }
+
+        /// <summary>
         /// Copies the code, text, value, flags and the named values of another result.
         /// </summary>
         public InterResult(InterResult other)

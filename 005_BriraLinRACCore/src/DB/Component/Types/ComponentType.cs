@@ -188,5 +188,6 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // compute (the wall calculators OR this spelling with Qiang, which keeps Qiang).
         WallCuoDouCaoWei = Qiang,
         TiPengCeiling = TianPeng,
+        WindowOrDoorHole = QiangDong,
     }
 }
