@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
-using BriraLin.Framework.Core;
 using BriraLin.Framework.Database;
-using BriraLin.Framework.Database.Exceptions;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.AutoLayoutDatas;
 using BriraLin.RAC.Core.BuildingAreaDatas;
@@ -14,21 +12,10 @@ using BriraLin.RAC.Core.Core.AutoLayoutManager;
 using BriraLin.RAC.Core.Core.BuildingAreaManager;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.IO;
-using BriraLin.RAC.Core.Core.ModelLinkManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Entity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Core.DataEntity.PublicDataEntity;
-using BriraLin.RAC.Core.LayoutRoom;
-using BriraLin.RAC.Core.ModelLinkDatas;
-using BriraLin.RAC.Core.ProjectDrawing;
-using BriraLin.RAC.Core.RevitEvent;
-using BriraLin.RAC.Core.Core.RevitWindow;
-using BriraLin.RAC.Core.DrawPolicy;
-using BriraLin.RAC.Core.Core.DrawLayer;
-using BriraLin.RAC.Core.DataEntity.Common;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
@@ -118,13 +105,13 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // and data tables; an empty list skips the save and leaves earlier rows in place.
             if (autoLayoutDataMananger.GuoLiangRuleDatas.Count != 0)
             {
-                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.GuoLiangRuleDatas, TableName.Bld_ATLOT_GLCT_RULE, TableName.Bld_ATLOT_GLCT_DATA);
+                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.GuoLiangRuleDatas, "DELETE FROM " + TableName.Bld_ATLOT_GLCT_RULE, TableName.Bld_ATLOT_GLCT_DATA);
             }
 
             //压顶数据
             if (autoLayoutDataMananger.YaDingRuleDatas.Count!=0)
             {
-                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.YaDingRuleDatas, TableName.Bld_ATLOT_YD_RULE, TableName.Bld_ATLOT_YD_DATA);
+                SaveGuoLiangChuangTaiRuleData(autoLayoutDataMananger.YaDingRuleDatas, "DELETE FROM " + TableName.Bld_ATLOT_YD_RULE, TableName.Bld_ATLOT_YD_DATA);
             }
 
             // Ring beam save comes last and has its own empty-list check, like the other savers.
