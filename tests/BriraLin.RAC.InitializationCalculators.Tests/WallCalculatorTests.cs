@@ -1,5 +1,6 @@
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
@@ -10,37 +11,54 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
 {
     public class WallCalculatorTests
     {
-        private readonly WallDoubles _model = new WallDoubles();
+        // W-1: a wall 6000 mm long along X, 200 mm thick, from level 1F (0) to 2F (3000); W-2: an arc wall.
+        private readonly WallModel _model = new WallModel("wall.xml");
 
         [Fact]
         public void WallStartFaceAreaIsItsEndFaceInSquareMillimetres()
         {
-            var wall = _model.AddWall();
-            var options = new CalculatorOptions { ModelInstance = wall };
+            var options = new CalculatorOptions { ModelInstance = _model.Wall("W-1") };
 
             var result = _model.Factory.GetProduct(ComponentType.Qiang, "Sq").Calculate(options);
 
-            // The start face of a wall 0.5 ft thick and 3 ft high: 1.5 ft².
-            Assert.Equal(1.5 * 304.8 * 304.8, result.Value, 6);
-            Assert.Equal(-1.0, ((IPlanarFace)options.OriginalFaces.Single()).Normal.X);
+            Assert.Equal(200.0 * 3000.0, result.Value, 3);
+            Assert.Equal(-1.0, ((IPlanarFace)options.OriginalFaces.Single()).Normal.X, 9);
         }
 
         [Fact]
         public void WallLengthIsItsCentreLineInMillimetres()
         {
-            var wall = _model.AddWall();
-
             // The engine asks for a calculator by its class name.
             var calculator = _model.Factory.New("BriraLin.RAC.InitializationCalculators.QiangCalculators.QiangLCalculator");
-            var result = calculator.Calculate(new CalculatorOptions { ModelInstance = wall });
 
-            Assert.Equal(3048.0, result.Value, 6);
+            var result = calculator.Calculate(new CalculatorOptions { ModelInstance = _model.Wall("W-1") });
+
+            Assert.Equal(6000.0, result.Value, 6);
+        }
+
+        [Fact]
+        public void WallAverageHeightIsItsSideAreaOverItsLength()
+        {
+            var result = _model.Factory.GetProduct(ComponentType.Qiang, "PJG").Calculate(new CalculatorOptions { ModelInstance = _model.Wall("W-1") });
+
+            Assert.Equal(3000.0, result.Value, 6);
+        }
+
+        [Fact]
+        public void OnlyAnArcWallTakesItsHeightAsHyqd()
+        {
+            _model.CalculationManager.Setup(m => m.GetProperty(It.IsAny<ModelInstance>(), "SlHeigth", It.IsAny<bool>()))
+                .Returns(new InterResult("SlHeigth", 2800));
+            var calculator = _model.Factory.GetProduct(ComponentType.Qiang, "HYQD");
+
+            Assert.Equal(0.0, calculator.Calculate(new CalculatorOptions { ModelInstance = _model.Wall("W-1") }).Value);
+            Assert.Equal(2800.0, calculator.Calculate(new CalculatorOptions { ModelInstance = _model.Wall("W-2") }).Value);
         }
 
         [Fact]
         public void HeightAboveTheProjectWallHeightIsNeverNegative()
         {
-            var wall = _model.AddWall();
+            var wall = _model.Wall("W-1");
             _model.ProjectInfo.Setup(p => p.GetProjectInfoText("QiangH")).Returns("3200");
             var calculator = _model.Factory.GetProduct(ComponentType.Qiang, "HQC");
 
@@ -54,7 +72,7 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
         [Fact]
         public void WireMeshOfAnExteriorWallIsItsInnerSide()
         {
-            var wall = _model.AddWall();
+            var wall = _model.Wall("W-1");
             _model.CalculationManager.Setup(m => m.CalParameterRule(ComponentType.Qiang, "Gsw", true)).Returns(true);
             var calculator = _model.Factory.GetProduct(ComponentType.Qiang, "WNGSM");
 
@@ -65,8 +83,8 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
             _model.MarkExterior(wall);
             var exterior = new CalculatorOptions { ModelInstance = wall };
             calculator.Calculate(exterior);
-            // The wall's exterior is towards +Y, so its inner side faces -Y.
-            Assert.Equal(-1.0, ((IPlanarFace)exterior.OriginalFaces.Single()).Normal.Y);
+            // A wall drawn along +X has its exterior towards +Y (left of its line), so its inner side faces -Y.
+            Assert.Equal(-1.0, ((IPlanarFace)exterior.OriginalFaces.Single()).Normal.Y, 9);
         }
     }
 }
