@@ -10,8 +10,5 @@ namespace BriraLin.RAC.Core.RevitUtilities
         Circle = 1,
         Others = 2,
         Arc = 3,
-
-        // Another spelling the calculators use.
-        圆 = Circle,
     }
 }

@@ -110,7 +110,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
                     {
                         var shape = FaceShapeHelper.GetFaceShape(holeFaces[0]);
                         // Only the first hole face decides the shape. Other faces are ignored.
-                        if (shape == ShapeType.圆)
+                        if (shape == ShapeType.Circle)
                         {
                             var holeBoxUv = holeFaces[0].GetBoundingBox();
                             // The radius is half the V extent of the face's UV bounding box,
