@@ -109,7 +109,7 @@ namespace Autodesk.Revit.Creation
 
 namespace Autodesk.Revit.DB
 {
-    public enum ChangePriority { Annotations = 0, DetailComponents = 1, FloorsRoofsStructuralWalls = 2, GridsLevelsReferencePlanes = 3, MassingAndSite = 4, MEPAccessoriesFittingsSegmentsWires = 5, MEPFixtures = 6, MEPSystems = 7, Rebar = 8, RoomsSpacesZones = 9, Structure = 10, Views = 11, InteriorWalls = 12, DoorsOpeningsWindows = 13 }
+    public enum ChangePriority { Annotations = 0, DetailComponents = 1, FloorsRoofsStructuralWalls = 2, GridsLevelsReferencePlanes = 3, MassingAndSite = 4, MEPAccessoriesFittingsSegmentsWires = 5, MEPFixtures = 6, MEPSystems = 7, Rebar = 8, RoomsSpacesZones = 9, Structure = 10, Views = 11, InteriorWalls = 12, DoorsOpeningsWindows = 13, Elements = 14 }
 
     public interface IUpdater
     {

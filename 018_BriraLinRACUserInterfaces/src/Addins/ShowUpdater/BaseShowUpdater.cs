@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using RvtWrapper;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
 
@@ -50,6 +49,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
         public abstract UpdaterId GetUpdaterId();
 
 
+#if OTHER_VERSION_MODEL_LINK // another version's model-link show (RvtManager, ModelTransform, ModelLink), defined nowhere in this one; no updater of this version calls it
         protected virtual void DeleteChildren()
         {
             RvtManager.RemoveModelInDocument(Document);
@@ -126,5 +126,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
             }
 
         }
+#endif
     }
 }
