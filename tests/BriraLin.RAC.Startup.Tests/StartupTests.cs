@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.ComponentModel.Composition.Primitives;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces;
+using BriraLin.RAC.UserInterfaces.Addins.Addins;
+using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace BriraLin.RAC.Startup.Tests
+{
+    /// <summary>
+    /// The add-in started as the host starts it: OnStartup with the stand-in's UIControlledApplication,
+    /// from the test's output folder (which holds what the add-in's folder holds).
+    /// </summary>
+    public class StartupTests : IDisposable
+    {
+        /// <summary>
+        /// Contracts that nothing in the build exports yet, and why; a part importing one of them
+        /// does not compose until it comes.
+        /// </summary>
+        private static readonly IDictionary<string, string> KnownMissing = new Dictionary<string, string>
+        {
+            { "BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager", "009's RevitModelManager comes with branch engine2" },
+            { "BriraLin.RAC.Core.Core.CalDbManager.ICalDbDataManager", "009's CalDbDataManager comes with branch engine2" },
+            { "BriraLin.RAC.Core.Core.MeasureManager.IMeasureItemManager", "made only when another product's rights check grants it: the check stays in force, 009 leaves the manager out" },
+        };
+
+        /// <summary>
+        /// Parts that don't compose for a reason of their own.
+        /// </summary>
+        private static readonly IDictionary<string, string> KnownRefused = new Dictionary<string, string>
+        {
+            { "BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels.ChoiceSetEditWindowViewModel", "its one constructor takes a ChoiceSetEditEnum and is no importing constructor (UI/ChoiceSet)" },
+        };
+
+        /// <summary>
+        /// Contracts exported twice alike, and why they stay.
+        /// </summary>
+        private static readonly IDictionary<string, string> KnownDoubled = new Dictionary<string, string>
+        {
+            { "BriraLin.RAC.Geometry.Core.LiangGeometries.ILiangGeometry", "008's LiangGeometry and QuanLiangGeometry carry the same export and metadata; nothing asks for the contract" },
+        };
+
+        private readonly ITestOutputHelper output;
+        private readonly UIControlledApplication application;
+        private readonly AddInStartup startup = new AddInStartup();
+
+        public StartupTests(ITestOutputHelper output)
+        {
+            this.output = output;
+            UIHost.Reset();
+            application = new UIControlledApplication(new Application());
+            Assert.Equal(Result.Succeeded, startup.OnStartup(application));
+        }
+
+        public void Dispose()
+        {
+            startup.OnShutdown(application);
+            UIHost.Reset();
+        }
+
+        private static IEnumerable<Autodesk.Revit.UI.PushButton> Buttons()
+        {
+            return UIHost.Panels.SelectMany(p => p.GetItems())
+                .SelectMany(i => i is PulldownButton ? ((PulldownButton)i).GetItems().Cast<RibbonItem>() : new[] { i })
+                .OfType<Autodesk.Revit.UI.PushButton>();
+        }
+
+        /// <summary>
+        /// Classes of the add-in's source by full name (those left out of the build included).
+        /// </summary>
+        private static ISet<string> DeclaredClasses()
+        {
+            var src = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "018_BriraLinRACUserInterfaces", "src");
+            var names = new HashSet<string>();
+            foreach (var file in Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories))
+            {
+                string ns = null;
+                foreach (var line in File.ReadLines(file))
+                {
+                    var m = Regex.Match(line, @"^\s*namespace\s+([\w.]+)");
+                    if (m.Success) ns = m.Groups[1].Value;
+                    m = Regex.Match(line, @"\bclass\s+(\w+)");
+                    if (m.Success && ns != null) names.Add(ns + "." + m.Groups[1].Value);
+                }
+            }
+            return names;
+        }
+
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
+        }
+
+        /// <summary>
+        /// A type that can't be read here (it names WPF types) is no command: commands derive from
+        /// BaseCommand or implement IExternalCommand alone.
+        /// </summary>
+        private static bool IsCommand(Type type)
+        {
+            try
+            {
+                return typeof(IExternalCommand).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
+        }
+
+        [Fact]
+        public void TheRibbonHasEveryCommandClassOfTheAddInOnceOnTheAddInsPanel()
+        {
+            var addIn = typeof(AddInStartup).Assembly;
+            var buttons = Buttons().ToList();
+            var classNames = buttons.Select(b => b.ClassName).ToList();
+
+            Assert.Equal(classNames.Count, classNames.Distinct().Count());
+            var panel = application.ActiveAddInId.LoadedPanels().FindPanel(AddinPanelProvider.GetPanelName(typeof(AddinPanel)));
+            Assert.NotNull(panel);
+            Assert.All(buttons, b => Assert.Equal(b.ClassName, b.GetCustomPropertyValue(AddinPanelProvider.CommandTypeAttribName)));
+
+            // Every command class built has its button.
+            var commands = LoadableTypes(addIn).Where(IsCommand).Select(t => t.FullName);
+            Assert.Empty(commands.Except(classNames));
+
+            // Every button runs a command class of the add-in: built, or in the source and left out of the build.
+            var declared = DeclaredClasses();
+            var waiting = new List<string>();
+            foreach (var button in buttons)
+            {
+                Assert.Equal(addIn.Location, button.AssemblyName);
+                foreach (var name in new[] { button.ClassName, button.AvailabilityClassName }.Where(n => !string.IsNullOrEmpty(n)))
+                {
+                    var type = addIn.GetType(name, false);
+                    if (type == null)
+                    {
+                        Assert.Contains(name, declared);
+                        waiting.Add(name);
+                        continue;
+                    }
+                    Assert.False(type.IsAbstract, name);
+                    Assert.True(typeof(IExternalCommand).IsAssignableFrom(type) || typeof(IExternalCommandAvailability).IsAssignableFrom(type), name);
+                }
+            }
+            output.WriteLine("{0} buttons; not built yet: {1}", buttons.Count, string.Join(", ", waiting.Distinct().Select(n => n.Split('.').Last())));
+        }
+
+        [Fact]
+        public void TheContainerComposesEveryExportOnce()
+        {
+            var catalog = MefContainer.Container.Catalog;
+            var parts = catalog.Parts.ToList();
+            var exports = parts.SelectMany(p => p.ExportDefinitions.Select(e => new { Part = p, Export = e })).ToList();
+            var imports = parts.SelectMany(p => p.ImportDefinitions).ToList();
+            var exported = new HashSet<string>(exports.Select(x => x.Export.ContractName));
+
+            // No contract is exported twice where one is asked for (none imports it as many, and no
+            // metadata tells the exports apart).
+            var importedAsMany = new HashSet<string>(imports.Where(i => i.Cardinality == ImportCardinality.ZeroOrMore).Select(i => i.ContractName));
+            var doubled = exports
+                .GroupBy(x => x.Export.ContractName + "|" + (x.Export.Metadata.TryGetValue(CompositionConstants.ExportTypeIdentityMetadataName, out var t) ? t : null))
+                .Where(g => g.Count() > 1 && !importedAsMany.Contains(g.First().Export.ContractName))
+                .Where(g => g.Select(x => string.Join(";", x.Export.Metadata.Where(m => m.Key != CompositionConstants.ExportTypeIdentityMetadataName).OrderBy(m => m.Key).Select(m => m.Key + "=" + m.Value))).Distinct().Count() < g.Count())
+                .Where(g => !KnownDoubled.ContainsKey(g.First().Export.ContractName))
+                .Select(g => g.Key + ": " + string.Join(", ", g.Select(x => x.Part.ToString())));
+            Assert.Empty(doubled);
+
+            // No contract is imported that nothing exports, but those known to come later.
+            var missing = imports.Where(i => i.Cardinality == ImportCardinality.ExactlyOne && !exported.Contains(i.ContractName)).Select(i => i.ContractName).Distinct().ToList();
+            Assert.Empty(missing.Except(KnownMissing.Keys));
+
+            // Every export composes, but where a known missing contract, a known refusal or WPF (which
+            // doesn't run here) stops it.
+            var container = new CompositionContainer(catalog, CompositionOptions.DisableSilentRejection);
+            var unexplained = new List<string>();
+            foreach (var contract in exported.OrderBy(c => c))
+            {
+                try
+                {
+                    foreach (var export in container.GetExports(new ContractBasedImportDefinition(contract, null, null, ImportCardinality.ZeroOrMore, false, false, CreationPolicy.Any)))
+                    {
+                        var value = export.Value;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    var why = Why(ex);
+                    var known = KnownMissing.Where(k => why.Contains(k.Key)).Select(k => k.Value)
+                        .Concat(KnownRefused.Where(k => k.Key == contract).Select(k => k.Value))
+                        .Concat(why.Contains("PresentationFramework") || why.Contains("PresentationCore") ? new[] { "WPF" } : new string[0])
+                        .Distinct().ToList();
+                    output.WriteLine("{0} does not compose: {1}", contract, known.Any() ? string.Join("; ", known) : why);
+                    if (!known.Any())
+                    {
+                        unexplained.Add(contract + ": " + why);
+                    }
+                }
+            }
+            Assert.Empty(unexplained);
+        }
+
+        private static string Why(Exception ex)
+        {
+            var composition = ex as CompositionException;
+            if (composition != null)
+            {
+                return string.Join(" ; ", composition.Errors.Select(e => e.Exception != null ? Why(e.Exception) : e.Description));
+            }
+            return ex.InnerException != null ? Why(ex.InnerException) : ex.GetType().Name + ": " + ex.Message;
+        }
+
+        [Fact]
+        public void ShutdownUnregistersTheShowUpdatersAndDropsTheContainer()
+        {
+            Assert.Contains("ZhuanMoShowUpdater", UpdaterRegistry.GetRegisteredUpdaterInfos().Select(u => u.UpdaterName));
+            Assert.Equal(7, UpdaterRegistry.GetRegisteredUpdaterInfos().Count);
+            Assert.NotNull(MefContainer.Container);
+
+            startup.OnShutdown(application);
+
+            Assert.Empty(UpdaterRegistry.GetRegisteredUpdaterInfos());
+            Assert.Null(MefContainer.Container);
+        }
+    }
+}
