@@ -1,10 +1,16 @@
-using System.Windows;
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.CalculateEngine;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Framework.Events;
 using BriraLin.RAC.UserInterfaces.Addins.Data;
-using BriraLin.RAC.UserInterfaces.UI;
+using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using Microsoft.Practices.Prism.Events;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
@@ -37,8 +43,21 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
             // Open and Close must always be published as a pair, or the waiting indicator stays on
             // screen after the command returns.
             eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Open));
-            MessageBox.Show("run python to calculate all");
-            eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            try
+            {
+                // Every component of the current project model, by type, through the calculation
+                // engine; each instance keeps its results.
+                var revitModel = MefContainer.Container.GetExportedValue<IRevitModelManager>().CurrentModel;
+                IDictionary<ComponentType, IList<ModelInstance>> modelInstances = revitModel.ModelComponentManager.GetAllComponentInstances()
+                    .GroupBy(instance => instance.ComponentType)
+                    .ToDictionary(group => group.Key, group => (IList<ModelInstance>)group.ToList());
+                var calculationManager = MefContainer.Container.GetExportedValue<ICalculationManager>();
+                new CalculationProgressable(calculationManager, modelInstances, null).DoWork();
+            }
+            finally
+            {
+                eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            }
             result = Result.Succeeded;
 
             return result;

@@ -1,7 +1,8 @@
-using System.Windows;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.UserInterfaces.Addins.Data; 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
@@ -20,15 +21,15 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
 
             UIDocument currentUiDoc = commandData.Application.ActiveUIDocument;
 
-            // On a failed environment check the command ends with Cancelled and the message box
-            // never appears.
+            // On a failed environment check the command ends with Cancelled and nothing is cleared.
             if (ValidateEnvironment(currentUiDoc) == false)
                 return result;
 
             var document = currentUiDoc.Document;
             ValidateDocument(document);
 
-            MessageBox.Show("clear result");
+            // The results and solids of the last calculation, kept by the calculation engine.
+            MefContainer.Container.GetExportedValue<ICalculationManager>().ClearAll();
             result = Result.Succeeded;
 
             return result;

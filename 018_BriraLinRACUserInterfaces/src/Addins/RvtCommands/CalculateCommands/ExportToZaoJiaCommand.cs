@@ -5,6 +5,7 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
+using BriraLin.RAC.Core.Core.GclAddIn;
 using BriraLin.RAC.Framework;
 using BriraLin.RAC.Framework.Events;
 using BriraLin.RAC.UserInterfaces.Addins.Data;
@@ -47,18 +48,28 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
             // AddInStartup must already hold a container that resolves IEventAggregator, or this
             // line throws before the indicator opens.
             var eventAggregator = AddInStartup.GetInstance().IoCContainer.GetInstance<IEventAggregator>();
-            // The indicator stays open while the message box blocks, and Close is only published
-            // after the box is dismissed.
+            // The indicator stays open while the cost program takes the document, and Close is
+            // published in finally.
             eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Open));
-
-            MessageBox.Show("export to zaojia");
-            // Success is recorded before the indicator closes, and the returned value is the same
-            // either way.
-            result = Result.Succeeded;
-
-            // If anything between Open and here throws, this Close is skipped and the indicator
-            // stays visible.
-            eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            try
+            {
+                // The quantities go to the cost program through its session (GclZaojiaAPI): the
+                // document is registered with it, then the cost program is brought up.
+                var addInAppManager = AddInStartup.GetInstance().IoCContainer.GetInstance<IAddInAppManager>();
+                if (!addInAppManager.ZaoJiaIsConnected && !addInAppManager.StartupZaoJia())
+                {
+                    throw new ExchangeAbortPromptException("造价程序未能启动，无法导出工程量");
+                }
+                addInAppManager.ZaoJiaSession.RegisterDoc();
+                addInAppManager.ZaoJiaSession.ActivateZaoJia();
+                // Success is recorded before the indicator closes, and the returned value is the
+                // same either way.
+                result = Result.Succeeded;
+            }
+            finally
+            {
+                eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            }
 
             return result;
         }

@@ -1,10 +1,10 @@
-using System.Windows;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.Framework;
 using BriraLin.RAC.Framework.Events;
 using BriraLin.RAC.UserInterfaces.Addins.Data;
-using BriraLin.RAC.UserInterfaces.UI;
+using BriraLin.RAC.UserInterfaces.UI.Report.Views;
 using Microsoft.Practices.Prism.Events;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
@@ -34,12 +34,20 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
             // The aggregator is fetched from the add-in's container on every run, so the add-in
             // must be started first.
             var eventAggregator = AddInStartup.GetInstance().IoCContainer.GetInstance<IEventAggregator>();
-            // Open is paired with the Close two lines down, and an exception in between leaves the
-            // indicator showing.
+            // Open is paired with the Close in finally, which runs whatever way the window comes up.
             eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Open));
-            MessageBox.Show("reportlookup");
-            eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
-                
+            ReportPrintingWindow reportWindow;
+            try
+            {
+                // The report window: its tree of reports over the calculated results.
+                reportWindow = MefContainer.Container.GetExportedValue<ReportPrintingWindow>();
+            }
+            finally
+            {
+                eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            }
+            reportWindow.ShowDialog();
+
             result = Result.Succeeded;
 
             return result;

@@ -1,10 +1,10 @@
-using System.Windows;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.Framework;
 using BriraLin.RAC.Framework.Events;
 using BriraLin.RAC.UserInterfaces.Addins.Data;
-using BriraLin.RAC.UserInterfaces.UI;
+using BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures;
 using Microsoft.Practices.Prism.Events; 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
@@ -34,11 +34,22 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
             // This depends on AddInStartup's container resolving IEventAggregator, which holds
             // only after the add-in has started.
             var eventAggregator = AddInStartup.GetInstance().IoCContainer.GetInstance<IEventAggregator>();
-            // The modal message box runs while the indicator is open, and Close follows only once
-            // the box is dismissed.
+            // The indicator is open while the failures are gathered; Close follows in finally.
             eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Open));
-            MessageBox.Show("show boolean falures");
-            eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            FailuresCountView failuresView;
+            try
+            {
+                // The count of the solids whose Boolean operation failed in the last calculation;
+                // its details button opens them in a 3D view of this document.
+                failuresView = MefContainer.Container.GetExportedValue<FailuresCountView>();
+                failuresView.FailuresCountViewModel.FailuresCountView = failuresView;
+                failuresView.FailuresCountViewModel.Initialize(document);
+            }
+            finally
+            {
+                eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            }
+            failuresView.ShowDialog();
 
             result = Result.Succeeded;
 

@@ -1,10 +1,10 @@
-using System.Windows;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.Framework;
 using BriraLin.RAC.Framework.Events;
 using BriraLin.RAC.UserInterfaces.Addins.Data;
-using BriraLin.RAC.UserInterfaces.UI;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow;
 using Microsoft.Practices.Prism.Events;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
@@ -36,8 +36,18 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
             var eventAggregator = AddInStartup.GetInstance().IoCContainer.GetInstance<IEventAggregator>();
             // Open must be matched by the Close below, or the waiting indicator is left on screen.
             eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Open));
-            MessageBox.Show("statistics");
-            eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            StatisticsMainWindow statisticsWindow;
+            try
+            {
+                // The statistics of the calculated components, in the statistics window.
+                statisticsWindow = MefContainer.Container.GetExportedValue<StatisticsMainWindow>();
+                statisticsWindow.UiAppInitialize(commandData.Application);
+            }
+            finally
+            {
+                eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Publish(new WaitingPopup(WaitingPopup.WaitingState.Close));
+            }
+            statisticsWindow.StatisticsFilterWithoutCalculation(true, () => statisticsWindow.ShowDialog());
 
             result = Result.Succeeded;
             return result;

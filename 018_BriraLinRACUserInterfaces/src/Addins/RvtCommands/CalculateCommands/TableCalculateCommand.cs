@@ -5,6 +5,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Common;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.UI.TableCalculate;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 using BriraLin.RAC.UserInterfaces.Addins.Ribbon.XmlData;
@@ -27,6 +29,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
         /// </summary>
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
+            // The table calculation window: components entered as tables and their quantities.
+            var tableCalculateWindow = MefContainer.Container.GetExportedValue<TableCalculateWindow>();
+            tableCalculateWindow.ShowDialog();
             // Returning Succeeded tells Revit the command completed, so the message and elements
             // arguments are not reported back to the user.
             return Result.Succeeded;
