@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Xml.Serialization;
-using Autodesk.RevitAddIns;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.Addins
 {

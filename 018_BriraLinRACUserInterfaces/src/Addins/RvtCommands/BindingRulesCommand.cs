@@ -9,8 +9,6 @@ using BriraLin.GclZaojiaAPI;
 using BriraLin.RAC.UserInterfaces.Services;
 using BriraLin.RAC.UserInterfaces.Helpers;
 using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers;
-using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.UIConfigHelper;
-using BriraLin.RAC.UserInterfaces.Helpers.UIEntity.Project;
 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands

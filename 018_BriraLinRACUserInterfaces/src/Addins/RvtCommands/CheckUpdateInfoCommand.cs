@@ -6,14 +6,9 @@ using Autodesk.Revit.UI;
 
 using BriraLin.Framework;
 using BriraLin.RAC.UserInterfaces.Addins;
-using BriraLin.RAC.Modeling.Core.DB.Uniqueness;
 using BriraLin.RAC.UserInterfaces.Helpers;
 using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers;
 using BriraLin.RAC.UserInterfaces.Services;
-using BriraLin.RAC.UserInterfaces.ViewModels;
-using BriraLin.RAC.UserInterfaces.Windows;
-using BriraLin.RAC.UserInterfaces.Windows.Project;
-using BriraLin.RAC.Modeling.Core.DB.Update;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
 {

@@ -9,8 +9,6 @@ using Autodesk.Revit.UI.Selection;
 using BriraLin.RAC.UserInterfaces.Helpers;
 using BIMC = BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.RAC_Addin_Service;
-using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.FeaturesCommands.FCsExceptions;
 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
-using BriraLin.RAC.UserInterfaces.ModelingUI.Views.Common.ProgressBar;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.BaseCommands
 {

@@ -9,17 +9,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 
-using BriraLin.Extensions.Revit.BasicObjectExtensions;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.RevitUtilities.IO;
-using BriraLin.RAC.Core.RevitUtilities.SharedParameterUtilities;
-using BriraLin.RAC.Core.DB.Locations.Managers;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.Common.LoadWindow;
-using BriraLin.RAC.Loader;
 using BriraLin.RAC.Core.FailuresPreprocessor;
 using BriraLin.RAC.UserInterfaces.Addins;
-using BriraLin.RAC.UserInterfaces.Addins.ExtensionService.Interface;
 using BriraLin.RAC.ExtensionService.Core;
  
 #endregion

@@ -3,18 +3,10 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.CoreUI.RAC.UI.Forms;
-using BriraLin.RAC.Core.Common.Constants;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Loader.Modules;
-using BriraLin.RAC.Core.Services.Action.RvtCommands;
-using BriraLin.RAC.Services.ComponentCreatorService;
-using BriraLin.RAC.Services.ComponentCreatorService.ComponentCreators;
-using BriraLin.RAC.UserInterfaces.Common.FilterForm;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Object.BuiltElement;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands
 {

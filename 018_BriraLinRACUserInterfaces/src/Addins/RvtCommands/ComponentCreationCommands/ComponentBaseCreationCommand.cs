@@ -4,31 +4,13 @@ using System.Linq;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.CoreUI.RAC.UI.Views.ToolBarGriddles;
-using BriraLin.RAC.Core.Common.Constants;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.Path;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Geometry;
-using BriraLin.RAC.Loader.Modules;
-using BriraLin.RAC.Core.Modeling.Core.Component.Parameters;
-using BriraLin.RAC.Core.Services.Action.RvtCommands;
 using BriraLin.RAC.ExtensionService;
-using BriraLin.RAC.Services.ComponentCreatorService;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
-using BriraLin.RAC.UserInterfaces.Common.RoomInstanceParam;
-using BriraLin.RvtWrapper.Core.BasicElement;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Enums.BuiltElement;
-using BriraLin.RvtWrapper.Core.DB.Object.BuiltElement;
-using BriraLin.RvtWrapper.Core.DB.Transaction;
-using BriraLin.RvtWrapper.Core.Filters;
-using BriraLin.RvtWrapper.Core.Filters.ElementCategoryFilters;
-using BriraLin.RvtWrapper.Core.Filters.ElementClassFilters;
-using BriraLin.RvtWrapper.Core.Units;
-using BriraLin.RvtWrapper.Core.UserInfo;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands
 {

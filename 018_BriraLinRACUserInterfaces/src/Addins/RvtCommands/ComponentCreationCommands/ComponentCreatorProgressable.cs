@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using BriraLin.RAC.Core.Common.Constants;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
-using BriraLin.RvtWrapper.Core.Unit;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands
 {

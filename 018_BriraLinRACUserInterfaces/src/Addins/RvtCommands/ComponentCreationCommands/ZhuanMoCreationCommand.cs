@@ -6,13 +6,10 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreators.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreators.Views;
 using System.Windows.Controls;
-using BriraLin.RAC.Core.DB.Component.Facades.Attributes;
-using BriraLin.RAC.Core.DB.Component.Instances.Properties;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Facades;
-using BriraLin.Config.Utilities;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreators;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
@@ -31,12 +28,22 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         private Document _currentDoc;
 
         /// <summary>
-        /// As shown, this always returns Cancelled and does not touch the document.
+        /// The brick moulds are laid out by the creator window's choices (room and slab) over the
+        /// elements they select.
         /// </summary>
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
+            if (ValidateEnvironment(commandData.Application.ActiveUIDocument) == false)
+                return Result.Cancelled;
+            this._currentDoc = commandData.Application.ActiveUIDocument.Document;
+            ValidateDocument(this._currentDoc);
 
-            return Result.Cancelled;
+            var zhuanMoCreatorView = MefContainer.Container.GetExportedValue<ZhuanMoCreatorView>();
+            if (zhuanMoCreatorView.ShowDialog() != true)
+                return Result.Cancelled;
+            var selectedElements = GetSelectedElements(zhuanMoCreatorView.ViewModel, commandData.Application);
+            zhuanMoCreatorView.ViewModel.AutoLayoutZhuanMo(this._currentDoc, selectedElements, (done, total, text) => { });
+            return Result.Succeeded;
         }
 
         private bool CheckFamilyExistent(string familyName)

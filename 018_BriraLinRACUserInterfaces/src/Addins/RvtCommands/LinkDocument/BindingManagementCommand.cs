@@ -5,12 +5,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper;
 using BriraLin.GclZaojiaAPI;
-using BriraLin.RAC.Models;
-using BriraLin.RAC.UserInterfaces.Windows;
-using BriraLin.RAC.Core.LinkDocuments;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.UserInterfaces.ViewModels.LinkDocument;
-using Shell.Windows;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.LinkDocument
 {

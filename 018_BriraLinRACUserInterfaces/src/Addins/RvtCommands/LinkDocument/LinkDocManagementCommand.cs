@@ -5,13 +5,8 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper;
 using BriraLin.GclZaojiaAPI;
-using BriraLin.RAC.Models;
-using BriraLin.RAC.UserInterfaces.Windows;
-using BriraLin.RAC.Core.LinkDocuments;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.UserInterfaces.Addins.Ribbon;
-using BriraLin.RAC.Services.Authentications;
-using Shell.Windows;
 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.LinkDocument

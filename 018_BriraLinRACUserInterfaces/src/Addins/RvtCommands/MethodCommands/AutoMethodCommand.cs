@@ -2,7 +2,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.GclZaojiaAPI;
-using BriraLin.RAC.Models;
 using System.Windows;
 using BriraLin.Framework;
 using BriraLin.RvtWrapper;
@@ -21,7 +20,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
         /// Runs a rule check on the current model only when a method standard has been created and
         /// activated; otherwise it tells the user and still reports success.
         /// </summary>
-        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
+        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
             //判断方案是否创建并激活
             MethodStandard activeMethodStandard = DataContextManager.Instance.CreateMethodStandardModelInstance().GetMethodStandard();

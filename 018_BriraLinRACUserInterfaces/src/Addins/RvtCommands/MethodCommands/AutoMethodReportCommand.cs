@@ -2,7 +2,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.GclZaojiaAPI;
-using BriraLin.RAC.Models;
 using System;
 using System.IO;
 using System.Windows;

@@ -1,7 +1,6 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.Models;
 using BriraLin.RvtWrapper;
 using BriraLin.RvtWrapper.DB;
 
@@ -17,7 +16,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
         /// Clears check states by calling AutoModifyElements on the current document, the one in
         /// focus, not necessarily the project document.
         /// </summary>
-        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
+        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
             Document doc = DocumentService.Instance.CurrentDocument;
             doc.AutoModifyElements();

@@ -2,7 +2,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.GclZaojiaAPI;
-using BriraLin.RAC.Models;
 using System;
 using System.IO;
 using System.Linq;
@@ -25,7 +24,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
         /// returns Cancelled when that file is missing. The timestamped reports written by the
         /// report command are not read here.
         /// </summary>
-        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
+        protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
             var assemblyDir = StartService.Instance.ConfigService.ApplicationRootFolder;
             string path = assemblyDir + "审查报告.txt";

@@ -2,15 +2,8 @@ using System;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.Core.Utility;
-using BriraLin.RAC.Core.Utility.RevitHelper;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
-using BriraLin.RAC.UserInterfaces.ModelingUI.View;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands;
-using  BriraLin.RAC.DAO.DAOModel;
-using BriraLin.RAC.DAO.DAOModel.DocumentNamespace;
-using BriraLin.RAC.DAO.DAOModel.MaterialNamespace;
-using BriraLin.RAC.ModelManL1.ModelManL1_DbContext;
 using System.Windows;
 
 

@@ -6,9 +6,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
-using BriraLin.RAC.Core.Utility.RevitHelper;
 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands

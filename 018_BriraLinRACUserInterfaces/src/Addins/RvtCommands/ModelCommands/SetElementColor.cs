@@ -1,14 +1,15 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.Core.RvtElement.Wapper.DocumentWrapping;
-using BriraLin.RAC.Core.Utility;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.UI.ElementColorSet;
+using BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
 {
     /// <summary>
-    /// Stub colouring command. It makes no changes and always reports success.
+    /// Opens the element colour window, which colours the elements of each component type.
     /// </summary>
     [Autodesk.Revit.Attributes.Transaction(TransactionMode.Manual)]
     [Autodesk.Revit.Attributes.Regeneration(Autodesk.Revit.Attributes.RegenerationOption.Manual)]
@@ -16,6 +17,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
     {
         protected override Result ExecuteInternal(ExternalCommandData Commanddata, ref string message, ElementSet elementSet)
         {
+            var elementColorSetWindow = MefContainer.Container.GetExportedValue<ElementColorSetWindow>();
+            MefContainer.Container.GetExportedValue<ElementColorSetViewModel>().SetCurrentView(elementColorSetWindow);
+            elementColorSetWindow.ShowDialog();
             return Result.Succeeded;
         }
     }

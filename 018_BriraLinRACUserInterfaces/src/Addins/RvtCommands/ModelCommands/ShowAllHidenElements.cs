@@ -6,8 +6,6 @@ using BriraLin.RAC.Modeling.Core;
 using BriraLin.RvtWrapper;
 using BriraLin.RvtWrapper.DB;
 using BriraLin.RvtWrapper.UI;
-using BriraLin.RAC.Core.Commands.Code;
-using BriraLin.RAC.UserInterfaces.Extensions.CoreApi;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
 {
@@ -24,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
             (
             ExternalCommandData commandData,
             ref string message,
-            ElementSet elements
+            Autodesk.Revit.DB.ElementSet elements
             )
         {
             // The category list is built from the current document each run, so categories absent

@@ -3,15 +3,8 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.ModelInfoPerception;
-using BriraLin.RAC.Core.RvtElement.Wapper.DocumentWrapping;
-using BriraLin.RAC.ModelManL1.db_facade;
-using BriraLin.RAC.ModelManL1.RevitIdMapping.db_facade;
 using BriraLin.RAC.Modeling.Core;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
-using BriraLin.RAC.UserInterfaces.ResultCheck;
-using BriraLin.RAC.UserInterfaces.ResultCheck.Model.Infra;
-using BriraLin.RAC.UserInterfaces.ResultCheck.ViewModel.PreView;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ResultCheckCommands
 {

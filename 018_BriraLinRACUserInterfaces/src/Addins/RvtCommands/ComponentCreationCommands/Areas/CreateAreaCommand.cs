@@ -9,31 +9,17 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 
-using BriraLin.Internationalization;
-using BriraLin.Extensions.Collection;
-using BriraLin.GeometryArithmetic.Planar;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.Core.DB.Index.Managers;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Locations.Managers;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.Common.LoadWindow;
-using BriraLin.RAC.Core.Services.Search.Simplest.Request;
 using BriraLin.RAC.Core.FailuresPreprocessor;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels;
 
 using WPFWindow = System.Windows.Window;
 using WPFMessageBox = System.Windows.MessageBox;
 using Autodesk.Revit.DB.Structure;
-using BriraLin.Extensions.Revit.ElementExtensions.ParameterExtensions;
-using BriraLin.GeometryArithmetic.Core;
 using System.Windows.Forms;
 using Autodesk.Revit.DB.Events;
-using BriraLin.RAC.Core.DB.Base.Entities;
-using BriraLin.Extensions.Collection.ConditionExtensions;
-using BriraLin.RAC.Core.DB.Models;
-using BriraLin.Extensions.Revit.ElementExtensions;
-using BriraLin.RAC.Core.DB.Component.Instances.ArchitectureInstances;
 
 #endregion
 

@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands;
 using BriraLin.RAC.UserInterfaces.Helpers;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.ViewModels;
-using BriraLin.RAC.UserInterfaces.UserInterfaceExceptions;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations
 {

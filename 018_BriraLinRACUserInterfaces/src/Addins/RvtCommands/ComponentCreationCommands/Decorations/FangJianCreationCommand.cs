@@ -8,16 +8,11 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Exceptions;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Helpers;
-using BriraLin.RAC.RvtWrapper;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.ViewModels;
 using System.Windows.Threading;
 using System.Windows;
-using BriraLin.RAC.Core.Helpers;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Views;
-using BriraLin.RAC.Services.MethodsForServices;
 using System.Runtime.InteropServices;
-using BriraLin.RAC.Services.Contracts;
-using BriraLin.GclZaojiaAPI.Services;
 using Autodesk.Revit.Attributes;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations

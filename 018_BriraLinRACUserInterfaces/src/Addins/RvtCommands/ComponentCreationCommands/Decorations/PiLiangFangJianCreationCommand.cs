@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Views;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations
 {
@@ -37,7 +39,19 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message,
             ElementSet elements)
         {
-            return default(Result);
+            UIDocument uiDocument = commandData.Application.ActiveUIDocument;
+            if (ValidateEnvironment(uiDocument) == false)
+                return Result.Cancelled;
+            ValidateDocument(uiDocument.Document);
+            if (!supportedViewTypes.Contains(uiDocument.Document.ActiveView.ViewType))
+            {
+                throw new ExchangeAbortPromptException("当前视图不支持批量创建房间装饰");
+            }
+
+            // The rooms' decorations are created by the automatic room creation window, level by
+            // level.
+            var fangJianAutoCreationView = MefContainer.Container.GetExportedValue<FangJianAutoCreationView>();
+            return fangJianAutoCreationView.ShowDialog() == true ? Result.Succeeded : Result.Cancelled;
         }
     }
 }

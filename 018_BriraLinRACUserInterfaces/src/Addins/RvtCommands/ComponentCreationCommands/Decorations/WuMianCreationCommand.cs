@@ -5,20 +5,10 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using System.Windows;
-using BriraLin.RAC.BLL.Services;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Parts;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Message;
-using BriraLin.RAC.Core.Service;
-using BriraLin.RAC.Core.TaskInfo;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.WuMianCreators.BaseComponentCreator.BaseComponent;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.WuMianCreators.Presentation.Common;
-using BriraLin.RAC.UserInterfaces.Revit.Core.Views;
-using BriraLin.RAC.UserInterfaces.ViewModel.ModelingComponentViewModel.WuMianViewModels;
-using BriraLin.RvtWrapper.Core.DB.Elements;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations
 {

@@ -5,24 +5,13 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using BriraLin.RAC.BLL.Services;
 using BriraLin.RAC.Common;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Parts;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Relations;
-using BriraLin.RAC.Core.Message;
-using BriraLin.RAC.Core.Service;
 using BriraLin.RAC.Geometry.Core;
-using BriraLin.RAC.Geometry.Core.IntersectionBase.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Views;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentWindow;
-using BriraLin.RAC.UserInterfaces.ViewModel.ModelingComponentViewModel.ZhuangShiViewModels;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Elements;
-using BriraLin.RvtWrapper.Core.ExtensionMethods;
-using BriraLin.RvtWrapper.Core.GeometryEntity;
 using View = Autodesk.Revit.DB.View;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations

@@ -4,22 +4,13 @@ using System.Linq;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CommonCommands;
-using BriraLin.RAC.Modeling.Core.ComponentShows.Models;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Views;
-using BriraLin.RvtWrapper.RvtDB;
-using BriraLin.RvtWrapper.RvtDB.Components;
-using BriraLin.RAC.Core.Date_Handler;
 using BriraLin.RvtWrapper;
 using BriraLin.RAC.Modeling.Core.ComponentShows.Core;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Date_Handler.WorkSets;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.DB.Component.Infos;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Models;
 using System.Windows.Media.Media3D;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands

@@ -1,5 +1,4 @@
 using Autodesk.Revit.Attributes;
-using BriraLin.RAC.GclZaojiaAPI;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Windows;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Views;
-using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RvtWrapper.Core.DB;
 

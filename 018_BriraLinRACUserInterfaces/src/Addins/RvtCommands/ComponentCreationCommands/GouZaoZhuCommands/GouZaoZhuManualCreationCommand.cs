@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using BriraLin.RAC.Modeling.Core.ModelingBaseInfos;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.Windows;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
 using System.Runtime.InteropServices;
-using BriraLin.RAC.RvtWrapper;
 using BriraLin.RAC.UserInterfaces.Helpers;
 using Autodesk.Revit.Attributes;
 

@@ -3,8 +3,6 @@ using Autodesk.Revit.DB.Structure;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.ViewModels;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.Views;
-using BriraLin.RAC.Utilities;
-using BriraLin.RAC.Utilities.Extensions;
 using BriraLin.RvtWrapper.Core.DB;
 using System;
 using System.Collections.Generic;

@@ -6,22 +6,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands.AreaPlanCreationBaseCommands;
-using BriraLin.RAC.UserInterfaces.Addins.RvtApp;
-using BriraLin.RAC.UserInterfaces.Addins.AppUtils;
-using BriraLin.RAC.Modeling.Core.Utils.LinqUtils;
-using BriraLin.RAC.Modeling.Core.Manager.Role.Project;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.GeometryUpdating.Area;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.FacadeUpdating.Area;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.GeometryUpdating.Pipe;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.FacadeUpdating.Pipe;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Properties;
-using BriraLin.RAC.Core.DB.Component.Classifications;
-using BriraLin.RAC.Modeling.Resources.Constructor;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Base.Models;
-using BriraLin.RAC.Geometry.Core.Utils.RevitApiUtils;
-using BriraLin.RAC.Geometry.Core.Utils.TransactionUtils;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands.AreaBoundaryBaseCommands;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.JiaoShouJias

@@ -5,12 +5,10 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CurtainWallCreators.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.ViewModels;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Views;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.UserInterfaces.RacContext;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -18,12 +16,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Interop;
 using RvtWinForms = System.Windows.Forms;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.BrepProcessors;
 using System.Threading;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Services;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Services.MultiThreads;
-using BriraLin.RvtWrapper.Core.DB.Interfaces;
-using BriraLin.RvtWrapper.Core.DB.AdapterNet4;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.QuanLiangCommands
 {

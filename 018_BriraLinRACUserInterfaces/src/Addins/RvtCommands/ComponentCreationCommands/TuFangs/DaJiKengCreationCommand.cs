@@ -5,13 +5,7 @@ using System.Windows.Controls;
 
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands;
-using BriraLin.RAC.Core.DB.Component.Factories.ParameterDataFactories;
-using BriraLin.RAC.Core.DB.Component.Instances.Properties;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.RevitCore.Common.Geometries.Creations;
-using BriraLin.RAC.Core.DB.Instances;
-using BriraLin.RAC.RevitCore.Common.Geometries.Manipulations;
-using BriraLin.RAC.RevitCore.Common.Geometries.Checks;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;

@@ -1,50 +1,14 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MenuCommands;
-using BriraLin.RAC.Core.DB.Component.Facades;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands;
-using BriraLin.RAC.Core.DB.Component.Facades.Attributes;
-using BriraLin.RAC.Core.DB.Component.Instances.Properties;
-using BriraLin.RAC.Core.DB.Component.Factories.ParameterDataFactories;
-using BriraLin.RAC.Core.DB.Component.Instances.Properties.Quantities;
-using BriraLin.RAC.Core.DB.Component.Parameters;
-using BriraLin.RAC.Core.DB.Component.Instances.Classification;
-using BriraLin.RAC.Core.DB.Component.Instances.Classification.Location;
-using BriraLin.RAC.Core.DB.Component.DataProviders;
-using BriraLin.RAC.Core.DB.Component.Configuration;
-using BriraLin.RAC.Core.DB.Component.Factories.Bases;
-using BriraLin.RAC.Core.DB.Component.Properties;
-using BriraLin.RAC.Core.DB.Component.Classification.Locations;
-using BriraLin.RAC.Core.DB.Component.Instances.Properties.Units;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.DB.Component.Factories.Validators;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.Relations.Types;
-using BriraLin.RAC.Core.DB.Component.Classification.Filters;
-using BriraLin.RAC.Core.DB.Component.DataProviders.Relationers;
-using BriraLin.RAC.Core.DB.Component.Instances.Classification.Location.Path;
-using BriraLin.RAC.Core.DB.Component.Instances.Classification.Location.Path.Types;
-using BriraLin.RAC.Core.DB.Component.Classification.Conditions;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
-using BriraLin.RAC.Core.DB.Utilities;
-using BriraLin.RAC.Core.Adapters.QuantityCalcExpressions;
-using BriraLin.RAC.Core.Core.ComponentManager.CommandArgs;
-using BriraLin.RAC.Core.DB.Component.Factories.QuantityDataFactories;
-using BriraLin.RAC.Core.DB.Component.Instances.Types;
-using BriraLin.RAC.Core.DB.Component.Instances.Relations;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QiangCreators.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseComponentCreators.ViewModels;
-using BriraLin.RAC.Core.DB.Component.Factories.LocationDataFactories.Bases;
-using BriraLin.RAC.RAC.RevitCore.Common.Geometries;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.HuanchongCreators.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.HuanchongCreators.Views;
-using BriraLin.RAC.RevitCore.Common.PropertyAssignments.CopyCatPropertyAssignments.Commands;
-using BriraLin.RAC.RevitCore.Common.PropertyAssignments.CopyCatPropertyAssignments.Details;
-using BriraLin.BIMClient.ClientCore.Geometries;
 using Microsoft.Practices.Prism.MefExtensions;
 using BriraLin.RAC.Core.DB.Component;
 using Autodesk.Revit.UI;
@@ -54,16 +18,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.ExtensibleStorage;
-using BriraLin.RAC.BIMClient.ClientCore.Geometries;
-using BriraLin.RAC.RevitCore.Components;
-using BriraLin.RAC.RevitCore.Common.Geometries.Creations;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.RevitCore.Components.RevitComponentServices;
-using BriraLin.RAC.RevitCore.Common.Commands.Utilities;
-using BriraLin.RAC.RevitCore.Common.Geometries.Selections;
-using BriraLin.RAC.RevitCore.Common.Geometries.Intersections;
-using BriraLin.RAC.Core.DB.Component.Types.CompositeComponents;
-using BriraLin.RAC.RevitCore.Common.Geometries.Checks;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.TuFangs
 {
@@ -77,19 +32,42 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
     public class JianZhuFanWeiCreationCommand : BaseCommand
     {
         /// <summary>
-        /// As shown, this always returns Cancelled, so running the command leaves the model
-        /// unchanged.
+        /// The building range is made of the external walls the user picks, in one transaction.
         /// </summary>
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
-            return Result.Cancelled;
+            UIApplication uiApp = commandData.Application;
+            if (ValidateEnvironment(uiApp.ActiveUIDocument) == false)
+                return Result.Cancelled;
+            Document document = uiApp.ActiveUIDocument.Document;
+            ValidateDocument(document);
+
+            IList<ElementId> wallIds;
+            try
+            {
+                wallIds = uiApp.ActiveUIDocument.Selection.PickObjects(ObjectType.Element, "请选择建筑范围的外墙")
+                    .Select(reference => reference.ElementId).ToList();
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return Result.Cancelled;
+            }
+            using (var transaction = new Transaction(document, "建筑范围"))
+            {
+                transaction.Start();
+                CreateComponent(wallIds, uiApp);
+                transaction.Commit();
+            }
+            return Result.Succeeded;
         }
         /// <summary>
-        /// Takes the ids of picked elements and the running application. The body is empty, so
-        /// calling it has no effect on the model.
+        /// Takes the ids of picked elements and the running application: the walls among them
+        /// become the building range's components.
         /// </summary>
         protected void CreateComponent(IList<ElementId> wallIds, UIApplication uiApp)
         {
+            Document document = uiApp.ActiveUIDocument.Document;
+            ComponentMapping.MapElements(document, wallIds.Where(id => document.GetElement(id) is Wall).ToList(), ComponentType.JianZhuFanWei, "建筑范围");
         }
 
         /// <summary>

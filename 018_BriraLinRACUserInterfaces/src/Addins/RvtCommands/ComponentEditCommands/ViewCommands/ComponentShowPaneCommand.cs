@@ -7,7 +7,6 @@ using BriraLin.RvtWrapper.View;  // ViewExtension
 using BriraLin.Services;  // RacUser
 using BriraLin.Services.DTO;  // ComponentDTO
 using BriraLin.Services.Request;  // SecretParam
-using EMA.DAP.BriraLin.RvtWrapper.CommonSetting;
 using Autodesk.Revit.DB;  // Document, ElementSet
 using Autodesk.Revit.UI;  // UIDocument
 

@@ -7,14 +7,12 @@ using Autodesk.Revit.DB;  // Element, FilledRegionType, Floor, Wall
 using Autodesk.Revit.DB.ExtensibleStorage;  // Schema
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;  // PickedBox
-using BriraLin.RAC.UserInterfaces.ComponentPanels;
 using BriraLin.RvtWrapper;  // TransactionHandler
 using BriraLin.RvtWrapper.View;  // ViewForm, ViewPlan
 using BriraLin.Services;  // RacTreeNode
 using BriraLin.Services.DTO;  // ComponentDTO
 using BriraLin.Services.Enum;  // ComponentSchema
 using BriraLin.Services.Request;  // FileRequest
-using EMA.DAP.BriraLin.RvtWrapper.CommonSetting;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ViewCommands
 {

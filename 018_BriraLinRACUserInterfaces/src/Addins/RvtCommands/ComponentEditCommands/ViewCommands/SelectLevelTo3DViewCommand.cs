@@ -6,10 +6,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
 	#region
 
 	using System.Collections.Generic;
+	using System.Linq;
+	using BriraLin.Framework;
+	using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow;
 	using Autodesk.Revit.DB;
 	using Autodesk.Revit.UI;
-	using BriraLin.RAC.Common.Helpers.DB;
-	using BriraLin.RAC.Common.Helpers.RevitUtils;
 	using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.ViewModels;
 
 	using BuiltInCategory = Autodesk.Revit.DB.BuiltInCategory;
@@ -24,12 +25,23 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
 	public class SelectLevelTo3DViewCommand : BaseCommand
 	{
 		/// <summary>
-		/// Returns Succeeded without reading the command data or changing the document.
+		/// The levels (and components) chosen in the level window are shown in a 3D view.
 		/// </summary>
 		protected override Result ExecuteInternal( ExternalCommandData revit,
 												   ref string message,
 												   ElementSet elements )
 		{
+			UIDocument uiDocument = revit.Application.ActiveUIDocument;
+			if ( ValidateEnvironment( uiDocument ) == false )
+				return Result.Cancelled;
+			var selectLevelWindow = MefContainer.Container.GetExportedValue<SelectLevelWindow>();
+			selectLevelWindow.ViewModel.InitData();
+			if ( selectLevelWindow.ShowDialog() != true )
+				return Result.Cancelled;
+			var selectedElements = selectLevelWindow.ViewModel.Elements
+				.Select( element => uiDocument.Document.GetElement( new ElementId( element.Id.IntegerValue ) ) )
+				.Where( element => element != null ).ToList();
+			ShowLevelTo3D( uiDocument, selectLevelWindow.ViewModel.Levels.Where( level => level.IsSelected ).ToList(), selectedElements );
 			return Result.Succeeded;
 		}
 

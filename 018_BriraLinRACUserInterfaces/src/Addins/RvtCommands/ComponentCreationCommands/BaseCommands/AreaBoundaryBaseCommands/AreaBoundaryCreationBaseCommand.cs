@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using BriraLin.RAC.UserInterfaces.Addins.RevitCommandListCommands;
 using System.Collections.Generic;
 using System.Windows;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
@@ -7,15 +6,11 @@ using BriraLin.RAC.Core.ExteriorWallDatas;
 using System;
 using System.Linq;
 using Autodesk.Revit.UI;
-using RevitAddInUtility;
 using BriraLin.RAC.Core.Core.ExternalWallManager;
 
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Geometry;
-using BriraLin.RAC.Core.Misc;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.UserInterfaces.Addins.ChannelJunctionCommands;
 using System.Runtime.InteropServices;
 using BriraLin.RvtWrapper;
 

@@ -6,7 +6,6 @@ using System.Linq;
 
 using Autodesk.Revit.DB;
 
-using BriraLin.RAC.Core.DB.Models;
 using BriraLin.RAC.Core.FailuresPreprocessor;
 
 #endregion

@@ -7,10 +7,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 
-using BriraLin.Extensions.Collection;
-using BriraLin.RAC.Core.DB.Index.Managers;
-using BriraLin.RAC.Core.DB.Locations.Managers;
-using BriraLin.RAC.UserInterfaces.Common.UISetting;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels;
 
 using RevitUtility =  BriraLin.RAC.Core.RevitUtilities.RevitUtility;

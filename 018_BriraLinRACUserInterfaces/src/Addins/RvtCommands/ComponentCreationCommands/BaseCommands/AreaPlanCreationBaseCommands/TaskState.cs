@@ -1,32 +1,17 @@
-using BriraLin.RAC.Core.Common.Property;
-using BriraLin.RAC.Core.Common.PropertyData;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.View;
 using BriraLin.RAC.Core.DataEntity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Services.Component;
-using BriraLin.RAC.Modeling.Core.Common.Component;
-using BriraLin.RAC.UserInterfaces.Addins.Addins.Command;
-using BriraLin.RAC.UserInterfaces.Core.Command;
-using BriraLin.RAC.UserInterfaces.Core.DataStore;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentModifiers.CommonModifiers.View.ReferenceCurveModifiers.ReferenceCurveModifiers;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentModifiers.CommonModifiers.View.ReferenceCurveModifiers.ReferenceCurveModifiers.ViewModel;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
 using Microsoft.Practices.Prism.Regions;
 using RevitDB = Autodesk.Revit.DB;
 using RevitUI = Autodesk.Revit.UI;
 using RevitCreation = Autodesk.Revit.Creation;
-using BriraLin.RAC.Core.Core.Selector;
-using BriraLin.RAC.Core.Core.Definition;
-using BriraLin.RAC.Core.Core.CouchbaseLite;
 using BriraLin.RvtWrapper.Core;
 using Autodesk.Revit.DB;
-using BriraLin.RAC.UserInterfaces.Addins.Services.RevitNotify;
-using BriraLin.RvtWrapper.Core.Transaction;
 using Autodesk.Revit.UI.Selection;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands.AreaPlanCreationBaseCommands

@@ -5,10 +5,7 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.ComponentEditCommands;
-using BriraLin.RAC.UserInterfaces.ComponentEditCommands.ModelImprove.RvtCommands.ComponentEdit;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.UserInterfaces.ComponentEditCommands.ModelImprove;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ModelImprove.BaseCommands
 {

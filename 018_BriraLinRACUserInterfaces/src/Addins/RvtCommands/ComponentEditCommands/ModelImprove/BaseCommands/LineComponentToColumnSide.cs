@@ -3,7 +3,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
     using BriraLin.Framework;
-    using BriraLin.RAC.Common.IDataServices.ViewModels;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ModelImprove.ViewModels;
 

@@ -5,11 +5,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
     using BriraLin.Framework;
-    using BriraLin.Framework.Globalization;
-    using BriraLin.RAC.Common.IDataServices.ViewModels;
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.SystemManage;
     using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ModelImprove.ViewModels;
 
     public abstract class ModelImproveBaseCommand : BaseCommand {
