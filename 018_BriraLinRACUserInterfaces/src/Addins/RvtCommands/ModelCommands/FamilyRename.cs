@@ -5,6 +5,8 @@ using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands;
 using System.Windows;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename;
 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
@@ -28,7 +30,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
             try
             {
 
-                Window w = new FamilyNameRenameWindow(Doc);
+                // The family rename window of the modelling screens (FamilyRenameView).
+                Window w = MefContainer.Container.GetExportedValue<FamilyRenameView>();
                 w.ShowDialog();
  
             }

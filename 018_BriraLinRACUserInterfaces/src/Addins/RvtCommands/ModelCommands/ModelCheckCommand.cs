@@ -4,6 +4,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
 using System.Windows;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
 {
@@ -26,7 +28,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
             try
             {
 
-                Window w = new RAC.UserInterfaces.ModelingUI.View.ModelCheck(Doc);
+                // The model check window of the modelling screens (ModelCheckWindow), over the
+                // active document.
+                var w = MefContainer.Container.GetExportedValue<ModelCheckWindow>();
+                w.ViewModel.InitProperties(Commanddata.Application);
                 w.ShowDialog(); 
            
                 }
