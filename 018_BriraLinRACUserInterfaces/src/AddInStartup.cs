@@ -45,7 +45,6 @@ namespace BriraLin.RAC.UserInterfaces
 
         private static AddInStartup _instance;
 
-        private UIControlledApplication _application;
         private CompositionContainer _container;
         private readonly List<UpdaterId> _updaterIds = new List<UpdaterId>();
 
@@ -77,7 +76,6 @@ namespace BriraLin.RAC.UserInterfaces
 
         public Result OnStartup(UIControlledApplication application)
         {
-            _application = application;
             FrameworkSetting.Logger = new BriraLin.Framework.Logger.Logger("BriraLin.RAC");
             AppDomain.CurrentDomain.AssemblyResolve += ResolveFromAddInFolder;
 
