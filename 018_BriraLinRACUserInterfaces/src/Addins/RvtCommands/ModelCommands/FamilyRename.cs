@@ -2,16 +2,11 @@ using System;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.Core.Utility;
-using BriraLin.RAC.Core.Utility.RevitHelper;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
-using BriraLin.RAC.UserInterfaces.ModelingUI.View;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands;
-using  BriraLin.RAC.DAO.DAOModel;
-using BriraLin.RAC.DAO.DAOModel.DocumentNamespace;
-using BriraLin.RAC.DAO.DAOModel.MaterialNamespace;
-using BriraLin.RAC.ModelManL1.ModelManL1_DbContext;
 using System.Windows;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename;
 
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
@@ -35,7 +30,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
             try
             {
 
-                Window w = new FamilyNameRenameWindow(Doc);
+                // The family rename window of the modelling screens (FamilyRenameView).
+                Window w = MefContainer.Container.GetExportedValue<FamilyRenameView>();
                 w.ShowDialog();
  
             }

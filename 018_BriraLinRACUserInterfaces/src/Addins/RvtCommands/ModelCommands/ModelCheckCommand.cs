@@ -2,16 +2,10 @@ using System;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
-using BriraLin.RAC.UserInterfaces.Addins.ModelCommands;
-using BriraLin.RAC.UserInterfaces.ModelingUI.View;
-using BriraLin.RAC.DAO.DAOModel;
-using BriraLin.RAC.DAO.DAOModel.DocumentNamespace;
-using BriraLin.RAC.DAO.DAOModel.MaterialNamespace;
-using BriraLin.RAC.ModelManL1.ModelManL1_DbContext;
 using System.Windows;
-using BriraLin.RAC.Core.Utility.RevitHelper;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
 {
@@ -34,7 +28,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
             try
             {
 
-                Window w = new RAC.UserInterfaces.ModelingUI.View.ModelCheck(Doc);
+                // The model check window of the modelling screens (ModelCheckWindow), over the
+                // active document.
+                var w = MefContainer.Container.GetExportedValue<ModelCheckWindow>();
+                w.ViewModel.InitProperties(Commanddata.Application);
                 w.ShowDialog(); 
            
                 }
