@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.RuleUnit;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
@@ -25,7 +24,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            InterResult interResult = new InterResult(ProtectedStrings.Get(254));
+            InterResult interResult = new InterResult();
             // A missing geometry, or one that is not a wall geometry, leaves the result at its
             // initial value.
             IQiangGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IQiangGeometry;

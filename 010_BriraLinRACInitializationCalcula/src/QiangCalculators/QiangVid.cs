@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.RuleUnit;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
@@ -16,7 +15,7 @@ using BriraLin.RvtWrapper.Core;
 namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
 {
     /// <summary>
-    /// Registered under "Vjd". It only returns a named result with no value and sets no solid.
+    /// Registered under "Vjd". It only returns a result with no value (its name is in a hidden string table) and sets no solid.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.Qiang, "Vjd")]
@@ -25,7 +24,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            return new InterResult(ProtectedStrings.Get(692));
+            return new InterResult();
         }
     }
 }

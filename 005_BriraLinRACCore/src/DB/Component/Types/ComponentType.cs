@@ -415,5 +415,11 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         JC_CLASS = TiaoJiJiChuLiang,
         ZM_MODEL = ZhuanMo,
         ModelInstanceGongCheng = GouCao,
+
+        // Keys the initialization calculators (010) export under, spellings of the member their classes
+        // compute (the wall calculators OR this spelling with Qiang, which keeps Qiang).
+        WallCuoDouCaoWei = Qiang,
+        TiPengCeiling = TianPeng,
+        WindowOrDoorHole = QiangDong,
     }
 }
