@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Data;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.Utilities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.CellFactorys
 {

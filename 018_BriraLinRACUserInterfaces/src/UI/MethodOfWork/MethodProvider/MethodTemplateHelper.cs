@@ -2,7 +2,6 @@ using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using System.Windows.Controls;
 using System.Windows;
 using C1.WPF.FlexGrid;
-using BriraLin.RAC.Core.Utilities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.MethodProvider
 {

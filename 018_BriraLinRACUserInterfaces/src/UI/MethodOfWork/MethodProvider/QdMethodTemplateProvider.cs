@@ -8,7 +8,6 @@ using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Models;
 using System.Windows.Controls;
 using System.Windows;
 using System.Collections;
-using BriraLin.RAC.Core.Utilities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.MethodProvider
 {

@@ -1,6 +1,5 @@
 using System.Windows;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.Utilities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Models
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using BriraLin.RAC.Core;
 using System.Collections.Generic;
-using BriraLin.RAC.Core.Utilities;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.Component.Types;

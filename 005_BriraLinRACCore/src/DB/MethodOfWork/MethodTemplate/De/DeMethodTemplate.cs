@@ -38,6 +38,19 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De
 
 		public DeMethodTemplate(DeMethodTemplate c)
 		{
+			Id = c.Id;
+			Name = c.Name;
+			ComponentName = c.ComponentName;
+			Description = c.Description;
+			JudgeCondition = c.JudgeCondition;
+			CreatedDate = c.CreatedDate;
+			PropType = c.PropType;
+			Ids = c.Ids == null ? null : new System.Collections.Generic.List<int>(c.Ids);
+			IsParam = c.IsParam;
+			IsDefault = c.IsDefault;
+			Materials = c.Materials;
+			Reference = c.Reference;
+			Note = c.Note;
 		}
 	}
 }

@@ -142,7 +142,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.ItemDetail
             if (string.IsNullOrWhiteSpace(number))
                 Items = AllItems;
             else
-                Items = AllItems.Where(item => item.Code.Contains(number)).ToList();
+                Items = AllItems.Where(item => item.NumberText.Contains(number)).ToList();
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.ItemDetail
             items =
                 items.Where(
                     item =>
-                        (item.Code.ToUpper().Contains(searchNumber)) && item.Name.ToUpper().Contains(searchName))
+                        (item.NumberText.ToUpper().Contains(searchNumber)) && item.Name.ToUpper().Contains(searchName))
                     .ToList();
 
             Items = items;
@@ -200,7 +200,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.ItemDetail
 
             if ((string.IsNullOrWhiteSpace(SearchName) == false) && (item.Name == null || item.Name.Contains(SearchName) == false))
                 return false;
-            if ((string.IsNullOrWhiteSpace(SearchNumber) == false) && (item.Code == null || item.Code.Contains(SearchNumber) == false))
+            if ((string.IsNullOrWhiteSpace(SearchNumber) == false) && (item.NumberText == null || item.NumberText.Contains(SearchNumber) == false))
                 return false;
 
             return true;

@@ -61,7 +61,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             _methodTemplateMgr = methodTemplateMgr;
             DataBaseName = dbName;
             string tempName = DataBaseName + ".temp";
-            _dbOperator = new DbOperator(tempName, DbCategory.SQLite);
+            _dbOperator = new DbOperator(tempName, null, null, DbCategory.SQLite);
             _dbOperator.CreateFile(tempName, DbCategory.SQLite);
             _dbOperator.Open();
             var tran = _dbOperator.BeginTransaction();

@@ -66,7 +66,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             {
                 // The connection stays open for all the loads in this block and is disposed after
                 // the last one.
-                using (DbOperator dbHelper = new DbOperator(dbName, DbCategory.SQLite))
+                using (DbOperator dbHelper = new DbOperator(dbName, null, null, DbCategory.SQLite))
                 {
                     // Each loader calls the callback once per record, which passes it straight
                     // into the manager. Records are added in this order: templates, bill items,
@@ -104,7 +104,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             // earlier call, or stay null if nothing was loaded before.
             if (System.IO.File.Exists(dbName))
             {
-                using (DbOperator dbHelper = new DbOperator(dbName, DbCategory.SQLite))
+                using (DbOperator dbHelper = new DbOperator(dbName, null, null, DbCategory.SQLite))
                 {
                     // Only the chosen data set is rebuilt. The lists of the other kind keep
                     // whatever an earlier call loaded.

@@ -210,7 +210,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             var methodDbFilePath = Path.Combine(CoreSetting.UserFolder, StringTable.VRHasSaveUpadateModelFile, fileName);
             // The using block closes the Access connection once the save returns, including when
             // SaveAutoMethod throws.
-            using (var machineDbOperator = new DbOperator(methodDbFilePath, DbCategory.Mdb))
+            using (var machineDbOperator = new DbOperator(methodDbFilePath, null, null, DbCategory.Mdb))
             {
                 //在这里传入将工法树保存在数据库的函数
                 CalDataService.SaveAutoMethod(machineDbOperator, dbData, isQd);
