@@ -34,6 +34,7 @@ namespace BriraLin.RAC.Startup.Tests
             { "BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager", "009's RevitModelManager comes with branch engine2" },
             { "BriraLin.RAC.Core.Core.CalDbManager.ICalDbDataManager", "009's CalDbDataManager comes with branch engine2" },
             { "BriraLin.RAC.Core.Core.MeasureManager.IMeasureItemManager", "made only when another product's rights check grants it: the check stays in force, 009 leaves the manager out" },
+            { "BriraLin.RAC.Core.Core.IO.ICalDataService", "026's CalDataService reads another version's rule database (left out there); the method screens' data services import it for the save to the rule database" },
         };
 
         /// <summary>
