@@ -15,5 +15,24 @@ namespace BriraLin.Shared
                 action(item);
             }
         }
+
+        /// <summary>
+        /// True when the sequence has no item.
+        /// </summary>
+        public static bool IsEmpty<T>(this IEnumerable<T> items)
+        {
+            using (var enumerator = items.GetEnumerator())
+            {
+                return !enumerator.MoveNext();
+            }
+        }
+
+        /// <summary>
+        /// True when the sequence has an item (a null sequence has none).
+        /// </summary>
+        public static bool NotEmpty<T>(this IEnumerable<T> items)
+        {
+            return items != null && !items.IsEmpty();
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace C1.WPF.FlexGrid
     {
         double height = -1;
         int level = -1;
+        bool visible = true;
 
         public Row()
         {
@@ -57,13 +58,25 @@ namespace C1.WPF.FlexGrid
         }
 
 
-        /// <summary>False when the row is under a collapsed group.</summary>
+        public bool Visible
+        {
+            get { return this.visible; }
+            set { this.visible = value; this.Invalidate(); }
+        }
+
+        public Visibility Visibility
+        {
+            get { return this.Visible ? Visibility.Visible : Visibility.Collapsed; }
+            set { this.Visible = value == Visibility.Visible; }
+        }
+
+        /// <summary>False when the row is hidden or under a collapsed group.</summary>
         internal bool IsVisible
         {
             get
             {
                 var parent = this.ParentGroup;
-                return parent == null || (!parent.IsCollapsed && parent.IsVisible);
+                return this.visible && (parent == null || (!parent.IsCollapsed && parent.IsVisible));
             }
         }
 

@@ -42,6 +42,16 @@ namespace Microsoft.Practices.Prism.ViewModel
         }
 
         /// <summary>
+        /// Runs the change (the caller stores the new value in it), then raises PropertyChanged
+        /// for the property.
+        /// </summary>
+        protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression, Action change)
+        {
+            change();
+            this.RaisePropertyChanged(propertyExpression);
+        }
+
+        /// <summary>
         /// Stores the value and raises PropertyChanged when it differs from the stored one.
         /// </summary>
         protected bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)

@@ -412,5 +412,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         JC_CLASS = TiaoJiJiChuLiang,
         ZM_MODEL = ZhuanMo,
         ModelInstanceGongCheng = GouCao,
+        // The decoration creators' spellings (装饰, ZS_).
+        ZS_WuMian = WuMian,
+        ZS_TiJiao = TiJiao,
+        ZS_QiangMian = QiangMian,
+        ZS_QiangQun = QiangQun,
     }
 }

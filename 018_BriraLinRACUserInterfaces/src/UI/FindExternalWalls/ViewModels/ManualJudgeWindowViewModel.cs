@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
-using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using WindowsBase = System.Windows.Window;

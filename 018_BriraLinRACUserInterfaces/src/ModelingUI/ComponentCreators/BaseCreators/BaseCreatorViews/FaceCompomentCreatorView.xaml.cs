@@ -9,12 +9,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators.
     using Microsoft.Practices.Prism.Regions;
 
     using C1.WPF.FlexGrid;
-    using C1.WPF.FlexGrid.Summarizing;
 
 
 
 
-    using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
     using BriraLin.RAC.Core.RevitUtilities;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Defines;

@@ -1,7 +1,5 @@
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers.ViewModels
 {
-    using BriraLin.RAC.Client.AppInfrastructure;
-    using BriraLin.RAC.Client.Events;
     using BriraLin.RAC.Common;
     using BriraLin.RAC.Core;
     using BriraLin.RAC.Core.DB;

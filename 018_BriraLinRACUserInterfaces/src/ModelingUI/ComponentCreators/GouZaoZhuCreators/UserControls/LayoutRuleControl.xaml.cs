@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using C1.WPF.FlexGrid;
-using BriraLin.RAC.Core.MUtil;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.UserControls
 {
@@ -25,9 +24,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
         {
             // Keeps even rows visible and collapses odd ones: with six rows, 0, 2 and 4 show while
             // 1, 3 and 5 are hidden. Row 0 always stays visible.
-            if (e.Row.Index > 0 && e.Row.Index % 2 == 1)
+            if (e.Row > 0 && e.Row % 2 == 1)
             {
-                e.Row.Visibility = System.Windows.Visibility.Collapsed;
+                this.RuleFg.Rows[e.Row].Visibility = System.Windows.Visibility.Collapsed;
             }
         }
 

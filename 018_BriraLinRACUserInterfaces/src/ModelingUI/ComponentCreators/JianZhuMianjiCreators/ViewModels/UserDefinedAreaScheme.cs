@@ -1,5 +1,4 @@
 using BriraLin.RAC.UserInterfaces.Common.DependencyProperties;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels
 {

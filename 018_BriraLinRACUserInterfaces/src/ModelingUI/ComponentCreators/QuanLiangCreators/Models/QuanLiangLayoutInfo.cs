@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Factory;
 using BriraLin.RvtWrapper;
 using BriraLin.RvtWrapper.Core.DB;
 using System;

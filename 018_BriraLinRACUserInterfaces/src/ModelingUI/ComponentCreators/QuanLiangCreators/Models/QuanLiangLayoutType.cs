@@ -1,4 +1,3 @@
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Models
 {

@@ -5,7 +5,6 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.TuFangCreator
     using System.Diagnostics.CodeAnalysis;
     using System.Windows;
     using Core.Core.ComponentManager;
-    using Core.DB.Component.Models;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.ViewModel;
 

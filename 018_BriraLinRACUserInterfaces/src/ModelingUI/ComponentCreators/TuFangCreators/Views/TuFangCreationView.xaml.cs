@@ -4,6 +4,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.TuFangCreator
     using System.Diagnostics.CodeAnalysis;
     using Common;
     using ViewModels;
+    using BriraLin.RAC.UserInterfaces.Common;
 
     /// <summary>
     /// TuFangCreationView.xaml 的交互逻辑

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor;
-using BriraLin.Services.Common.Script;
+using BriraLin.Shared;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreators.FailurePreprocessor
 {

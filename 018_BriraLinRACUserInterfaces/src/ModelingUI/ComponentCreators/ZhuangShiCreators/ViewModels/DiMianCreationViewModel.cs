@@ -1,13 +1,9 @@
 using System.ComponentModel.Composition;
 
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators.BaseCreatorViewModels;
-using BriraLin.RAC.Core.DB.DbSource;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.ViewModels;
-using BriraLin.RAC.Core.Interfaces.Runtime;
-using BriraLin.RAC.Core.Interfaces.Primitives;
 using BriraLin.RAC.UserInterfaces.Common;
 using Microsoft.Practices.Prism.Events;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators;
@@ -15,9 +11,7 @@ using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators;
 using Microsoft.Practices.Prism;
 
 using System.Data.SqlClient;
-using BriraLin.RAC.DbAccess;
 
-using BriraLin.RAC.Core.Utility;
 
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.ViewModels

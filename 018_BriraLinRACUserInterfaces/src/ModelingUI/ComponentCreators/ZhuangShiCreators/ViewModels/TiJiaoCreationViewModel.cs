@@ -1,10 +1,7 @@
 using Autodesk.Revit.UI;
-using BriraLin.Framework.Logging;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Interface.CustomerManagement;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators.BaseCreatorViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Views;
 using Microsoft.Practices.Prism.Commands;
 using System.ComponentModel.Composition;
 

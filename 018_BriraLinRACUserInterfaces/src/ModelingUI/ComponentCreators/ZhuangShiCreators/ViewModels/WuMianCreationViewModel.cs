@@ -1,8 +1,6 @@
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Interface.CustomerManagement;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators.BaseCreatorViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Views;
 using Microsoft.Practices.Prism.Commands;
 using System.ComponentModel.Composition;
 
