@@ -19,8 +19,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
     /// <summary>
     /// The automatic layout of constructional columns (构造柱): the dialog shows the project's size
     /// rules (LayoutRuleControl); on OK every wall of the model whose thickness lies in a rule's
-    /// range gets a column at each of its ends and where another wall meets or crosses it, except
-    /// where a door or window opens, sized, coded and made of what the rule says.
+    /// range gets a column at each of its ends and where another wall meets or crosses it (one
+    /// column where walls meet), except where a door or window opens, sized, coded and made of
+    /// what the rule says.
     /// </summary>
     public class GouZaoZhuLayoutDialog
     {
@@ -123,6 +124,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
                 foreach (double parameter in ColumnParameters(wall, walls))
                 {
                     XYZ point = curve.Evaluate(parameter, false);
+                    // A corner or junction shared with a wall laid out before has its column already.
+                    if (infos.Any(i => PlanDistance(i.LayoutPoint, point) < element.Width))
+                    {
+                        continue;
+                    }
                     infos.Add(new GouZaoZhuLayoutInfo
                     {
                         ParentWall = wall,
@@ -216,6 +222,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
                 spans.Add(Tuple.Create(along.Min(), along.Max()));
             }
             return spans;
+        }
+
+        private static double PlanDistance(XYZ a, XYZ b)
+        {
+            return new XYZ(a.X - b.X, a.Y - b.Y, 0.0).GetLength();
         }
 
         private static double Distance(ICurve curve, double from, double to)

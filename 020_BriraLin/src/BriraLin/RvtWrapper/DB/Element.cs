@@ -142,7 +142,7 @@ namespace BriraLin.RvtWrapper.DB
         /// Always wraps the result, so a missing bounding box appears as a wrapper around null, not
         /// as a null reference.
         /// </summary>
-        public IBoundingBoxXYZ get_BoundingBox(IView view) => new BoundingBoxXYZ(RvtElement.get_BoundingBox(((View)view).RvtView));
+        public IBoundingBoxXYZ get_BoundingBox(IView view) => new BoundingBoxXYZ(RvtElement.get_BoundingBox(view == null ? null : ((View)view).RvtView));
 
         /// <summary>
         /// Each call copies the ids into a new list, so changes to the returned collection never

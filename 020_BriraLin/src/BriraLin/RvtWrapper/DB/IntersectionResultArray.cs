@@ -8,10 +8,23 @@ namespace BriraLin.RvtWrapper.DB
     public class IntersectionResultArray : APIObject, IIntersectionResultArray, IEnumerable
     {
         /// <summary>
-        /// Every member reads from this list, not from the Revit array, and this class never
-        /// assigns it.
+        /// Every member reads the Revit array's results through this list, wrapped in its order.
         /// </summary>
-        private readonly IList<IIntersectionResult> results;
+        private IList<IIntersectionResult> results
+        {
+            get
+            {
+                var wrapped = new List<IIntersectionResult>();
+                if (RvtIntersectionResultArray != null)
+                {
+                    foreach (Autodesk.Revit.DB.IntersectionResult result in RvtIntersectionResultArray)
+                    {
+                        wrapped.Add(new IntersectionResult(result));
+                    }
+                }
+                return wrapped;
+            }
+        }
 
         public new Autodesk.Revit.DB.IntersectionResultArray RvtIntersectionResultArray
         {

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using BriraLin.RAC.Core.AutoLayoutDatas;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Impl.DataManager.ComponentManager;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
+using BriraLin.RvtWrapper.Core.Creation;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.Utilities;
+using Xunit;
+
+namespace BriraLin.RAC.UserInterfaces.Creators.Tests
+{
+    /// <summary>
+    /// Constructional columns laid out by the GZZ dialog's rules on a stand-in model: a 200 wall
+    /// along x meets a 200 wall at its start (a corner) and 100 partitions at 3000 and 4500 (T
+    /// junctions); the one at 3000 ends in a 900 door of the long wall.
+    /// </summary>
+    public class GouZaoZhuLayoutTests : IDisposable
+    {
+        private const string Model = @"<model title='GZZ' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <wallType id='PT' name='隔墙 100' width='100'/>
+  <family name='单扇门' category='OST_Doors'>
+    <symbol id='D' name='900x2100'><param name='宽度' value='900' type='length'/><param name='高度' value='2100' type='length'/></symbol>
+  </family>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
+  <wall id='W2' type='WT' level='L1' topLevel='L2' start='0,0' end='0,4000'/>
+  <wall id='W3' type='PT' level='L1' topLevel='L2' start='4500,0' end='4500,4000'/>
+  <wall id='W4' type='PT' level='L1' topLevel='L2' start='3000,0' end='3000,4000'/>
+  <door id='D1' type='D' host='W1' level='L1' at='3000,0' sill='0'/>
+</model>";
+
+        private static readonly CompositionContainer Wrappers = new CompositionContainer(new TypeCatalog(
+            typeof(BriraLin.RvtWrapper.DB.Element).Assembly.GetTypes().Where(t => t.GetCustomAttributes(typeof(ExportAttribute), false).Length > 0)));
+
+        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        private readonly GouZaoZhuLayoutDialog dialog;
+
+        public GouZaoZhuLayoutTests()
+        {
+            File.WriteAllText(path, Model);
+            IDocument document = new BriraLin.RvtWrapper.ApplicationServices.Application(new Autodesk.Revit.ApplicationServices.Application()).OpenDocumentFile(path);
+            var creation = Wrappers.GetExportedValue<ICreationApplication>();
+            var components = new ModelComponentManager(null);
+            var define = new ModelDefine(null, Guid.NewGuid(), ComponentType.Qiang);
+            foreach (IElement wall in creation.NewCollector(document).OfCategory(BuiltInCategory.OST_Walls).WhereElementIsNotElementType().ToElements())
+            {
+                components.AddComponentInstance(new ModelInstance { ComponentDef = define, Instance = wall, RvtId = wall.UniqueId });
+            }
+            dialog = new GouZaoZhuLayoutDialog(null, components) { FeetUtils = Wrappers.GetExportedValue<IFeetUtils>() };
+        }
+
+        public void Dispose() => File.Delete(path);
+
+        private static GouZaoZhuSizeData Rule(double more, double less, bool isLayout = true) => new GouZaoZhuSizeData
+        {
+            IsLayout = isLayout, WallThickMore = more, WallThickLess = less,
+            WallWidth = "240", WallLength = "240", BianHao = "GZ1", Material = "C20", MaYaChaLength = 60,
+        };
+
+        private static string At(GouZaoZhuLayoutInfo info) =>
+            Math.Round(info.LayoutPoint.X * 304.8) + "," + Math.Round(info.LayoutPoint.Y * 304.8);
+
+        [Fact]
+        public void ColumnsStandAtWallEndsAndJunctionsOnceEachButNotInTheDoor()
+        {
+            var infos = dialog.Layout(new[] { Rule(180, 250) });
+
+            Assert.Equal(new[] { "0,0", "0,4000", "4500,0", "6000,0" }, infos.Select(At).OrderBy(p => p).ToArray());
+            Assert.Same(infos, dialog.LayoutInfos);
+            Assert.All(infos, i => Assert.Equal(new object[] { "240", "240", "GZ1", "C20", 60.0, 3000.0 },
+                new object[] { i.Width, i.Length, i.BianHao, i.Material, i.MaYaChaLength, Math.Round(i.Height, 3) }));
+            Assert.Equal(0.0, infos.Single(i => At(i) == "6000,0").Angle, 9);
+            Assert.Equal(Math.PI / 2, infos.Single(i => At(i) == "0,4000").Angle, 9);
+        }
+
+        [Fact]
+        public void OnlyWallsInTheRangeOfARuleToBeLaidOutGetColumns()
+        {
+            Assert.Empty(dialog.Layout(new[] { Rule(180, 250, isLayout: false) }));
+
+            var partitionOnly = dialog.Layout(new[] { Rule(80, 120) });
+
+            Assert.Equal(new[] { "3000,0", "3000,4000", "4500,0", "4500,4000" }, partitionOnly.Select(At).OrderBy(p => p).ToArray());
+            Assert.All(partitionOnly, i => Assert.Equal(ComponentType.Qiang, i.ParentWall.ComponentType));
+        }
+    }
+}
