@@ -3,16 +3,7 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Regions;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.CommonFeatures.View.ComponentEditorView.Views;
-using BriraLin.RAC.CommonFeatures.View.ComponentSelectorView.Views;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Constants;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
-using BriraLin.RAC.UserInterfaces.Common.Constants;
-using ComponentEditors = BriraLin.RAC.CommonFeatures.View.ComponentEditorView.Views.ComponentEditors;
-using ComponentSelectors = BriraLin.RAC.CommonFeatures.View.ComponentSelectorView.Views.ComponentSelectors;
-using BriraLin.RAC.UserInterfaces.ModelingUI.Wrappers;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.LangGanCreators.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.LangGanCreators.Constants;
 
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Views
