@@ -21,6 +21,8 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public Guid Id { get; set; }
         public string RvtId { get; set; }
         public string Name { get; set; }
+        /// <summary>The layer's name (the same as Name).</summary>
+        public string LayerName { get { return Name; } set { Name = value; } }
         public double Level { get; set; }
         public double Height { get; set; }
         public double Area { get; set; }

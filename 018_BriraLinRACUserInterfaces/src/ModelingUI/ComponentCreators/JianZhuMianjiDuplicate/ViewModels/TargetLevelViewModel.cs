@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RAC.Core.ComponentInterfaces;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Modeling.Core.Result;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiDuplicate.ViewModels
