@@ -427,6 +427,10 @@ namespace Autodesk.Revit.DB
         {
             public static FailureDefinitionId DimensionMutuallyConstrained => new FailureDefinitionId(new Guid("11111111-0000-0000-0000-000000000001"));
         }
+        public static class InaccurateFailures
+        {
+            public static FailureDefinitionId RoomNotEnclosed => new FailureDefinitionId(new Guid("11111111-0000-0000-0000-000000000002"));
+        }
     }
 
     public class FailureDefinitionAccessor : APIObject

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Modeling.Core.Utils;
+using BriraLin.Shared;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.Core.RevitModel;
