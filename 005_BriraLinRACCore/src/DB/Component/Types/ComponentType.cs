@@ -418,5 +418,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         WallCuoDouCaoWei = Qiang,
         TiPengCeiling = TianPeng,
         WindowOrDoorHole = QiangDong,
+        // The decoration creators' spellings (装饰, ZS_).
+        ZS_WuMian = WuMian,
+        ZS_TiJiao = TiJiao,
+        ZS_QiangMian = QiangMian,
+        ZS_QiangQun = QiangQun,
     }
 }
