@@ -42,12 +42,10 @@ namespace BriraLin.RAC.Impl.UndoRedo
             this._undoRedoData = new List<IUndoRedoData>();
 
             //Register relative events.
-            modelComponentManager.InstanceInserted += ModelInstancesManagerInstanceInserted;
-            modelComponentManager.InstanceModifyed += ModelInstancesManagerInstanceModifyed;
-            // The insert and modify events come from the component manager itself, the id and
-            // definition events from its Manager.
-            modelComponentManager.Manager.ModelInstanceRvtIdModifyed += new System.EventHandler<BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs.ModelInstanceRvtIdModifyEventArgs>(Manager_ModelInstanceRvtIdModifyed);
-            modelComponentManager.Manager.ModelInstanceDefModifyed += new System.EventHandler<BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs.ModelInstanceDefModifyEventArgs>(Manager_ModelInstanceDefModifyed);
+            modelComponentManager.ComponentInstanceAdded += ModelInstancesManagerInstanceInserted;
+            // The insert, id and definition events all come from the component manager itself.
+            modelComponentManager.ModelInstanceRvtIdModified += new System.EventHandler<BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs.ModelInstanceRvtIdModifyEventArgs>(Manager_ModelInstanceRvtIdModifyed);
+            modelComponentManager.ModelInstanceDefModified += new System.EventHandler<BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs.ModelInstanceDefModifyEventArgs>(Manager_ModelInstanceDefModifyed);
             propertyManager.ProfessionPropertyModified += new System.EventHandler<BriraLin.RAC.Core.Core.Property.ProfessionPropertyModifiedEventArgs>(propertyManager_ProfessionPropertyModified);
 
         }
@@ -62,7 +60,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
         /// </summary>
         private void AddUndoRedoData(IUndoRedoData undoRedoData)
         {
-            undoRedoData.Id = StartId;
+            undoRedoData.Counter = StartId;
             StartId++;
             _undoRedoData.Add(undoRedoData);
         }
@@ -75,6 +73,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
         ///************************************************************
         private void ModelInstancesManagerInstanceInserted(object sender, ComponentInstanceEventArgs<ModelInstance> e)
         {
+#if ANOTHER_PRODUCT // another product's undo records (AddModelInstanceData ..., RevitModelInstanceType, Parent* names)
             // Only the instance id is known here; type, category and parent names are left unknown
             // or empty, so a redo of this entry stops at its empty-category check.
             AddModelInstanceData data = new AddModelInstanceData();
@@ -89,6 +88,9 @@ namespace BriraLin.RAC.Impl.UndoRedo
             data.ParentModule = System.String.Empty;
 
             this.AddUndoRedoData(data);
+#else
+            this.AddUndoRedoData(e); // The event args are the undo record (IUndoRedoData), read back by the executor of their type.
+#endif
         }
 
         ///************************************************************
@@ -106,6 +108,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
         /// </summary>
         void Manager_ModelInstanceRvtIdModifyed(object sender, ModelInstanceRvtIdModifyEventArgs e)
         {
+#if ANOTHER_PRODUCT // another product's undo records (AddModelInstanceData ..., RevitModelInstanceType, Parent* names)
             //new added item.
             if (e.MasterInstance == null)
             {
@@ -148,6 +151,9 @@ namespace BriraLin.RAC.Impl.UndoRedo
                 this.AddUndoRedoData(data);
             }
 
+#else
+            this.AddUndoRedoData(e);
+#endif
         }
 
         void Manager_ModelInstanceDefModifyed(object sender, ModelInstanceDefModifyEventArgs e)
@@ -157,6 +163,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
 
         void propertyManager_ProfessionPropertyModified(object sender, ProfessionPropertyModifiedEventArgs e)
         {
+#if ANOTHER_PRODUCT // another product's undo records (AddModelInstanceData ..., RevitModelInstanceType, Parent* names)
             ModifyInstanceProfessionPropertyData data = new ModifyInstanceProfessionPropertyData();
             data.RvtIdOrGuid = e.ModelInstanceId;
             // A property definition without a type is stored as an empty string rather than null.
@@ -167,6 +174,9 @@ namespace BriraLin.RAC.Impl.UndoRedo
 
             //增加Undo/Redo数据
             this.AddUndoRedoData(data);
+#else
+            this.AddUndoRedoData(e);
+#endif
         }
         #endregion
 

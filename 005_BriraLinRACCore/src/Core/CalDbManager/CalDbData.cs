@@ -22,6 +22,21 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
 
         public abstract IChapterItemManager GetChapterItemManager(ChapterItemType type=ChapterItemType.JianZhu);
 
+        /// <summary>
+        /// The province (region) whose rules the data holds.
+        /// </summary>
+        public ProvinceId ProvinceId { get; set; }
+
+        /// <summary>
+        /// The region's name, the key of the data within its mode.
+        /// </summary>
+        public string PvcName { get; set; }
+
+        /// <summary>
+        /// The data in use for its mode.
+        /// </summary>
+        public bool IsActive { get; set; }
+
         public string DbName
         {
             get

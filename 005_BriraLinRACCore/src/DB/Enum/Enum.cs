@@ -25,6 +25,8 @@ namespace BriraLin.RAC.Core.DB.Enum
         Kc = Mode_Kc,
         KC = Mode_Kc,
         KanCha = Mode_Kc,
+        // The calculation data's other mode beside 勘察 (KanCha): 档案, the quota's.
+        DangAn = Mode_De,
         // A quota (定额) item that replaces within a bill template.
         替换 = Mode_De,
         // The three rule sets the project file stores deduction rules under: 定额 (quota), 手填 (filled by

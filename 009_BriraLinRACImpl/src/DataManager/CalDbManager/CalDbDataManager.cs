@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 
+using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Enum;
@@ -37,11 +38,11 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
 
             _pvcNameIdPairs = new Dictionary<string, ProvinceId>
             {
-                { "全国", ProvinceId.DEFAULT },
-                { "北京", ProvinceId.BEIJING },
-                { "上海", ProvinceId.SHANGHAI },
-                { "安徽", ProvinceId.ANHUI   },
-                { "广西", ProvinceId.GUANGXI }
+                { "全国", ProvinceId.Pvc_QuanGuo },
+                { "北京", ProvinceId.Pvc_BeiJing },
+                { "上海", ProvinceId.Pvc_ShangHai },
+                { "安徽", ProvinceId.Pvc_AnHui   },
+                { "广西", ProvinceId.Pvc_GuangXi }
             };
         }
 
@@ -52,14 +53,14 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
         }
 
         /// <summary>
-        /// An unknown name falls back to DEFAULT rather than failing, so a lookup for it returns
-        /// the DEFAULT region's settings. A null name throws from ContainsKey.
+        /// An unknown name falls back to the national region (全国) rather than failing, so a lookup
+        /// for it returns the national settings. A null name throws from ContainsKey.
         /// </summary>
         public ProvinceId GetProvinceId(string pvcName)
         {
             return _pvcNameIdPairs.ContainsKey(pvcName)
                 ? _pvcNameIdPairs[pvcName]
-                : ProvinceId.DEFAULT;
+                : ProvinceId.Pvc_QuanGuo;
         }
 
         /// <summary>
@@ -78,7 +79,7 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
             if (CalDbDict.ContainsKey(mode))
             {
                 result = CalDbDict[mode].FirstOrDefault(
-                    dbData => dbData.Value.provinceId == provinceId).Value;
+                    dbData => dbData.Value.ProvinceId == provinceId).Value;
             }
 
             return result;
@@ -93,10 +94,14 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
 
         public CalDbData GetCalDbData(string pvcName)
         {
+#if ANOTHER_PRODUCT
             // CurAppModelMode is read as a flag: true selects DangAn and false selects KanCha.
             var isDangAn = _remManager.CurAppModelMode;
 
             return this.GetCalDbData(isDangAn, pvcName);
+#else
+            throw new NotSupportedException("The application's model mode is another version's (IRevitModelManager.CurAppModelMode), which this product has not");
+#endif
         }
 
         /// <summary>
@@ -116,7 +121,7 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
                 if (CalDbDict.ContainsKey(mode))
                 {
                     var target = CalDbDict[mode].FirstOrDefault(
-                        dbData => dbData.Value.provinceId == pvcId).Value;
+                        dbData => dbData.Value.ProvinceId == pvcId).Value;
                     if (target != null)
                         result.Add(target);
                 }
@@ -137,7 +142,7 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
                 // Only the first entry flagged isActive is returned, even if more than one is
                 // flagged.
                 result = CalDbDict[mode].FirstOrDefault(
-                    dbData => dbData.Value.isActive).Value;
+                    dbData => dbData.Value.IsActive).Value;
             }
 
             return result;
@@ -157,14 +162,14 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
         public void LoadCalDb()
         {
             Mode[] avaiableModes = { Mode.DangAn, Mode.KanCha };
-            var dir = _remManager.CurAppTemplateDirectory;
+            var dir = CoreSetting.RulesFolder;
 
             foreach (var pair in _pvcNameIdPairs)
             {
                 foreach (var mode in avaiableModes)
                 {
                     var filePath = String.Format("{0}/DazaoDatas_{1}_{2}.xml",
-                                                 dir, pair.Key, mode.ToString());
+                                                 dir, pair.Key, mode == Mode.DangAn ? "DangAn" : "KanCha");
                     this.LoadDbFromFile(filePath, mode);
                 }
             }

@@ -71,7 +71,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			// AddDeGuideInModeQd is not deleted; chapters with no such list or only deleted items
 			// are left out. A missing key yields a default pair whose Value is null, which the
 			// where clause filters.
-			var temp = (from chapter in _allChapters.Values let item = _allItemsByChapter.FirstOrDefault(pair => pair.Key == chapter.GroupId) where item.Value != null && item.Value.Any(x => !x.IsDeleted) select chapter).ToList<ChapterBase>();
+			var temp = (from chapter in _allChapters.Values let item = _allItemsByChapter.FirstOrDefault(pair => pair.Key == chapter.Id) where item.Value != null && item.Value.Any(x => !x.IsDeleted) select chapter).ToList<ChapterBase>();
 
 			return temp;
 		}
@@ -150,7 +150,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			// ContainsKey guards the search, so an unknown designation gives null rather than an
 			// exception. A null numberedNy makes ContainsKey throw, because the dictionary key
 			// cannot be null.
-			return _allItemsByNumberedNy.ContainsKey(numberedNy) ? _allItemsByNumberedNy.Select(x => x.Value).FirstOrDefault(x => x.NumberedNy == numberedNy) : null;
+			return _allItemsByNumberedNy.ContainsKey(numberedNy) ? _allItemsByNumberedNy.Select(x => x.Value).FirstOrDefault(x => x.NumberText == numberedNy) : null;
 		}
 
 		/// <summary>
@@ -160,6 +160,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		/// <returns>Список</returns>
 		public IList<ItemBase> GetItems(ComponentType type)
 		{
+#if ANOTHER_PRODUCT
 			// On an empty store this returns null, not an empty list, so callers must check for
 			// null. The same holds for the other GetItems overloads that filter _allItems.
 			if (_allItems == null || _allItems.Count == 0) return null;
@@ -169,6 +170,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			var temp = _allItems.Where(pair => pair.Value != null && components.Any(t => t.ParentId == pair.Value.GroupId)).Select(t => t.Value).ToList();
 
 			return temp;
+#else
+		    throw new NotSupportedException("Items are found by another product's group tree (ComponentGroup.ParentId, ItemBase.GroupId), which this product has not");
+#endif
 		}
 
 		/// <summary>
@@ -179,6 +183,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		/// <returns>Список</returns>
 		public IList<ItemBase> GetItems(ComponentType type, string name)
 		{
+#if ANOTHER_PRODUCT
 			if (_allItems == null || _allItems.Count == 0) return null;
 			var components = _componentGroupManager.GetComponentGroups(type);
 			// An empty or null name turns off the name filter, so the result matches
@@ -186,6 +191,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			var temp = _allItems.Where(pair => pair.Value != null && components.Any(t => t.ParentId == pair.Value.GroupId) && (string.IsNullOrEmpty(name) || pair.Value.Name == name)).Select(t => t.Value).ToList();
 
 			return temp;
+#else
+		    throw new NotSupportedException("Items are found by another product's group tree (ComponentGroup.ParentId, ItemBase.GroupId), which this product has not");
+#endif
 		}
 
 		/// <summary>
@@ -199,7 +207,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			if (_allItems == null || _allItems.Count == 0) return null;
 			// Each empty or null argument turns off its filter. With both empty, every non-null
 			// item is returned.
-			var temp = _allItems.Where(pair => pair.Value != null && (string.IsNullOrEmpty(numberText) || pair.Value.NumberedNy == numberText) && (string.IsNullOrEmpty(name) || pair.Value.Name == name)).Select(t => t.Value).ToList();
+			var temp = _allItems.Where(pair => pair.Value != null && (string.IsNullOrEmpty(numberText) || pair.Value.NumberText == numberText) && (string.IsNullOrEmpty(name) || pair.Value.Name == name)).Select(t => t.Value).ToList();
 
 			return temp;
 		}
@@ -227,6 +235,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		/// <returns>Список</returns>
 		public IList<ItemFeature> GetItemFeatures(string numberedNy)
 		{
+#if ANOTHER_PRODUCT
 			var item = GetItem(numberedNy);
 			if (item == null) return new List<ItemFeature>();
 			// Only the keys are taken, and ItemFeatureComparer removes duplicates by Tag. The
@@ -234,12 +243,16 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			var temp = item.FeatureValues.Select(t => t.Key).Distinct(new ItemFeatureComparer()).ToList();
 
 			return temp;
+#else
+		    throw new NotSupportedException("An item's features are another version's (ItemBase.FeatureValues, ItemFeature.Tag), which this product has not");
+#endif
 		}
 
 		/// <summary>
 		/// Two features are equal when their Tag strings match ordinally. GetHashCode uses the same
 		/// Tag, so equal features get equal hashes. A null Tag in GetHashCode throws.
 		/// </summary>
+#if ANOTHER_PRODUCT // features told apart by another version's tag (ItemFeature.Tag)
 		private class ItemFeatureComparer : IEqualityComparer<ItemFeature>
 		{
 			#region Implementation of IEqualityComparer<ItemFeature>
@@ -256,6 +269,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 
 			#endregion
 		}
+#endif
 
 		/// <summary>
 		/// Добавить раздел
@@ -264,7 +278,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		public void AddChapter(ChapterBase chapter)
 		{
 			// This throws ArgumentException if a chapter with the same GroupId was already added.
-			_allChapters.Add(chapter.GroupId, chapter);
+			_allChapters.Add(chapter.Id, chapter);
 		}
 
 		/// <summary>
@@ -273,11 +287,11 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		/// <param name="item">Работа</param>
 		public void AddItem(ItemBase item)
 		{
-			_allItems.Add(item.GroupId, item);
+			_allItems.Add(item.Id, item);
 			// Both adds throw on a duplicate key, and the first runs before the second. An item
 			// whose GroupId is new but whose NumberedNy repeats stays in _allItems yet is absent
 			// from the designation index, so GetItem(string) cannot find it.
-			_allItemsByNumberedNy.Add(item.NumberedNy, item);
+			_allItemsByNumberedNy.Add(item.NumberText, item);
 		}
 
 		/// <summary>
@@ -308,7 +322,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 				_allItemsIdsByChapter.Add(kcss, new List<int>());
 			}
 			_allItemsByChapter[kcss].Add(item);
-			_allItemsIdsByChapter[kcss].Add(item.GroupId);
+			_allItemsIdsByChapter[kcss].Add(item.Id);
 		}
 
 		/// <summary>

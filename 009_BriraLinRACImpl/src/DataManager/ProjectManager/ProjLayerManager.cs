@@ -28,6 +28,10 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// the revit model
         /// </summary>
         private readonly IRevitModel revit;
+        /// <summary>
+        /// writes the storeys to an XML string and reads them back
+        /// </summary>
+        private readonly XmlSerializer<List<LayerRuleUit>> viewEntity = new XmlSerializer<List<LayerRuleUit>>();
         #region public event
 
         public event EventHandler<LayerModifiedEventArgs> LayerModified;
@@ -43,6 +47,8 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         internal ProjLayerManager(IRevitModel revit)
         {
             this.revit = revit;
+            // The project data service adds the stored storeys to this list when a project opens.
+            Layers = new List<Layer>();
         }
         #endregion
         #region properties
@@ -62,7 +68,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         public Layer GetLayer(Guid id)
         {
-            return Layers.Where(layer => layer.GetId() == id).FirstOrDefault();
+            return Layers.Where(layer => layer.Id == id).FirstOrDefault();
         }
 
         /// <summary>
@@ -74,7 +80,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             // floating-point noise still match. Only the first match is returned, and null is
             // returned when nothing matches.
             return Layers.Where(layer =>
-              Math.Round(layer.GetLevel(),6)==Math.Round(level,6) && layer.GetIsBase() == isBase
+              Math.Round(layer.Level,6)==Math.Round(level,6) && layer.IsBase == isBase
 
                 ).FirstOrDefault();
 
@@ -87,7 +93,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         {
             // The isDead flag plays no part in the match. Only the Revit id and the base flag are
             // compared.
-            return Layers.Where(layer => { return (layer.GetRvtId1() == rvtId) && layer.GetIsBase() == isBase; }).FirstOrDefault();
+            return Layers.Where(layer => { return (layer.RvtId == rvtId) && layer.IsBase == isBase; }).FirstOrDefault();
 
         }
 
@@ -98,11 +104,11 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         {
             // Levels are selected by the category name "标高". This only matches a model whose level
             // category carries that name.
-            var rvtlevels = revit.GetInstanceWrappers((ILevel level) => { return level.Category.Name.Equals("标高"); });
+            var rvtlevels = revit.ModelDoc.GetAllElements().OfType<ILevel>().Where((ILevel level) => { return level.Category.Name.Equals("标高"); });
             ILevel rvtlevel =null;
             foreach (var r in rvtlevels) {
-                if (r.GetLevel().GetRvtId()==id) {
-                    rvtlevel = r.GetLevel();
+                if (r.Id.IntegerValue.ToString()==id) {
+                    rvtlevel = r;
                     break;
                 }
 
@@ -125,6 +131,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         public void ModifyLevels(IList<ILevel> levels)
         {
+#if ANOTHER_PRODUCT
             // Whatever the argument, the current Layers list is what gets saved. A null argument
             // additionally deletes the project grid storage first.
             revit.Excute((t) =>
@@ -140,12 +147,16 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                 
 
             });
+#else
+            throw new NotSupportedException("The storeys are kept in another product's model profile (Excute, Profile), which this product has not");
+#endif
         }
 
 
        
         public void DeleteLevels(IList<ILevel> levels)
         {
+#if ANOTHER_PRODUCT
             revit.Excute((t) =>
             {
                 if (levels == null)
@@ -159,15 +170,14 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                     if (layer != null)
                     {
                         LayerRuleUit l = new LayerRuleUit();
-                        l.Elevation = layer.GetLevel();
-                        l.Height = layer.GetHeight();
+                        l.Elevation = layer.Level;
+                        l.Height = layer.Height;
                        
-                        l.IsBase = layer.GetIsBase();
-                        l.Name = layer.GetName();
-                        l.RevitId = layer.GetRvtId1();
-                        l.levelid = layer.GetId();
-                        l.BuildingArea = layer.BuildingArea;
-                        l.UnitName = layer.UnitName;
+                        l.IsBase = layer.IsBase;
+                        l.Name = layer.Name;
+                        l.RevitId = layer.RvtId;
+                        l.levelid = layer.Id;
+                        l.BuildingArea = layer.Area;
 
                        
                         luit.Add(l);
@@ -180,6 +190,9 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
                 revit.Profile.SetLayerConfigRule(xmlstr);
             });
+#else
+            throw new NotSupportedException("The storeys are kept in another product's model profile (Excute, Profile), which this product has not");
+#endif
         }
 
 
@@ -188,6 +201,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         public void ModifyAllLayers(IList<Layer> layers)
         {
+#if ANOTHER_PRODUCT
             revit.Excute((t) =>
             {
                 if (layers == null)
@@ -204,14 +218,13 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                     if (layer != null)
                     {
                         LayerRuleUit l = new LayerRuleUit();
-                        l.Elevation = layer.GetLevel();
-                        l.Height = layer.GetHeight();
-                        l.IsBase = layer.GetIsBase();
-                        l.Name = layer.GetName();
-                        l.RevitId = layer.GetRvtId1();
-                        l.levelid = layer.GetId();
-                        l.BuildingArea = layer.BuildingArea;
-                        l.UnitName = layer.UnitName;
+                        l.Elevation = layer.Level;
+                        l.Height = layer.Height;
+                        l.IsBase = layer.IsBase;
+                        l.Name = layer.Name;
+                        l.RevitId = layer.RvtId;
+                        l.levelid = layer.Id;
+                        l.BuildingArea = layer.Area;
                        
                         luit.Add(l);
                     }
@@ -223,6 +236,9 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
                 revit.Profile.SetLayerConfigRule(xmlstr);
             });
+#else
+            throw new NotSupportedException("The storeys are kept in another product's model profile (Excute, Profile), which this product has not");
+#endif
         }
 
 
@@ -245,14 +261,13 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                     if (layer != null)
                     {
                         LayerRuleUit l = new LayerRuleUit();
-                        l.Elevation = layer.GetLevel();
-                        l.Height = layer.GetHeight();
-                        l.IsBase = layer.GetIsBase();
-                        l.Name = layer.GetName();
-                        l.RevitId = layer.GetRvtId1();
-                        l.levelid = layer.GetId();
-                        l.BuildingArea = layer.BuildingArea;
-                        l.UnitName = layer.UnitName;
+                        l.Elevation = layer.Level;
+                        l.Height = layer.Height;
+                        l.IsBase = layer.IsBase;
+                        l.Name = layer.Name;
+                        l.RevitId = layer.RvtId;
+                        l.levelid = layer.Id;
+                        l.BuildingArea = layer.Area;
 
                         luit.Add(l);
                     }
@@ -274,8 +289,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         {
             IList<Layer> layers = new List<Layer>();
 
-            // A null string yields an empty list. Every loaded layer is typed HOUSE when IsBase is
-            // true and STANDARD otherwise. The stored levelid, BuildingArea and UnitName are not
+            // A null string yields an empty list. The stored levelid and BuildingArea are not
             // restored, so loaded layers get fresh state.
             if (xmlstr != null)
             {
@@ -285,21 +299,11 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                 foreach (LayerRuleUit l in ut)
                 {
                     Layer layer = new Layer();
-                    // The layer is bound to the model before any setter is called.
-                    layer.Create(revit);
-                    layer.SetName(l.Name);
-                    layer.SetLevel(l.Elevation);
-                    layer.SetHeight(l.Height);
-                    layer.SetIsBase(l.IsBase);
-                    if (l.IsBase == true)
-                    {
-                        layer.SetLayerType(LayerType.HOUSE);
-                    }
-                    else
-                    {
-                        layer.SetLayerType(LayerType.STANDARD);
-                    }
-                    layer.SetRevitIdString(l.RevitId);                                      
+                    layer.Name = l.Name;
+                    layer.Level = l.Elevation;
+                    layer.Height = l.Height;
+                    layer.IsBase = l.IsBase;
+                    layer.RvtId = l.RevitId;                                      
                     
 
 
@@ -320,6 +324,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
 
         public void GetBuildingAreaFromProject(Layer layer) {
+#if ANOTHER_PRODUCT
             var properties = revit.Profile.ScheduleModel.Properties;
             IList<ComponentProperty> properties_backup = properties.Where(property => property.BelongView == TypeView.Project.ToString()).ToList();
             var showproperties = properties_backup.Where((property) => { return property.IsChecked;}).ToList();
@@ -501,11 +506,15 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                 }
             }
             layer.BuildingArea = areaeSum;
+#else
+            throw new NotSupportedException("The building area is counted over another product's schedule and backup components (Profile, Revit2012Model), which this product has not");
+#endif
         }
 
 
         public void GetBuildingAreaFromProject()
         {
+#if ANOTHER_PRODUCT
             var properties=revit.Profile.ScheduleModel.Properties;
             IList<ComponentProperty> properties_backup = properties.Where(property => property.BelongView == TypeView.Project.ToString()).ToList();
 
@@ -663,6 +672,9 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                 layer.Key.UnitName = "";
             }
 
+#else
+            throw new NotSupportedException("The building area is counted over another product's schedule and backup components (Profile, Revit2012Model), which this product has not");
+#endif
         }
 
 
@@ -679,18 +691,18 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         private void SortLayers(IList<Layer> list)
         {
-            var s = list.OrderByDescending(layer => (layer.GetHeight() > 0.0 && layer.GetIsBase() == true));
+            var s = list.OrderByDescending(layer => (layer.Height > 0.0 && layer.IsBase == true));
 
 
 
-            list.OrderByDescending(layer => layer.GetLevel() < 5000.0);
+            list.OrderByDescending(layer => layer.Level < 5000.0);
         }
 
         private IList<Layer> SortLayers1(IList<Layer> list)
         {
             // Positive elevations come first, then zero and negative ones. Within each group the
             // order is by distance from zero. For example, 3, -1, 6, 0 sort to 3, 6, 0, -1.
-            IList<Layer> temp = list.OrderBy(layer => (layer.GetLevel() <= 0)).ThenBy(layer => Math.Abs(layer.GetLevel())).ToList();
+            IList<Layer> temp = list.OrderBy(layer => (layer.Level <= 0)).ThenBy(layer => Math.Abs(layer.Level)).ToList();
             return temp;
         }
 
@@ -706,25 +718,25 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             public int Compare(Layer x, Layer y)
             {
                 // Base layers sort before all others, and two base layers count as equal.
-                if (x.GetIsBase() == y.GetIsBase() && x.GetIsBase() == true) return 0;
+                if (x.IsBase == y.IsBase && x.IsBase == true) return 0;
 
-                if (x.GetIsBase() != y.GetIsBase() && x.GetIsBase() == true) return -1;
+                if (x.IsBase != y.IsBase && x.IsBase == true) return -1;
 
-                if (x.GetIsBase() != y.GetIsBase() && y.GetIsBase() == true) return 1;
+                if (x.IsBase != y.IsBase && y.IsBase == true) return 1;
 
                 // When both levels are at or below zero, the comparison is reversed, so higher
                 // levels come first. For example, -3 comes after -1. Above zero, the order is
                 // ascending.
-                if (x.GetLevel() <= 0 && y.GetLevel() <= 0)
+                if (x.Level <= 0 && y.Level <= 0)
                 {
-                    if (x.GetLevel() < y.GetLevel()) { return 1; }
-                    else if (x.GetLevel() > y.GetLevel()) { return -1; }
+                    if (x.Level < y.Level) { return 1; }
+                    else if (x.Level > y.Level) { return -1; }
                     else { return 0; }
                 }
                 else
                 {
-                    if (x.GetLevel() < y.GetLevel()) { return -1; }
-                    else if (x.GetLevel() > y.GetLevel()) { return 1; }
+                    if (x.Level < y.Level) { return -1; }
+                    else if (x.Level > y.Level) { return 1; }
                     else { return 0; }
                 }
             }
@@ -740,6 +752,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// <returns></returns>
         public int GetLayerIndexByName(string layerName)
         {
+#if ANOTHER_PRODUCT
             // The index is zero-based and follows list order. The first layer with that name wins.
             int n=-1;
             foreach(Layer layer in Layers)
@@ -754,6 +767,9 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             // If the name is not found, the value returned lies outside the valid range instead of
             // -1. Callers must test for LAYER_DEFINE_COUNT + 1.
             return ConstantSetting.LAYER_DEFINE_COUNT + 1;
+#else
+            throw new NotSupportedException("The index past the end is another product's layer count (ConstantSetting), which this product has not");
+#endif
         }
 
 

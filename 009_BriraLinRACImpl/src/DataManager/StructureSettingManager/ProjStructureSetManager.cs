@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -43,6 +44,12 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
             // construction, so the reset and lookup methods depend on that import having taken
             // place.
             this.data = data;
+            // The project data service fills these lists when a project opens.
+            ProjectTclSettings = new List<ProjectTclSetting>();
+            ProjectQtclSettings = new List<ProjectQtclSetting>();
+            ProjectKzdjSettings = new List<ProjectKzdjSetting>();
+            ProjectJdffSettings = new List<ProjectJdffSetting>();
+            ProjectJglxSettings = new List<ProjectJglxSetting>();
         }
 
         #region 属性
@@ -84,17 +91,20 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         {
             // Project entries match on both level and component type, while the system fallback
             // ignores the level, so every level without its own project entry shares one system
-            // default per component type. If neither holds a match the result is null. The list is
-            // read without a check, so ResetClsz or ResetAll must have run first.
-            if (ProjectTclSettings.Any(t => t.Layer == layer && t.ComponentType == componentType))
+            // default per component type.
+            if (ProjectTclSettings.Any(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType)))
             {
                 // Any and FirstOrDefault apply the same predicate, so this never returns null
                 // here. With duplicate entries for one level and type, the first one in list order
                 // wins.
-                return ProjectTclSettings.FirstOrDefault(t => t.Layer == layer && t.ComponentType == componentType);
+                return ProjectTclSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType));
             }
             else
+#if ANOTHER_PRODUCT
                 return ISysStructureSettingMgr.StructureSetting.StructureSettingTcls.FirstOrDefault(s => s.ComponentType == componentType);
+#else
+                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
+#endif
 
         }
 
@@ -106,12 +116,16 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// <returns>批量设置</returns>
         public ProjectQtclSetting GetQtclSetting(Layer layer, ComponentType componentType)
         {
-            if (ProjectQtclSettings.Any(t => t.Layer == layer && t.ComponentType == componentType))
+            if (ProjectQtclSettings.Any(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType)))
             {
-                return ProjectQtclSettings.FirstOrDefault(t => t.Layer == layer && t.ComponentType == componentType);
+                return ProjectQtclSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType));
             }
             else
+#if ANOTHER_PRODUCT
                 return ISysStructureSettingMgr.StructureSetting.StructureSettingQtcls.FirstOrDefault(s => s.ComponentType == componentType);
+#else
+                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
+#endif
         }
 
         /// <summary>
@@ -128,12 +142,16 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
             // level and component type but a different structure type does not count as a match,
             // and the lookup falls through to the system list, which matches on component type and
             // structure type only.
-            if (ProjectKzdjSettings.Any(t => t.Layer == layer && t.ComponentType == componentType && t.ConstructType == constructType))
+            if (ProjectKzdjSettings.Any(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType) && t.ConstructTypeIds.Contains(constructType)))
             {
-                return ProjectKzdjSettings.FirstOrDefault(t => t.Layer == layer && t.ComponentType == componentType && t.ConstructType == constructType);
+                return ProjectKzdjSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType) && t.ConstructTypeIds.Contains(constructType));
             }
             else
+#if ANOTHER_PRODUCT
                 return ISysStructureSettingMgr.StructureSetting.StructureSettingKzdjs.FirstOrDefault(s => s.ComponentType == componentType && s.ConstructType == constructType);
+#else
+                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
+#endif
         }
 
         /// <summary>
@@ -148,12 +166,16 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
             // The same precedence applies as for column bottoms: an exact match on level,
             // component type and structure type, otherwise the system entry for that component
             // type and structure type, or null.
-            if (ProjectJdffSettings.Any(t => t.Layer == layer && t.ComponentType == componentType && t.ConstructType == constructType))
+            if (ProjectJdffSettings.Any(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType) && t.ConstructTypeIds.Contains(constructType)))
             {
-                return ProjectJdffSettings.FirstOrDefault(t => t.Layer == layer && t.ComponentType == componentType && t.ConstructType == constructType);
+                return ProjectJdffSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType) && t.ConstructTypeIds.Contains(constructType));
             }
             else
+#if ANOTHER_PRODUCT
                 return ISysStructureSettingMgr.StructureSetting.StructureSettingJdffs.FirstOrDefault(s => s.ComponentType == componentType && s.ConstructType == constructType);
+#else
+                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
+#endif
         }
 
         /// <summary>
@@ -165,9 +187,14 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         {
             // Project entries are keyed only by structure type, with no level, so a single project
             // entry overrides the system value on every level.
-            if (ProjectJglxSettings.Any(t => t.ConstructType == constructTypeId))
-                return ProjectJglxSettings.FirstOrDefault(t => t.ConstructType == constructTypeId);
-            else return ISysStructureSettingMgr.StructureSetting.StructureSettingJglxs.FirstOrDefault(s => s.ConstructType == constructTypeId);
+            if (ProjectJglxSettings.Any(t => t.ConstructTypeId == constructTypeId))
+                return ProjectJglxSettings.FirstOrDefault(t => t.ConstructTypeId == constructTypeId);
+            else
+#if ANOTHER_PRODUCT
+                return ISysStructureSettingMgr.StructureSetting.StructureSettingJglxs.FirstOrDefault(s => s.ConstructType == constructTypeId);
+#else
+                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
+#endif
         }
 
         /// <summary>
@@ -175,11 +202,15 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetClsz()
         {
+#if ANOTHER_PRODUCT
             // Each reset replaces the whole list with a fresh read from the project model, so
             // entries removed from the model disappear here as well. Only the lists named in a
             // method are refreshed; the others keep their previous contents.
             ProjectTclSettings = IGroupMgr.GetComponents<ProjectTclSetting>(data, ComponentLayer.ProjectStructureSetting);
             ProjectQtclSettings = IGroupMgr.GetComponents<ProjectQtclSetting>(data, ComponentLayer.ProjectStructureSetting);
+#else
+            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
+#endif
         }
 
 
@@ -188,7 +219,11 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetKzdj()
         {
+#if ANOTHER_PRODUCT
             ProjectKzdjSettings = IGroupMgr.GetComponents<ProjectKzdjSetting>(data, ComponentLayer.ProjectStructureSetting);
+#else
+            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
+#endif
         }
 
         /// <summary>
@@ -196,7 +231,11 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetJdff()
         {
+#if ANOTHER_PRODUCT
             ProjectJdffSettings = IGroupMgr.GetComponents<ProjectJdffSetting>(data, ComponentLayer.ProjectStructureSetting);
+#else
+            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
+#endif
         }
 
         /// <summary>
@@ -204,7 +243,11 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetJglx()
         {
+#if ANOTHER_PRODUCT
             ProjectJglxSettings = IGroupMgr.GetComponents<ProjectJglxSetting>(data, ComponentLayer.ProjectStructureSetting);
+#else
+            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
+#endif
         }
 
         /// <summary>
@@ -212,6 +255,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetAll()
         {
+#if ANOTHER_PRODUCT
             // This reloads all five lists from the project model. It must run before any Get
             // method, because the lists start out null.
             ProjectTclSettings = IGroupMgr.GetComponents<ProjectTclSetting>(data, ComponentLayer.ProjectStructureSetting);
@@ -219,6 +263,9 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
             ProjectKzdjSettings = IGroupMgr.GetComponents<ProjectKzdjSetting>(data, ComponentLayer.ProjectStructureSetting);
             ProjectJdffSettings = IGroupMgr.GetComponents<ProjectJdffSetting>(data, ComponentLayer.ProjectStructureSetting);
             ProjectJglxSettings = IGroupMgr.GetComponents<ProjectJglxSetting>(data, ComponentLayer.ProjectStructureSetting);
+#else
+            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
+#endif
         }
         #endregion
 

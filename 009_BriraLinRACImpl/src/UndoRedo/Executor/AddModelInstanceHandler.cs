@@ -1,3 +1,4 @@
+using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
@@ -20,6 +21,7 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
     {
         public void Undo(IUndoRedoData data)
         {
+#if ANOTHER_PRODUCT // another product's undo records and stores (AddModelInstanceData, ParentSpace, ConfigDataManager, MapIDUpateFact)
             // A data object of another type leaves this null and the next member access throws.
             AddModelInstanceData addInstData = data as AddModelInstanceData;
 
@@ -46,10 +48,19 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
             {
                 RevitModelManager.RemoveSeletedElement(new int[] { elementId });
             }
+#else
+            // The instance leaves the model with its element.
+            var eventArgs = data as ComponentInstanceEventArgs<ModelInstance>;
+            var element = ModelComponentManager.GetRevitElement(eventArgs.ComponentInstance);
+            ModelComponentManager.RemoveComponentInstance(eventArgs.ComponentInstance);
+            if (element != null)
+                RevitModelManager.Document.Delete(element.Id);
+#endif
         }
 
         public void Redo(IUndoRedoData data)
         {
+#if ANOTHER_PRODUCT // another product's undo records and stores (AddModelInstanceData, ParentSpace, ConfigDataManager, MapIDUpateFact)
             AddModelInstanceData addInstData = data as AddModelInstanceData;
 
             //如果构件信息不存在，则报告错误
@@ -93,6 +104,11 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
             var result = ModelComponentManager.GetModelDefinitionByCatagoryName(addInstData.CategoryName);
 
             ModelComponentManager.AddModelInstance(addInstData.ParentProfession, addInstData.ParentSpeciality, addInstData.ParentSpace, result, instance);
+#else
+            // The instance comes back to the model (the host redoes its element).
+            var eventArgs = data as ComponentInstanceEventArgs<ModelInstance>;
+            ModelComponentManager.AddComponentInstance(eventArgs.ComponentInstance);
+#endif
         }
     }
 }

@@ -1,3 +1,5 @@
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.UndoRedo.DB;
 using BriraLin.RAC.Core.UndoRedo.Executor;
 using PvLogiciels.dotNetProtector.Runtime.Attributes;
@@ -18,6 +20,7 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
 
         public void Undo(IUndoRedoData data)
         {
+#if ANOTHER_PRODUCT // another product's undo records and stores (ModifyInstanceProfessionPropertyData, DataSourceManager, ProfessionData)
             ModifyInstanceProfessionPropertyData modifyInstProfPrty = data as ModifyInstanceProfessionPropertyData;
 
             var instance = ModelComponentManager.GetModelInstanceById(modifyInstProfPrty.RvtIdOrGuid);
@@ -39,10 +42,22 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
                 // argument is always false.
                 RevitModelManager.SetInstanceProfessionProperty(obj as ProfessionData, prffProprty.PropertyName, modifyInstProfPrty.OldValue, !modifyInstProfPrty.ViewMode, false);
             }
+#else
+            // The event args hold the other value: set it and keep the one replaced, so undo and redo swap them.
+            var eventArgs = data as ProfessionPropertyModifiedEventArgs;
+            var instance = ModelComponentManager.GetComponentInstance(eventArgs.Id);
+            var oldInsProperty = PropertyManager.GetProperty(instance, eventArgs.Code, false) as ProfessionProperty;
+            if (eventArgs.OldProperty == null)
+                PropertyManager.GetInstancePropertyMap(eventArgs.Id, true).RemoveProfessionProperty(eventArgs.Code);
+            else
+                PropertyManager.ModifyInstanceProperty(eventArgs.Id, eventArgs.OldProperty, true);
+            eventArgs.OldProperty = oldInsProperty;
+#endif
         }
 
         public void Redo(IUndoRedoData data)
         {
+#if ANOTHER_PRODUCT // another product's undo records and stores (ModifyInstanceProfessionPropertyData, DataSourceManager, ProfessionData)
             ModifyInstanceProfessionPropertyData modifyInstProfPrty = data as ModifyInstanceProfessionPropertyData;
 
             var instance = ModelComponentManager.GetModelInstanceById(modifyInstProfPrty.RvtIdOrGuid);
@@ -61,6 +76,17 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
                 RevitModelManager.SetInstanceProfessionProperty(obj as ProfessionData, prffProprty.PropertyName, modifyInstProfPrty.NewValue, !modifyInstProfPrty.ViewMode, false);
             }
 
+#else
+            // The event args hold the other value: set it and keep the one replaced, so undo and redo swap them.
+            var eventArgs = data as ProfessionPropertyModifiedEventArgs;
+            var instance = ModelComponentManager.GetComponentInstance(eventArgs.Id);
+            var oldInsProperty = PropertyManager.GetProperty(instance, eventArgs.Code, false) as ProfessionProperty;
+            if (eventArgs.OldProperty == null)
+                PropertyManager.GetInstancePropertyMap(eventArgs.Id, true).RemoveProfessionProperty(eventArgs.Code);
+            else
+                PropertyManager.ModifyInstanceProperty(eventArgs.Id, eventArgs.OldProperty, true);
+            eventArgs.OldProperty = oldInsProperty;
+#endif
         }
 
         #endregion

@@ -1,3 +1,4 @@
+using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.UndoRedo.DB;
 using BriraLin.RAC.Core.UndoRedo.Executor;
@@ -16,6 +17,7 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
         /// </summary>
         public void Undo(IUndoRedoData data)
         {
+#if ANOTHER_PRODUCT // another product's undo records and stores (ModifyModelInstanceRvtIdData, GetModelInstanceById, ResetModelInstanceId, Regenerate(bool))
             ModifyModelInstanceRvtIdData modifyInstRvtIdData = data as ModifyModelInstanceRvtIdData;
 
             var instance = ModelComponentManager.GetModelInstanceById(modifyInstRvtIdData.RvtIdOrGuid);
@@ -29,10 +31,19 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
             }
 
             RevitModelManager.Regenerate(true);
+#else
+            // The event args hold the other id: set it and keep the one replaced, so undo and redo swap them.
+            var eventArgs = data as ModelInstanceRvtIdModifyEventArgs;
+            var current = eventArgs.ComponentInstance.RvtId;
+            ModelComponentManager.ModifyModelInstanceRvtId(eventArgs.ComponentInstance, eventArgs.OldRvtId);
+            eventArgs.OldRvtId = current;
+            RevitModelManager.Document.Regenerate();
+#endif
         }
 
         public void Redo(IUndoRedoData data)
         {
+#if ANOTHER_PRODUCT // another product's undo records and stores (ModifyModelInstanceRvtIdData, GetModelInstanceById, ResetModelInstanceId, Regenerate(bool))
             ModifyModelInstanceRvtIdData modifyInstRvtIdData = data as ModifyModelInstanceRvtIdData;
 
             var model = ModelComponentManager.GetModelInstanceById(modifyInstRvtIdData.RvtIdOrGuid);
@@ -46,6 +57,14 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
             }
 
             RevitModelManager.Regenerate(true);
+#else
+            // The event args hold the other id: set it and keep the one replaced, so undo and redo swap them.
+            var eventArgs = data as ModelInstanceRvtIdModifyEventArgs;
+            var current = eventArgs.ComponentInstance.RvtId;
+            ModelComponentManager.ModifyModelInstanceRvtId(eventArgs.ComponentInstance, eventArgs.OldRvtId);
+            eventArgs.OldRvtId = current;
+            RevitModelManager.Document.Regenerate();
+#endif
         }
     }
 }

@@ -63,5 +63,10 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem
         /// 补项编号
         /// </summary>
         public string CsNumber { get; set; }
+
+        /// <summary>
+        /// 已删除: a deleted item leaves its chapter out of the chapter list.
+        /// </summary>
+        public bool IsDeleted { get; set; }
     }
 }
