@@ -35,25 +35,20 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             {
                 throw new Exception("无法创建方法遍历器，revitModel为空引用.");
             }
-            // Counters are copied as int values, so incrementing or lowering them here never
-            // writes back to the shared store's NextNumId, NextShowId or NextSwlNumId.
-            this.nextNumId = Core.DB.MethodOfWork.Method.MethodManager.NextNumId;
-            this.nextShowId = Core.DB.MethodOfWork.Method.MethodManager.NextShowId;
-            this.nextSwlId = Core.DB.MethodOfWork.Method.MethodManager.NextSwlNumId;
-            // The dictionaries and the summary-method list are taken by reference from the shared
-            // store, so every add, remove or clear below changes that shared state.
-            this.autoMethodInstanceDic = Core.DB.MethodOfWork.Method.MethodManager.AutoCreatedMethodInstance;
-            this.customMethodInstanceDic = Core.DB.MethodOfWork.Method.MethodManager.CustomMethodInstance;
-            this.autoMethodDefineDic = Core.DB.MethodOfWork.Method.MethodManager.AutoCreatedMethodDefine;
-            this.customMethodDefineDic = Core.DB.MethodOfWork.Method.MethodManager.CustomMethodDefine;
-            this.MethodSwlList = Core.DB.MethodOfWork.Method.MethodManager.MethodSwlList;
+            // Each manager (the bill's and the quota's) keeps its own methods; the counters start at
+            // 0 and the project data service sets them when a project opens.
+            this.autoMethodInstanceDic = new Dictionary<Guid, MethodInstance>();
+            this.customMethodInstanceDic = new Dictionary<Guid, MethodInstance>();
+            this.autoMethodDefineDic = new Dictionary<Guid, MethodDefine>();
+            this.customMethodDefineDic = new Dictionary<Guid, MethodDefine>();
+            this.MethodSwlList = new List<MethodSwl>();
             FailedInstances = new List<ComponentInstance>();
 
             //事件赋值
-            this.revitModel.ElementDefineAdded += new EventHandler<ComponentDefineEventArgs<ModelDefine>>(ElementAdded);
-            this.revitModel.ElementInstanceAdded += new EventHandler<ComponentInstanceEventArgs<ModelInstance>>(ElementAdded);
-            this.revitModel.TableDefineAdded += new EventHandler<ComponentDefineEventArgs<TableDefine>>(TableAdded);
-            this.revitModel.TableInstanceAdded += new EventHandler<ComponentInstanceEventArgs<TableInstance>>(TableAdded);
+            this.revitModel.ModelComponentManager.ComponentDefineAdded += new EventHandler<ComponentDefineEventArgs<ModelDefine>>(ElementAdded);
+            this.revitModel.ModelComponentManager.ComponentInstanceAdded += new EventHandler<ComponentInstanceEventArgs<ModelInstance>>(ElementAdded);
+            this.revitModel.TableComponentManager.ComponentDefineAdded += new EventHandler<ComponentDefineEventArgs<TableDefine>>(TableAdded);
+            this.revitModel.TableComponentManager.ComponentInstanceAdded += new EventHandler<ComponentInstanceEventArgs<TableInstance>>(TableAdded);
         }
 
         private void ElementAdded(object sender, ComponentDefineEventArgs<ModelDefine> e)
@@ -76,23 +71,23 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         //添加一个methodInstance
         public void AddMethodInstance(MethodInstance methodInstance, bool isAuto)
         {
-            // Duplicates are rejected per dictionary only, so the same MethodId can exist once
+            // Duplicates are rejected per dictionary only, so the same InstanceGuid can exist once
             // among auto instances and once among custom instances.
             if (isAuto == false)
             {
-                if (this.customMethodInstanceDic.ContainsKey(methodInstance.MethodId))
+                if (this.customMethodInstanceDic.ContainsKey(methodInstance.InstanceGuid))
                 {
                     throw new Exception("添加工作集方法实例失败,重复添加！");
                 }
-                this.customMethodInstanceDic.Add(methodInstance.MethodId, methodInstance);
+                this.customMethodInstanceDic.Add(methodInstance.InstanceGuid, methodInstance);
             }
             else
             {
-                if (this.autoMethodInstanceDic.ContainsKey(methodInstance.MethodId))
+                if (this.autoMethodInstanceDic.ContainsKey(methodInstance.InstanceGuid))
                 {
                     throw new Exception("添加工作集方法实例失败,重复添加！");
                 }
-                this.autoMethodInstanceDic.Add(methodInstance.MethodId, methodInstance);
+                this.autoMethodInstanceDic.Add(methodInstance.InstanceGuid, methodInstance);
             }
         }
 
@@ -143,7 +138,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             if (isAuto == false)
             {
                 // The lookup uses the given id as a key of the instance dictionary, which is keyed
-                // by MethodId.
+                // by InstanceGuid.
                 return this.customMethodInstanceDic.ContainsKey(instanceElementId) == false ? true : false;
 
             }
@@ -186,21 +181,21 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         {
             if (isAuto == false)
             {
-                // Duplicate MethodIds throw. The auto and custom define dictionaries are checked
+                // Duplicate DefineGuids throw. The auto and custom define dictionaries are checked
                 // separately.
-                if (this.customMethodDefineDic.ContainsKey(methodDefine.MethodId))
+                if (this.customMethodDefineDic.ContainsKey(methodDefine.DefineGuid))
                 {
                     throw new Exception("添加工作集方法定义失败,重复添加！.");
                 }
-                this.customMethodDefineDic.Add(methodDefine.MethodId, methodDefine);
+                this.customMethodDefineDic.Add(methodDefine.DefineGuid, methodDefine);
             }
             else
             {
-                if (this.autoMethodDefineDic.ContainsKey(methodDefine.MethodId))
+                if (this.autoMethodDefineDic.ContainsKey(methodDefine.DefineGuid))
                 {
                     throw new Exception("添加工作集方法定义失败,重复添加！.");
                 }
-                this.autoMethodDefineDic.Add(methodDefine.MethodId, methodDefine);
+                this.autoMethodDefineDic.Add(methodDefine.DefineGuid, methodDefine);
             }
         }
 
@@ -278,6 +273,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         /// </summary>
         public IList<ComponentInstance> GetAllInstancesWithoutMethod(bool isAuto)
         {
+#if ANOTHER_PRODUCT
             var tableComponentManager = this.revitModel.GetComponentManager<ITableComponentManager>();
             // The pending failures are copied first and then cleared, so each one is handed back
             // by exactly one call.
@@ -324,6 +320,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                 }
             }
             return elementList;
+#else
+            throw new NotSupportedException("Instances without methods come from another version's table parameter rows (TableUniqueId, TableInstance.Parameters, ModelDefineParm), which this product has not");
+#endif
         }
 
         //得到下一个id，自增文件MethodManager.cs里的NextNumId的值
@@ -384,6 +383,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         //RemoveInvalidMethodDefine
         public void ClearInvalidMethodDefine(bool isAuto)
         {
+#if ANOTHER_PRODUCT
             if (isAuto == false)
             {
                 // Only non-table defines whose model define can no longer be found count as
@@ -461,11 +461,15 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                     this.autoMethodDefineDic.Remove(defineKey);
                 }
             }
+#else
+            throw new NotSupportedException("Invalid methods are found through another version's links (TableType, ModelUniqueId, MethodItemList, TableUniqueId), which this product has not");
+#endif
         }
 
         //RemoveInvalidMethodInstance
         public void ClearInvalidMethodInstance(bool isAuto)
         {
+#if ANOTHER_PRODUCT
             if (isAuto == false)
             {
                 // The keys are materialized before removal so the dictionary is not changed during
@@ -493,6 +497,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                     this.autoMethodInstanceDic.Remove(invaildvalue);
                 }
             }
+#else
+            throw new NotSupportedException("Invalid methods are found through another version's links (TableType, ModelUniqueId, MethodItemList, TableUniqueId), which this product has not");
+#endif
         }
 
         //clear all methodInstance、methodDefine and ModelInstance.MethodItemId
@@ -502,10 +509,12 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             this.customMethodInstanceDic.Clear();
             this.autoMethodDefineDic.Clear();
             this.customMethodDefineDic.Clear();
+#if ANOTHER_PRODUCT // another version's method item ids on model instances (MethodItemId), none here
             var modelComponentManager = this.revitModel.GetComponentManager<IModelComponentManager>();
             // Besides emptying all four dictionaries, this sets MethodItemId to 0 on every model
             // instance so no element keeps pointing at a removed method item.
             modelComponentManager.FetchAllInstances().ForEach(count => count.MethodItemId = 0);
+#endif
         }
 
         //删除所有方法实例
@@ -530,13 +539,14 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         public void AddMethodSwl(MethodSwl methodSwl)
         {
             // Any SwlItemId already on the object is overwritten with a freshly issued one.
-            methodSwl.SwlItemId = GetNextSwlMethodItemId();
+            methodSwl.Id = GetNextSwlMethodItemId();
             this.MethodSwlList.Add(methodSwl);
         }
 
         //服务器读取接口(外部所添加的SWL方法器都是碎筋方法器)
         public void AddMethodSwlOnLoad(MethodSwl methodSwl)
         {
+#if ANOTHER_PRODUCT // another version's rebar adders tied to table instances (SettingID, TableId, TableUniqueId)
             var tableComponentManager = this.revitModel.GetComponentManager<ITableComponentManager>();
 
             // The method instance is looked up in the dictionary that matches the object's IsAuto
@@ -557,10 +567,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                 }
             }
 
-            // Loaded entries always get a new id from this manager and are marked as not yet
-            // constructed.
-            methodSwl.SwlItemId = GetNextSwlMethodItemId();
-            methodSwl.IsConstructed = false;
+#endif
+            // Loaded entries always get a new id from this manager.
+            methodSwl.Id = GetNextSwlMethodItemId();
             this.MethodSwlList.Add(methodSwl);
         }
 

@@ -19,11 +19,11 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
 
         /// <summary>
         /// Bill-method templates, grouped by component type. Their child items and features are
-        /// keyed by the template's MethodId in the maps below.
+        /// keyed by the bill item ids the template lists (Ids) in the maps below.
         /// </summary>
         private readonly IDictionary<ComponentType, IList<QdMethodTemplate>> qdMethodTemplateMap; // 清单工作方法模板映射表
         /// <summary>
-        /// Holds at most one bill item per MethodId.
+        /// Holds at most one bill item per MethodItemId.
         /// </summary>
         private readonly IDictionary<int, QdMethodQdItem> qdMethodQdItemMap; // 清单工作方法清单项映射表
         private readonly IDictionary<int, IList<QdMethodDeItem>> qdMethodDeItemMap; // 清单工作方法定额项映射表
@@ -31,7 +31,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
 
         /// <summary>
         /// Definition-method templates, grouped by component type. Their single norm item is keyed
-        /// by MethodId.
+        /// by MethodItemId.
         /// </summary>
         private readonly IDictionary<ComponentType, IList<DeMethodTemplate>> deMethodTemplateMap; // 定额工作方法模板映射表
         private readonly IDictionary<int, DeMethodDeItem> deMethodDeItemMap; // 定额工作方法定额项映射表
@@ -46,6 +46,14 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         private int deMethodItemId;
 
         #endregion
+
+        /// <summary>
+        /// The component type of a template: the type of the component class its component name names.
+        /// </summary>
+        private ComponentType ComponentTypeOf(Core.DB.MethodOfWork.MethodTemplate.MethodTemplateBase template) {
+            var componentClass = componentGroupManager.GetComponent(template.ComponentName);
+            return componentClass == null ? ComponentType.Null : componentClass.TypeId;
+        }
 
         public MethodTemplateManager(BriraLin.RAC.Core.Core.ComponentManager.IComponentGroupManager manager) {
             // 初始化
@@ -133,7 +141,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="qdMethodTemplate">清单工作方法模板</param> 
         public void AddQdMethodTemplate(QdMethodTemplate qdMethodTemplate) {
             if (qdMethodTemplate != null) {
-                ComponentType componentType = qdMethodTemplate.ComponentType; // 构件类型
+                ComponentType componentType = ComponentTypeOf(qdMethodTemplate); // 构件类型
                 IList<QdMethodTemplate> methodTemplates =
                     qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : new List<QdMethodTemplate>();
 
@@ -156,11 +164,13 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                 // The lookup goes through the shared context registry on every add. PropTypeMark
                 // is set only when a matching prop-type item exists; otherwise any value already
                 // on the template stays.
+#if ANOTHER_PRODUCT // another product's prop-type registry (ContextRegistryFactory, PropTypeItemDaoModelService, PropTypeMark)
                 PropTypeItemDaoModelService propTypeItemDao = ContextRegistryFactory.GetContextRegistry().GetBean<PropTypeItemDaoModelService>();
                 PropTypeItem propTypeItem = propTypeItemDao.GetRawModelByPropType(componentType.Name, qdMethodTemplate.PropType);
                 if (propTypeItem != null) {
                     qdMethodTemplate.PropTypeMark = propTypeItem.Type2;
                 }
+#endif
 
                 methodTemplates.Add(qdMethodTemplate);
                 // Storing the list again is needed only when it was just created for a new
@@ -178,13 +188,13 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                 // An Id of zero or below counts as unassigned and draws from the bill counter.
                 // Positive Ids are kept, so caller-supplied Ids are not checked against generated
                 // ones.
-                if (qdMethodQdItem.Id <= 0) {
-                    qdMethodQdItem.Id = GetNextQdMethodItemId();
+                if (qdMethodQdItem.MethodItemId <= 0) {
+                    qdMethodQdItem.MethodItemId = GetNextQdMethodItemId();
                 }
-                // Only one bill item is kept per method. A second item for the same MethodId is
+                // Only one bill item is kept per method. A second item for the same MethodItemId is
                 // dropped, even though it may already have taken a new Id.
-                if (!qdMethodQdItemMap.ContainsKey(qdMethodQdItem.MethodId)) {
-                    qdMethodQdItemMap[qdMethodQdItem.MethodId] = qdMethodQdItem;
+                if (!qdMethodQdItemMap.ContainsKey(qdMethodQdItem.MethodItemId)) {
+                    qdMethodQdItemMap[qdMethodQdItem.MethodItemId] = qdMethodQdItem;
                 }
             }
         }
@@ -201,7 +211,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                     qdMethodDeItem.Id = GetNextQdMethodItemId();
                 }
 
-                int methodId = qdMethodDeItem.MethodId;
+                int methodId = qdMethodDeItem.MethodItemId;
                 IList<QdMethodDeItem> qdMethodDeItems =
                     qdMethodDeItemMap.ContainsKey(methodId) ? qdMethodDeItemMap[methodId] : new List<QdMethodDeItem>();
 
@@ -228,7 +238,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                     qdMethodFeature.Id = GetNextQdMethodItemId();
                 }
 
-                int methodId = qdMethodFeature.MethodId;
+                int methodId = qdMethodFeature.MethodItemId;
                 IList<QdMethodFeature> qdMethodFeatures =
                     qdMethodFeatureMap.ContainsKey(methodId) ? qdMethodFeatureMap[methodId] : new List<QdMethodFeature>();
                 // Features follow the append rule used for bill-method norm items: largest
@@ -258,12 +268,12 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                 IList<QdMethodTemplate> templatesRemove = methodTemplates.Where(m => m.PropType.Equals(propType)).ToList();
                 foreach (var template in templatesRemove) {
                     methodTemplates.Remove(template);
-                    // When ignoreChilds is true, the child entries keyed by MethodId stay in their
+                    // When ignoreChilds is true, the child entries keyed by the template's Ids stay in their
                     // maps and can still be read through the Get methods.
                     if (!ignoreChilds) {
-                        qdMethodQdItemMap.Remove(template.MethodId);
-                        qdMethodFeatureMap.Remove(template.MethodId);
-                        qdMethodDeItemMap.Remove(template.MethodId);
+                        foreach (int id in template.Ids) qdMethodQdItemMap.Remove(id);
+                        foreach (int id in template.Ids) qdMethodFeatureMap.Remove(id);
+                        foreach (int id in template.Ids) qdMethodDeItemMap.Remove(id);
                     }
                 }
             }
@@ -275,7 +285,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="qdMethodTemplate">清单工作方法模板</param> 
         public void RemoveQdMethodTemplate(QdMethodTemplate qdMethodTemplate) {
             if (qdMethodTemplate != null) {
-                ComponentType componentType = qdMethodTemplate.ComponentType;
+                ComponentType componentType = ComponentTypeOf(qdMethodTemplate);
 
                 IList<QdMethodTemplate> methodTemplates =
                     qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : new List<QdMethodTemplate>();
@@ -284,9 +294,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                 methodTemplates.Remove(qdMethodTemplate);
 
                 // Children are always removed here, whatever the state of the template list.
-                qdMethodQdItemMap.Remove(qdMethodTemplate.MethodId);
-                qdMethodFeatureMap.Remove(qdMethodTemplate.MethodId);
-                qdMethodDeItemMap.Remove(qdMethodTemplate.MethodId);
+                foreach (int id in qdMethodTemplate.Ids) qdMethodQdItemMap.Remove(id);
+                foreach (int id in qdMethodTemplate.Ids) qdMethodFeatureMap.Remove(id);
+                foreach (int id in qdMethodTemplate.Ids) qdMethodDeItemMap.Remove(id);
             }
         }
 
@@ -296,7 +306,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="qdMethodTemplate">工作方法</param>
         public void MoveUpQdMethodTemplate(QdMethodTemplate qdMethodTemplate) {
             if (qdMethodTemplate != null) {
-                ComponentType componentType = qdMethodTemplate.ComponentType;
+                ComponentType componentType = ComponentTypeOf(qdMethodTemplate);
                 IList<QdMethodTemplate> methodTemplates =
                     qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : null;
                 if (methodTemplates != null) {
@@ -320,10 +330,12 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                         }
 
                         // 同步更改特征排序值
+#if ANOTHER_PRODUCT // another version's single feature on the template (QdMethodTemplate.QdMethodFeature)
                         QdMethodFeature feature = template.QdMethodFeature;
                         if (feature != null) {
                             feature.Sorting = index + 1;
                         }
+#endif
                     }
                 }
             }
@@ -335,7 +347,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="qdMethodTemplate">工作方法</param>
         public void MoveDownQdMethodTemplate(QdMethodTemplate qdMethodTemplate) {
             if (qdMethodTemplate != null) {
-                ComponentType componentType = qdMethodTemplate.ComponentType;
+                ComponentType componentType = ComponentTypeOf(qdMethodTemplate);
                 IList<QdMethodTemplate> methodTemplates =
                     qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : null;
                 if (methodTemplates != null) {
@@ -357,10 +369,12 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                         }
 
                         // 同步更改特征排序值
+#if ANOTHER_PRODUCT // another version's single feature on the template (QdMethodTemplate.QdMethodFeature)
                         QdMethodFeature feature = template.QdMethodFeature;
                         if (feature != null) {
                             feature.Sorting = index + 1;
                         }
+#endif
                     }
                 }
             }
@@ -372,9 +386,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="qdMethodQdItem">清单工作方法清单项</param> 
         public void RemoveQdMethodQdItem(QdMethodQdItem qdMethodQdItem) {
             if (qdMethodQdItem != null) {
-                // The map holds one bill item per MethodId, so removing it goes by MethodId, not
+                // The map holds one bill item per MethodItemId, so removing it goes by MethodItemId, not
                 // by the passed object's identity.
-                qdMethodQdItemMap.Remove(qdMethodQdItem.MethodId);
+                qdMethodQdItemMap.Remove(qdMethodQdItem.MethodItemId);
             }
         }
 
@@ -384,12 +398,12 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="qdMethodDeItem">清单工作方法定额项</param> 
         public void RemoveQdMethodDeItem(QdMethodDeItem qdMethodDeItem) {
             if (qdMethodDeItem != null) {
-                int methodId = qdMethodDeItem.MethodId;
+                int methodId = qdMethodDeItem.MethodItemId;
                 IList<QdMethodDeItem> qdMethodDeItems =
                     qdMethodDeItemMap.ContainsKey(methodId) ? qdMethodDeItemMap[methodId] : null;
                 if (qdMethodDeItems != null) {
                     // This removes the item by list equality only from the list of its own
-                    // MethodId. The now-empty list stays in the map.
+                    // MethodItemId. The now-empty list stays in the map.
                     qdMethodDeItems.Remove(qdMethodDeItem);
                 }
             }
@@ -401,7 +415,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="qdMethodFeature">清单工作方法特征</param> 
         public void RemoveQdMethodFeature(QdMethodFeature qdMethodFeature) {
             if (qdMethodFeature != null) {
-                int methodId = qdMethodFeature.MethodId;
+                int methodId = qdMethodFeature.MethodItemId;
                 IList<QdMethodFeature> qdMethodFeatures =
                     qdMethodFeatureMap.ContainsKey(methodId) ? qdMethodFeatureMap[methodId] : null;
                 if (qdMethodFeatures != null) {
@@ -457,7 +471,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="deMethodTemplate">定额工作方法模板</param> 
         public void AddDeMethodTemplate(DeMethodTemplate deMethodTemplate) {
             if (deMethodTemplate != null) {
-                ComponentType componentType = deMethodTemplate.ComponentType; // 构件类型
+                ComponentType componentType = ComponentTypeOf(deMethodTemplate); // 构件类型
                 IList<DeMethodTemplate> methodTemplates =
                     deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : new List<DeMethodTemplate>();
 
@@ -474,11 +488,13 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
 
                 // Same prop-type lookup as for bill templates, keyed by the component type's Name
                 // and the template's PropType.
+#if ANOTHER_PRODUCT // another product's prop-type registry (ContextRegistryFactory, PropTypeItemDaoModelService, PropTypeMark)
                 PropTypeItemDaoModelService propTypeItemDao = ContextRegistryFactory.GetContextRegistry().GetBean<PropTypeItemDaoModelService>();
                 PropTypeItem propTypeItem = propTypeItemDao.GetRawModelByPropType(componentType.Name, deMethodTemplate.PropType);
                 if (propTypeItem != null) {
                     deMethodTemplate.PropTypeMark = propTypeItem.Type2;
                 }
+#endif
 
                 methodTemplates.Add(deMethodTemplate);
                 deMethodTemplateMap[componentType] = methodTemplates;
@@ -493,13 +509,13 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
             if (deMethodDeItem != null) {
                 // Definition norm items use a separate counter, so their Ids may overlap those of
                 // bill-method items.
-                if (deMethodDeItem.Id <= 0) {
-                    deMethodDeItem.Id = GetNextDeMethodItemId();
+                if (deMethodDeItem.MethodItemId <= 0) {
+                    deMethodDeItem.MethodItemId = GetNextDeMethodItemId();
                 }
                 // Only one norm item is kept per definition method, and later ones for the same
-                // MethodId are ignored.
-                if (!deMethodDeItemMap.ContainsKey(deMethodDeItem.MethodId)) {
-                    deMethodDeItemMap[deMethodDeItem.MethodId] = deMethodDeItem;
+                // MethodItemId are ignored.
+                if (!deMethodDeItemMap.ContainsKey(deMethodDeItem.MethodItemId)) {
+                    deMethodDeItemMap[deMethodDeItem.MethodItemId] = deMethodDeItem;
                 }
             }
         }
@@ -518,7 +534,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                 foreach (var template in templatesRemove) {
                     methodTemplates.Remove(template);
                     if (!ignoreChilds) {
-                        deMethodDeItemMap.Remove(template.MethodId);
+                        foreach (int id in template.Ids) deMethodDeItemMap.Remove(id);
                     }
                 }
             }
@@ -530,11 +546,11 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="deMethodTemplate">定额工作方法模板</param> 
         public void RemoveDeMethodTemplate(DeMethodTemplate deMethodTemplate) {
             if (deMethodTemplate != null) {
-                ComponentType componentType = deMethodTemplate.ComponentType;
+                ComponentType componentType = ComponentTypeOf(deMethodTemplate);
                 IList<DeMethodTemplate> methodTemplates =
                     deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : new List<DeMethodTemplate>();
                 methodTemplates.Remove(deMethodTemplate);
-                deMethodDeItemMap.Remove(deMethodTemplate.MethodId);
+                foreach (int id in deMethodTemplate.Ids) deMethodDeItemMap.Remove(id);
             }
         }
 
@@ -544,7 +560,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="deMethodTemplate">工作方法</param>
         public void MoveUpDeMethodTemplate(DeMethodTemplate deMethodTemplate) {
             if (deMethodTemplate != null) {
-                ComponentType componentType = deMethodTemplate.ComponentType;
+                ComponentType componentType = ComponentTypeOf(deMethodTemplate);
                 IList<DeMethodTemplate> methodTemplates =
                     deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : null;
                 if (methodTemplates != null) {
@@ -573,7 +589,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="deMethodTemplate">工作方法</param>
         public void MoveDownDeMethodTemplate(DeMethodTemplate deMethodTemplate) {
             if (deMethodTemplate != null) {
-                ComponentType componentType = deMethodTemplate.ComponentType;
+                ComponentType componentType = ComponentTypeOf(deMethodTemplate);
                 IList<DeMethodTemplate> methodTemplates =
                     deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : null;
                 if (methodTemplates != null) {
@@ -601,9 +617,9 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="deMethodDeItem">定额工作方法定额项</param> 
         public void RemoveDeMethodDeItem(DeMethodDeItem deMethodDeItem) {
             if (deMethodDeItem != null) {
-                // Removing goes by MethodId, so any norm item stored under that method is dropped,
+                // Removing goes by MethodItemId, so any norm item stored under that method is dropped,
                 // even if it is not the one passed in.
-                deMethodDeItemMap.Remove(deMethodDeItem.MethodId);
+                deMethodDeItemMap.Remove(deMethodDeItem.MethodItemId);
             }
         }
 

@@ -618,7 +618,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
        _modelcomponentManager = new ModelComponentManager(this);
 
-       _intersectComponentManager = new IntersectComponentManager(this);
+       _intersectComponentManager = new DataManager.ComponentManager.IntersectComponentManager.IntersectComponentManager(this);
 
        _tableComponentManager = new TableComponentManager();
 

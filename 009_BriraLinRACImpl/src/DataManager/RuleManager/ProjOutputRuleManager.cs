@@ -11,8 +11,7 @@ using BriraLin.RAC.Core.DB;
 namespace BriraLin.RAC.Impl.DataManager.RuleManager
 {
     /// <summary>
-    /// Output rules live in in-memory lists. Removal only sets Deleted, and codes must be unique
-    /// before an add or modify is accepted.
+    /// Output rules live in in-memory groups of items, filled and saved by the project data service.
     /// </summary>
     public class ProjOutputRuleManager : IProjOutputRuleManager
     {
@@ -27,6 +26,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // Built once on first read and cached. Later edits go to the same instance.
                 if (m_QuantitiesCombination == null)
                 {
+#if ANOTHER_PRODUCT // another version's formula operators (RuleDataClass, TypeCode, TypeName, Title)
                     QuantitiesCombination temp = new QuantitiesCombination();
                     temp.Title = "清单计算公式";
 
@@ -83,6 +83,10 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     temp.Items.Add(item5);
 
                     m_QuantitiesCombination = temp;
+#else
+                    // The groups of output items come with the project (the project data service adds them).
+                    m_QuantitiesCombination = new QuantitiesCombination();
+#endif
                 }
                 return m_QuantitiesCombination;
             }
@@ -100,6 +104,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // lookups and edits all work on this list.
                 if (m_deQuantitiesCombination == null)
                 {
+#if ANOTHER_PRODUCT // another version's formula operators (RuleDataClass, TypeCode, TypeName, Title)
                     QuantitiesCombination temp = new QuantitiesCombination();
                     temp.Title = "定额计算公式";
 
@@ -154,6 +159,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     temp.Items.Add(item5);
 
                     m_deQuantitiesCombination = temp;
+#else
+                    m_deQuantitiesCombination = new QuantitiesCombination();
+#endif
                 }
                 return m_deQuantitiesCombination; 
             }
@@ -183,11 +191,16 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c,bool e)
         {
+#if ANOTHER_PRODUCT
             return GetOutputRules(c, e, null);
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c, bool e, string f)
         {
+#if ANOTHER_PRODUCT
             List<QuantitiesCombinationItem> results = new List<QuantitiesCombinationItem>();
 
             // Checked before anything else; the type code lookups dereference c.Id.
@@ -219,6 +232,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 results = list4.ToList();
             }
             return results;
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         /// <summary>
@@ -227,6 +243,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         /// </summary>
         public IList<QuantitiesCombinationItem> GetOutputRules(ComponentDefine c, bool e)
         {
+#if ANOTHER_PRODUCT
             if (c != null)
             {
                 foreach (ComponentDefineType current in c.GetComponentDefineTypes())
@@ -239,24 +256,36 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }
             }
             return null;
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public IList<QuantitiesCombinationItem> GetOutputRules(ModelInstance c, bool e)
         {
+#if ANOTHER_PRODUCT
             // c must not be null. When no define has c's TypeId, the null define passes on and the
             // result is null.
             ComponentDefine[] componentDefines = c.GetComponentDefines();
             ComponentDefine defineByType = componentDefines.FirstOrDefault((ComponentDefine i) => i.TypeId == c.TypeId);
             return this.GetOutputRules(defineByType, e);
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public IList<QuantitiesCombinationItem> GetAttributeCombination(ComponentType c, bool e)
         {
+#if ANOTHER_PRODUCT
             return this.GetOutputRules(c, e);
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public int GetNextBasicConversionNumber(ComponentType c)
         {
+#if ANOTHER_PRODUCT
             // Default used when the component type has no live basic conversion items yet.
             int result = 1;
             if (c == null)
@@ -282,21 +311,33 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
             }
             return result;
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public IList<BasicConversionItem> GetAllBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
         {
+#if ANOTHER_PRODUCT
             // A null c returns live items of every type. The e argument is not used in the filter.
             return this.BasicConversion.Items.Where(i => !i.Deleted && (c == null || i.TypeCode == c.CategoryCode)).ToList();
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public IList<BasicConversionItem> GetSelectedBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
         {
+#if ANOTHER_PRODUCT
             return this.GetAllBasicConversionItems(c, e);
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public void ModifyQuantitiesCombinationItem(ComponentType c,QuantitiesCombinationItem e, bool f)
         {
+#if ANOTHER_PRODUCT
             // The code must be unique across every item in the list, including items already
             // marked Deleted. The item being edited is skipped only by reference, so an equal copy
             // of it still counts as a clash.
@@ -387,10 +428,14 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 this.DeQuantitiesCombination.Items.Add(quantitiesCombinationItem2);
                 #endregion
             }
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public void ModifyBasicConversionItem(ComponentType c, BasicConversionItem e)
         {
+#if ANOTHER_PRODUCT
             if (e == null)
             {
                 throw new NullReferenceException("无关联的基本换算项");
@@ -427,25 +472,28 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             basicConversionItem.Remark = e.Remark;
             // Goes through AddItem rather than Items.Add, unlike the quantity combination branch.
             this.BasicConversion.AddItem(basicConversionItem);
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         public void Clear()
         {
-            // Deletion here is a soft flag. Items stay in their lists and every reader filters on
-            // Deleted, so Clear can be undone only by resetting that flag.
-            DeQuantitiesCombination.Items.ForEach((QuantitiesCombinationItem i) => { i.Deleted = true; });
-            BasicConversion.Items.ForEach((BasicConversionItem i) => { i.Deleted = true; });
+            // The quota items and the basic conversions are emptied; the bill items are left as they are.
+            DeQuantitiesCombination.Clear();
+            BasicConversion.Clear();
         }
 
         public void ClearOutputItems()
         {
-            // Only the quantity combination items are flagged; basic conversion items are left as
+            // Only the quantity combination's output items go; basic conversion items are left as
             // they are.
-            DeQuantitiesCombination.Items.ForEach((QuantitiesCombinationItem i) => { i.Deleted = true; });
+            DeQuantitiesCombination.ClearOutputItems();
         }
 
         public bool DeleteBasicConversionItem(ComponentType c,string e)
         {
+#if ANOTHER_PRODUCT
             // Refuses deletion while a live basic conversion item of this component type carries e
             // as its ConversionUID. A null c widens the check to all types.
             if (this.GetAllBasicConversionItems(c, null).Where(i => i.ConversionUID == e).ToList().Count > 0)
@@ -490,6 +538,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             }
             deletedItem.Deleted = true;
             return true;
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
 
         /// <summary>
@@ -499,6 +550,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         /// </summary>
         public bool DeleteAttrCombineItem(ComponentType c,string e,bool f)
         {
+#if ANOTHER_PRODUCT
             if (f)
             {
                 IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Where(item =>
@@ -606,6 +658,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }));
             }
             return true;
+#else
+            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
+#endif
         }
     }
 }

@@ -162,6 +162,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         FBJL = FaBan,
         MBLJ = DianCeng,
         土方 = DaJiKeng,
+        TuFang = DaJiKeng,
         SXB = Zhu,
         LCWZBGXSXB = ZhuMao,
         Structure = Liang,

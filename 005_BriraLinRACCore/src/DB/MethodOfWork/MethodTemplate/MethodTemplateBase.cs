@@ -43,6 +43,11 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate
         public IList<int> Ids { get; set; }
 
         /// <summary>
+        /// The template's place among the templates of its component (smaller first).
+        /// </summary>
+        public int Sorting { get; set; }
+
+        /// <summary>
         /// 是否参数化
         /// </summary>
         public bool IsParam { get; set; }

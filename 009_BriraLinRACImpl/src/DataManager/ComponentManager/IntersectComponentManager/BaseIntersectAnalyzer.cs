@@ -39,16 +39,24 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
         protected IRevitModel RevitModel { get; private set; }
 
+        /// <summary>
+        /// A length in millimetres in feet, Revit's internal length unit.
+        /// </summary>
+        internal static double MillimeterToFt(double millimeter)
+        {
+            return millimeter / 304.8;
+        }
+
         protected ILogicalOrFilter TransElementFilter { get; set; }
 
         /// <summary>
-        /// Relies on the decoration component types lying in one contiguous range of ComponentType
-        /// values.
+        /// Relies on the decoration component types (地面, 天棚, 踢脚, 墙裙, 墙面, 其他面) lying in one
+        /// contiguous range of ComponentType values.
         /// </summary>
         protected bool IsDecoration(ModelInstance instance)
         {
             var modelType = instance.ComponentDef.TypeId;
-            return modelType >= ComponentType.CoveringDecorate && modelType <= ComponentType.SpecialityEquipment;
+            return modelType >= ComponentType.DiMian && modelType <= ComponentType.QiTaMian;
         }
 
         /// <summary>
@@ -126,6 +134,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
                 // An element flagged as a group member also brings in the instance of its owning
                 // group element.
+#if ANOTHER_PRODUCT // another product's group flag (RacComponentFlag.Group) on group members
                 var flag = element.GetRacExtendData();
                 if (flag == RacComponentFlag.Group)
                 {
@@ -139,6 +148,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                         }
                     }
                 }
+#endif
                 // An element that is itself a group instance brings in each member's component
                 // instance.
                 var instance = RevitModel.ModelComponentManager.GetGroupInstance(element);

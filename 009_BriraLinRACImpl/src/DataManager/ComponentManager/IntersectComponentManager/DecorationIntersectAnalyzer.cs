@@ -26,8 +26,10 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             elementFilters.Add(CommonUtils.GetTransElementFilter());
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.Walls));
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.Floors));
+#if ANOTHER_PRODUCT // categories the host has not (FloorsModel, TempWalls)
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.FloorsModel));
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.TempWalls));
+#endif
             TransElementFilter = CreationApplication.NewOrFilter(elementFilters);
         }
 
@@ -46,6 +48,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             }
             try
             {
+#if ANOTHER_PRODUCT // another product's decoration types drawn as groups of detail curves (ZhuangShi_MianZhuangShi ...)
                 IGroup group = element as IGroup;
                 if (group != null)
                 {
@@ -72,6 +75,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                             return AnalysisLineZhuangShiComponent(group, hei2);
                     }
                 }
+#endif
                 list.AddRange(AnalysisCommonComponent(element));
             }
             catch (System.Exception ex)
@@ -204,7 +208,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
         private IList<ModelInstance> AnalysisCommonComponent(IElement element)
         {
             List<ModelInstance> list = new List<ModelInstance>();
-            IGeometryElement geo = element.Geometry;
+            IGeometryElement geo = element.get_Geometry();
             if (geo == null)
             {
                 return list;

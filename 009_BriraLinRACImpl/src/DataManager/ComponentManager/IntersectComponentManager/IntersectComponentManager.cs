@@ -11,6 +11,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
     using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
 
     using BriraLin.RvtWrapper.Core.DB;
+    using BriraLin.Framework.Utils;
 
 
     public class IntersectComponentManager : IIntersectComponentManager
@@ -22,9 +23,12 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
         private bool isCanceled;
         private readonly IDictionary<Guid, IntersectComponents> componentIntersects;
 
+        private readonly IRevitModel revitModel;
+#if ANOTHER_PRODUCT // another version's bulk intersection (CategoryModelCreator, GroupOutlineCreator)
         private readonly CategoryModelCreator componentCache;
         private readonly GroupOutlineCreator modelInstanceSource;
-        private readonly IntersectCalculator solidIntersectCalculator;
+#endif
+        private readonly SolidIntersectAnalyzer solidIntersectCalculator;
 
         #endregion [Field]
 
@@ -34,9 +38,12 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
         {
             componentIntersects = new Dictionary<Guid, IntersectComponents>();
 
+            revitModel = docModel;
+#if ANOTHER_PRODUCT
             componentCache = new CategoryModelCreator();
             modelInstanceSource = new GroupOutlineCreator();
-            solidIntersectCalculator = new IntersectCalculator();
+#endif
+            solidIntersectCalculator = new SolidIntersectAnalyzer(docModel);
         }
 
         #endregion [Constructor]
@@ -55,21 +62,21 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
         public IList<ModelInstance> GetIntersectComponents(ModelInstance refIns)
         {
-            var solid = refIns.GetSolid();
+            var solid = revitModel.ModelComponentManager.GetModelInstanceSolid(refIns);
 
             return GetIntersectComponents(solid);
         }
 
         public IList<ModelInstance> GetIntersectComponents(ModelInstance refIns, ComponentType typeId)
         {
-            var solid = refIns.GetSolid();
+            var solid = revitModel.ModelComponentManager.GetModelInstanceSolid(refIns);
 
             return GetIntersectComponents(solid, typeId);
         }
 
         public IList<ModelInstance> GetIntersectComponents(ModelInstance refIns, IList<ComponentType> typeIds)
         {
-            var solid = refIns.GetSolid();
+            var solid = revitModel.ModelComponentManager.GetModelInstanceSolid(refIns);
 
             return GetIntersectComponents(solid, typeIds);
         }
@@ -85,7 +92,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             if (refSolid == null) return null;
             if (refSolid.Volume.IsZero()) return null;
 
-            return solidIntersectCalculator.CalculateIntersects(refSolid, offset);
+            return solidIntersectCalculator.GetIntersectComponents(refSolid, offset);
         }
 
         public IList<ModelInstance> GetIntersectComponents(ISolid refSolid, ComponentType typeId, double offset = 0.00328083989501312)
@@ -93,12 +100,12 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             if (refSolid == null) return null;
             if (refSolid.Volume.IsZero()) return null;
 
-            var intersects = solidIntersectCalculator.CalculateIntersects(refSolid, offset);
+            var intersects = solidIntersectCalculator.GetIntersectComponents(refSolid, offset);
             if (intersects == null) return null;
 
             // Keeps only intersecting instances whose type id equals typeId; the result may be
             // empty but is never null here.
-            return intersects.Where(i => i.Type.TypeId == typeId).ToList();
+            return intersects.Where(i => i.ComponentType == typeId).ToList();
         }
 
         public IList<ModelInstance> GetIntersectComponents(ISolid refSolid, IEnumerable<ComponentType> typeIds, double offset = 0.00328083989501312)
@@ -106,12 +113,12 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             if (refSolid == null) return null;
             if (refSolid.Volume.IsZero()) return null;
 
-            var intersects = solidIntersectCalculator.CalculateIntersects(refSolid, offset);
+            var intersects = solidIntersectCalculator.GetIntersectComponents(refSolid, offset);
             if (intersects == null) return null;
 
             // typeIds is enumerated once per intersecting instance, so it should be a collection
             // that can be enumerated repeatedly.
-            return intersects.Where(i => typeIds.Contains(i.Type.TypeId)).ToList();
+            return intersects.Where(i => typeIds.Contains(i.ComponentType)).ToList();
         }
 
         public IList<IntersectComponents> GetAllIntersectComponents()
@@ -130,9 +137,9 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
         public void RemoveIntersectComponents(ModelInstance element)
         {
-            // Records are keyed by the instance's UniqueID converted to a Guid, the same key used
-            // by every lookup in this class.
-            var key = element.Instance.UniqueID.ConvertToGuid();
+            // Records are keyed by the instance's id, the same key used by every lookup in this
+            // class.
+            var key = element.Id;
             if (componentIntersects.ContainsKey(key) == false) return;
 
             componentIntersects.Remove(key);
@@ -175,9 +182,14 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             // during that pass find an entry.
             RegisterComponents(refComponents);
 
+#if ANOTHER_PRODUCT
             componentCache.UnionProcessWithIntersector(refComponents, increment, timer);
+#else
+            throw new NotSupportedException("The intersections of all components are found by another version's bulk intersection (CategoryModelCreator, GroupOutlineCreator), which this product has not");
+#endif
         }
 
+#if ANOTHER_PRODUCT // another version's instance records and change events (IterSolidsProxiesData, ParameterNameCollection, IsExcludeType, ComponentEventStatus); nothing calls these
         private void CollectIntersectInstances(ModelInstance refIns, IDictionary<ComponentType, IDictionary<Guid, ModelInstance>> collection)
         {
             ISolid refSolid = refIns.GetSolid();
@@ -238,11 +250,13 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
         {
             return refIns.IsExcludeType();
         }
+#endif
 
         #endregion [Intersect Collection]
 
         #region [Event Handler]
 
+#if ANOTHER_PRODUCT // another version's instance records and change events (IterSolidsProxiesData, ParameterNameCollection, IsExcludeType, ComponentEventStatus); nothing calls these
         private void OnCanceled(object sender, EventArgs e)
         {
             // Copies the current flag into each helper so a cancel set on this manager reaches all
@@ -262,6 +276,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                 case ComponentEventStatus.Deleted: RemoveComponentIntersects(e.ComponentInstance); break;
             }
         }
+#endif
 
         #endregion [Event Handler]
 
@@ -269,19 +284,20 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
         private IntersectComponents GetOrCreateIntersectComponents(ModelInstance refIns)
         {
-            var key = refIns.Instance.UniqueID.ConvertToGuid();
+            var key = refIns.Id;
 
             IntersectComponents comp;
             // Returns the existing record when one is stored, so repeated calls for one instance
             // never add a second entry.
             if (componentIntersects.TryGetValue(key, out comp)) return comp;
 
-            comp = new IntersectComponents(refIns.Instance);
+            comp = new IntersectComponents(key, null);
             componentIntersects.Add(key, comp);
 
             return comp;
         }
 
+#if ANOTHER_PRODUCT // another version's instance records and change events (IterSolidsProxiesData, ParameterNameCollection, IsExcludeType, ComponentEventStatus); nothing calls these
         private void RemoveComponentIntersects(ModelInstance refIns)
         {
             var key = refIns.Instance.UniqueID.ConvertToGuid();
@@ -332,6 +348,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                 CollectIntersectInstances(current, collection);
             }
         }
+#endif
 
         private void RefreshComponentIntersects(ModelInstance refIns)
         {

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
         public bool Equals(XYZ point, XYZ other)
         {
             // Points count as equal when their distance is under 1E-12.
-            double d = CalculateCurveElem.DistenceOfPt2Pt(point, other);
+            double d = point.DistanceTo(other);
             return IsWithinTolerance(d, 0D, 1E-12D);
         }
 

@@ -25,6 +25,11 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
 
         public int MethodItemId { get; set; }
         public int Id { get; set; }
+
+        /// <summary>
+        /// The item's place among the quota items of its bill item (smaller first).
+        /// </summary>
+        public int Sorting { get; set; }
         public string NumberText { get; set; }
         public string Name { get; set; }
         public string Unit { get; set; }

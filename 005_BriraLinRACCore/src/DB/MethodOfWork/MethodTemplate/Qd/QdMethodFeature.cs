@@ -22,6 +22,11 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
         /// </summary>
         public int MethodItemId { get; set; }
         public int Id { get; set; }
+
+        /// <summary>
+        /// The feature's place among the features of its bill item (smaller first).
+        /// </summary>
+        public int Sorting { get; set; }
         public string Feature { get; set; }
         public string Variable { get; set; }
         public string MergeCondition { get; set; }
