@@ -101,23 +101,6 @@ namespace BriraLin.RAC.Impl.Tests
     }
 
     /// <summary>
-    /// No document is open: no model, no grids.
-    /// </summary>
-    [Export(typeof(IRevitModelManager))]
-    public class NoDocumentModelManager : IRevitModelManager
-    {
-        public IList<IRevitModel> RevitModels { get; } = new List<IRevitModel>();
-        public IRevitModel ActiveRevitModel => null;
-        public IRevitModel CurrentModel => null;
-        public IDocument Document => null;
-        public IApplication RevitApplication => null;
-        public IRevitModel GetRevitModel(IDocument doc) => null;
-        public bool CheckRevitModelOrCreate(IDocument doc) => false;
-        public void Clear() { }
-        public event EventHandler RevitModelOpened { add { } remove { } }
-    }
-
-    /// <summary>
     /// Instances without elements have no solids.
     /// </summary>
     [Export(typeof(IGeometryManager))]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 
+using AccessControl;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.DB.Measure;
@@ -31,7 +32,7 @@ namespace BriraLin.RAC.Impl.DataManager.MeasureManager {
         /// the partial branch throws.
         /// </summary>
         public MeasureItem GetMeasureItem(string number, bool equal) {
-            return this.MeasureItemList != null ? this.MeasureItemList.FirstOrDefault(measureItem => equal ? measureItem.number == number : measureItem.number.IndexOf(number, StringComparison.OrdinalIgnoreCase) > -1) : null;
+            return this.MeasureItemList != null ? this.MeasureItemList.FirstOrDefault(measureItem => equal ? measureItem.Tybh == number : measureItem.Tybh.IndexOf(number, StringComparison.OrdinalIgnoreCase) > -1) : null;
         }
 
         public void Clear() {

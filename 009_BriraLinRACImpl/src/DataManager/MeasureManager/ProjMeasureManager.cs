@@ -1,5 +1,6 @@
 using System;
 
+using AccessControl;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.DB.Measure;

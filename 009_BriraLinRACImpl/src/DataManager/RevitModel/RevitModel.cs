@@ -482,11 +482,10 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
    public RevitModel(IDocument doc)
    {
        ModelDoc = doc;
-       // Every document loads its links and then builds all managers.
+       // Every document loads its links; the model manager then builds all managers (InitData).
        {
            ModelDoc = doc;
            InitializeLinkRevitModels(doc);
-           InitData();
        }
    }
    #endregion
@@ -611,8 +610,8 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        // property managers come before the rule, layer and mapping managers, and category
        // visibility is read last once all of them exist.
        _statisticsFilterManager = new BriraLin.RAC.Impl.DataManager.FilterManager.StatisticsFilterManager(this);
-       // CalculateFilterManager rests on another product's filter data and access rights (left out
-       // of the build), so the model has no calculation filter.
+       // CalculateFilterManager starts only with a right of another product's access control, which
+       // grants none here (its constructor throws), so the model has no calculation filter.
        _calculateFilterManager = null;
        GroupNumberManager = new GroupNumberManager(this);
 
@@ -635,10 +634,10 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        // The undo data follows the changes of this model's components and properties.
        _undoRedoDataManager = new UndoRedoDataManager(_modelcomponentManager, _componentPropertyMgr);
 
-       _projInfoMgr = new ProjInfoValueManager();
+       _projInfoMgr = new ProjInfoValueManager(MefContainer.Container.GetExportedValue<IProjInfoManager>());
        _projLayerMgr = new ProjLayerManager(this); 
-       // ProjMeasureManager is created only with a measure right of another product's access
-       // control (left out of the build), so the model has no measure manager.
+       // ProjMeasureManager starts only with a measure right of another product's access control,
+       // which grants none here (its constructor throws), so the model has no measure manager.
        _projMeasureMgr = null;
        _projParameterRuleMgr = new ProjParameterRuleManager();
        _projOutputRuleMgr = new ProjOutputRuleManager();
