@@ -41,13 +41,10 @@ namespace BriraLin.RAC.Impl.Tests
             batch.AddExportedValue<IBooleanOperationsUtils>(null);
             _container.Compose(batch);
 
-            // The wall class has one property, its length, calculated by LengthCalculator.
+            // The wall class has one property, its length, calculated by the calculators exported
+            // for the wall and its code (the configuration's items name no calculator).
             var wallClass = new ComponentClass { TypeId = ComponentType.Qiang, GroupId = ComponentGroupID.Group_Qiang, Name = "wall" };
-            wallClass.Properties["1"] = new PropertyItem
-            {
-                Id = 1, TypeId = ComponentType.Qiang, Code = "L", Name = "length",
-                CalculatorAssemblyQualifiedName = typeof(LengthCalculator).AssemblyQualifiedName,
-            };
+            wallClass.Properties["1"] = new PropertyItem { Id = 1, TypeId = ComponentType.Qiang, Code = "L", Name = "length" };
             _container.GetExportedValue<IComponentGroupManager>().AddComponentClass(wallClass);
 
             _manager = _container.GetExportedValue<ICalculationManager>();

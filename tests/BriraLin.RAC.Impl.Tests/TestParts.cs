@@ -48,9 +48,8 @@ namespace BriraLin.RAC.Impl.Tests
     /// and slab calculators, which read the instance's geometry.
     /// </summary>
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.Qiang, "L")]
-    [Export(typeof(IDeductionCalculator))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class LengthCalculator : IInitializationCalculator, IDeductionCalculator
+    public class LengthCalculator : IInitializationCalculator
     {
         [Import] internal CalculationLog Log { get; set; }
         [Import] internal IBooleanFailedSolidManager BooleanFailedSolidManager { get; set; }
@@ -70,11 +69,18 @@ namespace BriraLin.RAC.Impl.Tests
             }
             return new InterResult(Log.Count(name));
         }
+    }
 
-        // The openings in the wall take 0.25 off.
+    /// <summary>
+    /// The openings in the wall take 0.25 off the length, times the deduction rule's factor.
+    /// </summary>
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "L")]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class OpeningDeductionCalculator : IDeductionCalculator
+    {
         public IList<ModelInstance> GetDeductComponents(CalculatorOptions args) => new List<ModelInstance>();
 
-        public void DedcutCompoent(CalculatorOptions args, InterResult interResult) => interResult.Value -= 0.25;
+        public void DedcutCompoent(CalculatorOptions args, InterResult interResult) => interResult.Value -= 0.25 * args.DeductionRuleItem.RationRuleVal;
     }
 
     /// <summary>

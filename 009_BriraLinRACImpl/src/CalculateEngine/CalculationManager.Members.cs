@@ -122,7 +122,16 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             {
                 return false;
             }
-            return calculator.Calculate(ruleItem, result, options);
+            // The rule is applied to this instance (the face-range calculators read its faces); what
+            // they count face by face into the rule becomes the result's value and ranges.
+            ruleItem.Component = instance;
+            var applied = calculator.Calculate(ruleItem, result, options);
+            if (ruleItem.RangeResult.Count > 0)
+            {
+                result.Value = ruleItem.RuleParaValue;
+                result.RangeResult.AddRange(ruleItem.RangeResult);
+            }
+            return applied;
         }
 
         public bool CalParameterRule(ComponentType componentType, string parameterName, bool isInstance)

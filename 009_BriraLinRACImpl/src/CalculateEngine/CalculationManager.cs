@@ -535,7 +535,11 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // The calculator receives fresh options that carry only the model instance; settings,
             // intersection solids and recursion flags on the incoming options are not passed to
             // it.
-            var calculator = InitializationCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
+            // A property item names its calculator, or (as the configuration's items do) the
+            // calculator exported for its type and code is taken.
+            var calculator = string.IsNullOrEmpty(options.PropertyItem.CalculatorAssemblyQualifiedName)
+                ? InitializationCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.PropertyItem.Code)
+                : InitializationCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
             var interResult = calculator.Calculate(calculatorOptions);
             options.InterResult = interResult;
             if (!IsDeductionEnabled(options)) return interResult;
@@ -546,8 +550,11 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // the deduction calculator.
             if (prop == null) return interResult;
 
-            calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance };
-            var deductionCalculator = DeductionCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
+            // The deduction calculator is given the deduction rule picked above.
+            calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance, DeductionRuleItem = options.DeductionRuleItem, DeductionRuleItemList = options.DeductionRuleItemList };
+            var deductionCalculator = string.IsNullOrEmpty(options.PropertyItem.CalculatorAssemblyQualifiedName)
+                ? DeductionCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.PropertyItem.Code)
+                : DeductionCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
             var interResult1 = deductionCalculator.Calculate(calculatorOptions, prop.Value);
             // Only Value and WhoDecide come from the deduction calculator; DeductMode and any
             // other fields stay as the initialization calculator set them.

@@ -8,14 +8,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// </summary>
     public partial class TableInstance
     {
-        private readonly AnalysisPropertyTable m_analysisProperty = new AnalysisPropertyTable();
+        private AnalysisPropertyTable m_analysisProperty;
 
         /// <summary>
-        /// The table's analysis properties by name.
+        /// The table's analysis properties by name: its calculated properties (Results).
         /// </summary>
         public AnalysisPropertyTable AnalysisProperty
         {
-            get { return m_analysisProperty; }
+            get { return m_analysisProperty ?? (m_analysisProperty = new AnalysisPropertyTable(Results)); }
         }
     }
 
@@ -24,7 +24,20 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// </summary>
     public class AnalysisPropertyTable
     {
-        private readonly IDictionary<string, AnalysisProperty> m_properties = new Dictionary<string, AnalysisProperty>();
+        private readonly IDictionary<string, AnalysisProperty> m_properties;
+
+        public AnalysisPropertyTable()
+            : this(new Dictionary<string, AnalysisProperty>())
+        {
+        }
+
+        /// <summary>
+        /// A table over the given properties by name.
+        /// </summary>
+        public AnalysisPropertyTable(IDictionary<string, AnalysisProperty> properties)
+        {
+            m_properties = properties;
+        }
 
         public AnalysisProperty this[string name]
         {
