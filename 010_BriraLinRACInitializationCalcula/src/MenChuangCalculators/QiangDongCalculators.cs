@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.ErrorHandling;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
@@ -33,7 +32,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 var result = new InterResult(Message.Shape);
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -54,7 +53,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -77,7 +76,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -98,7 +97,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     var faces = geo.GetHoleFaces();
@@ -127,7 +126,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 string result = string.Empty;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -150,7 +149,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -177,7 +176,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> faces = geo.GetHoleFaces();
@@ -203,7 +202,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     IList<IFace> sideFaces = geo.GetHoleSideFaces();
@@ -230,7 +229,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             public InterResult Calculate(CalculatorOptions options)
             {
                 double result = 0;
-                IHoleGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleGeometry;
+                IHoleBaseGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IHoleBaseGeometry;
                 if (geo != null)
                 {
                     List<IFace> downFaces = new List<IFace>();

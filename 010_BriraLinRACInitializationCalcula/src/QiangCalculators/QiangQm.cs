@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.RuleUnit;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
@@ -28,7 +27,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            InterResult interResult = new InterResult(ProtectedStrings.Get(4674));
+            InterResult interResult = new InterResult();
             IQiangGeometry geo = GeometryManager.GetGeometry(options.CurrentInstance) as IQiangGeometry;
             if (geo == null)
             {

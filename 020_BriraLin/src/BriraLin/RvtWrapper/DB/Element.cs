@@ -53,7 +53,7 @@ namespace BriraLin.RvtWrapper.DB
         #region Revit parity APIs
 
         /// <inheritdoc cref="IElement.Category"/>
-        public ICategory Category => new Category(RvtElement.Category);
+        public ICategory Category => RvtElement.Category == null ? null : new Category(RvtElement.Category);
 
         /// <inheritdoc cref="IElement.Document"/>
         public IDocument Document => new Document(RvtElement.Document);
@@ -68,7 +68,7 @@ namespace BriraLin.RvtWrapper.DB
         public IElementId GroupId => new ElementId(RvtElement.GroupId);
 
         /// <inheritdoc cref="IElement.Location"/>
-        public virtual ILocation Location => new Location(RvtElement.Location);
+        public virtual ILocation Location => BimTypesAndRevitTypesMatcher.NewLocation(RvtElement.Location);
 
         /// <inheritdoc cref="IElement.Name"/>
         public virtual string Name
@@ -89,10 +89,10 @@ namespace BriraLin.RvtWrapper.DB
         public IList<IParameter> Parameters => RvtElement.Parameters.AsList(e => new Parameter(e));
 
         /// <inheritdoc cref="IElement.Geometry(IOptions)"/>
-        public IGeometryElement get_Geometry(IOptions options) => new GeometryElement(RvtElement.get_Geometry(Convert.getRevitObject(options) as Autodesk.Revit.DB.Options));
+        public IGeometryElement get_Geometry(IOptions options) => Utils.Wrap<IGeometryElement>(RvtElement.get_Geometry(Convert.getRevitObject(options) as Autodesk.Revit.DB.Options));
 
         /// <inheritdoc cref="IElement.Geometry"/>
-        public IGeometryElement get_Geometry() => new GeometryElement(RvtElement.get_Geometry(new Autodesk.Revit.DB.Options()));
+        public IGeometryElement get_Geometry() => Utils.Wrap<IGeometryElement>(RvtElement.get_Geometry(new Autodesk.Revit.DB.Options()));
 
         /// <inheritdoc cref="IElement.Parameter(Core.DB.BuiltInParameter)"/>
         public IParameter get_Parameter(Core.DB.BuiltInParameter builtInParameter)
@@ -116,6 +116,14 @@ namespace BriraLin.RvtWrapper.DB
             // The definition must be this layer's Definition class; any other IDefinition
             // implementation throws an InvalidCastException here.
             return new Parameter(RvtElement.get_Parameter(((Definition)definition).RvtDefinition));
+        }
+
+        public IList<IParameter> GetParameters(string name) => RvtElement.GetParameters(name).Select(p => (IParameter)new Parameter(p)).ToList();
+
+        public IParameter LookupParameter(string name)
+        {
+            var parameter = RvtElement.LookupParameter(name);
+            return parameter == null ? null : new Parameter(parameter);
         }
 
         /// <inheritdoc cref="IElement.GetTypeId"/>
@@ -165,6 +173,14 @@ namespace BriraLin.RvtWrapper.DB
         /// other throws.
         /// </summary>
         public bool Equals(IElement other) => RvtElement.Equals(((Element)other).RvtElement);
+
+        /// <summary>
+        /// Wrappers of one Revit element are equal (each read makes a new wrapper), so elements
+        /// can be compared and used as keys.
+        /// </summary>
+        public override bool Equals(object obj) => obj is Element other && Equals(RvtElement, other.RvtElement);
+
+        public override int GetHashCode() => RvtElement == null ? 0 : RvtElement.GetHashCode();
 
         #endregion
     }
