@@ -1,0 +1,103 @@
+using System;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Impl.CalculateEngine;
+using BriraLin.RvtWrapper.Core.DB;
+using Xunit;
+
+namespace BriraLin.RAC.Impl.Tests
+{
+    /// <summary>
+    /// A project model made for a document of the Revit stand-in, seen through the wrappers, by the
+    /// model manager composed from 009 and the wrappers.
+    /// </summary>
+    public class ProjectModelTests : IDisposable
+    {
+        private const string Model = @"<model title=""Demo"" units=""mm"">
+  <level id=""L1"" name=""1F"" elevation=""0""/>
+  <level id=""L2"" name=""2F"" elevation=""3000""/>
+  <wallType id=""WT"" name=""墙 200"" width=""200""/>
+  <family name=""单扇门"" category=""OST_Doors"">
+    <symbol id=""D"" name=""900x2100""><param name=""宽度"" value=""900"" type=""length""/><param name=""高度"" value=""2100"" type=""length""/></symbol>
+  </family>
+  <wall id=""W1"" type=""WT"" level=""L1"" topLevel=""L2"" start=""0,0"" end=""6000,0""/>
+  <wall id=""W2"" type=""WT"" level=""L1"" topLevel=""L2"" start=""0,9000"" end=""6000,9000""/>
+  <door id=""D1"" type=""D"" host=""W1"" level=""L1"" at=""3000,0"" sill=""0""/>
+</model>";
+
+        private readonly string _path = Path.Combine(Path.GetTempPath(), "engine2-" + Guid.NewGuid().ToString("N") + ".xml");
+
+        private IRevitModelManager _manager;
+
+        public void Dispose()
+        {
+            MefContainer.Container = null;
+            File.Delete(_path);
+        }
+
+        private IDocument Open()
+        {
+            File.WriteAllText(_path, Model);
+            IDocument document = new BriraLin.RvtWrapper.DB.Document(new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(_path));
+            // The wrappers' services the intersection analyzers import (MEF cannot read all of the
+            // wrappers' assembly under Mono).
+            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
+            MefContainer.Container = new CompositionContainer(new AggregateCatalog(
+                new AssemblyCatalog(typeof(CalculationManager).Assembly),
+                new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
+                    typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils))));
+            _manager = MefContainer.Container.GetExportedValue<IRevitModelManager>();
+            return document;
+        }
+
+        [Fact]
+        public void CheckingADocumentMakesItsProjectModelWithItsManagers()
+        {
+            var document = Open();
+
+            Assert.True(_manager.CheckRevitModelOrCreate(document));
+            Assert.False(_manager.CheckRevitModelOrCreate(document));
+
+            var model = _manager.CurrentModel;
+            Assert.Same(document, model.ModelDoc);
+            Assert.NotNull(model.ModelComponentManager);
+            Assert.NotNull(model.IntersectComponentManager);
+            Assert.NotNull(model.ProjLayerMgr);
+            Assert.NotNull(model.QdMethodManager);
+            Assert.NotNull(model.UndoRedoDataManager);
+            var level = document.GetAllElements().OfType<ILevel>().Single(l => l.Name == "2F");
+            Assert.Equal("2F", model.ProjLayerMgr.GetLevel(level.Id.IntegerValue.ToString()).Name);
+            Assert.True(model.CateVisible[BuiltInCategory.OST_Walls]);
+        }
+
+        /// <summary>
+        /// What the deduction calculators start from: the components whose elements meet an
+        /// instance's solid.
+        /// </summary>
+        [Fact]
+        public void TheComponentsMeetingAWallAreThoseWhoseElementsMeetItsSolid()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var components = _manager.CurrentModel.ModelComponentManager;
+            Func<IElement, ComponentType, ModelInstance> map = (element, type) =>
+            {
+                var instance = components.CreateComponentInstance(element.UniqueId, components.CreateComponentDefine(element.Name, Guid.Empty, type));
+                components.AddComponentInstance(instance);
+                return instance;
+            };
+            var walls = document.GetAllElements().OfType<IWall>().OrderBy(w => w.Id.IntegerValue).Select(w => map(w, ComponentType.Qiang)).ToList();
+            var door = map(document.GetAllElements().OfType<IFamilyInstance>().Single(), ComponentType.Men);
+
+            var meeting = _manager.CurrentModel.IntersectComponentManager.GetIntersectComponents(walls[0], ComponentType.Men);
+
+            Assert.Equal(new[] { door }, meeting);
+            Assert.Empty(_manager.CurrentModel.IntersectComponentManager.GetIntersectComponents(walls[1], ComponentType.Men));
+        }
+    }
+}
