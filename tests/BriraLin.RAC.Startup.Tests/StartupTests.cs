@@ -31,9 +31,6 @@ namespace BriraLin.RAC.Startup.Tests
         /// </summary>
         private static readonly IDictionary<string, string> KnownMissing = new Dictionary<string, string>
         {
-            { "BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager", "009's RevitModelManager comes with branch engine2" },
-            { "BriraLin.RAC.Core.Core.CalDbManager.ICalDbDataManager", "009's CalDbDataManager comes with branch engine2" },
-            { "BriraLin.RAC.Core.Core.MeasureManager.IMeasureItemManager", "made only when another product's rights check grants it: the check stays in force, 009 leaves the manager out" },
         };
 
         /// <summary>
@@ -42,6 +39,9 @@ namespace BriraLin.RAC.Startup.Tests
         private static readonly IDictionary<string, string> KnownRefused = new Dictionary<string, string>
         {
             { "BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels.ChoiceSetEditWindowViewModel", "its one constructor takes a ChoiceSetEditEnum and is no importing constructor (UI/ChoiceSet)" },
+            { "BriraLin.RAC.Core.Core.MeasureManager.IMeasureItemManager", "made only when the measure right is granted: the rights check stays in force and refuses here" },
+            { "BriraLin.RAC.Core.Core.IO.ISoftwareConfigService", "imports IMeasureItemManager, refused by its rights check" },
+            { "BriraLin.RAC.Core.Core.IO.ISoftwareDataService", "imports ISoftwareConfigService, refused by the measure rights check" },
         };
 
         /// <summary>
@@ -50,6 +50,8 @@ namespace BriraLin.RAC.Startup.Tests
         private static readonly IDictionary<string, string> KnownDoubled = new Dictionary<string, string>
         {
             { "BriraLin.RAC.Geometry.Core.LiangGeometries.ILiangGeometry", "008's LiangGeometry and QuanLiangGeometry carry the same export and metadata; nothing asks for the contract" },
+            { "BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators.BaseCreatorViewModels.FaceCompomentCreatorViewModel", "the face creators (floor, roof, pit …) are exported under their base type by design; nothing asks for one alone" },
+            { "BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators.BaseCreatorViewModels.CurveCompomentCreatorViewModel", "the curve creators (skirting …) are exported under their base type by design; nothing asks for one alone" },
         };
 
         private readonly ITestOutputHelper output;
@@ -182,7 +184,7 @@ namespace BriraLin.RAC.Startup.Tests
                 .Where(g => g.Select(x => string.Join(";", x.Export.Metadata.Where(m => m.Key != CompositionConstants.ExportTypeIdentityMetadataName).OrderBy(m => m.Key).Select(m => m.Key + "=" + m.Value))).Distinct().Count() < g.Count())
                 .Where(g => !KnownDoubled.ContainsKey(g.First().Export.ContractName))
                 .Select(g => g.Key + ": " + string.Join(", ", g.Select(x => x.Part.ToString())));
-            Assert.Empty(doubled);
+            Assert.Equal(new string[0], doubled.ToArray());
 
             // No contract is imported that nothing exports, but those known to come later.
             var missing = imports.Where(i => i.Cardinality == ImportCardinality.ExactlyOne && !exported.Contains(i.ContractName)).Select(i => i.ContractName).Distinct().ToList();
@@ -215,7 +217,7 @@ namespace BriraLin.RAC.Startup.Tests
                     }
                 }
             }
-            Assert.Empty(unexplained);
+            Assert.Equal(new string[0], unexplained.ToArray());
         }
 
         private static string Why(Exception ex)
