@@ -1,11 +1,8 @@
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Common.Command2;
-using BriraLin.RAC.Common.Event;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.Windows.Controls;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels;
-using BriraLin.RAC.UserInterfaces.Utility;
 
 namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument
 {

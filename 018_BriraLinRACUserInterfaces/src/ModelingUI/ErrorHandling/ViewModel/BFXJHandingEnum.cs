@@ -1,24 +1,11 @@
-using BriraLin.RAC.Core.Common;
-using BriraLin.RAC.Core.Common.PropertyData;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.FullSearchModel;
 using BriraLin.RAC.Core.DataEntity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.Addins.Services.RevitNotify;
-using BriraLin.RAC.UserInterfaces.Addins.Services.RevitShow;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.Common.Constant.UIType;
-using BriraLin.RAC.UserInterfaces.Common.MultiSelectableCombobox;
-using BriraLin.RAC.UserInterfaces.Common.TreeTable;
 using BriraLin.RAC.UserInterfaces.Common.Utils;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ErrorHandling.Services;
-using BriraLin.RvtWrapper.Core.DB.ElementMakeup;
-using BriraLin.RvtWrapper.Core.Transaction;
 using System.Windows;
-using BriraLin.RAC.Modeling.Core.Common.Component;
-using BriraLin.RAC.Core.Common.Property;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Models;
 

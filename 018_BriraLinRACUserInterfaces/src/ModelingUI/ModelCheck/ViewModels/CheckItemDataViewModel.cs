@@ -5,8 +5,6 @@ using System.Windows;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel;
 using BriraLin.RAC.Modeling.Core.ModelCheck.Core;
-using BriraLin.RAC.Core.API;
-using BriraLin.RAC.Core.Extension;
 using ModelCheck = BriraLin.RAC.Modeling.Core.ModelCheck;
 using BriraLin.RAC.UserInterfaces.Common;
 

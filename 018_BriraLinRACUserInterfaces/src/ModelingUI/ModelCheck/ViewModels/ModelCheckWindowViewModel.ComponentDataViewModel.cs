@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.API;
 using BriraLin.RAC.UserInterfaces.Common;
 using ModelCheck = BriraLin.RAC.Modeling.Core.ModelCheck;
 

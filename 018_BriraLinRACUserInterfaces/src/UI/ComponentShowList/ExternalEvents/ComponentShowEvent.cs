@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Autodesk.Revit.DB;
-using BriraLin.RAC.UserInterfaces.Models.ExtensionsEvent;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
 using BriraLin.RvtWrapper.Core.DB;

@@ -6,13 +6,10 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Views;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.UserInterfaces.Models;
-using BriraLin.RAC.UserInterfaces.Models.ExtensionsEvent;
 using BriraLin.RvtWrapper.Core.DB;
 using Document = Autodesk.Revit.DB.Document;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using BriraLin.RAC.UserInterfaces.Imports;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper

@@ -3,7 +3,6 @@ using Autodesk.Revit.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RevitAddInUtility;
 using Autodesk.Revit.UI;
 #endregion
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models

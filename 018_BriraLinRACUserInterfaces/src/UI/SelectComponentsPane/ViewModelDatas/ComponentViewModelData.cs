@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.UserInterfaces.Common;
-using ComponentManagerAPI;
 
 namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModelDatas
 {

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Common.Helper;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;

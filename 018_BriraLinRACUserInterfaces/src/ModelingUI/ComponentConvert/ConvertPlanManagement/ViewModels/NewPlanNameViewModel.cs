@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Windows;
-using BriraLin.RAC.Common.Helper;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Common.Extension;
 using Microsoft.Practices.Prism.Events;

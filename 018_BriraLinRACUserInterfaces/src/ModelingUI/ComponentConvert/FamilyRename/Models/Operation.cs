@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.Core.Definition;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.ViewModels;
 using Microsoft.Practices.Prism.Regions;
 

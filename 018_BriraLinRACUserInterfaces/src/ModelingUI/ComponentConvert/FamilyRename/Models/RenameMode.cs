@@ -1,6 +1,3 @@
-using BriraLin.RAC.UserInterfaces.Common.GridSorter;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.Services;
-using BriraLin.RvtWrapper.Core.Transaction;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.Models
 {

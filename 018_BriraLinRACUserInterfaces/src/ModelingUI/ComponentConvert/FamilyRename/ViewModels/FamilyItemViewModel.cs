@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.Models;
-using Microsoft.Practices.Prism.MefExtensions.Modularity;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.ViewModel;

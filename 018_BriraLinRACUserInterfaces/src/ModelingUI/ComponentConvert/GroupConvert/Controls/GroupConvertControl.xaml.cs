@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.Common;
 using Microsoft.Practices.Prism.Regions;
 using System.Windows.Threading;
-using BriraLin.RAC.UserInterfaces.Common.Command;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.GroupConvert.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.GroupConvert.Controls

@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 using System.Xml;
-using BriraLin.RAC.BIMClientService.ModelingService;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.XmlDatas.DefaultConfigDatas;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.Service

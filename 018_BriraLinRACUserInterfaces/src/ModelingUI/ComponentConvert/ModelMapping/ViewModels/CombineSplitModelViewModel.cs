@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Input;
 using BriraLin.RAC.Common;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.ComponentManager.BaseData;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Modeling.Core.RevitModelMapping;
 using BriraLin.RAC.Modeling.Core.RevitModelMapping.Core;

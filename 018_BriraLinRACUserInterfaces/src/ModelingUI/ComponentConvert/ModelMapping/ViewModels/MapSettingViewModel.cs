@@ -1,4 +1,3 @@
-using BriraLin.RAC.Common.Modeling.Core;
 using System.ComponentModel.Composition;
 using System.Windows.Input;
 using BriraLin.RAC.Core.Core.RevitModel;

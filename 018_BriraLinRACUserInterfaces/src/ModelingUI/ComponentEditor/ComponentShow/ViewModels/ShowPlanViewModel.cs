@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Windows;
-using BriraLin.RAC.Modeling.Core.Services;
-using BriraLin.RAC.UserInterfaces.Methods;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 

@@ -1,5 +1,3 @@
-using BriraLin.RAC.Modeling.Core.Services;
-using BriraLin.RAC.UserInterfaces.ModelingUI.Common.Helpers;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 

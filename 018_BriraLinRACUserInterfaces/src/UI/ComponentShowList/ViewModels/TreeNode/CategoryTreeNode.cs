@@ -8,7 +8,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode
 
 {
     using Autodesk.Revit.DB;
-    using DataLogic.ModelHelpers;
 
     public class CategoryTreeNode : ModelTreeNode
     {
