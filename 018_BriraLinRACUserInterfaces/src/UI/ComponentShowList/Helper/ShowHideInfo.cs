@@ -6,7 +6,6 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Views;
 using Autodesk.Revit.UI;
-using BriraLin.RvtWrapper.Core.DB;
 using Document = Autodesk.Revit.DB.Document;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 using Microsoft.Practices.Prism.Events;
@@ -14,6 +13,8 @@ using Microsoft.Practices.Prism.Events;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper
 {
+    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
+    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     /// <summary>
     /// Sorts element ids and categories into shown and hidden sets for one view, and collects the
     /// hidden category names for an OperateCollection.

@@ -7,6 +7,8 @@ using Autodesk.Revit.UI;
 #endregion
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models
 {
+    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
+    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     public static class CategoryInfo
     {
         #region methods

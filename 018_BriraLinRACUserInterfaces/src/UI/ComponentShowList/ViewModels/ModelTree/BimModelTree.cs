@@ -11,6 +11,8 @@ using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 {
+    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
+    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     /// <summary>
     /// BIM模型树
     /// </summary>
