@@ -18,14 +18,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.GroupConvert.V
         public bool IsChecked
         {
             get { return _isChecked; }
-            set { _isChecked = value; InvokePropertyChanged("IsChecked"); }
+            set { _isChecked = value; RaisePropertyChanged("IsChecked"); }
         }
 
         private string _groupName;
         public string GroupName
         {
             get { return _groupName; }
-            set { _groupName = value; InvokePropertyChanged("GroupName"); }
+            set { _groupName = value; RaisePropertyChanged("GroupName"); }
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.GroupConvert.V
         public string TargetBimType
         {
             get { return _targetBimType; }
-            set { _targetBimType = value; InvokePropertyChanged("TargetBimType");}
+            set { _targetBimType = value; RaisePropertyChanged("TargetBimType");}
         }
 
         private List<string> _groupUniqueIds;
