@@ -191,10 +191,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
             foreach (var row in MappingItems)
             {
                 var elements = _rowElements.ContainsKey(row) ? _rowElements[row] : new List<IElement>();
-                var builtInCategory = elements.Count == 0 ? string.Empty : elements[0].Category.BuiltInCategory.ToString();
+                var builtInCategory = elements.Count == 0 ? (BuiltInCategory?)null : elements[0].Category.BuiltInCategory;
                 var match = rule == null ? null : rule.AllMappingItems
                     .Where(item => item.GclMatchItem != null
-                        && (item.SourceBuiltInCategoryName == builtInCategory || item.SourceBuiltInCategoryName == row.CategoryName)
+                        && (IsCategory(item.SourceBuiltInCategoryName, builtInCategory) || item.SourceBuiltInCategoryName == row.CategoryName)
                         && (string.IsNullOrEmpty(item.SourceFamilyName) || item.SourceFamilyName == row.FamilyName)
                         && (string.IsNullOrEmpty(item.SourceElementName) || item.SourceElementName == row.ElementName))
                     .OrderByDescending(item => (string.IsNullOrEmpty(item.SourceFamilyName) ? 0 : 1) + (string.IsNullOrEmpty(item.SourceElementName) ? 0 : 2))
@@ -203,6 +203,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
                 row.IsSelected = match != null;
             }
             RaisePropertyChanged(() => MappingItems);
+        }
+
+        /// <summary>
+        /// 映射项的内置类别名（如 OST_Walls）按枚举值比较（一个值可有几个名称）
+        /// </summary>
+        private static bool IsCategory(string builtInCategoryName, BuiltInCategory? builtInCategory)
+        {
+            BuiltInCategory category;
+            return builtInCategory.HasValue && Enum.TryParse(builtInCategoryName, out category) && category == builtInCategory.Value;
         }
 
         private ComponentMappingRule CurrentProjectRule()
