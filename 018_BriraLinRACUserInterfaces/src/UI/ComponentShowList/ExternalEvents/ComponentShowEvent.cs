@@ -8,8 +8,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 using Document = Autodesk.Revit.DB.Document;
-using Transaction = BriraLin.RvtWrapper.Core.DB.Transaction;
-using TransactionStatus = BriraLin.RvtWrapper.Core.DB.TransactionStatus;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ExternalEvents
 {

@@ -95,7 +95,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
                 this.categoryName = value;
                 // The lambda form of InvokePropertyChanged takes the property name from the
                 // expression, so renaming the property keeps the notification in step.
-                this.InvokePropertyChanged(() => this.CategoryName);
+                this.RaisePropertyChanged(() => this.CategoryName);
             }
         }
 
@@ -108,7 +108,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
             set
             {
                 this.familyName = value;
-                this.InvokePropertyChanged(() => this.FamilyName);
+                this.RaisePropertyChanged(() => this.FamilyName);
             }
         }
 
@@ -123,7 +123,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
                 this.renameMode = value;
                 // Changing the mode only raises a notification. ModifyPreview is not recomputed
                 // here and has to be set by whoever changes the mode.
-                this.InvokePropertyChanged(() => this.RenameMode);
+                this.RaisePropertyChanged(() => this.RenameMode);
             }
         }
 
@@ -137,7 +137,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
             {
                 this.modifyDisable = value;
                 // When true, the family name is treated as not editable for this row.
-                this.InvokePropertyChanged(() => this.ModifyDisable);
+                this.RaisePropertyChanged(() => this.ModifyDisable);
             }
         }
 
@@ -150,7 +150,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
             set
             {
                 this.symbolName = value;
-                this.InvokePropertyChanged(() => this.SymbolName);
+                this.RaisePropertyChanged(() => this.SymbolName);
             }
         }
 
@@ -165,7 +165,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
                 this.modifyPreview = value;
                 // Only notifies the grid of the new preview text. Setting it does not rename the
                 // family itself.
-                this.InvokePropertyChanged(() => this.ModifyPreview);
+                this.RaisePropertyChanged(() => this.ModifyPreview);
             }
         }
     }

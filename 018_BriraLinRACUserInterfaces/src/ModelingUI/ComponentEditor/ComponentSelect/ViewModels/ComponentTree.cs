@@ -12,7 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
         public Core.DB.Component.Types.ComponentType ComponentType
         {
             get { return _componentType; }
-            set { _componentType = value; Change(() => ComponentType); }
+            set { _componentType = value; NotifyPropertyChanged(() => ComponentType); }
         }
 
         private double _level;
@@ -20,7 +20,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
         {
             [DebuggerStepThrough]
             get { return _level; }
-            set { _level = value; Change(() => Level); }
+            set { _level = value; NotifyPropertyChanged(() => Level); }
         }
     }
 }
