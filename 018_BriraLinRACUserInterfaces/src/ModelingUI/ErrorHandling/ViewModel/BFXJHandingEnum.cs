@@ -4,10 +4,8 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.Common.Utils;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using System.Windows;
 using BriraLin.RAC.Core.Core.Property;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Models;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ErrorHandling.ViewModel
 {

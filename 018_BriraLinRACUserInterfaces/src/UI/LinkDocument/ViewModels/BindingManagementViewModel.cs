@@ -1,6 +1,6 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.UserInterfaces.Services;
+using BriraLin.RAC.UserInterfaces.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
 {
