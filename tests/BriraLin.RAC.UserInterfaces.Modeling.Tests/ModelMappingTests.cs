@@ -10,6 +10,7 @@ using BriraLin.RAC.Core.DB.ModelMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
 using BriraLin.RAC.Impl.DataManager.ComponentManager;
+using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
 using BriraLin.RvtWrapper.Core.DB;
 using Moq;
@@ -37,6 +38,7 @@ namespace BriraLin.RAC.UserInterfaces.Modeling.Tests
         private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         private readonly IDocument document;
         private readonly Mock<IRevitModel> revitModel = new Mock<IRevitModel>();
+        private readonly Mock<IRevitModelManager> manager = new Mock<IRevitModelManager>();
         private readonly ModelMappingData mappingData = new ModelMappingData();
         private readonly Layer firstStorey;
         private readonly ModelMappingViewModel viewModel;
@@ -54,7 +56,6 @@ namespace BriraLin.RAC.UserInterfaces.Modeling.Tests
             revitModel.Setup(m => m.ProjLayerMgr).Returns(layers.Object);
             revitModel.Setup(m => m.ModelMappingData).Returns(mappingData);
             revitModel.Setup(m => m.ModelComponentManager).Returns(new ModelComponentManager(revitModel.Object));
-            var manager = new Mock<IRevitModelManager>();
             manager.Setup(m => m.ActiveRevitModel).Returns(revitModel.Object);
             manager.Setup(m => m.Document).Returns(document);
             viewModel = new ModelMappingViewModel(manager.Object);
@@ -91,6 +92,9 @@ namespace BriraLin.RAC.UserInterfaces.Modeling.Tests
             // The plan becomes the project's rule; the rows are the project's mapping result.
             Assert.Equal(2, mappingData.ComponentMappingRule.AllMappingItems.Count);
             Assert.Contains(mappingData.ComponentMappingResult.ResultItems, r => r.ElementName == "墙 200" && r.IsSelected);
+            // The panes' mapping manager gives exactly the mapped elements.
+            Assert.Equal(created.Select(i => i.RvtId).OrderBy(id => id),
+                new RevitMappingManager(manager.Object).GetRvtElements().Select(e => e.UniqueId).OrderBy(id => id));
         }
 
         [Fact]
