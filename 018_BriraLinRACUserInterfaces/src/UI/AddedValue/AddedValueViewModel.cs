@@ -5,6 +5,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Events;
 using BriraLin.RAC.Core.Core.GclAddIn;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.RevitUIFrameWork.UICommand;
 using BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels;

@@ -4,8 +4,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using C1.WPF.FlexGrid;
+using BriraLin.RAC.ConflictCheck;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels;
+using BriraLin.Services.ConflictCheck;
 using System.Windows.Media;
 
 namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked

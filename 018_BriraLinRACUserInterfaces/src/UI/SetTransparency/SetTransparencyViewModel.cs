@@ -3,8 +3,11 @@ using System.Windows;
 using System.Windows.Input;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
+using BIM;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.RvtWrappers;
+using BriraLin.RAC.Core.Infrastructure.UserInterfaces.Interfaces;
 using Autodesk.Revit.DB;
 
 namespace BriraLin.RAC.UserInterfaces.UI.SetTransparency

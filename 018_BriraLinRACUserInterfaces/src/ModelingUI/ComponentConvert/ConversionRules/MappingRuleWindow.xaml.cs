@@ -1,8 +1,11 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.Windows;
+using BriraLin.RAC.Common.Helper;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRules.ViewModels;
+using BriraLin.RAC.UserInterfaces.Common.Helpers;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.Check.Views;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRules
 {

@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.Commands;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.ViewModels;
 using ClosingEventArgs = BriraLin.RAC.UserInterfaces.Common.Command.ClosingEventArgs;
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.RAC.Common.Common;
+using BriraLin.RAC.Common.Revit;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Modeling.Core.ModelCheck;

@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Modeling.Core.ModelCheck.Core;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.Managers;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ProgressBar

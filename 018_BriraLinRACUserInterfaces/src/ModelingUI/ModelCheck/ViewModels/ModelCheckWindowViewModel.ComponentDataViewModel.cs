@@ -1,3 +1,4 @@
+using BriraLin.RAC.Core.API;
 using BriraLin.RAC.UserInterfaces.Common;
 using ModelCheck = BriraLin.RAC.Modeling.Core.ModelCheck;
 

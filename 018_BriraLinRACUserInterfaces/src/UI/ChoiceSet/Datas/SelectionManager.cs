@@ -1,9 +1,12 @@
 using Autodesk.Revit.UI;
+using BriraLin.Framework.Logging;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels;
+using BriraLin.RAC.Utility.Tool;
+using BriraLin.RvtWrapper.Core.Object.Document;
 using System;
 using System.Collections.Generic;
 using Microsoft.Practices.ServiceLocation;

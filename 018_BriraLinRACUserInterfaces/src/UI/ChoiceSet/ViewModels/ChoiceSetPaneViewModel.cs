@@ -21,6 +21,8 @@ using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Views;
 using System.Windows.Media;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Threading;
+using BriraLin.RAC.Core.Common.Url;
+using BriraLin.RAC.UserInterfaces.Utils;
 using Document = Autodesk.Revit.DB.Document;
 using TextBox = System.Windows.Controls.TextBox;
 using System.Collections;

@@ -5,8 +5,11 @@ using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels;
 using Autodesk.Revit.UI;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.Common.DockablePane;
+using Microsoft.Practices.Prism.RevitExtensions;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.UserInterfaces.Modeling.ViewModels;
 using System.Windows.Controls;
+using BriraLin.RAC.UserInterfaces.Common.Model;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Views
 {

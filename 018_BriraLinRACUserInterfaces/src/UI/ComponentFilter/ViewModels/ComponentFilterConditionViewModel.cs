@@ -10,10 +10,13 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
+using BriraLin.RAC.UserInterfaces.Service;
 using BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Views;
+using BriraLin.RAC.UserInterfaces.AddIn;
 using BriraLin.RAC.UserInterfaces;
 using System.Collections;
 using BriraLin.RAC.Modeling.Core;
+using BriraLin.RAC.UserInterfaces.Helper;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 {

@@ -12,10 +12,20 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using RevitAPI = Autodesk.Revit.DB;
 using RevitAPIUI = Autodesk.Revit.UI;
 using RevitElem=BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.DB.Component.Properties.Implementations;
+using BriraLin.RAC.Core.DB.Component.Properties.Interface;
 using BriraLin.RAC.Core.DB.Component.Types;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows.Controls;
+using BriraLin.RAC.UserInterfaces.Common.Class;
 using System.Windows;
+using BriraLin.RAC.Core.DB.Component.Instances.Trusses;
+using BriraLin.RAC.Core.Constants;
+using BriraLin.RAC.Core.DB.Component.Instances.Railings;
+using BriraLin.RAC.Core.DB.Component.Instances.Floors;
+using BriraLin.RAC.Core.DB.Component.Instances.Rebars;
+using BriraLin.RAC.Core.DB.Component.Instances.Walls;
+using BriraLin.RAC.Core.DB.Component.Instances.Stairs;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 {

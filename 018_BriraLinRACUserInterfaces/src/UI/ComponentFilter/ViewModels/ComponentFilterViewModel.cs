@@ -14,6 +14,8 @@ using BriraLin.RAC.UserInterfaces.Common.Converters;
 using BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Common.Utility;
+using BriraLin.RAC.UserInterfaces.UI.WildfireBridging.BridgingReview.EventsAggregation;
 using BriraLin.RvtWrapper.Core;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;

@@ -2,12 +2,15 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Autodesk.Revit.DB;
+using BriraLin.RAC.UserInterfaces.Models.ExtensionsEvent;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
 using BriraLin.RvtWrapper.Core.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 using Document = Autodesk.Revit.DB.Document;
+using Transaction = BriraLin.RvtWrapper.Core.DB.Transaction;
+using TransactionStatus = BriraLin.RvtWrapper.Core.DB.TransactionStatus;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ExternalEvents
 {

@@ -6,15 +6,17 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Views;
 using Autodesk.Revit.UI;
+using BriraLin.RAC.UserInterfaces.Models;
+using BriraLin.RAC.UserInterfaces.Models.ExtensionsEvent;
+using BriraLin.RvtWrapper.Core.DB;
 using Document = Autodesk.Revit.DB.Document;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 using Microsoft.Practices.Prism.Events;
+using BriraLin.RAC.UserInterfaces.Imports;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper
 {
-    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
-    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     /// <summary>
     /// Sorts element ids and categories into shown and hidden sets for one view, and collects the
     /// hidden category names for an OperateCollection.

@@ -1,4 +1,5 @@
 using System.IO;
+using BriraLin.RAC.Core.DataEntity.CommonDataEntity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RvtWrapper.Core.DB;

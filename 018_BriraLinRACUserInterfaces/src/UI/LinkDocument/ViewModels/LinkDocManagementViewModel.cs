@@ -1,8 +1,15 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Common.Command2;
+using BriraLin.RAC.Common.Event;
+using BriraLin.RAC.Core.Constant;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.UserInterfaces.Services;
+using BriraLin.RAC.UserInterfaces.Services.FamilySizeTableService;
+using BriraLin.RAC.UserInterfaces.Services.HyLinkDocService;
+using BriraLin.RAC.UserInterfaces.Utility;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
 {

@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.Commands;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.Models;
 using BriraLin.RvtWrapper.Core.DB;
 using Microsoft.Practices.Prism.Commands;

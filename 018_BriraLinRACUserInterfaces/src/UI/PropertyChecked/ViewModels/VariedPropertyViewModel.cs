@@ -1,16 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.RAC.Core.Constants;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.Models;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using System.ComponentModel.Composition;
+using BriraLin.Framework.Common.Extentions;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.UserInterfaces.Common.Converters;
+using BriraLin.RAC.Core.Global.Helper;
+using BriraLin.Framework.Common.Helpers;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels

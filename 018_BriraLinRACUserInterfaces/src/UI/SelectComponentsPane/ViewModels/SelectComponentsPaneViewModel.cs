@@ -13,11 +13,15 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Revit;
+using BriraLin.RAC.Core.DB.Revit.Categories;
+using BriraLin.RAC.ExtensionService.Core.Contracts.UISupport;
 
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Datas;
 using BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModelDatas;
+using ComponentManagerAPI;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 

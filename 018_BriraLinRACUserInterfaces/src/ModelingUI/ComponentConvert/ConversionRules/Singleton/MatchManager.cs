@@ -1,5 +1,7 @@
 using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.DB.BIMMapping.ModelMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRules.ConversionRuleEngines.MatchingRules;
 using BriraLin.RvtWrapper.Core.DB;
 
 using System;

@@ -1,14 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.UserInterfaces.Loader.RegionNames;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.Models;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
 using System.Windows;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.DictionaryManagerDomain.ViewModels;
 using BriraLin.RAC.Common.Extension;
 using BriraLin.RAC.Core.Core.ModelMappingManager;
+using BriraLin.RAC.Common.Helper;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.Views;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService
 {

@@ -1,3 +1,4 @@
+using BriraLin.RAC.Common.Helper;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;

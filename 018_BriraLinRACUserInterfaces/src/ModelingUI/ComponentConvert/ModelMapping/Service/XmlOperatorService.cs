@@ -1,5 +1,6 @@
 using System.Security.Cryptography;
 using System.Xml;
+using BriraLin.RAC.BIMClientService.ModelingService;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.XmlDatas.DefaultConfigDatas;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.Service

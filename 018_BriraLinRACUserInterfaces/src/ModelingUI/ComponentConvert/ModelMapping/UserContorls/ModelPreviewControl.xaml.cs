@@ -1,3 +1,4 @@
+using BriraLin.RAC.V3.UserInterfaces.ModelingUI.Common.ModelPreview;
 using System.Windows.Controls;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.UserContorls

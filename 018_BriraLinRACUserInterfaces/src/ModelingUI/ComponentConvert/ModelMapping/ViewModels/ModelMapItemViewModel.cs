@@ -1,5 +1,6 @@
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.Models;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.ExtensionMethods;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System;

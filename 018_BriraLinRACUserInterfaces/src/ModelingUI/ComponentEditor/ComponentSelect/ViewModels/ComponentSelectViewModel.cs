@@ -11,6 +11,7 @@ using BriraLin.RvtWrapper.Core.Creation;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Exceptions;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common;

@@ -11,6 +11,8 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Common.Common;
+using BriraLin.RAC.Common.CommonException;
 using System.ComponentModel.Composition;
 using System.Collections.ObjectModel;
 using BriraLin.RAC.Core.Core;

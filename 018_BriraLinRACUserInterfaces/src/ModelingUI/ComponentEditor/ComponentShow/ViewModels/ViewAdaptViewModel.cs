@@ -1,3 +1,5 @@
+using BriraLin.RAC.Modeling.Core.Services;
+using BriraLin.RAC.UserInterfaces.ModelingUI.Common.Helpers;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 

@@ -5,6 +5,7 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.UI;
 using System.ComponentModel;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.BatchSplit.Extensions;
 using System.Windows;
 using System.Windows.Threading;
 

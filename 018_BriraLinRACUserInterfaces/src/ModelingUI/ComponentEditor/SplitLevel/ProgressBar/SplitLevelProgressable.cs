@@ -4,7 +4,9 @@ using System.Linq;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.SplitLevel.ViewModels;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.BatchSplit.Extensions;
 using BriraLin.RvtWrapper.Core.UI;
+using BriraLin.RvtWrapper.Core.Dynamo;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.SplitLevel.Models;
 using System.Windows;
 

@@ -4,15 +4,20 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.RevitModel;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.Entities;
+using BriraLin.RAC.UserInterfaces.Helper;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
+using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.Command;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode;
+using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Views.TreeNode;
+using BriraLin.Services.GclVersion0.GclVersion0Impl;
+using BriraLin.Services.GclSource.GclSourceImpl;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 {
-    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
-    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     /// <summary>
     /// BIM模型树
     /// </summary>

@@ -14,8 +14,6 @@ using RevitAPIUI = Autodesk.Revit.UI;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 {
-    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
-    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     /// <summary>
     /// Base for the visibility tree view models. It holds the shared tree data and the drawings and
     /// links branch logic. Subclasses fill in Initialize, UpdateAllNodeStatus and

@@ -13,8 +13,6 @@ using RevitAPIUI = Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.Common;
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 {
-    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
-    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     /// <summary>
     /// Concrete tree whose root has four branches in a fixed order: model, annotation, analytical
     /// and drawings. Add and Delete reach the drawings branch by index 3.

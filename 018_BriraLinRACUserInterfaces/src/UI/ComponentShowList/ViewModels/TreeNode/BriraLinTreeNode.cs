@@ -3,8 +3,12 @@ using System.Collections.Generic;
 using Autodesk.Revit.DB.Structure;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.DataLogic.ModelHelpers;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Enums;
+using BriraLin.RvtWrapper.Enums;
+using BriraLin.RvtWrapper.Rvt;
 using ElementId = Autodesk.Revit.DB.ElementId;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode

@@ -7,9 +7,8 @@ using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode;
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode
 
 {
-    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
-    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     using Autodesk.Revit.DB;
+    using DataLogic.ModelHelpers;
 
     public class CategoryTreeNode : ModelTreeNode
     {
