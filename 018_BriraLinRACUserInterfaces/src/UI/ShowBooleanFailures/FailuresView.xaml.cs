@@ -11,7 +11,6 @@ using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
-using BriraLin.Framework.Core;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures
 {

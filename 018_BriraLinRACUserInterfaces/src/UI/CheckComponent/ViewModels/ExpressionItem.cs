@@ -1,5 +1,4 @@
 using System.Windows.Input;
-using BriraLin.RAC.UserInterfaces.Common.CommonCommands;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels

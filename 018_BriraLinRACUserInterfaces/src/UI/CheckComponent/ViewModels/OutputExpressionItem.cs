@@ -1,6 +1,3 @@
-using BriraLin.RAC.UserInterfaces.Common.CommonCommands;
-using BriraLin.RAC.UserInterfaces.UI.RuleEditor.ViewModels;
-using BriraLin.RAC.UserInterfaces.ViewServices;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels

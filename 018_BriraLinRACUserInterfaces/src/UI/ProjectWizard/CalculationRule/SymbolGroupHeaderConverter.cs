@@ -1,4 +1,3 @@
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Helpers;
 using System;
 using System.Windows.Data;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
-using BriraLin.RAC.Core.UserEntity;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using BriraLin.RAC.UserInterfaces.Properties;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Services;
-using BriraLin.RAC.UserInterfaces.ViewModels;
-using BriraLin.RAC.UserInterfaces.ViewModels.ProjectWizard;
-using BriraLin.RAC.UserInterfaces.IService;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Prism.Regions.Behaviors;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Properties;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service
 {

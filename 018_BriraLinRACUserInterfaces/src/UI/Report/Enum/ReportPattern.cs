@@ -1,5 +1,4 @@
 using System;
-using BriraLin.Framework.DataProviders;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.Enum
 {

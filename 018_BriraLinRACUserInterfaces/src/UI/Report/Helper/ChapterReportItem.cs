@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.DataEntity.Modification;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.Helper
 {

@@ -1,5 +1,3 @@
-using BriraLin.RAC.Core.DataEntity.Component;
-using BriraLin.RAC.Core.DataEntity.Modification;
 using NPOI.HPSF;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.Helper

@@ -1,6 +1,5 @@
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Controls;
-using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.MethodBill.Filter;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
 {

@@ -1,7 +1,4 @@
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.MethodBill.Filter;
-using BriraLin.RAC.UserInterfaces.Service;
-using BriraLin.RAC.UserInterfaces.Core.DB.Filters;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
 {

@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.DB.Component.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.Models
 {

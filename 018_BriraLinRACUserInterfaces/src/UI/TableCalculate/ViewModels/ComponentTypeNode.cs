@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.ModelComponent.Reinforcements;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNodes;
 

@@ -1,7 +1,6 @@
 using System;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Utils.WinForm;
 using WCF = System.Windows.Forms;
 
 namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models

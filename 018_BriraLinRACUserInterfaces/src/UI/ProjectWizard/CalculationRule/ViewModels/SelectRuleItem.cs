@@ -1,9 +1,7 @@
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Controls.Primitives;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.CalculateRuleModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.RuleService.RuleModels;
 using System.Windows;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels

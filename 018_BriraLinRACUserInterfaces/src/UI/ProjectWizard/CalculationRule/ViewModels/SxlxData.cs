@@ -1,14 +1,8 @@
 using System.Linq.Expressions;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
-using BriraLin.RAC.Core.DB.Manager.BusinessManager;
 using BriraLin.RAC.Core.DB.Common;
-using BriraLin.RAC.Core.DB.Model;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.SelectProjectSpec.Models;
-using BriraLin.GclZaojiaAPI.Interface;
-using BriraLin.GclZaojiaAPI.Models;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.SelectProjectSpec.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels
 {

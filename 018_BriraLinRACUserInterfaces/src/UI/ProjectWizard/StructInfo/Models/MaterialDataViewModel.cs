@@ -1,4 +1,3 @@
-using BriraLin.Framework.Common;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping;
 using BriraLin.RAC.UserInterfaces.Common;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using C1.WPF;
 using C1.WPF.FlexGrid;
-using BriraLin.RAC.Core.DB.Settings.SR;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls

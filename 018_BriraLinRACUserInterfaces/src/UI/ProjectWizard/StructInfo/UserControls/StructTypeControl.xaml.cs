@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Entities;
-using BriraLin.RAC.UserInterfaces.Common.Unities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls
 {

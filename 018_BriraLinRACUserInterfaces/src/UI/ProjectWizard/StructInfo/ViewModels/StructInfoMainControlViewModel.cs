@@ -1,4 +1,3 @@
-using BriraLin.RAC.Common.Common.Utils;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;

@@ -1,4 +1,3 @@
-using BriraLin.RAC.UserInterfaces.Common.CollectionViews;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Collections.Generic;

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.CalRuleDocuments;
-using BriraLin.RAC.Core.DB.Component.DataService.OutputService.Entities;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.DataProperties;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using BriraLin.RAC.Core.Core.CalDbManager;
 

@@ -1,4 +1,3 @@
-using BriraLin.Framework.Common;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Models;
 using C1.WPF.FlexGrid;
 using System;

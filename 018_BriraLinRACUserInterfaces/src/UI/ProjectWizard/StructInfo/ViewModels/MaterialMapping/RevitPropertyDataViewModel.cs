@@ -1,7 +1,5 @@
 using System;
 using Microsoft.Practices.Prism.ViewModel;
-using BriraLin.RAC.Core.Core.ComponentManager.ComponentDataManag;
-using BriraLin.RAC.Core.Revit.ComponentManager.ComponentDataManag;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.Utility.Helper;
 using System;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MenChuang.Models
