@@ -42,6 +42,20 @@ namespace Microsoft.Practices.Prism.ViewModel
         }
 
         /// <summary>
+        /// Raises PropertyChanged for the named property (the name the view models of the parts
+        /// pass).
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName)
+        {
+            this.RaisePropertyChanged(propertyName);
+        }
+
+        protected void OnPropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        {
+            this.RaisePropertyChanged(propertyExpression);
+        }
+
+        /// <summary>
         /// Stores the value and raises PropertyChanged when it differs from the stored one.
         /// </summary>
         protected bool SetProperty<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)

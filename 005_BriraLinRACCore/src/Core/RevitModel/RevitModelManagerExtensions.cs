@@ -59,6 +59,21 @@ namespace BriraLin.RAC.Core.Core.RevitModel
             return manager.RevitModels.Where(model => model != null).SelectMany(model => GetInstanceElements(model.ModelDoc)).ToList();
         }
 
+        /// <summary>
+        /// Writes edited project information (attribute name to new text) into the active model's
+        /// project information values; nothing is written when no model is active.
+        /// </summary>
+        public static void EditProjectInfo(this IRevitModelManager manager, IDictionary<string, string> modifiedItems)
+        {
+            var model = manager.ActiveRevitModel;
+            if (model == null || model.ProjInfoMgr == null)
+                return;
+            foreach (var item in modifiedItems)
+            {
+                model.ProjInfoMgr.ModifyProjectInfoText(item.Key, item.Value);
+            }
+        }
+
         private static IEnumerable<IElement> GetInstanceElements(IDocument doc)
         {
             return doc == null ? Enumerable.Empty<IElement>() : doc.GetAllElements().Where(element => !(element is IElementType));

@@ -96,7 +96,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll
         private void OnProgressChanged(int progressValue, int maxValue, string firstText, string secondText)
         {
             if (this._progressChanged != null)
-                _progressChanged(this, new ProgressChangedEventArgs(progressValue, maxValue, firstText, secondText));
+                _progressChanged(this, new ProgressChangedEventArgs(progressValue * 100 / maxValue, new[] { firstText, secondText }));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Windows.Input;
+using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels

@@ -105,7 +105,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models
         {
             ProjectInfoItem = projectInfoItem;
             // The tip shows the numeric info code of the wrapped item.
-            Tip = projectInfoItem.InfoCode.ToString();
+            Tip = projectInfoItem.Code.ToString();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 namespace BriraLin.RAC.UserInterfaces.UI.Report.Helper
 {
     using BriraLin.RAC.Core.Support;
+    using BriraLin.RAC.UserInterfaces.Controllers;
 
     /// <summary>
     ///     表示定额报表章节信息

@@ -24,6 +24,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         /// <summary>
         /// 规则条件
         /// </summary>
-        RuleConditions
+        RuleConditions,
+        /// <summary>
+        /// Revit参数规则
+        /// </summary>
+        RevitParam,
+        /// <summary>
+        /// 参数规则（同ParameterRules）
+        /// </summary>
+        ParamRule = ParameterRules,
+        /// <summary>
+        /// 跨层规则
+        /// </summary>
+        KuaCengRule,
+        /// <summary>
+        /// 其他
+        /// </summary>
+        Other,
+        /// <summary>
+        /// 项目优先级
+        /// </summary>
+        ProjectPriority
     }
 }
