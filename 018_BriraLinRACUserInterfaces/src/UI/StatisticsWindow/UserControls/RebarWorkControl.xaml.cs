@@ -2,7 +2,6 @@ using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.UserControls
