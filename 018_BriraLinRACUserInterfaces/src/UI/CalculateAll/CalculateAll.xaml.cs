@@ -1,10 +1,20 @@
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
+using BriraLin.RAC.UserInterfaces.UI.DynamicTotalStatistic.ViewModels;
 using System.ComponentModel.Composition;
+using BriraLin.Framework.Logging;
+using BriraLin.RAC.Utility.Tool;
+using BriraLin.RAC.UserInterfaces.UI.DynamicTotalStatistic.Model;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.EnterpriseDbManage.ViewModel;
 using System.Windows.Threading;
+using BriraLin.RAC.UserInterfaces.UI.FloorActivityManager.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.FloorActivityManager.Models;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Views;
+using BriraLin.RAC.UserInterfaces.UI.InstanceAttributes.Enums;
+using BriraLin.RAC.UserInterfaces.UI.Project.ViewModels;
+using BriraLin.RAC.Core.Utilititys;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll
 {

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
+using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.UserControls;
 using C1.WPF.FlexGrid;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent

@@ -11,6 +11,7 @@ using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
+using BriraLin.Framework.Core;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures
 {

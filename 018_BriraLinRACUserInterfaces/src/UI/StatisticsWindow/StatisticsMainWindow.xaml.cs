@@ -6,15 +6,28 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Autodesk.Revit.UI;
+using BriraLin.RAC.Core.CommandManager;
+using BriraLin.RAC.Core.CommandManager.Interfaces;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Rooms;
+using BriraLin.RAC.Core.Managers.UserControlManager;
+using BriraLin.RAC.Core.Managers.WindowManager;
+using BriraLin.RAC.Core.RevitStat;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.Managers.ManageManager;
+using BriraLin.RAC.UserInterfaces.Models;
+using BriraLin.RAC.UserInterfaces.Managers;
+using BriraLin.RAC.Core.Managers;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.UserControls;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Utils;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
+using BriraLin.RAC.UserInterfaces.ViewModels;
 using ICity = BriraLin.RAC.Core.DB.Rooms.ICity;
 using ICountry = BriraLin.RAC.Core.DB.Rooms.ICountry;
 
+using BriraLin.RAC.UserInterfaces.UI.Controls;
 
 using BriraLin.RAC.UserInterfaces.Properties;
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow

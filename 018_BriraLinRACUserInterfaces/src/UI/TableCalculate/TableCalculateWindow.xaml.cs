@@ -2,6 +2,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate
 {
     using BriraLin.RAC.UserInterfaces.Common;
     using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
+    using BriraLin.RAC.UserInterfaces.UI.TableCalculate.Business;
     using BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels;
     using Microsoft.Practices.Prism.Events;
     using System.Windows;

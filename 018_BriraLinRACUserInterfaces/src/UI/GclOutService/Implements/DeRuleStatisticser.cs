@@ -8,6 +8,8 @@ using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.Interfaces;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Models;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Tools;
 
 namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.Implements
 {

@@ -7,6 +7,8 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.Interfaces;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Models;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Tools;
 using BriraLin.RAC.Core.DB;
 
 namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.Implements

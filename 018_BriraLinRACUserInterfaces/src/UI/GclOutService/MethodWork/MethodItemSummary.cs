@@ -6,13 +6,22 @@ using System.Threading;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.LayerLinker;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Enums;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
+using BriraLin.RAC.Core.DB.MethodOfWork.Method.Rule;
+using BriraLin.RAC.Core.DB.MethodOfWork.Method.Rule.Part;
+using BriraLin.RAC.Modeling.Core.UI;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Cache;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Events;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Properties;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.Service;
+using BriraLin.Work.RAC.Extension;
 using common = BriraLin.RAC.UserInterfaces.Properties;
 
 namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork

@@ -5,6 +5,7 @@ using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.Common.CursorExtension;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.Progressable

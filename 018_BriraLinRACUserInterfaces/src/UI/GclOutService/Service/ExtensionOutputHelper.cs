@@ -14,8 +14,17 @@ using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Filter.Option;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Category;
+using BriraLin.RAC.Core.DB.Component.Document;
 using BriraLin.RAC.Core.Core;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Core.UI;
+using BriraLin.RAC.Core.Core.UI.Event;
+using BriraLin.RAC.Core.Core.Plugin.Attribute;
+using BriraLin.RAC.Core.Core.Plugin.IPlugin;
+using BriraLin.RAC.Core.Core.UI.ViewModel;
+using BriraLin.RAC.Core.Core.Exception;
+using BriraLin.RAC.Core.Core.Debug;
 
 using BriraLin.RAC.ExtensionService.Core;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using BriraLin.RAC.Common.Utilities;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB;

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.RAC.Common.Utilities;
 using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Mapping;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Services
 {

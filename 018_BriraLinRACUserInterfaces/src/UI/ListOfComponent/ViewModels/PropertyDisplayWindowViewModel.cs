@@ -17,8 +17,10 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Modeling.Core.ComponentShows.Core;
+using BriraLin.RAC.Modeling.Core.ComponentShows.Main;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
+using BriraLin.SystemParameters.Properties;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
 {

@@ -1,3 +1,4 @@
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Helpers;
 using System;
 using System.Windows.Data;
 

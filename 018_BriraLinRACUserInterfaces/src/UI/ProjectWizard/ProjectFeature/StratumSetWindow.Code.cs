@@ -1,5 +1,7 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Models;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service;
 

@@ -1,4 +1,5 @@
 using System;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.Models;
 using C1.WPF.FlexGrid;
@@ -6,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Models;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service
 {

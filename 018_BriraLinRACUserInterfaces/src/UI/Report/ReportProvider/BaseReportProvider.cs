@@ -3,6 +3,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.Core.RuleManager.OutputRule;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.UserInterfaces.Common.Converters;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork;
@@ -11,12 +12,15 @@ using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Helper;
 using BriraLin.RAC.UserInterfaces.UI.Report.Manager.Core;
 using BriraLin.RAC.UserInterfaces.UI.Report.XmlDatas;
+using BriraLin.RAC.Utility.ReportHelper;
+using BriraLin.RAC.Utility.ReportHelper_PF_2016;
 using BriraLin.Framework.Database;
 using Stimulsoft.Report;
 using BriraLin.RAC.UserInterfaces.UI.Report.Manager;
 using System.Windows;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService;
 using Autodesk.Revit.DB;
+using BriraLin.RAC.Core.Utils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
 {

@@ -6,9 +6,11 @@ using System.ComponentModel.Composition;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
+using BriraLin.Framework.ViewModel;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.Framework.Core;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
 {

@@ -3,6 +3,8 @@ using C1.WPF.FlexGrid;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Converters;
+using C1.WPF.Core;
 using System.Windows.Markup;
 using System.Xaml;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;

@@ -1,6 +1,7 @@
 using System.Linq;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Common;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 

@@ -5,6 +5,7 @@ using BriraLin.RAC.UserInterfaces.UI.GclOutService.Display;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using System.Collections.ObjectModel;
 using System.Linq;
+using BriraLin.DotNetAssist;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels;
 using System.Collections.ObjectModel;
+using BriraLin.RAC.Core.DB.ComponentStructure;
 using BriraLin.RAC.Core.Core.RevitModel;
 using System.Runtime.InteropServices;
 

@@ -8,12 +8,22 @@ using BriraLin.RAC.UserInterfaces.Common;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
 using NPOI.SS.Util;
+using BriraLin.RAC.Core.Constants;
 using Microsoft.Practices.Prism.Commands;
 using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Document.UserManagement.Extensions;
+using BriraLin.RAC.Core.DB.MetaDataBase.Extensions;
+using BriraLin.RAC.Core.DB.Component.Extensions;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
+using BriraLin.RAC.UserInterfaces.Common.Extensions;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Compute.Exchanges;
 using BriraLin.RAC.ExtensionService.Core;
+using BriraLin.RAC.GlobalServices;
+using BriraLin.RAC.ExtensionService.Contracts.Common;
+using BriraLin.RAC.Core.DB.Document.UserManagement.Instances;
+using BriraLin.RAC.UserInterfaces.Common.FileConf;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels

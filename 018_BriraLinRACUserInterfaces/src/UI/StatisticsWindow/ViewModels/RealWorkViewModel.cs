@@ -14,6 +14,8 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.GCL;
+using BriraLin.RAC.ExtensionService.Core.RealWork.MethodOfWork;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.Service;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;

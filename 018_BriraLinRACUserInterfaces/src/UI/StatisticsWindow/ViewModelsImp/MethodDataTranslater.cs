@@ -5,6 +5,14 @@ using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.UserInterfaces.Common.Converters;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.BuildingModel;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.MethodOfWork.Method;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.MethodOfWork.Method.MethodItem.MethodItemPart;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.MethodOfWork.Method.MethodItem.MethodLayer;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.MethodOfWork.Method.MethodItem.Model;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.MethodOfWork.Template.ModelRule;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.MethodOfWork.Template.ModelRule.ModelRuleItemResult;
+using BriraLin.RAC.UserInterfaces.Utility.Data.DBSource.MethodOfWork.Template.ModelRule.ModelRuleResult;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp

@@ -4,6 +4,7 @@ using System.Linq;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.BaseModules;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp

@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component.Common;
+using BriraLin.RAC.UserInterfaces.UI.PipingRangeAlarm.Models;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.Presentation.Context;
+using BriraLin.RAC.UserInterfaces.ServiceProxy;
 using BriraLin.RAC.Core.DB.Component;
 
 namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.Models

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.ModelComponent.Reinforcements;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNodes;
 

@@ -1,6 +1,7 @@
 namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
 {
     using BriraLin.RAC.UserInterfaces.Common;
+    using BriraLin.RAC.UserInterfaces.UI.TableCalculate.Business;
     using BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNodes;
     using System.Text;
     using System.Windows;

@@ -8,13 +8,17 @@ using System.Windows.Media;
 using BriraLin.RAC.UserInterfaces.Common;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Commands;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Resources;
+using BriraLin.RAC.UserInterfaces.UI.DataItemCalculates.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using System.Windows;
+using BriraLin.RAC.Core.DB.MainDataItem.ComponentInput.Interfaces;
 
 #endregion
 

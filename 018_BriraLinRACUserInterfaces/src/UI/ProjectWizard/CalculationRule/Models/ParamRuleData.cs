@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.DB.Enum;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.Windows;
+using BriraLin.RAC.UserInterfaces.DockableUI;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models

@@ -6,10 +6,12 @@ using System.Windows.Input;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Resources.ContextMenu;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;
+using BriraLin.RAC.Core.DBUtility;
 using System.Data;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels

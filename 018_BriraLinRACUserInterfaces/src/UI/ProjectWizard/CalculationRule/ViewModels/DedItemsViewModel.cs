@@ -5,8 +5,12 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using System.Collections.Generic;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.CalculateRuleModels;
+using BriraLin.RAC.Core.RuleService;
 using System.Windows;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.Configuration;
+using BriraLin.RAC.Core.DataModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels
 {

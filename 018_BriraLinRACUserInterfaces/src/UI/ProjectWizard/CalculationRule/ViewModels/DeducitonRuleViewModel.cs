@@ -9,6 +9,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using BriraLin.RAC.Common.Extension;
     using BriraLin.RAC.Core.DB.Common;
     using BriraLin.RAC.Core.DB.Component;
+    using BriraLin.RAC.Core.DB.Component.Queries;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.UserInterfaces.Properties;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;

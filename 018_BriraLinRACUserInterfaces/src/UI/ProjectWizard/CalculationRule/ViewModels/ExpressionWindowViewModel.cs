@@ -9,8 +9,10 @@ using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views.FormulaEditControl;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.Utility;
 
 #endregion
 

@@ -1,4 +1,5 @@
 using BriraLin.RAC.Common.Extension;
+using BriraLin.RAC.Common.Utility;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;

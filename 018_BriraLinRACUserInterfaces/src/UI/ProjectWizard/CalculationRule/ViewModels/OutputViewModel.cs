@@ -8,9 +8,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using BriraLin.RAC.Common.Extension;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Enum;
+    using BriraLin.RAC.UserInterfaces.Commands;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
+    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models.Localize;
+    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Utility;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas;
+    using BriraLin.RAC.Utility;
+    using BriraLin.RAC.Utility.FileUtility;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.ViewModel;
     using System.ComponentModel.Composition;

@@ -3,6 +3,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using BriraLin.RAC.Common.Extension;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
+    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Tools;
+    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.UI;
+    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.UI.ViewModels;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
     using System.Windows;
@@ -10,6 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using Microsoft.Practices.Prism.ViewModel;
     using Omu.ValueInjecter;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService;
+    using BriraLin.RAC.Services.Models.CalcRule;
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export]

@@ -6,6 +6,7 @@ using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Model;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 {

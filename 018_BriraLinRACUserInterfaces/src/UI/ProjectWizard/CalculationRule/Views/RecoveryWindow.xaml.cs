@@ -1,10 +1,14 @@
 using System.ComponentModel.Composition;
 using System.Windows;
+using BriraLin.RAC.UserInterfaces.AddIn;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.Core.DB.FMDB;
 using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.UserInterfaces.Constants;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 {

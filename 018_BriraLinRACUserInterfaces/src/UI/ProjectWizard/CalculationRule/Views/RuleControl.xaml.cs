@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
+using BriraLin.RAC.UserInterfaces.Resources.ContextMenu;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;

@@ -3,7 +3,9 @@ using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
+using BriraLin.RAC.UserInterfaces.Resources.ContextMenu;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
+using BriraLin.RAC.UserInterfaces.Resources.Help;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 {

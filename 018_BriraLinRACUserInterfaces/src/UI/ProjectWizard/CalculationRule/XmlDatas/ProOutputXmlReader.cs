@@ -1,5 +1,9 @@
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.DB.Private.Private;
+using BriraLin.RAC.DBUtility;
+using BriraLin.RAC.Loader.Common.Logger;
+using BriraLin.RAC.Loader.Private.Data;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.XElementModel;
 using Microsoft.Practices.Prism.Commands;
 using Stimulsoft.Report;
 using System;

@@ -1,4 +1,5 @@
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.XElementModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
 using Microsoft.Practices.Prism.Commands;
 using System.Collections.Generic;

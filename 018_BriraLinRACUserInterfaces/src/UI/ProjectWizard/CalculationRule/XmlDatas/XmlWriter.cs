@@ -1,5 +1,6 @@
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.XElementModel;
 using Microsoft.Practices.Prism.Commands;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,10 @@
+using Emoa.Core;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.Models;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System;

@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Core.RevitModel;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;
 using BriraLin.RAC.Modeling.Core;
 using System.ServiceModel;

@@ -1,8 +1,16 @@
 using System;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.Framework.Common.MessageCode;
+using BriraLin.Framework.Common;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.Services;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.Framework.Common.ExceptionManager;
+using BriraLin.RAC.Resources;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.Windows;
+using BriraLin.RAC.Core.Services.SupportAreaSettingService.Services;
+using BriraLin.RAC.Core.SupportAreaSettings.Services;
+using BriraLin.RAC.Core.Common.Constants;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
 {

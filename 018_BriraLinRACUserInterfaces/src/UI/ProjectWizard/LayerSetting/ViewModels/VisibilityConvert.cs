@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.Services;
 using System.Windows.Controls;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels

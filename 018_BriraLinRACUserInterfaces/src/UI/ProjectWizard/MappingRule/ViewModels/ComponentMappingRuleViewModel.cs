@@ -2,6 +2,7 @@ using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.ModelMappingManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
+using BriraLin.RAC.Encoding;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;

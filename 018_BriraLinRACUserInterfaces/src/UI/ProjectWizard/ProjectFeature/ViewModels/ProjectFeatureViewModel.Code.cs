@@ -3,14 +3,35 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Csc;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Models;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service;
+using BriraLin.RAC.RvtWrapper;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.EarthWorkCalculation;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.EarthWorkCalculation.Code;
+using BriraLin.Framework.Wpf1.Identity;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.BaseInfo.Views;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.BaseInfo.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CivilSpecialties.Views;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CivilSpecialties.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.GeoEdge.Views;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.GeoEdge.ViewModels;
+using BriraLin.RAC.Core.Core.ModelHandler;
 using System.Windows;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.MeasureHeight;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Quantity.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Quantity.Views;
+using BriraLin.RAC.Modeling.Core.Core.RvtApp.AttachedModel;
+using BriraLin.RAC.Modeling.Core.Core.RvtApp;
+using BriraLin.RAC.Modeling.Core.Core.RvtApp.RvtDependWrapper;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
 {

@@ -10,6 +10,7 @@ using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using RevitAdapter;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
 {

@@ -10,6 +10,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
   using UI.ProjectWizard.StructInfo.DataServices;
   using UI.ProjectWizard.StructInfo.ViewModels;
   using System.Windows;
+  using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views;
+  using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Support;
 
   /// <summary>
   /// NonShared gives each import its own instance, so each screen holds its own list, selection and

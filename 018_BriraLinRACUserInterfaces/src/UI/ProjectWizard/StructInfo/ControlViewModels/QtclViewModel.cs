@@ -11,6 +11,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
 
   using UI.ProjectWizard.StructInfo.DataServices;
   using UI.ProjectWizard.StructInfo.ViewModels;
+  using Views;
+  using ViewModels.Support;
 
   /// <summary>
   /// NonShared gives each import its own instance with its own list, selection and DataLoaded

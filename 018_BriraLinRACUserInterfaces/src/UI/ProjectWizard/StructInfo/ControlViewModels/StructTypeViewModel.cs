@@ -1,6 +1,7 @@
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
 using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.ComponentManager.DataComponent.BaseComponents;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Practices.Prism.ViewModel;

@@ -5,7 +5,11 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
+using BriraLin.RAC.Core.Module.StructInfo;
+using BriraLin.RAC.Core.Service;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Common;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views.Constants;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices
 {

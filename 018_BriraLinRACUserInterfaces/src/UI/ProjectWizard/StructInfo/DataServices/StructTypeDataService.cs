@@ -8,6 +8,8 @@ using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
+using BriraLin.RAC.Core.Service;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices
 {

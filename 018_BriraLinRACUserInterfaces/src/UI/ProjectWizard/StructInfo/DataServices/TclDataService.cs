@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
+using BriraLin.RAC.Core.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices

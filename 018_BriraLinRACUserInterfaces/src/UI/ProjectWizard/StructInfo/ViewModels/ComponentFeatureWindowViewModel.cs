@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Commands;
+using BriraLin.RAC.Common.Common.Utils;
 using System.Linq;
 using System.ComponentModel.Composition;
 

@@ -1,3 +1,4 @@
+using BriraLin.RAC.Common.Common.Utils;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;

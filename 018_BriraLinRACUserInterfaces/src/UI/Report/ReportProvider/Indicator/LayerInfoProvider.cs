@@ -1,6 +1,7 @@
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Indicator
 {
     using BriraLin.Framework.Database;
+    using BriraLin.RAC.Model;
     using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
     using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
     using Stimulsoft.Report;

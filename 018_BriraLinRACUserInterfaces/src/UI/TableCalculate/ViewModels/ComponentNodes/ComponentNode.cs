@@ -9,11 +9,13 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Relation;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.TableCalculate.Models;
 using BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNodes;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.Helper.Helper;
 using System.Windows;
 namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNodes
 {

@@ -1,7 +1,12 @@
+using BriraLin.RAC.Core.DB.Component.Common;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Presentation.Context;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.ServiceProxy;
+using BriraLin.RAC.UserInterfaces.ExcelExport;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.Core.Types;
 using BriraLin.RAC.Core;
 using System.Windows;
 

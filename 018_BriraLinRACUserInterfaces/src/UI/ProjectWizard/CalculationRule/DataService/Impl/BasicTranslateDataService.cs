@@ -1,7 +1,10 @@
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Factory;
+using BriraLin.RAC.Core.DB.Output.OutputRule;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
+using Microsoft.Practices.Prism.Mvvm;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

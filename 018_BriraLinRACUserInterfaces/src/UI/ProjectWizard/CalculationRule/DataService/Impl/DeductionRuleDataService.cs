@@ -9,6 +9,7 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Rules;
 using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.DB.Assembly;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;

@@ -1,15 +1,20 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Controls;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Rule;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.RuleCommon;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 using System.Diagnostics.CodeAnalysis;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Modeling.Core.Data;
+using BriraLin.RAC.Core.Core.PlatForm;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.Framework.Database;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Model;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Impl
 {

@@ -1,8 +1,17 @@
+using BriraLin.RAC.Core.Core.ProjectExchange;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.DB.Output.OutputCombination;
+using BriraLin.RAC.Core.DB.Output.OutputRule;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
+using BriraLin.RAC.UserInterfaces.UI.Views;
+using BriraLin.RAC.UserInterfaces.UI.Views.Dialog;
+using BriraLin.RAC.Utilities.Diagnostics;
+using BriraLin.RAC.Utilities.Logging;
+using BriraLin.RAC.Utilities.Utility;
 using ICSharpCode.SharpZipLib.Zip;
+using Microsoft.Practices.Prism.Mvvm;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System;

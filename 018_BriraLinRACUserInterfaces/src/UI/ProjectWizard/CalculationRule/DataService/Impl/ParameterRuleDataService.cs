@@ -4,6 +4,7 @@ using System.Linq;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Entity;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Rules;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName;
+using BriraLin.RAC.UserInterfaces.Resources;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;

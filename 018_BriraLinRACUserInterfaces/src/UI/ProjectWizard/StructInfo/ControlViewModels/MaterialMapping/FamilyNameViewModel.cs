@@ -9,11 +9,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
     using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping;
     using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping;
+    using BriraLin.RAC.Utility;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.ViewModel;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Controls.MaterialMapping;
+    using BriraLin.RAC.Utility.MsgBox;
     
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]

@@ -7,6 +7,8 @@ using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Materia
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.UserInterfaces.Utility;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Windows.MaterialMapping;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels.MaterialMapping
 {

@@ -1,3 +1,4 @@
+using BriraLin.Framework.Common;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Models;
 using C1.WPF.FlexGrid;
 using System;

@@ -9,6 +9,7 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels.MaterialMapping;
 using System.Windows;
 using System.Windows.Input;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ModalWindows;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {

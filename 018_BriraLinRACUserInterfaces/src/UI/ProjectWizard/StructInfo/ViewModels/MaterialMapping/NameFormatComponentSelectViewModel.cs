@@ -11,6 +11,7 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Models;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.Core.DataManager;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {

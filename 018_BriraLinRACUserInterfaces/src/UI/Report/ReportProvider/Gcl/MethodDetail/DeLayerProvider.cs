@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.Framework.Database;
+using BriraLin.RAC.Common.Module;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.UserControls;
 using Stimulsoft.Report;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail

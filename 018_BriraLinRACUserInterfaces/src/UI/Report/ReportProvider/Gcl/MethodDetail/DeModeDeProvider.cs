@@ -4,8 +4,10 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Common;
+using BriraLin.RAC.Common.Dtos.Time;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.Parameter;
 using Stimulsoft.Report;
 using System.Data.SqlClient;
 using System.Data;
@@ -14,6 +16,7 @@ using IDbConnection = System.Data.IDbConnection;
 using System.Windows.Controls;
 using System.IO;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Business;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail
 {

@@ -4,9 +4,15 @@ using System.ComponentModel.Composition;
 using System.IO;
 using System.Linq;
 using BriraLin.Framework.Database;
+using BriraLin.Framework.Environment;
+using BriraLin.RAC.Common.Helper;
+using BriraLin.RAC.Common.Model.GclOutService;
+using BriraLin.RAC.UserInterfaces.EFWrapper;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
+using BriraLin.RAC.UserInterfaces.UI.Report.DataSource;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail.DataTable;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Dictionary;
 

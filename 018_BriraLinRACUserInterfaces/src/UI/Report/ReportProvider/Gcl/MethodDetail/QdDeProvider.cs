@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.Framework.Database;
+using BriraLin.RAC.Loader.Components.JsonModules;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;

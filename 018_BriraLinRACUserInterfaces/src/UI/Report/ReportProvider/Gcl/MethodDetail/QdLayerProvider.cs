@@ -2,9 +2,12 @@
 
 using System.ComponentModel.Composition;
 using BriraLin.Framework.Database;
+using BriraLin.Framework.Exception;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Base;
+using BriraLin.RAC.UserInterfaces.ViewModels;
 using Stimulsoft.Report;
 using BriraLin.RAC.UserInterfaces.UI.Report.Models;
 

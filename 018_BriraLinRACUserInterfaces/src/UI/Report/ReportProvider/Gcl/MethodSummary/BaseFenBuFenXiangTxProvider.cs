@@ -2,7 +2,10 @@ using System.ComponentModel.Composition;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportData.Gcl.MethodSummary;
+using BriraLin.RAC.UserInterfaces.UI.Report.Utils;
 using Stimulsoft.Report;
+using BriraLin.RAC.UserInterfaces.Views.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
 {

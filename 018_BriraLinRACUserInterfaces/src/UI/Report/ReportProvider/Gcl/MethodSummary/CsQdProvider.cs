@@ -3,7 +3,10 @@ using System.ComponentModel.Composition;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportData.Gcl.MethodSummary;
+using BriraLin.RAC.UserInterfaces.UI.Report.Utils;
 using Stimulsoft.Report;
+using BriraLin.RAC.UserInterfaces.Model;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
 {

@@ -1,11 +1,13 @@
 using BriraLin.Framework.Database;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportModel.Gcl.MethodSummary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Stimulsoft.Report;
 using Stimulsoft.Base.Drawing;
+using BriraLin.RAC.UserInterfaces.UI.Report.Exceptions;
 using System.ComponentModel.Composition;
 using NPOI.XSSF.UserModel;
 using System.IO;

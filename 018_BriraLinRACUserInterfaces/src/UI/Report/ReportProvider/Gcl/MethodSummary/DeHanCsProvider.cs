@@ -3,10 +3,15 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.Framework.Database;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodSum.Repository;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
 using Stimulsoft.Report;
+using BriraLin.RAC.GclEntity;
+using BriraLin.RAC.UserInterfaces.UI.Report.Common;
 using System.Data;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.QuantityDetail;
+using BriraLin.RAC.UserInterfaces.UI.ViewModels;
 using Stimulsoft.Report.Dictionary;
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
 {

@@ -10,6 +10,11 @@ using Stimulsoft.Report.Components;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Services;
+using BriraLin.RAC.UserInterfaces.UI.Report.Services;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodSubmit.Services;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Services.MethodDbServices.Temporary;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodSubmit.Services.MethodDbServices;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
 {

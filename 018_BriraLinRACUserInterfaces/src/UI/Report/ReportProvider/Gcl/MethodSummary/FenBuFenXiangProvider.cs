@@ -1,8 +1,13 @@
 using BriraLin.Framework;
 using BriraLin.Framework.Database;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.Data;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.Providers;
+using BriraLin.RAC.UserInterfaces.UI.Report.Utils;
+using BriraLin.RAC.UserInterfaces.UI.ReportRes.MethodSummary;
+using Microsoft.Practices.Prism.Logging;
 using Stimulsoft.Report;
 using System;
 using System.Collections.Generic;

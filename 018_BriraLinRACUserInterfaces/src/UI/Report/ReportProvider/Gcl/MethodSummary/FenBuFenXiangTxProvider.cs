@@ -1,7 +1,10 @@
+using BriraLin.RAC.UserInterfaces.UI.ExamineGclOut.Fun;
 using BriraLin.Framework.Database;
 using Stimulsoft.Report;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.Services;
+using BriraLin.RAC.UserInterfaces.UI.GclOut.GclWorkModels;
 using System.ComponentModel.Composition;
 
 

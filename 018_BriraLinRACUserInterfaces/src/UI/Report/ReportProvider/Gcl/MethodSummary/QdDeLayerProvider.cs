@@ -6,7 +6,9 @@ using BriraLin.Framework.Database;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
 using Stimulsoft.Report;
+using BriraLin.RAC.UserInterfaces.UI.Report.Common;
 using System.Data;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.QuantityDetail;
 using Stimulsoft.Report.Dictionary;
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
 {

@@ -2,12 +2,16 @@ using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.Framework.Database;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodSum.Repository;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
 using Stimulsoft.Report;
+using BriraLin.RAC.UserInterfaces.UI.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.Report.Common;
 using System.Data;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.QuantityDetail;
 using Stimulsoft.Report.Dictionary;
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
 {

@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Common;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
+using BriraLin.RAC.UserInterfaces.UI.Report.Model;
 
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.UserInterfaces.UI.Report.Gcl.Common.Xwzl;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork;
 using System.Windows.Controls;
 using System.Data;

@@ -1,8 +1,12 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Gcl;
+using BriraLin.RAC.Core.RemoteService;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.ViewModel.CtrlRealWorkDetail;
+using Commands;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkDetail
 {

@@ -4,13 +4,21 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Data;
 using System.Linq;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.The.Models;
+using BriraLin.RAC.UserInterfaces.UI.Gcl.DataSource.Core.Wrapper;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Attributes;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Modifiers;
+using BriraLin.RAC.Core.Extensions;
 using BriraLin.Framework.Database;
+using BriraLin.Framework.Database.Query;
+using BriraLin.Framework.Database.Query.Parts;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
+using BriraLin.RAC.Utility;
 using Stimulsoft.Report;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkSummary

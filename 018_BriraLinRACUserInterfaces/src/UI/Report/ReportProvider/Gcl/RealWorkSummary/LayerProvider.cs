@@ -3,9 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.Services;
+using BriraLin.RAC.Core.Services;
+using BriraLin.Framework.Log;
 using BriraLin.Framework.Database;
 using System.ServiceModel;
 
+using BriraLin.Framework.Util;
 
 
 using System.Windows.Threading;
@@ -17,6 +20,7 @@ using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Helper;
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkSummary
 {
     /// <summary>

@@ -1,5 +1,7 @@
+using BriraLin.RAC.Core.CacheDBService.Base;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.RevitElementGuid;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
@@ -9,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RAC.Core.Core.Exceptions;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.Core.Property;

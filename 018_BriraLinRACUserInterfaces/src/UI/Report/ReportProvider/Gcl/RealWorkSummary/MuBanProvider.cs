@@ -1,11 +1,17 @@
 using BriraLin.Framework;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DataEntity.RevitElementsDataEntity;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Models;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.Utility;
+using BriraLin.RAC.Utility.DataAccess.Common;
+using BriraLin.RAC.Utility.Extensions;
+using BriraLin.RAC.Utility.Scripting.ReflectAccess.Dynamic;
 using Stimulsoft.Report;
 using System;
 using System.Collections.Generic;

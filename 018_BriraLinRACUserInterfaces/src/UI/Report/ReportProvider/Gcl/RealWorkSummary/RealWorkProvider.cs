@@ -4,6 +4,7 @@ using BriraLin.Framework.Database;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
+using BriraLin.RAC.UserInterfaces.UI.Report.Utils;
 using BriraLin.Services;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkSummary

@@ -7,8 +7,10 @@ using BriraLin.Framework.Database;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DataEntity;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
+using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Operators;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportStimulsoftModels.RealWorkSummary;
 using Stimulsoft.Report;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkSummary

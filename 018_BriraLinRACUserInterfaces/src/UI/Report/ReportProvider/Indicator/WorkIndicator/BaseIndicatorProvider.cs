@@ -6,7 +6,11 @@
 
 using System;
 using System.Collections.Generic;
+using BriraLin.ClientCore;
+using BriraLin.Framework.Attribute;
 using BriraLin.Framework.Database;
+using BriraLin.Framework.Utility;
+using BriraLin.RAC.UserInterfaces.ProjectData.Nodes;
 using BriraLin.RAC.UserInterfaces.Properties;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Models;

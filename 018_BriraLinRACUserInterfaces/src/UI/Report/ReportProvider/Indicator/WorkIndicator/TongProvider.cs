@@ -6,6 +6,7 @@ using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.Framework.Database;
 using Stimulsoft.Report;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork.Models;
+using BriraLin.RAC.BLL;
 using BriraLin.RAC.Common;
 using BriraLin.RAC.Core.DB.Common;
 

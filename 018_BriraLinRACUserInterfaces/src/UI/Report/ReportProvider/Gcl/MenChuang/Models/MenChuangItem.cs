@@ -1,3 +1,4 @@
+using BriraLin.RAC.Core.Utility.Helper;
 using System;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MenChuang.Models
