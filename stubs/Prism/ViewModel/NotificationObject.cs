@@ -48,6 +48,16 @@ namespace Microsoft.Practices.Prism.ViewModel
         protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression, Action change)
         {
             change();
+        /// Raises PropertyChanged for the named property (the name the view models of the parts
+        /// pass).
+        /// </summary>
+        protected void OnPropertyChanged(string propertyName)
+        {
+            this.RaisePropertyChanged(propertyName);
+        }
+
+        protected void OnPropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        {
             this.RaisePropertyChanged(propertyExpression);
         }
 
