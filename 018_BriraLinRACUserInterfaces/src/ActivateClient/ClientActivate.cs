@@ -12,7 +12,7 @@ namespace ActivateClient
     /// <summary>
     /// 激活设计辅助软件
     /// </summary>
-    public static class ClientActivate
+    public static partial class ClientActivate
     {
         private static DateTime? m_nativeWriteTime = null;
         private static DateTime? m_nativeAllWriteTime = null;
@@ -208,8 +208,8 @@ namespace ActivateClient
                     {
                         productVersions = ProductVersions.Ver2015;
                     }
-                    // Versions from Ver2021 on are rejected by this client.
-                    if (productVersions >= ProductVersions.Ver2021)
+                    // Versions after Ver2020 are rejected by this client.
+                    if (productVersions >= ProductVersions.VerMax)
                     {
                         return null;
                     }
@@ -375,7 +375,7 @@ namespace ActivateClient
                     int libraryIndex = 1;
                     foreach (var library in allQingDu)
                     {
-                        ActivateClient.Info.BindingRules.Rule rule = new ActivateClient.Info.BindingRules.Rule();
+                        BriraLin.RAC.UserInterfaces.UI.Activate.BindingRules.Rule rule = new BriraLin.RAC.UserInterfaces.UI.Activate.BindingRules.Rule();
                         rule.Name = System.IO.Path.GetFileNameWithoutExtension(library);
                         rule.IsQd = true;
                         rule.LibraryId = libraryIndex++;
@@ -617,9 +617,9 @@ namespace ActivateClient
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                // None and Internal count as trials; Gift, Partner and Customer count as
+                // Trial and Internal count as trials; Gift, Partner and Customer count as
                 // activations; any other type is reported as an expired trial.
-                if (this.ActivateType == ActivateType.None || ActivateType.Internal == this.ActivateType)
+                if (this.ActivateType == ActivateType.Trial || ActivateType.Internal == this.ActivateType)
                 {
                     if (!this.IsExpired)
                     {

@@ -2,6 +2,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using StringResources;
 using BriraLin.RAC.Core;
+using BriraLinInfo = BriraLin.RAC.Core.BriraLinInfo;
 
 namespace Config
 {

@@ -2,8 +2,6 @@ using System;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 
-using BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.Serializable;
-
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.Cancel
 {
     /// <summary>

@@ -5,13 +5,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.StateMachineImp
     using BriraLin.Framework;
     using BriraLin.RAC.ExtensionService.Core.Data;
 
+    using ActivateClients;
+
     using StateMachine;
 
     /// <summary>
     /// Heartbeat state: Execute blocks its thread in a loop until the licence falls back to the
     /// unactivated state.
     /// </summary>
-    public class ActivateOnHealthState : IState
+    public class ActivateOnHealthState : IStateAction
     {
         private static ActivateOnHealthState instance;
 
@@ -42,8 +44,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.StateMachineImp
                 int count = 0;
                 // Chosen per pass, so retries within one pass use the same call.
                 Func<ClientHealthInfo, ClientHealthBackInfo> func = index == 0
-                                   ? new Func<ClientHealthInfo, ClientHealthBackInfo>(ActivateServiceClient.Instance().ClientHealthFirst)
-                                   : ActivateServiceClient.Instance().ClientHealthNormal;
+                                   ? new Func<ClientHealthInfo, ClientHealthBackInfo>(ActivateServiceClient.GetInstance().ClientHealthFirst)
+                                   : ActivateServiceClient.GetInstance().ClientHealthNormal;
 
                 // Up to three attempts; the third consecutive failure ends the retry loop.
                 do

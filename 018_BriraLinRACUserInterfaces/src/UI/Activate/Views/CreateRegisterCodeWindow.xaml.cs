@@ -4,6 +4,7 @@ using System.ComponentModel;
 
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.Core.BriraLinInfo;
+using BriraLin.RAC.Core.Core.Activation;
 using BriraLin.RAC.UserInterfaces.UI.Activate.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.Views
@@ -33,8 +34,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.Views
             {
                 // Runs before the prompt, and OpenWindow undoes it when the user declines.
                 _viewModel.CloseWindow();
-                string message = string.Format(Resources.UIResource.CloseActivateConfirm, BriraLinInfos.Copyright.ProductName);
-                var result = System.Windows.MessageBox.Show(message, Resources.UIResource.Confirm, System.Windows.MessageBoxButton.YesNo);
+                string message = string.Format(StringResDesc.MsgActivateWindowCloseContent, BriraLinInfos.Copyright.ProductName);
+                var result = System.Windows.MessageBox.Show(message, StringResDesc.MsgActivateWindowCloseTitle, System.Windows.MessageBoxButton.YesNo);
                 if (result == System.Windows.MessageBoxResult.Yes)
                 {
                     var process = Process.GetCurrentProcess();

@@ -4,27 +4,27 @@ using System.Linq;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.ExtensionService.Core.Data;
 using BriraLin.RAC.Core;
+using BriraLinInfo = BriraLin.RAC.Core.BriraLinInfo;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows.Input;
 using System.Windows.Media;
 using BriraLin.RAC.UserInterfaces.UI.Activate.WizardViews;
 using BriraLin.RAC.UserInterfaces.UI.Activate.BindingRules;
-using BriraLin.Framework.ExceptionHandling;
 using System.Text.RegularExpressions;
 using BriraLin.Framework.Utils;
 using System.Windows;
 using BriraLin.RAC.ExtensionService.Core.Exceptions;
 using BriraLin.RAC.ExtensionService.Core;
 using BriraLin.RAC.UserInterfaces.UI.Activate.Utils;
-using BriraLin.RAC.Core.ExceptionHandling;
+using BriraLin.RAC.UserInterfaces.UI.Activate.Cancel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
 {
     /// <summary>
     /// 激活申请单 vm
     /// </summary>
-    internal class ActivateRequestViewModel : NotificationObject, IWizardPaneViewModel
+    internal class ActivateRequestViewModel : NotificationObject, ICancelActivate
     {
         #region events
 
@@ -1585,7 +1585,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
                 Professional = Professional,
                 Province = Province,
                 City = City,
-                IsFree = Common.UISetting.IsTrailFree,
+                IsFree = UISetting.IsTrailFree,
                 VersionInfo = ClientManager.GetClientManager().CreateVersionInfo(),
                 RequestFrom = PublishCompanyHelper.GetPublishCompanyInfo()
             };

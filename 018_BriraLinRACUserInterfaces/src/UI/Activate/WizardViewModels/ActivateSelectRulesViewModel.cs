@@ -9,8 +9,10 @@ using BriraLin.Framework;
 using System.Windows.Input;
 using System.ComponentModel;
 using BriraLin.RAC.Core;
+using BriraLinInfo = BriraLin.RAC.Core.BriraLinInfo;
 using BriraLin.Services;
 using BriraLin.RAC.ExtensionService.Core.Data;
+using ActivateClients;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
@@ -162,7 +164,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
             }
             switch (ret.ResultType)
             {
-                case (ExtensionService.Core.Data.ClientRequestResultType.LoginSuccess):
+                case (ExtensionService.Core.Data.ClientRequestResultType.Success):
                     // Order matters: the licence is persisted before Reload so the reloaded state
                     // includes it, and NextEvent fires only after that.
                     ActivateClient.ClientActivate.Persist(ret.ResultInfo);
@@ -173,7 +175,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
                         NextEvent();
                     }
                     return;
-                case (ExtensionService.Core.Data.ClientRequestResultType.Error):
+                case (ExtensionService.Core.Data.ClientRequestResultType.Fail):
                     ShowInfomation(ret.ResultInfo);
                     return;
                 // Any other result type is ignored silently, leaving the user on this page.

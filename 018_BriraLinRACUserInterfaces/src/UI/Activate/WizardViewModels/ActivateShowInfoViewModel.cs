@@ -7,7 +7,9 @@ using System.Windows;
 using System.Windows.Media;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.Activate.Utils;
+using BriraLin.RAC.UserInterfaces.UI.Activate.Cancel;
 using BriraLin.RAC.Core;
+using BriraLinInfo = BriraLin.RAC.Core.BriraLinInfo;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
 {
@@ -15,7 +17,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
     /// First wizard page: shows product name, licence state and the machine serial code, and leads
     /// to the rules page.
     /// </summary>
-    internal class ActivateShowInfoViewModel : NotificationObject, IWizardContentViewModel
+    internal class ActivateShowInfoViewModel : NotificationObject, ICancelActivate
     {
         #region   ViewData
 
@@ -141,7 +143,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
             this.QQGroupUri = "tornetocad04";
             // Read once at construction; the page shows whatever serial the client reports at that
             // moment.
-            this.RegisterCode = BriraLin.RAC.UserInterfaces.UI.Activate.ActivateClient.ClientActivate.GetSerialNumber();
+            this.RegisterCode = ActivateClient.ClientActivate.GetSerialNumber();
             this.CopyCommand = new DelegateCommand(CopyCommandOperation);
             this.ActivateCommand = new DelegateCommand(ActivateCommandOperation);
         }

@@ -1,6 +1,8 @@
 using BriraLin.Framework;
 using BriraLin.RAC.Core;
+using BriraLinInfo = BriraLin.RAC.Core.BriraLinInfo;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.Activate.Cancel;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System;
@@ -14,7 +16,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
     /// Final wizard page after a successful activation. Its fields stay empty until SetLicense
     /// runs, and only that method fills them.
     /// </summary>
-    internal class ActivateSuccessViewModel : NotificationObject, IActivateWizard
+    internal class ActivateSuccessViewModel : NotificationObject, ICancelActivate
     {
         #region Ctor
 

@@ -13,13 +13,16 @@ using ActivateClient;
 using BriraLin.RAC.ExtensionService.Core.Data;
 using BriraLin.RAC.ExtensionService.Core;
 using BriraLin.RAC.UserInterfaces.UI.Activate.Utils;
+using BriraLin.RAC.UserInterfaces.UI.Activate.Cancel;
+using ActivateActions;
+using ActivateClients;
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
 {
     /// <summary>
     /// Wizard page that runs the online activation check on a BackgroundWorker, records the outcome
     /// in ActivateStatusSetter, and rate-limits e-mail resends with a 60-second countdown.
     /// </summary>
-    class ActivateWaitViewModel : NotificationObject, IWizardPage
+    class ActivateWaitViewModel : NotificationObject, ICancelActivate
     {
         public event Action NextEvent;
         string email;
@@ -180,7 +183,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
             if (ActivateStatusSetter.Instance.HasActivateCode())
             {
                 string serialNumber = ClientActivate.GetSerialNumber();
-                Func<string, ClientAccount> gettingActivateCode = ServiceManager.ActivateService.GetActivatedCode;
+                Func<string, ClientAccount> gettingActivateCode = ActivateServiceClient.GetInstance().GetAccount;
                 var gettingActivateCodeAR = gettingActivateCode.BeginInvoke(serialNumber, null, null);
                 // Returns true when the call was cancelled or aborted; the status message has
                 // already been set by the displayer, so the method just stops.
@@ -191,7 +194,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
                 clientAccount = gettingActivateCode.EndInvoke(gettingActivateCodeAR);
 
 
-                Func<DateTime> gettingServerTime = ServiceManager.ActivateService.GetServerTime;
+                Func<DateTime> gettingServerTime = ActivateServiceClient.GetInstance().GetServerTime;
                 var gettingServerTimeAR = gettingServerTime.BeginInvoke(null, null);
                 if (AsynInfoDisplayer.GettingServerTime(gettingServerTimeAR, ActiveBgWorker, e, SetActivatingMessage))
                 {
@@ -202,7 +205,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
                 // The verifier reports its outcome by calling exactly one of these callbacks, each
                 // of which sets NetActivateResult; the switch below depends on that, and if no
                 // callback runs the result stays None and nothing further is stored.
-                ActivateVerifier.VerifyActivateResult(clientAccount, timeServerDateTime, ActivateDataRefuse, ActivateCodeRefuse, LocalDigestInfoRefuse, ActivateTimeRefuse, ActivateSuccess, SoftwareNameRefuse, out reactiveServerData);
+                ActivateAction.CheckAccount(clientAccount, timeServerDateTime, ActivateDataRefuse, ActivateCodeRefuse, LocalDigestInfoRefuse, ActivateTimeRefuse, ActivateSuccess, SoftwareNameRefuse, out reactiveServerData);
                 // The client account is bound whatever the verdict, before any branch-specific
                 // state is written.
                 ActivateStatusSetter.Instance.BindClient(clientAccount);
@@ -236,11 +239,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
                             // Only the Success branch reads reactiveServerData without a null
                             // check, so the verifier must supply it whenever it reports success.
                             ActivateStatusSetter.Instance.SetClientExpired(reactiveServerData.Expired);
-                            // The server time and the local time are both stored from the same
-                            // QdDeKu value, one before and one after ActivateSuccess is applied.
-                            ActivateStatusSetter.Instance.SetClientLastRightServerTime(reactiveServerData.QdDeKu);
+                            // The server's time of this check, and the local time once the licence
+                            // is applied.
+                            ActivateStatusSetter.Instance.SetClientLastRightServerTime(timeServerDateTime);
                             ActivateStatusSetter.Instance.ActivateSuccess(reactiveServerData);
-                            ActivateStatusSetter.Instance.SetClientLastRightLocalTime(reactiveServerData.QdDeKu);
+                            ActivateStatusSetter.Instance.SetClientLastRightLocalTime(DateTime.Now);
                             // Moving to the next page happens only after all activation state has
                             // been saved.
                             if (NextEvent != null) NextEvent();
@@ -370,7 +373,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
         /// </summary>
         void worker_RepostEmail_DoWork(object sender, DoWorkEventArgs e)
         {
-            bool ret = ServiceManager.ActivateService.RequestActivateEmail();
+            bool ret = ActivateServiceClient.GetInstance().RePostEmail();
 
             if (ret)
             {

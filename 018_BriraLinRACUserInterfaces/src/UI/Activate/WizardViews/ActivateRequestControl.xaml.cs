@@ -60,10 +60,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViews
         /// </summary>
         private void Activate_Loaded_1(object sender, RoutedEventArgs e)
         {
-            // A non-null Email on the temporary user means the account already exists, so only
-            // sign-in is offered. An empty string still counts as present; only null keeps both
-            // tabs.
-            if (AuthorizationService.RacLogin.TempUser.Email != null)
+            // A sign-in kept from an earlier run means the account already exists, so only
+            // sign-in is offered.
+            if (Utils.ClientManager.GetClientManager().ClientLoginInfos != null)
             {
                 LoginRegisterTabControl.Items.RemoveAt(0);
                 // Focus goes to the sign-in name because the register fields sit in the tab that

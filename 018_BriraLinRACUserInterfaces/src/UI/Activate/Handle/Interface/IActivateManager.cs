@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 using BriraLin.RAC.UserInterfaces.UI.Activate.Common.Constant;
-using BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.Serializable;
+using BriraLin.RAC.UserInterfaces.UI.Activate.Serializable;
 
 using System;
 

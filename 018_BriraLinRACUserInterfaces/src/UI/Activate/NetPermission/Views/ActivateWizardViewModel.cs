@@ -1,13 +1,13 @@
 using System.Windows;
 using Microsoft.Practices.Prism.ViewModel;
-using BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.WizardViewModels;
+using BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels;
 
-namespace BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.Views
+namespace BriraLin.RAC.UserInterfaces.UI.Activate.ViewModels
 {
     /// <summary>
     /// 激活向导的各步骤视图模型及其可见性
     /// </summary>
-    internal class ActivateWizardViewModel : NotificationObject
+    internal partial class ActivateWizardViewModel : NotificationObject
     {
         private ActivateShowInfoViewModel activateShowInfoViewModel;
         /// <summary>
