@@ -2,7 +2,6 @@ using System.ComponentModel.Composition;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.RuleUnit;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
@@ -16,7 +15,7 @@ using BriraLin.RvtWrapper.Core;
 namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
 {
     /// <summary>
-    /// Registered for "Cjd". It returns an empty named result and does not touch options.
+    /// Registered for "Cjd". It returns an empty result (its name is in a hidden string table) and does not touch options.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.Qiang, "Cjd")]
@@ -25,7 +24,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
         {
-            return new InterResult(ProtectedStrings.Get(4664));
+            return new InterResult();
         }
     }
 }
