@@ -1,0 +1,67 @@
+using System;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using ActivateClient;
+using ActivateServices;
+using BriraLin.EncryptionService;
+using BriraLin.Framework;
+using BriraLin.RAC.ExtensionService.Impl;
+using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.Activate.StateMachineImp;
+using StateMachine;
+using States;
+using Xunit;
+
+namespace BriraLin.RAC.Licensing.Tests
+{
+    /// <summary>
+    /// No licence server is reachable here: 023's verify service fails every call.
+    /// </summary>
+    public class LicenceTests
+    {
+        public LicenceTests()
+        {
+            MefContainer.Container = new CompositionContainer(new AssemblyCatalog(typeof(ClientVerifyService).Assembly));
+        }
+
+        [Fact]
+        public void TheAddInStartsUnlicensedAndOffersActivationWhenTheServerCannotVerify()
+        {
+            UISetting.Activate = true;
+
+            LicenseManagerState.State.Start();
+
+            Assert.IsType<ReadyState>(LicenseManagerState.State.CurrentState);
+            Assert.False(LicenseManagerState.State.IsActivated);
+            Assert.False(UISetting.Activate);
+            Assert.False(UISetting.IsTrailFree);
+            Assert.Equal("连接服务器失败", ActivateService.GetInstance().Message);
+        }
+
+        [Fact]
+        public void AnActivationCodeThatDoesNotVerifyIsRefused()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Assert.True(ClientActivate.Init(Products.ArchitectureQuantities, ProductVersions.Ver2015, folder, Partner.BriraLin));
+
+                Assert.Throws<LicenceRuntimeUnavailableException>(() => ClientActivate.DoActive("A7K2M-9QX4P-ZT3WL-8HN5D"));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ASessionWhoseHeartbeatFailsThreeTimesFallsBackToUnactivated()
+        {
+            LicenseManagerState.State.ChangeState(ActivateOnHealthState.Instance);
+
+            Assert.IsType<ReadyState>(LicenseManagerState.State.CurrentState);
+            Assert.False(UISetting.Activate);
+        }
+    }
+}
