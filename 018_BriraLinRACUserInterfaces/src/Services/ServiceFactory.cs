@@ -10,9 +10,16 @@ namespace BriraLin.RAC.UserInterfaces.Services
     {
         private static readonly ConfigureService configureService = new ConfigureService();
 
+        private static readonly AuthorizationService authorizationService = new AuthorizationService();
+
         public static ConfigureService ConfigureService
         {
             get { return configureService; }
+        }
+
+        public static AuthorizationService AuthorizationService
+        {
+            get { return authorizationService; }
         }
     }
 
