@@ -7,6 +7,7 @@ using BriraLin.EncryptionService;
 using BriraLin.Framework;
 using BriraLin.RAC.ExtensionService.Impl;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.Services;
 using BriraLin.RAC.UserInterfaces.UI.Activate.StateMachineImp;
 using StateMachine;
 using States;
@@ -36,6 +37,7 @@ namespace BriraLin.RAC.Licensing.Tests
             Assert.False(UISetting.Activate);
             Assert.False(UISetting.IsTrailFree);
             Assert.Equal("连接服务器失败", ActivateService.GetInstance().Message);
+            Assert.Throws<UnauthorizedAccessException>(() => ServiceFactory.AuthorizationService.AssertInitial());
         }
 
         [Fact]
