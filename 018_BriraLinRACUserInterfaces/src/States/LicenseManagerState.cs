@@ -72,6 +72,12 @@ namespace StateMachine
 
 		public void ChangeState(IStateAction next)
 		{
+			Enter(next);
+			next.Execute();
+		}
+
+		private void Enter(IStateAction next)
+		{
 			IStateAction previous;
 			lock (syncRoot)
 			{
@@ -83,7 +89,6 @@ namespace StateMachine
 				previous.Exit();
 			}
 			next.Enter();
-			next.Execute();
 		}
 
 		/// <summary>
@@ -115,7 +120,8 @@ namespace StateMachine
 			}
 			UISetting.Activate = true;
 			UISetting.IsDateActivatedTrial = data.Status == ActivateStatus.Trial;
-			var heartbeat = new Thread(() => ChangeState(ActivateOnHealthState.Instance));
+			Enter(ActivateOnHealthState.Instance);
+			var heartbeat = new Thread(ActivateOnHealthState.Instance.Execute);
 			heartbeat.IsBackground = true;
 			heartbeat.Start();
 		}
