@@ -165,6 +165,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         FBJL = FaBan,
         MBLJ = DianCeng,
         土方 = DaJiKeng,
+        TuFang = DaJiKeng,
         SXB = Zhu,
         LCWZBGXSXB = ZhuMao,
         Structure = Liang,
@@ -421,5 +422,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         WallCuoDouCaoWei = Qiang,
         TiPengCeiling = TianPeng,
         WindowOrDoorHole = QiangDong,
+        // The decoration creators' spellings (装饰, ZS_).
+        ZS_WuMian = WuMian,
+        ZS_TiJiao = TiJiao,
+        ZS_QiangMian = QiangMian,
+        ZS_QiangQun = QiangQun,
     }
 }

@@ -1,3 +1,4 @@
+using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;

@@ -1,4 +1,5 @@
 using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.Utils.MathUtils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
-using BriraLin.RAC.Core.UserEntity;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models
@@ -106,7 +105,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models
         {
             ProjectInfoItem = projectInfoItem;
             // The tip shows the numeric info code of the wrapped item.
-            Tip = projectInfoItem.InfoCode.ToString();
+            Tip = projectInfoItem.Code.ToString();
         }
 
         /// <summary>

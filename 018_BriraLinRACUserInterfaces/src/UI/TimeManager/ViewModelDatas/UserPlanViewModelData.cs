@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.UserInterfaces.UI.ProjectManager;
 using System.Collections.Specialized;
 using System.Windows;
 
