@@ -48,6 +48,10 @@ namespace Microsoft.Practices.Prism.ViewModel
         protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression, Action change)
         {
             change();
+            this.RaisePropertyChanged(propertyExpression);
+        }
+
+        /// <summary>
         /// Raises PropertyChanged for the named property (the name the view models of the parts
         /// pass).
         /// </summary>
