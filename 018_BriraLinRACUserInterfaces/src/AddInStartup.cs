@@ -85,6 +85,8 @@ namespace BriraLin.RAC.UserInterfaces
             ServiceLocator.SetLocatorProvider(() => IoCContainer);
             RegisterEventAggregator();
 
+            // The licence check runs first; refused, the add-in stays unlicensed and offers activation.
+            Run("licence", () => StateMachine.LicenseManagerState.State.Start());
             Run("ribbon", () => CreateRibbon(application, Path.Combine(AddInFolder, RibbonConfigFileName)));
             Run("dockable panes", () => RegisterDockablePanes(application));
             Run("updaters", RegisterUpdaters);

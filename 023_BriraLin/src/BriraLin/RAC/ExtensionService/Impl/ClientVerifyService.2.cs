@@ -430,6 +430,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
             ActivateConfig response = ClientVerifyServiceFactory.GetActivateConfig();
             ClientActivateConfig result = new ClientActivateConfig
             {
+                IsEnable = response.IsEnable,
                 HeartBeatTime = response.HeartBeatTime,
                 RetryTime = response.RetryTime
             };
