@@ -20,6 +20,7 @@ namespace BriraLin.RAC.Core
         // Configuration files
         public const string DatabaseConfigFileName = "BIMCConfig.db";
         public const string VersionConfigFileName = "Version.config";
+        public const string CopyrightConfigFileName = "Copyright.config.xml";
         public const string MappingConfigFileName = "Mapping.config";
         public const string CombineCvtConfigFileName = "CombineConvert.config";
         public const string ProvinceIdConfigFileName = "ProvinceId.config";

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Xml.Serialization;
 
 namespace BriraLin.RAC.Core.BriraLinInfo
@@ -17,9 +18,25 @@ namespace BriraLin.RAC.Core.BriraLinInfo
         /// </summary>
         public static CopyrightInfo Copyright
         {
-            // The backing field is static and has no setter here, so it stays null until something
-            // inside this class assigns it.
-            get { return copyright; }
+            // Read on first use: the copyright config names the file that holds the information.
+            get { return copyright ?? (copyright = LoadCopyright()); }
+        }
+
+        private static CopyrightInfo LoadCopyright()
+        {
+            string configPath = CoreSetting.GetConfigPath(Consts.CopyrightConfigFileName);
+            if (!File.Exists(configPath)) return null;
+            ConfigData configData = Read<ConfigData>(configPath);
+            string infoPath = configData == null ? null : CoreSetting.GetConfigPath(configData.ConfigPath);
+            return File.Exists(infoPath) ? Read<CopyrightInfo>(infoPath) : null;
+        }
+
+        private static T Read<T>(string path) where T : class
+        {
+            using (var reader = new StreamReader(path))
+            {
+                return new XmlSerializer(typeof(T)).Deserialize(reader) as T;
+            }
         }
     }
 
