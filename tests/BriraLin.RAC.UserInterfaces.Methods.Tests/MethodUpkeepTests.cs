@@ -5,11 +5,15 @@ using System.IO;
 using System.Linq;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.Core.CalDbManager;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
+using BriraLin.RAC.Impl.DataManager.MethodOfWorkManager;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodItem;
 using Moq;
@@ -18,23 +22,26 @@ using Xunit;
 namespace BriraLin.RAC.UserInterfaces.Methods.Tests
 {
     /// <summary>
-    /// The method (做法) upkeep of the method screens: the library's methods of the rule database in use, a wall's
-    /// bill method (its bill item, quota items and features) and a column's quota method.
+    /// The method (做法) upkeep of the method screens over 009's template store: the library's methods of the rule
+    /// database in use, a wall's bill method (its bill item, quota items and features) and a column's quota method.
     /// </summary>
     public class MethodUpkeepTests
     {
-        private readonly TemplateStore library = new TemplateStore(TypeOf);
-        private readonly TemplateStore model = new TemplateStore(TypeOf);
+        private readonly MethodTemplateManager library;
+        private readonly MethodTemplateManager model;
         private readonly Mock<ICalDbDataManager> ruleDatabases = new Mock<ICalDbDataManager>();
         private readonly Mock<IRevitModelManager> models = new Mock<IRevitModelManager>();
-
-        private static ComponentType TypeOf(string componentName)
-        {
-            return componentName == "墙" ? ComponentType.Qiang : componentName == "柱" ? ComponentType.Zhu : ComponentType.Null;
-        }
+        private readonly QdMethodTemplate wallMethod;
+        private readonly DeMethodTemplate columnMethod;
+        private readonly int wallItem;
 
         public MethodUpkeepTests()
         {
+            var components = new Mock<IComponentGroupManager>();
+            components.Setup(m => m.GetComponent("墙")).Returns(new ComponentClass { TypeId = ComponentType.Qiang });
+            components.Setup(m => m.GetComponent("柱")).Returns(new ComponentClass { TypeId = ComponentType.Zhu });
+            library = new MethodTemplateManager(components.Object);
+            model = new MethodTemplateManager(components.Object);
             var working = new Mock<CalDbData> { CallBase = true }.Object;
             working.DbName = "全国";
             working.MethodTemplateManager = library;
@@ -43,13 +50,18 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             active.Setup(m => m.MethodTemplateManager).Returns(model);
             models.Setup(m => m.ActiveRevitModel).Returns(active.Object);
 
-            library.QdTemplates.Add(new QdMethodTemplate { Name = "砌体墙", ComponentName = "墙", Ids = new List<int> { 1 } });
-            library.QdItems.Add(new QdMethodQdItem { MethodItemId = 1, MethodName = "砌体墙", NumberText = "010401003", Name = "实心砖墙", Unit = "m3", Expression = "TJ" });
-            library.QdDeItems.Add(new QdMethodDeItem { MethodItemId = 1, Id = 2, NumberText = "A3-2", Name = "砌筑砂浆" });
-            library.QdDeItems.Add(new QdMethodDeItem { MethodItemId = 1, Id = 1, NumberText = "A3-1", Name = "砖墙砌筑" });
-            library.Features.Add(new QdMethodFeature { MethodItemId = 1, Id = 1, Feature = "砖品种", Variable = "CL" });
-            library.DeTemplates.Add(new DeMethodTemplate { Name = "矩形柱", ComponentName = "柱", Materials = "C30", Ids = new List<int> { 7 } });
-            library.DeItems.Add(new DeMethodDeItem { MethodItemId = 7, NumberText = "A4-5", Name = "矩形柱浇筑", Expression = "TJ" });
+            var billItem = new QdMethodQdItem { MethodName = "砌体墙", NumberText = "010401003", Name = "实心砖墙", Unit = "m3", Expression = "TJ" };
+            library.AddQdMethodQdItem(billItem);
+            wallItem = billItem.MethodItemId;
+            library.AddQdMethodDeItem(new QdMethodDeItem { MethodItemId = wallItem, NumberText = "A3-1", Name = "砖墙砌筑" });
+            library.AddQdMethodDeItem(new QdMethodDeItem { MethodItemId = wallItem, NumberText = "A3-2", Name = "砌筑砂浆" });
+            library.AddQdMethodFeature(new QdMethodFeature { MethodItemId = wallItem, Feature = "砖品种", Variable = "CL" });
+            wallMethod = new QdMethodTemplate { Name = "砌体墙", ComponentName = "墙", Ids = new List<int> { wallItem } };
+            library.AddQdMethodTemplate(wallMethod);
+            var columnItem = new DeMethodDeItem { NumberText = "A4-5", Name = "矩形柱浇筑", Expression = "TJ" };
+            library.AddDeMethodDeItem(columnItem);
+            columnMethod = new DeMethodTemplate { Name = "矩形柱", ComponentName = "柱", Materials = "C30", Ids = new List<int> { columnItem.MethodItemId } };
+            library.AddDeMethodTemplate(columnMethod);
         }
 
         private QdMethodDataService BillMethods()
@@ -64,16 +76,16 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
         {
             var service = BillMethods();
 
-            var copy = service.DuplicateMethodTemplate(library.QdTemplates[0], 2);
+            var copy = service.DuplicateMethodTemplate(wallMethod, 2);
 
             Assert.Equal("砌体墙-副本2", copy.QdTemplate.Name);
             var items = service.GetMethodItems(ComponentType.Qiang, "砌体墙-副本2");
             var billItem = Assert.IsType<QdMethodQdItemViewModel>(items[0]);
             Assert.Equal(new[] { billItem.MethodItemId }, copy.QdTemplate.Ids);
-            Assert.NotEqual(1, billItem.MethodItemId);
+            Assert.NotEqual(wallItem, billItem.MethodItemId);
             Assert.Equal(new[] { "A3-1", "A3-2" }, items.Skip(1).Cast<QdMethodDeItemViewModel>().Select(i => i.QdMethodDeItem.NumberText));
             Assert.Equal("砖品种", service.GetQdMethodFeatures(billItem.MethodItemId).Single().QdMethodFeature.Feature);
-            Assert.Equal(2, library.GetQdMethodDeItem(1).Count);
+            Assert.Equal(2, library.GetQdMethodDeItem(wallItem).Count);
         }
 
         [Fact]
@@ -81,17 +93,18 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
         {
             var service = BillMethods();
 
-            service.DeleteQdMethodTemplate(library.QdTemplates[0]);
+            service.DeleteQdMethodTemplate(wallMethod);
 
-            Assert.Empty(library.QdTemplates);
-            Assert.Empty(library.QdDeItems);
-            Assert.Empty(library.Features);
+            Assert.Empty(library.GetQdMethodTemplate(ComponentType.Qiang));
+            Assert.Null(library.GetQdMethodQdItem(wallItem));
+            Assert.Empty(library.GetQdMethodDeItem(wallItem));
+            Assert.Empty(library.GetQdMethodFeature(wallItem));
         }
 
         [Fact]
         public void OnceTheModelHasItsOwnBillMethodsTheScreensKeepThoseUp()
         {
-            model.QdTemplates.Add(new QdMethodTemplate { Name = "混凝土墙", ComponentName = "墙", Ids = new List<int>() });
+            model.AddQdMethodTemplate(new QdMethodTemplate { Name = "混凝土墙", ComponentName = "墙", Ids = new List<int>() });
 
             var service = BillMethods();
 
@@ -105,14 +118,14 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             var service = new DeMethodDataService(ruleDatabases.Object, models.Object);
             service.Initilize();
 
-            var copy = service.DuplicateMethodTemplate(library.DeTemplates[0], 3);
+            var copy = service.DuplicateMethodTemplate(columnMethod, 3);
 
             Assert.Equal("矩形柱-副本3", copy.DeMethodTemplate.Name);
             Assert.Equal("柱", copy.DeMethodTemplate.ComponentName);
             Assert.Equal("C30", copy.DeMethodTemplate.Materials);
             var item = library.GetDeMethodDeItem(copy.DeMethodTemplate.Ids.Single());
             Assert.Equal("A4-5", item.NumberText);
-            Assert.NotEqual(7, item.MethodItemId);
+            Assert.NotEqual(columnMethod.Ids.Single(), item.MethodItemId);
         }
 
         [Fact]
@@ -126,7 +139,7 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
                 using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
                 {
                     var templates = db.ExecuteDataSet("SELECT [Name], [ComponentName], [Ids] FROM [QD_Method_Template]").Tables[0];
-                    Assert.Equal(new object[] { "砌体墙", "墙", "1" }, templates.Rows.Cast<DataRow>().Single().ItemArray);
+                    Assert.Equal(new object[] { "砌体墙", "墙", wallItem.ToString() }, templates.Rows.Cast<DataRow>().Single().ItemArray);
                     var quotaItems = db.ExecuteDataSet("SELECT [NumberText] FROM [QD_Method_QdDe] ORDER BY [NumberText]").Tables[0];
                     Assert.Equal(new object[] { "A3-1", "A3-2" }, quotaItems.Rows.Cast<DataRow>().Select(r => r[0]));
                     var columnMethod = db.ExecuteDataSet("SELECT [Name], [Materials] FROM [QD_Method_De_Template]").Tables[0];

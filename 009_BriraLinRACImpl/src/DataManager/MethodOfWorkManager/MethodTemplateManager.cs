@@ -84,10 +84,10 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// </summary>
         /// <param name="componentType">构件类型</param> 
         public IList<QdMethodTemplate> GetQdMethodTemplate(ComponentType componentType) {
-            // Returns null, not an empty list, for a component type never added. The result is a
-            // new sorted list, so adding to it does not change stored data.
+            // An empty list for a component type never added. The result is a new sorted list, so
+            // adding to it does not change stored data.
             IList<QdMethodTemplate> methodTemplates =
-                qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : null;
+                qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : new List<QdMethodTemplate>();
             return methodTemplates == null ? methodTemplates : methodTemplates.OrderBy(m => m.Sorting).ToList();
         }
 
@@ -98,7 +98,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="propType">表达式类型</param> 
         public IList<QdMethodTemplate> GetQdMethodTemplate(ComponentType componentType, string propType) {
             IList<QdMethodTemplate> methodTemplates =
-                qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : null;
+                qdMethodTemplateMap.ContainsKey(componentType) ? qdMethodTemplateMap[componentType] : new List<QdMethodTemplate>();
             // Templates whose PropType is null never match, including when the propType argument
             // is null.
             return methodTemplates == null ? methodTemplates
@@ -120,8 +120,8 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="methodId">工作方法ID</param> 
         public IList<QdMethodDeItem> GetQdMethodDeItem(int methodId) {
             IList<QdMethodDeItem> qdMethodDeItems =
-                qdMethodDeItemMap.ContainsKey(methodId) ? qdMethodDeItemMap[methodId] : null;
-            // Returns null when there are no items. Otherwise it returns a freshly sorted copy.
+                qdMethodDeItemMap.ContainsKey(methodId) ? qdMethodDeItemMap[methodId] : new List<QdMethodDeItem>();
+            // An empty list when there are no items. Otherwise it returns a freshly sorted copy.
             return qdMethodDeItems == null ? qdMethodDeItems : qdMethodDeItems.OrderBy(m => m.Sorting).ToList();
         }
 
@@ -131,7 +131,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="methodId">工作方法ID</param> 
         public IList<QdMethodFeature> GetQdMethodFeature(int methodId) {
             IList<QdMethodFeature> qdMethodFeatures =
-                qdMethodFeatureMap.ContainsKey(methodId) ? qdMethodFeatureMap[methodId] : null;
+                qdMethodFeatureMap.ContainsKey(methodId) ? qdMethodFeatureMap[methodId] : new List<QdMethodFeature>();
             return qdMethodFeatures == null ? qdMethodFeatures : qdMethodFeatures.OrderBy(m => m.Sorting).ToList();
         }
 
@@ -441,7 +441,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="componentType">构件类型</param> 
         public IList<DeMethodTemplate> GetDeMethodTemplate(ComponentType componentType) {
             IList<DeMethodTemplate> methodTemplates =
-                deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : null;
+                deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : new List<DeMethodTemplate>();
             return methodTemplates == null ? methodTemplates : methodTemplates.OrderBy(m => m.Sorting).ToList();
         }
 
@@ -452,7 +452,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         /// <param name="propType">表达式类型</param> 
         public IList<DeMethodTemplate> GetDeMethodTemplate(ComponentType componentType, string propType) {
             IList<DeMethodTemplate> methodTemplates =
-                deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : null;
+                deMethodTemplateMap.ContainsKey(componentType) ? deMethodTemplateMap[componentType] : new List<DeMethodTemplate>();
             return methodTemplates == null ? methodTemplates
                 : methodTemplates.Where(m => m.PropType != null && m.PropType.Equals(propType)).OrderBy(m => m.Sorting).ToList();
         }
