@@ -13,6 +13,7 @@ using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 
 using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.GclAddIn;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Framework.Events;
@@ -110,6 +111,7 @@ namespace BriraLin.RAC.UserInterfaces
             _updaterIds.Clear();
             if (_container != null)
             {
+                Run("cost program", () => _container.GetExportedValue<IAddInAppManager>().ShutdownZaoJia());
                 _container.Dispose();
             }
             MefContainer.Container = null;
