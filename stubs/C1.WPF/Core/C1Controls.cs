@@ -1,4 +1,4 @@
-// Stand-in for ComponentOne's C1.WPF controls C1TreeView, C1MaskedTextBox and C1DatePicker (no
+// Stand-in for ComponentOne's C1.WPF controls C1TreeView (with C1TreeViewItem), C1MaskedTextBox and C1DatePicker (no
 // vendor source recalled; written from the callers in the parts): plain WPF controls.
 using System;
 using System.Windows;
@@ -12,6 +12,31 @@ namespace C1.WPF
 {
     public class C1TreeView : TreeView
     {
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new C1TreeViewItem();
+        }
+
+        protected override bool IsItemItsOwnContainerOverride(object item)
+        {
+            return item is C1TreeViewItem;
+        }
+    }
+
+    /// <summary>
+    /// The item of a C1TreeView (its children are C1TreeViewItems too).
+    /// </summary>
+    public class C1TreeViewItem : TreeViewItem
+    {
+        protected override DependencyObject GetContainerForItemOverride()
+        {
+            return new C1TreeViewItem();
+        }
+
+        protected override bool IsItemItsOwnContainerOverride(object item)
+        {
+            return item is C1TreeViewItem;
+        }
     }
 
     public class C1MaskedTextBox : TextBox

@@ -28,6 +28,11 @@ namespace Stimulsoft.Report.Viewer
         }
 
         /// <summary>
+        /// Raised when the report's pages have been shown.
+        /// </summary>
+        public event RoutedEventHandler PreviewFinished;
+
+        /// <summary>
         /// Renders the report if it has no rendered pages yet and lays each page's texts out at
         /// their places (one centimetre = 96 / 2.54 pixels).
         /// </summary>
@@ -50,6 +55,7 @@ namespace Stimulsoft.Report.Viewer
                 }
                 this.pages.Children.Add(canvas);
             }
+            if (this.PreviewFinished != null) this.PreviewFinished(this, new RoutedEventArgs());
         }
 
         static System.Collections.Generic.IEnumerable<StiText> Texts(StiContainer container)

@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Core.Core.RuleManager.OutputRule;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.UserInterfaces.Common.Converters;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork;
@@ -12,8 +11,6 @@ using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Helper;
 using BriraLin.RAC.UserInterfaces.UI.Report.Manager.Core;
 using BriraLin.RAC.UserInterfaces.UI.Report.XmlDatas;
-using BriraLin.RAC.Utility.ReportHelper;
-using BriraLin.RAC.Utility.ReportHelper_PF_2016;
 using BriraLin.Framework.Database;
 using Stimulsoft.Report;
 using BriraLin.RAC.UserInterfaces.UI.Report.Manager;
@@ -28,7 +25,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
     /// Base for report providers; subclasses supply ReportType and the data-filling GenerateReport,
     /// this class supplies titles, template paths and the per-user temporary table.
     /// </summary>
-    public abstract class BaseReportProvider : IReportProvider
+    public abstract partial class BaseReportProvider : IReportProvider
     {
         protected const string ReportTitleVariable = "ReportTitle";
         protected const string ProjectNameVariable = "ProjectName";
@@ -45,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
 
         [Import] protected IRevitModelManager RevitModelManager { get; set; }
 
-        [Import] public IOrderHelper OrderHelper { get; set; }
+        [Import(AllowDefault = true)] public IOrderHelper OrderHelper { get; set; }
 
         public UnitDisplayConverter UnitDisplayConverter => new UnitDisplayConverter(new AreaUnitShowConverter(), new VolumeUnitShowConverter());
 
@@ -53,9 +50,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
         /// True in the 实物工程量 mode, not the 清单 mode despite the name; GenerateReport appends the 清单
         /// suffix to the title when this is true.
         /// </summary>
-        protected bool IsQd => RevitModelManager.DocModelStateMode == DocModelMode.实物工程量;
+        protected bool IsQd => DocModelStateMode == DocModelMode.实物工程量;
 
-        protected bool IsQdMode => RevitModelManager.DocModelStateMode == DocModelMode.清单工程量;
+        protected bool IsQdMode => DocModelStateMode == DocModelMode.清单工程量;
 
 
         /// <summary>
@@ -66,17 +63,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
         {
             get
             {
-                if (RevitModelManager.DocModelStateMode == DocModelMode.实物工程量)
-                    return RevitModelManager.ProOutputRuleManager;
-                if (RevitModelManager.DocModelStateMode ==DocModelMode.清单工程量)
-                    return GclOutManager.OutputRuleManager;
+                if (DocModelStateMode == DocModelMode.实物工程量)
+                    return RevitModelManager.CurrentModel.ProjOutputRuleMgr;
+                if (DocModelStateMode ==DocModelMode.清单工程量)
+                    return RevitModelManager.CurrentModel.ProjOutputRuleMgr;
                 return null;
             }
         }
 
-        [Import] protected IMethodItemSummary MethodItemSummary { get; set; }
+        [Import(AllowDefault = true)] protected IMethodItemSummary MethodItemSummary { get; set; }
 
-        [Import] protected IRealWorkSummary RealWorkSummary { get; set; }
+        [Import(AllowDefault = true)] protected IRealWorkSummary RealWorkSummary { get; set; }
         
         [Import] protected IReportCategoryManager ReportCategoryManager { get; set; }
 
@@ -84,7 +81,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
         /// Read on every access from the current project, so it reflects whichever project is open
         /// when the report is generated.
         /// </summary>
-        protected string ProjectName => App.CurrentProject.Name;
+        protected string ProjectName => System.IO.Path.GetFileName(RevitModelManager.CurrentModel.GetProjectFilePathWithoutExtension());
 
         private bool _mShowProgress;
 
@@ -107,7 +104,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
                 // The template file is named after the enum member, so renaming a ReportType
                 // member requires renaming its .mrt file.
                 string newTemplateName = ReportType.ToString();
-                if (RevitModelManager.DocModelStateMode == DocModelMode.清单工程量)
+                if (DocModelStateMode == DocModelMode.清单工程量)
                 {
                     // In 清单 mode every "实物" in the name becomes "清单", so both modes must have a
                     // template file; e.g. a member named X实物 loads X清单.mrt.
@@ -135,10 +132,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
         public virtual string ReportTitle => ReportType.EnumToString();
         
         /// <summary>
-        /// The user id suffix gives each user a separate temporary table, e.g. report type R and
-        /// user 7 give "R_7".
+        /// The user name suffix gives each user a separate temporary table, e.g. report type R and
+        /// user u7 give "R_u7".
         /// </summary>
-        public string TableName => string.Format("{0}_{1}", ReportType.ToString(), App.RevitUserId);
+        public string TableName => string.Format("{0}_{1}", ReportType.ToString(), Environment.UserName);
 
         /// <summary>
         /// 生成报表具体方法
@@ -173,11 +170,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider
             // Quotes are doubled only for the lookup literal; the DROP statement uses the name
             // unquoted.
             string tableSql = string.Format(@"select * from user_tables where Table_Name='{0}'", TableName.Replace("'", "''"));
-            var data = dbOperator.ExecuteReader(tableSql);
+            var data = dbOperator.ExecuteDataSet(tableSql).Tables[0];
             // Dropping only when user_tables lists the table avoids an error on the first run,
             // when no table exists yet.
             if(data.Rows.Count>0)
-                dbOperator.ExecuteNonQuery(string.Format(@"Drop Table {0}", TableName));
+                dbOperator.ExecuteSQL(string.Format(@"Drop Table {0}", TableName));
         }
 
 

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ViewModel {
     /// Tree node for a category or a report; checking it pushes the same state down to its
     /// children.
     /// </summary>
-    public class ReportTreeNodeData : CheckableTreeNode {
+    public partial class ReportTreeNodeData : CheckableTreeNode {
         #region 属性
         private ImageSource iconSource;
         private bool isExpanded;

@@ -14,7 +14,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.Views {
         /// 视图模型
         /// </summary>
         [Import]
-        public ReportPrintingViewModel ViewModel { get; set; }
+        public ReportPrintingViewModel ViewModel
+        {
+            get { return DataContext as ReportPrintingViewModel; }
+            set { DataContext = value; }
+        }
 
         #endregion
 

@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using BriraLin.Framework;
 using BriraLin.Framework.Database;
-using BriraLin.Framework.Model.Queries.Framework;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.Models;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.UI;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
