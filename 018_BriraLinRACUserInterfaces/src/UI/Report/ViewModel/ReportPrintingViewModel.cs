@@ -119,7 +119,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ViewModel
                 var info = (ReportInfo)node.Data;
                 try
                 {
-                    var report = reportFactory.GetProduct(info.Type).GenerateReport(null, true);
+                    // The providers read the model in memory, not a database; their flag (cancel, design
+                    // time, landscape ...) is false for the plain printed report.
+                    var report = reportFactory.GetProduct(info.Type).GenerateReport(null, false);
                     if (report == null)
                     {
                         MessageWindow.ShowMessage(string.Format("报表“{0}”的模板不存在。", node.Name));
