@@ -57,7 +57,25 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         }
         #endregion
 
+        /// <summary>
+        /// The failed solids of the components, one entry each, as Initialize last made them.
+        /// </summary>
+        public IList<WrapperMap> PrefferedElementSolidFailed { get; private set; } = new List<WrapperMap>();
+
         #region Public methods
+        /// <summary>
+        /// One shown entry per failed solid of each component; a view is clipped to the solid itself.
+        /// </summary>
+        public void Initialize()
+        {
+            PrefferedElementSolidFailed = Solids.SelectMany(pair => pair.Value.Select(solid => new WrapperMap
+            {
+                ModelInstance = pair.Key,
+                BooleanFailedSolid = new BooleanFailedSolid { Volume = solid, ClipVolume = solid },
+                IsVisible = true
+            })).ToList();
+        }
+
         public void Clear()
         {
             BooleanOperationsInfos.Clear();

@@ -21,6 +21,16 @@ namespace BriraLin.RAC.Core.Calculate.CalculateEngine
 
         void AddBooleanOperationsInfo(ISolid model, ISolid tool, BooleanOperationsType operation);
 
+        /// <summary>
+        /// The failed solids of the components (Solids), one entry each, as Initialize last made them.
+        /// </summary>
+        IList<WrapperMap> PrefferedElementSolidFailed { get; }
+
+        /// <summary>
+        /// Makes PrefferedElementSolidFailed from the failed solids, each shown.
+        /// </summary>
+        void Initialize();
+
         void ExportSolid(string filePath, FileFormat fileFormat=FileFormat.Sat);
 
         /// <summary>

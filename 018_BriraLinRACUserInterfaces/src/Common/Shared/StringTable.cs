@@ -66,5 +66,8 @@ namespace BriraLin.RAC.UserInterfaces
 
         public const string MethodImportWindowStr = "做法导入";
         public const string MethodExportWindowStr = "做法导出";
+
+        /// <summary>The Boolean-failure count: {0} is the number of components whose solids failed.</summary>
+        public const string ThereAreTroubleCastingForPreffedElements = "上次计算中有{0}个构件的实体布尔运算失败。";
     }
 }

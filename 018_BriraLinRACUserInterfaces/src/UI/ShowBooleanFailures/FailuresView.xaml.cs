@@ -11,7 +11,8 @@ using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
-using BriraLin.Framework.Core;
+using BriraLin.Framework;
+using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures
 {
@@ -41,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures
         /// </summary>
         public void Initialize(View3D view)
         {
-            RevitModelManager = ExtensionServiceManager.GetExportedValue<IRevitModelManager>();
+            RevitModelManager = MefContainer.Container.GetExportedValue<IRevitModelManager>();
 
             this.DataContext = this.FailuresViewModel;
             this.BooleanFailedSolidManager.Initialize();
@@ -70,8 +71,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures
             else
             {
                 BooleanFailedSolid failedSolid = null;
-                Solid volume = null;
-                Solid clipVolume = null;
+                ISolid volume = null;
+                ISolid clipVolume = null;
 
                 // Only the first visible entry is framed; later visible entries are ignored until
                 // a refresh.
@@ -94,9 +95,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures
                     // The crop box must be active or the crop set below has no effect on the
                     // preview.
                     importBoolViewSetting.View.CropBoxActive = true;
-                    double xLength = clipVolume.BoundingBoxXYZ.Max.X - clipVolume.BoundingBoxXYZ.Min.X;
-                    double yLength = clipVolume.BoundingBoxXYZ.Max.Y - clipVolume.BoundingBoxXYZ.Min.Y;
-                    double zLength = clipVolume.BoundingBoxXYZ.Max.Z - clipVolume.BoundingBoxXYZ.Min.Z;
+                    double xLength = clipVolume.GetBoundingBox().Max.X - clipVolume.GetBoundingBox().Min.X;
+                    double yLength = clipVolume.GetBoundingBox().Max.Y - clipVolume.GetBoundingBox().Min.Y;
+                    double zLength = clipVolume.GetBoundingBox().Max.Z - clipVolume.GetBoundingBox().Min.Z;
                     // Axes shorter than Max3DViewLength are padded on both sides so small parts
                     // are shown at a readable size; e.g. with Max3DViewLength 10, multiplier 0.5
                     // and length 4, padding is (10 - 4) * 0.5 = 3 per side, a 10-unit span. Axes
@@ -114,12 +115,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures
                     // Min corner is moved down and max corner up by the same padding, keeping the
                     // solid centred in the crop.
                     view3DApi.CropView(importBoolViewSetting.View,
-                                          clipVolume.BoundingBoxXYZ.Min.X - xViewPadding,
-                                          clipVolume.BoundingBoxXYZ.Min.Y - yViewPadding,
-                                          clipVolume.BoundingBoxXYZ.Min.Z - zViewPadding,
-                                          clipVolume.BoundingBoxXYZ.Max.X + xViewPadding,
-                                          clipVolume.BoundingBoxXYZ.Max.Y + yViewPadding,
-                                          clipVolume.BoundingBoxXYZ.Max.Z + zViewPadding);
+                                          clipVolume.GetBoundingBox().Min.X - xViewPadding,
+                                          clipVolume.GetBoundingBox().Min.Y - yViewPadding,
+                                          clipVolume.GetBoundingBox().Min.Z - zViewPadding,
+                                          clipVolume.GetBoundingBox().Max.X + xViewPadding,
+                                          clipVolume.GetBoundingBox().Max.Y + yViewPadding,
+                                          clipVolume.GetBoundingBox().Max.Z + zViewPadding);
                     
                 }
 

@@ -6,11 +6,11 @@ using System.ComponentModel.Composition;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
-using BriraLin.Framework.ViewModel;
+using Microsoft.Practices.Prism.Commands;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.Framework.Core;
+using BriraLin.Framework;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
 {
@@ -40,7 +40,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
             get
             {
                 return BooleanFailedSolidManager == null ? 
-                           string.Empty : string.Format(StringTable.ThereAreTroubleCastingForPreffedElements, BooleanFailedSolidManager.FailedSolids.Count);
+                           string.Empty : string.Format(StringTable.ThereAreTroubleCastingForPreffedElements, BooleanFailedSolidManager.Solids.Count);
             }
         }
 
@@ -57,9 +57,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
             var importBoolView = new FailuresView();
             // Imports must be satisfied before Initialize, which uses the imported view model and
             // manager.
-            ExtensionServiceManager.GetExportedValuesOnCompositionInitialized(importBoolView);
+            MefContainer.Container.SatisfyImportsOnce(importBoolView);
 
-            EventAggregator.GetEvent<CloseWindowEvent>().Publish(null);
+            _view.Close();
 
             View3D importBoolView3D = Common3DViewCreater.ExportAGV3DView(_document);
 
@@ -68,12 +68,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
         }
 
         /// <summary>
-        /// Closing without viewing details disposes the shared failed-solid manager.
+        /// Closing without viewing details clears the shared failed-solid manager.
         /// </summary>
         private void Close()
         {
-            EventAggregator.GetEvent<CloseWindowEvent>().Publish(null);
-            this.BooleanFailedSolidManager.Dispose();
+            _view.Close();
+            this.BooleanFailedSolidManager.Clear();
         }
 
         /// <summary>
@@ -89,8 +89,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
 
         public FailuresCountViewModel()
         {
-            this.ViewDetailCommand = DelegateCommand.Create(delegate() { this.ViewDetail(); });
-            this.CloseCommand = DelegateCommand.Create(delegate() { this.Close(); });
+            this.ViewDetailCommand = new DelegateCommand(delegate() { this.ViewDetail(); });
+            this.CloseCommand = new DelegateCommand(delegate() { this.Close(); });
         }
     }
 }
