@@ -38,7 +38,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate
         /// 表格计算视图模型.
         /// </summary>
         [Import]
-        public TableCalculateViewModel TableCalculateViewModel { get; set; }
+        public TableCalculateViewModel TableCalculateViewModel
+        {
+            get { return DataContext as TableCalculateViewModel; }
+            set { DataContext = value; }
+        }
 
         /// <summary>
         /// 窗口关闭前事件响应方法.
