@@ -5,6 +5,7 @@ using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Modeling.Core;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
+using BriraLin.RAC.UserInterfaces.UI.ListOfComponent;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ResultCheckCommands
 {
