@@ -24,10 +24,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent
             if (this.chkSelectAllLayers.IsChecked == true)
             {
                 // Throws if ItemsSource is null or holds anything other than
-                // SelectableLayerViewModel.
-                foreach (ViewModels.SelectableLayerViewModel item in this.listLayers.ItemsSource)
+                // SelectedLayerViewModel.
+                foreach (ViewModels.SelectedLayerViewModel item in this.listLayers.ItemsSource)
                 {
-                    item.IsChecked = true;
+                    item.IsSelected = true;
                 }
 
                 // Forces a layout pass so the row checkboxes redraw after the bulk change.
@@ -36,9 +36,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent
 
             else
             {
-                foreach (ViewModels.SelectableLayerViewModel item in this.listLayers.ItemsSource)
+                foreach (ViewModels.SelectedLayerViewModel item in this.listLayers.ItemsSource)
                 {
-                    item.IsChecked = false;
+                    item.IsSelected = false;
                 }
 
                 this.listLayers.UpdateLayout();
