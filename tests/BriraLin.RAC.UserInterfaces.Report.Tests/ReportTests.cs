@@ -22,6 +22,7 @@ using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
 using BriraLin.RAC.UserInterfaces.UI.Report.Manager;
 using BriraLin.RAC.UserInterfaces.UI.Report.Manager.Core;
 using BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary;
+using BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkDetail;
 using Moq;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
@@ -51,6 +52,7 @@ namespace BriraLin.RAC.UserInterfaces.Report.Tests
             model.Setup(m => m.TableComponentManager).Returns(new Mock<ITableComponentManager>().Object);
             var layers = new Mock<IProjLayerManager>();
             layers.Setup(m => m.GetLayer(It.IsAny<Guid>())).Returns((Guid id) => new[] { first, second }.FirstOrDefault(l => l.Id == id));
+            layers.Setup(m => m.Layers).Returns(new List<Layer> { first, second });
             model.Setup(m => m.ProjLayerMgr).Returns(layers.Object);
             model.Setup(m => m.GetProjectFilePathWithoutExtension()).Returns(Path.Combine(Path.GetTempPath(), "办公楼"));
             quotaMethods = new MethodManager(model.Object);
@@ -62,7 +64,7 @@ namespace BriraLin.RAC.UserInterfaces.Report.Tests
             groups.Setup(m => m.GetComponent(ComponentType.Zhu)).Returns(new ComponentClass { Name = "柱" });
 
             container = new CompositionContainer(new TypeCatalog(typeof(ReportFactory), typeof(DeBuHanCsProvider), typeof(DeCsLayerProvider),
-                typeof(MethodOutService), typeof(ReportCategoryManager)));
+                typeof(MethodOutService), typeof(ReportCategoryManager), typeof(RealWorkProvider)));
             container.ComposeExportedValue(models.Object);
             container.ComposeExportedValue(groups.Object);
         }
@@ -124,6 +126,22 @@ namespace BriraLin.RAC.UserInterfaces.Report.Tests
             Assert.Equal(new[] { "A12-1", "A3-1", "A3-1" }, Column(report, "Number"));
             Assert.Equal(new[] { "12", "2.5", "1.5" }, Column(report, "Quantity"));
             Assert.Equal(new[] { "True", "False", "False" }, Column(report, "Cs"));
+        }
+
+        [Fact]
+        public void TheRealQuantityReportTotalsTheComponentsResultsPerLayerAndClass()
+        {
+            Component(ComponentType.Qiang, second, 1.5, false);
+            Component(ComponentType.Qiang, first, 2.5, false);
+            Component(ComponentType.Qiang, first, 1.0, false);
+            Component(ComponentType.Zhu, first, 0.4, false);
+
+            var report = Make(ReportType.RD_RealWork);
+
+            Assert.Equal(new[] { "1F", "1F", "2F" }, Column(report, "Layer"));
+            Assert.Equal(new[] { "墙", "柱", "墙" }, Column(report, "Type"));
+            Assert.Equal(new[] { "2", "1", "1" }, Column(report, "Count"));
+            Assert.Equal(new[] { "3.5", "0.4", "1.5" }, Column(report, "Quantity"));
         }
     }
 }

@@ -1,12 +1,8 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Gcl;
-using BriraLin.RAC.Core.RemoteService;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
-using BriraLin.RAC.UserInterfaces.ViewModel.CtrlRealWorkDetail;
-using Commands;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkDetail
 {
@@ -16,7 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkDetai
     /// </summary>
     [ReportExport(typeof(IReportProvider), ReportType.RD_RealWork)]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class RealWorkProvider : BaseReportProvider
+    public partial class RealWorkProvider : BaseReportProvider
     {
         public override ReportType ReportType
         {

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkDetai
     /// </summary>
     [ReportExport(typeof(IReportProvider), ReportType.RD_TongQiang)]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class TongQiangProvider : BaseReportProvider
+    public partial class TongQiangProvider : BaseReportProvider
     {
         public override ReportType ReportType
         {
