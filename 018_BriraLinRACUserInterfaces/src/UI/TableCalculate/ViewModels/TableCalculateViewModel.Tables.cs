@@ -34,11 +34,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
         private bool isCompleted;
 
         [ImportingConstructor]
-        public TableCalculateViewModel(IRevitModelManager revitModelManager, ITableCalculationManager tableCalculationManager, IEventAggregator eventAggregator)
+        public TableCalculateViewModel(IRevitModelManager revitModelManager, ITableCalculationManager tableCalculationManager)
         {
             this.revitModelManager = revitModelManager;
             this.tableCalculationManager = tableCalculationManager;
-            EventAggregator = eventAggregator;
+            // The add-in's event aggregator, as the commands reach it.
+            EventAggregator = AddInStartup.GetInstance().IoCContainer.GetInstance<IEventAggregator>();
             Warehouse = new TableCalculateWarehouse();
             TableCalculateService = new TableCalculateService(() => { IsConnected = false; IsCompleted = true; });
             ParameterControl = new ParameterControl();
