@@ -1,10 +1,11 @@
 -- The software configuration database (Data/BIMCConfig.db, CoreSetting.DatabaseConfigPath) that
 -- SoftwareConfigService loads into the managers: the tables and columns its DbSql queries read, with
--- the rows of four component kinds (column, beam, slab, wall). Flags are 1/0; component types are the
--- numbers of ComponentType (Zhu 50011, Liang 50015, Ban 50018, Qiang 50026, Men 50028).
+-- the rows of five component kinds (column, beam, slab, wall, door). Flags are 1/0; component types are the
+-- numbers of ComponentType (Zhu 50011, Liang 50015, Ban 50018, Qiang 50026, Men 50028). A property item names no
+-- calculator: the engine takes the calculators exported for its type and code (the wall's L, SL, SR).
 
 CREATE TABLE ComponentGroup (GID INTEGER, Name TEXT, ShowOrder INTEGER);
-INSERT INTO ComponentGroup VALUES (4, '柱', 1), (5, '梁', 2), (6, '板', 3), (8, '墙', 4);
+INSERT INTO ComponentGroup VALUES (4, '柱', 1), (5, '梁', 2), (6, '板', 3), (8, '墙', 4), (9, '门窗', 5);
 
 CREATE TABLE ComponentClass (TypeId INTEGER, GID INTEGER, Name TEXT, Enable INTEGER, DefaultDefName TEXT,
                              Image INTEGER, OrderIndex INTEGER, ComponentType INTEGER, UsedFlag INTEGER);
@@ -12,7 +13,8 @@ INSERT INTO ComponentClass VALUES
   (50011, 4, '柱', 1, 'Z-1', 0, 1, 2, 1),
   (50015, 5, '梁', 1, 'L-1', 0, 2, 2, 1),
   (50018, 6, '板', 1, 'B-1', 0, 3, 2, 1),
-  (50026, 8, '墙', 1, 'Q-1', 0, 4, 1, 1);
+  (50026, 8, '墙', 1, 'Q-1', 0, 4, 1, 1),
+  (50028, 9, '门', 1, 'M-1', 0, 5, 1, 1);
 
 CREATE TABLE PropertyGroup (GID INTEGER, Name TEXT);
 INSERT INTO PropertyGroup VALUES (1, '物理属性'), (2, '几何属性'), (3, '构造属性'), (4, '计算属性');
@@ -27,7 +29,10 @@ INSERT INTO ComponentProperty VALUES
   (2, 50026, 'CZ', '材质', '', 11, 2, '', '', '墙的材质', 2, 1, 1, 0, 1, '', '', 1, 1, '混凝土|砖|砌块', 1),
   (3, 50011, 'JMKD', '截面宽度', 'mm', 7, 1, '', '', '', 1, 2, 1, 1, 1, '', '', 1, 1, '', 1),
   (4, 50015, 'JMGD', '截面高度', 'mm', 7, 1, '', '', '', 1, 2, 1, 1, 1, '', '', 1, 1, '', 1),
-  (5, 50018, 'BH', '板厚', 'mm', 7, 1, '', '', '', 1, 2, 1, 1, 1, '', '', 1, 1, '', 1);
+  (5, 50018, 'BH', '板厚', 'mm', 7, 1, '', '', '', 1, 2, 1, 1, 1, '', '', 1, 1, '', 1),
+  (6, 50026, 'L', '长度', 'mm', 7, 1, '', '', '墙中心线的长度', 3, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (7, 50026, 'SL', '左侧面积', 'mm2', 7, 1, '', '', '墙左侧面的面积', 4, 4, 1, 0, 3, '2', '', 1, 0, '', 1),
+  (8, 50026, 'SR', '右侧面积', 'mm2', 7, 1, '', '', '墙右侧面的面积', 5, 4, 1, 0, 3, '2', '', 1, 0, '', 1);
 
 CREATE TABLE PropertyShow (ID INTEGER, CidPcode TEXT, CidPName TEXT, PropType TEXT, ISCheck INTEGER, ProCode TEXT);
 INSERT INTO PropertyShow VALUES (1, 'HD', '厚度', 'Model', 1, '墙');
@@ -72,11 +77,15 @@ INSERT INTO ParameterRule VALUES
   (1, 50026, '墙高', '不选', '', '不选', 'QG', '算至梁底' || char(10) || '算至板底', '', '墙高计算', '墙高算至梁底或板底', 1, NULL, NULL, 1, '', 1, NULL, NULL);
 
 CREATE TABLE QuantityRule (Id INTEGER, TypeId INTEGER, Name TEXT, ComponentName TEXT, Material TEXT, PlanePos TEXT);
-INSERT INTO QuantityRule VALUES (1, 50026, '墙体积', '墙', '不选', '不选');
+INSERT INTO QuantityRule VALUES (1, 50026, '墙体积', '墙', '不选', '不选'), (2, 50026, '墙面积', '墙', '不选', '不选');
 
 CREATE TABLE DeductionRule (Id INTEGER, TypeId INTEGER, RuleList TEXT, RuleExplain TEXT, BillRuleVal INTEGER, RationRuleVal INTEGER,
                             MultiFloor INTEGER, qtyLabelstring TEXT, disArr TEXT, DedTypeId INTEGER, DedMode INTEGER, nOrder INTEGER);
-INSERT INTO DeductionRule VALUES (1, 1, '扣门/不扣门', '扣除门洞所占体积', 1, 1, 0, 'V', 'V', 50028, 1, 1);
+-- A deduction rule names the deduction (qtyLabelstring: the code its calculator is exported under, e.g. WVAAZM: the
+-- wall less the faces of its openings) and the quantities it takes from (disArr: property codes).
+INSERT INTO DeductionRule VALUES
+  (1, 1, '扣门/不扣门', '扣除门洞所占体积', 1, 1, 0, 'V', 'V', 50028, 1, 1),
+  (2, 2, '扣门/不扣门', '墙侧面积扣除门洞所占面积', 1, 1, 0, 'WVAAZM', 'SL,SR', 50028, 1, 2);
 
 CREATE TABLE PriorityDetail (Id INTEGER, PriorityDetail TEXT);
 INSERT INTO PriorityDetail VALUES (1, '柱>梁>板>墙');

@@ -71,7 +71,7 @@ namespace BriraLin.RAC.IOServices.Tests
 
             container.GetExportedValue<ISoftwareDataService>().LoadSoftwareData();
 
-            Assert.Equal(new[] { ComponentType.Zhu, ComponentType.Liang, ComponentType.Ban, ComponentType.Qiang }, classes.Keys.ToArray());
+            Assert.Equal(new[] { ComponentType.Zhu, ComponentType.Liang, ComponentType.Ban, ComponentType.Qiang, ComponentType.Men }, classes.Keys.ToArray());
             Assert.Equal("厚度", classes[ComponentType.Qiang].Properties.Values.Single(p => p.Code == "HD").Name);
             Assert.Equal("GB50500-2013", projectInfo.Object.ProjAttrDict["DEFBILLTEMPLATE"].DefVal);
             // The deduction rule is linked to the quantity rule it names.

@@ -131,12 +131,12 @@ namespace BriraLin.RAC.Impl.Tests
         }
 
         [Fact]
-        public void ADeductionRuleOfThePropertyRunsTheDeductionCalculator()
+        public void ADeductionRuleOfThePropertyRunsTheDeductionCalculatorItNames()
         {
             var rules = _container.GetExportedValue<IRuleManager>();
             rules.QtyRule[ComponentType.Qiang] = new QuantityRule();
             rules.QtyRule[ComponentType.Qiang].Items[7] = new QuantityRuleItem { Id = 7, Name = "length" };
-            rules.DedRule.Items[1] = new DeductionRuleItem { Id = 1, ItemId = 7, InterQtyCode = "L", RationRuleVal = 1 };
+            rules.DedRule.Items[1] = new DeductionRuleItem { Id = 1, ItemId = 7, InterQtyCode = "KL", QtyCodeList = new List<string> { "L" }, RationRuleVal = 1 };
             var wall = Wall("w1");
 
             Calculate(wall);

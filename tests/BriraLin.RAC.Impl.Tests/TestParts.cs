@@ -74,7 +74,7 @@ namespace BriraLin.RAC.Impl.Tests
     /// <summary>
     /// The openings in the wall take 0.25 off the length, times the deduction rule's factor.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "L")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "KL")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class OpeningDeductionCalculator : IDeductionCalculator
     {

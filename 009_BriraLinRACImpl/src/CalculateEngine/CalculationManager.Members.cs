@@ -279,8 +279,8 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         }
 
         /// <summary>
-        /// Picks the deduction rule of the property (for its quantity code, in the type's quantity
-        /// rules) that deducts in the mode calculated; false when none does.
+        /// Picks the deduction rule of the property (one that lists its quantity code, in the type's
+        /// quantity rules) that deducts in the mode calculated; false when none does.
         /// </summary>
         private bool IsDeductionEnabled(CalculatorOptions options)
         {
@@ -354,20 +354,20 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                 return new List<DeductionRuleItem>();
 
             return RuleManager.DedRule.Items.Values
-                .Where(r => quantityRule.Items.ContainsKey(r.ItemId) && r.InterQtyCode == propertyItem.Code)
+                .Where(r => quantityRule.Items.ContainsKey(r.ItemId) && r.QtyCodeList != null && r.QtyCodeList.Contains(propertyItem.Code))
                 .OrderBy(r => r.Order)
                 .ToList();
         }
 
         /// <summary>
-        /// The sum of the instance's results for the quantity codes the rule names.
+        /// The sum of the instance's results for the deduction quantity the rule names.
         /// </summary>
         private static double SumResults(ModelInstance modelInstance, DeductionRuleItem rule, IDictionary<string, InterResult> results)
         {
             if (results == null || rule.QtyCodeList == null || modelInstance == null || modelInstance.AnalysisStatus == null)
                 return 0;
             return modelInstance.AnalysisStatus.PropertyItems
-                .Where(p => rule.QtyCodeList.Contains(p.Code) && results.ContainsKey(p.Name))
+                .Where(p => p.Code == rule.InterQtyCode && results.ContainsKey(p.Name))
                 .Sum(p => results[p.Name].Value);
         }
 

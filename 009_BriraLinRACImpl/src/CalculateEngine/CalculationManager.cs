@@ -550,10 +550,10 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // the deduction calculator.
             if (prop == null) return interResult;
 
-            // The deduction calculator is given the deduction rule picked above.
+            // The deduction calculator is the one exported for the deduction the rule names, given the rule.
             calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance, DeductionRuleItem = options.DeductionRuleItem, DeductionRuleItemList = options.DeductionRuleItemList };
             var deductionCalculator = string.IsNullOrEmpty(options.PropertyItem.CalculatorAssemblyQualifiedName)
-                ? DeductionCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.PropertyItem.Code)
+                ? DeductionCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.DeductionRuleItem.InterQtyCode)
                 : DeductionCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
             var interResult1 = deductionCalculator.Calculate(calculatorOptions, prop.Value);
             // Only Value and WhoDecide come from the deduction calculator; DeductMode and any

@@ -23,18 +23,18 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         {
             get;
             private set;
-        }
+        } = new List<ConstructCl>();
 
         public IList<ConstructJdff> JdffList
         {
             get;
             private set;
-        }
+        } = new List<ConstructJdff>();
         public IList<ConstructKz> KzList
         {
             get;
             private set;
-        }
+        } = new List<ConstructKz>();
          
         public void Clear()
         {
