@@ -364,7 +364,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         /// </summary>
         private static double SumResults(ModelInstance modelInstance, DeductionRuleItem rule, IDictionary<string, InterResult> results)
         {
-            if (results == null || rule.QtyCodeList == null || modelInstance == null || modelInstance.AnalysisStatus == null)
+            if (results == null || rule.InterQtyCode == null || modelInstance == null || modelInstance.AnalysisStatus == null)
                 return 0;
             return modelInstance.AnalysisStatus.PropertyItems
                 .Where(p => p.Code == rule.InterQtyCode && results.ContainsKey(p.Name))
