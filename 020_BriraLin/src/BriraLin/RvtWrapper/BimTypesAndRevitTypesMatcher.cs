@@ -39,9 +39,17 @@ namespace BriraLin.RvtWrapper
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Load()
         {
-            // GetTypes throws ReflectionTypeLoadException if any type in the assembly cannot be
-            // loaded, which also aborts the whole registry.
-            var types = Assembly.GetExecutingAssembly().GetTypes();
+            // Types that cannot be loaded here (those naming WPF where it is missing) are skipped; the
+            // registry is built from the others.
+            Type[] types;
+            try
+            {
+                types = Assembly.GetExecutingAssembly().GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                types = ex.Types.Where(t => t != null).ToArray();
+            }
 
             foreach (var type in types)
             {
