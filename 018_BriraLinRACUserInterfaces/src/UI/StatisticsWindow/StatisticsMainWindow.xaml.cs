@@ -6,28 +6,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.Core.CommandManager;
-using BriraLin.RAC.Core.CommandManager.Interfaces;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Rooms;
-using BriraLin.RAC.Core.Managers.UserControlManager;
-using BriraLin.RAC.Core.Managers.WindowManager;
 using BriraLin.RAC.Core.RevitStat;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.Managers.ManageManager;
-using BriraLin.RAC.UserInterfaces.Models;
-using BriraLin.RAC.UserInterfaces.Managers;
-using BriraLin.RAC.Core.Managers;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.UserControls;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Utils;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
-using BriraLin.RAC.UserInterfaces.ViewModels;
-using ICity = BriraLin.RAC.Core.DB.Rooms.ICity;
-using ICountry = BriraLin.RAC.Core.DB.Rooms.ICountry;
 
-using BriraLin.RAC.UserInterfaces.UI.Controls;
 
 using BriraLin.RAC.UserInterfaces.Properties;
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow
@@ -40,29 +27,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow
     public partial class StatisticsMainWindow : BimWindowBase
     {
         private IStatisticsMain statisticsMain;
-        private QdStatisticsMainViewModel qdStatisticsMainViewModel;
-        private DeStatisticsMainViewModel deStatisticsMainViewModel;
         private bool status = false;
 
         public IStatisticsMain StatisticsMainViewModel => statisticsMain;
 
         /// <summary>
         /// The view model is created and set as DataContext before InitializeComponent, so XAML
-        /// bindings resolve against it on first load.
+        /// bindings resolve against it on first load. The tabs' controls are made over the view
+        /// model after InitializeComponent (which sets the named fields to the XAML's own), and
+        /// Binding puts them in the tabs.
         /// </summary>
         public StatisticsMainWindow()
         {
 
             this.Name = "StatisticsMainWindow";
-            statisticsMain = new StatisticsMainViewModel(Window);
+            statisticsMain = new StatisticsMainViewModel(this);
             statisticsMain.MainWindow = this;
             DataContext = statisticsMain;
-            QingDanControl = new QingDanControl(statisticsMain);
-            DingeControl = new DingDeControl(statisticsMain);
-            RealWorkControl = new RealWorkControl(statisticsMain);
             // Binding must run after InitializeComponent, because tabControl exists only from then
             // on.
             InitializeComponent();
+            QingDanControl = new QingDanControl(statisticsMain);
+            DingeControl = new DingDeControl(statisticsMain);
+            RealWorkControl = new RealWorkControl(statisticsMain);
             Binding();
         }
 
@@ -75,9 +62,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow
         /// <param name="action"></param>
         public void StatisticsFilterWithoutCalculation(bool IsCalculated, Action action)
         {
-            // This only runs the callback. A null action does nothing, and IsCalculated is not
-            // read.
-            action?.Invoke();
+            // The statistics of the project's calculated components, then the callback (a null
+            // action does nothing); IsCalculated is not read.
+            statisticsMain.StatisticsFilterWithoutCalculation(() => action?.Invoke());
         }
 
         private bool IsCalculation(ModelInstance modelInstance)
@@ -85,12 +72,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow
             return true;
         }
         /// <summary>
-        /// This only runs the callback. The instance list and flag are not read here.
+        /// The statistics of the given instances as they are calculated, then the callback; the
+        /// flag is not read here.
         /// </summary>
         public void StatisticsPartsWithoutCalculation(bool IsCalculated, List<ModelInstance> instances, Action action)
         {
 
-            action?.Invoke();
+            statisticsMain.StatisticsPartsWithoutCalculation(instances, () => action?.Invoke());
         }
 
         /// <summary>
@@ -102,7 +90,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow
         public void StatisticsPartsWithCalculation(bool IsCalculated,
             List<ModelInstance> instances, Action action)
         {
-            action?.Invoke();
+            statisticsMain.StatisticsPartsWithCalculation(instances, () => action?.Invoke());
         }
 
 
@@ -115,20 +103,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow
         public void StatisticsTimePlanPartsWithCalculation(bool IsCalculated, 
             List<ModelInstance> instances, Action action)
         {
-            action?.Invoke();
+            statisticsMain.StatisticsTimePlanPartsWithCalculation(instances, () => action?.Invoke());
         }
 
         /// <summary>
-        /// This only runs the callback. Neither flag changes what happens here.
+        /// Calculates the project's components, then their statistics, then the callback. Neither
+        /// flag changes what happens here.
         /// </summary>
         public void StatisticsFilterWithCalculation(bool IsCalculated, bool isRecalculate, Action action)
         {
-            action?.Invoke();
+            statisticsMain.StatisticsFilterWithCalculation(() => action?.Invoke());
         }
 
         public void ViewLastResult(Action action)
         {
-            action?.Invoke();
+            statisticsMain.ViewLastResult(() => action?.Invoke());
         }
 
         private void Binding()
@@ -206,14 +195,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow
         }
         /// <summary>
         /// Closing is always cancelled and the window only hidden, so the same instance can be
-        /// shown again. After UiAppInitialize, Tag must hold a StatisticsMainViewModel, or closing
-        /// throws.
+        /// shown again. After UiAppInitialize the view model lets go of the Revit application.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
             if (true == status)
             {
-                var rev = this.Tag as UI.StatisticsWindow.StatisticsMainViewModel;
+                var rev = this.statisticsMain as UI.StatisticsWindow.StatisticsMainViewModel;
                 if (rev is null) throw new ArgumentNullException(nameof(rev));
 
                 // The OGL window is restored before the view model disconnects.

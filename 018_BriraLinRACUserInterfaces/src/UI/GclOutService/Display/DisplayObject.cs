@@ -12,5 +12,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.Display
        /// </summary>
        private UnitDisplayConverter unitDisplayConverter = new UnitDisplayConverter();
        public UnitDisplayConverter UnitDisplayConverter { get { return unitDisplayConverter; } }
+
+       /// <summary>
+       /// Stores the value and raises PropertyChanged for the named property (the display objects'
+       /// setters check for an equal value first).
+       /// </summary>
+       protected void Set<T>(string propertyName, ref T field, T value)
+       {
+           field = value;
+           RaisePropertyChanged(propertyName);
+       }
+
+       /// <summary>
+       /// Raises PropertyChanged for a property computed from others (DisplayWork ...).
+       /// </summary>
+       protected void InvokePropertyChanged(string propertyName)
+       {
+           RaisePropertyChanged(propertyName);
+       }
     }
 }

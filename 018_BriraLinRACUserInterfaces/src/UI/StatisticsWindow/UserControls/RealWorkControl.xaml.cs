@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using C1.WPF.FlexGrid;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 using BriraLin.RAC.UserInterfaces.Common.Utils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.UserControls
@@ -30,14 +31,24 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.UserControls
 			this.InitializeComponent();
 
 			#region 绑定FlexGrid事件
-			// This view model is local to the constructor and is not assigned to ViewModel, so the
-			// handlers bound here use this instance rather than any later one set through the
-			// property.
+			// The handlers bound here use this view model, which is also the control's ViewModel.
 			var realWorkViewModel = new RealWorkViewModel();
+			realWorkViewModel.OwnerControl = this;
+			this.ViewModel = realWorkViewModel;
 			this.BindingFlexGridEvent(realWorkViewModel);
 			#endregion
 
 			this.Loaded += this.RealWorkControl_Loaded;
+		}
+
+		/// <summary>
+		/// 实物工程量 of the statistics window's view model (its grids bind the statistics).
+		/// </summary>
+		public RealWorkControl(IStatisticsMain statisticsMain)
+			: this()
+		{
+			DataContext = statisticsMain;
+			OwnerWindow = statisticsMain.MainWindow as StatisticsMainWindow;
 		}
 
 		/// <summary>

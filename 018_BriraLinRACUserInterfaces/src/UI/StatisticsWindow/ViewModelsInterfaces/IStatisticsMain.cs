@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Windows;
+using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Utils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces
 {
@@ -9,6 +13,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces
     /// </summary>
     public interface IStatisticsMain
     {
+        /// <summary>
+        /// 统计主窗口
+        /// </summary>
+        Window MainWindow { get; set; }
+
+        /// <summary>
+        /// 图形窗口
+        /// </summary>
+        OglWindow OglWindow { get; set; }
+
+        /// <summary>
+        /// 统计结果
+        /// </summary>
+        StatisticsHelper StatisticsHelper { get; }
+
+        /// <summary>
+        /// 以Revit程序初始化统计
+        /// </summary>
+        void UiAppInitialize(UIApplication app);
+
         /// <summary>
         /// 统计窗口——对筛选的数据进行统计
         /// </summary>
