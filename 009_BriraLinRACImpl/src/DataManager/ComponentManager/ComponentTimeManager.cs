@@ -119,9 +119,15 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             m_DateSet.Clear();
         }
 
+        /// <summary>
+        /// A new stage of the project: it is one of ComponentTimes from now on (the time manager
+        /// window and the project file's load fill it, the project file's save writes them).
+        /// </summary>
         public ComponentTime CreateComponentTime()
         {
-            return new ComponentTime();
+            var componentTime = new ComponentTime();
+            ComponentTimes.Add(componentTime);
+            return componentTime;
         }
 
         public IList<ComponentTime> ComponentTimes
