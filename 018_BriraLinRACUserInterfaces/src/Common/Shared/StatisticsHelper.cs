@@ -41,10 +41,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
             StatDicList = new Dictionary<StatRevitInstanceType, int>();
             StatisticsInstances = new List<ModelInstance>();
             RealWorks = new ObservableCollection<WorkItemData>();
-            QdWorks = new ObservableCollection<QdDeWorkData>();
-            QdDeWorks = new ObservableCollection<QdDeWorkData>();
+            QdWorks = new ObservableCollection<QdDeWorkItemData>();
+            QdDeWorks = new ObservableCollection<QdDeWorkItemData>();
             DeWorks = new ObservableCollection<QdDeWorkItemData>();
+            qdWorkItems = new Dictionary<QdDeWorkItemData, IList<WorkItemData>>();
         }
+
+        private readonly IDictionary<QdDeWorkItemData, IList<WorkItemData>> qdWorkItems;
 
         /// <summary>
         /// How many instances each kind of statistics covers.
@@ -63,14 +66,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
         public ObservableCollection<WorkItemData> RealWorks { get; private set; }
 
         /// <summary>
-        /// The bill items: code, name, unit, total quantity and the instances it comes from.
+        /// The bill items: code, name, unit and total quantity.
         /// </summary>
-        public ObservableCollection<QdDeWorkData> QdWorks { get; private set; }
+        public ObservableCollection<QdDeWorkItemData> QdWorks { get; private set; }
 
         /// <summary>
-        /// The quota items of each bill item (FZBH holds the bill item's code).
+        /// Each bill item followed by its quota items, as a bill priced by quotas lists them.
         /// </summary>
-        public ObservableCollection<QdDeWorkData> QdDeWorks { get; private set; }
+        public ObservableCollection<QdDeWorkItemData> QdDeWorks { get; private set; }
 
         /// <summary>
         /// The quota items summed over the bill items' quotas and the quota methods.
@@ -88,6 +91,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
         public IList<ModelInstance> GetCalculatedInstances()
         {
             return Model.ModelComponentManager.GetAllComponentInstances().Where(IsCalculated).ToList();
+        }
+
+        /// <summary>
+        /// The instances a bill item's quantity comes from, each with its part of it.
+        /// </summary>
+        public IList<WorkItemData> GetWorkItems(QdDeWorkItemData qdWork)
+        {
+            IList<WorkItemData> items;
+            return qdWork != null && qdWorkItems.TryGetValue(qdWork, out items) ? items : new List<WorkItemData>();
         }
 
         /// <summary>
@@ -115,7 +127,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
 
             var quantities = new List<Tuple<ModelInstance, PropertyItem, double>>();
             var qdRows = new List<Tuple<MethodItemQd, WorkItemData>>();
-            var qdDeRows = new List<Tuple<MethodItemQd, MethodItemDe, WorkItemData>>();
+            var qdDeRows = new List<Tuple<MethodItemQd, MethodItemDe, double>>();
             var deRows = new List<Tuple<MethodItemDe, double>>();
             foreach (var instance in StatisticsInstances)
             {
@@ -137,7 +149,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
                     foreach (var de in qd.DeItems)
                     {
                         var work = string.IsNullOrEmpty(de.Expression) ? qdRow.InstanceWork : Evaluate(de.Expression, values);
-                        qdDeRows.Add(Tuple.Create(qd, de, CreateWorkItem(instance, de, work)));
+                        qdDeRows.Add(Tuple.Create(qd, de, work));
                         deRows.Add(Tuple.Create(de, work));
                     }
                 }
@@ -163,28 +175,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
                     InstanceWork = g.Sum(q => q.Item3)
                 }));
 
-            Refill(QdWorks, qdRows
+            qdWorkItems.Clear();
+            var qdGroups = qdRows
                 .GroupBy(r => new { r.Item1.NumberText, r.Item1.Name, r.Item1.Unit })
                 .OrderBy(g => g.Key.NumberText)
-                .Select(g => CreateWork(null, g.Key.NumberText, g.Key.Name, g.Key.Unit, null, null, g.Select(r => r.Item2).ToList())));
-
-            Refill(QdDeWorks, qdDeRows
-                .GroupBy(r => new { Qd = r.Item1.NumberText, r.Item2.NumberText, r.Item2.Name, r.Item2.Unit, r.Item2.CodeConversions, r.Item2.AssignedConversion })
-                .OrderBy(g => g.Key.Qd).ThenBy(g => g.Key.NumberText)
-                .Select(g => CreateWork(g.Key.Qd, g.Key.NumberText, g.Key.Name, g.Key.Unit, g.Key.CodeConversions, g.Key.AssignedConversion, g.Select(r => r.Item3).ToList())));
+                .ToList();
+            QdWorks.Clear();
+            QdDeWorks.Clear();
+            foreach (var qdGroup in qdGroups)
+            {
+                var qdWork = CreateWork(qdGroup.Key.NumberText, qdGroup.Key.Name, qdGroup.Key.Unit, null, null, qdGroup.Sum(r => r.Item2.InstanceWork));
+                qdWorkItems[qdWork] = qdGroup.Select(r => r.Item2).ToList();
+                QdWorks.Add(qdWork);
+                QdDeWorks.Add(qdWork);
+                foreach (var deGroup in qdDeRows
+                    .Where(r => r.Item1.NumberText == qdGroup.Key.NumberText && r.Item1.Name == qdGroup.Key.Name && r.Item1.Unit == qdGroup.Key.Unit)
+                    .GroupBy(r => new { r.Item2.NumberText, r.Item2.Name, r.Item2.Unit, r.Item2.CodeConversions, r.Item2.AssignedConversion })
+                    .OrderBy(g => g.Key.NumberText))
+                {
+                    QdDeWorks.Add(CreateWork(deGroup.Key.NumberText, deGroup.Key.Name, deGroup.Key.Unit, deGroup.Key.CodeConversions, deGroup.Key.AssignedConversion, deGroup.Sum(r => r.Item3)));
+                }
+            }
 
             Refill(DeWorks, deRows
                 .GroupBy(r => new { r.Item1.NumberText, r.Item1.Name, r.Item1.Unit, r.Item1.CodeConversions, r.Item1.AssignedConversion })
                 .OrderBy(g => g.Key.NumberText)
-                .Select(g => new QdDeWorkItemData
-                {
-                    DeNumberText = g.Key.NumberText,
-                    ProjectName = g.Key.Name,
-                    DeUnit = g.Key.Unit,
-                    DeConversion = EmptyToNull(g.Key.CodeConversions),
-                    AssignConversion = EmptyToNull(g.Key.AssignedConversion),
-                    Work = g.Sum(r => r.Item2)
-                }));
+                .Select(g => CreateWork(g.Key.NumberText, g.Key.Name, g.Key.Unit, g.Key.CodeConversions, g.Key.AssignedConversion, g.Sum(r => r.Item2))));
         }
 
         /// <summary>
@@ -255,20 +271,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
             };
         }
 
-        private static QdDeWorkData CreateWork(string fzbh, string numberText, string name, string unit, string deConversion, string assignConversion, List<WorkItemData> items)
+        private static QdDeWorkItemData CreateWork(string numberText, string name, string unit, string deConversion, string assignConversion, double work)
         {
-            var work = new QdDeWorkData
+            return new QdDeWorkItemData
             {
-                FZBH = fzbh,
                 DeNumberText = numberText,
                 ProjectName = name,
                 DeUnit = unit,
                 DeConversion = EmptyToNull(deConversion),
                 AssignConversion = EmptyToNull(assignConversion),
-                Work = items.Sum(i => i.InstanceWork)
+                Work = work
             };
-            work.AddWorkItems(items);
-            return work;
         }
 
         private static string EmptyToNull(string text)

@@ -5,8 +5,8 @@ using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.UserControls
 {
     /// <summary>
-    /// 清单工程量: the bill items of the calculated components (grid_View), the quota items of each
-    /// bill item (grid_mutual), and the statistics grids of the components' quantities.
+    /// 清单工程量: the bill items of the calculated components (grid_View), each bill item followed by
+    /// its quota items (grid_mutual), and the statistics grids of the components' quantities.
     /// </summary>
     public partial class QingDanControl : UserControl
     {

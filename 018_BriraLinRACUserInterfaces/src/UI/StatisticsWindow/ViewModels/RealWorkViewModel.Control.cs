@@ -1,5 +1,6 @@
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.UserControls;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
@@ -22,17 +23,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// <summary>
         /// The bill item picked in the method grid.
         /// </summary>
-        public QdDeWorkData FilterModelInstanceItem
+        public QdDeWorkItemData FilterModelInstanceItem
         {
-            get { return OwnerControl == null ? null : OwnerControl.methodListGrid.SelectedItem as QdDeWorkData; }
+            get { return OwnerControl == null ? null : OwnerControl.methodListGrid.SelectedItem as QdDeWorkItemData; }
         }
 
         /// <summary>
-        /// 选择构件: shows the components the bill item comes from in the instance grid.
+        /// 选择构件: shows the components the bill item's quantity comes from in the instance grid.
         /// </summary>
-        public void ChangeScollViewer(QdDeWorkData item)
+        public void ChangeScollViewer(QdDeWorkItemData item)
         {
-            OwnerControl.WorkInstancesFg.ItemsSource = item == null ? null : item.WorkItemDatas;
+            var statisticsMain = OwnerControl.DataContext as IStatisticsMain;
+            OwnerControl.WorkInstancesFg.ItemsSource = item == null || statisticsMain == null || statisticsMain.StatisticsHelper == null
+                ? null
+                : statisticsMain.StatisticsHelper.GetWorkItems(item);
         }
     }
 }
