@@ -1,7 +1,5 @@
 using System.Linq;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Common;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 
@@ -33,10 +31,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ExternalEvent
         {
             if (ModelInstance != null)
             {
-                // Replaces the current selection with every element of the instance, then notifies
-                // the window that it is checked.
-                app.ActiveUIDocument.Selection.SetElementIds(ModelInstance.ModelObjectInstances.Select(moi => moi.MonolithicObject.ID as Autodesk.Revit.DB.ElementId).ToList());
-                App.SendWcfMessage(new { event_type = "component_checked_status_changed", guid = ModelInstance.component_dbidentity, is_checked = true }, mainWindow);
+                // Replaces the current selection with the instance's element (its RvtId is the
+                // element's unique id), then notifies the window that it is checked.
+                var elementIds = new[] { app.ActiveUIDocument.Document.GetElement(ModelInstance.RvtId) }.Where(e => e != null).Select(e => e.Id).ToList();
+                app.ActiveUIDocument.Selection.SetElementIds(elementIds);
+                App.SendWcfMessage(new { event_type = "component_checked_status_changed", guid = ModelInstance.Guid, is_checked = true }, mainWindow);
                 var uidoc = app.ActiveUIDocument;
                 var doc = uidoc.Document;
                 // Reassigning the active view and regenerating inside a transaction refreshes the
@@ -48,7 +47,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ExternalEvent
                     doc.Regenerate();
                     trans.Commit();
                 }
-                uidoc.ShowElements(ModelInstance.ModelObjectInstances.Select(t => t.MonolithicObject.ID as Autodesk.Revit.DB.ElementId).ToList());
+                uidoc.ShowElements(elementIds);
             }
             else
             {

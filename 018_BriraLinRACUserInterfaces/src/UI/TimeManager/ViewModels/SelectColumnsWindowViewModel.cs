@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.Shapshot;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas;
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Commands;

@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -112,17 +113,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
 
 
         /// <summary>
-        /// Derives the range from the loaded plans: earliest plan start to latest plan end. With no
-        /// model or no plans it returns early and leaves the current values untouched.
+        /// Derives the range from the project's stages (the 4D schedule's component times): earliest
+        /// planned start to latest planned end. With no model manager yet (the constructor runs
+        /// before MEF imports it), no model or no stages it returns early and leaves the current
+        /// values untouched.
         /// </summary>
         private void PlanTimeRadClick()
         {
-            if (RevitModelManager.CurRevitModel == null)
+            if (RevitModelManager == null || RevitModelManager.CurrentModel == null)
             {
                 return;
             }
 
-            List<UserPlanViewModelData> userPlans = RevitModelManager.CurRevitModel.UserPlans.ToList();
+            List<ComponentTime> userPlans = RevitModelManager.CurrentModel.ComponentTimeManager.ComponentTimes.ToList();
 
             // Min and Max below throw on an empty sequence, so this guard must stay ahead of them.
             if (userPlans.Count == 0)
@@ -130,8 +133,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
                 return;
             }
 
-            DateTime startTime = userPlans.Min(plan => plan.StartTime);
-            DateTime endTime = userPlans.Max(plan => plan.EndTime);
+            DateTime startTime = userPlans.Min(plan => plan.ScheduleStart);
+            DateTime endTime = userPlans.Max(plan => plan.ScheduleEnd);
             double animationFrame = 30;
             string unitTimeType = "Day";
 

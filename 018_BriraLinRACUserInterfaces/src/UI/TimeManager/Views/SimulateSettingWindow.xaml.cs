@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using System;
 using System.Windows;
 using Microsoft.Practices.Prism.Commands;
-using BriraLin.RAC.UserInterfaces.UI.BasicManager.ViewModels;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -29,15 +28,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Views {
             if (!Int32.TryParse(this.TimeSpanTextBox.Text, out filter_num))
                 return;
 
-            this.SettingWindowViewModel.FilterNum = filter_num;
-            // Rounds maxFrame up to a whole multiple of the step counted in whole days, with
-            // integer division throughout; e.g. 172800 s is 2 days, so maxFrame 7 gives ceil(3.5)
+            this.SettingWindowViewModel.TimeSpan = filter_num;
+            // Rounds AnimationFrame up to a whole multiple of the step counted in whole days, with
+            // integer division throughout; e.g. 172800 s is 2 days, so AnimationFrame 7 gives ceil(3.5)
             // = 4, times 2 = 8.
-            this.SettingWindowViewModel.maxFrame = Convert.ToInt32(Math.Ceiling((double)SettingWindowViewModel.maxFrame / Convert.ToDouble(filter_num / 60/60/24)) * (filter_num / 60/60/24));
-            this.TimeSpanTextBox.Text = this.SettingWindowViewModel.FilterNum.ToString();
+            this.SettingWindowViewModel.AnimationFrame = Convert.ToInt32(Math.Ceiling((double)SettingWindowViewModel.AnimationFrame / Convert.ToDouble(filter_num / 60/60/24)) * (filter_num / 60/60/24));
+            this.TimeSpanTextBox.Text = this.SettingWindowViewModel.TimeSpan.ToString();
 
             // Mirrors the recomputed frame count into its text box.
-            this.AnimationFrameTextBox.Text = this.SettingWindowViewModel.maxFrame.ToString();
+            this.AnimationFrameTextBox.Text = this.SettingWindowViewModel.AnimationFrame.ToString();
         }
 
         private void AnimationFrameTextBox_TextChanged(object sender, System.Windows.Controls.TextChangedEventArgs e) {
