@@ -27,9 +27,13 @@ namespace C1.WPF.C1Chart
         public C1Chart()
         {
             this.View = new ChartView();
+            this.View3D = new View3D();
         }
 
         public ChartView View { get; set; }
+
+        /// <summary>The chart's 3D view (rotation about the X and Y axes); the bars are drawn flat.</summary>
+        public View3D View3D { get; set; }
 
         public ChartData Data
         {
@@ -76,6 +80,12 @@ namespace C1.WPF.C1Chart
                 drawingContext.DrawRectangle(Brushes.SteelBlue, null, new Rect(left, top, Math.Max(1, right - left), band * 0.6));
             }
         }
+    }
+
+    public class View3D
+    {
+        public double RotationX { get; set; }
+        public double RotationY { get; set; }
     }
 
     public class ChartView : FrameworkElement
