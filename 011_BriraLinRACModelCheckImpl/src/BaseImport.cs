@@ -4,15 +4,13 @@ using System.ComponentModel.Composition;
 
 using System.Linq;
 
-using BriraLin.Framework.Core.Exceptions;
+using BriraLin.Framework.Utils;
 
 using BriraLin.RAC.Common.RevitUtilities;
 
 using BriraLin.RAC.Core.Core.ComponentManager;
 
 using BriraLin.RAC.Core.Core.RevitModel;
-
-using BriraLin.RAC.Core.DB.BaseComponent;
 
 using BriraLin.RAC.Core.DB.Component.Defines;
 
@@ -34,7 +32,7 @@ namespace BriraLin.RAC.ModelCheck.Impl
 
 {
 
-public class BaseImport
+public partial class BaseImport
 
 {
 
@@ -139,81 +137,9 @@ private ICurve GetLocationCurve(ModelInstance instance)
 
 {
 
-var curves = new List<ICurve>();
-
-var componentDefine = instance.ComponentDefine;
-
-
-
-var importExportMappingInfos = this.RevitModelManager.GetComponentImportExportMapping(componentDefine, false);
-
-
-
-var length = 0.0;
-
-
-
-foreach (var mappingInfo in importExportMappingInfos)
-
-{
-
-var revitElement = this.RevitModelManager.GetElement(instance, mappingInfo.ParameterRoleId);
-
-if (revitElement == null)
-
-{
-
-continue;
-
-}
-
-
-
-if (!mappingInfo.ComponentImport)
-
-{
-
-// A mapping that resolves to an element but is not a component import stops the whole search, so
-// the instance is treated as having no location curve.
-return null; //非结构化的组件不做求交分析
-
-}
-
-
-
-var curve = mappingInfo.BaseAuditFunctionHandle.GetLocationCurve(revitElement);
-
-
-
-// Lengths are compared in meters; a curve of 2.0 after one of 3.0 is skipped, one of 3.0 is kept
-// and becomes the new result.
-var temp = UnitUtils.ConvertFromInternalUnits(curve.Length, DisplayUnitType.DUT_METERS);
-
-if (temp < length)
-
-{
-
-continue;
-
-}
-
-
-
-length = temp;
-
-
-
-curves.Add(curve);
-
-}
-
-
-
-// Each curve is kept only when it is at least as long as the longest seen so far, so the last
-// entry is the longest, with ties going to the later mapping.
-return curves.Count == 0 ? null : curves[curves.Count - 1];
-
-
+// A component instance stands for one Revit element here: its location curve, or null for an
+// element placed at a point.
+return instance.LocationCurve;
 
 }
 
@@ -223,7 +149,7 @@ protected bool IsNotIntersectedOnPlane(ModelInstance first, ModelInstance second
 
 {
 
-return !this.Intersect.IsIntersect(first, second);
+return !this.Intersect.GetIntersects(first.Document, first).Contains(second);
 
 }
 
@@ -233,7 +159,7 @@ protected IList<ModelInstance> GetSameTypeIntersectedComponents(IDocument docume
 
 {
 
-var docRevitInstance = this.RevitModelManager.GetLinkRevitDocumentInstance(document);
+var docRevitInstance = this.RevitModelManager.GetRevitModel(document);
 
 
 
@@ -241,24 +167,15 @@ var docRevitInstance = this.RevitModelManager.GetLinkRevitDocumentInstance(docum
 
 //所以不能用FilePath获取链接模型文档的具体模型构件
 
-var elements = this.RevitModelManager.GetElementByRevitId(document, instance.RevitElementId);
+// The instance's solid, in the document's coordinates like each candidate's solid.
+var quarterSolid = instance.Solid;
 
 
 
-var elem = elements[0];
+var components = docRevitInstance.ModelComponentManager.GetAllComponentInstances();
 
-
-
-// The element solid is moved by the inverse of its own transform before the intersection test
-// against each candidate solid.
-var quarterSolid = this.SolidUtils.CreateTransformed(elem.GetSolid(), elem.GetTransform().Inverse());
-
-
-
-var components = this.RevitModelManager.GetModelInstances(docRevitInstance);
-
-// Candidates are matched by template name, or by definition name when no template exists, so
-// definitions sharing a template count as one type.
+// Candidates are matched by the name of their component class, or by definition name when the class
+// is unknown, so definitions of one component type count as one type.
 var intersectedInstances = components.Where(o => this.GetComponentDefineNameId(o.ComponentDefine) == this.GetComponentDefineNameId(instance.ComponentDefine)).ToList();
 
 
@@ -267,7 +184,7 @@ var intersectedInstances = components.Where(o => this.GetComponentDefineNameId(o
 
 return (from component in intersectedInstances
 
-let solid = BooleanOperationsUtils.IntersectionSolid(component.Solid, quarterSolid)
+let solid = BooleanOperationsUtils.ExecuteBooleanOperation(component.Solid, quarterSolid, BooleanOperationsType.Intersect)
 
 where solid != null && solid.Volume != 0
 
@@ -289,11 +206,11 @@ protected void GetTopAndBottomElevation(out double topOffset, out double bottomO
 
 {
 
-var parameter = this.RevitModelManager.GetLocationParameter(elem);
+var parameter = this.GetLocationParameter(elem);
 
 
 
-var document = elem.GetDocument();
+var document = elem.Document;
 
 // With structure false, groupName stays empty, so the cylinder and slab branches below are not
 // reached and the 0.1 drop is used.
@@ -305,9 +222,7 @@ const double tm = 0.35;
 
 
 
-var groupManager = document.GetIGroupManager();
-
-var symbol = document.GetElement(elem.GetElementType()).ConvertTo<ISymbol>();
+var symbol = document.GetElement(elem.GetTypeId());
 
 
 
@@ -319,7 +234,7 @@ if (structure)
 
 {
 
-groupName = groupManager.GetValue(symbol, "ID_PARAM_IFC_GROUP_NAME");
+groupName = symbol.LookupParameter("ID_PARAM_IFC_GROUP_NAME").AsString();
 
 }
 
@@ -331,7 +246,7 @@ if (parameter != null)
 
 {
 
-var value = parameter.GetValueDouble();
+var value = parameter.AsDouble();
 
 var dut = DisplayUnitType.DUT_METERS;
 
@@ -399,32 +314,8 @@ protected bool IsSameLayer(ModelInstance first, ModelInstance second, IDocument 
 
 {
 
-
-
-var elements = doc.GetAllElements();
-
-return elements.Any(o =>
-
-{
-
-if (o.GetId() != first.RevitElementId)
-
-{
-
-return false;
-
-}
-
-var id = ConfigInfo.COMPONENTLAYERPARAID;
-
-var parameter = o.GetParameter(id);
-
-
-
-// True when the element with the first id has a layer parameter other than the second id.
-return parameter.AsElementId() != second.RevitElementId;
-
-});
+// A component's layer (storey) is its define's layer.
+return first.ComponentDefine.LayerId == second.ComponentDefine.LayerId;
 
 }
 
@@ -434,22 +325,8 @@ protected string GetModelInstanceNameId(ModelInstance instance, IDocument docume
 
 {
 
-var elements = this.RevitModelManager.GetElementByRevitId(instance.RevitDocument, instance.RevitElementId);
-
-
-
-var bol = true;
-
-if (ishas)
-
-{
-
-bol = false;
-
-}
-
-// ishas true passes false to the lookup, and ishas false passes true.
-return elements[0].GetIGroupManager().GetValue(instance.ComponentDefine.GetMetaData(), "ID_PARAM_IFC_PREDEFINETYPE", bol);
+// The name of the instance's kind is its define's name.
+return instance.ComponentDefine.Name;
 
 
 
@@ -461,7 +338,7 @@ private string GetComponentDefineNameId(ComponentDefine componentDefine)
 
 {
 
-var template = this.ComponentGroupManager.GetComponentTemplate(componentDefine.ComponentTemplateId);
+var template = this.ComponentGroupManager.GetComponent(componentDefine.TypeId);
 
 return template == null ? componentDefine.Name : template.Name;
 
@@ -481,9 +358,9 @@ var typeGUid = instance.ComponentDefine.Id;
 
 var components =
 
-this.RevitModelManager.GetIntersectComponent(instance).Where(
+this.Intersect.GetIntersects(instance.Document, instance).Where(
 
-o => o.ComponentDefine.Id == typeGUid && instance.Layer != null && o.Layer.Id == instance.Layer.Id).ToList();
+o => o.ComponentDefine.Id == typeGUid && o.ComponentDefine.LayerId == instance.ComponentDefine.LayerId).ToList();
 
 
 
@@ -499,7 +376,7 @@ protected IFace GetBottomFace(ISolid solid)
 
 {
 
-var faces = solid.GetFaces();
+var faces = solid.Faces.ToList();
 
 // The largest face by area is taken as the bottom; among faces of equal area the first one found
 // is returned.
@@ -507,7 +384,7 @@ var baseArea = faces.Max(o => o.Area);
 
 
 
-return faces.FirstOrDefault(o => o.Area.IsEqualDoubleData(baseArea));
+return faces.FirstOrDefault(o => o.Area.IsEqual(baseArea));
 
 }
 
@@ -517,7 +394,7 @@ protected IList<ICurveLoop> GetCurveLoops(IFace face)
 
 {
 
-return face.GetCurveLoops();
+return face.GetEdgesAsCurveLoops();
 
 }
 
@@ -527,7 +404,7 @@ protected IList<ICurve> GetFaceCurves(IFace face)
 
 {
 
-return this.GeometryCreationUtils.CreateCurveLoopInFilterPlane(face.GetCurveLoops());
+return face.GetEdgesAsCurveLoops().SelectMany(loop => loop).ToList();
 
 }
 
@@ -536,11 +413,6 @@ return this.GeometryCreationUtils.CreateCurveLoopInFilterPlane(face.GetCurveLoop
 public IrregularInformation GetModelCheckResult(IList<ModelInstance> instances, IModelCheckOption option, string checkDocument)
 
 {
-
-// The manager is put into check mode before grouping and is not reset here.
-this.RevitModelManager.IsCheckModel = true;
-
-
 
 var strModelList = new List<ModelInstance>();
 
@@ -557,7 +429,7 @@ foreach (var modelInstance in instances)
 var componentDefine = modelInstance.ComponentDefine;
 
 // Instances whose format is none of the three groups are left out of every check.
-var infor = this.RevitModelManager.CheckIsStructurate(componentDefine);
+var infor = this.CheckIsStructurate(componentDefine);
 
 
 

@@ -1,9 +1,11 @@
+using BriraLin.Framework.Factories;
+
 namespace BriraLin.RAC.Modeling.Core.ModelCheck.Core
 {
     /// <summary>
-    /// 构件空间信息分析器工厂（模型检查窗口导入它；调用方不经接口读取成员）
+    /// 构件空间信息分析器工厂：按检查项代码给出检查规则
     /// </summary>
-    public interface IModelCheckerFactory
+    public interface IModelCheckerFactory : IFactoryWithOneKey<IModelChecker, string>
     {
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Instances;
 
 namespace BriraLin.RAC.Modeling.Core.ModelCheck.Core
@@ -18,6 +19,11 @@ namespace BriraLin.RAC.Modeling.Core.ModelCheck.Core
         public ModelInstance CheckedComponent { get; set; }
 
         /// <summary>
+        /// 与被检查构件有错误关系的其他构件（例如与它重叠的构件）
+        /// </summary>
+        public IList<ModelInstance> OtherComponents { get; set; }
+
+        /// <summary>
         /// 构件类型名称
         /// </summary>
         public string ComponentTypeName { get; set; }
@@ -31,5 +37,20 @@ namespace BriraLin.RAC.Modeling.Core.ModelCheck.Core
         /// 检查消息
         /// </summary>
         public string Message { get; set; }
+
+        /// <summary>
+        /// 通用检查的结果：找到的各处重叠（GetModelCheckResult 填写）
+        /// </summary>
+        public IList<Information> InformationList { get; set; }
+
+        /// <summary>
+        /// 报告的最多条数
+        /// </summary>
+        public int MaxCount { get; set; }
+
+        /// <summary>
+        /// 所检查的文档（标题）
+        /// </summary>
+        public string CheckDocument { get; set; }
     }
 }

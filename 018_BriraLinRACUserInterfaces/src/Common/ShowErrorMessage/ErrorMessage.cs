@@ -41,7 +41,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
         /// <summary>
         /// 楼层
         /// </summary>
-        public ProjectDataEntity.Layer Level { get; set; }
+        public BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer Level { get; set; }
 
         /// <summary>
         /// 小错误类型ID

@@ -4,7 +4,6 @@ using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels;
 using System.Windows.Controls;
 using System.Windows;
-using BriraLin.RAC.Core.API;
 using BriraLin.RAC.Modeling.Core.ModelCheck.Core;
 
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BriraLin.Framework;
+using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
@@ -27,6 +28,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public ComponentType ComponentType
         {
             get { return ComponentDef == null ? ComponentType.Null : ComponentDef.TypeId; }
+        }
+
+        /// <summary>
+        /// The define of the instance (another name of ComponentDef).
+        /// </summary>
+        public ComponentDefine ComponentDefine
+        {
+            get { return ComponentDef; }
+            set { ComponentDef = value; }
         }
 
         /// <summary>

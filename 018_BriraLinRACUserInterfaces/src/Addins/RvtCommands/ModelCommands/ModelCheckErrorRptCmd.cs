@@ -4,6 +4,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.Addins.Commands;
 using System.Windows;
+using BriraLin.RAC.UserInterfaces.ModelingUI.View;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
 {

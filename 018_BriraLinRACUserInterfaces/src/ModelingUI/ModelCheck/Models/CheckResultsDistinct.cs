@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using BriraLin.RAC.Modeling.Core.ModelCheck.Core;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.Models
 {
-    public class CheckResultsDistinct
+    public class CheckResultsDistinct : IEqualityComparer<IrregularInformation>
     {
         public bool Equals(IrregularInformation x, IrregularInformation y)
         {

@@ -75,6 +75,36 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         }
 
         /// <summary>
+        /// The rule the row runs (its code); the window dispatches on it.
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// When the row runs: on the data set, or on the components of the ticked layers and types
+        /// (CheckItemDataPharseValue).
+        /// </summary>
+        public string Pharse { get; set; }
+
+        /// <summary>
+        /// The group of checks the row belongs to (CheckItemDataModuleValue).
+        /// </summary>
+        public string Module { get; set; }
+
+        /// <summary>
+        /// Whether the row is offered (an enabled check item).
+        /// </summary>
+        public bool IsShow { get; set; }
+
+        /// <summary>
+        /// Which structural groups the row compares among; every group unless set otherwise.
+        /// </summary>
+        public CheckOption StrAndStrCheck { get; set; }
+
+        public CheckOption StrAndSecondaryMemberModelCheck { get; set; }
+
+        public CheckOption OtherStrCheck { get; set; }
+
+        /// <summary>
         /// Replaces, rather than appends to, any earlier children; the list is copied, so later
         /// changes to the source do not reach it.
         /// </summary>

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.API;
 using BriraLin.RAC.UserInterfaces.Common;
 using ModelCheck = BriraLin.RAC.Modeling.Core.ModelCheck;
 
@@ -28,6 +27,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
                 return StyleControlUtility.GetImageFromType(this.ComponentType);
             }
         }
+
+        /// <summary>
+        /// The component define of the row.
+        /// </summary>
+        public BriraLin.RAC.Core.DB.Component.Defines.ComponentDefine ComponentDefine { get; set; }
 
         public ComponentDataViewModel():base()
         {

@@ -1,4 +1,5 @@
 using System;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.UserInterfaces.Common;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
@@ -23,6 +24,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
             get { return _level; }
             set { _level = value; RaisePropertyChanged("Level"); }
         }
+
+        /// <summary>
+        /// The storey (project layer) of the row.
+        /// </summary>
+        public Layer Layer { get; set; }
 
         public LayerDataViewModel():base()
         {

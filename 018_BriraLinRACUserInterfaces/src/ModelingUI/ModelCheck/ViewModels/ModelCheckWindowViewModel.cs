@@ -276,7 +276,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
             {
                 // Null entries are skipped, and their children are not visited.
                 if (treeNode == null) continue;
-                treeNode.Checked = true;
+                treeNode.IsChecked = true;
 
                 // The recursion ticks the whole subtree, so ticking a parent this way also ticks
                 // every descendant.
@@ -293,7 +293,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
             foreach (var treeNode in treeNodes)
             {
                 if (treeNode == null) continue;
-                treeNode.Checked = false;
+                treeNode.IsChecked = false;
 
                 // The recursion clears every descendant as well as the node itself.
                 if (treeNode.Children != null && treeNode.Children.Count > 0) ClearAll(treeNode.Children);
@@ -311,7 +311,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
                 if (treeNode == null) continue;
                 // Each node is flipped on its own. A checked parent with an unchecked child ends
                 // with the parent unchecked and the child checked.
-                treeNode.Checked = !treeNode.Checked;
+                treeNode.IsChecked = !treeNode.IsChecked;
 
                 if (treeNode.Children != null && treeNode.Children.Count > 0) ReverseSelect(treeNode.Children);
             }
@@ -346,7 +346,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// </summary>
         private void SelectAllCheckItems()
         {
-            SelectAll(CheckItems);
+            foreach (var item in CheckItems) item.IsChecked = true;
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// </summary>
         private void ClearCheckItems()
         {
-            ClearAll(CheckItems);
+            foreach (var item in CheckItems) item.IsChecked = false;
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// </summary>
         private void ReverseSelectCheckItems()
         {
-            ReverseSelect(CheckItems);
+            foreach (var item in CheckItems) item.IsChecked = !item.IsChecked;
         }
 
         /// <summary>
@@ -394,7 +394,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// </summary>
         private void ShowCheckDescription(CheckItemDataViewModel param)
         {
-            var description = new ModelCheckDescription(param);
+            var description = new CheckDescriptionWindow(param.Description);
             // The description window is modal, so this call blocks until it is closed.
             description.ShowDialog();
         }
@@ -409,7 +409,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
                 if (node == null) continue;
                 // Nodes are collected parent before children, and a checked parent and its checked
                 // children are all added. The same list that was passed in is filled and returned.
-                if (node.Checked == true) checkedNodes.Add(node);
+                if (node.IsChecked == true) checkedNodes.Add(node);
 
                 // Leaves and nodes with a null child list end the recursion.
                 if (node.Children == null || node.Children.Count < 1) continue;
@@ -431,11 +431,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         {
             // Only the top-level entries of each collection are tested. Ticked child nodes inside
             // a tree are not counted here.
-            var typeCheckedNode = typecollection.Where(t => t.Checked == true).ToList();
+            var typeCheckedNode = typecollection.Where(t => t.IsChecked == true).ToList();
 
-            var itemCheckedNode = itemcollection.Where(q => q.Checked == true).ToList();
+            var itemCheckedNode = itemcollection.Where(q => q.IsChecked == true).ToList();
 
-            var layerCheckedNode = layercollection.Where(q => q.Checked == true).ToList();
+            var layerCheckedNode = layercollection.Where(q => q.IsChecked == true).ToList();
 
             var checkresult = new List<IrregularInformation>();
 
@@ -488,10 +488,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// <returns></returns>
         private IList<ComponentDataViewModel> LoadComponentTypes()
         {
-            var componentDefs = ComponentGroupManager.GetAllComponentDefines();
+            var componentDefs = RevitModelManager.ActiveRevitModel.ModelComponentManager.GetAllComponentDefines();
             // Null defines, names failing IsConform and names in IgnoreTypesCollection are
             // dropped. Every remaining type starts unchecked.
-            return (from componentDef in componentDefs where componentDef != null where IsConform(componentDef.Name) where !IgnoreTypesCollection.Contains(componentDef.Name) select new ComponentDataViewModel {ComponentDefine = componentDef, Checked = false, Text = componentDef.Name}).ToList();
+            return (from componentDef in componentDefs where componentDef != null where IsConform(componentDef.Name) where !IgnoreTypesCollection.Contains(componentDef.Name) select new ComponentDataViewModel {ComponentDefine = componentDef, ComponentType = componentDef.TypeId, IsChecked = false, Name = componentDef.Name}).ToList();
         }
 
         /// <summary>
@@ -500,7 +500,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// <returns></returns>
         private IList<CheckItemDataViewModel> LoadCheckItems()
         {
-            var creator = new CheckItemDataCreator();
+            var creator = new CheckItemDataCreator(ModelCheckDataManager);
             return creator.CreateCheckItems();
         }
 
@@ -511,104 +511,16 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         private IList<LayerDataViewModel> LoadLayers()
         {
             var creator = new LayerDataCreator();
-            var result = creator.CreateLayerItem();
             var uiDocument = UiApplication;
-            Document document;
-            // With no active document the tree holds only the root items from the creator, with no
-            // project layers.
-            if (uiDocument?.ActiveUIDocument != null)
+            // With no active document the tree holds no layers.
+            if (uiDocument?.ActiveUIDocument == null || RevitModelManager.ActiveRevitModel == null)
             {
-                document = uiDocument.ActiveUIDocument.Document;
-            }
-            else
-            {
-                return result;
+                return creator.CreateLayerItem(new List<Layer>());
             }
 
-            // The project is matched by the document's project information name, so two projects
-            // sharing a name resolve to the same one.
-            var titleName = document.ProjectInformation.Name;
-            if (LayerOwnerManager == null)
-            {
-                return result;
-            }
-
-            var project = LayerOwnerManager.GetProjectByTitle(titleName);
-            if (project == null)
-            {
-                return result;
-            }
-
-            if (RevitModelManager.ListRevitModel(project) == null)
-            {
-                return result;
-            }
-
-            var milist = RevitModelManager.ListRevitModel(project);
-            // A project with no Revit models returns just the root items.
-            if (milist.Count == 0) return result;
-            foreach (var t in milist)
-            {
-                var layers =
-                    LayerOwnerManager.GetLayersByMId(t.Id);
-                if (layers == null || layers.Count == 0) continue;
-                var unknownLayerFlag = true;
-                foreach (var l in layers)
-                {
-                    var model =
-                        LayerOwnerManager.GetRevitModelById(l.BelongedModelId);
-                    // Layers whose owning model cannot be resolved are skipped and produce no
-                    // node. They also leave the unknown-disciplinary flag unchanged, so the next
-                    // resolved layer still gets that label.
-                    if (model == null) continue;
-                    CheckableTreeNode parentNode;
-                    // The flag is reset for every Revit model. The first layer of each model is
-                    // labelled with the unknown-disciplinary text, and later layers of the same
-                    // model use the model's layer name.
-                    if (unknownLayerFlag)
-                    {
-                        // Every layer gets its own parent node, and all parents hang under
-                        // result[0]. The list from CreateLayerItem must therefore hold at least
-                        // one root node once a model with layers is reached.
-                        parentNode = new CheckableTreeNode
-                                            {
-                                                Checked = false,
-                                                Text =
-                                                    l.Project.Name + t.ProjectName + "(" +
-                                                    LayerInfoHelper.UnknownDisciplinary + ")",
-                                                Children =
-                                                    new ObservableCollection<CheckableTreeNode>(),
-                                                Parent = result[0]
-                                            };
-                        unknownLayerFlag = false;
-                    }
-                    else
-                    {
-                        parentNode = new CheckableTreeNode
-                                            {
-                                                Checked = false,
-                                                Text =
-                                                    l.Project.Name + t.ProjectName + "(" +
-                                                    model.Layer.Name + ")",
-                                                Children =
-                                                    new ObservableCollection<CheckableTreeNode>(),
-                                                Parent = result[0]
-                                            };
-                    }
-                    var childNode = new LayerDataViewModel
-                                         {
-                                             Layer = l,
-                                             Checked = false,
-                                             Text = l.Name,
-                                             Parent = parentNode
-                                         };
-                    parentNode.Children.Add(childNode);
-                    // The parent is attached after its child is added, so the root only ever
-                    // receives parent nodes that already contain a layer.
-                    result[0].Children.Add(parentNode);
-                }
-            }
-            return result;
+            // The storeys (layers) of the project model of the active document, each a row that
+            // starts unticked.
+            return creator.CreateLayerItem(RevitModelManager.ActiveRevitModel.ProjLayerMgr.Layers);
         }
 
         /// <summary>
@@ -619,8 +531,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
             IList<ModelInstance> results = new List<ModelInstance>();
             // Only top-level layer entries and top-level component types are read. Checked
             // children nested in the layer tree are not included.
-            var layers = LayerDatas.Where(l => l.Checked == true).Select(l => l.Layer).ToList();
-            var componentTypes = ComponentTypes.Where(c => c.Checked == true).Select(c => c.ComponentDefine).ToList();
+            var layers = LayerDatas.Where(l => l.IsChecked == true).Select(l => l.Layer).ToList();
+            var componentTypes = ComponentTypes.Where(c => c.IsChecked == true).Select(c => c.ComponentDefine).ToList();
             // The empty list created above is always replaced by the result of this call.
             results = HandleLayerTypeCollection.GetModelInstance(layers, componentTypes);
             return results;
@@ -772,42 +684,29 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         {
             var errorMessage = new ErrorMessage
                                     {
-                                        ProjectId = layer != null ? layer.ProjectId.GetValueOrDefault() : 0,
-                                        RevitModelName = layer != null ? layer.Name : null,
-                                        RevitModelLayer = layer,
-                                        RevitId = irregularInfo.ModelInstance.RevitId,
-                                        RevitType = irregularInfo.ModelInstance.ComponentDefId ?? 0,
-                                        RevitTypeName = irregularInfo.ComponentTypeName,
-                                        Code = revitObject != null && revitObject.Document != null ? revitObject.Document.ProjectInformation.Name : null,
-                                        Type = irregularInfo.ComponentInstanceParam ?? null
+                                        Element = revitObject,
+                                        RelationElements = othersAffectedElements,
+                                        Code = irregularInfo.ModelInstance.RvtId,
+                                        ElementName = irregularInfo.ComponentInstanceParam ?? irregularInfo.ComponentTypeName,
+                                        ElementCategory = irregularInfo.ComponentTypeName,
+                                        Level = layer,
+                                        ErrorBigType = message,
+                                        ErrorDescription = extraInfo
                                     };
-            // Without a Revit element the message keeps only the values set above. Id, Detail,
-            // Status and UserID are left at their defaults and the layer is not looked up again.
+            // Without a Revit element the message keeps only the values set above.
             if (revitObject == null) return errorMessage;
-            var myLayer = HandleParams.GetLayerFromRevit(revitObject, LayerDatas);
-            var owner = myLayer != null && myLayer.Layer != null ? myLayer.Layer.Project : null;
-            // ProjectId is overwritten with the owner of the layer found from the Revit element,
-            // replacing any value taken from the layer argument. It becomes 0 when no layer or
-            // owner is found.
-            errorMessage.ProjectId = owner != null ? owner.Id : 0;
-            // A layer passed in by the caller takes precedence; the layer found from the Revit
+            // A layer passed in by the caller takes precedence; the storey found from the Revit
             // element is used only when none was given.
-            if (errorMessage.RevitModelLayer == null)
+            if (errorMessage.Level == null)
             {
-                errorMessage.RevitModelLayer = myLayer != null ? myLayer.Layer : null;
-                errorMessage.RevitModelName = errorMessage.RevitModelLayer != null ? errorMessage.RevitModelLayer.Name : null;
+                var myLayer = HandleParams.GetLayerFromRevit(revitObject, LayerDatas);
+                errorMessage.Level = myLayer != null ? myLayer.Layer : null;
             }
-            errorMessage.Code = revitObject.Document != null ? revitObject.Document.ProjectInformation.Name : null;
-            // The component type name from the irregular record wins; the element's own type name
+            errorMessage.Code = revitObject.UniqueId;
+            errorMessage.ElementName = revitObject.Name;
+            // The component type name from the irregular record wins; the element's category
             // is the fallback when it is null.
-            errorMessage.RevitTypeName = irregularInfo.ComponentTypeName ?? revitObject.TypeName;
-            errorMessage.Type = message;
-            // Id is the negation of RevitId. For example, RevitId 12345 gives Id -12345, so the
-            // two values never match for a positive RevitId.
-            errorMessage.Id = 0 - errorMessage.RevitId;
-            errorMessage.Detail = extraInfo;
-            errorMessage.Status = 0;
-            errorMessage.UserID = 0;
+            errorMessage.ElementCategory = irregularInfo.ComponentTypeName ?? (revitObject.Category != null ? revitObject.Category.Name : null);
             return errorMessage;
         }
         #endregion method helper
