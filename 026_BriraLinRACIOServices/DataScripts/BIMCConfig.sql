@@ -45,7 +45,16 @@ INSERT INTO MeasureItem VALUES (1, '模板', '011702', ''), (2, '脚手架', '01
 
 CREATE TABLE ModelCheckItem (CheckItem TEXT, Code TEXT, Category TEXT, IsChecked INTEGER, Enable INTEGER, Description TEXT,
                              Accuracy REAL, IsReadOnly INTEGER, AccuracyExplanation TEXT);
-INSERT INTO ModelCheckItem VALUES ('构件重叠', 'CD', '几何', 1, 1, '同类构件相互重叠', 10, 0, '重叠长度大于该值(mm)时报告');
+INSERT INTO ModelCheckItem VALUES ('构件重叠', 'CD', '几何', 1, 1, '同类构件相互重叠', 10, 0, '重叠长度大于该值(mm)时报告'),
+  ('墙面积', 'QMJ', '墙', 0, 1, '墙的立面面积（长度×高度）过小', 0.1, 0, '面积小于该值(m²)时报告'),
+  ('墙高', 'QG', '墙', 1, 1, '墙底不在所属楼层的标高上，或墙顶高出上一楼层', 10, 0, '相差大于该值(mm)时报告'),
+  ('梁最小跨度', 'LZXKD', '梁', 0, 1, '梁的长度过小', 300, 0, '跨度小于该值(mm)时报告'),
+  ('梁最大跨度', 'LZDKD', '梁', 0, 1, '梁的长度过大', 12000, 0, '跨度大于该值(mm)时报告'),
+  ('房间最大净面积', 'FJZDMJ', '房间', 0, 1, '房间的底面积过大', 500, 0, '面积大于该值(m²)时报告'),
+  ('板最小宽度', 'BZXKD', '板', 0, 1, '板的水平尺寸过小', 100, 0, '宽度小于该值(mm)时报告'),
+  ('板最小厚度', 'BZXHD', '板', 0, 1, '板的厚度过小', 50, 0, '厚度小于该值(mm)时报告'),
+  ('阳台底面', 'YTPZ', '阳台', 0, 1, '阳台的底面须水平', 0, 1, ''),
+  ('飘窗底面', 'PCPZ', '飘窗', 0, 1, '飘窗的底面须水平', 0, 1, '');
 
 CREATE TABLE ProjectAttribute (PID INTEGER, Code TEXT, Name TEXT, Unit TEXT, DataType INTEGER, PickList TEXT, ValidateExpr TEXT,
                                InvalidMsg TEXT, DefVal TEXT, Remark TEXT, IsPrjCharacter INTEGER, SortNum INTEGER, Explain TEXT,
