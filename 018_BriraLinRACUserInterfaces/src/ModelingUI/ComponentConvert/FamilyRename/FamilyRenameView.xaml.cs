@@ -2,9 +2,7 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.Commands;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.ViewModels;
-using ClosingEventArgs = BriraLin.RAC.UserInterfaces.Common.Command.ClosingEventArgs;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename
 {
@@ -21,8 +19,6 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename
         public FamilyRenameView()
         {
             this.InitializeComponent();
-            // Subscribed here and removed only after a forced close gets through, so ordinary
-            // close attempts keep being caught.
             this.Closing += this.FamilyRenameView_Closing;
         }
 
@@ -31,21 +27,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void FamilyRenameView_Closing(object sender, RoutedEventArgs e)
+        private void FamilyRenameView_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            ClosingEventArgs viewCloseCommand = e as ClosingEventArgs;
-            // The search key is cleared on every close attempt, including attempts that are
-            // cancelled just below.
+            // The search key is cleared when the window closes.
             this.FamilyRenameViewModel.FamilyRootViewModel.SearchKey = string.Empty;
-            // The window closes only when the args are ClosingEventArgs with ForceCloseFlag set.
-            // Any other args are marked handled, which cancels the close.
-            if (viewCloseCommand == null || !viewCloseCommand.ForceCloseFlag)
-            {
-                e.Handled = true;
-                return;
-            }
-            // Unhooked once the forced close is allowed, so the handler does not run again for
-            // this window.
             this.Closing -= this.FamilyRenameView_Closing;
         }
 
