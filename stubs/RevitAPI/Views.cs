@@ -22,6 +22,7 @@ namespace Autodesk.Revit.DB
         internal readonly Dictionary<ElementId, OverrideGraphicSettings> filterOverrides = new Dictionary<ElementId, OverrideGraphicSettings>();
         internal readonly Dictionary<ElementId, bool> filters = new Dictionary<ElementId, bool>();
         internal HashSet<ElementId> isolated;
+        internal readonly HashSet<ElementId> temporarilyHiddenCategories = new HashSet<ElementId>();
         internal View(Document d, ViewType type) : base(d, BuiltInCategory.OST_Views) { ViewType = type; }
         public ViewType ViewType { get; }
         public bool IsTemplate { get; internal set; }
@@ -39,10 +40,12 @@ namespace Autodesk.Revit.DB
         public XYZ RightDirection { get; internal set; } = XYZ.BasisX;
         public XYZ Origin { get; internal set; } = XYZ.Zero;
         public string ViewName { get => Name; set => Name = value; }
-        internal virtual bool Shows(Element e) => (isolated == null || isolated.Contains(e.Id)) && (e.Category == null || !hiddenCategories.Contains(e.Category.Id));
+        internal virtual bool Shows(Element e) => (isolated == null || isolated.Contains(e.Id)) && (e.Category == null || !hiddenCategories.Contains(e.Category.Id) && !temporarilyHiddenCategories.Contains(e.Category.Id));
         public bool CanBeDeleted() => true;
         public void IsolateElementsTemporary(ICollection<ElementId> elementIds) { isolated = new HashSet<ElementId>(elementIds); }
-        public void DisableTemporaryViewMode(TemporaryViewMode mode) { if (mode == TemporaryViewMode.TemporaryHideIsolate) isolated = null; }
+        public void DisableTemporaryViewMode(TemporaryViewMode mode) { if (mode == TemporaryViewMode.TemporaryHideIsolate) { isolated = null; temporarilyHiddenCategories.Clear(); } }
+        /// <summary>Hides the categories in the view until the temporary hide/isolate mode ends.</summary>
+        public void HideCategoriesTemporary(ICollection<ElementId> elementIds) { foreach (var id in elementIds) temporarilyHiddenCategories.Add(id); }
         public void HideElements(ICollection<ElementId> elementIds) { foreach (var id in elementIds) hidden.Add(id); }
         public void UnhideElements(ICollection<ElementId> elementIds) { foreach (var id in elementIds) hidden.Remove(id); }
         public bool GetCategoryHidden(ElementId categoryId) => hiddenCategories.Contains(categoryId);

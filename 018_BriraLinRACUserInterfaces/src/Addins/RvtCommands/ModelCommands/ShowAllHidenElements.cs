@@ -4,7 +4,6 @@ using Autodesk.Revit.UI;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Modeling.Core;
 using BriraLin.RvtWrapper;
-using BriraLin.RvtWrapper.DB;
 using BriraLin.RvtWrapper.UI;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
