@@ -4,11 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin;
 using BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels;
-using BriraLin.RAC.Core.Core.DataBase;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
-using BriraLin.RAC.Modeling.RevitModelTrans.ModelComponentsMaps;
+using BriraLin.RAC.Core.DB.Component.Types;
+using System.Windows.Media;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 
@@ -46,10 +45,45 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
             set { _creationApplication = value; }
         }
 
+        [Import]
+        public IComponentGroupManager ComponentGroupManager { get; set; }
+
         private IModelComponentManager ModelComponentManager
         {
-            // Always read from the singleton, not imported.
-            get { return RacModelComponentManager.Instance; }
+            // The component manager of the current project model.
+            get { return RevitModelManager.ActiveRevitModel.ModelComponentManager; }
+        }
+
+        /// <summary>
+        /// The component type of each row (by its description).
+        /// </summary>
+        private readonly IDictionary<string, ComponentType> _componentTypes = new Dictionary<string, ComponentType>();
+
+        /// <summary>
+        /// A row's name: its component class's name.
+        /// </summary>
+        private string GetDescription(ComponentType componentType)
+        {
+            var componentClass = ComponentGroupManager.GetComponent(componentType);
+            return componentClass != null ? componentClass.Name : componentType.ToString();
+        }
+
+        /// <summary>
+        /// A colour of its own for each component type (hues spread around the colour wheel).
+        /// </summary>
+        private static Color GetColor(ComponentType componentType)
+        {
+            var hue = ((int)componentType * 47) % 360 / 60.0;
+            var x = (byte)(255 * (1 - System.Math.Abs(hue % 2 - 1)));
+            switch ((int)hue)
+            {
+                case 0: return Color.FromRgb(255, x, 0);
+                case 1: return Color.FromRgb(x, 255, 0);
+                case 2: return Color.FromRgb(0, 255, x);
+                case 3: return Color.FromRgb(0, x, 255);
+                case 4: return Color.FromRgb(x, 0, 255);
+                default: return Color.FromRgb(255, 0, x);
+            }
         }
         #endregion
 
@@ -61,18 +95,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         public IList<ColorSetItemViewModel> GetColorSetItems()
         {
             IList<ColorSetItemViewModel> setItemVms = new List<ColorSetItemViewModel>();
-            // One row per component container entry; space components are skipped and never shown.
-            foreach (ElementComponenet current in ModelComponentManager.AllElementContainer.AllElementComponents)
+            _componentTypes.Clear();
+            // One row per component type of the project's components; rooms (space components) are
+            // skipped and never shown.
+            foreach (var current in ModelComponentManager.GetAllComponentInstances().GroupBy(i => i.ComponentType).OrderBy(g => (int)g.Key))
             {
-                if (current.RacComponentFlag != RacComponentFlag.Space)
+                if (current.Key != ComponentType.FangJian)
                 {
                     ColorSetItemViewModel one = new ColorSetItemViewModel();
-                    one.Description = RacComponentFlagUtil.GetDescription(current.RacComponentFlag);
+                    one.Description = GetDescription(current.Key);
+                    _componentTypes[one.Description] = current.Key;
                     // Every category starts ticked, so OK applies all colours unless the user
                     // clears some.
                     one.IsSelect = true;
                     one.SetColorType = NeedSetColorType.ComponentCategory;
-                    one.Color = current.Color;
+                    one.Color = GetColor(current.Key);
                     setItemVms.Add(one);
                 }
                 else
@@ -89,19 +126,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         /// <returns></returns>
         public IList<IElement> GetNeedSetElements(ColorSetItemViewModel elementColorSetVm)
         {
-            ICollection<IElement> elements = CreationApplication.ActiveUIDocument.Document.Elements;
+            ICollection<IElement> elements = RevitModelManager.GetCurrentDocElements();
             //过滤掉类型，比如类型名字
             IList<IElement> resultList =
                 elements.Where(ele => ele is IElementType == false).ToList(); //  总工的需求，不仅是实例
-            // For category rows the instance list above is discarded and replaced by the elements
-            // whose component flag matches.
+            // For component type rows the instance list above is discarded and replaced by the
+            // elements of that type's components.
             if (elementColorSetVm.SetColorType == NeedSetColorType.ComponentCategory)
             {
-                RacComponentFlag componentFlag =
-                    RacComponentFlagUtil.GetComponentFlag(elementColorSetVm.Description);
+                ComponentType componentType = _componentTypes[elementColorSetVm.Description];
                 resultList =
-                    RacModelComponentManager.Instance.AllElementContainer.AllElementComponents.Where(
-                        com => com.RacComponentFlag == componentFlag).Select(com => CreationApplication.ActiveUIDocument.Document.GetElementById(com.ComponentId)).ToList();
+                    ModelComponentManager.GetComponentInstances(componentType).Select(
+                        com => ModelComponentManager.GetRevitElement(com)).Where(ele => ele != null).ToList();
             }
             return resultList;
         }

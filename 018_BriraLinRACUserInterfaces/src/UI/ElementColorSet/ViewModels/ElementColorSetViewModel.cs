@@ -1,12 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using TransactionStatus = Autodesk.Revit.DB.TransactionStatus;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using System.Windows.Media;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.ValidateComponent;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Creation;
@@ -65,6 +66,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         public void SetCurrentView(ElementColorSetWindow aglPropertyManagerWindow)
         {
             this._currentView = aglPropertyManagerWindow;
+            // The rows are those of the project the window is opened on.
+            ListViewItems = new ListCollectionView(_colorSetService.GetColorSetItems().ToList());
         }
         #endregion
 
@@ -95,6 +98,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         {
             // Shared part: one view model, and one service, serve every window instance.
             _colorSetService = colorSetService;            
+            ButtonOK = new DelegateCommand(Button_Ok_Click);
+            ButtonRollBack = new DelegateCommand(Button_Rollback_Click);
+            CancelCommand = new DelegateCommand(DoCancelCommand);
+        }
+
+        /// <summary>
+        /// The host id of a wrapped element.
+        /// </summary>
+        private static ElementId HostId(IElement element)
+        {
+            return new ElementId(element.Id.IntegerValue);
         }
         #endregion
 
@@ -110,7 +124,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         {
             IList<IElement> needSetElements = new List<IElement>();
             // All resets happen in one transaction, so the model sees a single change.
-            Transaction trans = _creationApplication.ActiveUIDocument.Document.StartTransaction("重置构件颜色");
+            Document document = DocumentService.Instance.CurrentDocument;
+            Transaction trans = new Transaction(document, "重置构件颜色");
+            trans.Start();
             // ListViewItems must be set before this runs; the loop assumes every item is a
             // ColorSetItemViewModel.
             foreach (ColorSetItemViewModel setItemVm in ListViewItems)
@@ -121,7 +137,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
                         _colorSetService.GetNeedSetElements(setItemVm);
                     foreach (IElement element in needSetElements)
                     {
-                        _creationApplication.ActiveUIDocument.ResetElementColor(element);
+                        document.ActiveView.SetElementOverrides(HostId(element), new OverrideGraphicSettings());
                     }
                 }
             }
@@ -138,7 +154,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         {
             IList<IElement> needSetElements = new List<IElement>();
             // All colour changes share one transaction and commit together.
-            Transaction trans = _creationApplication.ActiveUIDocument.Document.StartTransaction("重新设置颜色");
+            Document document = DocumentService.Instance.CurrentDocument;
+            Transaction trans = new Transaction(document, "重新设置颜色");
+            trans.Start();
             foreach (ColorSetItemViewModel setItemVm in ListViewItems)
             {
                 if (setItemVm.IsSelect)
@@ -147,8 +165,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
                         _colorSetService.GetNeedSetElements(setItemVm);
                     foreach (IElement element in needSetElements)
                     {
-                        _creationApplication.ActiveUIDocument.SetElementColor(element,
-                            new RGBColor(setItemVm.Color.R, setItemVm.Color.G, setItemVm.Color.B));
+                        var color = new Autodesk.Revit.DB.Color(setItemVm.Color.R, setItemVm.Color.G, setItemVm.Color.B);
+                        document.ActiveView.SetElementOverrides(HostId(element),
+                            new OverrideGraphicSettings().SetProjectionLineColor(color).SetProjectionFillColor(color));
                     }
                 }
             }

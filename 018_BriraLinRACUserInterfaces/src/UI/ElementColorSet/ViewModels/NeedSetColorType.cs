@@ -7,6 +7,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         /// </summary>
         ConvertElements,//需要换算的构件
         NoConvertElements,//无需换算的构件
-        ZnbzElements//自动标注的构件
+        ZnbzElements,//自动标注的构件
+        ComponentCategory//一种构件类型的构件
     }
 }
