@@ -31,6 +31,7 @@ namespace BriraLin.RAC.Startup.Tests
         /// </summary>
         private static readonly IDictionary<string, string> KnownMissing = new Dictionary<string, string>
         {
+            { "BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.WindowViewModel.TimeManagerWindowViewModel", "exported by a part whose members name WPF types: Mono can't read it (the window importing it is WPF too)" },
             { "BriraLin.RAC.Core.Core.IO.ICalDataService", "026's CalDataService reads another version's rule database (left out there); the method screens' data services import it for the save to the rule database" },
         };
 
@@ -189,7 +190,7 @@ namespace BriraLin.RAC.Startup.Tests
 
             // No contract is imported that nothing exports, but those known to come later.
             var missing = imports.Where(i => i.Cardinality == ImportCardinality.ExactlyOne && !exported.Contains(i.ContractName)).Select(i => i.ContractName).Distinct().ToList();
-            Assert.Empty(missing.Except(KnownMissing.Keys));
+            Assert.Equal(new string[0], missing.Except(KnownMissing.Keys).ToArray());
 
             // Every export composes, but where a known missing contract, a known refusal or WPF (which
             // doesn't run here) stops it.
