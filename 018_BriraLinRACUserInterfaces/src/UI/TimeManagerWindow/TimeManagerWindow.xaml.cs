@@ -131,6 +131,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow
             }
         }
 
+        /// <summary>
+        /// The stage picked in the time grid is the view model's selected stage.
+        /// </summary>
+        private void TimeFlexGrid_SelectionChanged(object sender, CellRangeEventArgs e)
+        {
+            ViewModel.TimeManagerSelectedIndex = TimeFlexGrid.SelectedIndex;
+            ViewModel.TimeManagerSelectItem = TimeFlexGrid.SelectedItem as TimeManagerDataViewModel;
+        }
+
         private void MouseUp(object sender, MouseButtonEventArgs e)
         {
             CellRange range = TimeFlexGrid.Selection;

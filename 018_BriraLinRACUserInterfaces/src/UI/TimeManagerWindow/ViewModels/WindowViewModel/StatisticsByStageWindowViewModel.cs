@@ -39,6 +39,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.WindowView
             set
             {
                 listBoxViewModels = value;
+                this.RaisePropertyChanged(() => this.ListBoxViewModels);
             }
         }
 
