@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImplementation;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow

@@ -1,4 +1,5 @@
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Core.Shapshot;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas;
 using C1.WPF.FlexGrid;
 using Microsoft.Practices.Prism.Commands;
