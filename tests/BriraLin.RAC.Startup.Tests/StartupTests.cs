@@ -186,7 +186,7 @@ namespace BriraLin.RAC.Startup.Tests
                 .Where(g => g.Select(x => string.Join(";", x.Export.Metadata.Where(m => m.Key != CompositionConstants.ExportTypeIdentityMetadataName).OrderBy(m => m.Key).Select(m => m.Key + "=" + m.Value))).Distinct().Count() < g.Count())
                 .Where(g => !KnownDoubled.ContainsKey(g.First().Export.ContractName))
                 .Select(g => g.Key + ": " + string.Join(", ", g.Select(x => x.Part.ToString())));
-            Assert.Equal(new string[0], doubled.ToArray());
+            Assert.True(!doubled.Any(), string.Join("\n", doubled));
 
             // No contract is imported that nothing exports, but those known to come later.
             var missing = imports.Where(i => i.Cardinality == ImportCardinality.ExactlyOne && !exported.Contains(i.ContractName)).Select(i => i.ContractName).Distinct().ToList();
@@ -219,7 +219,7 @@ namespace BriraLin.RAC.Startup.Tests
                     }
                 }
             }
-            Assert.Equal(new string[0], unexplained.ToArray());
+            Assert.True(!unexplained.Any(), string.Join("\n", unexplained));
         }
 
         private static string Why(Exception ex)
