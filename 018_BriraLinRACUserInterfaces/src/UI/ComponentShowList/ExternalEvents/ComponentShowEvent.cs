@@ -9,8 +9,8 @@ using BriraLin.RvtWrapper.Core.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 using Document = Autodesk.Revit.DB.Document;
-using Transaction = BriraLin.RvtWrapper.Core.DB.Transaction;
-using TransactionStatus = BriraLin.RvtWrapper.Core.DB.TransactionStatus;
+using Transaction = Autodesk.Revit.DB.Transaction;
+using TransactionStatus = Autodesk.Revit.DB.TransactionStatus;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ExternalEvents
 {
@@ -18,7 +18,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ExternalEvents
     /// Runs in Revit's API context and writes the hidden category names into the first
     /// OperateCollection.
     /// </summary>
-    public class ComponentShowEvent : IExternalEventHandler
+    public partial class ComponentShowEvent : IExternalEventHandler
     {
         public IList<OperateCollection> OperateCollections { get; private set; } 
 
@@ -29,6 +29,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ExternalEvents
  
         public void Execute(UIApplication app)
         {
+            if (ShowCustomObject(app)) return;
             UpdateOperateCollection(app);
         }
 

@@ -12,11 +12,13 @@ using BriraLin.RvtWrapper.Core.DB;
 using Document = Autodesk.Revit.DB.Document;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 using Microsoft.Practices.Prism.Events;
-using BriraLin.RAC.UserInterfaces.Imports;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper
 {
+    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
+    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
+    using BuiltInCategory = Autodesk.Revit.DB.BuiltInCategory;
     /// <summary>
     /// Sorts element ids and categories into shown and hidden sets for one view, and collects the
     /// hidden category names for an OperateCollection.

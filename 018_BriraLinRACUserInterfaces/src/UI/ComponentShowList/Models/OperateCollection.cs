@@ -25,6 +25,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models
         public ICollection<Category> HideCategories { get; set; }
         //隐藏类别Id
         public ICollection<ElementId> HiddenCategories { get; set; }
+        //隐藏类别名称
+        public IList<string> OperateValue { get; set; }
     }
 }
 #endregion

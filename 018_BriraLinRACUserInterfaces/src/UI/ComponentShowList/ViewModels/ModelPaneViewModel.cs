@@ -23,6 +23,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.RevitSdkHelper;
 using BriraLin.RAC.Modeling.Core.WindowsDisplay;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
+using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.Models;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ExternalEvents;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
@@ -158,19 +159,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
             // The external event is created from the imported handler, so the MEF import must be
             // satisfied before Initialize runs.
             ComponentShowExternalEvent = ExternalEvent.Create(ComponentShowExtEvent);
-            ModelTreeManager = new ModelTreeManager();
+            Toolbox.UiControlledApp = uiControlledApplication;
+            ModelTreeManager = new ModelTreeManager(RevitModelManager, RevitMappingManager, GroupManager);
             ModelTreeManager.Load();
             _uiControlledApplication.ViewActivated += OnViewActivated;
             // Any tree update re-enables the Apply button, which ApplyCommandExecute turns off
             // again after a run.
             ModelTreeManager.Updated += PropertyChangedHandler;
-            // Document events are subscribed only when a document is open at initialization; with
-            // none open they are never attached here.
-            Document document = Toolbox.UiControlledApp.GetRevitDocument();
-            if (document != null) {
-                document.Application.DocumentChanged += Application_DocumentChanged;
-                document.Application.DocumentClosed += Applicatioin_DocumentClosed;
-            }
+            // The document events come from the host application, whether documents are open yet or not.
+            _uiControlledApplication.ControlledApplication.DocumentChanged += Application_DocumentChanged;
+            _uiControlledApplication.ControlledApplication.DocumentClosed += Applicatioin_DocumentClosed;
         }
         /// <summary>
         /// Command filter: the commands can run only when the parameter is a Document that is
@@ -261,7 +259,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
                     }
                     if (neoList.Any()) {
                         ModelInstance selectedObjectIndex = neoList.FirstOrDefault();
-                        Document selectedObjectIndexSystem = selectedObjectIndex.Document;
+                        Document selectedObjectIndexSystem = selectedObjectIndex.Document.RevitDocument();
                         // Even with a single document, the matches must belong to the document
                         // that is active right now; otherwise the user is told and nothing is
                         // highlighted.
@@ -282,7 +280,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
             // In view-tree mode the checked nodes decide which elements stay visible; in
             // element-tree mode Apply links and navigates to the selection instead.
             if (ModelTreeStyle == ModelTreeStyle.ViewModelTree) {
-                List<NeoObject> neoObjectList = RevitModelManager.GetDocumentSelectedModelElements();
+                List<NeoObject> neoObjectList = ModelTreeManager.GetDocumentSelectedModelElements(RevitModelManager.Document);
                 if (neoObjectList != null) {
                     // A node counts as checked when its icon is the same image source the tree
                     // manager uses for the checked state.
@@ -357,7 +355,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
                 }
                 if (neoList.Any()) {
                     ModelInstance selectedObjectIndex = neoList.FirstOrDefault();
-                    Document selectedObjectIndexSystem = selectedObjectIndex.Document;
+                    Document selectedObjectIndexSystem = selectedObjectIndex.Document.RevitDocument();
                     if (!selectedObjectIndexSystem.Equals(Toolbox.UiControlledApp.GetRevitDocument())) {
                         MessageService.MessageServiceInstance.ShowMessageBox("当前选中关联对象不在当前文档中！");
                         return;
@@ -386,8 +384,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
                 // replaces the tree, so the last document processed wins.
                 foreach (Document doc in RevitModelManager.GetOpenDocument()) {
                     CategoryElementCollector theClass = new CategoryElementCollector();
-                    List<Element> instances = theClass.ByCategory(doc,
-                        BuiltInCategory.OST_Doors);
+                    List<Element> instances = theClass.ByMapping(doc, RevitMappingManager.GetRvtElements());
                     ModelTreeManager.SetElementTree(instances);
                 }
                 // Leaving view mode removes any temporary isolation applied by Apply.
@@ -405,9 +402,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
         /// </summary>
         private void ShowRvtSelectComponentCommand(IList<ModelInstance> param) {
             ModelInstance neoObj = param.First();
-            Document document = neoObj.Document;
+            Document document = neoObj.Document.RevitDocument();
             ComponentShowExtEvent.Document = document;
-            ComponentShowExtEvent.CustomObject = neoObj.ValueObject;
+            ComponentShowExtEvent.CustomObject = neoObj;
             ComponentShowExtEvent.ActiveView = document.ActiveView;
             ComponentShowExternalEvent.Raise();
         }
@@ -417,6 +414,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
         }
 
         private void Application_DocumentChanged(object sender, DocumentChangedEventArgs e) {
+            // With auto refresh on, the tree follows the components as the model changes.
+            if (AutoRefresh) {
+                ModelTreeManager.Load();
+            }
         }
 
         /// <summary>
@@ -432,12 +433,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
                 return;
             }
             Document doc = app.ActiveUIDocument.ActiveView.Document;
-            List<Element> instances = theClass.ByCategory(doc,
-                BuiltInCategory.OST_Doors);
+            List<Element> instances = theClass.ByMapping(doc, RevitMappingManager.GetRvtElements());
             ModelTreeManager.SetElementTree(instances);
         }
 
         private void Applicatioin_DocumentClosed(object sender, Autodesk.Revit.DB.Events.DocumentClosedEventArgs e) {
+            // The components of a closed document leave the tree.
+            ModelTreeManager.RemoveClosed();
         }
     }
 }

@@ -5,7 +5,6 @@ using BriraLin.RvtWrapper;  // BaseCommand
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.View;  // ViewExtension
 using BriraLin.Services;  // RacUser
-using BriraLin.Services.DTO;  // ComponentDTO
 using BriraLin.Services.Request;  // SecretParam
 using Autodesk.Revit.DB;  // Document, ElementSet
 using Autodesk.Revit.UI;  // UIDocument

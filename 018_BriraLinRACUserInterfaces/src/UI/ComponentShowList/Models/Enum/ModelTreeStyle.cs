@@ -6,6 +6,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models.Enum
         /// This selects which layout the model tree uses.
         /// </summary>
         BriraLin,
-        Revit
+        Revit,
+        /// <summary>
+        /// The model pane's names: the component tree (BriraLin) and the tree of what the view shows (Revit).
+        /// </summary>
+        ModelElementTree = BriraLin,
+        ViewModelTree = Revit
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
@@ -5,7 +6,7 @@ using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels;
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode
 
 {
-    public class ModelTreeNode : CheckableTreeNode
+    public partial class ModelTreeNode : CheckableTreeNode
     {
         #region Private Fields
 
@@ -49,7 +50,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode
                 if (IsEditable)
                 {
                     SetProperty(ref _isEnable, value);
-                    foreach (var item in this.Children)
+                    foreach (var item in this.Children.OfType<ModelTreeNode>())
                     {
                         // Children get the same value, and each child applies its own IsEditable
                         // check.
