@@ -28,9 +28,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels
         /// </summary>
         public const string NoLayerName = "未分层";
 
-        private static ImageSource _checkedIconSource;
-        private static ImageSource _uncheckedIconSource;
-        private static ImageSource _checkboxNullIconSource;
+        // Held as objects: the tree is built where WPF is not loaded (the images are read only by the view).
+        private static object _checkedIconSource;
+        private static object _uncheckedIconSource;
+        private static object _checkboxNullIconSource;
 
         private readonly IRevitModelManager _revitModelManager;
         private readonly IRevitMappingManager _revitMappingManager;
@@ -60,17 +61,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels
         /// </summary>
         public static ImageSource CheckedIconSource
         {
-            get { return _checkedIconSource ?? (_checkedIconSource = UISetting.CheckedIconSource); }
+            get { return (ImageSource)(_checkedIconSource ?? (_checkedIconSource = UISetting.CheckedIconSource)); }
         }
 
         public static ImageSource UncheckedIconSource
         {
-            get { return _uncheckedIconSource ?? (_uncheckedIconSource = UISetting.UncheckedIconSource); }
+            get { return (ImageSource)(_uncheckedIconSource ?? (_uncheckedIconSource = UISetting.UncheckedIconSource)); }
         }
 
         public static ImageSource CheckboxNullIconSource
         {
-            get { return _checkboxNullIconSource ?? (_checkboxNullIconSource = UISetting.CheckboxNullIconSource); }
+            get { return (ImageSource)(_checkboxNullIconSource ?? (_checkboxNullIconSource = UISetting.CheckboxNullIconSource)); }
         }
 
         /// <summary>
