@@ -60,7 +60,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked
                 ele.Child = text;
                 // The editor binds to the cell one column to the left of the edited one. Editing
                 // column 0 would ask for column -1.
-                text.SetBinding(TextBox.TextProperty, (grid.GetCellBinding(rng.Row.Index, rng.Column.Index - 1)));
+                text.SetBinding(TextBox.TextProperty, (grid.GetCellBinding(rng.Row, rng.Column - 1)));
         }
 
 
@@ -69,9 +69,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked
             
             // The column binding is a shared instance. Setting its Path changes the column's own
             // binding, not a copy.
-            if (rng.Column.Binding is Binding)
+            if (grid.Columns[rng.Column].Binding is Binding)
             {
-                Binding bind = (Binding)rng.Column.Binding;
+                Binding bind = (Binding)grid.Columns[rng.Column].Binding;
                 bind.Path = new PropertyPath("PropertyName");
                 TextBlock text = new TextBlock();
                 text.SetBinding(TextBlock.TextProperty, bind);
@@ -81,7 +81,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked
             {
                 // The new binding's path is overwritten at once, so the column's own path never
                 // reaches the TextBlock.
-                Binding bind = new Binding(rng.Column.Binding.Path.Path);
+                Binding bind = new Binding(grid.Columns[rng.Column].Binding.Path.Path);
                 bind.Path = new PropertyPath("PropertyName");
                 TextBlock text = new TextBlock();
                 text.SetBinding(TextBlock.TextProperty, bind);

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.UserInterfaces.Common.Base;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked

@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using BriraLin.RAC;
 using BriraLin.RAC.ConflictCheck;
-using BriraLin.RAC.UserInterfaces.Common.SelectPropertyChecked;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels;
 using BriraLin.Services.ConflictCheck;
 using System.Windows;
@@ -34,7 +33,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked
 
              // Selects the first combo entry. The combo must have at least one item by this point.
              listBox1.SelectedIndex = 0;
-             C1FlexGrid1.CellFactory = new Cell();
+             C1FlexGrid1.CellFactory = new CellFactory2();
              propertyDescriptinTxBox.SelectionLength = 0;
              // The box starts read-only. The double-click handler is what unlocks it and arms
              // saving.

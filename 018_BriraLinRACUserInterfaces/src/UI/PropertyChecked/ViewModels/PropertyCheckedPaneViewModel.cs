@@ -25,7 +25,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export]
-    public class PropertyCheckedPaneViewModel : NotificationObject
+    public partial class PropertyCheckedPaneViewModel : NotificationObject
     {
         #region Undefined Variable
         BriraLin.RAC.Core.DB.Component.Instances.GroupInstance groupInstance;
@@ -229,12 +229,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
         public void InitializePaneDataSource(
           IList<Autodesk.Revit.DB.Element> selections)
         {
-            return;
+            // The rows: the first component's properties, with every selected component's value.
+            this.SelectedComponents = this.ComponentsOf(selections);
+            this.ClearPaneDataSource();
+            var members = new List<VariedPropertyViewModel>();
+            this.CreateMemberData(this.SelectedComponents, members);
+            foreach (var member in members)
+            {
+                this._members.Add(member);
+            }
         }
       
         public void Initialize(Autodesk.Revit.UI.UIControlledApplication uiapp)
         {
             this.Uiapp = uiapp;
+            this.HookEvents(uiapp);
         }
         #endregion
 
@@ -296,17 +305,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             if (instances == null || instances.Count == 0) return Enumerable.Empty<MultiAttribute>();
             //找出所有共同属性，
             var commonProperties =
-                instances.First().Properties.ToList();
+                this.PropertiesOf(instances.First()).ToList();
             // Keeps a property of the first instance only if every selected instance has an
             // identical property that is enabled and shown in the property page. The first
             // instance's own entries are also checked this way, so a property it hides from the
             // page is dropped too.
             commonProperties.RemoveAll(p =>
-                        instances.Any(t => !this.FindInCommonProperties(t.Properties.Where(e => e.IsEnabled && e.ShowInProPage), p)));
+                        instances.Any(t => !this.FindInCommonProperties(this.PropertiesOf(t).Where(e => e.IsEnable && e.Visiable), p)));
 
             // The intersection can still hold disabled entries of the first instance, so they are
             // filtered out here rather than in the removal above.
-            return commonProperties.Where(t => t.IsEnabled).Select(t => new MultiAttribute(t));
+            return commonProperties.Where(t => t.IsEnable).Select(t => new MultiAttribute(t));
         }
 
         private IEnumerable<MultiAttribute> CreateMemberData(
@@ -317,15 +326,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             if (instances == null || instances.Count == 0) yield break;
             //提取共同属性并且转换为MemberData
             IList<BriraLin.RAC.Core.DB.Component.Instances.ModelInstance> baseObject =
-                instances.Where(t => t.ComponentType.IsChildPropertyInit).ToList();
+                instances.Where(t => this.PropertiesOf(t).Any()).ToList();
             //如果实例只包含了族实例， 只包含族实例的code和名称
             if (baseObject.Count == 0)
                 yield break;
 
             // Only the first instance whose type has child properties initialised is used. Other
             // selected instances do not narrow this list, unlike the single-argument overload.
-            List<PropertyItem> commonProperties = baseObject.First().Properties.ToList();
-            commonProperties.RemoveAll(t => !(t.IsEnabled && t.ComponentType == type));
+            List<PropertyItem> commonProperties = this.PropertiesOf(baseObject.First()).ToList();
+            commonProperties.RemoveAll(t => !(t.IsEnable && t.TypeId == type));
             foreach (var property in commonProperties)
             {
                 yield return new MultiAttribute(property);
@@ -334,24 +343,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
 
         private bool FindInCommonProperties(IEnumerable<PropertyItem> commonProperties, PropertyItem p)
         {
-            return commonProperties.Any(t => t.IsIdenticalWith(p));
+            return commonProperties.Any(t => IsIdentical(t, p));
         }
 
         private IEnumerable<MultiAttribute> CreateGroupMemberData(
             IList<BriraLin.RAC.Core.DB.Component.Instances.ModelInstance> instances)
         {
-            // Only group instances contribute. Their visible, enabled group-component properties
-            // are flattened into one sequence, ordered, then de-duplicated with MultiComparer.
+            // Only group instances contribute. Their visible, enabled properties are flattened into
+            // one sequence, editable ones first, then de-duplicated with MultiComparer.
             return
                 instances
                 .Where(t => t is GroupInstance)
-                .Select(t => t.Properties)
+                .Select(t => this.PropertiesOf(t))
                 .SelectMany(t => t)
-                .Where(t => t.ShowInProPage && t.IsEnabled)
-                .Where(t => t.ComponentType == BriraLin.RAC.Core.DB.Component.Types.ComponentType.GroupComponent)
-                .OrderByDescending(t => t.IsEditable)
-                .OrderByDescending(t => t.IsAttach)
-                .OrderByDescending(t => t.GroupType != BriraLin.RAC.Core.DB.Property.PropertyGroupID.尺寸标注_组)
+                .Where(t => t.Visiable && t.IsEnable)
+                .OrderByDescending(t => t.Editable)
                 .Distinct(new MultiComparer())
                 .Select(t => new MultiAttribute(t));
         }
@@ -362,20 +368,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
         {
             //根据选中的实例创建一个用来新建vpvm的base构件
             var baseObject =
-                 instances.FirstOrDefault(t => t.ComponentType.IsValid);
+                 instances.FirstOrDefault(t => t.ComponentType != BriraLin.RAC.Core.DB.Component.Types.ComponentType.Null);
 
             if (baseObject == null)
                 return;
 
-            foreach (var item in baseObject.Properties)
+            foreach (var item in this.PropertiesOf(baseObject))
             {
-                // Properties matching the fixed code/name flags are excluded, so they never become
-                // editable rows.
-                if (!item.IsIdenticalWith(PropertyItem.FixedProperedCodeNameFlags))
+                // Properties disabled or hidden from the property page never become rows.
+                if (item.IsEnable && item.Visiable)
                 {
                     members.Add(
                     new VariedPropertyViewModel(
-                        item
+                        instances, this.Multi(item, instances)
                         ));
                 }
             }

@@ -6,15 +6,12 @@ using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.Models;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using System.ComponentModel.Composition;
-using BriraLin.Framework.Common.Extentions;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.UserInterfaces.Common.Converters;
-using BriraLin.RAC.Core.Global.Helper;
-using BriraLin.Framework.Common.Helpers;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
@@ -31,7 +28,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
         private readonly IComponentGroupManager _componentGroupManager;
         private readonly IModelComponentManager _modelComponentManager;
         private readonly IGroupNumberManager _groupNumberManager;
-        private readonly UnitDisplayConverter _unitDisplayConverter;
         private bool _isBlockEvent;
         private string _propertyValue;
         private string _propertyNumericalValue;
@@ -44,6 +40,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
         {
             _componentInstances = componentInstances;
             _multi = multi;
+            PropertyItem = multi.Item;
+            Name = multi.Name;
+            Code = multi.Code;
+            GroupId = PropertyItem.GroupId;
+            HintMsg = PropertyItem.HintMsg;
+            PickList = GetPickList(PropertyItem);
+            OrderIndex = PropertyItem.OrderIndex;
+            // One value where the components agree; none shown where they differ.
+            var values = multi.Values.Distinct().ToList();
+            _propertyValue = values.Count == 1 ? values[0] : string.Empty;
+            double number;
+            _propertyNumericalValue = values.Count == 1 && double.TryParse(values[0], out number) ? values[0] : string.Empty;
+        }
+
+        /// <summary>
+        /// Whether the property enters the bill and quota expressions (the common parameters methods use).
+        /// </summary>
+        public bool IsDefinedInCommonPara
+        {
+            get { return PropertyItem.UseInBillRationExp; }
         }
 
         /// <summary>
@@ -76,14 +92,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
 
         public bool CanBeEditor
         {
-            get { return PropertyItem.CanBeEditor; }
+            get { return PropertyItem.Editable; }
         }
 
         public bool IsReadOnly
         {
             // Locking wins over editability: one locked instance makes the whole row read-only. An
             // empty selection is never read-only, because Any returns false.
-            get { return _componentInstances.Any(c => c.IsLocked); }
+            get { return _componentInstances.Any(IsPinned); }
         }
 
         /// <summary>
@@ -140,6 +156,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             }
         }
 
+        /// <summary>
+        /// A component is locked when its element is pinned in Revit.
+        /// </summary>
+        private static bool IsPinned(ModelInstance instance)
+        {
+            var element = instance.Instance as BriraLin.RvtWrapper.DB.Element;
+            return element != null && element.RvtElement.Pinned;
+        }
+
         private ProfessionProperty GetProfessionPropertyType(string groupName, ModelInstance node)
         {
             return null;
@@ -150,11 +175,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             var result = new List<string>();
             // Returns an empty list rather than null for properties that cannot be edited, so
             // bindings can always enumerate it.
-            if (!item.CanBeEditor)
+            if (!item.Editable)
             {
                 return result;
             }
 
+            result.AddRange(item.PickList ?? new List<string>());
             return result;
 
         }
