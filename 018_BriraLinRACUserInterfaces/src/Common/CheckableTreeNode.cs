@@ -11,6 +11,14 @@ namespace BriraLin.RAC.UserInterfaces.Common
     {
         public string Name { get; set; }
 
+        /// <summary>
+        /// The children, under the name some trees read them by.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<CheckableTreeNode> SubNodes
+        {
+            get { return Children; }
+        }
+
         public object Data { get; set; }
 
         private bool? _isChecked;

@@ -40,6 +40,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModelDatas
             set { _modelInstance = value; }
         }
 
+        /// <summary>
+        ///     节点图标路径
+        /// </summary>
+        public string IconPath { get; set; }
+
         public double Level
         {
             // Copied from ModelInstance.Level when the node is built. It is not updated

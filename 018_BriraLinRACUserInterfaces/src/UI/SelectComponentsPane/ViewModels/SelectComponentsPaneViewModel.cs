@@ -26,6 +26,10 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 
 using Autodesk.Revit.DB.Architecture;
+// The pane reads component types and model files through the component manager's API.
+using ComponentType = ComponentManagerAPI.ComponentType;
+using ModelDefine = ComponentManagerAPI.ModelDefine;
+using IRevitModel = ComponentManagerAPI.RevitModelFile;
 
 namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
 {
@@ -319,6 +323,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
         /// </summary>
         public void InitComponents()
         {
+            // The tree is built anew.
+            ComponentViewModelDatas.Clear();
             IList<ComponentType> componentTypeList = App.ComponentMgr.ComponentTypeManager.GetAllTypes();
             if (componentTypeList.Count > 0)
             {
@@ -455,17 +461,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
                     // instance to appear.
                     if (eachModelDefine.RevitModel.Data.File.FileName == revitModel.Name)
                     {
-                        foreach (ModelInstance eachMi in eachModelDefine.RevitModel.Instances)
+                        // Under a category's model file node, the components of that category.
+                        foreach (ModelInstance eachMi in eachModelDefine.RevitModel.Instances.Where(i => InCategoryOf(i, modelViewModel)))
                         {
                             var ComponentInstanceVM =
                                 new ComponentViewModelData
                                 {
                                     Name = eachMi.Name,
-                                    UniqueId = eachMi.RevitElement.UniqueId.ToString(),
+                                    UniqueId = eachMi.UniqueId,
                                     IsShown = true,
                                     ComponentInstance = eachMi,
-                                    IconPath = eachMi.Type.IconPath,
-                                    Level = eachMi.Level
+                                    IconPath = App.IconPathOf(eachMi),
+                                    Level = App.LevelOf(eachMi)
                                 };
 
                             // The checked state comes from _selectedList, which is readonly and
@@ -488,6 +495,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
         private void CreateBindingData()
         {
             ComponentViewModelDatas = new ObservableCollection<ComponentViewModelData>();
+            App.ComponentTreeVM.TreeNodeCollection = ComponentViewModelDatas;
 
             SelectAllComponentsCmd =
                 new DelegateCommand(SelectAllComponentsCommand);
@@ -538,11 +546,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
                                     new ComponentViewModelData
                                     {
                                         Name = mi.Name,
-                                        UniqueId = mi.RevitElement.UniqueId.ToString(),
+                                        UniqueId = mi.UniqueId,
                                         IsShown = true,
                                         ComponentInstance = mi,
-                                        IconPath = mi.Type.IconPath,
-                                        Level = mi.Level
+                                        IconPath = App.IconPathOf(mi),
+                                        Level = App.LevelOf(mi)
                                     };
 
                                 if (_selectedList.Contains(mi))
@@ -606,6 +614,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
         /// <param name="args"></param>
         private void ApplicationDocumentChanged(object sectionf, DocumentChangedEventArgs args)
         {
+            App.RevitSelManager.Record(args);
             _loadedDocList = _revitModelManager.GetLoadedRevitModelDocuments();
 
             // After a redo the tree is rebuilt from scratch. InitComponents appends to
@@ -687,6 +696,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
             App.RevitSelManager.RevitElementGroup = null;
         }
 
+        /// <summary>
+        ///     构件是否属于模型文件节点所在的类别节点
+        /// </summary>
+        private static bool InCategoryOf(ModelInstance instance, ComponentViewModelData modelViewModel)
+        {
+            var category = modelViewModel.Parent;
+            return category != null && instance.Instance != null && instance.Instance.Category != null && instance.Instance.Category.Name == category.Name;
+        }
+
         private bool BeCreatedDoc()
         {
             var activeView = App.Document.ActiveView;
@@ -704,6 +722,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
             // Family documents are ignored, and they are identified only by their title.
             if (args.Document.Title == "Family")
                 return;
+
+            // The tree is rebuilt for the document the view shows.
+            App.Document = args.Document;
+            TemplateEvocationBeforeUsed();
+            TemplateEvocationAfterUsed();
 
             var currentView = args.CurrentActiveView;
             var customManager = new CustomManager();
