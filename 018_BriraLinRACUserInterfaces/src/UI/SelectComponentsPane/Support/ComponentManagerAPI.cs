@@ -54,10 +54,11 @@ namespace ComponentManagerAPI
                     var type = new ComponentType(g.Key, componentClass == null ? g.Key.ToString() : componentClass.Name);
                     foreach (var file in g.GroupBy(i => i.LinkInstanceId ?? string.Empty))
                     {
-                        var fileModel = string.IsNullOrEmpty(file.Key) ? model : model.GetRevitModelByLinkInstanceId(file.Key);
-                        if (fileModel != null && fileModel.ModelDoc != null)
+                        var link = string.IsNullOrEmpty(file.Key) ? null : model.GetRevitModelByLinkInstanceId(file.Key);
+                        var document = string.IsNullOrEmpty(file.Key) ? model.ModelDoc : link == null ? null : link.ModelDoc;
+                        if (document != null)
                         {
-                            type.ModelDefines.Add(new ModelDefine(g.Key, file.Key, fileModel.ModelDoc.Title));
+                            type.ModelDefines.Add(new ModelDefine(g.Key, file.Key, document.Title));
                         }
                     }
                     return type;
