@@ -5,7 +5,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.DataFilters.ViewModels
 
     using C1.WPF.C1Chart;
 
-    using ExpressionCacheManager = BriraLin.RAC.UserInterfaces.Adapters.ExpressionCacheManager;
     using IRevitModelManager = BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager;
 
     internal class DataComputationViewModel : CalculateData

@@ -2,7 +2,6 @@
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using System.Windows;
-using BriraLin.RAC.Modeling.Core.BaseData.Interfaces;
 
 #region 模型管理 ComponentShow
 using BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models;
