@@ -8,6 +8,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Datas
         AddNewFolder,
         AddNewSet,
         RenameFolderName,
-        RenameSetName
+        RenameSetName,
+        // The pane's names of the same edits (a rename is one for folders and sets).
+        AddChoiceFolder = AddNewFolder,
+        AddChoiceSet = AddNewSet,
+        Rename = RenameFolderName
     }
 }

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModelDatas
     /// <summary>
     /// 选择集树在视图模型底层的数据
     /// </summary>
-    public class ChoiceSetTreeViewModelData : SelectableTreeNode
+    public partial class ChoiceSetTreeViewModelData : SelectableTreeNode
     {
         public ChoiceSetTreeViewModelData()
         {
@@ -34,7 +34,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModelDatas
             {
                 // Every node shows the folder icon, whatever IsFolder holds, and the icon is
                 // fetched again on each read.
-                return ComponentManager.LoadComponetIcons(ComponentType.Folder);
+                return UISetting.ChoiceSetFolder;
             }
         }
 

@@ -67,6 +67,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels
             }
         }
 
+        /// <summary>
+        /// The categories a filter is made for (checked in the window); null when none were asked.
+        /// </summary>
+        public System.Collections.Generic.IList<string> CategoriesToFilter { get; set; }
+
         private DelegateCommand _confirmCommand;
 
         public DelegateCommand ConfirmCommand

@@ -21,7 +21,6 @@ using BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Views;
 using System.Windows.Media;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Threading;
-using BriraLin.RAC.Core.Common.Url;
 using BriraLin.RAC.UserInterfaces.Utils;
 using Document = Autodesk.Revit.DB.Document;
 using TextBox = System.Windows.Controls.TextBox;
@@ -322,7 +321,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 		public IList<string> GetRootNames( IEnumerable<SelectableTreeNode> selectableTreeNodes ) {
 			List<string> list = new List<string>();
 			foreach( SelectableTreeNode item in selectableTreeNodes ) {
-				list.Add( item.Name );
+				list.Add( ( item as ChoiceSetTreeViewModelData ).Name );
 			}
 			return list;
 		}
@@ -422,7 +421,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 			if( items != null ) {
 				foreach( SelectableTreeNode node in items ) {
 					if( node is ChoiceSetTreeViewModelData ) {//选择集类型
-						if( string.Compare( node.Name, name, true ) == 0 ) {
+						if( string.Compare( ( node as ChoiceSetTreeViewModelData ).Name, name, true ) == 0 ) {
 							IsShowMessage( ChoiceSetEditEnum.AddChoiceSet );
 							return false;
 						}
@@ -549,7 +548,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 			if( items != null ) {
 				foreach( SelectableTreeNode node in items ) {
 					if( node is ChoiceSetTreeViewModelData ) {//选择集类型
-						if( string.Equals( node.Name, ChoiceSetPaneViewModelContext.CreatFolderName ) ) {
+						if( string.Equals( ( node as ChoiceSetTreeViewModelData ).Name, ChoiceSetPaneViewModelContext.CreatFolderName ) ) {
 							node.ExsitCreatFolder();
 							return;
 						}
@@ -566,13 +565,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 				foreach( SelectableTreeNode node in items ) {
 					if( node is ChoiceSetTreeViewModelData ) {//选择集类型
 						if( ChoiceSetPaneViewModelContext.IsRename ) {
-							if( string.Equals( node.Name, ChoiceSetPaneViewModelContext.Rename ) ) {
+							if( string.Equals( ( node as ChoiceSetTreeViewModelData ).Name, ChoiceSetPaneViewModelContext.Rename ) ) {
 								node.ExsitCreatFolder();
 								return true;
 							}
 						}
 						if( ChoiceSetPaneViewModelContext.IsCreate ) {
-							if( string.Equals( node.Name, ChoiceSetPaneViewModelContext.CreatChoiceSetName ) ) {
+							if( string.Equals( ( node as ChoiceSetTreeViewModelData ).Name, ChoiceSetPaneViewModelContext.CreatChoiceSetName ) ) {
 								node.ExsitCreatChoiceSet();
 								return true;
 							}
@@ -678,6 +677,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 				}
                 ChoiceSetPane.flag = 1;
                 SelectionManager = (SelectionManager)ChoiceSetPaneDCA.UserContext.UIApplication.SelectionManager;
+				SelectionManager.Selection.DSelected += ChoiceSetPane.Selected;
+				// The tree shows the choice sets of the project the view belongs to.
+				LoadChoiceSets();
 			}
 		}
 
@@ -693,7 +695,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 					// The matches are collected first and removed afterwards, so RevitModelCaches
 					// is not changed while it is being enumerated.
 					IList<Document> list = new List<Autodesk.Revit.DB.Document>();
-					foreach( var doc in RevitModelManager.RevitModelCaches ) {
+					foreach( var doc in RevitModelManager.RevitModelCaches() ) {
 						if( doc.RevitDocument == closedDocument ) {
 							list.Add( doc.RevitDocument );
 						}
@@ -810,8 +812,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
         /// ChoiceSetPaneViewModel构造方法
         /// </summary>
         public ChoiceSetPaneViewModel() {
-            Uri uri = new Uri("/Contents/UI/ChoiceSet/Resources/ChoiceSetResource.xaml", System.UriKind.Relative);
+            Uri uri = new Uri("/BriraLin.RAC.UserInterfaces;component/Contents/UI/ChoiceSet/Resources/ChoiceSetResource.xaml", System.UriKind.Relative);
             ResourceDictionary res = System.Windows.Application.LoadComponent(uri) as ResourceDictionary;
+            KeepStyles(res);
+            // Inside Revit no WPF application holds shared resources: the pane keeps the styles itself.
+            if (System.Windows.Application.Current != null)
             System.Windows.Application.Current.Resources.MergedDictionaries.Add(res);
         }
 	}
