@@ -351,15 +351,16 @@ namespace BriraLin.RAC.UserInterfaces
 
         /// <summary>
         /// The dockable panes; each pane's registration sits beside the pane's lane and comes into
-        /// the build with its pane (Addins/DockablePanes).
+        /// the build with its pane (Addins/DockablePanes). A pane that can't be made is logged and
+        /// the others are registered.
         /// </summary>
         private void RegisterDockablePanes(UIControlledApplication application)
         {
-            RegisterModelPane(application);
-            RegisterChoiceSetPane(application);
-            RegisterPropertyCheckedPane(application);
-            RegisterAddedValuePane(application);
-            RegisterSelectComponentsPane(application);
+            Run("model pane", () => RegisterModelPane(application));
+            Run("choice-set pane", () => RegisterChoiceSetPane(application));
+            Run("property pane", () => RegisterPropertyCheckedPane(application));
+            Run("added-value pane", () => RegisterAddedValuePane(application));
+            Run("component selection pane", () => RegisterSelectComponentsPane(application));
         }
 
         partial void RegisterModelPane(UIControlledApplication application);

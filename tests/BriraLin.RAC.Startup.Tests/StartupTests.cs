@@ -40,6 +40,7 @@ namespace BriraLin.RAC.Startup.Tests
         private static readonly IDictionary<string, string> KnownRefused = new Dictionary<string, string>
         {
             { "BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels.ChoiceSetEditWindowViewModel", "its one constructor takes a ChoiceSetEditEnum and is no importing constructor (UI/ChoiceSet)" },
+            { "BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels.AddAnnotationWindowViewModel", "its one constructor takes the choice set annotated and is no importing constructor (UI/ChoiceSet)" },
             { "BriraLin.RAC.Core.Core.MeasureManager.IMeasureItemManager", "made only when the measure right is granted: the rights check stays in force and refuses here" },
             { "BriraLin.RAC.Core.Core.IO.ISoftwareConfigService", "imports IMeasureItemManager, refused by its rights check" },
             { "BriraLin.RAC.Core.Core.IO.ISoftwareDataService", "imports ISoftwareConfigService, refused by the measure rights check" },
