@@ -12,6 +12,8 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Controls;
 using Grid = System.Windows.Controls.Grid;
+using BuiltInCategory = Autodesk.Revit.DB.BuiltInCategory;
+using XYZ = Autodesk.Revit.DB.XYZ;
 
 namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
 {
