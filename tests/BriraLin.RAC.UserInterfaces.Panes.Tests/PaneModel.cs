@@ -12,10 +12,14 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Impl.DataManager.ChoiceSetManager;
 using BriraLin.RAC.Impl.DataManager.ComponentManager;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using Moq;
+
+// The panes read the add-in's container (MefContainer.Container, one for the process): the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BriraLin.RAC.UserInterfaces.Panes.Tests
 {
@@ -57,6 +61,7 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
             revitModel.Setup(m => m.ProjLayerMgr).Returns(layers.Object);
             Components = new ModelComponentManager(revitModel.Object);
             revitModel.Setup(m => m.ModelComponentManager).Returns(Components);
+            revitModel.Setup(m => m.ChoiceSetDataManager).Returns(ChoiceSets);
             Manager.Setup(m => m.ActiveRevitModel).Returns(revitModel.Object);
             Manager.Setup(m => m.RevitModels).Returns(new List<IRevitModel> { revitModel.Object });
             Manager.Setup(m => m.Document).Returns(Document);
@@ -94,6 +99,8 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
         public Mock<IComponentGroupManager> Groups { get; } = new Mock<IComponentGroupManager>();
 
         public ModelComponentManager Components { get; }
+
+        public ChoiceSetDataManager ChoiceSets { get; } = new ChoiceSetDataManager();
 
         public CompositionContainer Container { get; }
 

@@ -53,7 +53,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModelDatas
         /// </summary>
         public IList<string> Categories { get; set; }
 
-        public ImageSource RenameImage { get; set; }
+        // Held untyped: the tree's data is read where WPF is not loaded (the image only by the view).
+        private object _renameImage;
+
+        public ImageSource RenameImage
+        {
+            get { return (ImageSource)_renameImage; }
+            set { _renameImage = value; }
+        }
 
         /// <summary>
         /// The components of the set when it was last shown.
