@@ -112,6 +112,24 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModelDatas
         }
 
         /// <summary>
+        /// A root folder or set joins the project's choice sets.
+        /// </summary>
+        public static void AddRoot(ChoiceSetTreeViewModelData data)
+        {
+            var manager = DataManager();
+            if (manager == null)
+            {
+                return;
+            }
+            if (string.IsNullOrEmpty(data.UniuqeId))
+            {
+                data.UniuqeId = Guid.NewGuid().ToString();
+            }
+            data.FullPath = data.Name;
+            Write(manager.CreateChoiceSetData(), data, null);
+        }
+
+        /// <summary>
         /// The node and what it holds leave the project's choice sets.
         /// </summary>
         public void DeleteNodeFromRevitModel(UIControlledApplication application)

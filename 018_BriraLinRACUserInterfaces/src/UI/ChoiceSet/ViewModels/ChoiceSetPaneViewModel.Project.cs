@@ -62,6 +62,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels
         }
 
         /// <summary>
+        /// A new folder joins the project's choice sets: under the selected node, else as a root.
+        /// </summary>
+        private void KeepFolder(ChoiceSetTreeViewModelData folder)
+        {
+            if (SelectedNode != null)
+            {
+                SelectedNode.AddToRevit(folder);
+            }
+            else
+            {
+                ChoiceSetTreeViewModelData.AddRoot(folder);
+            }
+        }
+
+        /// <summary>
         /// The folders and sets among the nodes.
         /// </summary>
         private ObservableCollection<ChoiceSetTreeViewModelData> GetChoiceSetTreeViewModelDatas(IEnumerable<SelectableTreeNode> items)

@@ -255,6 +255,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 						data.Parent = SelectedNode;
 					}
 				}
+				// The folder is kept in the project's choice sets, as sets are.
+				KeepFolder( data );
 			}
 		}
 
