@@ -29,8 +29,7 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
         {
             var walls = model.Components.GetComponentInstances(BriraLin.RAC.Core.DB.Component.Types.ComponentType.Qiang).Select(i => i.UniqueId).ToList();
             var folder = Node("一层", true);
-            var root = Node("项目", true);
-            root.AddToRevit(folder);
+            ChoiceSetTreeViewModelData.AddRoot(folder);
             var set = Node("墙", false);
             set.SelectedModelInstanceIds = walls;
             folder.AddToRevit(set);
@@ -41,12 +40,12 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
             Assert.Equal("一层", readFolder.Name);
             Assert.True(readFolder.IsFolder);
             Assert.Equal("墙", readSet.Name);
-            Assert.Equal(@"项目\一层\墙", readSet.FullPath);
+            Assert.Equal(@"一层\墙", readSet.FullPath);
             Assert.Equal(walls, readSet.SelectedModelInstanceIds);
 
             readSet.Name = "外墙";
             readSet.UpdateChoiceSetTreeViewModelData();
-            Assert.Equal(@"项目\一层\外墙", model.ChoiceSets.ChoiceSetDatas.Single(d => !d.IsFolder).FullPath);
+            Assert.Equal(@"一层\外墙", model.ChoiceSets.ChoiceSetDatas.Single(d => !d.IsFolder).FullPath);
 
             readFolder.DeleteNodeFromRevitModel(null);
             Assert.Empty(model.ChoiceSets.ChoiceSetDatas);
