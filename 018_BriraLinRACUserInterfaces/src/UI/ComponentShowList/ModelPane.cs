@@ -13,10 +13,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList
     {
         /// <summary>
         /// Filled by MEF on composition, so it is null inside the constructor and only usable after
-        /// the import is satisfied.
+        /// the import is satisfied. It is the page's data context, which the tree binds.
         /// </summary>
         [Import]
-        public ModelPaneViewModel ViewModel { get; set; }
+        public ModelPaneViewModel ViewModel { get { return DataContext as ModelPaneViewModel; } set { DataContext = value; } }
         private bool _currentTabSelected;
 
         public ModelPane()

@@ -16,7 +16,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked
     public partial class PropertyCheckedPane : Page, IDockablePaneHelper, IDockablePaneProvider
     {
         [Import]
-        public PropertyCheckedPaneViewModel PropertyDockablePaneViewModel { get; set; }
+        public PropertyCheckedPaneViewModel PropertyDockablePaneViewModel { get { return DataContext as PropertyCheckedPaneViewModel; } set { DataContext = value; } }
         /// <summary>
         /// Created through MEF as a shared part, so one pane instance serves every dock request.
         /// </summary>
