@@ -31,6 +31,7 @@ namespace BriraLin.RAC.Startup.Tests
         /// </summary>
         private static readonly IDictionary<string, string> KnownMissing = new Dictionary<string, string>
         {
+            { "BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.WindowViewModel.TimeManagerWindowViewModel", "exported by a part whose members name WPF types: Mono can't read it (the window importing it is WPF too)" },
             { "BriraLin.RAC.Core.Core.IO.ICalDataService", "026's CalDataService reads another version's rule database (left out there); the method screens' data services import it for the save to the rule database" },
         };
 
@@ -42,6 +43,7 @@ namespace BriraLin.RAC.Startup.Tests
             { "BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels.ChoiceSetEditWindowViewModel", "its one constructor takes a ChoiceSetEditEnum and is no importing constructor (UI/ChoiceSet)" },
             { "BriraLin.RAC.UserInterfaces.UI.Report.ViewModel.ReportPrintingViewModel", "WPF: the report tree's nodes carry an ImageSource (UI/Report)" },
             { "BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.TableCalculateViewModel", "WPF: its parameter control holds the parameter window (UI/TableCalculate)" },
+            { "BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels.AddAnnotationWindowViewModel", "its one constructor takes the choice set annotated and is no importing constructor (UI/ChoiceSet)" },
             { "BriraLin.RAC.Core.Core.MeasureManager.IMeasureItemManager", "made only when the measure right is granted: the rights check stays in force and refuses here" },
             { "BriraLin.RAC.Core.Core.IO.ISoftwareConfigService", "imports IMeasureItemManager, refused by its rights check" },
             { "BriraLin.RAC.Core.Core.IO.ISoftwareDataService", "imports ISoftwareConfigService, refused by the measure rights check" },
@@ -187,11 +189,11 @@ namespace BriraLin.RAC.Startup.Tests
                 .Where(g => g.Select(x => string.Join(";", x.Export.Metadata.Where(m => m.Key != CompositionConstants.ExportTypeIdentityMetadataName).OrderBy(m => m.Key).Select(m => m.Key + "=" + m.Value))).Distinct().Count() < g.Count())
                 .Where(g => !KnownDoubled.ContainsKey(g.First().Export.ContractName))
                 .Select(g => g.Key + ": " + string.Join(", ", g.Select(x => x.Part.ToString())));
-            Assert.Equal(new string[0], doubled.ToArray());
+            Assert.True(!doubled.Any(), string.Join("\n", doubled));
 
             // No contract is imported that nothing exports, but those known to come later.
             var missing = imports.Where(i => i.Cardinality == ImportCardinality.ExactlyOne && !exported.Contains(i.ContractName)).Select(i => i.ContractName).Distinct().ToList();
-            Assert.Empty(missing.Except(KnownMissing.Keys));
+            Assert.Equal(new string[0], missing.Except(KnownMissing.Keys).ToArray());
 
             // Every export composes, but where a known missing contract, a known refusal or WPF (which
             // doesn't run here) stops it.
@@ -220,7 +222,7 @@ namespace BriraLin.RAC.Startup.Tests
                     }
                 }
             }
-            Assert.Equal(new string[0], unexplained.ToArray());
+            Assert.True(!unexplained.Any(), string.Join("\n", unexplained));
         }
 
         private static string Why(Exception ex)
