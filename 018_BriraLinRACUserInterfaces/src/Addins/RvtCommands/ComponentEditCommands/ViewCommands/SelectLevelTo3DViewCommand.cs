@@ -54,6 +54,35 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
 										  List<Element> selectedElements, double xOffset = 0,
 										  double yOffset = 0, bool isCenter = false )
 		{
+			var doc = document.Document;
+			// The section box around the shown elements, widened by the offsets (internal units).
+			var boxes = selectedElements.Select( element => element.get_BoundingBox( null ) ).Where( box => box != null ).ToList();
+			if ( boxes.Count == 0 )
+				return;
+			var sectionBox = new BoundingBoxXYZ
+			{
+				Min = new XYZ( boxes.Min( b => b.Min.X ) - xOffset, boxes.Min( b => b.Min.Y ) - yOffset, boxes.Min( b => b.Min.Z ) ),
+				Max = new XYZ( boxes.Max( b => b.Max.X ) + xOffset, boxes.Max( b => b.Max.Y ) + yOffset, boxes.Max( b => b.Max.Z ) )
+			};
+			View3D view;
+			using ( var transaction = new Transaction( doc, "选择楼层到三维" ) )
+			{
+				transaction.Start();
+				// One 3D view of its own, made the first time.
+				view = new FilteredElementCollector( doc ).OfClass( typeof( View3D ) ).Cast<View3D>().FirstOrDefault( v => v.Name == "楼层三维" );
+				if ( view == null )
+				{
+					var viewType = new FilteredElementCollector( doc ).OfClass( typeof( ViewFamilyType ) ).Cast<ViewFamilyType>()
+						.FirstOrDefault( t => t.ViewFamily == ViewFamily.ThreeDimensional );
+					view = View3D.CreateIsometric( doc, viewType != null ? viewType.Id : ElementId.InvalidElementId );
+					view.Name = "楼层三维";
+				}
+				view.SetSectionBox( sectionBox );
+				transaction.Commit();
+			}
+			document.ActiveView = view;
+			// Only the chosen levels' components show.
+			view.IsolateElementsTemporary( selectedElements.Select( element => element.Id ).ToList() );
 		}
 	}
 }

@@ -9,6 +9,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
     /// </summary>
     public class LevelItem : NotificationObject
     {
+        /// <summary>
+        /// The project layer (storey) of the entry.
+        /// </summary>
+        public System.Guid LevelID { get; set; }
+
         private double _levelHeight;
         public double LevelHeight
         {

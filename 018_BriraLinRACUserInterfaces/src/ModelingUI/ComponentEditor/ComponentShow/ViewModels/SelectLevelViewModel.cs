@@ -11,8 +11,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Common.Common;
-using BriraLin.RAC.Common.CommonException;
 using System.ComponentModel.Composition;
 using System.Collections.ObjectModel;
 using BriraLin.RAC.Core.Core;
@@ -353,7 +351,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
                         select i;
             foreach (var i in query)
             {
-                i.IsChecked = true;
+                i.IsSelected = true;
             }
         }
         /// <summary>
@@ -365,7 +363,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
                         select i;
             foreach (var i in query)
             {
-                i.IsChecked = false;
+                i.IsSelected = false;
             }
         }
         /// <summary>
@@ -377,7 +375,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
                         select i;
             foreach (var i in query)
             {
-                i.IsChecked = !i.IsChecked;
+                i.IsSelected = !i.IsSelected;
             }
         }
         /// <summary>
@@ -385,8 +383,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
         /// </summary>
         private void OnConfirmExecute()
         {
-            // Closing and returning the chosen levels, trees and offsets is left to whoever
-            // watches DialogResult; this class applies nothing itself.
+            // The elements shown are those of the components of the ticked types on the ticked
+            // levels; closing is left to whoever watches DialogResult.
+            var levelIds = new HashSet<Guid>(this._levels.Where(l => l.IsSelected).Select(l => l.LevelID));
+            var types = new HashSet<ComponentType>(this._trees.SelectMany(t => t.GetNodeLeafChildren()).OfType<ComponentTree>().Select(t => t.ComponentType));
+            var components = this._revitModelManager.ActiveRevitModel.ModelComponentManager;
+            this.Elements = components.GetAllComponentInstances()
+                .Where(i => i.ComponentDef != null && levelIds.Contains(i.ComponentDef.LayerId) && types.Contains(i.ComponentType))
+                .Select(i => components.GetRevitElement(i)).Where(e => e != null).ToList();
             this.DialogResult = true;
         }
         /// <summary>
@@ -468,10 +472,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
         public void InitData()
         {
             //初始化项目所有层
-            var layers = this._revitModelManager.GetAllLayers();
+            var layers = this._revitModelManager.ActiveRevitModel.ProjLayerMgr.Layers;
             //范围高度
             var rangeHeightQuery = from i in layers
-                                   where i.Description.Equals("项目基点范围上限值")
+                                   where "项目基点范围上限值".Equals(i.Instruction)
                                    select i;
             // SingleOrDefault throws InvalidOperationException if more than one layer carries this
             // description, so the upper-limit marker must be unique among the layers; when none
@@ -480,7 +484,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
             if(rangeHeight != null)
                 this.UpOffset = rangeHeight.Height;
             var rangeLowHeightQuery = from i in layers
-                                      where i.Description.Equals("项目基点范围下限值")
+                                      where "项目基点范围下限值".Equals(i.Instruction)
                                       select i;
             // Same rule as the upper limit: a second layer with the lower-limit description
             // throws, and a missing one leaves DownOffset at 0.
@@ -493,21 +497,21 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
             this.Levels = new List<LevelItem>();
             foreach (var layer in layers)
             {
-                // Inactive layers are never listed, but they are still searched for the
-                // range-limit descriptions above, so a limit can come from a layer the user cannot
-                // pick.
-                if (layer.IsActive == false)
+                // The range-limit layers are no storeys and are never listed.
+                if (layer == rangeHeight || layer == rangeLowHeight)
                 {
                     continue;
                 }
                 var level = new LevelItem();
                 // Every active level starts checked, so confirming straight away selects them all.
-                level.IsChecked = true;
-                level.LevelID = layer.ID;
+                level.IsSelected = true;
+                level.LevelID = layer.Id;
+                level.LevelOriginHeight = layer.Level;
+                level.LevelHeight = layer.Height;
                 // The display text joins name, height and description with "|"; for a layer named
                 // F1 at height 3000 with description Floor, the list shows "F1|3000|Floor". Only
                 // LevelID identifies the layer, so this text is for display only.
-                level.LevelName = layer.Name + "|" + layer.Height + "|" + layer.Description;
+                level.LevelName = layer.Name + "|" + layer.Height + "|" + layer.Instruction;
                 this.Levels.Add(level);
             }
             //加载构件组
