@@ -42,9 +42,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument
 
         private void LinkDocManagement_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Closing is always cancelled, so this window can never be closed by the user or by
-            // Close(); it has to be hidden instead.
+            // Closing is always cancelled, so this window is never closed by the user or by
+            // Close(); it is hidden instead and shown again by the link commands.
             e.Cancel = true;
+            this.Hide();
         }
         #endregion
     }

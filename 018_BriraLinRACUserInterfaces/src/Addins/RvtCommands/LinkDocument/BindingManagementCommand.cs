@@ -6,6 +6,7 @@ using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper;
 using BriraLin.GclZaojiaAPI;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.UserInterfaces.UI.LinkDocument;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.LinkDocument
 {
@@ -47,18 +48,18 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.LinkDocument
 
                 // The result, owner, part and sync flag are reset on the shared window before each
                 // run so state from an earlier run is not reused.
-                LinkDocumentWindow.Instance.ResultFlg = UITypeResult.Succeed;
-                LinkDocumentWindow.Instance.Command = this;
-                LinkDocumentWindow.Instance.Mpart = ECheckModelPart.ModelLink;
-                LinkDocumentWindow.Instance.SynchroniseFlag = false;
+                LinkDocManagement.Instance.ResultFlg = UITypeResult.Succeed;
+                LinkDocManagement.Instance.Command = this;
+                LinkDocManagement.Instance.Mpart = ECheckModelPart.ModelLink;
+                LinkDocManagement.Instance.SynchroniseFlag = false;
 
                 if (WindowSwitch.ShowLinkDocAutoEngineer())
                 {
 
                     // WindowsInit is given 0 here, unlike the call with no arguments in the link
                     // check command.
-                    LinkDocumentWindow.Instance.WindowsInit(0);
-                    LinkDocumentWindow.Instance.ShowDialog();
+                    LinkDocManagement.Instance.WindowsInit(0);
+                    LinkDocManagement.Instance.ShowDialog();
                 }
 
             }

@@ -6,6 +6,7 @@ using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper;
 using BriraLin.GclZaojiaAPI;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.UserInterfaces.UI.LinkDocument;
 using BriraLin.RAC.UserInterfaces.Addins.Ribbon;
 
 
@@ -27,19 +28,19 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.LinkDocument
 
             // The result is set to Succeed before the rights check so that a Fail left on the
             // shared window from an earlier run does not cancel this one.
-            LinkDocumentWindow.Instance.ResultFlg = UITypeResult.Succeed;
+            LinkDocManagement.Instance.ResultFlg = UITypeResult.Succeed;
             if (WindowsRight.AuthorityCheck(MenuButton.链接提资))
             {
-                LinkDocumentWindow.Instance.Command = this;
-                LinkDocumentWindow.Instance.Mpart = ECheckModelPart.ModelLink;
+                LinkDocManagement.Instance.Command = this;
+                LinkDocManagement.Instance.Mpart = ECheckModelPart.ModelLink;
                 if (WindowSwitch.ShowLinkDocAutoEngineer())
                 {
-                    LinkDocumentWindow.Instance.WindowsInit();
+                    LinkDocManagement.Instance.WindowsInit();
                 }
 
                 // Only a Fail set during WindowsInit turns into Cancelled; if
                 // ShowLinkDocAutoEngineer declines, the result stays Succeed.
-                if(LinkDocumentWindow.Instance.ResultFlg == UITypeResult.Fail)
+                if(LinkDocManagement.Instance.ResultFlg == UITypeResult.Fail)
                 {
                     return Result.Cancelled;
                 }

@@ -22,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.Models
             {
                 // Callers get InvalidElementId rather than null when the link type is not loaded,
                 // so they can compare ids without a null check.
-                return RevitLinkType != null ? RevitLinkType.Id : WrapperFactory.Wrapper.InvalidElementId();
+                return RevitLinkType != null ? RevitLinkType.Id : new BriraLin.RvtWrapper.DB.ElementId(-1);
             }
         }
 

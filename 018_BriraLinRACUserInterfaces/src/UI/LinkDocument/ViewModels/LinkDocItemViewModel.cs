@@ -1,5 +1,4 @@
 using System.IO;
-using BriraLin.RAC.Core.DataEntity.CommonDataEntity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RvtWrapper.Core.DB;
@@ -58,19 +57,60 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
         public string Name
         {
             // Reads the link type given to the constructor and throws if that was null.
-            get { return _revitLinkType.InternalName; }
+            get { return _revitLinkType.Name; }
         }
 
         public string Path
         {
             get
             {
-                var path = _revitLinkType.Path;
+                var path = FullPath;
                 // Only the file name without folder or extension is shown; a null path yields
                 // null.
                 return System.IO.Path.GetFileNameWithoutExtension(path);
             }
 
+        }
+
+        /// <summary>
+        /// The file of the linked model (its document's path); null while the link is not loaded.
+        /// </summary>
+        public string FullPath
+        {
+            get
+            {
+                var document = _revitLinkInstance.GetLinkDocument();
+                return document == null ? null : document.PathName;
+            }
+        }
+
+        /// <summary>
+        /// The link instance's unique id (the project keeps the links that take part by it).
+        /// </summary>
+        public string UniqueId
+        {
+            get { return _revitLinkInstance.UniqueId; }
+        }
+
+        /// <summary>
+        /// The link takes part in the calculation.
+        /// </summary>
+        public void Select()
+        {
+            IsNeedCalculate = true;
+        }
+
+        /// <summary>
+        /// The link takes no part.
+        /// </summary>
+        public void Clear()
+        {
+            IsNeedCalculate = false;
+        }
+
+        public void Reverse()
+        {
+            IsNeedCalculate = !IsNeedCalculate;
         }
 
         /// <summary>

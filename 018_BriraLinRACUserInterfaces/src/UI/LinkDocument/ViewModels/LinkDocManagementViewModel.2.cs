@@ -48,6 +48,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
                 "rvt",
                 "rfa",
                 "adt"
+            #else
+                "rvt"
             #endif
             };
         }
@@ -99,6 +101,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
             set
             {
                 isAllNeedCalculate = value;
+                ChangeStatus(l => l.IsNeedCalculate = value);
             }
         }
 
@@ -167,14 +170,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
 
         private string[] GetLinkDocsFromRevitModel()
         {
-            return _revitMgr.LinkModelCollection.Select(l => l.DocPath).ToArray();
+            return _revitMgr.ActiveRevitModel.LinkRevitModels.Select(l => l.PathName).ToArray();
         }
 
         private void CreateNewLinkDoc()
         {
             string[] allowedExtends = SupportedFileExtensions();
 
-            var dList = ExternalFileUtils.GetExternalFilePathList(allowedExtends, null, null, true);
+            // The user picks the model files to link.
+            var dialog = new Microsoft.Win32.OpenFileDialog { Multiselect = true, Filter = string.Join("|", allowedExtends.Select(e => "*." + e + "|*." + e)) };
+            var dList = dialog.ShowDialog() == true ? dialog.FileNames : null;
             if (dList != null)
             {
                 // 添加新文件
@@ -182,8 +187,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
                 {
                     if (CheckAvalidty(f))
                     {
-                        var doc = _revitMgr.HostModel.AppContext.Document;
+                        var doc = _revitMgr.ActiveRevitModel.ModelDoc;
                         CreateNewLinkDoc(doc, f);
+                        _newLinkFiles = _newLinkFiles ?? new List<string>();
+                        _newLinkFiles.Add(f);
                     }
                 }
                 // 刷新状态
@@ -193,19 +200,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
             }
         }
 
-        private void CreateNewLinkDoc(IRevitDocument doc, string filePath)
+        private void CreateNewLinkDoc(IDocument doc, string filePath)
         {
-            FileReference refe = ModelPathUtils.CreateExternalFileReference(filePath);
+            var host = ((BriraLin.RvtWrapper.DB.Document)doc).RvtDocument;
+            var refe = Autodesk.Revit.DB.ModelPathUtils.ConvertUserVisiblePathToModelPath(filePath);
 
-            doc.OnTransaction(() =>
+            using (var transaction = new Autodesk.Revit.DB.Transaction(host, "Create New Link Doc"))
             {
-                var opt = _crtApplication.GetRevitLinkOptions(true);
-                _crtApplication.LinkRevitModel(doc, refe, opt);
-            }, "Create New Link Doc");
+                transaction.Start();
+                var opt = new Autodesk.Revit.DB.RevitLinkOptions(true);
+                var linkType = Autodesk.Revit.DB.RevitLinkType.Create(host, refe, opt);
+                Autodesk.Revit.DB.RevitLinkInstance.Create(host, linkType.ElementId);
+                transaction.Commit();
+            }
         }
         private bool CheckAvalidty(string filePath)
         {
-            return !LinkDocuments.Exists(l => l.FullPath.Equals(filePath, StringComparison.OrdinalIgnoreCase));
+            return !LinkDocuments.Any(l => filePath.Equals(l.FullPath, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -238,6 +249,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
         /// <param name="action"></param>
         private void ChangeStatus(Action<LinkDocItemViewModel> action)
         {
+            foreach (var l in LinkDocuments)
+            {
+                action(l);
+            }
         }
 
         /// <summary>
@@ -245,6 +260,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
         /// </summary>
         private void DeleteLinkDoc(C1FlexGrid grid)
         {
+            if (SelectedLinkDocument == null)
+            {
+                return;
+            }
+            // Deleting the link's type takes its instances with it.
+            var host = ((BriraLin.RvtWrapper.DB.Document)_revitMgr.ActiveRevitModel.ModelDoc).RvtDocument;
+            using (var transaction = new Autodesk.Revit.DB.Transaction(host, "Delete Link Doc"))
+            {
+                transaction.Start();
+                host.Delete(new Autodesk.Revit.DB.ElementId(SelectedLinkDocument.RevitLinkType.Id.IntegerValue));
+                transaction.Commit();
+            }
+            RefreshLinkDocList();
+            ExportToLocal();
         }
 
         private void ConfrimLinkDoc()
@@ -271,55 +300,47 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
             deleteLinkDocCommand = new DelegateCommand<C1FlexGrid>(DeleteLinkDoc); 
         }
 
-        private void RefreshLinkDocList()
+        /// <summary>
+        /// The link instances of the project's document, each ticked when it takes part in the
+        /// calculation; false when no project model is open.
+        /// </summary>
+        public bool RefreshLinkDocList()
         {
-            var model = _revitMgr.HostModel.AppContext.Document;
-            var tempLinkDocs = new ObservableCollection<LinkDocItemViewModel>();
-            model.OnTransaction(() =>
+            var model = _revitMgr.ActiveRevitModel;
+            if (model == null || model.ModelDoc == null)
             {
-                FilteredElementCollector links = new FilteredElementCollector(model.Document);
-                foreach (var linkInstance in links.OfClass(typeof(RevitLinkInstance)).Cast<RevitLinkInstance>().ToArray())
-                {
-                    LinkDocItemViewModel tempItem = linkDocuments == null ? null : linkDocuments.FirstOrDefault(l => l._guid == linkInstance.GetTypeId());
-
-                    string name = linkInstance.Name;
-                    tempLinkDocs.Add(new LinkDocItemViewModel()
-                    {
-                        DocPath = this.ModelPathUtils.ConvertModelPathToUserVisiblePath(model.Document.GetRevitLinkType(linkInstance.GetTypeId()).GetExternalFileReference().GetAbsolutePath()),
-                        DocName = name,
-                        IsSelected = tempItem == null ? false : tempItem.IsSelected,
-                        IsRoomBounding = linkInstance.RoomBounding,
-                        _guid = linkInstance.GetTypeId(),
-                        _uniqId = linkInstance.UniqueId
-                    });
-                }
-            }, "GetUniqueId");
+                return false;
+            }
+            var tempLinkDocs = new ObservableCollection<LinkDocItemViewModel>();
+            var takingPart = model.AddLinkInstanceIds ?? new List<string>();
+            foreach (var linkInstance in model.ModelDoc.GetAllElements().OfType<IRevitLinkInstance>())
+            {
+                var item = new LinkDocItemViewModel(linkInstance, model.ModelDoc.GetElement(linkInstance.GetTypeId()) as IRevitLinkType);
+                item.IsNeedCalculate = takingPart.Contains(linkInstance.UniqueId);
+                tempLinkDocs.Add(item);
+            }
 
             LinkDocuments = tempLinkDocs;
+            return true;
         }
 
+        /// <summary>
+        /// The ticked links become the project's links that take part in the calculation (their
+        /// instance ids, each with its link model); the others leave it.
+        /// </summary>
         private void ExportToLocal()
         {
-            if (LinkDocuments.Count > 0)
+            var model = _revitMgr.ActiveRevitModel;
+            var ids = LinkDocuments.Where(l => l.IsNeedCalculate).Select(l => l.UniqueId).ToList();
+            foreach (var removed in (model.AddLinkInstanceIds ?? new List<string>()).Except(ids).ToList())
             {
-                string[] strPaths = new string[LinkDocuments.Count];
-                int index = 0;
-                LinkDocuments.ForEach(r => strPaths[index++] = r.FullPath);
-                _revitMgr.FileDatum.LinkDocsPath = string.Join(";", strPaths);
+                model.DeleteLinkRevitModel(removed);
             }
-
-            // 将激活的链接文件进行存储
-            string fileItems = string.Empty;
-            var current = LinkDocuments.FirstOrDefault(l => l.IsSelected);
-            if (current != null)
+            foreach (var id in ids)
             {
-                fileItems = current._guid.ToString();
+                model.CreateOrGetLinkRevitModel(id);
             }
-            
-            _revitMgr.FileDatum.InitialLinkDoc = fileItems;
-
-            // 保存数据
-            _revitMgr.FileDatum.Save();
+            model.AddLinkInstanceIds = ids;
         }
     }
 }
