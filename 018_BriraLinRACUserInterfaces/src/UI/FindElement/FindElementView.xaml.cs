@@ -24,17 +24,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindElement
         #endregion
 
         /// <summary>
-        /// The base window's title, option, menu, maximise and minimise controls are all switched
-        /// off, leaving only the field and button layout.
+        /// A tool window of fixed size: no maximise or minimise buttons, leaving only the field
+        /// and button layout.
         /// </summary>
         public FindElementView()
         {
             this.InitializeComponent();
-            this.IsShowTitle = false;
-            this.IsOptionButtonVisible = false;
-            this.IsTitleBarMenuEnable = false;
-            this.IsMaxButtonVisible = false;
-            this.IsMinButtonVisible = false;
+            this.WindowStyle = WindowStyle.ToolWindow;
+            this.ResizeMode = ResizeMode.NoResize;
         }
 
         /// <summary>

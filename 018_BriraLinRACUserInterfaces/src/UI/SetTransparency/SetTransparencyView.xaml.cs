@@ -21,6 +21,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.SetTransparency
             set
             {
                 DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") DialogResult = value.DialogResult;
+                };
             }
         }
 
