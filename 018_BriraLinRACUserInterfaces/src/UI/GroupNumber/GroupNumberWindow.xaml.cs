@@ -20,7 +20,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber
         [Import]
      public BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels.GroupNumberViewModel GroupNumberViewModel
         {
-            set { this.DataContext = value; }
+            set
+            {
+                this.DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult" && value.DialogResult != null) this.DialogResult = value.DialogResult;
+                };
+            }
         }
 
         public GroupNumberWindow()    

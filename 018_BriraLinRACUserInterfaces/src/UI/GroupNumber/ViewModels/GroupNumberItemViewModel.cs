@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using BriraLin.RAC.Common;
-using BriraLin.RAC.UserInterfaces.Commands;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Media;
@@ -28,6 +27,50 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         public GroupNumberItemViewModel(GroupNumberViewModel viewModel)
         {
             this._viewModel = viewModel;
+        }
+
+        /// <summary>
+        /// A row of the project's group number: its name, colour and description to edit.
+        /// </summary>
+        public GroupNumberItemViewModel(BriraLin.RAC.Core.DB.Component.GroupNumber groupNumber)
+        {
+            this.GroupNumberItem = groupNumber;
+            this.Name = groupNumber.Name;
+            this.Color = string.IsNullOrEmpty(groupNumber.Color) ? Colors.White : (Color)ColorConverter.ConvertFromString(groupNumber.Color);
+            this.Description = groupNumber.Description;
+        }
+
+        /// <summary>
+        /// The project's group number the row edits.
+        /// </summary>
+        public BriraLin.RAC.Core.DB.Component.GroupNumber GroupNumberItem { get; private set; }
+
+        /// <summary>
+        /// The row is marked for deletion.
+        /// </summary>
+        public bool IsDelete { get; set; }
+
+        /// <summary>
+        /// The default group number (the first of the list).
+        /// </summary>
+        public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// The row's values differ from its group number's.
+        /// </summary>
+        public bool IsModified
+        {
+            get { return Name != GroupNumberItem.Name || Color.ToString() != GroupNumberItem.Color || Description != GroupNumberItem.Description; }
+        }
+
+        /// <summary>
+        /// Writes the row's values into its group number.
+        /// </summary>
+        public void Apply()
+        {
+            GroupNumberItem.Name = Name;
+            GroupNumberItem.Color = Color.ToString();
+            GroupNumberItem.Description = Description;
         }
 
         public string Name

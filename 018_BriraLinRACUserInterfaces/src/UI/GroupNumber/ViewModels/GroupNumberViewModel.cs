@@ -9,9 +9,6 @@ using BriraLin.RAC.Core.DB.Component;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;
-using BriraLin.RAC.Core.DB.Zaojia;
-
-
 namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
 {
     using GroupNumber = BriraLin.RAC.Core.DB.Component.GroupNumber;
@@ -64,7 +61,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
 
         public bool CanDelete
         {
-            get { return _selectedGroupNumberItem != null && (_selectedGroupNumberItem.GroupNumberItem.IsDefault != true); }
+            get { return _selectedGroupNumberItem != null && (_selectedGroupNumberItem.IsDefault != true); }
         }
 
         public ICommand DefaultValueCommand { get; private set; }
@@ -76,10 +73,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
 
         private void InitializeGroupNumberItems()
         {
-            var curModel = _revitModelManager.GetCurrentModel();
-            var groupNumberRepository = curModel.RepostitoryFactory.GetObjectRepository<GroupNumber>();
-            var data = groupNumberRepository.GetAllObjects();
-
+            // The group numbers the project model keeps.
+            var data = _revitModelManager.ActiveRevitModel.GroupNumberManager.GroupNumbers;
             SetupGroupNumberItems(data);
         }
 
@@ -127,9 +122,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
             {
                 _selectedGroupNumberItem.IsDelete = true;
                 _groupNumberItems.Remove(_selectedGroupNumberItem);
-
-                //本地数据提交
-                InitializeGroupNumberItems();
             }
         }
 
@@ -140,35 +132,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         private void OnConfirmCommand()
         {
             //保存相关
-            var curModel = _revitModelManager.GetCurrentModel();
-            var groupNumberRepository = curModel.RepostitoryFactory.GetObjectRepository<GroupNumber>();
-            var transaction = curModel.StartTransactionGroup("编组号设置");
-
+            // The listed rows (new ones included) are the project's group numbers, with their edits;
+            // deleted rows are no longer listed.
             foreach (GroupNumberItemViewModel vm in _groupNumberItems)
             {
-                // Items that are already stored and unmodified are skipped; new items are always
-                // written, even if unchanged.
-                if ((!vm.GroupNumberItem.IsTransient) && vm.IsModified == false)
-                    continue;
-
-                // IsTransient is checked first, so a new item that is also marked for delete is
-                // added, not deleted.
-                if (vm.GroupNumberItem.IsTransient)      //新增
+                if (vm.IsModified)
                 {
-                    groupNumberRepository.Add(vm.GroupNumberItem);
+                    vm.Apply();
                 }
-                else if (vm.IsDelete)       //删除
-                {
-                    groupNumberRepository.Delete(vm.GroupNumberItem);
-                }
-                else
-                {
-                    groupNumberRepository.Update(vm.GroupNumberItem);
-                }
-
             }
-
-            transaction.Assimilate();
+            _revitModelManager.ActiveRevitModel.GroupNumberManager.GroupNumbers =
+                _groupNumberItems.Where(vm => !vm.IsDelete).Select(vm => vm.GroupNumberItem).ToList();
             DialogResult = true;
             return;
         }
@@ -184,35 +158,30 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         /// </summary>
         private void OnDefaultValueCommand(DependencyObject window)
         {
-            DialogResult = false;
+            DialogResult = null;
 
-            using (var transaction = new Autodesk.Revit.DB.Transaction(_revitModelManager.ActiveUIDocument.Document, "设置默认编组号"))
             {
-                transaction.Start();
-
-                var newGroup = new GroupNumber { Name = DateTime.Now.Year + "年预算-示例单位", IsDefault = true };
-                _groupNumberItems.Add(new GroupNumberItemViewModel(newGroup));
+                var newGroup = new GroupNumber { Name = DateTime.Now.Year + "年预算-示例单位" };
+                _groupNumberItems.Add(new GroupNumberItemViewModel(newGroup) { IsDefault = true });
 
                 // The previous default loses its flag and moves to index 0 first; the new item is
                 // then moved to index 0 ahead of it.
-                var defaultGroupNumber = _groupNumberItems.FirstOrDefault(c => c.IsDefault);
+                var defaultGroupNumber = _groupNumberItems.FirstOrDefault(c => c.IsDefault && c.GroupNumberItem != newGroup);
                 if (defaultGroupNumber != null)
                 {
-                    defaultGroupNumber.GroupNumberItem.IsDefault = false;
+                    defaultGroupNumber.IsDefault = false;
                     _groupNumberItems.Move(_groupNumberItems.IndexOf(defaultGroupNumber), 0);
                 }
 
-                newGroup.IsDefault = true;
                 // Single throws unless exactly one list item wraps newGroup; the item was added
                 // just above.
                 _groupNumberItems.Move(_groupNumberItems.IndexOf(_groupNumberItems.Single(c => c.GroupNumberItem == newGroup)), 0);
                 
-                transaction.Commit();
             }
 
-            // DialogResult is set to false first, then to true once the Revit transaction has
-            // committed.
-            DialogResult = true;
+            // DialogResult is cleared first; the list with the new default is then kept as the
+            // project's (which sets it to true).
+            OnConfirmCommand();
         }
     }
 }
