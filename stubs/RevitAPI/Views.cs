@@ -72,6 +72,7 @@ namespace Autodesk.Revit.DB
         public bool IsSectionBoxActive { get; set; }
         private BoundingBoxXYZ sectionBox;
         public void SetSectionBox(BoundingBoxXYZ boundingBox) { sectionBox = boundingBox; IsSectionBoxActive = boundingBox != null; }
+        public BoundingBoxXYZ GetSectionBox() => sectionBox;
         private ViewOrientation3D orientation = new ViewOrientation3D(XYZ.Zero, new XYZ(1, -1, 2).Normalize(), new XYZ(-1, 1, -1).Normalize());
         public void SetOrientation(ViewOrientation3D newViewOrientation3D) { orientation = newViewOrientation3D; ViewDirection = newViewOrientation3D.ForwardDirection; UpDirection = newViewOrientation3D.UpDirection; }
         public bool IsLocked => false;

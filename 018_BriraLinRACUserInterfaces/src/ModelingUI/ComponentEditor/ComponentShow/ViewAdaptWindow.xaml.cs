@@ -12,7 +12,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow
         /// This is injected after construction, so it is null until composition completes.
         /// </summary>
         [Import]
-        public ViewAdaptViewModel ViewAdaptViewModel { get; set; }
+        public ViewAdaptViewModel ViewAdaptViewModel
+        {
+            get { return DataContext as ViewAdaptViewModel; }
+            set { DataContext = value; }
+        }
     
         /// <summary>
         /// The window is NonShared, so each export request yields a separate window.
@@ -20,6 +24,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow
         public ViewAdaptWindow()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Leaving a range field runs the view model's lose-focus command.
+        /// </summary>
+        private void Range_LostFocus(object sender, System.Windows.RoutedEventArgs e)
+        {
+            ViewAdaptViewModel.UpLoseFouseCommand.Execute();
         }
     }
 }

@@ -6,7 +6,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
     /// Tree node that carries a component type and a floor level, so components can be picked by
     /// type and level.
     /// </summary>
-    public class ComponentTree : Common.CheckableTreeNode
+    public class ComponentTree : UserInterfaces.Common.CheckableTreeNode
     {
         private Core.DB.Component.Types.ComponentType _componentType;
         public Core.DB.Component.Types.ComponentType ComponentType
