@@ -14,7 +14,19 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.SplitLevel
         /// Filled by MEF after construction, so it is still null inside the constructor.
         /// </summary>
         [Import]
-        public LevelInforWindowViewModel ViewModel { set; get; }
+        public LevelInforWindowViewModel ViewModel
+        {
+            get { return DataContext as LevelInforWindowViewModel; }
+            set
+            {
+                DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") DialogResult = value.DialogResult;
+                };
+            }
+        }
 
         public LevelInforWindow()
         {
