@@ -16,7 +16,19 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls
         /// new window because the part is NonShared.
         /// </summary>
         [Import]
-        public UserDefineKeyWindowViewModel ViewModel { get; set; }
+        public UserDefineKeyWindowViewModel ViewModel
+        {
+            get { return DataContext as UserDefineKeyWindowViewModel; }
+            set
+            {
+                DataContext = value;
+                // The view model's result closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DefineKeyWindowDialogResult") DialogResult = value.DefineKeyWindowDialogResult;
+                };
+            }
+        }
         #region 构造函数
         /// <summary>
         /// 构造函数

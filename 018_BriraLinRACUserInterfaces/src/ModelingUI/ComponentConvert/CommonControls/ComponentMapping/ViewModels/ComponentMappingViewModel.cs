@@ -42,13 +42,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls
         /// <param name="item"></param>
         private void ShowUserDefineWindow(ComponentDataViewModel item)
         {
-            var viewModel = ServiceLocator.UserDefineKeyWindow.ViewModel;
+            var window = BriraLin.Framework.MefContainer.Container.GetExportedValue<UserDefineKeyWindow>();
+            var viewModel = window.ViewModel;
             // Items are ordered by the returned group name and the first two are skipped, so with
             // five items only the last three are offered.
             viewModel.KeyItems = ComponentView.Cast<ComponentDataViewModel>().OrderBy(t => t.GroupName).Where((obj, idx) => idx > 1).ToList();
             viewModel.EditItem = item;
-            // This is read a second time; the same window instance is assumed to back both reads.
-            var window = ServiceLocator.UserDefineKeyWindow;
             window.ShowDialog();
         }
 
@@ -64,7 +63,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls
 
         /// <summary>
         /// Rebuilds the rule items in view order, grouped and sorted by RevitKey descending, so
-        /// saved order follows the view rather than the loaded order.
+        /// saved order follows the view rather than the loaded order. The rule is stored with the
+        /// plan or project that holds it.
         /// </summary>
         public void Save()
         {
@@ -83,7 +83,6 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls
                 this.MappingRule.RuleItems.Add(ruleItem);
             }
 
-            this.MappingRule.Save();
         }
         #endregion
 

@@ -103,7 +103,32 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls
         /// </summary>
         void ExecutedConfirm()
         {
+            // The edited row takes the key.
+            if (this.EditItem != null)
+            {
+                this.EditItem.RevitKey = this.DefaultKey;
+            }
             this.DefineKeyWindowDialogResult = true;
+        }
+
+        /// <summary>
+        /// The other rows of the rule, whose keys the edited row is shown beside.
+        /// </summary>
+        public IList<ComponentDataViewModel> KeyItems { get; set; }
+
+        ComponentDataViewModel editItem;
+        /// <summary>
+        /// The row whose key is edited: its name and key fill the window.
+        /// </summary>
+        public ComponentDataViewModel EditItem
+        {
+            get { return editItem; }
+            set
+            {
+                editItem = value;
+                this.BimName = value == null ? null : value.BimName;
+                this.DefaultKey = value == null ? null : value.RevitKey;
+            }
         }
 
         void ExecutedCancel()
