@@ -1,18 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.UserInterfaces.Loader.RegionNames;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.Models;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.DictionaryManagerDomain.ViewModels;
 using BriraLin.RAC.Common.Extension;
 using BriraLin.RAC.Core.Core.ModelMappingManager;
-using BriraLin.RAC.Common.Helper;
+using System.IO;
+using System.Linq;
+using BriraLin.Framework.Database;
+using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.DB.ModelMapping;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.Views;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService
 {
@@ -48,11 +49,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         /// </summary>
         public IList<PlanTreeNode> GetPlanTreeDatas()
         {
-            PlanTreeNode rootNode = new PlanTreeNode { IsRootNode = true, NodeName = "IFC转换方案" };
-            IList<MappingPlanInfo> allMappingPlanInfos = _mappingPlanManager.Get<MappingPlanInfo>();
+            PlanTreeNode rootNode = new PlanTreeNode { IsRootNode = true, NodeName = "映射方案" };
+            IList<MappingPlanItem> allMappingPlanInfos = _mappingPlanManager.GetAllPlans();
             if (allMappingPlanInfos != null)
             {
-                foreach (MappingPlanInfo mappingPlanInfo in allMappingPlanInfos)
+                foreach (MappingPlanItem mappingPlanInfo in allMappingPlanInfos)
                 {
                     if (mappingPlanInfo != null)
                     {
@@ -60,10 +61,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
                         PlanTreeNode planTreeNode = new PlanTreeNode
                         {
                             MappingPlanItem = mappingPlanInfo,
-                            NodeName = mappingPlanInfo.Name ?? "",
+                            NodeName = mappingPlanInfo.PlanName ?? "",
                             IsSelected = false
                         };
-                        rootNode.AddChild(planTreeNode);
+                        rootNode.Children.Add(planTreeNode);
                     }
                 }
             }
@@ -83,7 +84,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             {
                 retPlanTreeNode = new PlanTreeNode
                 {
-                    MappingPlanItem = _mappingPlanManager.GetMappingPlanDetail(mappingPlanCode),
+                    MappingPlanItem = _mappingPlanManager.GetPlanItemByName(mappingPlanCode),
                     NodeName = mappingPlanCode,
                     IsSelected = false
                 };
@@ -97,7 +98,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             if (exportFilePath != null && selectedPlanTreeNode != null)
             {
                 MappingPlanItem mappingPlanItem = selectedPlanTreeNode.MappingPlanItem as MappingPlanItem;
-                XmlSerializerHelper.SerializeToFile(mappingPlanItem, exportFilePath);
+                SaveToFile(mappingPlanItem, exportFilePath);
             }
         }
 
@@ -108,7 +109,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             if (planTreeNode.IsSelected)
             {
                 MappingPlanItem currentMappingPlanItem = planTreeNode.MappingPlanItem;
-                _mappingPlanManager.SaveMappingPlanDetail(currentMappingPlanItem);
+                SaveToFile(currentMappingPlanItem, PlanFilePath(currentMappingPlanItem.PlanName));
             }
         }
 
@@ -130,11 +131,89 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         public bool IsExistPlan(String planCode)
         {
             bool isExist = false;
-            if (_mappingPlanManager.IsExist(planCode))
+            if (_mappingPlanManager.GetPlanItemByName(planCode) != null)
             {
                 isExist = true;
             }
             return isExist;
+        }
+
+        /// <summary>
+        /// The file a plan of the user's is kept in (the user folder's plan folder, by the plan's
+        /// name), where the software's configuration loads the plans from.
+        /// </summary>
+        public static string PlanFilePath(string planName)
+        {
+            return Path.Combine(CoreSetting.UserFolder, "MappingPlan", planName + ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan));
+        }
+
+        /// <summary>
+        /// Writes a plan into a plan database (made from the shipped mapping database when the file
+        /// is new).
+        /// </summary>
+        public void SaveToFile(MappingPlanItem item, string filePath)
+        {
+            if (!File.Exists(filePath))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+                var template = Path.Combine(CoreSetting.DataFolder, ModelMappingData.MODEL_MAPPING_FOLDER_NAME,
+                    string.Format(ModelMappingData.MODEL_MAPPING_MDB_FILE_NAME_TEMPLATE, ExtensionManager.GetExtensionName(FileExtensionType.MappingRule)));
+                File.Copy(template, filePath);
+            }
+            using (var linker = new DbOperator(filePath, null, null, DbCategory.SQLite))
+            {
+                linker.Open();
+                CommonIoService.SaveMappingPlanItem(linker, item);
+            }
+        }
+
+        /// <summary>
+        /// Reads a plan database into a new plan named by the file.
+        /// </summary>
+        public MappingPlanItem LoadFromFile(string filePath)
+        {
+            var item = new MappingPlanItem { PlanName = Path.GetFileNameWithoutExtension(filePath) };
+            using (var linker = new DbOperator(filePath, null, null, DbCategory.SQLite))
+            {
+                linker.Open();
+                CommonIoService.LoadMappingPlanItem(linker, item);
+            }
+            return item;
+        }
+
+        /// <summary>
+        /// A new plan of the user's: in the plan manager and in its file.
+        /// </summary>
+        public void AddPlan(MappingPlanItem item)
+        {
+            _mappingPlanManager.Add(item);
+            SaveToFile(item, PlanFilePath(item.PlanName));
+        }
+
+        /// <summary>
+        /// A plan no longer kept: out of the plan manager, its file deleted.
+        /// </summary>
+        public void RemovePlan(MappingPlanItem item)
+        {
+            _mappingPlanManager.Remove(item);
+            File.Delete(PlanFilePath(item.PlanName));
+        }
+
+        /// <summary>
+        /// A plan under a new name; its file follows.
+        /// </summary>
+        public void RenamePlan(MappingPlanItem item, string newName)
+        {
+            var oldPath = PlanFilePath(item.PlanName);
+            item.PlanName = newName;
+            if (File.Exists(oldPath))
+            {
+                File.Move(oldPath, PlanFilePath(newName));
+            }
+            else
+            {
+                SaveToFile(item, PlanFilePath(newName));
+            }
         }
     }
 }

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Common.Helper;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
@@ -36,6 +35,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         {
             get { return componentMappingViewModel; }
         }
+
+        /// <summary>
+        /// The plan is the one the project applies (its rules are the project's).
+        /// </summary>
+        public bool IsProjectApplied { get; set; }
 
         private MappingPlanItem _mappingPlanItem;
         public MappingPlanItem MappingPlanItem

@@ -28,7 +28,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         public bool? DialogResult
         {
             get { return _dialogResult; }
-            set { _dialogResult = value; }
+            set { _dialogResult = value; RaisePropertyChanged(() => DialogResult); }
         }
 
         private string _planName;

@@ -36,7 +36,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             // The view model lives only in DataContext; any other DataContext makes this return
             // null.
             get { return DataContext as NewPlanNameViewModel; }
-            set { DataContext = value; }
+            set
+            {
+                DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") DialogResult = value.DialogResult;
+                };
+            }
         }
         #endregion
 

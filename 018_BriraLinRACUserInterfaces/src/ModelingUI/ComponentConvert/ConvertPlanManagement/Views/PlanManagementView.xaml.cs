@@ -29,9 +29,24 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             // Stored only as DataContext, so bindings use the imported view model; a different
             // DataContext makes this return null.
             get { return DataContext as MappingPlanViewModel; }
-            set { DataContext = value; }
+            set
+            {
+                DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") DialogResult = value.DialogResult;
+                };
+            }
         }
         #endregion
 
+        /// <summary>
+        /// Picking a plan in the tree shows its rows.
+        /// </summary>
+        private void TreeView_SelectedItemChanged(object sender, System.Windows.RoutedPropertyChangedEventArgs<object> e)
+        {
+            MappingPlanViewModel.TreeNodeChangedCommand.Execute(e.NewValue);
+        }
     }
 }
