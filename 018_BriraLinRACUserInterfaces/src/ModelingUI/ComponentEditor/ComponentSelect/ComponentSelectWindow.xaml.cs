@@ -21,7 +21,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             get { return this.DataContext as BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect.ViewModels.ComponentSelectViewModel; }
             // The view model is stored only as DataContext, so replacing DataContext elsewhere
             // also replaces what this property returns.
-            set { this.DataContext = value; }
+            set
+            {
+                this.DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") this.DialogResult = value.DialogResult;
+                };
+            }
         }
 
         public ComponentSelectWindow()

@@ -11,7 +11,6 @@ using BriraLin.RvtWrapper.Core.Creation;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Exceptions;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common;
@@ -51,7 +50,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
 
         public IList<LevelInfo> Levels { get; set; }
         public IList<ComponentTree> ComponentTreeData { get; set; }
-        public bool? DialogResult { get; set; }//添加构件时确认|取消按钮的判定
+        private bool? dialogResult;
+        public bool? DialogResult//添加构件时确认|取消按钮的判定
+        {
+            get { return dialogResult; }
+            set { dialogResult = value; RaisePropertyChanged(() => DialogResult); }
+        }
 
         /// <summary>
         /// 当前用户选择的构件信息（包括构件类型和实例两个属性）
@@ -85,164 +89,97 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
         public void InitData(IUIDocument uiDoc)
         {
             _uiDoc = uiDoc;
-            Levels = RevitModelManager.GetLevels().Select(a => new LevelInfo(a)).ToList();
+            // The storeys of the project, all ticked.
+            Levels = RevitModelManager.ActiveRevitModel.ProjLayerMgr.Layers.Select(a => new LevelInfo
+            {
+                Layer = a,
+                LevelName = a.Name,
+                LevelBottomHeight = a.Level,
+                LevelHeight = a.Level + a.Height,
+                IsSelected = true
+            }).ToList();
             ComponentTreeData = new List<ComponentTree>();
             InitComponentTree();
             InitCommand();
         }
 
         /// <summary>
-        /// Builds one node per level with instances, each holding group nodes and instance leaves;
-        /// layers without a matching entry in Levels are skipped.
+        /// One node per ticked storey, holding a node per component group and a leaf per component
+        /// type the storey has components of; all ticked.
         /// </summary>
         private void InitComponentTree()
         {
-            var componentTypes = GroupManager.GetAllComponentTypes();
-            // Set when any level present in the layers is ticked; if none is ticked, every
-            // instance leaf gets checked at the end.
-            bool isPatent = false;
-            foreach (var layer in RevitModelManager.Layers)
+            ComponentTreeData.Clear();
+            var instances = RevitModelManager.ActiveRevitModel.ModelComponentManager.GetAllComponentInstances();
+            foreach (var level in Levels.Where(l => l.IsSelected))
             {
-                var level = Levels.FirstOrDefault(a => a.Level.VdcElemID == layer.Level.VdcElemID);
-
-                if (level != null)
+                var levelNode = new ComponentTree { Name = level.LevelName, Level = level.LevelBottomHeight, LayerId = level.Layer.Id };
+                var types = instances.Where(i => i.ComponentDef != null && i.ComponentDef.LayerId == level.Layer.Id).Select(i => i.ComponentType).Distinct();
+                foreach (var group in types.GroupBy(t => GroupManager.GetComponent(t) == null ? (ComponentGroupID?)null : GroupManager.GetComponent(t).GroupId))
                 {
-                    if (level.Tag == true)
+                    var componentGroup = group.Key == null ? null : GroupManager.GetGroup(group.Key.Value);
+                    var groupNode = new ComponentTree { Name = componentGroup == null ? "其他" : componentGroup.GroupName, Level = level.LevelBottomHeight, LayerId = level.Layer.Id };
+                    foreach (var type in group)
                     {
-                        isPatent = true;
+                        var componentClass = GroupManager.GetComponent(type);
+                        groupNode.Children.Add(new ComponentTree { Name = componentClass == null ? type.ToString() : componentClass.Name, ComponentType = type, Level = level.LevelBottomHeight, LayerId = level.Layer.Id });
                     }
+                    levelNode.Children.Add(groupNode);
                 }
-                else
-                    continue;
-
-                ComponentTree levelNode = null;
-                // With no current selection the list is empty, so no node is built for this layer.
-                List<ModelInstance> insts = ComponentInstances == null ? new List<ModelInstance>() : ComponentInstances.Where(a => a.Level != null && a.Level.VdcElemID == layer.Level.VdcElemID).ToList();
-                foreach (var inst in insts)
+                if (levelNode.HasChild)
                 {
-                    var groupGuid = GetGroupGuid(inst, componentTypes);
-                    var pNode = ComponentTreeData.FirstOrDefault(a => a.Level != null && a.Group != null && a.Level.VdcElemID == layer.Level.VdcElemID && a.Group.VdcElemID == groupGuid);
-
-                    //先构建楼层节点
-                    if (levelNode == null)
-                        ComponentTreeData.Add(levelNode = new ComponentTree { Name = this.RevitModelManager.Layers.First(a => a.Level.VdcElemID == layer.Level.VdcElemID).Level.Name, Level = level.Level });
-
-                    var groupNameGuid = groupGuid;
-                    // FirstOrDefault returns null when the level's collection has no entry for
-                    // this group, and the following GroupID access then throws; a Guid.Empty group
-                    // from GetGroupGuid is one such case.
-                    var groupName = GroupManager.GetComponentCollection(layer.Level.VdcElemID).Where(a => a.GroupID.VdcElemID == groupNameGuid).FirstOrDefault().GroupID.Name;
-                    // A new group node is added for every instance, so two instances of one group
-                    // on one level give two group nodes with one leaf each; pNode found above is
-                    // replaced unused.
-                    pNode = new ComponentTree { Name = groupName, Group = new ProjectDataEntity.ComponentGroup(groupGuid, groupName) };
-                    levelNode.Children.Add(pNode);
-                    //再构建构建节点
-                    pNode.Children.Add(new ComponentTree { Name = inst.ComponentName, GroupId = groupGuid });
+                    ComponentTreeData.Add(levelNode);
+                    levelNode.IsChecked = true;
                 }
             }
-            //判断计量类型，工作量还是局部计量
-            if (isPatent == false)
-            {
-                For_BranchWork();
-
-            }
+            RaisePropertyChanged(() => ComponentTreeData);
         }
 
         /// <summary>
-        /// 获取构件所属分类。直接通过ModelInstance.ComponentType.Group属性获取时获得的分类对象状态非正常
+        /// The components of the ticked component types on their storeys.
         /// </summary>
-        /// <param name="inst"></param>
-        /// <param name="componentTypes"></param>
-        /// <returns></returns>
-        private Guid GetGroupGuid(ModelInstance inst, Dictionary<int, ComponentType> componentTypes)
+        private IList<ModelInstance> GetCheckedInstances()
         {
-            foreach (var item in componentTypes)
-            {
-                foreach (var ct in item.Value.RelatedFamilyTypes)
-                {
-                    if (ct.VdcElemID == inst.ComponentType.VdcElemID)
-                    {
-                        return item.Value.Group.VdcElemID;
-                    }
-                }
-            }
-            return Guid.Empty;
+            var picked = ComponentTreeData.SelectMany(t => t.GetNodeLeafChildren()).OfType<ComponentTree>().ToList();
+            return RevitModelManager.ActiveRevitModel.ModelComponentManager.GetAllComponentInstances()
+                .Where(i => i.ComponentDef != null && picked.Any(t => t.LayerId == i.ComponentDef.LayerId && t.ComponentType == i.ComponentType))
+                .ToList();
         }
 
+        /// <summary>
+        /// 确认：the ticked components are the window's result.
+        /// </summary>
         private void ConfirmCommandExecute()
         {
-            // Only a dialog not yet closed updates the calculation kind, so a second confirm
-            // leaves the model untouched.
-            if (DialogResult == null)
-            {
-                //更新当前计量类别
-                RevitModelManager.UpdateCalcKind();
-            }
+            ComponentInstances = GetCheckedInstances();
             DialogResult = true;
         }
 
         private void CancelCommandExecute()
         {
-            if (DialogResult == null)
-            {
-                // The selection is refreshed on cancel only while it is not marked outdated, and
-                // only on the first close.
-                if (!RevitModelManager.SelectionOutdated)
-                {
-                    RevitModelManager.RefreshSelection();
-                }
-            }
             DialogResult = false;
         }
 
+        /// <summary>
+        /// A node ticked or unticked: the picked components follow.
+        /// </summary>
         private void CheckedCommandExecute(ComponentTree param)
         {
             if (param == null) return;
-
-            // Finds the node that owns the clicked item as a direct child; no such node means a
-            // level-level item was clicked.
-            var c = ComponentTreeData.FirstOrDefault(a =>
-            {
-                return a.Children.Any(b => b.ID == param.ID);
-            });
-
-            if (c != null)
-                RevitModelManager.SelectInstanceParams.ChoosedCalcType = c.Children.Count(a => a.Checked) == 0 ? CalcType.NoSelect : CalcType.ComponentSelect;
-            else
-                RevitModelManager.SelectInstanceParams.ChoosedCalcType = CalcType.LayerSelect;
+            ComponentInstances = GetCheckedInstances();
+            RaisePropertyChanged(() => ComponentInstances);
         }
 
-        /// <summary>
-        /// 构件类型界面左侧选中/未选中所有楼层
-        /// </summary>
         public void LevelQuanXuanCommandExecute()
         {
             if (Levels == null || Levels.Count == 0)
             {
                 return;
             }
-            if (ComponentInstances != null)
-            {
-                // Before the tree is rebuilt, instances added by a layer selection are dropped,
-                // keeping only component-level and other choices.
-                ComponentInstances = ComponentInstances.Where(a => a.CalcType != CalcType.LayerSelect).ToList();
-
-                //全选和清空
-                foreach (var lf in Levels)
-                {
-                    lf.Tag = true;
-                }
-                ComponentTreeData.Clear();
-            }
-            // All levels end up ticked whether or not a selection exists; with a selection the
-            // tree is cleared first so the rebuild does not duplicate nodes.
             foreach (var lf in Levels)
             {
-                lf.Tag = true;
+                lf.IsSelected = true;
             }
-            // With no selection ComponentTreeData is not cleared here, so the rebuild appends to
-            // the existing nodes.
             InitComponentTree();
         }
 
@@ -252,15 +189,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             {
                 return;
             }
-            if (ComponentInstances != null)
-            {
-                ComponentInstances = ComponentInstances.Where(a => a.CalcType != CalcType.LayerSelect).ToList();
-
-                ComponentTreeData.Clear();
-            }
             foreach (var lf in Levels)
             {
-                lf.Tag = false;
+                lf.IsSelected = false;
             }
             InitComponentTree();
         }
@@ -271,65 +202,22 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             {
                 return;
             }
-            if (ComponentInstances != null)
-            {
-                ComponentInstances = ComponentInstances.Where(a => a.CalcType != CalcType.LayerSelect).ToList();
-
-                ComponentTreeData.Clear();
-            }
-            // Inverts every level flag: false becomes true and anything else, including true,
-            // becomes false.
             foreach (var lf in Levels)
             {
-                if (lf.Tag == false)
-                {
-                    lf.Tag = true;
-                }
-                else
-                {
-                    lf.Tag = false;
-                }
+                lf.IsSelected = !lf.IsSelected;
             }
             InitComponentTree();
         }
 
-        /// <summary>
-        /// 构件类型界面右侧选中/未选中所有构件类型
-        /// </summary>
         private void ComponentQuanXuanCommandExecute()
         {
             if (ComponentTreeData == null || ComponentTreeData.Count == 0)
             {
                 return;
             }
-            IEnumerable<ModelInstance> layerSelInsts;
             foreach (var item in ComponentTreeData)
             {
-                // Ticks each top-level node and reconciles the selection with the instances under
-                // it.
-                item.Checked = true;
-                // Instances already represented by this node's children; they are taken out again
-                // after any concat below.
-                var unloadedInsts = GetInstances(RevitModelManager.Layers, item.Children);
-                if (ComponentInstances != null)
-                {
-                    var c = ComponentInstances.Where(i => i.Level != null && i.CalcType != CalcType.LayerSelect && item.CompareTo(i.Level.VdcElemID, i.ComponentType.Group.VdcElemID, i.ComponentType.VdcElemID));
-                    if (c == null || c.Count() == 0)
-                    {
-                        // When this node has no non-layer instances yet, every instance on the
-                        // node's level is added, except those already under its children.
-                        layerSelInsts = RevitModelManager.Layers.Where(a => a.Level != null && item.Level != null && a.Level.VdcElemID == item.Level.VdcElemID).SelectMany(a => a.Instances);
-                        ComponentInstances = ComponentInstances.Concat(layerSelInsts).Except(unloadedInsts).ToList();
-                    }
-                    else
-                    {
-                        // Otherwise the node's component-level instances are replaced by the
-                        // instances of its unchecked children, and children's instances are taken
-                        // out again.
-                        var c1 = ComponentInstances.Where(i => !(i.Level != null && i.CalcType == CalcType.ComponentSelect && item.CompareTo(i.Level.VdcElemID, i.ComponentType.Group.VdcElemID, i.ComponentType.VdcElemID)));
-                        ComponentInstances = c1.Concat(GetInstances(RevitModelManager.Layers, item.Children.Except(item.Children.Where(a => a.Checked == true)))).Except(unloadedInsts).ToList();
-                    }
-                }
+                item.IsChecked = true;
             }
         }
 
@@ -341,20 +229,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             }
             foreach (var item in ComponentTreeData)
             {
-                item.Checked = false;
-                if (ComponentInstances != null)
-                {
-                    // ToList takes a copy first, so removing from ComponentInstances inside the
-                    // loop does not change the sequence being walked.
-                    var c = ComponentInstances.Where(i => i.Level != null && i.CalcType == CalcType.ComponentSelect && item.CompareTo(i.Level.VdcElemID, i.ComponentType.Group.VdcElemID, i.ComponentType.VdcElemID)).ToList();
-                    if (c != null)
-                    {
-                        foreach (var delInst in c)
-                        {
-                            ComponentInstances.Remove(delInst);
-                        }
-                    }
-                }
+                item.IsChecked = false;
             }
         }
 
@@ -364,74 +239,16 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             {
                 return;
             }
-            foreach (var item in ComponentTreeData)
+            // Each leaf is flipped on its own; the storey and group nodes follow their leaves.
+            foreach (var leaf in ComponentTreeData.SelectMany(Leaves).ToList())
             {
-                // Flips the check state; a null state becomes true.
-                if (item.Checked == true)
-                {
-                    item.Checked = false;
-                }
-                else
-                {
-                    item.Checked = true;
-                }
-                var unloadedInsts = GetInstances(RevitModelManager.Layers, item.Children);
-                if (ComponentInstances != null)
-                {
-                    // No component-level instances for this node means they are added; otherwise
-                    // they are removed and the whole level is added back, minus this node's own
-                    // instances.
-                    var c = ComponentInstances.Where(i => i.Level != null && i.CalcType == CalcType.ComponentSelect && item.CompareTo(i.Level.VdcElemID, i.ComponentType.Group.VdcElemID, i.ComponentType.VdcElemID)).ToList();
-                    if (c == null || c.Count() == 0)
-                    {
-                        var insts = GetInstances(RevitModelManager.Layers, item.Children);
-                        ComponentInstances = ComponentInstances.Concat(insts).Except(unloadedInsts).ToList();
-                    }
-                    else
-                    {
-                        foreach (var delInst in c)
-                        {
-                            ComponentInstances.Remove(delInst);
-                        }
-                        ComponentInstances = ComponentInstances.Concat(RevitModelManager.Layers.Where(a => a.Level != null && item.Level != null && a.Level.VdcElemID == item.Level.VdcElemID).SelectMany(a => a.Instances)).Except(unloadedInsts).ToList();
-                    }
-                }
+                leaf.IsChecked = !(leaf.IsChecked == true);
             }
         }
-        #region 原来的处理方式
-        private IEnumerable<ModelInstance> GetInstances(IEnumerable<LayerInfo> layers, IEnumerable<ComponentTree> trees)
+
+        private static IEnumerable<CheckableTreeNode> Leaves(CheckableTreeNode node)
         {
-            // The level is taken from the first tree node only, so an empty or level-less set of
-            // nodes returns no instances; instances are kept when any node matches them.
-            return layers.Where(a => a.Level != null && trees.FirstOrDefault() != null && trees.FirstOrDefault().Level != null && a.Level.VdcElemID == trees.FirstOrDefault().Level.VdcElemID).SelectMany(a => a.Instances.Where(i => trees.Any(t => t.CompareTo(i))));
+            return node.HasChild ? node.Children.SelectMany(Leaves) : new[] { node };
         }
-
-
-
-        /// <summary>
-        /// 分工作量时勾选全部构件
-        /// </summary>
-        private void For_BranchWork()
-        {
-            // Ticks every layer's level, then checks every leaf in the tree; the leaves are
-            // checked again once per instance, so layers without instances change only their level
-            // flag.
-            foreach (var item in RevitModelManager.Layers)
-            {
-                item.Level.Tag = true;
-                foreach (var m in item.Instances)
-                {
-                    foreach (var n in ComponentTreeData)
-                    {
-                        foreach (var t in n.Children)
-                        {
-                            t.Checked = true;
-                        }
-                    }
-                }
-            }
-
-        }
-        #endregion
     }
 }

@@ -15,6 +15,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             set { _componentType = value; NotifyPropertyChanged(() => ComponentType); }
         }
 
+        /// <summary>
+        /// The storey (project layer) of the node.
+        /// </summary>
+        public System.Guid LayerId { get; set; }
+
         private double _level;
         public double Level
         {

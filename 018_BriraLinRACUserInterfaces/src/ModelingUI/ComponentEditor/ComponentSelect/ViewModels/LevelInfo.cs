@@ -8,6 +8,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
     /// </summary>
     public class LevelInfo : NotificationObject
     {
+        /// <summary>
+        /// The storey (project layer) of the entry.
+        /// </summary>
+        public BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer Layer { get; set; }
+
         private bool _isSelected;
         public bool IsSelected
         {
