@@ -5,21 +5,20 @@ using System.Resources;
 using System.Windows;
 using System.Windows.Input;
 using BriraLin.RAC.Common.Extension;
-using BriraLin.RAC.Core.Core.DataService;
 using BriraLin.RAC.Core.Core.ModelMappingManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
-using BriraLin.RAC.ModelMapping.Mapper.Messages;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRules.Commmon;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.Singleton;
-using BriraLin.RAC.UserInterfaces.ModelingUI.MessagesFormats;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Win32;
-
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.Views;
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRules.ViewModels
 {
     /// <summary>
@@ -128,7 +127,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
         {
             // Throws if no ConvertNotification has yet supplied the sub view model, since
             // ComponentMappingViewModel stays null until then.
-            ComponentMappingViewModel.ExportData();
+            // The rows written to a plan database the user names.
+            ComponentMappingViewModel.Save();
+            var saveFileDialog = new SaveFileDialog { FileName = "映射方案", Filter = PlanFilter };
+            if (saveFileDialog.ShowDialog() == true)
+            {
+                PlanService.SaveToFile(CurrentPlan(Path.GetFileNameWithoutExtension(saveFileDialog.FileName)), saveFileDialog.FileName);
+            }
         }
 
         /// <summary>
@@ -136,7 +141,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
         /// </summary>
         private void OnImportCommandClicked()
         {
-            ComponentMappingViewModel.ImportData();
+            // The rows of a plan database the user picks.
+            var openFileDialog = new OpenFileDialog { Filter = PlanFilter };
+            if (openFileDialog.ShowDialog() == true)
+            {
+                Apply(PlanService.LoadFromFile(openFileDialog.FileName));
+            }
         }
 
         /// <summary>
@@ -158,8 +168,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
                 if (openFileDialog.ShowDialog() == true && !string.IsNullOrEmpty(openFileDialog.FileName))
                 {
                     var mappingPlanItem = GetPlan(openFileDialog.FileName);
-                    // The plan is passed on even when GetPlan returned null after a failed load.
-                    ConvertSingleton.Instance().ApplyConfig(mappingPlanItem);
+                    // A failed load (reported by GetPlan) leaves the rows as they are.
+                    if (mappingPlanItem != null)
+                    {
+                        Apply(mappingPlanItem);
+                    }
                 }
             }
         }
@@ -177,8 +190,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
             var saveFileDialog = new SaveFileDialog
             {
                 FileName = "映射方案",
-                DefaultExt = ".xml",
-                Filter = "xml文件|*.xml",
+                Filter = PlanFilter,
                 RestoreDirectory = true,
             };
             if (saveFileDialog.ShowDialog() == true)
@@ -189,10 +201,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
                 var name = Path.GetFileNameWithoutExtension(path);
                 // Writing the name into the shared config happens before saving, so it stays
                 // changed even if the save fails.
-                ConvertSingleton.Instance().Config.MappingPlanName = name;
-                if (!IMappingPlanManager.SaveToFile(ConvertSingleton.Instance().Config, path))
+                ComponentMappingViewModel.Save();
+                try
                 {
-                    MessageBox.Show("方案保存失败！".GetLocalizeString(), "配置".GetLocalizeString(), MessageBoxButton.OK, MessageBoxImage.Error);
+                    PlanService.SaveToFile(CurrentPlan(name), path);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("方案保存失败！", "配置", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }
@@ -202,6 +218,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
         /// </summary>
         private void OnManagePlanCommandClicked()
         {
+            // The plan management; applying a plan there changes the project's rows.
+            var view = MefContainer.Container.GetExportedValue<PlanManagementView>();
+            view.MappingPlanViewModel.InitData(true);
+            view.ShowDialog();
+            EventSubscribe();
         }
 
         /// <summary>
@@ -209,7 +230,51 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
         /// </summary>
         private void OnConfirmCommandClicked()
         {
+            ComponentMappingViewModel.Save();
             DialogResult = true;
+        }
+
+        /// <summary>
+        /// Plan databases.
+        /// </summary>
+        private static string PlanFilter
+        {
+            get { var extension = ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan); return "映射方案|*" + extension; }
+        }
+
+        /// <summary>
+        /// The plan files' service (the plan database made from the shipped mapping database).
+        /// </summary>
+        private MappingPlanService PlanService
+        {
+            get { return MefContainer.Container.GetExportedValue<MappingPlanService>(); }
+        }
+
+        /// <summary>
+        /// The project's rows as a plan of the name.
+        /// </summary>
+        private MappingPlanItem CurrentPlan(string name)
+        {
+            var plan = new MappingPlanItem { PlanName = name };
+            foreach (var item in ComponentMappingViewModel.MappingRule.RuleItems)
+            {
+                plan.ComponentMappingRule.RuleItems.Add(item);
+            }
+            return plan;
+        }
+
+        /// <summary>
+        /// A plan's rows become the project's.
+        /// </summary>
+        private void Apply(MappingPlanItem plan)
+        {
+            var rule = ComponentMappingViewModel.MappingRule;
+            rule.RuleItems.Clear();
+            foreach (var item in plan.ComponentMappingRule.RuleItems)
+            {
+                rule.RuleItems.Add(new ComponentMappingRuleItem { BimName = item.BimName, RevitKey = item.RevitKey, GroupName = item.GroupName });
+            }
+            EventSubscribe();
         }
 
         /// <summary>
@@ -218,9 +283,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
         /// </summary>
         private MappingPlanItem GetPlan(string path)
         {
-            if (IMappingPlanManager.CheckFile(path))
+            if (File.Exists(path))
             {
-                var plan = IMappingPlanManager.LoadFromFile(path);
+                var plan = PlanService.LoadFromFile(path);
                 if (plan != null)
                 {
                     return plan;
@@ -272,7 +337,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
             // keepSubscriberReferenceAlive is true, so the aggregator holds this instance strongly
             // and it is not collected while subscribed; ThreadOption.UIThread delivers the handler
             // on the UI thread.
-            AppGlobal.EventAggregator.GetEvent<ConvertNotificationEvent>().Subscribe(ConvertNotificationEventReceived, ThreadOption.UIThread, true); // 映射转换通知事件（只能一个订阅者）
+            // The rows shown are the project's mapping rule.
+            var model = _revitModelManager.ActiveRevitModel;
+            this.ComponentMappingViewModel = new ComponentMappingViewModel(model != null ? model.ModelMappingData.ComponentMappingRule : new ComponentMappingRule());
+            RaisePropertyChanged(() => this.ComponentMappingViewModel);
         }
 
         /// <summary>
@@ -282,11 +350,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
         /// 因此这里只需接收传递的ViewModel，无需对其DataContext和依赖项作任何处理。
         /// </summary>
         /// <param name="notification"></param>
-        private void ConvertNotificationEventReceived(ConvertNotification notification)
-        {
-            // Replaces any earlier sub view model; the latest notification wins.
-            this.ComponentMappingViewModel = notification.SubViewModel;
-        }
+
 
 
         #endregion
