@@ -30,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
 
         [ImportingConstructor]
         public FamilyRenameViewModel(IRevitModelManager revitModelManager)
-            : this(((BriraLin.RvtWrapper.DB.Document)revitModelManager.Document).RvtDocument)
+            : this(revitModelManager.Document is BriraLin.RvtWrapper.DB.Document ? ((BriraLin.RvtWrapper.DB.Document)revitModelManager.Document).RvtDocument : null)
         {
         }
 
@@ -94,6 +94,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
         /// </summary>
         private void Load()
         {
+            // Without an open document there is nothing to rename.
+            if (this.document == null)
+            {
+                return;
+            }
             var placed = new FilteredElementCollector(this.document).WhereElementIsNotElementType().ToElements()
                 .Where(e => e.Category != null && e.GetTypeId() != ElementId.InvalidElementId)
                 .GroupBy(e => e.GetTypeId().IntegerValue);

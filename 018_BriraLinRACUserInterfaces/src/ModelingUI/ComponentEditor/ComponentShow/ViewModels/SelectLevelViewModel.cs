@@ -472,7 +472,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentShow.V
         public void InitData()
         {
             //初始化项目所有层
-            var layers = this._revitModelManager.ActiveRevitModel.ProjLayerMgr.Layers;
+            var layers = this._revitModelManager.ActiveRevitModel == null ? new List<Layer>() : this._revitModelManager.ActiveRevitModel.ProjLayerMgr.Layers;
             //范围高度
             var rangeHeightQuery = from i in layers
                                    where "项目基点范围上限值".Equals(i.Instruction)
