@@ -6,7 +6,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
     /// Tree node that carries a component type and a floor level, so components can be picked by
     /// type and level.
     /// </summary>
-    public class ComponentTree : Common.CheckableTreeNode
+    public class ComponentTree : UserInterfaces.Common.CheckableTreeNode
     {
         private Core.DB.Component.Types.ComponentType _componentType;
         public Core.DB.Component.Types.ComponentType ComponentType
@@ -14,6 +14,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             get { return _componentType; }
             set { _componentType = value; NotifyPropertyChanged(() => ComponentType); }
         }
+
+        /// <summary>
+        /// The storey (project layer) of the node.
+        /// </summary>
+        public System.Guid LayerId { get; set; }
 
         private double _level;
         public double Level
