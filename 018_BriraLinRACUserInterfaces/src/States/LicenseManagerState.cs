@@ -6,6 +6,7 @@ using BriraLin.RAC.ExtensionService.Core.Data;
 using BriraLin.RAC.UserInterfaces;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.Activate.StateMachineImp;
+using BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission;
 using States;
 
 namespace StateMachine
@@ -13,8 +14,10 @@ namespace StateMachine
 	/// <summary>
 	/// The licence state of the add-in. Start runs the online licence check (ActivateState); a
 	/// verified licence moves on to the heartbeat (ActivateOnHealthState), anything else to the
-	/// unactivated state (ReadyState), which opens the activation wizard. The add-in counts as
-	/// licensed only while the heartbeat state is current.
+	/// unactivated state (ReadyState), which opens the activation wizard. Where the key settings name
+	/// a USB key, Start runs the key check (UsbKeyState) instead; without a key the add-in is
+	/// unlicensed (UsbKeyInvalidState, which offers the key-invalid screen). The add-in counts as
+	/// licensed only while the heartbeat state, or a key check a key passed, is current.
 	/// </summary>
 	internal class LicenseManagerState
 	{
@@ -44,7 +47,7 @@ namespace StateMachine
 
 		public bool IsActivated
 		{
-			get { return current is ActivateOnHealthState; }
+			get { return current is ActivateOnHealthState || (current is UsbKeyState && UsbKeyState.GetInstance().HasKey); }
 		}
 
 		/// <summary>
@@ -67,7 +70,7 @@ namespace StateMachine
 		/// </summary>
 		public void Start()
 		{
-			DispatcherHelper.MainThreadDispatcher(() => ChangeState(ActivateState.GetInstance()));
+			DispatcherHelper.MainThreadDispatcher(() => ChangeState(UsbKeyState.IsUsbKeyMode() ? (IStateAction)UsbKeyState.GetInstance() : ActivateState.GetInstance()));
 		}
 
 		public void ChangeState(IStateAction next)

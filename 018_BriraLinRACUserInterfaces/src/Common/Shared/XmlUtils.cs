@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace BriraLin.Framework.Utils
 {
     /// <summary>
-    /// Reads objects from XML files.
+    /// Reads and writes objects as XML files.
     /// </summary>
     public static class XmlUtils<T> where T : class
     {
@@ -28,6 +28,17 @@ namespace BriraLin.Framework.Utils
             catch (InvalidOperationException)
             {
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// Writes the object to the file, opened with the given mode.
+        /// </summary>
+        public static void ExportToXml(T value, string path, FileMode mode)
+        {
+            using (var stream = new FileStream(path, mode, FileAccess.Write))
+            {
+                new XmlSerializer(typeof(T)).Serialize(stream, value);
             }
         }
     }

@@ -2,15 +2,15 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using Common;
+using BriraLin.RAC.UserInterfaces.Common;
 using Common.Business;
-using Common.Command;
+using Microsoft.Practices.Prism.Commands;
 using Common.Exceptions;
 using Common.FrameworkExtension.ExceptionExtensions;
 using Microsoft.Win32;
 using BriraLin.RAC.UserInterfaces.UI.Activate.Common;
 using BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.Configs;
-using MB.Rac.Windows;
+using BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.Views;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
@@ -21,11 +21,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
     /// </summary>
     internal class ActivateDogInvalidViewModel : NotificationObject
     {
-        public ImageSource ActivateUp => CommonImages.ActivateUp;
+        public ImageSource ActivateUp => UISetting.ActivateUp;
 
-        public ImageSource ActivateDown => CommonImages.ActivateDown;
+        public ImageSource ActivateDown => UISetting.ActivateDown;
 
-        public string CopyRightBy => ActivateStrings.CopyRight;
+        public string CopyRightBy => BriraLin.RAC.Core.BriraLinInfo.BriraLinInfos.Copyright.PartnerName;
 
         private bool? _dialogResult;
 
@@ -69,13 +69,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
         {
             try
             {
-                var activate = ActivateDependencyResolver.Container.GetInstance<IActivateService>();
+                var activate = Activate.Activate.Instance.ActivateService;
                 // Cached user info is loaded only when none is held yet; an already loaded value
                 // is kept.
-                Activate.Instance.UserInfo = Activate.Instance.UserInfo ?? activate.GetUserInfoFromLocalCacheFile(); //当前注册信息
+                Activate.Activate.Instance.UserInfo = Activate.Activate.Instance.UserInfo ?? activate.GetUserInfoFromLocalCacheFile(); //当前注册信息
                 var activateInfo = activate.GetActiveInfo();
                 Activate.Activate.putout_log("开始验证USB授权", 1);
-                if (activate.CheckWhetherNeedActivate(Activate.Instance.UserInfo, activateInfo) == false)
+                if (activate.CheckWhetherNeedActivate(Activate.Activate.Instance.UserInfo, activateInfo) == false)
                 {
                     Activate.Activate.putout_log("USB授权通过，授权手段：" + activateInfo.ActivateMode.ToString(), 3);
                     this.DialogResult = true;
@@ -92,7 +92,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
                 var result = AutodeskExceptionService.Instance.Handle(e);
                 if (result.Operate == MessageboxOperate.ShowDialog)
                 {
-                    MessageBox.Show(result.ShowContent, AutodeskStrings.BIM360ProductName);
+                    MessageBox.Show(result.ShowContent, BriraLin.RAC.Core.BriraLinInfo.BriraLinInfos.Copyright.ProductName);
                 }
             }
         }
@@ -119,7 +119,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
         /// </summary>
         private void _configSelectCommandExecute()
         {
-            var c = new ConfigSelectWindow();
+            var c = new ActivateSelectWindow();
             c.Owner = Owner;
             c.ShowDialog();
             this.Info = c.NotifyInfo;

@@ -1,16 +1,13 @@
 using System;
 using System.Windows;
-using Common;
 using Common.Business;
-using Common.Command;
+using Microsoft.Practices.Prism.Commands;
 using Common.Exceptions;
 using Common.FrameworkExtension.ExceptionExtensions;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Win32;
-using BriraLin.RAC.UserInterfaces.Common.Localizations;
 using BriraLin.RAC.UserInterfaces.UI.Activate.Common;
 using BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.Configs;
-using MB.Rac.Windows;
 using Button = System.Windows.Controls.Button;
 
 namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
@@ -118,8 +115,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
         /// </summary>
         public void RestoreSetting()
         {
-            var activateMode = Activate.Instance.ActivateService.GetLicenseConfig().ActivateMode;
-            if (activateMode != ActivateMode.ReadUsbDogRemote)
+            var activateMode = Activate.Activate.Instance.ActivateService.GetLicenseConfig().ActivateMode;
+            if (activateMode != ActivateMode.UsbNet)
             {
                 IsUsbLocalChecked = true;
             }
@@ -146,7 +143,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
             {
                 // Local wins whenever its flag is set; the network flag is not read, so any case
                 // without local set saves the remote mode.
-                this.ActivateMode = IsUsbLocalChecked ? ActivateMode.ReadUsbDog : ActivateMode.ReadUsbDogRemote;
+                this.ActivateMode = IsUsbLocalChecked ? ActivateMode.UsbLocal : ActivateMode.UsbNet;
                                                                                                                 //保存到本地配置中
                 try
                 {
@@ -156,7 +153,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
                     config.ActivateMode = ActivateMode;
                     // DialogResult is set only after the save returns, so a failed save keeps the
                     // dialog open and shows the handled error instead.
-                    Activate.Instance.ActivateService.SaveLicenseConfig(config);
+                    Activate.Activate.Instance.ActivateService.SaveLicenseConfig(config);
                     //关闭界面
                     this.DialogResult = true;
                 }
@@ -165,7 +162,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.ViewModels
                     var result = AutodeskExceptionService.Instance.Handle(ex);
                     if (result.Operate == MessageboxOperate.ShowDialog)
                     {
-                        MessageBox.Show(result.ShowContent, AutodeskStrings.BIM360ProductName);
+                        MessageBox.Show(result.ShowContent, BriraLin.RAC.Core.BriraLinInfo.BriraLinInfos.Copyright.ProductName);
                     }
                 }
             });

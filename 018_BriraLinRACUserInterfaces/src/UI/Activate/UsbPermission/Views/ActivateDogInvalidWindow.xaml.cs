@@ -1,8 +1,5 @@
 using System.ComponentModel;
 using System.Windows;
-using Microsoft.Practices.Prism.MefExtensions.Modularity;
-using Microsoft.Practices.Prism.Modularity;
-using BriraLin.RAC.Common.Command;
 using BriraLin.RAC.Common;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.Activate.Common;

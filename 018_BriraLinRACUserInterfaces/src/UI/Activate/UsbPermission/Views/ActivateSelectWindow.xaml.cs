@@ -13,6 +13,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.Views
             set { DataContext = value; }
         }
 
+        /// <summary>
+        /// What the key-invalid screen shows after this dialog: the key settings saved, or nothing
+        /// when it was left without saving.
+        /// </summary>
+        public string NotifyInfo
+        {
+            get { return ViewModel.DialogResult == true ? "加密锁设置已保存，请重试。" : null; }
+        }
+
         public ActivateSelectWindow()
         {
             InitializeComponent();
