@@ -7,11 +7,16 @@ using BriraLin.EncryptionService;
 using BriraLin.Framework;
 using BriraLin.RAC.ExtensionService.Impl;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.Core;
 using BriraLin.RAC.UserInterfaces.Services;
+using BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission;
+using BriraLin.RAC.UserInterfaces.UI.Activate.UsbPermission.Configs;
+using Common.Business;
 using BriraLin.RAC.UserInterfaces.UI.Activate.StateMachineImp;
 using StateMachine;
 using States;
 using Xunit;
+using KeyCheck = BriraLin.RAC.UserInterfaces.UI.Activate.Activate.Activate;
 
 namespace BriraLin.RAC.Licensing.Tests
 {
@@ -54,6 +59,32 @@ namespace BriraLin.RAC.Licensing.Tests
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void WithTheKeySettingsNamingAUsbKeyAndNoKeyPresentTheAddInStartsUnlicensedAndOffersTheKeyInvalidScreen()
+        {
+            bool hadUserFolder = Directory.Exists(CoreSetting.UserFolder);
+            KeyCheck.Instance.ActivateService.SaveLicenseConfig(new UsbLicenseConfig(null, 0) { ActivateMode = ActivateMode.UsbLocal });
+            try
+            {
+                UISetting.Activate = true;
+
+                LicenseManagerState.State.Start();
+
+                Assert.IsType<UsbKeyInvalidState>(LicenseManagerState.State.CurrentState);
+                Assert.False(LicenseManagerState.State.IsActivated);
+                Assert.False(UISetting.Activate);
+                Assert.Equal(UsbKeyActivateService.NoKeyMessage, KeyCheck.last_err);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(CoreSetting.UserFolder, "UsbLicenseConfig.xml"));
+                if (!hadUserFolder)
+                {
+                    Directory.Delete(CoreSetting.UserFolder);
+                }
             }
         }
 
