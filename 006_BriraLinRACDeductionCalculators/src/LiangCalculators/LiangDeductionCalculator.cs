@@ -4,23 +4,36 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Sets;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Element.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Quantity;
-using BriraLin.RAC.Core.DB.Quantity.Calculators;
-using BriraLin.RAC.Core.DB.Rule.Calculators;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Utility.ExceptionHandling;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Reference;
-using BriraLin.RvtWrapper.Core.DB.Type;
+using BriraLin.RAC.Core.DB.Quantity;
+using BriraLin.RAC.Utility.ExceptionHandling;
+using BriraLin.RAC.Core.DB.Element.Instances;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {
-    public class LiangDeductionCalculator : BaseDeductionCalculator
+    public partial class LiangDeductionCalculator : BaseDeductionCalculator
     {
+        /// <summary>
+        /// 梁的缺省校正量（与几何的尺寸容差相同）。
+        /// </summary>
+        protected const double DEFAULTCALILIANG = 0.01;
+
+        /// <summary>
+        /// 最近的中心线属性（为 -1 时不报零长度的警告）；未设定时为 null。
+        /// </summary>
+        protected IPropertyInstance latelyCenter;
+
+        /// <summary>
+        /// 正在计算的扣减的选项。
+        /// </summary>
+        protected CalculatorOptions options
+        {
+            get { return Option; }
+        }
+
         #region Calculators
 
         /// <summary>
@@ -268,7 +281,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 
                     if (casthtest != null)
                     {
-                        var gen = casthtest.Instance.RawInstance.Solid;
+                        var gen = casthtest.Instance.RawInstance().Solid();
 
                         // The comparison value is the height of the solid's bounding box, not the
                         // quantity the calculator reports.
@@ -432,8 +445,8 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         {
             // Both BRep generators must exist for the intersection step. If either is missing, the
             // volume is zeroed and the method returns.
-            var targetGen = options.HostModelInstance.Instance.BRepGenerator;
-            var sourceGen = options.DaleSuccessDeductCompoentInstances.RawInstance.BRepGenerator;
+            var targetGen = options.HostModelInstance.Instance.BRepGenerator();
+            var sourceGen = options.DaleSuccessDeductCompoentInstances.RawInstance.BRepGenerator();
             var sourceCompInstance = options.DaleSuccessDeductCompoentInstances;
 
             var own3dHeight = options.HostModelInstance.CalculateQuantity(QuantityType.Height);
@@ -443,7 +456,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
             // apply even when the volume is then zeroed.
             if (own3dHeight > sub3dHeight)
             {
-                AddOpenTop(options, interResult, options.DaleSuccessDeductCompoentInstances.Instance.SolidGenerator.Result);
+                AddOpenTop(options, interResult, options.DaleSuccessDeductCompoentInstances.Instance.SolidGenerator().Result);
             }
 
             if (targetGen == null || sourceGen == null)
@@ -482,13 +495,13 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         {
             // The side faces are those whose outer boundary length matches the longest face
             // intersection with the sub solid's XY plane, within DEFAULTCALILIANG.
-            var faces = GetSideFaces(options.Solid, subSolid.XYPlane);
+            var faces = GetSideFaces(options.Solid, subSolid.XYPlane());
 
             // Adding Normal*5 and subtracting Normal*10 nets to the inner point moved by -5 along
             // the normal. This needs at least two faces, or the indexing throws.
-            var face1Point1 = subSolid.Normal * 5 + faces[0].CalcInnerPoint() - subSolid.Normal * 10;
+            var face1Point1 = subSolid.Normal() * 5 + faces[0].CalcInnerPoint() - subSolid.Normal() * 10;
 
-            var face2Point1 = subSolid.Normal * 5 + faces[1].CalcInnerPoint() - subSolid.Normal * 10;
+            var face2Point1 = subSolid.Normal() * 5 + faces[1].CalcInnerPoint() - subSolid.Normal() * 10;
 
             var lineDirection = face2Point1 - face1Point1;
 
@@ -501,7 +514,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 
             // The cross product length, times the area of the first face, times 100, is added to
             // SideArea.
-            var area = (subSolid.XYPlane.Normal.CrossProduct(lineDirection)).Length() * faces[0].CalcArea() * 100;
+            var area = (subSolid.XYPlane().Normal.CrossProduct(lineDirection)).Length() * faces[0].CalcArea() * 100;
 
             interResult.QuantityUnit.SideArea += area;
 
@@ -541,7 +554,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                     foreach (var pH in planBrep)
                     {
                         // The intersection uses tolerance 1, unlike the 0.0 used elsewhere.
-                        var subSolid = options.Service.RhinoDotNet.BrepUnion(new[] {pH}, new []{ options.ModelInstance.Instance.SolidGenerator.Result}, BooleanOperationsType.Intersect, 1);
+                        var subSolid = options.Service.RhinoDotNet.BrepUnion(new[] {pH}, new []{ options.ModelInstance.Instance.SolidGenerator().Result}, BooleanOperationsType.Intersect, 1);
 
                         if (subSolid != null && subSolid.Count > 0)
                         {
@@ -567,7 +580,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         /// <summary>
         /// Reads the options member from the instance state, not from a parameter.
         /// </summary>
-        private IList<IFace> GetSideFaces(ISolid solid, ICurve curve)
+        private IList<IFace> GetSideFaces(ISolid solid, SolidPlane curve)
         {
             var maxLength = 0.0;
 
@@ -598,7 +611,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
             {
                 // Top and bottom faces are excluded. Side faces are matched by outer boundary
                 // length within DEFAULTCALILIANG of the maximum.
-                if (face.CalcDFaceResult != IDFace.Top && face.CalcDFaceResult != IDFace.Bottom && Math.Abs(face.CalcOuterBoundary().CalcLength() - maxLength) < DEFAULTCALILIANG)
+                if (face.CalcDFaceResult() != IDFace.Top && face.CalcDFaceResult() != IDFace.Bottom && Math.Abs(face.CalcOuterBoundary().CalcLength() - maxLength) < DEFAULTCALILIANG)
                 {
                     faces.Add(face);
                 }

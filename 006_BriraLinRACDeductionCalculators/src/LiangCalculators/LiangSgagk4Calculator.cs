@@ -3,13 +3,11 @@ using System.ComponentModel.Composition;
 
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Values;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Quantity;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Geometry;
-using BriraLin.RvtWrapper.Wrapper;
+using BriraLin.RAC.Core.DB.Quantity;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

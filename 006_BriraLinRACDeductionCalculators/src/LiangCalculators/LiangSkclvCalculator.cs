@@ -4,9 +4,9 @@ using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.Framework.Geometry;
 
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.Framework.Geometry;
 
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators

@@ -5,8 +5,8 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Geometry.GeometryInterface;
 using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Geometry.GeometryInterface;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

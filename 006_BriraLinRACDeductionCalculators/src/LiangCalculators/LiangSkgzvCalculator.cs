@@ -3,11 +3,10 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Geometry.GeometryInterface;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Deduct;
+using BriraLin.RAC.Geometry.GeometryInterface;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
-using BriraLin.Framework.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.Calculate;
+using BriraLin.Framework.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators {
     [PartCreationPolicy(CreationPolicy.NonShared)]

@@ -6,9 +6,9 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.UserExtensions;
 using BriraLin.RAC.Core.DB.Helpers;
-using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {
@@ -61,7 +61,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 
             // A stored 0 key wins over Value as the running base. For example, Values[0]=2 and
             // p2=3 gives Value 5.
-            var v1 = o.Values.ContainsKey(0) ? o.Values[0] : o.Value ?? 0.0;
+            var v1 = o.Values.ContainsKey(0) ? o.Values[0] : o.Value;
 
             o.Value = v1 + p2;
 

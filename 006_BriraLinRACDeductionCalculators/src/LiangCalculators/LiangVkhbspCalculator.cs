@@ -6,6 +6,8 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.UserExtensions;
+using BriraLin.RAC.Core.DB.Helpers;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {
@@ -47,7 +49,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
             if (!double.TryParse((string) i.DedcutPropertyValue.ComputeValue, out p2)) return;
             
             // For example, with no 0 key, Value 1.5 and p2 0.5, Value becomes 2.0.
-            var v1 = o.Values.ContainsKey(0) ? o.Values[0] : o.Value ?? 0.0;
+            var v1 = o.Values.ContainsKey(0) ? o.Values[0] : o.Value;
 
             o.Value = v1 + p2;
 

@@ -6,6 +6,8 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DB.Component.UserExtensions;
+using BriraLin.RAC.Core.DB.Helpers;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {
@@ -45,7 +47,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
             // Only NumbericType values whose string parses as double are added.
             if (!double.TryParse((string)i.DedcutPropertyValue.ComputeValue, out p2)) return;
 
-            var v1 = o.Values.ContainsKey(0) ? o.Values[0] : o.Value ?? 0.0;
+            var v1 = o.Values.ContainsKey(0) ? o.Values[0] : o.Value;
 
             o.Value = v1 + p2;
 

@@ -6,9 +6,9 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.UserExtensions;
 using BriraLin.RAC.Core.DB.Helpers;
-using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

@@ -1,18 +1,11 @@
 using System.ComponentModel.Composition;
 
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Calculate.DASReader;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.VolumeReader;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.Utility;
-using BriraLin.RAC.Core.Geometry.Polygons;
 using BriraLin.RAC.Core.DB.Property;
 
-using BriraLin.RAC.Core.Parameter.DASMapping;
-using BriraLin.RAC.Core.Parameter.ModelParameter;
-using BriraLin.RAC.Core.Utility.Statistic;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

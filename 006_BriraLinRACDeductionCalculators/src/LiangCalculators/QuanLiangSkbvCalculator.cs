@@ -4,12 +4,12 @@ using System.ComponentModel.Composition;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Shape;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.DB.Component.Shape;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {
@@ -77,23 +77,23 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         /// </summary>
         private bool IsInside(ModelInstance i)
         {
-            if (!(i.Element is FamilyInstance))
+            if (!(i.Element is IFamilyInstance))
                 return false;
-            var f = i.Element as FamilyInstance;
+            var f = i.Element as IFamilyInstance;
             if (f.Host == null)
                 return false;
 
             // The facing direction is scaled by 10000 so the cast segment runs past the host's
             // bottom face. Only crossings within that length are counted.
             var outer = f.FacingOrientation.AsVector3D() * 10000;
-            var p = f.Location.Point;
-            p.Z -= 1;
+            var p = ((ILocationPoint)f.Location).Point;
+            p = new XYZ(p.X, p.Y, p.Z - 1);
 
             // Uses the even-odd rule. An odd number of crossings with the bottom face means the
             // point lies inside its outline, and an even number, including zero, means it lies
             // outside.
             return GeometryUtil.GeometryHelper
-                .GetIntersections(f.Host.PartialGeometry.GetBottomFace(), p, outer, false).Count % 2 == 1;
+                .GetIntersections(f.Host.PartialGeometry().GetBottomFace(), p, outer, false).Count % 2 == 1;
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
             // When no HOST value is stored, a new empty ModelInstance is used as the host.
             var host = model.GetValue<ModelInstance>("HOST", new ModelInstance());
 
-            var tool = model.ElementUtilsCreateSolidSolid(component, host, BooleanOperationsType.INTERSECT);
+            var tool = model.ElementUtilsCreateSolidSolid(component, host, BooleanOperationsType.Intersect);
 
             var volume = GetVolume(GetGeometryElement(tool));
             var length = GetLength(tool);

@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Element.Enums;
 using BriraLin.RAC.Core.DB.Quantity;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators

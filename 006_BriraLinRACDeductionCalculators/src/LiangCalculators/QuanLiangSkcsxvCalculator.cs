@@ -2,7 +2,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Element.Enums;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

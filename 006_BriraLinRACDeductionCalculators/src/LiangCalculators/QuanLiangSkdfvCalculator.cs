@@ -1,11 +1,11 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.Statistics;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.Calculate.Statistics;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

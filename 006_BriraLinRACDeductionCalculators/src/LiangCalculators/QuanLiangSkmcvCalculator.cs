@@ -2,11 +2,12 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Component.Options;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;
-using SKM;
 using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.DB.Component.Options;
+using SKM;
+using BriraLin.RAC.Core.Calculate.Statistics;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

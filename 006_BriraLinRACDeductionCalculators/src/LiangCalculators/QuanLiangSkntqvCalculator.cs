@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Calculate.DASReader;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.VolumeReader;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Geometry;
-using BriraLin.RAC.Core.Utility.Statistic;
 using BriraLin.RAC.DeductionCalculators;
-using BriraLin.RAC.Core.Parameter.DASMapping;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

@@ -1,12 +1,12 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.Statistics;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 
 using BriraLin.RAC.Core.DB.Component.Instances;
-using SKM;
 using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.Calculate.Statistics;
+using SKM;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

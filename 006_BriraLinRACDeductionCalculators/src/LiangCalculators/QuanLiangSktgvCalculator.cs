@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Element.Enums;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
@@ -38,7 +37,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                             {
                                 // A nonempty Boolean intersection, with tolerance 0.0, marks the
                                 // component as overlapping the host.
-                                var interResult = options.Service.RhinoDotNet.BrepUnion(new[] { options.HostModelInstance.Instance.SolidGenerator.Result }, new[] { curComponentInstance.Instance.RawInstance.Solid }, BooleanOperationsType.Intersect, 0.0);
+                                var interResult = options.Service.RhinoDotNet.BrepUnion(new[] { options.HostModelInstance.Instance.SolidGenerator().Result }, new[] { curComponentInstance.Instance.RawInstance().Solid() }, BooleanOperationsType.Intersect, 0.0);
 
                                 if (interResult.Count > 0)
                                 {

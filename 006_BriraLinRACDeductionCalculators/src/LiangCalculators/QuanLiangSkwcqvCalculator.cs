@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Element.Enums;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
@@ -115,7 +114,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         /// <returns></returns>
         private bool IntersectsHost(ModelInstance compInstance)
         {
-            var result = options.Service.RhinoDotNet.BrepUnion(new[] { options.HostModelInstance.Instance.SolidGenerator.Result }, new[] { compInstance.Instance.RawInstance.Solid }, BooleanOperationsType.Intersect, 0.0);
+            var result = options.Service.RhinoDotNet.BrepUnion(new[] { options.HostModelInstance.Instance.SolidGenerator().Result }, new[] { compInstance.Instance.RawInstance().Solid() }, BooleanOperationsType.Intersect, 0.0);
 
             return result.Count > 0;
         }

@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Element.Enums;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
@@ -35,7 +34,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                         {
                             foreach (var curCompInstance in element.Instances)
                             {
-                                var intersection = options.Service.RhinoDotNet.BrepUnion(new[] { options.HostModelInstance.Instance.SolidGenerator.Result }, new[] { curCompInstance.Instance.RawInstance.Solid }, BooleanOperationsType.Intersect, 0.0);
+                                var intersection = options.Service.RhinoDotNet.BrepUnion(new[] { options.HostModelInstance.Instance.SolidGenerator().Result }, new[] { curCompInstance.Instance.RawInstance().Solid() }, BooleanOperationsType.Intersect, 0.0);
 
                                 if (intersection.Count > 0)
                                 {

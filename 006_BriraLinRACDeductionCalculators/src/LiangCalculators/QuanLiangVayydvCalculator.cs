@@ -3,10 +3,10 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Component.Options;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;
 using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.DB.Component.Options;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

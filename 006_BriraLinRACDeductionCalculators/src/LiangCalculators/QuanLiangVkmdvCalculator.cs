@@ -1,8 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.AttrName;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Lines;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators

@@ -7,6 +7,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.DB.Component.Options;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

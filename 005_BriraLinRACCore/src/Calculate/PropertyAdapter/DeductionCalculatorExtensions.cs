@@ -14,7 +14,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         /// </summary>
         public static InterResult Calculate(this IDeductionCalculator calculator, CalculatorOptions options, double value)
         {
-            var result = new InterResult(value);
+            var result = new InterResult(value) { Instance = options.CurrentInstance };
             var components = options.DeductComponent == null ? calculator.GetDeductComponents(options) : null;
             if (components == null || components.Count == 0)
             {

@@ -38,6 +38,22 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         public string Remark { get; set; }
         public ComponentType TypeId { get; set; }
 
+        /// <summary>
+        /// The type the define's components belong to (its TypeId).
+        /// </summary>
+        public ComponentType ParentType
+        {
+            get { return TypeId; }
+        }
+
+        /// <summary>
+        /// What the define is (its remark).
+        /// </summary>
+        public string Description
+        {
+            get { return Remark; }
+        }
+
         public virtual ComponentCategory GetCategory()
         {
             return m_category;

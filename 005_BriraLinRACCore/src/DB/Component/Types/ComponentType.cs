@@ -403,6 +403,11 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Zckzmtjh = ZhuanMo,
         Zckzv = ZhuanMo,
         kBanDeduce = Ban,
+        Undefined = Null,
+        // 草图绘制的构件：自定义面
+        Sketch = ZiDingYiMian,
+        // 挡土墙
+        RETAINING_WALL = Qiang,
         Dt_kengji = KengJi,
         Q_NQ1 = Qiang,
         WQQ = Qiang,

@@ -1,0 +1,824 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Utility.ExceptionHandling;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Core.DB.Component.Instances
+{
+    /// <summary>
+    /// What the deduction calculators read on an instance: its named values (its calculated
+    /// results, else the element's parameters), its component key, storey, relationships and the
+    /// problems found while calculating it.
+    /// </summary>
+    public partial class ModelInstance
+    {
+        private readonly List<CalcException> m_calcExceptions = new List<CalcException>();
+
+        /// <summary>
+        /// The value of the named property: the instance's calculated result of that name (its text
+        /// when it has one, else its value), else the element's parameter of that name; null when
+        /// neither exists.
+        /// </summary>
+        public object GetNamedValue(string name)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                return null;
+            }
+            var result = AnalysisStatus == null ? null : AnalysisStatus.GetResult(name);
+            if (result != null)
+            {
+                return string.IsNullOrEmpty(result.Text) ? (object)result.Value : result.Text;
+            }
+            var parameter = Instance == null ? null : Instance.LookupParameter(name);
+            if (parameter == null || !parameter.HasValue)
+            {
+                return null;
+            }
+            switch (parameter.StorageType)
+            {
+                case StorageType.Double:
+                    return parameter.AsDouble();
+                case StorageType.Integer:
+                    return parameter.AsInteger();
+                case StorageType.String:
+                    return parameter.AsString();
+                case StorageType.ElementId:
+                    var id = parameter.AsElementId();
+                    return id == null ? (object)null : id.IntegerValue;
+                default:
+                    return null;
+            }
+        }
+
+        /// <summary>
+        /// The named value as a number (0 when absent or not a number).
+        /// </summary>
+        public double GetNamedNumber(string name)
+        {
+            var value = GetNamedValue(name);
+            double number;
+            return value is double ? (double)value
+                : value is int ? (int)value
+                : value != null && double.TryParse(value.ToString(), out number) ? number : 0.0;
+        }
+
+        /// <summary>
+        /// The key of the instance's component: its define's name and type, the define's and the
+        /// instance's properties.
+        /// </summary>
+        public ComponentKey Key
+        {
+            get { return new ComponentKey(this); }
+        }
+
+        /// <summary>
+        /// The element as it is in the model.
+        /// </summary>
+        public IElement RawInstance
+        {
+            get { return Instance; }
+        }
+
+        /// <summary>
+        /// The component the instance is made of (its key).
+        /// </summary>
+        public ComponentKey Component
+        {
+            get { return Key; }
+        }
+
+        /// <summary>
+        /// The problems found while calculating the instance.
+        /// </summary>
+        public IList<CalcException> CalcException
+        {
+            get { return m_calcExceptions; }
+        }
+
+        /// <summary>
+        /// The storey of the instance (its level up to the next one).
+        /// </summary>
+        public FloorInfo Floor
+        {
+            get { return new FloorInfo(this); }
+        }
+
+        /// <summary>
+        /// The instance's properties by name.
+        /// </summary>
+        public InstanceProperties Properties
+        {
+            get { return new InstanceProperties(this); }
+        }
+
+        /// <summary>
+        /// The instance's relationships with the components it meets.
+        /// </summary>
+        public InstanceRelationships Relationships
+        {
+            get { return new InstanceRelationships(this); }
+        }
+
+        /// <summary>
+        /// A mark a calculation may set on the instance.
+        /// </summary>
+        public object Tag { get; set; }
+
+        /// <summary>
+        /// The component type of the instance.
+        /// </summary>
+        public ComponentType Category
+        {
+            get { return ComponentType; }
+        }
+
+        /// <summary>
+        /// The component defines of the model the instance belongs to.
+        /// </summary>
+        public ModelSchema Schema
+        {
+            get { return new ModelSchema(); }
+        }
+
+        /// <summary>
+        /// The Id of the instance's define.
+        /// </summary>
+        public Guid CineID
+        {
+            get { return DefineByType; }
+        }
+
+        /// <summary>
+        /// The instance's named values (see GetNamedValue).
+        /// </summary>
+        public NamedValueReader Instaces
+        {
+            get { return new NamedValueReader(this); }
+        }
+
+        /// <summary>
+        /// The model-level values of the instance: its named values and its host.
+        /// </summary>
+        public InstanceModel Model
+        {
+            get { return new InstanceModel(this); }
+        }
+
+        /// <summary>
+        /// The surface area of the instance's solid, in mm².
+        /// </summary>
+        public double SurfaceArea
+        {
+            get
+            {
+                var solid = Instance == null ? null : Solid;
+                return solid == null ? 0.0 : solid.SurfaceArea * MmPerFoot * MmPerFoot;
+            }
+        }
+
+        /// <summary>
+        /// The area of the instance's plan projection (its bounding box in plan), in mm².
+        /// </summary>
+        public double ProjPlaneArea
+        {
+            get
+            {
+                var size = BoxSize();
+                return size[0] * size[1];
+            }
+        }
+
+        /// <summary>
+        /// The size of the plan projection: its larger side, in mm.
+        /// </summary>
+        public double ProjPlaneSize
+        {
+            get
+            {
+                var size = BoxSize();
+                return Math.Max(size[0], size[1]);
+            }
+        }
+
+        /// <summary>
+        /// The developed area of the instance's sides (perimeter of the plan box times its height),
+        /// in mm².
+        /// </summary>
+        public double ThisSideDevelopedArea
+        {
+            get
+            {
+                var size = BoxSize();
+                return 2.0 * (size[0] + size[1]) * size[2];
+            }
+        }
+
+        /// <summary>Where the part sits on its host (its LocationPType value).</summary>
+        public ComponentPType LocationPType
+        {
+            get { return (ComponentPType)(int)GetNamedNumber("LocationPType"); }
+        }
+
+        /// <summary>How the part's section shape is given (its DiamShapeTypeCategory value).</summary>
+        public DiamShapeTypeCategory DiamShapeTypeCategory
+        {
+            get { return (DiamShapeTypeCategory)(int)GetNamedNumber("DiamShapeTypeCategory"); }
+        }
+
+        /// <summary>The first size of the section shape (its ShapeAttr1 value).</summary>
+        public double ShapeAttr1
+        {
+            get { return GetNamedNumber("ShapeAttr1"); }
+        }
+
+        /// <summary>The second size of the section shape (its ShapeAttr2 value).</summary>
+        public double ShapeAttr2
+        {
+            get { return GetNamedNumber("ShapeAttr2"); }
+        }
+
+        /// <summary>The code of the section shape (its ShapeTypeCode value).</summary>
+        public int ShapeTypeCode
+        {
+            get { return (int)GetNamedNumber("ShapeTypeCode"); }
+        }
+
+        /// <summary>Whether the part was changed to a slot (its IsChanged4Slot value is not 0).</summary>
+        public bool IsChanged4Slot
+        {
+            get { return GetNamedNumber("IsChanged4Slot") != 0.0; }
+        }
+
+        /// <summary>
+        /// The kind of structure the instance is, by its material: reinforced concrete when a material
+        /// name says concrete.
+        /// </summary>
+        public ModelType Type
+        {
+            get
+            {
+                var material = MaterialName ?? string.Empty;
+                return material.Contains("混凝土") || material.Contains("砼") ? ModelType.RC : ModelType.Other;
+            }
+        }
+
+        private const double MmPerFoot = 304.8;
+
+        /// <summary>
+        /// The sizes (X, Y, Z) of the instance's solid's bounding box, in mm.
+        /// </summary>
+        private double[] BoxSize()
+        {
+            var solid = Instance == null ? null : Solid;
+            var box = solid == null ? null : solid.GetBoundingBox();
+            if (box == null)
+            {
+                return new double[3];
+            }
+            return new[]
+            {
+                (box.Max.X - box.Min.X) * MmPerFoot, (box.Max.Y - box.Min.Y) * MmPerFoot, (box.Max.Z - box.Min.Z) * MmPerFoot
+            };
+        }
+    }
+
+    /// <summary>Where a part sits on its host.</summary>
+    public enum ComponentPType
+    {
+        None = 0,
+        Internal,
+        Contact
+    }
+
+    /// <summary>How a part's section shape is given.</summary>
+    public enum DiamShapeTypeCategory
+    {
+        None = 0,
+        Rectangle,
+        ByShapeAttribute
+    }
+
+    /// <summary>The kind of structure a component is.</summary>
+    public enum ModelType
+    {
+        Other = 0,
+        RC
+    }
+
+    /// <summary>How a component is located: at a point or along a line.</summary>
+    public enum ComponentLocationType
+    {
+        None = 0,
+        Position,
+        LinearLocation
+    }
+
+    /// <summary>
+    /// The named values of an instance, read by name.
+    /// </summary>
+    public class NamedValueReader
+    {
+        private readonly ModelInstance _instance;
+
+        public NamedValueReader(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        public object this[string name]
+        {
+            get { return _instance.GetNamedValue(name); }
+        }
+
+        /// <summary>
+        /// The named value as T, or the default when it is absent or of another type.
+        /// </summary>
+        public T GetValue<T>(string name, T defaultValue)
+        {
+            var value = _instance.GetNamedValue(name);
+            return value is T ? (T)value : defaultValue;
+        }
+    }
+
+    /// <summary>
+    /// The model-level values of an instance: "HOST" is the instance of the element hosting its
+    /// element (an opening's wall), any other name its named value.
+    /// </summary>
+    public class InstanceModel
+    {
+        private readonly ModelInstance _instance;
+
+        public InstanceModel(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        public T GetValue<T>(string name, T defaultValue)
+        {
+            object value;
+            if (name == "HOST")
+            {
+                var familyInstance = _instance.Instance as IFamilyInstance;
+                var host = familyInstance == null ? null : familyInstance.Host;
+                value = host == null ? null : CurrentModel.Instances.FirstOrDefault(i => i.Instance != null && i.Instance.Id.IntegerValue == host.Id.IntegerValue);
+            }
+            else
+            {
+                value = _instance.GetNamedValue(name);
+            }
+            return value is T ? (T)value : defaultValue;
+        }
+
+        /// <summary>
+        /// The solids of two instances combined by the Boolean operation; null when either has no
+        /// solid or the operation fails.
+        /// </summary>
+        public ISolid ElementUtilsCreateSolidSolid(ModelInstance first, ModelInstance second, BooleanOperationsType operation)
+        {
+            var a = first == null || first.Instance == null ? null : first.Solid;
+            var b = second == null || second.Instance == null ? null : second.Solid;
+            var utils = BriraLin.Framework.MefContainer.Container == null ? null
+                : BriraLin.Framework.MefContainer.Container.GetExportedValueOrDefault<BriraLin.RvtWrapper.Core.Utilities.IBooleanOperationsUtils>();
+            if (a == null || b == null || utils == null)
+            {
+                return null;
+            }
+            try
+            {
+                return utils.ExecuteBooleanOperation(a, b, operation);
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The properties of an instance by name.
+    /// </summary>
+    public class InstanceProperties
+    {
+        private readonly ModelInstance _instance;
+
+        public InstanceProperties(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        public InstancePropertyValue this[string name]
+        {
+            get { return new InstancePropertyValue(_instance.GetNamedValue(name)); }
+        }
+
+        public bool Contains(string name)
+        {
+            return _instance.GetNamedValue(name) != null;
+        }
+    }
+
+    /// <summary>
+    /// The value of one property of an instance.
+    /// </summary>
+    public class InstancePropertyValue
+    {
+        public InstancePropertyValue(object value)
+        {
+            Value = value;
+        }
+
+        public object Value { get; private set; }
+
+        /// <summary>
+        /// The component type of the component the property names (Null when it names none).
+        /// </summary>
+        public ComponentType ComponentType
+        {
+            get
+            {
+                var instance = Value as ModelInstance;
+                return instance == null ? ComponentType.Null : instance.ComponentType;
+            }
+        }
+
+        /// <summary>
+        /// The value as T (numbers converted), or the default when absent or not convertible.
+        /// </summary>
+        public T GetValue<T>(T defaultValue)
+        {
+            if (Value is T)
+            {
+                return (T)Value;
+            }
+            try
+            {
+                return Value == null ? defaultValue : (T)Convert.ChangeType(Value, typeof(T));
+            }
+            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+            {
+                return defaultValue;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The relationships of an instance: the components it meets, to be deducted.
+    /// </summary>
+    public class InstanceRelationships
+    {
+        private readonly ModelInstance _instance;
+
+        public InstanceRelationships(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        /// <summary>
+        /// One relationship per component that intersects the instance.
+        /// </summary>
+        public IList<InstanceRelationship> Deduct
+        {
+            get { return CurrentModel.GetIntersectComponents(_instance).Select(c => new InstanceRelationship(c)).ToList(); }
+        }
+    }
+
+    /// <summary>
+    /// A relationship with one related component: whatever its role is called, it names that
+    /// component.
+    /// </summary>
+    public class InstanceRelationship
+    {
+        public InstanceRelationship(ModelInstance related)
+        {
+            Properties = new RelatedComponents(related);
+        }
+
+        public RelatedComponents Properties { get; private set; }
+
+        public class RelatedComponents
+        {
+            private readonly ModelInstance _related;
+
+            internal RelatedComponents(ModelInstance related)
+            {
+                _related = related;
+            }
+
+            public ModelInstance this[string role]
+            {
+                get { return _related; }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The key of a component: the define's name, code and type, where it is located, its
+    /// define-level and instance-level properties.
+    /// </summary>
+    public class ComponentKey
+    {
+        private readonly ModelInstance _instance;
+
+        public ComponentKey(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        public string Name
+        {
+            get { return _instance.ComponentDef == null ? _instance.Name : _instance.ComponentDef.Name; }
+        }
+
+        /// <summary>The code of the component (its type's number).</summary>
+        public string Code
+        {
+            get { return ((int)_instance.ComponentType).ToString(); }
+        }
+
+        /// <summary>The component's key (its define's name).</summary>
+        public string Key
+        {
+            get { return Name; }
+        }
+
+        public ComponentType? ComponentType
+        {
+            get { return _instance.ComponentDef == null ? (ComponentType?)null : _instance.ComponentType; }
+        }
+
+        /// <summary>
+        /// Located along a line when the element has a location curve, else at a point.
+        /// </summary>
+        public ComponentLocationType LocationType
+        {
+            get { return _instance.LocationCurve != null ? ComponentLocationType.LinearLocation : ComponentLocationType.Position; }
+        }
+
+        /// <summary>
+        /// The instance's calculated results, one property each.
+        /// </summary>
+        public IList<PropertyInstance> CommonProperties
+        {
+            get
+            {
+                var status = _instance.AnalysisStatus;
+                if (status == null)
+                {
+                    return new List<PropertyInstance>();
+                }
+                return status.Results.Select(pair => string.IsNullOrEmpty(pair.Value.Text)
+                    ? (PropertyInstance)new DoublePropertyInstance(pair.Key, pair.Value.Value)
+                    : new PropertyInstance(pair.Key, pair.Value.Text)).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The element's parameters, one property each.
+        /// </summary>
+        public IList<PropertyInstance> SpecialProperties
+        {
+            get
+            {
+                var element = _instance.Instance;
+                if (element == null || element.Parameters == null)
+                {
+                    return new List<PropertyInstance>();
+                }
+                return element.Parameters.Where(p => p.Definition != null)
+                    .Select(p => p.StorageType == StorageType.Double
+                        ? new DoublePropertyInstance(p.Definition.Name, p.AsDouble())
+                        : new PropertyInstance(p.Definition.Name, p.StorageType == StorageType.Integer ? (object)p.AsInteger() : p.AsString()))
+                    .ToList();
+            }
+        }
+
+        /// <summary>
+        /// The calculators the component's define names for its quantities (none here: the
+        /// engine takes the calculators exported for the type).
+        /// </summary>
+        public IList<CustomCalculator> CustomCalculators
+        {
+            get { return new List<CustomCalculator>(); }
+        }
+    }
+
+    /// <summary>
+    /// A calculator a component define names for one kind of quantity.
+    /// </summary>
+    public class CustomCalculator
+    {
+        public CustomCalculator()
+        {
+            Calcs = new List<CustomCalculation>();
+        }
+
+        public string TypeForQuantity { get; set; }
+        public IList<CustomCalculation> Calcs { get; private set; }
+    }
+
+    /// <summary>
+    /// One quantity a custom calculator gives, and the property it reads.
+    /// </summary>
+    public class CustomCalculation
+    {
+        public string Key { get; set; }
+        public CustomCalculationUnit QuantityUnit { get; set; }
+    }
+
+    public class CustomCalculationUnit
+    {
+        public BriraLin.RAC.Core.DB.Quantity.QuantityType Type { get; set; }
+    }
+
+    /// <summary>
+    /// One property of a component: its name, value and whether it shows.
+    /// </summary>
+    public class PropertyInstance : IPropertyInstance
+    {
+        public PropertyInstance(string key, object result)
+        {
+            Key = key;
+            Result = result;
+            Visible = true;
+        }
+
+        public string Key { get; private set; }
+        public object Result { get; protected set; }
+        public bool Visible { get; set; }
+    }
+
+    /// <summary>
+    /// A numeric property; Confidence is how far its value is to be trusted (1 when calculated).
+    /// </summary>
+    public class DoublePropertyInstance : PropertyInstance
+    {
+        public DoublePropertyInstance(string key, double value)
+            : base(key, value)
+        {
+            Value = value;
+            Confidence = 1.0;
+        }
+
+        public double Value { get; private set; }
+        public double Confidence { get; set; }
+    }
+
+    public interface IPropertyInstance
+    {
+        string Key { get; }
+        object Result { get; }
+        bool Visible { get; set; }
+    }
+
+    /// <summary>
+    /// The storey of an instance: its level up to the next level above, and the components on it.
+    /// </summary>
+    public class FloorInfo
+    {
+        private readonly ModelInstance _instance;
+
+        public FloorInfo(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        /// <summary>
+        /// The level of the instance's element, or null.
+        /// </summary>
+        public ILevel Level
+        {
+            get
+            {
+                var element = _instance.Instance;
+                return element == null || element.Document == null || element.LevelId == null
+                    ? null : element.Document.GetElement(element.LevelId) as ILevel;
+            }
+        }
+
+        /// <summary>
+        /// The storey height in m: from the level to the next level above (0 for the top level or
+        /// without a level).
+        /// </summary>
+        public double Height
+        {
+            get
+            {
+                var level = Level;
+                if (level == null)
+                {
+                    return 0.0;
+                }
+                var above = level.Document.GetAllElements().OfType<ILevel>()
+                    .Where(l => l.Elevation > level.Elevation + 1e-9).Select(l => l.Elevation).ToList();
+                return above.Count == 0 ? 0.0 : (above.Min() - level.Elevation) * 0.3048;
+            }
+        }
+
+        /// <summary>
+        /// The components on the storey, grouped by define.
+        /// </summary>
+        public FloorElementSet ElementSet
+        {
+            get
+            {
+                var level = Level;
+                var levelId = level == null ? -1 : level.Id.IntegerValue;
+                var instances = CurrentModel.Instances.Where(i => i.Instance != null && i.Instance.LevelId != null
+                                                                   && i.Instance.LevelId.IntegerValue == levelId);
+                return new FloorElementSet(instances.GroupBy(i => i.DefineByType)
+                    .Select(g => new ElementAssembly(g.ToList())).ToList());
+            }
+        }
+    }
+
+    /// <summary>
+    /// The components of a storey grouped by define.
+    /// </summary>
+    public class FloorElementSet
+    {
+        public FloorElementSet(IList<ElementAssembly> assemblies)
+        {
+            ElementAssemblies = assemblies;
+        }
+
+        public IList<ElementAssembly> ElementAssemblies { get; private set; }
+    }
+
+    /// <summary>
+    /// The instances of one define: the define's key and its instances.
+    /// </summary>
+    public class ElementAssembly
+    {
+        public ElementAssembly(IList<ModelInstance> instances)
+        {
+            Instances = instances;
+            Key = instances.Count == 0 ? null : instances[0].Key;
+        }
+
+        public ComponentKey Key { get; private set; }
+        public IList<ModelInstance> Instances { get; private set; }
+    }
+
+    /// <summary>
+    /// The component defines of the current model.
+    /// </summary>
+    public class ModelSchema
+    {
+        public ModelSchemaComponents Components
+        {
+            get { return new ModelSchemaComponents(); }
+        }
+    }
+
+    public class ModelSchemaComponents
+    {
+        /// <summary>
+        /// The define of the given Id in the current model, or null.
+        /// </summary>
+        public Defines.ComponentDefine GetByID(Guid id)
+        {
+            var model = CurrentModel.Model;
+            return model == null || model.ModelComponentManager == null ? null : model.ModelComponentManager.GetComponentDefine(id);
+        }
+    }
+}
+
+namespace BriraLin.RAC.Core.DB.Component.Instances
+{
+    public partial class ModelInstance
+    {
+        /// <summary>
+        /// The options of the instance's geometry.
+        /// </summary>
+        public InstanceGeometryOptions Options
+        {
+            get { return new InstanceGeometryOptions(); }
+        }
+    }
+
+    /// <summary>
+    /// The options of an instance's geometry: its transform (instances are in model coordinates).
+    /// </summary>
+    public class InstanceGeometryOptions
+    {
+        public InstanceTransform Trans
+        {
+            get { return new InstanceTransform(); }
+        }
+    }
+
+    /// <summary>
+    /// A transform of an instance's geometry (the identity: instances are in model coordinates).
+    /// </summary>
+    public class InstanceTransform
+    {
+        /// <summary>The transform without its scale.</summary>
+        public InstanceTransform OmitScale()
+        {
+            return this;
+        }
+    }
+}
