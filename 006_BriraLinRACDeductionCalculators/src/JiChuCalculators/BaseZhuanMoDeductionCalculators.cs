@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// <summary>
     /// 转模扣减专用扣减计算器
     /// </summary>
-    public class BaseZhuanMoDeductionCalculators : BaseDeductionCalculator
+    public partial class BaseZhuanMoDeductionCalculators : BaseDeductionCalculator
     {
         /// <summary>
         /// 获取要扣减的构件
@@ -63,10 +63,10 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
                         var tmpf = CreateAssistFace(face, solid);
                         // If the assist face lies more than 5000 units from the face origin, it is
                         // moved back 5000 units against the normal.
-                        var g = tmpf.Location.Origin.DistanceTo(face.Location.Origin);
+                        var g = tmpf.Location.Origin.DistanceTo(face.Location().Origin);
                         if (g > 5000)
                         {
-                            tmpf = tmpf.CreateTranslate(face.Location.Normal * -5000);
+                            tmpf = tmpf.CreateTranslate(face.Location().Normal * -5000);
                         }
                         if (tmpf == null)
                             break;
@@ -96,7 +96,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
                 var ans = s.CalculateFirstApproachAnswer(i, new double?[] { null, 5.0 / 304.8 });
                 if (ans == null || !ans.IsHitResult) continue;
                 // The extrusion runs to the hit and then continues by the extra distance d.
-                ss = i.CreateExtrusion(f.Location.Normal, ans.HitDistance + d);
+                ss = i.CreateExtrusion(f.Location().Normal, ans.HitDistance + d);
                 o = ss.CreateUnion(s);
                 o = ss.CreateIntersection(o);
                 return true;
@@ -107,17 +107,17 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
         private ISolid CreateOffsetSolid(IFace face, double offset)
         {
             var ids = SplitOpenFaceContours(face).Select(f =>
-                System.Tuple.Create(f.Location.Normal, f.Location.Origin.CreateTranslate(f.Location.Normal * offset)));
+                System.Tuple.Create(f.Location().Normal, f.Location().Origin.CreateTranslate(f.Location().Normal * offset)));
             // The extrusion depth is the largest offset distance plus 1, so that every offset
             // plane cuts the extrusion.
             var ans = ids.Select(f => f.Item2.DistanceTo(face) + 1).Max();
-            var s = face.CreateExtrusion(face.Location.Normal, ans);
-            var s1 = s.GetRepersentFace(face.Location.Normal);
+            var s = face.CreateExtrusion(face.Location().Normal, ans);
+            var s1 = s.GetRepersentFace(face.Location().Normal);
             foreach (var id in ids)
             {
                 s = s.CreateIntersection(s1.CreateOffset(id.Item1, id.Item1 * offset));
             }
-            s = face.CreateExtrusion(face.Location.Normal, s.GetBoundingBox());
+            s = face.CreateExtrusion(face.Location().Normal, s.GetBoundingBox());
             return s;
         }
         private IList<int> GetSameLengthCurveIndexes(IList<ICurve> curves)

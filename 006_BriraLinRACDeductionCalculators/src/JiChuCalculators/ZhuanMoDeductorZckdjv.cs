@@ -1,9 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.DataModel;
-using BriraLin.RAC.Core.DB.PropertyDefine;
-using BriraLin.RAC.PropertyDefine;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;

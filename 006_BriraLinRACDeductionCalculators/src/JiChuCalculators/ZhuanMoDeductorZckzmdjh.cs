@@ -3,11 +3,8 @@ using System.ComponentModel.Composition;
 using System.Linq;
 
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.ValueChecker;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.Interface;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Core.Threading;
 using BriraLin.RAC.Core.Enums;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;

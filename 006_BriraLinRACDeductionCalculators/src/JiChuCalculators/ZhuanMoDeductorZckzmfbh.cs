@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.DeductionCalculators;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
@@ -24,9 +23,9 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
             // ComponentInstance items; other types are dropped by OfType. With no matches the
             // result is an empty array, not null.
             return (from j in i.ParentCalculatorOptions.SubCalculatorType.OfType<InterResult>()
-                    from n in j.ComponentInstances.OfType<ComponentInstance>()
+                    from n in j.ComponentInstances.OfType<ModelInstance>()
                     where HasProtectionLength(n)
-                    select n).ToArray<ComponentInstance>();
+                    select n).ToArray<ModelInstance>();
         }
 
         public ZhuanMoDeductorZckzmfbh()

@@ -25,9 +25,9 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
             // ComponentInstance items; other types are skipped. With no matches the result is an
             // empty array, not null.
             return (from j in i.ParentCalculatorOptions.SubCalculatorType.OfType<InterResult>()
-                    from n in j.ComponentInstances.OfType<ComponentInstance>()
+                    from n in j.ComponentInstances.OfType<ModelInstance>()
                     where HasProtectionLength(n)
-                    select n).ToArray<ComponentInstance>();
+                    select n).ToArray<ModelInstance>();
         }
 
         public ZhuanMoDeductorZvkcdjvp()

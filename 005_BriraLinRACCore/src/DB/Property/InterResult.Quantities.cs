@@ -16,6 +16,15 @@ namespace BriraLin.RAC.Core.DB.Property
         private readonly IDictionary<double, double> _keyedValues = new Dictionary<double, double>();
         private readonly IDictionary<string, Dictionary<long, ComponentDetailInfo>> _componentOriginInfo = new Dictionary<string, Dictionary<long, ComponentDetailInfo>>();
         private readonly List<InterResult> _relatedResults = new List<InterResult>();
+        private readonly List<ComponentInstance> _componentInstances = new List<ComponentInstance>();
+
+        /// <summary>
+        /// The components the result counts.
+        /// </summary>
+        public IList<ComponentInstance> ComponentInstances
+        {
+            get { return _componentInstances; }
+        }
 
         /// <summary>
         /// The result's quantities by kind (the kind it is counted in is its Value).

@@ -15,6 +15,23 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     public partial class ModelInstance
     {
         private readonly List<CalcException> m_calcExceptions = new List<CalcException>();
+        private readonly Dictionary<string, double> m_cutParameters = new Dictionary<string, double>();
+
+        /// <summary>
+        /// The sizes of the instance as cut by the calculation (each starts at its named value).
+        /// </summary>
+        public CutParameterSet CutParameters
+        {
+            get { return new CutParameterSet(this, m_cutParameters); }
+        }
+
+        /// <summary>
+        /// The instance's solid, sampled over its height.
+        /// </summary>
+        public MassAnalysis Mass
+        {
+            get { return new MassAnalysis(this); }
+        }
 
         /// <summary>
         /// The value of the named property: the instance's calculated result of that name (its text
@@ -282,6 +299,61 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             {
                 (box.Max.X - box.Min.X) * MmPerFoot, (box.Max.Y - box.Min.Y) * MmPerFoot, (box.Max.Z - box.Min.Z) * MmPerFoot
             };
+        }
+    }
+
+    /// <summary>
+    /// The sizes of an instance as cut by the calculation.
+    /// </summary>
+    public class CutParameterSet
+    {
+        private readonly ModelInstance _instance;
+        private readonly IDictionary<string, double> _values;
+
+        public CutParameterSet(ModelInstance instance, IDictionary<string, double> values)
+        {
+            _instance = instance;
+            _values = values;
+        }
+
+        public double this[string name]
+        {
+            get
+            {
+                double value;
+                return _values.TryGetValue(name, out value) ? value : _instance.GetNamedNumber(name);
+            }
+            set { _values[name] = value; }
+        }
+    }
+
+    /// <summary>
+    /// Samples over an instance's height.
+    /// </summary>
+    public class MassAnalysis
+    {
+        private const int Samples = 5;
+        private readonly ModelInstance _instance;
+
+        public MassAnalysis(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        /// <summary>
+        /// The function's values at evenly spaced heights from the bottom to the top of the
+        /// instance's solid (heights in feet from its bottom); none without a solid.
+        /// </summary>
+        public IEnumerable<double> AnalysisIntergration(Func<double, double> function)
+        {
+            var solid = _instance.Instance == null ? null : _instance.Solid;
+            var box = solid == null ? null : solid.GetBoundingBox();
+            if (box == null)
+            {
+                return new List<double>();
+            }
+            var height = box.Max.Z - box.Min.Z;
+            return Enumerable.Range(0, Samples).Select(i => function(height * i / (Samples - 1))).ToList();
         }
     }
 

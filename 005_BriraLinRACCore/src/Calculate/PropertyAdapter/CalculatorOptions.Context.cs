@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    /// <summary>
+    /// The calculation around the current instance: the model's components, the calculation this
+    /// one belongs to and its sub calculations.
+    /// </summary>
+    public partial class CalculatorOptions
+    {
+        private CalculatorOptions _parent;
+
+        /// <summary>Every component of the current model.</summary>
+        public IList<ModelInstance> AllModelComponents
+        {
+            get { return CurrentModel.Instances; }
+        }
+
+        /// <summary>The context of the calculation.</summary>
+        public CalculationContext Context
+        {
+            get { return new CalculationContext(this); }
+        }
+
+        /// <summary>
+        /// The options of the calculation this one is part of (these options when it stands alone).
+        /// </summary>
+        public CalculatorOptions ParentCalculatorOptions
+        {
+            get { return _parent ?? this; }
+            set { _parent = value; }
+        }
+
+        /// <summary>
+        /// The sub calculations: for each component meeting the current instance, its result of the
+        /// property being calculated (a new one when it has none), listing the component.
+        /// </summary>
+        public IList<object> SubCalculatorType
+        {
+            get
+            {
+                var name = PropertyItem == null ? null : PropertyItem.Name;
+                return CurrentModel.GetIntersectComponents(CurrentInstance).Select(c =>
+                {
+                    var result = name == null || c.AnalysisStatus == null ? null : c.AnalysisStatus.GetResult(name);
+                    var sub = result == null ? new InterResult() : new InterResult(result);
+                    sub.Instance = c;
+                    sub.ComponentInstances.Add(c);
+                    return (object)sub;
+                }).ToList();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The context of a calculation: the component it is for.
+    /// </summary>
+    public class CalculationContext
+    {
+        private readonly CalculatorOptions _options;
+
+        public CalculationContext(CalculatorOptions options)
+        {
+            _options = options;
+        }
+
+        /// <summary>The component being calculated.</summary>
+        public ModelInstance MainComponent
+        {
+            get { return _options.CurrentInstance; }
+        }
+    }
+}
