@@ -2,6 +2,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.AttrName;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {

@@ -2,20 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Geometry.Lines;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.AttrName;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Repository;
+using BriraLin.RAC.Core.DB.AttrName;
 
 //113 坑槽(平Box)实体基础扣减量计算
 namespace BriraLin.RAC.DeductionCalculators.TuFangCalculators
 {
-	public class BaseKengCaoDeductionCalculator : BaseDeductionCalculator
+	public partial class BaseKengCaoDeductionCalculator : BaseDeductionCalculator
 	{
 	    /// <summary>
 	    /// Picks from the parent's deductions only the STGangJin and ZCBWGJ parts. The parent must

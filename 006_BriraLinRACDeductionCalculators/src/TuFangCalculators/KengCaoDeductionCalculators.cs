@@ -1,13 +1,12 @@
 //===========扣减规则===========//
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.PropertyCalculate;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Types.Short;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.Core.Calculate.PropertyCalculate;
 namespace BriraLin.RAC.DeductionCalculators.TuFangCalculators
 {
     #region 土方量横向扣减项

@@ -19,6 +19,19 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return CurrentModel.Instances; }
         }
 
+        /// <summary>The component being calculated.</summary>
+        public ModelInstance CurComponent
+        {
+            get { return CurrentInstance; }
+            set { CurrentInstance = value; }
+        }
+
+        /// <summary>The components of the model that meet the current one.</summary>
+        public IList<ModelInstance> DbComponents
+        {
+            get { return CurrentModel.GetIntersectComponents(CurrentInstance); }
+        }
+
         /// <summary>The context of the calculation.</summary>
         public CalculationContext Context
         {

@@ -152,6 +152,17 @@ namespace BriraLin.RAC.Core.DB.Property
             set { this["HEIGHT"] = value; }
         }
 
+        /// <summary>
+        /// Adds the quantity to the named value (absent counts as 0).
+        /// </summary>
+        public void AddProperty(string name, IQuantity quantity)
+        {
+            if (quantity != null)
+            {
+                AddValue(name, quantity.Value);
+            }
+        }
+
         private double GetNumber(string name)
         {
             var value = this[name];

@@ -15,3 +15,14 @@ namespace BriraLin.RAC.Core.DB.Quantity
         Volume
     }
 }
+
+namespace BriraLin.RAC.Core.DB.Quantity
+{
+    /// <summary>
+    /// A quantity with its value (an area in mm², a volume in mm³ ...).
+    /// </summary>
+    public interface IQuantity
+    {
+        double Value { get; }
+    }
+}

@@ -47,6 +47,14 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         }
 
         /// <summary>
+        /// The type of the define's components (its TypeId).
+        /// </summary>
+        public ComponentType ComponentType
+        {
+            get { return TypeId; }
+        }
+
+        /// <summary>
         /// What the define is (its remark).
         /// </summary>
         public string Description

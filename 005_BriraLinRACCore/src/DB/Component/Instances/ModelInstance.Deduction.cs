@@ -132,6 +132,38 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// The instance's properties by name (its property data).
+        /// </summary>
+        public InstanceProperties PropertyData
+        {
+            get { return Properties; }
+        }
+
+        /// <summary>
+        /// The instance's define.
+        /// </summary>
+        public Defines.ComponentDefine ComponentDefine
+        {
+            get { return ComponentDef; }
+        }
+
+        /// <summary>
+        /// The component this one belongs to (its parent in the current model), or null.
+        /// </summary>
+        public ModelInstance Parent
+        {
+            get { return ParentId == Guid.Empty ? null : CurrentModel.Instances.FirstOrDefault(i => i.Id == ParentId); }
+        }
+
+        /// <summary>
+        /// The components to deduct from the instance (those that meet it).
+        /// </summary>
+        public IList<ModelInstance> DeductionModelInstances
+        {
+            get { return CurrentModel.GetIntersectComponents(this); }
+        }
+
+        /// <summary>
         /// The instance's relationships with the components it meets.
         /// </summary>
         public InstanceRelationships Relationships
@@ -514,6 +546,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
                 var instance = Value as ModelInstance;
                 return instance == null ? ComponentType.Null : instance.ComponentType;
             }
+        }
+
+        /// <summary>
+        /// The value as T (its default when absent or not convertible).
+        /// </summary>
+        public T ValueToType<T>()
+        {
+            return GetValue(default(T));
         }
 
         /// <summary>

@@ -408,6 +408,9 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Sketch = ZiDingYiMian,
         // 挡土墙
         RETAINING_WALL = Qiang,
+        // 钢筋（基础钢筋、支撑保温钢筋）：本产品不以构件计钢筋，与无类型同值
+        STGangJin = Null,
+        ZCBWGJ = Null,
         Dt_kengji = KengJi,
         Q_NQ1 = Qiang,
         WQQ = Qiang,
