@@ -20,7 +20,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
             // The match is exact and ordinal, so names with padding or suffixes are left out.
-            return i.Container.Current.Where(c => c != null && c.Type == ModelType.RC && !string.IsNullOrWhiteSpace(c.Name)
+            return i.Container.Current.Where(c => c != null && c.ModelType == ModelType.RC && !string.IsNullOrWhiteSpace(c.Name)
                 && (c.Name == "构造柱" || c.Name == "圈梁" || c.Name == "过梁")).ToArray();
         }
     }

@@ -31,7 +31,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         /// </summary>
         private bool IsVknqv(ModelInstance i)
         {
-            if (i == null || i.Type != ModelType.RC || string.IsNullOrWhiteSpace(i.Name))
+            if (i == null || i.ModelType != ModelType.RC || string.IsNullOrWhiteSpace(i.Name))
                 return false;
             return i.Name.EndsWith(Constant.VKNQV);
             

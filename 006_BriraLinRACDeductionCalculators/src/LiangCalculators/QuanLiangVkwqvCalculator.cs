@@ -32,7 +32,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 
            // Null, non-RC and blank-named components are left out, so StartsWith never runs on a
            // null name.
-           if (i == null || i.Type != ModelType.RC || string.IsNullOrWhiteSpace(i.Name))
+           if (i == null || i.ModelType != ModelType.RC || string.IsNullOrWhiteSpace(i.Name))
                return false;
            return i.Name.StartsWith(Constant.VKWQV);
 

@@ -15,7 +15,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// DedcutCompoent：BaseComponent 是装饰，DeductComponent 是洞口；扣减量记在以本计算器编码
     /// 命名的结果项中，扣减的来龙去脉记为 DeductionInfo。
     /// </summary>
-    public class BaseZhuangShiDeductionCalculator : BaseDeductionCalculator
+    public partial class BaseZhuangShiDeductionCalculator : BaseDeductionCalculator
     {
         /// <summary>
         /// 装饰中要扣除的构件类型：门窗、洞口。

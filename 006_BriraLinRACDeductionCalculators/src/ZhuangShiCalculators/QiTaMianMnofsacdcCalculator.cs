@@ -3,13 +3,12 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators;
-using BriraLin.RAC.Geometry3D;
-
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Material.Sides;
+
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -55,7 +54,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         if(vol>0){
                             // The net volume only decides whether a rectangle is added. The
                             // rectangle itself is built without it.
-                            var psrect = new PropertyShareRect(i.DeductInfo.Component, target, SideType.面0, null, null);
+                            var psrect = new PropertyShareRect(i.DeductInfo().Component, target, SideType.面0, null, null);
                             if(psrect != null && psrect.Height > 0){
                                 o.Add(psrect);
                             }

@@ -3,11 +3,11 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Material.Sides;
+
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -29,9 +29,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             //描述：只进行【其他面抹灰】的扣减, (x > 0)类型（柱）构件的扣减
             //输出：根据模型和侧面功能得到扣减工程量(x>0)
             //【古建筑柱】扣减其他面抹灰 计算
-            if (i.DeductInfo.Component.c_BelongContainersCollection != null)
+            if (i.DeductInfo().Component.c_BelongContainersCollection != null)
             {
-                var containers2d = i.DeductInfo.Component.c_BelongContainersCollection;
+                var containers2d = i.DeductInfo().Component.c_BelongContainersCollection;
                 if (containers2d != null)
                 {
                     foreach (var c in containers2d)
@@ -44,11 +44,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
                             SideType? containerSideType = null;
                             ///通过标高判断侧面功能类型。
-                            if (Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo.Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
+                            if (Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
                             {
                                 containerSideType |= SideType.面4;
                             }
-                            else if (Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo.Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
+                            else if (Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
                             {
                                 containerSideType |= SideType.面5;
                             }
@@ -85,7 +85,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                 if (seriesDir == GIS.Geometry2D.LinearDirection.CCW)
                                                 {
                                                     containerSide |= SideType.面3;
-                                                    var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, containerSide, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
+                                                    var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, containerSide, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
                                                     if (psrect2 != null && psrect2.Height > 0)
                                                     {
                                                         o.Add(psrect2);
@@ -94,7 +94,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                 else
                                                 {
                                                     containerSide |= SideType.面2;
-                                                    var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, containerSide, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
+                                                    var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, containerSide, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
                                                     if (psrect2 != null && psrect2.Height > 0)
                                                     {
                                                         o.Add(psrect2);

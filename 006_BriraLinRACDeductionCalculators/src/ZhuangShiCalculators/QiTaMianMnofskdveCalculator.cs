@@ -2,11 +2,11 @@ using System;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Material.Sides;
+
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -29,8 +29,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             ////输出：根据模型和侧面功能得到扣减工程量(y>0)
             
 			//【约束板】扣减其他面抹灰 计算
-			if(i.DeductInfo.Component.c_BelongContainersCollection != null){
-				var containers2d = i.DeductInfo.Component.c_BelongContainersCollection;
+			if(i.DeductInfo().Component.c_BelongContainersCollection != null){
+				var containers2d = i.DeductInfo().Component.c_BelongContainersCollection;
 				if(containers2d != null){
 					foreach(var c in containers2d){
 						var containerMaterial = c.p_Material;
@@ -43,11 +43,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 						
 							SideType? containerSideType = null;
 							///通过标高判断侧面功能类型。
-							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo.Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
+							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
 							{
                                 containerSideType = SideType.面4;
 							}
-							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo.Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
+							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
 							{
                                 containerSideType = SideType.面5;
 							}
@@ -59,7 +59,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 {
                                     // The extended area is passed directly instead of geometry, so
                                     // the rectangle carries that area.
-                                    var psrect = new PropertyShareRect(i.DeductInfo.Component, c, containerSideType.Value, containerArea.p_Area);
+                                    var psrect = new PropertyShareRect(i.DeductInfo().Component, c, containerSideType.Value, containerArea.p_Area);
                                     if (psrect != null && psrect.Height > 0)
                                     {
                                         o.Add(psrect);

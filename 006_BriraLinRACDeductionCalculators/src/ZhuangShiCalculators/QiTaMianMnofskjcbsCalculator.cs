@@ -3,14 +3,11 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Geometry3D;
-using BriraLin.RAC.Core.DB.Material;
-using BriraLin.RAC.Core.DB.Properties;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Core.DB.Query;
+using BriraLin.RAC.Stuff.Common;
+using BriraLin.RAC.Core.DB.Material;
 using BriraLin.RAC.Core.DB.Material.Sides;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
@@ -46,7 +43,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         // A projection with no positive volume adds nothing.
                         if (target != null && target.Volume > 0f)
                         {
-                            var psrect = new PropertyShareRect(i.DeductInfo.Component, target, SideType.面0, null, null);
+                            var psrect = new PropertyShareRect(i.DeductInfo().Component, target, SideType.面0, null, null);
                             if (psrect != null && psrect.Height > 0)
                             {
                                 o.Add(psrect);

@@ -2,7 +2,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Geometry3D;
 using BriraLin.RAC.Core.DB.Material.Sides;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -4,12 +4,10 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Geometry3D;
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Material;
-using BriraLin.RAC.Core.DB.Properties;
 using BriraLin.RAC.Core.DB.Material.Sides;
 using BriraLin.GIS.Geometry2D;
 
@@ -33,8 +31,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
 			//【约束墙】计算：描述：只进行【其他面抹灰】的扣减, (面0,面1,面2,面3,面4,面5为x > 0 or y > 0)类型（墙）构件的扣减；输出：根据模型和侧面功能得到扣减工程量(x > 0 or y > 0)
 			//【约束墙】扣减其他面抹灰 计算
-			if(i.DeductInfo.Component.c_BelongContainersCollection != null){
-				var containers2d = i.DeductInfo.Component.c_BelongContainersCollection;
+			if(i.DeductInfo().Component.c_BelongContainersCollection != null){
+				var containers2d = i.DeductInfo().Component.c_BelongContainersCollection;
 				if(containers2d != null){
 					foreach(var c in containers2d){
 						var containerMaterial = c.p_Material;
@@ -43,11 +41,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 							if(containerMaterial.Brep.Edges.Count == 0) continue;
 
 							SideType? containerSideType = null;
-							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo.Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
+							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
 							{
 								containerSideType |= SideType.面4;
 							}
-							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo.Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
+							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
 							{
 								containerSideType |= SideType.面5;
 							}
@@ -58,8 +56,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                             for (int x = 0; x < 6; x++)
                             {
                                 var containerSide = containerSideType.ToString() + x;
-                                var cname = i.DeductInfo.Name + "_" + containerSide.ToString();
-                                var caatriList = i.DeductInfo.Component.c_Attributes.Where(y => y.p_Name == cname);
+                                var cname = i.DeductInfo().Name + "_" + containerSide.ToString();
+                                var caatriList = i.DeductInfo().Component.c_Attributes.Where(y => y.p_Name == cname);
                                 if (caatriList != null && caatriList.Count() > 0)
                                 {
                                     // With an attribute match, only the first edge of the
@@ -102,7 +100,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                         l1.Reverse();
 
                                                                         DateTime b = DateTime.Now;
-                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面3, l1, null);
+                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面3, l1, null);
                                                                         
                                                                         DateTime e = DateTime.Now;
                                                                         System.Diagnostics.Debug.WriteLine("面3  " + (e - b).TotalMilliseconds);
@@ -118,7 +116,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
                                                                             // Builds the top or bottom rectangle with a +Z
                                                                             // normal in the middle slot of the vector list.
-                                                                            var psrect = new PropertyShareRect(i.DeductInfo.Component, c, (SideType)containerSideType, new List<Vector>
+                                                                            var psrect = new PropertyShareRect(i.DeductInfo().Component, c, (SideType)containerSideType, new List<Vector>
                                                         {
                                                             null,
                                                             new Vector(GIS.Geometry3D.Direction.PositiveZ),
@@ -167,7 +165,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
 
                                                                         DateTime b = DateTime.Now;
-                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面2, l1, null);
+                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面2, l1, null);
                                                                         DateTime e = DateTime.Now;
                                                                         System.Diagnostics.Debug.WriteLine("面2  " + (e - b).TotalMilliseconds);
                                                                         if (psrect2 != null && psrect2.Height > 0)
@@ -178,7 +176,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                         #region 增加顶面和底面
                                                                         if (containerSideType != null)
                                                                         {
-                                                                            var psrect = new PropertyShareRect(i.DeductInfo.Component, c, (SideType)containerSideType, new List<Vector>
+                                                                            var psrect = new PropertyShareRect(i.DeductInfo().Component, c, (SideType)containerSideType, new List<Vector>
                                                         {
                                                             null,
                                                             new Vector(GIS.Geometry3D.Direction.PositiveZ),
@@ -222,7 +220,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
                                                         // Along X, suffixes 0 and 1 both emit side 1. They
                                                         // differ only in whether the material was reversed.
-                                                        var psrect1 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面1, amterial, null);
+                                                        var psrect1 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面1, amterial, null);
 
                                                         DateTime e1 = DateTime.Now;
                                                         System.Diagnostics.Debug.WriteLine("面1  " + (e1 - b1).TotalMilliseconds);
@@ -255,7 +253,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                         l1.Reverse();
 
                                                                         DateTime b = DateTime.Now;
-                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面2, l1, null);
+                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面2, l1, null);
                                                                         DateTime e = DateTime.Now;
                                                                         System.Diagnostics.Debug.WriteLine("面2  " + (e - b).TotalMilliseconds);
 
@@ -267,7 +265,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                         #region 增加顶面和底面
                                                                         if (containerSideType != null)
                                                                         {
-                                                                            var psrect = new PropertyShareRect(i.DeductInfo.Component, c, (SideType)(containerSideType), new List<Vector>
+                                                                            var psrect = new PropertyShareRect(i.DeductInfo().Component, c, (SideType)(containerSideType), new List<Vector>
                                                         {
                                                             null,
                                                             new Vector(GIS.Geometry3D.Direction.PositiveZ),
@@ -311,7 +309,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                         l1.Reverse();
 
                                                                         DateTime b = DateTime.Now;
-                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面3, l1, null);
+                                                                        var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面3, l1, null);
 
                                                                         DateTime e = DateTime.Now;
                                                                         System.Diagnostics.Debug.WriteLine("面3  " + (e - b).TotalMilliseconds);
@@ -325,7 +323,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                         #region 增加顶面和底面
                                                                         if (containerSideType != null)
                                                                         {
-                                                                            var psrect = new PropertyShareRect(i.DeductInfo.Component, c, (SideType)containerSideType, new List<Vector>
+                                                                            var psrect = new PropertyShareRect(i.DeductInfo().Component, c, (SideType)containerSideType, new List<Vector>
                                                         {
                                                             null,
                                                             new Vector(GIS.Geometry3D.Direction.PositiveZ),
@@ -361,7 +359,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                     case 0:
                                                         // Across X, suffixes 0 and 1 both emit side 0 from
                                                         // the unreversed material.
-                                                        var psrect1 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面0, containerMaterial, null);
+                                                        var psrect1 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面0, containerMaterial, null);
                                                         if (psrect1 != null && psrect1.Height > 0)
                                                         {
                                                             o.Add(psrect1);
@@ -413,7 +411,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                         if (seriesDir == GIS.Geometry2D.LinearDirection.CCW)
                                                         {
                                                             containerSideType |= SideType.面2;
-                                                            var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面2, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
+                                                            var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面2, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
                                                             if (psrect2 != null && psrect2.Height > 0)
                                                             {
                                                                 o.Add(psrect2);
@@ -422,7 +420,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                         else if (seriesDir == GIS.Geometry2D.LinearDirection.CW)
                                                         {
                                                             containerSideType |= SideType.面3;
-                                                            var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面3, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
+                                                            var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面3, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
                                                             if (psrect2 != null && psrect2.Height > 0)
                                                             {
                                                                 o.Add(psrect2);
@@ -450,7 +448,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                         if (seriesDir == GIS.Geometry2D.LinearDirection.CCW)
                                                         {
                                                             containerSideType |= SideType.面3;
-                                                            var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面3, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
+                                                            var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面3, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
                                                             if (psrect2 != null && psrect2.Height > 0)
                                                             {
                                                                 o.Add(psrect2);
@@ -459,7 +457,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                         else if (seriesDir == GIS.Geometry2D.LinearDirection.CW)
                                                         {
                                                             containerSideType |= SideType.面2;
-                                                            var psrect2 = new PropertyShareRect(i.DeductInfo.Component, c, SideType.面2, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
+                                                            var psrect2 = new PropertyShareRect(i.DeductInfo().Component, c, SideType.面2, item.Curve.Clone() as GIS.Geometry3D.Line3D, null);
                                                             if (psrect2 != null && psrect2.Height > 0)
                                                             {
                                                                 o.Add(psrect2);

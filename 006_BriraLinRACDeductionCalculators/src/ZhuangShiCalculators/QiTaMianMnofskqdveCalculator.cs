@@ -4,13 +4,12 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators;
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Material.Sides;
-using BriraLin.RAC.Geometry3D;
-using BriraLin.RAC.Core.Abstract;
+using BriraLin.GIS.Geometry2D;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -38,16 +37,16 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             //侧面功能: BriraLin.RAC.Core.DB.Material.Sides.SideType
             SideType? sideType = null;
             Vector planeNormal = null;
-            if (i.DeductInfo.Name == @"装饰_其他抹灰（造型墙面）_外墙面" + ms_Prefix + "B0"
-                || i.DeductInfo.Name == @"装饰_其他抹灰（造型墙面）_内墙面" + ms_Prefix + "B0"
-                || i.DeductInfo.Name == @"装饰_其他抹灰（造型墙面）_梁面" + ms_Prefix + "B0"
-                || i.DeductInfo.Name == @"装饰_其他抹灰（造型墙面）_顶棚面" + ms_Prefix + "B0"
-                || i.DeductInfo.Name == @"装饰_其他抹灰（造型墙面）_其他" + ms_Prefix + "B0"
-                || i.DeductInfo.Name == @"装饰_安装面层_零星项目（造型墙面）_其他"
-                || i.DeductInfo.Name == @"装饰_安装面层_软包2板内容_软包2软包面_%1" + ms_Prefix + "B0"
-                || i.DeductInfo.Name == @"装饰_安装面层_软包2板内容_软包2软包面_%1"
-                || i.DeductInfo.Name == @"装饰_安装面层_（饰面墙）_踢脚线" + ms_Prefix + "B0"
-                || i.DeductInfo.Name == @"装饰_安装面层_（饰面墙）_踢脚线")
+            if (i.DeductInfo().Name == @"装饰_其他抹灰（造型墙面）_外墙面" + ms_Prefix + "B0"
+                || i.DeductInfo().Name == @"装饰_其他抹灰（造型墙面）_内墙面" + ms_Prefix + "B0"
+                || i.DeductInfo().Name == @"装饰_其他抹灰（造型墙面）_梁面" + ms_Prefix + "B0"
+                || i.DeductInfo().Name == @"装饰_其他抹灰（造型墙面）_顶棚面" + ms_Prefix + "B0"
+                || i.DeductInfo().Name == @"装饰_其他抹灰（造型墙面）_其他" + ms_Prefix + "B0"
+                || i.DeductInfo().Name == @"装饰_安装面层_零星项目（造型墙面）_其他"
+                || i.DeductInfo().Name == @"装饰_安装面层_软包2板内容_软包2软包面_%1" + ms_Prefix + "B0"
+                || i.DeductInfo().Name == @"装饰_安装面层_软包2板内容_软包2软包面_%1"
+                || i.DeductInfo().Name == @"装饰_安装面层_（饰面墙）_踢脚线" + ms_Prefix + "B0"
+                || i.DeductInfo().Name == @"装饰_安装面层_（饰面墙）_踢脚线")
             {
                 // inputObj2 is read as a List<Orientation>, and only the first entry's direction
                 // decides the side. A null, empty or differently typed value leaves sideType null,
@@ -89,7 +88,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     }
                 }
                 // planeNormal
-                switch (i.DeductInfo.Name)
+                switch (i.DeductInfo().Name)
                 {
                     case @"装饰_其他抹灰（造型墙面）_外墙面" + ms_Prefix + "B0":
                         planeNormal = Vector.WestEast.Positive + Vector.NorthSouth.Negative;
@@ -122,9 +121,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         break;
                 }
                 //【约束墙】扣减其他抹灰面(乘以系数) 计算
-                if (i.DeductInfo.Component.c_BelongContainersCollection != null)
+                if (i.DeductInfo().Component.c_BelongContainersCollection != null)
                 {
-                    var containers2d = i.DeductInfo.Component.c_BelongContainersCollection;
+                    var containers2d = i.DeductInfo().Component.c_BelongContainersCollection;
                     if (containers2d != null)
                     {
                         foreach (var c in containers2d)
@@ -194,7 +193,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                         // The rectangle is built from the side and the plane
                                                         // normal. The reversed line only gates this step
                                                         // through its null check.
-                                                        var psrect = new PropertyShareRect(i.DeductInfo.Component, c, sideType.Value, planeNormal, null);
+                                                        var psrect = new PropertyShareRect(i.DeductInfo().Component, c, sideType.Value, planeNormal, null);
                                                         DateTime e = DateTime.Now;
                                                         // Timing is written to debug output only and does
                                                         // not affect the result.

@@ -4,13 +4,11 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Properties;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Geometry3D;
-
+using BriraLin.RAC.Stuff.Common;
 using BriraLin.RAC.Core.DB.Material.Sides;
+
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -57,7 +55,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         var vol = target.Volume - totalvalumein;
                         // A net volume of zero or less adds nothing.
                         if(vol>0){
-                            var psrect = new PropertyShareRect(i.DeductInfo.Component, target, SideType.面0, null, vol);
+                            var psrect = new PropertyShareRect(i.DeductInfo().Component, target, SideType.面0, null, vol);
                             if(psrect != null && psrect.Height > 0){
                                 o.Add(psrect);
                             }

@@ -32,6 +32,18 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return CurrentModel.GetIntersectComponents(CurrentInstance); }
         }
 
+        /// <summary>The object a deduction is handed as input (none unless set).</summary>
+        public object inputObj { get; set; }
+
+        /// <summary>The second object a deduction is handed as input (none unless set).</summary>
+        public object inputObj2 { get; set; }
+
+        /// <summary>The components handed in: those that meet the current one.</summary>
+        public InputComponents InputComponentCollection
+        {
+            get { return new InputComponents(DbComponents); }
+        }
+
         /// <summary>The context of the calculation.</summary>
         public CalculationContext Context
         {
@@ -65,6 +77,25 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                     return (object)sub;
                 }).ToList();
             }
+        }
+    }
+
+    /// <summary>
+    /// A set of components handed to a calculation.
+    /// </summary>
+    public class InputComponents
+    {
+        private readonly IList<ModelInstance> _components;
+
+        public InputComponents(IList<ModelInstance> components)
+        {
+            _components = components;
+        }
+
+        /// <summary>The components of the given type.</summary>
+        public IEnumerable<ModelInstance> SelectByComponentType(DB.Component.Types.ComponentType type)
+        {
+            return _components.Where(c => c.ComponentType == type).ToList();
         }
     }
 

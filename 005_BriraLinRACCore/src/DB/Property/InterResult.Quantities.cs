@@ -163,6 +163,21 @@ namespace BriraLin.RAC.Core.DB.Property
             }
         }
 
+        /// <summary>
+        /// Takes a part of the quantity off the result (its value deducted), keeping it as a sub
+        /// result.
+        /// </summary>
+        public void Add(IQuantity part)
+        {
+            if (part == null)
+            {
+                return;
+            }
+            SubItems.Add(new InterResult(part.Value) { Instance = Instance });
+            Value -= part.Value;
+            DeductMode = Enum.DeductMode.Deduction;
+        }
+
         private double GetNumber(string name)
         {
             var value = this[name];

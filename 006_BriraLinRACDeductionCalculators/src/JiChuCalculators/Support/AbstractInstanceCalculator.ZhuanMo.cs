@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators
         /// <summary>Whether the component is of concrete.</summary>
         protected static bool IsConcrete(ModelInstance component)
         {
-            return component != null && component.Type == ModelType.RC;
+            return component != null && component.ModelType == ModelType.RC;
         }
 
         protected static bool IsConstructionTechnology_XianJiaoBenTi(ModelInstance component)

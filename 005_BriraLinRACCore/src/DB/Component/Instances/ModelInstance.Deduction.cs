@@ -302,10 +302,18 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// The component type of the instance.
+        /// </summary>
+        public ComponentType Type
+        {
+            get { return ComponentType; }
+        }
+
+        /// <summary>
         /// The kind of structure the instance is, by its material: reinforced concrete when a material
         /// name says concrete.
         /// </summary>
-        public ModelType Type
+        public ModelType ModelType
         {
             get
             {
