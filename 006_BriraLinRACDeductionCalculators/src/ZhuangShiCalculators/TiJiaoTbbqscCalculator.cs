@@ -5,8 +5,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Component.Types.ZhuangShi;
-using BriraLin.RAC.Core.DB.Property.NonModel;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -32,6 +32,20 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return CurrentModel.GetIntersectComponents(CurrentInstance); }
         }
 
+        /// <summary>
+        /// The results handed in: one per component meeting the current one (see SubCalculatorType).
+        /// </summary>
+        public IList<InterResult> Inputs
+        {
+            get { return SubCalculatorType.Cast<InterResult>().ToList(); }
+        }
+
+        /// <summary>The id of the element the current one is trimmed by (the deducted one's), or null.</summary>
+        public string TrimId
+        {
+            get { return DeductInstance == null ? null : DeductInstance.BackendAsscociateElementId; }
+        }
+
         /// <summary>The object a deduction is handed as input (none unless set).</summary>
         public object inputObj { get; set; }
 

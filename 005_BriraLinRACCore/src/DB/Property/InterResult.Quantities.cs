@@ -164,6 +164,38 @@ namespace BriraLin.RAC.Core.DB.Property
         }
 
         /// <summary>
+        /// The component the result is for (its instance).
+        /// </summary>
+        public ModelInstance Component
+        {
+            get { return Instance; }
+            set { Instance = value; }
+        }
+
+        /// <summary>
+        /// The parts the result counts (its sub results).
+        /// </summary>
+        public IList<InterResult> Outputs
+        {
+            get { return SubItems; }
+        }
+
+        /// <summary>
+        /// Stops counting the given parts: each is dropped from the sub results and its value from the
+        /// result's value.
+        /// </summary>
+        public void Remove(IEnumerable<InterResult> parts)
+        {
+            foreach (var part in (parts ?? Enumerable.Empty<InterResult>()).ToList())
+            {
+                if (SubItems.Remove(part))
+                {
+                    Value -= part.Value;
+                }
+            }
+        }
+
+        /// <summary>
         /// Takes a part of the quantity off the result (its value deducted), keeping it as a sub
         /// result.
         /// </summary>

@@ -92,6 +92,30 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// The id of the element the instance stands for (its unique id), or null.
+        /// </summary>
+        public string BackendAsscociateElementId
+        {
+            get { return Instance == null ? RvtId : Instance.UniqueId; }
+        }
+
+        /// <summary>
+        /// The id of the element the instance stands for.
+        /// </summary>
+        public string GetBackendAsscociateElementId()
+        {
+            return BackendAsscociateElementId;
+        }
+
+        /// <summary>
+        /// The instance Id.
+        /// </summary>
+        public Guid GUID
+        {
+            get { return Id; }
+        }
+
+        /// <summary>
         /// The element as it is in the model.
         /// </summary>
         public IElement RawInstance
