@@ -4,10 +4,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Sql;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.CommandParser;
-using BriraLin.RAC.Core.LogRAC;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -25,8 +22,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o)
         {
-            var options = i as ZhuangShiDeduction;
-            var result = o as ZhuangShiInterResult;
+            var options = new ZhuangShiDeduction(i);
+            var result = new ZhuangShiInterResult(o);
 
             foreach (var item in options.Components)
             {
@@ -46,7 +43,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override System.Collections.Generic.IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
-            var options = i as ZhuangShiDeduction;
+            var options = new ZhuangShiDeduction(i);
             options.SetProperData(QmqdNumHelper.CalSuoYouQiangMianBsKjc(options.ProjectDeduct.CalculateType));
             return options.SelectDeductModelInstances();
         }

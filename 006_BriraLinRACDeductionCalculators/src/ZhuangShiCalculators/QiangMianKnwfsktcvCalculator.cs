@@ -3,10 +3,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Sql;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.CommandParser;
-using BriraLin.RAC.Core.LogRAC;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -24,8 +21,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o)
         {
-            var options = i as ZhuangShiDeduction;
-            var result = o as ZhuangShiInterResult;
+            var options = new ZhuangShiDeduction(i);
+            var result = new ZhuangShiInterResult(o);
 
             // When there are no components, the indoor totals are left unchanged.
             foreach (var item in options.Components)

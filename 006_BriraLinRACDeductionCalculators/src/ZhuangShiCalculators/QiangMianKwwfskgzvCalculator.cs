@@ -3,12 +3,8 @@ using BriraLin.RAC.Geometry;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Sql;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.CommandParser;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.LogRAC;
-using BriraLin.RAC.Extensions.LinearAlgebra;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
@@ -27,8 +23,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o)
         {
-            var options = i as ZhuangShiDeduction;
-            var result = o as ZhuangShiInterResult;
+            var options = new ZhuangShiDeduction(i);
+            var result = new ZhuangShiInterResult(o);
 
             // With no components, the outdoor totals stay as they were.
             foreach (var item in options.Components)
