@@ -20,6 +20,13 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>The component being calculated.</summary>
+        public ModelInstance ThisCompoent
+        {
+            get { return CurrentInstance; }
+            set { CurrentInstance = value; }
+        }
+
+        /// <summary>The component being calculated.</summary>
         public ModelInstance CurComponent
         {
             get { return CurrentInstance; }

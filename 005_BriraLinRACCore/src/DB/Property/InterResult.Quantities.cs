@@ -17,6 +17,15 @@ namespace BriraLin.RAC.Core.DB.Property
         private readonly IDictionary<string, Dictionary<long, ComponentDetailInfo>> _componentOriginInfo = new Dictionary<string, Dictionary<long, ComponentDetailInfo>>();
         private readonly List<InterResult> _relatedResults = new List<InterResult>();
         private readonly List<ComponentInstance> _componentInstances = new List<ComponentInstance>();
+        private ResultPropertyData _propertyData;
+
+        /// <summary>
+        /// The parts of the result as property data: a part added is taken off the value.
+        /// </summary>
+        public ResultPropertyData PropertyData
+        {
+            get { return _propertyData ?? (_propertyData = new ResultPropertyData(this)); }
+        }
 
         /// <summary>
         /// The components the result counts.
@@ -237,6 +246,25 @@ namespace BriraLin.RAC.Core.DB.Property
             {
                 get { return _result.Select(pair => pair.Key).ToList(); }
             }
+        }
+    }
+
+    /// <summary>
+    /// The parts of a result: each part added is taken off the result (see InterResult.Add).
+    /// </summary>
+    public class ResultPropertyData : System.Collections.ObjectModel.Collection<IQuantity>
+    {
+        private readonly InterResult _result;
+
+        public ResultPropertyData(InterResult result)
+        {
+            _result = result;
+        }
+
+        protected override void InsertItem(int index, IQuantity item)
+        {
+            base.InsertItem(index, item);
+            _result.Add(item);
         }
     }
 

@@ -108,6 +108,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// The Id of the component (the instance Id).
+        /// </summary>
+        public Guid ComponentId
+        {
+            get { return Id; }
+        }
+
+        /// <summary>
         /// The instance Id.
         /// </summary>
         public Guid GUID
