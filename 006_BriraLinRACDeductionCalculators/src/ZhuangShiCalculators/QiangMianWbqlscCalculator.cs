@@ -1,9 +1,9 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Property3d;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Entities;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Property3d;
+using BriraLin.RAC.Entities;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -53,6 +53,27 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return DeductInstance == null ? null : DeductInstance.BackendAsscociateElementId; }
         }
 
+        private DB.Property3d.IntergerParam _intergerParam = DB.Property3d.IntergerParam.One;
+
+        /// <summary>The element deducted, as a 3D element (the deduct instance).</summary>
+        public object Entity
+        {
+            get { return DeductInstance; }
+        }
+
+        /// <summary>The piece deducted from, as a 3D wall piece (the current instance).</summary>
+        public object OriginSource
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>The integer parameter of the deduction (One unless set).</summary>
+        public DB.Property3d.IntergerParam IntergerParam
+        {
+            get { return _intergerParam; }
+            set { _intergerParam = value; }
+        }
+
         /// <summary>The object a deduction is handed as input (none unless set).</summary>
         public object inputObj { get; set; }
 

@@ -18,6 +18,15 @@ namespace BriraLin.RAC.Core.DB.Property
         private readonly List<InterResult> _relatedResults = new List<InterResult>();
         private readonly List<ComponentInstance> _componentInstances = new List<ComponentInstance>();
         private ResultPropertyData _propertyData;
+        private ResultPropertyData _deductions;
+
+        /// <summary>
+        /// The deductions made from the result: each one added is taken off the value.
+        /// </summary>
+        public ResultPropertyData Deductions
+        {
+            get { return _deductions ?? (_deductions = new ResultPropertyData(this)); }
+        }
 
         /// <summary>
         /// The parts of the result as property data: a part added is taken off the value.

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// results, else the element's parameters), its component key, storey, relationships and the
     /// problems found while calculating it.
     /// </summary>
-    public partial class ModelInstance
+    public partial class ModelInstance : Property3d.IWall3d
     {
         private readonly List<CalcException> m_calcExceptions = new List<CalcException>();
         private readonly Dictionary<string, double> m_cutParameters = new Dictionary<string, double>();
