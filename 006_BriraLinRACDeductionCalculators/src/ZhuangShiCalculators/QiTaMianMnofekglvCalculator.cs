@@ -3,11 +3,8 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.Room;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DB.Constant.DevelopSide;
-using BriraLin.RAC.Geometry.Methods;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -74,6 +74,25 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             set { _intergerParam = value; }
         }
 
+        /// <summary>The rooms that meet the current component.</summary>
+        public IList<ModelInstance> Rooms
+        {
+            get { return DbComponents.Where(c => c.ComponentType == DB.Component.Types.ComponentType.FangJian).ToList(); }
+        }
+
+        /// <summary>The components meeting the current one that any of the selectors picks.</summary>
+        public IList<ModelInstance> GetFilterComponents(IEnumerable<System.Func<ModelInstance, bool>> selectors)
+        {
+            var list = selectors == null ? new List<System.Func<ModelInstance, bool>>() : selectors.ToList();
+            return DbComponents.Where(c => list.Any(s => s(c))).ToList();
+        }
+
+        /// <summary>The components of the kind meeting the current one that the condition picks.</summary>
+        public IList<T> GetFilterComponents<T>(System.Func<T, bool> condition) where T : ModelInstance
+        {
+            return DbComponents.OfType<T>().Where(condition).ToList();
+        }
+
         /// <summary>The object a deduction is handed as input (none unless set).</summary>
         public object inputObj { get; set; }
 

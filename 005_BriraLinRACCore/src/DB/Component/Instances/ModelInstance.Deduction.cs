@@ -16,6 +16,70 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     {
         private readonly List<CalcException> m_calcExceptions = new List<CalcException>();
         private readonly Dictionary<string, double> m_cutParameters = new Dictionary<string, double>();
+        private readonly InstanceAttributes m_attributes = new InstanceAttributes();
+
+        /// <summary>
+        /// Values a calculation keeps on the instance by name (absent names read null).
+        /// </summary>
+        public InstanceAttributes Attributes
+        {
+            get { return m_attributes; }
+        }
+
+        /// <summary>
+        /// The instance's children in the current model.
+        /// </summary>
+        public virtual IList<ModelInstance> Children
+        {
+            get
+            {
+                var ids = ChildrenIds;
+                return ids == null || ids.Count == 0 ? new List<ModelInstance>()
+                    : CurrentModel.Instances.Where(i => ids.Contains(i.Id)).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Where the instance lies in plan: the outline of its solid's bottom; null without a solid.
+        /// </summary>
+        public InstancePositionLine PositionLine
+        {
+            get
+            {
+                var loops = TessellatedLoopList10mm;
+                return loops.Count == 0 ? null : new InstancePositionLine(loops);
+            }
+        }
+
+        /// <summary>
+        /// The loops of the instance's outline in plan (the edges of its solid's lowest faces), as
+        /// points; none without a solid.
+        /// </summary>
+        public IList<IList<XYZ>> TessellatedLoopList10mm
+        {
+            get
+            {
+                var solid = Instance == null ? null : Solid;
+                var box = solid == null ? null : solid.GetBoundingBox();
+                var loops = new List<IList<XYZ>>();
+                if (box == null || solid.Faces == null)
+                {
+                    return loops;
+                }
+                foreach (IFace face in solid.Faces)
+                {
+                    foreach (var loop in face.GetEdgesAsCurveLoops() ?? new List<ICurveLoop>())
+                    {
+                        var points = loop.SelectMany(c => c.Tessellate() ?? new List<XYZ>()).ToList();
+                        if (points.Count > 2 && points.All(p => Math.Abs(p.Z - box.Min.Z) < 1e-6))
+                        {
+                            loops.Add(points);
+                        }
+                    }
+                }
+                return loops;
+            }
+        }
 
         /// <summary>
         /// The sizes of the instance as cut by the calculation (each starts at its named value).
@@ -372,6 +436,38 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
                 (box.Max.X - box.Min.X) * MmPerFoot, (box.Max.Y - box.Min.Y) * MmPerFoot, (box.Max.Z - box.Min.Z) * MmPerFoot
             };
         }
+    }
+
+    /// <summary>
+    /// Values kept on an instance by name; an absent name reads null.
+    /// </summary>
+    public class InstanceAttributes
+    {
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+        public object this[string name]
+        {
+            get
+            {
+                object value;
+                return name != null && _values.TryGetValue(name, out value) ? value : null;
+            }
+            set { _values[name] = value; }
+        }
+    }
+
+    /// <summary>
+    /// The outline of an instance in plan.
+    /// </summary>
+    public class InstancePositionLine
+    {
+        public InstancePositionLine(IList<IList<XYZ>> loops)
+        {
+            TessellatedLoopList10mm = loops;
+        }
+
+        /// <summary>The loops of the outline, as points.</summary>
+        public IList<IList<XYZ>> TessellatedLoopList10mm { get; private set; }
     }
 
     /// <summary>
