@@ -3,11 +3,10 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Types.Property;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Geometry2D;
+using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -26,13 +25,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             adapter.TryGetProperty(GDL, out double gdl);
 
             adapter.TryGetProperty(LJ, out double lj);
-            o.Value[KJ_LENGTH] = lj;
+            o.Parameters[KJ_LENGTH] = lj;
 
 
             adapter.TryGetProperty(SHEJIHD, out double shejihd);
             // Same as the seat variant, but with two lengths instead of four. Example: lj 2,
             // shejihd 1, gdl 2 gives (4 + 1.414) × 2 = 10.828.
-            o.Value[DEDUCT_PERIMETER] = (2 * lj + 1.414 * shejihd) * gdl;
+            o.Parameters[DEDUCT_PERIMETER] = (2 * lj + 1.414 * shejihd) * gdl;
 
 
             // Called last, so the base sees the values already written above.

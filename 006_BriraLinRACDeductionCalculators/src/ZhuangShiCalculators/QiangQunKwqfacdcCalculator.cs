@@ -3,11 +3,10 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Types.Property;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Geometry2D;
+using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -24,14 +23,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
 
             adapter.TryGetProperty(LJ, out double lj);
-            o.Value[KJ_LENGTH] = lj;
+            o.Parameters[KJ_LENGTH] = lj;
             // The width is fixed at 1, so any width-based product equals the length alone.
-            o.Value[KJ_WIDTH] = 1;
+            o.Parameters[KJ_WIDTH] = 1;
 
             adapter.TryGetProperty(SHEJIHD, out double shejihd);
             // This is a rectangle perimeter. Example: lj 2, shejihd 0.5 gives 5. Missing values
             // read as 0.
-            o.Value[KJ_PERIMETER] = (2 * lj + 2 * shejihd);
+            o.Parameters[KJ_PERIMETER] = (2 * lj + 2 * shejihd);
 
             base.DedcutCompoent(i, o);
         }

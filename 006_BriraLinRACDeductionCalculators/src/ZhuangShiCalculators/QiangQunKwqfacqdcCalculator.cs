@@ -3,11 +3,10 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Types.Property;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Geometry2D;
+using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -25,12 +24,12 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             adapter.TryGetProperty(GDL, out double gdl);
 
             adapter.TryGetProperty(LJ, out double lj);
-            o.Value[KJ_LENGTH] = lj;
+            o.Parameters[KJ_LENGTH] = lj;
 
             adapter.TryGetProperty(SHEJIHD, out double shejihd);
             // The perimeter is four lengths plus four thicknesses, times GDL. Example: lj 2,
             // shejihd 0.5, gdl 3 gives (8 + 2) × 3 = 30.
-            o.Value[DEDUCT_PERIMETER] = (4 * lj + 4 * shejihd) * gdl;
+            o.Parameters[DEDUCT_PERIMETER] = (4 * lj + 4 * shejihd) * gdl;
 
             // Runs after the length and perimeter are set, so the base can read them from the
             // result.

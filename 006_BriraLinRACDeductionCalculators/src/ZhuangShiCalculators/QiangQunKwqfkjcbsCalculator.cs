@@ -7,9 +7,9 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Geometry2D;
 using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types.Property;
+using BriraLin.RAC.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -32,7 +32,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             var necessaryAdapters = FindAdapters(Database.ComponentType.SJ_ZQN, i.MyComponentInstance).ToArray();
 
             // This total is the denominator for every share computed below.
-            double totalJCBS = o.Value[KWQKODJTJC];
+            double totalJCBS = o.Parameters[KWQKODJTJC];
             var countPccidJcbs = CountPccidJcbsWithJY();
             var countNoPccidJcbs = CountNoPccidJcbsWithoutJY(mjtj);
             foreach (var adapter in necessaryAdapters)
@@ -44,14 +44,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         // Adapters with no parent CCID use the count from
                         // CountNoPccidJcbsWithoutJY. Example: mjtj 6, count 2, jcbs 3, total 12
                         // gives 3.
-                        o.Value[DEDUCT_JCBS_PARAM] = (mjtj * countNoPccidJcbs * adapterJcbs) / totalJCBS;
+                        o.Parameters[DEDUCT_JCBS_PARAM] = (mjtj * countNoPccidJcbs * adapterJcbs) / totalJCBS;
                         continue;
                     }
                     // A parent CCID that is not in InstanceCcidMap leaves the output untouched for
                     // this adapter.
                     if (i.InstanceCcidMap.TryGetValue(ccid, out var instance))
                     {
-                        if (instance.GetAdapter() is DirectParamsAdapter adapter1 && adapter1.TryGetProperty(JCBS, out var _jcbs))
+                        if (instance.GetAdapter() is DirectParamsAdapter adapter1 && adapter1.TryGetProperty(JCBS, out double _jcbs))
                         {
                             var _totalJCBS = totalJCBS;
                             var _countPccidJcbs = countPccidJcbs;
@@ -59,7 +59,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                             // parented counts times that JCBS are removed from the denominator.
                             foreach (var one in necessaryAdapters)
                             {
-                                if (!one.TryGetProperty(PCCID, out var _ccid) || string.IsNullOrEmpty(_ccid))
+                                if (!one.TryGetProperty(PCCID, out string _ccid) || string.IsNullOrEmpty(_ccid))
                                 {
                                     _jcbs = adapterJcbs;
                                     _totalJCBS = totalJCBS - _countPccidJcbs * _jcbs;
@@ -67,7 +67,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 }
                             }
                             // Example: mjtj 6, count 2, _jcbs 3, _totalJCBS 9 gives 4.
-                            o.Value[DEDUCT_JCBS_PARAM] = (mjtj * _countPccidJcbs * _jcbs) / _totalJCBS;
+                            o.Parameters[DEDUCT_JCBS_PARAM] = (mjtj * _countPccidJcbs * _jcbs) / _totalJCBS;
                         }
                     }
                 }
@@ -79,7 +79,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
-            return i.ComponentInstances.Where(x => x.ComponentType == (int)Core.DB.Database.ComponentType.SJ_ZQN).ToArray();
+            return i.ComponentInstances.Where(x => (int)x.ComponentType == (int)Core.DB.Database.ComponentType.SJ_ZQN).ToArray();
         }
     }
 

@@ -5,11 +5,11 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Types.Property;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Geometry2D;
+using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
+using BriraLin.RAC.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -26,8 +26,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o)
         {
-            double volume = o.Value[KJYTJ];
-            double dkhj = o.Value[DKHJTJC];
+            double volume = o.Parameters[KJYTJ];
+            double dkhj = o.Parameters[DKHJTJC];
             double deductVolume=0;
             var zqnAdapter = FindAdapterAndConversion(Database.ComponentType.SJ_ZQN, i.MyComponentInstance);
 
@@ -60,7 +60,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     deductVolume = Math.Max(0, deductVolume - dkdj);
                 }
             }
-            o.Value[DEDUCT_VOLUME] = deductVolume;
+            o.Parameters[DEDUCT_VOLUME] = deductVolume;
         }
     }
 }

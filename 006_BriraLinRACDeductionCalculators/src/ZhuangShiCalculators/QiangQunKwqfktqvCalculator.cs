@@ -4,11 +4,10 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Types.Property;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Geometry2D;
+using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -33,10 +32,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // If the count property is missing, the count stays 0, so the deduction is 0.
             adapter.TryGetProperty("铝条个数", out int count);
 
-            o.Value[UNIT_DK_COUNT] = count;
+            o.Parameters[UNIT_DK_COUNT] = count;
 
             // Example: a unit volume of 0.02 with 5 strips gives 0.1.
-            o.Value[DEDUCT_VOLUME] = volume * count;
+            o.Parameters[DEDUCT_VOLUME] = volume * count;
 
         }
     }

@@ -3,11 +3,10 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Types.Property;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Geometry2D;
+using BriraLin.RAC.Core.DB.Component.Instances.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -26,14 +25,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // KJ_LENGTH is only written when the perimeter property exists.
             if (adapter.TryGetProperty("周长", out double lj))
             {
-                o.Value[KJ_LENGTH] = lj;
+                o.Parameters[KJ_LENGTH] = lj;
             }
 
             if (adapter.TryGetProperty("宽度", out double kjhd))
             {
                 // The perimeter reuses the value read above, which is 0 if that read failed.
-                o.Value[KJ_PERIMETER] = lj;
-                o.Value[KJ_WIDTH] = kjhd;
+                o.Parameters[KJ_PERIMETER] = lj;
+                o.Parameters[KJ_WIDTH] = kjhd;
             }
             // Base runs after the length, perimeter and width are stored, so it can use them.
             base.DedcutCompoent(i, o);

@@ -74,6 +74,32 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             set { _intergerParam = value; }
         }
 
+        /// <summary>The component being calculated (its own instance).</summary>
+        public ModelInstance MyComponentInstance
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>The components meeting the current one.</summary>
+        public IList<ModelInstance> ComponentInstances
+        {
+            get { return DbComponents; }
+        }
+
+        /// <summary>The components meeting the current one by the id of their element.</summary>
+        public IDictionary<string, ModelInstance> InstanceCcidMap
+        {
+            get
+            {
+                var map = new Dictionary<string, ModelInstance>();
+                foreach (var c in DbComponents.Where(c => c.BackendAsscociateElementId != null))
+                {
+                    map[c.BackendAsscociateElementId] = c;
+                }
+                return map;
+            }
+        }
+
         /// <summary>The rooms that meet the current component.</summary>
         public IList<ModelInstance> Rooms
         {

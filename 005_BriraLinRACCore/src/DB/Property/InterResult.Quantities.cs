@@ -249,6 +249,7 @@ namespace BriraLin.RAC.Core.DB.Property
             public ParameterValue this[string name]
             {
                 get { return new ParameterValue(_result[name]); }
+                set { _result[name] = value.Value; }
             }
 
             public IEnumerable<string> Keys
@@ -339,6 +340,11 @@ namespace BriraLin.RAC.Core.DB.Property
         public override string ToString()
         {
             return _value == null ? null : _value.ToString();
+        }
+
+        public static implicit operator ParameterValue(double value)
+        {
+            return new ParameterValue(value);
         }
 
         public static implicit operator double(ParameterValue value)
