@@ -3,11 +3,9 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Constant;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Exceptions;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators.Infrastructure;
+using BriraLin.RAC.Core.DB.Constant;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

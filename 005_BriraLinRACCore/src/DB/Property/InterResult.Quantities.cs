@@ -156,6 +156,20 @@ namespace BriraLin.RAC.Core.DB.Property
             set { this["SpanZero"] = value; }
         }
 
+        /// <summary>The general bill quantity of the result.</summary>
+        public double TongYongGongChengLiang
+        {
+            get { return GetNumber("TongYongGongChengLiang"); }
+            set { this["TongYongGongChengLiang"] = value; }
+        }
+
+        /// <summary>The physical quantity of the result.</summary>
+        public double ShiWuGongChengLiang
+        {
+            get { return GetNumber("ShiWuGongChengLiang"); }
+            set { this["ShiWuGongChengLiang"] = value; }
+        }
+
         /// <summary>The thickness of the component.</summary>
         public double THINCNESS
         {
