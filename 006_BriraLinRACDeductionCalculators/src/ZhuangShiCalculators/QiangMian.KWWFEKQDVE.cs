@@ -1,11 +1,12 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Categories;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RAC.Core.DB.Model;
+using BriraLin.RAC.Core.DB.Component.Categories;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -1,9 +1,10 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Categories;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Model;
+using BriraLin.RAC.Core.DB.Component.Categories;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Categories;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
@@ -7,6 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RAC.Core.DB.Model;
+using BriraLin.RAC.Core.DB.Component.Categories;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -33,7 +34,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                 //比较刚性:1、设置另外一个图元，2、构件底模的顶标高小于清水墙的底标高
                 var innerComponents = modelInstance.RecentGhostCompoents.Values[0].Where(tmp => tmp.Transform != null &&
                     //还能找到所有流水段中正扣的构件
-                    tmp.Categories.Contains(ComponentCategory.WDQ.Code)
+                    tmp.Categories.Contains(ComponentCategories.WDQ.Code)
                     && tmp.Id != modelInstance.Id
                     && (tmp.Properties.Get<double>("DSJ") < modelInstance.Boundary.Value.Min(t => t.Z))
                     && (tmp.Properties.Get<double>("DNQHD") - modelInstance.Properties.Get<double>("DNQHD")).HasSameValueWith(0.0));

@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Categories;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
@@ -7,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Categories;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -33,7 +33,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // Only the first ghost-component group is read. An empty Values collection would throw
             // here.
             IList<ModelInstance> outwalls = modelInstance.RecentGhostCompoents.Values[0].Where(tmp =>
-                tmp.Categories.Contains(ComponentCategory.WDQ.Code)).ToList();
+                tmp.Categories.Contains(ComponentCategories.WDQ.Code)).ToList();
             foreach (var item in outwalls)
             {
                 // A missing DWQSJ counts as 0.0, so walls without the property are included.

@@ -1,13 +1,13 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Categories;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Model;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Categories;
+using BriraLin.RAC.Core.DB.Model;
 
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
@@ -23,7 +23,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
             ModelInstance modelInstance = i.DebectInstance;
-            RoomInstance roomInstance = i.RoomInstance;
+            ModelInstance roomInstance = i.RoomInstance;
 
             //千万不能每个墙都相同了
             if (roomInstance != null && roomInstance.Boundary.Value != null)

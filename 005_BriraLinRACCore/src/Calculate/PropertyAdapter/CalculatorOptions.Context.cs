@@ -100,6 +100,24 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             }
         }
 
+        /// <summary>The instance a deduction is for (the current instance).</summary>
+        public ModelInstance DebectInstance
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>The first room that meets the current component, or null.</summary>
+        public ModelInstance RoomInstance
+        {
+            get { return Rooms.FirstOrDefault(); }
+        }
+
+        /// <summary>The custom groups of the components meeting the current one: B1 its walls, B2 all.</summary>
+        public CustomGroups Customs
+        {
+            get { return new CustomGroups(DbComponents); }
+        }
+
         /// <summary>The rooms that meet the current component.</summary>
         public IList<ModelInstance> Rooms
         {
@@ -164,6 +182,31 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                     return (object)sub;
                 }).ToList();
             }
+        }
+    }
+
+    /// <summary>
+    /// The custom groups of components around an instance.
+    /// </summary>
+    public class CustomGroups
+    {
+        private readonly IList<ModelInstance> _components;
+
+        public CustomGroups(IList<ModelInstance> components)
+        {
+            _components = components;
+        }
+
+        /// <summary>The walls.</summary>
+        public IList<ModelInstance> B1
+        {
+            get { return _components.Where(c => c.ComponentType == DB.Component.Types.ComponentType.Qiang).ToList(); }
+        }
+
+        /// <summary>All of them.</summary>
+        public IList<ModelInstance> B2
+        {
+            get { return _components; }
         }
     }
 

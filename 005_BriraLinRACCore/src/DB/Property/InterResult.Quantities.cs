@@ -270,6 +270,23 @@ namespace BriraLin.RAC.Core.DB.Property
             {
                 get { return _result.Select(pair => pair.Key).ToList(); }
             }
+
+            /// <summary>Sets the component's named parameter (named by the component's Id and the name).</summary>
+            public void Add(ModelInstance component, string name, string value)
+            {
+                _result[Key(component, name)] = value;
+            }
+
+            /// <summary>Replaces the component's named parameter.</summary>
+            public void Update(ModelInstance component, string name, string value)
+            {
+                _result[Key(component, name)] = value;
+            }
+
+            private static string Key(ModelInstance component, string name)
+            {
+                return component == null ? name : component.Id + ":" + name;
+            }
         }
     }
 

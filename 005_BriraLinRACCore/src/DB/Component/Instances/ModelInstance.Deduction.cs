@@ -17,6 +17,67 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         private readonly List<CalcException> m_calcExceptions = new List<CalcException>();
         private readonly Dictionary<string, double> m_cutParameters = new Dictionary<string, double>();
         private readonly InstanceAttributes m_attributes = new InstanceAttributes();
+        private readonly List<ModelInstance> m_deductInstances = new List<ModelInstance>();
+
+        /// <summary>
+        /// The parts (faces) prepared to be deducted from the instance.
+        /// </summary>
+        public List<ModelInstance> DeductInstances
+        {
+            get { return m_deductInstances; }
+        }
+
+        /// <summary>
+        /// Where the instance is placed (null without an element).
+        /// </summary>
+        public InstanceTransform Transform
+        {
+            get { return Instance == null ? null : new InstanceTransform(LocationCurve); }
+        }
+
+        /// <summary>
+        /// The components near the instance (those that meet it), as one group.
+        /// </summary>
+        public ComponentGroups RecentGhostCompoents
+        {
+            get { return new ComponentGroups(new List<IList<ModelInstance>> { CurrentModel.GetIntersectComponents(this) }); }
+        }
+
+        /// <summary>
+        /// The category codes of the instance (its component type's number).
+        /// </summary>
+        public IList<string> Categories
+        {
+            get { return new List<string> { ((int)ComponentType).ToString() }; }
+        }
+
+        /// <summary>
+        /// The main category of the instance (its component type).
+        /// </summary>
+        public CategoryCode MainType
+        {
+            get { return new CategoryCode(((int)ComponentType).ToString()); }
+        }
+
+        /// <summary>
+        /// The outline of the instance in plan (the points of its first loop; null without one).
+        /// </summary>
+        public ValueHolder<IList<XYZ>> Boundary
+        {
+            get
+            {
+                var loops = TessellatedLoopList10mm;
+                return new ValueHolder<IList<XYZ>>(loops.Count == 0 ? null : loops[0]);
+            }
+        }
+
+        /// <summary>
+        /// The centre line of the instance (its location curve; null without one).
+        /// </summary>
+        public ValueHolder<ICurve> CentralLine
+        {
+            get { return new ValueHolder<ICurve>(LocationCurve); }
+        }
 
         /// <summary>
         /// Values a calculation keeps on the instance by name (absent names read null).
@@ -24,6 +85,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public InstanceAttributes Attributes
         {
             get { return m_attributes; }
+        }
+
+        /// <summary>
+        /// The value kept on the instance under the tag, as T (its default when absent).
+        /// </summary>
+        public T GetValueFromTags<T>(string tag)
+        {
+            var value = m_attributes[tag];
+            return value is T ? (T)value : default(T);
         }
 
         /// <summary>
@@ -439,6 +509,45 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     }
 
     /// <summary>
+    /// A value given when asked for.
+    /// </summary>
+    public class ValueHolder<T>
+    {
+        public ValueHolder(T value)
+        {
+            Value = value;
+        }
+
+        public T Value { get; private set; }
+    }
+
+    /// <summary>
+    /// A category code.
+    /// </summary>
+    public class CategoryCode
+    {
+        public CategoryCode(string code)
+        {
+            Code = code;
+        }
+
+        public string Code { get; private set; }
+    }
+
+    /// <summary>
+    /// Groups of components.
+    /// </summary>
+    public class ComponentGroups
+    {
+        public ComponentGroups(IList<IList<ModelInstance>> groups)
+        {
+            Values = groups;
+        }
+
+        public IList<IList<ModelInstance>> Values { get; private set; }
+    }
+
+    /// <summary>
     /// Values kept on an instance by name; an absent name reads null.
     /// </summary>
     public class InstanceAttributes
@@ -658,6 +767,30 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         {
             return _instance.GetNamedValue(name) != null;
         }
+
+        /// <summary>Whether the named property is present.</summary>
+        public bool ContainsKey(string name)
+        {
+            return Contains(name);
+        }
+
+        /// <summary>The named property as T (its default when absent).</summary>
+        public T Get<T>(string name)
+        {
+            return this[name].GetValue(default(T));
+        }
+
+        /// <summary>The named property as T (its default when absent).</summary>
+        public T GetFirstOrDefaultValue<T>(string name)
+        {
+            return this[name].GetValue(default(T));
+        }
+
+        /// <summary>The named property as T, or the default.</summary>
+        public T GetFirstOrDefaultValue<T>(string name, T defaultValue)
+        {
+            return this[name].GetValue(defaultValue);
+        }
     }
 
     /// <summary>
@@ -684,9 +817,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             }
         }
 
-        /// <summary>
-        /// The value as T (its default when absent or not convertible).
-        /// </summary>
+        /// <summary>The value as T (its default when absent or not convertible).</summary>
         public T ValueToType<T>()
         {
             return GetValue(default(T));
@@ -1047,6 +1178,23 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
     }
 
+    /// <summary>A curve as placed.</summary>
+    public class PlacedCurve
+    {
+        public PlacedCurve(ICurve curve)
+        {
+            Curve = curve;
+        }
+
+        public ICurve Curve { get; private set; }
+
+        /// <summary>The end point (0 the start, 1 the end); null without a curve.</summary>
+        public XYZ GetPoint(int index)
+        {
+            return Curve == null ? null : Curve.GetEndPoint(index);
+        }
+    }
+
     /// <summary>
     /// The options of an instance's geometry: its transform (instances are in model coordinates).
     /// </summary>
@@ -1063,6 +1211,23 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// </summary>
     public class InstanceTransform
     {
+        private readonly ICurve _centralLine;
+
+        public InstanceTransform()
+        {
+        }
+
+        public InstanceTransform(ICurve centralLine)
+        {
+            _centralLine = centralLine;
+        }
+
+        /// <summary>The centre line as placed.</summary>
+        public PlacedCurve UpdatedCentralLine
+        {
+            get { return new PlacedCurve(_centralLine); }
+        }
+
         /// <summary>The transform without its scale.</summary>
         public InstanceTransform OmitScale()
         {
