@@ -2,8 +2,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.Helper;
 using BriraLin.RvtWrapper.Core;
+using BriraLin.RAC.DeductionCalculators.Helper;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

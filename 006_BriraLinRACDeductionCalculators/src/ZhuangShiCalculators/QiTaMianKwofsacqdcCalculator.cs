@@ -2,9 +2,9 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.Helper;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core;
+using BriraLin.RAC.DeductionCalculators.Helper;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

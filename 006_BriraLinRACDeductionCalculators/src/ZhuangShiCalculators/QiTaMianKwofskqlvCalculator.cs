@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.DeductionCalculators.Helper;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -23,7 +24,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         {
             var dedcut = i.Option.BaseComponentForDeductCal;
             if (dedcut == null || o == null) return;
-            foreach (var dStrucutureLayer in o.DStrucutureLayer)
+            foreach (var dStrucutureLayer in o.DStrucutureLayer())
             {
                 var area = Area.ZERO;
                 // Removes the old total first so it is not summed again along with the child

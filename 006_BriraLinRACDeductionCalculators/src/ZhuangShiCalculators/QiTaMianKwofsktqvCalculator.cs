@@ -3,6 +3,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
+using BriraLin.RAC.DeductionCalculators.Helper;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
@@ -24,7 +25,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // With no element to deduct or no result to fill, nothing is changed and the base
             // deduction is skipped.
             if (dedcut == null || o == null) return;
-            foreach (var dStrucutureLayer in o.DStrucutureLayer)
+            foreach (var dStrucutureLayer in o.DStrucutureLayer())
             {
                 var area = Area.ZERO;
                 // Drops the old total first so it is not counted again as one of the values being

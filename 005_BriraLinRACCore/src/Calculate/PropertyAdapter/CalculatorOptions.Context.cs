@@ -100,6 +100,12 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             }
         }
 
+        /// <summary>The deduction option: the component deductions are calculated for.</summary>
+        public DeductionOption Option
+        {
+            get { return new DeductionOption(this); }
+        }
+
         /// <summary>The instance a deduction is for (the current instance).</summary>
         public ModelInstance DebectInstance
         {
@@ -183,6 +189,46 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                 }).ToList();
             }
         }
+    }
+
+    /// <summary>
+    /// The option of a deduction: its base component.
+    /// </summary>
+    public class DeductionOption
+    {
+        public DeductionOption(CalculatorOptions options)
+        {
+            var host = options.CurrentInstance;
+            BaseComponentForDeductCal = host == null ? null : new DeductionBaseComponent(host);
+        }
+
+        public DeductionBaseComponent BaseComponentForDeductCal { get; private set; }
+    }
+
+    /// <summary>
+    /// The component deductions are calculated for: its id and its versions (one, of itself).
+    /// </summary>
+    public class DeductionBaseComponent
+    {
+        public DeductionBaseComponent(ModelInstance component)
+        {
+            Id = component.Id.ToString();
+            Versions = new List<ComponentVersion> { new ComponentVersion(new List<object> { component }) };
+        }
+
+        public string Id { get; private set; }
+        public IList<ComponentVersion> Versions { get; private set; }
+    }
+
+    /// <summary>A version of a component: its entities.</summary>
+    public class ComponentVersion
+    {
+        public ComponentVersion(IList<object> entities)
+        {
+            Entitys = entities;
+        }
+
+        public IList<object> Entitys { get; private set; }
     }
 
     /// <summary>
