@@ -1,14 +1,13 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RvtWrapper.Model.Boundaries;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Model.Elements;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core;
+using BriraLin.RvtWrapper.Model.Elements;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

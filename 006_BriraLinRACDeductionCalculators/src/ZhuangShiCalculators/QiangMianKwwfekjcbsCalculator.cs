@@ -5,10 +5,9 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Model.Boundaries;
-using BriraLin.RvtWrapper.Model.Elements;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core;
+using BriraLin.RvtWrapper.Model.Elements;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

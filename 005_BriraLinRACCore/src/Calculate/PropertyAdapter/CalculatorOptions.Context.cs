@@ -100,6 +100,23 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             }
         }
 
+        /// <summary>The current instance's section (sketch) values by name.</summary>
+        public CadSection Cad
+        {
+            get { return new CadSection(CurrentInstance); }
+        }
+
+        /// <summary>The room the current instance is in: the components in it.</summary>
+        public RoomComponents Room
+        {
+            get
+            {
+                var rooms = Rooms;
+                var inRoom = rooms.SelectMany(CurrentModel.GetIntersectComponents).GroupBy(c => c.Id).Select(g => g.First()).ToList();
+                return new RoomComponents(inRoom);
+            }
+        }
+
         /// <summary>The deduction option: the component deductions are calculated for.</summary>
         public DeductionOption Option
         {
@@ -189,6 +206,28 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                 }).ToList();
             }
         }
+    }
+
+    /// <summary>The section (sketch) values of an instance.</summary>
+    public class CadSection
+    {
+        public CadSection(ModelInstance instance)
+        {
+            SectionProperties = new NamedValueDictionary(instance);
+        }
+
+        public NamedValueDictionary SectionProperties { get; private set; }
+    }
+
+    /// <summary>The components in a room.</summary>
+    public class RoomComponents
+    {
+        public RoomComponents(IList<ModelInstance> components)
+        {
+            ModelInsts = components;
+        }
+
+        public IList<ModelInstance> ModelInsts { get; private set; }
     }
 
     /// <summary>

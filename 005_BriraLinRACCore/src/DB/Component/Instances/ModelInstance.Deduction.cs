@@ -479,12 +479,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// The kind of structure the instance is, by its material: reinforced concrete when a material
         /// name says concrete.
         /// </summary>
-        public ModelType ModelType
+        public string ModelType
         {
             get
             {
                 var material = MaterialName ?? string.Empty;
-                return material.Contains("混凝土") || material.Contains("砼") ? ModelType.RC : ModelType.Other;
+                return material.Contains("混凝土") || material.Contains("砼") ? Instances.ModelType.RC : Instances.ModelType.Other;
             }
         }
 
@@ -650,11 +650,13 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         ByShapeAttribute
     }
 
-    /// <summary>The kind of structure a component is.</summary>
-    public enum ModelType
+    /// <summary>The kinds of structure a component is (the code its model type starts with).</summary>
+    public static class ModelType
     {
-        Other = 0,
-        RC
+        public const string Other = "";
+        public const string RC = "RC";
+        /// <summary>Prefabricated reinforced-concrete wall panels.</summary>
+        public const string G_JLQ = "G_JLQ";
     }
 
     /// <summary>How a component is located: at a point or along a line.</summary>
@@ -804,6 +806,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         public object Value { get; private set; }
+
+        /// <summary>The value as text (null when absent).</summary>
+        public override string ToString()
+        {
+            return Value == null ? null : Convert.ToString(Value, System.Globalization.CultureInfo.InvariantCulture);
+        }
 
         /// <summary>
         /// The component type of the component the property names (Null when it names none).
