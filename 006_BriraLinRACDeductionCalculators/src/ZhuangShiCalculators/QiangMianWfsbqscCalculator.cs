@@ -1,13 +1,12 @@
-using BriraLin.RAC.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Revit.Calculator.Common;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RAC.Revit.Calculator.Common;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

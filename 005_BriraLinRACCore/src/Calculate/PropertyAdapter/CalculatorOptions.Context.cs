@@ -100,6 +100,20 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             }
         }
 
+        private CalculationProcess _calcOptProc;
+
+        /// <summary>The component being calculated.</summary>
+        public object CurrentConponent
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>The process of the calculation: its totals and the messages it gives.</summary>
+        public CalculationProcess CalcOptProc
+        {
+            get { return _calcOptProc ?? (_calcOptProc = new CalculationProcess()); }
+        }
+
         /// <summary>The current instance's section (sketch) values by name.</summary>
         public CadSection Cad
         {
@@ -205,6 +219,43 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                     return (object)sub;
                 }).ToList();
             }
+        }
+    }
+
+    /// <summary>
+    /// The process of a calculation: what one component takes from another, and the messages given
+    /// beside the results.
+    /// </summary>
+    public class CalculationProcess
+    {
+        public CalculationProcess()
+        {
+            MoreResult = new List<object>();
+        }
+
+        /// <summary>The messages given beside the results.</summary>
+        public List<object> MoreResult { get; private set; }
+
+        /// <summary>
+        /// What the component takes from the host: one result whose value is the area (mm²) of the
+        /// largest face of their common solid (none when they do not overlap).
+        /// </summary>
+        public List<InterResult> DedcutTotalData(ModelInstance component, ModelInstance host)
+        {
+            var common = host == null ? null : host.Model.ElementUtilsCreateSolidSolid(host, component, RvtWrapper.Core.DB.BooleanOperationsType.Intersect);
+            var results = new List<InterResult>();
+            if (common != null && common.Volume > 0.0 && common.Faces != null)
+            {
+                var area = common.Faces.Cast<RvtWrapper.Core.DB.IFace>().Max(f => f.Area) * 304.8 * 304.8;
+                results.Add(new InterResult(area) { Instance = component });
+            }
+            return results;
+        }
+
+        /// <summary>What the trimmed component takes from the host (as DedcutTotalData; extend is not used).</summary>
+        public List<InterResult> TrimBuildTotalData(ModelInstance component, ModelInstance host, bool extend = false)
+        {
+            return DedcutTotalData(component, host);
         }
     }
 

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Core.DB.Property
     /// volume, area and span, the instance it belongs to, and the named values read as parameters
     /// or counts.
     /// </summary>
-    public partial class InterResult
+    public partial class InterResult : IQuantity
     {
         private QuantityUnit _quantityUnit;
         private readonly IDictionary<double, double> _keyedValues = new Dictionary<double, double>();
@@ -19,6 +19,23 @@ namespace BriraLin.RAC.Core.DB.Property
         private readonly List<ComponentInstance> _componentInstances = new List<ComponentInstance>();
         private ResultPropertyData _propertyData;
         private ResultPropertyData _deductions;
+        private IList<InterResult> _adjuestResult = new List<InterResult>();
+
+        /// <summary>
+        /// The results the value is adjusted by: setting them takes their values off the value.
+        /// </summary>
+        public IList<InterResult> AdjuestResult
+        {
+            get { return _adjuestResult; }
+            set
+            {
+                _adjuestResult = value ?? new List<InterResult>();
+                foreach (var part in _adjuestResult)
+                {
+                    Add(part);
+                }
+            }
+        }
 
         /// <summary>
         /// The deductions made from the result: each one added is taken off the value.
