@@ -4,14 +4,12 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Component.CompAttribute;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.DataModel;
 using BriraLin.RAC.Core.DB.Property;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB;
-using BriraLin.RAC.Core.DB.Attribute;
 using System.Diagnostics;
+using DB = Autodesk.Revit.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -23,6 +23,12 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             RhinoDotNet = new GeometryKernel();
         }
 
+        /// <summary>The application the calculation runs in: its journal.</summary>
+        public ServiceApplication App
+        {
+            get { return new ServiceApplication(_options); }
+        }
+
         /// <summary>The geometry kernel.</summary>
         public GeometryKernel RhinoDotNet { get; private set; }
 
@@ -38,6 +44,36 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             }
             instance.CalcException.Add(exception);
             instance.MyRuntimeProperties.Log(string.IsNullOrEmpty(source) ? exception.Message : source + ": " + exception.Message);
+        }
+    }
+
+    /// <summary>The application a calculation runs in.</summary>
+    public class ServiceApplication
+    {
+        public ServiceApplication(CalculatorOptions options)
+        {
+            Application = new CalculationJournal(options);
+        }
+
+        public CalculationJournal Application { get; private set; }
+    }
+
+    /// <summary>The journal of a calculation: lines go to the calculated instance's log.</summary>
+    public class CalculationJournal
+    {
+        private readonly CalculatorOptions _options;
+
+        public CalculationJournal(CalculatorOptions options)
+        {
+            _options = options;
+        }
+
+        public void WriteJournal(string text, int level)
+        {
+            if (_options.CurrentInstance != null)
+            {
+                _options.CurrentInstance.MyRuntimeProperties.Log(text);
+            }
         }
     }
 

@@ -102,6 +102,28 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 
         private CalculationProcess _calcOptProc;
 
+        /// <summary>The element of the component deducted (null without one).</summary>
+        public RvtWrapper.Core.DB.IElement Target
+        {
+            get { return DeductInstance == null ? null : DeductInstance.Instance; }
+        }
+
+        /// <summary>The volume of the current component's solid, in mm³.</summary>
+        public double Volume
+        {
+            get
+            {
+                var solid = CurrentInstance == null || CurrentInstance.Instance == null ? null : CurrentInstance.Solid;
+                return solid == null ? 0.0 : solid.Volume * 304.8 * 304.8 * 304.8;
+            }
+        }
+
+        /// <summary>The current component's values by name.</summary>
+        public NamedValueDictionary Properties
+        {
+            get { return new NamedValueDictionary(CurrentInstance); }
+        }
+
         /// <summary>The component being calculated.</summary>
         public object CurrentConponent
         {

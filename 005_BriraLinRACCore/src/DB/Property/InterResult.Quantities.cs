@@ -173,6 +173,13 @@ namespace BriraLin.RAC.Core.DB.Property
             set { this["SpanZero"] = value; }
         }
 
+        /// <summary>The volume deducted.</summary>
+        public double DedactVolume
+        {
+            get { return GetNumber("DedactVolume"); }
+            set { this["DedactVolume"] = value; }
+        }
+
         /// <summary>The general bill quantity of the result.</summary>
         public double TongYongGongChengLiang
         {
