@@ -9,7 +9,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
     /// <summary>
     /// 柱扣减的基类：柱的体积减去它伸入的基础（独立基础、条基、筏板、桩、柱墩）所占的体积。
     /// </summary>
-    public class BaseZhuDeductionCalculator : BaseDeductionCalculator
+    public partial class BaseZhuDeductionCalculator : BaseDeductionCalculator
     {
         /// <summary>
         /// 柱伸入的基础。

@@ -1,13 +1,8 @@
 using System;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Assembly;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Service;
-using BriraLin.RAC.Core.DB.Property.ValueAssembly;
-using BriraLin.RAC.Geometry.Factory;
-using BriraLin.RvtWrapper.Core.Wrapper;
 using BV = BriraLin.RAC.Core.Calculate.PropertyAdapter.BuildingValueConstant;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators

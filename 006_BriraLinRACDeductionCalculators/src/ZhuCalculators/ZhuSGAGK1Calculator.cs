@@ -5,8 +5,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Geometry.Contract.Arithmetic;
-using BriraLin.RAC.Core.Model.Filter;
 using System.Collections;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators

@@ -5,9 +5,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Model.Filter;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.BaseWrapper;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
 {

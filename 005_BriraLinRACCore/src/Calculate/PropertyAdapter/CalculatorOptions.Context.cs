@@ -20,6 +20,31 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>The component being calculated.</summary>
+        public ModelInstance CurrentComponent
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>The Id of the component being calculated (Guid.Empty without one).</summary>
+        public System.Guid BuildElementId
+        {
+            get { return CurrentInstance == null ? System.Guid.Empty : CurrentInstance.Id; }
+        }
+
+        /// <summary>The current component's named value as a number, or null when it has none.</summary>
+        public double? GetParameterFloat(string name)
+        {
+            return CurrentInstance == null || CurrentInstance.GetNamedValue(name) == null
+                ? (double?)null : CurrentInstance.GetNamedNumber(name);
+        }
+
+        /// <summary>The current component's named value as a number (0 when it has none).</summary>
+        public double this[string name]
+        {
+            get { return CurrentInstance == null ? 0.0 : CurrentInstance.GetNamedNumber(name); }
+        }
+
+        /// <summary>The component being calculated.</summary>
         public ModelInstance ThisCompoent
         {
             get { return CurrentInstance; }

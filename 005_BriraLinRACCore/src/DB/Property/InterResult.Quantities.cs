@@ -152,6 +152,19 @@ namespace BriraLin.RAC.Core.DB.Property
             set { QuantityUnit.Length = value; }
         }
 
+        /// <summary>Sets a named partial value, replacing any earlier one.</summary>
+        public void AddResult(string name, double value)
+        {
+            this[name] = value;
+        }
+
+        /// <summary>The total a deduction hands back beside the value.</summary>
+        public double ReturnDeductionValue
+        {
+            get { return GetNumber("ReturnDeductionValue"); }
+            set { this["ReturnDeductionValue"] = value; }
+        }
+
         /// <summary>The volume deducted.</summary>
         public double VolumeZero
         {

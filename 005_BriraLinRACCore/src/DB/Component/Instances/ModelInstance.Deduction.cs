@@ -96,6 +96,24 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             return value is T ? (T)value : default(T);
         }
 
+        /// <summary>The component the instance refers to (its define).</summary>
+        public Defines.ComponentDefine ReferenceComponent
+        {
+            get { return ComponentDef; }
+        }
+
+        /// <summary>The instance's values: set ones first, else its named values.</summary>
+        public InstancePropertyStore Property
+        {
+            get { return new InstancePropertyStore(this); }
+        }
+
+        /// <summary>The components to deduct from the instance (those that meet it).</summary>
+        public List<ModelInstance> DeductComponents
+        {
+            get { return CurrentModel.GetIntersectComponents(this).ToList(); }
+        }
+
         /// <summary>
         /// The instance's children in the current model.
         /// </summary>
@@ -505,6 +523,31 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             {
                 (box.Max.X - box.Min.X) * MmPerFoot, (box.Max.Y - box.Min.Y) * MmPerFoot, (box.Max.Z - box.Min.Z) * MmPerFoot
             };
+        }
+    }
+
+    /// <summary>
+    /// The values of an instance: a value set is kept on the instance (its attributes) and read
+    /// before its named values.
+    /// </summary>
+    public class InstancePropertyStore
+    {
+        private readonly ModelInstance _instance;
+
+        public InstancePropertyStore(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        public double ReadDouble(string name)
+        {
+            var set = _instance.Attributes[name];
+            return set is double ? (double)set : _instance.GetNamedNumber(name);
+        }
+
+        public void SetValue(string name, double value)
+        {
+            _instance.Attributes[name] = value;
         }
     }
 
