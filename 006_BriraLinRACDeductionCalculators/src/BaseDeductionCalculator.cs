@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators
     /// Base for the gutter and eave calculators; subclasses that add nothing inherit an empty
     /// deduction list and the geometry helpers below.
     /// </summary>
-    public class BaseDeductionCalculator : AbstractInstanceCalculator
+    public partial class BaseDeductionCalculator : AbstractInstanceCalculator
     {
         /// <summary>
         /// Default reports no components to deduct; the list is new on each call.

@@ -1,11 +1,8 @@
 using System;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Templates;
-using BriraLin.RAC.Core.DB.Component.Params.OpeningParams;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.Extensions;
 using BriraLin.RAC.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators

@@ -4,14 +4,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Geometry.Contract.Arithmetic;
 using System.Collections;
-using BriraLin.RAC.Core.BaseWrapper;
-using BriraLin.RAC.Core.Model;
-using BriraLin.RAC.Geometry.Contract.Builders;
-using BriraLin.RAC.Geometry.Algorithms;
-using BriraLin.RAC.Core.DB.Component.Instances.Constructor;
-using BriraLin.RAC.Core.DB.Component.Instances.Property;
 namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
 {
     /// <summary>

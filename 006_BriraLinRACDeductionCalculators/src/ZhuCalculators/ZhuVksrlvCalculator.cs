@@ -2,10 +2,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Material.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RvtWrapper.Core.Objects;
 using System.Collections.Generic;
 using System.Linq;
 

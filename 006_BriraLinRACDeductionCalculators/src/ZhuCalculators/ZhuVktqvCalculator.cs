@@ -4,7 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Utils;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;
@@ -29,9 +28,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
         {
             // Keeps vents and pipelines through walls, plus lift shafts crossing a lobby or other
             // wall. Any other type is ignored even if selected.
-            return i.SelectedComponents.Where(w => w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体通风口 ||
-                w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体管线 ||
-                w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.电梯井道穿过电梯前室墙体或其他墙体部分).ToList();
+            return i.SelectedComponents.Where(w => (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体通风口 ||
+                (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体管线 ||
+                (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.电梯井道穿过电梯前室墙体或其他墙体部分).ToList();
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Utils;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;
@@ -27,13 +26,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
-            return i.SelectedComponents.Where(w => w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体水管
-                   || w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体气管
-                   || w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体管线
-                   || w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体电线圆形
-                   || w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体风管椭圆形
-                   || w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体风管矩形
-                   || w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体风管圆形).ToList();
+            return i.SelectedComponents.Where(w => (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体水管
+                   || (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体气管
+                   || (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体管线
+                   || (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体电线圆形
+                   || (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体风管椭圆形
+                   || (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体风管矩形
+                   || (int)w.ComponentType == (int)BriraLin.RAC.Core.DB.Component.Types.ComponentType.穿越墙体风管圆形).ToList();
         }
     }
 }

@@ -19,6 +19,42 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return CurrentModel.Instances; }
         }
 
+        /// <summary>The component being calculated, as an entity.</summary>
+        public ModelInstance ComponentEntity
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>Every instance of the current model.</summary>
+        public IList<ModelInstance> RevitOutModelInstances
+        {
+            get { return CurrentModel.Instances; }
+        }
+
+        /// <summary>The reinforcement instances of the model (this product keeps none as components).</summary>
+        public IList<ModelInstance> OutModelRebars
+        {
+            get { return new List<ModelInstance>(); }
+        }
+
+        /// <summary>The components selected with the current one (those that meet it).</summary>
+        public IList<ModelInstance> SelectedComponents
+        {
+            get { return DbComponents; }
+        }
+
+        /// <summary>The components to deduct from the current one (those that meet it).</summary>
+        public IList<ModelInstance> DeductionModelInstances
+        {
+            get { return DbComponents; }
+        }
+
+        /// <summary>The configured constants of the calculation (the current component's values).</summary>
+        public ConstantConfiguration ConstantConfig
+        {
+            get { return new ConstantConfiguration(CurrentInstance); }
+        }
+
         /// <summary>The component being calculated.</summary>
         public ModelInstance CurrentComponent
         {
@@ -303,6 +339,23 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public List<InterResult> TrimBuildTotalData(ModelInstance component, ModelInstance host, bool extend = false)
         {
             return DedcutTotalData(component, host);
+        }
+    }
+
+    /// <summary>The configured constants of a calculation.</summary>
+    public class ConstantConfiguration
+    {
+        private readonly ModelInstance _instance;
+
+        public ConstantConfiguration(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        /// <summary>The height of a block (its BlockHeightValue value, 0 when unset), in mm.</summary>
+        public double BlockHeightValue
+        {
+            get { return _instance == null ? 0.0 : _instance.GetNamedNumber("BlockHeightValue"); }
         }
     }
 

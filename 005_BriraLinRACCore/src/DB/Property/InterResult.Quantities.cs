@@ -158,6 +158,33 @@ namespace BriraLin.RAC.Core.DB.Property
             this[name] = value;
         }
 
+        /// <summary>How the result is to be handled (declared by hand ...).</summary>
+        public ResultFlag Flag { get; set; }
+
+        /// <summary>A note on the result.</summary>
+        public string Info { get; set; }
+
+        /// <summary>The value the result gives out (its value).</summary>
+        public double Output
+        {
+            get { return Value; }
+            set { Value = value; }
+        }
+
+        /// <summary>The raw value of the result.</summary>
+        public double RawValue
+        {
+            get { return GetNumber("RawValue"); }
+            set { this["RawValue"] = value; }
+        }
+
+        /// <summary>The raw value of the result's type: as set, else the value.</summary>
+        public double TypeRawValue
+        {
+            get { return this["TypeRawValue"] is double ? (double)this["TypeRawValue"] : Value; }
+            set { this["TypeRawValue"] = value; }
+        }
+
         /// <summary>The total a deduction hands back beside the value.</summary>
         public double ReturnDeductionValue
         {
@@ -325,6 +352,13 @@ namespace BriraLin.RAC.Core.DB.Property
                 return component == null ? name : component.Id + ":" + name;
             }
         }
+    }
+
+    /// <summary>How a result is to be handled.</summary>
+    public enum ResultFlag
+    {
+        None = 0,
+        NeedToDeclare
     }
 
     /// <summary>

@@ -96,6 +96,35 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             return value is T ? (T)value : default(T);
         }
 
+        /// <summary>Whether the instance's element is gone from the model.</summary>
+        public bool IsDeleted
+        {
+            get { return Instance == null || !Instance.IsValidObject; }
+        }
+
+        /// <summary>The element's parameters by name.</summary>
+        public IDictionary<string, object> ParameterCollection
+        {
+            get
+            {
+                var map = new Dictionary<string, object>();
+                if (Instance != null && Instance.Parameters != null)
+                {
+                    foreach (var p in Instance.Parameters.Where(p => p.Definition != null))
+                    {
+                        map[p.Definition.Name] = GetNamedValue(p.Definition.Name);
+                    }
+                }
+                return map;
+            }
+        }
+
+        /// <summary>The instance's parameter groups.</summary>
+        public InstanceParams Params
+        {
+            get { return new InstanceParams(this); }
+        }
+
         /// <summary>The component the instance refers to (its define).</summary>
         public Defines.ComponentDefine ReferenceComponent
         {
@@ -548,6 +577,27 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public void SetValue(string name, double value)
         {
             _instance.Attributes[name] = value;
+        }
+    }
+
+    /// <summary>The parameter groups of an instance.</summary>
+    public class InstanceParams
+    {
+        private readonly ModelInstance _instance;
+
+        public InstanceParams(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        /// <summary>The structural system the instance is built in (its System value; empty without one).</summary>
+        public string System
+        {
+            get
+            {
+                var value = _instance.GetNamedValue("System");
+                return value == null ? string.Empty : value.ToString();
+            }
         }
     }
 
