@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.CalculateHelper;
-using BriraLin.RAC.Core.CalculateHelper.GetValue.GetModelInstance;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using IObject = BriraLin.RAC.Core.DB.Component.IObject;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
@@ -15,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// every import its own instance, so no state is shared between calculations.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DCKCTJVP" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DCKCTJVP")]
     public class DianCengDeductorDckctjvp : BaseDeductionCalculator , IDeductionCalculator
     {
         // Deducts only elements around this one or placeholders that pass IsDeductType; everything

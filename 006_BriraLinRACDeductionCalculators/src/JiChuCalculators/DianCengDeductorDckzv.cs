@@ -5,9 +5,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.DataProvider.Result;
-using BriraLin.RAC.DeductionCalculators.Services;
-using BriraLin.RAC.Core.Calculate.Methods;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKBDV" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKBDV")]
     public class DianCengDeductorDvkbdv : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

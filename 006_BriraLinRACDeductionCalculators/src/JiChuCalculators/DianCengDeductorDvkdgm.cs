@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKDGM" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKDGM")]
     public class DianCengDeductorDvkdgm : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKDJV" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKDJV")]
     public class DianCengDeductorDvkdjv : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKFBV" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKFBV")]
     public class DianCengDeductorDvkfbv : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

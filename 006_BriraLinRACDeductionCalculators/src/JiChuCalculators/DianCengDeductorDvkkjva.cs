@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// to BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKKJVA" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKKJVA")]
     public class DianCengDeductorDvkkjva : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

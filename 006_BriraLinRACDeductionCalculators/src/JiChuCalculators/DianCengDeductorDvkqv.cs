@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKQV" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKQV")]
     public class DianCengDeductorDvkqv : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKTJV" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKTJV")]
     public class DianCengDeductorDvktjv : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// BaseDeductionCalculator.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, new object[] { "DVKZTV" })]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.DCKC, "DVKZTV")]
     public class DianCengDeductorDvkztv : BaseDeductionCalculator,IDeductionCalculator
     { }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Geometry.External;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
     /// <summary>

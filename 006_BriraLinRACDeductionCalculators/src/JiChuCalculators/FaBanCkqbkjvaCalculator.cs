@@ -4,8 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Domain.Query;
-using BriraLin.RAC.Core.DB.Logic;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
@@ -27,7 +25,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
         {
             // Matches on the type ID alone, so any parent of component type 50357 is deducted,
             // whatever its other properties.
-            return i.ComponentType.ID == 50357;
+            return (int)i.ComponentType == 50357;
         }
     }
 }

@@ -4,8 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Domain.Query;
-using BriraLin.RAC.Core.DB.Logic;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
@@ -26,7 +24,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
         private bool IsDeductType(ModelInstance i)
         {
             // Matches on the type ID alone. Every parent of component type 50357 is deducted.
-            return i.ComponentType.ID == 50357;
+            return (int)i.ComponentType == 50357;
         }
     }
 }

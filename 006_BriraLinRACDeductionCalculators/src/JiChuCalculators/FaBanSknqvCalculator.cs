@@ -5,15 +5,10 @@ using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Attribute;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component;
 using Autodesk.Revit.DB;
-using BriraLin.RAC.Core.DB.Component.Instances.Geometries;
-using BriraLin.RAC.Core.DB.Component.Instances.Facts;
-using BriraLin.RAC.Geometry.Extends;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
     /// <summary>

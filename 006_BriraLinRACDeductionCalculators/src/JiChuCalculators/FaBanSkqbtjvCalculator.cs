@@ -4,16 +4,11 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Attribute;
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Instances.Facts;
-using BriraLin.RAC.Geometry.Extends;
 using Autodesk.Revit.DB;
-using BriraLin.RAC.Core.DB.Component.Instances.Geometries;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
     /// <summary>
@@ -46,8 +41,8 @@ return ret;
 [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsRemove(ModelInstance i)
         {
-            var ret = i.RelatedComponents == null || !i.RelatedComponents.Any(m => m.Md.Category == BuiltInCategory.OST_Stairs);
-            ret = ret || (i.RelatedComponents != null && i.RelatedComponents.Any(m => m.Md.Category == BuiltInCategory.OST_Stairs && !string.IsNullOrEmpty(m.Md.Material) && m.Md.Material.Contains("钢楼梯")));
+            var ret = i.RelatedComponents == null || !i.RelatedComponents.Any(m => m.Md.Category() == BuiltInCategory.OST_Stairs);
+            ret = ret || (i.RelatedComponents != null && i.RelatedComponents.Any(m => m.Md.Category() == BuiltInCategory.OST_Stairs && !string.IsNullOrEmpty(m.Md.Material) && m.Md.Material.Contains("钢楼梯")));
             return ret;
         }
     }

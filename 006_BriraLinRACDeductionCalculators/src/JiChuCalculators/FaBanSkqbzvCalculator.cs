@@ -1,12 +1,9 @@
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter.Attribute;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Extends;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -46,8 +43,8 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
         private bool IsRemove(ModelInstance i)
         {
             // A null RelatedComponents is treated like an empty list, so the result is true.
-            var ret = i.RelatedComponents == null || !i.RelatedComponents.Any(m => m.Md.Category == BuiltInCategory.OST_Stairs);
-            ret = ret || (i.RelatedComponents != null && i.RelatedComponents.Any(m => m.Md.Category == BuiltInCategory.OST_Stairs && !string.IsNullOrEmpty(m.Md.Material) && m.Md.Material.Contains("钢楼梯")));
+            var ret = i.RelatedComponents == null || !i.RelatedComponents.Any(m => m.Md.Category() == BuiltInCategory.OST_Stairs);
+            ret = ret || (i.RelatedComponents != null && i.RelatedComponents.Any(m => m.Md.Category() == BuiltInCategory.OST_Stairs && !string.IsNullOrEmpty(m.Md.Material) && m.Md.Material.Contains("钢楼梯")));
             return ret;
         }
     }

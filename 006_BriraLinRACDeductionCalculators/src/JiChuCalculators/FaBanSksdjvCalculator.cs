@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Util;
 using BriraLin.RAC.Core.DB.Component.Instances;
 
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Core.DB.Component.Types;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {

@@ -6,7 +6,6 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Rule;
 using BriraLin.RAC.Core.DB.Component.Types;
 namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
 {
@@ -41,8 +40,8 @@ return ret;
         private bool IsRemove(ModelInstance i)
         {
             // A null related list counts as having no stairs, so the result is true.
-            var ret = i.RelatedComponents == null || !i.RelatedComponents.Any(m => m.Md.Category == BuiltInCategory.OST_Stairs);
-            ret = ret || (i.RelatedComponents != null && i.RelatedComponents.Any(m => m.Md.Category == BuiltInCategory.OST_Stairs && !string.IsNullOrEmpty(m.Md.Material) && m.Md.Material.Contains("钢楼梯")));
+            var ret = i.RelatedComponents == null || !i.RelatedComponents.Any(m => m.Md.Category() == BuiltInCategory.OST_Stairs);
+            ret = ret || (i.RelatedComponents != null && i.RelatedComponents.Any(m => m.Md.Category() == BuiltInCategory.OST_Stairs && !string.IsNullOrEmpty(m.Md.Material) && m.Md.Material.Contains("钢楼梯")));
             return ret;
         }
     }

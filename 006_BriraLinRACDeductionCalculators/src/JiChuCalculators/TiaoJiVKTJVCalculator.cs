@@ -1,10 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Schemas;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Types.Formulas;
-using BriraLin.RAC.Core.DB.Component.Types.Formulas.Calculator;
-using BriraLin.RAC.Core.MetaModel.Instances.PropertyDefination;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;

@@ -19,6 +19,33 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return CurrentModel.Instances; }
         }
 
+        /// <summary>The components meeting the current one.</summary>
+        public IList<ModelInstance> Components
+        {
+            get { return DbComponents; }
+        }
+
+        /// <summary>The data handed to the calculation: the components meeting the current one.</summary>
+        public IEnumerable<object> GetDatas()
+        {
+            return DbComponents.Cast<object>().ToList();
+        }
+
+        /// <summary>The standard name of the current component (its define's name; empty without one).</summary>
+        public string StandardName
+        {
+            get { return CurrentInstance == null || CurrentInstance.ComponentDef == null ? string.Empty : CurrentInstance.ComponentDef.Name ?? string.Empty; }
+        }
+
+        /// <summary>The calculator the calculation started from (none unless set).</summary>
+        public object RootCalculator { get; set; }
+
+        /// <summary>The project variables of the calculation.</summary>
+        public ProjectVariables ProVars
+        {
+            get { return new ProjectVariables(); }
+        }
+
         /// <summary>The component being calculated, as an entity.</summary>
         public ModelInstance ComponentEntity
         {
@@ -339,6 +366,16 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public List<InterResult> TrimBuildTotalData(ModelInstance component, ModelInstance host, bool extend = false)
         {
             return DedcutTotalData(component, host);
+        }
+    }
+
+    /// <summary>The project variables of a calculation.</summary>
+    public class ProjectVariables
+    {
+        /// <summary>The pipelines of the project (this product models none).</summary>
+        public IList<ModelInstance> PipelinesFiltered
+        {
+            get { return new List<ModelInstance>(); }
         }
     }
 

@@ -96,6 +96,36 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             return value is T ? (T)value : default(T);
         }
 
+        /// <summary>The product type of the instance (its component type).</summary>
+        public ComponentType ProType
+        {
+            get { return ComponentType; }
+        }
+
+        /// <summary>The components related to the instance (those that meet it).</summary>
+        public IList<ModelInstance> RelatedComponents
+        {
+            get { return CurrentModel.GetIntersectComponents(this); }
+        }
+
+        /// <summary>Whether the instance has been calculated (it has results).</summary>
+        public bool IsCalculated
+        {
+            get { return AnalysisStatus != null && AnalysisStatus.Results != null && AnalysisStatus.Results.Count > 0; }
+        }
+
+        /// <summary>The model data of the instance: its define, material, type and code.</summary>
+        public InstanceModelData Md
+        {
+            get { return new InstanceModelData(this); }
+        }
+
+        /// <summary>How the instance is laid out: its name.</summary>
+        public LayoutProperties LayoutProperty
+        {
+            get { return new LayoutProperties(ComponentDef != null ? ComponentDef.Name : Name); }
+        }
+
         /// <summary>Whether the instance's element is gone from the model.</summary>
         public bool IsDeleted
         {
@@ -578,6 +608,57 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         {
             _instance.Attributes[name] = value;
         }
+    }
+
+    /// <summary>The model data of an instance.</summary>
+    public class InstanceModelData
+    {
+        private readonly ModelInstance _instance;
+
+        public InstanceModelData(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        /// <summary>The define of the instance.</summary>
+        public Defines.ComponentDefine ComponentType
+        {
+            get { return _instance.ComponentDef; }
+        }
+
+        public string Material
+        {
+            get { return _instance.MaterialName; }
+        }
+
+        /// <summary>The element of the instance.</summary>
+        public RvtWrapper.Core.DB.IElement Element
+        {
+            get { return _instance.Instance; }
+        }
+
+        public Types.ComponentType Type
+        {
+            get { return _instance.ComponentType; }
+        }
+
+        /// <summary>The code of the model (the define's name).</summary>
+        public string ModelCode
+        {
+            get { return _instance.ComponentDef == null || _instance.ComponentDef.Name == null ? string.Empty : _instance.ComponentDef.Name; }
+        }
+    }
+
+    /// <summary>How an instance is laid out.</summary>
+    public class LayoutProperties
+    {
+        public LayoutProperties(string name)
+        {
+            名称 = name;
+        }
+
+        /// <summary>The name.</summary>
+        public string 名称 { get; private set; }
     }
 
     /// <summary>The parameter groups of an instance.</summary>
@@ -1275,7 +1356,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// </summary>
         public InstanceGeometryOptions Options
         {
-            get { return new InstanceGeometryOptions(); }
+            get { return new InstanceGeometryOptions(this); }
         }
     }
 
@@ -1301,6 +1382,19 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// </summary>
     public class InstanceGeometryOptions
     {
+        private readonly ModelInstance _instance;
+
+        public InstanceGeometryOptions(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        /// <summary>The flag of the instance's geometry (its Flag value; 0 when unset).</summary>
+        public int Flag
+        {
+            get { return _instance == null ? 0 : (int)_instance.GetNamedNumber("Flag"); }
+        }
+
         public InstanceTransform Trans
         {
             get { return new InstanceTransform(); }
