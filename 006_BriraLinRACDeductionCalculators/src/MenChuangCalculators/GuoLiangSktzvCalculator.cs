@@ -5,12 +5,11 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometry;
+using BriraLin.RvtWrapper.Core;
 using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.Core.DB.Component.Query;
-using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.Constants;
-using BriraLin.Framework.Cache;
-using BriraLin.RvtWrapper.Core;
 
 namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
 {

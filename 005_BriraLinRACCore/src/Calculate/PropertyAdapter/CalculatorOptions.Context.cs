@@ -519,5 +519,19 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         {
             get { return _options.CurrentInstance; }
         }
+
+        /// <summary>
+        /// The instances of the current model whose named value of the property is the given id.
+        /// </summary>
+        public DB.Component.Query.ModelInstanceCollection LoadObjects<T>(string propertyName, System.Guid id) where T : ModelInstance
+        {
+            var key = id.ToString();
+            return new DB.Component.Query.ModelInstanceCollection(CurrentModel.Instances.OfType<T>()
+                .Where(c =>
+                {
+                    var value = c.GetNamedValue(propertyName);
+                    return value != null && value.ToString() == key;
+                }));
+        }
     }
 }

@@ -96,6 +96,30 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             return value is T ? (T)value : default(T);
         }
 
+        /// <summary>The id of the instance's level (its element's level id; null without one).</summary>
+        public string LevelID
+        {
+            get { return Instance == null || Instance.LevelId == null ? null : Instance.LevelId.IntegerValue.ToString(); }
+        }
+
+        /// <summary>The instance's named values as parameters.</summary>
+        public InstanceParameters Parameters
+        {
+            get { return new InstanceParameters(this); }
+        }
+
+        /// <summary>Whether the instance is in use (its element is in the model).</summary>
+        public bool IsActived
+        {
+            get { return !IsDeleted; }
+        }
+
+        /// <summary>The components assembled with the instance (its children).</summary>
+        public IList<ModelInstance> Assemblys
+        {
+            get { return Children; }
+        }
+
         /// <summary>The product type of the instance (its component type).</summary>
         public ComponentType ProType
         {
@@ -607,6 +631,42 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public void SetValue(string name, double value)
         {
             _instance.Attributes[name] = value;
+        }
+    }
+
+    /// <summary>The named values of an instance as parameters (null when absent).</summary>
+    public class InstanceParameters
+    {
+        private readonly ModelInstance _instance;
+
+        public InstanceParameters(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        public InstanceParameter this[string name]
+        {
+            get
+            {
+                var value = _instance.GetNamedValue(name);
+                return value == null ? null : new InstanceParameter(value);
+            }
+        }
+    }
+
+    /// <summary>A parameter's value.</summary>
+    public class InstanceParameter
+    {
+        private readonly object _value;
+
+        public InstanceParameter(object value)
+        {
+            _value = value;
+        }
+
+        public string StringValue
+        {
+            get { return Convert.ToString(_value, System.Globalization.CultureInfo.InvariantCulture); }
         }
     }
 
