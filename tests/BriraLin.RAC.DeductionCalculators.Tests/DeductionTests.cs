@@ -141,6 +141,19 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         }
 
         [Fact]
+        public void SkirtBatchPartsAreTakenOffTheFinish()
+        {
+            var door = Instance(ComponentType.Men, "D1");
+            var skirt = Instance(ComponentType.QiangQun, "W1", door);
+
+            var result = _factory.GetProduct(ComponentType.QiangQun, "QBZC")
+                .Calculate(new CalculatorOptions { ModelInstance = skirt }, 6000.0 * 3000.0);
+
+            Assert.Equal(6000.0 * 3000.0 - 900.0 * 2100.0, result.Value, 3);
+            Assert.Single(result.PropertyData);
+        }
+
+        [Fact]
         public void FinishThatDoesNotDeductFails()
         {
             var door = Instance(ComponentType.Men, "D1");
