@@ -407,14 +407,6 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
-        /// The instance's define.
-        /// </summary>
-        public Defines.ComponentDefine ComponentDefine
-        {
-            get { return ComponentDef; }
-        }
-
-        /// <summary>
         /// The component this one belongs to (its parent in the current model), or null.
         /// </summary>
         public ModelInstance Parent
