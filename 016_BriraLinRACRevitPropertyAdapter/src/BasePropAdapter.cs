@@ -14,7 +14,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter
     /// Revit element. Revit keeps lengths in feet, areas in square feet and volumes in cubic feet;
     /// the properties hold millimetres, square metres and cubic metres.
     /// </summary>
-    public abstract class BasePropAdapter
+    public abstract partial class BasePropAdapter
     {
         private const double MillimetresPerFoot = 304.8;
         private const double SquareMetresPerSquareFoot = 0.09290304;

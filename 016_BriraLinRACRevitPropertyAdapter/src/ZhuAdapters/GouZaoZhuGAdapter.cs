@@ -10,6 +10,8 @@ using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.RevitPropertyAdapter.Helper;
+using StructStair = BriraLin.RAC.Core.DB.Component.Types.StructType;
 using Autodesk.Revit.DB.Structure;
 
 

@@ -10,6 +10,8 @@ using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.RevitPropertyAdapter.Helper;
+using StructStair = BriraLin.RAC.Core.DB.Component.Types.StructType;
 using Autodesk.Revit.DB.Structure;
 
 
@@ -48,7 +50,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
 
             // Height is read without the element. A value that rounds to 0.000 after conversion
             // counts as missing.
-            prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight()), ConvertLengthType.Length), 3);
+            prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight(f)), ConvertLengthType.Length), 3);
             if (Math.Round(prop.Height, 3) == 0.0)
             {
                 // PkLength replaces a missing height as is, without rounding.
@@ -62,7 +64,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
             prop.StructWidth = Math.Round(prop.Width, 3);
             if (Math.Round(prop.StructWidth, 3) == 0.0)
             {
-                prop.StructWidth = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetWidth()), ConvertLengthType.Length), 3);
+                prop.StructWidth = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetWidth(f)), ConvertLengthType.Length), 3);
             }
             // Thickness copies the width, so the section is reported as square.
             prop.Thickness = Math.Round(prop.StructWidth, 3);

@@ -9,6 +9,8 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.RevitPropertyAdapter.Helper;
+using StructStair = BriraLin.RAC.Core.DB.Component.Types.StructType;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
 

@@ -9,6 +9,8 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.RevitPropertyAdapter.Helper;
+using WallType = BriraLin.RAC.Core.DB.Component.Types.WallType;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
 
@@ -44,15 +46,14 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuangShiAdapters
             // The type name is suffixed with the thickness in converted units, rounded to 2
             // decimals. Thickness is read here only for the name, not stored on the record.
             prop.Name = Check(CreateTypeString(WallType.wumian), () => GetTypeName(f, this.GetXinJianBuWei(f)) + CalCommonHelper.GetValueStringWithUnit(Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetThickness(f)), ConvertLengthType.Length), 2)));
-            // Height, length, area and volume are read without the element, so they come from
-            // state the base adapter already holds. Each is rounded to 3 decimals after
-            // conversion.
-            prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight()), ConvertLengthType.Length), 3);
-            prop.Length = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetLength()), ConvertLengthType.Length), 3);
+            // Height, length, area and volume are read from the element. Each is rounded to 3
+            // decimals after conversion.
+            prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight(f)), ConvertLengthType.Length), 3);
+            prop.Length = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetLength(f)), ConvertLengthType.Length), 3);
             // Area and volume need their own conversion types because the length factor is squared
             // or cubed.
-            prop.Area = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetArea()), ConvertLengthType.Area), 3);
-            prop.Volume = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetVolume()), ConvertLengthType.Volumn), 3);
+            prop.Area = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetArea(f)), ConvertLengthType.Area), 3);
+            prop.Volume = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetVolume(f)), ConvertLengthType.Volumn), 3);
 
             //返回
             return prop;

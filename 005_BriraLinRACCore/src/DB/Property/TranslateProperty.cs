@@ -19,6 +19,57 @@ namespace BriraLin.RAC.Core.DB.Property
             : base(code)
         {
         }
+
+        // The record a component's exchange (IFC) adapters fill: its names and codes, and its sizes
+        // in millimetres, its area in square millimetres and its volume in cubic millimetres.
+
+        /// <summary>IFC 实体名（如 IfcColumn）</summary>
+        public string IfcName { get; set; }
+
+        /// <summary>IFC 长名称</summary>
+        public string IfcLongName { get; set; }
+
+        /// <summary>内部名称</summary>
+        public string IntName { get; set; }
+
+        /// <summary>构件编码</summary>
+        public string ComponentCode { get; set; }
+
+        /// <summary>标准编码</summary>
+        public string StandardCode { get; set; }
+
+        /// <summary>材质</summary>
+        public string Material { get; set; }
+
+        /// <summary>截面尺寸（宽x厚）</summary>
+        public string StructSectionSize { get; set; }
+
+        /// <summary>间距（宽x厚）</summary>
+        public string Space { get; set; }
+
+        /// <summary>高度</summary>
+        public double Height { get; set; }
+
+        /// <summary>长度</summary>
+        public double Length { get; set; }
+
+        /// <summary>面积</summary>
+        public double Area { get; set; }
+
+        /// <summary>体积</summary>
+        public double Volume { get; set; }
+
+        /// <summary>结构宽度</summary>
+        public double StructWidth { get; set; }
+
+        /// <summary>厚度</summary>
+        public double Thickness { get; set; }
+
+        /// <summary>宽度</summary>
+        public double Width { get; set; }
+
+        /// <summary>桩长（高度读不出时代替高度）</summary>
+        public double PkLength { get; set; }
     }
     /// <summary>
     /// Plain data holder with no checks: every string may be null or empty, and SubType defaults to

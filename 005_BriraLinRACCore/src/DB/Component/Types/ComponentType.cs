@@ -189,6 +189,24 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MenChuangGuoLiangHld = GuoLiang,
         LxHouJiaoDai = HouJiaoDai,
         TiduanQsg = TiDuan,
+        // (second pass) Other spellings of the members their classes name: the cushion (DiCeng for
+        // DianCeng), the pit's pile cap, the stair's kind and its beams, a wall opening, the bay window,
+        // the prefabricated lintel, other trenches and ramps, the railing (Lan), the railing board
+        // (LanBan...), and the finishes of wall faces, floors and skirtings.
+        DiCeng = DianCeng,
+        KengJiDuJiChengTai = DuJiChengTai,
+        LouTiLX = LouTi,
+        楼梯梯梁 = LouTi,
+        WallOpen = QiangDong,
+        TheBayWindow = PiaoChuang,
+        PrefabLintel = YuZhiGuoLiang,
+        QiTaGouCao = GouCao,
+        QiTaPoDao = PoDao,
+        Lan = LanGan,
+        LanBanHzzgxx = LanBan,
+        QiangMianZhuangShi = QiangMian,
+        DiMianZhuangShi = DiMian,
+        QiangQunZhuangShi = QiangQun,
 
         // Keys the parameter calculators (012) export under, spellings of the member their classes name
         // (CeBi*, Zhu*, ZhuMao*, YaoXian*, GouZaoZhu* (构造柱, Liang_Cell_Wall), TiaoJi* calculators).
