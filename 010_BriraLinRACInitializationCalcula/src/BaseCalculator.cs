@@ -17,7 +17,7 @@ namespace BriraLin.RAC.InitializationCalculators
     /// Derived calculators get their services from MEF imports, so those properties are null until
     /// composition has filled them in.
     /// </summary>
-    public abstract class BaseCalculator
+    public abstract partial class BaseCalculator
     {
         [Import]
         internal IFeetUtils FeetUtils { get; set; }

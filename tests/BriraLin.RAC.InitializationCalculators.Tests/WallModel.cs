@@ -94,6 +94,18 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
         }
 
         /// <summary>
+        /// The element of the given mark as a component instance of the given type.
+        /// </summary>
+        internal ModelInstance Component(string mark, ComponentType type)
+        {
+            var element = new Rvt.FilteredElementCollector(m_document).WhereElementIsNotElementType()
+                .First(e => e.get_Parameter(Rvt.BuiltInParameter.ALL_MODEL_MARK)?.AsString() == mark);
+            var instance = new ModelInstance { ComponentDef = new ComponentDefine { TypeId = type }, Instance = new BriraLin.RvtWrapper.DB.Document(m_document).GetElement(element.UniqueId) };
+            m_instances.Add(instance);
+            return instance;
+        }
+
+        /// <summary>
         /// The exterior-wall search of a level found the wall.
         /// </summary>
         internal void MarkExterior(ModelInstance wall)

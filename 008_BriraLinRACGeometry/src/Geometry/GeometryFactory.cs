@@ -12,6 +12,7 @@ using BriraLin.RAC.Geometry.Geometry.LiangGeometries;
 using BriraLin.RAC.Geometry.Geometry.MenChuangGeometries;
 using BriraLin.RAC.Geometry.Geometry.QiTaGeometries;
 using BriraLin.RAC.Geometry.Geometry.QiangGeometries;
+using BriraLin.RAC.Geometry.Geometry.ZhuGeometries;
 using BriraLin.RAC.Geometry.Geometry.ZiDingYiGeometries;
 
 namespace BriraLin.RAC.Geometry.Geometry
@@ -32,6 +33,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.YuZhiBan, typeof(BaseBanGeometry) },
             { ComponentType.XuanTiaoBan, typeof(BaseBanGeometry) },
             { ComponentType.FaBan, typeof(FaBanGeometry) },
+            { ComponentType.Zhu, typeof(ZhuGeometry) },
             { ComponentType.Liang, typeof(LiangGeometry) },
             { ComponentType.QuanLiang, typeof(QuanLiangGeometry) },
             { ComponentType.AnLiang, typeof(AnLiangGeometry) },

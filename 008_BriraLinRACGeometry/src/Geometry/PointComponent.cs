@@ -24,6 +24,16 @@ namespace BriraLin.RAC.Geometry.Geometry
 		/// 点类构件的侧面
 		/// </summary>
 		public IList<IFace> SideFaces { get; private set; }
+
+		/// <summary>
+		/// 由顶面、底面和侧面建立
+		/// </summary>
+		public PointComponentFaces(IList<IFace> topFaces, IList<IFace> bottomFaces, IList<IFace> sideFaces)
+		{
+			TopFaces = topFaces;
+			BottomFaces = bottomFaces;
+			SideFaces = sideFaces;
+		}
     }
 
     /// <summary>

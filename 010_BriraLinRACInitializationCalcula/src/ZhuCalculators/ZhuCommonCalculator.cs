@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
     /// Shared height arithmetic for column calculators. All heights are in metres, and comparisons
     /// use a 0.001 (1 mm) tolerance.
     /// </summary>
-    public class ZhuCommonCalculator : BaseCalculator
+    public partial class ZhuCommonCalculator : BaseCalculator
     {
         /// <summary>
         /// Cap height equals the reference height minus slab thickness. For example, 2.9 - 0.12

@@ -17,6 +17,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
     {
         public InterResult Calculate(CalculatorOptions o)
         {
+            this.CurrentCalculatedInstance = o.ComponentInstance;
             return this.GetZhuHzb();
         }
     }

@@ -38,6 +38,14 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         public string Remark { get; set; }
         public ComponentType TypeId { get; set; }
 
+        /// <summary>
+        /// The code the calculators know the component by: its name.
+        /// </summary>
+        public string Code
+        {
+            get { return Name; }
+        }
+
         public virtual ComponentCategory GetCategory()
         {
             return m_category;

@@ -1,0 +1,22 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using Xunit;
+
+namespace BriraLin.RAC.InitializationCalculators.Tests
+{
+    public class FrameCalculatorTests
+    {
+        // C-1: a 400 x 400 column from 1F (0) to 2F (3000); B-1: a 250 x 500 beam 6000 mm long along X under 2F.
+        private readonly WallModel _model = new WallModel("frame.xml");
+
+        [Fact]
+        public void ColumnVolumeIsItsSolidInCubicMillimetres()
+        {
+            var column = _model.Component("C-1", ComponentType.Zhu);
+
+            var result = _model.Factory.GetProduct(ComponentType.Zhu, "Vm").Calculate(new CalculatorOptions { ModelInstance = column });
+
+            Assert.Equal(400.0 * 400.0 * 3000.0, result.Value, 0);
+        }
+    }
+}
