@@ -70,12 +70,35 @@ namespace BriraLin.RAC.InitializationCalculators
         /// <summary>
         /// A calculator made by hand (not by the factory) gets its services from the container.
         /// </summary>
-        private void EnsureComposed()
+        protected void EnsureComposed()
         {
             if (GeometryManager == null && BriraLin.Framework.MefContainer.Container != null)
             {
                 BriraLin.Framework.MefContainer.Container.SatisfyImportsOnce(this);
             }
+        }
+
+        /// <summary>
+        /// The value of the property this calculator is exported for, as the component's parameters
+        /// give it (GetParameterDataSource); blank when they give none.
+        /// </summary>
+        public virtual InterResult Calculate(CalculatorOptions c)
+        {
+            var value = GetParameterDataSource(c.CurrentInstance);
+            if (value == null)
+            {
+                return InterResult.Blank;
+            }
+            return value is string ? new InterResult(ExportCode, (string)value) : new InterResult(ExportCode, Convert.ToDouble(value));
+        }
+
+        /// <summary>
+        /// The number of positions (所属部位) the component has: 1 with a host, else 0.
+        /// </summary>
+        protected double CalcSsbhAmount(CalculatorOptions c)
+        {
+            EnsureComposed();
+            return string.IsNullOrEmpty(GetSsbh(c.CurrentInstance)) ? 0.0 : 1.0;
         }
 
         protected MultipleResult GetNullableValue(string code)

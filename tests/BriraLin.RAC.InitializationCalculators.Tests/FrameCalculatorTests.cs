@@ -18,5 +18,21 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
 
             Assert.Equal(400.0 * 400.0 * 3000.0, result.Value, 0);
         }
+    
+        [Fact]
+        public void BeamLengthIsWrittenIntoItsNodeWhenAskedFor()
+        {
+            var calculator = _model.Factory.GetProduct(ComponentType.Liang, "LXL");
+
+            var unasked = new CalculatorOptions { ModelInstance = _model.Component("B-1", ComponentType.Liang) };
+            Assert.Null(calculator.Calculate(unasked));
+            Assert.Null(unasked.Node.LXL.Value);
+            Assert.Single(unasked.CF.Prompts);
+
+            var asked = new CalculatorOptions { ModelInstance = _model.Component("B-1", ComponentType.Liang) };
+            asked.Node.LXL.Value = true;
+            calculator.Calculate(asked);
+            Assert.Equal(6000.0, (double)asked.Node.LXL.Value, 6);
+        }
     }
 }

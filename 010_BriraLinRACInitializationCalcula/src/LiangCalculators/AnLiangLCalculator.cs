@@ -9,7 +9,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// Registered under ComponentType.Liang with key "L"; all behaviour comes from
     /// LiangCommonCalculator, and NonShared means a fresh instance per import.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "L")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.AnLiang, "L")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class AnLiangLCalculator : LiangCommonCalculator, IInitializationCalculator
     {

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// Derives from BaseCalculator directly, not LiangCommonCalculator, so it skips the preparation
     /// the other Liang calculators inherit.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "SSGJ")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.AnLiang, "SSGJ")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class AnLiangSsgjCalculator : BaseCalculator, IInitializationCalculator
     {

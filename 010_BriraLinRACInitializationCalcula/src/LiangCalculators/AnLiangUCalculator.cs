@@ -9,7 +9,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// Registered under ComponentType.Liang with key "U"; it adds nothing, so changes to
     /// LiangCommonCalculator change this sub-type too.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "U")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.AnLiang, "U")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class AnLiangUCalculator : LiangCommonCalculator, IInitializationCalculator
     {

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// Registered under ComponentType.Liang with key "XLDG"; NonShared means a new instance per
     /// import, so inherited state is never shared.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "XLDG")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.AnLiang, "XLDG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class AnLiangXldgCalculator : LiangCommonCalculator, IInitializationCalculator
     {

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// Registered under ComponentType.Liang with key "YXMS"; the key must differ from the other
     /// Liang exports so each sub-type resolves once.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "YXMS")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.AnLiang, "YXMS")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class AnLiangYxmsCalculator : LiangCommonCalculator, IInitializationCalculator
     {

@@ -66,7 +66,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
                 }
                 else if ((bbb.GetYLenth()) < (bbb.GetXLenth() + 1.0E-07))
                 {
-                    var locationCurve = e.CurveOfLocation;
+                    var locationCurve = e.CurveOfLocation();
 
                     // Without a location curve the box diagonal stands in for the length.
                     if (locationCurve != null)
@@ -116,7 +116,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
                 }
                 else if (bbb.GetXLenth() < (bbb.GetYLenth() + 1.0E-07))
                 {
-                    var locationCurve = e.CurveOfLocation;
+                    var locationCurve = e.CurveOfLocation();
 
                     if (locationCurve != null)
                     {

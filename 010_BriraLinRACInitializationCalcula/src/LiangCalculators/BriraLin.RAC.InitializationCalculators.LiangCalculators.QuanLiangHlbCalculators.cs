@@ -22,7 +22,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
                 // instance return the result as constructed.
                 if (o.ComponentAttribute.GetIndexOfLiang() == 0)
                 {
-                    res.Value = this.GetLiangHlb();
+                    res.Value = this.GetLiangHlb(c);
                 }
                 else if (o.ComponentAttribute.GetIndexOfLiang() == 1)
                 {

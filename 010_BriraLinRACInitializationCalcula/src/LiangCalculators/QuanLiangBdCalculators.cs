@@ -8,6 +8,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using PvLogiciels.dotNetProtector.Runtime;
+using BriraLin.RAC.Geometry.Calculate.DB.Component.Elements.Steel.StructuralFraming;
+using BriraLin.RAC.Geometry.MathOperation;
 namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
 {
     /// <summary>

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// The attribute order differs from the other files but has no effect. MEF reads both
     /// attributes regardless of order.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "PBH")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QuanLiang, "PBH")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class QuanLiangPbhCalculators : LiangCommonCalculator, IInitializationCalculator
     {

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// per-calculation state in the base class is not shared.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "Sd")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QuanLiang, "Sd")]
     public class QuanLiangSdCalculators : LiangCommonCalculator, IInitializationCalculator
     {
 

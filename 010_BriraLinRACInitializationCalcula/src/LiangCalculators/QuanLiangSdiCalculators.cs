@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// code differs.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "Sdi")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QuanLiang, "Sdi")]
     public class QuanLiangSdiCalculators : LiangCommonCalculator, IInitializationCalculator
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// implementation, not an override.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "SSBH")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QuanLiang, "SSBH")]
     public class QuanLiangSsbhCalculators : BaseCalculator, IInitializationCalculator
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// type Liang and code "Sz".
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "Sz")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QuanLiang, "Sz")]
     public class QuanLiangSzCalculators : LiangCommonCalculator, IInitializationCalculator
     {
         /// <summary>
@@ -27,7 +27,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
             return new InterResult
             {
                 Success = true,
-                Value = retVal
+                Value = System.Convert.ToDouble(retVal)
 
             };
         }

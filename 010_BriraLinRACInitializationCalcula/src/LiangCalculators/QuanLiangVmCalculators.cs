@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// Exported under Liang and "Vm", with a new instance for each import.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "Vm")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QuanLiang, "Vm")]
     public class QuanLiangVmCalculators : LiangCommonCalculator, IInitializationCalculator
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
     /// so both give equal values for the same options.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Liang, "VPBH")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QuanLiang, "VPBH")]
 
     public class QuanLiangVpbhCalculators : LiangCommonCalculator, IInitializationCalculator
     {

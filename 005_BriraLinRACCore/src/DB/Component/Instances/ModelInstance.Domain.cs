@@ -66,7 +66,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// The parameters of an instance: the business data they are read from is the instance itself
     /// (its properties, results and geometry).
     /// </summary>
-    public class ModelInstanceParameters
+    public partial class ModelInstanceParameters
     {
         public ModelInstanceParameters(ModelInstance instance)
         {

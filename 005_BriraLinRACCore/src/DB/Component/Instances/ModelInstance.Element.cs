@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Geometry.Calculate.DB.Component;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Core.DB.Component.Instances
+{
+    /// <summary>
+    /// The element of the instance as the beam calculators read it: the element itself, a measure
+    /// taken of it, its box, and whether its line runs along a vector.
+    /// </summary>
+    public partial class ModelInstance
+    {
+        public IElement GetRacInternalElement()
+        {
+            return Instance;
+        }
+
+        /// <summary>
+        /// A measure taken of the element; 0 without an element.
+        /// </summary>
+        public double DoWork(Func<IElement, double> work)
+        {
+            return Instance == null ? 0.0 : work(Instance);
+        }
+
+        /// <summary>
+        /// The element's box; null without an element or a box.
+        /// </summary>
+        public BoundingBox BoundingBox
+        {
+            get
+            {
+                var box = Instance == null ? null : Instance.get_BoundingBox(null);
+                return box == null ? null : new BoundingBox
+                {
+                    XMin = box.Min.X, XMax = box.Max.X,
+                    YMin = box.Min.Y, YMax = box.Max.Y,
+                    ZMin = box.Min.Z, ZMax = box.Max.Z,
+                };
+            }
+        }
+
+        /// <summary>
+        /// Whether the element's location line runs along the vector from one point to another;
+        /// null when it has no line.
+        /// </summary>
+        public bool? IsParallelingToVector(Point3D from, Point3D to)
+        {
+            var curve = LocationCurve;
+            if (curve == null)
+            {
+                return null;
+            }
+            var direction = (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();
+            var vector = new XYZ(to.X - from.X, to.Y - from.Y, to.Z - from.Z).Normalize();
+            return direction.CrossProduct(vector).GetLength() < 1e-9;
+        }
+    }
+
+    /// <summary>
+    /// A name and value of an element parameter.
+    /// </summary>
+    public class AdditionalParameter
+    {
+        public object Name { get; set; }
+        public object Value { get; set; }
+    }
+
+    public partial class ModelInstanceParameters
+    {
+        /// <summary>
+        /// The parameters of the instance's element as names and values (their display text).
+        /// </summary>
+        public IList<AdditionalParameter> AdditionalParameters
+        {
+            get
+            {
+                var element = ParameterBusinessData == null ? null : ParameterBusinessData.Instance;
+                if (element == null || element.Parameters == null)
+                {
+                    return new List<AdditionalParameter>();
+                }
+                return element.Parameters.Where(p => p != null && p.Definition != null)
+                    .Select(p => new AdditionalParameter { Name = p.Definition.Name, Value = p.AsValueString() ?? p.AsString() ?? string.Empty })
+                    .ToList();
+            }
+        }
+
+        /// <summary>
+        /// The structural role of a framing element: the value of its parameter of that name.
+        /// </summary>
+        public string FramingFunctionalRole
+        {
+            get
+            {
+                var parameter = AdditionalParameters.FirstOrDefault(p => Equals(p.Name, "FramingFunctionalRole"));
+                return parameter == null ? null : parameter.Value.ToString();
+            }
+        }
+    }
+}
