@@ -17,7 +17,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
     /// the section map is built.
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Beam, "Bd")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GuoLiang, "Bd")]
     public class CalGuoLiangBd : LiangCommonCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)

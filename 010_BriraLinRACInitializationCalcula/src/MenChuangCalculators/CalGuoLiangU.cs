@@ -16,7 +16,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
     /// Registered under the Beam component type with code "U". Slot 2 holds the volume from Calcu.
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Beam, "U")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GuoLiang, "U")]
     public class CalGuoLiangU: LiangCommonCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
-using Door = BriraLin.RAC.Core.DB.Component.Types.Door.Door;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {

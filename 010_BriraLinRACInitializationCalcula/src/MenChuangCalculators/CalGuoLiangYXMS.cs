@@ -17,7 +17,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
     /// their own Calculator.
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Beam, "YXMS")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GuoLiang, "YXMS")]
     public class CalGuoLiangYxms : LiangCommonCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)
@@ -79,7 +79,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                         var s1 = (arg as Wrapper.SpecialFamilyInstance);
                         if (s1.Calculator == null)
                         {
-                            checkfi.Add(arg);
+                            checkfi.Add(s1);
                         }
                     });
                     component_PropertiesList.SetValue(0, (checkfi.Sum(item => item.SymbolicRepCount)).ToString());

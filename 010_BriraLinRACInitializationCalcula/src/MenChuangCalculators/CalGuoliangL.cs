@@ -17,7 +17,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
     /// Calcu, not from the faces.
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Beam, "L")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GuoLiang, "L")]
     public class CalGuoLiangL: LiangCommonCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)

@@ -29,7 +29,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 
             // Null when the wrapper element is not a FamilyInstance. Height and width then fall
             // back to "0".
-            var elementSet = GetWrapperElement(component) as BriraLin.RvtWrapper.Core.DB.FamilyInstance;
+            var elementSet = GetWrapperElement(component) as BriraLin.RvtWrapper.Core.DB.IFamilyInstance;
             var fiSet = GetFamilyInstanceCollection(c.Component);
 
             //写入属性值代码

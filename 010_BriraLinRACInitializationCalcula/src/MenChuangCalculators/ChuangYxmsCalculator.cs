@@ -49,7 +49,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                             checkfi.Add(arg);
                         }
                     });
-                    component_PropertiesList.SetValue(0, (checkfi.Sum(item => item.SymbolicRepCount)).ToString());
+                    component_PropertiesList.SetValue(0, (checkfi.Sum(item => item.SymbolicRepCount())).ToString());
                 }
                 else
                 {

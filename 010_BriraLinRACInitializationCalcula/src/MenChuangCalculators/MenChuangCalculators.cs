@@ -9,7 +9,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 	/// Each export pairs ComponentType.MenChuang with one part code; two classes exporting the same
 	/// code would make that lookup ambiguous, so codes must stay unique within this type.
 	/// </summary>
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "HM")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "HM")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangHmCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -21,7 +21,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "HC")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "HC")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangHcCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -31,7 +31,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "RM")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "RM")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangRmCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -41,7 +41,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "HMS")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "HMS")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangHmsCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -55,7 +55,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 	/// Only this part code is routed to the shared door/window logic; changing its base class or
 	/// the "U" key changes which parts get an initial result.
 	/// </summary>
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "U")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "U")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangUCalculator : MenChuangCommonCalculator, IInitializationCalculator
 	{
@@ -67,7 +67,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "SMT")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "SMT")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangSmtCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -77,7 +77,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "SCT")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "SCT")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangSctCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -87,7 +87,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "SM")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "SM")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangSmCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -97,7 +97,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "CD")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "CD")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangCdCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -107,7 +107,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "MD")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "MD")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangMdCalculator : BaseCalculator, IInitializationCalculator
 	{
@@ -117,7 +117,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 		}
 	}
 
-	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenChuang, "SSBH")]
+	[ComponentExport(typeof (IInitializationCalculator), ComponentType.MenLianChuang, "SSBH")]
 	[PartCreationPolicy(CreationPolicy.NonShared)]
 	public class MenLianChuangSsbhCalculator : BaseCalculator, IInitializationCalculator
 	{

@@ -24,13 +24,13 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
         protected IList<ICurve> ZoomChuangFace(IFace face,IList<IFace> faces, double height)
         {
             // Only the first curve loop counts; a face with no loops throws here.
-            var curves = face.GetEdgesAsCurveLoops()[0];
-            var box = face.GetBoundingBox();
+            var curves = face.GetEdgeAsCurveLoops(0);
+            var box = face.GetModelBoundingBox();
 
             var otherFace = faces.FirstOrDefault(f =>
                                  {
-                                     var fbox = f.GetBoundingBox();
-                                     var fcureve = f.GetEdgesAsCurveLoops()[0];
+                                     var fbox = f.GetModelBoundingBox();
+                                     var fcureve = f.GetEdgeAsCurveLoops(0);
 
                                      // The partner must sit directly below: its top Y at or under
                                      // this face's bottom Y, with a gap of at most 0.0001, and the
@@ -54,12 +54,12 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
         /// </summary>
         protected IList<ICurve> ZoomMenFace(IFace face, IList<IFace> faces, double height)
         {
-            var curves = face.GetEdgesAsCurveLoops()[0];
-            var box = face.GetBoundingBox();
+            var curves = face.GetEdgeAsCurveLoops(0);
+            var box = face.GetModelBoundingBox();
             var otherFace = faces.FirstOrDefault(f =>
                                                  {
-                                                     var fbox = f.GetBoundingBox();
-                                                     var fcureve = f.GetEdgesAsCurveLoops()[0];
+                                                     var fbox = f.GetModelBoundingBox();
+                                                     var fcureve = f.GetEdgeAsCurveLoops(0);
                                                      return (fbox.Max.Y <= box.Min.Y && (box.Min.Y - fbox.Max.Y) <= 0.1 
                                                          || fbox.Min.Y >= box.Max.Y && (fbox.Min.Y - box.Max.Y) <= 0.1 ) && fcureve.Count == curves.Count;
                                                  });

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {
     //过梁
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GUOLIANG, "DL")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YuZhiGuoLiang, "DL")]
     public class YuZhiCalGuoLiangDl : LiangCommonCalculator, IInitializationCalculator
     {
         /// <summary>

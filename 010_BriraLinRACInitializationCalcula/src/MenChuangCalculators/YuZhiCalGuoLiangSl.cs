@@ -11,7 +11,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {
     //过梁
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GUOLIANG, "SL")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YuZhiGuoLiang, "SL")]
     public class YuZhiCalGuoLiangSl : LiangCommonCalculator, IInitializationCalculator
     {
         /// <summary>

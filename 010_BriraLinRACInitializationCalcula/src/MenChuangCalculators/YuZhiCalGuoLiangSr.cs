@@ -11,7 +11,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {
     //过梁
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GUOLIANG, "SR")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YuZhiGuoLiang, "SR")]
     public class YuZhiCalGuoLiangSr : LiangCommonCalculator, IInitializationCalculator
     {
         /// <summary>

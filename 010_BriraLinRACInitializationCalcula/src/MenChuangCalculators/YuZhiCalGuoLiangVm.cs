@@ -10,7 +10,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {
     //过梁
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GUOLIANG, "Vm")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YuZhiGuoLiang, "Vm")]
     public class YuZhiCalGuoLiangVm : BaseCalculator, IInitializationCalculator
     {
         /// <summary>

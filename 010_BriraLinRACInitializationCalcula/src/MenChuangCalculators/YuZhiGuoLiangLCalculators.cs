@@ -11,7 +11,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 {
     //过梁
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.GUOLIANG, "L")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YuZhiGuoLiang, "L")]
     public class YuZhiGuoLiangLCalculators : LiangCommonCalculator, IInitializationCalculator
     {
         /// <summary>

@@ -422,6 +422,11 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         WallCuoDouCaoWei = Qiang,
         TiPengCeiling = TianPeng,
         WindowOrDoorHole = QiangDong,
+        // 门窗: the door calculators' key (as MenChaung above), and the window calculators' English
+        // one; the bay-window calculators' path key names the bay window.
+        MenChuang = Men,
+        DoorWindow = Chuang,
+        BS_MenChuang_PiaoChuang = PiaoChuang,
         // The decoration creators' spellings (装饰, ZS_).
         ZS_WuMian = WuMian,
         ZS_TiJiao = TiJiao,
