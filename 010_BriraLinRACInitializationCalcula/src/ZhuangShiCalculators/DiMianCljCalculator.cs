@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     /// Exported as the CLJ calculator for floors. NonShared means every import creates a new
     /// instance.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Floor, "CLJ")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.DiMian, "CLJ")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class DiMianCljCalculator : BaseCalculator, IInitializationCalculator
     {

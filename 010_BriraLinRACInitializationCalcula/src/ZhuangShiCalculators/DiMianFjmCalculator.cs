@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     /// Exported as the FJM calculator for floors. NonShared means every import creates a new
     /// instance.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Floor, "FJM")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.DiMian, "FJM")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class DiMianFjmCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     /// Exported as the U calculator for floors. NonShared means every import creates a new
     /// instance.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.Floor, "U")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.DiMian, "U")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class DiMianUCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -59,6 +59,42 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
     }
 
+    public partial class ModelInstance
+    {
+        /// <summary>
+        /// A parameter of the instance's element by name (its value as text: as displayed, else its
+        /// text; empty without the parameter).
+        /// </summary>
+        public InstanceParameter GetParameter(string name)
+        {
+            var parameter = Instance == null ? null : Instance.LookupParameter(name);
+            return new InstanceParameter(name, parameter == null ? string.Empty : parameter.AsValueString() ?? parameter.AsString() ?? string.Empty);
+        }
+    }
+
+    public class InstanceParameter
+    {
+        public InstanceParameter(string name, string valueText)
+        {
+            Name = name;
+            Value = new InstanceParameterValue(valueText);
+        }
+
+        public string Name { get; private set; }
+
+        public InstanceParameterValue Value { get; private set; }
+    }
+
+    public class InstanceParameterValue
+    {
+        public InstanceParameterValue(string valueText)
+        {
+            ValueText = valueText;
+        }
+
+        public string ValueText { get; private set; }
+    }
+
     /// <summary>
     /// A name and value of an element parameter.
     /// </summary>

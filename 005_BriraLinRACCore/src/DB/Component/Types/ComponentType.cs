@@ -427,6 +427,32 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MenChuang = Men,
         DoorWindow = Chuang,
         BS_MenChuang_PiaoChuang = PiaoChuang,
+        // The slab calculators' keys: cantilever (悬挑) and vertical cantilever (竖悬) slabs, and the
+        // slab's own number (50018).
+        XUAN_TIAO = XuanTiaoBan,
+        SHU_XUAN_SPC = ShuXuanBan,
+        CT_50018_PD = Ban,
+        // 栏杆扶手 (as 栏杆扶手 above), the handrails' common key, and the railing key of the LanGan
+        // calculators.
+        LanGanFuShou = FuShou,
+        LanGanFuShouCommon = FuShou,
+        LanGanMenDiSuaLanGan = LanGan,
+        // 后浇 (post-cast) strips, stairs and their runs (梯段), earthwork (as TuFang above), and the
+        // decoration calculators' keys for other faces and roof decoration.
+        xzh_houjiao_qb = HouJiaoDai,
+        SLouti = LouTi,
+        LteduanLouti = TiDuan,
+        Tufang = DaJiKeng,
+        QiTaM = QiTaMian,
+        WuMianZhuangShi = WuMian,
+        // Interior and exterior room-face decoration: types of another product a roof calculator
+        // tests for; no component of this product has them.
+        NeiFangMianZhuangShi = Null,
+        WaiFangMianZhuangShi = Null,
+        // The parameter calculators' keys: the independent foundation (独基), a lintel, a balcony's edge.
+        IndependentBase = DuJiChengTai,
+        GUOLIANG1 = GuoLiang,
+        BalconyEdge = YangTai,
         // The decoration creators' spellings (装饰, ZS_).
         ZS_WuMian = WuMian,
         ZS_TiJiao = TiJiao,
