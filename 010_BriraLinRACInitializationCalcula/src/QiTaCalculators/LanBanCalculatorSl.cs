@@ -7,6 +7,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.RevitUtilities;
 
 
 namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
@@ -90,7 +91,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 bool existSameLoop = false;
                 foreach (var item in toSelectLst)
                 {
-                    float distance = (float)(item.PointOnFace.DistanceTo(face.oface.PointOnFace));
+                    float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
                     // float.Equals(200.0) compares the float with a double, so only a distance
                     // that rounds exactly to 200 in float counts as a match.
                     if (distance.Equals(200.0))
@@ -117,8 +118,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             {
                 // Height is measured from the component position up to the face, so a face below
                 // the position gives a negative height.
-                double height = item.PointOnFace.Z - position.Z;
-                var outLoop = item.EdgeLoops[0];
+                double height = item.PointOnFace().Z - position.Z;
+                var outLoop = item.EdgeLoops.GetItem(0);
                 var xyPlanar = outLoop.GetXYPlanar();
                 // Width and length are rounded to whole units before they shift the corner points.
                 double width = Math.Round(xyPlanar.Ymax - xyPlanar.Ymin);
@@ -202,7 +203,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
         /// </summary>
         private bool IsEqual(IFace face1, IFace face2, double distance)
         {
-            float iDistance = (float)(face1.PointOnFace.DistanceTo(face2.PointOnFace));
+            float iDistance = (float)(face1.PointOnFace().DistanceTo(face2.PointOnFace()));
 
             // The match is an exact float comparison with no tolerance.
             if (iDistance.Equals((float)distance))
@@ -231,7 +232,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 // SquareBy values are passed as objects to string.Equals, so the match works by
                 // reference and can leave planFace null.
                 var planFace = planFaceLst.Where(item => string.Equals(item.SquareBy(), distance)).FirstOrDefault();
-                Vector3 vectorCoor = planFace.EdgeLoops[0].GetShortVertex().Value;
+                Vector3 vectorCoor = planFace.EdgeLoops.GetItem(0).GetShortVertex().Value;
 
                 // The shortest face's vertex is shifted by +50 in X, -50 in Y and -45 in Z.
                 Vector3 pVector3 = new Vector3(vectorCoor.X + 50, vectorCoor.Y - 50, vectorCoor.Z - 45);

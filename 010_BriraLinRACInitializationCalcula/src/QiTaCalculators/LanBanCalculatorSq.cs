@@ -7,6 +7,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.RevitUtilities;
 
 
 namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
@@ -88,7 +89,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 bool existSameLoop = false;
                 foreach (var item in toSelectLst)
                 {
-                    float distance = (float)(item.PointOnFace.DistanceTo(face.oface.PointOnFace));
+                    float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
                     // The float distance is compared with the double 200.0, so only an exact match
                     // skips the face.
                     if (distance.Equals(200.0))
@@ -113,11 +114,11 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 //打包体,横向 
                 solidList.Add(JianZhu.CreateGroupBrick(this.FromOutLoopGetXYPlanarThenBrick(item, c.ComponentData, 50)));
                 //最上立模板
-                Vector3 uppeorign = item.EdgeLoops[0].GetXYPlanar().Orign;
+                Vector3 uppeorign = item.EdgeLoops.GetItem(0).GetXYPlanar().Orign;
                 // This variant uses the raw X of the shortest face's vertex, with no ±50 shift, as
                 // a length along X.
                 double lsOffOne = JiSuanPianYiLiang(item, c.ComponentData).X;
-                Vector3 ccPosition = item.PointOnFace;
+                Vector3 ccPosition = item.PointOnFace();
                 // Points start 50 right of the face's plan origin, at the face's own Z.
                 Vector3 iCupPiont3s = new Vector3(uppeorign.X + 50, uppeorign.Y, ccPosition.Z);
 
@@ -166,7 +167,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
         /// </summary>
         private bool IsEqual(IFace face1, IFace face2, double distance)
         {
-            float iDistance = (float)(face1.PointOnFace.DistanceTo(face2.PointOnFace));
+            float iDistance = (float)(face1.PointOnFace().DistanceTo(face2.PointOnFace()));
 
             // The match is an exact float comparison with no tolerance.
             if (iDistance.Equals((float)distance))
@@ -194,7 +195,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 double distance = lsDistances.Min();
                 // string.Equals compares the boxed doubles by reference, so planFace can be null.
                 var planFace = planFaceLst.Where(item => string.Equals(item.SquareBy(), distance)).FirstOrDefault();
-                Vector3 vectorCoor = planFace.EdgeLoops[0].GetShortVertex().Value;
+                Vector3 vectorCoor = planFace.EdgeLoops.GetItem(0).GetShortVertex().Value;
 
                 Vector3 pVector3 = vectorCoor;
                 return pVector3;

@@ -6,6 +6,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.RevitUtilities;
 
 
 namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
@@ -86,7 +87,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 bool existSameLoop = false;
                 foreach (var item in toSelectLst)
                 {
-                    float distance = (float)(item.PointOnFace.DistanceTo(face.oface.PointOnFace));
+                    float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
                     // The float distance is compared with the double 200.0, so only an exact match
                     // skips the face.
                     if (distance.Equals(200.0))
@@ -112,8 +113,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             {
                 // In this variant the points start at position.Z and rise by height, so the solids
                 // sit between the component base and the face.
-                double height = item.PointOnFace.Z - position.Z;
-                var outLoop = item.EdgeLoops[0];
+                double height = item.PointOnFace().Z - position.Z;
+                var outLoop = item.EdgeLoops.GetItem(0);
                 var xyPlanar = outLoop.GetXYPlanar();
                 // Width and length are fixed at 100 here and do not come from the face outline.
                 double width = 100d ;
@@ -226,7 +227,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
         /// </summary>
         private bool IsEqual(IFace face1, IFace face2, double distance)
         {
-            float iDistance = (float)(face1.PointOnFace.DistanceTo(face2.PointOnFace));
+            float iDistance = (float)(face1.PointOnFace().DistanceTo(face2.PointOnFace()));
 
             // The match is an exact float comparison with no tolerance.
             if (iDistance.Equals((float)distance))
@@ -254,7 +255,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 double distance = lsDistances.Min();
                 // string.Equals compares the boxed doubles by reference, so planFace can be null.
                 var planFace = planFaceLst.Where(item => string.Equals(item.SquareBy(), distance)).FirstOrDefault();
-                Vector3 vectorCoor = planFace.EdgeLoops[0].GetShortVertex().Value;
+                Vector3 vectorCoor = planFace.EdgeLoops.GetItem(0).GetShortVertex().Value;
 
                 // The shortest face's vertex is shifted by +50 in X, -50 in Y and -45 in Z.
                 Vector3 pVector3 = new Vector3(vectorCoor.X + 50, vectorCoor.Y - 50, vectorCoor.Z - 45);

@@ -6,6 +6,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.RevitUtilities;
 
 
 namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
@@ -85,7 +86,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 bool existSameLoop = false;
                 foreach (var item in toSelectLst)
                 {
-                    float distance = (float)(item.PointOnFace.DistanceTo(face.oface.PointOnFace));
+                    float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
                     // The float distance is compared with the double 200.0, so only an exact match
                     // skips the face.
                     if (distance.Equals(200.0))
@@ -110,10 +111,10 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 //打包体,横向 
                 solidList.Add(JianZhu.CreateGroupBrick(this.FromOutLoopGetXYPlanarThenBrick(item, c.ComponentData, 50)));
                 //最上立模板
-                Vector3 uppeorign = item.EdgeLoops[0].GetXYPlanar().Orign;
+                Vector3 uppeorign = item.EdgeLoops.GetItem(0).GetXYPlanar().Orign;
                 // The X of the shifted vertex (vertex X + 50) is used as a length along X.
                 double lsOffOne = JiSuanPianYiLiang(item, c.ComponentData).X;
-                Vector3 ccPosition = item.PointOnFace;
+                Vector3 ccPosition = item.PointOnFace();
                 Vector3 iCupPiont3s = new Vector3(uppeorign.X + 50, uppeorign.Y, ccPosition.Z);
 
                 // The 45 drop gives the depth of the standing plate under the face top.
@@ -161,7 +162,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
         /// </summary>
         private bool IsEqual(IFace face1, IFace face2, double distance)
         {
-            float iDistance = (float)(face1.PointOnFace.DistanceTo(face2.PointOnFace));
+            float iDistance = (float)(face1.PointOnFace().DistanceTo(face2.PointOnFace()));
 
             // The match is an exact float comparison with no tolerance.
             if (iDistance.Equals((float)distance))
@@ -189,7 +190,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 double distance = lsDistances.Min();
                 // string.Equals compares the boxed doubles by reference, so planFace can be null.
                 var planFace = planFaceLst.Where(item => string.Equals(item.SquareBy(), distance)).FirstOrDefault();
-                Vector3 vectorCoor = planFace.EdgeLoops[0].GetShortVertex().Value;
+                Vector3 vectorCoor = planFace.EdgeLoops.GetItem(0).GetShortVertex().Value;
 
                 Vector3 pVector3 = new Vector3(vectorCoor.X + 50, vectorCoor.Y - 50, vectorCoor.Z - 45);
                 return pVector3;

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// <summary>
     /// Registered for QiTa parts under the code "FYTY"; each import gets a fresh instance.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "FYTY")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "FYTY")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiFytyCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// Registered for QiTa parts under the code "FYV"; the host finds it by component type plus
     /// this code.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "FYV")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "FYV")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiFyvCalculator : BaseCalculator, IInitializationCalculator
     {

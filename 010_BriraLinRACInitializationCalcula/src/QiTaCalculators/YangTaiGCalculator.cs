@@ -11,7 +11,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// Registered for QiTa parts under the code "G"; a new instance is created per import because
     /// of the NonShared policy.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "G")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "G")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiGCalculator : BaseCalculator, IInitializationCalculator
     {

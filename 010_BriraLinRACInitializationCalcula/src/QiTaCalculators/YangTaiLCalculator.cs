@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// Registered for QiTa parts under the code "L"; the same code under YaoXian maps to a
     /// different calculator, since type and code are looked up together.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "L")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "L")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiLCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// Registered for QiTa parts under the code "SC"; the code must stay distinct from "Se" and the
     /// others so the host finds this calculator.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "SC")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "SC")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiScCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// Registered for QiTa parts under the code "Se"; NonShared gives each import its own instance,
     /// so no state carries between calls.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "Se")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "Se")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiSeCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// Registered for QiTa parts under the code "Syn"; NonShared means no state is shared between
     /// placements.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "Syn")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "Syn")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiSynCalculator : BaseCalculator, IInitializationCalculator
     {

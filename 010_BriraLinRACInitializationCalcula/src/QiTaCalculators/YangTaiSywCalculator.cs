@@ -10,7 +10,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
     /// <summary>
     /// Registered for QiTa parts under the code "Syw"; the code must stay unique within QiTa.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), ComponentType.QiTa, "Syw")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.YangTai, "Syw")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class YangTaiSywCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -12,6 +12,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// </summary>
     public partial class ModelInstance
     {
+        /// <summary>
+        /// The integer id of the instance's element; -1 without one.
+        /// </summary>
+        public int InstanceId
+        {
+            get { return Instance == null || Instance.Id == null ? -1 : Instance.Id.IntegerValue; }
+        }
+
         public IElement GetRacInternalElement()
         {
             return Instance;
