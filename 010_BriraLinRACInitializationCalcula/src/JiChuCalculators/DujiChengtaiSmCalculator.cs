@@ -7,6 +7,7 @@ using BriraLin.RAC.Geometry;
 using RacUnit = BriraLin.RAC.Geometry.Unit;
 using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
+using System.Data;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {
@@ -34,7 +35,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
             InterResult result = new InterResult();
             // Value is text concatenation, for example a bottom text "-1.500" followed by "1.000".
             // It is not a sum; the numeric sum is only in ParseValue.
-            result.Value = data.PureText + dataFmt.Value;
+            result.Text = data.PureText + dataFmt.Value;
             // The offset is scaled by RacUnit.GetRatio() before adding, so it matches the unit of
             // data.Value. Removing the ratio would mix units.
             result.ParseValue = (data.Value + dataFmt.NumberValue * RacUnit.GetRatio()).ToString();　

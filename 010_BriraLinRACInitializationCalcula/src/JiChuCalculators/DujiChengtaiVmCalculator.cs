@@ -7,6 +7,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
+using System.Data;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {
@@ -59,7 +60,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
             InterResult result = new InterResult();
             result.Unit = RacUnit.M3;
             // Only Value is set here; ParseValue is left unset, unlike the elevation calculator.
-            result.Value = value.ToString();
+            result.Value = (double)value;
             return result;
         }
 

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
     [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "Hk")]
-    public class ZhuangJiHkCalculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiHkCalculator : BaseCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)
         {

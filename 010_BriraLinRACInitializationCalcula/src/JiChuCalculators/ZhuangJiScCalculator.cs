@@ -16,7 +16,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// </summary>
     [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "SC")]
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    public class ZhuangJiScCalculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiScCalculator : BaseCalculator, IInitializationCalculator
     {
 
         public InterResult Calculate(CalculatorOptions c)

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
     [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "SCf")]
-    public class ZhuangJiScfCalculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiScfCalculator : BaseCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)
         {

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {
     [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "Sj")]
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    public class ZhuangJiSjCalculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiSjCalculator : BaseCalculator, IInitializationCalculator
     {
         /// <summary>
         /// Sets no fixed defaults. Only the derived values are written, and only when there is a

@@ -16,7 +16,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// </summary>
     [ComponentExportAttribute(typeof(IInitializationCalculator), (BriraLin.RAC.Core.DB.Component.Types.ComponentType)50005, "U")]
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    public class ZhuangJiUCalculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiUCalculator : BaseCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)
         {

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "V2")]
-    public class ZhuangJiV2Calculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiV2Calculator : BaseCalculator, IInitializationCalculator
     {
         #region IInitializationCalculator 成员
         /// <summary>

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "V3")]
-    public class ZhuangJiV3Calculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiV3Calculator : BaseCalculator, IInitializationCalculator
     {
         #region IInitializationCalculator 成员
         public InterResult Calculate(CalculatorOptions c)

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "Vytf")]
-    public class ZhuangJiVytfCalculator : ZhuangJiCommonCal, IInitializationCalculator
+    public class ZhuangJiVytfCalculator : BaseCalculator, IInitializationCalculator
     {
         #region IInitializationCalculator 成员
         public InterResult Calculate(CalculatorOptions c)

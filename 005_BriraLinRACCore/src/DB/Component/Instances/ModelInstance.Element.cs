@@ -13,6 +13,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     public partial class ModelInstance
     {
         /// <summary>
+        /// The unit the instance's values are given in (lengths in metres).
+        /// </summary>
+        public string Unit
+        {
+            get { return "m"; }
+        }
+
+        /// <summary>
         /// The integer id of the instance's element; -1 without one.
         /// </summary>
         public int InstanceId
