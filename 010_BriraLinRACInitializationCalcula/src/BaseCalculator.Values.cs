@@ -171,6 +171,14 @@ namespace BriraLin.RAC.InitializationCalculators
         }
 
         /// <summary>
+        /// A value rounded to three decimals.
+        /// </summary>
+        protected static double Round(double value)
+        {
+            return Math.Round(value, 3, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
         /// The number a text gives; 0 when it gives none.
         /// </summary>
         protected static double NumberConvert(string text)

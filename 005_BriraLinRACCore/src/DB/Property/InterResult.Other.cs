@@ -27,7 +27,23 @@ namespace BriraLin.RAC.Core.DB.Property
             }
         }
 
+        /// <summary>
+        /// The outcomes a slab calculator answers with: the property skipped, calculated (its value set
+        /// on the property), true, or false, an error, an error that is skipped.
+        /// </summary>
+        public static InterResult SKIP { get { return new InterResult { IsSucceed = true, ErrorMessage = "SKIP" }; } }
+        public static InterResult CACULATE { get { return new InterResult { IsSucceed = true }; } }
+        public static InterResult TRUE { get { return new InterResult { IsSucceed = true }; } }
+        public static InterResult FALSE { get { return new InterResult { IsSucceed = false }; } }
+        public static InterResult ERROR { get { return new InterResult { IsSucceed = false, ErrorMessage = "ERROR" }; } }
+        public static InterResult ERROR_SKIP { get { return new InterResult { IsSucceed = false, ErrorMessage = "ERROR_SKIP" }; } }
+
         public List<InputObject> ResultList { get; set; }
+
+        /// <summary>
+        /// The data a calculator worked out for the result (a precast piece's data).
+        /// </summary>
+        public object Result { get; set; }
 
         /// <summary>
         /// The solid a calculator built for the result (a formwork layout).

@@ -427,11 +427,9 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MenChuang = Men,
         DoorWindow = Chuang,
         BS_MenChuang_PiaoChuang = PiaoChuang,
-        // The slab calculators' keys: cantilever (悬挑) and vertical cantilever (竖悬) slabs, and the
-        // slab's own number (50018).
+        // The slab calculators' keys: cantilever (悬挑) and vertical cantilever (竖悬) slabs.
         XUAN_TIAO = XuanTiaoBan,
         SHU_XUAN_SPC = ShuXuanBan,
-        CT_50018_PD = Ban,
         // 栏杆扶手 (as 栏杆扶手 above), the handrails' common key, and the railing key of the LanGan
         // calculators.
         LanGanFuShou = FuShou,
