@@ -8,5 +8,22 @@ namespace BriraLin.RAC.Core.DB.Property
         public string Unit { get; set; }
 
         public string ParseValue { get; set; }
+
+        /// <summary>
+        /// Sets a named value on the result and gives the result.
+        /// </summary>
+        public InterResult SetPropertyValue(string name, object value)
+        {
+            _values[name] = value;
+            return this;
+        }
+
+        /// <summary>
+        /// The value as text: its text, else its number.
+        /// </summary>
+        public string ValueReflectWithoutType
+        {
+            get { return Text ?? Value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
+        }
     }
 }

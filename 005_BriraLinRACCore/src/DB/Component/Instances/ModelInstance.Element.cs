@@ -13,6 +13,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     public partial class ModelInstance
     {
         /// <summary>
+        /// The instance's calculated values by code, each with the value it holds (its default).
+        /// </summary>
+        public CalculatorValues Calculator
+        {
+            get { return new CalculatorValues(this); }
+        }
+
+        /// <summary>
         /// The unit the instance's values are given in (lengths in metres).
         /// </summary>
         public string Unit
@@ -109,6 +117,35 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         public string ValueText { get; private set; }
+    }
+
+    public class CalculatorValues
+    {
+        private readonly ModelInstance _instance;
+
+        public CalculatorValues(ModelInstance instance)
+        {
+            _instance = instance;
+        }
+
+        public CalculatorValue this[string code]
+        {
+            get
+            {
+                var result = _instance.AnalysisStatus == null ? null : _instance.AnalysisStatus.GetResult(code);
+                return new CalculatorValue(result == null ? null : result.Text ?? (object)result.Value);
+            }
+        }
+    }
+
+    public class CalculatorValue
+    {
+        public CalculatorValue(object defaultValue)
+        {
+            DefaultValue = defaultValue;
+        }
+
+        public object DefaultValue { get; private set; }
     }
 
     /// <summary>
