@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.LingXingGouJianAdapters
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.xzh_houjiao_qb, "BC")]
-    public class HouJiaoDaiBcCalculator : BaseCalculator, IInitializationCalculator
+    public class HouJiaoDaiBcCalculator : HouJiaoDaiCommonCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions options)
         {

@@ -15,7 +15,7 @@ namespace BriraLin.RAC.InitializationCalculators.LingXingGouJianAdapters
     /// Shared geometry helpers for the post-pour strip calculators; every entry point reads the
     /// strip model instance stored under XZH_HOUJIAO_DAI_GUID.
     /// </summary>
-    public class HouJiaoDaiCommonCalculator : BaseCalculator
+    public partial class HouJiaoDaiCommonCalculator : BaseCalculator
     {
 
 

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.InitializationCalculators.LingXingGouJianAdapters
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.xzh_houjiao_qb, "QC")]
-    public class HouJiaoDaiQcCalculator : BaseCalculator, IInitializationCalculator
+    public class HouJiaoDaiQcCalculator : HouJiaoDaiCommonCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions options)
         {

@@ -173,27 +173,6 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
     }
 
     /// <summary>
-    /// Length units of the door and window fields.
-    /// </summary>
-    public static class UnitConvertHelper
-    {
-        public static double ConvertFootToMeter(double feet)
-        {
-            return feet * 0.3048;
-        }
-
-        public static double ConvertFootToM(double feet)
-        {
-            return ConvertFootToMeter(feet);
-        }
-
-        public static double ConvertFootToMM(double feet)
-        {
-            return feet * 304.8;
-        }
-    }
-
-    /// <summary>
     /// The measures of a lintel a lintel calculator writes into its fields (m, m², m³).
     /// </summary>
     public enum CalType

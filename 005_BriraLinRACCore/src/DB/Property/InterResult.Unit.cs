@@ -7,6 +7,23 @@ namespace BriraLin.RAC.Core.DB.Property
     {
         public string Unit { get; set; }
 
+        /// <summary>
+        /// A result given as values by key (kept as named values; a number among them is also its value).
+        /// </summary>
+        public InterResult(System.Collections.Generic.IDictionary<System.Guid, string> values)
+            : this()
+        {
+            foreach (var pair in values)
+            {
+                _values[pair.Key.ToString()] = pair.Value;
+                double number;
+                if (double.TryParse(pair.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+                {
+                    Value = number;
+                }
+            }
+        }
+
         public string ParseValue { get; set; }
 
         /// <summary>

@@ -119,6 +119,60 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public string ValueText { get; private set; }
     }
 
+    public partial class ModelInstance
+    {
+        /// <summary>
+        /// The solid of the instance's element and its faces.
+        /// </summary>
+        public InstanceSolid GetSolid()
+        {
+            return new InstanceSolid(Solid);
+        }
+
+        /// <summary>
+        /// What the instance is defined as: its category.
+        /// </summary>
+        public InstanceDefinition Definition
+        {
+            get { return new InstanceDefinition(GetCategory()); }
+        }
+
+        /// <summary>
+        /// The instances the instance is made of (its children).
+        /// </summary>
+        public IList<ModelInstance> InstanceObjects
+        {
+            get
+            {
+                var domain = ChildrenIds == null ? null : GetDomain();
+                return domain == null ? new List<ModelInstance>() : ChildrenIds.Select(domain.GetComponentInstance).Where(i => i != null).ToList();
+            }
+        }
+    }
+
+    public class InstanceSolid
+    {
+        public InstanceSolid(ISolid solid)
+        {
+            Solid = solid;
+            Faces = solid == null ? new List<IFace>() : solid.Faces.Cast<IFace>().ToList();
+        }
+
+        public ISolid Solid { get; private set; }
+
+        public IList<IFace> Faces { get; private set; }
+    }
+
+    public class InstanceDefinition
+    {
+        public InstanceDefinition(BriraLin.RAC.Core.DB.Component.Types.ComponentCategory type)
+        {
+            Type = type;
+        }
+
+        public BriraLin.RAC.Core.DB.Component.Types.ComponentCategory Type { get; private set; }
+    }
+
     public class CalculatorValues
     {
         private readonly ModelInstance _instance;
