@@ -20,6 +20,23 @@ namespace BriraLin.RAC.InitializationCalculators
         protected const double L = 0.0;
 
         /// <summary>
+        /// Whether a handrail is measured on a landing (its corner height and distance) rather than on
+        /// its run: on the run unless set.
+        /// </summary>
+        protected bool LforLand { get; set; }
+
+        /// <summary>
+        /// Writes a value out on the component: its result under the calculator's code.
+        /// </summary>
+        protected void Out(CalculatorOptions c, double value)
+        {
+            if (c.CurrentInstance != null && c.CurrentInstance.AnalysisStatus != null && ExportCode != null)
+            {
+                c.CurrentInstance.AnalysisStatus.SetResult(ExportCode, new InterResult(ExportCode, value));
+            }
+        }
+
+        /// <summary>
         /// The component the calculator last worked on.
         /// </summary>
         protected ModelInstance Component
