@@ -21,7 +21,7 @@ namespace BriraLin.RAC.ParameterCalculators
     /// applied to: what they count face by face goes to the rule (RuleParaValue, RangeResult) or,
     /// through an export formula, to the result.
     /// </summary>
-    public abstract class BaseParameterCalculator
+    public abstract partial class BaseParameterCalculator
     {
         private const double FeetToMeter = 0.3048;
 

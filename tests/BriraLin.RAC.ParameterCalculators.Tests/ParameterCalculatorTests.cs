@@ -98,5 +98,19 @@ namespace BriraLin.RAC.ParameterCalculators.Tests
             Assert.Equal(OUTC_Type.BOTTOM, result.SubItems.Single().Outc);
             Assert.Equal(new[] { 0.0, 0.0 }, result.RangeResult);
         }
+
+        [Fact]
+        public void A_balcony_edge_formwork_area_and_volume_follow_its_lengths_and_height()
+        {
+            // Lengths 1000, 2000, 1000, 2000 mm, height 300 mm: the formwork 6000 x 300 mm², its
+            // volume that area by the height.
+            var result = new InterResult { { "L1", 1000 }, { "L2", 2000 }, { "L3", 1000 }, { "L4", 2000 }, { "H1", 300 } };
+            var options = new CalculatorOptions();
+
+            Assert.True(Calculator(ComponentType.BalconyEdge, "FYMBMJJF").Calculate(new ProjectParameterRuleItem(), result, options));
+            Assert.Equal(6000.0 * 300, (double)result["TemplateArea"], 6);
+            Assert.True(Calculator(ComponentType.BalconyEdge, "FYTJJF").Calculate(new ProjectParameterRuleItem(), result, options));
+            Assert.Equal(6000.0 * 300 * 300, (double)result["ModelVolume"], 6);
+        }
     }
 }

@@ -2,17 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.WCoord;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Const;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Ref;
-using BriraLin.RAC.Core.DB.Report;
-using BriraLin.RAC.Core.DB.Vector;
-using BriraLin.RAC.Geometry.BRepTool;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
-using BriraLin.RAC.Core.ConfigEntity;
 
 namespace BriraLin.RAC.ParameterCalculators.BanCalculators
 {

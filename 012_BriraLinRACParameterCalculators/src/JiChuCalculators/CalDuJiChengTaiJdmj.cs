@@ -7,7 +7,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Service;
 
 namespace BriraLin.RAC.ParameterCalculators.JiChuCalculators
 {

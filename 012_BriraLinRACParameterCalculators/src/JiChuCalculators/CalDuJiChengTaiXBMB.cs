@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Service;
 using BriraLin.RAC.Core.DB.Enum;
 
 namespace BriraLin.RAC.ParameterCalculators.JiChuCalculators

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BriraLin.RvtWrapper.Core.Geometry;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB.Enum;
@@ -34,16 +33,14 @@ namespace BriraLin.RAC.ParameterCalculators.MenChuangCalculators
             double modelSolidH = options.ModelSolidH;
             System.Guid modelId = options.ModelID;
 
-            // The direct cast throws InvalidCastException when the wrapped element is not an
-            // IFamilyInstance, so this calculator must only run on door and window components
-            // whose wrapper implements that interface.
-            IFamilyInstance wrapper = (IFamilyInstance)modelInstance.Wrapper;
+            // The faces of the door's or window's solid (none without a solid).
+            var faces = modelInstance.GetSolid().Faces;
             // The area is divided by GlobalConstants.toSquareMeter rather than multiplied. Change
             // the constant and this line together so the stored value keeps the same unit.
             double conversion = 1/GlobalConstants.toSquareMeter;
             // Only planar faces are passed in, so a curved bottom face never counts toward the
             // area. Among the faces facing downward, the area of the largest outer loop is taken.
-            double buttomFaceArea = FaceUtil.GetFaceMaxComponentCountourMaxLoopArea(wrapper.Faces.Where(m => m.FaceType == FaceType.Planar).ToList(), FaceFinderOrientation.Buttom);  //门窗所有面中最底部面的面积
+            double buttomFaceArea = FaceUtil.GetFaceMaxComponentCountourMaxLoopArea(faces.Where(m => m is IPlanarFace).ToList(), FaceFinderOrientation.Buttom);  //门窗所有面中最底部面的面积
             projectParameterRuleItem.RuleParaValue = buttomFaceArea * conversion;
             // This method always reports success, even when the measured bottom area is zero.
             return true;

@@ -447,10 +447,12 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // tests for; no component of this product has them.
         NeiFangMianZhuangShi = Null,
         WaiFangMianZhuangShi = Null,
-        // The parameter calculators' keys: the independent foundation (独基), a lintel, a balcony's edge.
+        // The parameter calculators' keys: the independent foundation (独基), a lintel, a balcony's edge,
+        // the cantilever slab (悬挑板, XTB).
         IndependentBase = DuJiChengTai,
         GUOLIANG1 = GuoLiang,
         BalconyEdge = YangTai,
+        XTB = XuanTiaoBan,
         // The decoration creators' spellings (装饰, ZS_).
         ZS_WuMian = WuMian,
         ZS_TiJiao = TiJiao,
