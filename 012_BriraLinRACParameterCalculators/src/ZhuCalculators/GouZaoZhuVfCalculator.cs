@@ -1,8 +1,6 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Properties.CalculationRuleItems;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Reinforcement.Instances;
 using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
 
@@ -14,7 +12,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExportAttribute(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.LiangCellWall, "VF")]
-    public class GouZaoZhuVfCalculator : BaseGouZaoZhuCalculator, IParameterCalculator
+    public class GouZaoZhuVfCalculator : BaseZhuCalculator, IParameterCalculator
     {
         /// <summary>
         /// Always returns true and writes nothing to the result, so the parameter is reported as

@@ -3,7 +3,6 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     using System;
     using System.ComponentModel.Composition;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-    using BriraLin.RAC.Core.Connect;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Extend;
@@ -15,10 +14,26 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
     /// Registered under the "ZMGDJF" key for the Zhu calculator type, and created anew on each
     /// import because of the NonShared policy.
     /// </summary>
-    [ComponentExport(typeof(IParameterCalculator), DB.Component.Types.ComponentType.ZhuCalculator, "ZMGDJF")]
+    [ComponentExport(typeof(IParameterCalculator), Core.DB.Component.Types.ComponentType.ZhuCalculator, "ZMGDJF")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuZmgdjfCalculator : BaseParameterCalculator, IParameterCalculator
     {
+        /// <summary>
+        /// The rule's value (and the result's) is the column's facade painting measure (GetZmgdj);
+        /// false, with both left as they are, when the column has no "ZMGDJ" value or no box.
+        /// </summary>
+        public bool Calculate(ProjectParameterRuleItem rule, InterResult result, CalculatorOptions options)
+        {
+            var instance = options != null && options.ModelInstance != null ? options.ModelInstance : rule.Component;
+            var value = instance == null ? null : GetZmgdj(instance);
+            if (value == null)
+            {
+                return false;
+            }
+            rule.RuleParaValue = value.Value;
+            result.Value = value.Value;
+            return true;
+        }
 
         /// <summary>
         /// Returns null when the model has no "ZMGDJ" value or no usable bounding box. Otherwise it
@@ -64,7 +79,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
             }
             else
             {
-                var v = geometry.BBVectorDelta;
+                var v = geometry.BBVectorDelta();
                 return (v.Z / 2 + v.Y / 2) * 3 * 2 * 0.002345;
             }
         }
