@@ -30,13 +30,14 @@ namespace BriraLin.RAC.ParameterCalculators
         }
 
         /// <summary>
-        /// The option a rule value chooses; 未定义 for none or an option the rule has not.
+        /// The option a rule value chooses (A, B or C); 未定义 for none or an option the rule has not
+        /// (the element options the assembled-decoration calculators choose are no rule options).
         /// </summary>
         public SelIndex GetSelIndex(string value)
         {
             int index;
             if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out index)
-                && System.Enum.IsDefined(typeof(SelIndex), index))
+                && index >= (int)SelIndex.A && index <= (int)SelIndex.C)
             {
                 return (SelIndex)index;
             }

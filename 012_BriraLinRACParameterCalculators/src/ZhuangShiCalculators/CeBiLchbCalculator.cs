@@ -81,7 +81,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                         }
                         if (famType.Contains(famName))
                         {
-                            msArea = FENVOVELCommonLibrary.GetDoubleSideCrosswiseLengthInScreen(holeElement);
+                            msArea = Convert.ToString(FENVOVELCommonLibrary.GetDoubleSideCrosswiseLengthInScreen(holeElement));
                         }
                         else
                         {

@@ -10,5 +10,16 @@ namespace BriraLin.RAC.Core.DB.Enum
         A = 0,
         B = 1,
         C = 2,
+        // The options the assembled-decoration calculators choose for an element: not calculated;
+        // counted by the closing strip (收口条, JXZD7); the ceiling's over-height deduction; a
+        // length along the perimeter, a specified length of it, a length by dimensions; a window
+        // tie.
+        NoCalculate = -2,
+        JXZD7 = 3,
+        CeilingGgspSp = 4,
+        PerimeterLength = 5,
+        ASpecifiedLengthOfPerimeter = 6,
+        LengthDimensions = 7,
+        WindowTie = 8,
     }
 }

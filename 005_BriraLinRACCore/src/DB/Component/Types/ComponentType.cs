@@ -453,6 +453,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         GUOLIANG1 = GuoLiang,
         BalconyEdge = YangTai,
         XTB = XuanTiaoBan,
+        // The roofs (屋面) the assembled-decoration calculators look elements up among.
+        Roofs = WuMian,
         // The decoration creators' spellings (装饰, ZS_).
         ZS_WuMian = WuMian,
         ZS_TiJiao = TiJiao,
