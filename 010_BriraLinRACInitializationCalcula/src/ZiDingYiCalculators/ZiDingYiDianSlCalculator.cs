@@ -25,7 +25,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZiDingYiCalculators
             var value = 0.0d;
             
             // The value is always zero here; the input options are never read.
-            results.AddOrUpdateProperty(DAGs.BuiltIn.Property.Types.P_GUESS1,value);
+            results.AddOrUpdateProperty(P_GUESS1, value);
             return results;
         }
     }

@@ -455,6 +455,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         XTB = XuanTiaoBan,
         // The roofs (屋面) the assembled-decoration calculators look elements up among.
         Roofs = WuMian,
+        // The custom (自定义) components' calculator keys: the point's, the face's and the line's.
+        DianSlCalculator = ZiDingYiDian,
+        MianCalculator = ZiDingYiMian,
+        XianLCalculator = ZiDingYiXian,
         // The decoration creators' spellings (装饰, ZS_).
         ZS_WuMian = WuMian,
         ZS_TiJiao = TiJiao,
