@@ -60,6 +60,11 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         public string Description
         {
             get { return Remark; }
+        /// The code the calculators know the component by: its name.
+        /// </summary>
+        public string Code
+        {
+            get { return Name; }
         }
 
         public virtual ComponentCategory GetCategory()

@@ -555,6 +555,43 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         WallCuoDouCaoWei = Qiang,
         TiPengCeiling = TianPeng,
         WindowOrDoorHole = QiangDong,
+        // 门窗: the door calculators' key (as MenChaung above), and the window calculators' English
+        // one; the bay-window calculators' path key names the bay window.
+        MenChuang = Men,
+        DoorWindow = Chuang,
+        BS_MenChuang_PiaoChuang = PiaoChuang,
+        // The slab calculators' keys: cantilever (悬挑) and vertical cantilever (竖悬) slabs.
+        XUAN_TIAO = XuanTiaoBan,
+        SHU_XUAN_SPC = ShuXuanBan,
+        // 栏杆扶手 (as 栏杆扶手 above), the handrails' common key, and the railing key of the LanGan
+        // calculators.
+        LanGanFuShou = FuShou,
+        LanGanFuShouCommon = FuShou,
+        LanGanMenDiSuaLanGan = LanGan,
+        // 后浇 (post-cast) strips, stairs and their runs (梯段), earthwork (as TuFang above), and the
+        // decoration calculators' keys for other faces and roof decoration.
+        xzh_houjiao_qb = HouJiaoDai,
+        SLouti = LouTi,
+        LteduanLouti = TiDuan,
+        Tufang = DaJiKeng,
+        QiTaM = QiTaMian,
+        WuMianZhuangShi = WuMian,
+        // Interior and exterior room-face decoration: types of another product a roof calculator
+        // tests for; no component of this product has them.
+        NeiFangMianZhuangShi = Null,
+        WaiFangMianZhuangShi = Null,
+        // The parameter calculators' keys: the independent foundation (独基), a lintel, a balcony's edge,
+        // the cantilever slab (悬挑板, XTB).
+        IndependentBase = DuJiChengTai,
+        GUOLIANG1 = GuoLiang,
+        BalconyEdge = YangTai,
+        XTB = XuanTiaoBan,
+        // The roofs (屋面) the assembled-decoration calculators look elements up among.
+        Roofs = WuMian,
+        // The custom (自定义) components' calculator keys: the point's, the face's and the line's.
+        DianSlCalculator = ZiDingYiDian,
+        MianCalculator = ZiDingYiMian,
+        XianLCalculator = ZiDingYiXian,
         // The decoration creators' spellings (装饰, ZS_).
         ZS_WuMian = WuMian,
         ZS_TiJiao = TiJiao,
