@@ -143,11 +143,6 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 
         private DB.Property3d.IntergerParam _intergerParam = DB.Property3d.IntergerParam.One;
 
-        /// <summary>The element deducted, as a 3D element (the deduct instance).</summary>
-        public object Entity
-        {
-            get { return DeductInstance; }
-        }
 
         /// <summary>The piece deducted from, as a 3D wall piece (the current instance).</summary>
         public object OriginSource
@@ -518,6 +513,18 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public ModelInstance MainComponent
         {
             get { return _options.CurrentInstance; }
+        }
+
+        /// <summary>The component being calculated (another name of MainComponent).</summary>
+        public ModelInstance Instance
+        {
+            get { return _options.CurrentInstance; }
+        }
+
+        /// <summary>The document of the component being calculated.</summary>
+        public BriraLin.RvtWrapper.Core.DB.IDocument Document
+        {
+            get { return Instance == null ? null : Instance.Document; }
         }
 
         /// <summary>

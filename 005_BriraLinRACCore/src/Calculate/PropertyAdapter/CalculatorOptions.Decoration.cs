@@ -19,11 +19,6 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     {
         private IDictionary<string, object> _factorDictionary;
 
-        public CalculationContext Context
-        {
-            get { return new CalculationContext(CurrentInstance); }
-        }
-
         public ComponentType ComponentType
         {
             get { return CurrentInstance == null ? ComponentType.Null : CurrentInstance.ComponentType; }
@@ -106,24 +101,6 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public RevitCalculateContext RevitCalculateContext
         {
             get { return new RevitCalculateContext(); }
-        }
-    }
-
-    /// <summary>
-    /// The component a calculation is for and its document.
-    /// </summary>
-    public class CalculationContext
-    {
-        public CalculationContext(ModelInstance instance)
-        {
-            Instance = instance;
-        }
-
-        public ModelInstance Instance { get; private set; }
-
-        public IDocument Document
-        {
-            get { return Instance == null ? null : Instance.Document; }
         }
     }
 

@@ -146,6 +146,12 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         {
             get { return CurrentModel.GetIntersectComponents(_options.CurrentInstance); }
         }
+
+        /// <summary>The current instance with its element's host geometry.</summary>
+        public ContainedInstance Instance
+        {
+            get { return new ContainedInstance(_options.CurrentInstance); }
+        }
     }
 
     /// <summary>

@@ -40,11 +40,6 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         {
             get { return new CalculationRequest(CurrentInstance); }
         }
-
-        public ComponentContainer Container
-        {
-            get { return new ComponentContainer(CurrentInstance); }
-        }
     }
 
     /// <summary>
@@ -149,16 +144,6 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     /// <summary>
     /// The component as contained: its element and the edges of the element's solids.
     /// </summary>
-    public class ComponentContainer
-    {
-        public ComponentContainer(ModelInstance instance)
-        {
-            Instance = new ContainedInstance(instance);
-        }
-
-        public ContainedInstance Instance { get; private set; }
-    }
-
     public class ContainedInstance
     {
         public ContainedInstance(ModelInstance instance)

@@ -41,11 +41,12 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>
-        /// The Revit element of the current instance unless another is set.
+        /// Unless another is set: the instance deducted in a deduction, else the Revit element of the
+        /// current instance.
         /// </summary>
         public object Entity
         {
-            get { return _entity ?? (CurrentInstance == null ? null : CurrentInstance.Instance); }
+            get { return _entity ?? DeductInstance ?? (CurrentInstance == null ? null : (object)CurrentInstance.Instance); }
             set { _entity = value; }
         }
 
@@ -58,11 +59,6 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 
         public object[] InfoForCalculator { get; set; }
 
-        public ModelInstance Instance
-        {
-            get { return CurrentInstance; }
-            set { CurrentInstance = value; }
-        }
 
         public ComponentAttribute ComponentAttribute
         {

@@ -39,6 +39,14 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         public ComponentType TypeId { get; set; }
 
         /// <summary>
+        /// The code the calculators know the component by: its name.
+        /// </summary>
+        public string Code
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
         /// The type the define's components belong to (its TypeId).
         /// </summary>
         public ComponentType ParentType
@@ -60,11 +68,6 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         public string Description
         {
             get { return Remark; }
-        /// The code the calculators know the component by: its name.
-        /// </summary>
-        public string Code
-        {
-            get { return Name; }
         }
 
         public virtual ComponentCategory GetCategory()

@@ -102,12 +102,6 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return Instance == null || Instance.LevelId == null ? null : Instance.LevelId.IntegerValue.ToString(); }
         }
 
-        /// <summary>The instance's named values as parameters.</summary>
-        public InstanceParameters Parameters
-        {
-            get { return new InstanceParameters(this); }
-        }
-
         /// <summary>Whether the instance is in use (its element is in the model).</summary>
         public bool IsActived
         {
@@ -627,38 +621,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     }
 
     /// <summary>The named values of an instance as parameters (null when absent).</summary>
-    public class InstanceParameters
+    public partial class ModelInstanceParameters
     {
-        private readonly ModelInstance _instance;
-
-        public InstanceParameters(ModelInstance instance)
-        {
-            _instance = instance;
-        }
-
         public InstanceParameter this[string name]
         {
             get
             {
-                var value = _instance.GetNamedValue(name);
+                var value = ParameterBusinessData.GetNamedValue(name);
                 return value == null ? null : new InstanceParameter(value);
             }
-        }
-    }
-
-    /// <summary>A parameter's value.</summary>
-    public class InstanceParameter
-    {
-        private readonly object _value;
-
-        public InstanceParameter(object value)
-        {
-            _value = value;
-        }
-
-        public string StringValue
-        {
-            get { return Convert.ToString(_value, System.Globalization.CultureInfo.InvariantCulture); }
         }
     }
 

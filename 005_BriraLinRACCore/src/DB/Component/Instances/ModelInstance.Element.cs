@@ -104,6 +104,17 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             Value = new InstanceParameterValue(valueText);
         }
 
+        /// <summary>A named value as a parameter (its text is the value's invariant text).</summary>
+        public InstanceParameter(object value)
+            : this(null, Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture))
+        {
+        }
+
+        public string StringValue
+        {
+            get { return Value.ValueText; }
+        }
+
         public string Name { get; private set; }
 
         public InstanceParameterValue Value { get; private set; }
