@@ -80,6 +80,14 @@ namespace BriraLin.RAC.RevitPropertyAdapter
             }
         }
 
+        /// <summary>
+        /// A new, empty property the adapter fills in.
+        /// </summary>
+        protected TranslateProperty TranslatePropInit()
+        {
+            return new TranslateProperty();
+        }
+
         private static IParameter FirstBuilt(IElement f, List<BuiltInParameter> parameters)
         {
             foreach (BuiltInParameter id in parameters)
