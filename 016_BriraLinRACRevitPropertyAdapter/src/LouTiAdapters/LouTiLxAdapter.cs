@@ -30,6 +30,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // Joins the run styles with "&" in run order. With styles A and B this gives "A&B";
             // one run gives its style alone. Aggregate with no seed throws when there are no runs.
             var str = runs
+                .Select(id => (IStairsRun)element.Document.GetElement(id))
                 .Select(run => run.StairsRunStyle)
                 .Select(style => style.ToString())
                 .Aggregate((str1, str2) => str1 + "&" + str2);
