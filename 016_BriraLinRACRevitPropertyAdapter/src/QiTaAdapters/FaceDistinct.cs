@@ -14,9 +14,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 		/// </summary>
 		public bool Equals(IFace f, IFace i)
 		{
-			IList<double> areas = f.Mesh.Areas;
+			IList<double> areas = f.Triangulate().Areas();
 			bool result;
-			foreach (double q in i.Mesh.Areas)
+			foreach (double q in i.Triangulate().Areas())
 			{
 				bool flag = areas.Any((double s) => s.IsSame(q, 0.01));
 				if (flag)
@@ -35,7 +35,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 		/// </summary>
 		public int GetHashCode(IFace f)
 		{
-			return f.Mesh.Areas.Sum().GetHashCode();
+			return f.Triangulate().Areas().Sum().GetHashCode();
 		}
 	}
 }

@@ -24,8 +24,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 		/// </summary>
 		protected static IList<IFace> GetUpFaces(IElement element)
 		{
-			IList<IFace> topFaces = element.ComputeInfo.TopFaces;
-			IList<IFace> bottomFaces = element.ComputeInfo.BottomFaces;
+			IList<IFace> topFaces = ComputeInfo(element).TopFaces;
+			IList<IFace> bottomFaces = ComputeInfo(element).BottomFaces;
 			IEqualityComparer<IFace> comparer = new FaceDistinct();
 			List<IFace> result = new List<IFace>();
 			result.AddRange(topFaces);
