@@ -47,7 +47,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter
         }
 
         /// <summary>The element's solids with a volume.</summary>
-        protected static IEnumerable<ISolid> Solids(IElement element)
+        protected internal static IEnumerable<ISolid> Solids(IElement element)
         {
             IGeometryElement geometry = element.get_Geometry();
             return geometry == null ? Enumerable.Empty<ISolid>() : Solids(geometry);
