@@ -117,6 +117,14 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
 
             Assert.Null(factory.GetProduct(ComponentType.Liang, "H").GetComponentProp(beam));
         }
+
+        [Fact]
+        public void ASteelWeightIsTheProductOfItsParametersOverTheDivisor()
+        {
+            var bracket = Element(new Dictionary<string, IParameter> { ["CH_T_width"] = Length(200), ["CH_T_height"] = Length(300) });
+
+            Assert.Equal(0.06, Factory().GetProduct(ComponentType.SanShui, "D").GetComponentProp(bracket).Value, 6);
+        }
     }
 
     public class ProfessionPropertyAdapterTests
