@@ -218,6 +218,12 @@ namespace Autodesk.Revit.DB
         public bool IsExtentsAlongViewDirVisible(View view) => true;
     }
 
+    /// <summary>A wall made on a face of a mass (none is created by the model file).</summary>
+    public class FaceWall : HostObject
+    {
+        internal FaceWall(Document d) : base(d, BuiltInCategory.OST_Walls) { }
+    }
+
     public class HostObject : Element
     {
         internal HostObject(Document d, BuiltInCategory c) : base(d, c) { }

@@ -16,6 +16,7 @@ namespace Autodesk.Revit.DB
     public class View : Element
     {
         internal readonly HashSet<ElementId> hidden = new HashSet<ElementId>();
+        internal IList<XYZ> zoomCorners;
         internal readonly HashSet<ElementId> hiddenCategories = new HashSet<ElementId>();
         internal readonly Dictionary<ElementId, OverrideGraphicSettings> elementOverrides = new Dictionary<ElementId, OverrideGraphicSettings>();
         internal readonly Dictionary<ElementId, OverrideGraphicSettings> categoryOverrides = new Dictionary<ElementId, OverrideGraphicSettings>();

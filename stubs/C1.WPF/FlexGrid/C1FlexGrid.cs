@@ -67,6 +67,14 @@ namespace C1.WPF.FlexGrid
         /// <summary>The panel of the cells the grid shows.</summary>
         public GridPanel Cells { get; }
 
+        /// <summary>The panel of the row headers; its Rows are the grid's rows.</summary>
+        public GridPanel RowHeaders
+        {
+            get { return this.rowHeaders ?? (this.rowHeaders = new GridPanel(this)); }
+        }
+
+        GridPanel rowHeaders;
+
         public CellFactory CellFactory
         {
             get { return this.cellFactory; }

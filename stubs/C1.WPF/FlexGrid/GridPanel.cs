@@ -49,6 +49,12 @@ namespace C1.WPF.FlexGrid
             this.grid = grid;
         }
 
+        /// <summary>The rows of the grid the panel shows.</summary>
+        public RowCollection Rows
+        {
+            get { return this.grid.Rows; }
+        }
+
         /// <summary>The cell shown at this row and column; null when it is not shown.</summary>
         public CellPresenter this[int row, int column]
         {

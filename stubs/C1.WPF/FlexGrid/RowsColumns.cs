@@ -131,6 +131,9 @@ namespace C1.WPF.FlexGrid
             this.grid = grid;
         }
 
+        /// <summary>The height of a row that sets none (pixels).</summary>
+        public double DefaultSize { get; set; }
+
         protected override void InsertItem(int index, Row item)
         {
             item.Grid = this.grid;
@@ -166,6 +169,9 @@ namespace C1.WPF.FlexGrid
         public Binding Binding { get; set; }
 
         public object Header { get; set; }
+
+        /// <summary>How the header's text is aligned.</summary>
+        public TextAlignment HeaderTextAlignment { get; set; }
 
         public FrameworkElement HeaderPresenter { get; set; }
 

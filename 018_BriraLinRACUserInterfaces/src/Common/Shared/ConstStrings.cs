@@ -19,5 +19,15 @@ namespace BriraLin.RAC.UserInterfaces
         /// The method database of one rule database; {0}: the rule database's name.
         /// </summary>
         public const string MethodDbFileXml = "{0}_Method.db";
+
+        /// <summary>
+        /// The name of a creation command's cleanup (its transaction).
+        /// </summary>
+        public const string CLEAR_TRASH = "清除无效构件";
+
+        /// <summary>
+        /// The parameter that marks an element made by the creators.
+        /// </summary>
+        public const string NBIM_CREATE = "NBIM_CREATE";
     }
 }

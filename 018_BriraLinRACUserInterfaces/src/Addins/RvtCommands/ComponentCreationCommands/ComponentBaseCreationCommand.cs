@@ -11,12 +11,13 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.ExtensionService;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
 using BriraLin.RvtWrapper.Core.DB;
+using BuiltInCategory = Autodesk.Revit.DB.BuiltInCategory;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands
 {
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
-    public abstract class ComponentBaseCreationCommand<T> : BaseCommand where T : new()
+    public abstract partial class ComponentBaseCreationCommand<T> : BaseCommand where T : new()
     {
         #region private fields
         private bool _isCancelled = false;
@@ -74,7 +75,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         #region protected methods
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            return Result.Succeeded;
+            InitializeContext(commandData);
+            CreateProgressable();
+            return IsCancelled || ProgressableCreatorViewModel.ProgressViewModel.IsCancelled ? Result.Cancelled : Result;
         }
 
         /// <summary>
@@ -134,7 +137,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // A null primary instance yields no component.
             if (primaryModelInstance == null)
                 return null;
-            var basisElement = doc.GetElement(new ElementId(primaryModelInstance.BasisParams.族与类型.构件对应的族.Id)) as FamilyInstance;
+            var basisElement = doc.GetElement(primaryModelInstance.RvtId) as FamilyInstance;
             RoomInstanceParamUpdater.UpdateRoomValue(modelInstance);
             return null;
         }
@@ -144,7 +147,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         {
             if (primaryModelInstance == null)
                 return null;
-            var basisElement = doc.GetElement(new ElementId(primaryModelInstance.BasisParams.族与类型.构件对应的族.Id)) as FamilyInstance;
+            var basisElement = doc.GetElement(primaryModelInstance.RvtId) as FamilyInstance;
             IFamilyInstance retfamilyInstance=null;
 
             return retfamilyInstance;
@@ -173,7 +176,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 {
                     Material material = element as Material;
                     ICollection<ElementId> collection = material.GetDependentElements
-                        (new FilterRule(new ElementParameterFilter(new BindingFilter(ConstStrings.NBIM_CREATE))));
+                        (new ElementParameterFilter(new BindingFilter(ConstStrings.NBIM_CREATE)));
                 }
 
                 //削除管件对应的管件族
@@ -187,7 +190,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 foreach (var element in col)
                 {
                     ICollection<ElementId> collection = element.GetDependentElements
-                        (new FilterRule(new ElementParameterFilter(new BindingFilter(ConstStrings.NBIM_CREATE))));
+                        (new ElementParameterFilter(new BindingFilter(ConstStrings.NBIM_CREATE)));
                     // A symbol is deleted only when no element carrying the NBIM_CREATE binding
                     // depends on it, so symbols still in use stay.
                     if (collection.Count == 0)
@@ -206,7 +209,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 foreach (var element in col)
                 {
                     ICollection<ElementId> collection = element.GetDependentElements
-                        (new FilterRule(new ElementParameterFilter(new BindingFilter(ConstStrings.NBIM_CREATE))));
+                        (new ElementParameterFilter(new BindingFilter(ConstStrings.NBIM_CREATE)));
                     if (collection.Count == 0)
                         element.Delete();
                 }
@@ -279,8 +282,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             _familySymbols = elementList.Where(x => x.Name.StartsWith(CommonStrings.COMPANY_CODE + "公装_" + SoftwareProductNameCodes.AnJian)).Cast<FamilySymbol>().ToList();
             var tempList = ModelDefines;
 
-            // Indexes the first model define, so ModelDefines must not be empty here.
-            _basisElementIds = tempList[0].原始数据.BasisParams.族与类型.构件对应的族的类型.ToArray().Select(x => new ElementId(x.Id)).ToList();
+            // The basis elements are the Revit types of the model defines.
+            _basisElementIds = tempList.Select(x => RevitDoc.GetElement(x.RvtId ?? string.Empty)).Where(x => x != null).Select(x => x.Id).ToList();
 
             // The cast throws if the IsPipeSketchDrawMode value is null or not a bool.
             ProcessHelper.Instance.IsDesignModeType = (bool)Extensions.GetValue(ProcessHelper.Instance.ProcessResultFileParameter.ProcessParams, "IsPipeSketchDrawMode");

@@ -9,6 +9,8 @@ using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.ViewModels;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Views;
 using BriraLin.RvtWrapper.Core.DB;
+using Microsoft.Practices.ServiceLocation;
+using BuiltInCategory = Autodesk.Revit.DB.BuiltInCategory;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -395,7 +397,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 removedElementIds = removedIds.Select((c) => new ElementId(int.Parse(c))).ToList();
                 IList<IFamilyInstance> qiangWeiList = UIDocument.Document.GetElements(BuiltInCategory.OST_GenericModel).Where((c) => c is FamilyInstance)
                     .Where(IsQuanLiang).Cast<FamilyInstance>()
-                    .Select<FamilyInstance, IFamilyInstance>((c) => new FamilyInstance(c, false)).ToList();
+                    .Select<FamilyInstance, IFamilyInstance>((c) => new BriraLin.RvtWrapper.DB.FamilyInstance(c)).ToList();
 
                 trans.Start();
                 // Walks the list from the end so RemoveAt(i) does not shift the indices still to
@@ -406,15 +408,15 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     // An instance counts as invalid only when at least one of its dependent
                     // abutment elements is in the removed-id set; an empty intersection leaves it
                     // in place.
-                    IList<ElementId> intersectedIds = removedElementIds.IntersectElementIds(instance.UnderlyingObject.GetDependentElements(IsAbutmentElement));
+                    IList<ElementId> intersectedIds = removedElementIds.IntersectElementIds(instance.UnderlyingObject().GetDependentElements(IsAbutmentElement));
                     if (intersectedIds.Count > 0)
                     {
-                        if (instance.Parent != null)
+                        if (instance.Parent() != null)
                         {
                             // The backing element is looked up two levels up the parent chain, and
                             // only the first matching FaceWall or SlantedWall dependent is
                             // deleted.
-                            IList<ElementId> removingId = instance.Parent.Parent.UnderlyingObject.GetDependentElements(
+                            IList<ElementId> removingId = instance.Parent().Parent().UnderlyingObject().GetDependentElements(
                                 (c) => c.GetElementType() == typeof(FaceWall).Name || c.GetElementType() == typeof(SlantedWall).Name);
                             if (removingId.Count > 0)
                             {
@@ -423,7 +425,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         }
                         // The instance id is reported as removed even when it has no parent and no
                         // backing element was deleted.
-                        exportRemovedElementIds.Add(instance.UnderlyingObject.Id);
+                        exportRemovedElementIds.Add(instance.UnderlyingObject().Id);
                         qiangWeiList.RemoveAt(i);
                     }
                 }

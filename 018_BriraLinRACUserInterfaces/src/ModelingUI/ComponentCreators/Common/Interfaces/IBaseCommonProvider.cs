@@ -4,21 +4,15 @@ using BriraLin.RvtWrapper;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RAC.Core.Core.Property;
-using BriraLin.RAC.Core.Common.PropertyData;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Modeling.Core.Common.Component;
-using BriraLin.RvtWrapper.Core.Creation.Contexts;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RvtWrapper.Core.Utilities;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.Addins.Services.RevitNotify;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Models;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentModifiers.CommonModifiers.View.ReferenceCurveModifiers.ReferenceCurveModifiers.ViewModel;
-using BriraLin.RAC.ExtensionService.Core.View;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces
 {
@@ -33,6 +27,35 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interf
         IPropertyManager PropertyMgr { get; }
         ICreationApplication CreationApplication { get; }
         IFeetUtils FeetUtils { get; }
+
+        /// <summary>
+        /// The project's layers by major (the ring-beam screen's layer list).
+        /// </summary>
+        CommonQueryRpcService CommonQueryRpcService { get; }
+        /// <summary>
+        /// The ring-beam layout rules of the project.
+        /// </summary>
+        QuanLiangRuleDatasProvider QuanLiangRuleDatasProvider { get; }
+        /// <summary>
+        /// What a layout can choose from: materials, wall thicknesses, sizes, beam types.
+        /// </summary>
+        LocalLayoutResourceProvider LocalLayoutResourceProvider { get; }
+        /// <summary>
+        /// Files installed with the add-in.
+        /// </summary>
+        FileProvider FileProvider { get; }
+        /// <summary>
+        /// Lays ring beams out on the walls by the rules.
+        /// </summary>
+        QuanLiangLayoutInfosProvider QuanLiangLayoutInfosProvider { get; }
+        /// <summary>
+        /// The ring beams the walls carry.
+        /// </summary>
+        WallQuanLiangTraversalProvider WallQuanLiangTraversalProvider { get; }
+        /// <summary>
+        /// The lengths of the last ring-beam layout.
+        /// </summary>
+        QuanLiangLayoutProvider QuanLiangLayoutProvider { get; }
 
         IList<Layer> GetAllLayers();
         IList<string> GetFamilySymbolNames(string fatherLayerName);

@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.Addins.Services.RevitNotify;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;

@@ -66,5 +66,22 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
             set { bianHao = value; }
         }
 
+        /// <summary>
+        /// The wall the beam is laid out on, as the list of walls the layout covers.
+        /// </summary>
+        public System.Collections.Generic.IList<IWall> WallsInfo
+        {
+            get
+            {
+                var wall = parent == null ? null : parent.Instance as IWall;
+                return wall == null ? new System.Collections.Generic.List<IWall>() : new System.Collections.Generic.List<IWall> { wall };
+            }
+        }
+
+        /// <summary>
+        /// The beam type the beam is made as (set by the layout's resources).
+        /// </summary>
+        public QuanLiangFamilyType ExecutableQuanLiang { get; set; }
+
     }
 }

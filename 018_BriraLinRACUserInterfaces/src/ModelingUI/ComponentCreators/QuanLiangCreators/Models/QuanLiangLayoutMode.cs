@@ -1,7 +1,7 @@
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Models
 {
     /// <summary>
-    /// Null is last (2), so the default value 0 is Manual.
+    /// Null is 2, so the default value 0 is Manual.
     /// </summary>
     public enum QuanLiangLayoutMode
     {
@@ -10,6 +10,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
         /// <summary>
         /// 不设定,用来恢复窗口大小
         /// </summary>
-        Null
+        Null,
+        /// <summary>
+        /// The ring beams laid out for good.
+        /// </summary>
+        Formal,
+        /// <summary>
+        /// The ring beams laid out to preview.
+        /// </summary>
+        Rough
     }
 }

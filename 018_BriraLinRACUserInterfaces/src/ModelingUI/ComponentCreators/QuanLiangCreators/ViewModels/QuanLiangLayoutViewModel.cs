@@ -1,15 +1,12 @@
 using BriraLin.RAC.Core.AutoLayoutDatas;
 using BriraLin.RAC.Core.DataContract.AutoLayoutDataContract;
-using BriraLin.RAC.Core.DataContract.BasicDataDataContract;
 using BriraLin.RAC.Core.DataEntity.BasicDataDataEntity;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Models;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
-using BriraLin.RvtWrapper.Core.Utilities.GeoObject;
 using Common.BCOMUtils;
 using Common.Utilities;
-using Common.Utilities.CommonHandle.FindData;
 using Common.Utilities.CommonHandle.Logger;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -29,7 +26,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class QuanLiangLayoutViewModel : NotificationObject
+    public partial class QuanLiangLayoutViewModel : NotificationObject
     {
         [Import]
         public IBaseCommonProvider CommonProvider { get; set; }
@@ -58,7 +55,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
         /// <summary>
         /// 布置模式
         /// </summary>
-        public QuanLiangLayoutMode LayoutMode { get; private set; }
+        public QuanLiangLayoutRuleMode LayoutMode { get; private set; }
 
         /// <summary>
         /// 量筋图集文件路径
@@ -444,7 +441,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
             ConfirmCommand = new DelegateCommand<Window>((win) =>
             {
                 #region 保存模式
-                LayoutMode = new QuanLiangLayoutMode();
+                LayoutMode = new QuanLiangLayoutRuleMode();
                 if (RuleOneEnable == true)
                 {
                     LayoutMode.RuleOne = true;

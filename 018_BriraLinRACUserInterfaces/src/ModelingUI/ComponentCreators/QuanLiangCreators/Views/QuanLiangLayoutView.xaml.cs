@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.ViewModels;
 using C1.WPF.FlexGrid;
-using BriraLin.RAC.UserInterfaces.Resources;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators.Views
 {
