@@ -427,5 +427,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         ZS_TiJiao = TiJiao,
         ZS_QiangMian = QiangMian,
         ZS_QiangQun = QiangQun,
+        // The decoration division commands' spellings (墙面, 墙裙, 其他面 划分形式): their division lines are
+        // the line components of these finishes.
+        Qiangmianhuafenxingshi = QiangMian,
+        Qiangqunhuafenxingshi = QiangQun,
+        Qitamianhuafenxingshi = QiTaMian,
     }
 }

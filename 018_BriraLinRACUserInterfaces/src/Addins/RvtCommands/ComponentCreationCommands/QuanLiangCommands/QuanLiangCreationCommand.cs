@@ -58,6 +58,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         {
             quanliangView = new QuanLiangLayoutView();
             QuanLiangLayoutViewModel viewModel = ServiceLocator.Current.GetInstance<QuanLiangLayoutViewModel>();
+            LayoutSettingsModel.Singleton.ViewModel = viewModel;
             quanliangView.DataContext = viewModel;
             RegistViewModelEvents(viewModel);
             quanliangView.ShowInTaskbar = false;
@@ -354,7 +355,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         /// </summary>
         public override void RaiseIsCancelled()
         {
-            quanliangView.DialogResult = false;
+            // The window takes a dialog result only while it is shown (cancel closes it first).
+            if (quanliangView.IsVisible)
+                quanliangView.DialogResult = false;
             quanliangView.isOk = false;
 
             // 点击取消时，模型可能还没有初始化好时。

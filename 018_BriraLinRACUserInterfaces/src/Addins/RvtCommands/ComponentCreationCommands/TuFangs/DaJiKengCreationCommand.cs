@@ -45,7 +45,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         /// <summary>
         /// Receives the ids the user picked. Each id is looked up in the active document, and only
         /// the elements that are detail curves are kept. Other picked elements are dropped, and an
-        /// empty pick gives an empty list.
+        /// the elements that are detail curves are kept and become excavation components. Other picked
+        /// elements are dropped.
         /// </summary>
         protected override void CreateFaceComponent(IList<ElementId> dajikengElementIdList, Autodesk.Revit.UI.UIApplication uiApp)
         {
@@ -55,6 +56,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 .Select(e => new { ElementId = e, Element = uiApp.ActiveUIDocument.Document.GetElement(e) })
                 .Select(u => new { Item = u, DetailCurve = u.Element as DetailCurve })
                 .Where(d => d.DetailCurve != null).Select(d => d.DetailCurve).ToList();
+            ComponentMapping.MapElements(uiApp.ActiveUIDocument.Document, dajikengDetailCurveList.Select(c => c.Id).ToList(), ComponentType, TypeName);
         }
     }
 }

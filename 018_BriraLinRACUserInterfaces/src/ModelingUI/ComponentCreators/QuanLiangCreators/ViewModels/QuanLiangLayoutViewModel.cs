@@ -307,8 +307,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
 
       
 
-        public QuanLiangLayoutViewModel()
+        [ImportingConstructor]
+        public QuanLiangLayoutViewModel(IBaseCommonProvider commonProvider, IFeetUtils feetUtils)
         {
+            CommonProvider = commonProvider;
+            FeetUtils = feetUtils;
             InitData();
             // At most one rule is added per click. The first rule whose enable flag is false
             // decides the branch, and the special rule is reached only when rules one to three are
