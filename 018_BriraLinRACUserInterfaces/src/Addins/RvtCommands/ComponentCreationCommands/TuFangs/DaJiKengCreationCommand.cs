@@ -44,9 +44,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
         /// <summary>
         /// Receives the ids the user picked. Each id is looked up in the active document, and only
-        /// the elements that are detail curves are kept. Other picked elements are dropped, and an
-        /// the elements that are detail curves are kept and become excavation components. Other picked
-        /// elements are dropped.
+        /// the elements that are detail curves are kept and become excavation components. Other
+        /// picked elements are dropped, and an empty pick gives none.
         /// </summary>
         protected override void CreateFaceComponent(IList<ElementId> dajikengElementIdList, Autodesk.Revit.UI.UIApplication uiApp)
         {
