@@ -30,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 		{
 			get
 			{
-				return ComponentTypes.Enums.Where( t => t.Category == RacComponentCategory.Column ).ToList();
+				return ComponentTypes.Enums.Where( t => t.Category() == RacComponentCategory.Column ).ToList();
 			}
 		}
 

@@ -27,7 +27,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 			get
 			{
 				// Component types are limited to InstanceStructuralBeam.
-				return ComponentTypes.Enums.Where( t => t.Category == RacComponentCategory.InstanceStructuralBeam ).ToList();
+				return ComponentTypes.Enums.Where( t => t.Category() == RacComponentCategory.InstanceStructuralBeam ).ToList();
 			}
 		}
 

@@ -37,6 +37,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
 		protected override Result ExecuteInternal(ExternalCommandData revit, ref string message, ElementSet elements)
 		{
+			this.Initialize(revit);
 			var uiapp = this.RevitApplication;
 			var doc = this.RevitDocument;
 			var transactionGroup = new TransactionGroup(doc);
@@ -114,14 +115,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 				var wallInstance = keyValuePair.Value as Wall;
 
 				// Parameters
-				var heightTypeParameter = wallInstance.FamilyInstance.LookupParameter("高度类型"); // 结构中指定的参数名
-				var topOffsetParameter = wallInstance.FamilyInstance.LookupParameter("顶偏移"); // 结构中指定的参数名
+				var heightTypeParameter = wallInstance.LookupParameter("高度类型"); // 结构中指定的参数名
+				var topOffsetParameter = wallInstance.LookupParameter("顶偏移"); // 结构中指定的参数名
 
 				// The constraint property is located by name through reflection and read as the
 				// wall's top level.
 				var constrainProperty = typeof(Wall)
 					.GetProperties()
-					.First(x => x.Name == "WallInstanceParameterGeometryConstrain");
+					.FirstOrDefault(x => x.Name == "WallInstanceParameterGeometryConstrain");
 				if (constrainProperty == null) continue;
 
 				var levelTop = constrainProperty.GetValue(wallInstance, null) as Level;

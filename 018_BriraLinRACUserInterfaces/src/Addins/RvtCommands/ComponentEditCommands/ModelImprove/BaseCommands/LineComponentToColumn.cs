@@ -18,12 +18,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         :ModelImproveBaseCommand
     {
         readonly IList<ComponentType> checkComponentTypes;
-        readonly IList<BuiltInCategory> checkCategories;
+        readonly IList<BuiltInCategory> checkCategories = new List<BuiltInCategory> { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_Walls };
 
         protected IList<LineComponentBreakData> LineComponentBreakDatas;
 
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
+            this.Initialize(commandData);
             if (this.Document.CheckProject())
                 return Result.Cancelled;
             this.ComponentImprove(this.Report);
@@ -291,8 +292,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
                 // For an element named "B1" in category "Columns" this gives "B1_Columns_类型".
                 var typeName = string.Format("{0}_{1}_类型", lineComponentBreakData.Name, lineComponentBreakData.GetCategory().Name);
-                var findType = new ComponentType(BaseModelService.IdentityService.ClientId, id, ResourceType.ModelObjectType,
-                    BaseModelService.GetObjectTypeName(lineComponentBreakData), typeName, DateTime.Now, this.ModelService.ClientId, DateTime.Now, this.ModelService.ClientId);
+                var findType = BaseModelService.Types.CreateComponentType(BaseModelService.GetObjectTypeName(lineComponentBreakData), typeName);
             
                 var briraLinComponent = this.BaseModelService.Types.GetComponentTypeByElement(lineComponentBreakData);
 
@@ -324,7 +324,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
             
 
-                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement));
+                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement.UniqueId, this.BaseModelService.Types.GetComponentTypeByElement(lineComponentBreakData.LineElement)));
             }
         }
     }

@@ -24,7 +24,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             // Each key is the element class used to pick candidate members in the multiclass
             // filter below.
             var intersectTypes = this.IntersectsComponentTypes
-                .Select(c => c.Key)
+                .Select(c => c.Key())
                 .ToList();
             foreach (var curveElement in curveElements) {
                 // A bounding box test only gives candidates; the exact crossing points come from

@@ -27,7 +27,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                 var outLine = outSolid.IsNull() ? null : outSolid.ToPolyLine();
                 var intersectElements = new FilteredElementCollector(this.RvtDocument)
                     .WherePasses(new BoundingBoxIntersectsFilter(bbox.ToOutline()))
-                    .WherePasses(new ElementMulticlassFilter(this.IntersectsComponentTypes.Select(c => c.Key).ToList()))
+                    .WherePasses(new ElementMulticlassFilter(this.IntersectsComponentTypes.Select(c => c.Key()).ToList()))
                     .Cast<Element>()
                     .Select(el => el.ToComponent())
                     .ToList();

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ModelImprove.ViewModels;
 
-    public abstract class ModelImproveBaseCommand : BaseCommand {
+    public abstract partial class ModelImproveBaseCommand : BaseCommand {
         protected Document RvtDocument;
         protected View ActiveView;
         protected ModelImproveViewModel ViewModel;
@@ -30,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             // callers must check for null.
             if (this.IntersectsComponentTypes != null) {
                 var filter = new BoundingBoxIntersectsFilter(bbox);
-                var collection = new ElementMulticlassFilter(this.IntersectsComponentTypes.Select(c => c.Key).ToList());
+                var collection = new ElementMulticlassFilter(this.IntersectsComponentTypes.Select(c => c.Key()).ToList());
                 var list = new FilteredElementCollector(this.RvtDocument).WherePasses(filter).WherePasses(collection).Cast<Element>().Select(a => a.ToComponent()).ToList();
                 // Without replace, only members in the host document are returned.
                 if (!replace) {
