@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.FailuresPreprocessor;
+using BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor;
 using Autodesk.Revit.DB;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands

@@ -27,7 +27,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 {
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
-    public class CreateAreaCommand : BaseCommand
+    public partial class CreateAreaCommand : BaseCommand
     {
         /// <summary>
         /// Lays finish floors under the first area in the active view; a false result from the

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BriraLin.RvtWrapper.Core.DB;
 using Microsoft.Practices.Prism.ViewModel;
 
@@ -23,6 +24,19 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         {
 
         }
+
+        /// <summary>
+        /// A row of the duplication window: the plans to choose from and the area scheme.
+        /// </summary>
+        public AreaViewPlanInfo(IEnumerable<IViewPlan> viewPlans, IAreaScheme areaScheme)
+        {
+            ViewPlans = viewPlans;
+            AreaScheme = areaScheme;
+        }
+
+        public IEnumerable<IViewPlan> ViewPlans { get; private set; }
+
+        public IAreaScheme AreaScheme { get; private set; }
 
         /// <summary>
         /// The setter is private, so code outside this class can read the view but cannot replace

@@ -242,21 +242,21 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
 
         void loadLevels()
         {
-            var document = CreationApplication.ActiveDocument;
+            var document = RevitModelManager.Document;
             var projLayerManager = MefLoader.Resolve<IProjLayerManager>();
             // One entry per layer where IsHSLayer is true; layers whose BcRefLevelId matches no
             // document level give null, and those are dropped below.
-            var rvmLevels = (from layer in projLayerManager.ProjectLayers
-                             where layer.IsHSLayer
+            var rvmLevels = (from layer in projLayerManager.Layers
+                             where layer.IsHSLayer()
                             select layer into layer
-                            select (from lel in document.Levels
-                                    where lel.BcId == layer.BcRefLevelId
+                            select (from lel in document.GetLevels()
+                                    where lel.BcId() == layer.BcRefLevelId()
                                     select lel).FirstOrDefault()).ToList();
             levels = (from level in rvmLevels
                      where level != null
                      select new LevelInformation
                                 {
-                                    BcId = level.BcId,
+                                    BcId = level.BcId(),
                                     IsUnderGround = false,
                                     Elevation = level.Elevation,
                                     LevelName = level.Name,
@@ -316,7 +316,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
 
         IAreaScheme asFilter()
         {
-            var document = CreationApplication.ActiveDocument;
+            var document = RevitModelManager.Document;
             IAreaScheme areaScheme;
             switch (scheme)
             {
@@ -338,7 +338,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                     // Schemes other than the two named ones use the document's default scheme and
                     // fall back to creating the gross-floor-area scheme only when there is no
                     // default.
-                    areaScheme=document.DefaultAreaScheme;
+                    areaScheme=document.GetDefaultAreaScheme();
                     if (areaScheme == null)
                     {
                         areaScheme = document.CreateAreaScheme(JianzhuMianjiAreaSchemaName);
@@ -350,7 +350,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
 
         void createWholeAreaPlan()
         {
-            var document = CreationApplication.ActiveDocument;
+            var document = RevitModelManager.Document;
             // The scheme is looked up or created before the transaction opens. Any
             // CreateAreaScheme call therefore runs outside the "CreateAreaPlan" transaction.
             var areaScheme = asFilter();
@@ -363,8 +363,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                 {
                     // First() throws when the level has been removed from the document since
                     // loadLevels ran. The check happens inside the open transaction.
-                    var level = (from lel in document.Levels
-                                 where lel.BcId == levelInfo.BcId
+                    var level = (from lel in document.GetLevels()
+                                 where lel.BcId() == levelInfo.BcId
                                  select lel).First();
                     // Elevation is in feet; dividing by mm gives millimetres and by 1000 metres,
                     // so 9.84252 ft becomes "3.00". Two levels whose elevations round to the same

@@ -17,7 +17,6 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
 	using BriraLin.RAC.Core.Core.RevitModel;
 	using BriraLin.RvtWrapper.Core.Creation;
 	using BriraLin.RvtWrapper.Core.DB;
-	using BriraLin.RAC.Core.Core.Events;
 
 	[Export]
 	[PartCreationPolicy( CreationPolicy.NonShared )]
@@ -142,7 +141,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
 		{
 			get
 			{
-				return Level.Elevation;
+				return _elevation ?? Level.Elevation;
+			}
+			set
+			{
+				_elevation = value;
 			}
 		}
 		public string Name
@@ -192,9 +195,30 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
 			Level = level;
 		}
 
+		/// <summary>
+		/// A level described by its values (the area-plan window's list).
+		/// </summary>
+		public LevelInformation()
+		{
+		}
+
+		/// <summary>
+		/// The id of the level (its element id).
+		/// </summary>
+		public string BcId { get; set; }
+
+		public bool IsUnderGround { get; set; }
+
+		public string LevelName { get; set; }
+
+		public double MaxElevation { get; set; }
+
+		public double MinElevation { get; set; }
+
 		public const string PropertyNameIsChecked = "IsChecked";
 		
 		private bool _isChecked;
 		private bool _hasJianZhuAreaPlan;
+		private double? _elevation;
 	}
 }

@@ -1,17 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Modeling.Core;
 using BriraLin.RAC.Core.DataEntity;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.Modeling.Core.Extensions;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Modeling.Core.Result;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiDuplicate.ViewModels;
-using BriraLin.RAC.Modeling.Core.Components;
-using BriraLin.RAC.Core.ComponentInterfaces;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using Autodesk.Revit.UI;
 

@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DataEntity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Modeling.Core.Result;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels;
 using C1.WPF.FlexGrid;

@@ -6,7 +6,7 @@ using System.Linq;
 
 using Autodesk.Revit.DB;
 
-using BriraLin.RAC.Core.FailuresPreprocessor;
+using BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor;
 
 #endregion
 
@@ -111,6 +111,20 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 this.FailedIds = null;
             }
+        }
+    }
+}
+
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands.AreaBoundaryBaseCommands
+{
+    public static class BoundaryElementExtensions
+    {
+        /// <summary>
+        /// The element's category as the host names it.
+        /// </summary>
+        public static Category GetBimCategory(this Element element)
+        {
+            return element.Category;
         }
     }
 }

@@ -9,7 +9,6 @@ using Autodesk.Revit.Attributes;
 
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels;
 
-using RevitUtility =  BriraLin.RAC.Core.RevitUtilities.RevitUtility;
 
  
 #endregion

@@ -24,7 +24,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         {
             if (isJianZhuMianJi)
             {
-                return isViewName ? CreateAreaPlanViewModel.JianzhuMianjiAreaViewNamePrefix : CreateAreaPlanViewModel.JianzhuMianjiSchemaName;
+                return isViewName ? CreateAreaPlanViewModel.JianzhuMianjiAreaViewNamePrefix : CreateAreaPlanViewModel.JianzhuMianjiAreaSchemaName;
             }
             return isViewName ? CreateAreaPlanViewModel.JiaoShouJiaViewNamePrefix : CreateAreaPlanViewModel.JiaoShouJiaSchemaName;
         }
