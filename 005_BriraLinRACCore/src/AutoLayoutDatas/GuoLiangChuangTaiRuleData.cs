@@ -27,6 +27,28 @@ namespace BriraLin.RAC.Core.AutoLayoutDatas
 
         public bool IsSelected { get; set; }
 
+        /// <summary>
+        /// The name the layout screens show the rule by.
+        /// </summary>
+        public string RuleName { get; set; }
+
+        /// <summary>
+        /// The sizes (mm) a component of the rule can take: its height, then its length (each when
+        /// set).
+        /// </summary>
+        public IList<double> HeightsOrLength
+        {
+            get { return new[] { Height, Length }.Where(v => v > 0).ToList(); }
+        }
+
+        /// <summary>
+        /// The materials (块料) a component of the rule can be made of: its material, when set.
+        /// </summary>
+        public IList<string> KuaiLiaoMaterial
+        {
+            get { return string.IsNullOrEmpty(Material) ? new List<string>() : new List<string> { Material }; }
+        }
+
         public GuoLiangChuangTaiRuleData()
         {
         }

@@ -432,5 +432,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Qiangmianhuafenxingshi = QiangMian,
         Qiangqunhuafenxingshi = QiangQun,
         Qitamianhuafenxingshi = QiTaMian,
+        // The lintel and sill commands' name of the common wall their components are hosted by.
+        BFT_Wall_Commen = Qiang,
     }
 }

@@ -93,10 +93,37 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             _doc = UIDocument == null ? null : UIDocument.Document;
             _uiDoc = UIDocument;
             RvtUtils.ActiveDocument = _doc;
+            RvtUtils.ActiveUIDocument = UIDocument;
+            BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Models.SelectionOfCommand.Elements = UIDocument == null ? null
+                : UIDocument.Selection.GetElementIds().Select(id => BriraLin.RAC.UserInterfaces.Common.Utils.RvtWrapperUtils.WapperElement(_doc.GetElement(id)))
+                    .Where(e => e != null).ToList();
             _revitModelManager = MefContainer.Container == null ? null : MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
             IRevitModel model = _revitModelManager == null ? null : _revitModelManager.ActiveRevitModel;
             _modelComponentManager = model == null ? null : model.ModelComponentManager;
             Result = Result.Succeeded;
+        }
+    }
+}
+
+namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands
+{
+    /// <summary>
+    /// An entry of the add-in's menus (a command), by its name.
+    /// </summary>
+    public interface IMenuLoaderItem
+    {
+        string GetName();
+    }
+
+    public abstract partial class ComponentBaseCreationCommand<T> : IMenuLoaderItem
+    {
+        /// <summary>
+        /// The command's name on the ribbon (its class name when it has none there).
+        /// </summary>
+        public string GetName()
+        {
+            string name;
+            return TypeToCommandNameDict != null && TypeToCommandNameDict.TryGetValue(GetType(), out name) ? name : GetType().Name;
         }
     }
 }

@@ -445,6 +445,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         public static Document ActiveDocument { get; set; }
 
         /// <summary>
+        /// The document the running creation command works in, as the user sees it.
+        /// </summary>
+        public static UIDocument ActiveUIDocument { get; set; }
+
+        /// <summary>
         /// The host's main window, the owner of the commands' windows.
         /// </summary>
         public static IntPtr MainWindowHandle

@@ -19,6 +19,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         /// This override selects which component type the inherited layout creates. Changing it
         /// makes the same command place a different component.
         /// </summary>
-        protected override ComponentType LayoutComponentType { get { return ComponentType.GuoLiangChuangTai; } }
+        protected override ComponentType LayoutComponentType { get { return ComponentType.YaDing; } }
     }
 }

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
     /// Abstract base for wall-opening placement commands; each subclass supplies the component
     /// type, which picks both the layout view model and the title suffix.
     /// </summary>
-    public abstract class GuoLiangChuangTaiBaseCommand : ComponentBaseCreationCommand<ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.Models.GuoLiangChuangTaiLayoutInfo>
+    public abstract partial class GuoLiangChuangTaiBaseCommand : ComponentBaseCreationCommand<ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.Models.GuoLiangChuangTaiLayoutInfo>
     {
         private string transactionName;
         private GuoLiangChuangTaiLayoutView view;
@@ -49,32 +49,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 // then leaves the title without a suffix.
                 switch (LayoutComponentType)
                 {
-                    case ComponentType.BFT_AirConditon_GuoLiangChuangTaiHole:
-                        return "空调孔";
-                    case ComponentType.BFT_SmallComponent_GuoLiangChuangTaiHole:
-                        return "装配小部件孔";
-                    case ComponentType.BFT_MainCable_GuoLiangChuangTaiHole:
-                        return "强弱电干线孔";
-                    case ComponentType.BFT_PublicContainer_GuoLiangChuangTaiHole:
-                        return "公共容器孔";
-                    case ComponentType.BFT_WarmWater_GuoLiangChuangTaiHole:
-                        return "热水系统孔";
-                    case ComponentType.BFT_HotColdWater_GuoLiangChuangTaiHole:
-                        return "水孔";
-                    case ComponentType.BFT_ArmoredCable_GuoLiangChuangTaiHole:
-                        return "线盒线槽孔";
-                    case ComponentType.BFT_Electric_GuoLiangChuangTaiHole:
-                        return "电施配强弱电孔";
-                    case ComponentType.BFT_Structure_GuoLiangChuangTaiHole:
-                        return "结构专业孔";
-                    case ComponentType.BFT_Force_GuoLiangChuangTaiHole:
-                        return "强电专业孔";
-                    case ComponentType.BFT_ElectricalBoxAndCableTray_GuoLiangChuangTaiHole:
-                        return "强弱电电施提资孔";
-                    case ComponentType.BFT_LiftingBolted_GuoLiangChuangTaiHole:
-                        return "吊顶专业孔";
-                    case ComponentType.BFT_FireControl_GuoLiangChuangTaiHole:
-                        return "装配消防孔洞布置";
+                    case ComponentType.GuoLiang:
+                        return "过梁";
+                    case ComponentType.YaDing:
+                        return "窗台";
                     default:
                         return string.Empty;
                 }

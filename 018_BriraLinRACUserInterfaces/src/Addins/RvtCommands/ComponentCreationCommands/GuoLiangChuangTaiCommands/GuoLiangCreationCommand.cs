@@ -13,12 +13,12 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
     public class GuoLiangCreationCommand : GuoLiangChuangTaiBaseCommand
     {
         /// <summary>
-        /// Returns Railing, so the base command collects, lays out and records railing components
+        /// Returns GuoLiang, so the base command collects, lays out and records lintel components
         /// for this command.
         /// </summary>
         protected override Core.DB.Component.Types.ComponentType LayoutComponentType
         {
-            get { return ComponentType.Railing; }
+            get { return ComponentType.GuoLiang; }
         }
 
         public GuoLiangCreationCommand() { }

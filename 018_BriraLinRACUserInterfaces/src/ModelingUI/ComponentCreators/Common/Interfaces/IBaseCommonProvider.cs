@@ -12,6 +12,8 @@ using BriraLin.RvtWrapper.Core.Utilities;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Models;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Services;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.ViewModels;
 using Autodesk.Revit.UI;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces
@@ -56,6 +58,37 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interf
         /// The lengths of the last ring-beam layout.
         /// </summary>
         QuanLiangLayoutProvider QuanLiangLayoutProvider { get; }
+        /// <summary>
+        /// What the lintel and sill screens choose from in the project.
+        /// </summary>
+        ArchitectureUpdater ArchitectureUpdater { get; }
+        /// <summary>
+        /// The lintel and sill layout.
+        /// </summary>
+        ModelingService ModelingService { get; }
+        /// <summary>
+        /// The active document as the lintel and sill screens read it.
+        /// </summary>
+        DocumentContext ActiveDocument { get; }
+        SceneInteractor SceneInteractor { get; }
+        WpfWindowHelper WpfWindowHelper { get; }
+        ProgressHelper ProgressHelper { get; }
+        /// <summary>
+        /// Shows the result of a layout (how many made of how many, and a message).
+        /// </summary>
+        System.Action<int, int, string> LayoutResultShow { get; }
+        /// <summary>
+        /// Drops a pending message of a screen to the user.
+        /// </summary>
+        void RemoveInputMessage(BeginInputMessage message);
+        /// <summary>
+        /// The geometry the size screens compute with.
+        /// </summary>
+        GeometricComputation GeometricComputation { get; set; }
+        /// <summary>
+        /// The lintel and sill rules by code.
+        /// </summary>
+        AutoLayoutRuleProvider AutoLayoutRuleProvider { get; }
 
         IList<Layer> GetAllLayers();
         IList<string> GetFamilySymbolNames(string fatherLayerName);

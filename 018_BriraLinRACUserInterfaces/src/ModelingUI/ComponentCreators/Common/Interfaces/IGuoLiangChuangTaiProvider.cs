@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using BriraLin.RvtWrapper.Core.Utilities;
 using BriraLin.RvtWrapper.Core.DB;
 using RevitDB = Autodesk.Revit.DB;
-using BriraLin.RAC.UserInterfaces.Addins.Services.RevitNotify;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Definitions;
 
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces

@@ -23,7 +23,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
     /// </summary>
     [Export(typeof(IBaseCommonProvider))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class BaseCommonProvider : IBaseCommonProvider
+    public partial class BaseCommonProvider : IBaseCommonProvider
     {
         /// <summary>
         /// The component types that stand in walls as their doors, windows and holes.

@@ -4,7 +4,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
 	/// A struct, so assigning or passing a layout info copies every field, and changing a property
 	/// on the copy leaves the source as it was.
 	/// </summary>
-	public struct GuoLiangChuangTaiLayoutInfo
+	public partial struct GuoLiangChuangTaiLayoutInfo
 	{
 		public BriraLin.RAC.Core.DB.Component.Instances.ModelInstance Parent
 		{
@@ -54,7 +54,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
 	/// instance, so any state it holds is seen by all of them.
 	/// </summary>
 	[System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.Shared), System.ComponentModel.Composition.Export(typeof(BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces.IGuoLiangChuangTaiProvider))]
-	public class GuoLiangChuangTaiProvider : BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service.BaseCommonProvider, BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces.IGuoLiangChuangTaiProvider, BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces.IBaseCommonProvider
+	public partial class GuoLiangChuangTaiProvider : BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service.BaseCommonProvider, BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces.IGuoLiangChuangTaiProvider, BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces.IBaseCommonProvider
 	{
 	}
 }

@@ -16,6 +16,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
         /// <summary>
         /// 不设定,用来恢复窗口大小
         /// </summary>
-        Null
+        Null,
+        /// <summary>
+        /// 手动设置 (the layout screen's name of the manual layout)
+        /// </summary>
+        ManualSetting = ManualLayout,
+        /// <summary>
+        /// 根据开洞布置 (the layout screen's name of the automatic layout by openings)
+        /// </summary>
+        LayoutByOpening = AutoLayout
     }
 }

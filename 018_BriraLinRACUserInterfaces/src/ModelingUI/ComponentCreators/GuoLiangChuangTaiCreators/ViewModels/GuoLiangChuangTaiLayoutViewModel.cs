@@ -12,13 +12,9 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.ViewModels;
 using System.Windows.Input;
 using Microsoft.Win32;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.ViewModels.BuildingElements;
 using BriraLin.RAC.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.Models;
 using BriraLin.RAC.Core.AutoLayoutDatas;
-using BriraLin.RAC.UserInterfaces.MessageDialog;
-using BriraLin.RAC.UserInterfaces.LogControl;
-using BriraLin.RAC.Common.Log;
 using BriraLin.RAC.Common.Execption;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
@@ -69,7 +65,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
             // called.
             this.SelectedRule = this.RuleDatas.Where(d => d.RuleName == CommonProvider.ArchitectureUpdater.CurrentGuoLiangChuangTaiRuleData.RuleName).First();
             this.TitleName = AppConstants.GuoLiangChuangTaiTitle;
-            this.GroupName = ComponentExtendUtility.GetGroupName(componentType.ComponentGroupCode);
+            this.GroupName = ComponentExtendUtility.GetGroupName(componentType.ComponentGroupCode());
 
         }
 

@@ -220,14 +220,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
             this.LayoutComponent = baseType;
             // The cast with as gives null when the provider returns another rule type, and the
             // next lines would then throw.
-            ManualRule = BaseCommonProvider.AutoLayoutRuleProvider.GetGuoLiangChuangTaiRuleInfoByName(LayoutComponent.RuleCode) as GuoLiangChuangTaiRuleData;
+            ManualRule = BaseCommonProvider.AutoLayoutRuleProvider.GetGuoLiangChuangTaiRuleInfoByName(LayoutComponent.RuleCode()) as GuoLiangChuangTaiRuleData;
             LayoutInfos = new List<GuoLiangChuangTaiLayoutInfo>();
             // The lists are copied with ToList, so later changes to the rule do not show up in
             // these lists. These calls throw when a collection on the rule is null, even though
             // KuaiLiaoMaterial is checked for null further down.
             HeightAndLengthList = ManualRule.HeightsOrLength.ToList();
             MaterialList = ManualRule.KuaiLiaoMaterial.ToList();
-            BianHaoList = ManualRule.BianHao.ToList();
+            BianHaoList = new List<string> { ManualRule.BianHao };
             // Both sides test the same list, so this is a single emptiness check; when the list is
             // empty SelectedLength stays at its default of 0.
             if (HeightAndLengthList.Any() && HeightAndLengthList.Any())
