@@ -30,7 +30,7 @@ namespace Autodesk.Revit.DB
         OST_RailingRailPathExtension = -2100032, OST_RailingSupport = -2000948, OST_RailingTags = -2100033, OST_RailingTopRail = -2000946,
         OST_RailingTopRailTags = -2100034, OST_Ramps = -2000180, OST_Rebar = -2009000, OST_RebarTags = -2009020, OST_RevisionCloudTags = -2006080,
         OST_RoofTags = -2000266, OST_Roofs = -2000035, OST_RoomTags = -2000480, OST_RoomTagsAlwaysHorizontal = -2100035, OST_RoomTagsRotated = -2100036,
-        OST_Rooms = -2000160, OST_RvtLinks = -2001352, OST_SWallRectOpening = -2000997, OST_SheetTags = -2100037, OST_SketchLines = -2000045, OST_Sketches = -2100038,
+        OST_Rooms = -2000160, OST_RoomSeparationLines = -2000066, OST_RvtLinks = -2001352, OST_SWallRectOpening = -2000997, OST_SheetTags = -2100037, OST_SketchLines = -2000045, OST_Sketches = -2100038,
         OST_SpecialityEquipment = -2001350, OST_Stairs = -2000120, OST_StairsLandingSubComponent = -2100039, OST_StairsLandings = -2000920,
         OST_StairsRailBaluster = -2100040, OST_StairsRailing = -2000126, OST_StairsRailingBaluster = -2000127, OST_StairsRisers = -2100041, OST_StairsRuns = -2000919,
         OST_StairsSupports = -2000952, OST_StairsTags = -2005023, OST_StairsTread = -2100042, OST_StructConnectionTags = -2009040, OST_StructuralColumnTags = -2005018,

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
     /// <summary>
     /// Turns picked model elements into components of one type: each element gets an instance
     /// of the define of that type and name on its level's layer (the define is made once per
-    /// layer).
+    /// layer). An element that already is a component of that type is left as it is.
     /// </summary>
     internal static class ComponentMapping
     {
@@ -32,7 +32,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 // no known level is skipped.
                 string levelId = element.LevelId.IntegerValue.ToString();
                 var layer = revitModel.ProjLayerMgr.Layers.FirstOrDefault(l => l.RvtId == levelId);
-                if (layer == null)
+                if (layer == null || componentManager.GetModelInstances(element.UniqueId).Any(i => i.ComponentType == componentType))
                 {
                     continue;
                 }
@@ -42,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     define = componentManager.CreateComponentDefine(defineName, layer.Id, componentType);
                     componentManager.AddComponentDefine(define);
                 }
-                ModelInstance instance = componentManager.CreateComponentInstance(elementId.IntegerValue.ToString(), define);
+                ModelInstance instance = componentManager.CreateComponentInstance(element.UniqueId, define);
                 componentManager.AddComponentInstance(instance);
                 instances.Add(instance);
             }

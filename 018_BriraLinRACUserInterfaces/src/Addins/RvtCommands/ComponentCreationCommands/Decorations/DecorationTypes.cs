@@ -21,6 +21,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         QiTaMian,
         TianPeng,
         TiJiao,
+        // 装饰: the finishes a column's face can carry.
+        ZhuangShi,
     }
 
     /// <summary>
@@ -38,6 +40,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 case ModelComponentType.QiangQun: return new List<ComponentType> { ComponentType.QiangQun };
                 case ModelComponentType.QiTaMian: return new List<ComponentType> { ComponentType.QiTaMian };
                 case ModelComponentType.TianPeng: return new List<ComponentType> { ComponentType.TianPeng };
+                case ModelComponentType.ZhuangShi: return new List<ComponentType> { ComponentType.QiangMian, ComponentType.QiangQun, ComponentType.QiTaMian, ComponentType.TiJiao };
                 default: return new List<ComponentType> { ComponentType.TiJiao };
             }
         }

@@ -19,7 +19,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 {
     [Regeneration(RegenerationOption.Manual)]
     [Transaction(TransactionMode.Manual)]
-    public class FangJianCreationCommand : BaseCommand
+    public partial class FangJianCreationCommand : BaseCommand
     {
         /// <summary>
         /// Kept in a field so the ViewActivated handler and the selection handler use the
@@ -66,7 +66,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             var viewModel = new FangJianCreationViewModel(componentType);
             viewModel.Doc = this.uiapp.ActiveUIDocument.Document;
 
-            this.view.DataContext = viewModel;
+            this.view.FangJianCreationViewModel = viewModel;
 
             // The view model asks for picking through this event. The command runs the Revit
             // selection because it holds the UIApplication.
@@ -220,7 +220,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         PlanarFace face = geoObject as PlanarFace;
                         IList<CurveLoop> curveLoops = face.GetEdgesAsCurveLoops();
                         PreviewControl control = new PreviewControl();
-                        control._materialElement = uidoc.Document.GetElement(element.GetTypeId()) as MaterialElement;
+                        control._materialElement = uidoc.Document.GetElement(element.GetTypeId()) as ElementType;
                         // Every edge of every loop, outer and inner alike, is appended to one
                         // profile.
                         foreach (CurveLoop loop in curveLoops)
@@ -234,7 +234,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         control.DefineMaterial(uidoc.Document);
                         if (viewModel.ViewElementModel == null)
                         {
-                            viewModel.ViewElementModel = new RAC.RvtWrapper.ViewElementModel(null, null);
+                            viewModel.ViewElementModel = new ViewElementModel(null, null);
                         }
                         // When several floors are picked, each pass overwrites ViewElementId, so
                         // only the last floor's value remains.

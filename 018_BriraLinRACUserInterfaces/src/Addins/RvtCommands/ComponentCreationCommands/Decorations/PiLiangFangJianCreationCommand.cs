@@ -51,6 +51,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // The rooms' decorations are created by the automatic room creation window, level by
             // level.
             var fangJianAutoCreationView = MefContainer.Container.GetExportedValue<FangJianAutoCreationView>();
+            fangJianAutoCreationView.FangJianCreationViewModel.Doc = uiDocument.Document;
             return fangJianAutoCreationView.ShowDialog() == true ? Result.Succeeded : Result.Cancelled;
         }
     }

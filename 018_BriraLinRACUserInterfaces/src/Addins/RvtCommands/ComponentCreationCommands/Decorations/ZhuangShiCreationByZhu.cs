@@ -18,7 +18,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 {
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
-    public class ZhuangShiCreationByZhu : BaseCommand
+    public partial class ZhuangShiCreationByZhu : BaseCommand
     {
         private UIApplication BriraLinUIApp;
         private ZhuangShiCreationView _creationView;

@@ -30,5 +30,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
                 _value = value;
             }
         }
+
+        /// <summary>A finish kind a creator window offers as a toggle: its text, icon, colour and whether it is on.</summary>
+        public bool IsChecked { get; set; }
+
+        public System.Windows.Media.Brush ButtonForeground { get; set; }
+
+        public string Text { get; set; }
+
+        public string Logo { get; set; }
     }
 }

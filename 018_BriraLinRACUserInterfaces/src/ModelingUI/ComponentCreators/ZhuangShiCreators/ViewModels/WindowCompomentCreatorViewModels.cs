@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Threading;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Base;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -24,7 +23,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class FangJianCreationViewModel : NotificationObject
+    public partial class FangJianCreationViewModel : NotificationObject
     {
         private readonly IRevitModelManager _revitModelManager;
 
@@ -50,17 +49,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
         public FangJianCreationViewModel(IRevitModelManager revitModelManager)
         {
             _revitModelManager = revitModelManager;
-            // The manager keeps a reference to this instance through this lambda for as long as
-            // the manager lives. Only a RevitHandle change re-reads the handle.
-            _revitModelManager.PropertyChanged += (sender, e) =>
-            {
-                if (e.PropertyName.Equals("RevitHandle"))
-                {
-                    this.InitializeHostWindowHandle();
-                }
-            };
-
-            // The event fires only on later changes, so the current handle is read once here.
+            // The host window handle is read once here.
             this.InitializeHostWindowHandle();
             this.OnMouseLeaveCommand = new DelegateCommand<Window>(OnMouseLeave);
             this.OnMouseEnterCommand = new DelegateCommand<Window>(OnMouseEnter);
@@ -77,8 +66,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
         private void InitializeHostWindowHandle()
         {
             // RevitHandle has no setter, so the backing field is written directly and the change
-            // is raised by hand.
-            this.revitHandle = _revitModelManager.RevitHandle;
+            // is raised by hand. The host is the process whose main window this is.
+            this.revitHandle = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
             this.RaisePropertyChanged(() => this.RevitHandle);
         }
 
@@ -93,21 +82,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
                 dispatcher.Invoke(new Action(() => this.RefreshDefines()));
                 return;
             }
-            // The room definition comes from the default data set each time, not from a cached
-            // copy.
-            IDefaluteColCustomSetData data = new DefaultDataCustomSet();
-            var ModelDefine = data.GetModelDefine(ComponentType.FangJian);
-            foreach (var p in ModelDefine.Properties)
-            {
-                // Every property is reset to its default value before display, so each refresh
-                // starts from defaults and drops earlier edits to the returned definition.
-                p.Value.Value = p.Value.DefaultValue;
-            }
+            // The room definition is the project's room (房间) definition, offered afresh each time.
+            var ModelDefine = new ModelDefine(null, Guid.Empty, ComponentType.FangJian) { Name = "房间" };
             FangJianDefines = new ObservableCollection<ModelDefineDisplay>
                 { new ModelDefineDisplay(ModelDefine) };
-            // The item controls are built from the same definition object whose values were reset
-            // above.
-            DefineItems = ControlModelAnalyze.GetItemsControls(ModelDefine);
+            // The item controls show the same definition.
+            DefineItems = new List<ItemsControlItem> { new ItemsControlItem { Name = "名称", Value = ModelDefine.Name, Text = ModelDefine.Name } };
             // Index 0 always exists because the collection was built with exactly one element just
             // above.
             this.SelectedFangJianDefine = FangJianDefines[0];

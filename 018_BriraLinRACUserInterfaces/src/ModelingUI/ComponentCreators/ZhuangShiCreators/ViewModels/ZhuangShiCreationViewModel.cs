@@ -343,12 +343,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
             // Show the panel and mark it modal before opening the form; both are reset at the end
             // whatever the dialog result.
             this.Visibility = Visibility.Visible;
-            // The main-window handle is read through the external handler and stored in
-            // RevitHandle; the out handle returned by ShowForm is not used here.
-            this._revitHandle = (IntPtr)ComponentCreatorServiceExternalHandler.Instance.ExecuteExternalProgress(() =>
-            {
-                return new System.Windows.Interop.WindowInteropHelper(BriraLin.RAC.Core.ComponentCreatorServiceExternalHandler.Instance.RevitMainWindow).Handle;
-            });
+            // The main-window handle: the host process's main window.
+            this._revitHandle = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
             this.IsShowDialog = true;
             // Reset to null first so a previous true or false does not linger and a
             // changed-notification fires even if the new result equals the old one.
@@ -361,12 +357,6 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
                 // The callback always receives ZS_QiangMian, whichever of the three New commands
                 // started this.
                 action.Invoke(Core.DB.Component.Types.ComponentType.ZS_QiangMian);
-                // Start a transaction only when none is active, so a second confirmed creation
-                // does not open a nested one.
-                if (!ActiveTransactionManager.Current.IsActivity )
-                {
-                    ComponentActiveTransaction.Current.StartTransaction();
-                }
             }
             // Runs on both confirm and cancel, so the panel is always hidden again afterwards.
             this.IsShowDialog = false;

@@ -1,10 +1,10 @@
+using BriraLin.RAC.UserInterfaces.Common.Messages;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.ViewModels;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.Common.Messages;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Views
 {

@@ -1,16 +1,14 @@
+using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-using BriraLin.RAC.Core.DB.DbSource;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Common;
 
 
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.ViewModels;
-using BriraLin.RAC.Core.Interfaces.Runtime;
-using BriraLin.RAC.Core.Interfaces.Primitives;
 using BriraLin.RAC.UserInterfaces.Common;
 using Microsoft.Practices.Prism.Events;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators;
@@ -18,18 +16,8 @@ using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators;
 using Microsoft.Practices.Prism;
 
 using System.Data.SqlClient;
-using BriraLin.RAC.DbAccess;
-using BriraLin.RAC.UserInterfaces.Common.Messages;
 
-using BriraLin.RAC.Core.Utility;
 
-using BriraLin.RAC.Core.Utility.Extensions;
-using BriraLin.RAC.Modeling.GeometryModeling.UIControl;
-using BriraLin.RAC.Modeling.GeometryModeling.Geometry3DExtension;
-using BriraLin.RAC.Modeling.GeometryModeling.Geometry3DExtension.Extends;
-using BriraLin.RAC.Modeling.GeometryModeling.Geometry3DExtension.Controls;
-using BriraLin.RAC.Modeling.GeometryModeling.Geometry3DExtension.CooridinateSystems;
-using BriraLin.RAC.UserInterfaces.ComponentCreators.ZhuangShiCreators.ViewModels;
 using System.Xml.Serialization;
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Views
 {
@@ -61,5 +49,52 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
             // depend on whatever assigns it later.
             InitializeComponent();
         }
+
+        /// <summary>
+        /// The decoration window offering the given finish types (in their order); ButtonLogic
+        /// tells how it was closed.
+        /// </summary>
+        public ZhuangShiCreationView(IList<ComponentType> componentTypes)
+            : this()
+        {
+            ButtonLogic = GlobalConstants.Cancle;
+            ComboBoxType.ItemsSource = componentTypes.Select(TypeName).ToList();
+            ComboBoxType.SelectedIndex = componentTypes.Count > 0 ? 0 : -1;
+        }
+
+        /// <summary>GlobalConstants.Ok after 确定, GlobalConstants.Cancle otherwise.</summary>
+        public string ButtonLogic { get; private set; }
+
+        private static string TypeName(ComponentType type)
+        {
+            switch (type)
+            {
+                case ComponentType.QiangMian: return "墙面";
+                case ComponentType.QiangQun: return "墙裙";
+                case ComponentType.QiTaMian: return "其他面";
+                case ComponentType.TiJiao: return "踢脚";
+                case ComponentType.TianPeng: return "天棚";
+                default: return type.ToString();
+            }
+        }
+
+        private void OnOk(object sender, RoutedEventArgs e)
+        {
+            ButtonLogic = GlobalConstants.Ok;
+            Close();
+        }
+
+        private void OnCancel(object sender, RoutedEventArgs e)
+        {
+            ButtonLogic = GlobalConstants.Cancle;
+            Close();
+        }
+    }
+
+    /// <summary>How the decoration window was closed.</summary>
+    public static class GlobalConstants
+    {
+        public const string Ok = "OK";
+        public const string Cancle = "Cancel";
     }
 }
