@@ -2,21 +2,18 @@ using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using System.Windows;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Core.ExteriorWallDatas;
 using System;
 using System.Linq;
+using BriraLin.Framework;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.Core.ExternalWallManager;
 
-using BriraLin.RvtWrapper.Core;
-using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Core.RevitModel;
 using System.Runtime.InteropServices;
-using BriraLin.RvtWrapper;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands.AreaBoundaryBaseCommands
 {
-    public abstract class AreaBoundaryCreationBaseCommand : BaseCommand
+    public abstract partial class AreaBoundaryCreationBaseCommand : BaseCommand
     {
         #region  私有字段       
         private UIApplication uiapp;
@@ -101,9 +98,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             this.uiapp = commandData.Application;          
             // The window is resolved from the container and owned by the add-in main window, so
             // the storey dialog and the progress title written in CreateLines both appear on it.
-            wind = App.Instance.Container.Resolve<Window>();
-            this.RevitModelManager = App.Instance.Container.Resolve<IRevitModelManager>();
-            wind.Owner = App.Instance.UIManager.Win;
+            wind = new Window();
+            this.RevitModelManager = MefContainer.Container.GetExportedValue<IRevitModelManager>();
             ThisApplication thisAppManager = new ThisApplication(commandData);
             Document doc = thisAppManager.ActiveUIDocument.Document;
             //该面积边界线坐标需要是屏显坐标      
@@ -123,7 +119,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             try
             {
                 wind.Title = AreaPlanName;
-                externalWallsWithLayersManager = App.Instance.Container.Resolve<IExternalWallsWithLayersManager>();
+                externalWallsWithLayersManager = RevitModelManager.ActiveRevitModel.ExternalWallsWithLayersManager;
                 var window = CreateWindow(projectData, doc);
                 if (window.ShowDialog() == true)
                 {
@@ -327,6 +323,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             var fuZhuWallType = wallTypes.First();
             //创建一个临时白模墙；
             Wall tempWall = null;
+            var helperWalls = new List<ElementId>();
             //创建白模墙类型 
             IList<WallType> whiteWallTypesList = new List<WallType>();
             // One helper type is used per storey. For a storey named F1 the name is "F1-0-设备层高度".
@@ -343,13 +340,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 var twalllayerId = twallStructure.GetFirstCoreLayerIndex();
                 twallStructure.SetLayerWidth(twalllayerId, 0);
                 twalltype.SetCompoundStructure(twallStructure);
-                // These shared names are later looked up as parameters on each helper wall. Every
-                // SetValueString call below depends on LookupParameter finding them by these exact
-                // names.
-                doc.FamilyManager.NewParameter("常量名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
-                doc.FamilyManager.NewParameter("参照名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
-                doc.FamilyManager.NewParameter("关联参数1", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
-                doc.FamilyManager.NewParameter("关联参数2", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
+                // A project's wall types carry no storey parameters (常量名称, 参照名称, 关联参数1/2):
+                // the helper walls set them only where a type has them.
                 wallTypes.Add(twalltype);
             }
             // Holds the single helper type that is deleted at the end, whether it was created here
@@ -448,6 +440,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     // transaction, so it stays in the model even if the next transaction is rolled
                     // back.
                     tempWall = Wall.Create(uiapp.ActiveUIDocument.Document, line, wallTypes.First(u => u.Name == whiteWallName).Id, uiapp.ActiveUIDocument.Document.ActiveView.GenLevel.Id, 1000, 0, false, false);                   
+                    helperWalls.Add(tempWall.Id);
 
                     trans.Commit();
                 }
@@ -462,14 +455,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     // as text. SetValueString reads the text in the display units of the document.
                     var paramater = doc.GetElement(tempWall.Id).LookupParameter("常量名称");                    
                     
-                    paramater.SetValueString(CurrentLayer.LayerBottomValue.ToString());
+                    paramater?.SetValueString(CurrentLayer.LayerBottomValue.ToString());
                     var parameter1 = doc.GetElement(tempWall.Id).LookupParameter("参照名称");                   
-                    parameter1.SetValueString(CurrentLayer.LayerTopValue.ToString());
+                    parameter1?.SetValueString(CurrentLayer.LayerTopValue.ToString());
 
                     var parameter2 = doc.GetElement(tempWall.Id).LookupParameter("关联参数1");                    
-                    parameter2.SetValueString(exteriorWallData1.LowerOrLeftPt.Z.ToString());
+                    parameter2?.SetValueString(exteriorWallData1.LowerOrLeftPt.Z.ToString());
                     var parameter3 = doc.GetElement(tempWall.Id).LookupParameter("关联参数2");                    
-                    parameter3.SetValueString(exteriorWallData1.HigherOrRightPt.Z.ToString());
+                    parameter3?.SetValueString(exteriorWallData1.HigherOrRightPt.Z.ToString());
 
                     var anotherparameter = doc.GetElement(tempWall.Id).LookupParameter("无连接高度");                   
 
@@ -478,7 +471,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     
                     if (CurrentLayer.LayerBottomValue == exteriorWallData1.LowerOrLeftPt.Z)
                     {                       
-                        anotherparameter.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
+                        anotherparameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
                         //获得墙的信息
                         WallExtraData wallExtraData = new WallExtraData();
                         //底高度和顶高度单位统一
@@ -536,7 +529,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     }
                     else if (CurrentLayer.LayerTopValue == exteriorWallData1.HigherOrRightPt.Z)
                     {                       
-                        anotherparameter.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
+                        anotherparameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
                         WallExtraData wallExtraData = new WallExtraData();
                         //底高度和顶高度单位统一
                         wallExtraData.Top = CurrentLayer.LayerTopValue;
@@ -609,12 +602,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 //删除白膜墙               
                 trans.Start();
-                // Deletes each entry by its InstanceId. Nothing in this method assigns InstanceId
-                // to the entries.
-                foreach (var wallData in changeWalls)
-                {
-                    doc.Delete(new List<ElementId>() { wallData.Value.InstanceId });                    
-                }
+                // Every helper wall placed above is deleted.
+                doc.Delete(helperWalls);
                 trans.Commit();
             }
             using (Transaction trans = new Transaction(doc, "创建面积边界线"))
@@ -723,68 +712,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         #region 设置内外墙边界线
         private bool JudgeAreaAllow()
         {
-            // A storey without a plan can be generated here by exporting a DXF. The export result
-            // decides whether the command continues.
-            if (CurrentLayer.LayerIsCreated == false)
+            // The lines are drawn in the active view, which must be a plan of the storey's level.
+            var plan = uiapp.ActiveUIDocument.Document.ActiveView as ViewPlan;
+            if (plan == null || plan.GenLevel == null || plan.GenLevel.Id.IntegerValue.ToString() != CurrentLayer.RvtId)
             {
-                var returnValue = MessageService.Instance.ShowMessage("该层平面图未创建，是否需要加载当前层平面图", "示例开发团队", MessageBoxButton.YesNo);
-                if (returnValue == MessageBoxResult.Yes)
-                {
-                    var layerExportCom = App.Instance.Container.Resolve<BriraLin.RvtWrapper.RevitModel.ExportPlan.IDXFExportService>();
-                    var dxfRelativePath = "/ExportDXFTempPath/";
-                    var dxfRelativeName = "ExportDXFTemp.dxf";
-                    var returnFlag = layerExportCom.ExportDxfAndFilter(uiapp.ActiveUIDocument.Document, dxfRelativePath, dxfRelativeName, CurrentLayer);
-                    if (!returnFlag)
-                    {
-                        return false;
-                    }
-                }
-                else
-                {
-                    return false;
-                }
-
-            }
-            else if (!System.IO.File.Exists(CurrentLayer.LayerCommonModelsPath) || CurrentLayer.LayerIsRevised)
-            {
-                var returnFlag = MessageService.Instance.ShowMessage(
-                "当前层文件在本地不存在或配置已更新，需要重新加载楼层设置，是否继续？",
-                "提示",
-                MessageBoxButton.YesNo);
-
-                if (returnFlag == MessageBoxResult.Yes)
-                {
-                    var tg1 = new TransactionGroup(uiapp.ActiveUIDocument.Document, "更新楼层设置数据");
-                    tg1.Start();
-                    // The update runs in its own group, which is assimilated before the result is
-                    // checked, so a failed update still leaves its committed changes.
-                    var state = externalWallsWithLayersManager.UpdateBaseComponent(uiapp.ActiveUIDocument.Document, CurrentLayer);
-                    tg1.Assimilate();
-                    bool bResult = state.IsSuccess;
-                    // A failed update shows its message and falls through to the final return,
-                    // which still returns true.
-                    if (!bResult)
-                    {
-                        MessageService.Instance.ShowMessage(
-                        state.MessageResult,
-                        "提示",
-                        MessageBoxButton.OK);
-                    }
-                    else
-                    {
-                        var regenerateCommand = App.Instance.Container.Resolve<RegenerateCommand>();
-                        regenerateCommand.ExecuteCommand();
-                        MessageService.Instance.ShowMessage("已将当前层设置文件更新到最新配置", "提示");                        
-                        return true;
-                    }
-                }
-                else
-                {
-                    return false;
-                }
+                MessageService.Instance.ShowMessage("请在" + CurrentLayer.LayerName + "的平面视图中执行该操作", "提示");
+                return false;
             }
             return true;
-
         }
 
         #endregion
@@ -804,7 +739,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 modelCurveList.Add((CurveElement)item);
             }
-            var excLibrary = App.Instance.Container.Resolve<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>().GetCurrentLegendComponents(uiapp.ActiveUIDocument.Document);
+            var excLibrary = RevitModelManager.GetCurrentLegendComponents(uiapp.ActiveUIDocument.Document);
             // Legend components with an empty UniqueId are skipped, because they cannot be looked
             // up by id.
             var legendComponentIds = excLibrary.Where(u => u.UniqueId != Guid.Empty).Select(u => doc.GetElement(u.UniqueId.ToString()).Id).ToList();
@@ -822,25 +757,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         /// </summary>
         private void GetLayerSetting()
         {
-            //找到之前创建房间提交的外墙面积边界线
-            var layerSettingJsonFileName = CurrentLayer.LayerCommonModelsFileName;
-            var layerSettingJsonFilePath = CurrentLayer.LayerCommonModelsPath;
-            var supplement = "未生成当前层面积边界线，请先生成平面图或当前平面图文件已被删除，无法继续操作";
-            // An empty file name only shows a message. The command still goes on to build the wall
-            // data and create the lines.
-            if (string.IsNullOrEmpty(layerSettingJsonFileName))
-            {
-                MessageService.Instance.ShowMessage(supplement, "提示");
-                return;
-            }
-            var view = this.uiapp.ActiveUIDocument.Document.ActiveView;
-            externalWallsWithLayersManager.InitializeLayerComponents(
-                layerSettingJsonFilePath,
-                CurrentLayer.AreaBoundaryLineCollections,
-                CurrentLayer.LegendComponentCollections,
-                uiapp.ActiveUIDocument.Document,
-                view
-                );
+            // The storey's lines are the model lines of its plan (GetModelCurves); there is no
+            // further storey setting to load.
         }
         #endregion
     }
