@@ -29,5 +29,17 @@ namespace BriraLin.RAC.UserInterfaces
         /// The parameter that marks an element made by the creators.
         /// </summary>
         public const string NBIM_CREATE = "NBIM_CREATE";
+
+        /// <summary>
+        /// The boundary panel's icons: creating, adjusting (reversing) and mirroring boundary lines.
+        /// </summary>
+        public const string PATH_ICON_12A = "pack://application:,,,/BriraLin.RAC.UserInterfaces;component/Common/Themes/Images/BoundaryCreationIcon.png";
+        public const string PATH_ICON_12B = "pack://application:,,,/BriraLin.RAC.UserInterfaces;component/Common/Themes/Images/BoundaryChangeIcon.png";
+        public const string PATH_ICON_12C = "pack://application:,,,/BriraLin.RAC.UserInterfaces;component/Common/Themes/Images/BoundaryMirrorIcon.png";
+
+        /// <summary>
+        /// The boundary panel's hint while a line is moved; {0}: the step.
+        /// </summary>
+        public const string MSG_ADJUST_PERCENTAGE = "移动鼠标调整边界线，每次调整{0}";
     }
 }

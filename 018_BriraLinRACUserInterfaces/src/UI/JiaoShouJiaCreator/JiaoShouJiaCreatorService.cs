@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Core.EventAggregator;
-using BriraLin.RAC.Core.DataEntity.ESDataEntity;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.Common.Enums;
 using BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
@@ -63,8 +60,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
             }
             else
             {
-                // The new panel's layer is not set here; only the reuse path assigns the layer.
-                ModifyAreaBoundaryWindow modifyWindow = new ModifyAreaBoundaryWindow();
+                // The panel comes from the container, which gives it its view model; it edits the
+                // given storey.
+                ModifyAreaBoundaryWindow modifyWindow = BriraLin.Framework.MefContainer.Container.GetExportedValue<ModifyAreaBoundaryWindow>();
+                modifyWindow.ViewModel.Layer = layer;
                 // Stored before Show so that a later call can reuse this panel, but IsWindowActive
                 // is not set here.
                 CurrentWindow = modifyWindow;

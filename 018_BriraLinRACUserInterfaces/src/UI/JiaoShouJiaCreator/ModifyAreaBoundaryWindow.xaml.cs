@@ -29,6 +29,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
         public ModifyAreaBoundaryWindow()
         {
             InitializeComponent();
+            // Closing the panel ends its session (its edits are rolled back).
+            Closed += (s, e) =>
+            {
+                if (ViewModel != null && ViewModel.CommandClosed != null) ViewModel.CommandClosed.Execute(this);
+            };
         }
 
         /// <summary>

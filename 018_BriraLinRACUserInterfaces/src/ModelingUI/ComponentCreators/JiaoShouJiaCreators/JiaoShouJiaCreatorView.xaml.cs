@@ -16,10 +16,18 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
         /// Filled by MEF after construction, so it is still null while the constructor runs.
         /// </summary>
         [Import]
-        public JiaoShouJiaCreatorViewModel ViewModel { get; set; }
+        public JiaoShouJiaCreatorViewModel ViewModel
+        {
+            // The imported view model is the binding source of the window.
+            get { return DataContext as JiaoShouJiaCreatorViewModel; }
+            set { DataContext = value; }
+        }
+
         public JiaoShouJiaCreatorView()
         {
             this.InitializeComponent();
+            // The view model closes the window it was handed when loaded.
+            Loaded += (s, e) => { if (ViewModel != null) ViewModel.CommandLoaded.Execute(this); };
         }
     }
 }

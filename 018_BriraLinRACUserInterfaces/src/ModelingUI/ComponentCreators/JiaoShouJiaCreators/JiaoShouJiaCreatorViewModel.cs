@@ -1,16 +1,9 @@
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCreators.UserControls;
-using BriraLin.RAC.UserInterfaces.ModelingUI.DataProivders;
-using BriraLin.RAC.UserInterfaces.ModelingUI.Services;
-using BriraLin.RvtWrapper.Mapper;
-using BriraLin.RAC.Core.DB.Component.Components;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Factory;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCreators.Models;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.UserControls;
 using BriraLin.RvtWrapper.Core.DB;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;

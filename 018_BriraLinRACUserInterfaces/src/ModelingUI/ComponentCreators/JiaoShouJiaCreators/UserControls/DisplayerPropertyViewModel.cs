@@ -19,14 +19,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
         public DisplayerPropertyViewModel(PropertyItem property)
         {
             _property = property;
-            // PickedList is filled only for enumerated property types; for all others it stays
+            // PickedList is filled only for properties with a pick list; for all others it stays
             // null.
             InitPickedList();
         }
 
         public string PropertyName
         {
-            get { return _property.PropertyName; }
+            get { return _property.Name; }
         }
 
         public string PropertyValue
@@ -47,15 +47,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
 
         private void InitPickedList()
         {
-            string[] enumStrs;
-            if (Utils.GetEnumPropertyOptions(_property.PropertyType, out enumStrs))
+            if (_property.PickList != null && _property.PickList.Count > 0)
             {
-                PickedList = new List<string>(enumStrs);
+                PickedList = new List<string>(_property.PickList);
             }
         }
 
         /// <summary>
-        /// True only when the property type has enumerated options, because it just checks whether
+        /// True only when the property has a pick list, because it just checks whether
         /// PickedList was set.
         /// </summary>
         public bool CanBeEditor
@@ -67,12 +66,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
         }
 
         /// <summary>
-        /// Pairs the property's ID with the value entered, which may be null if the user never
+        /// Pairs the property's code with the value entered, which may be null if the user never
         /// edited the row.
         /// </summary>
         public ProfessionProperty CreateProfessionProperty()
         {
-            return new ProfessionProperty(_property.PropertyID, PropertyValue);
+            return new ProfessionProperty(_property.Code) { Name = _property.Name, Text = PropertyValue };
         }
     }
 }

@@ -6,7 +6,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.DB.Component;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.ModelingCore.Operation;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCreators.UserControls.CellFactory;
 using BriraLin.RAC.Core.DB.Component.Types;
 

@@ -6,7 +6,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.ModelingCore.Operation;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCreators.UserControls
@@ -16,7 +15,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export]
-    public class PropertySettingViewModel : NotificationObject
+    public partial class PropertySettingViewModel : NotificationObject
     {
         private IList<DisplayerPropertyViewModel> _dataSource;
 
@@ -52,10 +51,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
 
         public void InitializeDataSource(ComponentType componentType, IList<string> processLogicCodes)
         {
-            var properties = ModelingPropertyHelper.GetProperties(processLogicCodes, componentType);
-            // Only instance properties become rows; all others returned for these process logic
-            // codes are dropped.
-            DataSource = properties.Where(property => property.IsTypePropertyAlso == EnumIsTypePropertyAlso.Instance).Select(property =>
+            var properties = GroupManager.GetProperties(componentType) ?? new List<PropertyItem>();
+            // Only the shown, editable properties of the component type become rows.
+            DataSource = properties.Where(property => property.Visiable && property.Editable).Select(property =>
             {
                 return new DisplayerPropertyViewModel(property);
             }).ToList();

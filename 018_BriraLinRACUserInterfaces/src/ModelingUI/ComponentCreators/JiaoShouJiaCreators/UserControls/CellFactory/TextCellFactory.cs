@@ -18,16 +18,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
             var column = grid.Columns[cellRange.Column];
             // The check relies on the XAML column name "PropertyValue", so renaming that column
             // falls back to the default editor.
-            if (row is EditRow && column.Name == "PropertyValue")
+            if (row.DataItem != null && column.Name == "PropertyValue")
             {
-                var rowItem = ((EditRow)row).Item;
 
                 var textBox = new TextBox();
                 // Keeps the hosting cell reachable from the editor.
                 textBox.Tag = container;
                 textBox.TextAlignment = System.Windows.TextAlignment.Center;
                 // A null cell value shows as an empty box instead of failing in ToString.
-                textBox.Text = (column.DataMap.GetCellHelper(rowItem, cellRange) ?? "").ToString();
+                textBox.Text = (grid[cellRange.Row, cellRange.Column] ?? "").ToString();
                 textBox.Margin = new Thickness(-5);
                 textBox.BorderThickness = new Thickness(1);
                 var binding = new Binding();
