@@ -34,7 +34,7 @@ namespace Autodesk.Revit.DB
         OST_SpecialityEquipment = -2001350, OST_Stairs = -2000120, OST_StairsLandingSubComponent = -2100039, OST_StairsLandings = -2000920,
         OST_StairsRailBaluster = -2100040, OST_StairsRailing = -2000126, OST_StairsRailingBaluster = -2000127, OST_StairsRisers = -2100041, OST_StairsRuns = -2000919,
         OST_StairsSupports = -2000952, OST_StairsTags = -2005023, OST_StairsTread = -2100042, OST_StructConnectionTags = -2009040, OST_StructuralColumnTags = -2005018,
-        OST_StructuralColumns = -2001330, OST_StructuralFraming = -2001320, OST_StructuralFramingTags = -2005015, OST_TextNotes = -2000300, OST_TitleBlockTags = -2100043,
+        OST_StructuralColumns = -2001330, OST_StructuralFraming = -2001320, OST_StructuralFoundation = -2001300, OST_StructuralFramingTags = -2005015, OST_TextNotes = -2000300, OST_TitleBlockTags = -2100043,
         OST_TopographyTags = -2100044, OST_TrussTags = -2005030, OST_Viewers = -2000278, OST_Views = -2000279, OST_VitalSignsTags = -2100045, OST_WallTags = -2005011,
         OST_Walls = -2000011, OST_WindowTags = -2000450, OST_Windows = -2000014, OST_CLines = -2000140, OST_DisplacementElements = -2000141,
         OST_DetailComponents = -2000142, OST_ImportObjectStyles = -2000143, OST_EdgeSlab = -2000144, OST_Gutter = -2000145, OST_Topography = -2000146,

@@ -42,57 +42,47 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             if (zhuanMoCreatorView.ShowDialog() != true)
                 return Result.Cancelled;
             var selectedElements = GetSelectedElements(zhuanMoCreatorView.ViewModel, commandData.Application);
+            if (selectedElements.Count == 0)
+                return Result.Cancelled;
             zhuanMoCreatorView.ViewModel.AutoLayoutZhuanMo(this._currentDoc, selectedElements, (done, total, text) => { });
-            return Result.Succeeded;
-        }
-
-        private bool CheckFamilyExistent(string familyName)
-        {
-            // Collects only instances, not types, from the current document, so _currentDoc must
-            // be set before this runs.
-            FilteredElementCollector familyCollector = new FilteredElementCollector(this._currentDoc);
-            familyCollector.WhereElementIsNotElementType();
-
-            // Only user-created families count, and the name must match exactly and
-            // case-sensitively. A built-in family with the same name is ignored.
-            Family existFamily = familyCollector.OfClass(typeof(Family)).Cast<Family>().ToList().Find(f =>
-                f.IsUserCreated && f.Name == familyName);
-
-            // An empty document or no match gives false.
-            if (existFamily == null)
-                return false;
-            else
-                return true;
+            if (zhuanMoCreatorView.ViewModel.FailedIds.Count > 0)
+                MessageBox.Show(zhuanMoCreatorView.ViewModel.FailedIds.Count + "个基础没有对应的楼层或外形，未布置砖模", "砖模");
+            return zhuanMoCreatorView.ViewModel.IsSucceed ? Result.Succeeded : Result.Cancelled;
         }
 
         /// <summary>
-        /// Handles a newly created model instance. It binds the instance to a Revit element only
-        /// when a family named after the instance's TypeName is loaded. Otherwise the user is shown
-        /// a message and the instance is left unbound.
+        /// The foundations of the kinds the window chose: all of them in the active view, or those
+        /// the user picks.
         /// </summary>
-        private void ModelInstanceCreated(object sender, ComponentInstanceEventArgs<ModelInstance> e)
-        {
-            if (this.CheckFamilyExistent(e.Instance.TypeName))
-            {
-                Element element = this.UpdateRevitFamilyInstance(e.Instance);
-                // Stores the Revit element's integer id on the instance so
-                // GetElement(ModelInstance) can resolve it later. Update must follow this so the
-                // manager persists the new id.
-                e.Instance.ElementId = element.Id.IntegerValue;
-
-                this._revitInstanceManager.Update(e.Instance);
-            }
-            else
-                MessageBox.Show("根据您设计的图形,程序无法创建墙,请将图形适度平整化");
-        }
         private IList<Autodesk.Revit.DB.Element> GetSelectedElements(ZhuanMoCreatorViewModel context, UIApplication uiApp)
         {
-            // Reading SelectedRoom and SelectedSlab requires both to be set on the view model.
-            var roomId = context.SelectedRoom.Id;
-            var slabId = context.SelectedSlab.Id;
+            if (context.IsAutoCreating)
+            {
+                return new FilteredElementCollector(this._currentDoc, this._currentDoc.ActiveView.Id)
+                    .WhereElementIsNotElementType().Where(context.IsChosenFoundation).ToList();
+            }
+            try
+            {
+                return uiApp.ActiveUIDocument.Selection.PickObjects(ObjectType.Element, new FoundationFilter(context), "请选择基础")
+                    .Select(r => this.GetElement(r)).Where(e => e != null).ToList();
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return new List<Autodesk.Revit.DB.Element>();
+            }
+        }
 
-            SelRoomForBaseloopFilter filter = new SelRoomForBaseloopFilter(roomId);
-            return null;
+        private class FoundationFilter : ISelectionFilter
+        {
+            private readonly ZhuanMoCreatorViewModel context;
+
+            public FoundationFilter(ZhuanMoCreatorViewModel context)
+            {
+                this.context = context;
+            }
+
+            public bool AllowElement(Autodesk.Revit.DB.Element elem) { return context.IsChosenFoundation(elem); }
+            public bool AllowReference(Reference reference, XYZ position) { return true; }
         }
 
         public ZhuanMoCreationCommand()
@@ -107,14 +97,5 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         {
             return this._currentDoc.GetElement(nb);
         }
-        /// <summary>
-        /// Rebuilds an ElementId from the stored integer. If the element has since been deleted,
-        /// the lookup finds nothing.
-        /// </summary>
-        private Autodesk.Revit.DB.Element GetElement(ModelInstance instance)
-        {
-            return this._currentDoc.GetElement(new ElementId(instance.ElementId));
-        }
-
     }
 }
