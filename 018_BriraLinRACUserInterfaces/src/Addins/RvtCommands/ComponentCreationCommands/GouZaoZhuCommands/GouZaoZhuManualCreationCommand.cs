@@ -1,52 +1,64 @@
 using System;
 using System.Collections.Generic;
-using Autodesk.Revit.UI;
+using System.Linq;
+using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
-using BriraLin.RAC.Core.DB.Component.Types;
-using System.Windows;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
-using System.Runtime.InteropServices;
-using BriraLin.RAC.UserInterfaces.Helpers;
-using Autodesk.Revit.Attributes;
+using WrapperXYZ = BriraLin.RvtWrapper.Core.DB.XYZ;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands
 {
     /// <summary>
-    /// Manual transaction mode: the command opens its own transaction each time the user confirms a
-    /// layout.
+    /// The manual layout of constructional columns: a modeless window keeps the way columns are
+    /// placed; each confirmation picks points (on a wall: the column turns with the wall and is as
+    /// wide as it is thick, under the wall's component; free: a square column) and makes the
+    /// columns from the window's storey bottom to its top, in one transaction.
     /// </summary>
     [Transaction(TransactionMode.Manual)]
-    public class GouZaoZhuManualCreationCommand : GouZaoZhuBaseCommand
+    public class GouZaoZhuManualCreationCommand : BaseCommand
     {
-        /// <summary>
-        /// Shows a non-modal layout window and returns at once; columns are created later, each
-        /// time the window raises LayoutConfirmed.
-        /// </summary>
+        /// <summary>The size (mm) of a column placed freely, and the length along a wall.</summary>
+        private const string DefaultSize = "240";
+        private const double MmPerFoot = 304.8;
+
+        private static string TypeName
+        {
+            get { return "构造柱"; }
+        }
+
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
-            PickObjectAndSetLayoutInfo(commandData);
+            CheckBase(commandData);
 
             var uidoc = commandData.Application.ActiveUIDocument;
             var doc = uidoc.Document;
+            var manager = MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
+            IRevitModel model = manager == null ? null : manager.ActiveRevitModel;
 
             var viewModel = new GouZaoZhuManualLayoutViewModel(uidoc);
 
             viewModel.LayoutConfirmed += (_, __) =>
             {
-                // Picking runs inside the event handler, before the transaction starts, so no
-                // transaction is open while the user picks.
-                var layoutInfos = GetLayoutInfos(uidoc, viewModel);
+                // Picking runs before the transaction starts, so no transaction is open while the
+                // user picks.
+                var layoutInfos = GetLayoutInfos(uidoc, viewModel, model);
+                if (layoutInfos.Count == 0)
+                {
+                    return;
+                }
 
                 // One transaction per confirmation, so every column picked in one session is
                 // committed or rolled back together.
-                using (var transaction = new Transaction(commandData.Application.ActiveUIDocument.Document, "Create " + TypeName))
+                using (var transaction = new Transaction(doc, "Create " + TypeName))
                 {
                     transaction.Start();
-
-                    CreateGouZaoZhu(doc, layoutInfos);
-
+                    new GouZaoZhuColumnService(doc, model).Create(layoutInfos);
                     transaction.Commit();
                 }
             };
@@ -60,142 +72,76 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         private void CheckBase(ExternalCommandData commandData)
         {
             var uidoc = commandData.Application.ActiveUIDocument;
-            if (uidoc == null)
+            if (ValidateEnvironment(uidoc) == false)
                 throw new OperationCanceledException();
+            ValidateDocument(uidoc.Document);
 
             var activeView = uidoc.ActiveView;
-            var result = (activeView is View3D) || (activeView is ViewPlan);
-
-            if (result == false)
+            if (!(activeView is View3D) && !(activeView is ViewPlan))
             {
-                MessageBoxHelper.Show(string.Format("请在平面图或三维图中创建{0}", TypeName), "提示", MessageBoxButton.OK, MessageBoxImage.Information);
-                throw new OperationCanceledException();
+                throw new ExchangeAbortPromptException(string.Format("请在平面图或三维图中创建{0}", TypeName));
             }
-
-
-            this.Check(uidoc);
         }
 
         /// <summary>
-        /// Collects layout infos until the user cancels picking; cancelling returns everything
-        /// gathered so far, and an immediate cancel returns an empty list.
+        /// Collects columns until the user cancels picking; an immediate cancel gives none.
         /// </summary>
-        private IList<GouZaoZhuLayoutInfo> GetLayoutInfos(UIDocument uidoc, GouZaoZhuManualLayoutViewModel viewModel)
+        private IList<GouZaoZhuLayoutInfo> GetLayoutInfos(UIDocument uidoc, GouZaoZhuManualLayoutViewModel viewModel, IRevitModel model)
         {
             var result = new List<GouZaoZhuLayoutInfo>();
-
-            // In Multiple mode each start point begins a chain: every later pick ends one segment
-            // and starts the next.
-            if (viewModel.LayoutMode == ManualLayoutMode.Multiple)
+            Document doc = uidoc.Document;
+            double heightMm = (viewModel.BaseTop - viewModel.BaseBottom) * MmPerFoot;
+            while (true)
             {
-                while (true)
+                try
                 {
-                    XYZ startPoint;
-                    try
+                    if (viewModel.LayoutMode == ManualLayoutMode.FreeLayout)
                     {
-                        startPoint = uidoc.Selection.PickPoint("请选择构造柱的起始点");
-
-                        // A null pick is skipped and the prompt shown again.
-                        if (startPoint == null)
-                            continue;
-
-                    }
-                    catch (Autodesk.Revit.Exceptions.OperationCanceledException)
-                    {
-                        // Cancelling at the start-point prompt ends the whole layout.
-                        break;
-                    }
-
-                    var firstPoint = startPoint;
-                    // The rubber band is drawn at height BaseTop above the picked point; the same
-                    // offset is taken off again later to get the segment end.
-                    var rubberBandOffset = new XYZ(0, 0, viewModel.BaseTop);
-                    var rubberBandStartPoint = firstPoint.Add(rubberBandOffset);
-                    var rubberBandEndPoint = rubberBandStartPoint;
-
-                    using (var angleSnapper = new RubberBandAngleSnapper(uidoc, rubberBandStartPoint))
-                    {
-                        uidoc.RubberBandLine(rubberBandStartPoint, () => rubberBandEndPoint);
-
-                        // Only one ray is made per chain, and it is projected again for every
-                        // segment.
-                        var ray = angleSnapper.GetRay();
-
-                        var curve = ray.Project();
-                        rubberBandEndPoint = curve.Evaluate(rubberBandEndPoint, false);
-                        // The end point is snapped to a 45 degree step relative to the snapper's
-                        // start.
-                        rubberBandEndPoint = angleSnapper.SnapAngle45(rubberBandEndPoint);
-
-                        // This inner loop has no exit in the code shown, so a chain can only end
-                        // through an exception thrown by a call inside it.
-                        while (true)
+                        XYZ location = uidoc.Selection.PickPoint("请选择构造柱位置");
+                        result.Add(new GouZaoZhuLayoutInfo
                         {
-                            // Removing the offset puts the end point back at the level of the
-                            // picked start. For example, with BaseTop 3 a band end at z 3 gives z
-                            // 0.
-                            var secondPoint = rubberBandEndPoint.Subtract(rubberBandOffset);
-
-                            result.Add(new GouZaoZhuLayoutInfo
-                            {
-                                StartPoint = firstPoint,
-                                EndPoint = secondPoint,
-                                RotationAngle = Globals.PiRadian2Ag(Globals.PointsAng(firstPoint, secondPoint))
-                            });
-
-                            // Each segment's end becomes the start of the next segment, so the
-                            // segments join end to end.
-                            firstPoint = secondPoint;
-
-                            rubberBandStartPoint = firstPoint.Add(rubberBandOffset);
-                            rubberBandEndPoint = rubberBandStartPoint;
-
-                            // The snapper's start moves along with the chain, so each 45 degree
-                            // snap is measured from the newest vertex.
-                            angleSnapper.Start = firstPoint;
-
-                            uidoc.RubberBandLine(rubberBandStartPoint, () => rubberBandEndPoint);
-
-                            curve = ray.Project();
-                            rubberBandEndPoint = curve.Evaluate(rubberBandEndPoint, false);
-                            rubberBandEndPoint = angleSnapper.SnapAngle45(rubberBandEndPoint);
+                            Width = DefaultSize,
+                            Length = DefaultSize,
+                            Height = heightMm,
+                            LayoutPoint = new WrapperXYZ(location.X, location.Y, viewModel.BaseBottom),
+                        });
+                    }
+                    else
+                    {
+                        Reference picked = uidoc.Selection.PickObject(ObjectType.PointOnElement, new WallFilter(), "请在墙上选择构造柱位置");
+                        var wall = doc.GetElement(picked) as Wall;
+                        var curve = wall == null ? null : (wall.Location as LocationCurve).Curve;
+                        if (curve == null)
+                        {
+                            continue;
                         }
+                        XYZ onWall = curve.Project(picked.GlobalPoint).XYZPoint;
+                        XYZ direction = (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();
+                        ModelInstance wallComponent = model == null ? null
+                            : model.ModelComponentManager.GetModelInstances(wall.UniqueId).FirstOrDefault();
+                        result.Add(new GouZaoZhuLayoutInfo
+                        {
+                            ParentWall = wallComponent,
+                            Width = Math.Round(wall.Width * MmPerFoot).ToString(),
+                            Length = DefaultSize,
+                            Height = heightMm,
+                            LayoutPoint = new WrapperXYZ(onWall.X, onWall.Y, viewModel.BaseBottom),
+                            Angle = Math.Atan2(direction.Y, direction.X),
+                        });
                     }
                 }
-            }
-
-            else
-            {
-                while (true)
+                catch (Autodesk.Revit.Exceptions.OperationCanceledException)
                 {
-                    XYZ location;
-                    try
-                    {
-                        location = uidoc.Selection.PickPoint("请选择构造柱位置");
-                    }
-                    catch (Autodesk.Revit.Exceptions.OperationCanceledException)
-                    {
-                        break;
-                    }
-
-                    // In single mode each column runs vertically from BaseTop down to BaseBottom
-                    // at the picked X and Y; the picked Z is ignored.
-                    var firstPoint = new XYZ(location.X, location.Y, viewModel.BaseTop);
-                    var secondPoint = new XYZ(location.X, location.Y, viewModel.BaseBottom);
-
-                    // Start and end share X and Y here, so the angle is computed from two points
-                    // with the same plan position.
-                    result.Add(new GouZaoZhuLayoutInfo
-                    {
-                        StartPoint = firstPoint,
-                        EndPoint = secondPoint,
-                        RotationAngle = Globals.PiRadian2Ag(Globals.PointsAng(firstPoint, secondPoint))
-                    });
+                    break;
                 }
             }
-
-
             return result;
+        }
+
+        private class WallFilter : ISelectionFilter
+        {
+            public bool AllowElement(Element elem) { return elem is Wall; }
+            public bool AllowReference(Reference reference, XYZ position) { return true; }
         }
     }
 }

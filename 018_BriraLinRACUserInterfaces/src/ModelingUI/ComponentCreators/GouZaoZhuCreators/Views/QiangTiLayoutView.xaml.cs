@@ -2,12 +2,7 @@ using System.Windows.Controls;
 using Microsoft.Practices.Prism.Regions;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.Common;
-using ComponentEditors = BriraLin.RAC.CommonFeatures.View.ComponentEditorView.Views.ComponentEditors;
 using System.Windows;
-using ComponentSelectors = BriraLin.RAC.CommonFeatures.View.ComponentSelectorView.Views.ComponentSelectors;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Constants;
-using BriraLin.RAC.UserInterfaces.ModelingUI.Wrappers;
-using BriraLin.RAC.UserInterfaces.Common.Constants;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Views
@@ -18,7 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-	public class GouZaoZhuLayoutView : BimWindowBase
+	public partial class GouZaoZhuLayoutView : BimWindowBase
 	{
         bool layoutFlag;
 
@@ -29,12 +24,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
         [Import]
         public GouZaoZhuLayoutViewModel GouZaoZhuLayoutViewModel
         {
-            get;
-            set;
+            // The imported view model is the binding source of the window.
+            get { return DataContext as GouZaoZhuLayoutViewModel; }
+            set { DataContext = value; }
         }
 
         public GouZaoZhuLayoutView()
         {
+            InitializeComponent();
         }
     }
 }
