@@ -11,8 +11,8 @@ using BriraLin.RvtWrapper.Core.DB;
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands
 {
     /// <summary>
-    /// Revit command that, after the user confirms, clears invalid generated pipe, duct and
-    /// cable-tray components in that order.
+    /// Revit command that, after the user confirms, clears the invalid components the creators
+    /// made: those whose element is no longer in the model.
     /// </summary>
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
@@ -27,12 +27,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // cancelling and nothing is removed.
             if (dlg.ShowDialog() == true)
             {
-                var creator1 = new PipeComponentCreator();
-                creator1.RemoveInvalidInstances();
-                var creator2 = new DuctComponentCreator();
-                creator2.RemoveInvalidInstances();
-                var creator3 = new CableTrayComponentCreator();
-                creator3.RemoveInvalidInstances();
+                int removed = new InvalidComponentsCleaner().RemoveInvalidInstances(commandData.Application.ActiveUIDocument.Document);
+                MessageBox.Show("已清除" + removed + "个无效构件", "清除无效构件");
             }
             // Succeeded is returned whether or not the user confirmed.
             return Result.Succeeded;
