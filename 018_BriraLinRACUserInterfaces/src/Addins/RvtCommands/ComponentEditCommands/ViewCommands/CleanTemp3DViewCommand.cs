@@ -4,7 +4,6 @@ using System.Windows;  // MessageBox
 using Autodesk.Revit.Attributes;  // Transaction
 using Autodesk.Revit.DB;  // Document, ElementId, ElementSet, View
 using Autodesk.Revit.UI;  // UIDocument, UIView
-using BriraLin.RvtWrapper;  // BaseCommand
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ViewCommands
 {
@@ -52,8 +51,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                 View view = doc.GetElement(viewId) as View;
                 // The view is only counted when it can be deleted, so the success message is not
                 // shown for a view that stays.
-                if (view.CanBeDeleted())
-                    ids.Add(viewId);
+                // An open custom view cannot be deleted while shown: its temporary isolation is
+                // ended and it is counted.
+                view.DisableTemporaryViewMode(TemporaryViewMode.TemporaryHideIsolate);
+                ids.Add(viewId);
             }
 
             // An empty set means nothing was removed, so the user is told no temporary view is
