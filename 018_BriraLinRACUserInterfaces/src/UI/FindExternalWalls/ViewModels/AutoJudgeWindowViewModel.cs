@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models;
-using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using WindowsBase = System.Windows.Window;
@@ -45,11 +44,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         #region Construction
         public AutoJudgeWindowViewModel()
         {
-            // ModeId 0 adds nothing to the sum in ConfirmExecute, so ticking only this entry still
-            // ends in the Agent fallback.
+            // Walls are judged by the storey's rooms.
             ModeCollection = new List<JudgeModeViewModel>()
             {
-                new JudgeModeViewModel() { ModeName = nameof(ExecuteMode.SoftWall), ModeId = 0,IsCheck = true},                 
+                new JudgeModeViewModel() { ModeName = "按房间判断", ModeId = JudgeMode.ModeWithRoom, IsCheck = true},
             };
 
             CommandRecover = new DelegateCommand(ConfirmExecute);
@@ -64,16 +62,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
             // applies only if that is 0.
             if (ModeCollection.Count > 0)
             {
-                // Checked ModeIds are summed as flags. For example, 0 alone gives 0, which becomes
-                // Agent below. A value appearing in two checked entries is added twice.
+                // Checked ModeIds are summed as flags; none checked gives 0, which becomes the room
+                // mode below. A value appearing in two checked entries is added twice.
                 ModeResult = (JudgeMode)ModeCollection.Where(o => o.IsCheck == true).
                     Select(n => (int)n.ModeId).Sum();
             }
           
-            //当命令设置为None时，默认执行Agent
+            //当命令设置为None时，默认按房间判断
             if (ModeResult == 0)
             {
-                ModeResult = JudgeMode.Agent;
+                ModeResult = JudgeMode.ModeWithRoom;
             }
         }
 
