@@ -49,7 +49,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         {
             get
             {
-                return ModelInstances.Count;
+                return AreaIds.Count > 0 ? AreaIds.Count : ModelInstances.Count;
             }
         }
 
@@ -72,10 +72,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         {
             get
             {
-                // Returns the copy label as soon as any contained instance is manual; an empty
-                // list gives the original label.
-                var showIsManualResult = ModelInstances.FirstOrDefault(mi => mi.IsManual == true);
-                if (showIsManualResult != null)
+                // The copy label for an area this window made by copying; the original label
+                // otherwise.
+                if (IsCopy)
                 {
                     return "拷贝";
                 }
@@ -85,6 +84,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                 }
             }
         }
+
+        /// <summary>The building areas (Revit areas) of this name on the storey.</summary>
+        public List<Autodesk.Revit.DB.ElementId> AreaIds { get; private set; } = new List<Autodesk.Revit.DB.ElementId>();
 
         public List<ModelInstance> ModelInstances
         {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.ComponentInterfaces;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Modeling.Core.Result;
 using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiDuplicate.ViewModels

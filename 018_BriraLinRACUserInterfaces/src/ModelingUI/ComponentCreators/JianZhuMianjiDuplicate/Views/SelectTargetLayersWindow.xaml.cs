@@ -29,7 +29,18 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         public SelectTargetLayersViewModel SelectTargetLayersViewModel
         {
             get { return DataContext as SelectTargetLayersViewModel; }
-            set { DataContext = value; }
+            set
+            {
+                DataContext = value;
+                // The window closes with the view model's result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult" && value.DialogResult.HasValue && IsVisible)
+                    {
+                        DialogResult = value.DialogResult;
+                    }
+                };
+            }
         }
     }
 }
