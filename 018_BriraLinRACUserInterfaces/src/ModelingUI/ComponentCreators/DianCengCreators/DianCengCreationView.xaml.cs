@@ -1,7 +1,6 @@
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.Events;
 
-using BriraLin.RAC.Core.Core.AppLogManager;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreators.ViewModel;
 

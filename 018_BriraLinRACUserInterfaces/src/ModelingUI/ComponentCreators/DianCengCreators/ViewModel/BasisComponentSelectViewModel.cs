@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
-using BriraLin.RAC.Services.Proxies;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.Common;
 
@@ -73,40 +72,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
         /// </summary>
         public void InitTreeData()
         {
-            var basisComponentClient = ServiceProvider.BasisComponentServiceProxy;
-            // Builds one node per basis component that is linked to at least one known construct
-            // type; components with no linked types are skipped.
-            var fullBasisComponents = basisComponentClient.GetAllBasisCompontent();
-
-            // A fresh list replaces any earlier one on each call, so repeated initialisation does
-            // not duplicate nodes.
+            // The foundation kinds a bedding goes under, all ticked.
             BasisComponents = new List<BasisComponentTreeNode>();
-            foreach(var fullBasisComponent in fullBasisComponents)
+            foreach (string kind in new[] { "独基", "筏板", "坑基", "条基" })
             {
-                var constructTypeIds = basisComponentClient.GetConstructTypeIdsByBasisComponentId(fullBasisComponent.ID);
-                if (constructTypeIds.Count <= 0)
-                    continue;
-
-                // Order of ConstructTypes decides which construct type a node carries: the first
-                // match wins and the break stops further matches, so a component linked to several
-                // types still yields only one node.
-                foreach(var constructType in this.componentManager.ConstructTypes)
-                {
-                    if ((constructTypeIds.Count <= 0) || (constructTypeIds.Count(a => a == constructType.ID) <= 0))
-                        continue;
-
-                    BasisComponentTreeNode treeNode = new BasisComponentTreeNode();
-                    // Tick state mirrors the construct type's enable flag; reading Value assumes
-                    // the flag is set.
-                    treeNode.IsChecked = constructType.EnableFlag.Value;
-                    // Anonymous type holding both ids, names and descriptions; consumers can only
-                    // read it back by reflection or dynamic binding.
-                    treeNode.Data = new { BasisComponentId = fullBasisComponent.ID, BasisComponentName = fullBasisComponent.Name, BasisComponentDesc = fullBasisComponent.Description, ConstructTypeId = constructType.ID, ConstructTypeName = constructType.Name, ConstructTypeDesc = constructType.Description };
-                    treeNode.DisplayName = fullBasisComponent.Name;
-
-                    BasisComponents.Add(treeNode);
-                    break;
-                }
+                BasisComponentTreeNode treeNode = new BasisComponentTreeNode();
+                treeNode.IsChecked = true;
+                treeNode.Data = kind;
+                treeNode.Name = kind;
+                BasisComponents.Add(treeNode);
             }
         }
         #endregion

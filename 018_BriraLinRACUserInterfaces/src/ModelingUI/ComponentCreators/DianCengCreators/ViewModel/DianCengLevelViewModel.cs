@@ -66,35 +66,50 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
             get { return new List<string>() { "50", "100", "150", "200" }; }
         }
 
-        private void GetMaterialAndThickness()
+        /// <summary>The layer's place in the bedding, 1 on top (just under the foundation).</summary>
+        public int DianCengOrder
         {
-            // Level 0 or a missing manager skips the lookup, leaving material null and thickness
-            // 0.
-            if (_componentGroupManager == null || _levelNumber == 0)
-                return;
-            KeyValuePair<string, KeyValuePair<string, string>> materialAndThicknessExact = _componentGroupManager.GetMaterialAndThickness(typeof(Model.Components.HDGZJSJ).Name, _levelNumber);
-            // Only an "Exact" match uses the stored values, and each empty part falls back on its
-            // own, e.g. an empty thickness with a stored material gives that material and 100.0.
-            if (materialAndThicknessExact.Key != null && materialAndThicknessExact.Key.ToString() == "Exact")
+            get { return _levelNumber; }
+            set { _levelNumber = value; }
+        }
+
+        /// <summary>The layer can be made: a material and a thickness above zero.</summary>
+        public bool CanAdd
+        {
+            get
             {
-                _material = string.IsNullOrEmpty(materialAndThicknessExact.Value.Key) ? "100G03" : materialAndThicknessExact.Value.Key;
-                _thickness = string.IsNullOrEmpty(materialAndThicknessExact.Value.Value) ? 100.0 : Convert.ToDouble(materialAndThicknessExact.Value.Value);
-            }
-            else
-            {
-                _material = "100G03";
-                _thickness = 100.0;
+                double edge;
+                return !string.IsNullOrEmpty(_material) && _thickness > 0 && (string.IsNullOrEmpty(_edgeDistance) || double.TryParse(_edgeDistance, out edge));
             }
         }
-        
+
+        /// <summary>The edge distance in millimetres (0 when none is given).</summary>
+        public double EdgeDistanceMm
+        {
+            get
+            {
+                double edge;
+                return double.TryParse(_edgeDistance, out edge) ? edge : 0;
+            }
+        }
+
         /// <summary>
-        /// The defaults are read once here; a later change to LevelNumber does not reload them.
+        /// A bedding layer of the given order, laid out, of the defaults (material 100G03, 100 mm
+        /// thick, 100 mm beyond the foundation).
         /// </summary>
+        public DianCengLevelViewModel(int levelNumber)
+        {
+            _levelNumber = levelNumber;
+            _isLayout = true;
+            _material = "100G03";
+            _thickness = 100.0;
+            _edgeDistance = "100";
+        }
+
         public DianCengLevelViewModel(IComponentGroupManager componentGroupManager, int levelNumber)
+            : this(levelNumber)
         {
             _componentGroupManager = componentGroupManager;
-            _levelNumber = levelNumber;
-            GetMaterialAndThickness();
         }
     }
 }

@@ -4,36 +4,9 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
-using Autodesk.Revit.DB;
-using BriraLin.DoorWindowSet;
-using BriraLin.RAC.ComponentDefine;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Modeling.Core.Model.CatalogPartPackage.DMO;
-using BriraLin.RAC.Modeling.Core.Model.CatalogPartPackage.Parts;
-using BriraLin.RAC.Modeling.Core.Packages.CatalogPartPackage;
-using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.ModelingUI.BeamInfoSheet.View;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ColumnInfo.View;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ColumnInfo.ViewModel;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Base;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreators.View;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuChengQiangCreators.LayerSelects;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuChengQiangCreators.View;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuChengQiangCreators.ViewModel;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZiMianCreators.LayerSelects;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZiMianCreators.View;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZiMianCreators.ViewModel;
-using BriraLin.RAC.UserInterfaces.ModelingUI.UniversalProperty;
-using BriraLin.RAC.UserInterfaces.ModelingUI.UniversalProperty.View;
 using Microsoft.Practices.Prism.ViewModel;
-using ViewMode = BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZiMianCreators.View.ViewMode;
 using Microsoft.Practices.Prism.Commands;
-using OpeningAutmationService.Beam;
-using OpeningAutmationService.CatalogPart;
-using BriraLin.RAC.UserInterfaces.Common.ViewModels;
-using OpeningAutmationService.Tool;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreators.Help;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreators.ViewModel
 {
@@ -180,7 +153,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
             // is selected; declining the dialog leaves the list unchanged.
             if (_dianCengLevels != null && SelectedDianCengLevel != null)
             {
-                if (MessageBox.Show(BriraLin.RAC.UserInterfaces.Common.Resources.RAC_ALERT_ARE_YOU_SURE_DELETE, BriraLin.RAC.UserInterfaces.Common.Resources.RAC_TEXT_ALERT, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+                if (MessageBox.Show("确定要删除该垫层吗？", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
                     DianCengLevels.RemoveAt(SelectedDianCengLevel.DianCengOrder - 1);
             }
         }
@@ -226,8 +199,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
         public DianCengSettingsViewModel(IComponentGroupManager componentGroupManager)
         {
             _componentGroupManager = componentGroupManager;
-            AddLevelCommand = new RelayCommand(AddDianCengLevel);
-            DeleteLevelCommand = new RelayCommand(RemoveDianCengLevel);
+            AddLevelCommand = new DelegateCommand(AddDianCengLevel);
+            DeleteLevelCommand = new DelegateCommand(RemoveDianCengLevel);
             // The button state follows the selection through the class's own change notification,
             // so setting SelectedDianCengLevel from the view or from code both refresh
             // DeleteEnabled.
@@ -239,6 +212,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
             // The collection is created last. AddDianCengLevel dereferences it without a null
             // check, so the commands rely on it existing once construction has finished.
             DianCengLevels = new ObservableCollection<DianCengLevelViewModel>();
+            // A bedding starts with one layer.
+            AddDianCengLevel();
         }
     }
 }
