@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -43,7 +44,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
         }
 
         /// <summary>
-        /// Judges the walls not set by hand by the storey's rooms; false when the storey has no
+        /// Judges the walls not set by hand by the storey's rooms: a wall with rooms on one of its
+        /// faces only has the outside on the other (exterior); one with rooms on both faces is
+        /// interior; one bounding no room is left interior. A room's side of a boundary segment is
+        /// its left (a room's loops run with the room on their left). False when the storey has no
         /// placed room (nothing is judged then).
         /// </summary>
         public static bool JudgeByRooms(Document document, Layer layer, IList<WallData> walls)
@@ -52,27 +56,34 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             var rooms = level == null ? new List<Room>() : new FilteredElementCollector(document).OfCategory(BuiltInCategory.OST_Rooms)
                 .WhereElementIsNotElementType().OfType<Room>().Where(r => r.Area > 0 && r.LevelId == level.Id).ToList();
             if (rooms.Count == 0) return false;
-            var bounded = new Dictionary<int, HashSet<int>>();
+            var byWall = walls.ToDictionary(w => w.Wall.Id.IntegerValue);
+            var roomsOf = new Dictionary<int, HashSet<int>>();
+            var sidesOf = new Dictionary<int, HashSet<int>>();
             foreach (Room room in rooms)
             {
                 foreach (BoundarySegment segment in room.GetBoundarySegments(new SpatialElementBoundaryOptions()).SelectMany(l => l))
                 {
-                    if (segment.ElementId == ElementId.InvalidElementId) continue;
-                    HashSet<int> set;
-                    if (!bounded.TryGetValue(segment.ElementId.IntegerValue, out set))
-                    {
-                        bounded[segment.ElementId.IntegerValue] = set = new HashSet<int>();
-                    }
-                    set.Add(room.Id.IntegerValue);
+                    WallData wall;
+                    if (segment.ElementId == ElementId.InvalidElementId || !byWall.TryGetValue(segment.ElementId.IntegerValue, out wall)) continue;
+                    Curve along = segment.GetCurve();
+                    XYZ direction = along.GetEndPoint(1) - along.GetEndPoint(0);
+                    Curve location = ((LocationCurve)wall.Wall.Location).Curve;
+                    XYZ wallDirection = location.GetEndPoint(1) - location.GetEndPoint(0);
+                    // The room's side: the left of the segment, against the wall's left normal.
+                    double side = (-direction.Y) * (-wallDirection.Y) + direction.X * wallDirection.X;
+                    int key = wall.Wall.Id.IntegerValue;
+                    if (!roomsOf.ContainsKey(key)) { roomsOf[key] = new HashSet<int>(); sidesOf[key] = new HashSet<int>(); }
+                    roomsOf[key].Add(room.Id.IntegerValue);
+                    sidesOf[key].Add(Math.Sign(side));
                 }
             }
             foreach (WallData wall in walls)
             {
-                HashSet<int> set;
-                wall.RoomCount = bounded.TryGetValue(wall.Wall.Id.IntegerValue, out set) ? set.Count : 0;
+                int key = wall.Wall.Id.IntegerValue;
+                wall.RoomCount = roomsOf.ContainsKey(key) ? roomsOf[key].Count : 0;
                 if (!wall.ManualSet)
                 {
-                    wall.IsExterior = wall.RoomCount == 1;
+                    wall.IsExterior = sidesOf.ContainsKey(key) && sidesOf[key].Count == 1;
                 }
             }
             return true;
