@@ -5,7 +5,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
 {
 	#region
 
-	using System;
 	using System.Collections.Generic;
 	using System.Linq;
 	using BriraLin.Framework;
@@ -47,49 +46,43 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
 		}
 
 		/// <summary>
-		/// The chosen storeys (from the lowest one's level up to the level above the highest one)
-		/// are shown in a new custom 3D view, boxed round the chosen components (all model
-		/// components when none was chosen, widened by the offsets); chosen components are shown
-		/// alone. The offsets default to 0 and isCenter defaults to false, so callers may pass only
-		/// the document, levels and elements.
+		/// The offsets default to 0 and isCenter defaults to false, so callers may pass only the
+		/// document, levels and elements.
 		/// </summary>
 		public static void ShowLevelTo3D( UIDocument document,
 										  IList<LevelItem> levels,
 										  List<Element> selectedElements, double xOffset = 0,
 										  double yOffset = 0, bool isCenter = false )
 		{
-			Document doc = document.Document;
-			List<Level> revitLevels = new FilteredElementCollector( doc ).OfClass( typeof( Level ) ).Cast<Level>().OrderBy( l => l.Elevation ).ToList();
-			List<Level> chosen = revitLevels.Where( l => levels.Any( item => item.LevelName == l.Name ) ).ToList();
-			List<Element> shown = selectedElements.Count > 0 ? selectedElements
-				: new FilteredElementCollector( doc ).WhereElementIsNotElementType().Where( e => e.Category != null && e.Category.CategoryType == CategoryType.Model ).ToList();
-			BoundingBoxXYZ box = CustomView3D.BoxOf( shown );
-			if ( box == null )
+			var doc = document.Document;
+			// The section box around the shown elements, widened by the offsets (internal units).
+			var boxes = selectedElements.Select( element => element.get_BoundingBox( null ) ).Where( box => box != null ).ToList();
+			if ( boxes.Count == 0 )
 				return;
-			double bottom = box.Min.Z;
-			double top = box.Max.Z;
-			if ( chosen.Count > 0 )
+			var sectionBox = new BoundingBoxXYZ
 			{
-				bottom = chosen.First().Elevation;
-				Level above = revitLevels.FirstOrDefault( l => l.Elevation > chosen.Last().Elevation + 1e-6 );
-				top = above == null ? Math.Max( box.Max.Z, bottom + 1 ) : above.Elevation;
-			}
+				Min = new XYZ( boxes.Min( b => b.Min.X ) - xOffset, boxes.Min( b => b.Min.Y ) - yOffset, boxes.Min( b => b.Min.Z ) ),
+				Max = new XYZ( boxes.Max( b => b.Max.X ) + xOffset, boxes.Max( b => b.Max.Y ) + yOffset, boxes.Max( b => b.Max.Z ) )
+			};
 			View3D view;
-			using ( var transaction = new Transaction( doc, "楼层三维显示" ) )
+			using ( var transaction = new Transaction( doc, "选择楼层到三维" ) )
 			{
 				transaction.Start();
-				view = CustomView3D.Create( doc, doc.ActiveView );
-				CustomView3D.Fit( view, shown );
-				view.SetSectionBox( new BoundingBoxXYZ
+				// One 3D view of its own, made the first time.
+				view = new FilteredElementCollector( doc ).OfClass( typeof( View3D ) ).Cast<View3D>().FirstOrDefault( v => v.Name == "楼层三维" );
+				if ( view == null )
 				{
-					Min = new XYZ( box.Min.X - xOffset, box.Min.Y - yOffset, bottom ),
-					Max = new XYZ( box.Max.X + xOffset, box.Max.Y + yOffset, top )
-				} );
-				if ( selectedElements.Count > 0 )
-					view.IsolateElementsTemporary( selectedElements.Select( e => e.Id ).ToList() );
+					var viewType = new FilteredElementCollector( doc ).OfClass( typeof( ViewFamilyType ) ).Cast<ViewFamilyType>()
+						.FirstOrDefault( t => t.ViewFamily == ViewFamily.ThreeDimensional );
+					view = View3D.CreateIsometric( doc, viewType != null ? viewType.Id : ElementId.InvalidElementId );
+					view.Name = "楼层三维";
+				}
+				view.SetSectionBox( sectionBox );
 				transaction.Commit();
 			}
 			document.ActiveView = view;
+			// Only the chosen levels' components show.
+			view.IsolateElementsTemporary( selectedElements.Select( element => element.Id ).ToList() );
 		}
 	}
 }
