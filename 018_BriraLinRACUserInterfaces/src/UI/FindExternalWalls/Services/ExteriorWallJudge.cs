@@ -14,8 +14,8 @@ using RevitColor = Autodesk.Revit.DB.Color;
 namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
 {
     /// <summary>
-    /// Exterior walls of a storey: the storey's walls, judged by its rooms (a wall bounding exactly
-    /// one room has the outside on its other face; one between two rooms is interior), kept in the
+    /// Exterior walls of a storey: the storey's walls, judged by its rooms (a wall with rooms on one
+    /// face only has the outside on its other face; one with rooms on both faces is interior), kept in the
     /// project's external-wall manager per storey, shown in colour in a view.
     /// </summary>
     public static class ExteriorWallJudge
