@@ -246,6 +246,16 @@ namespace C1.WPF.FlexGrid
         }
 
         /// <summary>
+        /// Scrolls the cell's presenter into view.
+        /// </summary>
+        public void ScrollIntoView(int row, int column)
+        {
+            if (row < 0 || row >= this.Rows.Count || column < 0 || column >= this.Columns.Count) return;
+            var presenter = this.Cells[row, column];
+            if (presenter != null) presenter.BringIntoView();
+        }
+
+        /// <summary>
         /// Makes the cells again from the rows, columns and the cell factory.
         /// </summary>
         public void Invalidate(bool recreateCells = true)

@@ -85,6 +85,27 @@ namespace C1.WPF.FlexGrid
         {
             return string.Format("({0},{1})-({2},{3})", this.Row, this.Column, this.Row2, this.Column2);
         }
+
+        /// <summary>Two ranges are equal when they cover the same cells.</summary>
+        public static bool operator ==(CellRange a, CellRange b)
+        {
+            return a.Row == b.Row && a.Column == b.Column && a.Row2 == b.Row2 && a.Column2 == b.Column2;
+        }
+
+        public static bool operator !=(CellRange a, CellRange b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is CellRange && this == (CellRange)obj;
+        }
+
+        public override int GetHashCode()
+        {
+            return ((this.Row * 397 ^ this.Column) * 397 ^ this.Row2) * 397 ^ this.Column2;
+        }
     }
 
     public class CellRangeEventArgs : EventArgs

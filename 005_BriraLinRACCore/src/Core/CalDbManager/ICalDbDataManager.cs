@@ -80,6 +80,12 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
         /// </summary>
         void LoadCalDb();
 
+        /// <summary>
+        /// The method templates (做法模板) of the rule database in use (the active working one), or null when
+        /// none is loaded.
+        /// </summary>
+        BriraLin.RAC.Core.Core.MethodOfWorkManager.IMethodTemplateManager MethodTemplateManager { get; }
+
         void Clear();
     }
 }

@@ -197,5 +197,18 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
         {
             CalDbDict = null;
         }
+
+        /// <summary>
+        /// The method templates of the active working rule database (ModeMap.WORKING), or null
+        /// before one is loaded.
+        /// </summary>
+        public BriraLin.RAC.Core.Core.MethodOfWorkManager.IMethodTemplateManager MethodTemplateManager
+        {
+            get
+            {
+                var dbData = GetActiveDbData(ModeMap.WORKING);
+                return dbData == null ? null : dbData.MethodTemplateManager;
+            }
+        }
     }
 }

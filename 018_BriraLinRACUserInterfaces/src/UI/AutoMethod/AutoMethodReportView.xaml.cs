@@ -23,7 +23,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.AutoMethod
     {
         private UIApplication UiApp;
         [Import]
-        public AutoMethodReportViewModel ViewModel { get; set; }
+        public AutoMethodReportViewModel ViewModel
+        {
+            get { return DataContext as AutoMethodReportViewModel; }
+            set { DataContext = value; }
+        }
 
         public AutoMethodReportView()
         {
@@ -36,6 +40,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.AutoMethod
         public void Initialize(UIApplication uiapp)
         {
             UiApp = uiapp;
+            ViewModel.Initialize(uiapp);
         }
 
         /// <summary>

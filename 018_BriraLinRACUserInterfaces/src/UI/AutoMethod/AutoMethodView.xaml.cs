@@ -17,7 +17,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.AutoMethod
         /// MEF sets this after construction; the constructor cannot use it.
         /// </summary>
         [Import]
-        public AutoMethodViewModel ViewModel { get; set; }
+        public AutoMethodViewModel ViewModel
+        {
+            get { return DataContext as AutoMethodViewModel; }
+            set { DataContext = value; }
+        }
 
         public AutoMethodView()
         {

@@ -19,21 +19,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.AutoMethod
 
         public void Cancel()
         {
-            // Only raises the flag; work stops where IsCanceled is checked.
+            // Raises the flag and stops the service, which calls back here when it stops itself.
+            if (IsCanceled) return;
             IsCanceled = true;
+            _svc.Cancel();
         }
 
         public bool IsCanceled { get; private set; }
 
         public void DoWork()
         {
-            // Hands the service its progress hooks: each report goes to SetProgressBarInfo with
-            // step 0, ignoring the reported number, and the service can call Cancel itself.
-            _svc.ProgressPara = new ProgressPara(num => SetProgressBarInfo(0, StatusWithStep.BaseEnum), Cancel);
+            // Hands the service its progress hooks: each report goes to SetProgressBarInfo with the
+            // number of components done, and the service can call Cancel itself; then runs it.
+            _svc.ProgressPara = new ProgressPara(num => SetProgressBarInfo(num, StatusWithStep.BaseEnum), Cancel);
+            _svc.ApplyMethod();
+            if (WorkCompleted != null) WorkCompleted();
         }
 
         private void SetProgressBarInfo(int step, StatusWithStep state)
         {
+            if (ProgressChangedEvent != null)
+            {
+                ProgressChangedEvent(this, new System.ComponentModel.ProgressChangedEventArgs(0, step));
+            }
         }
 
         #endregion

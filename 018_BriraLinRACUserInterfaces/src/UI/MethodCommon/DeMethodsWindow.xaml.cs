@@ -1,11 +1,7 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Windows;
-using BriraLin.RAC.Core.DB.Component.Models;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Framework.Service;
-using BriraLin.RAC.Core.Framework.Service.LogServices;
-using BriraLin.RAC.Core.Logs.Loggers.AppLogger;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;

@@ -8,9 +8,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using System.Windows;
 using System.Windows.Forms;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.DB.Cx;
 using Label = System.Windows.Controls.Label;
-using BriraLin.RAC.Core.DB.Project;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
 {

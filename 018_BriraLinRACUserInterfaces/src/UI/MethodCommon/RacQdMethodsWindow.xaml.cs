@@ -1,9 +1,6 @@
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.WorkContext;
-using BriraLin.RAC.Services.QdService;
-using BriraLin.RAC.UserInterfaces.Toolbar;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon

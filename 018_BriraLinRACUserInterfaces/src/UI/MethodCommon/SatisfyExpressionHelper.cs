@@ -8,7 +8,6 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.UI.Shared;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
 {

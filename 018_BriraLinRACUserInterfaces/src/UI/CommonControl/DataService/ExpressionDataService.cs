@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using BriraLin.RAC.Core.DB.Services;
 using System.Windows.Data;
 using BriraLin.RAC.Core.Core.IO;
 using System.ComponentModel.Composition;
@@ -16,10 +15,6 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Rules;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
-using BriraLin.RAC.Modeling.ValueInjects;
-using BriraLin.RAC.Core.DB.Rules.Sets;
-using BriraLin.RAC.Core.DB.Rules.Items;
-using BriraLin.RAC.Core.DB.Component.Base;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService

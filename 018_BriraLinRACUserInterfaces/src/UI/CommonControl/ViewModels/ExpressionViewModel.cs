@@ -3,22 +3,14 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Input;
-using BriraLin.Framework.UI.Constants;
-using BriraLin.RAC.Common.Common.Utils.Informalway;
-using BriraLin.RAC.Core.Common.LogPanel;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Core.DB.Component.Components.PropertyValues;
-using BriraLin.RAC.Core.DB.Component.Components.TreeNodes;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Modeling.Core.Computing.Assistants.Naming;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
-using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Utils;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
-using BriraLin.RAC.Utility;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
 {

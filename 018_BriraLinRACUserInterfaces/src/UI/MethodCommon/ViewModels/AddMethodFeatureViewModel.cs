@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Core.DB.MethodOfWork.ProjectFeature;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;

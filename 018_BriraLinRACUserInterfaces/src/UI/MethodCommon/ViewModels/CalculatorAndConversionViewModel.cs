@@ -1,7 +1,6 @@
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Service;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls;

@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Modeling;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodCommon.Views;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;

@@ -3,7 +3,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
 using BriraLin.RAC.Core.Core.CalDbManager;
-using BriraLin.RAC.Core.DB.MethodOfWork.ProjectFeature;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
 {

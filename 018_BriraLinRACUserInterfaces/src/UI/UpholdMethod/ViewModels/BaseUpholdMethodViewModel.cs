@@ -7,19 +7,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.ViewModels
     using System.Linq;
     using Microsoft.Win32;
     using System;
-    using BriraLin.RAC.Modeling.Core.Elrivel;
     using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Models;
-    using BriraLin.RAC.Parameter.Core;
     using Microsoft.Practices.Prism.ViewModel;
     using BriraLin.RAC.UserInterfaces.Common;
     using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Views;
     using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels;
     using BriraLin.RAC.Common.Extension;
-    using BriraLin.RAC.UserInterfaces.Dialog;
     using System.Linq.Expressions;
-    using BriraLin.Framework.Utility;
-    using BriraLin.RAC.Core.JsonContract.Elrivel;
-    using BriraLin.Services.ElrivelServices.Contracts;
 
     /// <summary>
     /// 基础计算方法库ViewModel

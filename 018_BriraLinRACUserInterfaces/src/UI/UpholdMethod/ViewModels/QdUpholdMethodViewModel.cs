@@ -6,7 +6,6 @@ using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels;
 using BriraLin.RAC.Common;
-using BriraLin.RAC.Common.DataConvert;
 using System.Windows;
 using BriraLin.RAC.Core.DB.Component.Types;
 using Microsoft.Win32;

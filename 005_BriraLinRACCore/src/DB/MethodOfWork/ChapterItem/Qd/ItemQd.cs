@@ -21,5 +21,15 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd
         /// 项目特征
         /// </summary>
         public IDictionary<int, ItemFeature> Features { get; private set; }
+
+        /// <summary>
+        /// 工作内容
+        /// </summary>
+        public string WorkContent { get; set; }
+
+        /// <summary>
+        /// 计算规则
+        /// </summary>
+        public string CalculateRule { get; set; }
     }
 }

@@ -11,7 +11,6 @@ using Microsoft.Practices.Prism.ViewModel;
 
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Api;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using Microsoft.Practices.Prism.Commands;
 

@@ -1,9 +1,7 @@
 using Microsoft.Practices.Prism.ViewModel;
 
-using BriraLin.RAC.Core.DB.Component.Entity;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Api;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels

@@ -5,10 +5,8 @@ using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 
-using BriraLin.RAC.Common.Common;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.Core.Api;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 

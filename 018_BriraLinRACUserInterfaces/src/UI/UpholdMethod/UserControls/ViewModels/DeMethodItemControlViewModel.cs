@@ -8,7 +8,6 @@ using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.EnumType;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Models;
-using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.ListTemplate;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodItem;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodTemplate;
 using System;

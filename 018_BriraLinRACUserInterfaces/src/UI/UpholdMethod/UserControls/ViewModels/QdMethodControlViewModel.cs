@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.DB.MethodOfWork;
-using BriraLin.RAC.Core.DB.Template;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodItem;
 using BriraLin.Framework;

@@ -13,7 +13,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
     using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
     using MethodCommon.UserControls.ViewModels.ChildViewModels;
     using Core.DB.Component.Types;
-    using IService;
     using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Models;
     using BriraLin.RAC.UserInterfaces;
     using BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels;

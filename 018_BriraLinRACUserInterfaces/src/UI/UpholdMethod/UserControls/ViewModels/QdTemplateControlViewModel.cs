@@ -5,14 +5,12 @@ using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
-using BriraLin.RAC.Core.Exceptions;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodTemplate;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Views;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Views;
-using BriraLin.RAC.UserInterfaces.Utilities;
 using C1.WPF.FlexGrid;
 
 namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels

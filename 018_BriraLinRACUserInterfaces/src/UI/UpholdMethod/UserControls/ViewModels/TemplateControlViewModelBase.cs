@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Progress.Core;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
-using BriraLin.RAC.UserInterfaces.UI.MethodCommon.Constants;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Models;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.MethodTemplate;
@@ -16,8 +15,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;
 using C1.WPF.FlexGrid;
-using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Models.Component;
-using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Models.TemplateControl;
 using BriraLin.Framework;
 
 namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels {

@@ -5,7 +5,6 @@ using System.Windows;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels; 
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels;
-using BriraLin.RAC.UserInterfaces.Utilities; 
 
 namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.Views
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.Utility.StringHelper;
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
 {
     /// <summary>
@@ -25,8 +24,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public string NumberText
         {
-            // The code is Number followed by Code2, joined as plain strings with no separator.
-            get { return _itemDe.Number + _itemDe.Code2; }
+            get { return _itemDe.NumberText; }
         }
 
         /// <summary>
@@ -50,9 +48,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public bool IsCs
         {
-            // The measure flag comes from Code2 alone, unlike QdItemViewModel, which builds it
-            // from the reversed full code.
-            get { return new MeasureNumberStyle(_itemDe.Code2).IsCs; }
+            get { return _itemDe.IsCs; }
         }
 
         #endregion
@@ -95,7 +91,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public int Pid
         {
-            get { return _chapterDe.Pid; }
+            get { return _chapterDe.ParentId; }
         }
 
         /// <summary>
@@ -105,7 +101,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         {
             // A new list is built on every read, so adding to the result does not change the
             // chapter.
-            get { return _chapterDe.Children.Select(v => v.Id).ToList(); }
+            get { return _chapterDe.Children.ToList(); }
         }
 
         /// <summary>

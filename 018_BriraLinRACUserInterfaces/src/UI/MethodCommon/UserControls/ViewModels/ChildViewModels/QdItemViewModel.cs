@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Utility.StringHelper;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
 {
@@ -28,8 +27,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public string NumberText
         {
-            // The joined code is reversed into a char array before GetLeftString is applied to it.
-            get { return (_itemQd.Number + _itemQd.Code2).Reverse().ToArray().GetLeftString(); }
+            get { return _itemQd.NumberText; }
         }
 
         /// <summary>
@@ -45,7 +43,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public string Unit
         {
-            get { return _itemQd.DanWei; }
+            get { return _itemQd.Unit; }
         }
 
         /// <summary>
@@ -53,7 +51,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public string WorkContent
         {
-            get { return _itemQd.Gzcontent; }
+            get { return _itemQd.WorkContent; }
         }
 
         /// <summary>
@@ -61,7 +59,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public string CalRule
         {
-            get { return _itemQd.Rules; }
+            get { return _itemQd.CalculateRule; }
         }
 
         /// <summary>
@@ -77,8 +75,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public bool IsCs
         {
-            // The same reversed code as NumberText is passed to MeasureNumberStyle here.
-            get { return new MeasureNumberStyle((_itemQd.Number + _itemQd.Code2).Reverse().ToArray()).IsCs; }
+            get { return _itemQd.IsCs; }
         }
 
         #endregion

@@ -26,9 +26,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
 
         public int Id { get { return _currentChapterQd.Id; } }
 
-        public int Pid { get { return _currentChapterQd.Pid; } }
+        public int Pid { get { return _currentChapterQd.ParentId; } }
 
-        public IList<int> ChildrenIds { get { return _currentChapterQd.ChildrenIds; } }
+        public IList<int> ChildrenIds { get { return _currentChapterQd.Children; } }
 
         /// <summary>
         /// 此章节下的清单项
@@ -65,7 +65,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
             Children.Add(child);
             // Keeps the ChapterQd's own child id list in step with the view tree, so Children and
             // ChildrenIds must always be added together.
-            _currentChapterQd.ChildrenIds.Add(child.Id);
+            _currentChapterQd.Children.Add(child.Id);
         }
 
         /// <summary>
