@@ -16,11 +16,39 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class DeMethodsWindow : BimWindowBase
     {
+        private DeMethodsWindowViewModel _viewModel;
+
         /// <summary>
         /// Set by MEF after construction; every member below forwards to it and needs it set first.
+        /// Setting it makes it the data context and passes the pickers' double-clicks on.
         /// </summary>
         [Import]
-        public DeMethodsWindowViewModel ViewModel { get; set; }
+        public DeMethodsWindowViewModel ViewModel
+        {
+            get { return _viewModel; }
+            set
+            {
+                _viewModel = value;
+                DataContext = value;
+                if (value != null)
+                {
+                    value.DeItemsViewModel.DeUserDoubleClickEvent += OnDeUserDoubleClick;
+                    value.DeZyItemsViewModel.DeUserDoubleClickEvent += OnDeUserDoubleClick;
+                }
+            }
+        }
+
+        private void OnDeUserDoubleClick(DeItemViewModel item)
+        {
+            if (DeUserDoubleClickEvent != null)
+            {
+                DeUserDoubleClickEvent(item);
+            }
+            if (!IsHideMode)
+            {
+                Close();
+            }
+        }
 
         public DeMethodsWindow()
         {
@@ -71,11 +99,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
         }
 
         /// <summary>
-        /// Does not set Cancel, so closing always proceeds.
+        /// In hide mode closing only hides the window, which is reused.
         /// </summary>
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
-           
+            if (IsHideMode)
+            {
+                e.Cancel = true;
+                Hide();
+            }
         }
 
     }

@@ -19,24 +19,43 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
     [Export]
     public partial class QdMethodsWindow : BimWindowBase
     {
+        private QdMethodsWindowViewModel _viewModel;
+
         /// <summary>
-        /// MEF sets this property only after the constructor returns, so the constructor's null
-        /// checks see it unset unless a derived constructor assigns it first.
+        /// MEF sets this property only after the constructor returns; setting it makes it the
+        /// window's data context and passes the pickers' double-clicks on as the window's events.
         /// </summary>
         [Import]
-        public QdMethodsWindowViewModel ViewModel { get; set; }
+        public QdMethodsWindowViewModel ViewModel
+        {
+            get { return _viewModel; }
+            set
+            {
+                _viewModel = value;
+                this.DataContext = value;
+                if (value != null)
+                {
+                    value.QdItemsViewModel.QdUserDoubleClickEvent += this.OnQdUserDoubleClick;
+                    value.QdZyItemsViewModel.QdUserDoubleClickEvent += this.OnQdUserDoubleClick;
+                    value.DeItemsViewModel.DeUserDoubleClickEvent += this.OnDeUserDoubleClick;
+                    value.PropertyChanged += (s, e) =>
+                    {
+                        // Only a PinTop change closes the window; every other property change is
+                        // ignored.
+                        if (e.PropertyName != "PinTop") return;
+                        if (_isHideMode == false)
+                        {
+                            this.Close();
+                        }
+                    };
+                }
+            }
+        }
 
         #region Constructor
 
         public QdMethodsWindow()
         {
-            // When created through MEF the import is still null here, so no view host or PinTop
-            // handler is attached by this constructor.
-            if (ViewModel != null)
-            {
-                ViewHostControl = ViewModel.QdTabUserControlViewModel;
-            }
-            this.DataContext = ViewModel;
             this.InitializeComponent();
             // Any double-click in the window closes it unless hidden mode is on; derived windows
             // inherit this handler too.
@@ -47,18 +66,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
                     this.Close();
                 }
             };
-            if (ViewModel != null)
+        }
+
+        private void OnQdUserDoubleClick(QdItemViewModel item)
+        {
+            if (QdUserDoubleClickEvent != null)
             {
-                ViewModel.PropertyChanged += (s, e) =>
-                {
-                    // Only a PinTop change closes the window; every other property change is
-                    // ignored.
-                    if (e.PropertyName != "PinTop") return;
-                    if (_isHideMode == false)
-                    {
-                        this.Close();
-                    }
-                };
+                QdUserDoubleClickEvent(item);
+            }
+        }
+
+        private void OnDeUserDoubleClick(DeItemViewModel item)
+        {
+            if (DeUserDoubleClickEvent != null)
+            {
+                DeUserDoubleClickEvent(item);
             }
         }
 
@@ -75,23 +97,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
         /// </summary>
         public event Action<DeItemViewModel> DeUserDoubleClickEvent;
 
+        /// <summary>
+        /// Lists the bill items of the component type in the related items' tab.
+        /// </summary>
         public void UpdateQdZy(ComponentType type, string zyno)
         {
-            ViewModel.QdTabUserControlViewModel.CsCxPrjViewModel.Track.SelectedComponentType = type;
-            // Leaves SelectedType null when no entry in ComponentTypes matches the given type.
-            ViewModel.QdTabUserControlViewModel.CsCxPrjViewModel.Track.SelectedType = ViewModel.QdTabUserControlViewModel.CsCxPrjViewModel.Track.ComponentTypes.FirstOrDefault(it => it.DicComponentType == type);
-            // Reads the column multiplier for this component type and trade number; the type is
-            // passed by its enum name.
-            ViewModel.QdTabUserControlViewModel.GetChildViewModel<QdUserControlViewModel>().SelectionColumnMultiplier =
-                ViewModel.QdTabUserControlViewModel.DataManager.GetQdTzByprojectZy(type.ToString(), zyno);
+            ViewModel.QdZyItemsViewModel.UpdateQdZy(type, zyno);
         }
 
+        /// <summary>
+        /// Reads the bill chapters and items again.
+        /// </summary>
         public void UpdateQd()
         {
-            // The "as" cast yields null when the selected item is not a ComBimbase, and that null
-            // is still passed on.
-            ViewModel.QdTabUserControlViewModel.CsCxPrjViewModel.ComBimbaseId = ViewModel.QdTabUserControlViewModel.CsCxPrjViewModel.CXInformation.SelectedItem as ComBimbase;
-            ViewModel.QdTabUserControlViewModel.CsCxPrjViewModel.CxInformationSelectionChanged();
+            ViewModel.QdItemsViewModel.UpdateQdTreeViewData();
         }
 
         public void Initliaize()
@@ -108,11 +127,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
         }
 
         /// <summary>
-        /// Disposes the view model before the base handler runs, even if the close is later
-        /// cancelled.
+        /// In hide mode closing only hides the window, which is reused; otherwise the view model
+        /// lets go of its events before the base handler runs.
         /// </summary>
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
+            if (_isHideMode)
+            {
+                e.Cancel = true;
+                this.Hide();
+                return;
+            }
             ViewModel.Dispose();
             base.OnClosing(e);
         }

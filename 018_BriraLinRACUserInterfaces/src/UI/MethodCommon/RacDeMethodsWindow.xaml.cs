@@ -9,14 +9,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
     {
         /// <summary>
         /// MEF creates this window through this constructor, supplying both arguments from the
-        /// container.
+        /// container: the view model, whose pickers get the shared data manager.
         /// </summary>
         [ImportingConstructor]
         public RacDeMethodsWindow(DeMethodsWindowViewModel viewModel, QdDeViewModelDataManager qdDeViewModelDataManager)
         {
             InitializeComponent();
-         
-          
+            ViewModel = viewModel;
+            viewModel.SetQdDeDataManager(qdDeViewModelDataManager);
         }
 
     }

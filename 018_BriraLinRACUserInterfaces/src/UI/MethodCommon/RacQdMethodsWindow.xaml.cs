@@ -15,51 +15,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
         #region Constructor
 
         /// <summary>
-        /// Assigns the view model before anything else so the base constructor's double-click close
-        /// and the bindings below can use it.
+        /// Assigns the view model (which wires the pickers' double-clicks and the PinTop close) and
+        /// hands its pickers the shared data manager.
         /// </summary>
         [ImportingConstructor]
         public RacQdMethodsWindow(ViewModels.QdMethodsWindowViewModel viewModel, QdDeViewModelDataManager dataManager)
         {
             ViewModel = viewModel;
-            this.DataContext = ViewModel;
+            viewModel.SetQdDeDataManager(dataManager);
             this.InitializeComponent();
-            // Expects QdTabUserControlViewModels to be non-empty; First throws otherwise.
-            var dataContext = ViewModel.QdTabUserControlViewModels.First().First();
-            //双击查看构件属性
-            if (dataContext != null)
-            {
-                // Index 5, then 0, picks a specific nested child view model; changing the child
-                // order breaks this handler.
-                dataContext.ChildViewModels[5].ChildViewModels[0].MouseDoubleClick += (s, e) =>
-                          {
-                              if (((QdTabUserControlViewModel)dataContext).CsCxPrjViewModel.CselectionViewModel.SelectedNodeInfo != null)
-                              {
-                                  // The dynamic cast lets the runtime choose the
-                                  // PlanTreeViewRelocate overload from the node target's actual
-                                  // type.
-                                  ProjectEditor.Instance.PlanTreeViewRelocate((dynamic)((QdTabUserControlViewModel)dataContext).CsCxPrjViewModel.CselectionViewModel.SelectedNodeInfo.Target);
-                              }
-                          };
-                ViewModel.QdTabUserControlViewModels.First().First().PropertyChanged += (s, e) =>
-                        {
-                            if (e.PropertyName != "PinTop") return;
-                            if (IsHideMode == false)
-                            {
-                                this.Close();
-                            }
-                        };
-                // When the first and last groups are the same, the first item gets two PinTop
-                // handlers.
-                ViewModel.QdTabUserControlViewModels.Last().First().PropertyChanged += (s, e) =>
-                        {
-                            if (e.PropertyName != "PinTop") return;
-                            if (IsHideMode == false)
-                            {
-                                this.Close();
-                            }
-                        };
-            }
         }
 
         #endregion

@@ -16,5 +16,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// The chapter picked in the tree goes to the view model's select command.
+        /// </summary>
+        private void ChapterTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            var viewModel = DataContext as QdBaseViewModel;
+            var node = e.NewValue as BriraLin.RAC.UserInterfaces.Common.SelectableTreeNode;
+            if (viewModel != null && node != null && viewModel.SelectCommand.CanExecute(node))
+            {
+                viewModel.SelectCommand.Execute(node);
+            }
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.ViewModel;
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
@@ -14,7 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
     {
         private DeItemsViewModel _deItemsViewModel;
         private DeZyItemsViewModel _deZyItemsViewModel;
-        private string m_IsShowDeZy;
+        private bool m_IsShowDeZy = true;
 
         [Import]
         public DeItemsViewModel DeItemsViewModel
@@ -30,10 +29,50 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             set { _deZyItemsViewModel = value; }
         }
 
-        public string IsShowDeZy
+        /// <summary>
+        /// Whether the window shows the tab of the component type's quota items.
+        /// </summary>
+        public bool IsShowDeZy
         {
             get { return m_IsShowDeZy; }
-            set { m_IsShowDeZy = value; }
+            set { m_IsShowDeZy = value; RaisePropertyChanged("IsShowDeZy"); }
+        }
+
+        /// <summary>
+        /// Whether closing the window only hides it (it is reused).
+        /// </summary>
+        public bool IsHideMode { get; set; }
+
+        /// <summary>
+        /// Whether the quota items come from the rule database in use.
+        /// </summary>
+        public bool IsActiveDeDb
+        {
+            get { return DeItemsViewModel.IsActiveDeDb; }
+        }
+
+        /// <summary>
+        /// Reads the quota items of the rule database in use.
+        /// </summary>
+        public void FillDatas()
+        {
+            DeItemsViewModel.UpdateDeTreeViewData();
+        }
+
+        /// <summary>
+        /// Lists the quota items of the component type.
+        /// </summary>
+        public void UpdateDeZy(BriraLin.RAC.Core.DB.Component.Types.ComponentType type, string de2015)
+        {
+            DeZyItemsViewModel.UpdateDeZy(type, de2015);
+        }
+
+        /// <summary>
+        /// Reads the component type's quota items again.
+        /// </summary>
+        public void UpdateDataBySelectedDeZy()
+        {
+            DeZyItemsViewModel.Refresh(BriraLin.RAC.Core.Core.MethodOfWorkManager.ChapterItemType.De, null);
         }
 
         /// <summary>

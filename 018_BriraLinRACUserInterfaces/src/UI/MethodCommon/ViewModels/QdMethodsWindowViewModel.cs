@@ -1,8 +1,7 @@
 using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Core.Core.CalDbManager;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
 {
@@ -55,16 +54,42 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         }
 
         /// <summary>
-        /// All four panels receive the same manager instance and must already be imported.
-        /// DeItemsViewModel is imported but not passed the manager here, so it keeps whatever it
-        /// had before.
+        /// The item pickers receive the same manager instance and must already be imported (the
+        /// work content and calculation rule come with the items).
         /// </summary>
         public void SetQdDeDataManager(QdDeViewModelDataManager qdDeDataManager)
         {
             this.QdItemsViewModel.SetQdDeDataManager(qdDeDataManager);
             this.QdZyItemsViewModel.SetQdDeDataManager(qdDeDataManager);
-            this.WorkContentViewModel.SetQdDeDataManager(qdDeDataManager);
-            this.CalRuleViewModel.SetQdDeDataManager(qdDeDataManager);
+            this.DeItemsViewModel.SetQdDeDataManager(qdDeDataManager);
+        }
+
+        /// <summary>
+        /// Reads the pickers' items and lets the work content and calculation rule follow the bill
+        /// item picked in either bill list.
+        /// </summary>
+        public void Initialize()
+        {
+            this.Dispose();
+            this.QdItemsViewModel.SelectedQdItemChanged += this.OnSelectedQdItemChanged;
+            this.QdZyItemsViewModel.SelectedQdItemChanged += this.OnSelectedQdItemChanged;
+            this.QdItemsViewModel.UpdateQdTreeViewData();
+            this.DeItemsViewModel.UpdateDeTreeViewData();
+        }
+
+        /// <summary>
+        /// Lets go of the pickers' selection events.
+        /// </summary>
+        public void Dispose()
+        {
+            this.QdItemsViewModel.SelectedQdItemChanged -= this.OnSelectedQdItemChanged;
+            this.QdZyItemsViewModel.SelectedQdItemChanged -= this.OnSelectedQdItemChanged;
+        }
+
+        private void OnSelectedQdItemChanged(QdItemViewModel item)
+        {
+            this.WorkContentViewModel.WorkContentChangedHandle(item);
+            this.CalRuleViewModel.CalRuleChangedHandle(item);
         }
     }
 }

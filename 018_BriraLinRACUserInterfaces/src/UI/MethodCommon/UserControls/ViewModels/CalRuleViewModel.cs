@@ -1,7 +1,6 @@
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
 {
@@ -15,14 +14,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         private string _calRule;
 
         /// <summary>
-        /// The setter raises no change notification, so a bound view will not refresh when the
-        /// value changes.
+        /// 计算规则 of the bill item picked.
         /// </summary>
         public string CalRule
         {
             set
             {
                 this._calRule = value;
+                this.RaisePropertyChanged("CalRule");
             }
             get
             {                
@@ -31,18 +30,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         }
 
         /// <summary>
-        /// Only updates when some resource row is selected; a null item or no selection keeps the
-        /// previous rule text.
+        /// Shows the calculation rule of the bill item picked; a null item keeps the previous rule
+        /// text.
         /// </summary>
         public void CalRuleChangedHandle(QdItemViewModel item)
         {
-            if (item != null && (item.SelectedDeComposeVo != null
-               || item.SelectedDeSheBeiVo != null || item.SelectedDeRenGongVo != null
-               || item.SelectedDeCaiLiaoVo != null))
+            if (item != null)
             {
-                var contentStr = item.ContentStr;
-
-                CalRule = contentStr;
+                CalRule = item.CalRule;
             }
         }
 

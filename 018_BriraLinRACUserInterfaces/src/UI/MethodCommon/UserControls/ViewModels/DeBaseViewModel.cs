@@ -1,10 +1,8 @@
 using System;
 using System.ComponentModel;
-using BriraLin.RAC.Modeling.Core;
 using BriraLin.RAC.UserInterfaces.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
-using BriraLin.RAC.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
@@ -19,34 +17,39 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         #region Attributes & properties
 
         /// <summary>
-        /// Must be assigned before SelectCommandExecute runs, which dereferences it without
-        /// checking for null.
+        /// The chapters and items the picker lists (those of the rule database in use); the window
+        /// may hand over the one it shares.
         /// </summary>
-        QdDeViewModelDataManager _QdDeViewModelDataManager = null;
+        QdDeViewModelDataManager _QdDeViewModelDataManager = new QdDeViewModelDataManager();
         public QdDeViewModelDataManager QdDeViewModelDataManager
         {
             get { return _QdDeViewModelDataManager; }
             set { _QdDeViewModelDataManager = value; }
         }
 
+        public void SetQdDeDataManager(QdDeViewModelDataManager qdDeDataManager)
+        {
+            this.QdDeViewModelDataManager = qdDeDataManager;
+        }
+
         ObservableCollection<DeTreeItemViewModel> _itemsList = new ObservableCollection<DeTreeItemViewModel>();
         public ObservableCollection<DeTreeItemViewModel> ItemsList
         {
             get { return _itemsList; }
-            set { _itemsList = value; }
+            set { _itemsList = value; RaisePropertyChanged(() => ItemsList); }
         }
 
         ListCollectionView _SelectedDeChapterOwndDeItems = null;
         public ListCollectionView SelectedDeChapterOwndDeItems
         {
             get { return _SelectedDeChapterOwndDeItems; }
-            set { _SelectedDeChapterOwndDeItems = value; }
+            set { _SelectedDeChapterOwndDeItems = value; RaisePropertyChanged(() => SelectedDeChapterOwndDeItems); }
         }
 
         DeItemViewModel _SelectedDeItem = null;
         public DeItemViewModel SelectedDeItem
         {
-            set { _SelectedDeItem = value; }
+            set { _SelectedDeItem = value; RaisePropertyChanged(() => SelectedDeItem); }
             get { return _SelectedDeItem; }
         }
 
@@ -63,76 +66,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         #region Commands 
 
         /// <summary>
-        /// Ignores nodes that do not carry a DeItemViewModel. A tree node with a parent hands off
-        /// to its parent recursively, so only a root node loads data.
+        /// A quota chapter picked in the tree: its quota items become the list shown.
         /// </summary>
         protected void SelectCommandExecute(SelectableTreeNode selectableNode)
         {
-            SelectableContentNode<DeItemViewModel> selectablenodei = selectableNode as SelectableContentNode<DeItemViewModel>;
+            DeTreeItemViewModel chapter = selectableNode as DeTreeItemViewModel;
 
-            if (selectablenodei == null)
+            if (chapter == null)
                 return;
 
-            DeItemViewModel item = selectablenodei.Content;
-
-            DeTreeItemViewModel _selecteditem = selectableNode as DeTreeItemViewModel;
-
-            if (_selecteditem != null && _selecteditem.Parent != null)
-            {
-                var parentnode = _selecteditem.Parent as DeTreeItemViewModel;
-                
-
-                if (parentnode != null)
-                SelectCommandExecute(parentnode);
-                 return;
-            }
-            //根据编码找到对应定额
-            this.QdDeViewModelDataManager.CurrentSelectedDeItem = item.De;
-
-            // Set the sync flag before the loads below, which read the current item and flag.
-            this.QdDeViewModelDataManager.同步定额分析表 = item.同步定额分析表;
-            //获取定额说明
-            this.QdDeViewModelDataManager.GetItemMemoData();
-            //定额内容
-            this.QdDeViewModelDataManager.GetItemRelativeData();
-
-            // Read the table only after GetItemRelativeData has filled it.
-            item.DataTable = QdDeViewModelDataManager.DefaultItemRelativeDataDataTable;
-
-            if (item.Parent is DeChapterViewModel)
-            {
-                DeChapterViewModel _DeChapterViewModel = (DeChapterViewModel)item.Parent;
-
-                // InitDb runs before DataModel and ChapRichText are set from the loaded table.
-                _DeChapterViewModel.InitDb();
-
-                item.Description = QdDeViewModelDataManager.DefaultDescriptionData;
-
-                _DeChapterViewModel.DataModel = QdDeViewModelDataManager.DefaultItemRelativeDataDataTable;
-
-                // Guards the Rows[0] access; an empty table leaves the previous rich text in
-                // place.
-                if (QdDeViewModelDataManager.DefaultItemRelativeDataDataTable.Rows.Count > 0)
-                _DeChapterViewModel.ChapRichText = _DeChapterViewModel.ReadRichRet(QdDeViewModelDataManager.DefaultItemRelativeDataDataTable.Rows[0][0].ToString());
-
-
-                SelectedDeChapterOwndDeItems = _DeChapterViewModel.ItemsList;
-            }
-
-            // Runs after loading so the handler sees the filled item; the item is the argument,
-            // while CanExecute is checked with null.
-            if (DoubleClickCommand!=null && DoubleClickCommand.CanExecute(null))
-            DoubleClickCommand.Execute(item);
+            SelectedDeChapterOwndDeItems = new ListCollectionView(chapter.DeItems ?? new System.Collections.Generic.List<DeItemViewModel>());
         }
 
         public event Action<DeItemViewModel> DeUserDoubleClickEvent;
 
         /// <summary>
-        /// The event receives SelectedDeItem, which may be null if nothing set it.
+        /// The event receives SelectedDeItem; a double-click with no item picked does nothing.
         /// </summary>
         private void DouleClickCommandExecute()
         {
-            if (DeUserDoubleClickEvent!=null)
+            if (DeUserDoubleClickEvent!=null && SelectedDeItem != null)
             {
                 DeUserDoubleClickEvent(SelectedDeItem);
             }

@@ -32,17 +32,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
             this._currentComponentType = currentComponentType;
             this._currentOwnerShip = currentOwnerShip;
 
-            // The shared item list is replaced on every update and filtered by the current
-            // ownership and component type.
-            this.QdDeViewModelDataManager.DeProItemsList = FjItemController.GetInstance().GetAllFjProItemData(this._currentOwnerShip, this._currentComponentType);
+            // The list is read again on every update: the quota items related to the component
+            // type.
+            this.FillDeZyData(this._currentComponentType);
 
-            // The view is cleared only when the selected ownership actually changes, so a repeated
-            // Refresh with the same value keeps the current list and its filter.
+            // The filter is cleared only when the selected ownership actually changes, so a
+            // repeated Refresh with the same value keeps the current filter.
             if (currentSelectedOwnerShip != null && currentSelectedOwnerShip != this._currentSelectedOwnerShip)
             {
                 this._currentSelectedOwnerShip = currentSelectedOwnerShip;
 
-                this.SelectedQdChapterOwndQdItems = null;
+                this.SearchText = string.Empty;
             }
         }
 

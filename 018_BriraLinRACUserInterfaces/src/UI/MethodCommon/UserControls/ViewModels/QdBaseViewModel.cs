@@ -19,24 +19,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
     {
         private QdDeViewModelDataManager _qdDeViewModelDataManager = new QdDeViewModelDataManager();
         /// <summary>
-        /// Setting this copies the project ids from QdBaseData, but only when that is already set.
-        /// Otherwise the ids are filled later by the PropertyChanged handler.
+        /// The chapters and items the picker lists (those of the rule database in use).
         /// </summary>
         public QdDeViewModelDataManager QdDeViewModelDataManager
         {
             get { return this._qdDeViewModelDataManager; }
-            set 
-            { 
-                this._qdDeViewModelDataManager = value;
-                if (this.QdBaseData != null)
-                {
-                    this.QdDeViewModelDataManager.ProId = this.QdBaseData.pro_id;
-                    this.QdDeViewModelDataManager.CurrentProId = this.QdBaseData.pro_id;
-                    // SbCurrentProId comes from the main menu's project and not from QdBaseData,
-                    // so it can differ from ProId.
-                    this.QdDeViewModelDataManager.SbCurrentProId = MainMenuItemViewModelCacheManager.GetInstance().ProjectMainMenuItemViewModel.pro_id;
-                }
-            }
+            set { this._qdDeViewModelDataManager = value; }
+        }
+
+        /// <summary>
+        /// Hands the picker the data manager its window shares.
+        /// </summary>
+        public void SetQdDeDataManager(QdDeViewModelDataManager qdDeDataManager)
+        {
+            this.QdDeViewModelDataManager = qdDeDataManager;
         }
 
         private ObservableCollection<QdTreeItemViewModel> _itemsList = new ObservableCollection<QdTreeItemViewModel>();
@@ -99,31 +95,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         }
 
         /// <summary>
-        /// 当DataGrid被选中时传入SelectableTreeNode
+        /// 当章节树节点被选中时传入SelectableTreeNode: the chapter's bill items become the list shown.
         /// </summary>
         /// <param name="selectableItem"></param>
         protected void SelectCommandExecute(SelectableTreeNode selectableItem)
         {
-            if (selectableItem != null)
+            var chapter = selectableItem as QdTreeItemViewModel;
+            if (chapter != null)
             {
-                //选择的选项转为ChapterItemManager类型
-                IChapterItemManager item = ((QdTreeItemViewModel)selectableItem).QdItem.Item;
-                if(item != null)
-                {
-                    // The expansion coefficient is corrected on the shared item itself, not on a
-                    // copy. The exact string with five parts gets a sixth part ":1".
-                    if(item.ExpandCoe == "1.5:1.25*1.4:1:1:1")
-                    {
-                        item.ExpandCoe = "1.5:1.25*1.4:1:1:1:1";
-                    }
-                }
-
-                // A new wrapper is made on every selection, so SelectedQdItem always raises a
-                // change, even when the same row is chosen again.
-                this.SelectedQdItem = new QdItemViewModel()
-                {
-                    Item = item
-                };
+                this.SelectedQdTreeItem = chapter;
+                this.SelectedQdChapterOwndQdItems = new ListCollectionView(chapter.QdItems);
             }
         }
 
@@ -140,9 +121,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
 
         private void ItemDoubleClickExecute()
         {
-            // Double-click does nothing unless there is a selected item with a non-null Item and
-            // at least one subscriber.
-            if (this.SelectedQdItem != null && this.SelectedQdItem.Item != null)
+            // Double-click does nothing unless there is a selected item and at least one
+            // subscriber.
+            if (this.SelectedQdItem != null)
             {
                 if (this.QdUserDoubleClickEvent != null)
                 {
@@ -154,58 +135,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         public event Action<QdItemViewModel> QdUserDoubleClickEvent;
 
         /// <summary>
-        /// 定额基带中，重构数据，只有定额基价部分
+        /// 重构数据: with no rule database in use the item view is cleared.
         /// </summary>
         private void RefreshChapterDataExceptQdBase()
         {
-            ProDbType proDbType = this.QdDeViewModelDataManager.ProDbType;
-            // An undefined database type clears the item view by writing the field and raising the
-            // change directly.
-            if (proDbType == ProDbType.Undefined)
+            if (this.QdDeViewModelDataManager.DbData == null)
             {
                 this._selectedQdChapterOwndQdItems = null;
                 this.RaisePropertyChanged(() => this.SelectedQdChapterOwndQdItems);
-                return;
-            }
-
-            switch (proDbType)
-            {
-                case ProDbType.Fj:
-                    break;
-                default:
-                    break;
             }
         }
 
         /// <summary>
-        /// 当定额基带被打开时，初始化数据
+        /// 当清单选择项改变时，通知子目明细（工作内容、计算规则）
         /// </summary>
         private void InitBaseData()
         {
-            // The project ids are copied again whenever the base data or the selection changes.
-            // Both branches do the same thing, so the owner makes no difference.
             this.PropertyChanged += (s, e) =>
                 {
-                    if (e.PropertyName == "QdBaseData" || e.PropertyName == "SelectedQdItem")
+                    if (e.PropertyName == "SelectedQdItem" && this.SelectedQdItem != null && this.SelectedQdItemChanged != null)
                     {
-                        if (this.QdBaseData != null && this.SelectedQdItem != null)
-                        {
-                            if (this.SelectedQdItem.Owner == OwnerShip.Ma)
-                            {
-                                this.QdDeViewModelDataManager.ProId = this.QdBaseData.pro_id;
-                                this.QdDeViewModelDataManager.SbCurrentProId = MainMenuItemViewModelCacheManager.GetInstance().ProjectMainMenuItemViewModel.pro_id;
-                                this.QdDeViewModelDataManager.CurrentProId = this.QdBaseData.pro_id;
-                            }
-                            else
-                            {
-                                this.QdDeViewModelDataManager.ProId = this.QdBaseData.pro_id;
-                                this.QdDeViewModelDataManager.SbCurrentProId = MainMenuItemViewModelCacheManager.GetInstance().ProjectMainMenuItemViewModel.pro_id;
-                                this.QdDeViewModelDataManager.CurrentProId = this.QdBaseData.pro_id;
-                            }
-                        }
+                        this.SelectedQdItemChanged(this.SelectedQdItem);
                     }
                 };
         }
+
+        /// <summary>
+        /// 清单选择项改变: the detail panels (work content, calculation rule) follow it.
+        /// </summary>
+        public event Action<QdItemViewModel> SelectedQdItemChanged;
 
         protected QdBaseViewModel()
         {

@@ -24,35 +24,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         /// </summary>
         public void UpdateQdTreeViewData()
         {
-            // The tree data has to be filled before the template below is built, because the
-            // template reads QdTreeSourceData.QdTreeItems at the moment it is created.
+            // The chapter tree is filled before the item list, which lists the items the tree
+            // holds.
             FillQdTreeData();
 
-            //更新树绑定数据类型
-            QdTreeItemsView = new HierarchicalDataTemplate
-                              {
-                                  ItemsSource = QdTreeSourceData.QdTreeItems,
-                                  DataType = typeof(TextIconTreeNode),
-                                  ItemTemplate = QdTreeTemplate
-                              };
-
-            // The item list is filled only after the tree, and the view below wraps
-            // SearchedQdItems as it stands at that point.
-            FillQdItemsView();
-
             //更新列表绑定数据类型
-            QdItemsView = new ListCollectionView(SearchedQdItems);
+            FillQdItemsView();
 
             //发送更新子目明细查询区域事件
             EventAggregator.GetEvent<QdMingxiUpdateEvent>().Publish(string.Empty);
         }
 
 
-        private string _propertyName;
         private DelegateCommand<string> _searchIndexCommand;
         private DelegateCommand<string> _searchTextCommand;
-        private string _indexPropertyName;
-        private string _textPropertyName;
+        // The index search looks in the items' numbers, the text search in their names.
+        private string _indexPropertyName = "NumberText";
+        private string _textPropertyName = "Name";
 
         /// <summary>
         ///     查询清单索引命令
@@ -84,7 +72,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
 
 
             //如果检索条件集合中有第二个元素，则不为空的全部记入全局检索条件第2项的关键词中。
-            var propertyList = new[] {_propertyName, _propertyName};
+            var propertyList = new[] {_indexPropertyName, _indexPropertyName};
             // With two terms, both slots name the property suffixed with the table, e.g. "X" and
             // "2" give "X.2" twice. The filter still tries both terms against it.
             if (searchConditionList.Length == 2)
@@ -123,12 +111,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
             if (Qditems == null)
             {
                 //如果活动的子目树节点为空，就无法绑定子目集合，因此初始化清空树和列表集合。
-                QdTreeItemsView = new HierarchicalDataTemplate
-                                  {
-                                      DataType = typeof(TextIconTreeNode),
-                                      ItemsSource = null,
-                                      ItemTemplate = QdTreeTemplate
-                                  };
+                ItemsList.Clear();
 
                 QdItemsView = new ListCollectionView(new List<QdItemViewModel>());
             }
@@ -139,7 +122,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         {
             // All five slots hold the same property name, so each word is matched against one
             // property. The repetition does not widen the search.
-            string[] propertyList = {_propertyName, _propertyName, _propertyName, _propertyName, _propertyName};
+            string[] propertyList = {_textPropertyName, _textPropertyName, _textPropertyName, _textPropertyName, _textPropertyName};
 
             // Splitting on spaces makes the filter an OR across words, e.g. "a b" keeps items that
             // contain either "a" or "b".
@@ -165,7 +148,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                 // property with suffix "T".
                 var tableName = text.Substring(tableNameIndex + 1);
 
-                string[] propertyList = {_propertyName + "." + tableName};
+                string[] propertyList = {_indexPropertyName + "." + tableName};
 
                 SearchedQdItems.Filter = s =>
                                      IndexOfPropertyText(propertyList[0], s, text.Substring(0, tableNameIndex),

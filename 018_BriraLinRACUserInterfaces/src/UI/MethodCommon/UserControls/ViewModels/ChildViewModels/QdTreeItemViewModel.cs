@@ -63,9 +63,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         public void AddChild(QdTreeItemViewModel child)
         {
             Children.Add(child);
-            // Keeps the ChapterQd's own child id list in step with the view tree, so Children and
-            // ChildrenIds must always be added together.
-            _currentChapterQd.Children.Add(child.Id);
+            // Keeps the ChapterQd's own child id list in step with the view tree (once per child, as
+            // the tree is built again each time the picker opens).
+            if (!_currentChapterQd.Children.Contains(child.Id))
+            {
+                _currentChapterQd.Children.Add(child.Id);
+            }
         }
 
         /// <summary>

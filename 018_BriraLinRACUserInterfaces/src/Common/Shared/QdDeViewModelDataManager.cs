@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.CalDbManager;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
+
+namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
+{
+    /// <summary>
+    /// What the method item pickers (清单 and 定额 pickers) list: the chapters and items of the rule
+    /// database in use (the active working one), through its chapter item managers. A manager made
+    /// without the container's rule databases finds them in the add-in's container.
+    /// </summary>
+    [Export]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
+    public class QdDeViewModelDataManager
+    {
+        private ICalDbDataManager calDbDataManager;
+        private IComponentGroupManager componentGroupManager;
+
+        public QdDeViewModelDataManager()
+        {
+        }
+
+        [ImportingConstructor]
+        public QdDeViewModelDataManager(ICalDbDataManager calDbDataManager)
+        {
+            this.calDbDataManager = calDbDataManager;
+        }
+
+        /// <summary>
+        /// The rule database in use, or null when none is loaded.
+        /// </summary>
+        public CalDbData DbData
+        {
+            get
+            {
+                if (calDbDataManager == null && MefContainer.Container != null)
+                {
+                    calDbDataManager = MefContainer.Container.GetExportedValueOrDefault<ICalDbDataManager>();
+                }
+                return calDbDataManager == null ? null : calDbDataManager.GetActiveDbData(ModeMap.WORKING);
+            }
+        }
+
+        /// <summary>
+        /// The name of the rule database in use.
+        /// </summary>
+        public string DbName
+        {
+            get { return DbData == null ? null : DbData.DbName; }
+        }
+
+        /// <summary>
+        /// Whether a rule database is in use (its items are the active database's, not a friend's).
+        /// </summary>
+        public bool IsActiveDb
+        {
+            get { return DbData != null && DbData.IsActive; }
+        }
+
+        /// <summary>
+        /// The quota item the picker shows the details of.
+        /// </summary>
+        public ItemBase CurrentSelectedDeItem { get; set; }
+
+        /// <summary>
+        /// The chapters of class T (ChapterQd or ChapterDe) that hold the type's items, with the
+        /// chapters above them (an item's chapter levels name them from the top), in their order.
+        /// </summary>
+        public IList<T> GetChapters<T>(ChapterItemType type) where T : ChapterBase
+        {
+            var manager = GetManager(type);
+            var items = manager == null ? null : manager.GetAllItems();
+            if (items == null)
+            {
+                return new List<T>();
+            }
+            var ids = items.SelectMany(i => (i.ChapterLevels ?? new List<int>()).Concat(new[] { i.ChapterId })).Distinct();
+            var chapters = new List<T>();
+            foreach (var id in ids)
+            {
+                try
+                {
+                    var chapter = manager.GetChapter(id) as T;
+                    if (chapter != null) chapters.Add(chapter);
+                }
+                catch (System.ArgumentNullException)
+                {
+                    // The item names a chapter the database does not hold.
+                }
+            }
+            return chapters.OrderBy(c => c.Order).ToList();
+        }
+
+        /// <summary>
+        /// The items of the type's chapter set that are of class T (ItemQd or ItemDe), in their order.
+        /// </summary>
+        public IList<T> GetItems<T>(ChapterItemType type) where T : ItemBase
+        {
+            var manager = GetManager(type);
+            var items = manager == null ? null : manager.GetAllItems();
+            return items == null ? new List<T>() : items.OfType<T>().Where(i => !i.IsDeleted).OrderBy(i => i.Order).ToList();
+        }
+
+        /// <summary>
+        /// The name of the component type's class (the name items relate their components by).
+        /// </summary>
+        public string GetComponentName(ComponentType componentType)
+        {
+            if (componentGroupManager == null && MefContainer.Container != null)
+            {
+                componentGroupManager = MefContainer.Container.GetExportedValueOrDefault<IComponentGroupManager>();
+            }
+            var componentClass = componentGroupManager == null ? null : componentGroupManager.GetComponent(componentType);
+            return componentClass == null ? null : componentClass.Name;
+        }
+
+        private IChapterItemManager GetManager(ChapterItemType type)
+        {
+            var dbData = DbData;
+            return dbData == null ? null : dbData.GetChapterItemManager(type);
+        }
+    }
+}
