@@ -246,6 +246,14 @@ namespace C1.WPF.FlexGrid
         }
 
         /// <summary>
+        /// Selects the cell.
+        /// </summary>
+        public void Select(int row, int column)
+        {
+            this.Select(new CellRange(row, column));
+        }
+
+        /// <summary>
         /// Scrolls the cell's presenter into view.
         /// </summary>
         public void ScrollIntoView(int row, int column)

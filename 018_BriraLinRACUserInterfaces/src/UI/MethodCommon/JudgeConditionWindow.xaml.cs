@@ -20,7 +20,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
         /// below depend on composition having happened.
         /// </summary>
         [Import]
-        public JudgeConditionViewModel ViewModel { get; set; }
+        public JudgeConditionViewModel ViewModel
+        {
+            get { return DataContext as JudgeConditionViewModel; }
+            set { DataContext = value; }
+        }
 
         public JudgeConditionWindow()
         {

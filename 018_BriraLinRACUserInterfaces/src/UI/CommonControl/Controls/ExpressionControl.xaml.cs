@@ -16,12 +16,24 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.Controls
     public partial class ExpressionControl : UserControl
     {
         /// <summary>
-        /// The control is only a XAML shell with no members of its own; the constructor does
-        /// nothing beyond loading the markup.
+        /// The property lists of an ExpressionViewModel (its data context): properties, property
+        /// groups, project attributes and pile properties; a double-clicked one goes into the formula.
         /// </summary>
         public ExpressionControl()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// The property group picked in the tree goes to the view model's tree command.
+        /// </summary>
+        private void MiddleTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            var viewModel = DataContext as BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels.ExpressionViewModel;
+            if (viewModel != null && viewModel.TreeSelectionChangedCommand.CanExecute(null))
+            {
+                viewModel.TreeSelectionChangedCommand.Execute(null);
+            }
         }
     }
 }

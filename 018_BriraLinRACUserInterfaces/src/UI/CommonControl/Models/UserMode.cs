@@ -10,6 +10,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.Models
         /// maintenance.
         /// </summary>
         UseByProjectOutput,
-        UseByMethodMaintain
+        UseByMethodMaintain,
+        // The formula editors' modes: the standard editor, and one that shows the object read-only.
+        Standard,
+        ObjectReadOnly
     }
 }

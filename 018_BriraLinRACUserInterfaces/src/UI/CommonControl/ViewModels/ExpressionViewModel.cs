@@ -4,6 +4,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Input;
 using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
@@ -290,41 +291,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             }
         }
         /// <summary>
-        /// 选择的专业中间行
+        /// 选择的专业中间行: the property picked in the middle list; with nothing picked yet, the
+        /// first property of the first group stands in for the selection.
         /// </summary>
         public PropertyData SelectedMiddleItem
         {
             get
             {
-                // With nothing picked yet, the first root of the tree stands in for the selection;
-                // leaves are returned as they are.
                 var ok = _selectedMiddleItem;
 
-                if (ok == null)
+                if (ok == null && MiddleTreeDatas != null)
                 {
-                    ok = MiddleTreeDatas[0];
-                    return ok;
-
+                    ok = MiddleTreeDatas.Where(node => node.NodeToItems != null).SelectMany(node => node.NodeToItems).FirstOrDefault();
                 }
-
-                if (ok.IsLeaf)
-                {
-                    return ok;
-                }
-                // A branch resolves to a leaf by always following its first child, so picking a
-                // branch acts as picking its first leaf underneath.
-                while (true)
-                {
-                    ok = (ok as MiddleTreeNode).Nodes[0];
-                    if (ok == null)
-                    {
-                        return null;
-                    }
-                    if (ok.IsLeaf == true)
-                    {
-                        return ok;
-                    }
-                }
+                return ok;
             }
             set
             {
@@ -341,36 +321,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         {
             // 设置当前的构件类型
             CurrentComponent = type;
-            // A null Sxlx on the type keeps whatever Sxlx this instance already had, so reusing
-            // the model across types can carry the old value.
-            if (type.Sxlx != null)
+            // The configuration key is the component's kind (属性类型); a null key keeps whatever
+            // Sxlx this instance already had.
+            if (configKey != null)
             {
-                Sxlx = type.Sxlx;
+                Sxlx = configKey;
             }
             // 记录界面模式，是简易还是高级
             UserMode = userMode;
 
             // 给三个树赋值
-            PropertyDatas = AppExpService.Instance.GetPropertyDatasByComponentType(type, configKey,Sxlx);
+            PropertyDatas = ExpressionDataService.GetPropertyDatas(type, Sxlx, false);
 
-            SystemDatas = AppExpService.Instance.GetSystemDatasByComponentType(type);
-            // 装机位置                
-            if (type.Code == "100100014009004002002")
-            {
-                ZhuangJiDatas = new List<PropertyData>();
-                ZhuangJiVisibility = ModelVisibility.Collapsed;
-            }
-            else
-            {
-                // This filter reads PropertyDatas, so the property list must be loaded first.
-                // Installation positions are the property rows whose parent is ZHUANG_JI.
-                ZhuangJiDatas = PropertyDatas.Where(m => m.ParentCode == PublicString.ZHUANG_JI).ToList<PropertyData>();
-                ZhuangJiVisibility = ModelVisibility.Visible;
-            }
+            SystemDatas = ExpressionDataService.GetSystemDatas();
+            // 桩基属性: only pile component classes have them.
+            ZhuangJiDatas = ExpressionDataService.GetZhuangJiDatas(type, Sxlx);
+            ZhuangJiVisibility = ZhuangJiDatas.Count == 0 ? ModelVisibility.Collapsed : ModelVisibility.Visible;
 
-            // The tree is built from the same Sxlx as the property list, so both reflect one
-            // configuration type.
-            MiddleTreeDatas = AppExpService.Instance.SatisfyDatas(type, Sxlx);
+            // The tree groups the same properties as the property list.
+            MiddleTreeDatas = ExpressionDataService.GetTreeNode(type, Sxlx);
+            MiddleListDatas = MiddleTreeDatas.Where(node => node.NodeToItems != null).SelectMany(node => node.NodeToItems).ToList();
 
             MiddleVisibility = ModelVisibility.Visible;
         }
@@ -427,7 +397,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
 
 
         /// <summary>
-        /// 改变选择的属性
+        /// 改变选择的属性: the property double-clicked is handed on.
         /// </summary>
         private void OnPropertyDoubleClick()
         {
@@ -435,42 +405,25 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             // double-click.
             if (SelectedPropertyIndex == -1)
                 return;
-            PropertyDatas[SelectedPropertyIndex] = SelectedPropertyItem;
-            if (SelectedPropertyItem != null)
-                RaisePropertyChanged(SelectedPropertyItem.Code);
-            // Clearing the index changes what SelectedPropertyItem returns from here on.
+            var item = SelectedPropertyItem;
             SelectedPropertyIndex = -1;
-            if (AppExpService.Instance.CurrentDoubleClick != null)
-            {
-                AppExpService.Instance.CurrentDoubleClick(SelectedPropertyItem);
-            }
-
-
+            OnDoubleClick(item);
         }
 
-
-
         /// <summary>
-        /// 改变选择的装机位置
+        /// 改变选择的桩基属性
         /// </summary>
         private void OnZhuangJiDoubleClick()
         {
             if (SelectedZhuangJiIndex == -1)
                 return;
 
-            ZhuangJiDatas[SelectedZhuangJiIndex] = SelectedZhuangJiItem;
+            var item = SelectedZhuangJiItem;
             // After this reset, SelectedZhuangJiItem reads null, so the notice below tells
             // bindings the selection is gone.
             SelectedZhuangJiIndex = -1;
             RaisePropertyChanged("SelectedZhuangJiItem");
-
-            if (SelectedZhuangJiItem != null)
-                RaisePropertyChanged(SelectedZhuangJiItem.Code);
-            if (AppExpService.Instance.CurrentDoubleClick != null)
-            {
-                AppExpService.Instance.CurrentDoubleClick(SelectedZhuangJiItem);
-            }
-
+            OnDoubleClick(item);
         }
 
         /// <summary>
@@ -480,12 +433,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         {
             if (SelectedSystemIndex == -1)
                 return;
-            SystemDatas[SelectedSystemIndex] = SelectedSystemItem;
+            var item = SelectedSystemItem;
             SelectedSystemIndex = -1;
-            if (AppExpService.Instance.CurrentDoubleClick != null)
-            {
-                AppExpService.Instance.CurrentDoubleClick(SelectedSystemItem);
-            }
+            OnDoubleClick(item);
         }
 
 
@@ -494,130 +444,48 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         /// </summary>
         private void OnMiddleDoubleClick()
         {
-            // Only a resolved leaf is passed on; a null result from the getter stops here.
-            if (SelectedMiddleItem == null || SelectedMiddleItem.IsLeaf == false)
+            // Only a picked property is passed on.
+            if (SelectedMiddleItem == null)
             {
                 return;
             }
-
-
-
-            if (SelectedMiddleItem.HashParentCode(SelectedMiddleItem, PublicString.ZHUANG_JI))
-            {
-                // A leaf named "其它" ends the handler here, so the double-click callback is not
-                // invoked for it.
-                if (SelectedMiddleItem.Name == "其它")
-                {
-                    return;
-                }
-
-                if (CurrentComponent != null && CurrentComponent.ZhuanYeCategory != null)
-                {
-                    // The last three characters of the code, after every "R" is removed, pick the
-                    // discipline. For example, "R001002003" gives "003", so with ZhuanYeCategory
-                    // "2" the key is ZHUANG_JI + "1002003". The code needs at least three
-                    // characters once the "R"s are gone, or Substring throws.
-                    string zhyStr = SelectedMiddleItem.Code.Replace("R", "");
-                    var zhy = zhyStr.Substring(zhyStr.Length - 3, 3);
-                    string zjwzStr = PublicString.ZHUANG_JI + "100" + CurrentComponent.ZhuanYeCategory + zhy;
-                    var zjwzData = ZhuangJiDatas.FirstOrDefault(m => m.Code == zjwzStr);
-
-                    // When no installation position has the built code, the list stays as it is,
-                    // but the callback below still gets the item.
-                    if (zjwzData != null)
-                    {
-                        int index = ZhuangJiDatas.IndexOf(zjwzData);
-                        if (index != -1)
-                        {
-                            // The index is set before the swap so SelectedZhuangJiItem reads the
-                            // new entry for the change notice, then it is cleared again.
-                            SelectedZhuangJiIndex = index;
-                            ZhuangJiDatas[index] = SelectedMiddleItem;
-                            if (SelectedZhuangJiItem != null)
-                                RaisePropertyChanged(SelectedZhuangJiItem.Code);
-                            SelectedZhuangJiIndex = -1;
-                            RaisePropertyChanged("SelectedZhuangJiItem");
-                        }
-
-                    }
-                }
-
-            }
-            else
-            {
-                // Leaves outside the installation branch go to the property list when under
-                // PROPERTY, and to the system list otherwise. Each goes into the slot at that
-                // list's current selected index.
-                if (SelectedMiddleItem.HashParentCode(SelectedMiddleItem, PublicString.PROPERTY))
-                {
-                    if (SelectedMiddleItem != null)
-                    {
-                        PropertyDatas[SelectedPropertyIndex] = SelectedMiddleItem;
-
-                        RaisePropertyChanged(SelectedMiddleItem.Code);
-                    }
-
-
-                }
-                else
-                {
-                    if (SelectedMiddleItem != null)
-                    {
-                        SystemDatas[SelectedSystemIndex] = SelectedMiddleItem;
-
-                        RaisePropertyChanged(SelectedMiddleItem.Code);
-                    }
-                }
-
-            }
-            if (AppExpService.Instance.CurrentDoubleClick != null)
-            {
-                AppExpService.Instance.CurrentDoubleClick(SelectedMiddleItem);
-            }
-
-
+            OnDoubleClick(SelectedMiddleItem);
         }
 
         /// <summary>
-        ///  装机专业中间选择
-        /// </summary>
-        private void OnZhuangJiMiddleSelected()
-        {
-            // This assumes a valid installation index is already set; unlike the double-click
-            // handler, it does no -1 check.
-            ZhuangJiDatas[SelectedZhuangJiIndex] = SelectedZhuangJiItem;
-            SelectedZhuangJiIndex = -1;
-            RaisePropertyChanged("SelectedZhuangJiItem");
-
-            if (SelectedZhuangJiItem != null)
-                RaisePropertyChanged(SelectedZhuangJiItem.Code);
-            if (AppExpService.Instance.CurrentDoubleClick != null)
-            {
-                AppExpService.Instance.CurrentDoubleClick(SelectedZhuangJiItem);
-            }
-        }
-
-        /// <summary>
-        /// 对选择区域发生变化的命令
+        /// 对选择区域发生变化的命令: the middle list shows the properties of the group picked in the
+        /// tree.
         /// </summary>
         private void OnTreeSelectionChanged()
         {
             RaisePropertyChanged("MiddleTreeDatas");
-            // The middle area collapses when no property row is selected. An installation-position
-            // node overrides that below and shows it anyway.
-            if (SelectedPropertyIndex == -1)
-                MiddleVisibility = ModelVisibility.Collapsed;
-            else
-                MiddleVisibility = ModelVisibility.Visible;
-            var node = SelectedMiddleItem;
-            if (node.HashParentCode(node, PublicString.ZHUANG_JI))
+            var node = MiddleTreeDatas == null ? null : MiddleTreeDatas.FirstOrDefault(n => n.IsSelected);
+            if (node != null)
             {
-                // Hidden rather than Collapsed keeps the installation list's layout space while it
-                // is not shown.
-                ZhuangJiVisibility = ModelVisibility.Hidden;
-                MiddleVisibility = ModelVisibility.Visible;
+                MiddleListDatas = node.NodeToItems ?? new List<PropertyData>();
             }
+            MiddleVisibility = ModelVisibility.Visible;
+        }
 
+        /// <summary>
+        /// A property picked: it is the selected property data, its code goes into the formula, and
+        /// the listeners hear of it.
+        /// </summary>
+        private void OnDoubleClick(PropertyData item)
+        {
+            if (item == null)
+            {
+                return;
+            }
+            SelectedPropertyData = item;
+            if (CanEditFormula)
+            {
+                Formual = (Formual ?? string.Empty) + item.PropertyCode;
+            }
+            if (DoubleClickEvent != null)
+            {
+                DoubleClickEvent(item);
+            }
         }
 
         #endregion
@@ -631,53 +499,203 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
 
         #region ==方法==
         /// <summary>
-        /// 获取满足条件的构件类型树数据--只有构件类型是专业时才为null
+        /// 获取满足条件的构件类型树数据: the first property group of the current component type.
         /// </summary>
         /// <returns>满足条件的构件类型树数据</returns>
         private MiddleTreeNode GetSatisfyTree()
         {
-            // Only the first FromCodes entry is used, so FromCodes must hold at least one code.
-            return AppExpService.Instance.FindTreeByCodes(this.CurrentComponent.FromCodes[0], this.CurrentComponent.ToCodes);
+            return ExpressionDataService.GetTreeNode(this.CurrentComponent, this.Sxlx).FirstOrDefault();
         }
 
         /// <summary>
-        /// 表达式是否存在
+        /// 表达式是否存在: whether the component class of the code has properties to make
+        /// expressions of.
         /// </summary>
         /// <param name="code">构件编码</param>
         /// <returns>true or false</returns>
         public bool IsSatisfyExist(string code)
         {
-            // A type counts as having an expression only if it is found and its ExpressionCode is
-            // non-empty.
-            ComponentType tp = this.CalRuleManage.FindComponentType(code);
-            if (tp == null || string.IsNullOrEmpty(tp.ExpressionCode) == true)
+            var componentClass = ExpressionDataService.GroupManager.GetComponent(code);
+            if (componentClass == null)
                 return false;
-            else
-                return true;
+            var properties = ExpressionDataService.GroupManager.GetProperties(componentClass.TypeId);
+            return properties != null && properties.Count > 0;
         }
 
         /// <summary>
-        /// 判断指定的专业集合中是否含有满足配属条件的专业
+        /// 判断指定的专业集合中是否含有满足配属条件的专业: whether a property code of the component class
+        /// contains one of the codes.
         /// </summary>
         /// <param name="code">构件类型编码</param>
         /// <param name="tpCodes">专业集合</param>
         /// <returns>true or false</returns>
         public bool IsSatisfyExist(string code, IList<string> tpCodes)
         {
-            ComponentType ct = this.CalRuleManage.FindComponentType(code);
-            if (ct == null || string.IsNullOrEmpty(ct.ExpressionCode))
+            if (!IsSatisfyExist(code))
                 return false;
             else
             {                
-                // This is a substring match on the expression code, not equality. An empty tpCodes
+                // This is a substring match on the property codes, not equality. An empty tpCodes
                 // list always gives false.
+                var componentClass = ExpressionDataService.GroupManager.GetComponent(code);
                 foreach (string s in tpCodes)
                 {
-                    if (ct.ExpressionCode.Contains(s) == true)
+                    if (ExpressionDataService.GroupManager.GetProperties(componentClass.TypeId).Any(p => p.Code != null && p.Code.Contains(s)))
                         return true;
                 }
                 return false;
             }
+        }
+        #endregion
+
+        #region ==公式编辑==
+        private string _formual;
+        private string _expressionItemName;
+        private bool _isChecked;
+        private bool _canEditFormula = true;
+
+        /// <summary>
+        /// What the formula edited is (a quantity formula or a condition).
+        /// </summary>
+        public ExpressionValueType ValueType { get; private set; }
+
+        /// <summary>
+        /// The title of the formula edited.
+        /// </summary>
+        public string ExpressionItemName
+        {
+            get { return _expressionItemName; }
+            set { _expressionItemName = value; RaisePropertyChanged("ExpressionItemName"); }
+        }
+
+        /// <summary>
+        /// The formula edited: an expression over the component's property codes, e.g. "TJ*1.05".
+        /// </summary>
+        public string Formual
+        {
+            get { return _formual; }
+            set { _formual = value; RaisePropertyChanged("Formual"); RaisePropertyChanged("ExpressionBoxValue"); }
+        }
+
+        /// <summary>
+        /// The formula as its box shows it (the same text as Formual).
+        /// </summary>
+        public string ExpressionBoxValue
+        {
+            get { return Formual; }
+            set { Formual = value; }
+        }
+
+        /// <summary>
+        /// Whether the formula editor was confirmed.
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return _isChecked; }
+            set { _isChecked = value; RaisePropertyChanged("IsChecked"); }
+        }
+
+        /// <summary>
+        /// The kind (属性类型) of the formula's component.
+        /// </summary>
+        public string LblType
+        {
+            get { return Sxlx; }
+        }
+
+        /// <summary>
+        /// How the editor was left: true with a property picked (SelectedPropertyData), false with the
+        /// typed formula, null when cancelled.
+        /// </summary>
+        public bool? RevitData { get; set; }
+
+        /// <summary>
+        /// The editor's caption.
+        /// </summary>
+        public string Data { get; set; }
+
+        /// <summary>
+        /// The units of the quantities the formula converts.
+        /// </summary>
+        public IList<string> Units { get; set; }
+
+        /// <summary>
+        /// Whether picked properties go into the formula (false while a conversion fixes it).
+        /// </summary>
+        public bool CanEditFormula
+        {
+            get { return _canEditFormula; }
+            set { _canEditFormula = value; RaisePropertyChanged("CanEditFormula"); }
+        }
+
+        /// <summary>
+        /// The property picked last.
+        /// </summary>
+        public PropertyData SelectedPropertyData { get; set; }
+
+        /// <summary>
+        /// Starts editing a formula of the component type: its properties are listed and the formula
+        /// shown.
+        /// </summary>
+        public void Initialize(ExpressionValueType valueType, ComponentType type, string formula, UserMode userMode)
+        {
+            ValueType = valueType;
+            Initialize(type, null, userMode, false);
+            Formual = formula ?? string.Empty;
+            IsChecked = false;
+            SelectedPropertyData = null;
+        }
+
+        /// <summary>
+        /// Starts editing a formula over the lists already shown (or the lists given).
+        /// </summary>
+        public void Initialize(string formula, IList<PropertyData> propertyDatas, IList<PropertyData> systemDatas)
+        {
+            if (propertyDatas != null) PropertyDatas = propertyDatas;
+            if (systemDatas != null) SystemDatas = systemDatas;
+            Formual = formula ?? string.Empty;
+            IsChecked = false;
+            SelectedPropertyData = null;
+        }
+
+        /// <summary>
+        /// A formula in its stored form: without blanks, property names replaced by their codes when
+        /// names are given, in brackets when asked.
+        /// </summary>
+        public string ExpressionFormulaFormat(string formula, bool withBrackets, IDictionary<string, string> namesToCodes)
+        {
+            if (string.IsNullOrWhiteSpace(formula))
+            {
+                return formula;
+            }
+            var result = new string(formula.Where(c => !char.IsWhiteSpace(c)).ToArray());
+            if (namesToCodes != null)
+            {
+                foreach (var pair in namesToCodes.OrderByDescending(p => p.Key.Length))
+                {
+                    result = result.Replace(pair.Key, pair.Value);
+                }
+            }
+            return withBrackets ? "(" + result + ")" : result;
+        }
+
+        /// <summary>
+        /// 乘法换算公式: the formula times each coefficient entered (the conversions' own factors are
+        /// the quota's unit, applied through its code conversion, so they do not enter the formula).
+        /// </summary>
+        public string CFZHGS(string formula, IList<string> conversions, IList<string> enteredValues)
+        {
+            if (string.IsNullOrEmpty(formula))
+            {
+                return formula;
+            }
+            var factors = (enteredValues ?? new List<string>()).Where(v => !string.IsNullOrWhiteSpace(v)).ToList();
+            if (factors.Count == 0)
+            {
+                return formula;
+            }
+            var needsBrackets = formula.IndexOfAny(new[] { '+', '-' }) >= 0;
+            return (needsBrackets ? "(" + formula + ")" : formula) + string.Concat(factors.Select(v => "*" + v.Trim()));
         }
         #endregion
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Input;
@@ -9,6 +10,7 @@ using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.Core.CalDbManager;
+using BriraLin.RAC.Core.DB.Enum;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
@@ -27,7 +29,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         private ItemFeature m_SelectedFeature;
         private IList<ItemFeature> m_pResultSearchResult;
         private string m_SearchText;
-        private int _projectNumber;
+        private string _projectNumber;
 
         /// <summary>
         /// Commands are created here and never reassigned, so bindings made once stay valid for the
@@ -100,32 +102,28 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         public ICommand DoubleClickCommand { get; private set; }
 
         /// <summary>
-        /// Empty search text clears the selection and warns instead of searching. A null result
-        /// clears both the selection and the list; otherwise the first hit becomes the selection.
+        /// Empty search text clears the selection and warns instead of searching. With no feature
+        /// containing the text the selection is cleared; otherwise the first hit becomes the
+        /// selection.
         /// </summary>
         private void searchCommand_Execute()
         {
             if (!string.IsNullOrEmpty(m_SearchText))
             {
-                ITextSearchStrategy search = new UnitWorkIndexTextSearchStrategy();
-                var searchResult = search.SearchTextByUnitWork(m_SearchText, m_ProjectFeatureDatas);
-                if (searchResult == null)
+                var searchResult = m_pResultSearchResult.Where(f => f.Feature != null && f.Feature.Contains(m_SearchText)).ToList();
+                if (searchResult.Count == 0)
                 {
-                    m_SelectedFeature = null;
-                    m_ProjectFeatureDatas = null;
+                    SelectedFeature = null;
                     MessageBox.Show("该名称不存在，请输入有效名称！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Question);
                 }
                 else
                 {
-                    // Fields are set directly, so no change notification reaches the view from
-                    // this method.
-                    m_SelectedFeature = searchResult[0];
-                    m_ProjectFeatureDatas = m_ProjectFeatureDatas;
+                    SelectedFeature = searchResult[0];
                 }
             }
             else
             {
-                m_SelectedFeature = null;
+                SelectedFeature = null;
                 MessageBox.Show("请输入名称！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Question);
             }
         }
@@ -159,53 +157,30 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         }
 
         /// <summary>
-        /// 根据工程不同 给出不同的库（清单 定额）
+        /// The features of the bill item (its number), the one with the feature id picked (the row
+        /// being changed, named by its text).
         /// </summary>
-        /// <param name="projectnumber">工程Id</param>
-        /// <param name="projectType">库类型</param>
+        /// <param name="projectnumber">清单编码</param>
+        /// <param name="parentId">特征库Id</param>
+        /// <param name="projectType">特征名称</param>
         public void InitData(string projectnumber, int parentId, string projectType)
         {
-            // Runs first to parse the project number and reset the lists before the
-            // library-specific load below.
             InitData(projectnumber);
-            // The library type string picks the query; unrecognised types leave the list null.
-            switch (projectType)
-            {
-                case "清单元素":
-                    m_ProjectFeatureDatas = this.m_CalDbDataManager.GetProjectQDFeatures(_projectNumber, parentId);
-                    break;
-                case "预算项目":
-                    m_ProjectFeatureDatas = this.m_CalDbDataManager.GetProjectStdCateroryListByProId(_projectNumber, parentId);
-                    break;
-                case "科目":
-                    m_ProjectFeatureDatas = this.m_CalDbDataManager.GetProjectQDFeatures(_projectNumber, parentId);
-                    break;
-                case "专家":
-                    m_ProjectFeatureDatas = null;
-                    break;
-                case "预算定额":
-                    m_ProjectFeatureDatas = null;
-                    break;
-                default:
-                    m_ProjectFeatureDatas = null;
-                    break;
-            }
-
+            SelectedFeature = m_ProjectFeatureDatas.FirstOrDefault(f => f.FeatureId == parentId);
         }
 
 
+        /// <summary>
+        /// The features (项目特征) of the bill item with this number in the rule database in use; none
+        /// when it has no such item.
+        /// </summary>
         public void InitData(string projectnumber)
         {
-            // Convert.ToInt32 throws FormatException for non-numeric text and OverflowException
-            // beyond int range; a null string gives 0.
-            _projectNumber = Convert.ToInt32(projectnumber);
-            m_ProjectFeatureDatas = null;
-            if (m_ProjectFeatureDatas == null)
-            {
-                m_ProjectFeatureDatas = new List<ItemFeature>();
-                m_pResultSearchResult = new List<ItemFeature>();
-
-            }
+            _projectNumber = projectnumber;
+            var dbData = m_CalDbDataManager.GetActiveDbData(ModeMap.WORKING);
+            var chapterItems = dbData == null ? null : dbData.GetChapterItemManager(ChapterItemType.Qd);
+            var item = chapterItems == null || string.IsNullOrEmpty(projectnumber) ? null : chapterItems.GetItem(projectnumber) as ItemQd;
+            ProjectFeatureDatas = item == null ? new List<ItemFeature>() : item.Features.Values.OrderBy(f => f.Id).ToList();
 
             // Both fields now refer to the same list instance, so changes to one show in the
             // other.

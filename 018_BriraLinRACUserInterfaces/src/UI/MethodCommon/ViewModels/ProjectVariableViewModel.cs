@@ -1,12 +1,12 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Input;
-using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Modeling;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 
@@ -24,14 +24,28 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         [Import]
         public ExpressionViewModel ExpressionViewModel { get; set; }
 
+        [Import]
+        public IComponentGroupManager ComponentGroupManager { get; set; }
+
+        private bool? _dialogResult;
+        private string _calculatorFormula;
+
         /// <summary>
         /// 对话框返回值
         /// </summary>
-        public bool? DialogResult { get; set; }
+        public bool? DialogResult
+        {
+            get { return _dialogResult; }
+            set { _dialogResult = value; RaisePropertyChanged("DialogResult"); }
+        }
         /// <summary>
         /// 公式
         /// </summary>
-        public string CalculatorFormula { get; set; }
+        public string CalculatorFormula
+        {
+            get { return _calculatorFormula; }
+            set { _calculatorFormula = value; RaisePropertyChanged("CalculatorFormula"); }
+        }
 
         /// <summary>
         /// 当前构件类型
@@ -112,15 +126,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         }
 
         /// <summary>
-        /// 初始化构件类型
+        /// 初始化构件类型: the formula is the one set before (the caller's).
         /// </summary>
         /// <param name="component">选择的构件</param>
-        /// <param name="data">传入的数据</param>
+        /// <param name="data">传入的数据: the component's kind (属性类型), empty for none</param>
         public void Initialize(ComponentType component, string data)
         {
             this.CurrentComponent = component;
-            this.ComponentName = component.ObjectNameCN;
-            this.CalculatorFormula = data;
+            var componentClass = this.ComponentGroupManager.GetComponent(component);
+            this.ComponentName = componentClass == null ? component.ToString() : componentClass.Name;
+            this.Sxlx = data;
+            this.RaisePropertyChanged("ComponentName");
         }
     }
 }

@@ -3,7 +3,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
     /// <summary>
     /// 工作量换算表数据
     /// </summary>
-    public class ConversionData
+    public class ConversionData : Microsoft.Practices.Prism.ViewModel.NotificationObject
     {
         /// <summary>
         /// One row of the quantity-conversion table: a property, its unit and the expression that
@@ -54,8 +54,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
         }
 
         /// <summary>
-        /// Only a flag for the add-quantity popup; setting it raises no change notification, so
-        /// bound views do not refresh on their own.
+        /// Whether the option is picked; bound check boxes follow it.
         /// </summary>
         private bool m_IsSelected;
         /// <summary>
@@ -64,7 +63,28 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
         public bool IsSelected
         {
             get { return m_IsSelected; }
-            set { m_IsSelected = value; }
+            set { m_IsSelected = value; RaisePropertyChanged("IsSelected"); }
         }
+
+        /// <summary>
+        /// The quantity's name (the same as PropertyName).
+        /// </summary>
+        public string Name
+        {
+            get { return m_PropertyName; }
+        }
+
+        /// <summary>
+        /// The conversion as text (the same as ConversionExpression).
+        /// </summary>
+        public string ConvertFormulaAsStringed
+        {
+            get { return m_ConversionExpression; }
+        }
+
+        /// <summary>
+        /// A coefficient entered for the quantity (e.g. "1.05"); empty for none.
+        /// </summary>
+        public string EnteredParameterScalar { get; set; }
     }
 }

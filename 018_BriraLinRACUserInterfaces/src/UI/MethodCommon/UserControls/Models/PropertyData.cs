@@ -67,5 +67,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
             get { return m_GroupName; }
             set { m_GroupName = value; }
         }
+
+        /// <summary>
+        /// 单位
+        /// </summary>
+        public string Unit { get; set; }
+
+        /// <summary>
+        /// 值: the property's formula (公式来源), its code until a formula is set.
+        /// </summary>
+        public string Value { get; set; }
+
+        /// <summary>
+        /// Puts the property's formula into the formula editor given as the parameter.
+        /// </summary>
+        public System.Windows.Input.ICommand ImportExpressionCommand { get; set; }
     }
 }
