@@ -7,6 +7,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.Runtime.CompilerServices;
+using BriraLin.RAC.Core.DB.Component.Options;
 
 namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
 {
@@ -30,7 +31,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         /// </summary>
         private bool IsVknqv(ModelInstance i)
         {
-            if (i == null || i.Type != ModelType.RC || string.IsNullOrWhiteSpace(i.Name))
+            if (i == null || i.ModelType != ModelType.RC || string.IsNullOrWhiteSpace(i.Name))
                 return false;
             return i.Name.EndsWith(Constant.VKNQV);
             
