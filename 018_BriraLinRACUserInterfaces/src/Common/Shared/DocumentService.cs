@@ -27,5 +27,17 @@ namespace BriraLin.RAC.UserInterfaces
                 return document == null ? null : document.RvtDocument;
             }
         }
+
+        /// <summary>
+        /// The current project model's document as the project it holds; null when none is open.
+        /// </summary>
+        public ProjectDocument ProjectDoc
+        {
+            get
+            {
+                var document = CurrentDocument;
+                return document == null ? null : new ProjectDocument(document);
+            }
+        }
     }
 }

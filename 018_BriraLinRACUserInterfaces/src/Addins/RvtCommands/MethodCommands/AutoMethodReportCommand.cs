@@ -1,34 +1,81 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.Framework;
-using BriraLin.RAC.UserInterfaces.UI.AutoMethod;
+using BriraLin.GclZaojiaAPI;
+using System;
+using System.IO;
+using System.Windows;
+using C1.WPF.FlexGrid;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
 {
     /// <summary>
-    /// 套做法报告
+    /// 审图报告
     /// </summary>
     [Transaction(TransactionMode.Manual)]
     public class AutoMethodReportCommand : BaseCommand, IExternalCommandAvailability
     {
         /// <summary>
-        /// Shows the report of the last automatic method run: the components no template fitted. The
-        /// window stays open beside Revit so that a double-clicked component can be shown.
+        /// Writes the statistics from the last check to a text report and opens it, but only when
+        /// the last result was GoOn.
         /// </summary>
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            UIDocument uiDocument = commandData.Application.ActiveUIDocument;
-            if (ValidateEnvironment(uiDocument) == false)
+            AutoCheckWindow.Instance.ShowInTaskbar = false;
+            // The statistics are read before the result flag is tested, so they come from whatever
+            // check last used the shared window.
+            string textData = AutoCheckWindow.Instance.StatisticsInfomation();
+         
+            if (AutoCheckWindow.Instance.ResultFlg == UITypeResult.GoOn)
             {
-                return Result.Cancelled;
+                var assemblyDir = StartService.Instance.ConfigService.ApplicationRootFolder;
+                // The file name carries a timestamp so each run writes a new report instead of
+                // overwriting the previous one.
+                string path = assemblyDir + "审查报告_" + DateTime.Now.ToFileTimeString() + ".txt";
+                // If a file with the same name already exists, nothing is written or opened.
+                if (!File.Exists(path))
+                {
+                    using (FileStream fs = File.Create(path))
+                    {
+                        fs.Close();
+                    }
+                    using (FileStream fs1 = new FileStream(path, FileMode.Open))
+                    {
+                        StreamWriter w = new StreamWriter(fs1);
+                        w.WriteLine("**********************************审查报告**********************************");
+                        w.WriteLine();
+                        w.Write(textData);
+                        w.Close();
+                        fs1.Close();
+                    }
+                    //弹出txt文件
+                    string s = Path.GetFullPath(path);
+                    // Collapses doubled backslashes in the full path before the file is passed to
+                    // the shell to open with its default program.
+                    string a = s.Replace(@"\\", @"\");
+                    System.Diagnostics.Process.Start(a);
+                }
             }
+            else if (AutoCheckWindow.Instance.ResultFlg == UITypeResult.Nothing)
+            {
+                //当前构件未出问题
+            }
+            else if (AutoCheckWindow.Instance.ResultFlg == UITypeResult.Nomodeldata)
+            {
+                AutoCheckWindow.Instance.ShowInformation(this, false);
 
-            AutoMethodReportView view = MefContainer.Container.GetExportedValue<AutoMethodReportView>();
-            view.ShowInTaskbar = false;
-            view.Initialize(commandData.Application);
-            view.Show();
+            }
+            else
+            {
+                // The grid is created only so the shared header setup runs before the message is
+                // shown; it is not shown here.
+                C1FlexGrid grdCheckResult = new C1FlexGrid();
+                // 设置数据表格列头
+                EngineerAutoCheck.Instance.InitFlexGridHeader(grdCheckResult);
+                AutoCheckWindow.Instance.ShowInformation(this, true);
+            }
             return Result.Succeeded;
+            
         }
 
         #region IExternalCommandAvailability 成员

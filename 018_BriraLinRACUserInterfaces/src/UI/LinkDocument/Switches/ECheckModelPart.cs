@@ -6,6 +6,8 @@ namespace BriraLin.RAC.UserInterfaces
     public enum ECheckModelPart
     {
         /// <summary>The models linked into the project.</summary>
-        ModelLink
+        ModelLink,
+        /// <summary>The project's own components.</summary>
+        ModelElement
     }
 }

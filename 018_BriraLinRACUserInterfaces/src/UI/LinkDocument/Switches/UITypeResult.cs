@@ -6,6 +6,18 @@ namespace BriraLin.RAC.UserInterfaces
     public enum UITypeResult
     {
         Succeed,
-        Fail
+        Fail,
+        /// <summary>The automatic method left components without a method: the window shows them.</summary>
+        GoOn,
+        /// <summary>Every component took a method.</summary>
+        Nothing,
+        /// <summary>No project is open.</summary>
+        Unopenned,
+        /// <summary>A run is going on.</summary>
+        HasActive,
+        UpLoadDataSerErr,
+        GetDataSerErr,
+        /// <summary>The project has no components.</summary>
+        Nomodeldata
     }
 }

@@ -30,5 +30,13 @@ namespace BriraLin.RAC.UserInterfaces
             MessageBox.Show("请先打开工程。", "BriraLin", MessageBoxButton.OK, MessageBoxImage.Warning);
             return false;
         }
+
+        /// <summary>
+        /// Whether the automatic method's window can show: a project model is open.
+        /// </summary>
+        public static bool ShowAutoEngineer()
+        {
+            return ShowLinkDocAutoEngineer();
+        }
     }
 }
