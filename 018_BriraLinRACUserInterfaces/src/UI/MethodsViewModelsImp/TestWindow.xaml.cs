@@ -1,5 +1,4 @@
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.UserControls;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp
