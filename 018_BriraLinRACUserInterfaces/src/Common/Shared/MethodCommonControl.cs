@@ -49,6 +49,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.UserControls
                 case ModeDefine.QdParam: header.Text = "清单做法（参数）"; break;
                 case ModeDefine.DeDefine: header.Text = "定额做法（构件定义）"; break;
                 case ModeDefine.DeInstance: header.Text = "定额做法（构件实例）"; break;
+                case ModeDefine.EditModel: header.Text = "做法编辑"; break;
                 default: header.Text = "定额做法（参数）"; break;
             }
         }

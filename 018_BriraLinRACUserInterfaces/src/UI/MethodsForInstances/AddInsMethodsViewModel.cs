@@ -86,6 +86,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsForInstances
 
         private void OnMethodSelected(BriraLin.RAC.UserInterfaces.Common.SelectableTreeNode node)
         {
+            var methodSet = node as MethodSetViewModel;
+            if (methodSet != null)
+                this.methodsProcesser = new DefaultMethodViewModel(methodSet.MethodSetModel);
         }
 
         private Dictionary<string, ComponentTypeNode> ComponentTypeNodeDic;
@@ -168,9 +171,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsForInstances
         {
             this.PreviewTreeDatas = new ObservableCollection<SelectableTreeNode>();
             this.revitModelManager = Singleton<IRevitModelManager>.Instance;
-            // Reads the component group manager through an event object at construction time. It
-            // relies on the singleton already existing.
-            this.componentGroupManager = Singleton<IRevitModelManager>.Instance.GetEvent<IComponentGroupManagerCreatedEvent>().ComponentGroupManager;
+            // Reads the add-in's component group manager at construction time. It relies on the
+            // singleton already existing.
+            this.componentGroupManager = Singleton<IComponentGroupManager>.Instance;
             this.OnSelectEvent();
         }
     }

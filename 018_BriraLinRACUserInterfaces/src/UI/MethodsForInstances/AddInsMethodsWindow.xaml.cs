@@ -30,6 +30,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsForInstances
         public AddInsMethodsWindow()
         {
             this.InitializeComponent();
+            // The node picked in the tree is the method the instances are given.
+            this.treeView.SelectedItemChanged += (sender, e) =>
+                this.AddInsMethodsViewModel.SelectedTreeNodeChangedCommand.Execute(e.NewValue as SelectableTreeNode);
+        }
+
+        /// <summary>
+        /// The picked method becomes the instances' method; without one picked nothing changes.
+        /// </summary>
+        private void OnConfirm(object sender, RoutedEventArgs e)
+        {
+            if (this.AddInsMethodsViewModel.MethodViewModel != null)
+            {
+                this.AddInsMethodsViewModel.Save();
+            }
+            this.DialogResult = true;
         }
 
         private void OnSelectEvent()

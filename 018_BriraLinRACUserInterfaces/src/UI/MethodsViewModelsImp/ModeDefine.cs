@@ -10,6 +10,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp
         QdParam,
         DeDefine,
         DeInstance,
-        DeParam
+        DeParam,
+
+        /// <summary>
+        /// The method panel's editing of the methods shown (the instance method window leaves it so).
+        /// </summary>
+        EditModel,
+
+        /// <summary>
+        /// The method import/export windows over a method database file (file); the measure plug-in and the MEP
+        /// measure types (plugin, pipe, cable, aperture) are another product's: nothing here opens them so.
+        /// </summary>
+        file,
+        plugin,
+        pipe,
+        cable,
+        aperture
     }
 }

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsForInstances.ViewModels
 {
@@ -14,6 +18,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsForInstances.ViewModels
         {
             get { return strComponentTypeName; }
             set { strComponentTypeName = value; RaisePropertyChanged("ComponentTypeName"); }
+        }
+
+        /// <summary>
+        /// The number of the component type (ModelInstance.ComponentTypeId).
+        /// </summary>
+        public string ComponentTypeId { get; private set; }
+
+        /// <summary>
+        /// The node of a component type (its number as text) with the methods its instances can be given; it shows
+        /// the name of the type's component class.
+        /// </summary>
+        public ComponentTypeNode(string componentTypeId, IEnumerable<MethodSetViewModel> methodSets)
+        {
+            ComponentTypeId = componentTypeId;
+            int type;
+            var componentClass = int.TryParse(componentTypeId, out type)
+                ? Singleton<IComponentGroupManager>.Instance.GetComponent((ComponentType)type)
+                : null;
+            strComponentTypeName = componentClass == null ? componentTypeId : componentClass.Name;
+            foreach (var methodSet in methodSets)
+            {
+                Children.Add(methodSet);
+            }
         }
     }    
 }

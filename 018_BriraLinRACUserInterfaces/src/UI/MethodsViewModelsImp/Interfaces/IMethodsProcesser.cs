@@ -1,3 +1,6 @@
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
+
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
 {
     /// <summary>
@@ -13,5 +16,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
         void Load();
 
         void Save();
+
+        /// <summary>
+        /// The method (template) the processer hands to the instances it is assigned to.
+        /// </summary>
+        MethodTemplateBase MethodSetModel { get; }
+
+        /// <summary>
+        /// Makes the instance's method of the method its assignment names, in the project model's method manager.
+        /// </summary>
+        void DealWithRefProWhenPack(ModelInstance modelInstance);
     }
 }
