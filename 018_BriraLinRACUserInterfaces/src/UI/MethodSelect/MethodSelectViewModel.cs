@@ -7,21 +7,11 @@ using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces.IViewInterface;
-using BriraLin.RAC.UserInterfaces.UI.MethodSelect.Methods;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.Method;
-using BriraLin.RAC.Core.Core.ViewCommand;
-using BriraLin.RAC.Core.CoSysEventWithArgs;
 using System.Linq;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Parameter;
-using BriraLin.RAC.Core.DB.Parameter.Types;
-using BriraLin.RAC.Core.DB.Parameter.Instances;
-using BriraLin.RAC.Core.DB.Parameter.Instances.Request;
-using BriraLin.RAC.Core.Net.WcfClient.CalDbData;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect
 {

@@ -7,10 +7,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Data;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Providers;
-using BriraLin.RAC.UserInterfaces.Core;
-using BriraLin.RAC.Core.Utilities;
-using BriraLin.GUI.Widgets;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.CellFactorys
 {

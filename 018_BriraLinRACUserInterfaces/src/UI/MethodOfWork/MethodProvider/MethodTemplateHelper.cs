@@ -1,11 +1,7 @@
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using System.Windows.Controls;
-using BriraLin.RAC.Core.DB.ListQuantitative;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.UserControls;
 using C1.WPF.FlexGrid;
-using BriraLin.RAC.Core.Utilities;
-using BriraLin.GUI.Widgets;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.MethodProvider
 {

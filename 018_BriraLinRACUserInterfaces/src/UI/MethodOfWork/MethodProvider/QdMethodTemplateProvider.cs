@@ -5,15 +5,9 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Models;
-using BriraLin.RAC.UserInterfaces.Core;
 using System.Windows.Controls;
-using BriraLin.RAC.Core.DB.ListQuantitative;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.UserControls;
-using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Providers;
 using System.Collections;
-using BriraLin.RAC.Core.DB.MethodOfWork.PropertyInfo;
-using BriraLin.RAC.Core.Utilities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.MethodProvider
 {

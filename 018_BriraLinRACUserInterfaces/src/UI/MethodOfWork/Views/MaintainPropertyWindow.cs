@@ -1,6 +1,5 @@
 using System.ComponentModel.Composition;
 using System.Windows.Controls;
-using BriraLin.RAC.Common.MultiLanguage;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels;
 

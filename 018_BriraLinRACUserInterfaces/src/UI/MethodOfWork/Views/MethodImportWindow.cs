@@ -5,17 +5,11 @@ using System.Windows;
 using System.Windows.Controls;
 using Autodesk.Revit.UI;
 using C1.WPF.FlexGrid;
-using BriraLin.RAC.Common.Controls.BorderLessTabctrl;
-using BriraLin.RAC.Common.Method;
-using BriraLin.RAC.Common.MultiLanguage;
-using BriraLin.RAC.Common.Simps;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation;
-using BriraLin.RAC.UserInterfaces.UI.MethodsLayout.Models;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using MinotraUtility;
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
 {
     /// <summary>

@@ -1,11 +1,9 @@
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
-using BriraLin.RAC.Common.MultiLanguage;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
-using MinotraUtility;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
 {

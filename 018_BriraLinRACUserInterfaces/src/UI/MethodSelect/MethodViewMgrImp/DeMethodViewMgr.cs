@@ -12,27 +12,9 @@ using Microsoft.Practices.Prism.ViewModel;
 using C1.WPF.FlexGrid;
 using System.Windows.Input;
 using BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels.MethodDataService;
-using BriraLin.RAC.UserInterfaces.UI.NumberComponentsImp;
 using BriraLin.RAC.UserInterfaces.Helpers;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
-using BriraLin.RAC.UserInterfaces.NumberComponentsImpHelpers;
-using BriraLin.RAC.Core.DB.ProjectionManager;
-using BriraLin.RAC.Core.Core.MethodOfWorkManager.preloadDataManager;
-using BriraLin.RAC.Core.DB.Quota;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.ViewModels;
-using BriraLin.RAC.Core.DB.MethodOfWork.EquipmentTemplate;
-using BriraLin.RAC.Core.DB.Process;
-using BriraLin.RAC.Core.DB.MethodOfWork.GoldTemplate;
-using BriraLin.RAC.Core.DB.MethodOfWork.MaterialTemplate;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.MethodTemplateServicesImp;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.MethodModelInputImp;
-using BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels.MethodSelectImp;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
-using BriraLin.Framework.UI;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.NumberComponentsImpHelpers;
-using BriraLin.RAC.Core.Core.QuotaManager;
-using BriraLin.RAC.Core.DB.QuotaService;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp

@@ -1,27 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.Core.QuotaManager;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.MethodOfWork.EquipmentTemplate;
-using BriraLin.RAC.Core.DB.MethodOfWork.GoldTemplate;
-using BriraLin.RAC.Core.DB.MethodOfWork.MaterialTemplate;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.UserInterfaces.Helpers;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.MethodModelInputImp;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.MethodTemplateServicesImp;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
-using BriraLin.RAC.Core.DB.MethodOfWork.CreateComponent;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.Core.MethodOfWorkManager.preloadDataManager;
-using BriraLin.RAC.Core.DB.Process;
 using BriraLin.RAC.UserInterfaces.UI.MethodSelect.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels.MethodDataService;
-using BriraLin.RAC.Core.DB.QuotaService;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp
 {

@@ -1,9 +1,7 @@
 namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
 {
     using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
-    using BriraLin.RAC.UserInterfaces.UI.MethodSelect.Enums;
     using BriraLin.RAC.UserInterfaces.UI.MethodSelect.Interfaces;
-    using BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodDatas;
 
     public class QdDeDataView : Microsoft.Practices.Prism.ViewModel.NotificationObject, IMethodDataView
     {

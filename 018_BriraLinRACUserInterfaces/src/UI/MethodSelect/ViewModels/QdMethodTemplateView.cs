@@ -12,7 +12,6 @@ using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using System.Windows;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
-using BriraLin.RAC.UserInterfaces.UI.AddMethod.MethodModelInputImp;
 using BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels.MethodDataService;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels

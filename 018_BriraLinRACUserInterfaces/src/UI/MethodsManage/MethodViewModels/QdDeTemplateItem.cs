@@ -1,4 +1,3 @@
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.De;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;

@@ -6,23 +6,13 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Methods;
-using BriraLin.RAC.Core.DB.Methods.Enums;
-using BriraLin.RAC.Core.DB.Methods.Models;
-using BriraLin.RAC.Core.DB.Methods.Params;
-using BriraLin.RAC.Core.DB.Methods.Sections;
-using BriraLin.RAC.Core.DB.Methods.Volumes;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.RacGlobals;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels.DataDealModeViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewModels;
-using BriraLin.RAC.UserInterfaces.Utility;
-using MessageBoxs;
 using MessageBox = System.Windows.MessageBox;
 
 

@@ -1,10 +1,8 @@
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Extension;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels;
-using BriraLin.RAC.UserInterfaces.Utility;
 using Microsoft.Practices.Prism.ViewModel;
 using NPOI.HSSF.UserModel;
 using System;

@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Events.UIMessages;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels;
 using System;
@@ -10,11 +9,8 @@ using System.Windows;
 using System.Windows.Input;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls;
-using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodsManageViews;
 using IMessageBoxService = BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.MessageBox.IMessageBoxService;
-using BriraLin.RAC.UserInterfaces.UI.PartWork.FeedingPointManager.Controls;
 using System.Collections.Generic;
-using BriraLin.RAC.Core.Log;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews;
 using Microsoft.Practices.Prism.Commands;
 

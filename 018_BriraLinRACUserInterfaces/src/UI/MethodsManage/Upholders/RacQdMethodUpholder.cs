@@ -7,23 +7,13 @@ using BriraLin.RAC.Core.Core;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Methods;
-using BriraLin.RAC.Core.DB.Methods.Enums;
-using BriraLin.RAC.Core.DB.Methods.ExpressionEditor.Converters;
-using BriraLin.RAC.Core.DB.MethodSetting;
-using BriraLin.RAC.Core.Decrypt;
-using BriraLin.RAC.Core.ServiceProxies;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.RacGlobals;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces;
-using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodsManagers;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels.DataDealModeViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewOptioner;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.Upholders
 {

@@ -1,11 +1,7 @@
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.DataEntityNavigator;
-using BriraLin.RAC.UserInterfaces.UI.ErrorAnalyze;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces;
-using BriraLin.RAC.UserInterfaces.UI.ReportView;
-using BriraLin.RAC.UserInterfaces.UI.SimpleDownload;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewModels

@@ -11,9 +11,7 @@ using BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels;
-using krplus = BriraLin.RAC.Core.DB.LuaLibrary0;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.LuaEngine;
 using System.Linq;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewModels

@@ -6,7 +6,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.CellFactorys
     using System.Windows.Media;
     using C1.WPF.FlexGrid;
     using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-    using Autodesk.Revit.DB.Structure.StructuralSections;
 
     /// <summary>
     /// 单个表格单元

@@ -5,7 +5,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.CellFactorys
     using System.Windows.Data;
     using C1.WPF.FlexGrid;
     using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-    using Autodesk.Revit.DB.Structure.StructuralSections;
 
     public partial class QdMethodCellFactory : CellFactory
     {

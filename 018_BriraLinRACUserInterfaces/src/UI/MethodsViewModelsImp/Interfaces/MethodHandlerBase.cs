@@ -3,9 +3,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
     using System;
     using System.Linq;
     using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-    using BriraLin.RAC.Core.DB.Entities;
     using Autodesk.Revit.DB;
-    using BriraLin.RAC.Core.Core.Define;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Component.Defines;
     using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services;

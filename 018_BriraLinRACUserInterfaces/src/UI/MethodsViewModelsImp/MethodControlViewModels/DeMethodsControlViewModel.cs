@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Diagnostics;
-using BriraLin.RAC.Common.Services;
-using BriraLin.RAC.Core.DB.Cal;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
-using BriraLin.RAC.Core.Infrastructure;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
 using System.Collections.Generic;
 

@@ -1,6 +1,4 @@
-using BriraLin.RAC.Common.Services;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.DB.Cal;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels;

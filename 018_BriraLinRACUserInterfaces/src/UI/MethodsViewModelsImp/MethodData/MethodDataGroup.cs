@@ -1,11 +1,6 @@
-using BriraLin.RAC.Core.DB.MethodOfWork.Basic.Output;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
-using BriraLin.RAC.Core.DB.Part.Section.Item;
-using BriraLin.RAC.Core.DB.Part.Section.Item.Rls;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.DB.Part.Section.Properties;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Core.UI.ViewModels.RacInterface.MethodConfigViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewModels;

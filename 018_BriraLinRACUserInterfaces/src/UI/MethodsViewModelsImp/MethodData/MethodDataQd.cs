@@ -3,34 +3,17 @@ using System.Linq;
 using System.Windows;
 using BriraLin.RAC.Core;
 using System.Collections.Generic;
-using BriraLin.RAC.Core.UI.Views;
-using BriraLin.RAC.Core.UI.ViewModels;
-using BriraLin.RAC.Core.Utilities;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
-using BriraLin.RAC.Core.DB.Part.Section.Item;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork;
 using Microsoft.Practices.Prism.Commands;
-using BriraLin.RAC.Core.DB.ExpressionCalculator.Expressions;
-using BriraLin.RAC.Core.DB.PartMember;
-using BriraLin.RAC.Core.DB.MethodOfWork.Basic;
-using BriraLin.RAC.Core.DB.Part.Info;
-using BriraLin.RAC.Core.DB.Part.Section.Item.Rls;
-using RacDBCore.SubProjectQD;
-using BriraLin.RAC.Core.UI.Dialogs.Ref;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Core.UI.ViewModels.RacInterface;
-using BriraLin.RAC.Core.UI.ViewModels.RacInterface.MethodConfigViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp;
-using BriraLin.RAC.Core.DB.MethodOfWork.Basic.Output;
-using BriraLin.RAC.Core.DB.Part;
-using BriraLin.RAC.Core.UI.ViewModels.RacInterface.MethodConfigViewModels.MethodData;
-using BriraLin.RAC.UserInterfaces.UI.Dialogs;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
 {

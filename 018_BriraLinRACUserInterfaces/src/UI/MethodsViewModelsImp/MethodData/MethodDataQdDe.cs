@@ -1,6 +1,5 @@
 using System;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using Microsoft.Practices.Prism.Commands;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Input;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Commanding;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;

@@ -3,26 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.MethodOfWork.DbOperation;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common.SchedulingManager;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.CheckData;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.Language;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.ComponentLinkData;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.OEStructSetData;
 
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers.work;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.QdDeData;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.SubSpanQdDeData;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.SubSpanStageInstallData;
 using BriraLin.RAC.Core.DB.MethodOfWork;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
-using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.DemandItems;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 
 

@@ -5,15 +5,8 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common.CheckMessageManager;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.Core.SysApp;
 
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common.SchedulingManager;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.QdDeData;
-using BriraLin.RAC.Core.Language;
-using BriraLin.RAC.Core.RACService;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;

@@ -1,8 +1,5 @@
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common.DatesManager;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.DB.Component.MethodParams;
 using BriraLin.RAC.Core.DB.Component;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers

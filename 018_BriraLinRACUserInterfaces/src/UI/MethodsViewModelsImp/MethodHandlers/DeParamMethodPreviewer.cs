@@ -1,14 +1,8 @@
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
 
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.QdDeData;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Common.DatesManager;
-using BriraLin.RAC.Core.DB.Component.MethodParams;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData.ComponentLinkData;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
 {

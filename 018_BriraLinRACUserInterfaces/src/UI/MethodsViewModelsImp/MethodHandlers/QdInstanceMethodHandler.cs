@@ -8,7 +8,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.Core.Utils.MathUtils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
 {

@@ -7,7 +7,6 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.Core.Utils.MathUtils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
 {

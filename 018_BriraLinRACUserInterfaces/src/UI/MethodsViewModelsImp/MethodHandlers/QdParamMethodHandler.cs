@@ -1,5 +1,4 @@
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.Utils.MathUtils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
 {

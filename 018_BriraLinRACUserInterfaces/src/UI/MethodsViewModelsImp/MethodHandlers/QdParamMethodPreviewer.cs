@@ -1,7 +1,6 @@
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.Core.Utils.MathUtils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
 {

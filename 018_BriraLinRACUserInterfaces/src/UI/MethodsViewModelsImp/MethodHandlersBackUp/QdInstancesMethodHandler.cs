@@ -1,20 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.Core.MethodOfWork.Method;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.Core.ModelDbIO;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
-using BriraLin.RAC.Core.DB.Model;
-using BriraLin.RAC.Major.RevitApiAdapter.Core;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ModelReaders;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodsHandles;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlersBackUp
 {

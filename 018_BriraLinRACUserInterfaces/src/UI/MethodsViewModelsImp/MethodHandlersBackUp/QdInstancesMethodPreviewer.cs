@@ -1,26 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.Core.Cache.CacheFacades;
-using BriraLin.RAC.Core.Core.MethodOfWork;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
-using BriraLin.RAC.Core.Core.ModelDbIO;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Core.Services;
-using BriraLin.RAC.Core.Core.Services.Exceptions;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
-using BriraLin.RAC.Core.DB.Model.LocalDBAttachPublicDB;
-using BriraLin.RAC.Major.RevitApiAdapter.Core;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodsHandles;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ModelReaders;
-using BriraLin.RAC.UserInterfaces.UI.StaticMembers;
-using BriraLin.RAC.UserInterfaces.UI.Windows.Management;
-using BriraLin.RAC.UserInterfaces.UI.ViewModels.ModelReader;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlersBackUp
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.De;
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services
 {
     /// <summary>

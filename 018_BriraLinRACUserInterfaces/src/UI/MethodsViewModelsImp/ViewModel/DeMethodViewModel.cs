@@ -4,17 +4,12 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
-using BriraLin.RAC.Core.DB.AppLib;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Configuration;
 using BriraLin.RAC.Core.DB.MethodOfWork;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
-using BriraLin.RAC.Core.EcmUtil;
-using BriraLin.RAC.UserInterfaces.UI.ComponentModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
-using BriraLin.RAC.UserInterfaces.Util;
 using Microsoft.Win32;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModel

@@ -4,14 +4,10 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Modeling.Core;
-using BriraLin.RAC.UserInterfaces.Dialogs;
-using BriraLin.RAC.UserInterfaces.Dialogs.Views;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewModels;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Tools;
 using System.Collections.ObjectModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodSource;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 

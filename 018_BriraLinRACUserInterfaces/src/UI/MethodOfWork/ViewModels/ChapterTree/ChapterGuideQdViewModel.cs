@@ -9,9 +9,7 @@ using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views;
-using BriraLin.RAC.UserInterfaces.UserServiceReference;
 using BriraLin.RAC.Core.DB.MethodOfWork;
-using BriraLin.RAC.Core.DB.MethodOfWork.ChapterTree;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.ChapterTree
 {

@@ -7,19 +7,12 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Collections.ObjectModel;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.ExtensionService.Core.Interface;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.Core.ActionFacade;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Core.DataEntity.DataDefines;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.UserInterfaces.Views.Components;
-using BriraLin.RAC.UserInterfaces.ViewModels.Containers;
-using BriraLin.RAC.UserInterfaces.ViewModels.Views;
-using BriraLin.RAC.UserInterfaces.UI.WinForms;
 namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation
 {
     [Export]

@@ -15,12 +15,10 @@ using BriraLin.RAC.Core.DB.MethodOfWork;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.UserInterfaces.Properties;
 
-using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Templates;
 
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.ItemDetail;
 
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
-using BriraLin.RAC.UserInterfaces.ViewModels.ChineseCalculateTool;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces;
