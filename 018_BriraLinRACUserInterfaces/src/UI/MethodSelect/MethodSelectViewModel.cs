@@ -9,6 +9,8 @@ using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Core.ViewCommand;
+using BriraLin.RAC.Core.CoSysEventWithArgs;
 using System.Linq;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -252,14 +254,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect
 
             methsForComps.Clear();
 
-            string[] compNames = this.CalDbDataManager.GetAllComponentTypeNames();
+            string[] compNames = this.DataProvider.GetAllComponentTypeNames();
 
             //移除缓存数据--方法工作项
-            this.CalDbDataManager.MethodContainer.ClearMethodInstanceData();  
+            this.DataProvider.MethodContainer.ClearMethodInstanceData();  
 
             foreach (var compName in compNames)
             {
-                ComponentType methTemplate = this.CalDbDataManager.GetComponentTypeByName(compName) as ComponentType;
+                ComponentType? methTemplate = this.DataProvider.GetComponentTypeByName(compName) as ComponentType?;
 
                 // Names that do not resolve to a ComponentType are skipped and get no mapping.
                 if (null == methTemplate)
@@ -285,14 +287,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect
         }
 
         /// <summary>
-        /// Stores the handler and fills the method library control; call this before the dialog is
+        /// Stores the handler and fills the component types and the method library; call this before the dialog is
         /// shown.
         /// </summary>
         public void Initialize(IMethodHandler methodHandler)
         {
             this.methodHandler = methodHandler;
 
-            methodHandler.MethodLibraryControl.FillContents();
+            FillContents();
         }
         #endregion
 
@@ -331,7 +333,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect
 
         #region 私有方法
 
-        [Import]
+        // The templates are read through the data provider; a project's template manager is no part of the container.
+        [Import(AllowDefault = true)]
         private IMethodTemplateManager methodTemplateManager;
 
         [Import]

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.Interfaces
 {
@@ -59,5 +60,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.Interfaces
         /// This writes the edited view fields back to the wrapped template.
         /// </summary>
         void ConfirmModifiedDatas();
+
+        /// <summary>
+        /// The method's place in its component type's list.
+        /// </summary>
+        MethodPreview Preview { get; }
+
+        /// <summary>
+        /// The method as the selection keeps it for its component type.
+        /// </summary>
+        IMethodTemplate ToMethodTemplate();
+
+        /// <summary>
+        /// Shows the values the method keeps besides its items.
+        /// </summary>
+        void ApplyParameterValueData(StorageDataValue dataValue);
     }
 }

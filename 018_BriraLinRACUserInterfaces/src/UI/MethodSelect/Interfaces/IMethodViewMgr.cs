@@ -32,5 +32,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.Interfaces
         void SetDown(MethodTemplateBase template);
 
         void Delete(MethodTemplateBase template);
+
+        /// <summary>
+        /// The view of an empty method, for a component type whose library has none.
+        /// </summary>
+        IMethodTemplateView CreateCommonMethodViewModel();
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
@@ -17,6 +18,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp
     /// <summary>
     /// 清单工法管理器
     /// </summary>
+    [Export(typeof(IMethodViewMgr))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
     public class QdMethodViewMgr : IMethodViewMgr
     {
         #region Field
@@ -25,7 +28,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp
 
         public IMethodTemplateManager MethodTemplateManager
         {
-            set { _MethodTemplateManager = value; }
+            set { _MethodTemplateManager = value; QdMethodTemplateView.MethodTemplateManager = value; }
         }
         #endregion
 
@@ -47,21 +50,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp
 
         #region Implementation of IMethodTemplateManager
         /// <summary>
-        /// Same per-type layout as the quota manager: every bill-of-quantities template is paired
-        /// with every component type. The QdMethodTemplateView constructor then indexes each
-        /// template by that type, so a template without an entry for some type throws here.
+        /// Same per-type layout as the quota manager: each component type (keyed by its class name) gets
+        /// views of the bill-of-quantities templates kept for it. A duplicate name makes Dictionary.Add throw.
         /// </summary>
         public Dictionary<String, List<IMethodTemplateView>> Analysis()
         {
             var methodViewDic = new Dictionary<string, List<IMethodTemplateView>>();
             var componentTypes = SubProjectModule.ComponentTypes;
-            var qdMethodTemplates = _MethodTemplateManager.QdMethodTemplates;
+            var qdMethodTemplates = _MethodTemplateManager.GetAllQdMethodTemplates();
             foreach (var componentType in componentTypes)
             {
                 var methodTemplates =
-                    qdMethodTemplates.Select(qd => new QdMethodTemplateView(qd, componentType));
+                    qdMethodTemplates.Where(qd => qd.ComponentName == componentType.Name).Select(qd => new QdMethodTemplateView(qd, componentType.TypeId));
                 var methodViews = methodTemplates.Cast<IMethodTemplateView>().ToList();
-                methodViewDic.Add(componentType.Key, methodViews);
+                methodViewDic.Add(componentType.Name, methodViews);
             }
             return methodViewDic;
         }
@@ -69,22 +71,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp
         #endregion
 
         /// <summary>
-        /// Mirrors the quota lookup for bill-of-quantities templates. It uses the UP flag and falls
-        /// back to an empty string when nothing matches.
+        /// Mirrors the quota lookup for bill-of-quantities templates: the newest default template of
+        /// the type, when the project has components of it; an empty string when nothing matches.
         /// </summary>
         public string GetDefaultComponentName(ComponentType componentType)
         {
             var subProjectInstance = SubProjectModule.CurProject.CurSubProjectInstance;
             var currentComponentTemplates = subProjectInstance.ComponentTemplates;
-            var componentTemplate = currentComponentTemplates.FirstOrDefault(c => c.ComponentType == componentType.Key);
+            var componentTemplate = currentComponentTemplates.FirstOrDefault(c => c.TypeId == componentType);
             if (componentTemplate == null)
             {
                 return "";
             }
             var componentId = componentTemplate.Id;
-            var qdMethodTemplates = _MethodTemplateManager.QdMethodTemplates;
-            var componentIdQdMethodTemplates = qdMethodTemplates.Where(c => c.ComponentId == componentId);
-            var setUpQdMethodTemplate = componentIdQdMethodTemplates.Where(m => m.UP).OrderByDescending(d => d.CreateDate).FirstOrDefault();
+            var qdMethodTemplates = _MethodTemplateManager.GetQdMethodTemplate(componentType);
+            var componentIdQdMethodTemplates = qdMethodTemplates;
+            var setUpQdMethodTemplate = componentIdQdMethodTemplates.Where(m => m.IsDefault).OrderByDescending(d => d.CreatedDate).FirstOrDefault();
             if (setUpQdMethodTemplate != null)
             {
                 return setUpQdMethodTemplate.Name;
@@ -105,6 +107,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp
 
         public void Delete(MethodTemplateBase methodTemplateBase)
         {
+        }
+
+        /// <summary>
+        /// The view of an empty bill method of no component type.
+        /// </summary>
+        public IMethodTemplateView CreateCommonMethodViewModel()
+        {
+            return new QdMethodTemplateView(new QdMethodTemplate { Name = string.Empty, Ids = new List<int>() }, ComponentType.Null);
         }
     }
 }

@@ -13,15 +13,25 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
         /// </summary>
         private QdMethodQdItem _innerData = null;
         /// <summary>
+        /// A bill item keeps no type text and no conversions: the view holds them.
+        /// </summary>
+        private string _typeInfo;
+        private string _deConversion;
+        private string _assignConversion;
+        /// <summary>
         /// 编号
         /// </summary>
+        /// <remarks>
+        /// Getters that read the item throw if the view was built with a null item, since the
+        /// constructor accepts null without a check.
+        /// </remarks>
         public int Id
         {
-            get { return _innerData.Id; }
+            get { return _innerData.MethodItemId; }
             set
             {
                 // Writes go to the wrapped item at once; there is no undo or copy to return to.
-                _innerData.Id = value;
+                _innerData.MethodItemId = value;
                 RaisePropertyChanged("Id");
             }
         }
@@ -42,10 +52,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
         /// </summary>
         public string TypeInfo
         {
-            get { return _innerData.TypeInfo; }
+            get { return _typeInfo; }
             set
             {
-                _innerData.TypeInfo = value;
+                _typeInfo = value;
                 RaisePropertyChanged("TypeInfo");
             }
         }
@@ -54,10 +64,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
         /// </summary>
         public string ProjName
         {
-            get { return _innerData.ProjName; }
+            get { return _innerData.Name; }
             set
             {
-                _innerData.ProjName = value;
+                _innerData.Name = value;
                 RaisePropertyChanged("ProjName");
             }
         }
@@ -90,12 +100,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
         /// </summary>
         public string DeConversion
         {
-            // Getters throw if the view was built with a null item, since the constructor accepts
-            // null without a check.
-            get { return _innerData.DeConversion; }
+            get { return _deConversion; }
             set
             {
-                _innerData.DeConversion = value;
+                _deConversion = value;
                 RaisePropertyChanged("DeConversion");
             }
         }
@@ -104,10 +112,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
         /// </summary>
         public string AssignConversion
         {
-            get { return _innerData.AssignConversion; }
+            get { return _assignConversion; }
             set
             {
-                _innerData.AssignConversion = value;
+                _assignConversion = value;
                 RaisePropertyChanged("AssignConversion");
             }
         }

@@ -24,7 +24,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
             // The argument must not be null; its members are read on the next lines.
             _QdMethodFeature = qdMethodFeature;
             Feature = _QdMethodFeature.Feature;
-            FeatureValue = _QdMethodFeature.FeatureValue;
+            FeatureValue = _QdMethodFeature.Variable;
             MergeCondition = _QdMethodFeature.MergeCondition;
         }
 

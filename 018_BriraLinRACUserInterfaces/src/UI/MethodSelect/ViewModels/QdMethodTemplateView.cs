@@ -20,7 +20,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
     /// View model for one bill-of-quantities method template shown under one component type. The
     /// same template gets one instance per component type.
     /// </summary>
-    public class QdMethodTemplateView : NotificationObject, IMethodTemplateView
+    public partial class QdMethodTemplateView : NotificationObject, IMethodTemplateView
     {
         #region Field
         /// <summary>
@@ -100,33 +100,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
         }
 
         /// <summary>
-        /// Builds a single data view backed by a MethodVolumeInput filled from the sub-project
-        /// services. MethodDatas always holds exactly that one entry.
+        /// One data view per bill item of the template (the items the template manager keeps under
+        /// its ids); MethodData is the first.
         /// </summary>
         private void InitMethodData()
         {
-            var dePartnerService = SubProjectModule.DePartnerService;
-            var deTemplateService = SubProjectModule.DeTemplateService;
-            var deTeamStandardDataService = SubProjectModule.DeTeamStandardDataService;
-            var qdPartnerService = SubProjectModule.QdPartnerService;
-            var quotaService = SubProjectModule.QuotaService;
-            var processService = SubProjectModule.ProcessService;
-            var quotaElementService = SubProjectModule.QuotaElementService;
-            var measurementUnitService = SubProjectModule.MeasurementUnitService;
-            var components = SubProjectModule.ComponentTypes;
-            var curSubProjectInstance = SubProjectModule.CurSubProjectInstance;
-
-            var methodVolumeInput = new MethodVolumeInput();
-            methodVolumeInput.InitInfomation(qdPartnerService, deTemplateService, quotaService, quotaElementService, measurementUnitService, processService, deTeamStandardDataService, dePartnerService, components, curSubProjectInstance, _MethodTemplateManager);
-
-            _MethodData = new MethodDataView(methodVolumeInput);
             _MethodDatas = new List<IMethodDataView>();
-            _MethodDatas.Add(_MethodData);
-
-            // The indexer requires the template to hold an entry for this component type; a
-            // missing key throws and the constructor fails.
-            var qmt = _innerQdMethodTemplate.QdMethodTemplates[_componentType];
-            methodVolumeInput.InitMethodTemplatePara(qmt);
+            foreach (var id in _innerQdMethodTemplate.Ids ?? new List<int>())
+            {
+                var qdItem = _MethodTemplateManager.GetQdMethodQdItem(id);
+                if (qdItem != null)
+                {
+                    _MethodDatas.Add(new QdDataView(qdItem));
+                }
+            }
+            _MethodData = _MethodDatas.FirstOrDefault();
         }
 
 
@@ -137,13 +125,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
         }
 
         /// <summary>
-        /// One row per feature of the template's entry for this component type, in collection
-        /// order.
+        /// One row per feature of the template's bill items, in their order.
         /// </summary>
         private void InitFeatureDatas()
         {
-            var qmt = _innerQdMethodTemplate.QdMethodTemplates[_componentType];
-            FeatureViewDatas = qmt.QdMethodFeatureCollections.Select(feature => new QdFeatureDataView(feature)).ToList();
+            FeatureViewDatas = (_innerQdMethodTemplate.Ids ?? new List<int>())
+                .SelectMany(id => _MethodTemplateManager.GetQdMethodFeature(id))
+                .Select(feature => new QdFeatureDataView(feature)).ToList();
         }
 
         #endregion
@@ -160,12 +148,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
 
             Id = _innerQdMethodTemplate.Id;
             // Uses the current culture's short date format.
-            WriteDate = _innerQdMethodTemplate.CreateDate.ToShortDateString();
-            // The name is the component type's default set-up method, not this template's own
-            // name, so every template under one type shows the same name.
-            Name = _MethodHandler.GetDefaultComponentName(componentType);
-            MethodDescription = _MethodTemplateManager.GetDescription(_innerQdMethodTemplate);
-            AutoJudgeCondition = _MethodTemplateManager.GetConditionDescription(_innerQdMethodTemplate);
+            WriteDate = _innerQdMethodTemplate.CreatedDate.ToShortDateString();
+            Name = _innerQdMethodTemplate.Name;
+            MethodDescription = _innerQdMethodTemplate.Description;
+            AutoJudgeCondition = _innerQdMethodTemplate.JudgeCondition;
             EditConditionCommand = new DelegateCommand(EditCondition);
             InitMethodData();
             InitFeatureDatas();
@@ -173,12 +159,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodSelect.ViewModels
 
         #region command implement
         /// <summary>
-        /// The actual condition editing is delegated to DeMethodTemplateView, with this template
-        /// passed in as the one to modify.
+        /// The condition is edited on the template itself, then shown again.
         /// </summary>
         void EditCondition()
         {
-            DeMethodTemplateView.ModifyCondition(Id, EidtConditionType.Interface, InnerTemplate);
+            ModifyCondition(InnerTemplate);
         }
 
         #endregion
