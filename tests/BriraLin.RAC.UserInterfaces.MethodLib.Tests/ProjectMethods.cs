@@ -33,6 +33,11 @@ namespace BriraLin.RAC.UserInterfaces.MethodLib.Tests
             Groups.Setup(m => m.GetComponent("柱")).Returns(new ComponentClass { TypeId = ComponentType.Zhu, Name = "柱" });
             Groups.Setup(m => m.GetComponent(ComponentType.Qiang)).Returns(new ComponentClass { TypeId = ComponentType.Qiang, Name = "墙" });
             Groups.Setup(m => m.GetComponent(ComponentType.Zhu)).Returns(new ComponentClass { TypeId = ComponentType.Zhu, Name = "柱" });
+            Groups.Setup(m => m.ComponentClassesByTypes).Returns(new Dictionary<ComponentType, ComponentClass>
+            {
+                { ComponentType.Qiang, new ComponentClass { TypeId = ComponentType.Qiang, Name = "墙", Enable = true, OrderIndex = 1 } },
+                { ComponentType.Zhu, new ComponentClass { TypeId = ComponentType.Zhu, Name = "柱", Enable = true, OrderIndex = 2 } },
+            });
             Library = new MethodTemplateManager(Groups.Object);
             Own = new MethodTemplateManager(Groups.Object);
 
@@ -56,7 +61,7 @@ namespace BriraLin.RAC.UserInterfaces.MethodLib.Tests
             Library.AddQdMethodDeItem(new QdMethodDeItem { MethodItemId = billItem.MethodItemId, NumberText = "A3-1", Name = "砖墙砌筑", Unit = "10m3" });
             Library.AddQdMethodDeItem(new QdMethodDeItem { MethodItemId = billItem.MethodItemId, NumberText = "A3-2", Name = "砌筑砂浆", Unit = "m3" });
             Library.AddQdMethodFeature(new QdMethodFeature { MethodItemId = billItem.MethodItemId, Id = 1, Feature = "砖品种", Variable = "CL" });
-            WallMethod = new QdMethodTemplate { Name = "砌体墙", ComponentName = "墙", Ids = new List<int> { billItem.MethodItemId } };
+            WallMethod = new QdMethodTemplate { Id = 1, Name = "砌体墙", ComponentName = "墙", Ids = new List<int> { billItem.MethodItemId } };
             Library.AddQdMethodTemplate(WallMethod);
             var columnItem = new DeMethodDeItem { NumberText = "A4-5", Name = "矩形柱浇筑", Unit = "m3", Expression = "TJ" };
             Library.AddDeMethodDeItem(columnItem);
