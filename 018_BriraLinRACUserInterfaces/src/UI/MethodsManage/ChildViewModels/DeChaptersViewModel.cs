@@ -21,6 +21,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViewModels
         }
 
         /// <summary>
+        /// A quota item double-clicked in the quota list.
+        /// </summary>
+        public event System.Action<DeItemViewModel> DeUserIntentionDoubleClick
+        {
+            add { DeItemsViewModel.DeUserDoubleClickEvent += value; }
+            remove { DeItemsViewModel.DeUserDoubleClickEvent -= value; }
+        }
+
+        /// <summary>
         /// Has an empty body: the manager passed in by the window constructors is not stored or
         /// used.
         /// </summary>

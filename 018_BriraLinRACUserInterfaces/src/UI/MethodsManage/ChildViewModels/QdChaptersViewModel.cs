@@ -2,6 +2,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViewModels
 {
@@ -35,6 +36,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViewModels
         /// </summary>
         [Import]
         public CalRuleViewModel CalRuleViewModel { get; set; }
+
+        /// <summary>
+        /// A bill item or a quota item double-clicked in its list.
+        /// </summary>
+        public event System.Action<QdItemViewModel> QdUserIntentionDoubleClick
+        {
+            add { QdItemsViewModel.QdUserDoubleClickEvent += value; }
+            remove { QdItemsViewModel.QdUserDoubleClickEvent -= value; }
+        }
+
+        public event System.Action<DeItemViewModel> DeUserIntentionDoubleClick
+        {
+            add { DeItemsViewModel.DeUserDoubleClickEvent += value; }
+            remove { DeItemsViewModel.DeUserDoubleClickEvent -= value; }
+        }
 
         /// <summary>
         /// 设置清单和明细数据管理器

@@ -40,7 +40,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews
 
         public void UpdateDe()
         {
-            ViewModel.DeItemsViewModel.Update();
+            ViewModel.DeItemsViewModel.UpdateDeTreeViewData();
         }
 
         /// <summary>
@@ -75,11 +75,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews
         public RacDeChaptersWindow(DeChaptersViewModel deChaptersViewModel, QdDeViewModelDataManager QdDeDataManager)
         {
             ViewModel = deChaptersViewModel;
+            DataContext = deChaptersViewModel;
             deChaptersViewModel.SetQdDeDataManager(QdDeDataManager);
 
             // Owned by the application's first window, so the first window must already exist when
             // this is constructed.
-            this.Owner = App.Current.Windows[0];
+            this.Owner = System.Windows.Application.Current.Windows[0];
         }
     }
 }

@@ -45,14 +45,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews
         }
         public void UpdateQd()
         {
-            ViewModel.QdItemsViewModel.Update();
+            ViewModel.QdItemsViewModel.UpdateQdTreeViewData();
         }
         /// <summary>
         /// Loads the quota list; UpdateQd loads the bill-of-quantities list separately.
         /// </summary>
         public void Initliaize()
         {
-            ViewModel.DeItemsViewModel.Update();
+            ViewModel.DeItemsViewModel.UpdateDeTreeViewData();
         }
 
         /// <summary>
@@ -87,10 +87,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews
         public RacQdChaptersWindow(QdChaptersViewModel qdChaptersViewModel,QdDeViewModelDataManager QdDeDataManager) 
         {
             ViewModel = qdChaptersViewModel;
+            DataContext = qdChaptersViewModel;
             qdChaptersViewModel.SetQdDeDataManager(QdDeDataManager);
 
             // Sets the owner to the application's first window, which must exist at construction.
-            this.Owner = App.Current.Windows[0];
+            this.Owner = System.Windows.Application.Current.Windows[0];
         }
     }
 }
