@@ -9,7 +9,6 @@ using System.Windows;
 using System.Windows.Input;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls;
-using IMessageBoxService = BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.MessageBox.IMessageBoxService;
 using System.Collections.Generic;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews;
 using Microsoft.Practices.Prism.Commands;

@@ -7,7 +7,7 @@ using BriraLin.RAC.UserInterfaces.UI.MethodSelect.MethodViewMgrImp;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services;
 using Xunit;
 
-namespace BriraLin.RAC.UserInterfaces.MethodLib.Tests
+namespace BriraLin.RAC.UserInterfaces.Methods.Tests
 {
     /// <summary>
     /// The method select window's job through its data provider: a component type's methods listed from the method

@@ -18,7 +18,7 @@ using Moq;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-namespace BriraLin.RAC.UserInterfaces.MethodLib.Tests
+namespace BriraLin.RAC.UserInterfaces.Methods.Tests
 {
     /// <summary>
     /// A project with walls and a column: its bill and quota method managers (009), no templates of its own; the rule

@@ -8,7 +8,7 @@ using BriraLin.RAC.UserInterfaces.UI.MethodsForInstances.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModels;
 using Xunit;
 
-namespace BriraLin.RAC.UserInterfaces.MethodLib.Tests
+namespace BriraLin.RAC.UserInterfaces.Methods.Tests
 {
     /// <summary>
     /// The component method window's job: the selected components grouped by type with the methods their type can be
