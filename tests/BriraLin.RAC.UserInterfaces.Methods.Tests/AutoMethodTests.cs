@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.ComponentManager;
@@ -131,6 +134,88 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             Assert.Equal(new ComponentInstance[] { wall }, billMethods.FailedInstances);
             Assert.Null(billMethods.GetMethodInstance(wall.Guid, true));
             Assert.Contains("1个构件没有符合条件的做法", service.GetMessage());
+        }
+
+        private sealed class UpholdMethod : BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands.UpholdMethodCommand
+        {
+            public Autodesk.Revit.UI.Result Run()
+            {
+                string message = null;
+                return ExecuteInternal(null, ref message, null);
+            }
+        }
+
+        private void Serve(Autodesk.Revit.DB.Document revitDocument)
+        {
+            models.Setup(m => m.Document).Returns(new BriraLin.RvtWrapper.DB.Document(revitDocument));
+            var batch = new CompositionBatch();
+            batch.AddExportedValue(models.Object);
+            batch.AddExportedValue(ruleDatabases.Object);
+            BriraLin.Framework.MefContainer.Container = new CompositionContainer();
+            BriraLin.Framework.MefContainer.Container.Compose(batch);
+        }
+
+        [Fact]
+        public void UpholdingByTheReportSelectsTheComponentsItListsLeftWithoutAMethod()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllText(file, "<model title='Uphold' units='mm'><level id='L1' name='1F' elevation='0'/><wallType id='WT' name='墙 200' width='200'/>"
+                + "<wall id='W1' type='WT' level='L1' height='3000' start='0,0' end='6000,0'/><wall id='W2' type='WT' level='L1' height='3000' start='0,4000' end='6000,4000'/></model>");
+            var application = new Autodesk.Revit.ApplicationServices.Application();
+            var revitDocument = application.OpenDocumentFile(file);
+            var ui = new Autodesk.Revit.UI.UIApplication(application);
+            var walls = new Autodesk.Revit.DB.FilteredElementCollector(revitDocument).OfClass(typeof(Autodesk.Revit.DB.Wall)).ToElements();
+            var fitted = Wall(240, 2.5);
+            var bare = Wall(200, 1);
+            fitted.RvtId = walls[0].UniqueId;
+            bare.RvtId = walls[1].UniqueId;
+            var report = StartService.Instance.ConfigService.ApplicationRootFolder + "审查报告.txt";
+            File.WriteAllText(report, "做法方案：规则库做法模板\r\n自动套做法完成\r\n*\r\n未套清单做法的构件\r\n-\r\n图元先关系属性\r\n编号:清单做法\r\n"
+                + "墙1\t墙\t1F\t构件Id:" + bare.Guid + "\r\n*\r\n", System.Text.Encoding.Default);
+            Serve(revitDocument);
+            try
+            {
+                Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, new UpholdMethod().Run());
+            }
+            finally
+            {
+                BriraLin.Framework.MefContainer.Container = null;
+                File.Delete(report);
+                File.Delete(file);
+            }
+
+            Assert.Equal(new[] { walls[1].Id }, ui.ActiveUIDocument.Selection.GetElementIds());
+        }
+
+        private sealed class ClearMethod : BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands.ClearMethodCommand
+        {
+            public Autodesk.Revit.UI.Result Run()
+            {
+                string message = null;
+                return ExecuteInternal(null, ref message, null);
+            }
+        }
+
+        [Fact]
+        public void ClearingMethodsTakesOffTheWallsMethodsAndTheFailedList()
+        {
+            var wall = Wall(240, 2.5);
+            var bare = Wall(200, 1);
+            bare.AnalysisStatus.Results.Remove("HD");
+            Run(AutoMethodMode.CoverAutoMethod);
+            var revitDocument = new Autodesk.Revit.ApplicationServices.Application().NewProjectDocument(null);
+            Serve(revitDocument);
+            try
+            {
+                Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, new ClearMethod().Run());
+            }
+            finally
+            {
+                BriraLin.Framework.MefContainer.Container = null;
+            }
+
+            Assert.Null(billMethods.GetMethodInstance(wall.Guid, true));
+            Assert.Empty(billMethods.FailedInstances);
         }
     }
 }

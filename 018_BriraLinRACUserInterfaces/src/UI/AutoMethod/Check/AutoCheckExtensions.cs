@@ -22,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces
         }
 
         /// <summary>
-        /// Selects in Revit the components a report block lists (lines ending in "构件Id:" and the
+        /// Selects in Revit (in the active view of the document) the components a report block lists (lines ending in "构件Id:" and the
         /// component's id): those under the heading textData when it is given, else all.
         /// </summary>
         public static void ToFilterList(this string block, string textData, Document document)
@@ -49,7 +49,8 @@ namespace BriraLin.RAC.UserInterfaces
             }
             var ids = model.ModelComponentManager.GetAllComponentInstances().Where(instance => guids.Contains(instance.Guid))
                 .Select(instance => document.GetElement(instance.RvtId)).Where(element => element != null).Select(element => element.Id).ToList();
-            new UIDocument(document).Selection.SetElementIds(ids);
+            var active = new UIDocument(document).Application.ActiveUIDocument;
+            (active != null && active.Document.Equals(document) ? active : new UIDocument(document)).Selection.SetElementIds(ids);
         }
 
         /// <summary>
