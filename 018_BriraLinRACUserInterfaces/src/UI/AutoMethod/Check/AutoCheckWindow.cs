@@ -65,7 +65,8 @@ namespace BriraLin.RAC.UserInterfaces
                 ResultFlg = UITypeResult.Nomodeldata;
                 return;
             }
-            var uiApplication = new UIDocument(DocumentService.Instance.CurrentDocument).Application;
+            var document = DocumentService.Instance.CurrentDocument;
+            var uiApplication = document == null ? null : new UIDocument(document).Application;
             service = (AutoMethodService)MefContainer.Container.GetExportedValue<IAutoMethodService>();
             service.Initialize(uiApplication);
             new AutoMethodProgressable(service).DoWork();

@@ -15,6 +15,7 @@ namespace BriraLin.RAC.UserInterfaces
         Unopenned,
         /// <summary>A run is going on.</summary>
         HasActive,
+        /// <summary>Sending to or reading from a data service failed (this product has no such service).</summary>
         UpLoadDataSerErr,
         GetDataSerErr,
         /// <summary>The project has no components.</summary>
