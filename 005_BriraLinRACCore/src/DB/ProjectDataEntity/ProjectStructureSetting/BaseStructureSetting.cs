@@ -8,7 +8,7 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting
     /// Both lists start null and are never created here, so a subclass or caller must assign them
     /// before use.
     /// </summary>
-    public abstract class BaseStructureSetting
+    public abstract class BaseStructureSetting : ProjectStructureSetting
     {
         #region 属性
         /// <summary>

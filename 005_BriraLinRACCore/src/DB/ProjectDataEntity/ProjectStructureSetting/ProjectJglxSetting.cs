@@ -6,7 +6,7 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting
     /// Unlike the other settings here it does not derive from BaseStructureSetting, so it carries
     /// only its own two fields.
     /// </summary>
-    public class ProjectJglxSetting
+    public class ProjectJglxSetting : ProjectStructureSetting
     {
         public ProjectJglxSetting ()
         {

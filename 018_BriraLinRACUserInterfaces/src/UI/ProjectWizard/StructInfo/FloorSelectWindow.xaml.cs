@@ -19,7 +19,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo
         public FloorSelectWindowViewModel ViewModel
         {
             get { return this.DataContext as FloorSelectWindowViewModel; }
-            set { this.DataContext = value; }
+            set
+            {
+                this.DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") this.DialogResult = value.DialogResult;
+                };
+            }
         }
 
         /// <summary>

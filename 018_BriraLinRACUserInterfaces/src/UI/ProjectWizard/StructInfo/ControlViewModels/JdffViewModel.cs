@@ -11,7 +11,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
   using UI.ProjectWizard.StructInfo.ViewModels;
   using System.Windows;
   using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views;
-  using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Support;
 
   /// <summary>
   /// NonShared gives each import its own instance, so each screen holds its own list, selection and
@@ -118,32 +117,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
       if (this.SelectedJdff == null)
         return;
 
-      // Owner ties the dialog to the main window so it stays in front and modal over it.
-      var window = new JDFFComponentGroupView { Owner = Application.Current.MainWindow };
-      window.SetDataServices(this.JdffDataService);
-      window.ShowDialog();
-
-      // Reloads after the dialog closes, whatever its result, so edits made inside it reach JDList
-      // through DataLoaded.
-      this.JdffDataService.ReloadData();
+      // The chosen component classes become the selected row's; Save writes them.
+      this.SelectedJdff.Components = StructRowPicker.PickComponents(this.SelectedJdff.Components);
     }
 
     private void ShowLevelWindow() {
       if (this.SelectedJdff == null)
         return;
-      var window = new JdffLevelView { Owner = Application.Current.MainWindow };
-      window.ShowDialog();
+      this.SelectedJdff.Layers = StructRowPicker.PickLayers(this.SelectedJdff.Layers);
     }
 
     private void ShowComponentFeatureWindow() {
       if (this.SelectedJdff == null)
         return;
 
-      var window = new JdffComponentFeatureView { Owner = Application.Current.MainWindow };
-      // Passes the selected entry's Major so the dialog works on that entry only; SelectedJdff
-      // must not be null here.
-      window.SetDataServices(this.JdffDataService, this.SelectedJdff.Model.Major);
-      window.ShowDialog();
+      // The chosen construct types become the selected row's only.
+      this.SelectedJdff.ConstructTypes = StructRowPicker.PickConstructTypes(this.SelectedJdff.Components, this.SelectedJdff.ConstructTypes);
     }
 
 
@@ -162,13 +151,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
       if (this.JdffDataService == null)
         return;
 
-      var window = new JdffDetailView { Owner = Application.Current.MainWindow };
-      window.SetDataServices(this.JdffDataService);
-      // ShowDialog returns bool?, so a null result is not false and still triggers the reload.
-      if (window.ShowDialog() == false)
-        return;
-
-      this.JdffDataService.ReloadData();
+      // A new empty row in the list, edited in the table; Save writes it.
+      this.JdffDataService.Add();
     }
 
     public void DeleteQtcl() {

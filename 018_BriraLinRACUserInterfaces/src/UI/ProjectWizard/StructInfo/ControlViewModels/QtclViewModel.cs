@@ -12,7 +12,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
   using UI.ProjectWizard.StructInfo.DataServices;
   using UI.ProjectWizard.StructInfo.ViewModels;
   using Views;
-  using ViewModels.Support;
 
   /// <summary>
   /// NonShared gives each import its own instance with its own list, selection and DataLoaded
@@ -101,11 +100,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
 
       var list = new ObservableCollection<QiTiMaterialViewModel>();
 
-      foreach (var item in ltList.Where(m => m.Model.XZLeiXing == "竖向构件")) {
+      foreach (var item in ltList.Where(m => m.XZLeiXing == "竖向构件")) {
         list.Add(item);
       }
 
-      foreach (var item in ltList.Where(m => m.Model.XZLeiXing == "水平构件")) {
+      foreach (var item in ltList.Where(m => m.XZLeiXing == "水平构件")) {
         list.Add(item);
       }
 
@@ -116,24 +115,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
       if (this.SelectedQtcl == null)
         return;
 
-      var window = new QtclComponentView { Owner = Application.Current.MainWindow };
-      window.SetDataServices(this.QtclDataService);
-      window.ShowDialog();
-
-      // Reloads after the dialog whatever its result, so its edits reach QTList.
-      this.QtclDataService.ReloadData();
+      // The chosen component classes become the row's; Save writes them into the project.
+      this.SelectedQtcl.Components = StructRowPicker.PickComponents(this.SelectedQtcl.Components);
     }
 
     private void ShowLevelWindow() {
       if (this.SelectedQtcl == null)
         return;
 
-      var window = new QtclLevelView { Owner = Application.Current.MainWindow };
-      // Passes the selected model so the level dialog edits only that entry.
-      window.SetDataServices(this.QtclDataService, this.SelectedQtcl.Model);
-      window.ShowDialog();
-
-      this.QtclDataService.ReloadData();
+      // The chosen storeys become the selected row's only.
+      this.SelectedQtcl.Layers = StructRowPicker.PickLayers(this.SelectedQtcl.Layers);
     }
 
 
@@ -146,13 +137,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
       if (this.QtclDataService == null)
         return;
 
-      var window = new QtclDetailView { Owner = Application.Current.MainWindow };
-      window.SetDataServices(this.qtclDataService);
-      // A null dialog result is not false, so it still reloads.
-      if (window.ShowDialog() == false)
-        return;
-
-      this.QtclDataService.ReloadData();
+      // A new empty row, edited in the table; Save writes it.
+      var row = this.QtclDataService.Add();
+      if (this.QTList != null)
+        this.QTList.Add(row);
     }
 
     public void DeleteQtcl() {

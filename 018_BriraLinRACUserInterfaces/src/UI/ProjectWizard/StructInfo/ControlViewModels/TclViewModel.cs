@@ -4,7 +4,6 @@ using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views;
 using BriraLin.RAC.UserInterfaces.Utils;
-using BriraLin.RAC.UserInterfaces.WcfServices;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System;
@@ -97,11 +96,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         /// </summary>
         private void ShowComponentWindow()
         {
-            // Opened modeless and kept off the taskbar, so the wizard stays usable while it is
-            // open.
-            BCWindow dialog = new BCWindow(new ComponentTclView());
-            dialog.ShowInTaskbar = false;
-            dialog.Show();
+            // The chosen component classes become the selected row's.
+            if (SelectedTcl == null)
+                return;
+            SelectedTcl.Components = StructRowPicker.PickComponents(SelectedTcl.Components);
         }
 
         /// <summary>
@@ -109,20 +107,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         /// </summary>
         private void ShowLevelWindow()
         {
-            BCWindow dialog = new BCWindow(new LevelTclView());
-            dialog.ShowInTaskbar = false;
-            dialog.Show();
-        }
-
-
-        /// <summary>
-        /// 材料欠量窗口展示
-        /// </summary>
-        private void ShowMarterialWindow()
-        {
-            // This window is shown on the taskbar, unlike the component and floor windows.
-            BCWindow dialog = new BCWindow(new MarterialRateView());
-            dialog.Show();
+            // The chosen storeys become the selected row's.
+            if (SelectedTcl == null)
+                return;
+            SelectedTcl.Layers = StructRowPicker.PickLayers(SelectedTcl.Layers);
         }
 
 
@@ -175,8 +163,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         /// </summary>
         public void SaveData()
         {
-            // Saving is left to the service; rows added or removed here reach it only through
-            // whatever state the service shares with TList.
+            // Saving is left to the service, which holds the rows TList shows.
             this.TclDataService.SaveData();
         }
         /// <summary>

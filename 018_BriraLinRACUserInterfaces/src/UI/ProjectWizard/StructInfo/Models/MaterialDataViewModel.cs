@@ -26,6 +26,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Models
         /// </summary>
         public int Level { get; set; }
         /// <summary>
+        /// Rows of one rule share an ID.
+        /// </summary>
+        public int ID { get; set; }
+        /// <summary>
         /// 数据来源类别
         /// </summary>
         public MaterialSourceType SourceType { get; set; }

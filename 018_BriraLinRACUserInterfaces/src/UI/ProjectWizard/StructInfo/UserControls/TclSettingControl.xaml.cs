@@ -1,5 +1,7 @@
 using System.Windows.Controls;
 using C1.WPF.FlexGrid;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls
 {
@@ -24,6 +26,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls
             {
                 flexGrid.StartEditing(true, flexGrid.CurrentCell.Row + 1, flexGrid.CurrentCell.Column);
             }
+        }
+
+        /// <summary>
+        /// The grid's selected row is the view model's selected row.
+        /// </summary>
+        private void TclGrid_SelectionChanged(object sender, CellRangeEventArgs e)
+        {
+            var viewModel = this.DataContext as TclViewModel;
+            if (viewModel != null)
+                viewModel.SelectedTcl = this.TclGrid.SelectedItem as TongMaterialViewModel;
         }
     }
 }

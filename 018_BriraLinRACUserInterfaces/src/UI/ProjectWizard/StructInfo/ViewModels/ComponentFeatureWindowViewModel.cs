@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.Prism.Commands;
-using BriraLin.RAC.Common.Common.Utils;
 using System.Linq;
 using System.ComponentModel.Composition;
 
@@ -209,22 +208,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
         /// </summary>
         public void InitConstructTypeDatas()
         {
-            // Writes the field, not the property, so no change notification is raised; a view
-            // already bound to ConstructTypeDatas will not see the new list.
+            // The list is filled in the field and announced once it is whole.
             constructTypeDatas = new List<ConstructTypeData>();
 
-            // Fills one row per construct type returned for ConstructTypeID.All, in the order the
-            // service returns them.
-            foreach (var item in GroupManager.ParentProject.ProjectManager.ConstructTypeService.FindAllByEnumConstructTypeID(BriraLin.RAC.Core.DB.Component.Types.ConstructTypeID.All))
+            // Fills one row per construct type of the component library, named once each.
+            foreach (var item in GroupManager.ConstructTypes.Values.SelectMany(d => d.Values).SelectMany(l => l).GroupBy(c => c.Name).Select(g => g.First()))
             {
                 var constructTypeData = new ConstructTypeData()
                 {
-                    Name = item.Value.ToInt32().ToString(),
+                    Name = item.Name,
                     IsSelect = false
                 };
 
                 constructTypeDatas.Add(constructTypeData);
             }
+            RaisePropertyChanged(() => ConstructTypeDatas);
         }
 
         /// <summary>
@@ -243,10 +241,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             SureButtonCommand = new DelegateCommand(sureButtonCommandExecute);
             CancelButtonCommand = new DelegateCommand(cancelButtonCommandExecute);
 
-            // Requires groupManager and its Instance to be non-null; otherwise construction throws
-            // and the dialog is never created.
-            ConstructTypeName = this.GroupManager.Instance.Name;
-            ConstructName = this.GroupManager.Instance.ConstructName;
+            // The caller names the components the construct types are chosen for (ConstructName).
+            ConstructTypeName = "构件特征";
         }
     }
 }

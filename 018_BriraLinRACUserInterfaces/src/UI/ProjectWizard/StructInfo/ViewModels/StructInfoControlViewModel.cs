@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows;
@@ -8,16 +10,9 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using BriraLin.RAC.Common;
-using BriraLin.RAC.Common.Config;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.Model.ReportAdditional;
-using BriraLin.RAC.UserInterfaces.Model.ReportAdditional.Material.Member;
-using BriraLin.RAC.UserInterfaces.ReportAdditional.Common;
-using BriraLin.RAC.UserInterfaces.ReportAdditional.Utilities;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModels;
-using BriraLin.RAC.UserInterfaces.Views;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.ServiceLocation;
@@ -110,7 +105,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
                     Type t = _selectedTabItem.Tag.GetType();
                     // Only the two editable material tables get add and delete; any other tab Tag
                     // type collapses the buttons.
-                    if (t == typeof(TongMaterialViewModel) || t == typeof(GangMaterialData))
+                    if (t == typeof(TongMaterialViewModel) || t == typeof(QiTiMaterialViewModel))
                     {
                         return "Visible";
                     }
@@ -223,11 +218,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             Type t = _selectedTabItem.Tag.GetType();
             if (t == typeof(TongMaterialViewModel))
             {
-                TclViewModel.Materials.Add(new TongMaterialViewModel());
+                TclViewModel.AddTcl();
             }
-            else if (t == typeof(GangMaterialData))
+            else if (t == typeof(QiTiMaterialViewModel))
             {
-                QtclViewModel.Materials.Add(new GangMaterialData());
+                QtclViewModel.AddQtcl();
             }
         }
 
@@ -239,17 +234,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             if (t == typeof(TongMaterialViewModel))
             {
                 // With no row selected, delete does nothing.
-                if (TclViewModel.SelectedData != null)
+                if (TclViewModel.SelectedTcl != null)
                 {
-                    TclViewModel.Materials.Remove(TclViewModel.SelectedData);
+                    TclViewModel.DeleteTcl();
                 }
             }
-            else if (t == typeof(GangMaterialData))
+            else if (t == typeof(QiTiMaterialViewModel))
             {
-                if (QtclViewModel.SelectedData != null)
-                {
-                    QtclViewModel.Materials.Remove(QtclViewModel.SelectedData);
-                }
+                QtclViewModel.DeleteQtcl();
             }
         }
 
@@ -266,19 +258,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
                     //NPOI 方式
                     NpoiTool npoiTool = new NpoiTool();
                     npoiTool.OpenWorkbook(op.FileName);
-                    // The project's current lists are cleared before loading so the import
-                    // replaces them rather than merging.
-                    ProjectInfoManager.ProjectInfo.sjjcs = null;
-                    ProjectInfoManager.ProjectInfo.TclList = null;
-                    ProjectInfoManager.ProjectInfo.QtclList = null;
-                    PersistentControlViewModel persistentControlViewModel = ServiceLocator.Current.GetInstance<PersistentControlViewModel>();
-                    persistentControlViewModel.ExcelAddSjjc(new string[] { npoiTool.Sheet });
-                    // Each persistence step is awaited before the next, because the struct info
-                    // import reads what the previous step wrote.
-                    persistentControlViewModel.WaitForCompletion();
-                    npoiTool.Import();
-                    persistentControlViewModel.ExcelAddProjectStructInfo();
-                    persistentControlViewModel.WaitForCompletion();
+                    // The imported rows replace the project's rows rather than merging with them.
+                    TclViewModel.TclDataService.SaveToProjectData(npoiTool.ImportTcl());
+                    QtclViewModel.QtclDataService.SaveToProjectData(npoiTool.ImportQtcl());
+                    InitData();
                 }
                 catch
                 {
@@ -297,39 +280,25 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
 
         private void ExportExecute()
         {
-            Save save = new Save("Microsoft Excel 2003 Table (2003～2013)", "*.xls", MakeExcelCommand.XLS2003);
-            save.IfOpenFile = true;
-            save.ExportExecute();
+            SaveFileDialog save = new SaveFileDialog();
+            save.Filter = "Microsoft Excel 2003 Table (2003～2013)|*.xls";
+            if (save.ShowDialog() == true)
+            {
+                new NpoiTool().Export(save.FileName, TclViewModel.TList, QtclViewModel.QTList);
+            }
         }
 
 
 
         private void RecoveryExecute()
         {
-            InfoView info = new InfoView();
-            info.MessageContent = "操作要求为当前项目初始化，是否进行？";
-            bool? boo = info.ShowDialog();
-            // Both the dialog return value and its DialogResult must be true before the project is
-            // reset.
-            if (boo == true && info.DialogResult == true)
+            // The project's own 砼 and 砌体 settings are removed, so the system's settings apply
+            // again, and the tables are read anew.
+            if (MessageBox.Show("操作要求为当前项目初始化，是否进行？", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
             {
-                TclViewModel.Clear();
-                QtclViewModel.Clear();
-
-                // A fresh mapping replaces the stored one first, then becomes the project's
-                // in-memory mapping, so both agree.
-                MateriaFormulaMapCPViewModel mv = new MateriaFormulaMapCPViewModel();
-                ServiceLocator.Current.GetInstance<PersistentControlViewModel>().DataAdapter.MateriaFormulaMapReplace(mv);
-                ProjectInfoManager.ProjectInfo.MaterialFormulaMap = mv;
-
-                ProjectInfoManager.ProjectInfo.TclList = null;
-                ProjectInfoManager.ProjectInfo.QtclList = null;
-                PersistentControlViewModel persistentControlViewModel = ServiceLocator.Current.GetInstance<PersistentControlViewModel>();
-                string Unique = ProjectProfileHelper.Data.SelectNodeSjjc.ProjectUnique;
-                // Rebuilds the default struct info for the project of the currently selected node,
-                // then waits for it to finish.
-                persistentControlViewModel.ExcelAddProjectStructInfo(Unique);
-                persistentControlViewModel.WaitForCompletion();
+                TclViewModel.TclDataService.SaveToProjectData(new ObservableCollection<TongMaterialViewModel>());
+                QtclViewModel.QtclDataService.SaveToProjectData(new ObservableCollection<QiTiMaterialViewModel>());
+                InitData();
             }
         }
 
@@ -342,15 +311,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
 
 
         /// <summary>
-        /// Empties both tables and drops the Tcl scheme and relation plan; nothing is persisted
-        /// here.
+        /// Empties both tables; nothing is persisted here.
         /// </summary>
         public void Clear()
         {
-            TclViewModel.Materials.Clear();
-            QtclViewModel.Materials.Clear();
-            TclViewModel.Scheme = null;
-            TclViewModel.RelationPerplan = null;
+            TclViewModel.TList.Clear();
+            QtclViewModel.QTList.Clear();
         }
 
 
@@ -358,9 +324,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
         {
             try
             {
-                BriraLin.RAC.UserInterfaces.Action.ProjectWizardSaveAction action = new BriraLin.RAC.UserInterfaces.Action.ProjectWizardSaveAction(
-               TclViewModel, QtclViewModel);
-                action.Execute();
+                // Both tables are written into the project's structure settings.
+                TclViewModel.SaveData();
+                if (!QtclViewModel.QtclDataService.Save())
+                    throw new InvalidOperationException("砌体材料");
             }
             catch( Exception ex )
             {
@@ -372,16 +339,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
 
         public void InitData()
         {
-            TclViewModel.GetData();
-            QtclViewModel.GetData();
+            // The tables hold the project's rows; table edits reach the project when it saves.
+            TclViewModel.Initialize();
+            TclViewModel.TList = TclViewModel.TclDataService.GetTcl();
+            QtclViewModel.Initialize();
+            QtclViewModel.QtclDataService.ReloadData();
             MaterialMappingViewModel.GetData();
-
-            // Analysis runs after GetData so it sees the loaded scheme and materials; the project
-            // then shares the same collection instances, so later table edits show through the
-            // project lists.
-            TClLogic.Analyse(TclViewModel.Scheme, TclViewModel.Materials);
-            ProjectInfoManager.ProjectInfo.TclList = TclViewModel.Materials;
-            ProjectInfoManager.ProjectInfo.QtclList = QtclViewModel.Materials;
         }
 
 

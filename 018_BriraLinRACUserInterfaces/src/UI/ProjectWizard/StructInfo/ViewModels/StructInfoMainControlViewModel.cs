@@ -1,8 +1,8 @@
-using BriraLin.RAC.Common.Common.Utils;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views.Constants;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel.Composition;
@@ -128,19 +128,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
         {
             // Requires RevitModelMgr to be imported and a project to be loaded; a null at any step
             // of this chain throws.
-            var  wcfService = RevitModelMgr.Project.ProjectManager.WcfServiceService;
+            var  mapSettings = RevitModelMgr.CurrentModel.MapSettingDict;
 
-            // Adds the material mapping setting with the value "true" only when no entry exists
+            // Adds the material mapping setting with the value true only when no entry exists
             // yet, so a value already stored is kept and repeated calls add no duplicate.
-            if (wcfService.FindFirstByArgumentName(StructInfoConstants.userMaterialMapping) == null)
+            if (!mapSettings.ContainsKey(StructInfoConstants.userMaterialMapping))
             {
-                wcfService.AddService(new ServiceClient(StructInfoConstants.userMaterialMapping, "true", ""));
+                mapSettings.Add(StructInfoConstants.userMaterialMapping, true);
             }
 
-            StructInfoControlViewModel.InitIsEnumChecked();
-
-
-            StructInfoControlViewModel.InitConstructTypeDatas();
+            // The tables are read from the project's structure settings.
+            StructInfoControlViewModel.InitData();
 
             // Only raises a notification; useMaterialMapping itself is not read from the stored
             // setting here.
@@ -154,7 +152,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
         {
             // Saves the structure settings first and the material mapping second, whichever
             // control is visible.
-            this.StructInfoControlViewModel.SaveData();
+            this.StructInfoControlViewModel.UpdateToProject();
 
             MaterialMappingViewModel.SaveData();
         }

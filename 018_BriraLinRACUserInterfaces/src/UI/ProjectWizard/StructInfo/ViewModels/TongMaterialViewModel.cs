@@ -1,12 +1,15 @@
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
 {
     /// <summary>
-    /// One row of the Tcl material table. Setters raise no change notifications, so the view only
-    /// picks up values set before binding or edited through it.
+    /// One row of the Tcl material table. Only the storeys and components, which the choosing
+    /// dialogs set, raise change notifications; the view picks up the other values set before
+    /// binding or edited through it.
     /// </summary>
     public class TongMaterialViewModel : NotificationObject
     {
@@ -35,6 +38,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             set
             {
                 _layers = value;
+                RaisePropertyChanged(() => Layers);
             }
         }
         public string Components
@@ -47,6 +51,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             set
             {
                 _comp = value;
+                RaisePropertyChanged(() => Components);
             }
         }
         public string ClName
@@ -121,6 +126,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
                 _jbzzList = value;
             }
         }
+        /// <summary>
+        /// The project's 砼 material setting this row edits; null for a row not saved yet.
+        /// </summary>
+        public ProjectTclSetting Model { get; set; }
+
+        /// <summary>
+        /// Whether the row's parent part shows.
+        /// </summary>
+        public VisibilityStates ParentState { get; set; }
+
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public double Amount { get; set; }
         #endregion
 
         #region Functions

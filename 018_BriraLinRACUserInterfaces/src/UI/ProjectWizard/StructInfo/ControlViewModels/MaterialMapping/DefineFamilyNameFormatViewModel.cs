@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName;
-using BriraLin.RAC.UserInterfaces.Resources;
+using BriraLin.Framework;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -293,13 +293,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             // Only constant keywords are checked for duplicates, by comparing each grid row's
             // Format with the selected keyword's DefaultValue; other keyword types may be added
             // more than once.
-            if (ListBoxSelectedItem.NameType == FamilyNameType.常量型)
+            if (ListBoxSelectedItem.FamilyNameType == FamilyNameType.Other)
             {
                 var foundSetFormatItemViewModels =
-                    Items.Where(i => i.Format == ListBoxSelectedItem.DefaultValue).ToList();
+                    Items.Where(i => i.Format == ListBoxSelectedItem.ExampleName).ToList();
                 if (foundSetFormatItemViewModels.Any())
                 {
-                    var result = System.Windows.MessageBox.Show(@"不能添加相同的关键字", CommandResources.OperationFailedTitle,
+                    var result = System.Windows.MessageBox.Show(@"不能添加相同的关键字", "操作失败",
                                        MessageBoxButton.OK, MessageBoxImage.Question);
                     // The dialog is only informational; its result is ignored and the item is not
                     // added.
@@ -319,12 +319,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             // After an add, rows whose Format equals the added keyword's DefaultValue show
             // DefaultCustomSymbol in the example. If Format is "-" and DefaultCustomSymbol is "#",
             // the rows "A", "-", "B" read "A#B".
-            RefreshExampleNameByCustom(ListBoxSelectedItem.DefaultValue);
+            RefreshExampleNameByCustom(ListBoxSelectedItem.ExampleName);
         }
 
         private void DeleteCommandExecuted()
         {
-            var result = System.Windows.MessageBox.Show(CommandResources.DeleteConfirmMessage, CommandResources.DeleteTitle,
+            var result = System.Windows.MessageBox.Show("确定要删除所选内容吗？", "删除",
                                    MessageBoxButton.OKCancel, MessageBoxImage.Question);
             if (result != MessageBoxResult.OK) return;
             // This is checked again after the prompt because the grid selection can change while
@@ -428,6 +428,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         /// The example name is the grid rows' Format values joined in grid order with no separator.
         /// Rows "A", "-", "B" give "A-B", and an empty grid gives an empty string.
         /// </summary>
+        /// <summary>
+        /// The rule as text: the keys' names in grid order. Setting it reads the keys anew from the
+        /// text (known key names, any other character a split character).
+        /// </summary>
+        public string RuleText
+        {
+            get { return string.Concat(Items.Select(i => i.FamilyNameClass.Name)); }
+            set
+            {
+                Items.Clear();
+                InitializeFlexGrid(value ?? string.Empty);
+                RefreshSelectedNameKeys();
+                RefreshExampleName();
+                RaisePropertyChanged(() => RuleText);
+            }
+        }
+
         public void RefreshExampleName()
         {
             string name = "";
@@ -471,7 +488,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
 , string nameKeys)
         {
             DefaultSplitChartList = defaultSplitSelectedChartList;
-            NameFormatComponentSelectViewModel = ViewModelContainer.Resolve<NameFormatComponentSelectViewModel>();
+            NameFormatComponentSelectViewModel = MefContainer.Container.GetExportedValue<NameFormatComponentSelectViewModel>();
             InitializeFlexGrid(nameKeys);
             RefreshListBoxItems();
             RefreshExampleName();
@@ -497,12 +514,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
 
         private void RefreshListBoxItems()
         {
-            // Only displayable entries with a non-blank DefaultValue are offered in the list.
-            ListBoxItems = new ObservableCollection<FamilyNameClass>(DefaultSplitChartList.Where(i => !string.IsNullOrWhiteSpace(i.DefaultValue) && i.IsDisplay));
+            // Only entries with a non-blank name are offered in the list.
+            ListBoxItems = new ObservableCollection<FamilyNameClass>(DefaultSplitChartList.Where(i => !string.IsNullOrWhiteSpace(i.Name)));
             
             // A date keyword with today's date in yyyyMMdd form is always appended, for example
             // 20240105. Its value is fixed at the time the list is built.
-            ListBoxItems.Add(new FamilyNameClass(DateTime.Now.ToString("yyyyMMdd"),"时间"));
+            ListBoxItems.Add(new FamilyNameClass { FamilyNameType = FamilyNameType.Other, Name = "时间", ExampleName = DateTime.Now.ToString("yyyyMMdd") });
         }
 
         #endregion

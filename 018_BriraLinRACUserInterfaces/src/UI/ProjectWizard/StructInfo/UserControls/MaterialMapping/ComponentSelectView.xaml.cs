@@ -15,7 +15,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls.M
         /// <summary>
         /// Filled by MEF after construction, so it is still null inside the constructor.
         /// </summary>
-        [Import] public ComponentSelectViewModel ViewModel { get; set; }
+        [Import]
+        public ComponentSelectViewModel ViewModel
+        {
+            get { return this.DataContext as ComponentSelectViewModel; }
+            set
+            {
+                this.DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") this.DialogResult = value.DialogResult;
+                };
+            }
+        }
 
         /// <summary>
         /// NonShared creation gives each import its own window and view model.

@@ -16,7 +16,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls.M
     public partial class DefineFamilyNameFormat : BimWindowBase
     {
         [Import]
-        public DefineFamilyNameFormatViewModel ViewModel { get;set; }
+        public DefineFamilyNameFormatViewModel ViewModel
+        {
+            get { return this.DataContext as DefineFamilyNameFormatViewModel; }
+            set
+            {
+                this.DataContext = value;
+                // The view model's DialogResult closes the window with that result.
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") this.DialogResult = value.DialogResult;
+                };
+            }
+        }
         public DefineFamilyNameFormat()
         {
             InitializeComponent();

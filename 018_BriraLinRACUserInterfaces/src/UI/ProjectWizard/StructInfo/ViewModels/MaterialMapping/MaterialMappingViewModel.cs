@@ -9,7 +9,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels.MaterialMapping;
 using System.Windows;
 using System.Windows.Input;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ModalWindows;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {
@@ -72,7 +71,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
                     // indexer throws.
                     var selectItem = MappingWays[SelectedIndex];
                     var items = MappingWays.Where(item => item.ID == selectItem.ID).ToList();
-                    return items.Where(item => item.MaterialSourceType == MaterialSourceType.FamilyName).Count() == 1 ? Visibility.Collapsed : Visibility.Visible;
+                    return items.Where(item => item.SourceType == MaterialSourceType.FamilyName).Count() == 1 ? Visibility.Collapsed : Visibility.Visible;
                 }
                 else return Visibility.Visible;
             }
@@ -85,7 +84,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
                 {
                     var selectItem = MappingWays[SelectedIndex];
                     var items = MappingWays.Where(item => item.ID == selectItem.ID).ToList();
-                    return items.Where(item => item.MaterialSourceType == MaterialSourceType.InstanceProperty).Count() == 1 ? Visibility.Collapsed : Visibility.Visible;
+                    return items.Where(item => item.SourceType == MaterialSourceType.InstanceProperty).Count() == 1 ? Visibility.Collapsed : Visibility.Visible;
                 }
                 else return Visibility.Visible;
 
@@ -99,7 +98,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
                 {
                     var selectItem = MappingWays[SelectedIndex];
                     var items = MappingWays.Where(item => item.ID == selectItem.ID).ToList();
-                    return items.Where(item => item.MaterialSourceType == MaterialSourceType.TypeProperty).Count() == 1 ? Visibility.Collapsed : Visibility.Visible;
+                    return items.Where(item => item.SourceType == MaterialSourceType.TypeProperty).Count() == 1 ? Visibility.Collapsed : Visibility.Visible;
                 }
                 else return Visibility.Visible;
             }
@@ -144,21 +143,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
                 IsChanged = true;
                 // Writes the new description into whichever rule is selected now, so the selection
                 // must still point at the rule being edited when the event fires.
-                MappingWays[SelectedIndex].MaterialDescription = des;
+                MappingWays[SelectedIndex].Description = des;
                 RaisePropertyChanged("MappingWays");
             });
                
             InstancePropertyViewModel.PropertyChange+=(des)=>{ 
             
                         IsChanged = true;
-                        MappingWays[SelectedIndex].MaterialDescription = des;
+                        MappingWays[SelectedIndex].Description = des;
                         RaisePropertyChanged("MappingWays");
                     
             };
             TypePropertyViewModel.PropertyChange+=(des)=>{
                 IsChanged = true;
                 
-                MappingWays[SelectedIndex].MaterialDescription = des;
+                MappingWays[SelectedIndex].Description = des;
                         RaisePropertyChanged("MappingWays");
                     
             };
@@ -173,50 +172,82 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
         /// </summary>
         public void SaveData()
         {
-            //存储数据到工厂模式数据库
+            // The rules' contents are written whatever changed (edits in their rows are not
+            // tracked); the rules' order and use only when the list changed.
+            FamilyNameViewModel.SaveData();
+            InstancePropertyViewModel.SaveData();
+            TypePropertyViewModel.SaveData();
+            //存储数据到工程的材质映射规则
             if (!IsChanged) return;
-            // Existing rules are dropped before re-creating them; without this, every save would
-            // append duplicates.
-            RevitModelManager.MaterialMappingRules.Clear();
+            var rules = RevitModelManager.CurrentModel.ModelMappingData.MaterialMappingRules;
+            var existing = rules.GetAllRules().ToList();
+            rules.Clear();
 
+            int level = 0;
             foreach (var mappingItem in MappingWays)
             {
-                switch (mappingItem.MaterialSourceType)
+                var rule = existing.FirstOrDefault(r => r.SourceType == mappingItem.SourceType);
+                if (rule == null)
                 {
-                    case MaterialSourceType.FamilyName:
-                        {
-                            // Create returns a base rule; the cast assumes the family-name kind
-                            // yields a PreferenceMaterialRules, and a null result throws on the
-                            // next line.
-                            var Pmrs = RevitModelManager.MaterialMappingRules.Create(MaterialSourceType.FamilyName) as PreferenceMaterialRules;
-                            Pmrs.FamilyName = mappingItem.MaterialDescription;
-                        }
-                        break;
-                    case MaterialSourceType.TypeProperty:
-                        {
-                            var Pmrs = RevitModelManager.MaterialMappingRules.Create(MaterialSourceType.TypeProperty) as FamilyRelatedRules;
-                            // Type and instance rules share one rule class and store the
-                            // description in the same field; only the kind given to Create tells
-                            // them apart.
-                            Pmrs.FamilyNameRule = mappingItem.MaterialDescription;
-                        }
-                        break;
-                    case MaterialSourceType.InstanceProperty:
-                        {
-                            var Pmrs = RevitModelManager.MaterialMappingRules.Create(MaterialSourceType.InstanceProperty) as FamilyRelatedRules;
-                            Pmrs.FamilyNameRule = mappingItem.MaterialDescription;
-                        }
-                        break;
-                    default:
-                        break;
+                    continue;
                 }
+                rule.Level = level++;
+                rule.IsInUse = mappingItem.IsEnabled;
+                rules.Add(rule);
             }
-            // Commits every created rule in one step after the loop.
-            RevitModelManager.MaterialMappingRules.UpdateAll();
+            IsChanged = false;
         }
 
         public MaterialMappingViewModel() {
           
+        }
+
+        /// <summary>
+        /// Reads the project's material mapping rules: one row per rule in the order of their
+        /// levels (a family-name, an instance-property and a type-property rule; those the project
+        /// lacks are made), and each rule's contents into its editor.
+        /// </summary>
+        public void GetData()
+        {
+            var rules = RevitModelManager.CurrentModel.ModelMappingData.MaterialMappingRules;
+            FamilyNameViewModel.IntiData(rules);
+            InstancePropertyViewModel.InitData(rules, MaterialSourceType.InstanceProperty);
+            TypePropertyViewModel.InitData(rules, MaterialSourceType.TypeProperty);
+            MappingWays = new ObservableCollection<MaterialDataViewModel>(rules.GetAllRules().Select((r, i) => new MaterialDataViewModel
+            {
+                ID = i,
+                IsEnabled = r.IsInUse,
+                Level = r.Level,
+                SourceType = r.SourceType,
+                DataSource = SourceName(r.SourceType)
+            }));
+            SelectedIndex = MappingWays.Count > 0 ? 0 : -1;
+            MoveUpCommand = new Microsoft.Practices.Prism.Commands.DelegateCommand(() => Move(-1));
+            MoveDownCommand = new Microsoft.Practices.Prism.Commands.DelegateCommand(() => Move(1));
+            InitData();
+            IsChanged = false;
+            RaisePropertyChanged("MappingWays");
+        }
+
+        private void Move(int offset)
+        {
+            if ((offset < 0 && !CanMoveUp) || (offset > 0 && !CanMoveDown)) return;
+            int index = SelectedIndex;
+            MappingWays.Move(index, index + offset);
+            SelectedIndex = index + offset;
+        }
+
+        private static string SourceName(MaterialSourceType type)
+        {
+            switch (type)
+            {
+                case MaterialSourceType.FamilyName:
+                    return "族名称";
+                case MaterialSourceType.TypeProperty:
+                    return "类型属性";
+                default:
+                    return "实例属性";
+            }
         }
     }
 }

@@ -11,7 +11,6 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Models;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.Core.DataManager;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {
@@ -140,8 +139,54 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
             }
         }
 
+        private bool? _dialogResult;
+
+        /// <summary>
+        /// The split character a new split key of a name format shows.
+        /// </summary>
+        public string DefaultSymbol
+        {
+            get { return "-"; }
+        }
+
+        /// <summary>
+        /// What the example name shows for a key just added in place of its own text.
+        /// </summary>
+        public string DefaultCustomSymbol
+        {
+            get { return "*"; }
+        }
+
+        /// <summary>
+        /// Null while choosing; true once confirmed.
+        /// </summary>
+        public bool? DialogResult
+        {
+            get { return this._dialogResult; }
+            set
+            {
+                this._dialogResult = value;
+                this.RaisePropertyChanged("DialogResult");
+            }
+        }
+
+        /// <summary>
+        /// 确认: the checked components are the choice.
+        /// </summary>
+        public ICommand ConfirmCommand { get; private set; }
+
+        /// <summary>
+        /// Lists the components with those named (';'-separated) checked.
+        /// </summary>
+        public void Initialize(String selectedComponents)
+        {
+            this.InitData(selectedComponents);
+            this.CheckChange();
+        }
+
         private void BindCommand()
         {
+            this.ConfirmCommand = new DelegateCommand(() => this.DialogResult = true);
             this.SelectAllCommand = new DelegateCommand(SelectAll);
             this.RemoveAllCommand = new DelegateCommand(RemoveAll);
             this.CheckedCommand = new DelegateCommand(Checked);
@@ -212,10 +257,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
                 throw new ArgumentNullException("未设置构件库管理器");
             }
             
-            // Only library components are listed, ordered by the numeric value of their key so the
-            // list order is stable between calls.
-            IEnumerable<string> list = this._currentGroupManager.CompDic.Where
-                (p => p.Value.IsInComponentLibrary)
+            // Only enabled library components are listed, ordered by the numeric value of their key
+            // so the list order is stable between calls.
+            IEnumerable<string> list = this._currentGroupManager.ComponentClassesByTypes.Where
+                (p => p.Value.Enable)
                 .OrderBy(x => (int)x.Key)
                 .Select(p => p.Value.Name);
 

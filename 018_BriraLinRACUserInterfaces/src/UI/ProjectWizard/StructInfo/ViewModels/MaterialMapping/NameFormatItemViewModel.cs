@@ -3,7 +3,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping;
 using System.ComponentModel.Composition;
-using Microsoft.Practices.ServiceLocation;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {
@@ -21,12 +20,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
         private string _exampleName;
 
         /// <summary>
-        /// The example starts from the shared default format text in InfoManager until it is
-        /// replaced.
+        /// The example starts empty until a format is chosen.
         /// </summary>
         public NameFormatItemViewModel()
         {
-            this.ExampleName = InfoManager.Exampleformat;
+            this.ExampleName = string.Empty;
         }
 
         public string ApplyComponents

@@ -1,5 +1,7 @@
 using System;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping;
+using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {
@@ -64,6 +66,42 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
             this.ComponentNames = String.Empty;
             this.PropertyName = String.Empty;
             this.MappingTypeStr = String.Empty;
+        }
+
+        /// <summary>
+        /// A row showing a rule item.
+        /// </summary>
+        public RevitPropertyDataViewModel(PropertyMappingRuleItem item)
+            : this()
+        {
+            this.ComponentNames = item.ComponentNames ?? String.Empty;
+            this.PropertyName = item.PropertyName ?? String.Empty;
+            this.MappingTypeStr = item.MappingTypeStr ?? String.Empty;
+        }
+
+        /// <summary>
+        /// Ticked rows are the ones Delete removes.
+        /// </summary>
+        public bool IsSelected { get; set; }
+
+        /// <summary>
+        /// The rule the row belongs to.
+        /// </summary>
+        public PropertyMappingRule MappingRules { get; set; }
+
+        public MaterialSourceType MaterialSourceType { get; set; }
+
+        /// <summary>
+        /// The row as a rule item.
+        /// </summary>
+        public PropertyMappingRuleItem SaveData()
+        {
+            return new PropertyMappingRuleItem
+            {
+                ComponentNames = this.ComponentNames,
+                PropertyName = this.PropertyName,
+                MappingTypeStr = this.MappingTypeStr
+            };
         }
     }
 }

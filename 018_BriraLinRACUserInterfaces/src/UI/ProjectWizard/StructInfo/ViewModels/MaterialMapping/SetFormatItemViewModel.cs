@@ -73,5 +73,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
                 }
             }
         }
+
+        /// <summary>
+        /// A row showing one key: a split character shows itself (the default symbol when it has
+        /// none), another key its example.
+        /// </summary>
+        public SetFormatItemViewModel(FamilyNameClass familyNameClass, string defaultSymbol)
+            : this(familyNameClass.FamilyNameType == FamilyNameType.SpiltChar)
+        {
+            this.FamilyNameClass = familyNameClass;
+            this.SelectedNameKey = familyNameClass;
+            this.Format = this.IsSplitItem
+                ? (string.IsNullOrEmpty(familyNameClass.Name) ? defaultSymbol : familyNameClass.Name)
+                : (familyNameClass.ExampleName ?? familyNameClass.Name);
+        }
+
+        /// <summary>
+        /// The key the row shows.
+        /// </summary>
+        public FamilyNameClass FamilyNameClass { get; private set; }
+
+        /// <summary>
+        /// The row's text in the example name.
+        /// </summary>
+        public string Format { get; set; }
     }
 }
