@@ -237,7 +237,18 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                 revit.Profile.SetLayerConfigRule(xmlstr);
             });
 #else
-            throw new NotSupportedException("The storeys are kept in another product's model profile (Excute, Profile), which this product has not");
+            // The storeys given become the project's (null: none); the project data service keeps
+            // them with the project when it is saved.
+            var given = layers == null ? new List<Layer>() : layers.Where(layer => layer != null).ToList();
+            Layers.Clear();
+            foreach (var layer in given)
+            {
+                Layers.Add(layer);
+            }
+            if (LayerModified != null)
+            {
+                LayerModified(this, new LayerModifiedEventArgs { ModifiedLayers = given });
+            }
 #endif
         }
 

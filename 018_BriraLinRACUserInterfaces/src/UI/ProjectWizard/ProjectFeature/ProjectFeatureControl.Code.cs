@@ -2,8 +2,6 @@ using System.ComponentModel.Composition;
 using System.Windows;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels;
-using BriraLin.Framework.Wpf1.Identity;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Models;
 using System.Windows.Controls;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature

@@ -1,7 +1,5 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Models;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service;
 

@@ -1,16 +1,11 @@
 using System;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.Framework.Common.MessageCode;
-using BriraLin.Framework.Common;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.Services;
 using Microsoft.Practices.Prism.ViewModel;
-using BriraLin.Framework.Common.ExceptionManager;
-using BriraLin.RAC.Resources;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.Windows;
 using BriraLin.RAC.Core.Services.SupportAreaSettingService.Services;
 using BriraLin.RAC.Core.SupportAreaSettings.Services;
-using BriraLin.RAC.Core.Common.Constants;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
 {
@@ -577,7 +572,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                     int num;
                     if (int.TryParse(levelName, out num))
                     {
-                        MessageWindow.Show("楼层尺寸标注只能输入字母和中文!", MessageCongfirmWindow.enumWindowType.SaveSetting);
+                        MessageWindow.Show("楼层尺寸标注只能输入字母和中文!");
                         levelName = text;
                         this.LevelToolTip = string.Empty;
                         RaisePropertyChanged(() => this.LevelName);

@@ -2,7 +2,11 @@ using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.ModelMappingManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
-using BriraLin.RAC.Encoding;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.Views;
+using Microsoft.Win32;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -51,20 +55,38 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.MappingRule.ViewModels
 
         public string ImportImagePath
         {
-            get { return FileExtensions.GetFileExtensionsIconPath(FileExtensionType.XLS); }
+            get { return "pack://application:,,,/ComponentConvert/Resources/Excel_grid.png"; }
         }
         public string ExportImagePath
         {
-            get { return FileExtensions.GetFileExtensionsIconPath(FileExtensionType.XLS); }
+            get { return "pack://application:,,,/ComponentConvert/Resources/Excel_grid_2.png"; }
         }
         public string SaveToConfigImagePath
         {
-            get { return FileExtensions.GetFileExtensionsIconPath(FileExtensionType.XLS); }
+            get { return "pack://application:,,,/ComponentConvert/Resources/plan-save.png"; }
         }
 
         public string PlanConfigImagePath
         {
-            get { return FileExtensions.GetFileExtensionsIconPath(FileExtensionType.MM1); }
+            get { return "pack://application:,,,/ComponentConvert/Resources/plan-config.png"; }
+        }
+
+        /// <summary>
+        /// Set when the wizard opens, so the page reads the project's rows anew.
+        /// </summary>
+        public bool IsFirstIn { get; set; }
+
+        /// <summary>
+        /// The plan databases' service.
+        /// </summary>
+        private MappingPlanService PlanService
+        {
+            get { return MefContainer.Container.GetExportedValue<MappingPlanService>(); }
+        }
+
+        private static string PlanFilter
+        {
+            get { return "映射方案|*" + ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan); }
         }
 
         public ICommand ExportCommand { get; private set; }
@@ -96,67 +118,79 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.MappingRule.ViewModels
 
         private void Import()
         {
-            ComponentMappingViewModel.ImportCommand.Execute(this.ImportImagePath);
+            // The rows of a plan database the user picks become the project's rows.
+            var openFileDialog = new OpenFileDialog { Filter = PlanFilter };
+            if (openFileDialog.ShowDialog() == true)
+            {
+                Apply(PlanService.LoadFromFile(openFileDialog.FileName));
+            }
         }
         private void Export()
         {
-            ComponentMappingViewModel.ExportCommand.Execute(this.ExportImagePath);
+            // The rows written to a plan database the user names.
+            SaveMappingRule();
         }
         private void SaveMappingRule()
         {
-            string mappingPlanJson = ComponentMappingViewModel.GetSaveToConfigPlanStr();
-            // An empty or null path means the dialog was cancelled, and nothing is written.
-            var filePath = this._commonIoService.GetSaveFileName(FileExtensionType.MM1, null, null, ProductId.RAC);
-            if (!string.IsNullOrEmpty(filePath))
+            ComponentMappingViewModel.Save();
+            // A cancelled dialog writes nothing.
+            var saveFileDialog = new SaveFileDialog { FileName = "映射方案", Filter = PlanFilter };
+            if (saveFileDialog.ShowDialog() == true)
             {
-                // StreamWriter replaces any existing file at this path.
-                using (StreamWriter filestream = new StreamWriter(filePath))
+                var plan = new MappingPlanItem { PlanName = Path.GetFileNameWithoutExtension(saveFileDialog.FileName) };
+                foreach (var item in ComponentMappingViewModel.MappingRule.RuleItems)
                 {
-                    filestream.Write(mappingPlanJson);
+                    plan.ComponentMappingRule.RuleItems.Add(item);
                 }
+                PlanService.SaveToFile(plan, saveFileDialog.FileName);
             }
         }
 
         private void ManagePlan()
         {
-            string mappingPlanJson = ComponentMappingViewModel.GetSaveToConfigPlanStr();
-            // The plan is looked up by name through an XPath-style key, so a name containing a
-            // single quote breaks the expression.
-            MappingPlanItem item = _mappingPlanManager.GetMappingPlanItemById(
-                string.Format("/ModelMapping/MappingPlan[@Name='{0}']", ComponentMappingViewModel.Name));
-            // With no match a new item is built; an existing one is overwritten in place with the
-            // current name, remarks and rules.
-            if (item == null)
-            {
-                item = new MappingPlanItem();
-            }
-            item.Name = ComponentMappingViewModel.Name;
-            item.Description = ComponentMappingViewModel.Remarks;
-            item.MappingPlan = mappingPlanJson;
-            // Changes stay in the manager until SaveData calls Save.
-            _mappingPlanManager.InsertCompareRepeat(item);
+            // The plan management; applying a plan there changes the project's rows, read anew.
+            ComponentMappingViewModel.Save();
+            var view = MefContainer.Container.GetExportedValue<PlanManagementView>();
+            view.MappingPlanViewModel.InitData(true);
+            view.ShowDialog();
+            InitData();
         }
 
         /// <summary>
-        /// The dictionary is emptied before loading so reloading does not stack duplicate plans.
+        /// A plan's rows become the project's.
+        /// </summary>
+        private void Apply(MappingPlanItem plan)
+        {
+            var rule = ComponentMappingViewModel.MappingRule;
+            rule.RuleItems.Clear();
+            foreach (var item in plan.ComponentMappingRule.RuleItems)
+            {
+                rule.RuleItems.Add(new ComponentMappingRuleItem { BimName = item.BimName, RevitKey = item.RevitKey, GroupName = item.GroupName });
+            }
+            InitData();
+        }
+
+        /// <summary>
+        /// The rows of the project's mapping rule.
         /// </summary>
         public void InitData()
         {
-            //加载映射规则方案
-            _mappingPlanManager.EmptyMappingPlanDic();
-            _mappingPlanManager.LoadMappingPlanConfig();
+            //加载工程的映射规则
+            var model = RevitModelManager.ActiveRevitModel;
+            ComponentMappingViewModel = new ComponentMappingViewModel(model != null ? model.ModelMappingData.ComponentMappingRule : new ComponentMappingRule());
+            RaisePropertyChanged(() => ComponentMappingViewModel);
             _isInited = true;
         }
 
         /// <summary>
-        /// Writing is skipped until InitData has run, so an unopened page leaves stored plans
-        /// unchanged.
+        /// Writing is skipped until InitData has run, so an unopened page leaves the project's
+        /// rows unchanged.
         /// </summary>
         public void SaveData()
         {
             if (_isInited)
             {
-                _mappingPlanManager.Save();
+                ComponentMappingViewModel.Save();
             }
         }
     }

@@ -3,41 +3,21 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Csc;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Models;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service;
-using BriraLin.RAC.RvtWrapper;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.EarthWorkCalculation;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.EarthWorkCalculation.Code;
-using BriraLin.Framework.Wpf1.Identity;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.BaseInfo.Views;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.BaseInfo.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CivilSpecialties.Views;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CivilSpecialties.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.GeoEdge.Views;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.GeoEdge.ViewModels;
-using BriraLin.RAC.Core.Core.ModelHandler;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.MeasureHeight;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Quantity.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Quantity.Views;
-using BriraLin.RAC.Modeling.Core.Core.RvtApp.AttachedModel;
-using BriraLin.RAC.Modeling.Core.Core.RvtApp;
-using BriraLin.RAC.Modeling.Core.Core.RvtApp.RvtDependWrapper;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
 {
     /// <summary>
-    /// Shared MEF export, so the grid factory and the control both see one instance and one set of
-    /// feature items.
+    /// The project's features (工程特征): the project information items marked as features, each
+    /// with the project's value. Shared MEF export, so the wizard and the control both see one
+    /// instance and one set of feature items.
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.Shared)]
@@ -135,74 +115,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
         }
 
         /// <summary>
-        /// Adds a top-level item for the given type and keeps the list ordered by sort number. A
-        /// child already matching the type is removed from controllerCls first, and SingleOrDefault
-        /// throws if more than one matches.
-        /// </summary>
-        private void AddProjectFeatureItem(IList<ProjectFeatureItem> controllerCls, ProjectFeatureType type)
-        {
-            var tempControl = controllerCls.SingleOrDefault(x => x.ProjectFeatureType == type);
-            if (tempControl != null)
-            {
-                controllerCls.Remove(tempControl);
-            }
-
-            // Sort numbers fix display order: ConstructionCal 0, LabourCost 1, StyleSet 2,
-            // EarthWorkCal 3, GeoEdge 4, GeneralMap 5, CivilSpecialties 6, Quantities 7. Any other
-            // type adds nothing but still triggers the reorder.
-            if (type == ProjectFeatureType.ConstructionCal)
-            {
-                 _projectFeatureItems.Add(new ProjectFeatureItem("方案计算", controllerCls, type, 0));
-            }
-            else if (type == ProjectFeatureType.GeneralMap)
-            {
-                _projectFeatureItems.Add(new ProjectFeatureItem("总图填列", controllerCls, type, 5));
-            }
-            else if (type == ProjectFeatureType.CivilSpecialties)
-            {
-                _projectFeatureItems.Add(new ProjectFeatureItem("土建专业", controllerCls, type, 6));
-            }
-            else if (type == ProjectFeatureType.Quantities)
-            {
-                _projectFeatureItems.Add(new ProjectFeatureItem("工程量表", controllerCls, type, 7));
-            }
-            else if (type == ProjectFeatureType.GeoEdge)
-            {
-                _projectFeatureItems.Add(new ProjectFeatureItem("地质及边线", controllerCls, type, 4));
-            }
-            else if (type == ProjectFeatureType.LabourCost)
-            {
-                _projectFeatureItems.Add(new ProjectFeatureItem("工料费", controllerCls, type, 1));
-            }
-            else if (type == ProjectFeatureType.StyleSet)
-            {
-                _projectFeatureItems.Add(new ProjectFeatureItem("款式集", controllerCls, type, 2));
-            }
-            else if (type == ProjectFeatureType.EarthWorkCal)
-            {
-                _projectFeatureItems.Add(new ProjectFeatureItem("土方计算", controllerCls, type, 3));
-            }
-
-            //重新排序
-            var defItem = new List<ProjectFeatureItem>();
-            // The list is emptied and filled again in place rather than replaced, so anyone
-            // holding the same list instance sees the new order. OrderBy is stable, so equal sort
-            // numbers keep their insertion order.
-            foreach (var pfi in _projectFeatureItems.ToList())
-            {
-                defItem.Add(pfi);
-                _projectFeatureItems.Remove(pfi);
-            }
-            var lsitCopyProjectFeatureItems = defItem.OrderBy(pig => pig._SortNum).ToList();
-            foreach (ProjectFeatureItem pfi in lsitCopyProjectFeatureItems)
-            {
-                _projectFeatureItems.Add(pfi);
-            }
-        }
-
-        /// <summary>
-        /// With a manager the child ticks are reloaded from the saved settings; without one the
-        /// field is only reassigned to itself, which changes nothing.
+        /// Reads the feature items anew: one row per project information item marked as a feature
+        /// (in its sort order) with the current project's value; an edited value is kept as a
+        /// modification of that item.
         /// </summary>
         public void InitData()
         {
@@ -219,77 +134,59 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
         }
 
         /// <summary>
-        /// Ticks each child of the first item exactly when its type is in the saved feature list.
-        /// Needs at least one item and a loaded ProjectInfo.
+        /// One row per feature item with the project's value.
         /// </summary>
         private void UpDateTreeProperty()
         {
-            if (ProjInfoManager != null)
+            var model = RMDataManage == null ? null : RMDataManage.ActiveRevitModel;
+            var items = new List<ProjectFeatureItem>();
+            if (ProjInfoManager.ProjAttrDict != null)
             {
-                var rootTreeNode = _projectFeatureItems[0];
-                foreach (ProjectFeatureItem pfi in rootTreeNode.ChildNode)
+                foreach (var info in ProjInfoManager.ProjAttrDict.Values.Where(i => i.IsPrjCharacter).OrderBy(i => i.SortNum))
                 {
-                    if (ProjInfoManager.ProjectInfo.ProjectFeatureTypesList.Contains(pfi.ProjectFeatureType))
+                    var item = new ProjectFeatureItem(info)
                     {
-                        pfi.IsChecked = true;
-                    }
-                    else
+                        ProjInfoCode = info.Code,
+                        PropertyName = info.Name,
+                        Unit = info.Unit,
+                        DataType = info.DataType,
+                        PropertyList = info.PickList,
+                        IsRequired = info.IsRequired,
+                        SortNum = info.SortNum,
+                        ProValue = model != null && model.ProjInfoMgr != null ? model.ProjInfoMgr.GetProjectInfoText(info.Code) : info.DefVal
+                    };
+                    item.PropertyChanged += (sender, e) =>
                     {
-                        pfi.IsChecked = false;
-                    }
+                        if (e.PropertyName == "ProValue")
+                        {
+                            var changed = (ProjectFeatureItem)sender;
+                            ModifiedProjectInfoManager.AddModifiedItem(changed.ProjInfoCode, changed.ProValue);
+                        }
+                    };
+                    items.Add(item);
                 }
             }
+            _projectFeatureItems = items;
+            RaisePropertyChanged(() => ProjectFeatureItems);
         }
 
         /// <summary>
-        /// Overwrites the saved feature list with the types gathered from the current tree,
-        /// starting from an empty list.
+        /// Writes the edited values into the current project's information.
         /// </summary>
         public void UpdateToProject()
         {
             if (ProjInfoManager != null)
             {
-                ProjInfoManager.ProjectInfo.ProjectFeatureTypesList = CalControllerHelper.FindFeatureItem(_projectFeatureItems, new List<ProjectFeatureType>());
+                ModifiedProjectInfoManager.Save();
             }
         }
 
         /// <summary>
-        /// Needs at least one item; an empty or null list throws. A first item with children is
-        /// judged by its children, otherwise by its own IsChecked being true.
+        /// Whether every required feature item has a value.
         /// </summary>
         public bool IsCheckedAllItems()
         {
-            if (_projectFeatureItems[0].ChildNode != null && _projectFeatureItems[0].ChildNode.Count > 0)
-            {
-                return IsCheckedAllSonNodes(_projectFeatureItems[0].ChildNode);
-            }
-
-            return _projectFeatureItems[0].IsChecked == true;
-        }
-
-        /// <summary>
-        /// Only children that have their own children are examined, so leaf ticks never make this
-        /// false; with only leaves the result is always true.
-        /// </summary>
-        private bool IsCheckedAllSonNodes(IList<ProjectFeatureItem> treeViewItems)
-        {
-            var isChecked = true;
-            foreach (var sonItem in treeViewItems)
-            {
-                if (sonItem.ChildNode == null || !(sonItem.ChildNode.Count > 0)) continue;
-                var isCheckedAllSonNodes = IsCheckedAllSonNodes(sonItem.ChildNode);
-                if (!isCheckedAllSonNodes)
-                {
-                    isChecked = false;
-                }
-                else
-                {
-                    // Side effect: a branch whose descendants all pass is marked ticked while the
-                    // check runs.
-                    sonItem.IsChecked = true;
-                }
-            }
-            return isChecked;
+            return _projectFeatureItems == null || _projectFeatureItems.Where(i => i.IsRequired).All(i => !string.IsNullOrEmpty(i.ProValue));
         }
 
         public void OnClosingWindow()
