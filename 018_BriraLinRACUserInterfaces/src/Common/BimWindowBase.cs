@@ -8,6 +8,11 @@ namespace BriraLin.RAC.UserInterfaces.Common
     {
         private readonly ImageSource _originalIcon;
 
+        /// <summary>
+        /// Raised when the window is loaded, before it is shown.
+        /// </summary>
+        public event EventHandler<PreinitializeWindowEventArgs> PreinitializeWindowEvent;
+
         public BimWindowBase()
         {
             Loaded += OnLoaded;
@@ -18,6 +23,13 @@ namespace BriraLin.RAC.UserInterfaces.Common
         /// </summary>
         private void OnLoaded(object sender, EventArgs e)
         {
+            var handler = PreinitializeWindowEvent;
+            if (handler != null)
+            {
+                var args = new PreinitializeWindowEventArgs();
+                handler(this, args);
+                if (args.DataContext != null) DataContext = args.DataContext;
+            }
             Icon = "/BriraLin.RAC.UserInterfaces;component/Resources/logo2.png".CreateBitmapIcon();
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
         }

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel;
 using Microsoft.Practices.Prism.Commands;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.Common.Setting;
 using System.ComponentModel.Composition;
 using System.ComponentModel;
 

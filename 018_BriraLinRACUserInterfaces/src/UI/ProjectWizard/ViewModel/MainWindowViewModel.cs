@@ -2,20 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using BriraLin.RAC.Core.Core.RevitModel;
 using System.Windows;
-using BriraLin.RAC.Core.Common.Structures;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
+#if ANOTHER_PRODUCT
+using BriraLin.RAC.Core.Common.Structures;
 using BriraLin.RAC.Core.DB.CalculationRecord;
 using BriraLin.RAC.Core.DB.CalculationRule;
-using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Comprehensive.Enums;
-using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.Implementations;
 using BriraLin.RAC.Core.Properties;
 using BriraLin.RAC.Core.Utilities;
@@ -23,17 +23,17 @@ using BriraLin.RAC.Plugin;
 using BriraLin.RAC.Plugin.Extend;
 using BriraLin.RAC.Plugin.Extend.Model;
 using BriraLin.RAC.UserInterfaces.Extensions;
+#endif
+using BriraLin.Framework;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.MappingRule.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.RevitEntry.ViewModels;
 using BriraLin.RvtWrapper;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
-using Microsoft.Practices.Prism.Logging;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
 {
@@ -42,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class MainWindowViewModel : NotificationObject
+    public class MainWindowViewModel : NotificationObject, IPartImportsSatisfiedNotification
     {
         //向导区域
         private readonly Microsoft.Practices.Prism.Regions.IRegionManager m_regionManager;
@@ -95,6 +95,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         public MainWindowViewModel(Microsoft.Practices.Prism.Regions.IRegionManager regionManager)
         {
             m_regionManager = regionManager;
+        }
+
+        /// <summary>
+        /// The window's own view model: its pages come from the add-in's container (none in design mode).
+        /// </summary>
+        public MainWindowViewModel(bool isInDesignMode)
+        {
+            if (!isInDesignMode)
+            {
+                MefContainer.Container.SatisfyImportsOnce(this);
+            }
+        }
+
+        /// <summary>
+        /// Whether the wizard was closed by its confirm.
+        /// </summary>
+        public bool IsCompleted { get; set; }
+
+        /// <summary>
+        /// The view model of the page shown.
+        /// </summary>
+        private object m_currentShowView;
+        public object CurrentShowView { get { return m_currentShowView; } set { SetProperty(ref m_currentShowView, value); } }
+
+        /// <summary>
+        /// The pages are imported only after construction, so the wizard starts when they are set.
+        /// </summary>
+        public void OnImportsSatisfied()
+        {
             CanNext = true;
             CanLast = true;
             m_canConfirm = false;
@@ -143,9 +172,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
             {
                 OnCancel(p);
             });
+#if ANOTHER_PRODUCT
             this.RevitModelManager.SelectionChanged = () =>
             {
             };
+#endif
 
         }
 
@@ -163,6 +194,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         {
             try
             {
+                // Each page's button shows that page.
+                var pages = new ShowActiveView { ProjectSetting = CalculatorModeViewModel, StructInfoViewModel = StructInfoMainControlViewModel };
+                CalculatorModeViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 0, ButtonName = "项目设置", showActiveView = pages };
+                ComponentMappingRuleViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 1, ButtonName = "映射规则", showActiveView = pages };
+                ProjectFeatureViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 2, ButtonName = "工程特征", showActiveView = pages };
                 RadioButtons = new List<RadioButtonViewModel>
                 {
                     CalculatorModeViewModel.RadioButtonViewModel,
@@ -264,6 +300,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         }
         #endregion
 
+#if ANOTHER_PRODUCT
         #region 刷新转化规则
         /// <summary>
         /// 刷新转化规则
@@ -443,6 +480,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
             return "0:";
         }
         #endregion
+#endif
 
         /// <summary>
         /// 完成反写操作
@@ -452,7 +490,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         {
             try
             {
-
+#if ANOTHER_PRODUCT
                 // The upload happens only when there is no current cache object. Otherwise the
                 // window just closes.
                 if (BriraLin.RAC.Core.Implementations.ClientImplement.Instance.Caching.CachingImplement.Instance.
@@ -474,6 +512,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                         this.CalculatorModeViewModel.ComponentConversionList.Where(p => p.ChangeMark),
                         GlobalParameters.Instance.CurrentUser, null);
                 }
+#else
+                // The pages' settings are written into the current project.
+                CalculatorModeViewModel.UpdataToProject();
+                ComponentMappingRuleViewModel.SaveData();
+                ProjectFeatureViewModel.UpdateToProject();
+                LayerSettingViewModel.UpdateToProject();
+#endif
 
                 // The window closes only if the upload did not throw. An exception is swallowed
                 // and leaves the window open.
@@ -505,7 +550,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
             if (CalculatorModeViewModel.isFirstIn == true)
             {
                 CalculatorModeViewModel.isFirstIn = false;
-                CalculatorModeViewModel.InitData();
+                CalculatorModeViewModel.InitData(CalculatorModeViewModel.IsDeMode);
             }
             // Buttons are registered after the calculation-mode data, and the wizard starts on the
             // first step.

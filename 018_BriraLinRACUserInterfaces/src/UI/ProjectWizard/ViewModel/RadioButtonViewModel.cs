@@ -30,6 +30,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
 
         #region Properties
 
+        /// <summary>
+        /// The page's place among the wizard's steps (0 first).
+        /// </summary>
+        public int IndexPos { get; set; }
+
         public bool IsEnable
         {
             get { return _isEnable; }

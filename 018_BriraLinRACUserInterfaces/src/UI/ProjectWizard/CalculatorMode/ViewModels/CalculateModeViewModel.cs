@@ -4,7 +4,8 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.Framework;
 using BriraLin.RAC.UserInterfaces.UI.GroupNumber;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.Models;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System;
@@ -182,6 +183,34 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
         /// 三栏定额计算模式
         /// </summary>
         public bool IsSwlDeMode { get; set; }
+
+        /// <summary>
+        /// The page's button in the wizard.
+        /// </summary>
+        public RadioButtonViewModel RadioButtonViewModel { get; set; }
+
+        /// <summary>
+        /// Whether the wizard reads the page anew when it opens.
+        /// </summary>
+        public bool isFirstIn = true;
+
+        /// <summary>
+        /// The kind of the calculation; this page sets up ordinary ones.
+        /// </summary>
+        public GlobalType GlobalType { get; private set; } = new GlobalType();
+
+        /// <summary>
+        /// The nodes chosen for a calculation of a special kind (none here).
+        /// </summary>
+        public IList<object> SelectedNode { get; set; }
+
+        /// <summary>
+        /// The next opening of the wizard reads the page anew.
+        /// </summary>
+        public void Reset()
+        {
+            isFirstIn = true;
+        }
         #endregion
 
         #region 构造函数
@@ -191,8 +220,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
         public CalculateModeViewModel()
         {
             #region 命令初始化
-            // The height and precision settings only show a message box; the rule and group-number
-            // commands open their windows.
+            // The height, precision and rule settings only show a message box; the group-number
+            // command opens its window.
             ChaoGaoSzCommand = new DelegateCommand(new Action(DoChaoGaoSzCommand));
             CalAccuracyCommand = new DelegateCommand(new Action(DoCalAccuracyCommand));
             CalculationRuleCommand = new DelegateCommand(new Action(DoCalculationRuleCommand));
@@ -238,8 +267,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
         /// </summary>
         private void DoCalculationRuleCommand()
         {
-            var window = MefContainer.Container.GetExportedValue<CalculationRuleWindow>();
-            window.ShowDialog();
+            MessageBox.Show("这个功能配置中");
         }
         /// <summary>
         /// 显示分组编号命令

@@ -50,6 +50,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
         public bool IsSplitLevel { get; set; }
 
         /// <summary>
+        /// The kind of the calculation the wizard sets up.
+        /// </summary>
+        public BriraLin.RAC.Core.Enums.GlobalSpeType SpeType { get; set; }
+
+        /// <summary>
+        /// Whether the page's buttons are enabled.
+        /// </summary>
+        public bool ButtonIsEnable { get; set; }
+
+        /// <summary>
         /// The rows View shows, one per storey of the project.
         /// </summary>
         private IList<LayerItemViewModel> layerItems = new List<LayerItemViewModel>();

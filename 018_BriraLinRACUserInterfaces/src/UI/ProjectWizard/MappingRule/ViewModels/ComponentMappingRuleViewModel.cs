@@ -77,6 +77,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.MappingRule.ViewModels
         public bool IsFirstIn { get; set; }
 
         /// <summary>
+        /// The page's button in the wizard.
+        /// </summary>
+        public BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel.RadioButtonViewModel RadioButtonViewModel { get; set; }
+
+        /// <summary>
         /// The plan databases' service.
         /// </summary>
         private MappingPlanService PlanService

@@ -23,6 +23,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
     [PartCreationPolicy(CreationPolicy.Shared)]
     public class ProjectFeatureViewModel : NotificationObject
     {
+        /// <summary>
+        /// The page's button in the wizard.
+        /// </summary>
+        public BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel.RadioButtonViewModel RadioButtonViewModel { get; set; }
+
         [Import]
         public IProjInfoManager ProjInfoManager { get; set; }
         [Import]
