@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.ProjectManager;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Core.StructureSettingManager;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
+using BriraLin.RAC.Impl.DataManager.ProjectManager;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices;
+using Moq;
+using Xunit;
+
+namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
+{
+    /// <summary>
+    /// The wizard's storey and 砼 material pages on a project of two storeys.
+    /// </summary>
+    public class WizardPagesTests
+    {
+        private readonly Layer first = new Layer { Id = Guid.NewGuid(), Name = "1F", Level = 0, Height = 3 };
+        private readonly Layer second = new Layer { Id = Guid.NewGuid(), Name = "2F", Level = 3, Height = 3 };
+        private readonly IProjLayerManager storeys;
+        private readonly Mock<IRevitModel> model = new Mock<IRevitModel>();
+        private readonly Mock<IRevitModelManager> manager = new Mock<IRevitModelManager>();
+
+        public WizardPagesTests()
+        {
+            // 009's storey manager of a project (made by the project model in the program).
+            storeys = (IProjLayerManager)Activator.CreateInstance(typeof(ProjLayerManager),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null }, null);
+            storeys.Layers.Add(first);
+            storeys.Layers.Add(second);
+            model.Setup(m => m.ProjLayerMgr).Returns(storeys);
+            manager.Setup(m => m.CurrentModel).Returns(model.Object);
+        }
+
+        [Fact]
+        public void ConfirmingTheStoreyRowsWritesTheirEditsIntoTheProjectsStoreys()
+        {
+            // The storey page's confirm (its view model holds WPF views, which Mono cannot load):
+            // each row written into its storey, then the rows' storeys made the project's.
+            var rows = storeys.Layers.Select(l => new LayerItemViewModel(storeys, l)).ToList();
+            IList<Layer> modified = null;
+            storeys.LayerModified += (s, e) => modified = e.ModifiedLayers;
+
+            Assert.DoesNotContain(rows, r => r.IsChangedWithAllChild);
+            rows[1].Name = "二层";
+            Assert.True(rows[1].IsChangedWithAllChild);
+            rows.ForEach(r => r.BindToProj(storeys, null));
+            storeys.ModifyAllLayers(rows.Select(r => r.Layer).ToList());
+
+            Assert.Equal(new[] { "1F", "二层" }, storeys.Layers.Select(l => l.Name));
+            Assert.Same(second, modified[1]);
+        }
+
+        [Fact]
+        public void TheConcreteTableReadsAndReplacesTheProjectsSettingsByStoreyNames()
+        {
+            var settings = new List<ProjectTclSetting> { new ProjectTclSetting { Clmc = "C25", Layers = new List<Layer> { first } } };
+            var structure = new Mock<IProjectStructureSettingManager>();
+            structure.Setup(m => m.ProjectTclSettings).Returns(settings);
+            model.Setup(m => m.ProjStructureSetMgr).Returns(structure.Object);
+            var system = new Mock<IStructureSettingManager>();
+            system.Setup(m => m.ClList).Returns(new List<BriraLin.RAC.Core.DB.ProjectDataEntity.ConstructCl>());
+            var groups = new Mock<IComponentGroupManager>();
+            groups.Setup(m => m.ComponentClassesByTypes).Returns(new Dictionary<BriraLin.RAC.Core.DB.Component.Types.ComponentType, BriraLin.RAC.Core.DB.Component.ComponentClass>());
+            var service = new TclDataService { RmDataManage = manager.Object, SysStructureSetManager = system.Object, GroupManager = groups.Object };
+
+            var row = service.GetTcl().Single();
+            Assert.Equal("1F", row.Layers);
+            row.Layers = "1F;2F";
+            row.ClName = "C30";
+            service.SaveData();
+
+            var saved = settings.Single();
+            Assert.Equal("C30", saved.Clmc);
+            Assert.Equal(new[] { first, second }, saved.Layers);
+        }
+    }
+}
