@@ -194,11 +194,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         {
             try
             {
-                // Each page's button shows that page.
-                var pages = new ShowActiveView { ProjectSetting = CalculatorModeViewModel, StructInfoViewModel = StructInfoMainControlViewModel };
-                CalculatorModeViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 0, ButtonName = "项目设置", showActiveView = pages };
-                ComponentMappingRuleViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 1, ButtonName = "映射规则", showActiveView = pages };
-                ProjectFeatureViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 2, ButtonName = "工程特征", showActiveView = pages };
+                // Each page's button shows that page (by the captions the buttons know): the calculation mode as
+                // the project setting, the mapping rule as the component naming, the features as the project's keys.
+                var pages = new ShowActiveView { ProjectSetting = CalculatorModeViewModel, NoteViewModel = ComponentMappingRuleViewModel, XMModel = ProjectFeatureViewModel, StructInfoViewModel = StructInfoMainControlViewModel };
+                CalculatorModeViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 0, ButtonName = "项目设置", showActiveView = pages, IsEnable = true, IsSelected = true };
+                ComponentMappingRuleViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 1, ButtonName = "构件命名", showActiveView = pages, IsEnable = true };
+                ProjectFeatureViewModel.RadioButtonViewModel = new RadioButtonViewModel(this) { IndexPos = 2, ButtonName = "项目关键字", showActiveView = pages, IsEnable = true };
                 RadioButtons = new List<RadioButtonViewModel>
                 {
                     CalculatorModeViewModel.RadioButtonViewModel,
@@ -210,6 +211,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                 // Setting this runs the CurrentRadioButton setter, which sets the initial button
                 // states for the first step.
                 CurrentRadioButton = CalculatorModeViewModel.RadioButtonViewModel;
+                CurrentRadioButton.CheckedCommandExecute();
             }
             catch (Exception e)
             {
@@ -552,6 +554,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                 CalculatorModeViewModel.isFirstIn = false;
                 CalculatorModeViewModel.InitData(CalculatorModeViewModel.IsDeMode);
             }
+            // The mapping rule and feature pages read the current project's rows.
+            ComponentMappingRuleViewModel.InitData();
+            ProjectFeatureViewModel.InitData();
             // Buttons are registered after the calculation-mode data, and the wizard starts on the
             // first step.
             RegisterRadioButton();
