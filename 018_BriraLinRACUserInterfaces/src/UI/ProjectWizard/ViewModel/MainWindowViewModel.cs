@@ -104,12 +104,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         {
             if (!isInDesignMode)
             {
-                MefContainer.Container.SatisfyImportsOnce(this);
+                var container = MefContainer.Container;
+                CalculatorModeViewModel = container.GetExportedValue<CalculateModeViewModel>();
+                StructInfoMainControlViewModel = container.GetExportedValue<StructInfoMainControlViewModel>();
+                ComponentMappingRuleViewModel = container.GetExportedValue<ComponentMappingRuleViewModel>();
+                ProjectFeatureViewModel = container.GetExportedValue<ProjectFeatureViewModel>();
+                RevitModelManager = container.GetExportedValue<IRevitModelManager>();
+                LayerSettingViewModel = container.GetExportedValue<LayerSettingViewModel>();
+                CreationApplication = container.GetExportedValue<ICreationApplication>();
+                OnImportsSatisfied();
             }
         }
 
         /// <summary>
-        /// Whether the wizard was closed by its confirm.
+        /// Whether the wizard is completed (closing the window reports it not completed).
         /// </summary>
         public bool IsCompleted { get; set; }
 
