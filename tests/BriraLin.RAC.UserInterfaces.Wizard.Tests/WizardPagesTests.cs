@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Reflection;
 using BriraLin.RAC.Core.Core.ComponentManager;
@@ -7,9 +9,12 @@ using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
 using BriraLin.RAC.Impl.DataManager.ProjectManager;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices;
 using Moq;
 using Xunit;
@@ -79,6 +84,38 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
             var saved = settings.Single();
             Assert.Equal("C30", saved.Clmc);
             Assert.Equal(new[] { first, second }, saved.Layers);
+        }
+
+        [Fact]
+        public void TheFeaturePageListsTheFeatureAttributesAndWritesAnEditedValueIntoTheProject()
+        {
+            var values = new Mock<IProjInfoValueManager>();
+            values.Setup(m => m.GetProjectInfoText("GCMC")).Returns("办公楼");
+            model.Setup(m => m.ProjInfoMgr).Returns(values.Object);
+            manager.Setup(m => m.ActiveRevitModel).Returns(model.Object);
+            var attributes = new Mock<IProjInfoManager>();
+            attributes.Setup(m => m.ProjAttrDict).Returns(new Dictionary<string, ProjectInfoItem>
+            {
+                { "JZMJ", new ProjectInfoItem { Code = "JZMJ", Name = "建筑面积", IsPrjCharacter = true, SortNum = 2 } },
+                { "GCMC", new ProjectInfoItem { Code = "GCMC", Name = "工程名称", IsPrjCharacter = true, SortNum = 1 } },
+                { "BZ", new ProjectInfoItem { Code = "BZ", Name = "备注" } }
+            });
+            var container = new CompositionContainer(new TypeCatalog(typeof(ProjectFeatureViewModel), typeof(ModifiedProjectInfoManager)));
+            var batch = new CompositionBatch();
+            batch.AddExportedValue(attributes.Object);
+            batch.AddExportedValue(manager.Object);
+            container.Compose(batch);
+            var page = container.GetExportedValue<ProjectFeatureViewModel>();
+
+            page.InitData();
+            var rows = page.ProjectFeatureItems;
+            Assert.Equal(new[] { "工程名称", "建筑面积" }, rows.Select(r => r.PropertyName));
+            Assert.Equal("办公楼", rows[0].ProValue);
+            rows[1].ProValue = "1200";
+            page.UpdateToProject();
+
+            values.Verify(m => m.ModifyProjectInfoText("JZMJ", "1200"), Times.Once());
+            values.Verify(m => m.ModifyProjectInfoText("GCMC", It.IsAny<string>()), Times.Never());
         }
     }
 }
