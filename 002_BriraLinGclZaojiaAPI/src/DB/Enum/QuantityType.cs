@@ -8,6 +8,10 @@ namespace BriraLin.GclZaojiaAPI.DB.Enum
         De,
         Qd,
         Swl,
+        /// <summary>
+        /// A general item, of no quantity kind (a cost row with nothing under it).
+        /// </summary>
+        统称,
         De定额子目 = De,
         Qd清单项目 = Qd,
         Swl措施综合 = Swl,

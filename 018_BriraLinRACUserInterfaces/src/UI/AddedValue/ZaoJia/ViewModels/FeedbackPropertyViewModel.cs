@@ -1,28 +1,12 @@
-using System.Windows;
-using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Cache;
-using BriraLin.RAC.Core.DB.Entity;
-using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.Core.DB.Local;
-using BriraLin.RAC.Core.DB.MethodOfWork.Method;
-using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.DB.Property.ZaoJia;
-using BriraLin.RAC.Core.DB.Quota;
-using BriraLin.RAC.Core.DB.RevitObject;
-using BriraLin.RAC.Core.Models.Database.Entity;
-using BriraLin.RAC.Core.Services;
-using BriraLin.RAC.Modeling.Core.ModelObject.Property;
-using BriraLin.RAC.Modeling.Core.ModelObject.RevitObject;
-using BriraLin.RAC.Modeling.Core.ProjectManagement;
-using Microsoft.Practices.Prism.Events;
 using BriraLin.GclZaojiaAPI.DB.Enum;
-using Autodesk.Revit.UI;
 
 namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
 {
     /// <summary>
-    /// Row for a feedback item: only the name comes from the wrapped property, every other column
-    /// is empty or zero, and edits to Feature or Value are ignored.
+    /// Row for a feedback item: the columns are those of the cost property the cost program fed
+    /// back (number, name, spec, unit, quantity, unit price, price); edits to Feature or Value are
+    /// ignored.
     /// </summary>
     public class FeedbackPropertyViewModel : PropertyViewModel
     {
@@ -35,7 +19,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
         }
         public override string NumberText
         {
-            get { return string.Empty; }
+            get { return zaoJiaProperty.NumberText ?? string.Empty; }
         }
 
         public override string Name
@@ -49,7 +33,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
         {
             get
             {
-                return string.Empty;
+                return zaoJiaProperty.Feature ?? string.Empty;
             }
             set { }
         }
@@ -58,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
         {
             get
             {
-                return string.Empty;
+                return zaoJiaProperty.Unit ?? string.Empty;
             }
         }
 
@@ -66,7 +50,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
         {
             get
             {
-                return 0;
+                return zaoJiaProperty.Value;
             }
             set
             {
@@ -75,12 +59,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
 
         public override double UnitPrice
         {
-            get { return default(double); }
+            get { return zaoJiaProperty.UnitPrice; }
         }
 
         public override double Price
         {
-            get { return default(double); }
+            get { return zaoJiaProperty.Price; }
         }
 
 

@@ -1,10 +1,8 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.DB.Cache;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Global;
-using BriraLin.RAC.Modeling.Core.ModelObject.RevitObject;
 using Microsoft.Practices.Prism.Events;
 using BriraLin.GclZaojiaAPI.DB.Enum;
 using Autodesk.Revit.UI;

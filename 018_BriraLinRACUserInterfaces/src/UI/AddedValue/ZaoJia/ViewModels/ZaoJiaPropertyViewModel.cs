@@ -3,27 +3,18 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using Autodesk.Revit.UI;
-using BriraLin.GclZaojiaAPI.DB;
-using BriraLin.RAC.Common.Utility.CodeProject;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.GclAddIn;
-using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.MethodOfWork.Method;
-using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Property.ZaoJia;
-using BriraLin.RAC.Core.Repositories.ComponentRepo;
-using BriraLin.RAC.Core.Repositories.MethodOfWorkRepo;
-using BriraLin.RAC.Core.Repositories.PropertyRepo;
 using BriraLin.RAC.UserInterfaces.Common.Utils;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.Interfaces;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.RealWork;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.Service;
 using Microsoft.Practices.Prism.ViewModel;
-using QuantityManager = BriraLin.GclZaojiaAPI.DB.QuantityManager;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
@@ -42,15 +33,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
         /// <summary>
         /// 执行情况统计器
         /// </summary>
-        [Import] private IRealWorkSummary realWorkSummary;
+        [Import(AllowDefault = true)] private IRealWorkSummary realWorkSummary;
         /// <summary>
         /// 当前属性列表
         /// </summary>
         private IList<PropertyViewModel> CurrentPropertyList;
 
         /// <summary>
-        /// The getter and setter hand out and replace the same list reference, with no change
-        /// notification raised.
+        /// The getter and setter hand out and replace the same list reference; ShowZaoJiaProperties
+        /// raises its change.
         /// </summary>
         public IList<PropertyViewModel> PropertyList
         {
@@ -72,32 +63,33 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
         /// <param name="e"></param>
         public void ShowZaoJiaProperties(object sender, EventArgs e)
         {
+            // The selection watcher tells the change as the Revit application.
+            applicationUi = sender as UIApplication ?? applicationUi;
             // Only the first model of the active document is used, and a document with no models
             // ends the call with nothing shown.
             var models = rvtmodelManager.GetModelList(applicationUi.ActiveUIDocument.Document);
             if (!models.Any())
                 return;
             
-            var instanceHanlder = new RepositoryHandler<IComponentInstanceRepository, ModelInstance>();
-            var methodHanlder = new RepositoryHandler<IComponentMethodMapRepository, ComponentMethodMap>();
-            var methodItemHanlder = new RepositoryHandler<IMethodItemRepository, MethodItemBase>();
+            var document = applicationUi.ActiveUIDocument.Document;
 
-            // The model's DataID keys the instance record, and a missing record stops the lookup
-            // quietly.
-            var instance = instanceHanlder.DataSource.GetByID(models.First().DataID);
+            // The component the model maps the first selected element to, and a missing one stops
+            // the lookup quietly.
+            var instance = applicationUi.ActiveUIDocument.Selection.GetElementIds().Select(document.GetElement).Select(RvtWrapperUtils.WapperElement)
+                .Where(element => element != null).Select(models.First().ModelComponentManager.GetModelInstance).FirstOrDefault(i => i != null);
             if (instance == null)
                 return;
 
-            // The instance's MethodMapID leads to the work-method map, and a missing map also ends
-            // the call without error.
-            var methodMap = methodHanlder.DataSource.GetByID(instance.MethodMapID);
+            // The component's property map holds what the cost program fed back, and a missing
+            // map also ends the call without error.
+            var methodMap = models.First().ComponentPropertyMgr.GetInstancePropertyMap(instance.Id, true);
             if(methodMap == null)
                 return;
 
-            // Work-method items are matched by the map's FromMethodID, so several items can come
-            // back for one element.
-            var methodItems = methodItemHanlder.DataSource.GetByCondition(m => m.FromMethodID == methodMap.FromMethodID);
-
+            // The cost items fed back for the component, one row each.
+            var methodItems = methodMap.GetZaoJiaProperties();
+            PropertyList = methodItems.Select(item => (PropertyViewModel)new FeedbackPropertyViewModel(item)).ToList();
+            RaisePropertyChanged("PropertyList");
 
         }
 
@@ -122,6 +114,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.AddedValue.ZaoJia.ViewModels
 
             selectionWatcher = watcher;
             rvtmodelManager = rvtModelManager;
+            selectionWatcher.SelectionChanged += ShowZaoJiaProperties;
             // Both rule statisticsers are built here rather than imported, so each shared view
             // model owns its own pair.
             statisticser=new ZaoJiaStatisticser();
