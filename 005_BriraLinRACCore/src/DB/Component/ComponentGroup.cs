@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.Core.DB.Component
@@ -29,5 +30,30 @@ namespace BriraLin.RAC.Core.DB.Component
             get { return showOrder; }
             set { showOrder = value; }
         }
+
+        /// <summary>
+        /// The group's id under the name the model mapping screens use.
+        /// </summary>
+        public ComponentGroupID ComponentGroupID
+        {
+            get { return groupId; }
+            set { groupId = value; }
+        }
+
+        /// <summary>
+        /// The component classes a screen put into the group (the model mapping's category dialog).
+        /// </summary>
+        public List<ComponentClass> Components { get; set; }
+
+        /// <summary>
+        /// The construct type the category dialog gave the group.
+        /// </summary>
+        public ConstructTypeID ConstructTypeID { get; set; }
+
+        /// <summary>
+        /// The group's unit price; this product prices no group (the cost program prices the
+        /// quantities), so it stays null unless a caller sets it.
+        /// </summary>
+        public double? UnitPrice { get; set; }
     }
 }

@@ -427,5 +427,21 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         ZS_TiJiao = TiJiao,
         ZS_QiangMian = QiangMian,
         ZS_QiangQun = QiangQun,
+
+        // Another product's cost categories (构配件: prefabricated and cast structure and architecture,
+        // the A-F element kinds), named by the category dialog of the model mapping screens; no
+        // component class of this product has them, so no calculator computes them.
+        PRE_STRUCTURE = 90001,
+        FUR_STRUCTURE,
+        OTHER_STRUCTURE,
+        PRE_ARCHITECTURE,
+        FUR_ARCHITECTURE,
+        AE,
+        AEA,
+        BE,
+        CE,
+        DE,
+        FE,
+        OTHER,
     }
 }

@@ -67,6 +67,22 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         HouJiaoDaiLiang = 58,
         HouJiaoDaiBan = 59,
         HouJiaoDaiFaBan = 60,
-        HouJiaoDaiTiaoJi = 61
+        HouJiaoDaiTiaoJi = 61,
+
+        // Another product's cost categories (构配件), named by the category dialog of the model
+        // mapping screens beside its component types of the same names; no construct type of this
+        // product.
+        PRE_STRUCTURE = 1001,
+        FUR_STRUCTURE,
+        OTHER_STRUCTURE,
+        PRE_ARCHITECTURE,
+        FUR_ARCHITECTURE,
+        AE,
+        AEA,
+        BE,
+        CE,
+        DE,
+        FE,
+        OTHER
     }
 }

@@ -9,7 +9,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
 using BriraLin.RAC.UserInterfaces.Common.Utils;
-using BriraLin.RAC.Core.Common.Command;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
 {

@@ -10,22 +10,18 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using BriraLin.RAC.Common.Utilitys;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.FilterManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.Styles.ToolTip;
 using BriraLin.RAC.UserInterfaces.UI.FilterViewModels;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels;
-using BriraLin.RAC.UserInterfaces.Utilities;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using C1.WPF;
-using Autodesk.RevitAddIns;
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
 {
     [Export, PartCreationPolicy(CreationPolicy.NonShared)]

@@ -9,6 +9,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.M
     public class CategoryItem : IEquatable<CategoryItem>
     {
         public string ItemName { get; set; }
+        /// <summary>
+        /// The code of the item's construct type.
+        /// </summary>
+        public string Code { get; set; }
         public ComponentType ComponentId { get; set; }
         public ConstructTypeID ConstructTypeID { get; set; }
 

@@ -1,4 +1,5 @@
 using BriraLin.RAC.Common;
+using BriraLin.Log;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -13,6 +14,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using RevitComponent = BriraLin.RAC.Core.DB.Component.ComponentClass;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels
 {
@@ -162,14 +164,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
                         ComponentType componentType = ComponentType.OTHER;
                         if (SelectedCategoryItem != null)
                         {
-                            componentType = ComponentType.Parse(SelectedCategoryItem.ComponentType);
+                            componentType = SelectedCategoryItem.ComponentId;
                         }
                             // An unknown type gives -1 and falls back to index 10, which is the FE
                             // entry, not OTHER (index 11).
                             var typecode = this.ComponentTypeList.IndexOf(componentType);
                             group.ConstructTypeID = this.ConstructTypeIDList[typecode > -1 ? typecode : 10];
 
-                            LogHelper.Debug(this.GetType().Name + " :: ComponentGroupManager :: EditComponentGroup");
+                            LogUtil.Debug(this.GetType().Name + " :: ComponentGroupManager :: EditComponentGroup");
                         // Saved only after the construct type is set, so the stored group always
                         // carries a construct type.
                         ComponentGroupManager.EditComponentGroup(group);
