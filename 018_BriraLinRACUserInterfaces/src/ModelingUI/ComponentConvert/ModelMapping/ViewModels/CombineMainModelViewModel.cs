@@ -13,7 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
     /// 构件合并组件数据，进程组件和分层构件名称，以及分层合并主构件
     /// </summary>
 
-    public class CombineMainModelViewModel : NotificationObject
+    public partial class CombineMainModelViewModel : NotificationObject
     {
         /// <summary>
         /// 当前主组件名称

@@ -8,28 +8,14 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using BriraLin.RAC.Common;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.ComponentManager.BaseData;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Component.Materials;
-using BriraLin.RAC.Core.DB.Component.Property;
-using BriraLin.RAC.Core.DB.Component.SpecificationType;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Component.Zaojia;
 using BriraLin.RAC.Modeling.Core.RevitModelMapping;
 using BriraLin.RAC.Modeling.Core.RevitModelMapping.Core;
-using BriraLin.RAC.UserInterfaces.ComponentManager.BaseData;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.UserContorls.ViewModels;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.UserContorls.Views;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.Views;
-using BriraLin.RAC.UserInterfaces.UserContorl;
-using BriraLin.RAC.UserInterfaces.UserContorl.ValueNotMark.ViewModels;
-using BriraLin.RAC.UserInterfaces.UserContorl.ValueNotMark.Views;
-using BriraLin.RAC.UserInterfaces.UserContorl.Windows.ViewModels;
-using BriraLin.RAC.UserInterfaces.UserContorl.Windows.Views;
-using BriraLin.RAC.UserInterfaces.Windows.Infrastructure;
-using BriraLin.RAC.UserInterfaces.Windows.UserComponents.UserViews;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
 using Microsoft.Practices.Prism.Commands;
@@ -44,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export]
-    public class CombineModelMappingViewModel : NotificationObject
+    public partial class CombineModelMappingViewModel : NotificationObject
     {
         #region Private Fields
         private IComponentGroupManager _GroupManager;

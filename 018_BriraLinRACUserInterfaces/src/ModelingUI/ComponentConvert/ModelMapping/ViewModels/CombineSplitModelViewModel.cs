@@ -17,7 +17,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
     /// One solid split from a merged element, with the category choices shown for that solid in the
     /// split list.
     /// </summary>
-    public class CombineSplitModelViewModel : NotificationObject
+    public partial class CombineSplitModelViewModel : NotificationObject
     {
         #region Private Fields
         private ISolid _SplitedSolid;

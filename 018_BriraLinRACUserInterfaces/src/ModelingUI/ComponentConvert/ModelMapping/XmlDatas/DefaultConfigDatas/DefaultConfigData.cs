@@ -24,6 +24,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.X
         public RvtWrapper.Core.DB.BuiltInCategory BuiltInCategory { get; set; }
 
         public List<ConstructItem> ConstructItems { get; set; }
+
+        /// <summary>
+        /// The entry's id: the category it maps (one entry per category).
+        /// </summary>
+        [XmlIgnore]
+        public RvtWrapper.Core.DB.BuiltInCategory id
+        {
+            get { return BuiltInCategory; }
+        }
     }
 
     [XmlType]
