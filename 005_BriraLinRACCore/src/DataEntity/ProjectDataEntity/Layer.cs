@@ -37,6 +37,20 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
 
         public Layer() { }
 
+        /// <summary>
+        /// A layer known by its id and name (the copy-define screen's entries).
+        /// </summary>
+        public Layer(Guid id, string name)
+        {
+            Id = id;
+            Name = name;
+        }
+
+        /// <summary>
+        /// What a screen did with the layer (the copy-define screen marks the layers it copied to).
+        /// </summary>
+        public ModifyType Type { get; set; }
+
         public Layer(Layer i)
         {
             // Only Id, Area, Level, IsBase, Name and Instruction are copied; every other property

@@ -10,6 +10,30 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         public ComponentCreateMode Mode { get; set; }
 
         /// <summary>
+        /// The define that stands for none (a deleted define).
+        /// </summary>
+        public static readonly ModelDefine Empty = new ModelDefine(null, Guid.Empty, ComponentType.Null) { Id = Guid.Empty };
+
+        /// <summary>
+        /// The component type, under the name the copy-define screen uses.
+        /// </summary>
+        public ComponentType ComponentType
+        {
+            get { return TypeId; }
+            set { TypeId = value; }
+        }
+
+        /// <summary>
+        /// The calculation rule the define follows (empty: the project's).
+        /// </summary>
+        public Guid RuleId { get; set; }
+
+        /// <summary>
+        /// The component group of the define.
+        /// </summary>
+        public ComponentGroupID GroupId { get; set; }
+
+        /// <summary>
         /// An empty or null uniqueid marks a template component, anything else one tied to a Revit
         /// element.
         /// </summary>

@@ -20,6 +20,11 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Group_LouTi,
         Group_ZhuangShi,
         Group_ZiDingYi,
-        Group_ShuXingHuaFen
+        Group_ShuXingHuaFen,
+        /// <summary>
+        /// Another version's group of property definitions, which the copy-define screen leaves out;
+        /// no component class of this product is in it.
+        /// </summary>
+        PropertyID = 1001
     }
 }

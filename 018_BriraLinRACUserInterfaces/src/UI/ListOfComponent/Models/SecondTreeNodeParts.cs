@@ -5,7 +5,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Models
     /// <summary>
     /// Plain holder for a grouped node list; no change notification is raised.
     /// </summary>
-    public class SecondTreeNodeParts
+    public partial class SecondTreeNodeParts
     {
         /// <summary>
         /// 是否存在搜索项

@@ -6,7 +6,7 @@ using Microsoft.Practices.Prism.ViewModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Models
 {
-    public class TargetLayerModel
+    public partial class TargetLayerModel
     {
         public string LayerName
         {

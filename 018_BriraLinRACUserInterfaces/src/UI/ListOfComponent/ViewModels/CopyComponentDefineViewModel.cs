@@ -15,6 +15,7 @@ using BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Models;
 using BriraLin.RAC.Core.DB.Component.Types;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.Shared;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
 {
@@ -250,7 +251,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
         public DelegateCommand DefineSelectAllCommand { get; set; }
         private void ExecuteDefineSelectAllCmd()
         {
-            foreach (var copyDefine in _componentDefineTrees.SelectMany(node => node.Children))
+            foreach (var copyDefine in _componentDefineTrees.SelectMany(node => node.Children.OfType<CopyDefineTNodeViewModel>()))
             {
                 var classWithParts = copyDefine.SecondTreeNodeParts;
                 // A do-while visits the first part before MoveNext is ever called, so one part is
@@ -272,7 +273,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
         public DelegateCommand DefineClearAllCommand { get; set; }
         private void ExecuteDefineClearAllCmd()
         {
-            foreach (var copyDefine in _componentDefineTrees.SelectMany(node => node.Children))
+            foreach (var copyDefine in _componentDefineTrees.SelectMany(node => node.Children.OfType<CopyDefineTNodeViewModel>()))
             {
                 var classWithParts = copyDefine.SecondTreeNodeParts;
                 do
@@ -291,7 +292,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
         public DelegateCommand DefineReverseSelectCommand { get; set; }
         private void ExecuteDefineReverseSelectCmd()
         {
-            foreach (var copyDefine in _componentDefineTrees.SelectMany(node => node.Children))
+            foreach (var copyDefine in _componentDefineTrees.SelectMany(node => node.Children.OfType<CopyDefineTNodeViewModel>()))
             {
                 var classWithParts = copyDefine.SecondTreeNodeParts;
                 do
@@ -394,7 +395,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
             
             // A Revit axis layer is created only when the target is not already in
             // _selectedLayers, so one floor never gets two layers.
-            if (_selectedLayers.All(layer => layer.Layer.Layer.Id != targetLayerId.Id))
+            if (_selectedLayers.All(layer => layer.Layer.Id != targetLayerId.Id))
             {
 
                 #region 调用Revit插入新建层代码,创建新轴网单元层
@@ -506,7 +507,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
         {
             // Compares by layer id, not by object, so a new TargetLayerModel for the same floor is
             // still skipped.
-            if (_selectedLayers.Any(layer => layer.Layer.Layer.Id == targetLayer.Layer.Id)) return;
+            if (_selectedLayers.Any(layer => layer.Layer.Id == targetLayer.Layer.Id)) return;
 
             var copyDefines = AddCopyDefine(targetLayer.Layer);//构件组 构件类型 构件定义id
 
@@ -518,7 +519,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
 
         private void SelectedLayerCmd(SelectedLayerViewModel selectedLayer)
         {
-            var copyDefines = GetSelectedLayerCopyDefines(selectedLayer.Layer.Layer);
+            var copyDefines = GetSelectedLayerCopyDefines(selectedLayer.Layer.Id);
 
             // With nothing found on the layer, no definitions are modified; the list is only
             // cleared and the layer marked as copied.
@@ -593,7 +594,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
                 // so a source with three types gives three definitions on each target.
                 var defineId = RacModelBridge.Instance.Get<IModelComponentManager>().Revit_CreateModelDefine(currentLayerId, copyDefine);
                 defineId.TryToGetInt32(ModelDefineParameterStandard.PARTTYPE);
-                RacModelBridge.Instance.Get<IPropertyManager>().UpdatePropertyValue(defineId, ModelDefineParameterStandard.PARTTYPE, copyDefine.Code_Type);
+                RacModelBridge.Instance.Get<IPropertyManager>().UpdatePropertyValue(defineId, ModelDefineParameterStandard.PARTTYPE, copyDefine);
                 defineId.TryToGetDouble(ModelDefineParameterStandard.SPECIFIECDAMOUNT);
                 // Every copied definition starts with amount 1.0, marked true and the fixed colour
                 // value, not the source definition's values.
@@ -608,7 +609,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
                 // default rule and the type's default group.
                 modelDefine.RuleId = ModelDefineParameterStandard.DefaultRuleId;
                 modelDefine.GroupId =
-                    RacModelBridge.Instance.Get<IComponentGroupManager>().GetDefaultGroupId(copyDefine.Code_Type);
+                    RacModelBridge.Instance.Get<IComponentGroupManager>().GetDefaultGroupId(copyDefine);
                 modelDefine.ComponentType = copyDefine;
                 // Linking to the layer happens last, after the definition is fully set up.
                 RacModelBridge.Instance.Get<IModelComponentManager>().AssociationLayerIdToModelDefine(currentLayerId, defineId);
@@ -626,7 +627,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
             var copyDefines = new List<ModelDefine>();
             foreach (var copyDefine in _copyDefineCompTypes)
             {
-                var modelDefines = ModelComponentManager.FindModelDefinesByLayerIdxxx(currentLayerId, copyDefine.Code_Type);
+                var modelDefines = ModelComponentManager.FindModelDefinesByLayerIdxxx(currentLayerId, copyDefine);
                 // A null result for a type is skipped instead of being treated as an error.
                 if (modelDefines == null) continue;
                 copyDefines.AddRange(modelDefines);
@@ -634,7 +635,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
 
 
             // 获取没有与指定构件类型建立的关系
-            var filter2CopyDefineTypes = copyDefines.Where(relation => _copyDefineCompTypes.Any(xtype => xtype.Code_Type == relation.ComponentType.Code_Type)).ToList();
+            var filter2CopyDefineTypes = copyDefines.Where(relation => _copyDefineCompTypes.Any(xtype => xtype == relation.ComponentType)).ToList();
             foreach (var item in filter2CopyDefineTypes)
             {
                 copyDefines.Remove(item);
@@ -661,7 +662,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
             _copyDefineCompTypes.AddRange(copyDefines);
             // Groups are stored in key order; PropertyID is then removed, so it never appears
             // among the copy groups.
-            RacModelBridge.Instance.Get<IComponentGroupManager>().ComponentGroups.OrderBy(xton => xton.Key)
+            RacModelBridge.Instance.Get<IComponentGroupManager>().Groups.OrderBy(xton => xton.Key)
                 .Select(pair => pair.Key).ToList().ForEach(_copyDefineCompGroups.Add);
             _copyDefineCompGroups.Remove(ComponentGroupID.PropertyID);
         }

@@ -5,7 +5,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
     /// <summary>
     /// Adds nothing to CheckableTreeNode but gives copy nodes their own type.
     /// </summary>
-    public class CopyDefineTNodeViewModel : CheckableTreeNode
+    public partial class CopyDefineTNodeViewModel : CheckableTreeNode
     {
     }
 }

@@ -7,7 +7,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
     /// Wraps a Layer for a selectable list, and only the selection state raises change
     /// notification.
     /// </summary>
-    public class SelectedLayerViewModel : NotificationObject
+    public partial class SelectedLayerViewModel : NotificationObject
     {
         private readonly Layer _layer;
         private bool _selected;

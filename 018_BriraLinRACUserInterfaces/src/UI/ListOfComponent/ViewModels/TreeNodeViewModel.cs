@@ -10,7 +10,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
     /// <summary>
     /// Tree node carrying a display name, icon name and component type for the component list.
     /// </summary>
-    public class TreeNodeViewModel:SelectableTreeNode
+    public partial class TreeNodeViewModel:SelectableTreeNode
     {
         private string _name;
         /// <summary>
@@ -76,7 +76,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
         public void AddChild(TreeNodeViewModel child)
         {
             // Narrows the child type to TreeNodeViewModel while the base class stores it.
-            base.AddChild(child);
+            Children.Add(child);
         }
     }
 }
