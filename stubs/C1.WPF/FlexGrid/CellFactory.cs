@@ -53,7 +53,7 @@ namespace C1.WPF.FlexGrid
                 bdr.Child = new ContentPresenter { Content = row.DataItem, ContentTemplate = column.CellEditingTemplate };
                 return;
             }
-            var box = new TextBox { VerticalAlignment = VerticalAlignment.Center };
+            var box = new CellEditor { VerticalAlignment = VerticalAlignment.Center };
             var binding = grid.GetCellBinding(rng.Row, rng.Column);
             if (binding != null)
             {
