@@ -1,5 +1,6 @@
 using BriraLin.RAC.Core.DB.Component.Types;
 using System;
+using System.Collections.ObjectModel;
 
 namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.Models
 {
@@ -21,6 +22,31 @@ namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.M
         {
             get { return componentType; }
             set { componentType = value; }
+        }
+
+        /// <summary>
+        /// The node's text (its name).
+        /// </summary>
+        public string Header
+        {
+            get { return Name; }
+            set { Name = value; }
+        }
+
+        /// <summary>
+        /// The nodes under this one; set, it takes the given nodes as its children.
+        /// </summary>
+        public new ObservableCollection<CheckableTreeNode> Children
+        {
+            get { return base.Children; }
+            set
+            {
+                base.Children.Clear();
+                foreach (var child in value)
+                {
+                    base.Children.Add(child);
+                }
+            }
         }
 
         /// <summary>

@@ -320,19 +320,12 @@ namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.V
         /// </summary>
         private bool InitComponentGroups()
         {
-            // Each category below keeps only types whose enum name starts with its prefix, so a
-            // type matching no prefix never appears, and one matching two prefixes appears twice.
+            // The categories are this product's component groups (构件分组), in their order: each
+            // keeps the selectable types of its component classes.
             var types = componentGroupManager.GetSelectableComponentTypes(true).ToList();
 
-            ComponentTreeDatas = new ObservableCollection<ComponentTreeNode>
-            {
-                new ComponentTreeNode { Header = "建筑构件", Children = new ObservableCollection<CheckableTreeNode>(types.Where(x => x.ToString().StartsWith("Arc")).Select(node => MapFromReChildren(node))) },
-                new ComponentTreeNode { Header = "结构构件", Children = new ObservableCollection<CheckableTreeNode>(types.Where(x => x.ToString().StartsWith("Str")).Select(node => MapFromReChildren(node))) },
-                new ComponentTreeNode { Header = "机电构件", Children = new ObservableCollection<CheckableTreeNode>(types.Where(x => x.ToString().StartsWith("Fas")).Select(node => MapFromReChildren(node))) },
-                new ComponentTreeNode { Header = "装饰构件", Children = new ObservableCollection<CheckableTreeNode>(types.Where(x => x.ToString().StartsWith("Dec")).Select(node => MapFromReChildren(node))) },
-                new ComponentTreeNode { Header = "轻钢构件", Children = new ObservableCollection<CheckableTreeNode>(types.Where(x => x.ToString().StartsWith("strsteel")).Select(node => MapFromReChildren(node))) },
-                new ComponentTreeNode { Header = "装配构件", Children = new ObservableCollection<CheckableTreeNode>(types.Where(x => x.ToString().StartsWith("assemb")).Select(node => MapFromReChildren(node))) }
-            };
+            ComponentTreeDatas = new ObservableCollection<ComponentTreeNode>(componentGroupManager.Groups.Values.OrderBy(g => g.ShowOrder).Select(group =>
+                new ComponentTreeNode { Header = group.GroupName, Children = new ObservableCollection<CheckableTreeNode>(types.Where(x => componentGroupManager.GetComponent(x).GroupId == group.GroupId).Select(node => MapFromReChildren(node))) }));
 
             return true;
         }
