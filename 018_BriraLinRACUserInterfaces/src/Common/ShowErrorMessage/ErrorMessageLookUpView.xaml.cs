@@ -28,7 +28,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
         /// </summary>
         public void Initialize(string level)
         {
-            ErrorMessageLookUpViewModel?.ShowMessageLayer(level);
+            ErrorMessageLookUpViewModel?.Initialize(level);
             isInitialized = true;
         }
     }

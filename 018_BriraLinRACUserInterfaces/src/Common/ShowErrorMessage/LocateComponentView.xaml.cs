@@ -59,7 +59,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
             {
                 // The title is taken from the error description; other arguments are not used
                 // here.
-                ViewModel.Title = errorMessageItemViewModel.Description;
+                ViewModel.Title = errorMessageItemViewModel.ErrorDescription;
             }
         }
 

@@ -183,7 +183,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
             {
                 // Both IsNeedDelete and IsEnabled are false when there is no element, so a group
                 // row is neither deletable nor editable by itself.
-                if (Element != null && Element.Delete == true)
+                if (Element != null && Element.IsValidObject == false)
                 {
                     return true;
                 }
@@ -198,7 +198,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
         {
             get
             {
-                if (Element != null && Element.Delete == false)
+                if (Element != null && Element.IsValidObject == true)
                 {
                     return true;
                 }
@@ -212,7 +212,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
         {
             get
             {
-                if (Element != null && Element.Delete == false)
+                if (Element != null && Element.IsValidObject == true)
                 {
                     return true;
                 }
@@ -226,11 +226,11 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
         {
             get
             {
-                // An element row can be repaired only when the element reports IsOwner; a group
+                // An element row can be repaired only while its element exists; a group
                 // can be repaired if any child can, checked recursively.
                 if (Element != null)
                 {
-                    return Element.IsOwner;
+                    return Element.IsValidObject;
                 }
                 else if (Childs != null && Childs.Count > 0)
                 {
@@ -389,9 +389,9 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
         {
             if (Element != null)
             {
-                // A missing top host is taken as the element being gone: the row drops its
+                // An element no longer valid is taken as gone: the row drops its
                 // children, removes the stored result and raises Destroyed.
-                if (Element.TopHost == null)
+                if (!Element.IsValidObject)
                 {
                     Childs.Clear();
                     AppViewModel.UIService.RemoveCheckResult(AppData.projectId, Element, AppData.appUser.Account);
