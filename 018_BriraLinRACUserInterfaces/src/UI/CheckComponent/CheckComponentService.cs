@@ -19,7 +19,6 @@ using BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RAC.Core.DB.Component;
 
-using BriraLin.RAC.Loader;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 

@@ -7,12 +7,10 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.UserInterfaces.HelperOfRevit;
 using BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Modeling.Core;
-using BriraLin.RAC.SystemBase.SystemSet;
 using Microsoft.Practices.Prism;
 using System.Windows.Media.Animation; 
 

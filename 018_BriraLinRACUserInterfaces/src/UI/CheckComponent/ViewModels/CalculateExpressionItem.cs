@@ -1,6 +1,4 @@
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.UI.RuleEditor.ViewModels;
-using BriraLin.RAC.UserInterfaces.ViewServices;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels

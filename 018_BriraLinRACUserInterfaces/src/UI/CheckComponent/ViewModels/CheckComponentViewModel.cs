@@ -18,36 +18,21 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Interface;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Settings;
-using BriraLin.RAC.Core.Utilities;
-using BriraLin.RAC.Core.Utilities.Extensions;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.Common.Converters;
-using BriraLin.RAC.UserInterfaces.UI.CalculationRule.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.Events;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.Models;
 using BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Extension;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
-using BriraLin.RAC.UserInterfaces.Utility.Common;
-using BriraLin.RAC.UserInterfaces.Utility.Common.Selection;
-using BriraLin.RAC.UserInterfaces.Utility.Common.Transaction;
-using BriraLin.RAC.UserInterfaces.Utility.Common.Transaction.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Geometry;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;
 using Exception = System.Exception;
 using Res = BriraLin.RAC.UserInterfaces.Common.Properties.Resources;
 using Application = Autodesk.Revit.ApplicationServices.Application;
-using BriraLin.RAC.UserInterfaces.Common.UIServices;
-using BriraLin.RAC.UserInterfaces.UI.CalculationRule.ViewModels.Extensions;
 using BriraLin.RvtWrapper;
-using BriraLin.RAC.UserInterfaces.Utility.DataManager;
 
 #endregion
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using BriraLin.RAC.UserInterfaces.Common.CommonCommands;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using Microsoft.Practices.Prism.ViewModel;
 
