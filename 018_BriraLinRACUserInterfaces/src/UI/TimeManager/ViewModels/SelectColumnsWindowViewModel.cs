@@ -105,7 +105,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
             {
                 Index = i + 1,
                 Name = c.Name,
-                ColumnName = c.Binding,
+                ColumnName = c.ColumnName,
                 Visibility = c.Visibility == Visibility.Visible ? true : false
             }).ToList();
             // Group header row placed at the top with Index 0 and IsNotNull false, so the list
@@ -172,12 +172,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
 
 
 
-        /// <summary>
-        /// Commands are not created here, so ConfirmCommand and CancelCommand stay null unless
-        /// assigned elsewhere.
-        /// </summary>
         public SelectColumnsWindowViewModel()
         {
+            ConfirmCommand = new DelegateCommand(OnConfirm);
+            CancelCommand = new DelegateCommand(OnCancel);
         }
         #endregion
     }

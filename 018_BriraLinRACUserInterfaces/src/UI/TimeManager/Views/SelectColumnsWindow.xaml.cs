@@ -12,10 +12,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Views {
     public partial class SelectColumnsWindow : BimWindowBase {
         /// <summary>
         /// MEF fills this after the constructor returns, so it is still null inside the
-        /// constructor.
+        /// constructor; it is the window's DataContext.
         /// </summary>
         [Import]
-        public SelectColumnsWindowViewModel SelectColumnsWindowViewModel { get; set; }
+        public SelectColumnsWindowViewModel SelectColumnsWindowViewModel
+        {
+            get { return DataContext as SelectColumnsWindowViewModel; }
+            set { DataContext = value; }
+        }
         public SelectColumnsWindow() {
             InitializeComponent();
         }
