@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels;
-using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImplementation;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow

@@ -1,3 +1,6 @@
+using System.Collections.ObjectModel;
+using System.Linq;
+using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows.Controls;
 
@@ -58,15 +61,56 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
 
             }
         }
+
+        private bool isActive = true;
+        /// <summary>
+        /// The node may be ticked (false greys it out).
+        /// </summary>
+        public bool IsActive
+        {
+            get { return this.isActive; }
+            set { this.isActive = value; RaisePropertyChanged("IsActive"); }
+        }
     }
 
     /// <summary>
-    /// Group node for the filter tree; it adds nothing to the base node.
+    /// Group node for the filter tree: a group-by property with its values under it.
     /// </summary>
     public class GroupCheckableNode : CheckableNodeForFilter
     {
         public GroupCheckableNode()
         {
+            Children = new ObservableCollection<GroupCheckableNode>();
+        }
+
+        public ObservableCollection<GroupCheckableNode> Children { get; private set; }
+
+        /// <summary>The value the node shows (its name).</summary>
+        public string Header
+        {
+            get { return Name; }
+        }
+
+        /// <summary>The node or a node under it is ticked.</summary>
+        public bool NodeIsChecked
+        {
+            get { return IsChecked || Children.Any(c => c.NodeIsChecked); }
+        }
+
+        /// <summary>Takes the filter's group-by properties as this (root) node's children.</summary>
+        public void InitTreeNode(IStatisticsFilter statisticsFilter)
+        {
+            Children = statisticsFilter.GetFilterGroups() ?? new ObservableCollection<GroupCheckableNode>();
+        }
+
+        /// <summary>Makes every node under this one tickable or not.</summary>
+        public void SetNodesActive(bool isActive)
+        {
+            foreach (var child in Children)
+            {
+                child.IsActive = isActive;
+                child.SetNodesActive(isActive);
+            }
         }
     }
 }

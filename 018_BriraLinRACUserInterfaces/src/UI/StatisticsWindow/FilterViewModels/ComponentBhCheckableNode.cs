@@ -7,5 +7,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
     /// </summary>
     public class ComponentBhCheckableNode : CheckableNodeForFilter
     {
+        private System.Windows.Visibility isVisible = System.Windows.Visibility.Visible;
+
+        /// <summary>Shown in the list or not (the code search hides the codes that do not match).</summary>
+        public System.Windows.Visibility IsVisible
+        {
+            get { return isVisible; }
+            set { isVisible = value; RaisePropertyChanged("IsVisible"); }
+        }
     }
 }

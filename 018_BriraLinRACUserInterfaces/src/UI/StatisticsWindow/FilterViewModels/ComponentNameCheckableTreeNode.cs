@@ -8,11 +8,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
     public class ComponentNameCheckableTreeNode : CheckableTreeNode
     {
         /// <summary>
-        /// Component-name filter node; behaviour is inherited from CheckableTreeNode, and the type
-        /// only tells name nodes apart.
+        /// Component-name filter node (the type nodes under a category); it adds whether it may be
+        /// ticked to CheckableTreeNode.
         /// </summary>
         public ComponentNameCheckableTreeNode()
         {
+        }
+
+        private bool isActive = true;
+        /// <summary>The node may be ticked.</summary>
+        public bool IsActive
+        {
+            get { return isActive; }
+            set { isActive = value; NotifyPropertyChanged(() => IsActive); }
         }
     }
 }

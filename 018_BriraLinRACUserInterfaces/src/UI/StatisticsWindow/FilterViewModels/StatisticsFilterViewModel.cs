@@ -5,6 +5,8 @@ using System.Linq;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterUserControls;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.Shared;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -156,10 +158,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
             // Count is not zero.
             ListFilterIsChecked = groupNodes.Count == 0 ? true : groupNodes.FirstOrDefault().NodeIsChecked;
 
-            SureCommand = new ActionCommand(DoSave);
-            CancelCommand = new ActionCommand(DoCancel);
-            GroupSelectAll = new ActionCommand(DoClickSelectAllButton);
-            GroupClearAll = new ActionCommand(DoClickClearAllButton);
+            SureCommand = new RelayCommand(DoSave);
+            CancelCommand = new RelayCommand(DoCancel);
+            GroupSelectAll = new RelayCommand(DoClickSelectAllButton);
+            GroupClearAll = new RelayCommand(DoClickClearAllButton);
 
             DoSaveMethods = saveAction;
 
@@ -222,7 +224,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
                 // so the tree selection plays no part in list mode.
                 StatisticsFilter.RootCheckableNodes.ForEach(r =>
                 {
-                    r.IsActive = r.IsChecked = false;
+                    r.IsActive = false; r.IsChecked = false;
                     r.SetNodesActive(false);
                 });
 

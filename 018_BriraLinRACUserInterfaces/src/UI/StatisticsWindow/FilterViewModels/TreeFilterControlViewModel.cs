@@ -4,6 +4,8 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.Shared;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 
@@ -142,7 +144,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
         {
             // The commands are built here but only read StatisticsFilter when run, so TreeViewInit
             // must be called before either button is used.
-            SelectAll = new ActionCommand(
+            SelectAll = new RelayCommand(
                 () => StatisticsFilter.RootCheckableNodes.ForEach(l =>
                 {
                     l.IsChecked = true;
@@ -151,7 +153,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
                     l.SetNodesActive(true);
                 }));
 
-            ClearAll = new ActionCommand(
+            ClearAll = new RelayCommand(
                 () => StatisticsFilter.RootCheckableNodes.ForEach(l =>
                 {
                     l.IsChecked = false;

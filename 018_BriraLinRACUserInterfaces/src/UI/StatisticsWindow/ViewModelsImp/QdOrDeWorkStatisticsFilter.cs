@@ -49,6 +49,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
             filterComponentBhs = new ObservableCollection<ComponentBhCheckableNode>();
             filterGroups = new ObservableCollection<GroupCheckableNode>();
             filterTreeLayers = new ObservableCollection<LayerCheckableTreeNode>();
+            GroupDatas = new List<string>();
 
             #endregion
         }
@@ -58,7 +59,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
         /// </summary>
         public ObservableCollection<LayerCheckableNode> GetFilterLayers()
         {
-            return null;
+            return filterLayers;
         }
 
         /// <summary>
@@ -66,7 +67,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
         /// </summary>
         public ObservableCollection<ComponentNameCheckableNode> GetFilterComponentNames()
         {
-            return null;
+            return filterComponentNames;
         }
 
         /// <summary>
@@ -74,7 +75,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
         /// </summary>
         public ObservableCollection<ComponentBhCheckableNode> GetFilterComponentBhs()
         {
-            return null;
+            return filterComponentBhs;
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
         /// </summary>
         public ObservableCollection<LayerCheckableTreeNode> GetFilterTreeLayers()
         {
-            return null;
+            return filterTreeLayers;
         }
 
         /// <summary>
@@ -90,7 +91,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
         /// </summary>
         public ObservableCollection<GroupCheckableNode> GetFilterGroups()
         {
-            return null;
+            return filterGroups;
         }
 
         /// <summary>
@@ -127,5 +128,42 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
         }
 
         #endregion
+
+        private readonly IDictionary<string, string> layers = new Dictionary<string, string>();
+        private readonly IDictionary<string, string> componentNames = new Dictionary<string, string>();
+        private readonly IDictionary<string, string> componentBhs = new Dictionary<string, string>();
+        private readonly IList<string> filterByLayer = new List<string>();
+        private readonly IList<string> filterByComponentName = new List<string>();
+        private readonly IList<string> filterByComponentBh = new List<string>();
+        private readonly IDictionary<string, IList<string>> equalSets = new Dictionary<string, IList<string>>();
+
+        public IDictionary<string, string> Layers { get { return layers; } }
+
+        public IDictionary<string, string> ComponentNames { get { return componentNames; } }
+
+        public IDictionary<string, string> ComponentBhs { get { return componentBhs; } }
+
+        public IList<string> FilterByLayer { get { return filterByLayer; } }
+
+        public IList<string> FilterByComponentName { get { return filterByComponentName; } }
+
+        public IList<string> FilterByComponentBh { get { return filterByComponentBh; } }
+
+        public IDictionary<string, IList<string>> EqualSets { get { return equalSets; } }
+
+        public ObservableCollection<LayerCheckableTreeNode> RootCheckableNodes { get { return GetFilterTreeLayers(); } }
+
+        public List<string> GroupDatas { get; set; }
+
+        public bool IsListFilterUsing { get; set; }
+
+        public GroupCheckableNode SelectedGroupByProperty { get; set; }
+
+        public bool IsFilterEmpty { get; set; }
+
+        public void FilterDatas(List<string> groupDatas)
+        {
+            GroupDatas = new List<string>(groupDatas);
+        }
     }
 }

@@ -68,5 +68,37 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsInterfaces
         /// <param name="bhRange">构件范围</param>
         /// <param name="bhLoop">构件循环</param>
         void SetComponentBhList(List<string> bhList, string bhRange, string bhLoop);
+
+        /// <summary>The list filter's layers, component names and component codes: a name to its key (a code to its component name).</summary>
+        IDictionary<string, string> Layers { get; }
+
+        IDictionary<string, string> ComponentNames { get; }
+
+        IDictionary<string, string> ComponentBhs { get; }
+
+        /// <summary>The names the list filter offers ticked.</summary>
+        IList<string> FilterByLayer { get; }
+
+        IList<string> FilterByComponentName { get; }
+
+        IList<string> FilterByComponentBh { get; }
+
+        /// <summary>A name to the keys it goes with.</summary>
+        IDictionary<string, IList<string>> EqualSets { get; }
+
+        /// <summary>The tree filter's layers (the same nodes as GetFilterTreeLayers).</summary>
+        ObservableCollection<LayerCheckableTreeNode> RootCheckableNodes { get; }
+
+        /// <summary>The values of the group-by property the filter keeps.</summary>
+        List<string> GroupDatas { get; set; }
+
+        bool IsListFilterUsing { get; set; }
+
+        GroupCheckableNode SelectedGroupByProperty { get; set; }
+
+        bool IsFilterEmpty { get; set; }
+
+        /// <summary>Keeps the given values of the group-by property.</summary>
+        void FilterDatas(List<string> groupDatas);
     }
 }
