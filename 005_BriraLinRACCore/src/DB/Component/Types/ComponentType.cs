@@ -622,5 +622,21 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Qitamianhuafenxingshi = QiTaMian,
         // The lintel and sill commands' name of the common wall their components are hosted by.
         BFT_Wall_Commen = Qiang,
+
+        // Another product's cost categories (构配件: prefabricated and cast structure and architecture,
+        // the A-F element kinds), named by the category dialog of the model mapping screens; no
+        // component class of this product has them, so no calculator computes them.
+        PRE_STRUCTURE = 90001,
+        FUR_STRUCTURE,
+        OTHER_STRUCTURE,
+        PRE_ARCHITECTURE,
+        FUR_ARCHITECTURE,
+        AE,
+        AEA,
+        BE,
+        CE,
+        DE,
+        FE,
+        OTHER,
     }
 }
