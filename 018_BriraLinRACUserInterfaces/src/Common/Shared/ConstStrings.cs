@@ -41,5 +41,16 @@ namespace BriraLin.RAC.UserInterfaces
         /// The boundary panel's hint while a line is moved; {0}: the step.
         /// </summary>
         public const string MSG_ADJUST_PERCENTAGE = "移动鼠标调整边界线，每次调整{0}";
+
+        /// <summary>
+        /// The answers of a connection check: the network (and the address asked) answers, or not.
+        /// </summary>
+        public const string CONNECTED = "CONNECTED";
+        public const string DISCONNECTED = "DISCONNECTED";
+
+        /// <summary>
+        /// The about box's note that a newer release than this one is out.
+        /// </summary>
+        public const string AbateClient = "【已有更新的正式发布版】";
     }
 }

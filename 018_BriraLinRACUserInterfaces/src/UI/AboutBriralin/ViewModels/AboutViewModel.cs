@@ -1,8 +1,6 @@
 using System;
 using BriraLin.RAC.Modeling.Modules.Environment.Wpf.Helps;
 using BriraLin.RAC.Modeling.Modules.Environment.Wpf.Lib;
-using BriraLin.RAC.Resources;
-using BriraLin.RAC.UserInterfaces.Service;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel.Composition;
