@@ -18,7 +18,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
 	/// </summary>
 	[Export(typeof(StatisticsManager))]
 	[PartCreationPolicy(CreationPolicy.Shared)]
-	public class StatisticsManager
+	public partial class StatisticsManager
 	{
 		private IRevitModelManager m_revitModelManager;
 

@@ -14,6 +14,7 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.FilterManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.UserInterfaces.UI.FilterViewModels;
@@ -21,6 +22,7 @@ using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.Shared;
 using C1.WPF;
 namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
 {
@@ -208,7 +210,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         {
             // Floor, group and component select commands need their lists loaded first; with a
             // null list they throw.
-            FloorList.Foreach(floor => floor.IsChecked = true);
+            FloorList.ForEach(floor => floor.IsCheck = true);
         }
 
         /// <summary>
@@ -216,7 +218,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// </summary>
         private void FloorClearAllCommandExecute()
         {
-            FloorList.Foreach(floor => floor.IsChecked = false);
+            FloorList.ForEach(floor => floor.IsCheck = false);
         }
 
         /// <summary>
@@ -224,7 +226,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// </summary>
         private void FloorReverseSelectCommandExecute()
         {
-            FloorList.Foreach(floor => floor.IsChecked = !floor.IsChecked);
+            FloorList.ForEach(floor => floor.IsCheck = !floor.IsCheck);
         }
 
         /// <summary>
@@ -232,7 +234,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// </summary>
         private void GroupSelectAllCommandExecute()
         {
-            GroupList.Foreach(group => group.IsChecked = true);
+            GroupList.ForEach(group => group.IsCheck = true);
         }
 
         /// <summary>
@@ -240,7 +242,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// </summary>
         private void GroupClearAllCommandExecute()
         {
-            GroupList.Foreach(group => group.IsChecked = false);
+            GroupList.ForEach(group => group.IsCheck = false);
         }
 
         /// <summary>
@@ -248,7 +250,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// </summary>
         private void GroupReverseSelectCommandExecute()
         {
-            GroupList.Foreach(group => group.IsChecked = !group.IsChecked);
+            GroupList.ForEach(group => group.IsCheck = !group.IsCheck);
         }
 
         /// <summary>
@@ -256,10 +258,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// </summary>
         public void ComponentSelectAllCommandExecute()
         {
-            ComponentTreeList.Foreach(component =>
+            ComponentTreeList.ForEach(component =>
                                       {
                                           component.IsChecked = true;
-                                          component.Children.Foreach(comp => comp.IsChecked = true);
+                                          component.Children.ForEach(comp => comp.IsChecked = true);
                                       });
         }
 
@@ -268,10 +270,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// </summary>
         public void ComponentClearAllCommandExecute()
         {
-            ComponentTreeList.Foreach(component =>
+            ComponentTreeList.ForEach(component =>
                                       {
                                           component.IsChecked = false;
-                                          component.Children.Foreach(comp => comp.IsChecked = false);
+                                          component.Children.ForEach(comp => comp.IsChecked = false);
                                       });
         }
 
@@ -282,7 +284,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         {
             // Invert flips groups and children separately, so a child's state is inverted from its
             // own value and is not made to follow its parent.
-            ComponentTreeList.Foreach(componentGroup  =>
+            ComponentTreeList.ForEach(componentGroup  =>
                                       {
                                           componentGroup.IsChecked = !componentGroup.IsChecked;
                                           foreach (var componentToggle in componentGroup.Children)
@@ -329,14 +331,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
 
                                      //专业统计
                                      StatisticsManagers.IsGroupStatistics =
-                                         GroupList.Any(groups => groups.IsChecked);
+                                         GroupList.Any(groups => groups.IsCheck);
 
                                      //楼层统计
                                      StatisticsManagers.IsFloorStatistics =
-                                         FloorList.Any(floors => floors.IsChecked);
+                                         FloorList.Any(floors => floors.IsCheck);
 
                                      //构件分组统计
-                                     if (ComponentTreeList.Any(group => group.IsChecked))
+                                     if (ComponentTreeList.Any(group => group.IsChecked == true))
                                      {
                                          // With at least one top-level component group checked,
                                          // the filtered group is built from the current filter and
@@ -484,8 +486,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         /// 构造函数
         /// </summary>
         [ImportingConstructor]
-        public StatisticsViewModel(IComponentGroupManager groupManager, StatisticsManager statisticsManag)
+        public StatisticsViewModel(IComponentGroupManager groupManager, StatisticsManager statisticsManag, IRevitModelManager revitModelManager)
         {
+            RevitModelManager = revitModelManager;
             ComponentGroupManager = groupManager;
             StatisticsManagers = statisticsManag;
         }

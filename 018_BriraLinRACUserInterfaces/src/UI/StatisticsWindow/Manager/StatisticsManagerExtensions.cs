@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
+
+namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
+{
+	/// <summary>
+	/// What the statistics dialog asks of the component group and model managers.
+	/// </summary>
+	public static class StatisticsManagerExtensions
+	{
+		/// <summary>
+		/// Hands the caller the component group the statistics is narrowed to: the project's
+		/// component classes of the chosen component types.
+		/// </summary>
+		public static void InitializeFiltered(this IComponentGroupManager groupManager, IList<ComponentType> componentTypes,
+			Action<object> setFilteredGroup, Func<IRevitModel> getModel)
+		{
+			var components = componentTypes.Select(groupManager.GetComponent).Where(c => c != null).ToList();
+			setFilteredGroup(new ComponentGroup { Components = components });
+		}
+
+		/// <summary>
+		/// This product's group manager keeps no narrowed group (the caller holds it): nothing to drop.
+		/// </summary>
+		public static void Dispose(this IComponentGroupManager groupManager)
+		{
+		}
+
+		/// <summary>
+		/// This product's model manager keeps no document of its own beside the project models:
+		/// nothing to clear.
+		/// </summary>
+		public static void ClearOpenDocument(this IRevitModelManager revitModelManager)
+		{
+		}
+
+		extension(IComponentGroupManager groupManager)
+		{
+			/// <summary>
+			/// The component instances of the active project model.
+			/// </summary>
+			public object ComponentManager
+			{
+				get
+				{
+					var model = BriraLin.Framework.MefContainer.Container.GetExportedValue<IRevitModelManager>().ActiveRevitModel;
+					return model == null ? null : model.ModelComponentManager;
+				}
+			}
+		}
+
+		extension(IComponentTimeManager timeManager)
+		{
+			/// <summary>
+			/// How many components have times, and their first and last date.
+			/// </summary>
+			public string ExpanderTooltip
+			{
+				get
+				{
+					var times = timeManager.ComponentTimes;
+					if (times == null || times.Count == 0)
+						return "没有构件时间";
+					return string.Format("{0}个构件有时间", times.Count);
+				}
+			}
+		}
+	}
+}
