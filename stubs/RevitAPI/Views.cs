@@ -43,6 +43,7 @@ namespace Autodesk.Revit.DB
         internal virtual bool Shows(Element e) => (isolated == null || isolated.Contains(e.Id)) && (e.Category == null || !hiddenCategories.Contains(e.Category.Id) && !temporarilyHiddenCategories.Contains(e.Category.Id));
         public bool CanBeDeleted() => true;
         public void IsolateElementsTemporary(ICollection<ElementId> elementIds) { isolated = new HashSet<ElementId>(elementIds); }
+        public bool IsTemporaryHideIsolateActive() => isolated != null || temporarilyHiddenCategories.Count > 0;
         public void DisableTemporaryViewMode(TemporaryViewMode mode) { if (mode == TemporaryViewMode.TemporaryHideIsolate) { isolated = null; temporarilyHiddenCategories.Clear(); } }
         /// <summary>Hides the categories in the view until the temporary hide/isolate mode ends.</summary>
         public void HideCategoriesTemporary(ICollection<ElementId> elementIds) { foreach (var id in elementIds) temporarilyHiddenCategories.Add(id); }

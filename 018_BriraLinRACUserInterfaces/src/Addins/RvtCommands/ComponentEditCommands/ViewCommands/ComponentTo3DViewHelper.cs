@@ -10,9 +10,6 @@ using Autodesk.Revit.UI.Selection;  // PickedBox
 using BriraLin.RvtWrapper;  // TransactionHandler
 using BriraLin.RvtWrapper.View;  // ViewForm, ViewPlan
 using BriraLin.Services;  // RacTreeNode
-using BriraLin.Services.DTO;  // ComponentDTO
-using BriraLin.Services.Enum;  // ComponentSchema
-using BriraLin.Services.Request;  // FileRequest
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ViewCommands
 {
