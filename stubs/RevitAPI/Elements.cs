@@ -254,6 +254,12 @@ namespace Autodesk.Revit.DB
         public bool Flipped { get; private set; }
         public void Flip() { Document.Journal(() => () => Flipped = !Flipped); Flipped = !Flipped; Document.Touch(Id, null, true); }
         public StructuralWallUsage StructuralUsage { get; set; }
+        /// <summary>The level the wall's top is tied to (its height type); the add-in reads it by this name.</summary>
+        public Level WallInstanceParameterGeometryConstrain
+        {
+            get => Document.GetElement(Id_(BuiltInParameter.WALL_HEIGHT_TYPE)) as Level;
+            set => get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(value?.Id ?? ElementId.InvalidElementId);
+        }
         public CurtainGrid CurtainGrid => null;
         public IList<ElementId> GetStackedWallMemberIds() => new List<ElementId>();
         public XYZ Orientation

@@ -37,8 +37,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
 		protected override Result ExecuteInternal(ExternalCommandData revit, ref string message, ElementSet elements)
 		{
-			var uiapp = this.RevitApplication;
-			var doc = this.RevitDocument;
+			var uiapp = revit.Application;
+			var doc = uiapp.ActiveUIDocument.Document;
 			var transactionGroup = new TransactionGroup(doc);
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RvtWrapper.Core.DB;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 
@@ -21,13 +20,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         /// </summary>
         protected override Autodesk.Revit.UI.Result ExecuteInternal(Autodesk.Revit.UI.ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
+            var Document = commandData.Application.ActiveUIDocument.Document;
             App.MainWindow.IsEnabled = false;
             IList<ElementId> selectIdSet;
             try
             {
                 
                 //获取选择的构建集合
-                var reference = Document.Selection.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element, "请选择一个或多个构件");
+                var reference = commandData.Application.ActiveUIDocument.Selection.PickObjects(Autodesk.Revit.UI.Selection.ObjectType.Element, "请选择一个或多个构件");
                 // Only the element ids are kept. Each element is looked up again after the pick,
                 // so an element deleted in the meantime becomes null and is filtered out below.
                 selectIdSet = reference.Select(r => r.ElementId).ToList();
@@ -47,7 +47,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                 // This must run before the return, because this early exit comes before the
                 // try/finally that normally re-enables the window.
                 App.MainWindow.IsEnabled = true;
-                return BriraLin.RAC.UserInterfaces.Result.Failed;
+                return Autodesk.Revit.UI.Result.Failed;
             }
             catch
             {
@@ -115,7 +115,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                             }
 
                             //创建新的三维视图
-                            vi = View3D.CreateOrbiting(Document.ActiveView.GenLevel.Id, null);
+                            vi = View3D.CreateOrbiting(Document.ActiveView.GenLevel.Id, Document);
                             vi.Name = viewFristName + viewName;
                             // The new view is committed first, so its final name can be compared
                             // with the probe view created in the next transaction.
@@ -124,7 +124,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                             // FirstOrDefault returns null if the project has no 3D view family
                             // type. In that case vft3DThreeD.Id throws, and the generic catch
                             // reports it.
-                            ViewFamilyType vft3DThreeD = Document.LookupElements<ViewFamilyType>().ToList().FirstOrDefault(vft => vft.ViewFamily == BriraLin.RvtWrapper.Core.DB.ViewFamily.ThreeDimensional);
+                            ViewFamilyType vft3DThreeD = Document.LookupElements<ViewFamilyType>().ToList().FirstOrDefault(vft => vft.ViewFamily == ViewFamily.ThreeDimensional);
 
                             // The same transaction object is restarted. It is committed and
                             // restarted several times in this loop.
@@ -142,7 +142,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                 // A new view is created under the lengthened prefix and the check
                                 // runs again.
                                 viewFristName += i;
-                                vi = View3D.CreateOrbiting(Document.ActiveView.GenLevel.Id, null);
+                                vi = View3D.CreateOrbiting(Document.ActiveView.GenLevel.Id, Document);
                                 vi.Name = viewFristName + viewName;
                                 ts.Commit();
                                 continue;
@@ -209,7 +209,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                 var leaveNo = GlobalConfig.DecimalPlaceValue;
                                 // The crop box corners are rounded to
                                 // GlobalConfig.DecimalPlaceValue places.
-                                vi.CropBox = new Outline(new XYZ(x0.LeaveNoNum(leaveNo), y0.LeaveNoNum(leaveNo), z0.LeaveNoNum(leaveNo)), new XYZ(x1.LeaveNoNum(leaveNo), y1.LeaveNoNum(leaveNo), z1.LeaveNoNum(leaveNo)));
+                                vi.CropBox = new Outline(new XYZ(x0.LeaveNoNum(leaveNo), y0.LeaveNoNum(leaveNo), z0.LeaveNoNum(leaveNo)), new XYZ(x1.LeaveNoNum(leaveNo), y1.LeaveNoNum(leaveNo), z1.LeaveNoNum(leaveNo))).ToBoundingBoxXYZ();
                                 vi.CropBoxActive = true;
                                 // The crop is applied, but its frame is not drawn.
                                 vi.CropBoxVisible = false;
@@ -231,11 +231,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                         // Any other error inside the loop is shown and ends the command. The
                         // finally block still re-enables the window.
                         System.Windows.MessageBox.Show(e.ToString());
-                        return BriraLin.RAC.UserInterfaces.Result.Failed;
+                        return Autodesk.Revit.UI.Result.Failed;
                     }
                 }
 
-                return BriraLin.RAC.UserInterfaces.Result.Succeeded;
+                return Autodesk.Revit.UI.Result.Succeeded;
             }
             catch (Exception e)
             {
@@ -248,7 +248,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                 App.MainWindow.IsEnabled = true;
             }
 
-            return BriraLin.RAC.UserInterfaces.Result.Failed;
+            return Autodesk.Revit.UI.Result.Failed;
         }
 
 

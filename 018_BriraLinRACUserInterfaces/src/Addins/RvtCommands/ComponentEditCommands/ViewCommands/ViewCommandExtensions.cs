@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -91,6 +92,167 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
             var hide = ids.Where(id => view.Document.GetElement(id) is T).ToList();
             if (hide.Count != 0)
                 view.HideElements(hide);
+        }
+
+        public static IEnumerable<View> LookupViews(this Document document, ViewType viewType)
+        {
+            return new FilteredElementCollector(document).OfClass(typeof(View)).Cast<View>().Where(v => v.ViewType == viewType && !v.IsTemplate);
+        }
+
+        public static IEnumerable<T> LookupElements<T>(this Document document) where T : Element
+        {
+            return new FilteredElementCollector(document).OfClass(typeof(T)).Cast<T>();
+        }
+
+        public static IEnumerable<Element> LookupElements(this Document document, BuiltInCategory category)
+        {
+            return new FilteredElementCollector(document).OfCategory(category).ToElements();
+        }
+
+        extension(Document document)
+        {
+            /// <summary>
+            /// What the view commands show in which of their views.
+            /// </summary>
+            public ViewContentEditor Editor
+            {
+                get { return new ViewContentEditor(document); }
+            }
+        }
+
+        extension(Element element)
+        {
+            /// <summary>
+            /// The element's boxes, one per view (indexed by the view; null for the model).
+            /// </summary>
+            public ElementBoundingBoxes BoundingBox
+            {
+                get { return new ElementBoundingBoxes(element); }
+            }
+        }
+
+        extension(View view)
+        {
+            /// <summary>
+            /// The name the view shows under.
+            /// </summary>
+            public string DisplayName
+            {
+                get { return view.Name; }
+            }
+        }
+
+        extension(View3D)
+        {
+            /// <summary>
+            /// A new 3D view of the document, to turn around the model from the level.
+            /// </summary>
+            public static View3D CreateOrbiting(ElementId levelId, Document document)
+            {
+                var viewType = new FilteredElementCollector(document).OfClass(typeof(ViewFamilyType)).Cast<ViewFamilyType>()
+                    .FirstOrDefault(t => t.ViewFamily == ViewFamily.ThreeDimensional);
+                return View3D.CreateIsometric(document, viewType == null ? ElementId.InvalidElementId : viewType.Id);
+            }
+        }
+
+        public static void SetSectionBox(this View3D view, XYZ min, XYZ max)
+        {
+            view.SetSectionBox(new BoundingBoxXYZ { Min = min, Max = max });
+        }
+
+        public static BoundingBoxXYZ ToBoundingBoxXYZ(this Outline outline)
+        {
+            return new BoundingBoxXYZ { Min = outline.MinimumPoint, Max = outline.MaximumPoint };
+        }
+
+        /// <summary>
+        /// The value rounded to the number of decimal places.
+        /// </summary>
+        public static double LeaveNoNum(this double value, int decimals)
+        {
+            return Math.Round(value, decimals);
+        }
+
+        public static void SetFailuresPreprocessor(this Transaction transaction, IFailuresPreprocessor preprocessor)
+        {
+            var options = transaction.GetFailureHandlingOptions();
+            options.SetFailuresPreprocessor(preprocessor);
+            transaction.SetFailureHandlingOptions(options);
+        }
+    }
+
+    /// <summary>
+    /// An element's bounding boxes by view.
+    /// </summary>
+    public class ElementBoundingBoxes
+    {
+        private readonly Element element;
+
+        public ElementBoundingBoxes(Element element)
+        {
+            this.element = element;
+        }
+
+        public BoundingBoxXYZ this[View view]
+        {
+            get { return this.element.get_BoundingBox(view); }
+        }
+    }
+
+    /// <summary>
+    /// The elements each view command's view shows (the others are isolated away), kept per
+    /// view of the document while it is open.
+    /// </summary>
+    public class ViewContentEditor
+    {
+        private static readonly Dictionary<ElementId, HashSet<ElementId>> viewContents = new Dictionary<ElementId, HashSet<ElementId>>();
+        private readonly Document document;
+
+        public ViewContentEditor(Document document)
+        {
+            this.document = document;
+        }
+
+        private HashSet<ElementId> ContentOf(ElementId viewId)
+        {
+            HashSet<ElementId> content;
+            if (!viewContents.TryGetValue(viewId, out content))
+            {
+                content = new HashSet<ElementId>();
+                viewContents[viewId] = content;
+            }
+            return content;
+        }
+
+        /// <summary>
+        /// Moves the elements from one view's content (when one is named) to the other's, and
+        /// shows that view with its content alone.
+        /// </summary>
+        public void ChangeComponentViewIds(IList<Element> elements, ElementId fromViewId, ElementId toViewId)
+        {
+            if (fromViewId != null)
+            {
+                this.ContentOf(fromViewId).ExceptWith(elements.Select(e => e.Id));
+            }
+            var content = this.ContentOf(toViewId);
+            content.UnionWith(elements.Select(e => e.Id));
+            var view = this.document.GetElement(toViewId) as View;
+            if (view != null)
+            {
+                view.IsolateElementsTemporary(content.ToList());
+            }
+        }
+
+        /// <summary>
+        /// The second view shows what the first shows.
+        /// </summary>
+        public void AddTransDic(View from, View to)
+        {
+            if (from == null || to == null || from.Id == to.Id)
+                return;
+            var content = this.ContentOf(to.Id);
+            content.UnionWith(this.ContentOf(from.Id));
+            to.IsolateElementsTemporary(content.ToList());
         }
     }
 }

@@ -18,12 +18,15 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         :ModelImproveBaseCommand
     {
         readonly IList<ComponentType> checkComponentTypes;
-        readonly IList<BuiltInCategory> checkCategories;
+        // The line members: beams (family instances); walls are no family instances and are passed over.
+        readonly IList<BuiltInCategory> checkCategories = new List<BuiltInCategory> { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_Walls };
 
         protected IList<LineComponentBreakData> LineComponentBreakDatas;
 
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
+            this.RvtDocument = commandData.Application.ActiveUIDocument.Document;
+            this.ActiveView = this.RvtDocument.ActiveView;
             if (this.Document.CheckProject())
                 return Result.Cancelled;
             this.ComponentImprove(this.Report);
@@ -115,7 +118,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                     var found = this.BaseModelService.Instances.TryGetTargetModelInstance(athangoneElement.UniqueId);
                     if (found !=null)
                     {
-                        var modeInstance = new ModelInstance(found.ClientId, found);
+                        var modeInstance = found;
                         this.BaseModelService.Instances.DeleteInstance(modeInstance);
                     }
 
@@ -285,22 +288,16 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             foreach (var lineComponentBreakData in LineComponentBreakDatas.SelectMany(q => q.ZhuElements))
             {
 
-                // The same identity serves both the new type and its instance.
-                var id = BaseModelService.CreateIdentity();
-
-
                 // For an element named "B1" in category "Columns" this gives "B1_Columns_类型".
                 var typeName = string.Format("{0}_{1}_类型", lineComponentBreakData.Name, lineComponentBreakData.GetCategory().Name);
-                var findType = new ComponentType(BaseModelService.IdentityService.ClientId, id, ResourceType.ModelObjectType,
-                    BaseModelService.GetObjectTypeName(lineComponentBreakData), typeName, DateTime.Now, this.ModelService.ClientId, DateTime.Now, this.ModelService.ClientId);
-            
                 var briraLinComponent = this.BaseModelService.Types.GetComponentTypeByElement(lineComponentBreakData);
 
-                this.BaseModelService.Types.CopyModelType(briraLinComponent,
-                    findType);
+                // The new type is a define of the crossing element's layer and type under that name.
+                var findType = this.BaseModelService.Types.CopyModelType(briraLinComponent,
+                    typeName);
        
 
-                var componentInstance= new ModelInstance(id,
+                var componentInstance= new ModelInstance(lineComponentBreakData.UniqueId,
                     findType);
                   this.BaseModelService.Instances.CopyModelInstance(new ModelInstance(lineComponentBreakData.UniqueId, briraLinComponent),
                     componentInstance);
@@ -324,7 +321,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
             
 
-                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement));
+                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement.UniqueId, null));
             }
         }
     }

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ModelImprove.ViewModels;
 
-    public abstract class ModelImproveBaseCommand : BaseCommand {
+    public abstract partial class ModelImproveBaseCommand : BaseCommand {
         protected Document RvtDocument;
         protected View ActiveView;
         protected ModelImproveViewModel ViewModel;
