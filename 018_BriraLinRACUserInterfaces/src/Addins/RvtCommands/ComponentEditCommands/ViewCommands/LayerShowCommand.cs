@@ -1,5 +1,4 @@
 using System;
-using BriraLin.RvtWrapper.Core.DB;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 using System.Windows;
@@ -13,7 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
     /// 构件层次显示
     /// </summary>
     [Regeneration(RegenerationOption.Manual), Transaction(TransactionMode.Manual)]
-    public class LayerShowCommand : BaseCommand
+    public partial class LayerShowCommand : BaseCommand
     {
         /// <summary>
         /// Layer display that always stores the result in a new custom 3D view. It applies the
@@ -32,7 +31,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                 App.MainWindow.IsEnabled = false;
                 try
                 {
-                    using (var transaction = new Transaction(Document, "构件层次显示"))
+                    using (var transaction = new Transaction(doc, "构件层次显示"))
                     {
                         var transactionStatus = transaction.Start();
                         View3D new3DView = null;
@@ -65,7 +64,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     {
                                         doc.Delete(viewBox.Id);
                                     }
-                                    vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, null);
+                                    vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, doc);
                                     vi.Name = viewFristName + viewName;
                                     transaction.Commit();
 
@@ -74,7 +73,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                            .ToList()
                                            .FirstOrDefault(
                                                vft =>
-                                               vft.ViewFamily ==BriraLin.RvtWrapper.Core.DB.ViewFamily.ThreeDimensional);
+                                               vft.ViewFamily ==ViewFamily.ThreeDimensional);
 
                                     transaction.Start();
                                     // FirstOrDefault returns null when no 3D view family type
@@ -87,7 +86,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                         //重新建立视图名，并创建
                                         ++i;
                                         viewFristName += i;
-                                        vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, null);
+                                        vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, doc);
                                         vi.Name = viewFristName + viewName;
                                         transaction.Commit();
                                         continue;
@@ -137,7 +136,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     // GlobalConfig.DecimalPlaceValue places.
                                     var cropBox = new Outline(new XYZ(minBox.X.LeaveNoNum(leaveNo), minBox.Y.LeaveNoNum(leaveNo), minBox.Z.LeaveNoNum(leaveNo)),
                                                               new XYZ(maxBox.X.LeaveNoNum(leaveNo), maxBox.Y.LeaveNoNum(leaveNo), maxBox.Z.LeaveNoNum(leaveNo)));
-                                    vi.CropBox = cropBox;
+                                    vi.CropBox = cropBox.ToBoundingBoxXYZ();
                                     vi.CropBoxActive = true;
                                     vi.CropBoxVisible = false;
                                     #endregion
@@ -207,10 +206,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     }
                                     // Any non-argument error inside the loop is shown (in English
                                     // only as a short message) and returns Cancelled.
-                                    return BriraLin.RAC.UserInterfaces.Result.Cancelled;
+                                    return Autodesk.Revit.UI.Result.Cancelled;
                                 }
                             }
-                            doc.ActiveView = vi;//新建的三维视图设置为活动视图
+                            uiDoc.ActiveView = vi;//新建的三维视图设置为活动视图
                             // This is called with the active view and the new view. Because vi was
                             // just made active, both arguments are the same view.
                             doc.Editor.AddTransDic(doc.ActiveView, new3DView);//根据字典添加转换渠道
@@ -244,7 +243,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                     {
                         System.Windows.MessageBox.Show("Operation failed.");
                     }
-                    return BriraLin.RAC.UserInterfaces.Result.Cancelled;
+                    return Autodesk.Revit.UI.Result.Cancelled;
                 }
                 finally
                 {
@@ -257,7 +256,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                 // transaction code above never run.
                 throw new Exception("三维视图中才能进行层次显示");
             }
-            return BriraLin.RAC.UserInterfaces.Result.Succeeded;
+            return Autodesk.Revit.UI.Result.Succeeded;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RvtWrapper.Core.DB;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Attributes;
 
@@ -33,7 +32,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                     // This single transaction is started here and is committed and restarted
                     // several times below. The final Commit after the dialog closes the last one
                     // that was started.
-                    using (var transaction = new Transaction(Document, "构件层次显示"))
+                    using (var transaction = new Transaction(doc, "构件层次显示"))
                     {
                         var transactionStatus = transaction.Start();
                         var view = doc.ActiveView as View3D;                      //获取三维视图
@@ -78,13 +77,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                         }
                                     }
                                     //创建当前层次显示的自定义窗口
-                                    vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, null);
+                                    vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, doc);
                                     vi.Name = viewFristName + viewName;
                                     // The new view is committed so its final name can be checked
                                     // against the isometric probe view.
                                     transaction.Commit();
 
-                                    var vft3DThreeD = doc.LookupElements<ViewFamilyType>().ToList().FirstOrDefault(vft => vft.ViewFamily == BriraLin.RvtWrapper.Core.DB.ViewFamily.ThreeDimensional);
+                                    var vft3DThreeD = doc.LookupElements<ViewFamilyType>().ToList().FirstOrDefault(vft => vft.ViewFamily == ViewFamily.ThreeDimensional);
 
                                     transaction.Start();
                                     var v1 = View3D.CreateIsometric(doc, vft3DThreeD.Id);
@@ -96,7 +95,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                         //重新建立视图名，并创建
                                         ++i;
                                         viewFristName += i;
-                                        vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, null);
+                                        vi = View3D.CreateOrbiting(doc.ActiveView.GenLevel.Id, doc);
                                         vi.Name = viewFristName + viewName;
                                         transaction.Commit();
                                         continue;
@@ -147,7 +146,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                         var cropBox = new Outline(new XYZ(minBox.X.LeaveNoNum(leaveNo), minBox.Y.LeaveNoNum(leaveNo), minBox.Z.LeaveNoNum(leaveNo)),
                                                                   new XYZ(maxBox.X.LeaveNoNum(leaveNo), maxBox.Y.LeaveNoNum(leaveNo), maxBox.Z.LeaveNoNum(leaveNo)));
 
-                                        vi.CropBox = cropBox;           //设置平面图的裁剪框与立面图保持一致
+                                        vi.CropBox = cropBox.ToBoundingBoxXYZ();           //设置平面图的裁剪框与立面图保持一致
                                         vi.CropBoxActive = true;
                                         vi.CropBoxVisible = false;
                                         #endregion
@@ -235,7 +234,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                                 // Categories flagged as hidden widen the extent with
                                                 // the first listed element only, and then bind all
                                                 // their listed ids to the new view.
-                                                if (dicCate[eleId].Flag == Config.HideCategory)     //设置为hide的类别
+                                                if (dicCate[eleId].Flag == LayerShowFlag.HideCategory)     //设置为hide的类别
                                                 {
                                                     try
                                                     {
@@ -338,7 +337,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                             }
                             // The new view becomes the active view. If the loop never ran, vi is
                             // unassigned here, but the loop always sets it before the break.
-                            doc.ActiveView = vi;
+                            uiDoc.ActiveView = vi;
                             System.Windows.MessageBox.Show("成功");
                         }
                         transaction.Commit();
@@ -349,7 +348,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                 {
                     // A cancelled pick clears the temporary isolation and is reported as success.
                     doc.ActiveView.IsolateElementsTemporary(new List<Element>());
-                    return BriraLin.RAC.UserInterfaces.Result.Succeeded;
+                    return Autodesk.Revit.UI.Result.Succeeded;
                 }
                 catch
                 {
@@ -364,7 +363,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
             {
                 System.Windows.MessageBox.Show("三维视图中才能进行层次显示");
             }
-            return BriraLin.RAC.UserInterfaces.Result.Succeeded;
+            return Autodesk.Revit.UI.Result.Succeeded;
         }
     }
 }

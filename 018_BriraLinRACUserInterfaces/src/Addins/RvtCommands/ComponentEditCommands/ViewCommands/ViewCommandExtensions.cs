@@ -109,6 +109,100 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
             return new FilteredElementCollector(document).OfCategory(category).ToElements();
         }
 
+        /// <summary>
+        /// Hides the elements in the active view.
+        /// </summary>
+        public static void HideElements(this Document document, ICollection<ElementId> ids)
+        {
+            if (ids.Count != 0 && document.ActiveView != null)
+                document.ActiveView.HideElements(ids);
+        }
+
+        /// <summary>
+        /// The elements hidden in the view.
+        /// </summary>
+        public static ICollection<ElementId> GetHiddenElements(this Document document, View view)
+        {
+            return new FilteredElementCollector(document).WhereElementIsNotElementType().Where(e => e.IsHidden(view)).Select(e => e.Id).ToList();
+        }
+
+        /// <summary>
+        /// The model elements of the document as they are now.
+        /// </summary>
+        public static IEnumerable<Element> GetChangedActiveElements(this Document document)
+        {
+            return new FilteredElementCollector(document).WhereElementIsNotElementType()
+                .Where(e => e.Category != null && e.Category.CategoryType == CategoryType.Model).ToList();
+        }
+
+        /// <summary>
+        /// Whether the element is gone from the document.
+        /// </summary>
+        public static bool IsTemporaryDeletedElement(this Document document, ElementId id)
+        {
+            return document.GetElement(id) == null;
+        }
+
+        public static IEnumerable<T> GetAllExtendedElements<T>(this Document document, ElementId categoryId) where T : Element
+        {
+            return new FilteredElementCollector(document).OfClass(typeof(T)).Cast<T>().Where(e => e.Category != null && e.Category.Id == categoryId);
+        }
+
+        /// <summary>
+        /// A plan of a level.
+        /// </summary>
+        public static bool IsLevelView(this View view)
+        {
+            return view is ViewPlan && view.GenLevel != null;
+        }
+
+        /// <summary>
+        /// The phase status code of the view's content: 6 (temporary) for the temporary views the
+        /// view commands make, 0 else.
+        /// </summary>
+        public static int GetPhaseStatus(this View3D view)
+        {
+            return view.Name != null && view.Name.Contains(TemporaryViewMark) ? 6 : 0;
+        }
+
+        /// <summary>
+        /// The element's opacity in the view (0 clear .. 255 opaque), from its surface transparency
+        /// there.
+        /// </summary>
+        public static int CurrentColorAndAlpha(this Element element, ElementId viewId)
+        {
+            var view = element.Document.GetElement(viewId) as View;
+            var transparency = view == null ? 0 : view.GetElementOverrides(element.Id).Transparency;
+            return 255 - transparency * 255 / 100;
+        }
+
+        public static void IsolateElementsTemporary(this View view, List<Element> elements)
+        {
+            view.IsolateElementsTemporary(elements.Select(e => e.Id).ToList());
+        }
+
+        extension(Category category)
+        {
+            /// <summary>
+            /// The category the category is a sub-category of; null for a main category.
+            /// </summary>
+            public Category FirstRelevantParent
+            {
+                get { return category.Parent; }
+            }
+        }
+
+        extension(Material material)
+        {
+            /// <summary>
+            /// How the material's cut surface looks.
+            /// </summary>
+            public MaterialSurface CutSurface
+            {
+                get { return new MaterialSurface(material); }
+            }
+        }
+
         extension(Document document)
         {
             /// <summary>
@@ -182,6 +276,55 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
     }
 
     /// <summary>
+    /// A material's surface: its colour with the opacity its transparency leaves.
+    /// </summary>
+    public class MaterialSurface
+    {
+        public MaterialSurface(Material material)
+        {
+            this.Color = new SurfaceColor(255 - material.Transparency * 255 / 100);
+        }
+
+        public SurfaceColor Color { get; private set; }
+    }
+
+    public class SurfaceColor
+    {
+        public SurfaceColor(int alpha)
+        {
+            this.Alpha = alpha;
+        }
+
+        /// <summary>
+        /// Opacity, 0 clear .. 255 opaque.
+        /// </summary>
+        public int Alpha { get; private set; }
+    }
+
+    /// <summary>
+    /// Lets the user pick only the elements given.
+    /// </summary>
+    public class Selector<T> : Autodesk.Revit.UI.Selection.ISelectionFilter where T : Element
+    {
+        private readonly HashSet<ElementId> ids;
+
+        public Selector(IEnumerable<T> elements)
+        {
+            this.ids = new HashSet<ElementId>(elements.Where(e => e != null).Select(e => e.Id));
+        }
+
+        public bool AllowElement(Element elem)
+        {
+            return elem is T && this.ids.Contains(elem.Id);
+        }
+
+        public bool AllowReference(Reference reference, XYZ position)
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
     /// An element's bounding boxes by view.
     /// </summary>
     public class ElementBoundingBoxes
@@ -241,6 +384,67 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
             {
                 view.IsolateElementsTemporary(content.ToList());
             }
+        }
+
+        public void ChangeComponentViewIds(List<ElementId> ids, ElementId fromViewId, ElementId toViewId)
+        {
+            this.ChangeComponentViewIds(ids.Select(this.document.GetElement).Where(e => e != null).ToList(), fromViewId, toViewId);
+        }
+
+        /// <summary>
+        /// Shows the elements half transparent in the view (or opaque again).
+        /// </summary>
+        public void SetComponentElementsTransparent(IList<Element> elements, ElementId viewId, bool transparent)
+        {
+            var view = this.document.GetElement(viewId) as View;
+            if (view == null)
+                return;
+            foreach (var element in elements.Where(e => e != null))
+                view.SetElementOverrides(element.Id, new OverrideGraphicSettings().SetSurfaceTransparency(transparent ? 50 : 0));
+        }
+
+        /// <summary>
+        /// Gives the elements the opacity (0 clear .. 255 opaque) in the view.
+        /// </summary>
+        public void SetComponentElementsAlpha(IList<Element> elements, ElementId viewId, int alpha)
+        {
+            var view = this.document.GetElement(viewId) as View;
+            if (view == null)
+                return;
+            var transparency = Math.Max(0, Math.Min(100, (255 - alpha) * 100 / 255));
+            foreach (var element in elements.Where(e => e != null))
+                view.SetElementOverrides(element.Id, new OverrideGraphicSettings().SetSurfaceTransparency(transparency));
+        }
+
+        /// <summary>
+        /// Shows or hides an element placed inside another (of the types given) in the active view.
+        /// </summary>
+        public void SetEmbedComponentVisible(Element element, List<ElementType> types, bool visible, bool withTypes)
+        {
+            var view = this.document.ActiveView;
+            if (view == null || !element.CanBeHidden(view))
+                return;
+            if (visible)
+                view.UnhideElements(new List<ElementId> { element.Id });
+            else
+                view.HideElements(new List<ElementId> { element.Id });
+        }
+
+        /// <summary>
+        /// Hides the elements in the view (or shows them again).
+        /// </summary>
+        public void SetElementsHidden(IList<Element> elements, bool temporary, ElementId viewId, bool hidden)
+        {
+            var view = this.document.GetElement(viewId) as View;
+            if (view == null)
+                return;
+            var ids = elements.Where(e => e != null && e.CanBeHidden(view)).Select(e => e.Id).ToList();
+            if (ids.Count == 0)
+                return;
+            if (hidden)
+                view.HideElements(ids);
+            else
+                view.UnhideElements(ids);
         }
 
         /// <summary>
