@@ -22,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ErrorHandling.ViewModel
         /// Both CanExecute predicates dereference this field, so it must be assigned before any
         /// bound button queries the commands.
         /// </summary>
-        public BFXJHandingEnum BFXJHandingEnum;
+        public BFXJHanding BFXJHandingEnum = new BFXJHanding();
 
         public BFXJHandingViewModel()
         {
