@@ -1,6 +1,5 @@
 #region
 
-using BriraLin.RAC.Common.Messages;
 using BriraLin.RAC.UserInterfaces.Common.Converters;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService;
 using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork;

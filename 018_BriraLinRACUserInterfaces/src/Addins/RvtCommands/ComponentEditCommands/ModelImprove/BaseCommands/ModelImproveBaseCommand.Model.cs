@@ -160,8 +160,16 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             }
         }
 
+        /// <summary>
+        /// The element of a unique id, or of an element id (a stored instance's RvtId).
+        /// </summary>
+        private Element ElementOf(string id) {
+            int number;
+            return this.Document.GetElement(id) ?? (int.TryParse(id, out number) ? this.Document.GetElement(new ElementId(number)) : null);
+        }
+
         private IList<ModelInstance> InstancesOf(string uniqueId) {
-            var element = this.Document.GetElement(uniqueId);
+            var element = this.ElementOf(uniqueId);
             return element == null ? new List<ModelInstance>() : this.Manager.GetModelInstances(element.Id.IntegerValue.ToString());
         }
 
@@ -204,7 +212,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         /// Stores an instance of the target's element and define, in the source's layer.
         /// </summary>
         public ModelInstance CopyModelInstance(ModelInstance source, ModelInstance target) {
-            var element = this.Document.GetElement(target.RvtId);
+            var element = this.ElementOf(target.RvtId);
             if (element == null || !(target.ComponentDef is ModelDefine))
                 return null;
             var instance = this.Manager.CreateComponentInstance(element.Id.IntegerValue.ToString(), (ModelDefine)target.ComponentDef);

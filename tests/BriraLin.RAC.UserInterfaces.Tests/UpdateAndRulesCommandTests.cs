@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.UI;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands;
+using Xunit;
+
+namespace BriraLin.RAC.UserInterfaces.Tests
+{
+    /// <summary>
+    /// The update check and the rule binding, which rest on outside services: no update server
+    /// here, and no licence.
+    /// </summary>
+    public class UpdateAndRulesCommandTests : IDisposable
+    {
+        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        private readonly ExternalCommandData data;
+
+        public UpdateAndRulesCommandTests()
+        {
+            File.WriteAllText(path, "<model title='Rules' units='mm'><level id='L1' name='1F' elevation='0'/></model>");
+            var application = new Application();
+            application.OpenDocumentFile(path);
+            data = new ExternalCommandData(new UIApplication(application));
+        }
+
+        public void Dispose()
+        {
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void WithoutAnUpdateServerTheCheckEndsCancelled()
+        {
+            string message = null;
+            Assert.Equal(Result.Cancelled, new CheckUpdateInfoCommand().Execute(data, ref message, null));
+        }
+
+        [Fact]
+        public void WithoutALicenceTheRulesAreNotBound()
+        {
+            string message = null;
+            Assert.Equal(Result.Cancelled, new BindingRulesCommand().Execute(data, ref message, null));
+        }
+    }
+}
