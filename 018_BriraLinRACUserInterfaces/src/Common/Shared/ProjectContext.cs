@@ -7,15 +7,6 @@ using BriraLin.RAC.Core.Core.IO;
 namespace BriraLin.RAC.UserInterfaces.Helpers
 {
     /// <summary>
-    /// How a command means to use the project of the active document.
-    /// </summary>
-    public enum ProjectAccess
-    {
-        Read,
-        Write
-    }
-
-    /// <summary>
     /// The project of the active document while a command works on it: the document the
     /// selection filters read, and the project model the command loads.
     /// </summary>

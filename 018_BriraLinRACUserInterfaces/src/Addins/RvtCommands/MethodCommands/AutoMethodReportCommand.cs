@@ -69,7 +69,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
             {
                 // The grid is created only so the shared header setup runs before the message is
                 // shown; it is not shown here.
-                FlexGrid grdCheckResult = new FlexGrid();
+                C1FlexGrid grdCheckResult = new C1FlexGrid();
                 // 设置数据表格列头
                 EngineerAutoCheck.Instance.InitFlexGridHeader(grdCheckResult);
                 AutoCheckWindow.Instance.ShowInformation(this, true);

@@ -18,15 +18,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         :ModelImproveBaseCommand
     {
         readonly IList<ComponentType> checkComponentTypes;
-        // The line members: beams (family instances); walls are no family instances and are passed over.
         readonly IList<BuiltInCategory> checkCategories = new List<BuiltInCategory> { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_Walls };
 
         protected IList<LineComponentBreakData> LineComponentBreakDatas;
 
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            this.RvtDocument = commandData.Application.ActiveUIDocument.Document;
-            this.ActiveView = this.RvtDocument.ActiveView;
+            this.Initialize(commandData);
             if (this.Document.CheckProject())
                 return Result.Cancelled;
             this.ComponentImprove(this.Report);
@@ -118,7 +116,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                     var found = this.BaseModelService.Instances.TryGetTargetModelInstance(athangoneElement.UniqueId);
                     if (found !=null)
                     {
-                        var modeInstance = found;
+                        var modeInstance = new ModelInstance(found.ClientId, found);
                         this.BaseModelService.Instances.DeleteInstance(modeInstance);
                     }
 
@@ -288,16 +286,21 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             foreach (var lineComponentBreakData in LineComponentBreakDatas.SelectMany(q => q.ZhuElements))
             {
 
+                // The same identity serves both the new type and its instance.
+                var id = BaseModelService.CreateIdentity();
+
+
                 // For an element named "B1" in category "Columns" this gives "B1_Columns_类型".
                 var typeName = string.Format("{0}_{1}_类型", lineComponentBreakData.Name, lineComponentBreakData.GetCategory().Name);
+                var findType = BaseModelService.Types.CreateComponentType(BaseModelService.GetObjectTypeName(lineComponentBreakData), typeName);
+            
                 var briraLinComponent = this.BaseModelService.Types.GetComponentTypeByElement(lineComponentBreakData);
 
-                // The new type is a define of the crossing element's layer and type under that name.
-                var findType = this.BaseModelService.Types.CopyModelType(briraLinComponent,
-                    typeName);
+                this.BaseModelService.Types.CopyModelType(briraLinComponent,
+                    findType);
        
 
-                var componentInstance= new ModelInstance(lineComponentBreakData.UniqueId,
+                var componentInstance= new ModelInstance(id,
                     findType);
                   this.BaseModelService.Instances.CopyModelInstance(new ModelInstance(lineComponentBreakData.UniqueId, briraLinComponent),
                     componentInstance);
@@ -321,7 +324,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
             
 
-                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement.UniqueId, null));
+                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement.UniqueId, this.BaseModelService.Types.GetComponentTypeByElement(lineComponentBreakData.LineElement)));
             }
         }
     }
