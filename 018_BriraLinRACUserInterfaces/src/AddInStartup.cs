@@ -85,6 +85,7 @@ namespace BriraLin.RAC.UserInterfaces
             IoCContainer = new MefServiceLocatorAdapter(_container);
             ServiceLocator.SetLocatorProvider(() => IoCContainer);
             RegisterEventAggregator();
+            RegisterSelectionWatcher(application);
 
             // The licence check runs first; refused, the add-in stays unlicensed and offers activation.
             Run("licence", () => StateMachine.LicenseManagerState.State.Start());
@@ -245,6 +246,16 @@ namespace BriraLin.RAC.UserInterfaces
             batch.AddExportedValue(eventAggregator);
             _container.Compose(batch);
             eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Subscribe(FollowWaitingPopup, ThreadOption.PublisherThread, true);
+        }
+
+        /// <summary>
+        /// The selection watcher the add-in's views import: it follows the host's selection from the start.
+        /// </summary>
+        private void RegisterSelectionWatcher(UIControlledApplication application)
+        {
+            var batch = new CompositionBatch();
+            batch.AddExportedValue(new Common.Utils.SelectionChangedWatcher(application));
+            _container.Compose(batch);
         }
 
         /// <summary>
