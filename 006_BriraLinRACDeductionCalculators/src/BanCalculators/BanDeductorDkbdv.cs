@@ -6,11 +6,6 @@ using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Instances.Host;
-using BriraLin.RAC.Core.DB.Component.Instances.Host.Sub;
-using BriraLin.RAC.Core.DB.Component.Instances.Host.TypeAttributes;
-using BriraLin.RAC.Core.DB.Component.NetTopologys;
-using BriraLin.RAC.Core.DB.Component.Sets;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 

@@ -6,8 +6,6 @@ using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Geometry;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using BriraLin.RvtWrapper.Core.GeomTopology;
-using BriraLin.RAC.Core.DB.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

@@ -1,11 +1,9 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Geometry;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.GeomTopology;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators

@@ -3,11 +3,9 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.GeomTopology;
 using BriraLin.RAC.Geometry;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.DB.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

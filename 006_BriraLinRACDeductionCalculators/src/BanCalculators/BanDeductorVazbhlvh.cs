@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Elements;
 using System;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators

@@ -4,13 +4,10 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.PropTypes;
 using BriraLin.RAC.Core.DB;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Geometry.D3;
-using BriraLin.RAC.Core.Repository.Component.Models;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

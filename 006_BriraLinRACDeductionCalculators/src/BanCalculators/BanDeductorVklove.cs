@@ -3,7 +3,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.GeomTopology;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 

@@ -5,8 +5,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Elements;
-using BriraLin.RAC.Core.DB.Geometry;
 using BriraLin.RAC.Geometry;
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

@@ -4,8 +4,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Settable;
-using BriraLin.RAC.Core.Report;
 using System.Collections.Generic;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators

@@ -2,20 +2,10 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Model3D;
-using BriraLin.RAC.DeductionCalculators.Util.PropertyCategories;
-using BriraLin.RAC.Geometry.Model3D.Primitives;
-using BriraLin.RAC.Core.DB.Component.ParaInstances;
-using BriraLin.RAC.DeductionCalculators.Util.Common;
 using BriraLin.Framework;
-using BriraLin.RAC.DeductionCalculators.Util.Interface;
-using BriraLin.RAC.Geometry.Model3D.Params;
-using BriraLin.RAC.Geometry.Model3D.Product;
-using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil.BuildParams;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

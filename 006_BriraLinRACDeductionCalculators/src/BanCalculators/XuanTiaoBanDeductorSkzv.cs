@@ -1,15 +1,7 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.ParaInstances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.TiaoCalculators;
-using BriraLin.RAC.DeductionCalculators.Util.Common;
-using BriraLin.RAC.DeductionCalculators.Util.Interface;
-using BriraLin.RAC.DeductionCalculators.Util.PropertyCategories;
-using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil;
-using BriraLin.RAC.DeductionCalculators.Util.ShuXuanBanDeductUtil.BuildParams;
-using BriraLin.RAC.Geometry.Model3D;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;

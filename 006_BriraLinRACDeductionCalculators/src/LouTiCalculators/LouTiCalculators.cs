@@ -1,26 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.DeductionCalculators.DeductionTypeSelector;
-using BriraLin.RAC.DeductionCalculators.DeductionTypeSelector.BuiltInSelectors;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.Geometry;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.CalculateBase.PropertyAdapter;
-using BriraLin.RAC.CalculateBase;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.Core;
-using BriraLin.RAC.CalculateBase.Extension;
-using BriraLin.RAC.Core.Calculate.Model;
-using BriraLin.RAC.Core.Calculate.Manager;
-using BriraLin.RAC.Core.Calculate.Manager.PropertyManager;
-using BriraLin.RAC.Core.Calculate.Manager.Invoke;
 
 
 namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators

@@ -3,15 +3,11 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
     using System;
     using System.Linq;
 
-    using BriraLin.RAC.Core.DB.Models.Architecture;
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-    using BriraLin.RAC.Core.DB.Property.Old;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RAC.Core.DB.Regulation;
-    using BriraLin.RAC.Geometry.Helper;
 
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RvtWrapper.Core.DB.Architecture;

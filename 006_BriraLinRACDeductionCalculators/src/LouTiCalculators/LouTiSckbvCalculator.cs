@@ -7,16 +7,11 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
 
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RvtWrapper.Core.DB.Architecture;
-    using BriraLin.RAC.Core.DB.Models.Architecture;
-    using BriraLin.RAC.Core.DB.Regulation;
-    using BriraLin.RAC.Core.DB.Regulation.Types;
-    using BriraLin.RAC.Core.DB.Property.Old;
     using BriraLin.RAC.Core.DB.Property;
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-    using BriraLin.RAC.Geometry.Helper;
 
     /// <summary>
     /// Exported for SCKBV, with one instance per import. Deducts staircases from the item, leaving

@@ -4,7 +4,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry;
-using BriraLin.RvtWrapper.APIWrap;
 using BriraLin.RvtWrapper.Core.DB;
 using System;
 using System.Collections.Generic;

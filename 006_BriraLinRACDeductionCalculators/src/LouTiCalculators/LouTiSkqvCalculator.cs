@@ -3,19 +3,14 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Geometry.Helper;
     using System.ComponentModel.Composition;
     using System.Collections.Generic;
     using System.Linq;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RAC.Core.DB.Property.Old;
     using System;
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RvtWrapper.Core.DB.Architecture;
-    using BriraLin.RAC.Core.DB.Regulation;
-    using BriraLin.RAC.Core.DB.Regulation.Types;
     using BriraLin.RAC.Geometry;
-    using BriraLin.RvtWrapper.Core.DB.Other;
     using BriraLin.RvtWrapper.Core;
 
     /// <summary>

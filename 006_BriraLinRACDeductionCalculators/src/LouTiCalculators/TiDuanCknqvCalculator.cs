@@ -5,8 +5,6 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Entity;
-using BriraLin.RAC.Geometry.Interface.Repository;
 
 namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
 {

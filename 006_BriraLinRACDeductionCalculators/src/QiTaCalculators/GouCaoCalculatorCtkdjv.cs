@@ -3,9 +3,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.WeakManager;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Interoperability;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.Collections.Generic;
 

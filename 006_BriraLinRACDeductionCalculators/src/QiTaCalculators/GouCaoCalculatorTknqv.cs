@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.Interoperability;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.WeakManager;
 using BriraLin.RAC.Utility;
 using Autodesk.Revit.DB.Structure;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;

@@ -6,7 +6,6 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
     using System.Linq;
-    using BriraLin.RAC.DeductionHelper.QuantityCalculate;
 
     /// <summary>
     /// Exported under "WDKTKJV". It keeps a subset of the defaults and never adds components.

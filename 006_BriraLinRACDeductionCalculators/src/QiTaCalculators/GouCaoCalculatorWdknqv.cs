@@ -4,7 +4,6 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.DeductionHelper.QuantityCalculate;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
     using System.Linq;

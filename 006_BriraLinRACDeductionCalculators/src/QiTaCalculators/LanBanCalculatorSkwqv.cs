@@ -2,10 +2,8 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Utility;
 using BriraLin.RAC.Core.DB.Property.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Property.Instances;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -5,14 +5,11 @@ using System.ComponentModel.Composition;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB;
 using BriraLin.RvtWrapper.Model;
-using BriraLin.RvtWrapper.Model.Extends;
-using BriraLin.RvtWrapper.Model.Wrapper;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Config;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators

@@ -3,17 +3,8 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using BriraLin.RAC.Core.Calculate.Geometry;
-using BriraLin.RAC.Core.Calculate.GeoProcess;
-using BriraLin.RAC.Core.Spatial;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.ComponentProperty;
-using BriraLin.RAC.Core.DB.Interfaces.Queues;
-using BriraLin.RAC.Core.DB.Relation;
-using BriraLin.RAC.Core.DB.Share;
-using BriraLin.BLL.ComponentInfo;
-using BriraLin.BLL.ComponentProperty;
-using BriraLin.RAC.Core.Bootstrap;
 using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators

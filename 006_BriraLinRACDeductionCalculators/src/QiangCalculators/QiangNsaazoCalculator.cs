@@ -2,13 +2,11 @@ using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Component.Bases;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 
 using BriraLin.RvtWrapper;
-using BriraLin.RvtWrapper.Option;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 

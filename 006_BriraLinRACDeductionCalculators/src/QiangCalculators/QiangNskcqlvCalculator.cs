@@ -2,12 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.CommonLib;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Helpers;
-using BriraLin.RAC.DeductionCalculators.Helpers;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
 {

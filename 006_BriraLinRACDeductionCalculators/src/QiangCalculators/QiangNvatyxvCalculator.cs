@@ -3,14 +3,10 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Identifier;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Rules;
-using BriraLin.RAC.Core.DB.Collection;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Core.Util;
-using BriraLin.RAC.Core.Const;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
 {

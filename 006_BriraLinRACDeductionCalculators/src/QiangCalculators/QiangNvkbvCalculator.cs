@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Identifier;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Rules;
-using BriraLin.RAC.Core.DB.Collection;
 using BriraLin.RAC.Geometry;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators

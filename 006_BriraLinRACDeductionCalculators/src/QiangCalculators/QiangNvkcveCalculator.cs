@@ -7,7 +7,6 @@ using BriraLin.Framework;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Rules;
-using BriraLin.RAC.Core.Util;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     /// <summary>

@@ -5,16 +5,11 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Instances;
-    using BriraLin.RAC.Core.DB.Component.Repositories;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.DB.Library.Repositories;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RAC.Core.IDB.Component.Repositories;
     using BriraLin.RAC.DeductionCalculators;
     using BriraLin.RAC.Geometry;
 
-    using BriraLin.RAC.Core.Common;
-using BriraLin.RAC.Core.IDB.Library.Repositories;
 
     /// <summary>
     /// Registered for 砼柱 under rule code NVKDALV, with a new instance per import. It derives from

@@ -3,17 +3,11 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
 {
     using System.ComponentModel.Composition;
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-    using BriraLin.RAC.Core.DB.Collection;
-    using BriraLin.RAC.Core.DB.Component.Facades.G3JFM;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
-    using BriraLin.RAC.Core.DB.Identifier;
     using BriraLin.RAC.Core.DB.Property;
     using BriraLin.RAC.Core.DB.Rules;
-    using BriraLin.RAC.Core.Util;
     using BriraLin.RAC.Geometry;
-    using BriraLin.RAC.Core.Const;
-    using ObverenInfo;
     /// <summary>
     /// Corrects two-face components by style mapping instead of deducting wall by wall.
     /// </summary>

@@ -5,8 +5,6 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Entity.RvtEntity;
-using BriraLin.RAC.Core.Service.DedcutService;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
 {

@@ -2,20 +2,11 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Const;
-using BriraLin.RAC.Core.DB.Calculation;
-using BriraLin.RAC.Core.DB.Collection;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Identifier;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Rules;
-using BriraLin.RAC.Core.Util;
-using BriraLin.RAC.CSG;
 using BriraLin.RAC.Geometry;
-using ObverenInfo;
-using BriraLin.RAC.Core.DB.Component.Facades.G3JFM;
-using BriraLin.RAC.Core.DB.Component.Instances.Entity;
 
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators

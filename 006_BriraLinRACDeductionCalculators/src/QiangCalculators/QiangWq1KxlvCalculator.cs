@@ -3,9 +3,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Element;
-using BriraLin.RAC.Core.DB.Component.Element.Units;
-using BriraLin.RAC.Core.Enum.Module;
 using BriraLin.RAC.Core.DB.Property;
 using System;
 

@@ -1,7 +1,6 @@
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Operations.SearchIntersection;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System;
 using System.Collections.Generic;

@@ -1,18 +1,11 @@
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Operations.SearchIntersection;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Geometry.Operations.Elements;
-using BriraLin.RAC.Geometry.Model;
-using BriraLin.RAC.Geometry.Operations.Model;
-using BriraLin.RAC.Core.DB.Library;
-using System.Windows.Media.Media3D;
-using BriraLin.RAC.Geometry.Model.Surface;
 using System.ComponentModel.Composition;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators

@@ -4,20 +4,13 @@ using System.Linq;
 
 using Autodesk.Revit.DB;
 
-using BriraLin.RAC.Core.Auxiliary.String;
 using BriraLin.RAC.Core.Calculate;
-using BriraLin.RAC.Core.Calculate.Property;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry.Calculator.Curve;
-using BriraLin.RAC.Geometry.Calculator.Surface;
-using BriraLin.RAC.Geometry.Model.PlaneCurve;
-using BriraLin.RAC.Geometry.Model.Product;
-using BriraLin.RvtWrapper.Products;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
     /// <summary>

@@ -1,10 +1,7 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.ComponentChecker;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Result;
-using BriraLin.Framework.Basic;
 using BriraLin.RvtWrapper.Core.DB;
 
 

@@ -1,12 +1,8 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.ComponentChecker;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Result;
-using BriraLin.RAC.Geometry.Basic;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.Framework.Basic;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -1,9 +1,7 @@
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.ComponentChecker;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.Framework.Basic;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

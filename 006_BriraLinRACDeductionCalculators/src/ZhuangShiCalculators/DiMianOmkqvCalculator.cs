@@ -3,10 +3,8 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.ComponentChecker;
 using BriraLin.RAC.Core.DB.Property;
 using System.ComponentModel.Composition;
-using BriraLin.Framework.Basic;
 
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

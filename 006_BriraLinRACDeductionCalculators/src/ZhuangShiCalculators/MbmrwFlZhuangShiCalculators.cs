@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Exceptions;
 using BriraLin.RAC.Core.Enums;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

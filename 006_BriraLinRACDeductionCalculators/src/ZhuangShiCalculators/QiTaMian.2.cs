@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Component.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.Diagnostics;
 

@@ -3,18 +3,12 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
-    using PBS.ZhuangShiObject;
-    using SubjectDataCalculators;
 
     using BriraLin.RAC.Core.Calculate.PropertyAdapter;
     using BriraLin.RAC.Core.DB.Component;
     using BriraLin.RAC.Core.DB.Component.Instances;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.Core.DB.Property;
-    using BriraLin.RAC.Core.OptionHandlers;
-    using BriraLin.RAC.Core.Services.Component.ParentChild;
-    using BriraLin.Framework.ScriptsBase.Lib;
-    using BriraLin.RAC.Core.Global;
 
     /// <summary>
     /// 内墙扣除 内墙饰面

@@ -4,8 +4,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Parameters.Geom;
-using BriraLin.RAC.Core.DB.Component.Relations.Host.Infos;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using Autodesk.Revit.DB;

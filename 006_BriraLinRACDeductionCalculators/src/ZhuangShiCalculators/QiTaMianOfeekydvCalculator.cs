@@ -3,7 +3,6 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.DB.Constant.Element;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -5,10 +5,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Model.Types;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.Algorithm.Entities;
-using BriraLin.RAC.Geometry.Algorithm.Entities.XYZs;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

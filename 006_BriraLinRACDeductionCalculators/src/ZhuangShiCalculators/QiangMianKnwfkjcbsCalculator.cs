@@ -1,14 +1,11 @@
 using System.Collections.Generic;
-using BriraLin.RAC.Core.DB.Part.Instances;
 using BriraLin.RAC.Core.DB.Component.Instances;
 
 using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.Core.Calculators.DeductionCalculators;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.DBWrapperAdapter;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

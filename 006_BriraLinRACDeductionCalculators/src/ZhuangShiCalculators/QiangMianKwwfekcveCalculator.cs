@@ -6,11 +6,9 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RvtWrapper.Model.Boundaries;
 using BriraLin.RvtWrapper.Model.Elements;
 using BriraLin.RAC.Geometry;
 using BriraLin.RvtWrapper.Core;
-using BriraLin.RAC.Core.DB.Component.Integration;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

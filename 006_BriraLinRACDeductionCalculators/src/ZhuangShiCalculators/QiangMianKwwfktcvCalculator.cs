@@ -4,10 +4,6 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.DeductionCalculators.Constants;
-using BriraLin.RAC.DeductionCalculators.Utils;
-using BriraLin.RvtWrapper.Wrappers;
-using BriraLin.RAC.Geometry.Create;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -1,23 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Calculate.ComponentCalculators.Geometrys;
-using BriraLin.RAC.Calculate.ModelDataCreator;
-using BriraLin.RAC.Component.Calculate;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Calculate.Primitives;
-using BriraLin.RAC.Core.Calculate.Primitives.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Primitives;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Types;
 using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.DeductionCalculators;
-using BriraLin.RAC.Geometry3D.Extensions;
-using BriraLin.RAC.Geometry3D.Geometry;
-using BriraLin.RAC.Geometry3D.ModelData;
-using BriraLin.RAC.Geometry3D.Primitives;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Elements;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

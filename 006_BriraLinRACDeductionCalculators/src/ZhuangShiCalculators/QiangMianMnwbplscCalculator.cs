@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Primitives;
-using BriraLin.RAC.Geometry3D.ModelData;
 using System.ComponentModel.Composition;
-using BriraLin.RAC.Core.Calculate.Primitives.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geometry3D.Geometry;
 using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.DeductionCalculators;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Calculate.ModelDataCreator;
-using BriraLin.RvtWrapper.Core.Elements;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -5,13 +5,9 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.Helper;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Data;
-using BriraLin.RAC.Core.Misc;
-using BriraLin.RAC.Core.RulesEngine;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -9,7 +9,6 @@ using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Rules;
-using BriraLin.RAC.Core.DB.Component.Rules.Options;
 using BriraLin.Framework.Log.Html;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
@@ -57,7 +56,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
        public override void DedcutCompoent(CalculatorOptions option, Core.DB.Property.InterResult result)
        {
 
-           // Empty input returns before result.Data gets the keys that the closing logs index.
+           // Empty input returns before anything is appended to result.
            if (option.SelectModels.Count <= 0)
            {
                return;
@@ -233,8 +232,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                
                option.Log(HtmlLog.HtmlColor.Blue, string.Format("扣减工程量踢脚线体积{0}", 0));
                option.Log(HtmlLog.HtmlColor.Blue, string.Format("做法扣除工程量{0}", area3 - area2));
-               // This reads QM_KC_KCTJXJG, which this method never appends, so the key has to
-               // exist already.
+               // This reads QM_KC_KCTJXJG, which this method never appends: it reads 0 unless set
+               // before.
                option.Log(HtmlLog.HtmlColor.Blue, string.Format("规则扣除工程量{0}", result.Data[CalType.QM_KC_MBWFQQ] + result.Data[CalType.QM_KC_KCTJXJG] + 0));
                option.Log(HtmlLog.HtmlColor.Brown, string.Format("1#2011N墙面内部构件扣除{0}", this.huifen11AccumulatArea));
                foreach (var item in hash1)

@@ -9,7 +9,6 @@ using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Rules;
-using BriraLin.RAC.Core.DB.Component.Rules.Options;
 using BriraLin.Framework.Log.Html;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
@@ -27,8 +26,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     {
         public override void DedcutCompoent( CalculatorOptions option, InterResult result )
         {
-            // An empty selection returns before anything is appended to result, so none of the
-            // result.Data keys read at the end get created.
+            // An empty selection returns before anything is appended to result.
             if (option.SelectModels.Count<=0)
             {
                 return;
@@ -216,8 +214,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
             option.Log(HtmlLog.HtmlColor.Blue, string.Format("扣减工程量踢脚线体积{0}", kcTjxTj));
             option.Log(HtmlLog.HtmlColor.Blue, string.Format("做法扣除工程量{0}", area3 - area2));
-            // These indexers expect both rule keys to exist in result.Data even when no wall
-            // appended to them.
+            // A rule key no wall appended to reads 0 from result.Data.
             option.Log(HtmlLog.HtmlColor.Blue, string.Format("规则扣除工程量{0}", result.Data[CalType.QM_KC_MBWFQQ] + result.Data[CalType.QM_KC_KCTJXJG] + result.Data[CalType.QM_DXWFTJX_TJXTJ]));
             option.Log(HtmlLog.HtmlColor.Brown, string.Format("墙面内部构件扣除{0}", this.huifen11AccumulatArea));
             

@@ -1,4 +1,3 @@
-using BriraLin.RAC.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;

@@ -3,19 +3,12 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.Calculate.Machining;
-using BriraLin.RAC.Core.Calculate.Device;
-using BriraLin.RAC.Core.DB.Entity;
 using System;
 using System.ComponentModel;
-using BriraLin.RAC.Geometry.Interface;
 using System.Collections.Generic;
-using BriraLin.RAC.Geometry.Factories;
 using System.Threading.Tasks;
 using BriraLin.RAC.Core.DB.Property;
 using System.Collections.Concurrent;
-using BriraLin.Framework.Refs;
-using BriraLin.RAC.Core.Calculate.Machining.Helper;
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {
 	/// <summary>

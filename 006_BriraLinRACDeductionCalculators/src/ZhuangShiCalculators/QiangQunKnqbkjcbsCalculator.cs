@@ -1,19 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.DB.Common.Geometries.Trims;
-using BriraLin.RAC.Core.DB.Component.Fixed;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Shared;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using Utils = BriraLin.RAC.Core.Calculate.PropertyAdapter.Utils;
 using BriraLin.RAC.Geometry.Core;
-using BriraLin.RvtWrapper.Core.RvtAdapter.Options;
-using BriraLin.RvtWrapper.Model.RvtAdapter.Abstractions;
-using BriraLin.RvtWrapper.Putaway.RvtTools;
-using BriraLin.RAC.Core.DB.Common.Geometries.Lines.Wisdoms;
-using BriraLin.RAC.DeductionCalculators.Core.Other;
 
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using BriraLin.RAC.Core.Calculate.Calculator;
-using BriraLin.RAC.Core.Calculate.FormulaParser;
 using BriraLin.RAC.Core.DB.Property;
 using System.Collections.Concurrent;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Extend;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -6,7 +6,6 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.REDB.CloudDataRow;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

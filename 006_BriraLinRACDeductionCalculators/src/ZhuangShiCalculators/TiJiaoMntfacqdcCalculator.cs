@@ -7,7 +7,6 @@ using BriraLin.RvtWrapper.Core.Adapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Geometry;
-using ExternalApplication.AddInData;
 using ExternalApplication.AddInUtility;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.DB.Component.Types;

@@ -2,9 +2,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Properties;
 using BriraLin.RAC.Geometry;
-using BriraLin.RAC.Geometry.CSG;
 using BriraLin.RvtWrapper.Core.DB;
 using System.ComponentModel.Composition;
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators

@@ -7,17 +7,8 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Geo;
 using BriraLin.RAC.Geometry;
-using BriraLin.RvtWrapper.Core.BIM;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DocumentManagement;
-using BriraLin.RvtWrapper.Core.Geometry;
-using BriraLin.RvtWrapper.Core.GeometryDefinitions;
-using BriraLin.RvtWrapper.Core.GeometryObjects;
-using BriraLin.RvtWrapper.Core.IDocument;
-using BriraLin.RvtWrapper.Core.Physical;
-using BriraLin.RAC.Core.DB.Component.Instances.RevitInstances;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -219,6 +219,11 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         {
             get { return _instance == null ? null : _instance.GetNamedValue(name); }
         }
+        /// <summary>The instance whose values these are.</summary>
+        public ModelInstance Instance
+        {
+            get { return _instance; }
+        }
     }
 }
 
