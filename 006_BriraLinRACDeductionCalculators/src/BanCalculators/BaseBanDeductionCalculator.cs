@@ -27,14 +27,6 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
         }
 
         /// <summary>
-        /// 缺省的扣减：板减去扣减构件所占的体积。
-        /// </summary>
-        protected void DefultDedcutCompoent(CalculatorOptions i, InterResult o)
-        {
-            base.DedcutCompoent(i, o);
-        }
-
-        /// <summary>
         /// 从结果中减去给定的面积（按扣减构件的类型记下）。
         /// </summary>
         protected void DecuctArea(CalculatorOptions i, InterResult o, double area)
