@@ -21,3 +21,16 @@ namespace BriraLin.RAC.DeductionCalculators
         }
     }
 }
+
+namespace BriraLin.RAC.DeductionCalculators
+{
+    public partial class BaseDeductionCalculator
+    {
+        /// <summary>Whether no hole (wall, slab or band hole) meets the component: an opening of its own is not there.</summary>
+        protected static bool OpenningNotExist(ModelInstance component)
+        {
+            return !CurrentModel.GetIntersectComponents(component).Any(c => c.ComponentType == ComponentType.QiangDong
+                || c.ComponentType == ComponentType.BanDong || c.ComponentType == ComponentType.DaiXingDong);
+        }
+    }
+}

@@ -408,6 +408,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return ParentId == Guid.Empty ? null : CurrentModel.Instances.FirstOrDefault(i => i.Id == ParentId); }
         }
 
+        /// <summary>The component this one belongs to; the empty instance when it belongs to none.</summary>
+        public ModelInstance ParentModel
+        {
+            get { return Parent ?? EMPTYINSTANCE; }
+        }
+
         /// <summary>
         /// The components to deduct from the instance (those that meet it).
         /// </summary>

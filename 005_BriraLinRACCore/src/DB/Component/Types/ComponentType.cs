@@ -144,6 +144,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         TIAOYANTIANGOU = TiaoYanTianGou,
         STAIR = LouTi,
         楼梯 = LouTi,
+        ST_Stair = LouTi,
+        OpeningDoor = Men,
         Room = FangJian,
         DI_MIAN = DiMian,
         TIAN_PENG = TianPeng,
