@@ -80,3 +80,15 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public IDictionary<string, object> Options { get; private set; }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>Every instance of the model being calculated.</summary>
+        public IList<ModelInstance> AllComponents
+        {
+            get { return CurrentModel.Instances; }
+        }
+    }
+}
