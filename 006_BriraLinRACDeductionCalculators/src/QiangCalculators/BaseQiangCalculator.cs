@@ -10,7 +10,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// <summary>
     /// 墙扣减的基类：墙的量减去墙中的门窗洞口（洞口自身的实体）和嵌在墙中的柱、梁（与墙实体的交）。
     /// </summary>
-    public class BaseQiangCalculator : BaseDeductionCalculator
+    public partial class BaseQiangCalculator : BaseDeductionCalculator
     {
         /// <summary>
         /// 墙上的门窗洞口。
