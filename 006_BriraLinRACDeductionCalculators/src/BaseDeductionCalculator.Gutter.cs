@@ -34,3 +34,15 @@ namespace BriraLin.RAC.DeductionCalculators
         }
     }
 }
+
+namespace BriraLin.RAC.DeductionCalculators
+{
+    public partial class BaseDeductionCalculator
+    {
+        /// <summary>Whether the component is one to deduct (IsDeductComponent).</summary>
+        protected bool IsDeductedComponent(ModelInstance component)
+        {
+            return IsDeductComponent(component);
+        }
+    }
+}
