@@ -10,6 +10,23 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         {
             get { return new CustomDataGroup(this); }
         }
+
+        /// <summary>The instance's named value (null inside when it has none).</summary>
+        public NamedValue this[string name]
+        {
+            get { return new NamedValue(GetNamedValue(name)); }
+        }
+    }
+
+    /// <summary>A named value of an instance.</summary>
+    public class NamedValue
+    {
+        public NamedValue(object value)
+        {
+            RealValue = value;
+        }
+
+        public object RealValue { get; private set; }
     }
 
     /// <summary>

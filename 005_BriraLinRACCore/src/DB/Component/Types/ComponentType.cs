@@ -146,6 +146,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         楼梯 = LouTi,
         ST_Stair = LouTi,
         OpeningDoor = Men,
+        EC_WINDOW_LAYERS = Chuang,
         Room = FangJian,
         DI_MIAN = DiMian,
         TIAN_PENG = TianPeng,
