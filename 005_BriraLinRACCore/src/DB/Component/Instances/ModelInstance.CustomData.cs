@@ -11,6 +11,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return new CustomDataGroup(this); }
         }
 
+        /// <summary>How far the instance is pulled (extruded): its named value PullValue.</summary>
+        public double PullValue
+        {
+            get { return GetNamedNumber("PullValue"); }
+        }
+
         /// <summary>The instance's named value (null inside when it has none).</summary>
         public NamedValue this[string name]
         {
