@@ -57,3 +57,19 @@ namespace BriraLin.RAC.DeductionCalculators
         }
     }
 }
+
+namespace BriraLin.RAC.DeductionCalculators
+{
+    public partial class BaseDeductionCalculator
+    {
+        /// <summary>The component type the calculator is exported for.</summary>
+        protected ComponentType m_ComType
+        {
+            get
+            {
+                var export = GetType().GetCustomAttributes(typeof(ComponentExportAttribute), false).OfType<ComponentExportAttribute>().FirstOrDefault();
+                return export == null ? ComponentType.Null : export.ComponentType;
+            }
+        }
+    }
+}
