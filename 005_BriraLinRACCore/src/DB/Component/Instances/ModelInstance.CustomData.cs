@@ -11,6 +11,17 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return new CustomDataGroup(this); }
         }
 
+        /// <summary>The name of the instance's family (null when its element is no family instance).</summary>
+        public string Family
+        {
+            get
+            {
+                var familyInstance = Instance as BriraLin.RvtWrapper.Core.DB.IFamilyInstance;
+                var symbol = familyInstance == null ? null : familyInstance.Symbol;
+                return symbol == null || symbol.Family == null ? null : symbol.Family.Name;
+            }
+        }
+
         /// <summary>How far the instance is pulled (extruded): its named value PullValue.</summary>
         public double PullValue
         {
