@@ -92,3 +92,15 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The object being deducted (the base component).</summary>
+        public ModelInstance Object
+        {
+            get { return BaseComponent; }
+        }
+    }
+}
