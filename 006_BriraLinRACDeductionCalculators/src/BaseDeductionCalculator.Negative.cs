@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators
 {
     /// <summary>
     /// The default deduction and the negative volume and weight results: what the components
-    /// deducted take out of the host, recorded (as negative amounts, mm³ and kg) on the options' result.
+    /// deducted take out of the host, added up (as negative amounts, mm³ and kg) on the options' result.
     /// </summary>
     public partial class BaseDeductionCalculator
     {
@@ -62,7 +62,8 @@ namespace BriraLin.RAC.DeductionCalculators
         {
             if (options.BaseComponent != null)
             {
-                options.Result[name] = -amount;
+                var before = options.Result[name] as double?;
+                options.Result[name] = (before ?? 0.0) - amount;
             }
         }
     }

@@ -154,6 +154,19 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         }
 
         [Fact]
+        public void ConfiguredSkirtTakesOffOnlyDoorsAndWindows()
+        {
+            var door = Instance(ComponentType.Men, "D1");
+            var hole = Instance(ComponentType.QiangDong, "D1");
+            var skirt = Instance(ComponentType.QiangQun, "W1", door, hole);
+
+            var result = _factory.GetProduct(ComponentType.QiangQun, "MWQBBLSC")
+                .Calculate(new CalculatorOptions { ModelInstance = skirt }, 6000.0 * 3000.0);
+
+            Assert.Equal(6000.0 * 3000.0 - 900.0 * 2100.0, result.Value, 3);
+        }
+
+        [Fact]
         public void FinishThatDoesNotDeductFails()
         {
             var door = Instance(ComponentType.Men, "D1");

@@ -9,8 +9,9 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     public partial class CalculatorOptions
     {
         /// <summary>
-        /// The solids to cut out of the base component, under its kind: those of the components
-        /// meeting it (empty without a base component).
+        /// The solids to cut out of the base component, under its kind: that of the component being
+        /// deducted when the options name one, else those of the components meeting it (empty
+        /// without a base component).
         /// </summary>
         public IDictionary<ComponentType, List<Solid>> DeductMap
         {
@@ -19,8 +20,8 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                 var map = new Dictionary<ComponentType, List<Solid>>();
                 if (BaseComponent != null)
                 {
-                    map[BaseComponent.ComponentType] = CurrentModel.GetIntersectComponents(BaseComponent)
-                        .Where(c => c.Instance != null).Select(c => new Solid(c)).ToList();
+                    var components = DeductComponent != null ? new List<ModelInstance> { DeductComponent } : CurrentModel.GetIntersectComponents(BaseComponent);
+                    map[BaseComponent.ComponentType] = components.Where(c => c.Instance != null).Select(c => new Solid(c)).ToList();
                 }
                 return map;
             }

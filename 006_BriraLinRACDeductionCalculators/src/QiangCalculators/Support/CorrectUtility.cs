@@ -36,10 +36,14 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// <summary>The walls a column's finish corrections go over.</summary>
     public static class CorrectUtility
     {
-        /// <summary>The walls of the kind meeting the component being calculated (the branches the correction for the target side goes over).</summary>
+        /// <summary>
+        /// The walls of the kind meeting the component being calculated (the branches the correction
+        /// for the target side goes over); when the options name the wall being deducted, that one.
+        /// </summary>
         public static IList<ModelInstance> GetFenzhiInstances(CorrectionTarget target, ComponentType type, CalculatorOptions i)
         {
-            return CurrentModel.GetIntersectComponents(i.BaseComponent).Where(c => c.ComponentType == type).ToList();
+            var walls = i.DeductComponent != null ? new List<ModelInstance> { i.DeductComponent } : CurrentModel.GetIntersectComponents(i.BaseComponent);
+            return walls.Where(c => c.ComponentType == type).ToList();
         }
 
         /// <summary>Whether the wall has a finish on its outer side (its WaiHouZhuangShi value is not 0).</summary>

@@ -24,6 +24,11 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
                 Option = options;
                 return GetIntersectComponents(options).OfType<T>().Cast<ModelInstance>().Where(IsDeductComponent).ToList();
             }
+
+            protected override bool IsDeductComponent(ModelInstance component)
+            {
+                return component is T && base.IsDeductComponent(component);
+            }
         }
     }
 

@@ -48,24 +48,37 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         {
             Option = i;
             var kinds = m_configuredDeductions ?? (c => true);
+            if (i.DeductComponent != null)
+            {
+                if (kinds(i.DeductComponent))
+                {
+                    DeductConfigured(i, o);
+                }
+                return;
+            }
             Components = (GetDeductComponents(i) ?? new List<ModelInstance>()).Where(c => c != null && kinds(c)).ToList();
             foreach (var component in Components)
             {
                 i.DeductComponent = component;
                 try
                 {
-                    if (CanDeduct(i, o))
-                    {
-                        var info = CreateDeductionInfo(ZhuangShiNum, ZhuangShiName);
-                        info.SetCalTarget(i.DeductComponent);
-                        info.AddDeductedComponent(i.BaseComponent);
-                        ExecuteDeduction(i, o, info, SecondMaterialRatio, SecondParaType, SecondParaType, new List<string> { ZhuangShiNum });
-                    }
+                    DeductConfigured(i, o);
                 }
                 finally
                 {
                     i.DeductComponent = null;
                 }
+            }
+        }
+
+        private void DeductConfigured(CalculatorOptions i, InterResult o)
+        {
+            if (CanDeduct(i, o))
+            {
+                var info = CreateDeductionInfo(ZhuangShiNum, ZhuangShiName);
+                info.SetCalTarget(i.DeductComponent);
+                info.AddDeductedComponent(i.BaseComponent);
+                ExecuteDeduction(i, o, info, SecondMaterialRatio, SecondParaType, SecondParaType, new List<string> { ZhuangShiNum });
             }
         }
 
