@@ -709,6 +709,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
                 return value == null ? string.Empty : value.ToString();
             }
         }
+
+        /// <summary>The instance's value of the parameter code (null without one).</summary>
+        public object GetValue(string code)
+        {
+            return _instance.GetNamedValue(code);
+        }
     }
 
     /// <summary>
