@@ -1016,6 +1016,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
 
         public object Value { get; private set; }
 
+        /// <summary>The value as a number (0 when absent or not a number).</summary>
+        public static explicit operator double(InstancePropertyValue value)
+        {
+            return value == null ? 0.0 : value.ValueToType<double>();
+        }
+
         /// <summary>The value as text (null when absent).</summary>
         public override string ToString()
         {
