@@ -67,6 +67,14 @@ namespace C1.WPF.FlexGrid
         /// <summary>The panel of the cells the grid shows.</summary>
         public GridPanel Cells { get; }
 
+        /// <summary>The panel of the row headers; its Rows are the grid's rows.</summary>
+        public GridPanel RowHeaders
+        {
+            get { return this.rowHeaders ?? (this.rowHeaders = new GridPanel(this)); }
+        }
+
+        GridPanel rowHeaders;
+
         public CellFactory CellFactory
         {
             get { return this.cellFactory; }
@@ -243,6 +251,24 @@ namespace C1.WPF.FlexGrid
         {
             var groupRow = this.Rows[row] as GroupRow;
             if (groupRow != null) groupRow.IsCollapsed = !expand;
+        }
+
+        /// <summary>
+        /// Selects the cell.
+        /// </summary>
+        public void Select(int row, int column)
+        {
+            this.Select(new CellRange(row, column));
+        }
+
+        /// <summary>
+        /// Scrolls the cell's presenter into view.
+        /// </summary>
+        public void ScrollIntoView(int row, int column)
+        {
+            if (row < 0 || row >= this.Rows.Count || column < 0 || column >= this.Columns.Count) return;
+            var presenter = this.Cells[row, column];
+            if (presenter != null) presenter.BringIntoView();
         }
 
         /// <summary>

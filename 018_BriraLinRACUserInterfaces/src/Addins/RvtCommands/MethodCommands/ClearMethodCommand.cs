@@ -18,7 +18,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
         /// </summary>
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
-            Document doc = DocumentService.Instance.CurrentDocument;
+            Autodesk.Revit.DB.Document doc = DocumentService.Instance.CurrentDocument;
             doc.AutoModifyElements();
             return Result.Succeeded;
         }
