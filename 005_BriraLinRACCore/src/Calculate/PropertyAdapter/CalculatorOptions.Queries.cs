@@ -104,3 +104,15 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The storey being calculated: the base component's level id.</summary>
+        public string Layer
+        {
+            get { return BaseComponent == null ? null : BaseComponent.LevelID; }
+        }
+    }
+}
