@@ -408,6 +408,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return ParentId == Guid.Empty ? null : CurrentModel.Instances.FirstOrDefault(i => i.Id == ParentId); }
         }
 
+        /// <summary>The component this one belongs to; the empty instance when it belongs to none.</summary>
+        public ModelInstance ParentModel
+        {
+            get { return Parent ?? EMPTYINSTANCE; }
+        }
+
         /// <summary>
         /// The components to deduct from the instance (those that meet it).
         /// </summary>
@@ -702,6 +708,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
                 var value = _instance.GetNamedValue("System");
                 return value == null ? string.Empty : value.ToString();
             }
+        }
+
+        /// <summary>The instance's value of the parameter code (null without one).</summary>
+        public object GetValue(string code)
+        {
+            return _instance.GetNamedValue(code);
         }
     }
 
@@ -1003,6 +1015,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         public object Value { get; private set; }
+
+        /// <summary>The value as a number (0 when absent or not a number).</summary>
+        public static explicit operator double(InstancePropertyValue value)
+        {
+            return value == null ? 0.0 : value.ValueToType<double>();
+        }
 
         /// <summary>The value as text (null when absent).</summary>
         public override string ToString()
