@@ -191,14 +191,7 @@ namespace BriraLin.RAC.Startup.Tests
                         continue;
                     }
                     Assert.False(type.IsAbstract, name);
-                    try
-                    {
-                        Assert.True(typeof(IExternalCommand).IsAssignableFrom(type) || typeof(IExternalCommandAvailability).IsAssignableFrom(type), name);
-                    }
-                    catch (TypeLoadException)
-                    {
-                        // It names WPF types (a view model field): it can't be read here.
-                    }
+                    Assert.True(typeof(IExternalCommand).IsAssignableFrom(type) || typeof(IExternalCommandAvailability).IsAssignableFrom(type), name);
                 }
             }
             output.WriteLine("{0} buttons; not built yet: {1}", buttons.Count, string.Join(", ", waiting.Distinct().Select(n => n.Split('.').Last())));
