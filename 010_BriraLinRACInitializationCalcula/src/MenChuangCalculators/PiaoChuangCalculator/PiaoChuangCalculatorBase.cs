@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 
@@ -60,6 +61,26 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         protected double LDS_Rvt(CalculatorOptions c, IBaseGeometry geometry)
         {
             return HoleExtents(c, geometry)[1];
+        }
+
+        /// <summary>
+        /// The member's top face: the highest of its solid's faces that look up.
+        /// </summary>
+        protected MemberProfile GetMemberOfProfile(ModelInstance component)
+        {
+            var solid = component == null ? null : component.Solid;
+            var face = solid == null ? null : solid.Faces.Cast<IFace>().OfType<IPlanarFace>()
+                .Where(f => f.Normal.Z > 0.999).OrderByDescending(f => f.Origin.Z).FirstOrDefault();
+            return new MemberProfile(face);
+        }
+
+        /// <summary>
+        /// The solids of the member's element.
+        /// </summary>
+        protected ComponentGeometries GetGeometries(ModelInstance component)
+        {
+            return new ComponentGeometries(component == null || component.Instance == null
+                ? new List<ISolid>() : BriraLin.RAC.Geometry.GeometryUtils.GetSolids(component.Instance));
         }
 
         /// <summary>

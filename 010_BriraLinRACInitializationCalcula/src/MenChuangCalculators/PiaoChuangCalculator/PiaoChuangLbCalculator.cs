@@ -31,7 +31,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             var edgearray = member.GetSidesAsAn.GetEdges();
             // Picks the longest edge by curve length. First() throws if there are no edges, so an
             // empty side set fails the calculation instead of writing zero.
-            var frameEdge = edgearray.Cast<IEdge>().OrderByDescending(o => o.GetCurve().Length).First();
+            var frameEdge = edgearray.Cast<IEdgeArray>().SelectMany(a => a.Cast<IEdge>()).OrderByDescending(o => o.GetCurve().Length).First();
             var curve = edgearray.GetCurve(frameEdge);
 
             //设置标载和设计尺寸
