@@ -42,7 +42,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.Chuang, typeof(MenChuangHoleGeometry) },
             { ComponentType.DaiXingChuang, typeof(MenChuangHoleGeometry) },
             { ComponentType.LaoHuChuang, typeof(MenChuangHoleGeometry) },
-            { ComponentType.PiaoChuang, typeof(MenChuangHoleGeometry) },
+            { ComponentType.PiaoChuang, typeof(PiaoChuangHoleGeometry) },
             { ComponentType.MenLianChuang, typeof(MenLianChuangHoleGeometry) },
             { ComponentType.QiangDong, typeof(HoleGeometry) },
             { ComponentType.BanDong, typeof(HoleGeometry) },

@@ -24,5 +24,12 @@ namespace BriraLin.RAC.Geometry.Core.MenChuangGeometries
         ISolid GetLeftBanSolid();
         ISolid GetRightBanSolid();
         ISolid GetFrameAndGlassUnionSolid();
+
+        /// <summary>
+        /// The bay window's size (internal units): along its wall, through it and up.
+        /// </summary>
+        double GetLength();
+        double GetThickness();
+        double GetHeight();
     }
 }

@@ -10,8 +10,8 @@ using BriraLin.RvtWrapper.Core.DB;
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator
 {
     /// <summary>
-    /// Base of the bay window (a window family instance) calculators: the sizes of the bay window's opening measured
-    /// on its hole solids (the window's own solid when it opens no hole), in millimetres.
+    /// Base of the bay window (a window family instance) calculators: the sizes of the bay window's opening as its
+    /// geometry measures them (on its hole), in millimetres; its member's outline and solids.
     /// </summary>
     public abstract class PiaoChuangCalculatorBase : BaseCalculator
     {
@@ -20,7 +20,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// </summary>
         protected double SRW_Rvt(CalculatorOptions c, IBaseGeometry geometry)
         {
-            return HoleExtents(c, geometry)[0];
+            return Size(geometry, g => g.GetLength());
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// </summary>
         protected double SRN_Rvt(CalculatorOptions c, IBaseGeometry geometry)
         {
-            return HoleExtents(c, geometry)[2];
+            return Size(geometry, g => g.GetHeight());
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// </summary>
         protected double LDS_Rvt(CalculatorOptions c, IBaseGeometry geometry)
         {
-            return HoleExtents(c, geometry)[1];
+            return Size(geometry, g => g.GetThickness());
         }
 
         /// <summary>
@@ -84,25 +84,12 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         }
 
         /// <summary>
-        /// The extents in millimetres of the hole solids along the wall, through it and up: the wall's direction is
-        /// square to the window's facing (the X axis for an element that has none).
+        /// A size of the bay window's geometry in millimetres; 0 for a component of no bay window geometry.
         /// </summary>
-        private static double[] HoleExtents(CalculatorOptions c, IBaseGeometry geometry)
+        private static double Size(IBaseGeometry geometry, Func<IPiaoChuangGeometry, double> size)
         {
-            var hole = geometry as IHoleBaseGeometry;
-            var solids = hole == null ? new List<ISolid>() : hole.GetHoleSolids().Where(s => s != null).ToList();
-            if (solids.Count == 0 && c.Component != null && c.Component.Solid != null)
-            {
-                solids.Add(c.Component.Solid);
-            }
-            var instance = c.Component == null ? null : c.Component.Instance as IFamilyInstance;
-            var facing = instance == null || instance.FacingOrientation == null ? XYZ.BasisY
-                : new XYZ(instance.FacingOrientation.X, instance.FacingOrientation.Y, 0).Normalize();
-            var along = XYZ.BasisZ.CrossProduct(facing);
-            var axes = new[] { along, facing, XYZ.BasisZ };
-            var points = solids.SelectMany(s => s.Edges.Cast<IEdge>()).SelectMany(e => e.Tessellate()).ToList();
-            return axes.Select(a => points.Count == 0 ? 0.0
-                : (points.Max(p => p.DotProduct(a)) - points.Min(p => p.DotProduct(a))) * 304.8).ToArray();
+            var g = geometry as IPiaoChuangGeometry;
+            return g == null ? 0.0 : size(g) * 304.8;
         }
     }
 }

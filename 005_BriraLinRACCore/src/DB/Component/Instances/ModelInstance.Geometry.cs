@@ -15,6 +15,26 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// The error the instance's analysis raised; null when none.
+        /// </summary>
+        public System.Exception Error { get; set; }
+
+        /// <summary>
+        /// The instance's geometry analysis (GetGeometry()).
+        /// </summary>
+        public IBaseGeometry Geometry
+        {
+            get { return GetGeometry(); }
+        }
+
+        /// <summary>
+        /// The solid a calculator built for the instance, and where it is placed on the instance.
+        /// </summary>
+        public RvtWrapper.Core.DB.ISolid GeometryResult { get; set; }
+
+        public GeometryAlignment GeometryAlignment { get; set; }
+
+        /// <summary>
         /// The instance's geometry analysis from the geometry manager; null without one or for a type that has none.
         /// </summary>
         public IBaseGeometry GetGeometry()
@@ -22,5 +42,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             var manager = MefContainer.Container == null ? null : MefContainer.Container.GetExportedValueOrDefault<IGeometryManager>();
             return manager == null ? null : manager.GetGeometry(this);
         }
+    }
+
+    /// <summary>
+    /// Where a solid built for a component is placed on it.
+    /// </summary>
+    public enum GeometryAlignment
+    {
+        Origin,
+        Center,
+        Right
     }
 }

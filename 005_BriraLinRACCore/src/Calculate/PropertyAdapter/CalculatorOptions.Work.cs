@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using BriraLin.Framework;
+using BriraLin.RvtWrapper.Core.Creation;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.Utilities;
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>
+        /// The work the calculation runs in: the document its solids are built in.
+        /// </summary>
+        public CalculationWork Work
+        {
+            get { return new CalculationWork(); }
+        }
+    }
+
+    public class CalculationWork
+    {
+        public CalculationDocument Document
+        {
+            get { return new CalculationDocument(); }
+        }
+    }
+
+    public class CalculationDocument
+    {
+        public SolidCreator SolidCreator
+        {
+            get { return new SolidCreator(); }
+        }
+    }
+
+    /// <summary>
+    /// Builds simple solids (internal units) with the wrappers' geometry services.
+    /// </summary>
+    public class SolidCreator
+    {
+        /// <summary>
+        /// A box from the origin: the length along X, the thickness along Y, the height along Z.
+        /// </summary>
+        public ISolid CreateCuboidSolid(double length, double thickness, double height)
+        {
+            var app = MefContainer.Container.GetExportedValue<ICreationApplication>();
+            var corners = new[] { XYZ.Zero, new XYZ(length, 0, 0), new XYZ(length, thickness, 0), new XYZ(0, thickness, 0) };
+            var curves = new List<ICurve>();
+            for (var i = 0; i < corners.Length; i++)
+            {
+                curves.Add(app.NewLineBound(corners[i], corners[(i + 1) % corners.Length]));
+            }
+            return MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
+                .CreateExtrusionGeometry(new List<ICurveLoop> { app.NewCurveLoop(curves) }, XYZ.BasisZ, height);
+        }
+
+        /// <summary>
+        /// A ball of the given diameter centred on the origin: a half disc turned about Z.
+        /// </summary>
+        public ISolid CreateSphere(double diameter)
+        {
+            var app = MefContainer.Container.GetExportedValue<ICreationApplication>();
+            var r = diameter / 2;
+            var curves = new List<ICurve>
+            {
+                app.NewArc(new XYZ(0, 0, -r), new XYZ(0, 0, r), new XYZ(r, 0, 0)),
+                app.NewLineBound(new XYZ(0, 0, r), new XYZ(0, 0, -r))
+            };
+            var frame = app.NewFrame(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
+            return MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
+                .CreateRevolvedGeometry(frame, new List<ICurveLoop> { app.NewCurveLoop(curves) }, 0, 2 * Math.PI);
+        }
+    }
+}
