@@ -16,6 +16,11 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         {
             get { return new CalculationWork(); }
         }
+
+        /// <summary>
+        /// The pass the calculation runs in: 1 while a component's net sizes are worked out, else 0.
+        /// </summary>
+        public int Id { get; set; }
     }
 
     public class CalculationWork

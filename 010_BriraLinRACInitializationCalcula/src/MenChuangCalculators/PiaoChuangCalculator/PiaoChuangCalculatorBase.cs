@@ -4,6 +4,7 @@ using System.Linq;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
 
@@ -15,6 +16,17 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     /// </summary>
     public abstract class PiaoChuangCalculatorBase : BaseCalculator
     {
+        /// <summary>
+        /// Works out the bay window's net opening: measures its width and height (SRW, SRN) and records them on it.
+        /// </summary>
+        public InterResult Calculate(CalculatorOptions c)
+        {
+            var geometry = c.Component.GetGeometry();
+            c.Component.SetPropertyValue(PropertySetType.SystemCalc, "SRW", SRW_Rvt(c, geometry));
+            c.Component.SetPropertyValue(PropertySetType.SystemCalc, "SRN", SRN_Rvt(c, geometry));
+            return new InterResult { State = InterState.Successful };
+        }
+
         /// <summary>
         /// The opening's width: along the wall.
         /// </summary>

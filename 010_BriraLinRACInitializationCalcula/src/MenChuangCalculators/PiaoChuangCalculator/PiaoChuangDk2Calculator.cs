@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.PiaoChuang, "DK2")]
-    public class PiaoChuangDk2Calculator : BaseCalculator, IInitializationCalculator
+    public class PiaoChuangDk2Calculator : PiaoChuangCalculatorBase, IInitializationCalculator
     {
         #region IInitializationCalculator Members
         /// <summary>

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.PiaoChuang, "Vb")]
-    public class PiaoChuangVbCalculator : BaseCalculator, IInitializationCalculator
+    public class PiaoChuangVbCalculator : PiaoChuangCalculatorBase, IInitializationCalculator
     {
         #region IInitializationCalculator Members
         /// <summary>

@@ -1,0 +1,119 @@
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
+
+namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator
+{
+    /// <summary>
+    /// A part of a bay window, its values read from the component's parameters by its calculator; the design it was
+    /// drawn with (DesignApp). A part of no size adds nothing to its result.
+    /// </summary>
+    public class PiaoChuangPart
+    {
+        public string DesignApp { get; set; }
+
+        public virtual InterResult Calculate(InterResult result)
+        {
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// A part of a width and a height: its quantity is its area (width × height).
+    /// </summary>
+    public class SizedPiaoChuangPart : PiaoChuangPart
+    {
+        public double Kuandu { get; set; }
+
+        public double Gaodu { get; set; }
+
+        public override InterResult Calculate(InterResult result)
+        {
+            result.Value = Kuandu * Gaodu;
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// Another bay window: its product number and size text.
+    /// </summary>
+    public class QiTaPiaoChuang : PiaoChuangPart
+    {
+        public string QtCpqh { get; set; }
+
+        public string QtCc { get; set; }
+    }
+
+    /// <summary>
+    /// A louvred bay window: its form, opening, board thickness and louvre boards.
+    /// </summary>
+    public class PiaoChuangVb : SizedPiaoChuangPart
+    {
+        public PiaoChuangType PiaoChuangType { get; set; }
+
+        public double VbPbghd { get; set; }
+
+        public int VbCxfs { get; set; }
+
+        public double LoubanKd { get; set; }
+
+        public double LoubanHd { get; set; }
+
+        public double LoubanGd { get; set; }
+    }
+
+    /// <summary>
+    /// A top-hung or bottom-hung top window (DkNumType 1, 2; 3 for another).
+    /// </summary>
+    public class DingKongChuang2 : SizedPiaoChuangPart
+    {
+        public int DkCxfs { get; set; }
+
+        public int DkNumType { get; set; }
+    }
+
+    /// <summary>
+    /// The values of the sashes configured in a bay window door (none configured: empty results).
+    /// </summary>
+    public class PeizhishanCanshu
+    {
+        public PeizhishanCanshu()
+        {
+            PzsUseResult = new InterResult();
+            PzsResult = new InterResult();
+        }
+
+        public InterResult PzsUseResult { get; private set; }
+
+        public InterResult PzsResult { get; private set; }
+    }
+
+    /// <summary>
+    /// A bay window sliding door (Pzfs 1: aluminium tracks, 2: steel tracks).
+    /// </summary>
+    public class ShuangSuoChuangMen : PiaoChuangPart
+    {
+        public ShuangSuoChuangMen()
+        {
+            PeizhishanCanshu = new PeizhishanCanshu();
+        }
+
+        public int Pzfs { get; set; }
+
+        public PeizhishanCanshu PeizhishanCanshu { get; private set; }
+    }
+
+    /// <summary>
+    /// A bay window double door (Pzfs 0: sashes on the left, 1: on the right).
+    /// </summary>
+    public class ShuangXiangChuangMen : PiaoChuangPart
+    {
+        public ShuangXiangChuangMen()
+        {
+            PeizhishanCanshu = new PeizhishanCanshu();
+        }
+
+        public int Pzfs { get; set; }
+
+        public PeizhishanCanshu PeizhishanCanshu { get; private set; }
+    }
+}
