@@ -21,6 +21,25 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         /// The pass the calculation runs in: 1 while a component's net sizes are worked out, else 0.
         /// </summary>
         public int Id { get; set; }
+
+        /// <summary>
+        /// The calculator of the component's inner values.
+        /// </summary>
+        public InnerCalculator InterCalculator
+        {
+            get { return new InnerCalculator(); }
+        }
+    }
+
+    /// <summary>
+    /// Works a component's inner values out ahead of its own: this model keeps no inner values apart from the
+    /// component's parameters, so the result stays as the caller read it.
+    /// </summary>
+    public class InnerCalculator
+    {
+        public void CalculateFirst(object properties, DB.Property.InterResult result)
+        {
+        }
     }
 
     public class CalculationWork

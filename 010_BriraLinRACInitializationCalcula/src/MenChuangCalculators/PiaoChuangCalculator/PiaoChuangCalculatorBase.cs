@@ -17,6 +17,14 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     public abstract class PiaoChuangCalculatorBase : BaseCalculator
     {
         /// <summary>
+        /// The bay window's properties.
+        /// </summary>
+        protected PropertyType PropertyType
+        {
+            get { return new PropertyType(); }
+        }
+
+        /// <summary>
         /// Works out the bay window's net opening: measures its width and height (SRW, SRN) and records them on it.
         /// </summary>
         public InterResult Calculate(CalculatorOptions c)

@@ -62,6 +62,24 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     }
 
     /// <summary>
+    /// A bay window with louvres: its form, opening, louvre boards and the height it stands at (Ydgd).
+    /// </summary>
+    public class UdsPiaoChuang : SizedPiaoChuangPart
+    {
+        public PiaoChuangType PiaoChuangType { get; set; }
+
+        public int UdsCxfs { get; set; }
+
+        public double LoubanKd { get; set; }
+
+        public double LoubanGd { get; set; }
+
+        public double LoubanHd { get; set; }
+
+        public double Ydgd { get; set; }
+    }
+
+    /// <summary>
     /// A top-hung or bottom-hung top window (DkNumType 1, 2; 3 for another).
     /// </summary>
     public class DingKongChuang2 : SizedPiaoChuangPart

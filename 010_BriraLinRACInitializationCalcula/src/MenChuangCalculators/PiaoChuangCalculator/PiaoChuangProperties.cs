@@ -30,7 +30,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     /// </summary>
     public class PropertyType
     {
-        protected PropertyType()
+        public PropertyType()
         {
         }
 
@@ -42,6 +42,9 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// <summary>Whether net sizes are worked out (JCSXJCCC), and whether that is set (JCSXJCCCHJG).</summary>
         public static readonly PropertyItemType JCSXJCCC = P("JCSXJCCC");
         public static readonly PropertyItemType JCSXJCCCHJG = P("JCSXJCCCHJG");
+
+        /// <summary>The frame kind.</summary>
+        public static readonly PropertyItemType Gzfl = P("Gzfl");
 
         public static class PiaoChuangQt
         {
@@ -63,6 +66,23 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             public static class VbInnerlIntObject
             {
                 public static readonly PropertyItemType DesignApp = P("VbDesignApp");
+            }
+        }
+
+        public static class PiaoChuangUds
+        {
+            public static readonly PropertyItemType UdsKd = P("UdsKd");
+            public static readonly PropertyItemType UdsGd = P("UdsGd");
+            public static readonly PropertyItemType UdsType = P("UdsType");
+            public static readonly PropertyItemType UdsCxfs = P("UdsCxfs");
+            public static readonly PropertyItemType UdsLoubanKd = P("UdsLoubanKd");
+            public static readonly PropertyItemType UdsLoubanGd = P("UdsLoubanGd");
+            public static readonly PropertyItemType UdsLoubanHd = P("UdsLoubanHd");
+            public static readonly PropertyItemType UdsYdgd = P("UdsYdgd");
+
+            public static class UdsInnerlIntObject
+            {
+                public static readonly PropertyItemType DesignApp = P("UdsDesignApp");
             }
         }
 
