@@ -8,12 +8,13 @@ namespace BriraLin.RAC.InitializationCalculators
     public static class CalculatorUtil
     {
         /// <summary>
-        /// Whether the component's family is of the latest version: one that carries its opening sizes as parameters
-        /// (its opening width SRW02), so that they are read rather than measured.
+        /// Whether the component's family is of the latest version: one that reports its opening sizes as the
+        /// component's values (its opening width SRW02), so that they are read (GetPropertyValue) rather than measured.
         /// </summary>
         public static bool IsLatestVersion(CalculatorOptions c)
         {
-            return c != null && c.Component != null && c.Component.GetNamedValue("SRW02") != null;
+            var status = c == null || c.Component == null ? null : c.Component.AnalysisStatus;
+            return status != null && status.GetResult("SRW02") != null;
         }
     }
 }

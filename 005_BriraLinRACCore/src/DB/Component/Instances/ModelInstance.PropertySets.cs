@@ -33,14 +33,29 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             AnalysisStatus.SetResult(name, result);
         }
 
+        private readonly System.Collections.Generic.Dictionary<string, System.Collections.Generic.HashSet<string>> m_totalParts =
+            new System.Collections.Generic.Dictionary<string, System.Collections.Generic.HashSet<string>>();
+
         /// <summary>
-        /// Sets the part's result of the given name to the value and adds the value to the total of the given name.
+        /// Sets the part's result of the given name to the value, and the total of the given name to the sum of the
+        /// results of the parts set with it.
         /// </summary>
         public void SetPropertyValue(PropertySetType setType, string name, string totalName, double value)
         {
             SetPropertyValue(setType, name, value);
-            var total = AnalysisStatus.GetResult(totalName);
-            SetPropertyValue(setType, totalName, (total == null ? 0.0 : total.Value) + value);
+            System.Collections.Generic.HashSet<string> parts;
+            if (!m_totalParts.TryGetValue(totalName, out parts))
+            {
+                m_totalParts[totalName] = parts = new System.Collections.Generic.HashSet<string>();
+            }
+            parts.Add(name);
+            var total = 0.0;
+            foreach (var part in parts)
+            {
+                var result = AnalysisStatus.GetResult(part);
+                total += result == null ? 0.0 : result.Value;
+            }
+            SetPropertyValue(setType, totalName, total);
         }
     }
 }
