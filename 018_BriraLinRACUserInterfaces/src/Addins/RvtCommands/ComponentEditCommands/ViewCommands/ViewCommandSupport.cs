@@ -64,6 +64,18 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         /// this product, so the dictionary stays empty.
         /// </summary>
         public static readonly IDictionary<bool, string> Dictionary = new Dictionary<bool, string>();
+
+        /// <summary>The language of the user interface, e.g. "zh-cn".</summary>
+        public static string Language
+        {
+            get { return System.Globalization.CultureInfo.CurrentUICulture.Name.ToLowerInvariant(); }
+        }
+
+        /// <summary>How far an element is set apart in a view.</summary>
+        public enum Distinguish
+        {
+            HALF
+        }
     }
 
     /// <summary>Lets only the given elements be picked.</summary>
@@ -143,6 +155,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
             }
         }
 
+        /// <summary>Views the new view takes over from; this product keeps no such table.</summary>
+        public void AddTransDic(View source, View target)
+        {
+        }
+
         /// <summary>The element is shown or hidden in the active view.</summary>
         public void SetEmbedComponentVisible(Element element, IList<ElementType> types, bool visible, bool withTypes)
         {
@@ -206,6 +223,33 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
             View view = element.Document.GetElement(viewId) as View;
             int transparency = view == null ? 0 : view.GetElementOverrides(element.Id).Transparency;
             return (short)(255 - transparency * 255 / 100);
+        }
+
+        /// <summary>Whether the element of the id is gone from the document.</summary>
+        public static bool IsTemporaryDeletedElement(this Document document, ElementId id)
+        {
+            return document.GetElement(id) == null;
+        }
+
+        /// <summary>The elements hidden in the view.</summary>
+        public static IList<Element> GetHiddenElements(this Document document, View view)
+        {
+            return new FilteredElementCollector(document).WhereElementIsNotElementType().Where(e => e.IsHidden(view)).ToList();
+        }
+
+        /// <summary>The elements are hidden in the active view.</summary>
+        public static void HideElements(this Document document, IList<Element> elements)
+        {
+            if (document.ActiveView != null && elements.Count > 0)
+            {
+                document.ActiveView.HideElements(elements.Select(e => e.Id).ToList());
+            }
+        }
+
+        /// <summary>The view belongs to a level (a plan).</summary>
+        public static bool IsLevelView(this View view)
+        {
+            return view.GenLevel != null;
         }
 
         /// <summary>The phase status of the view; this product keeps none (0).</summary>
