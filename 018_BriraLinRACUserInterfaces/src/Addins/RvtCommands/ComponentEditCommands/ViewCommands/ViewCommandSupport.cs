@@ -78,6 +78,34 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         }
     }
 
+    /// <summary>
+    /// Drops a transaction's warnings so the commit goes on (as the base preprocessor does); each
+    /// warning is first reported when a report is given, and kept when asked to.
+    /// </summary>
+    public class WarningProcessor : BriraLin.RAC.UserInterfaces.Common.FailuresPreprocessor.BaseFailuresPreprocessor
+    {
+        private readonly Action<string> report;
+        private readonly bool keepWarnings;
+
+        public WarningProcessor(string title, Action<string> report, bool keepWarnings)
+        {
+            this.report = report;
+            this.keepWarnings = keepWarnings;
+        }
+
+        public override FailureProcessingResult PreprocessFailures(FailuresAccessor failuresAccessor)
+        {
+            if (report != null)
+            {
+                foreach (FailureMessageAccessor warning in failuresAccessor.GetFailureMessages(FailureSeverity.Warning))
+                {
+                    report(warning.GetDescriptionText());
+                }
+            }
+            return keepWarnings ? FailureProcessingResult.Continue : base.PreprocessFailures(failuresAccessor);
+        }
+    }
+
     /// <summary>Lets only the given elements be picked.</summary>
     public class Selector<T> : ISelectionFilter where T : Element
     {
@@ -256,6 +284,12 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         public static int GetPhaseStatus(this View view)
         {
             return 0;
+        }
+
+        /// <summary>The transaction hands its failures to the preprocessor.</summary>
+        public static void SetFailuresPreprocessor(this Transaction transaction, IFailuresPreprocessor preprocessor)
+        {
+            transaction.SetFailureHandlingOptions(transaction.GetFailureHandlingOptions().SetFailuresPreprocessor(preprocessor));
         }
 
         public static void SetSectionBox(this View3D view, XYZ min, XYZ max)
