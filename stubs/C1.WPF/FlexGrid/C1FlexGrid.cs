@@ -279,7 +279,7 @@ namespace C1.WPF.FlexGrid
             this.Cells.Build();
         }
 
-        void Select(CellRange range)
+        public void Select(CellRange range)
         {
             if (range.Row >= this.Rows.Count) range = new CellRange(-1, -1);
             if (range.Row == this.selection.Row && range.Column == this.selection.Column && range.Row2 == this.selection.Row2 && range.Column2 == this.selection.Column2) return;

@@ -41,7 +41,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
             }
             else
             {
-                this.CenterWhenOpen = true;
+                this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             }
             switch (mode)
             {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
@@ -46,7 +46,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
             }
             else
             {
-                this.CenterWhenOpen = true;
+                this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             }
             switch (mode)
             {
@@ -150,7 +150,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
             // fetched.
             ViewModel.JudgeTreeData();
             Row row;
-            MethodDataQdDePreview qdDeVm;
             var qd = UIHelper.GetCurrentViewQDModelObject();
             var tree = UIHelper.GetCurrentViewTreeModelObject();
             JointViewModel.PropertyValueChanged(qd);

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Linq;
+using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation;
+using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
+using System.ComponentModel.Composition;
+using Xunit;
+
+namespace BriraLin.RAC.UserInterfaces.Methods.Tests
+{
+    public class MethodImportTests : IDisposable
+    {
+        private readonly ProjectMethods project = new ProjectMethods();
+
+        public void Dispose()
+        {
+            project.Dispose();
+        }
+
+        [Fact]
+        public void AnExportedBillMethodIsImportedIntoTheProjectsTemplatesWithItsItems()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mth");
+            try
+            {
+                new ExportMethodService().ExportDbData(path, project.Library);
+                var import = new MethodImportViewModel { FilePath = path };
+                project.Container.ComposeParts(import);
+
+                import.JudgeTreeData();
+                Assert.Equal("实心砖墙", import.QdProperty.QdItem.Name);
+                Assert.Equal(new[] { "A3-1", "A3-2" }, import.DeItems.Select(d => d.NumberText));
+                import.ImportCommandExecute();
+
+                var copy = project.Own.GetAllQdMethodTemplates().Single();
+                Assert.Equal("砌体墙", copy.Name);
+                Assert.Equal("实心砖墙", project.Own.GetQdMethodQdItem(copy.Ids.Single()).Name);
+                Assert.Equal(2, project.Own.GetQdMethodDeItem(copy.Ids.Single()).Count);
+                Assert.Equal("砖品种", project.Own.GetQdMethodFeature(copy.Ids.Single()).Single().Feature);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
