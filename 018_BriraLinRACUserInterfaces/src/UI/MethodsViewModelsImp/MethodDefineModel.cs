@@ -1,7 +1,7 @@
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp
 {
     /// <summary>
-    /// The mode the method import/export windows are working in (the one their UiInitialize was given).
+    /// The mode the method import window works in (its UiInitialize sets it; file until then).
     /// </summary>
     public static class MethodDefineModel
     {

@@ -37,6 +37,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
         public void UiInitialize(ModeDefine mode)
         {
             this.Title = StringTable.MethodImportWindowStr;
+            MethodDefineModel.mode = mode;
             if (mode == ModeDefine.plugin)
             {
                 // In plugin mode the window sits at the left screen edge, one twelfth of the
