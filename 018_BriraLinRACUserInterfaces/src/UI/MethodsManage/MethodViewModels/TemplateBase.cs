@@ -40,6 +40,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
             Id--;
         }
 
+        private bool m_IsEditMode;
+        private string m_EditName;
+
+        /// <summary>
+        /// Whether the name is being edited in the list (EditName holds the text typed).
+        /// </summary>
+        public bool IsEditMode
+        {
+            get { return m_IsEditMode; }
+            set
+            {
+                m_IsEditMode = value;
+                RaisePropertyChanged("IsEditMode");
+            }
+        }
+
+        public string EditName
+        {
+            get { return m_EditName; }
+            set
+            {
+                m_EditName = value;
+                RaisePropertyChanged("EditName");
+            }
+        }
+
         public string OldName
         {
             get { return m_OldName; }

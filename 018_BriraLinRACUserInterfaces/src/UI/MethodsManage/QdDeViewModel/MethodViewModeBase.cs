@@ -15,6 +15,9 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.Core.DB.Component;
+using BriraLin.Framework;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels;
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
 {
     /// <summary>造价工作包编辑模块视图模型基类</summary>
@@ -337,10 +340,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
             string componentTypeName="";
             // User types take their name from the header of the selected tab. Every other type
             // takes the group description from ComponentGroupManager.
-            if (ComponentType.UserType == componentType)
+            if (componentType == ComponentType.ZiDingYiDian || componentType == ComponentType.ZiDingYiXian || componentType == ComponentType.ZiDingYiMian)
                 componentTypeName = result.ToString();
             else
-                componentTypeName = ComponentGroupManager.GetComponentGroupByComponentType(componentType).ComponentDescription;
+                componentTypeName = ComponentGroupManager.GetComponent(componentType).Name;
             return componentTypeName;
         }
 
@@ -348,19 +351,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
         /// <returns>计算器和转换窗口</returns>
         protected System.Nullable<bool> ShowCalculatorAndConversionWindow(out string expression, out string sxs)
         {
-            CalculatorAndConversionViewModel model = new CalculatorAndConversionViewModel();
-            model.Templates = Templates;
-            model.CurrentComponentType = CurrentComponentType;
-            var window = new CalculatorAndConversion();
-            // The view model gets Templates and CurrentComponentType before InitViewModel runs, so
-            // initialisation can use them.
-            model.InitViewModel();
-            window.DataContext = model;
+            var window = MefContainer.Container.GetExportedValue<CalculatorAndConversionWindow>();
+            CalculatorAndConversionViewModel model = window.ViewModel;
+            // The window's view model is set to the current component type and formula type before it
+            // is shown.
+            model.Initialize(CurrentComponentType, Sxlx);
             var result = window.ShowDialog();
-            // Expression and Sxs are read back whatever the dialog result is, so callers should
+            // The calculation and conversion formulas are read back whatever the dialog result is, so callers should
             // check the returned value before they use them.
-            expression = model.Expression;
-            sxs = model.Sxs;
+            expression = model.CalculatorFormula;
+            sxs = model.ConversionFormula;
             return result;
         }
 
