@@ -5,9 +5,12 @@ using Autodesk.Revit.UI.Events;
 using RevitApplication = Autodesk.Revit.ApplicationServices.Application;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BriraLin.RAC.UserInterfaces.Common.RevitCommandHelper
 {
+    // The project's own namespace BriraLin.RAC.UserInterfaces.ElementFilter hides the Revit type of that name here.
+    using ElementFilter = Autodesk.Revit.DB.ElementFilter;
     /// <summary>
     /// The constructor is private, so instances exist only through PostModelCommand, one per posted
     /// command.
@@ -30,12 +33,21 @@ namespace BriraLin.RAC.UserInterfaces.Common.RevitCommandHelper
         }
 
         /// <summary>
-        /// Fires on every idle tick while subscribed and hands the stored command id, callback and
-        /// filter back to PostModelCommand.
+        /// Fires on the first idle tick after the posted command ran: hands the ids it added or
+        /// modified (those passing the filter) to the callback.
         /// </summary>
         private void uiApp_Idling(object sender, IdlingEventArgs e)
         {
-            ModelWithRevitCommand.PostModelCommand(this._RevitCommandId, (UIApplication)sender, this._AfterModelCommand, this._ListIdFilter);
+            ModelWithRevitCommand.PostModelCommand(this, (UIApplication)sender);
+        }
+
+        private static void PostModelCommand(ModelWithRevitCommand posted, UIApplication uIApp)
+        {
+            uIApp.Idling -= posted.uiApp_Idling;
+            uIApp.Application.DocumentChanged -= posted.Application_DocumentChanged;
+            Document doc = uIApp.ActiveUIDocument?.Document;
+            IList<ElementId> ids = posted._ListIds.Where(id => posted._ListIdFilter == null || (doc != null && doc.GetElement(id) != null && posted._ListIdFilter.PassesFilter(doc, id))).ToList();
+            posted._AfterModelCommand?.Invoke(ids, uIApp);
         }
 
         private void Application_DocumentChanged(object sender, DocumentChangedEventArgs e)
