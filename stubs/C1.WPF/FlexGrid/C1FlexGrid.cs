@@ -126,6 +126,12 @@ namespace C1.WPF.FlexGrid
             get { return this.SelectedIndex >= 0 && this.SelectedIndex < this.Rows.Count ? this.Rows[this.SelectedIndex] : null; }
         }
 
+        /// <summary>The data items of the selected rows (group rows left out).</summary>
+        public System.Collections.IList SelectedItems
+        {
+            get { return this.selection.TopRow < 0 ? new List<object>() : this.Rows.Where(r => r.Index >= this.selection.TopRow && r.Index <= this.selection.BottomRow && !(r is GroupRow) && r.DataItem != null).Select(r => r.DataItem).ToList(); }
+        }
+
         public object SelectedItem
         {
             get { var row = this.SelectedRow; return row == null ? null : row.DataItem; }

@@ -7,8 +7,6 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
     using System.Linq;
     using Autodesk.Revit.DB;
     using BriraLin.RAC.Core.Core.RevitModel;
-    using BriraLin.RAC.Core.Core.ViewContext;
-    using BriraLin.RAC.Core.Core.ViewContext.Interfaces;
     using BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels;
     using DB = BriraLin.RvtWrapper.DB;
     using RAC.Common;
@@ -17,8 +15,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
     using RACCommon = BriraLin.RAC.Common;
     using RACCore = BriraLin.RAC.Core;
     using System.Windows;
-    using BriraLin.RAC.Core.Helpers.Windows;
     using BriraLin.RAC.UserInterfaces.Common.Helpers;
+    using Visibility = System.Windows.Visibility;
     /// <summary>
     /// Interaction logic for ErrorMessageView.xaml
     /// </summary>
@@ -99,7 +97,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
 
                 try
                 {
-                    UIDocument uidoc = this.RevitModelManager.ActiveUIApplication.ActiveUIDocument;
+                    UIDocument uidoc = this.ErrorMessageViewModel.Uiapp.ActiveUIDocument;
                     string path = BriraLin.RAC.Common.Helpers.BimConfigUser.ActiveRevitClient.ToString();
                     path = System.IO.Path.Combine(path, "BriraLin_RAC_RVT_BuglAndShow.dll");
                     // The helper library is read as bytes and loaded from memory, so the file on
@@ -114,11 +112,11 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
                         // Idling handling is switched off while the helper runs and restored
                         // afterwards; if anything throws before the restore, the outer catch
                         // leaves it switched off.
-                        bool currentStartignState = this.RevitModelManager.RevitEventHandler.RevitIdling;
-                        this.RevitModelManager.RevitEventHandler.RevitIdling = false;
+                        bool currentStartignState = RevitEventHandler.RevitIdling;
+                        RevitEventHandler.RevitIdling = false;
 
                         dictonaryParameters.BimPath = System.IO.Path.GetDirectoryName(path);
-                        var view3d = this.RevitModelManager.ActiveDoc.ActiveView as Autodesk.Revit.DB.View3D;
+                        var view3d = uidoc.Document.ActiveView as Autodesk.Revit.DB.View3D;
                         if (view3d != null)
                         {
                             dictonaryParameters.ActiveElementParameterUnqueIdent = view3d.UniqueId;
@@ -146,7 +144,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
                             // The lookup runs inside a transaction group that is always rolled
                             // back, so any changes the helper makes to the document while locating
                             // the element are discarded.
-                            using (Autodesk.Revit.DB.TransactionGroup transGroup = new Autodesk.Revit.DB.TransactionGroup(this.RevitModelManager.ActiveDoc, "show"))
+                            using (Autodesk.Revit.DB.TransactionGroup transGroup = new Autodesk.Revit.DB.TransactionGroup(uidoc.Document, "show"))
                             {
                                 transGroup.Start();
 
@@ -170,7 +168,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
                             throw new FileLoadException();
                         }
 
-                        this.RevitModelManager.RevitEventHandler.RevitIdling = currentStartignState;
+                        RevitEventHandler.RevitIdling = currentStartignState;
                     }
                 }
                 catch (Exception)
@@ -192,7 +190,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
                 // the element.
                 if (application != null && application.ActiveUIDocument != null)
                 {
-                    DB.IDocument doc = DB.Document.Wrap(application.ActiveUIDocument.Document);
+                    BriraLin.RvtWrapper.Core.DB.IDocument doc = new DB.Document(application.ActiveUIDocument.Document);
                 }
             }
             catch (Exception)

@@ -16,7 +16,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
     /// One finding from a model check, bound to an element, or a group whose repaired state follows
     /// its children through AddChilds.
     /// </summary>
-    public class ErrorMessageItemViewModel : NotificationObject
+    public partial class ErrorMessageItemViewModel : NotificationObject
     {
         readonly List<string> checkedElementidList;
 

@@ -28,7 +28,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 	/// replaces the item lists for all of them.
 	/// </summary>
 	[PartCreationPolicy(CreationPolicy.Shared), Export]
-	public class ErrorMessageViewModel : NotificationObject
+	public partial class ErrorMessageViewModel : NotificationObject
 	{
 		/// <summary>
 		/// 错误处理后的ViewModel列表。
@@ -172,9 +172,9 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 					// IsIgn is the item's prior ignored state, so the handler is called only when
 					// IsIgnored differs from it; setting the same value back does not ignore or
 					// unignore the rule a second time.
-					if (result.IsIgnored == !result.IsIgn)
+					if (result.IsIgnore == !result.IsIgn)
 					{
-						if (result.IsIgnored)
+						if (result.IsIgnore)
 						{
 							ErrorHandlerFactory.CreateNullErrorHandler().IgnoreError(result.PropertyInfo, ErrorMessageItemViewModel);
 						}
@@ -193,7 +193,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 							ErrorHandlerFactory.CreateNullErrorHandler().UnIgnoreError(result.PropertyInfo, ErrorMessageItemViewModel);
 					}
 				}
-				else if (result.IsIgnored && result.IsIgn)
+				else if (result.IsIgnore && result.IsIgn)
 				{
 					_Result.Remove(result);
 				}
@@ -207,7 +207,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 		/// <param name="item"></param>
 		private void IgnoreErrorHandler(ErrorMessageItemViewModel item)
 		{
-			item.IsIgnored = !item.IsIgnored;
+			item.IsIgnore = !item.IsIgnore;
 		}
 
 		/// <summary>
@@ -237,7 +237,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 				error.IsSelected = true;
 				// Setting IsIgnored here fires the property handler for each item, which records
 				// the ignore for each rule in turn.
-				error.IsIgnored = true;
+				error.IsIgnore = true;
 			}
 		}
 
@@ -283,7 +283,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 			{
 				if (errorMessageItem.IsSelected)
 				{
-					errorMessageItem.IsIgnored = true;
+					errorMessageItem.IsIgnore = true;
 			
 					errorMessageItem.IsSelected = false;
 				}
@@ -307,14 +307,14 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 
 			foreach (ErrorMessageItemViewModel emivm in _Result)
 			{
-				if (emivm.IsIgnored)
+				if (emivm.IsIgnore)
 				{
 					// ElementId must hold an integer string; any other value makes int.Parse
 					// throw.
 					int objId = int.Parse(emivm.ElementId);
 					Autodesk.Revit.DB.Element objElement = doc.GetElement(new Autodesk.Revit.DB.ElementId(objId));
 					// Template elements are skipped, so ignored template items are never saved.
-					if (!objElement.IsTemplate)
+					if (!((objElement as Autodesk.Revit.DB.View)?.IsTemplate ?? false))
 					{
 						ModelCheckResults mcr = new ModelCheckResults();
 						// The model id is read from the first line of a text file stored beside
@@ -337,7 +337,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
 						mcr.NeedChecked = emivm.IsSupported;
 						mcr.ModelCheckCheckedTime = DateTime.Now;
 						mcr.ModelObjectUniqueId = doc.GetElement(new Autodesk.Revit.DB.ElementId(objId)).UniqueId;
-						mcr.ReadOnly = emivm.IsIgnored;
+						mcr.ReadOnly = emivm.IsIgnore;
 						mcr.IsUpers = false;
 
 						mcrlist.Add(mcr);
