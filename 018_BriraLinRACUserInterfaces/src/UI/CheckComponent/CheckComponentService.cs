@@ -28,7 +28,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
     /// “质量清算”逻辑控制类
     /// </summary>
     [Export(typeof(ICheckComponentService)), PartCreationPolicy(CreationPolicy.Shared)]
-    public class CheckComponentService : ICheckComponentService
+    public partial class CheckComponentService : ICheckComponentService
     {
         /// <summary>
         /// 创建模型构件数量统计、计算手工调整等功能的 依赖性 Service
