@@ -68,6 +68,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
                 // the last one.
                 using (DbOperator dbHelper = new DbOperator(dbName, null, null, DbCategory.SQLite))
                 {
+                    dbHelper.Open();
                     // Each loader calls the callback once per record, which passes it straight
                     // into the manager. Records are added in this order: templates, bill items,
                     // norm items, then features.
@@ -106,6 +107,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             {
                 using (DbOperator dbHelper = new DbOperator(dbName, null, null, DbCategory.SQLite))
                 {
+                    dbHelper.Open();
                     // Only the chosen data set is rebuilt. The lists of the other kind keep
                     // whatever an earlier call loaded.
                     if (isQd)
