@@ -51,6 +51,9 @@ namespace C1.WPF.FlexGrid
         public int C1 { get { return this.LeftColumn; } }
         public int C2 { get { return this.RightColumn; } }
 
+        /// <summary>Whether the range names a cell (row and column not negative).</summary>
+        public bool IsValid { get { return this.Row >= 0 && this.Column >= 0; } }
+
 
 
 

@@ -48,7 +48,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         /// <summary>
         /// 当前用户模式：简单模式和高级模式
         /// </summary>
-        public UserMode UserMode { get; private set; }
+        public UserMode UserMode { get; set; }
 
         /// <summary>
         /// 当前属性设置的对象类型

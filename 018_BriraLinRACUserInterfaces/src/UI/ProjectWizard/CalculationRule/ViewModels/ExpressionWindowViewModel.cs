@@ -174,10 +174,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                 // The bound formula and the expression view model are updated together so the
                 // shown text and the parsed property codes stay in step.
                 CalculatorFormula = formulaEditViewModel.Expressions;
-                _expressionViewModel.Expressions = formulaEditViewModel.Expressions;
+                _expressionViewModel.Formual = formulaEditViewModel.Expressions;
                 // Property codes and names are re-derived from the new text only after it is
                 // stored on the expression view model.
-                _expressionViewModel.GetPropertyCodeAndName(formulaEditViewModel.Expressions);
+                _expressionViewModel.Initialize(formulaEditViewModel.Expressions, null, null);
             }
         }
 

@@ -21,8 +21,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         [Import]
         public ExpressionWindowViewModel ExpressionViewModel
         {
-            get;
-            set;
+            get { return DataContext as ExpressionWindowViewModel; }
+            set { DataContext = value; }
         }
 
         public ExpressionWindow()

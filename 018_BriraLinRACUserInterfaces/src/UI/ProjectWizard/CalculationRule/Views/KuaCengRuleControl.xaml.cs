@@ -23,7 +23,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 
             // Hooked once per control instance; the grid raises this after a cell edit is
             // committed.
-            this._flexGridKuaCengRule.CellRangeEdited += new EventHandler<CellRangeEventArgs>(FlexGrid_CellRangeEdited);
+            this._flexGridKuaCengRule.CellEditEnded += new EventHandler<CellRangeEventArgs>(FlexGrid_CellRangeEdited);
         }
 
         void FlexGrid_CellRangeEdited(object sender, CellRangeEventArgs e)

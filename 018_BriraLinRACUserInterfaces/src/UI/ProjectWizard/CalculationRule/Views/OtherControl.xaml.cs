@@ -32,7 +32,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
                 {
                 }
             }))
-            { Desc= "OtherControl.OnCopyEnded" }, delegate() { try { return ViewModel.CalculationRuleDataService.OtherGrid != null && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell != null && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell.IsValid && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell.Column != null && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell.Column.Index == 5; } catch { return false; } }, delegate() { }, "IsFocused");
+            { Desc= "OtherControl.OnCopyEnded" }, delegate() { try { return ViewModel.CalculationRuleDataService.OtherGrid != null && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell != null && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell.IsValid && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell.Column != null && ViewModel.CalculationRuleDataService.OtherGrid.CurrentCell.Column == 5; } catch { return false; } }, delegate() { }, "IsFocused");
         }
     }
 }

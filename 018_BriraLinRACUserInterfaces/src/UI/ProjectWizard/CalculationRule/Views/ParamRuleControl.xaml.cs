@@ -31,7 +31,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         {
             InitializeComponent();
 
-            this.C1FlexGridParam.CellRangeEdited += new EventHandler<CellRangeEventArgs>(FlexGrid_CellRangeEdited);
+            this.C1FlexGridParam.CellEditEnded += new EventHandler<CellRangeEventArgs>(FlexGrid_CellRangeEdited);
         }
 
         void FlexGrid_CellRangeEdited(object sender, CellRangeEventArgs e)

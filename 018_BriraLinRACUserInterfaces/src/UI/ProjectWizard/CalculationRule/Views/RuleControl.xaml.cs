@@ -49,14 +49,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
                             && ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell != null 
                             && ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.IsValid 
                             && ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Column != null 
-                            && ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Column.Index == 8 
-                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row.Index].DataItem as GclRuleData).JZRule
-                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row.Index].DataItem as GclRuleData).DAContain
-                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row.Index].DataItem as GclRuleData).ExportExistSection
-                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row.Index].DataItem as GclRuleData).ExportNonExistSection
-                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row.Index].DataItem as GclRuleData).ExportMajorFloorOnly
-                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row.Index].DataItem as GclRuleData).Slabdot
-                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row.Index].DataItem as GclRuleData).DisplaceDist; 
+                            && ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Column == 8 
+                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row].DataItem as GclRuleData).JZRule
+                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row].DataItem as GclRuleData).DAContain
+                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row].DataItem as GclRuleData).ExportExistSection
+                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row].DataItem as GclRuleData).ExportNonExistSection
+                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row].DataItem as GclRuleData).ExportMajorFloorOnly
+                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row].DataItem as GclRuleData).Slabdot
+                    && !(ViewModel.CalculationRuleDataService.RuleGrid.Rows[ViewModel.CalculationRuleDataService.RuleGrid.CurrentCell.Row].DataItem as GclRuleData).DisplaceDist; 
                 } 
                 catch 
                 { 

@@ -38,7 +38,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
                         // The formula is inserted only when ShowDialog returns true and
                         // IsSuccessful is explicitly true; a null IsSuccessful counts as failure.
                         if ((view as Window).ShowDialog() == true && view.IsSuccessful.HasValue && view.IsSuccessful.Value)
-                            ExpressionWizardHelper.Instance.RuleDataService.InsertSxlxCode(ExpressionWizardHelper.Instance.SelectSxlxViewModel.FormulaViewModel.Formula);
+                            ExpressionWizardHelper.Instance.RuleDataService.InsertSxlxCode(ExpressionWizardHelper.Instance.SelectSxlxViewModel.FormulaViewModel.Formual);
                     }
                     else if (view is Window && view.IsOpened
                         && view.Title == "转化公式")
