@@ -39,6 +39,12 @@ namespace BriraLin.RAC.Core.DB.Enum
         Merge = 3,
         Htj = 4,
         Subtraction = 5,
+        // The rule recovery's names: the quota's (Ration) deduction and parameter rules, and the bill's
+        // deduction rules of the third set (Kc).
+        Ration = Mode_De,
+        RationDeduct = Mode_De,
+        RationParam = Mode_De,
+        BillDeduct = Mode_Kc,
     }
 
     /// <summary>

@@ -1,14 +1,10 @@
 using System.ComponentModel.Composition;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.AddIn;
 using BriraLin.RAC.UserInterfaces.Common;
-using BriraLin.RAC.Core.DB.FMDB;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.UserInterfaces.Constants;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 {
@@ -39,7 +35,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 
         private void _btQueDing_Click(object sender, RoutedEventArgs e)
         {
-            if (RMDataManage.IsCleModel)    //清单
+            if (RMDataManage.IsCleModel())    //清单
             {
                 CalcRule.RecoverQdDeduction(Mode.Bill, (bool)this.cbDedBill.IsChecked);
                 CalcRule.RecoverQdDeduction(Mode.Ration, (bool)this.cbDedRation.IsChecked);
@@ -51,7 +47,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
                 this.DialogResult = true;
                 this.Close();
             }
-            else if(RMDataManage.IsRationModel) //定额
+            else if(RMDataManage.IsRationModel()) //定额
             {
                 CalcRule.RecoverDeDeduction(Mode.RationDeduct, (bool)this.cbDed.IsChecked);
                 CalcRule.RecoverDeParam(Mode.RationParam, (bool)this.cbParam.IsChecked);
