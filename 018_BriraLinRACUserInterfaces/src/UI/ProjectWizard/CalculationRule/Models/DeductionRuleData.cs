@@ -3,6 +3,7 @@ using System.Linq.Expressions;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.DB.Rules;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.CalculateRuleModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 {
@@ -21,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         public QuantityRuleItem QtyItem { get; private set; }
 
         /// <summary>
-        /// Not read by RuleExplain, which goes to QtyItem. This field keeps its default null.
+        /// The rule's explanation (RuleExplain).
         /// </summary>
         private string ruleExplain;
         private bool isQd;
@@ -34,17 +35,27 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         {
 
         }
+
+        /// <summary>
+        /// What the rule's quantities are taken for.
+        /// </summary>
+        public CalculateProfile CalculateProfile { get; set; }
+
+        /// <summary>
+        /// How the rule's quantities are calculated.
+        /// </summary>
+        public CalculationType CalculationType { get; set; }
         public int ItemId
         {
             get
             {
-                return this.QtyItem.ItemId;
+                return this.QtyItem.Id;
             }
             set
             {
-                if (this.QtyItem.ItemId != value)
+                if (this.QtyItem.Id != value)
                 {
-                    this.QtyItem.ItemId = value;
+                    this.QtyItem.Id = value;
                     OnPropertyChanged(() => this.ItemId);
                 }
             }
@@ -54,13 +65,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         {
             get
             {
-                return this.QtyItem.ItemName;
+                return this.QtyItem.Name;
             }
             set
             {
-                if (this.QtyItem.ItemName != value)
+                if (this.QtyItem.Name != value)
                 {
-                    this.QtyItem.ItemName = value;
+                    this.QtyItem.Name = value;
                     OnPropertyChanged(() => this.ItemName);
                 }
             }
@@ -86,13 +97,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         {
             get
             {
-                return this.QtyItem.Position;
+                return this.QtyItem.PlanePos;
             }
             set
             {
-                if (this.QtyItem.Position != value)
+                if (this.QtyItem.PlanePos != value)
                 {
-                    this.QtyItem.Position = value;
+                    this.QtyItem.PlanePos = value;
                     OnPropertyChanged(() => this.Position);
                 }
             }
@@ -125,13 +136,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         {
             get
             {
-                return this.QtyItem.RuleExplain;
+                return this.ruleExplain;
             }
             set
             {
-                if (this.QtyItem.RuleExplain != value)
+                if (this.ruleExplain != value)
                 {
-                    this.QtyItem.RuleExplain = value;
+                    this.ruleExplain = value;
                     OnPropertyChanged(() => this.RuleExplain);
                 }
             }

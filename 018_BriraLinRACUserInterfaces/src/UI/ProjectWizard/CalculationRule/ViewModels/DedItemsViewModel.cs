@@ -6,11 +6,8 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using System.Collections.Generic;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.CalculateRuleModels;
-using BriraLin.RAC.Core.RuleService;
 using System.Windows;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Configuration;
-using BriraLin.RAC.Core.DataModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels
 {
@@ -42,6 +39,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             // By default this is a building rule list, not a window-detail one. Set IsKc before
             // calling InitListBox, because the list is built from the value at that moment.
             _isKc = false;
+            _confirmCommand = new DelegateCommand(ConfirmCommandExecuted);
+            _cancelCommand = new DelegateCommand(OnCancel);
+            _quanxuanCommand = new DelegateCommand(QuanXuanCommandExecuted);
+            _quanqingCommand = new DelegateCommand(QuanQingCommandExecuted);
         }
 
 

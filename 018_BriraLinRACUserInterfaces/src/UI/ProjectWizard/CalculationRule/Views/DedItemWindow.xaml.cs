@@ -23,6 +23,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         /// Injected by MEF after the constructor has run.
         /// </summary>
         [Import]
-        public DedItemsViewModel DedItemsViewModel { get; set; }
+        public DedItemsViewModel DedItemsViewModel { get { return DataContext as DedItemsViewModel; } set { DataContext = value; } }
     }
 }
