@@ -638,5 +638,18 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         DE,
         FE,
         OTHER,
+
+        // The conversion formula editor's names: the door and the wall opening of this product, and
+        // another product's MEP and curtain classes, whose formulas it checks; no component class of
+        // this product has those.
+        ArchDoor = Men,
+        ArchOpening = QiangDong,
+        MEPPipeDuctSegment = 91001,
+        MEPFlexTubeSegment,
+        MEPCableTraySegment,
+        MEPAccessoryElement,
+        MEPOpening,
+        ArchCurtainWall,
+        ArchCurtainGrid,
     }
 }

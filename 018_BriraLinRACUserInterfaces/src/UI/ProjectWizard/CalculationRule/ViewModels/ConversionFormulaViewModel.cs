@@ -11,7 +11,6 @@ using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;
-using BriraLin.RAC.Core.DBUtility;
 using System.Data;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels
@@ -36,7 +35,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             get;set;
         }
 
-        public bool? DialogResult { get; set; }
+        private bool? dialogResult;
+        public bool? DialogResult { get { return dialogResult; } set { dialogResult = value; RaisePropertyChanged("DialogResult"); } }
 
         /// <summary>
         /// 所属派生类
@@ -112,8 +112,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
         {
             if (ExpressionDataService != null)
             {
-                var collection = ExpressionDataService.GetPropertyClassificationArray(TypeId);
-                AttrCombineCodes = collection.Select(o => o.CombineCode).ToList();
+                var collection = ExpressionDataService.GetCombineDatas(TypeId, Sxlx, true);
+                AttrCombineCodes = collection.Select(o => o.PropertyCode).ToList();
             }
         }
 

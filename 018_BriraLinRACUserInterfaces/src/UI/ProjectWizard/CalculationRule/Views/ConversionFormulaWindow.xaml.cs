@@ -22,6 +22,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         /// Injected by MEF after the constructor has run.
         /// </summary>
         [Import]
-        public ConversionFormulaViewModel ConversionFormulaViewModel { get; set; }
+        public ConversionFormulaViewModel ConversionFormulaViewModel { get { return DataContext as ConversionFormulaViewModel; } set { DataContext = value; } }
     }
 }
