@@ -6,6 +6,11 @@ using System.Linq;
 using System.Reflection;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
+using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.Framework;
+using BriraLin.RAC.Impl.DataManager.RuleManager;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
@@ -116,6 +121,28 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
 
             values.Verify(m => m.ModifyProjectInfoText("JZMJ", "1200"), Times.Once());
             values.Verify(m => m.ModifyProjectInfoText("GCMC", It.IsAny<string>()), Times.Never());
+        }
+
+        [Fact]
+        public void RecoveringTheBillsDeductionRulesDropsTheProjectsOwnRulesOfThatSetOnly()
+        {
+            // The recovery window's confirm on a bill project, with the cross-storey set left unticked.
+            var rules = (IProjDeductionRuleManager)Activator.CreateInstance(typeof(ProjDeductionRuleManager), true);
+            rules.QdDeductionRules.Add(new ProjectDeductionRule());
+            rules.KcDeductionRules.Add(new ProjectDeductionRule());
+            model.Setup(m => m.ProjDeductionRuleMgr).Returns(rules);
+            manager.Setup(m => m.ActiveRevitModel).Returns(model.Object);
+            var container = new CompositionContainer();
+            var batch = new CompositionBatch();
+            batch.AddExportedValue(manager.Object);
+            container.Compose(batch);
+            MefContainer.Container = container;
+
+            CalcRule.RecoverQdDeduction(Mode.Bill, true);
+            CalcRule.RecoverQdDeduction(Mode.BillDeduct, false);
+
+            Assert.Empty(rules.QdDeductionRules);
+            Assert.Single(rules.KcDeductionRules);
         }
     }
 }
