@@ -8,15 +8,11 @@ using BriraLin.RAC.Core.DB.Common;
 
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 using Microsoft.Practices.Prism.Regions;
-using BriraLin.RAC.Core.DB.FMDB;
-using BriraLin.RAC.Core.DB.EO;
-using BriraLin.RAC.Core.Common;
 using BriraLin.RAC.Core.DB;
-using BriraLin.RAC.UserInterfaces.Core.Progress;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Progress;
 using BriraLin.RAC.UserInterfaces.Constants;
 using System.IO;
 using System.Windows.Forms;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Helpers;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 {
