@@ -24,6 +24,14 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// 设置工程参数的值
         /// </summary>
         public double Parameter { get; set; }
+        /// <summary>
+        /// Whether the parameter is fixed by the rule (Yes) or may be set.
+        /// </summary>
+        public ParamRuleType IsParamReadonly { get; set; }
+        /// <summary>
+        /// Whether the threshold is fixed by the rule (Yes) or may be set.
+        /// </summary>
+        public ParamRuleType IsThresholdReadonly { get; set; }
         #endregion
     }
 }

@@ -5,7 +5,6 @@ using BriraLin.RAC.Core.DB.Enum;
 using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using System.Windows;
-using BriraLin.RAC.UserInterfaces.DockableUI;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
@@ -189,6 +188,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
             get { return _paramValue; }
             set { _paramValue = value; }
         }
+        /// <summary>
+        /// The name of the file the rule is exported to.
+        /// </summary>
+        public string ExportFileName { get; set; }
+
         /// <summary>
         /// 当前规则
         /// </summary>

@@ -4,8 +4,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Tools;
-    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.UI;
-    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.UI.ViewModels;
     using System.Collections.Generic;
     using System.ComponentModel.Composition;
     using System.Windows;
@@ -13,7 +11,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using Microsoft.Practices.Prism.ViewModel;
     using Omu.ValueInjecter;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService;
-    using BriraLin.RAC.Services.Models.CalcRule;
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export]
@@ -319,7 +316,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             {
                 // In bill-of-quantities mode only QdTreeData is built here. DeTreeData and
                 // ParamRuleList are not filled by this branch.
-                this.QdTreeData = this.InitTree(FileExtensionType.QdGuiZe);
+                this.QdTreeData = this.InitTree(FileExtensionType.CalculateRule);
                 this.IsQd = true;
             }
             else

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Model;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.RuleData;
 using BriraLin.Framework;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
