@@ -45,6 +45,8 @@ namespace BriraLin.RAC.Core.DB.Enum
         RationDeduct = Mode_De,
         RationParam = Mode_De,
         BillDeduct = Mode_Kc,
+        // How imported rules join the project's: added to them (the deduction rule import's default).
+        AddMode = 6,
     }
 
     /// <summary>
