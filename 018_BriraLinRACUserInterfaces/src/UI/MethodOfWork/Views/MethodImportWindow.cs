@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
@@ -37,6 +37,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
         public void UiInitialize(ModeDefine mode)
         {
             this.Title = StringTable.MethodImportWindowStr;
+            MethodDefineModel.mode = mode;
             if (mode == ModeDefine.plugin)
             {
                 // In plugin mode the window sits at the left screen edge, one twelfth of the
@@ -46,7 +47,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
             }
             else
             {
-                this.CenterWhenOpen = true;
+                this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             }
             switch (mode)
             {
@@ -150,7 +151,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
             // fetched.
             ViewModel.JudgeTreeData();
             Row row;
-            MethodDataQdDePreview qdDeVm;
             var qd = UIHelper.GetCurrentViewQDModelObject();
             var tree = UIHelper.GetCurrentViewTreeModelObject();
             JointViewModel.PropertyValueChanged(qd);
