@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Model;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.RuleData;
 using BriraLin.Framework;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
@@ -31,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         {
             InitializeComponent();
 
-            this.C1FlexGridParam.CellRangeEdited += new EventHandler<CellRangeEventArgs>(FlexGrid_CellRangeEdited);
+            this.C1FlexGridParam.CellEditEnded += new EventHandler<CellRangeEventArgs>(FlexGrid_CellRangeEdited);
         }
 
         void FlexGrid_CellRangeEdited(object sender, CellRangeEventArgs e)
