@@ -6,7 +6,7 @@ namespace BriraLin.RAC.Core.DB.Common
     /// <summary>
     /// 工程量项
     /// </summary>
-    public class QuantitiesCombinationItem
+    public partial class QuantitiesCombinationItem
     {
         /// <summary>
         /// 有效

@@ -47,7 +47,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
 
         private IEnumerable<ModelInstance> ModelInstancesOf(Element element)
         {
-            return this._revitModelManager.GetActiveModelInfo().RvtComponentElements.Where(y => y.ObjectId.ToString() == element.UniqueId);
+            return this.ModelComponentManager.GetModelInstances(element.UniqueId);
         }
     }
 }

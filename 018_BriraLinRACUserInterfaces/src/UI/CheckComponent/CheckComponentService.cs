@@ -33,7 +33,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
         /// <summary>
         /// 创建模型构件数量统计、计算手工调整等功能的 依赖性 Service
         /// </summary>
-        public IModelComponentManager ModelComponentManager { get { return this._revitModelManager; } }
+        public IModelComponentManager ModelComponentManager { get { return this._revitModelManager.CurrentModel.ModelComponentManager; } }
 
         /// <summary>
         /// 创建与Revit交互逻辑的 依赖性 Service
@@ -118,14 +118,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
         {
             if (CurrentWindow==null)
                 return;
-            // The preview is updated through the border's dispatcher with BeginInvoke, so callers
+            // The preview is updated through the window's dispatcher with BeginInvoke, so callers
             // on other threads never touch the control directly and do not wait for the redraw.
-            CurrentWindow.borderPreview.Dispatcher.BeginInvoke(new Action(
+            CurrentWindow.Dispatcher.BeginInvoke(new Action(
                 () =>
                     {
                         // The window is read again when the queued action runs, not when it was
                         // queued.
-                        CurrentWindow.borderPreview.PreviewOutHandler2(boundingBox);
+                        CurrentWindow.RefreshPreviewControl(boundingBox);
                     }
                 ));
         }
@@ -227,15 +227,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
             // AddRange without checking.
             if (nestedHostIds.Count == 0) return Enumerable.Empty<ModelInstance>();
 
-            // Inserts are matched to model components by comparing each component's ObjectId text
-            // with the Revit UniqueId; an insert with no matching component adds nothing, and one
-            // matched by several components appears once per match.
+            // Inserts are matched to model components by their Revit UniqueId; an insert with no
+            // matching component adds nothing, and one matched by several components appears once
+            // per match.
             return nestedHostIds
                 .Select(wall.Document.GetElement)
                 .ToArray()
                 .SelectMany(x =>
-                    this._revitModelManager.GetActiveModelInfo().RvtComponentElements
-                        .Where(y => y.ObjectId.ToString() == x.UniqueId)
+                    this.ModelComponentManager.GetModelInstances(x.UniqueId)
                 );
         }
 

@@ -87,7 +87,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
 				var expanders = this.PropertyWindowGrid.Children.OfType<Expander>();
 				// First() throws if no Expander in PropertyWindowGrid is visible, so exactly one
 				// rule expander is expected to be shown at close.
-				var expander = expanders.Where( expd => expd.Visibility == Visibility.Visible ).First();
+				var expander = expanders.Where( expd => expd.Visibility == System.Windows.Visibility.Visible ).First();
 				// The stored index is the expander's position among all children of
 				// PropertyWindowGrid, not among Expanders only, so other children shift it.
 				var expanderIndex = this.PropertyWindowGrid.Children.IndexOf( expander );

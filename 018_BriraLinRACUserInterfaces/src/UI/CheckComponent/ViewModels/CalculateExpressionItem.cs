@@ -50,9 +50,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
                 base.IsSelected = value;
                 if (value)
                 {
-                    // Solid and its Parent must be set before an item is selected, or this throws;
-                    // deselecting never touches them.
-                    this.Solid.Parent.TreeViewPresent();
+                    // Selecting shows the item in the open check window; deselecting does not.
+                    BriraLin.Framework.MefContainer.Container.GetExportedValue<ICheckComponentService>().SelectCalculateExpressionItem(this);
                 }
             }
         }
@@ -101,9 +100,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         protected override void DoSelectItem()
         {
             base.DoSelectItem();
-            // Runs after the base command so any base selection work is done before the owning
-            // solid is presented in the tree.
-            this.Solid.Parent.TreeViewPresent();
+            // Runs after the base command so any base selection work is done before the item is
+            // shown in the open check window.
+            BriraLin.Framework.MefContainer.Container.GetExportedValue<ICheckComponentService>().SelectCalculateExpressionItem(this);
         }
     }
 }

@@ -33,6 +33,7 @@ using Exception = System.Exception;
 using Res = BriraLin.RAC.UserInterfaces.Common.Properties.Resources;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 using BriraLin.RvtWrapper;
+using BriraLin.Log;
 
 #endregion
 
@@ -272,6 +273,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
             }
         }
 
+        /// <summary>
+        /// 当前构件的计算式子项
+        /// </summary>
+        public ObservableCollection<CalculateExpressionItem> ObservableCollectionExpression { get; private set; } = new ObservableCollection<CalculateExpressionItem>();
+
+        private bool _beEditable = true;
+        /// <summary>
+        /// 是否可编辑(检查进行中为 false)
+        /// </summary>
+        public bool BeEditable
+        {
+            get { return _beEditable; }
+            set
+            {
+                if (_beEditable == value)
+                {
+                    return;
+                }
+                _beEditable = value;
+                RaisePropertyChanged("BeEditable");
+            }
+        }
+
         private CalculateExpressionItem _selectedExpression;
         public CalculateExpressionItem SelectedExpression
         {
@@ -399,13 +423,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         {
             get
             {
-                // Any failure in resolving the category icon, including a missing component
-                // manager, yields no icon instead of breaking the binding.
+                // Any failure in resolving the category icon, including no selected component,
+                // yields no icon instead of breaking the binding.
                 try
                 {
                     return
                         IconOperator.GetInstance()
-                            .GetIconSource(ComponentGroupManager.ModelComponentManager.ComponentType.ModelCategory);
+                            .GetIconSource(SelectedDisplayer.AssociatedComponentInstance.ComponentType);
                 }
                 catch (Exception)
                 {
@@ -570,7 +594,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
 
         public void Initialize(Element element, IEnumerable<ModelInstance> components)
         {
-            var myRequestHandler = new ActionRequestHandler(ComponentGroupManager.ModelComponentManager.RevitAppWrapper.RvtApp);
+            var myRequestHandler = new ActionRequestHandler(UiDoc.Application.Application);
             // Everything in the callback runs through ActionRequestHandler on the Revit
             // application, not directly on the calling thread. The order matters: the displayers
             // must exist before SelectedDisplayer picks the first one, and the formula is
@@ -581,7 +605,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
                 CurrentSelectElement = element;
                 // 构件绘制
                 ComponentInstanceDisplayers = new ObservableCollection<ModelInstanceDisplayer>(
-                    components.Select(instance => new ModelInstanceDisplayer(ComponentGroupManager.ModelComponentManager, instance)));
+                    components.Select(instance => new ModelInstanceDisplayer(instance)));
                 // 选取第一个进行信息填充
                 SelectedDisplayer = ComponentInstanceDisplayers.FirstOrDefault();
                 // 显示最直接的计算过程
@@ -595,7 +619,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
 
         public void RefreshSolid()
         {
-            var myRequestHandler = new ActionRequestHandler(ComponentGroupManager.ModelComponentManager.RevitAppWrapper.RvtApp);
+            var myRequestHandler = new ActionRequestHandler(UiDoc.Application.Application);
             // Solid refresh for the selected displayer also goes through the request handler, like
             // initialization. SelectedDisplayer may be null when no components were supplied.
             myRequestHandler.Execute(v => ModelInstanceDisplayer.RefreshSolid(SelectedDisplayer));
@@ -622,13 +646,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         {
             ComponentProperty propObject;
 
-            var modelManager = ComponentGroupManager.ModelComponentManager;
             // With no displayer, a placeholder property with ID 0 is returned instead of null.
             // Callers therefore always receive an object.
             if (displayerInstance != null)
                 propObject =
-                    modelManager.ComponentType.GetProperty<AssemblyProperty>(
-                        displayerInstance.ModelInstance.Element);
+                    displayerInstance.AssociatedComponentInstance.GetProperty<AssemblyProperty>();
             else
                 propObject = new AssemblyProperty { ID = 0 };
             return propObject;
@@ -636,10 +658,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
 
         private BriraLin.RAC.Core.DB.Property.ComponentProperty GetProcessProperty(ModelInstanceDisplayer displayerInstance)
         {
-            // Unlike the assembly property, the process property is read through the instance's
-            // own type info rather than the shared component manager.
             if (displayerInstance != null)
-                return displayerInstance.ModelInstance.TypeInfo.RulerForCalculation.GetProperty<ProcessProperty>(displayerInstance.ModelInstance.Element);
+                return displayerInstance.AssociatedComponentInstance.GetProperty<ProcessProperty>();
             return new ProcessProperty { ID = 0 };
         }
 
@@ -660,7 +680,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         private bool IsValueValid(DisplayerInstance displayerInstance)
         {
             return (displayerInstance != null &&
-                    displayerInstance.ModelInstance != null);
+                    displayerInstance.Component != null);
         }
 
         private bool IsValueValid(ModelInstance componentInstance)
@@ -679,7 +699,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         /// </summary>
         private bool IsValueValid(DeductionRule rule)
         {
-            return (rule != null && rule.ForDeduction != null && rule.ForDeduction.OperationCode != null);
+            return (rule != null && rule.ForDeduction != null && rule.ForDeduction.InterQtyCode != null);
         }
 
         private bool IsValueValid(OutputQuantities ouputQuantities)

@@ -21,6 +21,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         public bool IsQd { get; private set; }
 
         /// <summary>
+        /// 扣减规则项
+        /// </summary>
+        public BriraLin.RAC.Core.DB.Rules.DeductionRuleItem ForDeduction { get; set; }
+
+        /// <summary>
         /// 构造器
         /// </summary>
         /// <param name="isqd"></param>

@@ -45,6 +45,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         }
 
         /// <summary>
+        /// 是否已手工调整
+        /// </summary>
+        public bool IsAdjusted { get; set; }
+
+        /// <summary>
+        /// 手工调整后的值(公式的计算结果)
+        /// </summary>
+        public string AdjustValue { get; set; }
+
+        /// <summary>
         /// 选中命令
         /// </summary>
         public ICommand SelectExpressionCommand

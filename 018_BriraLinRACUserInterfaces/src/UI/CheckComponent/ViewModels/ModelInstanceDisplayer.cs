@@ -58,6 +58,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         public Guid ComponentInstanceId { get { return this.AssociatedComponentInstance.Id; } }
 
         /// <summary>
+        /// 构件实例当前的实体
+        /// </summary>
+        public BriraLin.RvtWrapper.Core.DB.ISolid Solid { get; private set; }
+
+        /// <summary>
+        /// 刷新构件实例的实体
+        /// </summary>
+        public static void RefreshSolid(ModelInstanceDisplayer displayer)
+        {
+            if (displayer != null && displayer.AssociatedComponentInstance != null)
+                displayer.Solid = displayer.AssociatedComponentInstance.Solid;
+        }
+
+        /// <summary>
         /// 子级别
         /// </summary>
         public ObservableCollection<ModelInstanceDisplayer> Children { get; private set; }

@@ -23,6 +23,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         private readonly QuantitiesCombinationItem _outputItem;
 
         /// <summary>
+        /// 构件实例的计算结果
+        /// </summary>
+        private readonly InstanceCalculationDetail _details;
+
+        /// <summary>
         ///  单位转换
         /// </summary>
         private readonly UnitDisplayConverter _valueConverter;
@@ -82,6 +87,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
             this._outputItem = combinationItem;
             this._valueConverter = converter;
             this._isQdMode = modeIsqd;
+            this._details = new InstanceCalculationDetail(instance, combinationItem);
             // The expression string must be built before the value, and both are computed once, so
             // later model changes are not reflected.
             this._expressionString = _getExpressionString(combinationItem);
@@ -102,30 +108,30 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
                     // Net area uses the net section detail; any other property type falls back to
                     // the whole section detail.
                     if (this._outputItem.PropertyType == PropertyMode.NetArea)
-                        result = this._modelInstance.ComponentType.SectionCalculateDetail;
+                        result = this._details.SectionCalculateDetail;
                     else
-                        result = this._modelInstance.ComponentType.WholeSectionCalculateDetail;
+                        result = this._details.WholeSectionCalculateDetail;
                     break;
                 case FeatureName.VolumeMinusHDJ:
                     if (this._outputItem.PropertyType == PropertyMode.NetVolume)
                     {
-                        result = this._modelInstance.ComponentType.GetHdjVolumeCalculationDetail(true);
+                        result = this._details.GetHdjVolumeCalculationDetail(true);
                     }
                     else
                     {
-                        result = this._modelInstance.ComponentType.GetHdjVolumeCalculationDetail(false);
+                        result = this._details.GetHdjVolumeCalculationDetail(false);
                     }
                     break;
                 case FeatureName.VolumeMinusHDJCover:
-                    result = this._modelInstance.ComponentType.GetHdjCoverVolumeCalculationDetail();
+                    result = this._details.GetHdjCoverVolumeCalculationDetail();
                     break;
                 case FeatureName.RuleMinusHDJ:
-                    result = this._modelInstance.ComponentType.GetHdjVolumeCalculationDetailForRule(this._outputItem.CalculateRule);
+                    result = this._details.GetHdjVolumeCalculationDetailForRule(this._outputItem.CalculateRule);
                     break;
                 default:
                     // Features without a dedicated case use the solid's calculation text; with no
                     // data the result stays empty.
-                    OperatorCalcuData calcuData = this._modelInstance.GetOperatorCalcuData(calculateItem.FeatureName, this._outputItem.SourceType, this._outputItem.Direction);
+                    OperatorCalcuData calcuData = this._modelInstance.GetOperatorCalcuData(calculateItem);
                     if (calcuData != null)
                     {
                         result = calcuData.Solid.CalculationResult;
@@ -230,8 +236,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         /// <returns></returns>
         private string _getDisplayValueString()
         {
-            // The converted value is shown with four decimals and the converter's unit symbol.
-            return string.Format("= {0:F4} {1}", _valueConverter.To(_displayValue), _valueConverter.UnitSymbol);
+            // The value is shown with four decimals and the output item's unit.
+            return string.Format("= {0:F4} {1}", _displayValue, this._outputItem.Unit);
         }
 
         /// <summary>
@@ -244,28 +250,28 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
             {
                 case FeatureName.SectionArea:
                     if (this._outputItem.PropertyType == PropertyMode.NetArea)
-                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._modelInstance.ComponentType.SectionCalculateDetail, Index = 0 } };
+                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._details.SectionCalculateDetail, Index = 0 } };
                     else
-                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._modelInstance.ComponentType.WholeSectionCalculateDetail, Index = 0 } };
+                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._details.WholeSectionCalculateDetail, Index = 0 } };
 
                 case FeatureName.VolumeMinusHDJ:
                     if (this._outputItem.PropertyType == PropertyMode.NetVolume)
                     {
-                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._modelInstance.ComponentType.GetHdjVolumeCalculationDetail(true), Index = 0 } };
+                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._details.GetHdjVolumeCalculationDetail(true), Index = 0 } };
                     }
                     else
                     {
-                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._modelInstance.ComponentType.GetHdjVolumeCalculationDetail(false), Index = 0 } };
+                        return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._details.GetHdjVolumeCalculationDetail(false), Index = 0 } };
                     }
 
                 case FeatureName.VolumeMinusHDJCover:
-                    return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._modelInstance.ComponentType.GetHdjCoverVolumeCalculationDetail(), Index = 0 } };
+                    return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._details.GetHdjCoverVolumeCalculationDetail(), Index = 0 } };
 
                 case FeatureName.RuleMinusHDJ:
-                    return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._modelInstance.ComponentType.GetHdjVolumeCalculationDetailForRule(this._outputItem.CalculateRule), Index = 0 } };
+                    return new List<ExpressionLine>() { new ExpressionLine() { Variable = this._details.GetHdjVolumeCalculationDetailForRule(this._outputItem.CalculateRule), Index = 0 } };
 
                 default:
-                    OperatorCalcuData calcuData = this._modelInstance.GetOperatorCalcuData(this._outputItem.FeatureName, this._outputItem.SourceType, this._outputItem.Direction);
+                    OperatorCalcuData calcuData = this._modelInstance.GetOperatorCalcuData(this._outputItem);
 
                     if (calcuData != null)
                     {
@@ -287,34 +293,34 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
         {
             double roundValue = 0.0d;
             // Rounding applies only to the default branch; the dedicated feature cases return the
-            // component type's values unchanged.
-            bool needRoundRule = BriraLin.RAC.Common.System.RoundToZero.NeedRoundRule(_isQdMode);
+            // instance's result values unchanged.
+            bool needRoundRule = RoundValue.NeedRoundRule(_isQdMode);
             switch (this._outputItem.FeatureName)
             {
                 case FeatureName.SectionArea:
                     if (this._outputItem.PropertyType == PropertyMode.NetArea)
-                        roundValue = this._modelInstance.ComponentType.RoundedSectionArea;
+                        roundValue = this._details.RoundedSectionArea;
                     else
-                        roundValue = this._modelInstance.ComponentType.WholeSectionArea;
+                        roundValue = this._details.WholeSectionArea;
                     break;
                 case FeatureName.VolumeMinusHDJ:
                     if (this._outputItem.PropertyType == PropertyMode.NetVolume)
                     {
-                        roundValue = this._modelInstance.ComponentType.GetHdjVolume(true);
+                        roundValue = this._details.GetHdjVolume(true);
                     }
                     else
                     {
-                        roundValue = this._modelInstance.ComponentType.GetHdjVolume(false);
+                        roundValue = this._details.GetHdjVolume(false);
                     }
                     break;
                 case FeatureName.VolumeMinusHDJCover:
-                    roundValue = this._modelInstance.ComponentType.GetHdjCoverVolume();
+                    roundValue = this._details.GetHdjCoverVolume();
                     break;
                 case FeatureName.RuleMinusHDJ:
-                    roundValue = this._modelInstance.ComponentType.GetHdjVolumeForRule(this._outputItem.CalculateRule);
+                    roundValue = this._details.GetHdjVolumeForRule(this._outputItem.CalculateRule);
                     break;
                 default:
-                    OperatorCalcuData calcuData = this._modelInstance.GetOperatorCalcuData(this._outputItem.FeatureName, this._outputItem.SourceType, this._outputItem.Direction);
+                    OperatorCalcuData calcuData = this._modelInstance.GetOperatorCalcuData(this._outputItem);
                     if (calcuData != null)
                         roundValue = needRoundRule ? RoundValue.DoubleToZero(4, calcuData.Solid.CalculateValue) : calcuData.Solid.CalculateValue;
                     break;

@@ -17,6 +17,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
             this.IsQd = isQD;
         }
         /// <summary>
+        /// 输出工程量所属的构件实例
+        /// </summary>
+        public object Param { get; set; }
+
+        /// <summary>
         /// 是否是清单序列输出
         /// </summary>
         public bool IsQd

@@ -22,6 +22,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         IRevitModelManager RMDataManage { get; }
 
         IComponentGroupManager GroupManager { get; }
+
+        /// <summary>
+        /// Whether the rules are worked in bill-of-quantities (清单) mode rather than quota (定额) mode.
+        /// </summary>
+        bool IsQingDanMode { get; set; }
         /// <summary>
         /// 清空数据(当切换模型的时候用),重置数据
         /// </summary>
