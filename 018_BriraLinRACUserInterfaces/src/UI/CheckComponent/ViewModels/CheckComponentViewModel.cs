@@ -75,6 +75,31 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
             ShowCalculationRulesCommand = new DelegateCommand(OnShowCalculationRulesCommand);
             ConfirmCommand = new DelegateCommand(OnConfirmCommand);
             ClosedCommand = new DelegateCommand(OnClosedCommand);
+            PropertyChanged += (s, e) => { if (e.PropertyName == "SelectedDisplayer") FillExpressions(); };
+        }
+
+        /// <summary>
+        /// 当前构件的计算式子项: 构件实例的各项计算结果
+        /// </summary>
+        private void FillExpressions()
+        {
+            ObservableCollectionExpression.Clear();
+            var instance = SelectedDisplayer == null ? null : SelectedDisplayer.AssociatedComponentInstance;
+            if (instance == null || instance.AnalysisStatus == null)
+                return;
+            CalculateExpressionItem previous = null;
+            foreach (var pair in instance.AnalysisStatus.Results.Where(r => r.Value != null))
+            {
+                var item = new CalculateExpressionItem(new CalculateExpression { LinearParam = pair.Value })
+                {
+                    ExpressionContent = string.Format("{0}: {1} = {2:F4}", pair.Key, pair.Value.Text, pair.Value.Value),
+                    Solid = instance.Solid,
+                    RelatedComponentType = instance.ComponentType,
+                    Previous = previous
+                };
+                ObservableCollectionExpression.Add(item);
+                previous = item;
+            }
         }
         #endregion
 
