@@ -1,0 +1,29 @@
+using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.DB.Component;
+using Microsoft.Practices.Prism.ViewModel;
+
+namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
+{
+    /// <summary>
+    /// The filter's type tab: the component class (wall, door, column …) whose components are filtered.
+    /// </summary>
+    [Export]
+    [PartCreationPolicy(CreationPolicy.Shared)]
+    public class ComponentFilterTypeViewModel : NotificationObject
+    {
+        private ComponentClass _elementType;
+
+        public ComponentClass ElementType
+        {
+            get { return _elementType; }
+            set
+            {
+                if (_elementType != value)
+                {
+                    _elementType = value;
+                    RaisePropertyChanged(() => ElementType);
+                }
+            }
+        }
+    }
+}
