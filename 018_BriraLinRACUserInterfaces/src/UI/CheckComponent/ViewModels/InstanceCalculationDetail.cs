@@ -8,7 +8,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
     /// <summary>
     /// An output item's calculation as the instance's analysis results hold it: the result the
     /// instance has for the item (by its code, else its name), its text as the calculation and its
-    /// value net (after deduction) or whole (the area or volume before deduction).
+    /// value net (after deduction) or whole (the value with what was deducted from it).
     /// </summary>
     public class InstanceCalculationDetail
     {
@@ -42,14 +42,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
 
         public double RoundedSectionArea { get { return ItemResult == null ? 0.0 : Math.Round(ItemResult.Value, 4); } }
 
-        public double WholeSectionArea { get { return ItemResult == null ? 0.0 : ItemResult.AreaOriginal; } }
+        public double WholeSectionArea { get { return ItemResult == null ? 0.0 : ItemResult.Value + ItemResult.AreaZero; } }
 
         public string GetHdjVolumeCalculationDetail(bool net) { return Detail(ItemResult); }
 
         public double GetHdjVolume(bool net)
         {
             var result = ItemResult;
-            return result == null ? 0.0 : (net ? result.Value : result.VolumeOriginal);
+            return result == null ? 0.0 : (net ? result.Value : result.Value + result.VolumeZero);
         }
 
         public string GetHdjCoverVolumeCalculationDetail() { return Detail(ItemResult); }
