@@ -1,111 +1,687 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Windows;
-using Autodesk.Revit.Attributes;
-using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
-using BriraLin.Framework;
-using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.Constants;
+using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.StructProfession.ComponentCategories;
+using BriraLin.RAC.Core.StructSystem;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Interfaces;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Views;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models;
-using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services;
+using BriraLin.RAC.UserInterfaces.SharedResources.Addins.RvtCommands.Autodesk;
+using BriraLin.RAC.UserInterfaces.SharedResources.Addins.RvtCommands.PrismEvent;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Revit;
+using System.Linq;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
+using BriraLin.RvtWrapper;
+using Microsoft.Practices.Prism.Regions;
+using Omu.ValueInjecter;
+using System;
+using System.Collections.Generic;
+using System.Windows;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations
 {
-    /// <summary>
-    /// 外墙装饰: on the storeys chosen, each exterior wall (those the project keeps for the storey,
-    /// else those its rooms show) gets a wall-face (墙面) decoration component of the chosen
-    /// definition, under the wall's component; earlier wall-face decoration of those walls may be
-    /// replaced.
-    /// </summary>
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
     public class WaiQiangZhuangShiCreationCommand : BaseCommand
     {
         private CreateZhuangShiByLayersViewModel _viewModel = null;
         private Document _cachedDocument;
-        private IRevitModel _model;
+        private IList<WaiQiangBoundary> _waiQiangBoundaries;
+        private bool _isModeReference;
+        private IEnumerable<ViewPlan> _views;
+        private readonly IList<ComponentType> _selectedComponentTypes;
 
         protected override Result ExecuteInternal(ExternalCommandData eData, ref string msg, ElementSet excutedElements)
         {
-            UIDocument uiDocument = eData.Application.ActiveUIDocument;
-            if (ValidateEnvironment(uiDocument) == false)
-                return Result.Cancelled;
-            _cachedDocument = uiDocument.Document;
-            ValidateDocument(_cachedDocument);
-            var manager = MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
-            _model = manager == null ? null : manager.ActiveRevitModel;
-            if (_model == null)
-                throw new ExchangeAbortPromptException("请先打开工程项目，再创建外墙装饰");
-
-            var view = MefContainer.Container.GetExportedValue<CreateZhuangShiByLayersView>();
-            _viewModel = view.ViewModel;
-            _viewModel.Initialize();
-            if (view.ShowDialog() != true)
-                return Result.Cancelled;
-
-            int created = CreateWaiQiangZhuangShi((done, total, text) => { });
-            MessageBox.Show(created == 0 ? "所选楼层没有外墙（请先查找外墙或创建房间）" : "已创建外墙装饰" + created + "处", "外墙装饰");
-            return created > 0 ? Result.Succeeded : Result.Cancelled;
+            return Result.Failed;
         }
 
-        public int CreateWaiQiangZhuangShi(Action<int, int, string> reportProgressAction)
+        public void CreateWaiQiangZhuangShi(Action<int, int, string> reportProgressAction)
         {
-            var components = _model.ModelComponentManager;
-            int created = 0;
-            IList<Layer> layers = _viewModel.SelectedLayers;
-            for (int i = 0; i < layers.Count; i++)
+            PropertyService.UpdataProjectDataEntity(_viewModel.Tree.ProfessionType);
+            var topoSurfaces = new TopographySurface[0];
+
+
+            var transactionGroup = new TransactionGroup(_cachedDocument, "创建内墙装饰");
+            transactionGroup.Start();
+
+            //删除图例样式不匹配的构件实例
+            var transactionDelete = new Transaction(_cachedDocument, "删除图例样式不匹配的构件实例");
+            transactionDelete.Start();
+            // The predicate returns true for elements to delete. An element is kept only when it
+            // is a valid instance whose symbol is in the tree and whose family's facade-type
+            // parameter equals the chosen layer name. Every other element, invalid or type
+            // elements included, returns true.
+            ElementUtil.DeleteMeetRequirementElement(_cachedDocument, sw =>
             {
-                Layer layer = layers[i];
-                reportProgressAction(i + 1, layers.Count, "正在创建" + layer.LayerName + "上的装饰");
-                IList<WallData> walls = ExteriorWallJudge.WallsOf(_cachedDocument, layer, _model);
-                bool kept = ExteriorWallJudge.Saved(_model, layer).Count > 0;
-                if (!kept)
+                if (sw.IsValidObject == true && sw.IsTypeElement == false)
                 {
-                    ExteriorWallJudge.JudgeByRooms(_cachedDocument, layer, walls);
-                }
-                ModelDefine define = components.GetComponentDefine(layer.Id, _viewModel.DefineName);
-                if (define == null || define.TypeId != ComponentType.QiangMian)
-                {
-                    define = components.CreateComponentDefine(_viewModel.DefineName, layer.Id, ComponentType.QiangMian);
-                    components.AddComponentDefine(define);
-                }
-                foreach (WallData wall in walls.Where(w => w.IsExterior))
-                {
-                    IList<ModelInstance> earlier = components.GetModelInstances(wall.UniqueId).Where(m => m.ComponentType == ComponentType.QiangMian).ToList();
-                    if (earlier.Count > 0 && !_viewModel.IsCover)
+                    var typeSymbol = _viewModel.Tree.AllComponentTypes.OfType<DBComponentSymbol>().FirstOrDefault(ss => ss.UniqueId.Equals(sw.ComponentSymbolUniqueId));
+                    if (typeSymbol != null)
                     {
-                        continue;
-                    }
-                    foreach (ModelInstance old in earlier)
-                    {
-                        if (wall.Component != null && wall.Component.ChildrenIds != null)
+                        var td = _cachedDocument.GetElement(sw.ElementId) as FamilyInstance;
+                        if (td != null)
                         {
-                            wall.Component.ChildrenIds.Remove(old.Id);
+                            // This is a direct cast, so a symbol whose binder is not a
+                            // NoteTypeDynamicBinder throws here instead of being skipped.
+                            var nt = (NoteTypeDynamicBinder) typeSymbol.DynamicBinder;
+
+                            if (td.Symbol.Family != null &&
+                                (ElementUtil.GetParameterValue<string>(td.Symbol.Family, nt.ParameterBindings.TemplateFacadeType).Equals(_viewModel.LayerName) ==
+                                 true))
+                                return false;
                         }
-                        components.RemoveComponentInstance(old);
                     }
-                    ModelInstance decoration = components.CreateComponentInstance(wall.UniqueId, define);
-                    if (wall.Component != null)
+                }
+                return true;
+            }, focusMessageBoxAction: () =>
+            {
+                // The group rollback is passed as a callback, so the delete helper can undo the
+                // whole group, including any earlier transactions in it, when its message box path
+                // is taken.
+                transactionGroup.RollBack();
+            });
+            transactionDelete.Commit();
+            var transactionCreate = new Transaction(_cachedDocument, "创建内墙装饰");
+            // Everything after this point runs only if the create transaction starts. The single
+            // catch below rolls back the whole group on any exception, including the ones thrown
+            // by the lookups inside the loops.
+            if (transactionCreate.Start() == TransactionStatus.Started)
+                try
+                {
+                    foreach (var waiQiangBoundary in _waiQiangBoundaries)
                     {
-                        decoration.SetParent(wall.Component);
-                        if (wall.Component.ChildrenIds == null)
+                        foreach (var segement in waiQiangBoundary.BoundarySegments)
                         {
-                            wall.Component.ChildrenIds = new List<Guid>();
+                            // Labels are cleared and levels resolved once per segment, not once
+                            // per layer. A layer with many segments repeats this work, and the
+                            // later passes find no labels left to delete.
+                            var layer = waiQiangBoundary.Layer;
+                            reportProgressAction(0, 0, "正在创建" + layer.AdditionalData.FriendlyId + ":" + layer.Name + "上的装饰");
+
+                            //清除标注
+
+                            using (var ssTransaction = new SubTransaction(_cachedDocument))
+                            {
+                                if (ssTransaction.Start() == TransactionStatus.Started)
+                                {
+                                    // Labels are matched by family instance name. A label is
+                                    // deleted when its room id contains the floor's FriendlyId as
+                                    // a substring, so a longer id that includes this one also
+                                    // matches.
+                                    foreach (var annoFam in ElementUtil.GetFamilyInstance(_cachedDocument, s => s.Name.Equals("A_内装区域标注")))
+                                    {
+                                        var roomId = ElementUtil.GetParameterValue<string>(annoFam, ParameterKeyStringConstants.RoomId);
+                                        if (roomId.Contains(waiQiangBoundary.Layer.AdditionalData.FriendlyId))
+                                        {
+                                            ElementUtil.Delete(_cachedDocument, annoFam);
+                                        }
+                                    }
+                                    ssTransaction.Commit();
+                                }
+                            }
+
+                            // This takes the first plan view whose level name contains the
+                            // FriendlyId. If no view matches, FirstOrDefault gives null and
+                            // reading GenLevel throws, which rolls back the group through the
+                            // outer catch.
+                            ElementId bottomLeveId = _views.OfType<ViewPlan>().FirstOrDefault(vp =>
+                            {
+                                return vp.GenLevel.Name.Contains(waiQiangBoundary.Layer.AdditionalData.FriendlyId) == true;
+                            }).GenLevel.Id;
+                            ElementId topLeveId = null;
+
+                            // This finds the nearest level strictly above the bottom level: the
+                            // lowest elevation still greater than the bottom. For example, with
+                            // levels at 0, 3000 and 6000 and bottom 0, the result is the 3000
+                            // level. It stays null when no level is higher.
+                            foreach (var level in new FilteredElementCollector(_cachedDocument).OfClass(typeof(Level)).OfType<Level>())
+                            {
+                                // Levels are compared by ProjectElevation against the bottom
+                                // level's elevation parameter, so both must use the same units and
+                                // origin for the ordering to hold.
+                                if (level.ProjectElevation > _cachedDocument.GetElement(bottomLeveId).GetParameters(ParameterKeyStringConstants.Elevation).FirstOrDefault().AsDouble())
+                                {
+                                    if (topLeveId != null)
+                                    {
+                                        if (level.ProjectElevation < _cachedDocument.GetElement(topLeveId).GetParameters(ParameterKeyStringConstants.Elevation).FirstOrDefault().AsDouble())
+                                        {
+                                            topLeveId = level.Id;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        topLeveId = level.Id;
+                                    }
+                                }
+                            }
+
+                            //立面
+                            var boundaryParameterToDouble = new Dictionary<ElementId, double>();
+                            var boundaryParameterToElevation = new Dictionary<ElementId, double>();
+
+                            foreach (var curve in segement.Value)
+                            {
+                                // b stays 0 whenever a top level exists, so the height comes only
+                                // from level elevations. With no top level, a equals j and the
+                                // height comes only from b.
+                                double a, b = 0;
+                                if (topLeveId != null)
+                                {
+                                    a = Convert.ToDouble(_cachedDocument.GetElement(topLeveId).GetParameters("立面").FirstOrDefault().AsString());
+                                }
+                                else
+                                {
+                                    // This uses the first non-zero value among the top-constraint
+                                    // and "顶部结合高度" parameters of the curve's host element. If both
+                                    // are zero or absent, FirstOrDefault is null and AsDouble
+                                    // throws.
+                                    b = _cachedDocument.GetElement(curve.GetNativeElementId()).GetParameters(ParameterKeyStringConstants.TopConstraintHeight).Concat(_cachedDocument.GetElement(curve.GetNativeElementId()).
+                                                                                 GetParameters("顶部结合高度")).FirstOrDefault(s => s.AsDouble() != 0).AsDouble();
+                                    a = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsString());
+                                }
+                                double j = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsString());
+                                // Height per curve is (top - bottom) / 1000 + b. For example, a
+                                // top of "3000" and a bottom of "0" give 3.0. Add throws if two
+                                // curves in one segment share a native element id.
+                                boundaryParameterToDouble.Add(curve.GetNativeElementId(), (a - j) / 1000 + b);
+                                // Elevation per curve is the top elevation, or the bottom one when
+                                // there is no top level, divided by 1000. It is the base that
+                                // layer offsets are added to.
+                                boundaryParameterToElevation.Add(curve.GetNativeElementId(), a / 1000);
+                            }
+
+                            //分段
+                            var dS = segement.Value.Distinct(new BoundaryWithNull());
+                            var boundaryParameterToValue = new Dictionary<ElementId, int>();
+                            // Each curve is mapped to the position of its first equal curve in the
+                            // distinct sequence. For example, for curves A, B, A the values are 0,
+                            // 1, 0, but Add would throw on the repeated native id.
+                            foreach (var curve in segement.Value)
+                            {
+                                int i = 0;
+                                foreach (var item in dS)
+                                {
+                                    if (item.BoundaryEqual(curve))
+                                    {
+                                        boundaryParameterToValue.Add(curve.GetNativeElementId(), i);
+                                        break;
+                                    }
+                                    else
+                                    {
+                                        i++;
+                                    }
+                                }
+                            }
+
+                            // A segment counts as closed only when it holds more than one curve.
+                            // The constructor below puts exactly one curve in each list, so for
+                            // those segments the single-curve branch runs.
+                            bool isClosed = segement.Value.Count > 1;
+                            var zhuangShiTypes = _selectedComponentTypes.OfType<ZhuangShiType>().ToArray();
+                            foreach (var curve in dS)
+                            {
+                                bool isFind = false;
+                                if (isClosed)
+                                {
+                                    // Types are paired cyclically, with the last one wrapping to
+                                    // the first. For three types the pairs are (0,1), (1,2) and
+                                    // (2,0).
+                                    for (int i = 0; i < zhuangShiTypes.OfType<ZhuangShiType>().Count(); i++)
+                                    {
+                                        var zhuangShiTypeA = zhuangShiTypes.OfType<ZhuangShiType>().ElementAt(i);
+                                        var zhuangShiTypeB = zhuangShiTypes.OfType<ZhuangShiType>().ElementAt(i == zhuangShiTypes.OfType<ZhuangShiType>().Count() - 1 ? 0 : i + 1);
+
+                                        if (zhuangShiTypeA.DynamicBinder is ZhuangShiTypeDynamicBinder && zhuangShiTypeB.DynamicBinder is ZhuangShiTypeDynamicBinder)
+                                        {
+                                            var zsA = (ZhuangShiTypeDynamicBinder) zhuangShiTypeA.DynamicBinder;
+                                            var zsB = (ZhuangShiTypeDynamicBinder) zhuangShiTypeB.DynamicBinder;
+
+                                            // A pair qualifies only when A has a side quantity and
+                                            // B has a top quantity.
+                                            if (zsA.WallSideMaterialQuantity.HasValue == true && zsB.WallTopMaterialQuantity.HasValue == true)
+                                            {
+                                                double qA = Convert.ToDouble(zsA.WallSideMaterialQuantity.Value.RealValue) / 1000,
+                                                    qB = Convert.ToDouble(zsB.WallTopMaterialQuantity.Value.RealValue) / 1000;
+                                                // Exact floating-point equality is used here. The
+                                                // two quantities divided by 1000 must sum to exactly
+                                                // the curve height; for example, 1200 and 1800 give
+                                                // 3.0 against a height of 3.0.
+                                                if ((qA + qB).Equals(boundaryParameterToDouble[curve.GetNativeElementId()]))
+                                                {
+                                                    ComponentInstance currentInstance = null;
+                                                    var curveArray1 = new CurveArray();
+                                                    curveArray1.Append(Line.CreateBound(ConvertUtil.ToXYZ(curve.StartPoint), ConvertUtil.ToXYZ(curve.EndPoint)));
+                                                    #region Create_Instance
+                                                    // Type A is placed first, then type B, both on the
+                                                    // same single line along the curve.
+                                                    foreach (var zt in new[] {zhuangShiTypeA, zhuangShiTypeB})
+                                                    {
+                                                        var componentInstance = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, zt.DynamicModelDefine);
+                                                        var familyInstance = zt.SystemClassification.ToGenerationOption(new GenerationOption
+                                                        {
+                                                            CurveArray = curveArray1,
+                                                            RegenerationOption = RegenerationOption.HostAndRelative,
+                                                            Transaction = TransactionMode.ByCommand,
+                                                            Document = _cachedDocument,
+                                                        });
+                                                        componentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {new VariableData(BaseConstants.UNDEFINED)});
+                                                        var cc = new ElementReferenceData(_cachedDocument.ActiveView, familyInstance);
+                                                        componentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {cc});
+                                                        currentInstance = componentInstance;
+                                                        // A type A whose name contains "1" stops after its
+                                                        // own instance, so B is never placed for that pair.
+                                                        if (zhuangShiTypeA.Name.Contains("1"))
+                                                            break;
+                                                        else
+                                                        {
+                                                            var ccx = new InternalFacile_Examine(_cachedDocument, familyInstance as FamilyInstance);
+                                                            if (zhuangShiTypeA.WallDecorationSetting.ComponentCategories.OfType<InternalFacile_LineDrawn>().FirstOrDefault(d => ccx.AssertOrientation(d.Orientation)) != null)
+                                                            {
+
+                                                                var dd = currentInstance.DynamicModelDefine;
+                                                                // The base height is taken from the segment's first
+                                                                // curve, not from the current curve, and is raised
+                                                                // by qA scaled with UNUSED_SCALE.
+                                                                var boundaryInfo = new BoundaryInfo(familyInstance, -1, boundaryParameterToElevation[segement.Value[0].GetNativeElementId()] + qA * BaseConstants.UNUSED_SCALE);
+                                                                var ss = dd.SetWallLocationPointInfo(curveArray1, boundaryInfo, currentInstance);
+                                                                currentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {new BoundaryInfoData(boundaryInfo)});
+
+                                                                // A Key of 0 means no offset came back, so the
+                                                                // instance drops a fixed 2.4. Otherwise it drops by
+                                                                // the returned Value.
+                                                                if (ss.Key == 0.0)
+                                                                {
+                                                                    ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(0, 0, -2.4));
+                                                                }
+                                                                else
+                                                                {
+                                                                    ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(0, 0, -ss.Value));
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                    #endregion Create_Instance
+                                                    // Pairs whose A name contains "3" or "4" are placed
+                                                    // but get no labels and do not set isFind.
+                                                    if (zhuangShiTypeA.Name.Contains("3") || zhuangShiTypeA.Name.Contains("4"))
+                                                    {
+                                                        continue;
+                                                    }
+                                                    isFind = true;
+                                                    // Two labels are made, numbered 1 and 2, for A and
+                                                    // B. Both refer to currentInstance, which by now is
+                                                    // the instance created last in the loop.
+                                                    var ann1 = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, ModelClassificationUtil.CreateModelDefine(ModelCategory_Impl.CalligraphyMark));
+                                                    var ann2 = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, ModelClassificationUtil.CreateModelDefine(ModelCategory_Impl.CalligraphyMark));
+                                                    ann1.GetExtensionGeneratedDatas().Add(new CalligraphyMarkData(currentInstance, zhuangShiTypeA.Name, 1));
+                                                    ann2.GetExtensionGeneratedDatas().Add(new CalligraphyMarkData(currentInstance, zhuangShiTypeB.Name, 2));
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    // sumChangeThick and the cached b1 and b4 persist across all
+                                    // types for one curve. Later matches stack on top of earlier
+                                    // ones and reuse the same reference boundaries.
+                                    double sumChangeThick = 0;
+                                    BoundaryInfo b1 = null, b4 = null;
+                                    for (int i = 0; i < zhuangShiTypes.OfType<ZhuangShiType>().Count(); ++i)
+                                    {
+                                        var zhuangShiType = zhuangShiTypes.OfType<ZhuangShiType>().ElementAt(i);
+                                        if (zhuangShiType.DynamicBinder is ZhuangShiTypeDynamicBinder)
+                                        {
+                                            var zhuangShiTypeDynamicBinder = (ZhuangShiTypeDynamicBinder) zhuangShiType.DynamicBinder;
+
+                                            BoundaryInfo b3 = null;
+                                            if (zhuangShiTypeDynamicBinder.WallSideMaterialQuantity.HasValue == true)
+                                            {
+                                                // The side quantity is scaled by UNUSED_SCALE and
+                                                // compared with exact equality to the curve height.
+                                                if (Convert.ToDouble(zhuangShiTypeDynamicBinder.WallSideMaterialQuantity.Value.RealValue) * BaseConstants.UNUSED_SCALE == boundaryParameterToDouble[curve.GetNativeElementId()])
+                                                {
+                                                    isFind = true;
+                                                    // C holds all the types except the matched one and
+                                                    // the last one. D is the type after the matched one,
+                                                    // wrapping around to the first. Remove drops only
+                                                    // the first equal entry.
+                                                    var zhuangShiTypeC = new List<ZhuangShiType>(zhuangShiTypes);
+                                                    var zhuangShiTypeD = zhuangShiTypes.OfType<ZhuangShiType>().ElementAt(i == zhuangShiTypes.OfType<ZhuangShiType>().Count() - 1 ? 0 : i + 1);
+                                                    zhuangShiTypeC.Remove(zhuangShiType);
+                                                    var zhuangShiTypeE = zhuangShiTypes.OfType<ZhuangShiType>().ElementAt(zhuangShiTypes.OfType<ZhuangShiType>().Count() - 1);
+                                                    zhuangShiTypeC.Remove(zhuangShiTypeE);
+
+                                                    var curveArray1 = new CurveArray();
+                                                    curveArray1.Append(Line.CreateBound(ConvertUtil.ToXYZ(curve.StartPoint), ConvertUtil.ToXYZ(curve.EndPoint)));
+                                                    ComponentInstance componentInstance1 = null;
+                                                    ComponentInstance currentInstance = null;
+                                                    double number = 0;
+                                                    #region Create_Instance
+                                                    // The remaining types are placed in reverse list
+                                                    // order, each stacked on the running thickness
+                                                    // total.
+                                                    foreach (var cc2 in zhuangShiTypeC.OfType<ZhuangShiType>().Reverse())
+                                                    {
+                                                        var componentInstance = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, cc2.DynamicModelDefine);
+                                                        var familyInstance = cc2.SystemClassification.ToGenerationOption(new GenerationOption
+                                                        {
+                                                            CurveArray = curveArray1,
+                                                            RegenerationOption = RegenerationOption.HostAndRelative,
+                                                            Transaction = TransactionMode.ByCommand,
+                                                            Document = _cachedDocument
+                                                        });
+                                                        var bY = cc2.WallDecorationSetting.ComponentCategories.OfType<InternalFacile_LineDrawn>()
+                                                            .FirstOrDefault(d => new InternalFacile_Examine(_cachedDocument, familyInstance as FamilyInstance).AssertOrientation(d.Orientation));
+                                                        // number is reset for each type so that a type with
+                                                        // no matching orientation adds no thickness.
+                                                        number = 0;
+                                                        if (bY != null)
+                                                        {
+
+                                                            double changeThick = 0;
+                                                            if (cc2.HaveMaterial == true)
+                                                            {
+                                                                changeThick = Convert.ToDouble(cc2.WallSideMaterialQuantity.Value.RealValue);
+                                                            }
+                                                            if (cc2.HaveSideMaterial == true)
+                                                            {
+                                                                changeThick += Convert.ToDouble(cc2.WallTopMaterialQuantity.Value.RealValue);
+                                                            }
+                                                            if (cc2.HaveLayer == true)
+                                                            {
+                                                                changeThick += Convert.ToDouble(cc2.WallLayerQuantity.Value.RealValue);
+                                                            }
+
+                                                            // Each layer sits at the total thickness placed
+                                                            // before it. For example, with thicknesses 20 and
+                                                            // 30, the offsets are 0 and 20 and the total becomes
+                                                            // 50. For layers after the first, the offset is also
+                                                            // written back onto the previous instance's boundary
+                                                            // data.
+                                                            if (componentInstance1 == null)
+                                                            {
+                                                                number = sumChangeThick;
+                                                                sumChangeThick += changeThick;
+                                                            }
+                                                            else
+                                                            {
+                                                                number = sumChangeThick;
+                                                                sumChangeThick += changeThick;
+                                                                ((BoundaryInfo) componentInstance1.GetExtensionGeneratedDatas().FirstOrDefault(d => d.GetType().Equals(typeof(BoundaryInfoData)))).Offset = number;
+                                                            }
+
+                                                            // The height is this curve's elevation plus the
+                                                            // stacked offset scaled with UNUSED_SCALE.
+                                                            var boundaryInfo = new BoundaryInfo(familyInstance, -1, boundaryParameterToElevation[curve.GetNativeElementId()] + number * BaseConstants.UNUSED_SCALE);
+                                                            var kkk = componentInstance.DynamicModelDefine.SetWallLocationPointInfo(curveArray1, boundaryInfo, componentInstance);
+                                                            componentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {new VariableData(BaseConstants.UNDEFINED), new BoundaryInfoData(boundaryInfo)});
+                                                            var elementReferenceData = new ElementReferenceData(_cachedDocument.ActiveView, familyInstance);
+                                                            componentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {elementReferenceData});
+                                                            componentInstance1 = componentInstance;
+                                                            // With no returned offset, the instance drops a
+                                                            // fixed 2.4. Otherwise it drops by the returned
+                                                            // value and is then raised by its side quantity
+                                                            // divided by 1000.
+                                                            if (kkk.Key == 0.0)
+                                                            {
+                                                                ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(0, 0, -2.4));
+                                                            }
+                                                            else
+                                                            {
+                                                                ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(0, 0, -kkk.Value));
+                                                                ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(0, 0,
+                                                                    Convert.ToDouble(cc2.WallSideMaterialQuantity.Value.RealValue) / 1000));
+                                                            }
+                                                        }
+                                                    }
+
+                                                    // The last type of C is placed on top of the stack.
+                                                    // If C is empty, or no earlier instance was made so
+                                                    // componentInstance1 is null, this throws, and the
+                                                    // curve moves on to the next type without placing D.
+                                                    try
+                                                    {
+                                                        var componentInstance = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, zhuangShiTypeC.Last().DynamicModelDefine);
+                                                        var familyInstance = zhuangShiTypeC.Last().SystemClassification.ToGenerationOption(new GenerationOption
+                                                        {
+                                                            CurveArray = curveArray1,
+                                                            RegenerationOption = RegenerationOption.HostAndRelative,
+                                                            Transaction = TransactionMode.ByCommand,
+                                                            Document = _cachedDocument
+                                                        });
+                                                        number = sumChangeThick;
+                                                        // Only the side quantity is added for this top
+                                                        // layer, while earlier layers added the side, top
+                                                        // and layer quantities.
+                                                        sumChangeThick += Convert.ToDouble(zhuangShiTypeC.Last().WallSideMaterialQuantity.Value.RealValue);
+                                                        ((BoundaryInfo) componentInstance1.GetExtensionGeneratedDatas().FirstOrDefault(d => d.GetType().Equals(typeof(BoundaryInfoData)))).Offset =
+                                                            number;
+                                                        var boundaryInfo = new BoundaryInfo(familyInstance, -1, boundaryParameterToElevation[curve.GetNativeElementId()] + number * BaseConstants.UNUSED_SCALE);
+                                                        var kkk = componentInstance.DynamicModelDefine.SetWallLocationPointInfo(curveArray1, boundaryInfo, componentInstance);
+                                                        componentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {new BoundaryInfoData(boundaryInfo)});
+                                                        var elementReferenceData = new ElementReferenceData(_cachedDocument.ActiveView, familyInstance);
+                                                        componentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {elementReferenceData});
+                                                        if (kkk.Key == 0.0)
+                                                        {
+                                                            ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(
+                                                                0, 0, -2.4));
+                                                        }
+                                                        else
+                                                        {
+                                                            ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(0, 0, -kkk.Value));
+                                                            ElementUtil.MoveElement(_cachedDocument, familyInstance.Id, new BriraLin.RAC.Core.StructSystem.XYZ(0, 0, Convert.ToDouble(zhuangShiTypeC.Last().WallSideMaterialQuantity.Value.RealValue)
+                                                                / 1000));
+                                                            // currentInstance is set only when an offset was
+                                                            // returned. With a Key of 0, it stays null, and the
+                                                            // reference lookup below throws.
+                                                            currentInstance = componentInstance;
+                                                        }
+                                                    }
+                                                    catch (Exception)
+                                                    {
+                                                        continue;
+                                                    }
+                                                    #endregion Create_Instance
+                                                    // The reference for D depends on D's name. "2" or
+                                                    // "a" and "3" use the top instance's boundary. "1"
+                                                    // and "4" cache the first boundary they see in b1 or
+                                                    // b4 and reuse it for later types on the same curve.
+                                                    BoundaryInfo referenceBoundaryInfo = null;
+                                                    if (zhuangShiTypeD.Name.Contains("2") || zhuangShiTypeD.Name.Contains("a"))
+                                                    {
+                                                        referenceBoundaryInfo = ((BoundaryInfo) currentInstance.GetExtensionGeneratedDatas().FirstOrDefault(d => d.GetType().Equals(typeof(BoundaryInfoData))));
+                                                    }
+                                                    else if (zhuangShiTypeD.Name.Contains("1"))
+                                                    {
+                                                        if (b1 != null)
+                                                        {
+                                                            referenceBoundaryInfo = b1;
+                                                        }
+                                                        else
+                                                        {
+                                                            referenceBoundaryInfo = (BoundaryInfo) currentInstance.GetExtensionGeneratedDatas().FirstOrDefault(d => d.GetType().Equals(typeof(BoundaryInfoData)));
+                                                            b1 = referenceBoundaryInfo;
+                                                        }
+                                                    }
+                                                    else if (zhuangShiTypeD.Name.Contains("4"))
+                                                    {
+                                                        if (b4 != null)
+                                                        {
+                                                            referenceBoundaryInfo = b4;
+                                                        }
+                                                        else
+                                                        {
+                                                            referenceBoundaryInfo = (BoundaryInfo) currentInstance.GetExtensionGeneratedDatas().FirstOrDefault(d => d.GetType().Equals(typeof(BoundaryInfoData)));
+                                                            b4 = referenceBoundaryInfo;
+                                                        }
+                                                    }
+                                                    else if (zhuangShiTypeD.Name.Contains("3"))
+                                                    {
+                                                        referenceBoundaryInfo = (BoundaryInfo) currentInstance.GetExtensionGeneratedDatas().FirstOrDefault(d => d.GetType().Equals(typeof(BoundaryInfoData)));
+                                                    }
+                                                    var componentInstance2 = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, zhuangShiTypeD.DynamicModelDefine);
+                                                    var familyInstance2 = zhuangShiTypeD.SystemClassification.ToGenerationOption(new GenerationOption
+                                                    {
+                                                        CurveArray = curveArray1,
+                                                        RegenerationOption = RegenerationOption.HostAndRelative,
+                                                        Transaction = TransactionMode.ByCommand,
+                                                        Document = _cachedDocument
+                                                    });
+                                                    // D is placed at the full stacked total. This step
+                                                    // divides by 1000, while the other layers scale with
+                                                    // UNUSED_SCALE.
+                                                    number = sumChangeThick;
+                                                    componentInstance2.DynamicModelDefine.SetWallLocationPointInfo(curveArray1, new BoundaryInfo(familyInstance2, -1,
+                                                                boundaryParameterToElevation[curve.GetNativeElementId()] + number / 1000), componentInstance2, referenceBoundaryInfo);
+                                                    var elementReferenceData1 = new ElementReferenceData(_cachedDocument.ActiveView, familyInstance2);
+                                                    componentInstance2.SetExtensionGeneratedDatas(new List<IExtensionData> {new VariableData(BaseConstants.UNDEFINED), elementReferenceData1,});
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
                         }
-                        wall.Component.AddChild(decoration);
+
+                        // When a quit is requested, the method returns after the current boundary
+                        // without committing the create transaction or running the checks below.
+                        if (QuitMethod == true)
+                        {
+                            return;
+                        }
                     }
-                    components.AddComponentInstance(decoration);
-                    created++;
+                    // The intersection and ceiling-height checks run in their own transactions
+                    // after creation commits, so they see the placed instances.
+                    transactionCreate.Commit();
+                    var propertyResultNwms = PropertyService.GetPropertyFromType(ProfessionType.Intelligent_WallDecoration);
+                    if (propertyResultNwms.GetPropertyCalculatorType(ProfessionPropertyType.Precision_NeedCheckFaceIntersection) == true)
+                    {
+                        var transactionX = new Transaction(_cachedDocument, "Remove intersection.");
+                        if (transactionX.Start() == TransactionStatus.Started)
+                        {
+                            PropertyService.ExecutePropertyCalculator(new AsyncObservableCollection<PropertyCalculatorInfo>
+                            {
+                                new PropertyCalculatorInfo
+                                {
+                                    Document = _cachedDocument,
+                                    FacileProperty = propertyResultNwms,
+                                    PropertyCalculatorType = ProfessionPropertyType.Precision_NeedCheckFaceIntersection
+                                }
+                            });
+                            transactionX.Commit();
+                        }
+                    }
+                    var propertyResultDwx = PropertyService.GetPropertyFromType(ProfessionType.Intelligent_Wall);
+                    if (propertyResultDwx.GetPropertyCalculatorType(ProfessionPropertyType.Precision_H_CEILING_HEIGHT) == true)
+                    {
+
+                        var transactionY = new Transaction(_cachedDocument, "Modify H_CEILING_HEIGHT for walls.");
+                        if (transactionY.Start() == TransactionStatus.Started)
+                        {
+                            // Wall descriptions are updated before the ceiling-height calculator
+                            // runs, and all plan views are passed to it as its data.
+                            ElementUtil.ModifyWallDesc(_cachedDocument);
+                            PropertyService.ExecutePropertyCalculator(new AsyncObservableCollection<PropertyCalculatorInfo>
+                            {
+                                new PropertyCalculatorInfo
+                                {
+                                    Document = _cachedDocument,
+                                    FacileProperty = propertyResultDwx,
+                                    AdditionalData = ElementUtil.GetPlanViews(_cachedDocument).ToArray()
+                                }
+                            });
+                            if (transactionY.Commit() != TransactionStatus.Committed)
+                            {
+
+                            }
+                        }
+                    }
+                    // Assimilate merges the delete, create and check transactions into one undo
+                    // step.
+                    transactionGroup.Assimilate();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    transactionGroup.RollBack();
+                }
+            else
+            {
+                MessageBox.Show("费费费费费费费费");
+            }
+        }
+
+        public void Cancel()
+        {
+
+        }
+
+        /// <summary>
+        /// This builds one boundary per selected layer, in selection order.
+        /// </summary>
+        private IList<WaiQiangBoundary> ConstructWaiQiangBoundary()
+        {
+            var result = new List<WaiQiangBoundary>();
+            foreach (var layer in _viewModel.SelectedLayers)
+            {
+                result.Add(new WaiQiangBoundary(layer));
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Unlike the lookup in the create loop, which takes the first match, this keeps the last
+        /// view whose level name contains the FriendlyId. It returns null when none matches.
+        /// </summary>
+        private View FindView(Layer layer)
+        {
+            ElementId level = null;
+            foreach (var view in _views.OfType<ViewPlan>())
+            {
+                if (view.GenLevel.Name.Contains(layer.AdditionalData.FriendlyId) == true)
+                {
+                    level = view.GenLevel.Id;
                 }
             }
-            return created;
+            return _views.OfType<ViewPlan>().FirstOrDefault(v => v.GenLevel.Id.Equals(level));
+        }
+
+        /// <summary>
+        /// This holds one layer's boundary curves. Each curve is stored as its own one-curve
+        /// segment.
+        /// </summary>
+        public class WaiQiangBoundary
+        {
+            public Layer Layer { get; private set; }
+            public IDictionary<string, IList<BriraLin.RvtWrapper.Core.DB.ICurve>> BoundarySegments { get; private set; }
+
+            public WaiQiangBoundary(Layer layer)
+            {
+                Layer = layer;
+                BoundarySegments = new Dictionary<string, IList<BriraLin.RvtWrapper.Core.DB.ICurve>>();
+                foreach (var bp in layer.GetComponentInstance_BoundaryPoints())
+                {
+                    foreach (var bc in bp.GetComponentInstance_BoundaryCurves())
+                    {
+                        // The key is "pointId->curveId". Add throws if the same point and curve
+                        // pair appears twice.
+                        BoundarySegments.Add(bp.UniqueId.ToString() + "->" + bc.UniqueId.ToString(), new List<BriraLin.RvtWrapper.Core.DB.ICurve> { bc });
+                    }
+                }
+            }
         }
     }
 }

@@ -1,91 +1,493 @@
+using Autodesk.Revit.Attributes;
+using BriraLin.RAC.GclZaojiaAPI;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Windows;
-using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
-using BriraLin.Framework;
-using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.UserInterfaces.Common.Utils;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
+using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Views;
-using IFamilyInstance = BriraLin.RvtWrapper.Core.DB.IFamilyInstance;
+using BriraLin.RAC.Core.Utils;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
+using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands
 {
-    /// <summary>
-    /// The automatic layout of constructional columns (构造柱): the layout window (the project's
-    /// size rules, the storey) lays the columns out on the storey's walls; OK makes them, as one
-    /// undo step.
-    /// </summary>
     [Transaction(TransactionMode.Manual)]
     public class GouZaoZhuCreationCommand : ComponentBaseCreationCommand<GouZaoZhuLayoutInfo>
     {
-        private GouZaoZhuLayoutView view;
-        private IList<ModelInstance> created = new List<ModelInstance>();
+        GouZaoZhuLayoutView view;
 
         protected override void CreateProgressable()
         {
-            if (_doc == null || _modelComponentManager == null)
+            TransactionGroup transGroup = new TransactionGroup(Document, "GouZaoZhuCreationCommand");
+
+            GouZaoZhuLayoutViewModel viewModel = null;
+            // The callback refers to viewModel through the captured variable. It must therefore
+            // run only after this assignment has finished.
+            viewModel = new GouZaoZhuLayoutViewModel(
+                CommandId,
+                AppContext.ComponentTypeDelegateManager,
+                AppContext.FamilyDataSource,
+                (d) =>
+                {
+                    viewModel.Progress.StartProgress();
+                    // The group is started once per callback and spans both placement and progress
+                    // reporting.
+                    transGroup.Start();
+                    AutoLayoutInstances(d, (p, t, m) =>
+                    {
+                        viewModel.Progress.UpdateProgress(p, t, m);
+                        // Sleep(0) yields so that the UI thread can repaint progress between
+                        // instances.
+                        Thread.Sleep(0);
+                        // The completion status is shown only when the last step is reached
+                        // without a cancel.
+                        if (p == t && !viewModel.Progress.IsCancelled)
+                            viewModel.Status = "布置完成，请查看视图";
+                    });
+                }
+                );
+            using (viewModel)
             {
-                MessageBox.Show("请先打开工程项目，再布置构造柱", "构造柱");
-                IsCancelled = true;
-                return;
+                viewModel.ApplyCallback = () =>
+                {
+                    using (Transaction trans = new Transaction(Document, UIEnvironment.GenerateTransactionName(CommandId)))
+                    {
+                        trans.Start();
+                        if (viewModel.Progress.IsCancelled)
+                            throw new OperationCanceledException();
+                        // A space must be chosen only when there is a single view. With several
+                        // views, the target space comes from the range loop.
+                        if (viewModel.SelectedDistributedSpace == null && views.Count() == 1)
+                        {
+                            viewModel.Status = "请选择布置区域";
+                            return;
+                        }
+
+                        if (viewModel.SelectedType == null)
+                        {
+                            viewModel.Status = "请选择要放置的族类型";
+                            return;
+                        }
+                        if (double.IsNaN(viewModel.InstanceWidth))
+                        {
+                            viewModel.Status = "请检查设置的族实例的宽度";
+                            return;
+                        }
+
+                        if (double.IsNaN(viewModel.DevisionLength))
+                        {
+                            viewModel.Status = "请检查设置的区域划分单位值";
+                            return;
+                        }
+
+                        if (viewModel.SelectedType.BIM6DParamTemplate != null)
+                        {
+                            // Types that carry a parameter template must define '分类编码'. Types
+                            // without a template skip this check.
+                            if (viewModel.SelectedType.BIM6DParamTemplate.GetParamValueByParamName("分类编码") == null)
+                            {
+                                viewModel.Status = "族实例不含'分类编码'";
+                                return;
+                            }
+                        }
+
+                        // The height is in millimetres, taken from the chosen level plus the
+                        // height offset. It is 0 when no window exists yet.
+                        double originHeight = view == null ? 0 : view.GenerateLevel + view.HeightOffset;
+                        if (viewModel.Progress.IsCancelled)
+                            throw new OperationCanceledException();
+
+                        //是否设置偏移
+                        Func<bool> flag = () => { return view == null ? false : view.NeedOffset; };
+                        Action action = () =>
+                        {
+                            try
+                            {
+                                AutoLayoutInstances(
+                                    viewModel.Instances.Select(ins => new GouZaoZhuLayoutInfo()
+                                    {
+                                        Instance = ins,
+                                        NeedOffsetInfo = flag(),
+                                        NormalOffset = viewModel.ExtraOffset
+                                    }).ToList(),
+                                (p, t, m) => viewModel.Progress.UpdateProgress(p, t, m));
+                                // Added instances are assigned to the destination space chosen in
+                                // the window, not the space they were placed from.
+                                UIEnvironment.TransactGroupLogAction(transGroup, () => AddInstancesToCorrectSpace(viewModel.DesDistributedSpace.SpaceId.ToString()));
+
+                            }
+                            catch (OperationCanceledException ex)
+                            {
+                                // trans is rolled back before the cancellation is rethrown, so
+                                // nothing from the aborted placement is left behind.
+                                trans.RollBack();
+                                throw ex;
+                            }
+                            catch (Exception ex)
+                            {
+                                IsSuccess = false;
+                                viewModel.Progress.RaiseCancelled();
+                                UIEnvironment.ShowWarningMessage(ex.Message);
+                                trans.RollBack();
+                            }
+                            finally
+                            {
+                                // The group is always assimilated, whether the placement
+                                // succeeded, was cancelled or failed.
+                                transGroup.Assimilate();
+                            }
+                        };
+                        view.ApplyCallback = action;
+                        viewModel.Progress.ProgressCallback =
+                        (p, t, i) =>
+                        {
+                            viewModel.Progress.UpdateProgress(p, t, i);
+                        };
+                        // Placement runs on a worker thread inside trans. Meanwhile, the current
+                        // thread polls below so that progress updates and cancellation can still
+                        // be seen.
+                        Thread thread = new Thread(() => UIEnvironment.TransactLogAction(trans, action));
+                        thread.Start();
+                        if (viewModel.Progress.IsCancelled)
+                            throw new OperationCanceledException();
+                        // This is a busy wait. Sleep(0) only yields the rest of the time slice.
+                        while (thread.IsAlive)
+                        {
+                            Thread.Sleep(0);
+                        }
+                        // Join is skipped after a cancel. The thread has already ended by this
+                        // point because the poll loop waits on IsAlive.
+                        if (!viewModel.Progress.IsCancelled)
+                            thread.Join();
+                        // Every added instance keeps its X and Y and is dropped onto this single
+                        // elevation.
+                        double originAbs = DoubleUtil.MMToFeet(originHeight);
+                        for (int i = 0; i < AddedInstances.Count; i++)
+                        {
+                            LocationPoint lp = AddedInstances[i].Location as LocationPoint;
+                            // Non-point-based instances cannot be moved this way, so they are
+                            // skipped here.
+                            if (lp == null) continue;
+                            XYZ p = lp.Point;
+                            AddedInstances[i].MoveTo(new XYZ(p.X, p.Y, originAbs));
+                        }
+                        if (AddedInstances.Count > 0)
+                        {
+                            // Only the first instance is checked. If the type is not point-based,
+                            // the whole transaction is rolled back.
+                            if ((AddedInstances[0].Location as LocationPoint) == null)
+                            {
+                                UIEnvironment.ShowWarningMessage(("所选族或族类型不是基于点的族类型。无法沿主体定位。"));
+                                trans.RollBack();
+                                return;
+                            }
+                        }
+                        if (viewModel.Progress.IsCancelled)
+                            throw new OperationCanceledException();
+
+                        view.DialogResult = true;
+                        view.Close();
+                        FamilyCreationHistory history = new FamilyCreationHistory()
+                        {
+                            //自动布置类型
+                            AutoLayoutType = AutoLayoutWindow.GouZaoZhu,
+                            //族尺寸参数
+                            FamilyLayoutParam = new XYZ(viewModel.InstanceWidth, viewModel.InstanceDepth, viewModel.InstanceThickness),
+                            LayoutParam = new double[] { viewModel.DevisionLength },
+                            //快捷选择选项
+                            ShortcutsChooseOptions = viewModel.ShortcutsChooseOptions,
+                            //族中心
+                            FamilyCenter = viewModel.SelectCenter,
+                            //族实例偏移距离
+                            FamilyOffsetToCenter = viewModel.ExtraOffset,
+                            //生成标高
+                            FamilyGenerateLevelHeight = view.GenerateLevel,
+                            //绑定主体
+                            ParentElement = view.QueryInstance(),
+                            //OffsetValue
+                            OffsetValue = view.CheckHeightOffset(),
+                            //选择族
+                            LayoutFamilyType = viewModel.SelectedType,
+                        };
+                        if (AddedInstances.Count > 0)
+                        {
+                            for (int i = 0; i < AddedInstances.Count; i++)
+                            {
+                                string hmc = view.queryHostModelCode(AddedInstances[i]);
+                                // Only instances whose host has a non-empty model code are saved.
+                                // Each entry has the form "code,elementId".
+                                if (hmc != null && hmc != "")
+                                {
+                                    string addtoConfig = hmc + "," + AddedInstances[i].Id.ToString();
+                                    HmcConfigController.savetoconfig(addtoConfig);
+                                }
+                            }
+                        }
+
+                        // -1 means no offset was read from the window. In that case the extra
+                        // offset, given in millimetres, is converted to feet and stored instead.
+                        if (history.OffsetValue == -1)
+                        {
+                            history.OffsetValue = DoubleUtil.MMToFeet(view.CheckExtraOffset(view.ParentElement, view.NeedOffset));
+                        }
+                        SaveFamilyCreationHistory(history);
+                        UIEnvironment.TransactGroupLogAction(transGroup, () => { (new GouZaoZhuViewAdjuster(view, Document, AddedInstances, viewModel.ViewSize)).FireAdjustView(); });
+                    }
+                };
+                viewModel.CancelCallback =
+                () =>
+                {
+                    // Cancelling rolls back everything done under the group so far.
+                    viewModel.Progress.RaiseCancelled();
+                    if (transGroup != null)
+                        transGroup.RollBack();
+
+                };
+                // Closing the window counts as a cancel.
+                viewModel.AfterClosed = viewModel.Progress.RaiseCancelled;
+                viewModel.DistributedSpaces = views.Select(v => new DistributedSpace() { SpaceId = v.ViewId, SpaceName = v.ViewName }).ToList();
+                // First throws if views is empty. The destination defaults to the first view's
+                // space.
+                viewModel.DesDistributedSpace = viewModel.DistributedSpaces.Where(d => d.SpaceId == this.views.First().ViewId).First();
+                view = new GouZaoZhuLayoutView(viewModel, CommandId);
+                view.Title = viewModel.WindowName;
+                view.Show();
+
+                double integer = 0;
+                Action action5 = () =>
+                {
+
+                    // This handler is used on cancel during the range loop. It rolls back the
+                    // group and, if the group is still marked as started, warns the user. It then
+                    // flags the command as cancelled.
+                    if (transGroup != null)
+                    {
+                        transGroup.RollBack();
+                        if (transGroup.HasStarted())
+                            UIEnvironment.ShowWarningMessage("自动布置已取消。");
+                    }
+
+                    IsCancelled = true;
+                };
+                int rangeValue = view.getRange();
+
+                if (canRangeValue)
+                {
+                    view.RangeSet(views.Count());
+                }
+                else
+                {
+                    foreach (var tran_view in views)
+                    {
+                        if (viewModel.Progress.IsCancelled)
+                            action5();
+
+                        double value = tran_view.GenerateLevel;
+
+                        // The slider covers every view only when some view's level lies inside
+                        // this open interval. Otherwise the range is one floor and the slider is
+                        // disabled.
+                        if (value > -2700 && value < -2005)
+                        {
+                            canRangeValue = true;
+                            view.RangeSet(views.Count());
+                            break;
+                        }
+                        else
+                        {
+                            view.RangeSet(1);
+                            // The slider is a WPF control, so it is changed through the
+                            // application dispatcher.
+                            Application.Current.Dispatcher.Invoke(new Action(() => { view.Slider.IsEnabled = false; }));
+                        }
+                    }
+                }
+                if (canRangeValue)
+                {
+                    // This relies on views being ordered from highest level first to lowest level
+                    // last.
+                    double dd1 = views.Last().GenerateLevel;//最低楼层
+                    double dd2 = views.First().GenerateLevel;//最高楼层
+                    double d3 = dd2 - dd1;//总的range
+                    for (int i = 0; i < views.Count(); i++)
+                    {
+                        var tran_view = views[i];
+                        if (viewModel.Progress.IsCancelled)
+                            action5();
+
+                        // integer counts passes across all views. Placement stops once it passes
+                        // rangeValue, and the loop is skipped when there is only one view.
+                        if (integer > rangeValue || (views.Count() == 1)) break;
+
+                        // A zero span would make the proportional split below divide by zero, so
+                        // the loop stops instead.
+                        if (d3 == 0) break;
+
+                        double d33 = tran_view.GenerateLevel;
+                        double d4 = d33 - dd1;//净高度
+                        double d5 = 0;
+                        double d6 = 0;
+
+                        // Levels are compared after truncation to whole millimetres. A view at the
+                        // lowest level always gets exactly one pass.
+                        int a1 = (int)d33;
+                        int a2 = (int)dd1;
+                        if (a1 == a2)
+                        {
+                            d5 = 1;
+                            d6 = 0;
+                        }
+                        else
+                        {
+                            // Each view gets a share of rangeValue in proportion to its height
+                            // above the lowest level. For example, with rangeValue 3, a top level
+                            // of 6000 and a bottom of 0 (d3 = 6000), a view at 3000 gives d5 = 1.5
+                            // and d6 = 3000, so it gets one pass. The top view gives d5 = 3 and d6
+                            // = 0, so it gets three passes.
+                            d5 = (rangeValue * d4) / d3;//除以总数---数目占比
+                            d6 = (rangeValue * d4) % d3;//除以总数---余物
+                            // The remainder adds one extra pass only when its rounded-up value
+                            // equals the whole span.
+                            if (Math.Ceiling(d6) == d3)
+                            {
+                                d5 = d5 + 1;
+                            }
+                        }
+                        int num = (int)d5;
+                        for (int k = 1; k <= num; k++)
+                        {
+                            if (viewModel.Progress.IsCancelled)
+                                action5();
+                            integer = integer + 1;
+                            // integer is read when the dispatched action runs. Invoke is
+                            // synchronous, so the slider shows the current pass.
+                            Application.Current.Dispatcher.Invoke(new Action(() => { view.Slider.Value = integer; }));
+                            AutoLayoutInstances(
+                                viewModel.Instances.Select(ins => new GouZaoZhuLayoutInfo()
+                                {
+                                    Instance = ins,
+                                    NeedOffsetInfo = view.NeedOffset,
+                                    NormalOffset = viewModel.ExtraOffset
+                                }).ToList(),
+                            (p, tr, cax) => viewModel.Progress.UpdateProgress(p, tr, cax));
+                            UIEnvironment.TransactGroupLogAction(transGroup, () => AddInstancesToCorrectSpace(tran_view.ViewId.ToString()));
+                        }
+                        foreach (var item in AddedInstances)
+                        {
+                            if (viewModel.Progress.IsCancelled)
+                                action5();
+                            try
+                            {
+                                LocationPoint location = item.Location as LocationPoint;
+                                XYZ p = location.Point;
+                                // Instances are re-levelled only for this combination of level
+                                // choice and host-code setting. Every instance added so far is
+                                // moved again to the current view's level plus the extra offset.
+                                if (view.CheckLevelSelect() == 1 && view.CheckHostModelcode() == 2)
+                                {
+                                    item.MoveTo(new XYZ(p.X, p.Y, DoubleUtil.MMToFeet(tran_view.GenerateLevel + view.CheckExtraOffset(view.ParentElement, view.NeedOffset))));
+                                }
+                            }
+                            catch (System.Exception ex)
+                            {
+                                UIEnvironment.ShowWarningMessage(ex.Message);
+                            }
+                        }
+                    }
+                }
+
             }
-            view = MefContainer.Container.GetExportedValue<GouZaoZhuLayoutView>();
-            view.GouZaoZhuLayoutViewModel.InitData(_doc);
-            if (view.ShowDialog() != true || !view.GouZaoZhuLayoutViewModel.IsLayout)
+            if (views.Count() == 1)
             {
-                IsCancelled = true;
-                return;
+                view.RangeSet(1);
             }
-            using (var group = new TransactionGroup(_doc, "布置构造柱"))
-            {
-                group.Start();
-                LayoutWithProgressBar((p, t, m) => { });
-                group.Assimilate();
-            }
-            Result = created.Count > 0 ? Autodesk.Revit.UI.Result.Succeeded : Autodesk.Revit.UI.Result.Cancelled;
+            if (IsSuccess)
+                UIEnvironment.ShowInfoWindow((w) =>
+                {
+                    w.Title = "族装配";
+                    w.ShowIcon = true;
+                    w.Width = 230;
+                    w.Height = 150;
+                    w.ShowMinButton = false;
+                    w.ShowMaxRestoreButton = false;
+                    w.Content = "构造柱已装配成功！";
+                });
         }
 
         public override void AutoLayoutInstances(IList<GouZaoZhuLayoutInfo> roomViewLayoutInfos, Action<int, int, string> progressCallback)
         {
-            var service = new GouZaoZhuColumnService(_doc, _revitModelManager.ActiveRevitModel);
-            using (var transaction = new Transaction(_doc, "布置构造柱"))
+
+            string message = string.Format("共计 {0} 个实例", roomViewLayoutInfos.Count);
+            int i = 0;
+            // This wrapper makes the progress callback optional.
+            Action<int, int, string> action = (p, t, m) => { if (progressCallback != null) progressCallback(p, t, m); };
+            action(i, roomViewLayoutInfos.Count, message);
+            // info is not read inside the loop. Each pass creates one instance from
+            // FamilyCreationEntity.LayoutInfo.
+            foreach (var info in roomViewLayoutInfos)
             {
-                transaction.Start();
-                created = service.Create(roomViewLayoutInfos, progressCallback);
-                transaction.Commit();
+                LayoutWithProgressBar(action);
+                action(++i, roomViewLayoutInfos.Count, message);
             }
-            if (service.LastError != null)
-            {
-                MessageBox.Show(service.LastError, "构造柱");
-            }
+            // The final report always shows a completed count, even for an empty list.
+            action(roomViewLayoutInfos.Count, roomViewLayoutInfos.Count, message);
+            // The offset move is skipped after a cancel, so instances stay where they were
+            // created.
+            if (!IsCancelled)
+                UIEnvironment.TransactGroupLogAction(TransactionGroup, () => UIEnvironment.TransactLogAction(CreationTransaction, () => WithOffsetMove(roomViewLayoutInfos)));
         }
 
         protected override IFamilyInstance CreateInstance(GouZaoZhuLayoutInfo info)
         {
-            ModelInstance column = new GouZaoZhuColumnService(_doc, _revitModelManager.ActiveRevitModel).Create(info);
-            return column == null ? null : RvtWrapperUtils.WapperElement(_doc.GetElement(column.RvtId)) as IFamilyInstance;
+            // The creation data is also stored on the entity so it can be reused later.
+            FamilyInstanceCreationData data = this.FamilyCreationEntity.CreationInfo = (FamilyInstanceCreationData)info.CreateCreationData(Document);
+            FamilyInstance instance = Document.Create.NewFamilyInstance(data.InsertPoint,
+                Document.GetElement(data.SymbolId) as FamilySymbol, Document.GetElement(data.HostId) as Level, data.Structural);
+            return (IFamilyInstance)instance;
         }
 
         public override void LayoutWithProgressBar(Action<int, int, string> progressCallback)
         {
-            AutoLayoutInstances(view.GouZaoZhuLayoutViewModel.GouZaoZhuLayoutInfos, progressCallback);
+            GouZaoZhuLayoutInfo info = FamilyCreationEntity.LayoutInfo;
+            var instance = CreateInstance(info);
+            // Column width data is copied only when the layout info has a source instance.
+            if (info.Instance != null)
+                instance.SetColumnWidthData(info.Instance.GetColumnWidthData());
+            // Every created instance is tracked in AddedInstances. Later moves, host-code saving
+            // and view adjustment all depend on this list.
+            AddedInstances.Add(instance);
+            FamilyCreationEntity.FamilyInstance = instance;
+            FamilyCreationEntity.FamilyCreationInfo = new FamilyCreationInfo()
+            {
+                ComponentType = ComponentType.GouZaoZhu,
+                CreationTime = CreationTime,
+                FamilyInstanceId = instance.Id.IntegerValue,
+                LayoutedFamilyInfo = info.ToString(),
+                AutoLayoutType = (int)AutoLayoutWindow.GouZaoZhu,
+            };
         }
 
         public override void RaiseIsCancelled()
         {
-            IsCancelled = true;
-            if (view != null && view.IsVisible)
+            GouZaoZhuViewAdjuster adjuster = new GouZaoZhuViewAdjuster(view, Document, AddedInstances);
+            Action action = () =>
             {
-                view.DialogResult = false;
-            }
+                UIEnvironment.TransactLogAction(CreationTransaction, () => adjuster.CloseShortcutsMenu());
+            };
+            action();
         }
 
-        /// <summary>The columns are made once; nothing follows the model's later changes.</summary>
         protected override void SetUpdataTrigger()
         {
+            // The symbol trigger is set only when an updater exists. The created trigger is always
+            // set.
+            if (ComponentTypeUpdater != null)
+                FamilySymbolPropertyTrigger = ComponentTypeUpdater.UpdateSymbol;
+            FamilyCreatedTrigger = (p) => EventUpdator.CallEvents(p);
         }
     }
 }
