@@ -181,7 +181,7 @@ namespace BriraLin.RAC.Startup.Tests
                     var type = addIn.GetType(name, false);
                     if (type != null && !Readable(type))
                     {
-                        waiting.Add(name + " (names WPF types: unreadable here)");
+                        waiting.Add(name + " (built; it names WPF types, which Mono can't read)");
                         continue;
                     }
                     if (type == null)
@@ -194,7 +194,7 @@ namespace BriraLin.RAC.Startup.Tests
                     Assert.True(typeof(IExternalCommand).IsAssignableFrom(type) || typeof(IExternalCommandAvailability).IsAssignableFrom(type), name);
                 }
             }
-            output.WriteLine("{0} buttons; not built yet: {1}", buttons.Count, string.Join(", ", waiting.Distinct().Select(n => n.Split('.').Last())));
+            output.WriteLine("{0} buttons; not built yet or unreadable here: {1}", buttons.Count, string.Join(", ", waiting.Distinct().Select(n => n.Split('.').Last())));
         }
 
         [Fact]
