@@ -8,5 +8,12 @@ namespace BriraLin.GclZaojiaAPI.DB.Enum
         Null,
         Swl,
         QdDe,
+        // The calculate-all dialog's output modes: a file for the cost program, the cost program's own
+        // transfer, none, a manual export without and with fees.
+        FileMode,
+        LogicMentMode,
+        NoTouch,
+        None,
+        FeeeMode,
     }
 }

@@ -56,5 +56,13 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         IList<ConstructTypeID> ConvertStringToConstructTypeIds(string idsStr);
 
         void Clear();
+
+        /// <summary>
+        /// The current project's filters of its components' groups, floors and component classes (null
+        /// while no project is open).
+        /// </summary>
+        BriraLin.RAC.Core.Core.FilterManager.IFilterManager GroupFilterManager { get; }
+        BriraLin.RAC.Core.Core.FilterManager.IFilterManager FloorFilterManager { get; }
+        BriraLin.RAC.Core.Core.FilterManager.IFilterManager ComponentFilterManager { get; }
     }
 }

@@ -9,5 +9,10 @@ namespace BriraLin.RAC.Core.Core.FilterManager
         /// Replaces the current option with the one confirmed by the user.
         /// </summary>
         void ConfirmOption(CalculateFilterOption option);
+
+        /// <summary>
+        /// The component types the filter has ticked.
+        /// </summary>
+        ComponentsTrees ComponentsTrees { get; }
     }
 }

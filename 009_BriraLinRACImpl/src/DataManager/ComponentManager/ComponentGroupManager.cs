@@ -3,6 +3,7 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using System;
 using System.Linq;
 using System.Text;
@@ -272,6 +273,25 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             ComponentClasses.Clear();
             ComponentClassesByTypes.Clear();
             ConstructTypes.Clear();
+        }
+
+        /// <summary>
+        /// The current project's calculation filter holds its group filter; its statistics filter the
+        /// floor and component class filters.
+        /// </summary>
+        public Core.Core.FilterManager.IFilterManager GroupFilterManager
+        {
+            get { return CurrentModel.Model == null ? null : CurrentModel.Model.CalculateFilterManager; }
+        }
+
+        public Core.Core.FilterManager.IFilterManager FloorFilterManager
+        {
+            get { return CurrentModel.Model == null ? null : CurrentModel.Model.StatisticsFilterManager; }
+        }
+
+        public Core.Core.FilterManager.IFilterManager ComponentFilterManager
+        {
+            get { return FloorFilterManager; }
         }
     }
 }

@@ -36,6 +36,8 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
 
         public CalculateFilterOption Option { get; private set; }
 
+        public ComponentsTrees ComponentsTrees { get; } = new ComponentsTrees();
+
         /// <summary>
         /// 确认规则属性设置
         /// </summary>

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
     /// One step of the progress strip; it holds the shared list it belongs to so its width and
     /// arrow can be worked out from its place among its siblings.
     /// </summary>
-    public class StepInfo : NotificationObject
+    public partial class StepInfo : NotificationObject
     {
         readonly IList<StepInfo> _stepList;
         private StepStatus _status = StepStatus.InProgress;

@@ -11,5 +11,13 @@ namespace BriraLin.Framework.Logging
         {
             FrameworkSetting.Logger.InfoFormat(format, args);
         }
+
+        /// <summary>
+        /// The framework logger itself.
+        /// </summary>
+        public static BriraLin.Framework.Logger.ILogger GetLog4Instance()
+        {
+            return FrameworkSetting.Logger;
+        }
     }
 }

@@ -5,7 +5,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FilterViewModels
     /// <summary>
     /// Adds no members; all check state and tree behaviour come from CheckableTreeNode.
     /// </summary>
-    public class ComponentGroupViewModel : CheckableTreeNode
+    public partial class ComponentGroupViewModel : CheckableTreeNode
     {
         public ComponentGroupViewModel()
         {

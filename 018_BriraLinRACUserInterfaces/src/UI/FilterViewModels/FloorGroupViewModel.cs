@@ -9,7 +9,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FilterViewModels
     /// Selectable floor entry for filtering; every setter raises change notification even when the
     /// value is unchanged, so bound views refresh on each assignment.
     /// </summary>
-    public class FloorGroupViewModel : NotificationObject
+    public partial class FloorGroupViewModel : NotificationObject
     {
         private bool _isCheck;
 

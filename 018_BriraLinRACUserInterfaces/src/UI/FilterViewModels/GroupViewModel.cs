@@ -7,7 +7,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FilterViewModels
     /// Plain selectable group with only a name and a check state, for filters that need no linked
     /// data.
     /// </summary>
-    public class GroupViewModel : NotificationObject
+    public partial class GroupViewModel : NotificationObject
     {
         #region Field
 

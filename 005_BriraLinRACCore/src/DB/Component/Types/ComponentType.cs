@@ -654,5 +654,21 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MEPOpening,
         ArchCurtainWall,
         ArchCurtainGrid,
+        // The calculate-all dialog's names of another product's MEP, curtain and paint types; no component
+        // class of this product has them, so its filter cases for them never match.
+        CompositePipe = 92001,
+        Pipe,
+        Pipeaccessory,
+        Duct,
+        Ductaccessory,
+        CableTray,
+        CableTrayaccessory,
+        CableTrayfitting,
+        cableconduit,
+        cableconduitaccessory,
+        cableconduitfitting,
+        Paint,
+        Curtainwall = ArchCurtainWall,
+        curtainwallframe = ArchCurtainGrid,
     }
 }

@@ -3,6 +3,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll.ViewModels
     #region 引用
     using Autodesk.Revit.UI;
     using BriraLin.Framework;
+    using BriraLin.Framework.Logging;
     using BriraLin.GclZaojiaAPI.DB.Enum;
     using BriraLin.RAC.Core.Calculate.CalculateEngine;
     using BriraLin.RAC.Core.Calculate.Geometry;
@@ -20,14 +21,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll.ViewModels
     using BriraLin.RAC.Core.Message;
     using BriraLin.RAC.Core.Message.Client;
     using BriraLin.RAC.Modeling.Core;
-    using BriraLin.RAC.Modeling.Core.Modeling;
-    using BriraLin.RAC.Modeling.Core.Modeling.Implement;
     using BriraLin.RAC.UserInterfaces.Common;
     using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
     using BriraLin.RAC.UserInterfaces.UI.FilterViewModels;
-    using BriraLin.RAC.UserInterfaces.UI.Session;
     using BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager;
-    using BriraLin.RAC.UserInterfaces.UI.TimeManager.TimeUtils;
     using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels;
     using BriraLin.RAC.UserInterfaces.UI.ZaoJiaDlg;
     using BriraLin.RAC.UserInterfaces.UI.ZaoJiaDlg.Views.GclZaojiaDialogManager;
@@ -42,12 +39,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll.ViewModels
     using System.Windows.Input;
     using Autodesk.Revit.DB;
     using View = Autodesk.Revit.DB.View;
-    using Stimulsoft.Report.Wpf;
+    using Visibility = System.Windows.Visibility;
     using Stimulsoft.Report;
-    using BriraLin.GclZaojiaAPI.Logic.Sheet;
-    using Stimulsoft.Report.Export;
-    using BriraLin.RAC.UserInterfaces.UI.Export.Common;
-    using BriraLin.GclZaojiaAPI.Utils;
     using BriraLin.GclZaojiaAPI;
     using System.Collections;
     using BriraLin.RAC.Core.Common.Utils;
