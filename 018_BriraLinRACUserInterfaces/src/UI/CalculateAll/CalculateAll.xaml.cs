@@ -29,6 +29,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll
         public CalculateAll()
         {
             this.InitializeComponent();
+            // Filter changes apply once the window is shown.
+            this.Loaded += delegate { this.ViewModel.IsLoaded = true; };
         }
 
         /// <summary>
