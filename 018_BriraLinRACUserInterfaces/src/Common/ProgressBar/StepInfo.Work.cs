@@ -21,7 +21,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
         /// </summary>
         public static StepInfo CreateNormalTimeStepInfo(string shortDescription, string toolTip, Func<object> work)
         {
-            return new StepInfo(new List<StepInfo>()) { ShortDescription = shortDescription, ToolTip = toolTip, Status = StepStatus.Waitting, _work = work };
+            return Alone(new StepInfo(new List<StepInfo>()) { ShortDescription = shortDescription, ToolTip = toolTip, Status = StepStatus.Waitting, _work = work });
         }
 
         /// <summary>
@@ -29,7 +29,16 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
         /// </summary>
         public static StepInfo CreateTimeConsumedStepInfo(string shortDescription, object result)
         {
-            return new StepInfo(new List<StepInfo>()) { ShortDescription = shortDescription, Status = StepStatus.Done, Result = result };
+            return Alone(new StepInfo(new List<StepInfo>()) { ShortDescription = shortDescription, Status = StepStatus.Done, Result = result });
+        }
+
+        /// <summary>
+        /// A step made on its own is the one step of its strip.
+        /// </summary>
+        private static StepInfo Alone(StepInfo step)
+        {
+            step._stepList.Add(step);
+            return step;
         }
 
         /// <summary>

@@ -77,12 +77,13 @@ namespace BriraLin.RAC.Core.Core.FilterManager
             var tree = new ObservableCollection<ComponentGroupViewModel>();
             foreach (var group in groupManager.ComponentClasses)
             {
-                var groupNode = new ComponentGroupViewModel { Name = group.Key.ToString(), Data = group.Key };
+                var componentGroup = groupManager.GetGroup(group.Key);
+                var groupNode = new ComponentGroupViewModel { Name = componentGroup == null ? group.Key.ToString() : componentGroup.GroupName, Data = group.Key };
                 foreach (var componentClass in group.Value)
                 {
                     var classNode = new ComponentGroupViewModel { Name = componentClass.Name, Data = componentClass };
                     groupNode.Children.Add(classNode);
-                    classNode.IsChecked = ticked.Any(t => groupManager.GetComponent(t) == componentClass);
+                    classNode.IsChecked = ticked.Contains(componentClass.TypeId);
                 }
                 tree.Add(groupNode);
             }
