@@ -4,6 +4,11 @@ namespace BriraLin.RAC.UserInterfaces.Common
     {
         private bool _isSelected;
 
+        /// <summary>
+        /// The component the node stands for in the method manager's component tree.
+        /// </summary>
+        public BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels.MethodComponent Data { get; set; }
+
         public bool IsSelected
         {
             get { return _isSelected; }

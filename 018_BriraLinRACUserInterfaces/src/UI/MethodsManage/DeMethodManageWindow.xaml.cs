@@ -39,7 +39,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage
         }
 
         public DeMethodManageWindow()
-            : base(false)
         {
             this.InitializeComponent();
         }

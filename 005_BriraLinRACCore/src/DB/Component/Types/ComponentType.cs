@@ -654,5 +654,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MEPOpening,
         ArchCurtainWall,
         ArchCurtainGrid,
+
+        // The method manager's component tree: a node whose component keeps model method templates, and one
+        // whose component keeps parameter method templates.
+        Model = 92001,
+        Parameter,
     }
 }

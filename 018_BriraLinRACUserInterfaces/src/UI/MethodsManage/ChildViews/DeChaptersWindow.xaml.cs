@@ -77,6 +77,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews
             ViewModel = deChaptersViewModel;
             DataContext = deChaptersViewModel;
             deChaptersViewModel.SetQdDeDataManager(QdDeDataManager);
+            DeUserDoubleClickEvent += SelectedItems.Add;
 
             // Owned by the application's first window, so the first window must already exist when
             // this is constructed.

@@ -24,6 +24,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces
 
         IMethodTemplateManager MethodTemplateManager { get; }
 
+        /// <summary>
+        /// The method managed (a work-quantity method is managed through its calculation method).
+        /// </summary>
+        Method Method { get; }
+
+        /// <summary>
+        /// The component type whose methods are managed.
+        /// </summary>
+        ComponentType ComponentType { get; set; }
+
+        IList<TemplateBase> AllParams { get; set; }
+
+        IMethodManageParent MethodManageParent { get; }
+
         ObservableCollection<SelectableTreeNode> GetComponentTreeNodes();
 
         /// <summary>

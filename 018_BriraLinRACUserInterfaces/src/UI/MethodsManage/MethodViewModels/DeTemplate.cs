@@ -7,8 +7,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
     /// raise no change notification, so bound views only see values present when they first read
     /// them.
     /// </summary>
-    public class DeTemplate : TemplateBase
+    public class DeTemplate : TemplateBase, IEleTemplate, IVolumeViewModel
     {
+        public DeTemplate()
+        {
+            TemplateOptioner = new DeTemplateOptioner(this);
+        }
+
+        public TemplateBase Model
+        {
+            get { return this; }
+        }
+
         private string _materials;
         private string _reference;
         private string _note;

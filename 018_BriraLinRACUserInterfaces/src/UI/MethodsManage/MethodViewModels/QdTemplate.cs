@@ -18,6 +18,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
             get { return _db; }
             set { _db = value ; }
         }
+        /// <summary>
+        /// The code the template really stands under: the name of the bill database that upholds it.
+        /// </summary>
+        public string realityCode;
+
+        public void SetRealityCode(string code)
+        {
+            realityCode = code;
+        }
+
         public QdTemplate()
         {
         }

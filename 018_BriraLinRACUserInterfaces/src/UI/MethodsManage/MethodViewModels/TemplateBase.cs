@@ -143,6 +143,42 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
             }
         }
 
+        /// <summary>
+        /// The template's code in a component's method setting: its component's name, '_', its own name.
+        /// </summary>
+        public string Code
+        {
+            get { return ComponentName + "_" + Name; }
+        }
+
+        /// <summary>
+        /// What operates the template's items (a quota template's task items and valuation).
+        /// </summary>
+        public object TemplateOptioner { get; set; }
+
+        /// <summary>
+        /// Adds an item named after the method to the template.
+        /// </summary>
+        public void AddMethod(Method method)
+        {
+            TemplateItems.Add(new DeTemplateItem { Name = method.Name });
+        }
+
+        private bool m_IsEnable = true;
+
+        /// <summary>
+        /// Whether the template is enabled for the component picked in the method manager.
+        /// </summary>
+        public bool IsEnable
+        {
+            get { return m_IsEnable; }
+            set
+            {
+                m_IsEnable = value;
+                RaisePropertyChanged("IsEnable");
+            }
+        }
+
         public bool IsDefault
         {
             get { return m_IsDefault; }

@@ -24,7 +24,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class DeViewModel : MethodViewModeBase,IMethodOperator
+    public partial class DeViewModel : MethodViewModeBase,IMethodOperator
     {
         #region properity
         DeMethodsWindow _DeMethodsWindow;
@@ -71,10 +71,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
         {
             if (aTemplateBase == null) return;
 
-            // The inner method window gets the context set directly as well as the outer window,
-            // so its bindings point at this view model even when it does not inherit it.
-            this.DeMethodsWindow.methodWindow.DataContext = this;
-
             this.DeMethodsWindow.DataContext = this;
         }
 
@@ -106,7 +102,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
             {
                 foreach (var method in window.Methods)
                 {
-                    ActiveTemplate.AddMethod(method);
+                    Template.AddMethod(method);
                 }
 
 
@@ -118,10 +114,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
         /// </summary>
         private void removeSelectMethods(DeItemViewModel source)
         {
-            if (ActiveTemplate == null) return;
+            if (Template == null) return;
             // Assumes the active template's optioner implements IDeTemplateOptioner; if not, the
             // cast yields null and the next access throws.
-            var tempoptioner = ActiveTemplate.TemplateOptioner as IDeTemplateOptioner;
+            var tempoptioner = Template.TemplateOptioner as IDeTemplateOptioner;
             // Items that are not instances belong to Parts, and instances to Physics, so removal
             // goes to the list that holds the item.
             if (source.IsInstance == false)

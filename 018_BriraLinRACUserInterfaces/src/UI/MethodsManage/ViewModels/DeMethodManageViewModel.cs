@@ -1,4 +1,5 @@
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces;
@@ -80,11 +81,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewModels
             InitAttrViewConfigs();
             this.MethodUpholder = upholder;
             // For a Quantities method the calculation method is used in its place, and the
-            // upholder's Method is then replaced by that method's root. A second call therefore
-            // starts from the replaced value.
+            // upholder's component type is that method's root.
             var method = upholder.Method.MethodType == MethodType.Quantities ?
                 upholder.Method.CalcMethod : upholder.Method;
-            this.MethodUpholder.Method = (BriraLin.RAC.Core.DB.Component.Types.ComponentType)method.Root;
+            this.MethodUpholder.ComponentType = (BriraLin.RAC.Core.DB.Component.Types.ComponentType)method.Root;
             this.MethodUpholder.AllParams = upholder.AllParams;
             // This swaps the imported view model for the navigator's shared one, so the import,
             // export and reset commands act on the shared state.

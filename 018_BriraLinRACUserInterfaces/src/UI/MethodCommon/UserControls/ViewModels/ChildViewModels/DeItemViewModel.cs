@@ -51,6 +51,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
             get { return _itemDe.IsCs; }
         }
 
+        /// <summary>
+        ///     Whether the item is kept for a component instance (else for a part)
+        /// </summary>
+        public bool IsInstance { get; set; }
+
         #endregion
     }
 
