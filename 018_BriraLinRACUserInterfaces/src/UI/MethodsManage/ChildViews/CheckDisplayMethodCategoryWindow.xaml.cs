@@ -3,16 +3,16 @@ using System.Linq;
 using System.Windows;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels;
 using BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews
 {
     /// <summary>
-    /// Lists the project's quota method templates to check; on OK the checked ones are added to Methods.
+    /// Lists the current project's quota method templates to check; on OK the checked ones are added to Methods.
     /// </summary>
     public partial class CheckDisplayMethodCategoryWindow : BimWindowBase
     {
@@ -36,7 +36,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ChildViews
         private static List<MethodCategoryItem> LoadItems()
         {
             var container = MefContainer.Container;
-            var templateManager = container == null ? null : container.GetExportedValueOrDefault<IMethodTemplateManager>();
+            var templateManager = CodeBasedEngineFacade.GetMethodTemplateManager();
             var groupManager = container == null ? null : container.GetExportedValueOrDefault<IComponentGroupManager>();
             var items = new List<MethodCategoryItem>();
             if (templateManager == null)

@@ -3,13 +3,14 @@ using System.Linq;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
+using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels
 {
     /// <summary>
-    /// The method manager's components over the project's component groups and bill method templates.
+    /// The method manager's components over the project's component groups and the current project's bill method templates.
     /// </summary>
     public static class CodeBasedEngineFacade
     {
@@ -53,9 +54,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels
             return roots;
         }
 
+        /// <summary>
+        /// The current project's method templates (none without a project).
+        /// </summary>
+        public static IMethodTemplateManager GetMethodTemplateManager()
+        {
+            var models = Get<IRevitModelManager>();
+            return models == null || models.CurrentModel == null ? null : models.CurrentModel.MethodTemplateManager;
+        }
+
         private static IList<QdMethodTemplate> GetTemplates(ComponentType type)
         {
-            var templateManager = Get<IMethodTemplateManager>();
+            var templateManager = GetMethodTemplateManager();
             return (templateManager == null ? null : templateManager.GetQdMethodTemplate(type)) ?? new List<QdMethodTemplate>();
         }
 
