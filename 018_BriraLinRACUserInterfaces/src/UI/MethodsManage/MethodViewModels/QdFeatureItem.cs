@@ -21,6 +21,37 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
         private string _name;
         private string _qdNumberText;
 
+        /// <summary>
+        /// The feature's bill items.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<QdTemplateItem> Items { get; set; }
+            = new System.Collections.ObjectModel.ObservableCollection<QdTemplateItem>();
+
+        /// <summary>
+        /// The feature's quota rows.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<DeTemplateItem> DeItems { get; set; }
+            = new System.Collections.ObjectModel.ObservableCollection<DeTemplateItem>();
+
+        private DeTemplateItem _deItem;
+
+        /// <summary>
+        /// The feature's current quota row.
+        /// </summary>
+        public DeTemplateItem DeItem
+        {
+            get { return _deItem; }
+            set { _deItem = value; RaisePropertyChanged("DeItem"); }
+        }
+
+        /// <summary>
+        /// Announces the quantities of the feature's rows changed (their units are shown again).
+        /// </summary>
+        public void QuantityUnitChange()
+        {
+            RaisePropertyChanged("DeItems");
+        }
+
         #region 属性定义
         /// <summary>
         /// 特征项Id

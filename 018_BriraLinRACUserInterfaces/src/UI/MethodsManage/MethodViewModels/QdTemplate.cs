@@ -19,6 +19,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
             set { _db = value ; }
         }
         /// <summary>
+        /// The template's bill features, each with its bill items and quota rows.
+        /// </summary>
+        public System.Collections.ObjectModel.ObservableCollection<QdFeatureItem> QdFeatures { get; set; }
+            = new System.Collections.ObjectModel.ObservableCollection<QdFeatureItem>();
+
+        /// <summary>
         /// The code the template really stands under: the name of the bill database that upholds it.
         /// </summary>
         public string realityCode;

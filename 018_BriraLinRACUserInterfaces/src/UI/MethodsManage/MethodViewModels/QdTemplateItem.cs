@@ -47,6 +47,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
             set { _featuresItems = value; }
         }
 
+        /// <summary>
+        /// The bill feature the item belongs to.
+        /// </summary>
+        public QdFeatureItem QdFeatureItem { get; set; }
+
+        /// <summary>
+        /// The bill code the chapters window is searched by for the item.
+        /// </summary>
+        public string ComponentChaptersWithState
+        {
+            get { return NumberText; }
+        }
+
+        /// <summary>
+        /// The item's code as logged.
+        /// </summary>
+        public string CodeID
+        {
+            get { return NumberText; }
+        }
+
+        /// <summary>
+        /// The quota rows listed under the item.
+        /// </summary>
+        public ObservableCollection<DeTemplateItem> DeItems { get; set; } = new ObservableCollection<DeTemplateItem>();
+
         public QdTemplateItem()
         {
         }

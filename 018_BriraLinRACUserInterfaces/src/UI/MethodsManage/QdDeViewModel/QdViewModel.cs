@@ -64,11 +64,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
 
         /// <summary>
         /// Selects the first feature of the new template, or null when it has none. Methods are
-        /// refreshed even when the template is not a QdTemplateItem.
+        /// refreshed even when the template is not a QdTemplate.
         /// </summary>
         protected override void OnTemplateChanged(TemplateBase a)
         {
-            var template = a as QdTemplateItem;
+            var template = a as QdTemplate;
 
             if (template != null)
             {
@@ -86,14 +86,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
         /// </summary>
         protected override void OnMethodChanged(TemplateItemBase a)
         {
-            var qdItem = a as QdItemViewModel;
+            var qdItem = a as QdTemplateItem;
 
             if (qdItem == null)
             {
                 // Sets DeItem only when the selection is a norm, so a null selection clears the
                 // feature but keeps the previous DeItem.
                 QdFeature = null;
-                var deItem = a as DeItemViewModel;
+                var deItem = a as DeTemplateItem;
 
                 if (deItem != null)
                     DeItem = deItem;
@@ -124,34 +124,34 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
 
             // A new template always starts with one feature that holds one norm row in the Add
             // state, so the norm grid has a row to edit from the start.
-            var templateItem = new QdTemplateItem()
+            var templateItem = new QdTemplate()
             {
                 QdFeatures = new ObservableCollection<QdFeatureItem>()
                 {
                     new QdFeatureItem()
                     {
-                        DeItems = new ObservableCollection<DeItemViewModel>()
+                        DeItems = new ObservableCollection<DeTemplateItem>()
                         {
-                            new DeItemViewModel()
+                            new DeTemplateItem()
                             {
                                 State = UI.MethodCommon.UserControls.DeState.Add,
                                 NumericExpressionInfo = new RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels.NumericExpressionInfoViewModel() { State = RAC.UserInterfaces.UI.MethodCommon.UserControls.NumericExpressionState.Add}
                             }
                         },
-                        Items = new ObservableCollection<QdItemViewModel>()
+                        Items = new ObservableCollection<QdTemplateItem>()
                     }
                 },
 
                 Name = templateName
             };
 
-            QdTemplates.Add(templateItem);
-            CurrentTemplate = templateItem;
+            Templates.Add(templateItem);
+            Template = templateItem;
         }
 
         protected override void CopyTemplateCommandExecute()
         {
-            if (SelectedTemplate == null)
+            if (Template == null)
                 return;
             var result = ShowTemplateNameDialog(out var templateName);
 
@@ -160,10 +160,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
 
             // The cast gives null for any other template type, and then nothing is copied,
             // although a name was already asked for.
-            var currentTemplate = SelectedTemplate as QdTemplateItem;
+            var currentTemplate = Template as QdTemplate;
             if (currentTemplate != null)
             {
-                var qdTemplateItem = new QdTemplateItem()
+                var qdTemplateItem = new QdTemplate()
                 {
                     QdFeatures = currentTemplate.QdFeatures.Clone() as ObservableCollection<QdFeatureItem>,
                     Name = templateName
@@ -174,16 +174,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
                 foreach (var qdFeatureItem in qdTemplateItem.QdFeatures)
                 {
                     // The "as" cast yields null if Clone returns some other collection type.
-                    qdFeatureItem.DeItems = qdFeatureItem.DeItems.Clone() as ObservableCollection<DeItemViewModel>;
-                    qdFeatureItem.Items = qdFeatureItem.Items.Clone() as ObservableCollection<QdItemViewModel>;
+                    qdFeatureItem.DeItems = qdFeatureItem.DeItems.Clone() as ObservableCollection<DeTemplateItem>;
+                    qdFeatureItem.Items = qdFeatureItem.Items.Clone() as ObservableCollection<QdTemplateItem>;
                     foreach (var qdItemViewModel in qdFeatureItem.Items)
                     {
-                        qdItemViewModel.DeItems = qdItemViewModel.DeItems.Clone() as ObservableCollection<DeItemViewModel>;
+                        qdItemViewModel.DeItems = qdItemViewModel.DeItems.Clone() as ObservableCollection<DeTemplateItem>;
                     }
                 }
 
-                QdTemplates.Add(qdTemplateItem);
-                CurrentTemplate = qdTemplateItem;
+                Templates.Add(qdTemplateItem);
+                Template = qdTemplateItem;
             }
         }
 
@@ -194,18 +194,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
             if (itemVm == null)
                 return;
 
-            var qdItem = itemVm as QdItemViewModel;
+            var qdItem = itemVm as QdTemplateItem;
             if (qdItem != null)
             {
                 // IndexOf returns -1 when no item is selected, so the +1 inserts at index 0: the
                 // new item goes to the front. Otherwise it goes right after the selected item, so
                 // for a selection at index 2 it lands at index 3.
-                QdFeature.Items.Insert(QdFeature.Items.IndexOf(GetSelectedQdItemArgs().OriginalSource as QdItemViewModel) + 1, qdItem);
-                MethodItem = itemVm;
+                QdFeature.Items.Insert(QdFeature.Items.IndexOf(GetSelectedQdItemArgs().OriginalSource as QdTemplateItem) + 1, qdItem);
+                Method = itemVm;
 
                 UpdateMethodItems();
             }
-            var deVm = itemVm as DeItemViewModel;
+            var deVm = itemVm as DeTemplateItem;
             if (deVm != null)
             {
                 // The new norm row is set to the Add state, its expression is tied back to it as
@@ -216,8 +216,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
                 deVm.NumericExpressionInfo.IsLock = true;
                 // As with items, a missing selection gives index -1 + 1 = 0, so the row is
                 // inserted first.
-                QdFeature.DeItems.Insert(QdFeature.DeItems.IndexOf(GetSelectedDeItemArgs().OriginalSource as DeItemViewModel) + 1, deVm);
-                MethodItem = itemVm;
+                QdFeature.DeItems.Insert(QdFeature.DeItems.IndexOf(GetSelectedDeItemArgs().OriginalSource as DeTemplateItem) + 1, deVm);
+                Method = itemVm;
             }
 
             RaiseMethodsChanged();
@@ -225,12 +225,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
 
         protected override void DeleteMethodCommandExecute()
         {
-            var qdItem = MethodItem as QdItemViewModel;
+            var qdItem = Method as QdTemplateItem;
             if (qdItem != null)
             {
                 QdFeature.Items.Remove(qdItem);
             }
-            var deItem = MethodItem as DeItemViewModel;
+            var deItem = Method as DeTemplateItem;
             if (deItem != null)
             {
                 // A feature keeps at least one norm row. When only one is left, its codes are
@@ -273,7 +273,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
 
             // Only a bill item opens the expression window; when a norm row is selected nothing is
             // shown.
-            var deItem = MethodItem as QdItemViewModel;
+            var deItem = Method as QdTemplateItem;
 
             if (deItem != null)
             {
@@ -329,7 +329,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
             // fresh norm and makes it the current one.
             AddFeature(true, false);
             if (QdFeature == null) return;
-            QdFeature.DeItem = new DeItemViewModel();
+            QdFeature.DeItem = new DeTemplateItem();
             DeItems.Add(QdFeature.DeItem);
             DeItem = QdFeature.DeItem;
         }
@@ -455,7 +455,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
         {
             // Returns the live template collection itself, so edits made later in the view show up
             // in what the caller holds.
-            return QdTemplates;
+            return Templates;
         }
         #endregion
 
@@ -469,10 +469,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
             var cQdLog = String.Empty;
             var delog = new LogInfo("", LogCategory.De, EnumLogInfoType.Default);
             var qdlog = new LogInfo("", LogCategory.Qd, EnumLogInfoType.Default);
-            foreach (var template in QdTemplates)
+            foreach (var template in Templates)
             {
-                // The cast throws if a template in the list is not a QdTemplateItem.
-                foreach (var qdItem in ((QdTemplateItem)template).QdFeatures)
+                // The cast throws if a template in the list is not a QdTemplate.
+                foreach (var qdItem in ((QdTemplate)template).QdFeatures)
                 {
                     foreach (var deViewModel in qdItem.DeItems)
                     {

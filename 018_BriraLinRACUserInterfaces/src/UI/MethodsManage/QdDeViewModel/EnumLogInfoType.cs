@@ -1,0 +1,7 @@
+namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
+{
+    public enum EnumLogInfoType
+    {
+        Default,
+    }
+}
