@@ -36,7 +36,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage
                 this.MinHeight *= 2;
             }
 
-            SetForegroundWindow();
+            Activate();
 
             // Setting and then clearing Topmost lifts the window above other windows once without
             // pinning it there.
@@ -57,9 +57,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage
             {
                 return;
             }
-            // DataContext must already be a MethodManageViewModelBase when the window loads; any
+            // DataContext must already be a QdMethodManageViewModel when the window loads; any
             // other type makes this cast throw.
-            Initialize(((MethodManageViewModelBase)DataContext).MethodUpholder);
+            Initialize(((QdMethodManageViewModel)DataContext).MethodUpholder);
             _initialized = true;
         }
         protected override void OnClosed(EventArgs e)

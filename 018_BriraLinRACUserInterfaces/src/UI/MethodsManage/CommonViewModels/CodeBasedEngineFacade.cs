@@ -70,6 +70,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels
         }
 
         /// <summary>
+        /// All the current project's bill method templates.
+        /// </summary>
+        public static IList<QdMethodTemplate> GetAllConstructMethods()
+        {
+            var templateManager = GetMethodTemplateManager();
+            return (templateManager == null ? null : templateManager.GetAllQdMethodTemplates()) ?? new List<QdMethodTemplate>();
+        }
+
+        /// <summary>
         /// The component's setting as its bill method templates hold it: all enabled, the default one named.
         /// </summary>
         internal static ConstructMethod LoadMethodSetting(MethodComponent component)

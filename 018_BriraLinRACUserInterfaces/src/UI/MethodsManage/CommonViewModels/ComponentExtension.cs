@@ -36,6 +36,30 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels
         }
 
         /// <summary>
+        /// Runs the action on every component under the roots, the roots' descendants included.
+        /// </summary>
+        public static void EachDescendant(this IEnumerable<MethodComponent> roots, Action<MethodComponent> action)
+        {
+            foreach (var component in roots)
+            {
+                action(component);
+                component.Children.EachDescendant(action);
+            }
+        }
+
+        /// <summary>
+        /// Selects the node standing for the component (and only it) among the nodes and their descendants.
+        /// </summary>
+        public static void SetSelectedComponent(this IEnumerable<SelectableTreeNode> nodes, MethodComponent component)
+        {
+            foreach (var node in nodes)
+            {
+                node.IsSelected = node.Data == component;
+                node.Children.SetSelectedComponent(component);
+            }
+        }
+
+        /// <summary>
         /// One node for each component the filter takes, its children below it; the components a filter leaves out
         /// give their taken descendants in their place.
         /// </summary>

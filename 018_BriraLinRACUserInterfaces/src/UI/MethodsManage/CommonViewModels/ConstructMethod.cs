@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels
 {
@@ -12,6 +13,31 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels
         public ConstructMethod AllConstructMethods { get; set; }
 
         public string DefaultConstructMethod { get; set; }
+
+        /// <summary>
+        /// Takes the methods and params listed into the setting, keeping the templates it has already.
+        /// </summary>
+        public void MergeAddFrom(TemplateMethodsViewModel methods, TemplateParamsViewModel parameters)
+        {
+            foreach (var template in methods.AllMethods.Concat(parameters.AllMethods))
+            {
+                var code = template.Code.Split('_')[1];
+                if (!enableConfigs.ContainsKey(code))
+                    SetMethodEnableConfig(code, template.IsEnable);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the setting with the methods and params listed (their enabled states and default).
+        /// </summary>
+        public void MergeRemoveFrom(TemplateMethodsViewModel methods, TemplateParamsViewModel parameters)
+        {
+            enableConfigs.Clear();
+            AllConstructMethods = null;
+            DefaultConstructMethod = null;
+            methods.Save(this);
+            parameters.Save(this);
+        }
 
         public void SetMethodEnableConfig(string code, bool isEnable)
         {

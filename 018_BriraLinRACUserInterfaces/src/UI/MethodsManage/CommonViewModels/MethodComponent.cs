@@ -33,5 +33,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.CommonViewModels
         public string UpholdName { get; set; }
 
         internal ConstructMethod MethodSetting { get; set; }
+
+        /// <summary>
+        /// Whether the component's methods were changed since the tree was built.
+        /// </summary>
+        public bool IsModified { get; set; }
+
+        public MethodComponent GetAbstractComponent()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// The component's topmost ancestor (its group).
+        /// </summary>
+        public MethodComponent GetRootNode()
+        {
+            var node = this;
+            while (node.Parent != null)
+                node = node.Parent;
+            return node;
+        }
     }
 }

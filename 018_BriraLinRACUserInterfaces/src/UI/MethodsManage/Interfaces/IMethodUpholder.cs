@@ -38,6 +38,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces
 
         IMethodManageParent MethodManageParent { get; }
 
+        /// <summary>
+        /// The methods and params lists the manager edits, handed to the upholder.
+        /// </summary>
+        void SetMethods(TemplateMethodsViewModel methods);
+
+        void SetParams(TemplateParamsViewModel parameters);
+
         ObservableCollection<SelectableTreeNode> GetComponentTreeNodes();
 
         /// <summary>

@@ -11,6 +11,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewModels
         /// </summary>
         private readonly QdTemplate qd = new QdTemplate();
 
+        /// <summary>
+        /// Whether one component alone is managed.
+        /// </summary>
+        public bool ManageSingle
+        {
+            get { return ComponentNodes != null && ComponentNodes.Count == 1; }
+        }
+
         private bool isWorking;
 
         /// <summary>
