@@ -670,5 +670,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Paint,
         Curtainwall = ArchCurtainWall,
         curtainwallframe = ArchCurtainGrid,
+
+        // The method manager's component tree: a node whose component keeps model method templates, and one
+        // whose component keeps parameter method templates.
+        Model = 92001,
+        Parameter,
     }
 }

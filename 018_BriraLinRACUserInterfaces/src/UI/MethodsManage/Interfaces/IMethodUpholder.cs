@@ -24,6 +24,27 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.Interfaces
 
         IMethodTemplateManager MethodTemplateManager { get; }
 
+        /// <summary>
+        /// The method managed (a work-quantity method is managed through its calculation method).
+        /// </summary>
+        Method Method { get; }
+
+        /// <summary>
+        /// The component type whose methods are managed.
+        /// </summary>
+        ComponentType ComponentType { get; set; }
+
+        IList<TemplateBase> AllParams { get; set; }
+
+        IMethodManageParent MethodManageParent { get; }
+
+        /// <summary>
+        /// The methods and params lists the manager edits, handed to the upholder.
+        /// </summary>
+        void SetMethods(TemplateMethodsViewModel methods);
+
+        void SetParams(TemplateParamsViewModel parameters);
+
         ObservableCollection<SelectableTreeNode> GetComponentTreeNodes();
 
         /// <summary>
