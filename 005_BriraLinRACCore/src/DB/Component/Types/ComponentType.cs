@@ -673,7 +673,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
 
         // The method manager's component tree: a node whose component keeps model method templates, and one
         // whose component keeps parameter method templates.
-        Model = 92001,
+        Model = 93001,
         Parameter,
     }
 }
