@@ -8,6 +8,7 @@ using BriraLin.Framework;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Rules;
+using Component = BriraLin.RAC.Core.DB.Component.Instances.ModelInstance;
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     /// <summary>
     /// Registered under NVKGZV; same recording as NVKTZV but derives from BaseQiangCalculator.
