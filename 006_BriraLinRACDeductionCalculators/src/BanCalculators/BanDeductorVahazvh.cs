@@ -26,8 +26,8 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
         if (nakladnieDvereVorota.Count > 0)        {
           var voidsSegments = i.Geom2.FindVoidsInFaces(nakladnieDvereVorota);
           if (voidsSegments.Count > 0)  {
-            var element = i.ElementHandlesCache[(int)i.Options.Component.Id].GetSolid();
-            ICollection<IList<BriraLin.RAC.Core.DB.Geometry.RacSegment>> hostSegmentsCollection = voidsSegments.Keys;
+            var element = i.ElementHandlesCache[i.Options.Component.Id].GetSolid();
+            ICollection<IList<RacSegment>> hostSegmentsCollection = voidsSegments.Keys;
             foreach (var hostSegments in hostSegmentsCollection){
               // Voids found in each host face segment are deleted from the element solid before
               // the openings are deducted.

@@ -29,7 +29,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
  	        var racGeometryHost = i.Geom.Clone();            
             ICollection<IList<RacSegment>> hostSegmentsCollection = voidsSegments.Keys;
             foreach (var hostSegments in hostSegmentsCollection){                
-                var element = i.ElementHandlesCache[(int)i.Options.Component.Id].GetSolid();
+                var element = i.ElementHandlesCache[i.Options.Component.Id].GetSolid();
                 }
               }
             }

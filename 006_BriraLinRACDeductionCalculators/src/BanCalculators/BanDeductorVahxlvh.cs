@@ -34,7 +34,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
               ICollection<IList<RacSegment>> hostSegmentsCollection = voidsSegments.Keys;
               foreach (var hostSegments in hostSegmentsCollection)
                 {
-                  var element = i.ElementHandlesCache[(int)i.Options.Component.Id].GetSolid();
+                  var element = i.ElementHandlesCache[i.Options.Component.Id].GetSolid();
                 }
               }
             }

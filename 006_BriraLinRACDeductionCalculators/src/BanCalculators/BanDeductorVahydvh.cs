@@ -28,7 +28,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
             if (voidsSegments.Count > 0){
               ICollection<IList<RacSegment>> hostSegmentsCollection = voidsSegments.Keys;
               foreach (var hostSegments in hostSegmentsCollection){
-                var element = i.ElementHandlesCache[(int)i.Options.Component.Id].GetSolid();
+                var element = i.ElementHandlesCache[i.Options.Component.Id].GetSolid();
               }
             }
           }

@@ -10,7 +10,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
     /// <summary>
     /// 板扣减的基类：板的体积减去穿过它的柱和板上的洞口所占的体积。
     /// </summary>
-    public class BaseBanDeductionCalculator : BaseDeductionCalculator
+    public partial class BaseBanDeductionCalculator : BaseDeductionCalculator
     {
         /// <summary>
         /// 板中要扣的构件：柱、板洞。

@@ -26,7 +26,13 @@ namespace BriraLin.RvtWrapper.Core.DB
         /// Intersection of the two solids resulting in a solid whose volume 
         /// is the overlapping region of the two original solids.
         /// </summary>
-        Intersect = 2
+        Intersect = 2,
+
+        /// <summary>
+        /// Difference of the two solids, where voids of the second solid that have a vertex on the
+        /// boundary of the first are taken out as well.
+        /// </summary>
+        DeleteVoidsWithVertexOnBoundary = 3
 
     }
 }

@@ -48,7 +48,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     }
 
     /// <summary>Geometric relations of components to one host.</summary>
-    public class ComponentGeometryQueries
+    public partial class ComponentGeometryQueries
     {
         private readonly ModelInstance _host;
 

@@ -523,6 +523,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         QK = Null,
         ZuanKong = Null,
         CurtainWallInnerPanel = Null,
+        CurtainWall = Null,
         STXYZAF = Null,
         YJGDJBS = Null,
         YJGZHUA = Null,

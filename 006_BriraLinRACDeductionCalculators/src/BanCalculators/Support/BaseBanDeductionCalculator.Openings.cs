@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+    /// <summary>
+    /// The openings of a wall taken out of its volume: each opening's solid cut from the wall, on the
+    /// options' result; when the engine names one component, that one alone if it is listed.
+    /// </summary>
+    public partial class BaseBanDeductionCalculator
+    {
+        /// <summary>
+        /// Cuts the openings out of the host. The boundary mode cuts the same solid (what lies of an
+        /// opening inside the host is taken out either way).
+        /// </summary>
+        protected void BanDeductOpenings(CalculatorOptions i, IList<ModelInstance> openings, BooleanOperationsType mode = BooleanOperationsType.Difference)
+        {
+            DeductListed(i, openings, null);
+        }
+
+        /// <summary>Takes the components to deduct (GetDeductComponents) out of the host, recorded under the key.</summary>
+        protected void RemoveHost(CalculatorOptions i, string key)
+        {
+            DeductListed(i, GetDeductComponents(i), key);
+        }
+
+        /// <summary>Doors and gates (a gate is a door here).</summary>
+        protected bool IsOverlayDoorOrGate(ModelInstance component)
+        {
+            return component != null && component.ComponentType == ComponentType.Men;
+        }
+
+        /// <summary>Lintels, cast in place or precast.</summary>
+        protected bool IsGirdListed(ModelInstance component)
+        {
+            return component != null && (component.ComponentType == ComponentType.GuoLiang || component.ComponentType == ComponentType.YuZhiGuoLiang);
+        }
+
+        /// <summary>Whether the host is marked with the criterion (its parameter of that name set).</summary>
+        protected bool InGarazvorigCriterion(CalculatorOptions i, ComponentCSKType criterion)
+        {
+            return i.BaseComponent != null && i.BaseComponent.GetNamedNumber(criterion.ToString()) != 0.0;
+        }
+
+        private void DeductListed(CalculatorOptions i, IList<ModelInstance> components, string key)
+        {
+            var named = i.DeductComponent;
+            var listed = (components ?? new List<ModelInstance>()).Where(c => c != null && (named == null || c.Id == named.Id)).ToList();
+            foreach (var component in listed)
+            {
+                i.DeductComponent = component;
+                try
+                {
+                    base.DedcutCompoent(i, i.Result, key, false);
+                }
+                finally
+                {
+                    i.DeductComponent = named;
+                }
+            }
+        }
+    }
+}
