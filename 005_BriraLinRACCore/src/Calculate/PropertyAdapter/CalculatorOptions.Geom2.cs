@@ -95,3 +95,15 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>Where a deduction reports what it took out: the calculated instance's journal.</summary>
+        public CalculationJournal ReportData
+        {
+            get { return new CalculationJournal(this); }
+        }
+    }
+}

@@ -65,3 +65,37 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
         }
     }
 }
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+    /// <summary>The deduction width and its report.</summary>
+    public partial class BaseBanDeductionCalculator
+    {
+        /// <summary>Reads the numbers of the components' parameters.</summary>
+        protected DeductionParameters DHelper
+        {
+            get { return new DeductionParameters(); }
+        }
+
+        /// <summary>The factor of the deduction width (the parameter's value; none below 0).</summary>
+        protected double GetDeductionWidth(double width)
+        {
+            return width < 0.0 ? 0.0 : width;
+        }
+
+        /// <summary>Writes the area taken out to the calculated instance's journal.</summary>
+        protected void WriteDeductionReport(CalculationJournal report, double area)
+        {
+            report.WriteJournal("DeductionArea=" + area.ToString(System.Globalization.CultureInfo.InvariantCulture), 0);
+        }
+
+        protected class DeductionParameters
+        {
+            /// <summary>The number of the component's parameter (0 without it or without a component).</summary>
+            public double GetDoubleParameter(string name, ModelInstance component)
+            {
+                return component == null ? 0.0 : component.GetNamedNumber(name);
+            }
+        }
+    }
+}

@@ -118,6 +118,13 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public string Name { get; private set; }
 
         public InstanceParameterValue Value { get; private set; }
+
+        /// <summary>The value as a number (its leading number, 0 without one).</summary>
+        public double AsDouble()
+        {
+            var match = System.Text.RegularExpressions.Regex.Match(StringValue ?? string.Empty, @"-?\d+(\.\d+)?");
+            return match.Success ? double.Parse(match.Value, System.Globalization.CultureInfo.InvariantCulture) : 0.0;
+        }
     }
 
     public class InstanceParameterValue
