@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The calculation being run: the property calculated (null without one).</summary>
+        public CalculationOperation OperationObject
+        {
+            get { return PropertyItem == null ? null : new CalculationOperation(PropertyItem.Key ?? PropertyItem.Name); }
+        }
+
+        /// <summary>The data of the components of the current model.</summary>
+        public RelativeDataSource ModelSource
+        {
+            get { return new RelativeDataSource(); }
+        }
+    }
+
+    /// <summary>A calculation and the property (attribute) it gives.</summary>
+    public class CalculationOperation
+    {
+        public CalculationOperation(string attribute)
+        {
+            ParameterSource = new OperationParameter { Attribute = attribute };
+        }
+
+        public OperationParameter ParameterSource { get; private set; }
+    }
+
+    public class OperationParameter
+    {
+        public string Attribute { get; set; }
+    }
+
+    /// <summary>The data of the model's components: their element parameters by name.</summary>
+    public class RelativeDataSource
+    {
+        /// <summary>The data of the related component with the id (null when the model has none such).</summary>
+        public RelativeData GetRelativeData(ModelInstance component, Guid relativeId)
+        {
+            var relative = CurrentModel.Instances.FirstOrDefault(c => c.Id == relativeId);
+            if (relative == null)
+            {
+                return null;
+            }
+            var parameters = relative.Instance == null || relative.Instance.Parameters == null ? new List<IParameter>() : relative.Instance.Parameters.Where(p => p.Definition != null).ToList();
+            return new RelativeData(parameters.Select(p => new RelativeDataDetail(p.Definition.Name, p.StorageType == StorageType.Double ? (object)p.AsDouble() : p.AsString())).ToList());
+        }
+    }
+
+    public class RelativeData
+    {
+        public RelativeData(IList<RelativeDataDetail> details)
+        {
+            DataDetails = details;
+        }
+
+        public IList<RelativeDataDetail> DataDetails { get; private set; }
+    }
+
+    public class RelativeDataDetail
+    {
+        public RelativeDataDetail(string attribute, object value)
+        {
+            Attribute = attribute;
+            Value = value;
+        }
+
+        public string Attribute { get; private set; }
+        public object Value { get; private set; }
+    }
+}
+
+namespace BriraLin.RAC.Core.DB.Component.Instances
+{
+    public partial class ModelInstance
+    {
+        /// <summary>The component the instance is related to: the one its element is hosted by (null when none).</summary>
+        public ModelInstance Relative
+        {
+            get
+            {
+                var familyInstance = Instance as BriraLin.RvtWrapper.Core.DB.IFamilyInstance;
+                var host = familyInstance == null ? null : familyInstance.Host;
+                return host == null ? null : CurrentModel.Instances.FirstOrDefault(i => i.Instance != null && i.Instance.Id.IntegerValue == host.Id.IntegerValue);
+            }
+        }
+    }
+}
