@@ -38,7 +38,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
                 if (m.GetType().FullName.Equals("BriraLin.RAC.Core.DB.Component.Instances.GroupInstance"))
                 {
                     // A group is kept only when IsForParts compares equal to true.
-                    if ((m as GroupInstance).Resource.IsForParts == true)
+                    if (((object)m as GroupInstance).Resource.IsForParts == true)
                         models.Add(m);
                 }
                 else

@@ -39,7 +39,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
                 {
                     // A group is kept only when IsForParts compares equal to true. Any other value
                     // drops it from the deduction list.
-                    if ((m as GroupInstance).Resource.IsForParts == true)
+                    if (((object)m as GroupInstance).Resource.IsForParts == true)
                         models.Add(m);
                 }
                 else
