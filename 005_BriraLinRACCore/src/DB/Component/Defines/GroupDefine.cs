@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace BriraLin.RAC.Core.DB.Component.Defines
 {
-    public class GroupDefine
+    public partial class GroupDefine
     {
         public Guid Id { get; set; }
         public Guid LayerId { get; set; }

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// <summary>
     /// 二级分组类。
     /// </summary>
-    public class GroupInstance
+    public partial class GroupInstance
     {
         private Guid m_id; // 二级分组Id
         private string m_revitId; // Revit分组Id
