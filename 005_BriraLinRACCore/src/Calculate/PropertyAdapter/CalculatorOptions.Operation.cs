@@ -92,3 +92,29 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        private DeductionOptionComponent _optionComponent;
+
+        /// <summary>The property maps of the current model (null without a model).</summary>
+        public BriraLin.RAC.Core.Core.Property.IPropertyManager PropertyManager
+        {
+            get { return CurrentModel.Model == null ? null : CurrentModel.Model.ComponentPropertyMgr; }
+        }
+
+        /// <summary>How the component's deduct components are gathered (over its own storey unless set).</summary>
+        public DeductionOptionComponent OptionComponent
+        {
+            get { return _optionComponent ?? (_optionComponent = new DeductionOptionComponent()); }
+            set { _optionComponent = value; }
+        }
+    }
+
+    public class DeductionOptionComponent
+    {
+        public ModelInstanceType InstanceType { get; set; }
+    }
+}

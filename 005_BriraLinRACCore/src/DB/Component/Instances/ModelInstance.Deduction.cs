@@ -1049,6 +1049,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// <summary>
         /// The value as T (numbers converted), or the default when absent or not convertible.
         /// </summary>
+        /// <summary>The value as T, or T's default.</summary>
+        public T GetValue<T>()
+        {
+            return GetValue(default(T));
+        }
+
         public T GetValue<T>(T defaultValue)
         {
             if (Value is T)

@@ -524,6 +524,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         ZuanKong = Null,
         CurtainWallInnerPanel = Null,
         CurtainWall = Null,
+        MEMBER = Null,
+        GENERICMODEL = Null,
         STXYZAF = Null,
         YJGDJBS = Null,
         YJGZHUA = Null,
