@@ -26,7 +26,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             var buildComponent = i.Component;
             // A child is kept if either test holds. IsDeleted must be exactly 1 to count. ToList
             // returns a new list, which is empty when no child matches.
-            return buildComponent.Children.Where(t => t.ConstructType == ConstructType.包括在定额内容中 || t.IsDeleted == 1).ToList();
+            return buildComponent.Children.Where(t => t.ConstructType == ConstructType.包括在定额内容中 || t.IsDeleted).ToList();
         }
     }
 }

@@ -118,3 +118,68 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public ModelInstanceType InstanceType { get; set; }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The project being calculated (the current model; null without one).</summary>
+        public BriraLin.RAC.Core.Core.RevitModel.IRevitModel RacProject
+        {
+            get { return CurrentModel.Model; }
+        }
+
+        /// <summary>The property being calculated, as the scope of the component it belongs to.</summary>
+        public PropertyScopeSource PreProperty
+        {
+            get { return new PropertyScopeSource(this); }
+        }
+    }
+
+    public class PropertyScopeSource
+    {
+        private readonly CalculatorOptions _options;
+
+        public PropertyScopeSource(CalculatorOptions options)
+        {
+            _options = options;
+        }
+
+        /// <summary>The scope of the property in the project: the component type it is calculated for.</summary>
+        public PropertyScope Scope(BriraLin.RAC.Core.Core.RevitModel.IRevitModel project)
+        {
+            return new PropertyScope(_options.PropertyItem != null ? _options.PropertyItem.TypeId
+                : _options.CurrentInstance != null ? _options.CurrentInstance.ComponentType : DB.Component.Types.ComponentType.Null);
+        }
+    }
+
+    public class PropertyScope
+    {
+        private readonly DB.Component.Types.ComponentType _type;
+
+        public PropertyScope(DB.Component.Types.ComponentType type)
+        {
+            _type = type;
+        }
+
+        /// <summary>The system component of the scope's type.</summary>
+        public BriraLin.RAC.Core.DB.Parameter.SysComponent Component(BriraLin.RAC.Core.Core.RevitModel.IRevitModel project)
+        {
+            return new BriraLin.RAC.Core.DB.Parameter.SysComponent(_type);
+        }
+    }
+}
+
+namespace BriraLin.RAC.Core.DB.Parameter
+{
+    /// <summary>A system component: the component type a property scope stands for.</summary>
+    public class SysComponent
+    {
+        public SysComponent(DB.Component.Types.ComponentType type)
+        {
+            Type = type;
+        }
+
+        public DB.Component.Types.ComponentType Type { get; private set; }
+    }
+}
