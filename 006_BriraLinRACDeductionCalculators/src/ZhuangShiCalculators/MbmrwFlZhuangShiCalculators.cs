@@ -136,7 +136,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // Returns a single-item list holding only the JianZhu_QiangMianMoHui model of the
             // current project; no other component type is deducted by this calculator. A null
             // lookup result is added as is.
-            modelList.Add(i.Entity.DBClient.GetModelInstance(ComponentType.JianZhu_QiangMianMoHui, i.Entity.ProjectID));
+            modelList.Add(i.ProjectEntity.DBClient.GetModelInstance(ComponentType.JianZhu_QiangMianMoHui, i.ProjectEntity.ProjectID));
             return modelList;
         }
 

@@ -183,3 +183,49 @@ namespace BriraLin.RAC.Core.DB.Parameter
         public DB.Component.Types.ComponentType Type { get; private set; }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The project calculated and the store of its components.</summary>
+        public ProjectEntity ProjectEntity
+        {
+            get { return new ProjectEntity(CurrentModel.Model); }
+        }
+    }
+
+    public class ProjectEntity
+    {
+        public ProjectEntity(BriraLin.RAC.Core.Core.RevitModel.IRevitModel model)
+        {
+            ProjectID = model == null ? Guid.Empty : model.Id;
+            DBClient = new ProjectComponents(model);
+        }
+
+        public Guid ProjectID { get; private set; }
+
+        public ProjectComponents DBClient { get; private set; }
+    }
+
+    /// <summary>The components of a project.</summary>
+    public class ProjectComponents
+    {
+        private readonly BriraLin.RAC.Core.Core.RevitModel.IRevitModel _model;
+
+        public ProjectComponents(BriraLin.RAC.Core.Core.RevitModel.IRevitModel model)
+        {
+            _model = model;
+        }
+
+        /// <summary>The first component of the type in the project (null when it has none, or is not the one open).</summary>
+        public ModelInstance GetModelInstance(DB.Component.Types.ComponentType type, Guid projectId)
+        {
+            if (_model == null || _model.Id != projectId)
+            {
+                return null;
+            }
+            return CurrentModel.Instances.FirstOrDefault(c => c.ComponentType == type);
+        }
+    }
+}
