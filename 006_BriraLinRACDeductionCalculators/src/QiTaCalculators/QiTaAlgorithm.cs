@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
 {
@@ -96,7 +97,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
                 var csd = new OneProp(MajorComponentType.Length);
                 foreach (var item in instance.RvtElements)
                 {
-                    var csdd = (item as BriraLin.RAC.Core.RvtWrapper.Element).GetProperty(BuiltInParameter.CURVE_ELEM_LENGTH).AsDouble();
+                    var csdd = (item as RvtElement).GetProperty(BuiltInParameter.CURVE_ELEM_LENGTH).AsDouble();
                     csd.AddValue(csdd);
                 }
                 var s = csd;
@@ -183,7 +184,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiTaCalculators
             {
                 // Reads TOP_CURVE_IS_REFLINE_DONTCARE as a double from each element of the current
                 // instance, whatever the instance's model type.
-                var csdd = (item as BriraLin.RAC.Core.RvtWrapper.Element).GetProperty(BuiltInParameter.TOP_CURVE_IS_REFLINE_DONTCARE).AsDouble();
+                var csdd = (item as RvtElement).GetProperty(BuiltInParameter.TOP_CURVE_IS_REFLINE_DONTCARE).AsDouble();
                 csd.AddValue(csdd);
             }
 

@@ -229,3 +229,33 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The component being calculated (CurrentInstance).</summary>
+        public ModelInstance CurrentModelInstance
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>The component being calculated (CurrentInstance).</summary>
+        public ModelInstance CurrentComponentInstance
+        {
+            get { return CurrentInstance; }
+        }
+
+        /// <summary>The document the calculated component's element is in (null without one).</summary>
+        public IDocument RvtDocOperator
+        {
+            get { return CurrentInstance == null || CurrentInstance.Instance == null ? null : CurrentInstance.Instance.Document; }
+        }
+
+        /// <summary>The application the calculation runs in, as the calculated component sees it.</summary>
+        public InputApplication AppOptions
+        {
+            get { return new InputApplication(CurrentInstance); }
+        }
+    }
+}
