@@ -10,5 +10,11 @@ namespace BriraLin.RAC.DeductionCalculators
         {
             return items == null || !items.Any();
         }
+
+        /// <summary>Whether the list holds something.</summary>
+        public static bool IsNotNullOrEmpty<T>(this IEnumerable<T> items)
+        {
+            return !items.IsNullOrEmpty();
+        }
     }
 }

@@ -65,3 +65,16 @@ namespace BriraLin.RAC.Core.DB.Property
         }
     }
 }
+
+namespace BriraLin.RAC.Core.DB.Property
+{
+    public partial class InterResult
+    {
+        /// <summary>The component's volume left (Volume).</summary>
+        public double CompoentVolumn
+        {
+            get { return Volume; }
+            set { Volume = value; }
+        }
+    }
+}

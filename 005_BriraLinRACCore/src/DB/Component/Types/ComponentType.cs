@@ -525,6 +525,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         CurtainWallInnerPanel = Null,
         CurtainWall = Null,
         MEMBER = Null,
+        CSSX = Null,
         GENERICMODEL = Null,
         STXYZAF = Null,
         YJGDJBS = Null,
