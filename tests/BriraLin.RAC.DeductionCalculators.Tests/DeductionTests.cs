@@ -167,6 +167,22 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         }
 
         [Fact]
+        public void WallOpeningsCutAreTheDoorsItHosts()
+        {
+            var door = Instance(ComponentType.Men, "D1");
+            var wall = Instance(ComponentType.Qiang, "W1", door, Instance(ComponentType.Zhu, "C1"));
+
+            var calculator = _factory.GetProduct(ComponentType.Wall, "VAHGLVH");
+
+            // Listed by the engine, the column brings the run over the wall's openings, once.
+            var result = calculator.Calculate(new CalculatorOptions { ModelInstance = wall }, 6000.0 * 200.0 * 3000.0);
+            var doorAlone = calculator.Calculate(new CalculatorOptions { ModelInstance = wall, DeductComponent = door }, 6000.0 * 200.0 * 3000.0);
+
+            Assert.True(doorAlone.Value < 6000.0 * 200.0 * 3000.0);
+            Assert.Equal(doorAlone.Value, result.Value, 1);
+        }
+
+        [Fact]
         public void FinishThatDoesNotDeductFails()
         {
             var door = Instance(ComponentType.Men, "D1");

@@ -15,6 +15,8 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public static InterResult Calculate(this IDeductionCalculator calculator, CalculatorOptions options, double value)
         {
             var result = new InterResult(value) { Instance = options.CurrentInstance };
+            // A calculator that deducts on the options' result deducts on the one handed back.
+            options.InterResult = options.InterResult ?? result;
             var components = options.DeductComponent == null ? calculator.GetDeductComponents(options) : null;
             if (components == null || components.Count == 0)
             {

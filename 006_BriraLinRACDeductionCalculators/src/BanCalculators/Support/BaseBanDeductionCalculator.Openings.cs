@@ -49,7 +49,28 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
         private void DeductListed(CalculatorOptions i, IList<ModelInstance> components, string key)
         {
             var named = i.DeductComponent;
-            var listed = (components ?? new List<ModelInstance>()).Where(c => c != null && (named == null || c.Id == named.Id)).ToList();
+            var listed = (components ?? new List<ModelInstance>()).Where(c => c != null).ToList();
+            if (named != null && !listed.Any(c => c.Id == named.Id))
+            {
+                // The engine names the components this calculator lists, one per call, and none of
+                // them is one this deduction takes: with the first of them, the deduction runs once
+                // over all the components meeting the host.
+                var first = (GetDeductComponents(i) ?? new List<ModelInstance>()).FirstOrDefault();
+                if (first != null && first.Id == named.Id)
+                {
+                    i.DeductComponent = null;
+                    try
+                    {
+                        DedcutCompoent(i, i.Result);
+                    }
+                    finally
+                    {
+                        i.DeductComponent = named;
+                    }
+                }
+                return;
+            }
+            listed = named == null ? listed : listed.Where(c => c.Id == named.Id).ToList();
             foreach (var component in listed)
             {
                 i.DeductComponent = component;
