@@ -11,6 +11,15 @@ namespace BriraLin.RAC.DeductionCalculators
             return items == null || !items.Any();
         }
 
+        /// <summary>Adds the items at the end of the list, in their order.</summary>
+        public static void AddRange<T>(this LinkedList<T> list, IEnumerable<T> items)
+        {
+            foreach (var item in items)
+            {
+                list.AddLast(item);
+            }
+        }
+
         /// <summary>Whether the list holds something.</summary>
         public static bool IsNotNullOrEmpty<T>(this IEnumerable<T> items)
         {
