@@ -6,7 +6,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// The element instance of a component, as the NVK* wall deductions name it: a model instance
     /// of that kind (the model makes none, so their casts to it give null and they deduct nothing).
     /// </summary>
-    public class Instance : ModelInstance
+    public partial class Instance : ModelInstance
     {
     }
 }

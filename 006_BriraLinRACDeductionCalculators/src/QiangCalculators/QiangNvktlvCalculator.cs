@@ -10,6 +10,7 @@ using BriraLin.Framework;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Rules;
+using Component = BriraLin.RAC.Core.DB.Component.Instances.ModelInstance;
 
 namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     /// <summary>
