@@ -259,3 +259,21 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The id of the project calculated (empty without one).</summary>
+        public Guid ProjectID
+        {
+            get { return CurrentModel.Model == null ? Guid.Empty : CurrentModel.Model.Id; }
+        }
+
+        /// <summary>What the calculated component belongs to: its storey (its level's id; null without one).</summary>
+        public string GetBelongItem()
+        {
+            return CurrentInstance == null ? null : CurrentInstance.LevelID;
+        }
+    }
+}

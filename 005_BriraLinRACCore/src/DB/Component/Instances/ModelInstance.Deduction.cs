@@ -1135,6 +1135,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             _instance = instance;
         }
 
+        /// <summary>The instance the key is of.</summary>
+        public ModelInstance Instance
+        {
+            get { return _instance; }
+        }
+
         public string Name
         {
             get { return _instance.ComponentDef == null ? _instance.Name : _instance.ComponentDef.Name; }
