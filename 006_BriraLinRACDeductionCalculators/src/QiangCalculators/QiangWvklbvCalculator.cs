@@ -14,7 +14,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
   /// </summary>
   [PartCreationPolicy(CreationPolicy.NonShared)]
   [ComponentExport(typeof(IDeductionCalculator), ComponentType.Wall, "WVKLBV")]
-  public class QiangWvklbvCalculator : BaseDeductionCalculator,
+  public partial class QiangWvklbvCalculator : BaseDeductionCalculator,
     IDeductionCalculator
   {
     /// <summary>
