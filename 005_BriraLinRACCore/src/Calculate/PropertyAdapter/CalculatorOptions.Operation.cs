@@ -277,3 +277,21 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The document of the component calculated (RvtDocOperator).</summary>
+        public IDocument doc_pro
+        {
+            get { return RvtDocOperator; }
+        }
+
+        /// <summary>The component calculated (CurrentInstance).</summary>
+        public ModelInstance JF
+        {
+            get { return CurrentInstance; }
+        }
+    }
+}

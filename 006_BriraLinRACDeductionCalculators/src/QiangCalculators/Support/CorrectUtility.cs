@@ -34,7 +34,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     }
 
     /// <summary>The walls a column's finish corrections go over.</summary>
-    public static class CorrectUtility
+    public static partial class CorrectUtility
     {
         /// <summary>
         /// The walls of the kind meeting the component being calculated (the branches the correction
