@@ -47,7 +47,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
           {
             // The cache is indexed by the component id cast to int, so a component missing from
             // the cache throws instead of being skipped.
-            var elementHandle = i.ElementHandlesCache[(int)component.Id];
+            var elementHandle = i.ElementHandlesCache[component.Id];
             var elementHandleSolid = elementHandle.GetSolid();
             if (IsScreenSystem(component))
             {

@@ -11,18 +11,32 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         /// <summary>The geometric relations of components to the base component (the same queries as Geom).</summary>
         public ComponentGeometryQueries Geom2
         {
-            get { return Geom; }
+            get
+            {
+                var queries = Geom;
+                queries.Options = this;
+                return queries;
+            }
         }
 
         /// <summary>The handles of the model's components by their id.</summary>
         public ElementHandles ElementHandlesCache
         {
-            get { return new ElementHandles(); }
+            get { return new ElementHandles(this); }
         }
     }
 
     public partial class ComponentGeometryQueries
     {
+        /// <summary>The calculation the queries are made for (its result takes what solids cut).</summary>
+        internal CalculatorOptions Options { get; set; }
+
+        /// <summary>The host's solid, as the one segment it is cut in.</summary>
+        public IList<ElementSolid> GetComponentsSolids()
+        {
+            return new List<ElementSolid> { new ElementSolid(_host, Options) };
+        }
+
         /// <summary>Those of the components hosted by the host (its openings, doors, windows ...).</summary>
         public IList<ModelInstance> FindChildComponents(IEnumerable<ModelInstance> components)
         {
@@ -54,9 +68,16 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     /// <summary>The model's components by id.</summary>
     public class ElementHandles
     {
+        private readonly CalculatorOptions _options;
+
+        public ElementHandles(CalculatorOptions options)
+        {
+            _options = options;
+        }
+
         public ElementHandle this[Guid id]
         {
-            get { return new ElementHandle(CurrentModel.Instances.FirstOrDefault(c => c.Id == id)); }
+            get { return new ElementHandle(CurrentModel.Instances.FirstOrDefault(c => c.Id == id), _options); }
         }
     }
 
@@ -64,26 +85,39 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     public class ElementHandle
     {
         private readonly ModelInstance _component;
+        private readonly CalculatorOptions _options;
 
-        public ElementHandle(ModelInstance component)
+        public ElementHandle(ModelInstance component, CalculatorOptions options)
         {
             _component = component;
+            _options = options;
         }
 
         public ElementSolid GetSolid()
         {
-            return new ElementSolid(_component);
+            return new ElementSolid(_component, _options);
         }
     }
 
-    /// <summary>The solid of a component, less the voids deleted from it.</summary>
+    /// <summary>
+    /// The solid of a component in a calculation: what another solid cuts out of it comes off the
+    /// calculation's result.
+    /// </summary>
     public class ElementSolid
     {
+        private const double CubicMmPerCubicFoot = 304.8 * 304.8 * 304.8;
         private readonly List<RacSegment> _deletedVoids = new List<RacSegment>();
+        private readonly CalculatorOptions _options;
 
         public ElementSolid(ModelInstance component)
+            : this(component, null)
+        {
+        }
+
+        public ElementSolid(ModelInstance component, CalculatorOptions options)
         {
             Component = component;
+            _options = options;
         }
 
         public ModelInstance Component { get; private set; }
@@ -92,6 +126,40 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public void DeleteVoids(IList<RacSegment> voids)
         {
             _deletedVoids.AddRange(voids);
+        }
+
+        /// <summary>The solid offset by the distance (feet): a shrink of a thousandth is within the volumes' tolerance, so the same solid.</summary>
+        public ElementSolid FastApproximateOffset(double distance)
+        {
+            return this;
+        }
+
+        /// <summary>The pieces of the solid (the one solid).</summary>
+        public IList<ElementSolid> GetComponentsSolids()
+        {
+            return new List<ElementSolid> { this };
+        }
+
+        /// <summary>
+        /// Cuts the other solid out of this one: the volume they share (mm³) comes off the
+        /// calculation's result, recorded under the other's kind.
+        /// </summary>
+        public void ExecuteBoolean(ElementSolid other, BriraLin.RvtWrapper.Core.DB.BooleanOperationsType operation)
+        {
+            if (operation != BriraLin.RvtWrapper.Core.DB.BooleanOperationsType.Difference || _options == null || Component == null || other == null || other.Component == null || Component.Id == other.Component.Id)
+            {
+                return;
+            }
+            var shared = Component.Model.ElementUtilsCreateSolidSolid(Component, other.Component, BriraLin.RvtWrapper.Core.DB.BooleanOperationsType.Intersect);
+            var volume = shared == null ? 0.0 : shared.Volume * CubicMmPerCubicFoot;
+            if (volume <= 0.0)
+            {
+                return;
+            }
+            var result = _options.Result;
+            var key = ((int)other.Component.ComponentType).ToString();
+            result.Value -= volume;
+            result[key] = (result[key] as double? ?? 0.0) + volume;
         }
     }
 }

@@ -120,3 +120,19 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
         }
     }
 }
+
+namespace BriraLin.RAC.DeductionCalculators.BanCalculators
+{
+    /// <summary>The light-transmitting parts of complex walls.</summary>
+    public partial class BaseBanDeductionCalculator
+    {
+        /// <summary>Which of the listed components are cut now (all when not set).</summary>
+        protected System.Func<ModelInstance, bool> AmIUnderway { get; set; }
+
+        /// <summary>Light-transmitting parts: windows and curtain-wall doors.</summary>
+        protected bool IsDeductListed(ModelInstance component)
+        {
+            return component != null && (component.ComponentType == ComponentType.Chuang || component.ComponentType == ComponentType.Curtain_Wall_Door);
+        }
+    }
+}
