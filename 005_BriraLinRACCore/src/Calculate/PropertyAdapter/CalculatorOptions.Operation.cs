@@ -295,3 +295,25 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The components standing with the calculated one: those meeting it.</summary>
+        public StandingComponents StcResult
+        {
+            get { return new StandingComponents(CurrentModel.GetIntersectComponents(CurrentInstance)); }
+        }
+    }
+
+    public class StandingComponents
+    {
+        public StandingComponents(IList<ModelInstance> instances)
+        {
+            ModelInstances = instances;
+        }
+
+        public IList<ModelInstance> ModelInstances { get; private set; }
+    }
+}

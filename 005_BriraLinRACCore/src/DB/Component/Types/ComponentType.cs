@@ -526,6 +526,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         CurtainWall = Null,
         MEMBER = Null,
         CSSX = Null,
+        Skwqv = Null,
         GENERICMODEL = Null,
         STXYZAF = Null,
         YJGDJBS = Null,
