@@ -317,3 +317,15 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         public IList<ModelInstance> ModelInstances { get; private set; }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The building element calculated (CurrentInstance).</summary>
+        public ModelInstance BuildingElement
+        {
+            get { return CurrentInstance; }
+        }
+    }
+}
