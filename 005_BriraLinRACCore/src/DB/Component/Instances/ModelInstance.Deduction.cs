@@ -1049,6 +1049,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// <summary>
         /// The value as T (numbers converted), or the default when absent or not convertible.
         /// </summary>
+        /// <summary>The value as T, or T's default.</summary>
+        public T GetValue<T>()
+        {
+            return GetValue(default(T));
+        }
+
         public T GetValue<T>(T defaultValue)
         {
             if (Value is T)
@@ -1127,6 +1133,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public ComponentKey(ModelInstance instance)
         {
             _instance = instance;
+        }
+
+        /// <summary>The instance the key is of.</summary>
+        public ModelInstance Instance
+        {
+            get { return _instance; }
         }
 
         public string Name
