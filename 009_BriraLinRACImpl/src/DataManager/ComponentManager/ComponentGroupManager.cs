@@ -4,6 +4,7 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using ConstructType = BriraLin.RAC.Core.DB.Component.ConstructType;
 using System;
 using System.Linq;
 using System.Text;
