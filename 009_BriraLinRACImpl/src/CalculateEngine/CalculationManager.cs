@@ -531,7 +531,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         private BriraLin.RAC.Core.DB.Property.InterResult RunCalculation(CalculatorOptions options)
         {
             // 如果构件实例中的构件与至少一构件相交，则仍用相交算法
-            var calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance };
+            var calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance, Host = options.ModelInstance.Model.GetValue<ModelInstance>("HOST", null) };
             // The calculator receives fresh options that carry only the model instance; settings,
             // intersection solids and recursion flags on the incoming options are not passed to
             // it.

@@ -134,4 +134,31 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
         public PeizhishanCanshu PeizhishanCanshu { get; private set; }
     }
+
+    /// <summary>
+    /// A bay window's side light (glass in a frame, HasSD where the host's upper bead is glass): its frame's and
+    /// sash's materials and sizes, its frame kind and position, its glass area and kind and its thickness.
+    /// </summary>
+    public class PiaoBianGuang : SizedPiaoChuangPart
+    {
+        public bool HasSD { get; set; }
+
+        public string HdMaterial { get; set; }
+
+        public string ZzMaterial { get; set; }
+
+        public int PbgXkjz { get; set; }
+
+        public int PbgZkjz { get; set; }
+
+        public string Gzfl { get; set; }
+
+        public string Gzwz { get; set; }
+
+        public double Hdmj { get; set; }
+
+        public int Hdhblx { get; set; }
+
+        public double Houdu { get; set; }
+    }
 }

@@ -16,7 +16,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.PiaoChuang, "PBG")]
-    public class PiaoChuangPbgCalculator : BaseCalculator, IInitializationCalculator
+    public class PiaoChuangPbgCalculator : PiaoChuangCalculatorBase, IInitializationCalculator
     {
         #region IInitializationCalculator Members
         /// <summary>

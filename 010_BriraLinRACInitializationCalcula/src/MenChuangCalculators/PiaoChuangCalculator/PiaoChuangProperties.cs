@@ -46,6 +46,9 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// <summary>The frame kind.</summary>
         public static readonly PropertyItemType Gzfl = P("Gzfl");
 
+        /// <summary>The frame position.</summary>
+        public static readonly PropertyItemType Gzwz = P("Gzwz");
+
         public static class PiaoChuangQt
         {
             public static readonly PropertyItemType QtCpqh = P("QtCpqh");
@@ -97,6 +100,26 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             public static class DkInnerlIntObject
             {
                 public static readonly PropertyItemType DesignApp = P("DkDesignApp");
+            }
+        }
+
+        public static class PiaoChuangPbg
+        {
+            public static readonly PropertyItemType PbgHdgc = P("PbgHdgc");
+            public static readonly PropertyItemType PbgZzgc = P("PbgZzgc");
+            public static readonly PropertyItemType PbgXkjz = P("PbgXkjz");
+            public static readonly PropertyItemType PbgZkjz = P("PbgZkjz");
+            public static readonly PropertyItemType PbgHdmj = P("PbgHdmj");
+            public static readonly PropertyItemType PbgHdhblx = P("PbgHdhblx");
+            public static readonly PropertyItemType PbgHdcasxz = P("PbgHdcasxz");
+            public static readonly PropertyItemType PbgHdcldhdg = P("PbgHdcldhdg");
+            public static readonly PropertyItemType PbgHdcldhd = P("PbgHdcldhd");
+            public static readonly PropertyItemType PbgHdcljkd = P("PbgHdcljkd");
+            public static readonly PropertyItemType PbgHdcljgd = P("PbgHdcljgd");
+
+            public static class PbgInnerlIntObject
+            {
+                public static readonly PropertyItemType DesignApp = P("PbgDesignApp");
             }
         }
 
@@ -156,6 +179,14 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         }
 
         public static void AppendDynamicProp(this InterResult result, PropertyItemType item, object value)
+        {
+            result[item.PropName] = value;
+        }
+
+        /// <summary>
+        /// Records a property every bay window part has (frame kind, position, height) in the result.
+        /// </summary>
+        public static void AppendFixedProp(this InterResult result, PropertyItemType item, object value)
         {
             result[item.PropName] = value;
         }
