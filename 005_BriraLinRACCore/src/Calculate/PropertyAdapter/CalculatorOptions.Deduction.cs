@@ -251,6 +251,12 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             }
         }
 
+        /// <summary>The value named by the property (its name as text).</summary>
+        public object this[object property]
+        {
+            get { return this[property == null ? null : property.ToString()]; }
+        }
+
         /// <summary>The named value as a value of the given kind.</summary>
         public DeductPropertyValue this[PropertyType type, string name]
         {

@@ -23,6 +23,12 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return new DeductSubInstance(Component); }
         }
 
+        /// <summary>The component's wrapper object: its element.</summary>
+        public object RvtWrapperObj
+        {
+            get { return Component == null ? null : Component.Instance; }
+        }
+
         /// <summary>The inner parts a calculator found in the component, each to be calculated on.</summary>
         public List<CalculatorOptions> InnerCalculatorOptions
         {

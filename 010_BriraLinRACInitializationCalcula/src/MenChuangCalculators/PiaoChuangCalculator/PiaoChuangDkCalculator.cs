@@ -8,6 +8,7 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core.DB;
+using IFace = BriraLin.RAC.Core.DB.DbFace;
 
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator
@@ -17,7 +18,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.PiaoChuang, "DK")]
-    public class PiaoChuangDkCalculator : BaseCalculator, IInitializationCalculator
+    public class PiaoChuangDkCalculator : PiaoChuangCalculatorBase, IInitializationCalculator
     {
         #region IInitializationCalculator Members
         /// <summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 
@@ -160,5 +162,52 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         public int Hdhblx { get; set; }
 
         public double Houdu { get; set; }
+    }
+
+    /// <summary>
+    /// A top window (DkNumType 1: top-hung, 2: bottom-hung, 3: another) in its host: its opening, least area
+    /// (Maxmj), whether its glass area counts in the host's (IsHdmjltgs) and the back board lines laid in it.
+    /// </summary>
+    public class DingKongChuang : SizedPiaoChuangPart
+    {
+        public DingKongChuang()
+        {
+            BeiBanXianData = new BeiBanXianData();
+        }
+
+        public ModelInstance Host { get; set; }
+
+        public int DkCxfs { get; set; }
+
+        public int DkNumType { get; set; }
+
+        public double Maxmj { get; set; }
+
+        public bool IsHdmjltgs { get; set; }
+
+        public BeiBanXianData BeiBanXianData { get; private set; }
+    }
+
+    /// <summary>
+    /// The back board lines of a top window: their lengths and widths, and the parts laid along each kind of line
+    /// (none laid: empty).
+    /// </summary>
+    public class BeiBanXianData
+    {
+        public BeiBanXianData()
+        {
+            BanXianLengthList = new List<List<double>>();
+            BanXianWitdhList = new List<List<double>>();
+            BanXianLengthTypeDic = new Dictionary<int, List<string>>();
+            BanXianWitdhTypeDic = new Dictionary<int, List<string>>();
+        }
+
+        public List<List<double>> BanXianLengthList { get; private set; }
+
+        public List<List<double>> BanXianWitdhList { get; private set; }
+
+        public Dictionary<int, List<string>> BanXianLengthTypeDic { get; private set; }
+
+        public Dictionary<int, List<string>> BanXianWitdhTypeDic { get; private set; }
     }
 }

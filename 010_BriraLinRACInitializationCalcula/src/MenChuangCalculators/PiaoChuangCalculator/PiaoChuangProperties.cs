@@ -14,6 +14,11 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         }
 
         public string PropName { get; private set; }
+
+        public override string ToString()
+        {
+            return PropName;
+        }
     }
 
     /// <summary>
@@ -45,6 +50,9 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
         /// <summary>The frame kind.</summary>
         public static readonly PropertyItemType Gzfl = P("Gzfl");
+
+        /// <summary>The layer height the part stands on.</summary>
+        public static readonly PropertyItemType Cgst = P("Cgst");
 
         /// <summary>The frame position.</summary>
         public static readonly PropertyItemType Gzwz = P("Gzwz");
@@ -96,6 +104,8 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             public static readonly PropertyItemType DkCxfs = P("DkCxfs");
             public static readonly PropertyItemType DkType = P("DkType");
             public static readonly PropertyItemType DkNumType = P("DkNumType");
+            public static readonly PropertyItemType DkMinmj = P("DkMinmj");
+            public static readonly PropertyItemType DkHdmjltgs = P("DkHdmjltgs");
 
             public static class DkInnerlIntObject
             {
@@ -121,6 +131,11 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             {
                 public static readonly PropertyItemType DesignApp = P("PbgDesignApp");
             }
+        }
+
+        public static class PiaoChuangDk3
+        {
+            public static readonly PropertyItemType Uid = P("Dk3Uid");
         }
 
         public static class PiaoChuangSscm
