@@ -56,5 +56,10 @@ namespace BriraLin.RAC.Core
         public double X { get; private set; }
         public double Y { get; private set; }
         public double Z { get; private set; }
+
+        public BriraLin.RvtWrapper.Core.DB.XYZ ToXYZ()
+        {
+            return new BriraLin.RvtWrapper.Core.DB.XYZ(X, Y, Z);
+        }
     }
 }

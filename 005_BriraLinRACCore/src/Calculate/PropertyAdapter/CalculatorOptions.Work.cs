@@ -50,7 +50,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
     }
 
-    public class CalculationDocument
+    public partial class CalculationDocument
     {
         public SolidCreator SolidCreator
         {

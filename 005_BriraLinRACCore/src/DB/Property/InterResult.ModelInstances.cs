@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RvtWrapper.Core.DB;
@@ -17,6 +18,33 @@ namespace BriraLin.RAC.Core.DB.Property
             set { _booleanOperations = value; }
         }
 
+        private readonly Dictionary<DbIdxEnum, object> _geometryMap = new Dictionary<DbIdxEnum, object>();
+
+        /// <summary>
+        /// The geometries the calculator built, by their place (profile, part solids).
+        /// </summary>
+        public Dictionary<DbIdxEnum, object> GeometryMap
+        {
+            get { return _geometryMap; }
+        }
+
+        public void AddGeometryToMap(DbIdxEnum index, object geometry)
+        {
+            _geometryMap[index] = geometry;
+        }
+
+        /// <summary>
+        /// Records the part solid of that place the counted instances carry.
+        /// </summary>
+        public void AddGeometryToMap(DbIdxEnum withModelInstanceIndex)
+        {
+            foreach (var instance in ComponentInstances.OfType<ModelInstance>())
+            {
+                _geometryMap[withModelInstanceIndex] = withModelInstanceIndex == DbIdxEnum.GEOMETRY_IDX2 ? instance.GeometryResult2
+                    : withModelInstanceIndex == DbIdxEnum.GEOMETRY_IDX1 ? instance.GeometryResult1 : instance.GeometryResult;
+            }
+        }
+
         /// <summary>
         /// Counts the instance in the result (once).
         /// </summary>
@@ -27,5 +55,16 @@ namespace BriraLin.RAC.Core.DB.Property
                 ComponentInstances.Add(instance);
             }
         }
+    }
+
+    /// <summary>
+    /// The place of a geometry in a result: the profile, the main solid, the part solids.
+    /// </summary>
+    public enum DbIdxEnum
+    {
+        GEOMETRY_PROFILE,
+        GEOMETRY,
+        GEOMETRY_IDX1,
+        GEOMETRY_IDX2
     }
 }

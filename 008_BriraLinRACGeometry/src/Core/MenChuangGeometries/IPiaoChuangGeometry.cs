@@ -31,5 +31,15 @@ namespace BriraLin.RAC.Geometry.Core.MenChuangGeometries
         double GetLength();
         double GetThickness();
         double GetHeight();
+
+        /// <summary>
+        /// The bay window's form: "I" in one wall, "L" round a corner, null without a hole.
+        /// </summary>
+        string MyFConfig { get; }
+
+        /// <summary>
+        /// Whether the bay window has a sill board (its IsHasBabine parameter set).
+        /// </summary>
+        bool GetIsHasBabine();
     }
 }

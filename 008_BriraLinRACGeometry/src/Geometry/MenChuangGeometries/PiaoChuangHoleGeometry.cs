@@ -81,6 +81,21 @@ namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries
             return Extents()[2];
         }
 
+        public string MyFConfig
+        {
+            get
+            {
+                var type = GetPiaoChuangType();
+                return type == PiaoChuangType.Straight ? "I" : type == PiaoChuangType.Corner ? "L" : null;
+            }
+        }
+
+        public bool GetIsHasBabine()
+        {
+            var parameter = Instance == null ? null : Instance.LookupParameter("IsHasBabine");
+            return parameter != null && parameter.HasValue && parameter.AsInteger() != 0;
+        }
+
         /// <summary>
         /// The extents of the hole solids (the window's own solid when it opens no hole) along the wall, through it
         /// and up: the wall's direction is square to the window's facing (the X axis for an element that has none).

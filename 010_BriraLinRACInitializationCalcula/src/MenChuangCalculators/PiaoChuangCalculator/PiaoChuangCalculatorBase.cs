@@ -104,6 +104,14 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         }
 
         /// <summary>
+        /// Places the solid built for the member on its centre.
+        /// </summary>
+        protected static void AlignCenter(ModelInstance c)
+        {
+            _GeometryUtils.AlignCenter(c);
+        }
+
+        /// <summary>
         /// A size of the bay window's geometry in millimetres; 0 for a component of no bay window geometry.
         /// </summary>
         private static double Size(IBaseGeometry geometry, Func<IPiaoChuangGeometry, double> size)

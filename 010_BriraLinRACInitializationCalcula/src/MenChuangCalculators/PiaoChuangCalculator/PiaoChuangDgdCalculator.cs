@@ -1,6 +1,7 @@
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Linq.Expressions;
+using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -18,7 +19,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     /// </summary>
     [ComponentExport(typeof(IInitializationCalculator), ComponentType.PIAOCHUANG, "DGD")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class PiaoChuangDgdCalculator : BaseCalculator, IInitializationCalculator
+    public class PiaoChuangDgdCalculator : PiaoChuangCalculatorBase, IInitializationCalculator
     {
         /// <summary>
         /// The base cuboid created below is never assigned to the component; only the profile and
@@ -249,7 +250,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                                      baseLine,
                                      new Point3D(g.GetLength()/2, g.GetThickness()/2, babinezhi),
                                      new Point3D(g.GetLength()/2, 0, 0)).CreateTransform(
-                                         c.Document.Create.TransformCreater.CreateRotationTransformCW(babineangle));
+                                         doc.TransformCreater.CreateRotationTransformCW(babineangle));
                         c.GeometryResult1 = solid1;
                         inter.AddGeometryToMap(withModelInstanceIndex: DbIdxEnum.GEOMETRY_IDX1);
                     }
@@ -263,7 +264,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                                         baseLine,
                                         new Point3D(g.GetLength()/2, g.GetThickness()/2, babinezhi),
                                         new Point3D(g.GetLength()/2, 0, 0)).CreateTransform(
-                                    c.Document.Create.TransformCreater.CreateRotationTransformCW(babineangle));
+                                    doc.TransformCreater.CreateRotationTransformCW(babineangle));
 
                             c.GeometryResult1 = solid1;
                             inter.AddGeometryToMap(withModelInstanceIndex: DbIdxEnum.GEOMETRY_IDX1);
@@ -276,7 +277,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                                              baseLine,
                                              new Point3D(g.GetLength()/2, g.GetThickness()/2, babinezhi),
                                              new Point3D(g.GetLength()/2, 0, 0)).CreateTransform(
-                                         c.Document.Create.TransformCreater.CreateRotationTransformCW(babineangle));
+                                         doc.TransformCreater.CreateRotationTransformCW(babineangle));
 
                             // The second revolution is rotated by the negative angle, and the two
                             // are unioned into one symmetric solid. Unlike the other branches,
@@ -287,7 +288,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                                                          baseLine,
                                                           new Point3D(g.GetLength()/2, g.GetThickness()/2, babinezhi),
                                                          new Point3D(g.GetLength()/2, 0, 0)).CreateTransform(
-                                                     c.Document.Create.TransformCreater.CreateRotationTransformCW(
+                                                     doc.TransformCreater.CreateRotationTransformCW(
                                                          0-babineangle));
                             c.GeometryResult1 = TTSolidUtils.CreateBoolean(solid2, solid1, BooleanOperationsType.Union);
                         }

@@ -32,6 +32,13 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// </summary>
         public RvtWrapper.Core.DB.ISolid GeometryResult { get; set; }
 
+        /// <summary>
+        /// Further solids a calculator built for the instance (its parts: IDX1, IDX2).
+        /// </summary>
+        public RvtWrapper.Core.DB.ISolid GeometryResult1 { get; set; }
+
+        public RvtWrapper.Core.DB.ISolid GeometryResult2 { get; set; }
+
         public GeometryAlignment GeometryAlignment { get; set; }
 
         /// <summary>

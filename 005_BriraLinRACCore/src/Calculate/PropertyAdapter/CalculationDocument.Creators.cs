@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RvtWrapper.Core.Creation;
+using BriraLin.RvtWrapper.Core.DB;
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    /// <summary>
+    /// The side of its chord an arc bulges to: toward +X or -X.
+    /// </summary>
+    public enum StartXType
+    {
+        PositiveX,
+        NegativeX
+    }
+
+    public partial class CalculationDocument
+    {
+        public CurveCreater CurveCreater
+        {
+            get { return new CurveCreater(); }
+        }
+
+        public FrameCreater FrameCreater
+        {
+            get { return new FrameCreater(); }
+        }
+
+        public TransformCreater TransformCreater
+        {
+            get { return new TransformCreater(); }
+        }
+
+        internal static ICreationApplication Creation
+        {
+            get { return MefContainer.Container.GetExportedValue<ICreationApplication>(); }
+        }
+    }
+
+    /// <summary>
+    /// Builds lines and arcs.
+    /// </summary>
+    public class CurveCreater
+    {
+        public ICurve CreateLine(Point3D start, Point3D end)
+        {
+            return CalculationDocument.Creation.NewLineBound(start.ToXYZ(), end.ToXYZ());
+        }
+
+        /// <summary>
+        /// The arc of the radius from start to end, bulging off its chord along X (from the origin's X) to the side;
+        /// a half circle where the radius is shorter than half the chord.
+        /// </summary>
+        public ICurve CreateArc(Point3D start, Point3D end, Point3D origin, double radius, StartXType side)
+        {
+            var half = start.ToXYZ().DistanceTo(end.ToXYZ()) / 2;
+            var sagitta = radius > half ? radius - Math.Sqrt(radius * radius - half * half) : half;
+            var middle = (start.ToXYZ() + end.ToXYZ()) / 2;
+            var x = origin.X + (side == StartXType.PositiveX ? sagitta : -sagitta);
+            return CalculationDocument.Creation.NewArc(start.ToXYZ(), end.ToXYZ(), new XYZ(x, middle.Y, middle.Z));
+        }
+    }
+
+    /// <summary>
+    /// Builds closed sections (curve loops) from curves.
+    /// </summary>
+    public class FrameCreater
+    {
+        /// <summary>
+        /// The section bounded by a line, a curve and two more lines.
+        /// </summary>
+        public ICurveLoop CreateCrossSectionCCL(ICurve line, ICurve curve, ICurve line1, ICurve line2)
+        {
+            return Chain(line, curve, line1, line2);
+        }
+
+        /// <summary>
+        /// The gap section between the curve and the line, on the side of the line the curve lies above.
+        /// </summary>
+        public ICurveLoop CreateGapSectionAbove(ICurve curve, ICurve line)
+        {
+            return Chain(curve, line);
+        }
+
+        /// <summary>
+        /// The gap section between the curve and the line, on the side of the line the curve lies below.
+        /// </summary>
+        public ICurveLoop CreateGapSectionBelow(ICurve curve, ICurve line)
+        {
+            return Chain(line, curve);
+        }
+
+        /// <summary>
+        /// The curves joined end to start (a curve turned where its end meets the chain; a line put in where none
+        /// meets), closed by a line back to the start.
+        /// </summary>
+        public static ICurveLoop Chain(params ICurve[] curves)
+        {
+            var app = CalculationDocument.Creation;
+            var chain = new List<ICurve>();
+            foreach (var curve in curves.Where(c => c != null))
+            {
+                var next = curve;
+                if (chain.Count > 0)
+                {
+                    var end = chain.Last().GetEndPoint(1);
+                    if (!next.GetEndPoint(0).IsAlmostEqualTo(end) && next.GetEndPoint(1).IsAlmostEqualTo(end))
+                    {
+                        next = next.CreateReversed();
+                    }
+                    else if (!next.GetEndPoint(0).IsAlmostEqualTo(end))
+                    {
+                        chain.Add(app.NewLineBound(end, next.GetEndPoint(0)));
+                    }
+                }
+                chain.Add(next);
+            }
+            if (chain.Count > 0 && !chain.Last().GetEndPoint(1).IsAlmostEqualTo(chain[0].GetEndPoint(0)))
+            {
+                chain.Add(app.NewLineBound(chain.Last().GetEndPoint(1), chain[0].GetEndPoint(0)));
+            }
+            return app.NewCurveLoop(chain);
+        }
+    }
+
+    /// <summary>
+    /// Builds moves and turns.
+    /// </summary>
+    public class TransformCreater
+    {
+        public ITransform CreateTranslation(Point3D move)
+        {
+            return CalculationDocument.Creation.NewTransformTranslation(move.ToXYZ());
+        }
+
+        /// <summary>
+        /// A turn about the Z axis by the angle (degrees) clockwise.
+        /// </summary>
+        public ITransform CreateRotationTransformCW(double angle)
+        {
+            return CalculationDocument.Creation.NewTransformRotation(XYZ.BasisZ, -angle * Math.PI / 180);
+        }
+    }
+}
