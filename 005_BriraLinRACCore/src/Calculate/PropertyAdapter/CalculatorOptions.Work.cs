@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.Framework;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
@@ -75,8 +76,9 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             {
                 curves.Add(app.NewLineBound(corners[i], corners[(i + 1) % corners.Length]));
             }
-            return MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
-                .CreateExtrusionGeometry(new List<ICurveLoop> { app.NewCurveLoop(curves) }, XYZ.BasisZ, height);
+            return SolidBuilds.Build(t => MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
+                .CreateExtrusionGeometry(new List<ICurveLoop> { app.NewCurveLoop(t == null ? curves : curves.Select(c => c.CreateTransformed(t)).ToList()) },
+                    t == null ? XYZ.BasisZ : t.OfVector(XYZ.BasisZ), height));
         }
 
         /// <summary>

@@ -41,5 +41,13 @@ namespace BriraLin.RAC.Geometry.Core.MenChuangGeometries
         /// Whether the bay window has a sill board (its IsHasBabine parameter set).
         /// </summary>
         bool GetIsHasBabine();
+
+        /// <summary>
+        /// Whether the bay window's board has a notch at its start (IsHasPin0), at its end (IsHasPin1), a groove
+        /// (IsHasOpenGroove): its parameters of those names set.
+        /// </summary>
+        bool GetIsHasPin0();
+        bool GetIsHasPin1();
+        bool GetIsHasOpenGroove();
     }
 }

@@ -92,7 +92,30 @@ namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries
 
         public bool GetIsHasBabine()
         {
-            var parameter = Instance == null ? null : Instance.LookupParameter("IsHasBabine");
+            return Flag("IsHasBabine");
+        }
+
+        public bool GetIsHasPin0()
+        {
+            return Flag("IsHasPin0");
+        }
+
+        public bool GetIsHasPin1()
+        {
+            return Flag("IsHasPin1");
+        }
+
+        public bool GetIsHasOpenGroove()
+        {
+            return Flag("IsHasOpenGroove");
+        }
+
+        /// <summary>
+        /// Whether the window's yes/no parameter of the name is set.
+        /// </summary>
+        private bool Flag(string name)
+        {
+            var parameter = Instance == null ? null : Instance.LookupParameter(name);
             return parameter != null && parameter.HasValue && parameter.AsInteger() != 0;
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
@@ -11,7 +12,6 @@ using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using SolidUtils = BriraLin.RAC.Geometry.SolidUtils;
 using TTSolidUtils = BriraLin.RAC.Geometry.TTSolidUtils;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator

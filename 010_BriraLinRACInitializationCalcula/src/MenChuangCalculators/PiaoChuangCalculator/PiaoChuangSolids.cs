@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using BriraLin.Framework;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
@@ -71,27 +70,10 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     }
 
     /// <summary>
-    /// Solids built from profiles and moved or joined afterwards. The wrappers move no solid, so each solid built
-    /// here keeps how it was built and is built again from its moved profile when moved.
+    /// Solids built from profiles (kept by SolidBuilds, to be built again when moved).
     /// </summary>
     public static class PiaoChuangSolids
     {
-        private static readonly ConditionalWeakTable<ISolid, Func<ITransform, ISolid>> Builds =
-            new ConditionalWeakTable<ISolid, Func<ITransform, ISolid>>();
-
-        /// <summary>
-        /// Builds the solid (under no transform) and keeps how, to build it again under a transform.
-        /// </summary>
-        internal static ISolid Build(Func<ITransform, ISolid> build)
-        {
-            var solid = build(null);
-            if (solid != null)
-            {
-                Builds.Add(solid, build);
-            }
-            return solid;
-        }
-
         internal static ICurveLoop Move(ICurveLoop loop, ITransform transform)
         {
             if (transform == null)
@@ -112,23 +94,6 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             return transform == null ? vector : transform.OfVector(vector);
         }
 
-        /// <summary>
-        /// The solid moved by the transform: built again from its moved profile.
-        /// </summary>
-        public static ISolid CreateTransform(this ISolid solid, ITransform transform)
-        {
-            Func<ITransform, ISolid> build;
-            if (solid == null)
-            {
-                return null;
-            }
-            if (!Builds.TryGetValue(solid, out build))
-            {
-                throw new NotSupportedException("The solid was not built from a profile here and can't be moved.");
-            }
-            return Build(t => build(t == null ? transform : t.Multiply(transform)));
-        }
-
         public static ICurve CreateTransform(this ICurve curve, ITransform transform)
         {
             return curve.CreateTransformed(transform);
@@ -139,7 +104,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// </summary>
         public static ISolid SolidRevolve(this ISolidUtils utils, ICreationApplication app, ICurveLoop profile, Point3D through, Point3D origin)
         {
-            return Build(t =>
+            return SolidBuilds.Build(t =>
             {
                 var o = Move(origin.ToXYZ(), t);
                 var z = Turn((through.ToXYZ() - origin.ToXYZ()).Normalize(), t);
@@ -156,10 +121,15 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// </summary>
         internal static ISolid Extrude(ICurveLoop profile, XYZ vector)
         {
-            return Build(t => MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
+            return SolidBuilds.Build(t => MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
                 .CreateExtrusionGeometry(new List<ICurveLoop> { Move(profile, t) }, Turn(vector.Normalize(), t), vector.GetLength()));
         }
     }
+}
+
+namespace BriraLin.RAC.Geometry
+{
+    using InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator;
 
     /// <summary>
     /// Solids joined by a Boolean operation.
@@ -169,8 +139,16 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         public static ISolid CreateBoolean(ISolid first, ISolid second, BooleanOperationsType operation)
         {
             var utils = MefContainer.Container.GetExportedValue<IBooleanOperationsUtils>();
-            return PiaoChuangSolids.Build(t => utils.ExecuteBooleanOperation(
+            return SolidBuilds.Build(t => utils.ExecuteBooleanOperation(
                 t == null ? first : first.CreateTransform(t), t == null ? second : second.CreateTransform(t), operation));
+        }
+
+        /// <summary>
+        /// The solids joined one after another by the operation; null for none.
+        /// </summary>
+        public static ISolid Merge(IList<ISolid> solids, BooleanOperationsType operation)
+        {
+            return solids.Where(s => s != null).Aggregate((ISolid)null, (all, s) => all == null ? s : CreateBoolean(all, s, operation));
         }
     }
 }
