@@ -4,6 +4,7 @@ using System.Linq;
 using BriraLin.Framework;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
+using Utilities = BriraLin.RvtWrapper.Core.Utilities;
 
 namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 {
@@ -33,6 +34,11 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return new TransformCreater(); }
         }
 
+        public ExtrusionCreater ExtrusionCreater
+        {
+            get { return new ExtrusionCreater(); }
+        }
+
         internal static ICreationApplication Creation
         {
             get { return MefContainer.Container.GetExportedValue<ICreationApplication>(); }
@@ -50,6 +56,14 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>
+        /// The curve moved by the vector.
+        /// </summary>
+        public ICurve MoveCurve(ICurve curve, Point3D move)
+        {
+            return curve.CreateTransformed(CalculationDocument.Creation.NewTransformTranslation(move.ToXYZ()));
+        }
+
+        /// <summary>
         /// The arc of the radius from start to end, bulging off its chord along X (from the origin's X) to the side;
         /// a half circle where the radius is shorter than half the chord.
         /// </summary>
@@ -64,10 +78,127 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     }
 
     /// <summary>
+    /// The ends of a curve.
+    /// </summary>
+    public static class CurveEnds
+    {
+        public static XYZ StartPoint(this ICurve curve)
+        {
+            return curve.GetEndPoint(0);
+        }
+
+        public static XYZ EndPoint(this ICurve curve)
+        {
+            return curve.GetEndPoint(1);
+        }
+    }
+
+    /// <summary>
+    /// An edge of an edge loop: its curve (Value).
+    /// </summary>
+    public class EdgeOfLoop
+    {
+        public EdgeOfLoop(ICurve curve)
+        {
+            Value = curve;
+        }
+
+        public ICurve Value { get; private set; }
+    }
+
+    /// <summary>
+    /// A closed loop of edges (a section).
+    /// </summary>
+    public class EdgeLoop
+    {
+        public EdgeLoop(ICurveLoop loop)
+        {
+            Loop = loop;
+            Curves = loop.Cast<ICurve>().ToList();
+        }
+
+        public ICurveLoop Loop { get; private set; }
+
+        public IList<ICurve> Curves { get; private set; }
+
+        public int EdgeCount
+        {
+            get { return Curves.Count; }
+        }
+
+        public EdgeOfLoop GetEdge(int index)
+        {
+            return new EdgeOfLoop(Curves[index]);
+        }
+
+        /// <summary>
+        /// Whether one of the edges runs between the curve's ends.
+        /// </summary>
+        public bool IncludeCurve(ICurve curve)
+        {
+            return Curves.Any(c => c.GetEndPoint(0).IsAlmostEqualTo(curve.GetEndPoint(0)) && c.GetEndPoint(1).IsAlmostEqualTo(curve.GetEndPoint(1))
+                || c.GetEndPoint(0).IsAlmostEqualTo(curve.GetEndPoint(1)) && c.GetEndPoint(1).IsAlmostEqualTo(curve.GetEndPoint(0)));
+        }
+    }
+
+    /// <summary>
+    /// The sections a frame of curves bounds.
+    /// </summary>
+    public class CurveFrame
+    {
+        public CurveFrame(IList<EdgeLoop> loops)
+        {
+            Loops = loops;
+        }
+
+        public IList<EdgeLoop> Loops { get; private set; }
+
+        /// <summary>
+        /// The first of its sections that passes the test; null where none.
+        /// </summary>
+        public EdgeLoop FindFace(Func<object, bool> test)
+        {
+            return Loops.FirstOrDefault(l => test(l));
+        }
+    }
+
+    /// <summary>
+    /// Builds solids from sections.
+    /// </summary>
+    public class ExtrusionCreater
+    {
+        /// <summary>
+        /// The section pushed square to its plane by the distance; to both sides by half of it where both is set.
+        /// </summary>
+        public ISolid CreateExtrusionBetween(EdgeLoop face, double distance, bool both)
+        {
+            var normal = face.Loop.GetPlane().Normal;
+            var start = both ? -distance / 2 : 0;
+            var curves = face.Curves;
+            return SolidBuilds.Build(t =>
+            {
+                var move = CalculationDocument.Creation.NewTransformTranslation(normal * start);
+                var all = t == null ? move : t.Multiply(move);
+                return MefContainer.Container.GetExportedValue<Utilities.IGeometryCreationUtilities>().CreateExtrusionGeometry(
+                    new List<ICurveLoop> { CalculationDocument.Creation.NewCurveLoop(curves.Select(c => c.CreateTransformed(all)).ToList()) },
+                    all.OfVector(normal), distance);
+            });
+        }
+    }
+
+    /// <summary>
     /// Builds closed sections (curve loops) from curves.
     /// </summary>
     public class FrameCreater
     {
+        /// <summary>
+        /// The rectangle of the four curves (joined end to start).
+        /// </summary>
+        public CurveFrame CreateRectFrame(ICurve curve, ICurve curve1, ICurve curve2, ICurve curve3)
+        {
+            return new CurveFrame(new List<EdgeLoop> { new EdgeLoop(Chain(curve, curve1, curve2, curve3)) });
+        }
+
         /// <summary>
         /// The section bounded by a line, a curve and two more lines.
         /// </summary>

@@ -45,6 +45,14 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 
     public class CalculationWork
     {
+        /// <summary>
+        /// The data references the work reads by name: each names the component's parameter it reads.
+        /// </summary>
+        public DataReferenceMap GetDataReferenceMap()
+        {
+            return new DataReferenceMap();
+        }
+
         public CalculationDocument Document
         {
             get { return new CalculationDocument(); }
@@ -96,6 +104,17 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             var frame = app.NewFrame(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
             return MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
                 .CreateRevolvedGeometry(frame, new List<ICurveLoop> { app.NewCurveLoop(curves) }, 0, 2 * Math.PI);
+        }
+    }
+
+    /// <summary>
+    /// The parameter a data reference reads: the parameter of the reference's name.
+    /// </summary>
+    public class DataReferenceMap
+    {
+        public string this[string reference]
+        {
+            get { return reference; }
         }
     }
 }

@@ -34,15 +34,23 @@ namespace BriraLin.RAC.Core.DB.Property
         }
 
         /// <summary>
-        /// Records the part solid of that place the counted instances carry.
+        /// Records that the counted instance carries the part solid of that place (in its GeometryResult1, 2).
         /// </summary>
         public void AddGeometryToMap(DbIdxEnum withModelInstanceIndex)
         {
             foreach (var instance in ComponentInstances.OfType<ModelInstance>())
             {
-                _geometryMap[withModelInstanceIndex] = withModelInstanceIndex == DbIdxEnum.GEOMETRY_IDX2 ? instance.GeometryResult2
-                    : withModelInstanceIndex == DbIdxEnum.GEOMETRY_IDX1 ? instance.GeometryResult1 : instance.GeometryResult;
+                _geometryMap[withModelInstanceIndex] = instance;
             }
+        }
+
+        /// <summary>
+        /// Counts the instance in the result, carrying the part solid of that place.
+        /// </summary>
+        public void AddModelInstance(ModelInstance instance, DbIdxEnum index)
+        {
+            AddModelInstance(instance);
+            _geometryMap[index] = instance;
         }
 
         /// <summary>

@@ -104,6 +104,14 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         }
 
         /// <summary>
+        /// Whether the size is nothing.
+        /// </summary>
+        protected static bool isZero(double value)
+        {
+            return Math.Abs(value) < 1e-9;
+        }
+
+        /// <summary>
         /// Places the solid built for the member on its centre.
         /// </summary>
         protected static void AlignCenter(ModelInstance c)

@@ -12,6 +12,8 @@ using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter.Drawing;
+using IEdgeArray = BriraLin.RAC.Core.Calculate.PropertyAdapter.EdgeLoop;
 using TTSolidUtils = BriraLin.RAC.Geometry.TTSolidUtils;
 
 namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuangCalculator
@@ -94,7 +96,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             {
                 // The groove solid is a separate result in GEOMETRY_IDX1; the plain cuboid stays
                 // in GeometryResult.
-                var solid1 = CreateGrooveSolid(c, g, solid);
+                var solid1 = CreateGrooveSolid(c, g, new Cuboid(solid, d1, d2, g.GetHeight()));
                 if (solid1 != null)
                 {
                     inter.AddModelInstance(c, DbIdxEnum.GEOMETRY_IDX1);
@@ -110,7 +112,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         /// Returns the board with its groove cut. When the slot pieces are enabled, it also stores
         /// the panel-layout solid in c.GeometryResult2.
         /// </summary>
-        private ISolid CreateGrooveSolid(ModelInstance c, IPiaoChuangGeometry geometry, ISolid board)
+        private ISolid CreateGrooveSolid(ModelInstance c, IPiaoChuangGeometry geometry, Cuboid board)
         {
             var runner = c.Work;
             var doc = runner.Document;
@@ -126,7 +128,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             if (glen <= gla || grow <= gla || isZero(gla) || isZero(glen) || isZero(grow))
             {
                 //任何一个数值为0时直接返回原实体
-                return board;
+                return board.Solid;
             }
 
             //计算出宽度的两条线段

@@ -4,6 +4,7 @@ using System.Linq;
 using BriraLin.Framework;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Geometry;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
@@ -23,6 +24,13 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         public const string BABINEANGLE = "BABINEANGLE";
         public const string BABINEZHI = "BABINEZHI";
         public const string BABINEBOLED = "BABINEBOLED";
+        public const string SBGROOVEL = "SBGROOVEL";
+        public const string SBIGROOVES = "SBIGROOVES";
+        public const string SBGROOVEE = "SBGROOVEE";
+        public const string SBGROOVED = "SBGROOVED";
+        public const string SBGROOVEH = "SBGROOVEH";
+        public const string MATERIALS = "MATERIALS";
+        public const string ISCANSLOT = "ISCANSLOT";
     }
 
     /// <summary>
@@ -43,6 +51,27 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                 }
             }
             return defaultValue;
+        }
+
+        /// <summary>
+        /// The named number of the component; 0 where none has it.
+        /// </summary>
+        public static double GetParameterValue(ModelInstance c, string name)
+        {
+            return GetParameterValue(c, name, 0);
+        }
+
+        /// <summary>
+        /// The named choice of the component (its number).
+        /// </summary>
+        public static long GetParameterEnum(ModelInstance c, string name)
+        {
+            return (long)GetParameterValue(c, name, 0);
+        }
+
+        public static bool EqualsAnySafe(this long value, params long[] values)
+        {
+            return values.Contains(value);
         }
 
         /// <summary>
@@ -70,6 +99,66 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
     }
 
     /// <summary>
+    /// A board: a box of the length (X), width (Y) and height (Z) and its solid.
+    /// </summary>
+    public class Cuboid
+    {
+        public Cuboid(ISolid solid, double length, double width, double height)
+        {
+            Solid = solid;
+            Length = length;
+            Width = width;
+            Height = height;
+        }
+
+        public ISolid Solid { get; private set; }
+
+        public double Length { get; private set; }
+
+        public double Width { get; private set; }
+
+        public double Height { get; private set; }
+
+        /// <summary>
+        /// Its bottom's and its top's edge loops (each from the corner at the origin along X first).
+        /// </summary>
+        public IEnumerable<EdgeLoop> GetEdges()
+        {
+            var curves = new CurveCreater();
+            return new[] { 0.0, Height }.Select(z => new EdgeLoop(FrameCreater.Chain(
+                curves.CreateLine(new Point3D(0, 0, z), new Point3D(Length, 0, z)),
+                curves.CreateLine(new Point3D(Length, 0, z), new Point3D(Length, Width, z)),
+                curves.CreateLine(new Point3D(Length, Width, z), new Point3D(0, Width, z))))).ToList();
+        }
+    }
+
+    /// <summary>
+    /// Which of a solid's sizes a part of it is limited along.
+    /// </summary>
+    public enum BodyCenterLimitType
+    {
+        LENGTH,
+        WIDTH,
+        HEIGHT
+    }
+
+    /// <summary>
+    /// A profile and the Boolean operation the solid built from it is for.
+    /// </summary>
+    public class TypedProfile
+    {
+        public TypedProfile(ICurveLoop loop, BooleanOperationsType operation)
+        {
+            Loop = loop;
+            Operation = operation;
+        }
+
+        public ICurveLoop Loop { get; private set; }
+
+        public BooleanOperationsType Operation { get; private set; }
+    }
+
+    /// <summary>
     /// Solids built from profiles (kept by SolidBuilds, to be built again when moved).
     /// </summary>
     public static class PiaoChuangSolids
@@ -92,6 +181,65 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         internal static XYZ Turn(XYZ vector, ITransform transform)
         {
             return transform == null ? vector : transform.OfVector(vector);
+        }
+
+        public static TypedProfile WithType(this ICurveLoop loop, BooleanOperationsType operation)
+        {
+            return new TypedProfile(loop, operation);
+        }
+
+        /// <summary>
+        /// The profile moved along the vector by the offset, then pushed along the vector by its length; marked for
+        /// the profile's operation.
+        /// </summary>
+        public static ISolid CreateExtrusionToPlaneFromVector(this TypedProfile profile, BriraLin.RAC.Core.Calculate.PropertyAdapter.Drawing.Vector3D vector, double offset)
+        {
+            var direction = new XYZ(vector.X, vector.Y, vector.Z);
+            var app = MefContainer.Container.GetExportedValue<ICreationApplication>();
+            var loop = Move(profile.Loop, app.NewTransformTranslation(direction.Normalize() * offset));
+            return SolidBuilds.WithOperation(Extrude(loop, direction), profile.Operation);
+        }
+
+        /// <summary>
+        /// The part of the solid beyond the plane square to the size's axis at the limit from its centre.
+        /// </summary>
+        public static ISolid GetCenterLimitBodyPart(this ISolid solid, BodyCenterLimitType type, double limit)
+        {
+            var box = solid.GetBoundingBox();
+            var axis = type == BodyCenterLimitType.LENGTH ? XYZ.BasisX : type == BodyCenterLimitType.WIDTH ? XYZ.BasisY : XYZ.BasisZ;
+            var size = box.Max - box.Min;
+            var from = box.Min + axis * (size.DotProduct(axis) / 2 + limit);
+            var reach = size.DotProduct(axis) / 2 - limit;
+            var across = size - axis * size.DotProduct(axis);
+            var app = MefContainer.Container.GetExportedValue<ICreationApplication>();
+            var part = new SolidCreator().CreateCuboidSolid(Math.Max(across.X, axis.X * reach), Math.Max(across.Y, axis.Y * reach), Math.Max(across.Z, axis.Z * reach))
+                .CreateTransform(app.NewTransformTranslation(new XYZ(axis.X == 0 ? box.Min.X : from.X, axis.Y == 0 ? box.Min.Y : from.Y, axis.Z == 0 ? box.Min.Z : from.Z)));
+            return TTSolidUtils.CreateBoolean(solid, part, BooleanOperationsType.Intersect);
+        }
+
+        /// <summary>
+        /// Whether the other solid meets this one.
+        /// </summary>
+        public static bool IsRelativeToSolid(this ISolid solid, ISolid other)
+        {
+            var common = other == null ? null : TTSolidUtils.CreateBoolean(solid, other, BooleanOperationsType.Intersect);
+            return common != null && common.Volume > 0;
+        }
+
+        /// <summary>
+        /// The solid joined with the other by the operation (nothing joined without the other).
+        /// </summary>
+        public static ISolid CreateBoolean(this ISolid solid, ISolid other, BooleanOperationsType operation)
+        {
+            return other == null ? solid : TTSolidUtils.CreateBoolean(solid, other, operation);
+        }
+
+        /// <summary>
+        /// The solid joined with the other by the operation the other is marked for.
+        /// </summary>
+        public static ISolid CreateBoolean(this ISolid solid, ISolid other)
+        {
+            return solid.CreateBoolean(other, SolidBuilds.OperationOf(other));
         }
 
         public static ICurve CreateTransform(this ICurve curve, ITransform transform)

@@ -21,6 +21,18 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             c.GeometryAlignment = GeometryAlignment.Right;
         }
 
+        public static void AlignTop(ModelInstance c)
+        {
+            c.GeometryAlignment = GeometryAlignment.Top;
+        }
+
+        /// <summary>
+        /// Labels the solid's faces: this model keeps no face labels, so the solid stays as it is.
+        /// </summary>
+        public static void NameSolidFaceLabel(ISolid solid)
+        {
+        }
+
         /// <summary>
         /// The points, fixed in their order.
         /// </summary>

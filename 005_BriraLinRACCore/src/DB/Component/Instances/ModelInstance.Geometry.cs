@@ -42,6 +42,33 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public GeometryAlignment GeometryAlignment { get; set; }
 
         /// <summary>
+        /// The work the instance's solids are built in.
+        /// </summary>
+        public Calculate.PropertyAdapter.CalculationWork Work
+        {
+            get { return new Calculate.PropertyAdapter.CalculationWork(); }
+        }
+
+        /// <summary>
+        /// The solids of the notches at the start and the end of the instance's board, and its install positions:
+        /// a window family instance models neither (null, none).
+        /// </summary>
+        public RvtWrapper.Core.DB.ISolid GetZhiKouSolid()
+        {
+            return null;
+        }
+
+        public RvtWrapper.Core.DB.ISolid GetZhiKouSolid1()
+        {
+            return null;
+        }
+
+        public System.Collections.Generic.IList<RvtWrapper.Core.DB.XYZ> GetAnZhuangWeis()
+        {
+            return new System.Collections.Generic.List<RvtWrapper.Core.DB.XYZ>();
+        }
+
+        /// <summary>
         /// The instance's geometry analysis from the geometry manager; null without one or for a type that has none.
         /// </summary>
         public IBaseGeometry GetGeometry()
@@ -58,6 +85,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     {
         Origin,
         Center,
-        Right
+        Right,
+        Top
     }
 }
