@@ -117,6 +117,11 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             Curves = loop.Cast<ICurve>().ToList();
         }
 
+        internal EdgeLoop(IList<ICurve> curves)
+        {
+            Curves = curves;
+        }
+
         public ICurveLoop Loop { get; private set; }
 
         public IList<ICurve> Curves { get; private set; }
@@ -192,11 +197,19 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     public class FrameCreater
     {
         /// <summary>
-        /// The rectangle of the four curves (joined end to start).
+        /// The rectangle of the four curves (a curve given twice taken once; two opposite sides joined at their ends).
         /// </summary>
         public CurveFrame CreateRectFrame(ICurve curve, ICurve curve1, ICurve curve2, ICurve curve3)
         {
-            return new CurveFrame(new List<EdgeLoop> { new EdgeLoop(Chain(curve, curve1, curve2, curve3)) });
+            var sides = new List<ICurve>();
+            foreach (var side in new[] { curve, curve1, curve2, curve3 })
+            {
+                if (!new EdgeLoop(sides).IncludeCurve(side))
+                {
+                    sides.Add(side);
+                }
+            }
+            return new CurveFrame(new List<EdgeLoop> { new EdgeLoop(Chain(sides.ToArray())) });
         }
 
         /// <summary>
@@ -224,8 +237,8 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>
-        /// The curves joined end to start (a curve turned where its end meets the chain; a line put in where none
-        /// meets), closed by a line back to the start.
+        /// The curves joined end to start (a curve turned where its end is the nearer to the chain's; a line put in
+        /// where it does not meet the chain), closed by a line back to the start.
         /// </summary>
         public static ICurveLoop Chain(params ICurve[] curves)
         {
@@ -237,11 +250,11 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                 if (chain.Count > 0)
                 {
                     var end = chain.Last().GetEndPoint(1);
-                    if (!next.GetEndPoint(0).IsAlmostEqualTo(end) && next.GetEndPoint(1).IsAlmostEqualTo(end))
+                    if (next.GetEndPoint(1).DistanceTo(end) < next.GetEndPoint(0).DistanceTo(end))
                     {
                         next = next.CreateReversed();
                     }
-                    else if (!next.GetEndPoint(0).IsAlmostEqualTo(end))
+                    if (!next.GetEndPoint(0).IsAlmostEqualTo(end))
                     {
                         chain.Add(app.NewLineBound(end, next.GetEndPoint(0)));
                     }

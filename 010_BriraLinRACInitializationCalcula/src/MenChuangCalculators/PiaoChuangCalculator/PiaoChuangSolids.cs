@@ -120,15 +120,15 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         public double Height { get; private set; }
 
         /// <summary>
-        /// Its bottom's and its top's edge loops (each from the corner at the origin along X first).
+        /// Its bottom's and its top's edge loops (each from the corner at the origin along the width first).
         /// </summary>
         public IEnumerable<EdgeLoop> GetEdges()
         {
             var curves = new CurveCreater();
             return new[] { 0.0, Height }.Select(z => new EdgeLoop(FrameCreater.Chain(
-                curves.CreateLine(new Point3D(0, 0, z), new Point3D(Length, 0, z)),
-                curves.CreateLine(new Point3D(Length, 0, z), new Point3D(Length, Width, z)),
-                curves.CreateLine(new Point3D(Length, Width, z), new Point3D(0, Width, z))))).ToList();
+                curves.CreateLine(new Point3D(0, 0, z), new Point3D(0, Width, z)),
+                curves.CreateLine(new Point3D(0, Width, z), new Point3D(Length, Width, z)),
+                curves.CreateLine(new Point3D(Length, Width, z), new Point3D(Length, 0, z))))).ToList();
         }
     }
 
@@ -201,7 +201,8 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         }
 
         /// <summary>
-        /// The part of the solid beyond the plane square to the size's axis at the limit from its centre.
+        /// The part of the solid beyond the plane square to the size's axis at the limit from its centre (null where
+        /// the plane lies past the solid).
         /// </summary>
         public static ISolid GetCenterLimitBodyPart(this ISolid solid, BodyCenterLimitType type, double limit)
         {
@@ -210,6 +211,10 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             var size = box.Max - box.Min;
             var from = box.Min + axis * (size.DotProduct(axis) / 2 + limit);
             var reach = size.DotProduct(axis) / 2 - limit;
+            if (reach <= 0)
+            {
+                return null;
+            }
             var across = size - axis * size.DotProduct(axis);
             var app = MefContainer.Container.GetExportedValue<ICreationApplication>();
             var part = new SolidCreator().CreateCuboidSolid(Math.Max(across.X, axis.X * reach), Math.Max(across.Y, axis.Y * reach), Math.Max(across.Z, axis.Z * reach))
