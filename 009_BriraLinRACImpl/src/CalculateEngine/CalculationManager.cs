@@ -532,7 +532,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
         {
             // 如果构件实例中的构件与至少一构件相交，则仍用相交算法
             var calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance, Host = options.ModelInstance.Model.GetValue<ModelInstance>("HOST", null) };
-            // The calculator receives fresh options that carry only the model instance; settings,
+            // The calculator receives fresh options that carry the model instance and its host; settings,
             // intersection solids and recursion flags on the incoming options are not passed to
             // it.
             // A property item names its calculator, or (as the configuration's items do) the
@@ -551,7 +551,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             if (prop == null) return interResult;
 
             // The deduction calculator is the one exported for the deduction the rule names, given the rule.
-            calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance, DeductionRuleItem = options.DeductionRuleItem, DeductionRuleItemList = options.DeductionRuleItemList };
+            calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance, Host = calculatorOptions.Host, DeductionRuleItem = options.DeductionRuleItem, DeductionRuleItemList = options.DeductionRuleItemList };
             var deductionCalculator = string.IsNullOrEmpty(options.PropertyItem.CalculatorAssemblyQualifiedName)
                 ? DeductionCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.DeductionRuleItem.InterQtyCode)
                 : DeductionCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
