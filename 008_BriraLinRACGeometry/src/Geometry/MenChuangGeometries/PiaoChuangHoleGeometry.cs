@@ -81,6 +81,44 @@ namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries
             return Extents()[2];
         }
 
+        public string MyFConfig
+        {
+            get
+            {
+                var type = GetPiaoChuangType();
+                return type == PiaoChuangType.Straight ? "I" : type == PiaoChuangType.Corner ? "L" : null;
+            }
+        }
+
+        public bool GetIsHasBabine()
+        {
+            return Flag("IsHasBabine");
+        }
+
+        public bool GetIsHasPin0()
+        {
+            return Flag("IsHasPin0");
+        }
+
+        public bool GetIsHasPin1()
+        {
+            return Flag("IsHasPin1");
+        }
+
+        public bool GetIsHasOpenGroove()
+        {
+            return Flag("IsHasOpenGroove");
+        }
+
+        /// <summary>
+        /// Whether the window's yes/no parameter of the name is set.
+        /// </summary>
+        private bool Flag(string name)
+        {
+            var parameter = Instance == null ? null : Instance.LookupParameter(name);
+            return parameter != null && parameter.HasValue && parameter.AsInteger() != 0;
+        }
+
         /// <summary>
         /// The extents of the hole solids (the window's own solid when it opens no hole) along the wall, through it
         /// and up: the wall's direction is square to the window's facing (the X axis for an element that has none).

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Geometry.Core.MenChuangGeometries;
 
@@ -133,5 +135,79 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         public int Pzfs { get; set; }
 
         public PeizhishanCanshu PeizhishanCanshu { get; private set; }
+    }
+
+    /// <summary>
+    /// A bay window's side light (glass in a frame, HasSD where the host's upper bead is glass): its frame's and
+    /// sash's materials and sizes, its frame kind and position, its glass area and kind and its thickness.
+    /// </summary>
+    public class PiaoBianGuang : SizedPiaoChuangPart
+    {
+        public bool HasSD { get; set; }
+
+        public string HdMaterial { get; set; }
+
+        public string ZzMaterial { get; set; }
+
+        public int PbgXkjz { get; set; }
+
+        public int PbgZkjz { get; set; }
+
+        public string Gzfl { get; set; }
+
+        public string Gzwz { get; set; }
+
+        public double Hdmj { get; set; }
+
+        public int Hdhblx { get; set; }
+
+        public double Houdu { get; set; }
+    }
+
+    /// <summary>
+    /// A top window (DkNumType 1: top-hung, 2: bottom-hung, 3: another) in its host: its opening, least area
+    /// (Maxmj), whether its glass area counts in the host's (IsHdmjltgs) and the back board lines laid in it.
+    /// </summary>
+    public class DingKongChuang : SizedPiaoChuangPart
+    {
+        public DingKongChuang()
+        {
+            BeiBanXianData = new BeiBanXianData();
+        }
+
+        public ModelInstance Host { get; set; }
+
+        public int DkCxfs { get; set; }
+
+        public int DkNumType { get; set; }
+
+        public double Maxmj { get; set; }
+
+        public bool IsHdmjltgs { get; set; }
+
+        public BeiBanXianData BeiBanXianData { get; private set; }
+    }
+
+    /// <summary>
+    /// The back board lines of a top window: their lengths and widths, and the parts laid along each kind of line
+    /// (none laid: empty).
+    /// </summary>
+    public class BeiBanXianData
+    {
+        public BeiBanXianData()
+        {
+            BanXianLengthList = new List<List<double>>();
+            BanXianWitdhList = new List<List<double>>();
+            BanXianLengthTypeDic = new Dictionary<int, List<string>>();
+            BanXianWitdhTypeDic = new Dictionary<int, List<string>>();
+        }
+
+        public List<List<double>> BanXianLengthList { get; private set; }
+
+        public List<List<double>> BanXianWitdhList { get; private set; }
+
+        public Dictionary<int, List<string>> BanXianLengthTypeDic { get; private set; }
+
+        public Dictionary<int, List<string>> BanXianWitdhTypeDic { get; private set; }
     }
 }

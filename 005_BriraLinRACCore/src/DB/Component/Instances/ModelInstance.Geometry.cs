@@ -32,7 +32,41 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// </summary>
         public RvtWrapper.Core.DB.ISolid GeometryResult { get; set; }
 
+        /// <summary>
+        /// Further solids a calculator built for the instance (its parts: IDX1, IDX2).
+        /// </summary>
+        public RvtWrapper.Core.DB.ISolid GeometryResult1 { get; set; }
+
+        public RvtWrapper.Core.DB.ISolid GeometryResult2 { get; set; }
+
         public GeometryAlignment GeometryAlignment { get; set; }
+
+        /// <summary>
+        /// The work the instance's solids are built in.
+        /// </summary>
+        public Calculate.PropertyAdapter.CalculationWork Work
+        {
+            get { return new Calculate.PropertyAdapter.CalculationWork(); }
+        }
+
+        /// <summary>
+        /// The solids of the notches at the start and the end of the instance's board, and its install positions:
+        /// a window family instance models neither (null, none).
+        /// </summary>
+        public RvtWrapper.Core.DB.ISolid GetZhiKouSolid()
+        {
+            return null;
+        }
+
+        public RvtWrapper.Core.DB.ISolid GetZhiKouSolid1()
+        {
+            return null;
+        }
+
+        public System.Collections.Generic.IList<RvtWrapper.Core.DB.XYZ> GetAnZhuangWeis()
+        {
+            return new System.Collections.Generic.List<RvtWrapper.Core.DB.XYZ>();
+        }
 
         /// <summary>
         /// The instance's geometry analysis from the geometry manager; null without one or for a type that has none.
@@ -51,6 +85,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     {
         Origin,
         Center,
-        Right
+        Right,
+        Top
     }
 }
