@@ -16,5 +16,11 @@ namespace BriraLin.RAC.RevitPropertyAdapter
             IParameter parameter = element.get_Parameter(name);
             return parameter != null && !parameter.IsReadOnly && parameter.Set(value);
         }
+
+        /// <summary>Whether two element ids name the same element (two nulls count as equal).</summary>
+        public static bool IsEqual(this IElementId id, IElementId other)
+        {
+            return id == null || other == null ? id == other : id.IntegerValue == other.IntegerValue;
+        }
     }
 }

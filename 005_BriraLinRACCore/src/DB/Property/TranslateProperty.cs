@@ -70,6 +70,27 @@ namespace BriraLin.RAC.Core.DB.Property
 
         /// <summary>桩长（高度读不出时代替高度）</summary>
         public double PkLength { get; set; }
+
+        // The record a single-property adapter fills: which component and property it answers,
+        // the answer as text or as a rule's result, and the name shown for it.
+
+        /// <summary>构件名称</summary>
+        public string ComponentName { get; set; }
+
+        /// <summary>属性代码</summary>
+        public string PropertyName { get; set; }
+
+        /// <summary>属性值（文本）</summary>
+        public string PropertyValue { get; set; }
+
+        /// <summary>显示名称</summary>
+        public string ShowName { get; set; }
+
+        /// <summary>规则计算结果</summary>
+        public double Result { get; set; }
+
+        /// <summary>规则名称</summary>
+        public string RuleName { get; set; }
     }
     /// <summary>
     /// Plain data holder with no checks: every string may be null or empty, and SubType defaults to
