@@ -19,6 +19,44 @@ namespace BriraLin.RAC.RevitPropertyAdapter
             /// <summary>顶高度</summary>
             public const string PGD = "PGD";
         }
+
+        /// <summary>
+        /// Properties of a component drawn as a line over an opening (a lintel).
+        /// </summary>
+        public static class LinedrawingComponentProp
+        {
+            /// <summary>底面线</summary>
+            public const string B = "B";
+
+            /// <summary>长</summary>
+            public const string H = "H";
+
+            /// <summary>底高度</summary>
+            public const string DGD = "DGD";
+
+            /// <summary>顶标高</summary>
+            public const string PBG = "PBG";
+
+            /// <summary>构件类</summary>
+            public const string GJL = "GJL";
+
+            /// <summary>是否切割</summary>
+            public const string SHXQ = "SHXQ";
+        }
+
+        /// <summary>The yes/no answers of door, window and lintel properties.</summary>
+        public static class WindowAndDoorComponentPropItem
+        {
+            public const string YES = "是";
+
+            public const string NO = "否";
+        }
+
+        /// <summary>The names of component classes.</summary>
+        public static class ComponentTypeNameConst
+        {
+            public const string LINTEL = "过梁";
+        }
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
             result.Name = PropertyTranslateConst.LinedrawingComponentProp.GJL;
 
             // The value depends only on the adapter, not on any data read from the element.
-            result.Value = PropertyTranslateConst.ComponentTypeNameConst.LINTEL;
+            result.Text = PropertyTranslateConst.ComponentTypeNameConst.LINTEL;
 
             return result;
         }

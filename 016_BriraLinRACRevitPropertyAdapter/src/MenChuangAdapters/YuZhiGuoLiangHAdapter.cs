@@ -34,8 +34,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
                 return null;
             }
 
-            // Only elements of type Camera carry the Bottom and Top values read below.
-            var camera = f as Camera;
+            // The element's bottom and top above its level; an element without a bounding box
+            // yields no property.
+            var camera = Camera.Of(f);
 
             if (null == camera)
                 return null;

@@ -35,7 +35,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.MenChuangAdapters
             result.Name = PropertyTranslateConst.LinedrawingComponentProp.SHXQ;
 
             // No Camera cast is made here, so IsCut receives the original element.
-            result.Value = IsCut(f) ? PropertyTranslateConst.WindowAndDoorComponentPropItem.YES : PropertyTranslateConst.WindowAndDoorComponentPropItem.NO;
+            result.Text = IsCut(f) ? PropertyTranslateConst.WindowAndDoorComponentPropItem.YES : PropertyTranslateConst.WindowAndDoorComponentPropItem.NO;
 
             return result;
         }
