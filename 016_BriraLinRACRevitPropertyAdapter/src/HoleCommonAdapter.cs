@@ -10,7 +10,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter
     /// <summary>
     /// 门窗洞口和常规模型洞口适配器
     /// </summary>
-    public abstract class HoleCommonAdapter : BasePropAdapter
+    public abstract partial class HoleCommonAdapter : BasePropAdapter
     {
         /// <summary>
         /// 获取洞口的顶高程
