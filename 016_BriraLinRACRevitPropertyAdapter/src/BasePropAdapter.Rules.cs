@@ -1,4 +1,9 @@
+using System;
+using System.Globalization;
 using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.RevitPropertyAdapter
@@ -24,6 +29,33 @@ namespace BriraLin.RAC.RevitPropertyAdapter
         protected static double GetSectionFaceArea(IElement f)
         {
             return ComputeInfo(f).BottomFaces.Sum(face => face.Area) * SquareMetresPerSquareFoot;
+        }
+
+        /// <summary>
+        /// Writes a value read for the element back onto it: into the parameter that carries the
+        /// property this adapter is exported for (by name, else by code). False when the element,
+        /// the definition or a writable parameter is missing.
+        /// </summary>
+        protected bool ct(IElement f, object value)
+        {
+            ComponentExportAttribute key = (ComponentExportAttribute)Attribute.GetCustomAttribute(GetType(), typeof(ComponentExportAttribute));
+            PropertyItem item = f == null || key == null || ComponentGroupManager == null ? null : ComponentGroupManager.GetProperty(key.ComponentType, key.Code);
+            IParameter parameter = item == null ? null : FindParameter(f, item.Name) ?? FindParameter(f, item.Code);
+            if (parameter == null || parameter.IsReadOnly || value == null)
+            {
+                return false;
+            }
+            switch (parameter.StorageType)
+            {
+                case StorageType.Double:
+                    return parameter.Set(Convert.ToDouble(value, CultureInfo.InvariantCulture));
+                case StorageType.Integer:
+                    return parameter.Set(Convert.ToInt32(value, CultureInfo.InvariantCulture));
+                case StorageType.String:
+                    return parameter.Set(Convert.ToString(value, CultureInfo.InvariantCulture));
+                default:
+                    return false;
+            }
         }
     }
 }
