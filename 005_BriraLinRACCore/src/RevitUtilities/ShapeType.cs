@@ -10,5 +10,11 @@ namespace BriraLin.RAC.Core.RevitUtilities
         Circle = 1,
         Others = 2,
         Arc = 3,
+
+        /// <summary>An L-shaped section (six straight sides).</summary>
+        LFace = 4,
+
+        /// <summary>A U-shaped section (eight straight sides).</summary>
+        UFace = 5,
     }
 }

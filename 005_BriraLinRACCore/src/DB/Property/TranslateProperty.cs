@@ -9,7 +9,7 @@ namespace BriraLin.RAC.Core.DB.Property
     /// Adds no members of its own; it exists as a separate type that can be told apart from
     /// ComponentProperty.
     /// </summary>
-    public class TranslateProperty : ComponentProperty
+    public partial class TranslateProperty : ComponentProperty
     {
         public TranslateProperty()
         {
