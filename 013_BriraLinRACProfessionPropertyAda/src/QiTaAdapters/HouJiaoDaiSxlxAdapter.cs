@@ -2,10 +2,6 @@ using System;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 
-using Defaults = BriraLin.RAC.Core.Defaults.CalculateDefaults;
-using s = BriraLin.RAC.Core.Strings.CalculateResStrings;
-using pp = BriraLin.RAC.Core.DB.Component.Types.QiTaCalc;
-using BriraLin.RAC.AutoLoadUtility;
 using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Property;

@@ -23,6 +23,25 @@ namespace BriraLin.RAC.Core.DB.Property
 		}
 
 		/// <summary>
+		/// A property shown under a display name: its code, the type of its value, its text (else its
+		/// default text) and its unit (kept as the named value "Unit").
+		/// </summary>
+		public ProfessionProperty(string name, string code, System.Type valueType, string text, string defaultText, string unit)
+			: this(code)
+		{
+			Name = name;
+			ValueType = valueType;
+			Text = string.IsNullOrEmpty(text) ? defaultText : text;
+			SetValue("Unit", unit);
+		}
+
+		/// <summary>The type of the property's value (string, double ...); null when not given.</summary>
+		public System.Type ValueType { get; set; }
+
+		/// <summary>Whether the property is shown but can't be edited.</summary>
+		public bool IsOnlyRead { get; set; }
+
+		/// <summary>
 		/// 标识是否直接复制文本框作为字符串型值
 		/// </summary>
 		public bool IsValueFromText { get; set; }
