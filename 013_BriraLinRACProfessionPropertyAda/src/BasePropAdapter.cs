@@ -20,7 +20,7 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
     /// Base for the masonry property adapters. The two managers are filled by MEF imports, so every
     /// member that uses them needs the part composed first.
     /// </summary>
-    public abstract class BasePropAdapter
+    public abstract partial class BasePropAdapter
     {
         [Import]
         public IRevitModelManager RevitModelManager { get; set; }

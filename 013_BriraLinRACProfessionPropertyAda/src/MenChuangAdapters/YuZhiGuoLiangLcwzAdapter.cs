@@ -4,6 +4,7 @@ using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Models.Impl;
 
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
