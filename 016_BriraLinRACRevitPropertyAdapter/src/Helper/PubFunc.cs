@@ -35,5 +35,30 @@ namespace BriraLin.RAC.RevitPropertyAdapter
                     return value;
             }
         }
+
+        /// <summary>混凝土密度: the number the element's 混凝土密度 (else 密度) parameter holds; 0 without one.</summary>
+        public static double GetHunningtumdFromElement(IElement element)
+        {
+            return NumberOf(element, "混凝土密度", "密度");
+        }
+
+        /// <summary>钢筋密度 of a slab opening: the number the element's 钢筋密度 parameter holds; 0 without one.</summary>
+        public static double GetGangJinMiDuForBanDong(IElement element)
+        {
+            return NumberOf(element, "钢筋密度");
+        }
+
+        private static double NumberOf(IElement element, params string[] names)
+        {
+            foreach (string name in names)
+            {
+                IParameter parameter = element == null ? null : element.get_Parameter(name);
+                if (parameter != null && parameter.HasValue && parameter.StorageType == StorageType.Double)
+                {
+                    return parameter.AsDouble();
+                }
+            }
+            return 0;
+        }
     }
 }
