@@ -8,6 +8,16 @@ namespace BriraLin.RAC.RevitPropertyAdapter
     {
         private const double MillimetresPerFootOutline = 304.8;
 
+        /// <summary>The trace level: at 2 the opening adapters write their formula trace to the log.</summary>
+        protected int Level { get; set; }
+
+        /// <summary>压型钢板质量: the number the element's 压型钢板质量 parameter holds; 0 without one. The level is not read.</summary>
+        protected double GetDGDNumber(IElement f, int level)
+        {
+            IParameter parameter = f == null ? null : f.get_Parameter("压型钢板质量");
+            return parameter != null && parameter.HasValue && parameter.StorageType == StorageType.Double ? parameter.AsDouble() : 0;
+        }
+
         /// <summary>
         /// 截面形状 (JMXZ): the shape of the element's section (its smallest upright face) as a
         /// ShapeType number; null when the element has no such face.

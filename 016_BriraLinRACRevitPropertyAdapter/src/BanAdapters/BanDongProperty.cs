@@ -6,7 +6,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
     /// The readings of a slab opening: the element, its slab thickness (mm) and, once GetDHData has
     /// run, the volume of its solids (mm³).
     /// </summary>
-    public class BanDongProperty
+    public partial class BanDongProperty
     {
         private const double MillimetresPerFoot = 304.8;
 

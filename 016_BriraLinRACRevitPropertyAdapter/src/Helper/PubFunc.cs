@@ -60,5 +60,11 @@ namespace BriraLin.RAC.RevitPropertyAdapter
             }
             return 0;
         }
+
+        /// <summary>The major version of the Revit API the add-in runs on.</summary>
+        public static int GetRevitVersionNumer()
+        {
+            return typeof(Autodesk.Revit.DB.Element).Assembly.GetName().Version.Major;
+        }
     }
 }
