@@ -48,7 +48,19 @@ namespace BriraLin.RAC.RevitPropertyAdapter
             switch (parameter.StorageType)
             {
                 case StorageType.Double:
-                    return parameter.Set(Convert.ToDouble(value, CultureInfo.InvariantCulture));
+                    // Numbers come as ParameterValue gives them (mm, m², m³): back to internal units.
+                    double number = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+                    switch (parameter.Definition == null ? ParameterType.Invalid : parameter.Definition.ParameterType)
+                    {
+                        case ParameterType.Length:
+                            return parameter.Set(number / MillimetresPerFoot);
+                        case ParameterType.Area:
+                            return parameter.Set(number / SquareMetresPerSquareFoot);
+                        case ParameterType.Volume:
+                            return parameter.Set(number / CubicMetresPerCubicFoot);
+                        default:
+                            return parameter.Set(number);
+                    }
                 case StorageType.Integer:
                     return parameter.Set(Convert.ToInt32(value, CultureInfo.InvariantCulture));
                 case StorageType.String:
