@@ -125,6 +125,26 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
 
             Assert.Equal(0.06, Factory().GetProduct(ComponentType.SanShui, "D").GetComponentProp(bracket).Value, 6);
         }
+
+        [Fact]
+        public void AWaistlinesSubPropertiesAreTheParametersNamedByTheirCodesAndMissingOnesAreLeftOut()
+        {
+            var parameters = new Dictionary<string, IParameter> { ["B"] = Length(120), ["XLH"] = Length(3) };
+            var waistline = Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["get_Parameter"] = a => parameters.ContainsKey((string)a[0]) ? parameters[(string)a[0]] : null,
+                ["GetParameters"] = a => null,
+                ["get_Document"] = a => null,
+            });
+
+            var codes = new List<string>();
+            foreach (TranslateProperty sub in Factory().GetProduct(ComponentType.YAOXIAN, "B").GetComponentProp(waistline))
+            {
+                codes.Add(sub.Code + "=" + sub.Value);
+            }
+
+            Assert.Equal(new[] { "B=120", "XLH=3" }, codes);
+        }
     }
 
     public class ProfessionPropertyAdapterTests
