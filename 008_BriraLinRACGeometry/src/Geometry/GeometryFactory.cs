@@ -9,6 +9,7 @@ using BriraLin.RAC.Geometry.Geometry.BanGeometries;
 using BriraLin.RAC.Geometry.Geometry.JiChuGeometries;
 using BriraLin.RAC.Geometry.Geometry.LanGanFuShouGeometries;
 using BriraLin.RAC.Geometry.Geometry.LiangGeometries;
+using BriraLin.RAC.Geometry.Geometry.LouTiGeometries;
 using BriraLin.RAC.Geometry.Geometry.MenChuangGeometries;
 using BriraLin.RAC.Geometry.Geometry.QiTaGeometries;
 using BriraLin.RAC.Geometry.Geometry.QiangGeometries;
@@ -55,6 +56,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.FuShou, typeof(LanGanGeometry) },
             { ComponentType.LanBan, typeof(LanBanGeometry) },
             { ComponentType.SanShui, typeof(SanShuiGeometry) },
+            { ComponentType.LouTi, typeof(LouTiGeometry) },
             { ComponentType.JianZhuMianJi, typeof(JianZhuMianJiGeometry) },
             { ComponentType.ZiDingYiDian, typeof(ZiDingYiDianGeometry) },
             { ComponentType.ZiDingYiXian, typeof(ZiDingYiXianGeometry) },

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries;
@@ -29,11 +33,8 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         public ILouTiBanGeometry StairsLandingsGeometry
         {
             get { return _stairsLandingsGeometry; }
-            // The solid is updated before the field is set, so a null value throws before anything
-            // is stored.
             private set
             {
-                UpdateSolid(value.Solid);
                 _stairsLandingsGeometry = value;
             }
         }
@@ -78,17 +79,15 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         /// </summary>
         protected override ISolid AnalysisOriginalSolid()
         {
-            // Starts from an empty solid, so a stair with no instances gives an empty solid.
-            var solid = ApplicationFactory.Current.Solid();
-            foreach (var instance in ModelComponentManager.GetInstances())
+            // The stair's own element and its members (the instances whose parent it is, e.g. its runs);
+            // null when none of them has a solid.
+            var solids = new List<ISolid>(GeometryUtils.GetSolids(Instance));
+            var manager = ModelComponentManager;
+            foreach (var instance in manager == null ? new List<ModelInstance>() : manager.GetAllComponentInstances().Where(i => i.ParentId == CurrentModelInstance.Id))
             {
-                // Each instance's solid is read between BeginSplitE and EndSplitE, and the union
-                // takes place inside that pair.
-                instance.GetElement.BeginSplitE();
-                solid = solid.Add(instance.GetSolid(), BooleanOperationsType.Union);
-                instance.GetElement.EndSplitE();
+                solids.AddRange(GeometryUtils.GetSolids(instance.Instance));
             }
-            return solid;
+            return solids.Count == 0 ? null : solids.UnionSolids();
         }
     }
 }
