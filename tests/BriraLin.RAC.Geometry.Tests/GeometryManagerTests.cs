@@ -87,6 +87,16 @@ namespace BriraLin.RAC.Geometry.Tests
         }
 
         [Fact]
+        public void StairSolidJoinsItsRunsWhenItsElementHasNoSolid()
+        {
+            var stair = _doubles.AddInstance(ComponentType.LouTi, new Mock<IElement>());
+            var run = _doubles.AddInstance(ComponentType.TiDuan, GeometryDoubles.ElementOf<IElement>(GeometryDoubles.Box(new XYZ(0, 0, 0), new XYZ(4, 1.2, 1.5))));
+            run.ParentId = stair.Id;
+
+            Assert.Equal(4 * 1.2 * 1.5, _manager.GetGeometry(stair).GetOriginalSolid().Volume, 9);
+        }
+
+        [Fact]
         public void ElevationJudgerPutsTheHigherComponentFirst()
         {
             var lower = _doubles.AddInstance(ComponentType.Ban, GeometryDoubles.ElementOf<IFloor>(GeometryDoubles.Box(new XYZ(0, 0, 2.8), new XYZ(6, 4, 3))).As<IElement>());
