@@ -56,6 +56,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.FuShou, typeof(LanGanGeometry) },
             { ComponentType.LanBan, typeof(LanBanGeometry) },
             { ComponentType.SanShui, typeof(SanShuiGeometry) },
+            { ComponentType.TiaoYanTianGou, typeof(TiaoYanTianGouGeometry) },
             { ComponentType.LouTi, typeof(LouTiGeometry) },
             { ComponentType.TiDuan, typeof(TiDuanGeometry) },
             { ComponentType.JianZhuMianJi, typeof(JianZhuMianJiGeometry) },

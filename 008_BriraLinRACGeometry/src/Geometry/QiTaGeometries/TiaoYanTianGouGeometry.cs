@@ -64,9 +64,9 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
         {
             double maxLength = 0;
 
-            // A planar face whose ZVector.Z is negative counts as a bottom face; only the first
+            // A planar face whose Normal.Z is negative counts as a bottom face; only the first
             // such face is measured.
-            var bottomFaces = from f in GetSideFaces(false) where f is IPlanarFace && (f as IPlanarFace).ZVector.Z < 0 select f;
+            var bottomFaces = from f in GetSideFaces(false) where f is IPlanarFace && (f as IPlanarFace).Normal.Z < 0 select f;
 
             if (bottomFaces.Count() > 0)
             {
@@ -82,11 +82,11 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
                         {
                             foreach (var paTemp2 in t)
                             {
-                                // Length is the largest point-to-point distance in any such
+                                // Length (mm) is the largest point-to-point distance in any such
                                 // contour, for example corners 0 and 5 apart give 5. Stays 0 when
                                 // no bottom face or qualifying contour exists.
-                                if (Frame.CurrentUnitManager.GetDefaultUnit(UnitType.UT_Length).ConvertFromInternalUnits(paTemp.DistanceTo(paTemp2)) > maxLength)
-                                    maxLength = Frame.CurrentUnitManager.GetDefaultUnit(UnitType.UT_Length).ConvertFromInternalUnits(paTemp.DistanceTo(paTemp2));
+                                if (paTemp.DistanceTo(paTemp2) * GeometryUtils.Feet2MilliMeter > maxLength)
+                                    maxLength = paTemp.DistanceTo(paTemp2) * GeometryUtils.Feet2MilliMeter;
 
                             }
                         }
@@ -101,12 +101,12 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
         private IList<IFace> GetSideFaces(bool outside)
         {
             List<IFace> rt = new List<IFace>();
-            IList<IFace> iface = this.Instance.Entity.GetFaces();
+            IList<IFace> iface = this.SolidList.SelectMany(solid => solid.Faces.Cast<IFace>()).ToList();
 
             // Exact zero comparison: a face tilted by rounding error is treated as non-vertical.
             // Non-planar faces are dropped.
-            var verticalFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).ZVector.Z == 0 select f;
-            var otherFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).ZVector.Z != 0 select f;
+            var verticalFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).Normal.Z == 0 select f;
+            var otherFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).Normal.Z != 0 select f;
 
             // Vertical faces come first, which the reversed list depends on.
             rt.AddRange(verticalFaces);
@@ -119,10 +119,10 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
         private IList<IFace> GetReversedSideFaces(bool outside)
         {
             List<IFace> rt = new List<IFace>();
-            IList<IFace> iface = this.Instance.Entity.GetFaces();
+            IList<IFace> iface = this.SolidList.SelectMany(solid => solid.Faces.Cast<IFace>()).ToList();
 
-            var verticalFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).ZVector.Z == 0 select f;
-            var otherFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).ZVector.Z != 0 select f;
+            var verticalFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).Normal.Z == 0 select f;
+            var otherFaces = from f in iface where f is IPlanarFace && (f as IPlanarFace).Normal.Z != 0 select f;
 
             rt.AddRange(verticalFaces);
 
@@ -139,22 +139,30 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
         private bool IsSection(IFace f)
         {
             // Faces without edge loops cannot be sections.
-            if (f.EdgeLoopCount < 1)
+            if (f.EdgeLoops.Size < 1)
                 return false;
 
-            IList<IEdge> edges = f.GetEdgesAsCurveLoops()[0];
+            IList<IEdge> edges = f.EdgeLoops.GetItem(0).Cast<IEdge>().ToList();
 
-            var result1 = from g in edges where g.GetCurve().Direction.X == 0 && g.GetCurve().Direction.Z == 0 && g.GetCurve().Direction.Y != 0 select g;
+            var result1 = from g in edges let d = g.AsCurve().GetEndPoint(1) - g.AsCurve().GetEndPoint(0) where d.X == 0 && d.Z == 0 && d.Y != 0 select g;
             if (result1.Count() > 0)
                 return true;
 
             return false;
         }
 
+        /// <summary>
+        /// The face's contours: the vertices of each of its edge loops.
+        /// </summary>
+        private IList<IList<XYZ>> GetSmalestContours(IFace f)
+        {
+            return f.EdgeLoops.Cast<IEdgeArray>().Select(loop => (IList<XYZ>)loop.Cast<IEdge>().Select(e => e.AsCurve().GetEndPoint(0)).ToList()).ToList();
+        }
+
         private XYZ GetFaceNormal(IFace f)
         {
-            IList<IEdge> edges = f.GetEdgesAsCurveLoops()[0];
-            return ((XYZ)((edges[0].GetCurve() as ILine).GetEndPoint(1).Normalize() - (edges[0].GetCurve() as ILine).GetEndPoint(0).Normalize()).Normalize()).CrossProduct((XYZ)((edges[1].GetCurve() as ILine).GetEndPoint(1).Normalize() - (edges[1].GetCurve() as ILine).GetEndPoint(0).Normalize()).Normalize()).Normalize();
+            IList<IEdge> edges = f.EdgeLoops.GetItem(0).Cast<IEdge>().ToList();
+            return ((XYZ)((edges[0].AsCurve() as ILine).GetEndPoint(1).Normalize() - (edges[0].AsCurve() as ILine).GetEndPoint(0).Normalize()).Normalize()).CrossProduct((XYZ)((edges[1].AsCurve() as ILine).GetEndPoint(1).Normalize() - (edges[1].AsCurve() as ILine).GetEndPoint(0).Normalize()).Normalize()).Normalize();
         }
         #endregion
     }
