@@ -57,6 +57,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.LanBan, typeof(LanBanGeometry) },
             { ComponentType.SanShui, typeof(SanShuiGeometry) },
             { ComponentType.TiaoYanTianGou, typeof(TiaoYanTianGouGeometry) },
+            { ComponentType.YaoXian, typeof(YaoXianGeometry) },
             { ComponentType.LouTi, typeof(LouTiGeometry) },
             { ComponentType.TiDuan, typeof(TiDuanGeometry) },
             { ComponentType.JianZhuMianJi, typeof(JianZhuMianJiGeometry) },
