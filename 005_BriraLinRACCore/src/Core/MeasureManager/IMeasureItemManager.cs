@@ -11,5 +11,9 @@ namespace BriraLin.RAC.Core.Core.MeasureManager
         /// </summary>
         MeasureItem GetMeasureItem(string fdwdm,bool canChange);
         void Clear();
+        /// <summary>
+        /// Sets whether the measure item with the id is output.
+        /// </summary>
+        void ChangeIsOutput(int id, bool isOutput);
     }
 }

@@ -48,5 +48,14 @@ namespace BriraLin.RAC.Core.Core.RuleManager
         bool IsMatchedParameterRuleItem(ModelInstance instance, ParameterRuleItem item);
         bool IsMatchedQuantityRuleItem(ModelInstance instance, QuantityRuleItem item);
         void Clear();
+
+        /// <summary>
+        /// What the rule screens have selected (a ClassUIExtensionContext when a class is selected).
+        /// </summary>
+        object ContextUIExtension { get; set; }
+        /// <summary>
+        /// The quantity priority detail of the class (its DtlRule entry); empty when it has none.
+        /// </summary>
+        string GetRuleContent(ClassInfo classInfo);
     }
 }

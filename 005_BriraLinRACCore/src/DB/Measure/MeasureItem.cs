@@ -24,5 +24,10 @@ namespace BriraLin.RAC.Core.DB.Measure
         /// 定额编号
         /// </summary>
         public string Dfbh { get; set; }
+
+        /// <summary>
+        /// 是否输出
+        /// </summary>
+        public bool IsOutput { get; set; } = true;
     }
 }

@@ -39,5 +39,10 @@ namespace BriraLin.RAC.Impl.DataManager.MeasureManager {
             // Dropping the list makes later lookups return null until it is set again.
             this.MeasureItemList = null;
         }
+
+        public void ChangeIsOutput(int id, bool isOutput) {
+            var item = this.MeasureItemList != null ? this.MeasureItemList.FirstOrDefault(measureItem => measureItem.Id == id) : null;
+            if (item != null) item.IsOutput = isOutput;
+        }
     }
 }

@@ -205,5 +205,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             _detailRule.Clear();
         }
 
+        public object ContextUIExtension { get; set; }
+
+        public string GetRuleContent(ClassInfo classInfo)
+        {
+            QtyPriortyDetail detail;
+            return classInfo != null && _detailRule.TryGetValue(classInfo.Id, out detail) ? detail.PriorityDetail : string.Empty;
+        }
+
     }
 }

@@ -654,5 +654,9 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MEPOpening,
         ArchCurtainWall,
         ArchCurtainGrid,
+
+        // The deduction rule screen's root of its bill (清单) rule tree, beside DE, the root of its
+        // quota (定额) tree; no component class of this product has it.
+        QD = 92001,
     }
 }

@@ -36,6 +36,7 @@ namespace BriraLin.RAC.Common.Extension
                 dict.Add(FileExtensionType.MethodExtensionName, new FileExtension("mth", "做法文件"));
                 dict.Add(FileExtensionType.ExpertData, new FileExtension(".mth", "做法文件"));
                 dict.Add(FileExtensionType.Zip, new FileExtension(".mth", "做法文件"));
+                dict.Add(FileExtensionType.Excel, new FileExtension(".xls", "Excel文件"));
                 // The local dictionary is filled completely before it is published to the field.
                 fileExtensions = dict;
             }

@@ -24,6 +24,9 @@ namespace BriraLin.RAC.Common.Extension
         // extension without its dot, the quota screen with it, the import dialogs by Zip.
         MethodExtensionName,
         ExpertData,
-        Zip
+        Zip,
+        // Excel workbooks the rule screens import and export.
+        [System.ComponentModel.Description(".xls")]
+        Excel
     }
 }

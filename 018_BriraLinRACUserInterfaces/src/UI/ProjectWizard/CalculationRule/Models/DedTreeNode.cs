@@ -34,5 +34,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         public DedTreeNode()
         {
         }
+
+        public string ID { get; set; }
+
+        /// <summary>
+        /// Set once the rule screen has selected in this top-level node.
+        /// </summary>
+        public bool IsInitialized { get; set; }
+
+        public string Attribute { get; set; }
+
+        public string Operation { get; set; }
+
+        public string Value { get; set; }
+
+        public string DeductionValue { get; set; }
     }
 }

@@ -177,6 +177,38 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
             }
         }
 
+
+        /// <summary>
+        /// The rule's id: its quantity rule item's.
+        /// </summary>
+        public string ID
+        {
+            get { return this.QtyItem == null ? null : this.QtyItem.Id.ToString(); }
+        }
+
+        /// <summary>
+        /// The rule's place in its list: its first index.
+        /// </summary>
+        public int RuleIndex
+        {
+            get { return this.Indexes != null && this.Indexes.Count > 0 ? this.Indexes[0] : 0; }
+        }
+
+        /// <summary>
+        /// The group the rule is listed under (its component's) and the group's name.
+        /// </summary>
+        public long Cycle { get; set; }
+
+        public string MajorName
+        {
+            get { return this.ComponentName; }
+        }
+
+        public string Explain
+        {
+            get { return this.RuleExplain; }
+        }
+
     }
     #endregion
 }

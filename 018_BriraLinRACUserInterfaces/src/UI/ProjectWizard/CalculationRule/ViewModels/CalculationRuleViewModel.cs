@@ -4,12 +4,9 @@ using BriraLin.RAC.Core.Core.RuleManager;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Xml.Serialization;
-using BriraLin.RAC.Core.Configuration;
-using BriraLin.RAC.Core.DataModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.CalculateRuleModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.RuleService;
 using System.Windows.Controls.Primitives;
 
 

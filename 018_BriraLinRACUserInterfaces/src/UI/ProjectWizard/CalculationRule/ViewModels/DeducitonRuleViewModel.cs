@@ -9,9 +9,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using BriraLin.RAC.Common.Extension;
     using BriraLin.RAC.Core.DB.Common;
     using BriraLin.RAC.Core.DB.Component;
-    using BriraLin.RAC.Core.DB.Component.Queries;
     using BriraLin.RAC.Core.DB.Component.Types;
     using BriraLin.RAC.UserInterfaces.Properties;
+    using BriraLin.RAC.UserInterfaces.Common;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
     using System.Windows.Input;
@@ -170,10 +170,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             dialog.Filter = String.Format(CommonMessage.ExportFilter,
                                           CommonExtensions
                                               .GetDescription<FileExtensionType>(
-                                                                                 FileExtensionType.EXCEL),
+                                                                                 FileExtensionType.Excel),
                                           CommonExtensions
                                               .GetDescription<FileExtensionType>(
-                                                                                 FileExtensionType.EXCEL));
+                                                                                 FileExtensionType.Excel));
 
             dialog.ShowDialog();
             // A cancelled dialog leaves FileName empty, so nothing is imported or reloaded.
@@ -189,14 +189,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
         {
             var saveFileDialog = new SaveFileDialog();
             saveFileDialog.FileName = "扣减规则-清单";
-            saveFileDialog.DefaultExt = FileExtensionType.EXCEL.GetDescription<FileExtensionType>();
+            saveFileDialog.DefaultExt = FileExtensionType.Excel.GetDescription<FileExtensionType>();
             saveFileDialog.Filter = String.Format(CommonMessage.ExportFilter,
                                                   CommonExtensions
                                                       .GetDescription<FileExtensionType>(
-                                                                                         FileExtensionType.EXCEL),
+                                                                                         FileExtensionType.Excel),
                                                   CommonExtensions
                                                       .GetDescription<FileExtensionType>(
-                                                                                         FileExtensionType.EXCEL));
+                                                                                         FileExtensionType.Excel));
 
             if (saveFileDialog.ShowDialog() == true)
             {
@@ -283,7 +283,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                         parentNode.IsInitialized = true;
                         // SetNodeSelected depends on isInitialized already being true from the
                         // line above; otherwise it inserts nothing and selects nothing.
-                        this.SetNodeSelected(parentNode.CompType, "2", "列项名称");
+                        this.SetNodeSelected(parentNode.TypeID, "2", "列项名称");
                     }
                 }
             }
@@ -297,7 +297,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                     if (parentNode != null)
                     {
                         parentNode.IsInitialized = true;
-                        this.SetNodeSelected(parentNode.CompType, "2", "属性名称");
+                        this.SetNodeSelected(parentNode.TypeID, "2", "属性名称");
                     }
                 }
             }
@@ -317,7 +317,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             // initTreeTitle runs before the DedRuleList check, so a missing tree fails even when
             // nothing would be saved.
             var item = initTreeTitle();
-            var compType = item.CompType;
+            var compType = item.TypeID;
             // The rule is written only when DedRuleList is set, and only for the node with ID "2".
             if (this.DedRuleList != null)
                 this.DedRuleDataService.UpdateRule(compType, item.ID, item.Attribute, item.Operation, item.Value, item.DeductionValue);
@@ -377,12 +377,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                     if (pID == "" && pHeader == "")
                     {
                         node.IsSelected = true;
-                        SelectItem = node.RuleList.OrderBy(x => x.RuleIndex).FirstOrDefault();
+                        SelectItem = node.NodeToItems.OrderBy(x => x.RuleIndex).FirstOrDefault();
                     }
 
                     else //查找扣减规则，并定位列表行
                     {
-                        var rule = node.RuleList.FirstOrDefault(p => (p.ID == pID));
+                        var rule = node.NodeToItems.FirstOrDefault(p => (p.ID == pID));
                         SelectItem = rule;
                     }
 
@@ -402,11 +402,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
         {
             // Depth-first search in pre-order: a node is checked before its children, and the
             // first match wins. A null Childrens throws.
-            if (node.CompType == compType)
+            if (node.TypeID == compType)
                 return node;
             else
             {
-                foreach (DedTreeNode childNode in node.Childrens)
+                foreach (DedTreeNode childNode in node.Children)
                 {
                     var selectedNode = GetChildNodeSelected(childNode, compType);
                     if (selectedNode != null)

@@ -1,5 +1,4 @@
 using BriraLin.RAC.Common.Extension;
-using BriraLin.RAC.Common.Utility;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;
@@ -146,7 +145,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                 {
                     nodeIDal.Add(item.Cycle);
                     node = new DedTreeNode();
-                    node.ID = item.Cycle;
+                    node.ID = item.Cycle.ToString();
                     node.NodeName = item.MajorName;
                     KcDedTreeNode.Add(node);
                 }
@@ -167,9 +166,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
         /// </summary>
         private void SelectItemChange(object obj)
         {
-            // The command parameter must be a boxed long; any other type makes the cast throw.
-            // When no rule has that ID, SelectedItem becomes null and Explain is cleared.
-            SelectedItem = KcDedRuleList.FirstOrDefault(m => m.ID == (long)obj);
+            // The command parameter is the node's ID. When no rule has that ID, SelectedItem becomes
+            // null and Explain is cleared.
+            SelectedItem = KcDedRuleList.FirstOrDefault(m => m.ID == obj as string);
             Explain = SelectedItem == null ? string.Empty : SelectedItem.Explain;
         }
 
@@ -203,10 +202,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
         /// </summary>
         private void ShowWindows(DeductionRuleData data)
         {
-            // Shown modally with the rule itself as DataContext, so edits made in the dialog
-            // change the object held in KcDedRuleList directly.
-            Window detailWin = new window1();
-            detailWin.DataContext = data;
+            // Shown modally over the rule itself, so edits made in the dialog change the object
+            // held in KcDedRuleList directly.
+            var itemsViewModel = new DedItemsViewModel(KcDeductionRuleDataService.CalRuleManage) { IsKc = true, Data = data };
+            itemsViewModel.InitListBox();
+            Window detailWin = new Views.DedItemWindow { DedItemsViewModel = itemsViewModel };
 
             detailWin.ShowDialog();
         }

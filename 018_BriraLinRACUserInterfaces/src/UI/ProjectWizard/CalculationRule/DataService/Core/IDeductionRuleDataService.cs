@@ -64,5 +64,34 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         /// <param name="nodes">构件树数据</param>
         /// <param name="shallReset">节点是否有变化</param>
         void Save(IList<DedTreeNode> nodes, bool shallReset = true);
+
+        /// <summary>
+        /// The deduction tree of the bill (ComponentType.QD) or quota (ComponentType.DE) rules.
+        /// </summary>
+        IList<DedTreeNode> GetCollectionByComponentType(int type);
+
+        /// <summary>
+        /// Brings the bill or quota deduction rules back to the rule database's; true when done.
+        /// </summary>
+        bool Init(bool isQdMode);
+
+        /// <summary>
+        /// Writes a tree node's edited rule values to the rules of its component type.
+        /// </summary>
+        void UpdateRule(ComponentType type, string id, string attribute, string operation, string value, string deductionValue);
+
+        void ImportExcel(string fileName);
+
+        bool ExportExcel(string fileName, out string message);
+
+        /// <summary>
+        /// The rules kept for an entity type; empty where this product keeps none.
+        /// </summary>
+        IList<DeductionRuleData> GetValueByEntityType(string entityType);
+
+        /// <summary>
+        /// Saves the rules; null or empty when saved, else the error text.
+        /// </summary>
+        string SaveKcDeductionData(IList<DeductionRuleData> datas);
     }
 }
