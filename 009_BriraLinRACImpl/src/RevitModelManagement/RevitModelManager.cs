@@ -91,5 +91,7 @@ namespace RevitModelManagement
         #region Events
         public event EventHandler RevitModelOpened;
         #endregion //Events
+
+        public System.Xml.Linq.XElement CompGroupOutput { get; set; }
     }
 }

@@ -56,5 +56,12 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         IList<ConstructTypeID> ConvertStringToConstructTypeIds(string idsStr);
 
         void Clear();
+
+        /// <summary>
+        /// Another product's construction groups the project output XML lists; empty here.
+        /// </summary>
+        IList<BriraLin.RAC.Core.DB.ProjectDataEntity.KcComponentGroup> KcComponentGroup { get; }
+        IList<BriraLin.RAC.Core.DB.ProjectDataEntity.McComponentGroup> McComponentGroup { get; }
+        IList<BriraLin.RAC.Core.DB.ProjectDataEntity.FWallCompGroup> FWallCompGroup { get; }
     }
 }

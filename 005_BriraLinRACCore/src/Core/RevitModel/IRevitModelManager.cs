@@ -56,5 +56,10 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// Raised when a project model is opened.
         /// </summary>
         event EventHandler RevitModelOpened;
+
+        /// <summary>
+        /// The last project output XML of the construction groups.
+        /// </summary>
+        System.Xml.Linq.XElement CompGroupOutput { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Core.ComponentManager;
@@ -273,5 +274,10 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             ComponentClassesByTypes.Clear();
             ConstructTypes.Clear();
         }
+
+        // Another product's construction groups: this product makes none.
+        public IList<KcComponentGroup> KcComponentGroup { get { return new List<KcComponentGroup>(); } }
+        public IList<McComponentGroup> McComponentGroup { get { return new List<McComponentGroup>(); } }
+        public IList<FWallCompGroup> FWallCompGroup { get { return new List<FWallCompGroup>(); } }
     }
 }

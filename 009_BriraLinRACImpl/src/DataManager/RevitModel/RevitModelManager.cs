@@ -108,5 +108,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                 RevitModelOpened(this, EventArgs.Empty);
             }
         }
+
+        public System.Xml.Linq.XElement CompGroupOutput { get; set; }
     }
 }

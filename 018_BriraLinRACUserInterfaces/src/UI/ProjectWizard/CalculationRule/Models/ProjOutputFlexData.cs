@@ -21,6 +21,40 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 
         }
 
+        /// <summary>
+        /// A row of the output screen over the output names it offers (name to name).
+        /// </summary>
+        public ProjOutputFlexData(IDictionary<string, string> outputMap)
+        {
+            OutputMap = outputMap;
+        }
+
+        public IDictionary<string, string> OutputMap { get; private set; }
+
+        /// <summary>
+        /// Whether the row is output: IsOutput.
+        /// </summary>
+        public bool Used
+        {
+            get { return IsOutput; }
+            set { IsOutput = value; }
+        }
+
+        /// <summary>
+        /// The row's component type: TypeId.
+        /// </summary>
+        public ComponentType Type
+        {
+            get { return TypeId; }
+            set { TypeId = value; }
+        }
+
+        public OutPutState OutPutState { get; set; }
+        public string Backup { get; set; }
+        public IList<string> SubList { get; set; }
+        public string ExpressionCalculRule { get; set; }
+        public string ExpressionReadableRule { get; set; }
+
         private string code;
 
         public string Code

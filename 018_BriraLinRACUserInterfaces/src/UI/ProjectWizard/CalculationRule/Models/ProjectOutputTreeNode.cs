@@ -24,5 +24,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
                 OnPropertyChanged("NodeToItems");
             }
         }
+
+        /// <summary>
+        /// A node under a component's node (its outputs), not a component's own node.
+        /// </summary>
+        public bool IsSubNode { get; set; }
+
+        /// <summary>
+        /// The node's component type: TypeID.
+        /// </summary>
+        public ComponentType ComponentType
+        {
+            get { return TypeID; }
+            set { TypeID = value; }
+        }
     }
 }

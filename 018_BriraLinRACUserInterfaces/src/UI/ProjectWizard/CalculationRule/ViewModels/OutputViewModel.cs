@@ -11,11 +11,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     using BriraLin.RAC.UserInterfaces.Commands;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
-    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models.Localize;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Utility;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas;
     using BriraLin.RAC.Utility;
-    using BriraLin.RAC.Utility.FileUtility;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.ViewModel;
     using System.ComponentModel.Composition;
@@ -30,7 +28,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class OutputViewModel : NotificationObject
+    public partial class OutputViewModel : NotificationObject
     {
         #region Fields
 
@@ -526,7 +524,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
 
             if (IsQd)
             {
-                source = QdTreeData[0].Children;
+                source = QdTreeData[0].Children.OfType<DispatchTreeNode>().ToList();
 
                 foreach (var item in source)
                 {
@@ -580,7 +578,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
 
             else
             {
-                source = DeTreeData[0].Children;
+                source = DeTreeData[0].Children.OfType<DispatchTreeNode>().ToList();
                 foreach (var item in source)
                 {
                     string codeer = item.Code;
@@ -850,7 +848,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             {
                 if (node.Children.Count != 0)
                 {
-                    node = node.Children[0];
+                    node = (ProjectOutputTreeNode)node.Children[0];
                     continue;
                 }
                 break;

@@ -22,10 +22,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         }
 
         /// <summary>
-        /// Set by MEF after construction; the constructor cannot use it.
+        /// Set by MEF after construction; the constructor cannot use it. It is the window's data context.
         /// </summary>
         [Import]
-        public CalculationRuleViewModel CalculationRuleViewModel { get; set; }
+        public CalculationRuleViewModel CalculationRuleViewModel { get { return DataContext as CalculationRuleViewModel; } set { DataContext = value; } }
 
         /// <summary>
         /// Each tab enum maps to one named tab control. KuaCengRule has no mapping and leaves the

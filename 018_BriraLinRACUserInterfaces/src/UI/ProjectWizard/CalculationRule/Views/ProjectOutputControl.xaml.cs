@@ -7,9 +7,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 using Microsoft.Practices.Prism.Regions;
-using BriraLin.RAC.Core.DB.FMDB;
 using BriraLin.RAC.Core.DB.EO;
-using BriraLin.RAC.Core.Common;
 using BriraLin.RAC.Core.DB;
 using System;
 using System.Linq;
@@ -22,15 +20,9 @@ using System.Data;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.UserInterfaces.Constants;
-using BriraLin.RAC.Core.Common;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.RAC.Core.DB.Modeling;
-using Stimulsoft.Report.Print;
-using ToolTipService = BriraLin.RAC.UserInterfaces.Common.ToolTipService;
-using BriraLin.RAC.Core.DB.Constants;
 using System.Windows.Automation;
-using BriraLin.RAC.Core.Common;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
 {

@@ -30,10 +30,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         /// </summary>
         RevitParam,
         /// <summary>
-        /// 参数规则（同ParameterRules）
-        /// </summary>
-        ParamRule = ParameterRules,
-        /// <summary>
         /// 跨层规则
         /// </summary>
         KuaCengRule,
@@ -44,6 +40,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         /// <summary>
         /// 项目优先级
         /// </summary>
-        ProjectPriority
+        ProjectPriority,
+        /// <summary>
+        /// 参数规则（同ParameterRules）
+        /// </summary>
+        ParamRule = ParameterRules
     }
 }

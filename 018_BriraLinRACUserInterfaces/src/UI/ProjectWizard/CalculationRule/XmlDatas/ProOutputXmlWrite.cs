@@ -1,9 +1,7 @@
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
-using BriraLin.RAC.Core.DB.XElementModel;
 using Microsoft.Practices.Prism.Commands;
-using Stimulsoft.Report;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
@@ -21,7 +19,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
     /// managers are resolved again each time and no state is kept between exports.
     /// </summary>
     [Export, PartCreationPolicy(CreationPolicy.NonShared)]
-    public class ProOutputXmlWrite
+    public partial class ProOutputXmlWrite
     {
         [Import]
         public IRevitModelManager RMDataManage { get; set; }

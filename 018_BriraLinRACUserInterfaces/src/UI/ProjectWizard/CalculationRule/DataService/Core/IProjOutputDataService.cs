@@ -28,5 +28,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         /// The isAdd flag affects the max id returned for a new basic conversion.
         /// </summary>
         int GetBasicConversionMaxId(ComponentType type, bool isAdd);
+
+        /// <summary>
+        /// The output tree of the bill outputs and of the rebar deduction outputs.
+        /// </summary>
+        IList<ProjectOutputTreeNode> GetOutputTreeData();
+        IList<ProjectOutputTreeNode> GetDeduTreeData();
+
+        /// <summary>
+        /// The saved outputs.
+        /// </summary>
+        IList<DispatchData> GetDisPatchDatas();
+
+        /// <summary>
+        /// Saves the outputs; returns the saved outputs.
+        /// </summary>
+        IList<DispatchData> SaveData(IList<DispatchData> datas);
     }
 }
