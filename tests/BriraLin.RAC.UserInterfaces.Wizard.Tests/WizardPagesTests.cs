@@ -11,6 +11,8 @@ using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.Framework;
 using BriraLin.RAC.Impl.DataManager.RuleManager;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
+using BriraLin.RAC.Core.DB.Rules;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
@@ -143,6 +145,20 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
 
             Assert.Empty(rules.QdDeductionRules);
             Assert.Single(rules.KcDeductionRules);
+        }
+
+        [Fact]
+        public void ThePriorityTabShowsThePriorityDetailOfTheClassSelected()
+        {
+            var rules = (IRuleManager)Activator.CreateInstance(typeof(RuleManager),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { manager.Object }, null);
+            rules.DtlRule[7] = new QtyPriortyDetail { Id = 7, PriorityDetail = "墙优先于柱" };
+            rules.ContextUIExtension = new ClassUIExtensionContext { CurrentSelectedClassInfo = new ClassInfo { Id = 7 } };
+            var page = new ProjectPriorityViewModel(rules);
+
+            page.InitData();
+
+            Assert.Equal("墙优先于柱", page.PriorityDetial);
         }
     }
 }
