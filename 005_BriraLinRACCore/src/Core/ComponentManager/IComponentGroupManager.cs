@@ -58,6 +58,14 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         void Clear();
 
         /// <summary>
+        /// The current project's filters of its components' groups, floors and component classes (null
+        /// while no project is open).
+        /// </summary>
+        BriraLin.RAC.Core.Core.FilterManager.IFilterManager GroupFilterManager { get; }
+        BriraLin.RAC.Core.Core.FilterManager.IFilterManager FloorFilterManager { get; }
+        BriraLin.RAC.Core.Core.FilterManager.IFilterManager ComponentFilterManager { get; }
+
+        /// <summary>
         /// Another product's construction groups the project output XML lists; empty here.
         /// </summary>
         IList<BriraLin.RAC.Core.DB.ProjectDataEntity.KcComponentGroup> KcComponentGroup { get; }

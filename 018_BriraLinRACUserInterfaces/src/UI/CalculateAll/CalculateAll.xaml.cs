@@ -5,12 +5,8 @@ using BriraLin.RAC.UserInterfaces.UI.DynamicTotalStatistic.ViewModels;
 using System.ComponentModel.Composition;
 using BriraLin.Framework.Logging;
 using BriraLin.RAC.Utility.Tool;
-using BriraLin.RAC.UserInterfaces.UI.DynamicTotalStatistic.Model;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.EnterpriseDbManage.ViewModel;
 using System.Windows.Threading;
-using BriraLin.RAC.UserInterfaces.UI.FloorActivityManager.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.FloorActivityManager.Models;
 using BriraLin.RAC.UserInterfaces.UI.TimeManager.Views;
 using BriraLin.RAC.UserInterfaces.UI.InstanceAttributes.Enums;
 using BriraLin.RAC.UserInterfaces.UI.Project.ViewModels;
@@ -33,6 +29,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll
         public CalculateAll()
         {
             this.InitializeComponent();
+            // Filter changes apply once the window is shown.
+            this.Loaded += delegate { this.ViewModel.IsLoaded = true; };
         }
 
         /// <summary>

@@ -654,10 +654,31 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MEPOpening,
         ArchCurtainWall,
         ArchCurtainGrid,
+        // The calculate-all dialog's names of another product's MEP, curtain and paint types; no component
+        // class of this product has them, so its filter cases for them never match.
+        CompositePipe = 92001,
+        Pipe,
+        Pipeaccessory,
+        Duct,
+        Ductaccessory,
+        CableTray,
+        CableTrayaccessory,
+        CableTrayfitting,
+        cableconduit,
+        cableconduitaccessory,
+        cableconduitfitting,
+        Paint,
+        Curtainwall = ArchCurtainWall,
+        curtainwallframe = ArchCurtainGrid,
+
+        // The method manager's component tree: a node whose component keeps model method templates, and one
+        // whose component keeps parameter method templates.
+        Model = 92001,
+        Parameter,
 
         // The deduction rule screen's root of its bill (清单) rule tree, beside DE, the root of its
         // quota (定额) tree; no component class of this product has it.
-        QD = 92001,
+        QD = 93001,
         // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
         GR,
         PillarBar,

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
     /// Wraps one QuantityRuleItem for binding. The rule fields pass through to the item, while
     /// IsQd, IsChanged and Indexes live only on this wrapper.
     /// </summary>
-    public class DeductionRuleData : NotificationObject
+    public partial class DeductionRuleData : NotificationObject
     {
 
         #region 属性
@@ -179,11 +179,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 
 
         /// <summary>
-        /// The rule's id: its quantity rule item's.
+        /// The rule's id (Id) as the rule screens' trees name it.
         /// </summary>
         public string ID
         {
-            get { return this.QtyItem == null ? null : this.QtyItem.Id.ToString(); }
+            get { return this.Id.ToString(); }
         }
 
         /// <summary>
