@@ -64,5 +64,12 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         BriraLin.RAC.Core.Core.FilterManager.IFilterManager GroupFilterManager { get; }
         BriraLin.RAC.Core.Core.FilterManager.IFilterManager FloorFilterManager { get; }
         BriraLin.RAC.Core.Core.FilterManager.IFilterManager ComponentFilterManager { get; }
+
+        /// <summary>
+        /// Another product's construction groups the project output XML lists; empty here.
+        /// </summary>
+        IList<BriraLin.RAC.Core.DB.ProjectDataEntity.KcComponentGroup> KcComponentGroup { get; }
+        IList<BriraLin.RAC.Core.DB.ProjectDataEntity.McComponentGroup> McComponentGroup { get; }
+        IList<BriraLin.RAC.Core.DB.ProjectDataEntity.FWallCompGroup> FWallCompGroup { get; }
     }
 }
