@@ -683,7 +683,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
 
         // The deduction rule screen's root of its bill (清单) rule tree, beside DE, the root of its
         // quota (定额) tree; no component class of this product has it.
-        QD = 93001,
+        QD = 94001,
         // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
         GR,
         PillarBar,
