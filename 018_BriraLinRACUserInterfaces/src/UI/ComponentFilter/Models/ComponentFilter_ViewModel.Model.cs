@@ -10,7 +10,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
     /// Pairs one chosen value with its condition text. Neither member is validated here, so either
     /// can be null.
     /// </summary>
-    public class InternalDealConditionItem
+    public partial class InternalDealConditionItem
     {
         private ValueItem _valueItem;
         private string _condition;
@@ -26,7 +26,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
         }
     }
 
-    public class FamilyItem
+    public partial class FamilyItem
     {
         private string _name;
         private BuiltInCategory _builtInCategory;
@@ -46,13 +46,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
     /// Links a model instance to one of its elements. These are public fields rather than
     /// properties, so no change notification is raised and WPF bindings cannot target them.
     /// </summary>
-    public class MiddleModel
+    public partial class MiddleModel
     {
         public ModelInstance ModelInstance;
         public IElement RvtElement;
     }
 
-    public class ParamaterItem
+    public partial class ParamaterItem
     {
         private string _name;
         private IParameter _parameter;

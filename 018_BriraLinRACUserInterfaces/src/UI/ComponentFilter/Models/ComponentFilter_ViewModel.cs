@@ -15,7 +15,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class LayerSelectItem : NotificationObject
+    public partial class LayerSelectItem : NotificationObject
     {
         private bool _isCheck;
         private LayerFilter _layer;
@@ -78,7 +78,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
     /// start null and IsBimPropertyValue starts false. There is no change notification, so a bound
     /// view does not see later edits.
     /// </summary>
-    public class ValueItem
+    public partial class ValueItem
     {
 
         private bool _isBimPropertyValue = false;

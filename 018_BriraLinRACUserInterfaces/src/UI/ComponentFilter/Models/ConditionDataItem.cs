@@ -5,7 +5,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
     /// <summary>
     ///     筛选条件数据项
     /// </summary>
-    public class ConditionDataItem
+    public partial class ConditionDataItem
     {
         /// <summary>
         ///     筛选条件

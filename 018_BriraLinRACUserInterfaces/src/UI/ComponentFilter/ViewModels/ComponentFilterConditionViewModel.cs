@@ -10,13 +10,11 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
-using BriraLin.RAC.UserInterfaces.Service;
 using BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Views;
 using BriraLin.RAC.UserInterfaces.AddIn;
 using BriraLin.RAC.UserInterfaces;
 using System.Collections;
 using BriraLin.RAC.Modeling.Core;
-using BriraLin.RAC.UserInterfaces.Helper;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 {
@@ -26,7 +24,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class ComponentFilterConditionViewModel : NotificationObject
+    public partial class ComponentFilterConditionViewModel : NotificationObject
     {
         private IList<InternalDealConditionItem> _internalBimAttributeItems = new List<InternalDealConditionItem>();
         private IList<InternalDealConditionItem> _internalRevitAttributeItems = new List<InternalDealConditionItem>();
@@ -268,7 +266,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             {
                 Conditions.Insert(SeleteConditionIndex + 1, new ConditionDataItem
                 {
-                    ClassValueItem = new ValueItem { Value = classItem.SystemCategoryId, DisplayedValue = classItem.Alias },
+                    ClassValueItem = new ValueItem { Value = classItem.TypeId, DisplayedValue = classItem.Name },
                     ConditionValueItem = parameter,
                     ValueValueItem = valueItem,
                     LinkValueItem = new ValueItem { Value = enterValueString, DisplayedValue = enterValueString }

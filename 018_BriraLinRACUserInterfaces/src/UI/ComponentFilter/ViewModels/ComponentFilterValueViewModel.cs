@@ -12,20 +12,14 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using RevitAPI = Autodesk.Revit.DB;
 using RevitAPIUI = Autodesk.Revit.UI;
 using RevitElem=BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RAC.Core.DB.Component.Properties.Implementations;
-using BriraLin.RAC.Core.DB.Component.Properties.Interface;
 using BriraLin.RAC.Core.DB.Component.Types;
 using Microsoft.Practices.Prism.Commands;
 using System.Windows.Controls;
-using BriraLin.RAC.UserInterfaces.Common.Class;
 using System.Windows;
-using BriraLin.RAC.Core.DB.Component.Instances.Trusses;
 using BriraLin.RAC.Core.Constants;
+using BriraLin.RAC.Core.DB.Component.Instances.Trusses;
 using BriraLin.RAC.Core.DB.Component.Instances.Railings;
 using BriraLin.RAC.Core.DB.Component.Instances.Floors;
-using BriraLin.RAC.Core.DB.Component.Instances.Rebars;
-using BriraLin.RAC.Core.DB.Component.Instances.Walls;
-using BriraLin.RAC.Core.DB.Component.Instances.Stairs;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 {
@@ -268,7 +262,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     // Without a host application the converter is called with no third argument;
                     // inside it, true is passed. The same picked ValueItem is changed in place, so
                     // adding it a second time converts its Value again.
-                    if (this.revitmodelmanager.RvtApp == null)
+                    if (this.revitmodelmanager.RevitApplication == null)
                     {
                         if (selectedMinValue != null)
                             selectedMinValue.Value = (double)unitConverter.ConvertBack(selectedMinValue.Value, this.selectedProItem.IType);
@@ -373,11 +367,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         //调用方法获取所有的值
                         var selectModelInstances = from ins in GetInstances(compLayers, compClass)
                                                    where
-                                                   ins.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].Values.Count > 0
+                                                   ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values.Count > 0
                                                    select ins;
                         //数据值的拆分
                         var valuesobj = from ins in selectModelInstances
-                                        from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].Values
+                                        from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values
                                         select int.Parse(pro.ToString());//转化为整数
 
                         // Each distinct value is added in ascending order. Before a value, a "整除n"
@@ -418,7 +412,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         var selectedModelInstancesGroup = from i in selectedModelInstances 
                                                           group i by new
                                                           {
-                                                              Name = i.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].ValueAsObject(true).ToString()
+                                                              Name = i.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].ValueAsObject(true).ToString()
                                                           } into g
                                                           select new
                                                           {
@@ -478,12 +472,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     {
                         var obj = from s in GetInstances(compLayers, compClass)
                                   where
-                                    s.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].Values.Count > 0
+                                    s.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values.Count > 0
                                   select s;
 
                         //数据值的拆分
                         var valuesobj = from ins in obj
-                                        from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].Values
+                                        from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values
                                         select int.Parse(pro.ToString());
 
                         //加入过滤条件，根据selectedProItem.Text
@@ -519,7 +513,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         var selectedModelInstancesGroup = from i in selectedModelInstances
                                                           group i by new
                                                           {
-                                                              Name = i.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].ValueAsObject(true).ToString()
+                                                              Name = i.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].ValueAsObject(true).ToString()
                                                           } into g
                                                           select new
                                                           {
@@ -568,7 +562,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 if (isUnLock) //如果是解锁状态则从筛选范围内的构件获取数据
                 {
                     var vs = from ins in GetInstances(compLayers, compClass)
-                             from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].Values
+                             from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values
                              select pro;
                     foreach (var v in vs)
                     {
@@ -598,7 +592,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 }
                 else {
                     var vs = from ins in selectedModelInstances
-                             from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty.Core.Definition)["ByComponentType"].Values
+                             from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values
                              select pro;
                     foreach (var v in vs)
                     {
@@ -639,7 +633,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             }
         }
         //获取根据筛选范围和构件类型,返回构件
-        public IList<ModelInstance> GetInstances(IList<Layer> layers,ComponentType compClass)
+        public IList<ModelInstance> GetInstances(IList<Layer> layers,ComponentClass compClass)
         {
             //非空判断
             if (layers == null || compClass == null)
@@ -647,12 +641,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             //根据选择的层获取构件
             var selectModelInstances = from ins in GetInstances(layers)
                                        where
-                                           ins.Type == compClass
+                                           ins.ComponentType == compClass.TypeId
                                        where
-                                            ins.IsValid == true
+                                            ins.IsDeleted == false
                                        where
-                                            ins.Category != Core.DB.Component.Categories.ComponentCategory.NA
-                                            && ins.Category != Core.DB.Component.Categories.ComponentCategory.NA
+                                            ins.Category != Core.DB.Component.Types.ComponentType.Null
+                                            && ins.Category != Core.DB.Component.Types.ComponentType.Null
                                        select ins;
             //选择的构件
             var selectedComponentClass = this.componentFilterCondition.ComponentClasses.Where(m => m.IsSelected == true).FirstOrDefault();

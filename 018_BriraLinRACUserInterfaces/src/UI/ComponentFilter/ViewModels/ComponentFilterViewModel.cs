@@ -15,7 +15,6 @@ using BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common.Utility;
-using BriraLin.RAC.UserInterfaces.UI.WildfireBridging.BridgingReview.EventsAggregation;
 using BriraLin.RvtWrapper.Core;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -33,7 +32,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class ComponentFilterViewModel : NotificationObject
+    public partial class ComponentFilterViewModel : NotificationObject
     {
         public UIApplication UiApp;
         public UIDocument UiDoc;
@@ -102,6 +101,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // Opening the dialog takes the active document and drops results left from a previous
             // session of the shared instance.
             UiDoc = UiApp.ActiveUIDocument;
+            NativeProvider.Document = _revitModelManager.Document;
             ClearAllData();
         }
 
@@ -228,7 +228,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 RaisePropertyChanged(() => IsTransform);
                 // Result slot 1 belongs to WuZhuang and slot 0 to every other type. Each change to
                 // this property empties that slot in both result tables.
-                var index = ComponentFilterType.ElementType.TypeId == ComponentType.WuZhuang.TypeId ? 1 : 0;
+                var index = ComponentFilterType.ElementType.TypeId == ComponentFilterTypes.WuZhuang ? 1 : 0;
                 ModelTransferElement.ModelResultElements[index].Clear();
                 ModelTransferElement.LevelResultElements[index].Clear();
             }
@@ -301,7 +301,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             _selectAllElements = _selectPreviouslyMiddleModels;
             _isSelectOrNo = true;
             _isAllOrNoSelect = true;
-            UiDoc.Selection.SetElementIds(_findOutElementList.Select(el => el.ModelInstance.Id).ToList());
+            UiDoc.Selection.SetElementIds(_findOutElementList.Select(el => el.ModelInstance.ToElementId()).ToList());
             ResultString = string.Format("共{0}个符合条件的构件，已经定位至构件第{1}个。",
                     _filterElements.Count, _selectIndex);
             _reachTheEnd = null;
@@ -333,7 +333,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // advancing.
             if (_selectAllElements.Any() && _selectAllElements.ToList().Contains(includeElement))
             {
-                UiDoc.Selection.SetElementIds(_selectAllElements.Select(el => el.ModelInstance.Id).ToList());
+                UiDoc.Selection.SetElementIds(_selectAllElements.Select(el => el.ModelInstance.ToElementId()).ToList());
                 var i = _selectAllElements.Count;
                 _selectPreviouslyMiddleModels.ToList().GetRange(_selectIndex, i).ForEach(el => el.IsSelect = true);
                 _selectAllElements = _selectPreviouslyMiddleModels;
@@ -353,7 +353,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             else
                 _reachTheEnd = _collsionElements[_selectIndex - 1];
 
-            UiDoc.Selection.SetElementIds(_selectAllElements.Select(el => el.ModelInstance.Id).ToList());
+            UiDoc.Selection.SetElementIds(_selectAllElements.Select(el => el.ModelInstance.ToElementId()).ToList());
 
             ResultString = string.Format("共{0}个符合条件的构件，已经定位至构件第{1}个。",
                     _filterElements.Count, _selectIndex);
@@ -387,7 +387,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             _selectAllElements = this._collsionElements;
             // Setting the index to the count makes the status read as the last of n matches.
             _selectIndex = this._collsionElements.Count;
-            UiDoc.Selection.SetElementIds(_selectAllElements.Select(el => el.ModelInstance.Id).ToList());
+            UiDoc.Selection.SetElementIds(_selectAllElements.Select(el => el.ModelInstance.ToElementId()).ToList());
             ResultString = _collsionElements.Any()
                     ? string.Format("{0}个符合条件的构件，第{1}个", this._collsionElements.Count,
                         this._selectIndex)
@@ -413,7 +413,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             if (_selectAllElements == null || !_selectAllElements.Any())
                 return;
 
-            ComponentExternalCommand.SetSelectionElementIdsWithoutSingle(Enumerable.Select(this._findOutElementList, el => el.ModelInstance.Id).ToList(), UiDoc);
+            ComponentExternalCommand.SetSelectionElementIdsWithoutSingle(Enumerable.Select(this._findOutElementList, el => el.ModelInstance.ToElementId()).ToList(), UiDoc);
         }
 
         private void ClearAllData()
@@ -423,8 +423,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             IsIntersectFind = false;
             // The result tables are cleared only for the current SelectedIndex and type. The level
             // transfer store is cleared only when SelectedIndex is 0.
-            ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
-            ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
+            ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
+            ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
             ClearTransferSelectionElement();
         }
 
@@ -434,7 +434,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             if (ModelTransferElement.ModelTransferDB.Elements.Any())
                  ModelTransferElement.ModelTransferDB.Elements.Clear();
 
-            if (ModelTransferElement.LevelTransferDB.Elements.Any() && _revitModelManager.SelectedIndex == 0)
+            if (ModelTransferElement.LevelTransferDB.Elements.Any() && SelectedIndex == 0)
                 ModelTransferElement.LevelTransferDB.Elements.Clear();
         }
 
@@ -448,8 +448,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             _modelComponentManager = _revitModelManager.GetDeepCopyComponentManager();
             // Each call takes a new deep copy of the component manager, so instances are not
             // shared between searches.
-            var all = _modelComponentManager.GetComponentInstances<ModelInstance>();
-            ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
+            var all = _modelComponentManager.GetAllComponentInstances();
+            ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
             return all;
         }
 
@@ -485,7 +485,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             if (string.IsNullOrWhiteSpace(ComponentFilterValue.FamilyNameString) && string.IsNullOrWhiteSpace(ComponentFilterValue.FamilyCategoryString))
             {
                 // ReSharper disable PossibleNullReferenceException
-                _revitFilterElements = allRevitElements.Where(e => e.Category.Id == ComponentFilterType.ElementType.TypeId && e.Category.Name != "内建模型" && e.Category.Name != "体量")
+                _revitFilterElements = allRevitElements.Where(e => e.Category.Name == ComponentFilterType.ElementType.Name && e.Category.Name != "内建模型" && e.Category.Name != "体量")
                     .GroupBy(e => e.Category.Name).Select(k => k.Key)
                     .Select(str => new MiddleModel { ElementTypeString = str, IsSelect = false })
                     .Where(t => t.ElementTypeString != null).ToList();
@@ -494,8 +494,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 _canOptionShowSelect = UiApp.IsCloudView() && !_revitFilterElements.Any();
                 return;
             }
-            _revitFilterElements = allRevitElements.Where(e => e.Category.Id == ComponentFilterType.ElementType.TypeId)
-                .GroupBy(e => e.get_Parameter(BuiltInParameter.ALL_MODEL_FAMILY_NAME).AsString())
+            _revitFilterElements = allRevitElements.Where(e => e.Category.Name == ComponentFilterType.ElementType.Name)
+                .GroupBy(e => e.get_Parameter((BriraLin.RvtWrapper.Core.DB.BuiltInParameter)BuiltInParameter.ALL_MODEL_FAMILY_NAME).AsString())
                 .Select(k => k.Key)
                 .Where(t => t!= null)
                 .Select(str => new MiddleModel { ElementTypeString = str, IsSelect = false }).ToList();
@@ -520,7 +520,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 
             // Instances are matched by type name equal to the chosen element type's name.
             return GetAllElements()
-                .Where(e => e.Type.Name == ComponentFilterType.ElementType.Name)
+                .Where(e => e.Type == ComponentFilterType.ElementType.TypeId)
                 .Select(d => new MiddleModel { ModelInstance = d })
                 .ToList();
         }
@@ -540,25 +540,25 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // The WuZhuang type gathers the stored results of the four types Ban, Qiang, Zhu and
             // Liang, with an optional intersection against the previous result. Every other type
             // sends only its own results through Transform.
-            if (IsTransform && ComponentFilterType.ElementType.TypeId != ComponentType.WuZhuang.TypeId)
+            if (IsTransform && ComponentFilterType.ElementType.TypeId != ComponentFilterTypes.WuZhuang)
             {
                 ModelTransferElement.ModelTransferDB.Elements.Clear();
-                IList<MiddleModel> elements = ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Select(e => new MiddleModel(e)).ToList();
+                IList<MiddleModel> elements = ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Select(e => new MiddleModel(e)).ToList();
 
                 Transform(elements);
             }
-            else if (IsTransform && ComponentFilterType.ElementType.TypeId == ComponentType.WuZhuang.TypeId)
+            else if (IsTransform && ComponentFilterType.ElementType.TypeId == ComponentFilterTypes.WuZhuang)
             {
                 ModelTransferElement.ModelTransferDB.Elements.Clear();
                 List<MiddleModel> elements = new List<MiddleModel>();
-                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Ban))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Ban].Select(e => new MiddleModel { ModelInstance = e }));
-                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Qiang))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Qiang].Select(e => new MiddleModel { ModelInstance = e }));
-                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Zhu))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Zhu].Select(e => new MiddleModel { ModelInstance = e }));
-                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Liang))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Liang].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Ban))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Ban].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Qiang))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Qiang].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Zhu))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Zhu].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Liang))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Liang].Select(e => new MiddleModel { ModelInstance = e }));
                 if (IsIntersectFind)
                     elements = elements.Intersect(_findOutElementList).ToList();
                 if (elements.Count > 0)
@@ -568,7 +568,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             }
             // The summary view opens only for SelectedIndex 0, and only if Transform set
             // WindowShowFlag. The transfer store is then cleared so the next run starts empty.
-            if (_revitModelManager.SelectedIndex == 0)
+            if (SelectedIndex == 0)
             {
 
                 var dialog = _revitModelManager.GetDataSummaryView();
@@ -612,7 +612,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 // A normal search becomes the base list for a later intersect search and for the
                 // selection export.
                 _findOutElementList = _filterElements;
-                ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType] =
+                ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType] =
                     _findOutElementList.Select(e => e.ModelInstance)
                         .Cast<ModelInstance>()
                         .ToList();
@@ -627,7 +627,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     IsTransform = false;
                     IsTransform = true;
                     _selectAllElements = new List<MiddleModel>();
-                    ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType] =
+                    ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType] =
                         _findOutElementList.Select(r => r.ModelInstance).ToList();
                 }
                 else
@@ -641,27 +641,27 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 
             // Per-level highlighting happens only for SelectedIndex 0 with highlighting on and at
             // least one match. Otherwise the transferred display data is cleared.
-            if (_revitModelManager.SelectedIndex == 0 && IsHighLight && _filterElements.Any())
+            if (SelectedIndex == 0 && IsHighLight && _filterElements.Any())
             {
                 IList<ModelInstance> modelInstances = GetAllElements();
                 // Only instances in the category of the chosen component type are grouped by
                 // level, and these come from a fresh deep copy of the component manager.
-                modelInstances = modelInstances.Where(e => e.CategoryId == _componentGroupManager.GetComponentType(ComponentFilterType.ElementType).Id).ToList();
+                modelInstances = modelInstances.Where(e => e.Category == _componentGroupManager.GetComponentType(ComponentFilterType.ElementType).Id).ToList();
                 var m = from ele in _filterElements.Select(e => e.ModelInstance)
                         join w in modelInstances on ele.Id equals w.Id
                         select new { ele, w };
                 foreach (var entry in m)
                 {
-                    // IsDirty marks an element whose level has already been assigned, so repeated
+                    // An element whose level has already been assigned is skipped, so repeated
                     // searches do not create its level again.
-                    if (entry.ele.IsDirty)
+                    if (_levelAssigned.Contains(entry.ele.Id))
                         continue;
-                    entry.ele.IsDirty = true;
-                    entry.w.Level = UiApp.CheckDocument().CreateLevel(new Level(entry.ele.GetParameterValue(BuiltInParameter.FAMILY_LEVEL_PARAM).ToString()), _componentGroupManager.GetComponentType(UiApp.GetModelInstance(entry.ele.OwnerIds.First()).Type).Name, entry.ele.GetParameterValue(BuiltInParameter.FAMILY_LEVEL_PARAM).ToString());
+                    _levelAssigned.Add(entry.ele.Id);
+                    _instanceLevels[entry.w.Id] = UiApp.CheckDocument().CreateLevel(new Level(entry.ele.GetParameterValue(BuiltInParameter.FAMILY_LEVEL_PARAM).ToString()), _componentGroupManager.GetComponentType((entry.ele.Parent ?? entry.ele).Type).Name, entry.ele.GetParameterValue(BuiltInParameter.FAMILY_LEVEL_PARAM).ToString());
                 }
                 // Groups are keyed by Level. A null level is drawn as Normal, and the QiTaHunHe
                 // name is drawn as Mixed.
-                foreach (var group in modelInstances.GroupBy(e => e.Level, e => e))
+                foreach (var group in modelInstances.GroupBy(e => LevelOf(e), e => e))
                 {
                     if (!group.Any())
                         continue;
@@ -672,7 +672,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     // A missing price counts as 0. WuZhuang instances are weighed with
                     // WuZhuangJunZhong, and all others with Weight.
                     decimal price = group.Sum(el => el.GetParameterValue(ParameterName.Price) == null ? 0 : Convert.ToDecimal(el.GetParameterValue(ParameterName.Price)));
-                    double weight = group.Sum(el => el.GetParameterValue(el.Type.TypeId == ComponentType.WuZhuang.TypeId ? ParameterName.WuZhuangJunZhong : ParameterName.Weight) == null ? 0 : Convert.ToDouble(el.GetParameterValue(el.Type.TypeId == ComponentType.WuZhuang.TypeId ? ParameterName.WuZhuangJunZhong : ParameterName.Weight)));
+                    double weight = group.Sum(el => el.GetParameterValue(el.Type == ComponentFilterTypes.WuZhuang ? ParameterName.WuZhuangJunZhong : ParameterName.Weight) == null ? 0 : Convert.ToDouble(el.GetParameterValue(el.Type == ComponentFilterTypes.WuZhuang ? ParameterName.WuZhuangJunZhong : ParameterName.Weight)));
                     // The display size is the price clamped to the range 5 to 800. For example, a
                     // total of 3 becomes 5, 1200 becomes 800, and 250 stays 250. The unclamped
                     // price is still passed on as text.
@@ -692,9 +692,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     if (outList.Any())
                     {
                         if (type == BriraLin.RAC.Core.DB.Component.LevelType.Normal)
-                            ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
+                            ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
                         if (type == BriraLin.RAC.Core.DB.Component.LevelType.Mixed)
-                            ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
+                            ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
                     }
                 }
             }
@@ -729,20 +729,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             ModelTransferElement.LevelComponentInfoDB = new ComponentInfoDB();
             // If no stored level has the checked level's CreatedAt, the level store is discarded
             // and the summary window flag stays unchanged.
-            if (ModelTransferElement.LevelTransferDB.Levels.All(l => l.CreatedAt != _revitModelManager.CheckLevel.CreatedAt)){
+            if (ModelTransferElement.LevelTransferDB.Levels.All(l => l.CreatedAt != CheckLevel.CreatedAt)){
                 ModelTransferElement.LevelTransferDB = new LevelTransferDB();
                 return;
             }
-            if (_revitModelManager.SelectedIndex == 1)
+            if (SelectedIndex == 1)
             {
                 ModelTransferElement.LevelTransferDB = new LevelTransferDB();
             }
             // For Ban, Qiang, Zhu or Liang, the summary window is shown only when the first
             // transferred element belongs to the chosen type's category.
-            if (ComponentFilterType.ElementType.TypeId == ComponentType.Ban.TypeId ||
-                ComponentFilterType.ElementType.TypeId == ComponentType.Qiang.TypeId ||
-                ComponentFilterType.ElementType.TypeId == ComponentType.Zhu.TypeId ||
-                ComponentFilterType.ElementType.TypeId == ComponentType.Liang.TypeId)
+            if (ComponentFilterType.ElementType.TypeId == ComponentType.Ban ||
+                ComponentFilterType.ElementType.TypeId == ComponentType.Qiang ||
+                ComponentFilterType.ElementType.TypeId == ComponentType.Zhu ||
+                ComponentFilterType.ElementType.TypeId == ComponentType.Liang)
                 WindowShowFlag = ComponentFilterType.ElementType.TypeId == ModelTransferElement.ModelTransferDB.Elements.First().CategoryId;
         }
         #endregion
@@ -766,10 +766,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // the reset below also runs.
             if (e.PropertyName == "IsIntersectFind" && IsIntersectFind)
             {
-                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Any())
-                    _findOutElementList = ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
+                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Any())
+                    _findOutElementList = ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
 
-                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && !ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Any())
+                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && !ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Any())
                     _findOutElementList = GetAllElements().Select(m => new MiddleModel(m)).ToList();
             }
             // Display, command and highlight properties return early so that changing them keeps
@@ -808,13 +808,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             //清除返回部分
                 UiApp.ClearTransferData();
                 IsTransform = false;
-                ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
-                ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
+                ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
+                ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
                 _filterElements = new List<MiddleModel>();
                 _collsionElements = new List<MiddleModel>();
                 // With SelectedIndex 1 the status text reports a reselect at position 0; otherwise
                 // it reports zero matches.
-                var text = _revitModelManager.SelectedIndex == 1 ? "已完成重选，定位于第:0" : "共0个符合条件的构件。";
+                var text = SelectedIndex == 1 ? "已完成重选，定位于第:0" : "共0个符合条件的构件。";
                 ResultString = text;
             
             _reachTheEnd = null;
@@ -823,9 +823,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // Idling event rather than inline. Other conditions just reload the last stored
             // result, and when the chosen value is the type name they also rebuild the Revit
             // family list.
-            if ((ComponentFilterConditionViewModel.TypeHolder == _componentFilterCondition.TypeHolder &&
+            if ((ComponentFilterConditionViewModel.TypeHolder == _componentFilterCondition.CurrentTypeHolder &&
                  ComponentFilterCondition.SelectedTypedName != TypedNameSelector.FAMILYLIBRARYELEMENT)
-                || (ComponentFilterValueViewModel.TypeHolder == _componentFilterCondition.TypeHolder &&
+                || (ComponentFilterValueViewModel.TypeHolder == _componentFilterCondition.CurrentTypeHolder &&
                     ComponentFilterValue.SelectedTypedName != TypedNameSelector.FAMILYLIBRARYELEMENT))
             {
                 // The handler is declared as null first so the lambda can refer to itself and
@@ -834,8 +834,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 filterHandler = (arg1, arg2) =>
                 {
                     this.UiApp.Idling -= filterHandler;
-                    ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
-                    ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
+                    ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
+                    ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
                     FillResult(GetCommonPropertyValueFilterElements());
                 };
                 // Handlers run in subscription order, so FillResult populates the result tables
@@ -846,7 +846,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             }
             else
             {
-                _collsionElements = ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
+                _collsionElements = ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
                 if (ComponentFilterValue.SelectedChoosedName == ComponentCommonName.TYPE)
                     GetRevitFilterElements();
                 ResultString = _collsionElements.Any()
@@ -862,8 +862,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // Clearing CreatedAt on levels that match the checked level makes the CreatedAt test
             // in Transform fail later. Transform then discards the level store instead of showing
             // the summary for a stale selection.
-            if (ModelTransferElement.LevelTransferDB.Levels.Any(l => l.CreatedAt == _revitModelManager.CheckLevel.CreatedAt))
-                ModelTransferElement.LevelTransferDB.Levels.Where(l => l.CreatedAt == _revitModelManager.CheckLevel.CreatedAt).AsParallel().ForAll(l => l.CreatedAt = null);
+            if (ModelTransferElement.LevelTransferDB.Levels.Any(l => l.CreatedAt == CheckLevel.CreatedAt))
+                ModelTransferElement.LevelTransferDB.Levels.Where(l => l.CreatedAt == CheckLevel.CreatedAt).AsParallel().ForAll(l => l.CreatedAt = null);
             if (ModelTransferElement.ModelTransferDB.Elements.Any())
                 ModelTransferElement.ModelTransferDB.Elements.Clear();
             if (ModelTransferElement.LevelComponentInfoDB.Elements.Any())

@@ -1,0 +1,28 @@
+namespace BriraLin.RAC.Core.DB.Component.Levels
+{
+    /// <summary>
+    /// A storey (楼层) the component filter groups the found components by, named as the component's
+    /// level parameter reads.
+    /// </summary>
+    public class Level
+    {
+        public Level(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; private set; }
+    }
+}
+
+namespace BriraLin.RAC.Core.DB.Component
+{
+    /// <summary>
+    /// How a level's found components are outlined: a normal storey, or the mixed "other" level.
+    /// </summary>
+    public enum LevelType
+    {
+        Normal,
+        Mixed
+    }
+}
