@@ -42,8 +42,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
         private int _keyIndex;
         public ComponentFilterConditionViewModel()
         {
-
-
+            DeleteCommand = new DelegateCommand(DeleteCommandExcute);
+            ClearCommand = new DelegateCommand(ClearCommandExcute);
         }
 
         /// <summary>
