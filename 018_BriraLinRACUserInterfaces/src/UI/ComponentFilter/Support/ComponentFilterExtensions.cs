@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
@@ -49,65 +48,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
         {
             var parameter = element == null || name == null ? null : element.LookupParameter(name);
             return parameter == null ? null : new FilterParameterValue(parameter.HasValue, parameter.AsValueString() ?? parameter.AsString());
-        }
-    }
-
-    /// <summary>
-    /// A property's values on one instance.
-    /// </summary>
-    public class FilterPropertyValue
-    {
-        public FilterPropertyValue(string text)
-        {
-            Values = string.IsNullOrEmpty(text) ? new List<object>() : new List<object> { text };
-        }
-
-        public IList<object> Values { get; private set; }
-
-        /// <summary>
-        /// The first value; with orEmpty, an empty text when there is none.
-        /// </summary>
-        public object ValueAsObject(bool orEmpty)
-        {
-            return Values.Count > 0 ? Values.First() : (orEmpty ? string.Empty : null);
-        }
-    }
-
-    /// <summary>
-    /// A Revit parameter's value as the filter lists it.
-    /// </summary>
-    public class FilterParameterValue
-    {
-        public FilterParameterValue(bool hasValue, object value)
-        {
-            HasValue = hasValue;
-            Value = value;
-        }
-
-        public bool HasValue { get; private set; }
-
-        public object Value { get; private set; }
-    }
-}
-
-namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
-{
-    using System;
-    using System.Globalization;
-    using BriraLin.RAC.UserInterfaces.Common.Converters;
-
-    /// <summary>
-    /// The value a range bound of the filter shows, back as the number a condition holds.
-    /// </summary>
-    public static class ComponentFilterUnitExtensions
-    {
-        /// <summary>
-        /// The shown value as a number (an integer or a double property's value); a bound that is
-        /// no number throws, as a wrong entry does.
-        /// </summary>
-        public static object ConvertBack(this UnitDisplayConverter converter, object value, InterfaceType type, bool inHost = false)
-        {
-            return Convert.ToDouble(value, CultureInfo.InvariantCulture);
         }
     }
 }

@@ -35,11 +35,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
         }
 
         /// <summary>
-        /// Drops the filter's results and transfers when its window closes.
+        /// Drops the filter's results and transfers when its window closes (none were made before a
+        /// component class was chosen).
         /// </summary>
         public void ReSetChanged()
         {
-            ClearAllData();
+            if (ComponentFilterType != null && ComponentFilterType.ElementType != null)
+                ClearAllData();
         }
     }
 }

@@ -1,0 +1,7 @@
+namespace BriraLin.RAC.Core.DB.Component.Instances.Railings
+{
+    public class RailingType
+    {
+        public CategoryValue Value { get; set; }
+    }
+}
