@@ -1,3 +1,9 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using BriraLin.RAC.Core.Core.ProjectManager;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Impl.DataManager.ProjectManager;
 using BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models;
 using BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels;
 using Xunit;
@@ -5,8 +11,8 @@ using Xunit;
 namespace BriraLin.RAC.UserInterfaces.Misc.Tests
 {
     /// <summary>
-    /// The component filter's condition rows: a family parameter's value becomes a row once, later rows are
-    /// linked with "And", and a deleted row leaves the others.
+    /// The component filter's condition rows (a family parameter's value becomes a row once, later rows are
+    /// linked with "And", a deleted row leaves the others) and its layer list.
     /// </summary>
     public class ComponentFilterTests
     {
@@ -30,6 +36,22 @@ namespace BriraLin.RAC.UserInterfaces.Misc.Tests
             conditions.DeleteCommandExcute();
 
             Assert.Equal(900.0, Assert.Single(conditions.Conditions).ValueValueItem.Value);
+        }
+
+        [Fact]
+        public void LayerListSpellsOutTheStandardStoreysBetweenAStartAndAnEndLayer()
+        {
+            var layers = (IProjLayerManager)Activator.CreateInstance(typeof(ProjLayerManager), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { null }, null);
+            layers.Layers.Add(new Layer { Name = "1F" });
+            layers.Layers.Add(new Layer { Name = "NotSet" });
+            layers.Layers.Add(new Layer { Name = "标准层_起始", StandardLayer = 3 });
+            layers.Layers.Add(new Layer { Name = "标准层_结束", StandardLayer = 5 });
+            var viewModel = new LayerSelectViewModel(null) { ProjLayerManager = layers };
+
+            viewModel.InitLayerDataList("1F,标准层_04");
+
+            Assert.Equal(new[] { "1F", "标准层_03", "标准层_04", "标准层_05" }, viewModel.LayerDataList.Select(i => i.Name).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal(new[] { "1F", "标准层_04" }, viewModel.LayerDataList.Where(i => i.IsSelected).Select(i => i.Name).OrderBy(n => n, StringComparer.Ordinal));
         }
     }
 }

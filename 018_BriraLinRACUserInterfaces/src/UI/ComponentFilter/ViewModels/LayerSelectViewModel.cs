@@ -148,10 +148,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 if (endLayer != null)
                 {
                     // 获取最大最小编号
-                    var startNumber = this.GetNumberStr(layer.Name);
-                    // Numbers come from the digits of the layer name; a name without
+                    var startNumber = this.GetNumberStr(layer.StandardLayer.ToString());
+                    // Numbers come from the layers' standard-storey numbers, not their names; one without
                     // digits yields -1.
-                    var endNumber = this.GetNumberStr(endLayer.Name);
+                    var endNumber = this.GetNumberStr(endLayer.StandardLayer.ToString());
                     // The order of start and end does not matter: start 7, end 3 gives the range
                     // 3..7.
                     var maxNumber = startNumber < endNumber ? endNumber : startNumber;
