@@ -31,13 +31,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
         }
 
         /// <summary>
-        /// The instance's value of a property, keyed "ByComponentType": the value its element's
-        /// parameter of the property's name holds (no value when the parameter is missing or empty).
+        /// The instance's value of a property, keyed "ByComponentType": its calculated result of the
+        /// property, else the value its element's parameter of the property's name holds (no value
+        /// when there is neither).
         /// </summary>
         public static IDictionary<string, FilterPropertyValue> GetPropertyInstance(this ModelInstance instance, PropertyItem property)
         {
-            var text = property == null || instance == null ? string.Empty : instance.GetParameter(property.Name).StringValue;
-            return new Dictionary<string, FilterPropertyValue> { { "ByComponentType", new FilterPropertyValue(text) } };
+            object value = null;
+            if (instance != null && property != null)
+            {
+                var result = instance.AnalysisStatus == null ? null : instance.AnalysisStatus.GetResult(property.Name);
+                value = result != null ? (object)result.Value : instance.GetParameter(property.Name).StringValue;
+            }
+            return new Dictionary<string, FilterPropertyValue> { { "ByComponentType", new FilterPropertyValue(value) } };
         }
 
         /// <summary>

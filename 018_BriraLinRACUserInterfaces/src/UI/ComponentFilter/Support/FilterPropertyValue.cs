@@ -8,9 +8,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
     /// </summary>
     public class FilterPropertyValue
     {
-        public FilterPropertyValue(string text)
+        public FilterPropertyValue(object value)
         {
-            Values = string.IsNullOrEmpty(text) ? new List<object>() : new List<object> { text };
+            Values = value == null || value as string == string.Empty ? new List<object>() : new List<object> { value };
         }
 
         public IList<object> Values { get; private set; }
