@@ -11,7 +11,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
     [PartCreationPolicy(CreationPolicy.Shared)]
     public class ComponentFilterTypeViewModel : NotificationObject
     {
-        private ComponentClass _elementType;
+        // None chosen yet: a class of no type (the filter finds nothing for it).
+        private ComponentClass _elementType = new ComponentClass();
 
         public ComponentClass ElementType
         {

@@ -78,12 +78,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             ComponentFilterTypeViewModel componentFilterType, ComponentFilterValueViewModel componentFilterValue,
             ComponentFilterConditionViewModel componentFilterCondition)
         {
-            PropertyChanged += ComponentFilterViewModel_PropertyChanged;
             _revitModelManager = revitModelManager;
             _componentGroupManager = componentGroupManager;
             ComponentFilterType = componentFilterType;
             ComponentFilterValue = componentFilterValue;
             ComponentFilterCondition = componentFilterCondition;
+            PropertyChanged += ComponentFilterViewModel_PropertyChanged;
 
             ResultString = string.Empty;
             _isMouseOver = true;
