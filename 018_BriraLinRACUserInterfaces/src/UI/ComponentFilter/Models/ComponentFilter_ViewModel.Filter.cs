@@ -69,7 +69,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
 
     /// <summary>
     /// A parameter as the filter lists it: shown and compared by its name; a numeric parameter
-    /// (integer or number) takes a range.
+    /// (stored as an integer or a number) takes a range.
     /// </summary>
     public partial class ParamaterItem
     {
@@ -83,7 +83,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.Models
             get { return Name; }
         }
 
-        public InterfaceType IType { get; set; }
+        /// <summary>
+        /// The kind of the parameter's value, by how Revit stores it.
+        /// </summary>
+        public InterfaceType IType
+        {
+            get
+            {
+                var storage = Parameter == null ? BriraLin.RvtWrapper.Core.DB.StorageType.None : Parameter.StorageType;
+                return storage == BriraLin.RvtWrapper.Core.DB.StorageType.Double ? InterfaceType.Double
+                    : storage == BriraLin.RvtWrapper.Core.DB.StorageType.Integer ? InterfaceType.Integer : InterfaceType.String;
+            }
+        }
 
         public bool IsRange
         {
