@@ -1,8 +1,11 @@
+using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using ConstructType = BriraLin.RAC.Core.DB.Component.ConstructType;
 using System;
 using System.Linq;
 using System.Text;
@@ -273,5 +276,29 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             ComponentClassesByTypes.Clear();
             ConstructTypes.Clear();
         }
+
+        /// <summary>
+        /// The current project's calculation filter holds its group filter; its statistics filter the
+        /// floor and component class filters.
+        /// </summary>
+        public Core.Core.FilterManager.IFilterManager GroupFilterManager
+        {
+            get { return CurrentModel.Model == null ? null : CurrentModel.Model.CalculateFilterManager; }
+        }
+
+        public Core.Core.FilterManager.IFilterManager FloorFilterManager
+        {
+            get { return CurrentModel.Model == null ? null : CurrentModel.Model.StatisticsFilterManager; }
+        }
+
+        public Core.Core.FilterManager.IFilterManager ComponentFilterManager
+        {
+            get { return FloorFilterManager; }
+        }
+
+        // Another product's construction groups: this product makes none.
+        public IList<KcComponentGroup> KcComponentGroup { get { return new List<KcComponentGroup>(); } }
+        public IList<McComponentGroup> McComponentGroup { get { return new List<McComponentGroup>(); } }
+        public IList<FWallCompGroup> FWallCompGroup { get { return new List<FWallCompGroup>(); } }
     }
 }

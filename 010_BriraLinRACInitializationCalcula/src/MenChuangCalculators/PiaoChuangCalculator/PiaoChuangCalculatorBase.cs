@@ -104,6 +104,22 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
         }
 
         /// <summary>
+        /// Whether the size is nothing.
+        /// </summary>
+        protected static bool isZero(double value)
+        {
+            return Math.Abs(value) < 1e-9;
+        }
+
+        /// <summary>
+        /// Places the solid built for the member on its centre.
+        /// </summary>
+        protected static void AlignCenter(ModelInstance c)
+        {
+            _GeometryUtils.AlignCenter(c);
+        }
+
+        /// <summary>
         /// A size of the bay window's geometry in millimetres; 0 for a component of no bay window geometry.
         /// </summary>
         private static double Size(IBaseGeometry geometry, Func<IPiaoChuangGeometry, double> size)

@@ -523,6 +523,11 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         QK = Null,
         ZuanKong = Null,
         CurtainWallInnerPanel = Null,
+        CurtainWall = Null,
+        MEMBER = Null,
+        CSSX = Null,
+        Skwqv = Null,
+        GENERICMODEL = Null,
         STXYZAF = Null,
         YJGDJBS = Null,
         YJGZHUA = Null,
@@ -654,5 +659,33 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         MEPOpening,
         ArchCurtainWall,
         ArchCurtainGrid,
+        // The calculate-all dialog's names of another product's MEP, curtain and paint types; no component
+        // class of this product has them, so its filter cases for them never match.
+        CompositePipe = 92001,
+        Pipe,
+        Pipeaccessory,
+        Duct,
+        Ductaccessory,
+        CableTray,
+        CableTrayaccessory,
+        CableTrayfitting,
+        cableconduit,
+        cableconduitaccessory,
+        cableconduitfitting,
+        Paint,
+        Curtainwall = ArchCurtainWall,
+        curtainwallframe = ArchCurtainGrid,
+
+        // The method manager's component tree: a node whose component keeps model method templates, and one
+        // whose component keeps parameter method templates.
+        Model = 93001,
+        Parameter,
+
+        // The deduction rule screen's root of its bill (清单) rule tree, beside DE, the root of its
+        // quota (定额) tree; no component class of this product has it.
+        QD = 93001,
+        // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
+        GR,
+        PillarBar,
     }
 }
