@@ -43,9 +43,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 var wallOption = revitOptions.GetSolidResultOption();//ARCH,MEIDC.FDT_SolidOption.BusinessType.EmbededPropertyCalculate
                 var wallGeo = curCompo.Geometry(wallOption);
 
-                for (var solidLoop = 0; solidLoop < wallGeo.Solids.Size; solidLoop++)
+                for (var solidLoop = 0; solidLoop < wallGeo.Solids.Count; solidLoop++)
                 {
-                    var smSolid = wallGeo.Solids.Item[solidLoop].ToOfType<ISolid>();
+                    var smSolid = wallGeo.Solids[solidLoop].ToOfType<ISolid>();
                     if (smMaxXYSolid == null || smSolid.CalXyUseArea() > smMaxXYSolid.CalXyUseArea())
                         smMaxXYSolid = smSolid;
                 }

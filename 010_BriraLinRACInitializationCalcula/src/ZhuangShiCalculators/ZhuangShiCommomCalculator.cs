@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     /// <summary>
     /// This is a shared base that adds a box-volume helper on top of BaseCalculator.
     /// </summary>
-    public class ZhuangShiCommomCalculator : BaseCalculator
+    public partial class ZhuangShiCommomCalculator : BaseCalculator
     {
         #region 计算体积（长*宽*高）
         /// <summary>

@@ -208,6 +208,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Lan = LanGan,
         LanBanHzzgxx = LanBan,
         QiangMianZhuangShi = QiangMian,
+        // Wall-face (墙面) calculators (010 QiangMian*) export under QianBi, another spelling of the wall face.
+        QianBi = QiangMian,
         DiMianZhuangShi = DiMian,
         QiangQunZhuangShi = QiangQun,
 
