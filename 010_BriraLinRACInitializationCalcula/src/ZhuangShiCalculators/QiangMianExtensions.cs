@@ -44,5 +44,44 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             return solid.Faces.Cast<IFace>().Where(f => Math.Abs(f.ComputeNormal().Z) < 1e-6)
                 .Select(f => f.Area).DefaultIfEmpty(0.0).Max();
         }
+
+        /// <summary>
+        /// The horizontal reference (left, right, front ...) the unit is placed by; none is kept in
+        /// this product's model.
+        /// </summary>
+        public static string GetRefHorizAxis(this CalUnit unit)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The vertical reference (top, bottom) the unit is placed by; none is kept in this product's
+        /// model.
+        /// </summary>
+        public static string GetRefVertiAxis(this CalUnit unit)
+        {
+            return string.Empty;
+        }
+    }
+
+    /// <summary>
+    /// The names of the references a wall face is placed by (lower case).
+    /// </summary>
+    public static class GlobalV
+    {
+        public const string Right = "right";
+        public const string Left = "left";
+        public const string Front = "front";
+        public const string fRef = "fref";
+        public const string bRef = "bref";
+        public const string rRef = "rref";
+        public const string lRef = "lref";
+        public const string Top = "top";
+        public const string Bottom = "bottom";
+    }
+
+    public static class Global
+    {
+        public const double AlmostZero = 1e-9;
     }
 }

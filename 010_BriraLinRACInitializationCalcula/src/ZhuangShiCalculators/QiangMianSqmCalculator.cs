@@ -78,9 +78,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 var opt2 = revitOptions.GetSolidResultOption();    //ARCH,MEIDC.FDT_SolidOption.BusinessType.EmbededPropertyCalculate
                 var g = curCompo.Geometry(opt2);
 
-                for (var solidLoop = 0; solidLoop < g.Solids.Size; solidLoop++)
+                for (var solidLoop = 0; solidLoop < g.Solids.Count; solidLoop++)
                 {
-                    var smSolid = g.Solids.Item[solidLoop].ToOfType<ISolid>();
+                    var smSolid = g.Solids[solidLoop].ToOfType<ISolid>();
                     if (smMaxXYSolid == null || smSolid.CalXyUseArea() > smMaxXYSolid.CalXyUseArea())
                     {
                         smMaxXYSolid = smSolid;
@@ -95,7 +95,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 int smCount = smMaxXYSolid.Faces.Size;
                 for (var smFaceLoop = 0; smFaceLoop < smCount; smFaceLoop++)
                 {
-                    planeFaceList.Add(smMaxXYSolid.Faces.Item[smFaceLoop].ToOfType<IFace>());
+                    planeFaceList.Add(smMaxXYSolid.Faces.get_Item(smFaceLoop).ToOfType<IFace>());
                 }
 
                 foreach (var lplan in planeFaceList)
@@ -123,10 +123,10 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                             sharpEdge = 1;
                         }
 
-                        var edgeCount = edgesOfPlanFace.Item[faceLoop].Size;
+                        var edgeCount = edgesOfPlanFace.GetItem(faceLoop).Size;
                         for (var edgeLoop = 0; edgeLoop < edgeCount; edgeLoop++)
                         {
-                            var planeLine = edgesOfPlanFace.Item[faceLoop].Item[edgeLoop].ToOfType<IEdge>();   //IFace.LoopEdges类型.
+                            var planeLine = edgesOfPlanFace.GetItem(faceLoop).GetItem(edgeLoop).ToOfType<IEdge>();   //IFace.LoopEdges类型.
                             //获取选择表面的平面元素..点位{0,0},{1,0},{1,1},{0,1}
                             smSum += (sharpEdge * planeLine.Evaluate(1.0).Y) * planeLine.Evaluate(0.0).X - (sharpEdge * planeLine.Evaluate(0.0).Y) * planeLine.Evaluate(1.0).X;
                         }

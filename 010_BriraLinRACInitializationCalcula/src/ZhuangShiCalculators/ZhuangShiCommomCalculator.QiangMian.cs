@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
@@ -26,6 +27,46 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         {
             var cube = wall.Box.VolumeOfCube();
             return cube <= 0.0 ? 0.0 : GetVolumeOfWalls(new List<CalUnit> { wall }) / cube;
+        }
+
+        /// <summary>
+        /// The wall's upright reference line in plan: the start of its location (its box's corner
+        /// without one) from the bottom of its box to the top.
+        /// </summary>
+        protected IList<IXYZ> GetCurveFromStandardWall(CalUnit wall)
+        {
+            var box = wall.Box;
+            var curve = wall.Location as ILocationCurve;
+            var point = wall.Location as ILocationPoint;
+            var start = curve != null ? curve.Curve.GetEndPoint(0) : point != null ? point.Point : box.Min;
+            return new List<IXYZ> { new PlanPoint(new XYZ(start.X, start.Y, box.Min.Z)), new PlanPoint(new XYZ(start.X, start.Y, box.Max.Z)) };
+        }
+
+        /// <summary>
+        /// The reference lines of the walls joined: the line given, then those of the other walls.
+        /// </summary>
+        protected List<List<IXYZ>> MakeUpPolylineList(IList<IXYZ> refLine, IList<CalUnit> walls, CalUnit selected)
+        {
+            var lines = new List<List<IXYZ>> { refLine.ToList() };
+            lines.AddRange(walls.Where(w => w != selected).Select(w => GetCurveFromStandardWall(w).ToList()));
+            return lines;
+        }
+
+        /// <summary>
+        /// Two points compared in plan: 0 where they meet within the tolerance, else the sign of the
+        /// difference in X (in Y where X meets).
+        /// </summary>
+        protected int GetPointCompareResult(IXYZ a, IXYZ b, double tolerance)
+        {
+            if (Math.Abs(a.X - b.X) > tolerance)
+            {
+                return a.X < b.X ? -1 : 1;
+            }
+            if (Math.Abs(a.Y - b.Y) > tolerance)
+            {
+                return a.Y < b.Y ? -1 : 1;
+            }
+            return 0;
         }
     }
 }
