@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RvtWrapper.Core.DB;
@@ -62,6 +63,23 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// The signed area between a segment and the base line, in the plane of the two: the height
+        /// the segment climbs along the base times its mean distance from it. Over a closed loop the
+        /// sum is the loop's area so seen.
+        /// </summary>
+        public static double ProjectionArea(this List<XYZ> baseLine, IList<IXYZ> segment)
+        {
+            var direction = (baseLine[1] - baseLine[0]).Normalize();
+            Func<IXYZ, double> height = p => (new XYZ(p.X, p.Y, p.Z) - baseLine[0]).DotProduct(direction);
+            Func<IXYZ, double> distance = p =>
+            {
+                var offset = new XYZ(p.X, p.Y, p.Z) - baseLine[0];
+                return (offset - direction * offset.DotProduct(direction)).GetLength();
+            };
+            return (height(segment[1]) - height(segment[0])) * (distance(segment[0]) + distance(segment[1])) / 2.0;
+        }
     }
 
     /// <summary>
@@ -83,5 +101,35 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     public static class Global
     {
         public const double AlmostZero = 1e-9;
+    }
+}
+
+namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
+{
+    /// <summary>
+    /// The kinds of a unit's data a wall-face calculation reads (CalUnit.Parameters), and a room's
+    /// number.
+    /// </summary>
+    public enum ParameterType
+    {
+        echoCoordTrans,
+        referenceLine,
+        GhostUserHeight,
+        Number,
+    }
+
+    /// <summary>
+    /// A straight segment between two points.
+    /// </summary>
+    public class Line
+    {
+        public Line(XYZ start, XYZ end)
+        {
+            Start = start;
+            End = end;
+        }
+
+        public XYZ Start { get; private set; }
+        public XYZ End { get; private set; }
     }
 }

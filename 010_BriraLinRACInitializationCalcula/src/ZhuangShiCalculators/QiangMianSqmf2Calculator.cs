@@ -51,10 +51,10 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             var wallGeo = wallSelected.Geometry(opt);
             ISolid smMaxXYSolid = null;
             double proArea = 0;//投影面积
-            for (var solidLoop = 0; solidLoop < wallGeo.Solids.Size; solidLoop++)
+            for (var solidLoop = 0; solidLoop < wallGeo.Solids.Count; solidLoop++)
             {
-                var smSolid = wallGeo.Solids.Item[solidLoop].ToOfType<ISolid>();
-                var transData = smSolid.TransformBasis;
+                var smSolid = wallGeo.Solids[solidLoop].ToOfType<ISolid>();
+                var transData = smSolid.GetBoundingBox().Transform;
                 var z_0 = transData.BasisZ;
                 var z_1 = z_0;
                 var x_0 = transData.Origin;
@@ -66,7 +66,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 int faceCount = smSolid.Faces.Size;
                 for (var smFaceLoop = 0; smFaceLoop < faceCount; smFaceLoop++)
                 {
-                    var face_0 = smSolid.Faces.Item[smFaceLoop].ToOfType<IFace>();
+                    var face_0 = smSolid.Faces.get_Item(smFaceLoop).ToOfType<IFace>();
                     // z_1 starts equal to z_0, and both are set back to z_1 after each face. The
                     // two comparisons therefore test the same vector.
                     if (face_0.ComputeNormal() == z_1 || face_0.ComputeNormal() == z_0)
@@ -75,7 +75,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                         {
                             // Only the first edge of the first loop is projected. A face without
                             // loops or edges throws, and that face is skipped by the catch.
-                            var planeLine = face_0.EdgeLoops.Item[0].Item[0].ToOfType<IEdge>();
+                            var planeLine = face_0.EdgeLoops.GetItem(0).GetItem(0).ToOfType<IEdge>();
                             var values_0 = TransformCurveGeometriesToCoords(transform, planeLine.AsCurve());
                             z_0 = z_1;
                             for (var segmentLoop = 0; segmentLoop < values_0.Count; segmentLoop++)
@@ -91,7 +91,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                             // The comparison is made between the first two reference points, not
                             // against this face. When it matches, every qualifying face adds its
                             // projection.
-                            if (GetPointCompareResult(displayPolyURefLine[0].Reference.Position, displayPolyURefLine[1].Reference.Position, 0.02) == 0)
+                            if (GetPointCompareResult(displayPolyURefLine[0], displayPolyURefLine[1], 0.02) == 0)
                             {
                                 usedMenJi += proArea;
                             }

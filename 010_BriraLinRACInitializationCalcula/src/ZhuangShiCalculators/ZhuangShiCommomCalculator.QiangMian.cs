@@ -68,5 +68,13 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             }
             return 0;
         }
+
+        /// <summary>
+        /// The points of the curve carried by the transform (as they stand without one).
+        /// </summary>
+        protected IList<IXYZ> TransformCurveGeometriesToCoords(ITransform transform, ICurve curve)
+        {
+            return curve.Tessellate().Select(p => (IXYZ)new PlanPoint(transform == null ? p : transform.OfPoint(p))).ToList();
+        }
     }
 }

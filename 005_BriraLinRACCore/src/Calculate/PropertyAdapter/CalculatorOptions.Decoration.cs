@@ -149,6 +149,14 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return Element == null ? null : Element.Location; }
         }
 
+        /// <summary>
+        /// The unit's data by kind (its transform, reference line, user height).
+        /// </summary>
+        public CalUnitParameters Parameters
+        {
+            get { return new CalUnitParameters(Element); }
+        }
+
         public CalUnitBox Box
         {
             get
