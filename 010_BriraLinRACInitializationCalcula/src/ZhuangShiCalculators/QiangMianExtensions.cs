@@ -80,6 +80,33 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             };
             return (height(segment[1]) - height(segment[0])) * (distance(segment[0]) + distance(segment[1])) / 2.0;
         }
+
+        /// <summary>
+        /// The area of the unit's face as text (the longer side of its box in plan by its height).
+        /// </summary>
+        public static string GetStandardBaseArea(this CalUnit unit)
+        {
+            var box = unit.Box;
+            return (Math.Max(box.Max.X - box.Min.X, box.Max.Y - box.Min.Y) * (box.Max.Z - box.Min.Z)).ToString(System.Globalization.CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// A room's value of a kind (its number); null without it.
+        /// </summary>
+        public static string ParameterLookup(this IElement room, ParameterType kind)
+        {
+            var parameter = room.LookupParameter(kind.ToString());
+            return parameter == null ? null : parameter.AsString() ?? parameter.AsValueString();
+        }
+
+        /// <summary>
+        /// The area of a room; 0 without it.
+        /// </summary>
+        public static double UsageArea(this IElement room)
+        {
+            var parameter = room.LookupParameter("Area");
+            return parameter == null ? 0.0 : parameter.AsDouble();
+        }
     }
 
     /// <summary>
@@ -131,5 +158,19 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
 
         public XYZ Start { get; private set; }
         public XYZ End { get; private set; }
+    }
+}
+
+namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators.BuildingCoder
+{
+    public static class Global
+    {
+        /// <summary>
+        /// Writes a line of the calculation's trace.
+        /// </summary>
+        public static void ErrorHandling(string message)
+        {
+            System.Diagnostics.Trace.WriteLine(message);
+        }
     }
 }

@@ -65,8 +65,8 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             var option = revitOptions.GetSolidResultOption();//ARCH,MEIDC.FDT_SolidOption.BusinessType.EmbededPropertyCalculate
             var refLineWallInfo = GetCurveFromStandardWall(wallSelected);
             var roomFiltered = relationship.GetBoundRooms(wallSelected).ToList();
-            var opt2 = rvtDoc.Application.Create.NewGeometryOption();
-            opt2.DetailLevel = DetailLevel.Medium;
+            var opt2 = rvtDoc.Application.Create.NewOptions();
+            opt2.DetailLevel = ViewDetailLevel.Medium;
 
             var points = new List<XYZ>();
             // Hosted elements whose runtime type name contains "opening" are skipped. Every other
@@ -77,9 +77,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 if (type.Contains("opening")) continue;
 
                 var subGeo1 = element.Geometry(option);
-                for (var solidSubLoop = 0; solidSubLoop < subGeo1.Solids.Size; solidSubLoop++)
+                for (var solidSubLoop = 0; solidSubLoop < subGeo1.Solids.Count; solidSubLoop++)
                 {
-                    var subSolid = subGeo1.Solids.Item[solidSubLoop].ToOfType<ISolid>();
+                    var subSolid = subGeo1.Solids[solidSubLoop].ToOfType<ISolid>();
                     foreach (var f in subSolid.Faces)
                     {
                         var n1 = f.ComputeNormal();
@@ -97,9 +97,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                                 if (faceLoop != 0)      //存在两个面.表示该表面存在开洞的情况
                                     sharpEdge = 1;
 
-                                for (var edgeLoop = 0; edgeLoop < f.EdgeLoops.Item[faceLoop].Size; edgeLoop++)
+                                for (var edgeLoop = 0; edgeLoop < f.EdgeLoops.GetItem(faceLoop).Size; edgeLoop++)
                                 {
-                                    var planeLine = f.EdgeLoops.Item[faceLoop].Item[edgeLoop].ToOfType<IEdge>();
+                                    var planeLine = f.EdgeLoops.GetItem(faceLoop).GetItem(edgeLoop).ToOfType<IEdge>();
 
                                     //获取选择表面的平面元素..点位{0,0},{1,0},{1,1},{0,1}
                                     smSum += (sharpEdge * planeLine.Evaluate(1.0).Y) * planeLine.Evaluate(0.0).X -

@@ -18,6 +18,26 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         RvtBuilding RevitBuilding { get; }
 
         SolidOption GetSolidResultOption();
+
+        /// <summary>
+        /// The document of the current model; null without one.
+        /// </summary>
+        IDocument RevitDoc { get; }
+
+        /// <summary>
+        /// The number of the room the calculation is asked for; null for none.
+        /// </summary>
+        string Room { get; }
+
+        /// <summary>
+        /// Whether a wall's standard measures take the defaults of its masonry type.
+        /// </summary>
+        bool UseQihaoDefault { get; }
+
+        /// <summary>
+        /// Whether the calculation follows the project's style (not the rule's).
+        /// </summary>
+        bool IsProjectStyle { get; }
     }
 
     /// <summary>
@@ -26,6 +46,10 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     public interface IRevitRelationship
     {
         IDictionary<CalUnit, IList<IElement>> GetFloorsOfRooms(IList<CalUnit> floors);
+
+        IEnumerable<IElement> GetBoundRooms(CalUnit wall);
+
+        IEnumerable<IElement> GetBoundRooms(IElement element);
     }
 
     public interface IRvtProject
@@ -69,6 +93,30 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         {
             return new SolidOption();
         }
+
+        public IDocument RevitDoc
+        {
+            get
+            {
+                var manager = BriraLin.Framework.MefContainer.Container.GetExportedValueOrDefault<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>();
+                return manager == null || manager.CurrentModel == null ? null : manager.CurrentModel.ModelDoc;
+            }
+        }
+
+        public string Room
+        {
+            get { return null; }
+        }
+
+        public bool UseQihaoDefault
+        {
+            get { return false; }
+        }
+
+        public bool IsProjectStyle
+        {
+            get { return false; }
+        }
     }
 
     /// <summary>
@@ -105,6 +153,34 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 }
             }
             return result;
+        }
+
+        public IEnumerable<IElement> GetBoundRooms(CalUnit wall)
+        {
+            return GetBoundRooms(wall.Element);
+        }
+
+        /// <summary>
+        /// The rooms an element bounds: those of its document whose box meets the element's (one
+        /// hundredth of a foot apart at most in plan) and shares its heights.
+        /// </summary>
+        public IEnumerable<IElement> GetBoundRooms(IElement element)
+        {
+            var box = element == null ? null : element.get_BoundingBox(null);
+            if (box == null || element.Document == null)
+            {
+                return new List<IElement>();
+            }
+            const double gap = 0.01;
+            var creation = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Creation.ICreationApplication>();
+            return creation.NewCollector(element.Document).OfCategory(BuiltInCategory.OST_Rooms).WhereElementIsNotElementType().ToElements()
+                .Where(room =>
+                {
+                    var roomBox = room.get_BoundingBox(null);
+                    return roomBox != null && roomBox.Min.X <= box.Max.X + gap && roomBox.Max.X >= box.Min.X - gap
+                           && roomBox.Min.Y <= box.Max.Y + gap && roomBox.Max.Y >= box.Min.Y - gap
+                           && roomBox.Min.Z < box.Max.Z && roomBox.Max.Z > box.Min.Z;
+                }).ToList();
         }
     }
 

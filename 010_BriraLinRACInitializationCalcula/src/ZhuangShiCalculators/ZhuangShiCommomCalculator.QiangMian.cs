@@ -35,11 +35,21 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         /// </summary>
         protected IList<IXYZ> GetCurveFromStandardWall(CalUnit wall)
         {
-            var box = wall.Box;
-            var curve = wall.Location as ILocationCurve;
-            var point = wall.Location as ILocationPoint;
-            var start = curve != null ? curve.Curve.GetEndPoint(0) : point != null ? point.Point : box.Min;
-            return new List<IXYZ> { new PlanPoint(new XYZ(start.X, start.Y, box.Min.Z)), new PlanPoint(new XYZ(start.X, start.Y, box.Max.Z)) };
+            return GetCurveFromStandardWall(wall.Location, wall.Box.Min, wall.Box.Max);
+        }
+
+        protected IList<IXYZ> GetCurveFromStandardWall(IElement element)
+        {
+            var box = element.get_BoundingBox(null);
+            return GetCurveFromStandardWall(element.Location, box == null ? XYZ.Zero : box.Min, box == null ? XYZ.Zero : box.Max);
+        }
+
+        private static IList<IXYZ> GetCurveFromStandardWall(ILocation location, XYZ min, XYZ max)
+        {
+            var curve = location as ILocationCurve;
+            var point = location as ILocationPoint;
+            var start = curve != null ? curve.Curve.GetEndPoint(0) : point != null ? point.Point : min;
+            return new List<IXYZ> { new PlanPoint(new XYZ(start.X, start.Y, min.Z)), new PlanPoint(new XYZ(start.X, start.Y, max.Z)) };
         }
 
         /// <summary>
@@ -75,6 +85,36 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         protected IList<IXYZ> TransformCurveGeometriesToCoords(ITransform transform, ICurve curve)
         {
             return curve.Tessellate().Select(p => (IXYZ)new PlanPoint(transform == null ? p : transform.OfPoint(p))).ToList();
+        }
+
+        /// <summary>
+        /// A wall's standard measures: the area of its face (the longer side of its box in plan by its
+        /// height), the volume of its solids, and its thickness (the shorter side; 0 where it has no
+        /// volume).
+        /// </summary>
+        protected void GetStandardAreahickness(CalUnit wall, IRevitCalculatorOptions covertOptions, bool useDefault,
+            out double standardArea, out double allVolume, out double thickness)
+        {
+            var box = wall.Box;
+            var length = Math.Max(box.Max.X - box.Min.X, box.Max.Y - box.Min.Y);
+            standardArea = length * (box.Max.Z - box.Min.Z);
+            allVolume = GetVolumeOfWalls(new List<CalUnit> { wall });
+            thickness = allVolume > 0.0 ? Math.Min(box.Max.X - box.Min.X, box.Max.Y - box.Min.Y) : 0.0;
+        }
+
+        protected bool IsValueEqual(double a, double b)
+        {
+            return Math.Abs(a - b) < 1e-9;
+        }
+
+        protected bool IsValueEqual(string a, string b)
+        {
+            return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        }
+
+        protected double GetMaxZ(IList<XYZ> points)
+        {
+            return points.Count == 0 ? 0.0 : points.Max(p => p.Z);
         }
     }
 }

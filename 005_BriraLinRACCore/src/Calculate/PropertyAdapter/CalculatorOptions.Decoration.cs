@@ -157,6 +157,19 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return new CalUnitParameters(Element); }
         }
 
+        /// <summary>
+        /// The elements inserted in the unit's element (doors, windows, openings, embedded walls).
+        /// </summary>
+        public IList<IElement> InserterServices
+        {
+            get
+            {
+                var host = Element as IHostObject;
+                return host == null ? new List<IElement>() : host.FindInserts(true, false, true, true)
+                    .Select(id => Element.Document.GetElement(id)).Where(e => e != null).ToList();
+            }
+        }
+
         public CalUnitBox Box
         {
             get
