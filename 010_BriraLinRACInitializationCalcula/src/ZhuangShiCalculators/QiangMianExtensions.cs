@@ -107,6 +107,45 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             var parameter = room.LookupParameter("Area");
             return parameter == null ? 0.0 : parameter.AsDouble();
         }
+
+        /// <summary>
+        /// The point at an index as a point of the model; null past the end.
+        /// </summary>
+        public static XYZ GetXyz(this IList<IXYZ> points, int index)
+        {
+            return index < 0 || index >= points.Count ? null : new XYZ(points[index].X, points[index].Y, points[index].Z);
+        }
+
+        public static bool IsEqualWith(this string text, string other)
+        {
+            return string.Equals(text ?? string.Empty, other ?? string.Empty, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public static bool InRange(this double value, double min, double max)
+        {
+            return value >= min && value <= max;
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+            {
+                action(item);
+            }
+        }
+
+        /// <summary>
+        /// Whether the unit's element is a T (a curtain wall: a wall with a curtain grid).
+        /// </summary>
+        public static bool Inherit<T>(this CalUnit unit)
+        {
+            if (typeof(T) == typeof(ICurtainWall))
+            {
+                var wall = unit.Element as IWall;
+                return wall != null && wall.CurtainGrid != null;
+            }
+            return unit.Element is T;
+        }
     }
 
     /// <summary>
@@ -128,6 +167,103 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     public static class Global
     {
         public const double AlmostZero = 1e-9;
+
+        /// <summary>
+        /// The category of the current model's document; null without a document.
+        /// </summary>
+        public static ICategory GetCategory(BuiltInCategory category, IRevitCalculatorOptions options)
+        {
+            var document = options.RevitDoc;
+            return document == null ? null : document.Settings.Categories[category];
+        }
+    }
+
+    /// <summary>
+    /// The categories a wall face's ceiling is looked for in.
+    /// </summary>
+    public static class BuiltInCategorySets
+    {
+        public static readonly BuiltInCategory[] AllCeilings = { BuiltInCategory.OST_Ceilings };
+    }
+
+    /// <summary>
+    /// A curtain wall (a wall with a curtain grid).
+    /// </summary>
+    public interface ICurtainWall
+    {
+    }
+
+    /// <summary>
+    /// The settings of the application the calculation runs in: its tool mode (0, the add-in's own).
+    /// </summary>
+    public static class aplicconfig
+    {
+        public static int ToolMode
+        {
+            get { return 0; }
+        }
+    }
+
+    /// <summary>
+    /// A point of a reference line: where it stands, itself as the reference end, and the line's
+    /// other end.
+    /// </summary>
+    public class RefLinePoint : IXYZ
+    {
+        public RefLinePoint(XYZ position)
+        {
+            Position = position;
+        }
+
+        public XYZ Position { get; private set; }
+
+        public RefLinePoint Reference
+        {
+            get { return this; }
+        }
+
+        public RefLinePoint OtherEndPoint { get; internal set; }
+
+        public double X { get { return Position.X; } }
+        public double Y { get { return Position.Y; } }
+        public double Z { get { return Position.Z; } }
+    }
+
+    /// <summary>
+    /// A reference line: its two ends, each the other's other end.
+    /// </summary>
+    public class RefLine : IEnumerable<RefLinePoint>
+    {
+        private readonly List<RefLinePoint> _points;
+
+        public RefLine(XYZ start, XYZ end)
+        {
+            var a = new RefLinePoint(start);
+            var b = new RefLinePoint(end);
+            a.OtherEndPoint = b;
+            b.OtherEndPoint = a;
+            _points = new List<RefLinePoint> { a, b };
+        }
+
+        public RefLinePoint this[int index]
+        {
+            get { return _points[index]; }
+        }
+
+        public List<IXYZ> ToList()
+        {
+            return _points.Cast<IXYZ>().ToList();
+        }
+
+        public IEnumerator<RefLinePoint> GetEnumerator()
+        {
+            return _points.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
     }
 }
 

@@ -91,22 +91,22 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                     var xInterUnitLen = 0.0;
                     var extraLen = 0.0; //多出来长度过滤
                     var subGeo1 = l.Geometry(subOption);
-                    for (var solidSubLoop = 0; solidSubLoop < subGeo1.Solids.Size; solidSubLoop++)
+                    for (var solidSubLoop = 0; solidSubLoop < subGeo1.Solids.Count; solidSubLoop++)
                     {
-                        var subSolid = subGeo1.Solids.Item[solidSubLoop].ToOfType<ISolid>();
+                        var subSolid = subGeo1.Solids[solidSubLoop].ToOfType<ISolid>();
                         var faceCount = subSolid.Faces.Size;
 
                         for (var faceLoop = 0; faceLoop < faceCount; faceLoop++)
                         {
-                            var xplan = subSolid.Faces.Item[faceLoop].ToOfType<IFace>();
+                            var xplan = subSolid.Faces.get_Item(faceLoop).ToOfType<IFace>();
                             var xZVector = xplan.ComputeNormal();
                             // Only faces whose normal Z equals 1 count, meaning upward-facing
                             // faces.
                             if (!IsValueEqual(xZVector.Z, 1)) continue;
-                            var curFace = xplan.EdgeLoops.Item[0];
+                            var curFace = xplan.EdgeLoops.GetItem(0);
                             for (var edgeLoop = 0; edgeLoop < curFace.Size; edgeLoop++)
                             {
-                                var xline = curFace.Item[edgeLoop].ToOfType<IEdge>();
+                                var xline = curFace.GetItem(edgeLoop).ToOfType<IEdge>();
                                 var curveList =
                                     TransformCurveGeometriesToCoords(
                                         l.Parameters.get_Item(ParameterType.echoCoordTrans).AsTransform(),
@@ -192,24 +192,24 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                                             var geoObject = j.Geometry(suboptions);
 
                                             for (var solidSubLoop = 0;
-                                                solidSubLoop < geoObject.Solids.Size;
+                                                solidSubLoop < geoObject.Solids.Count;
                                                 solidSubLoop++)
                                             {
-                                                var solid2 = geoObject.Solids.Item[solidSubLoop].ToOfType<ISolid>();
+                                                var solid2 = geoObject.Solids[solidSubLoop].ToOfType<ISolid>();
                                                 var fSize = solid2.Faces.Size;
                                                 for (var faceLoop2 = 0; faceLoop2 < fSize; faceLoop2++)
                                                 {
                                                     var smallfaceHeight = 100.0;
                                                     double largefaceHeight;
-                                                    var face2 = solid2.Faces.Item[faceLoop2].ToOfType<IFace>();
-                                                    var curFace2 = face2.EdgeLoops.Item[0];
+                                                    var face2 = solid2.Faces.get_Item(faceLoop2).ToOfType<IFace>();
+                                                    var curFace2 = face2.EdgeLoops.GetItem(0);
                                                     // When the element is not a window, only the first
                                                     // face of each companion solid is read.
                                                     if (faceLoop2 == 1 && !isWindow)
                                                         break;
                                                     for (var edgeLoop2 = 0; edgeLoop2 < curFace2.Size; edgeLoop2++)
                                                     {
-                                                        var curve = curFace2.Item[edgeLoop2].ToOfType<IEdge>();
+                                                        var curve = curFace2.GetItem(edgeLoop2).ToOfType<IEdge>();
                                                         if (edgeLoop2 == 1)
                                                             largefaceHeight = curve.ApproximateLength;
                                                         else

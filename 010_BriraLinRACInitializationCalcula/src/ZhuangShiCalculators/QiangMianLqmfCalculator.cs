@@ -45,7 +45,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             // ends the loop through break.
             foreach (var category in BuiltInCategorySets.AllCeilings)
             {
-                var curCat = new Category[1];
+                var curCat = new ICategory[1];
                 curCat[0] = Global.GetCategory(category, revitOptions);
                 // Rooms related to the wall for this single category are looked up. An empty
                 // result falls to the room-area branch below.
@@ -59,9 +59,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                     foreach (var element in relationCeil)
                     {
                         var subGeo2 = element.Geometry(subOption);
-                        for (var solidLoop = 0; solidLoop < subGeo2.Solids.Size; solidLoop++)
+                        for (var solidLoop = 0; solidLoop < subGeo2.Solids.Count; solidLoop++)
                         {
-                            var subSolid = subGeo2.Solids.Item[solidLoop].ToOfType<ISolid>();
+                            var subSolid = subGeo2.Solids[solidLoop].ToOfType<ISolid>();
                             if (smMaxXYSolid == null || subSolid.CalXyUseArea() > smMaxXYSolid.CalXyUseArea())
                                 smMaxXYSolid = subSolid;
                         }
@@ -74,7 +74,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                         int smCount = smMaxXYSolid.Faces.Size;
                         for (var smFaceLoop = 0; smFaceLoop < smCount; smFaceLoop++)
                         {
-                            faceList.Add(smMaxXYSolid.Faces.Item[smFaceLoop].ToOfType<IFace>());
+                            faceList.Add(smMaxXYSolid.Faces.get_Item(smFaceLoop).ToOfType<IFace>());
                         }
 
                         foreach (var lplan in faceList)
@@ -95,9 +95,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                                 if (faceLoop != 0)      //自反响应.存在两个面.表示该表面存在开洞的情况
                                     sharpEdge = 1;
 
-                                for (var edgeLoop = 0; edgeLoop < lplan.EdgeLoops.Item[faceLoop].Size; edgeLoop++)
+                                for (var edgeLoop = 0; edgeLoop < lplan.EdgeLoops.GetItem(faceLoop).Size; edgeLoop++)
                                 {
-                                    var planeLine = lplan.EdgeLoops.Item[faceLoop].Item[edgeLoop].ToOfType<IEdge>();
+                                    var planeLine = lplan.EdgeLoops.GetItem(faceLoop).GetItem(edgeLoop).ToOfType<IEdge>();
 
                                     //获取选择表面的平面元素..点位{0,0},{1,0},{1,1},{0,1}
                                     smSum += (sharpEdge * planeLine.Evaluate(1.0).Y) * planeLine.Evaluate(0.0).X -
@@ -173,7 +173,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             var walls = wallsOfAll.Where(IsRightHoriz).ToArray();
 
             if (walls.Length == 0)
-                walls = new StandardComponent[] { wallSelected };
+                walls = new CalUnit[] { wallSelected };
 
             var rvtBuilding = revitOptions.RevitBuilding;
             var rvtProject = revitOptions.RevitBuilding.Inherit<IRvtProject>();
@@ -202,20 +202,20 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                     var curves = GetCurveFromStandardWall(wallSelected);            //得到x平面上的直线对应点
                     var subGeo1 = l.Geometry(option);     //得到y平面交叉图元
 
-                    for (var solidSubLoop = 0; solidSubLoop < subGeo1.Solids.Size; solidSubLoop++)
+                    for (var solidSubLoop = 0; solidSubLoop < subGeo1.Solids.Count; solidSubLoop++)
                     {
-                        var subSolid = subGeo1.Solids.Item[solidSubLoop].ToOfType<ISolid>();
+                        var subSolid = subGeo1.Solids[solidSubLoop].ToOfType<ISolid>();
                         var faceCount = subSolid.Faces.Size;
 
                         for (var faceLoop = 0; faceLoop < faceCount; faceLoop++)
                         {
-                            var xplan = subSolid.Faces.Item[faceLoop].ToOfType<IFace>();
+                            var xplan = subSolid.Faces.get_Item(faceLoop).ToOfType<IFace>();
                             var xZVector = xplan.ComputeNormal();
                             if (!IsValueEqual(xZVector.Z, 1)) continue;
-                            var curFace = xplan.EdgeLoops.Item[0];
+                            var curFace = xplan.EdgeLoops.GetItem(0);
                             for (var edgeLoop = 0; edgeLoop < curFace.Size; edgeLoop++)
                             {
-                                var xline = curFace.Item[edgeLoop].ToOfType<IEdge>();
+                                var xline = curFace.GetItem(edgeLoop).ToOfType<IEdge>();
                                 var curveList = TransformCurveGeometriesToCoords(l.Parameters.get_Item(ParameterType.echoCoordTrans).AsTransform(), xline.AsCurve());
 
                                 foreach (var refLine in curves)

@@ -91,7 +91,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                             // The comparison is made between the first two reference points, not
                             // against this face. When it matches, every qualifying face adds its
                             // projection.
-                            if (GetPointCompareResult(displayPolyURefLine[0], displayPolyURefLine[1], 0.02) == 0)
+                            if (GetPointCompareResult(displayPolyURefLine[0].Reference.Position, displayPolyURefLine[1].Reference.Position, 0.02) == 0)
                             {
                                 usedMenJi += proArea;
                             }

@@ -50,6 +50,10 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         IEnumerable<IElement> GetBoundRooms(CalUnit wall);
 
         IEnumerable<IElement> GetBoundRooms(IElement element);
+
+        IElement[] GetAllRelevantRooms(CalUnit wall, ICategory[] categories);
+
+        double GetRegionArea(IElement room, CalUnit wall);
     }
 
     public interface IRvtProject
@@ -153,6 +157,37 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// The elements of the categories (ceilings) that meet the wall's box: over the rooms it bounds.
+        /// </summary>
+        public IElement[] GetAllRelevantRooms(CalUnit wall, ICategory[] categories)
+        {
+            var box = wall.Element == null ? null : wall.Element.get_BoundingBox(null);
+            if (box == null || wall.Element.Document == null)
+            {
+                return new IElement[0];
+            }
+            const double gap = 0.01;
+            var creation = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Creation.ICreationApplication>();
+            return categories.Where(c => c != null).SelectMany(c => creation.NewCollector(wall.Element.Document).OfCategory(c.BuiltInCategory)
+                    .WhereElementIsNotElementType().ToElements())
+                .Where(e =>
+                {
+                    var eBox = e.get_BoundingBox(null);
+                    return eBox != null && eBox.Min.X <= box.Max.X + gap && eBox.Max.X >= box.Min.X - gap
+                           && eBox.Min.Y <= box.Max.Y + gap && eBox.Max.Y >= box.Min.Y - gap
+                           && eBox.Min.Z <= box.Max.Z + gap && eBox.Max.Z >= box.Min.Z - gap;
+                }).ToArray();
+        }
+
+        /// <summary>
+        /// The area of the room's region.
+        /// </summary>
+        public double GetRegionArea(IElement room, CalUnit wall)
+        {
+            return room == null ? 0.0 : room.UsageArea();
         }
 
         public IEnumerable<IElement> GetBoundRooms(CalUnit wall)

@@ -33,29 +33,29 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         /// The wall's upright reference line in plan: the start of its location (its box's corner
         /// without one) from the bottom of its box to the top.
         /// </summary>
-        protected IList<IXYZ> GetCurveFromStandardWall(CalUnit wall)
+        protected RefLine GetCurveFromStandardWall(CalUnit wall)
         {
             return GetCurveFromStandardWall(wall.Location, wall.Box.Min, wall.Box.Max);
         }
 
-        protected IList<IXYZ> GetCurveFromStandardWall(IElement element)
+        protected RefLine GetCurveFromStandardWall(IElement element)
         {
             var box = element.get_BoundingBox(null);
             return GetCurveFromStandardWall(element.Location, box == null ? XYZ.Zero : box.Min, box == null ? XYZ.Zero : box.Max);
         }
 
-        private static IList<IXYZ> GetCurveFromStandardWall(ILocation location, XYZ min, XYZ max)
+        private static RefLine GetCurveFromStandardWall(ILocation location, XYZ min, XYZ max)
         {
             var curve = location as ILocationCurve;
             var point = location as ILocationPoint;
             var start = curve != null ? curve.Curve.GetEndPoint(0) : point != null ? point.Point : min;
-            return new List<IXYZ> { new PlanPoint(new XYZ(start.X, start.Y, min.Z)), new PlanPoint(new XYZ(start.X, start.Y, max.Z)) };
+            return new RefLine(new XYZ(start.X, start.Y, min.Z), new XYZ(start.X, start.Y, max.Z));
         }
 
         /// <summary>
         /// The reference lines of the walls joined: the line given, then those of the other walls.
         /// </summary>
-        protected List<List<IXYZ>> MakeUpPolylineList(IList<IXYZ> refLine, IList<CalUnit> walls, CalUnit selected)
+        protected List<List<IXYZ>> MakeUpPolylineList(RefLine refLine, IList<CalUnit> walls, CalUnit selected)
         {
             var lines = new List<List<IXYZ>> { refLine.ToList() };
             lines.AddRange(walls.Where(w => w != selected).Select(w => GetCurveFromStandardWall(w).ToList()));
@@ -68,6 +68,18 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         /// </summary>
         protected int GetPointCompareResult(IXYZ a, IXYZ b, double tolerance)
         {
+            return GetPointCompareResult(new XYZ(a.X, a.Y, a.Z), new XYZ(b.X, b.Y, b.Z), tolerance);
+        }
+
+        /// <summary>
+        /// As above; a missing point meets none.
+        /// </summary>
+        protected int GetPointCompareResult(XYZ a, XYZ b, double tolerance)
+        {
+            if (a == null || b == null)
+            {
+                return a == null ? -1 : 1;
+            }
             if (Math.Abs(a.X - b.X) > tolerance)
             {
                 return a.X < b.X ? -1 : 1;
@@ -115,6 +127,44 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         protected double GetMaxZ(IList<XYZ> points)
         {
             return points.Count == 0 ? 0.0 : points.Max(p => p.Z);
+        }
+
+        /// <summary>
+        /// Whether the unit's reference line lies level: a location curve whose ends stand at one
+        /// height.
+        /// </summary>
+        protected bool IsRightHoriz(CalUnit wall)
+        {
+            var curve = wall.Location as ILocationCurve;
+            return curve != null && curve.Curve != null
+                   && Math.Abs(curve.Curve.GetEndPoint(0).Z - curve.Curve.GetEndPoint(1).Z) < 1e-6;
+        }
+
+        /// <summary>
+        /// The standard area of the wall's face.
+        /// </summary>
+        protected double GetStandardBaseArea(CalUnit wall, IRevitCalculatorOptions options)
+        {
+            double area, volume, thickness;
+            GetStandardAreahickness(wall, options, options.UseQihaoDefault, out area, out volume, out thickness);
+            return area;
+        }
+
+        /// <summary>
+        /// The rooms an element bounds.
+        /// </summary>
+        protected IList<IElement> GetBoundRoomsOfElement(IElement element)
+        {
+            return new RevitRelationship().GetBoundRooms(element).ToList();
+        }
+
+        /// <summary>
+        /// The combined area of the rooms the walls bound (each room once).
+        /// </summary>
+        protected double GetRelevantRoomsArea(IList<CalUnit> walls, IRevitRelationship relationship)
+        {
+            return walls.SelectMany(w => relationship.GetBoundRooms(w)).GroupBy(r => r.Id.IntegerValue)
+                .Sum(g => g.First().UsageArea());
         }
     }
 }

@@ -158,6 +158,27 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         }
 
         /// <summary>
+        /// Where the unit stands: its location point, or the start of its location curve; null without.
+        /// </summary>
+        public XYZ Position
+        {
+            get
+            {
+                var point = Location as ILocationPoint;
+                var curve = Location as ILocationCurve;
+                return point != null ? point.Point : curve != null ? curve.Curve.GetEndPoint(0) : null;
+            }
+        }
+
+        /// <summary>
+        /// Whether the unit's element is a wall of the building.
+        /// </summary>
+        public bool IsBuildingWall
+        {
+            get { return Element is IWall; }
+        }
+
+        /// <summary>
         /// The elements inserted in the unit's element (doors, windows, openings, embedded walls).
         /// </summary>
         public IList<IElement> InserterServices
