@@ -86,5 +86,16 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
             // A wall drawn along +X has its exterior towards +Y (left of its line), so its inner side faces -Y.
             Assert.Equal(-1.0, ((IPlanarFace)exterior.OriginalFaces.Single()).Normal.Y, 9);
         }
+
+        [Fact]
+        public void WallFaceWithASolidTakesItsVolume()
+        {
+            // The wall-face calculators export under QianBi, which is QiangMian.
+            var face = _model.Component("W-1", ComponentType.QiangMian);
+
+            var result = _model.Factory.GetProduct(ComponentType.QiangMian, "SQm").Calculate(new CalculatorOptions { ModelInstance = face });
+
+            Assert.Equal(6000.0 * 200.0 * 3000.0 / (304.8 * 304.8 * 304.8), result.Value, 6);
+        }
     }
 }
