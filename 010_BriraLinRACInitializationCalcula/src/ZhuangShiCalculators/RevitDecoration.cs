@@ -103,7 +103,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             get
             {
                 var manager = BriraLin.Framework.MefContainer.Container.GetExportedValueOrDefault<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>();
-                return manager == null || manager.CurrentModel == null ? null : manager.CurrentModel.ModelDoc;
+                return manager == null ? null : manager.Document;
             }
         }
 
