@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.Framework;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
@@ -44,13 +45,21 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 
     public class CalculationWork
     {
+        /// <summary>
+        /// The data references the work reads by name: each names the component's parameter it reads.
+        /// </summary>
+        public DataReferenceMap GetDataReferenceMap()
+        {
+            return new DataReferenceMap();
+        }
+
         public CalculationDocument Document
         {
             get { return new CalculationDocument(); }
         }
     }
 
-    public class CalculationDocument
+    public partial class CalculationDocument
     {
         public SolidCreator SolidCreator
         {
@@ -75,8 +84,9 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             {
                 curves.Add(app.NewLineBound(corners[i], corners[(i + 1) % corners.Length]));
             }
-            return MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
-                .CreateExtrusionGeometry(new List<ICurveLoop> { app.NewCurveLoop(curves) }, XYZ.BasisZ, height);
+            return SolidBuilds.Build(t => MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
+                .CreateExtrusionGeometry(new List<ICurveLoop> { app.NewCurveLoop(t == null ? curves : curves.Select(c => c.CreateTransformed(t)).ToList()) },
+                    t == null ? XYZ.BasisZ : t.OfVector(XYZ.BasisZ), height));
         }
 
         /// <summary>
@@ -94,6 +104,17 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             var frame = app.NewFrame(XYZ.Zero, XYZ.BasisX, XYZ.BasisY, XYZ.BasisZ);
             return MefContainer.Container.GetExportedValue<IGeometryCreationUtilities>()
                 .CreateRevolvedGeometry(frame, new List<ICurveLoop> { app.NewCurveLoop(curves) }, 0, 2 * Math.PI);
+        }
+    }
+
+    /// <summary>
+    /// The parameter a data reference reads: the parameter of the reference's name.
+    /// </summary>
+    public class DataReferenceMap
+    {
+        public string this[string reference]
+        {
+            get { return reference; }
         }
     }
 }

@@ -1,9 +1,11 @@
+using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using ConstructType = BriraLin.RAC.Core.DB.Component.ConstructType;
 using System;
 using System.Linq;
 using System.Text;
@@ -293,5 +295,10 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
         {
             get { return FloorFilterManager; }
         }
+
+        // Another product's construction groups: this product makes none.
+        public IList<KcComponentGroup> KcComponentGroup { get { return new List<KcComponentGroup>(); } }
+        public IList<McComponentGroup> McComponentGroup { get { return new List<McComponentGroup>(); } }
+        public IList<FWallCompGroup> FWallCompGroup { get { return new List<FWallCompGroup>(); } }
     }
 }

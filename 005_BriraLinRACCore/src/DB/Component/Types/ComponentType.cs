@@ -525,6 +525,11 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         QK = Null,
         ZuanKong = Null,
         CurtainWallInnerPanel = Null,
+        CurtainWall = Null,
+        MEMBER = Null,
+        CSSX = Null,
+        Skwqv = Null,
+        GENERICMODEL = Null,
         STXYZAF = Null,
         YJGDJBS = Null,
         YJGZHUA = Null,
@@ -677,5 +682,12 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // whose component keeps parameter method templates.
         Model = 93001,
         Parameter,
+
+        // The deduction rule screen's root of its bill (清单) rule tree, beside DE, the root of its
+        // quota (定额) tree; no component class of this product has it.
+        QD = 93001,
+        // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
+        GR,
+        PillarBar,
     }
 }
