@@ -205,8 +205,8 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     }
 
     /// <summary>
-    /// A point of a reference line: where it stands, itself as the reference end, and the line's
-    /// other end.
+    /// A point of a reference outline: where it stands, itself as the reference end, and the other
+    /// end of the side it starts.
     /// </summary>
     public class RefLinePoint : IXYZ
     {
@@ -230,19 +230,19 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     }
 
     /// <summary>
-    /// A reference line: its two ends, each the other's other end.
+    /// A closed reference outline: each point's other end is the next (the last's, the first).
     /// </summary>
     public class RefLine : IEnumerable<RefLinePoint>
     {
         private readonly List<RefLinePoint> _points;
 
-        public RefLine(XYZ start, XYZ end)
+        public RefLine(params XYZ[] points)
         {
-            var a = new RefLinePoint(start);
-            var b = new RefLinePoint(end);
-            a.OtherEndPoint = b;
-            b.OtherEndPoint = a;
-            _points = new List<RefLinePoint> { a, b };
+            _points = points.Select(p => new RefLinePoint(p)).ToList();
+            for (var i = 0; i < _points.Count; i++)
+            {
+                _points[i].OtherEndPoint = _points[(i + 1) % _points.Count];
+            }
         }
 
         public RefLinePoint this[int index]

@@ -30,8 +30,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         }
 
         /// <summary>
-        /// The wall's upright reference line in plan: the start of its location (its box's corner
-        /// without one) from the bottom of its box to the top.
+        /// The wall's reference outline: its location line (its box's diagonal in plan without one)
+        /// raised from the bottom of its box to the top, from the start up, along the top, and down
+        /// at the end.
         /// </summary>
         protected RefLine GetCurveFromStandardWall(CalUnit wall)
         {
@@ -49,7 +50,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             var curve = location as ILocationCurve;
             var point = location as ILocationPoint;
             var start = curve != null ? curve.Curve.GetEndPoint(0) : point != null ? point.Point : min;
-            return new RefLine(new XYZ(start.X, start.Y, min.Z), new XYZ(start.X, start.Y, max.Z));
+            var end = curve != null ? curve.Curve.GetEndPoint(1) : point != null ? point.Point : max;
+            return new RefLine(new XYZ(start.X, start.Y, min.Z), new XYZ(start.X, start.Y, max.Z),
+                new XYZ(end.X, end.Y, max.Z), new XYZ(end.X, end.Y, min.Z));
         }
 
         /// <summary>
