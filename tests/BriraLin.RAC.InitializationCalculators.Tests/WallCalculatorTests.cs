@@ -93,7 +93,7 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
             // The wall-face calculators export under QianBi, which is QiangMian.
             var face = _model.Component("W-1", ComponentType.QiangMian);
 
-            var result = _model.Factory.GetProduct(ComponentType.QiangMian, "SQm").Calculate(new CalculatorOptions { ModelInstance = face });
+            var result = _model.Factory.GetProduct(ComponentType.QiangMian, "LQm").Calculate(new CalculatorOptions { ModelInstance = face });
 
             Assert.Equal(6000.0 * 200.0 * 3000.0 / (304.8 * 304.8 * 304.8), result.Value, 6);
         }
