@@ -18,6 +18,26 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         RvtBuilding RevitBuilding { get; }
 
         SolidOption GetSolidResultOption();
+
+        /// <summary>
+        /// The document of the current model; null without one.
+        /// </summary>
+        IDocument RevitDoc { get; }
+
+        /// <summary>
+        /// The number of the room the calculation is asked for; null for none.
+        /// </summary>
+        string Room { get; }
+
+        /// <summary>
+        /// Whether a wall's standard measures take the defaults of its masonry type.
+        /// </summary>
+        bool UseQihaoDefault { get; }
+
+        /// <summary>
+        /// Whether the calculation follows the project's style (not the rule's).
+        /// </summary>
+        bool IsProjectStyle { get; }
     }
 
     /// <summary>
@@ -26,6 +46,14 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
     public interface IRevitRelationship
     {
         IDictionary<CalUnit, IList<IElement>> GetFloorsOfRooms(IList<CalUnit> floors);
+
+        IEnumerable<IElement> GetBoundRooms(CalUnit wall);
+
+        IEnumerable<IElement> GetBoundRooms(IElement element);
+
+        IElement[] GetAllRelevantRooms(CalUnit wall, ICategory[] categories);
+
+        double GetRegionArea(IElement room, CalUnit wall);
     }
 
     public interface IRvtProject
@@ -69,6 +97,30 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
         {
             return new SolidOption();
         }
+
+        public IDocument RevitDoc
+        {
+            get
+            {
+                var manager = BriraLin.Framework.MefContainer.Container.GetExportedValueOrDefault<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>();
+                return manager == null ? null : manager.Document;
+            }
+        }
+
+        public string Room
+        {
+            get { return null; }
+        }
+
+        public bool UseQihaoDefault
+        {
+            get { return false; }
+        }
+
+        public bool IsProjectStyle
+        {
+            get { return false; }
+        }
     }
 
     /// <summary>
@@ -105,6 +157,65 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// The elements of the categories (ceilings) that meet the wall's box: over the rooms it bounds.
+        /// </summary>
+        public IElement[] GetAllRelevantRooms(CalUnit wall, ICategory[] categories)
+        {
+            var box = wall.Element == null ? null : wall.Element.get_BoundingBox(null);
+            if (box == null || wall.Element.Document == null)
+            {
+                return new IElement[0];
+            }
+            const double gap = 0.01;
+            var creation = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Creation.ICreationApplication>();
+            return categories.Where(c => c != null).SelectMany(c => creation.NewCollector(wall.Element.Document).OfCategory(c.BuiltInCategory)
+                    .WhereElementIsNotElementType().ToElements())
+                .Where(e =>
+                {
+                    var eBox = e.get_BoundingBox(null);
+                    return eBox != null && eBox.Min.X <= box.Max.X + gap && eBox.Max.X >= box.Min.X - gap
+                           && eBox.Min.Y <= box.Max.Y + gap && eBox.Max.Y >= box.Min.Y - gap
+                           && eBox.Min.Z <= box.Max.Z + gap && eBox.Max.Z >= box.Min.Z - gap;
+                }).ToArray();
+        }
+
+        /// <summary>
+        /// The area of the room's region.
+        /// </summary>
+        public double GetRegionArea(IElement room, CalUnit wall)
+        {
+            return room == null ? 0.0 : room.UsageArea();
+        }
+
+        public IEnumerable<IElement> GetBoundRooms(CalUnit wall)
+        {
+            return GetBoundRooms(wall.Element);
+        }
+
+        /// <summary>
+        /// The rooms an element bounds: those of its document whose box meets the element's (one
+        /// hundredth of a foot apart at most in plan) and shares its heights.
+        /// </summary>
+        public IEnumerable<IElement> GetBoundRooms(IElement element)
+        {
+            var box = element == null ? null : element.get_BoundingBox(null);
+            if (box == null || element.Document == null)
+            {
+                return new List<IElement>();
+            }
+            const double gap = 0.01;
+            var creation = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Creation.ICreationApplication>();
+            return creation.NewCollector(element.Document).OfCategory(BuiltInCategory.OST_Rooms).WhereElementIsNotElementType().ToElements()
+                .Where(room =>
+                {
+                    var roomBox = room.get_BoundingBox(null);
+                    return roomBox != null && roomBox.Min.X <= box.Max.X + gap && roomBox.Max.X >= box.Min.X - gap
+                           && roomBox.Min.Y <= box.Max.Y + gap && roomBox.Max.Y >= box.Min.Y - gap
+                           && roomBox.Min.Z < box.Max.Z && roomBox.Max.Z > box.Min.Z;
+                }).ToList();
         }
     }
 

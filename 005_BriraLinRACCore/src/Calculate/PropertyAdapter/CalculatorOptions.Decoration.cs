@@ -149,6 +149,48 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get { return Element == null ? null : Element.Location; }
         }
 
+        /// <summary>
+        /// The unit's data by kind (its transform, reference line, user height).
+        /// </summary>
+        public CalUnitParameters Parameters
+        {
+            get { return new CalUnitParameters(Element); }
+        }
+
+        /// <summary>
+        /// Where the unit stands: its location point, or the start of its location curve; null without.
+        /// </summary>
+        public XYZ Position
+        {
+            get
+            {
+                var point = Location as ILocationPoint;
+                var curve = Location as ILocationCurve;
+                return point != null ? point.Point : curve != null ? curve.Curve.GetEndPoint(0) : null;
+            }
+        }
+
+        /// <summary>
+        /// Whether the unit's element is a wall of the building.
+        /// </summary>
+        public bool IsBuildingWall
+        {
+            get { return Element is IWall; }
+        }
+
+        /// <summary>
+        /// The elements inserted in the unit's element (doors, windows, openings, embedded walls).
+        /// </summary>
+        public IList<IElement> InserterServices
+        {
+            get
+            {
+                var host = Element as IHostObject;
+                return host == null ? new List<IElement>() : host.FindInserts(true, false, true, true)
+                    .Select(id => Element.Document.GetElement(id)).Where(e => e != null).ToList();
+            }
+        }
+
         public CalUnitBox Box
         {
             get
