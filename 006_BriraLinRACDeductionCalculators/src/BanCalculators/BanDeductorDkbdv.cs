@@ -17,7 +17,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 	public class BanDeductorDkbdv : BaseDeductionCalculator, IDeductionCalculator
 	{
 		/// <summary>
-		/// After the base deduction runs, volume values are appended to o.Value, and every "최소체적"
+		/// After the base deduction runs, volume values are gathered after o.Value, and every "최소체적"
 		/// property is set from Mathematics over the collected values.
 		/// </summary>
 		public override void DedcutCompoent(CalculatorOptions i, InterResult o)
@@ -28,16 +28,16 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 			// This runs first, so o.Properties and o.Value hold the base results before the
 			// volumes are collected.
 			base.DedcutCompoent(i, o);
+			IList<double> tValues = new List<double> { o.Value };
 
 			foreach(Property tProperty in o.Properties)
 			{
 				if (tProperty.PropertyDefinition.Name == "체적")
 				{
-					// A volume is appended only when o.Value already has entries. If the base
-					// leaves it empty, nothing is collected. The casts require o.Value to be a
-					// writable IList<double> and the property value to be a boxed double.
-					if(o.Value.Any())
-						((IList<double>)o.Value).Add((double)tProperty.Value);
+					// The volumes are gathered after the result's value; the cast requires the
+					// property value to be a boxed double.
+					if(tValues.Any())
+						tValues.Add((double)tProperty.Value);
 				}
 				
 				if (tProperty.PropertyDefinition.Name == "최소체적")
@@ -46,7 +46,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 
 			// This runs once, after the loop has gathered every volume, so all "최소체적" properties
 			// receive the same value.
-			tMinCom = Mathematics((IList<double>)o.Value);
+			tMinCom = Mathematics(tValues);
 			foreach (Property tProperty in tMinComs)
 				tProperty.Value = tMinCom.Value;
 		}

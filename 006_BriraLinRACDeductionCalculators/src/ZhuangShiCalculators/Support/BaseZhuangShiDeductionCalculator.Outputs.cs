@@ -6,12 +6,19 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     public static class GlobalVar
     {
         public const string HoleWidth = "HoleWidth";
+        public const string HoleHeight = "HoleHeight";
     }
 
     /// <summary>The names of the finish quantities the deductions write.</summary>
     public static class ZhuangshiArea
     {
         public const string DEDUCT_WALLAREA = "DEDUCT_WALLAREA";
+    }
+
+    /// <summary>The names of the finish volumes the deductions write.</summary>
+    public static class ZhuangshiQuantity
+    {
+        public const string DEDUCT_WALLARCFORMWORKVOLUME = "DEDUCT_WALLARCFORMWORKVOLUME";
     }
 
     /// <summary>Configured names of values (no table is configured here: a name is its id).</summary>

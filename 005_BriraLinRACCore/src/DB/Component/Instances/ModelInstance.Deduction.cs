@@ -932,6 +932,16 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             return value is T ? (T)value : defaultValue;
         }
 
+        /// <summary>A named value of the instance as text (null when it has none).</summary>
+        public string this[string name]
+        {
+            get
+            {
+                var value = _instance.GetNamedValue(name);
+                return value == null ? null : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
         /// <summary>
         /// The solids of two instances combined by the Boolean operation; null when either has no
         /// solid or the operation fails.
