@@ -43,7 +43,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             op_result.DedcuctionReason = string.Format
 
             (
-                "[墙-饰面层体积]{10}(饰面层体积)={0}={1}-{3}*{4}(上下两侧个");
+                "[墙-饰面层体积]{2}(饰面层体积)={0}={1}-{3}*{4}(上下两侧个",
+                baseOpeningThick, length, width, height, _absoluteValue);
         }
     }
 }

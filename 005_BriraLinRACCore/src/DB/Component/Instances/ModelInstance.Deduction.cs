@@ -384,6 +384,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return new FloorInfo(this); }
         }
 
+        /// <summary>The level of the instance's element, or null.</summary>
+        public ILevel Level
+        {
+            get { return new FloorInfo(this).Level; }
+        }
+
         /// <summary>
         /// The instance's properties by name.
         /// </summary>
