@@ -384,6 +384,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return new FloorInfo(this); }
         }
 
+        /// <summary>The level of the instance's element, or null.</summary>
+        public ILevel Level
+        {
+            get { return new FloorInfo(this).Level; }
+        }
+
         /// <summary>
         /// The instance's properties by name.
         /// </summary>
@@ -930,6 +936,16 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
                 value = _instance.GetNamedValue(name);
             }
             return value is T ? (T)value : defaultValue;
+        }
+
+        /// <summary>A named value of the instance as text (null when it has none).</summary>
+        public string this[string name]
+        {
+            get
+            {
+                var value = _instance.GetNamedValue(name);
+                return value == null ? null : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
         }
 
         /// <summary>
