@@ -208,6 +208,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Lan = LanGan,
         LanBanHzzgxx = LanBan,
         QiangMianZhuangShi = QiangMian,
+        // Wall-face (墙面) calculators (010 QiangMian*) export under QianBi, another spelling of the wall face.
+        QianBi = QiangMian,
         DiMianZhuangShi = DiMian,
         QiangQunZhuangShi = QiangQun,
 
@@ -680,5 +682,12 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // whose component keeps parameter method templates.
         Model = 93001,
         Parameter,
+
+        // The deduction rule screen's root of its bill (清单) rule tree, beside DE, the root of its
+        // quota (定额) tree; no component class of this product has it.
+        QD = 94001,
+        // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
+        GR,
+        PillarBar,
     }
 }
