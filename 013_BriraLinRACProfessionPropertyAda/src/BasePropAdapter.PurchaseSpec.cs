@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Models.Impl;
+using PropertyDefinition = BriraLin.RAC.Core.DB.Models.Impl.PropertyDefinition;
 using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter

@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Models.Impl;
+using PropertyDefinition = BriraLin.RAC.Core.DB.Models.Impl.PropertyDefinition;
 
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
