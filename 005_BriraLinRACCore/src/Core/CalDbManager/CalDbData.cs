@@ -75,5 +75,38 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
         /// beside the model's own (IRevitModel.MethodTemplateManager). Set by whoever loads the database.
         /// </summary>
         public IMethodTemplateManager MethodTemplateManager { get; set; }
+
+        /// <summary>
+        /// The file the data was loaded from; null when it came from no file.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string Path { get; set; }
+
+        /// <summary>
+        /// The data's id among the loaded rule databases: its file.
+        /// </summary>
+        public string Id
+        {
+            get { return Path; }
+        }
+
+        /// <summary>
+        /// The bill and quota method templates of MethodTemplateManager, each with this data's id.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public System.Collections.Generic.IList<Template> Templates
+        {
+            get
+            {
+                var templates = new System.Collections.Generic.List<Template>();
+                if (MethodTemplateManager == null)
+                    return templates;
+                foreach (var t in MethodTemplateManager.GetAllQdMethodTemplates())
+                    templates.Add(new Template { RuleDefinitionId = Id, MethodTemplate = t });
+                foreach (var t in MethodTemplateManager.GetAllDeMethodTemplates())
+                    templates.Add(new Template { RuleDefinitionId = Id, MethodTemplate = t });
+                return templates;
+            }
+        }
     }
 }

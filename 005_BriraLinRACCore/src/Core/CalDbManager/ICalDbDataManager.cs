@@ -87,5 +87,20 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
         BriraLin.RAC.Core.Core.MethodOfWorkManager.IMethodTemplateManager MethodTemplateManager { get; }
 
         void Clear();
+
+        /// <summary>
+        /// The loaded rule database read from the given file, or null.
+        /// </summary>
+        CalDbData GetCalDbDataByDataFile(string dataFile);
+
+        /// <summary>
+        /// Every loaded rule database, of all modes.
+        /// </summary>
+        IEnumerable<CalDbData> CalDbDataCollection { get; }
+
+        /// <summary>
+        /// The method templates of the loaded rule databases.
+        /// </summary>
+        TemplateDataManager TemplateDataManager { get; }
     }
 }

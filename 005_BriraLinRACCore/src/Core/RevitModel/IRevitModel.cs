@@ -255,5 +255,15 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// 获取工程文件的绝对路径（不带扩展名）
         /// </summary>
         string GetProjectFilePathWithoutExtension();
+
+        /// <summary>
+        /// The rule database the model calculates with (the active working one); null when none is loaded.
+        /// </summary>
+        BriraLin.RAC.Core.Core.CalDbManager.RuleDefinition RuleDefinition { get; }
+
+        /// <summary>
+        /// The model's classification among rule templates; null when the model has none.
+        /// </summary>
+        string ClassificationCode { get; }
     }
 }

@@ -186,6 +186,8 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
                 CalDbDict[mode] = new Dictionary<string, CalDbData>();
 
             CalDbData data = DataSerializer.XMLDeserializeData<CalDbData>(filePath);
+            if (data != null)
+                data.Path = filePath;
 
             // Keyed by PvcName from inside the file, not by the file name. A later file with the
             // same PvcName is skipped, so the first one loaded is kept.
@@ -209,6 +211,26 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
                 var dbData = GetActiveDbData(ModeMap.WORKING);
                 return dbData == null ? null : dbData.MethodTemplateManager;
             }
+        }
+
+        public CalDbData GetCalDbDataByDataFile(string dataFile)
+        {
+            return CalDbDataCollection.FirstOrDefault(d => d.Path == dataFile);
+        }
+
+        public IEnumerable<CalDbData> CalDbDataCollection
+        {
+            get
+            {
+                return CalDbDict == null
+                    ? Enumerable.Empty<CalDbData>()
+                    : CalDbDict.Values.SelectMany(datas => datas.Values);
+            }
+        }
+
+        public TemplateDataManager TemplateDataManager
+        {
+            get { return new TemplateDataManager(CalDbDataCollection); }
         }
     }
 }

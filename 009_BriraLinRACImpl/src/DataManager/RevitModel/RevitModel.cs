@@ -749,6 +749,26 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         return this.ModelDoc.PathName.Substring(0,this.ModelDoc.PathName.Length - 4);
     }
 
+    /// <summary>
+    /// The active working rule database's file; null when none is loaded.
+    /// </summary>
+    public BriraLin.RAC.Core.Core.CalDbManager.RuleDefinition RuleDefinition
+    {
+        get
+        {
+            var dbData = MefContainer.Container.GetExportedValue<BriraLin.RAC.Core.Core.CalDbManager.ICalDbDataManager>().GetActiveDbData(ModeMap.WORKING);
+            return dbData == null ? null : new BriraLin.RAC.Core.Core.CalDbManager.RuleDefinition { DataRulesFilePath = dbData.Path };
+        }
+    }
+
+    /// <summary>
+    /// This product's models carry no classification among rule templates.
+    /// </summary>
+    public string ClassificationCode
+    {
+        get { return null; }
+    }
+
    #endregion
 }
 }

@@ -55,5 +55,26 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate
         /// 是否为默认
         /// </summary>
         public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// The template's id among the templates offered to pick from.
+        /// </summary>
+        public int UniqueId
+        {
+            get { return Id; }
+        }
+
+        /// <summary>
+        /// The choice of no template.
+        /// </summary>
+        public static readonly MethodTemplateBase NoTemplate = new NoMethodTemplate();
+
+        private sealed class NoMethodTemplate : MethodTemplateBase
+        {
+            public NoMethodTemplate()
+            {
+                Id = -1;
+            }
+        }
     }
 }

@@ -19,5 +19,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces
         void Initialize(IList<MethodDataBase> methods);
 
         IList<MethodDataBase> GetMethods();
+
+        /// <summary>
+        /// The component the methods are of.
+        /// </summary>
+        string ComponentName { get; }
+
+        /// <summary>
+        /// The method shown, as it is saved.
+        /// </summary>
+        BriraLin.RAC.Core.DB.MethodOfWork.MethodInfo Method { get; }
     }
 }

@@ -32,5 +32,25 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces
         void Initialize(ComponentType componentType, string componentName, IMethodTemplateManager methodTemplateManager);
 
         void AddMethodTemplate(MethodTemplate methodTemplate);
+
+        /// <summary>
+        /// Which templates the provider offers.
+        /// </summary>
+        MethodTemplateProviderType Type { get; set; }
+
+        /// <summary>
+        /// The rule database's templates offered for the model, one entry for each.
+        /// </summary>
+        IList<IMethodTemplateFromRevitModel> ModelMethodTemplateProvider { get; set; }
+
+        /// <summary>
+        /// The entry for a rule database's template; null when the template can't be offered.
+        /// </summary>
+        IMethodTemplateFromRevitModel CreateMethodTemplateFromRevitModel(BriraLin.RAC.Core.Core.CalDbManager.Template template);
+
+        /// <summary>
+        /// An entry standing for a template that can't be offered.
+        /// </summary>
+        IMethodTemplateFromRevitModel CreatePlaceHolderMethodTemplateFromRevitModel();
     }
 }

@@ -58,5 +58,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
         int GetNextMethodItemId();
 
         int GetNextMethodItemShowId();
+
+        /// <summary>
+        /// How the save window saves the method (MethodSaveViewModel).
+        /// </summary>
+        SaveType SaveType { get; }
+
+        /// <summary>
+        /// The rule database's templates the method can be saved from; null when there are none.
+        /// </summary>
+        BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces.IMethodTemplateProvider StandernTemplateProvider { get; }
+
+        /// <summary>
+        /// The project's method templates the method is saved among; null when there is no project.
+        /// </summary>
+        BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Interfaces.IMethodTemplateProvider StandernMethodTemplateProvider { get; }
+
+        /// <summary>
+        /// The items of the method being saved.
+        /// </summary>
+        BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.ItemDetail.ItemDetailViewModel ItemDetailViewModel { get; }
+
+        /// <summary>
+        /// The method picked in the caller.
+        /// </summary>
+        BriraLin.RAC.Core.DB.MethodOfWork.MethodInfo SelectedMethodInfo { get; }
+
+        /// <summary>
+        /// Saves the method as a new template of the project; false when it was not saved.
+        /// </summary>
+        bool SaveAsNewMethod(BriraLin.RAC.Core.DB.MethodOfWork.MethodInfo method);
     }
 }

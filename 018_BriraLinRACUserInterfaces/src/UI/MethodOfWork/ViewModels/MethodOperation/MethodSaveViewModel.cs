@@ -310,7 +310,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation
             JudgeConditionVisibility = Visibility.Visible;
             // If there is no model or no rule definition, the method returns early. The template
             // provider is then left unassigned, so MethodTemplateProvider stays null.
-            IRevitModel revitModel = RevitModelManager.RevitModel;
+            IRevitModel revitModel = RevitModelManager.CurrentModel;
             if (revitModel == null)
             {
                 return;
@@ -629,7 +629,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation
             }
             else
             {
-                IRevitModel revitModel = this.RevitModelManager.RevitModel;
+                IRevitModel revitModel = this.RevitModelManager.CurrentModel;
                 if (revitModel == null)
                 {
                     CommonForViewModel.ShowErrorMsg("获取模型失败");
