@@ -67,6 +67,11 @@ namespace BriraLin.RAC.Core.DB.Common
         /// 分组标识
         /// </summary>
         public string GroupSign { get; set; }
+
+        /// <summary>
+        /// The name of the parent (component group) the item's component is combined under.
+        /// </summary>
+        public string ParentDefineName { get; set; }
     }
 
     /// <summary>

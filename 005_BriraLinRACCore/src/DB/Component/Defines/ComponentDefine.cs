@@ -74,5 +74,11 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         {
             return m_category;
         }
+
+        /// <summary>
+        /// The components whose quantities the define combines, each under the name of its parent (a
+        /// component group); empty when the define combines none.
+        /// </summary>
+        public System.Collections.Generic.IList<BriraLin.RAC.Core.DB.Common.QuantitiesCombinationItem> QuantitiesCombinationItems { get; set; } = new System.Collections.Generic.List<BriraLin.RAC.Core.DB.Common.QuantitiesCombinationItem>();
     }
 }

@@ -57,6 +57,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
 
         public bool IsQd { get; private set; }
 
+        /// <summary>
+        /// The component the methods are of, as its caller names it.
+        /// </summary>
+        public string ComponentName { get; set; }
+
+        /// <summary>
+        /// The method shown, as the caller hands it for saving; null before one is.
+        /// </summary>
+        public BriraLin.RAC.Core.DB.MethodOfWork.MethodInfo Method { get; set; }
+
         public IRevitModelManager RevitModelManager
         {
             get { return _rmanager; }
@@ -158,7 +168,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
         /// 构件类型
         /// </summary>
         private ComponentDefine _comDefine;
-        private ComponentType _componentType;
+        private Core.DB.Component.ComponentClass _componentType;
         private string _componentTypeName;
         private IComponentGroupManager _groupManager;
 
@@ -269,13 +279,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
         /// 获取构件类型的上级类型名称
         /// </summary>
         /// <param name="componentType">构件类型</param>
-        private IList<string> GetParentDefineNames(ComponentType componentType)
+        private IList<string> GetParentDefineNames(Core.DB.Component.ComponentClass componentType)
         {
             IList<string> parentNames = new List<string>();
             IList<string> parents = new List<string>();
             // Only the first item naming this type seeds the list. If none does, the loop below
             // finds nothing and an empty list is returned.
-            foreach (var datum in _comDefine.QuantitiesCombinationItems.Where(datum => datum.ComponentName == componentType.TypeName))
+            foreach (var datum in _comDefine.QuantitiesCombinationItems.Where(datum => datum.ComponentName == componentType.Name))
             {
                 parentNames.Add(datum.ParentDefineName);
                 break;
@@ -361,29 +371,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
             IEnumerable<string> objParentNames = GetListParentComponentGroupNames();
             //获得工艺类型
             var componentGroups =
-                (from groupInfo in GroupManager.GetAllComponentGroup()
-                 where objParentNames.Contains(GroupManager.GetComponentType(groupInfo.Value.ComponentTypeId).TypeName)
+                (from groupInfo in GroupManager.Groups
+                 where objParentNames.Contains(groupInfo.Value.GroupName)
                  select groupInfo.Value).ToList();
             //创建树，并排序
             var treeViews = Models.PropertyTreeNode.CreatePropertyItems(componentGroups, _comDefine);
             // Top-level nodes are ordered by their component type name using culture-sensitive
             // string comparison.
             treeViews.Sort((x, y) =>
-                              GroupManager.GetComponentType(x.GroupData.ComponentTypeId).TypeName.CompareTo(
-                                  GroupManager.GetComponentType(y.GroupData.ComponentTypeId).TypeName));
+                              x.GroupData.GroupName.CompareTo(
+                                  y.GroupData.GroupName));
             return treeViews;
         }
 
         /// <summary>
         /// 获取属性集item
         /// </summary>
-        public IList<Core.DB.Property.PropertyShowItem> GetPropertyDatas(ComponentType componentType, string componentTypeName)
+        public IList<Core.DB.Property.PropertyShowItem> GetPropertyDatas(Core.DB.Component.ComponentClass componentType, string componentTypeName)
         {
             // A property belongs to the selection only when both its combination name matches the
             // type's parent define name and its filter name matches the node text.
             var propertyDatas =
-                (from property in RevitModelManager.GetAllPropertyItems()
-                 where property.QuantitiesCombinationName == componentType.ParentDefineName && property.FilterName == componentTypeName
+                (from property in componentType.ShowProperties.Values
+                 where componentType.Name == componentTypeName
                  select property).ToList();
             return propertyDatas;
         }
@@ -396,9 +406,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
             // Each item is stored first, and then one SaveAction commits them all together.
             foreach (var propertyShows in _propertyDatas)
             {
-                PropertyManager.SavePropertyShowValue(propertyShows);
+                RevitModelManager.CurrentModel.PropertyShowManager.ModifyPropertyShowValue(propertyShows.Id, propertyShows.IsCheck);
             }
-            PropertyManager.SaveAction();
         }
 
 

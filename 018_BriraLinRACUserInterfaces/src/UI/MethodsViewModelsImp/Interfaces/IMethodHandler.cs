@@ -88,5 +88,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
         /// Saves the method as a new template of the project; false when it was not saved.
         /// </summary>
         bool SaveAsNewMethod(BriraLin.RAC.Core.DB.MethodOfWork.MethodInfo method);
+
+        /// <summary>
+        /// Whether the bill item of the feature has values to pick its feature value from.
+        /// </summary>
+        bool CanSelectQdFeatureValue(MethodDataQdFeature feature);
+
+        /// <summary>
+        /// A feature row added to / removed from its bill item.
+        /// </summary>
+        void IncreaseQdFeature(MethodDataQdFeature feature);
+
+        void DecreaseQdFeature(MethodDataQdFeature feature);
+
+        /// <summary>
+        /// Registers a feature row under its bill item's id.
+        /// </summary>
+        void ItemLengthIncrease(MethodDataQdFeature feature, int itemId);
+
+        /// <summary>
+        /// The feature rows registered per bill item id, by feature id.
+        /// </summary>
+        IDictionary<int, IDictionary<string, MethodDataQdFeature>> QdFeatureDictionary { get; }
+
+        /// <summary>
+        /// The bill items' features kept per bill item id.
+        /// </summary>
+        IDictionary<int, IList<BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd.ItemFeature>> QdFeatures { get; }
     }
 }

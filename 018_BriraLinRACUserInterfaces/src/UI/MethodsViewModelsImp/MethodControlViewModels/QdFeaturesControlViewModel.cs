@@ -147,7 +147,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewM
         /// </summary>
         private void CopyFeature()
         {
-            var newItem = QdFeature.Clone() as MethodDataQdFeature;
+            var newItem = QdFeature.CloneSelf();
 
             UpdateWorkContentItems();
             QdFeatures.Add(newItem);
@@ -182,7 +182,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewM
         {
             IsReadOnly = item.Assembled;
 
-            LoadFeatures(item.ItemFeatures, item.ItemWorkContent);
+            LoadFeatures(item.Features, item.WorkContent);
         }
 
         /// <summary>
@@ -195,11 +195,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewM
 
             if (!isForSectionItems)
             {
-                LoadMethodFeatures(item.MethodItemFeatures, item.MethodItemWorkContent);
+                LoadMethodFeatures(item.Features, item.WorkContent);
             }
             else
             {
-                LoadSectionFeatures(item.MethodItemFeatures, item.MethodItemWorkContent);
+                LoadSectionFeatures(item.Features, item.WorkContent);
             }
 
             // Runs after loading, so the row data is in place before the command state is set.
@@ -207,7 +207,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewM
 
             // Applied after loading so the stored work content wins over the value set during
             // loading.
-            SelectWorkContent(item.MethodItemWorkContent);
+            SelectWorkContent(item.WorkContent);
         }
 
         /// <summary>
@@ -363,6 +363,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewM
             // notification is raised, and the rows' own copies do not include it.
             WorkContentItems.Add(value);
             WorkContent = value;
+        }
+
+        /// <summary>
+        /// The method class (工法分类) the panel shows a method of.
+        /// </summary>
+        public MethodDataBase MethodClass { get; private set; }
+
+        /// <summary>
+        /// The method the panel shows; null when none matches the class.
+        /// </summary>
+        public MethodDataBase SelectedMethodData { get; set; }
+
+        public QdFeaturesControlViewModel(MethodDataBase methodClass, MethodDataBase method) : this()
+        {
+            Change(methodClass, method);
+        }
+
+        /// <summary>
+        /// Shows another method class and its method: the feature rows start empty.
+        /// </summary>
+        public void Change(MethodDataBase methodClass, MethodDataBase method)
+        {
+            MethodClass = methodClass;
+            SelectedMethodData = method;
+            QdFeatures = new ObservableCollection<MethodDataQdFeature>();
+            WorkContent = null;
         }
     }
 }

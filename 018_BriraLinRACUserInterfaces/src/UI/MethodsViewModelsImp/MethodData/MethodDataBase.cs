@@ -9,6 +9,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
     public class MethodDataBase : NotificationObject
     {
         /// <summary>
+        /// The id of the method (or method class) the row stands for.
+        /// </summary>
+        public int ID { get; set; }
+
+        /// <summary>
         /// Read-only outside the class hierarchy; only derived constructors fill it, so the grid
         /// can never edit the referenced sequence value directly.
         /// </summary>

@@ -199,16 +199,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         public void ReInitialize(ItemFeature feature)
         {
             // ItemID keys both handler caches; dictionary[length] throws if that key is absent.
-            var length = feature.ItemID;
+            var length = feature.ItemId;
             var dictionary = Handler.QdFeatureDictionary;
             var lengthDictionary = dictionary[length];
-            // Removal uses this instance's FeatureId, which can differ from feature.FeatureID.
+            // Removal uses this instance's FeatureId, which can differ from feature.FeatureId.
             lengthDictionary.Remove(FeatureId.ToString());
             if (Handler.QdFeatures.ContainsKey(length))
             {
                 // A cached entry matches only when FeatureID, MergeCondition and SubQdName are all
                 // equal; only the first match is removed.
-                var item = Handler.QdFeatures[length].FirstOrDefault(o => feature.FeatureID == o.FeatureID && feature.MergeCondition == o.MergeCondition && feature.SubQdName == o.SubQdName);
+                var item = Handler.QdFeatures[length].FirstOrDefault(o => feature.FeatureId == o.FeatureId && feature.MergeCondition == o.MergeCondition && feature.SubQdName == o.SubQdName);
                 if (item != null)
                 {
                     Handler.QdFeatures[length].Remove(item);
@@ -224,10 +224,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         public MethodDataQdFeature(ItemFeature feature)
             : this()
         {
-            FeatureId = feature.FeatureID;
-            FeatureValue = feature.FVally;
+            FeatureId = feature.FeatureId;
+            FeatureValue = feature.FeatureVariable?.Variable;
             MergeCondition = feature.MergeCondition;
-            Id = feature.ItemID;
+            Id = feature.ItemId;
             // Registers after Id is set, so the handler sees the item id.
             Handler.ItemLengthIncrease(this, Id);
         }
@@ -239,10 +239,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         /// <param name="id"></param>
         public MethodDataQdFeature(ItemFeature feature,int id) : this()
         {
-            FeatureId = feature.FeatureID;
-            FeatureValue = feature.FVally;
+            FeatureId = feature.FeatureId;
+            FeatureValue = feature.FeatureVariable?.Variable;
             MergeCondition = feature.MergeCondition;
-            // Id comes from the caller rather than feature.ItemID, so a cached feature can be
+            // Id comes from the caller rather than feature.ItemId, so a cached feature can be
             // attached to another item.
             Id = id;
             Handler.ItemLengthIncrease(this, Id);
@@ -250,12 +250,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         public MethodDataQdFeature(MethodItemFeature feature)
             : this()
         {
-            FeatureId = feature.FeatureID;
+            FeatureId = feature.FeatureId;
             // Writes the backing fields so the constructor works for the preview subclass, whose
             // setters throw.
-            _featureValue = feature.FVally;
+            _featureValue = feature.Variable;
             _mergeCondition = feature.MergeCondition;
-            Id = feature.ItemID;
+            Id = feature.ItemId;
             Handler.ItemLengthIncrease(this, Id);
         }
 
@@ -289,9 +289,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         }
         public bool CompareWithMethodItemFeature(MethodItemFeature feature)
         {
-            // Compares Id with feature.Id, not feature.ItemID as the constructors use.
-            return (this.Id == feature.Id && this.FeatureId == feature.FeatureID && this.FeatureValue == feature.FVally);
+            // Compares Id with feature.Id, not feature.ItemId as the constructors use.
+            return (this.Id == feature.Id && this.FeatureId == feature.FeatureId && this.FeatureValue == feature.Variable);
         }
+
+        /// <summary>
+        /// The work contents the row may pick from.
+        /// </summary>
+        public System.Collections.Generic.List<string> WorkContentItems { get; set; }
+
+        /// <summary>
+        /// The feature's border texts (north, south, east, west, estimation) and their factors, as the
+        /// feature rows show them.
+        /// </summary>
+        public string NorthBorder { get; set; }
+        public string NorthFactorBorder { get; set; }
+        public string SouthBorder { get; set; }
+        public string SouthFactorBorder { get; set; }
+        public string EastBorder { get; set; }
+        public string EastFactorBorder { get; set; }
+        public string WestBorder { get; set; }
+        public string WestFactorBorder { get; set; }
+        public string EstimationBorder { get; set; }
+        public string EstimationFactorBorder { get; set; }
     }
 
     public class MethodDataQdFeaturePreview : MethodDataQdFeature
@@ -350,7 +370,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         {
             // base setters are used because the overrides throw; IsOutput is stored as given and
             // inverted only on read.
-            base.IsOutput = feature.IsOutput;
+            base.IsOutput = feature.IsOut;
             base.Feature = feature.Feature;
         }
         static MethodDataQdFeaturePreview()

@@ -39,5 +39,25 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd
         /// 特征变量
         /// </summary>
         public FeatureVariable FeatureVariable { get; set; }
+
+        /// <summary>
+        /// The name of the sub bill item the feature belongs to; null for the item itself.
+        /// </summary>
+        public string SubQdName { get; set; }
+
+        /// <summary>
+        /// The feature's border texts (north, south, east, west, estimation) and their factors, as the
+        /// feature rows show them.
+        /// </summary>
+        public string NorthBorder { get; set; }
+        public string NorthFactorBorder { get; set; }
+        public string SouthBorder { get; set; }
+        public string SouthFactorBorder { get; set; }
+        public string EastBorder { get; set; }
+        public string EastFactorBorder { get; set; }
+        public string WestBorder { get; set; }
+        public string WestFactorBorder { get; set; }
+        public string EstimationBorder { get; set; }
+        public string EstimationFactorBorder { get; set; }
     }
 }

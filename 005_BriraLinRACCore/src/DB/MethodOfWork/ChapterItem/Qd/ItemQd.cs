@@ -31,5 +31,10 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd
         /// 计算规则
         /// </summary>
         public string CalculateRule { get; set; }
+
+        /// <summary>
+        /// Whether the item is assembled (priced as a whole): its features are then read-only.
+        /// </summary>
+        public bool Assembled { get; set; }
     }
 }

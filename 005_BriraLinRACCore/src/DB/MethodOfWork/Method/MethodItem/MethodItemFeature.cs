@@ -33,5 +33,25 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem
         /// 是否能修改
         /// </summary>
         public bool IsOut { get; set; }
+
+        /// <summary>
+        /// The id of the method item the feature belongs to.
+        /// </summary>
+        public int ItemId { get; set; }
+
+        /// <summary>
+        /// The feature's border texts (north, south, east, west, estimation) and their factors, as the
+        /// feature rows show them.
+        /// </summary>
+        public string NorthBorder { get; set; }
+        public string NorthFactorBorder { get; set; }
+        public string SouthBorder { get; set; }
+        public string SouthFactorBorder { get; set; }
+        public string EastBorder { get; set; }
+        public string EastFactorBorder { get; set; }
+        public string WestBorder { get; set; }
+        public string WestFactorBorder { get; set; }
+        public string EstimationBorder { get; set; }
+        public string EstimationFactorBorder { get; set; }
     }
 }

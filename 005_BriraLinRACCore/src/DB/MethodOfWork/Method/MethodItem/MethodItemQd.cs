@@ -54,5 +54,15 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem
         {
             return Name.GetHashCode();
         }
+
+        /// <summary>
+        /// The work content (工作内容) picked for the method's bill item.
+        /// </summary>
+        public string WorkContent { get; set; }
+
+        /// <summary>
+        /// Whether the item is assembled (priced as a whole): its features are then read-only.
+        /// </summary>
+        public bool Assembled { get; set; }
     }
 }
