@@ -265,5 +265,20 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model's classification among rule templates; null when the model has none.
         /// </summary>
         string ClassificationCode { get; }
+
+        /// <summary>
+        /// Whether the model's document is open.
+        /// </summary>
+        bool IsLoaded { get; }
+
+        /// <summary>
+        /// The model's name: its file's name without the extension.
+        /// </summary>
+        string Name { get; }
+
+        /// <summary>
+        /// The model's category among the databases' models: its product type.
+        /// </summary>
+        int DbModelCategoryId { get; }
     }
 }

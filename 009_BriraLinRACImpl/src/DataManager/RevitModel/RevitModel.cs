@@ -769,6 +769,21 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         get { return null; }
     }
 
+    public bool IsLoaded
+    {
+        get { return ModelDoc != null; }
+    }
+
+    public string Name
+    {
+        get { return string.IsNullOrEmpty(PathName) ? PathName : System.IO.Path.GetFileNameWithoutExtension(PathName); }
+    }
+
+    public int DbModelCategoryId
+    {
+        get { return (int)ModelType; }
+    }
+
    #endregion
 }
 }

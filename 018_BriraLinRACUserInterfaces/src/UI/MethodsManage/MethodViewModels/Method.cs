@@ -21,5 +21,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
         /// The component type the method is for.
         /// </summary>
         public ComponentType Root { get; set; }
+
+        /// <summary>
+        /// The key parameter (project) templates are saved under, apart from a component's model
+        /// templates.
+        /// </summary>
+        public const string ProjectMethod = "ProjectMethod";
     }
 }

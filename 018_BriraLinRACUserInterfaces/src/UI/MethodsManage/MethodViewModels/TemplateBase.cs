@@ -224,5 +224,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.MethodViewModels
         {
             TemplateItems = new ObservableCollection<TemplateItemBase>();
         }
+
+        /// <summary>
+        /// Whether the template is in use by the component's model methods.
+        /// </summary>
+        public bool IsUsed { get; set; }
     }
 }

@@ -17,8 +17,20 @@ using BriraLin.RAC.UserInterfaces.UI.MethodsManage.ViewModels;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.Upholders
 {
+    [Export(typeof(IMethodUpholder))]
+    [PartCreationPolicy(CreationPolicy.NonShared)]
     public class RacQdMethodUpholder : MethodUpholderBase,IMethodUpholder
     {
+        /// <summary>
+        /// Upholds the bill methods of the current model.
+        /// </summary>
+        [ImportingConstructor]
+        public RacQdMethodUpholder(IRevitModelManager revitModelManager)
+        {
+            RevitModelManager = revitModelManager;
+            RevitModel = revitModelManager.CurrentModel;
+            MethodTemplateManager = RevitModel == null ? null : RevitModel.MethodTemplateManager;
+        }
    
         #region 私有方法
 
@@ -151,7 +163,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.Upholders
               // Each stored record is turned into a new template object of its own type, and then
               // its optioner copies the stored data in; the records themselves are not returned.
               var tempType = GetTemplateType(tempTemp.TemplateType,However.BillsMethod);
-              tempType.TemplateOptioner.GetDataFromTemplate(tempTemp);
+              GetDataFromTemplate(tempType, tempTemp);
               templates.Add(tempType);
           }
   
