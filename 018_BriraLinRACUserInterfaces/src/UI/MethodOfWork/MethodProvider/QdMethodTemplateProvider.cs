@@ -69,17 +69,45 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.MethodProvider
         public void AddMethodTemplate(Models.MethodTemplate propertyModel)
         {
             // The template is rebuilt from the model field by field, so properties not copied here
-            // never reach the manager. The cast to double makes the variable value a double
-            // whatever its type on the model.
-            MethodTemplateBase methodTemplateInfo = new MethodTemplateBase()
+            // never reach the manager.
+            MethodTemplateBase methodTemplateInfo = new Core.DB.MethodOfWork.MethodTemplate.Qd.QdMethodTemplate()
             {
-                InputItemCode = propertyModel.IptCode,            
-                Formula = propertyModel.Qpld,
-                IsEnable = propertyModel.Enabled,
-                VarName = propertyModel.VarName,
-                VarValue = (double)propertyModel.VarValue,
+                Id = propertyModel.Id,
+                Name = propertyModel.Name,
+                ComponentName = propertyModel.ComponentName,
+                Description = propertyModel.Description,
+                JudgeCondition = propertyModel.JudgeCondition,
+                CreatedDate = propertyModel.CreatedDate,
+                PropType = propertyModel.PropType,
+                Ids = propertyModel.Ids,
+                IsDefault = propertyModel.IsDefault,
+                IsParam = propertyModel.IsParam,
+                QdDbName = propertyModel.QdDbName,
             };
             methodTemplateManager.AddMethodTemplate(componentName, componentType, methodTemplateInfo);
+        }
+
+        /// <summary>
+        /// Which templates the provider offers; its own component's until the save window switches it
+        /// to the model's rule database's.
+        /// </summary>
+        public MethodTemplateProviderType Type { get; set; }
+
+        public IList<IMethodTemplateFromRevitModel> ModelMethodTemplateProvider { get; set; } = new List<IMethodTemplateFromRevitModel>();
+
+        /// <summary>
+        /// A rule database's template of the provider's component; null for another component's.
+        /// </summary>
+        public IMethodTemplateFromRevitModel CreateMethodTemplateFromRevitModel(Core.Core.CalDbManager.Template template)
+        {
+            if (template == null || template.MethodTemplate == null || template.MethodTemplate.ComponentName != componentName)
+                return null;
+            return new MethodTemplateFromRevitModel(template);
+        }
+
+        public IMethodTemplateFromRevitModel CreatePlaceHolderMethodTemplateFromRevitModel()
+        {
+            return new MethodTemplateFromRevitModel(null);
         }
     }
 }
