@@ -36,6 +36,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
 
         public bool IsQd { get { return false; } }
 
+        /// <summary>
+        /// The component the methods are of, as its caller names it.
+        /// </summary>
+        public string ComponentName { get; set; }
+
+        /// <summary>
+        /// The method shown, as the caller hands it for saving; null before one is.
+        /// </summary>
+        public BriraLin.RAC.Core.DB.MethodOfWork.MethodInfo Method { get; set; }
+
         public IRevitModelManager RevitModelManager
         {
             get { return _revitModelManager; }
@@ -115,7 +125,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
         {
             _methodDatas = methodDatas;
             // Handlers are attached only to roots, for any property change.
-            _methodDatas.ForEach(m => m.PropertyChanged += (sender, e) => OnCheckedChanged((MethodDataBase)sender));
+            _methodDatas.ToList().ForEach(m => m.PropertyChanged += (sender, e) => OnCheckedChanged((MethodDataBase)sender));
             SelectedItemChanged = OnSelectedItemChanged;
 
             // Both managers come from the first root.

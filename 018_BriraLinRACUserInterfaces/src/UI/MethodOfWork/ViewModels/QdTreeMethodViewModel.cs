@@ -35,6 +35,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
 
         public bool IsQd { get { return true; } }
 
+        /// <summary>
+        /// The component the methods are of, as its caller names it.
+        /// </summary>
+        public string ComponentName { get; set; }
+
+        /// <summary>
+        /// The method shown, as the caller hands it for saving; null before one is.
+        /// </summary>
+        public BriraLin.RAC.Core.DB.MethodOfWork.MethodInfo Method { get; set; }
+
         public IRevitModelManager RevitModelManager
         {
             get { return _revitModelManager; }
@@ -118,7 +128,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels
             _methodDatas = methodDatas;
             // Only root items are subscribed, and any property change on them, not just IsChecked,
             // reruns the check walk.
-            _methodDatas.ForEach(m => m.PropertyChanged += (sender, e) => OnCheckedChanged((MethodDataBase)sender));
+            _methodDatas.ToList().ForEach(m => m.PropertyChanged += (sender, e) => OnCheckedChanged((MethodDataBase)sender));
             SelectedItemChanged = OnSelectedItemChanged;
 
             // The managers are taken from the first root, so all roots are expected to share them.

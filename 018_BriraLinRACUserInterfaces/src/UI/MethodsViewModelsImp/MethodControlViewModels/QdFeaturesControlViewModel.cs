@@ -390,5 +390,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodControlViewM
             QdFeatures = new ObservableCollection<MethodDataQdFeature>();
             WorkContent = null;
         }
+
+        /// <summary>
+        /// The method tree's roots the panel shows the methods of.
+        /// </summary>
+        public IList<MethodDataBase> MethodDatas { get; private set; }
+
+        /// <summary>
+        /// The checked tree's leaf methods the panel attends to, and those to download; null for none.
+        /// </summary>
+        public IEnumerable<MethodDataBase> PayAttentionMethodDataChildrens { get; set; }
+
+        public IEnumerable<MethodDataBase> DownLoadAttentionMethodDataChildrens { get; set; }
+
+        public void Initalize(IList<MethodDataBase> methodDatas)
+        {
+            MethodDatas = methodDatas;
+        }
     }
 }

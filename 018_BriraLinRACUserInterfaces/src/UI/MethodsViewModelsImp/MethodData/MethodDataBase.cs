@@ -1,5 +1,6 @@
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;
+using System.Collections.Generic;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
 {
@@ -137,6 +138,37 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             }
         }
 
+        private bool isChecked;
+
+        /// <summary>
+        /// Whether the row is checked in a method tree.
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return isChecked; }
+            set
+            {
+                isChecked = value;
+                RaisePropertyChanged("IsChecked");
+            }
+        }
+
+        /// <summary>
+        /// The row above this one in a method tree; null for a root.
+        /// </summary>
+        public MethodDataBase ParentMethodData { get; set; }
+
+        /// <summary>
+        /// The rows below this one in a method tree.
+        /// </summary>
+        public IList<MethodDataBase> MethodDataSource { get; set; } = new List<MethodDataBase>();
+
+        /// <summary>
+        /// The models and the method manager the rows are of.
+        /// </summary>
+        public BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager RevitModelManager { get; set; }
+
+        public BriraLin.RAC.Core.Core.MethodOfWorkManager.IMethodManager MethodManager { get; set; }
     }
 
 }
