@@ -6,8 +6,6 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Family;
-using BriraLin.RAC.Core.DB.Project;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RvtWrapper.Core;
 
@@ -19,7 +17,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
     {
         public override ProfessionProperty GetComponentProp(ComponentDefine define)
         {
-            if (define.StrValue == null)
+            ProfessionProperty prop = base.GetComponentProp(define);
+            if (prop == null)
             {
                 return null;
             }
@@ -32,12 +31,12 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
             if (RevitModelManager.ModelParams.ContainsKey("DIFFER_DSDX_KEY".ToLower()))
                 comtypeadp = RevitModelManager.ModelParams["DIFFER_DSDX_KEY".ToLower()] as ConstructType;
 
-            // The default is looked up by the define ID as a string; a null value in the model
+            // The default is looked up by the property code; a null value in the model
             // parameter makes the cast produce null and this line throws.
-            define.StrDefault = comtypeadp.ParameterExpr[define.ID.ToString()] == null ? null : comtypeadp.ParameterExpr[define.ID.ToString()];
+            prop.Text = comtypeadp.ParameterExpr[prop.Code] == null ? null : comtypeadp.ParameterExpr[prop.Code];
 
 
-            return define;
+            return prop;
 
         }
     }

@@ -3,10 +3,8 @@ using System.ComponentModel.Composition;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Core.DB.Project;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Family;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component;
@@ -27,7 +25,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
         /// <returns></returns>
         public override ProfessionProperty GetComponentProp(ComponentDefine define)
         {
-            if (define.StrValue == null)
+            ProfessionProperty prop = base.GetComponentProp(define);
+            if (prop == null)
             {
                 return null;
             }
@@ -40,12 +39,12 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
             if (RevitModelManager.ModelParams.ContainsKey("DIFFER_DSDX_KEY".ToLower()))
                 ct = RevitModelManager.ModelParams["DIFFER_DSDX_KEY".ToLower()] as ConstructType;
 
-            // The define ID as text is the key. If the model parameter is not a ConstructType, the
+            // The property code is the key. If the model parameter is not a ConstructType, the
             // "as" cast yields null and this line throws.
-            define.StrDefault = ct.ParameterExpr[define.ID.ToString()] == null ? null : ct.ParameterExpr[define.ID.ToString()];
+            prop.Text = ct.ParameterExpr[prop.Code] == null ? null : ct.ParameterExpr[prop.Code];
 
 
-            return define;
+            return prop;
 
         }
     }

@@ -61,5 +61,10 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The last project output XML of the construction groups.
         /// </summary>
         System.Xml.Linq.XElement CompGroupOutput { get; set; }
+
+        /// <summary>
+        /// The model-wide parameters of the current model (its project info values), by name.
+        /// </summary>
+        IDictionary<string, object> ModelParams { get; }
     }
 }

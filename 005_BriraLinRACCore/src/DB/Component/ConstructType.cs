@@ -12,5 +12,10 @@ namespace BriraLin.RAC.Core.DB.Component
         public string Code { get; set; }
         public string Name { get; set; }
         public SysType SysType { get; set; }
+
+        /// <summary>
+        /// The construct type's parameter expressions by property code; null for a code without one.
+        /// </summary>
+        public System.Collections.Specialized.StringDictionary ParameterExpr { get; } = new System.Collections.Specialized.StringDictionary();
     }
 }

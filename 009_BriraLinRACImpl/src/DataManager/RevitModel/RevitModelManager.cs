@@ -110,5 +110,17 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         }
 
         public System.Xml.Linq.XElement CompGroupOutput { get; set; }
+
+        /// <summary>
+        /// The active model's project info values by name; empty without an active model.
+        /// </summary>
+        public IDictionary<string, object> ModelParams
+        {
+            get
+            {
+                var infos = ActiveRevitModel == null || ActiveRevitModel.ProjInfoMgr == null ? null : ActiveRevitModel.ProjInfoMgr.ProjectInfos;
+                return infos == null ? new Dictionary<string, object>() : infos.ToDictionary(p => p.Key, p => (object)p.Value);
+            }
+        }
     }
 }
