@@ -5,6 +5,7 @@ using System.ComponentModel.Composition.Hosting;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
@@ -35,12 +36,12 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
             });
         }
 
-        public static T Factory<T>(Type adapterAssemblyType, Type factoryType, IComponentGroupManager definitions)
+        public static T Factory<T>(Type adapterAssemblyType, Type factoryType, IComponentGroupManager definitions, IRevitModelManager models = null)
         {
             var catalog = new AggregateCatalog(new AssemblyCatalog(adapterAssemblyType.Assembly), new TypeCatalog(factoryType));
             var container = new CompositionContainer(catalog);
             container.ComposeExportedValue(definitions);
-            container.ComposeExportedValue(Fake<IRevitModelManager>.Of(new Dictionary<string, Func<object[], object>>()));
+            container.ComposeExportedValue(models ?? Fake<IRevitModelManager>.Of(new Dictionary<string, Func<object[], object>>()));
             return container.GetExportedValue<T>();
         }
     }
@@ -171,6 +172,21 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
 
             Assert.IsType<ProfessionPropertyAdapter.LiangAdapters.LiangJglxAdapter>(factory.GetProduct(ComponentType.Liang, "JGLX"));
             Assert.IsType<ProfessionPropertyAdapter.TuFangAdapters.DaJiKengBzdAdapter>(factory.GetProduct(ComponentType.DaJiKeng, "BZD"));
+        }
+
+        [Fact]
+        public void AMasonryMortarsTextIsTheExpressionOfTheModelsAboveOrBelowGroundConstructType()
+        {
+            var split = new ConstructType();
+            split.ParameterExpr["SJCL"] = "M7.5";
+            var models = Fake<IRevitModelManager>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["get_ModelParams"] = a => new Dictionary<string, object> { ["differ_dsdx_key"] = split },
+            });
+            var factory = Compose.Factory<IProfessionPropertyAdapterFactory>(typeof(ProfessionPropertyAdapter.BasePropAdapter), typeof(TestProfessionPropertyAdapterFactory),
+                Compose.Definitions(new PropertyItem { TypeId = ComponentType.QTFZGJ, Code = "SJCL", Name = "砂浆材料", DefaultValue = "M5" }), models);
+
+            Assert.Equal("M7.5", factory.GetProduct(ComponentType.QTFZGJ, "SJCL").GetComponentProp(new ComponentDefine { TypeId = ComponentType.QTFZGJ }).Text);
         }
     }
 }
