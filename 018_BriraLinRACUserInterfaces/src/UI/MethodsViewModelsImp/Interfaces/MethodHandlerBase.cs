@@ -22,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
     /// 作法的属性Element
     /// 构件关联项
     /// </summary>
-    public abstract class MethodHandlerBase
+    public abstract partial class MethodHandlerBase
     {
         private IRevitModelManager revitModelManager;
         private DataProvider dataProvider;

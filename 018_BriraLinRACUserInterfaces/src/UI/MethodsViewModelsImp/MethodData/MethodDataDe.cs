@@ -3,7 +3,6 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using System;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.UserInterfaces.UI.MethodCommon.Converter;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon;
 using Microsoft.Practices.Prism.Commands;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;

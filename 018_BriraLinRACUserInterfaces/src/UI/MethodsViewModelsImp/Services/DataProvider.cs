@@ -20,7 +20,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class DataProvider
+    public partial class DataProvider
     {
         private readonly IRevitModelManager revitModelManager;
         private readonly ICalDbDataManager calDbDataManager;
