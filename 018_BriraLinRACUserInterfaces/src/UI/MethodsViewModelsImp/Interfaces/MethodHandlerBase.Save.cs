@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.Core.CalDbManager;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Enum;
@@ -58,7 +59,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
         private IMethodTemplateProvider NewProvider(IMethodTemplateManager templates)
         {
             var provider = new QdMethodTemplateProvider();
-            provider.Initialize(ComponentType, ComponentType.ToString(), templates);
+            var componentClass = Singleton<IComponentGroupManager>.Instance.GetComponent(ComponentType);
+            provider.Initialize(ComponentType, componentClass == null ? null : componentClass.Name, templates);
             return provider;
         }
 
