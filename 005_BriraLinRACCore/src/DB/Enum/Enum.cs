@@ -47,6 +47,8 @@ namespace BriraLin.RAC.Core.DB.Enum
         BillDeduct = Mode_Kc,
         // How imported rules join the project's: added to them (the deduction rule import's default).
         AddMode = 6,
+        // Imported rules made from the model's own components (the deduction rule import's other way).
+        modelMode = 7,
     }
 
     /// <summary>

@@ -25,5 +25,16 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// </summary>
         [DotfuscatorDoNotRename]
         public IList<int> DeductionRuleIds { get; set; }
+
+        /// <summary>
+        /// An imported rule's component type, name and the model records it was made from (the rule
+        /// screens' import); not kept in the project file.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int ComponentTypeId { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string ProDeduRuleName { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public List<int> TekExIds { get; set; }
     }
 }

@@ -48,6 +48,20 @@ namespace BriraLin.RAC.Core.DB.Rules
         /// 图元显示顺序
         /// </summary>
         public int Order { get; set; }
+
+        /// <summary>
+        /// The rule screens' side of an item: the rule it was added under, the named expression it
+        /// applies and the component (model record) it was made from; none for the rule database's items.
+        /// </summary>
+        public int RuleId { get; set; }
+        public string ExpressionName { get; set; }
+        public string ExpressionString { get; set; }
+        public string Expression { get; set; }
+        public int? IdReference { get; set; }
+        public string Level1 { get; set; }
+        public string Level2 { get; set; }
+        public string Level3 { get; set; }
+        public string UnitName { get; set; }
     }
 
     /// <summary>
@@ -67,6 +81,12 @@ namespace BriraLin.RAC.Core.DB.Rules
         /// 集合
         /// </summary>
         public IDictionary<int, DeductionRuleItem> Items { get { return items; } }
+
+        /// <summary>
+        /// The rule's key and name as the rule screens list it.
+        /// </summary>
+        public int Key { get; set; }
+        public string Name { get; set; }
 
         /// <summary>
         /// 清空

@@ -35,6 +35,24 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         {
         }
 
+        /// <summary>
+        /// A node of the component group tree: its component type and name.
+        /// </summary>
+        public DedTreeNode(ComponentTypeSelectableTreeNode node)
+        {
+            TypeID = node.Type;
+            NodeName = node.Name;
+        }
+
+        /// <summary>The rules under the node, each with the component nodes it applies to.</summary>
+        public IList<DedTreeNode> Rules { get; set; } = new List<DedTreeNode>();
+
+        public bool DisplayAsExp { get; set; }
+
+        public int RuleId { get; set; }
+
+        public string RuleName { get; set; }
+
         public string ID { get; set; }
 
         /// <summary>

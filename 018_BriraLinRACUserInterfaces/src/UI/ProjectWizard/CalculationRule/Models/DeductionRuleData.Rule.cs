@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
@@ -53,5 +54,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 
         /// <summary>The name of the calculation rule the item belongs to.</summary>
         public string CalcRuleName { get; set; }
+
+        /// <summary>The project deduction rule listed (the rule screens' grouping of items).</summary>
+        public int RuleId { get; set; }
+
+        public string RuleName { get; set; }
+
+        /// <summary>The component names the rule's items apply to.</summary>
+        public IList<string> Names { get; set; }
+
+        /// <summary>The components the rule's items were applied to.</summary>
+        public IList<DeductionRuleRecord> RuleExecutionRecord { get; set; }
+
+        /// <summary>Whether the rule is shown by its expressions (some item names a component).</summary>
+        public bool DisplayAsExp { get; set; }
     }
 }

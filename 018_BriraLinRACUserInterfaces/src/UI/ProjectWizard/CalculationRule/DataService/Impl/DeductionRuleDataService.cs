@@ -22,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
     /// </summary>
     [Export("Qd_De", typeof(IDeductionRuleDataService))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class DeductionRuleDataService : IDeductionRuleDataService
+    public partial class DeductionRuleDataService : IDeductionRuleDataService
     {
         private IRevitModelManager mDataManage;
         private IRuleManager mDeManage;
@@ -163,7 +163,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                                                    RuleName = ruleName,
                                                    Name = name,
                                                    Valuable = valuable,
-                                                   ItemId = i.Key,//关联构件
+                                                   ItemId = i.Id,//关联构件
                                                    IdReference = i.IdReference,
                                                    IsModeID = !(i.Level1 != null || i.Level2 != null || i.Level3 != null
                                                    || !string.IsNullOrEmpty(i.UnitName)),
@@ -251,7 +251,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                                                    RuleName = ruleName,
                                                    Name = name,
                                                    Valuable = valuable,
-                                                   ItemId = i.Key,
+                                                   ItemId = i.Id,
                                                    IdReference = i.IdReference,
                                                    ExpressionName = i.ExpressionName
                                                }
@@ -335,7 +335,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                                                    RuleName = ruleName,
                                                    Name = name,
                                                    Valuable = valuable,
-                                                   ItemId = i.Key,//关联构件
+                                                   ItemId = i.Id,//关联构件
                                                    IdReference = i.IdReference
                                                }
                             }).SelectMany(p => p.Fingerprints);
@@ -364,10 +364,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             var exps = from id in datas.SelectMany(p => p.Rules).ToList()
                               where mergeAndFilted.Select(d => d.RuleId).Contains(id.RuleId)
                               select from ie in id.Children
-                                     where ie.Node.Checked
-                                     let name = ie.Node.Name
+                                     where ie.Node.IsSelected
+                                     let name = ie.Node.NodeName
                                      let value = id.RuleName
-                                     let desc = value + "|" + ie.Node.Name
+                                     let desc = value + "|" + ie.Node.NodeName
                                      select value + new String('|',name.Split('|').Length) + desc;
             #endregion
 
@@ -399,15 +399,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
 
             var exps1 = from id in datas.Where(p=>p.DisplayAsExp).SelectMany(p=>p.Rules).ToList()                             
                               select from ie in id.Children
-                                     where ie.Node.Checked
-                                     let name = ie.Node.Name
+                                     where ie.Node.IsSelected
+                                     let name = ie.Node.NodeName
                                      let value = id.RuleName
-                                     let desc = value + "|" + ie.Node.Name
+                                     let desc = value + "|" + ie.Node.NodeName
                                      select value + new String('|',name.Split('|').Length) + desc;
             foreach (var a in exps1.SelectMany(p => p))
             {
                 var L4 = (datas.SelectMany(p => p.Rules).Where(an => an.RuleName == a.Split('|')[0])).SelectMany(p => p.Children)
-                    .Where(ch => ch.Node.Name == a.Split('|')[1]).First();
+                    .Where(ch => ch.Node.NodeName == a.Split('|')[1]).First();
                 var expr = WarpApp.GetNewExpression(a);
                 expr.ParseSqlExpression();
                 // When overwriting was confirmed, all project rules are cleared and the save rerun
@@ -421,11 +421,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 }
                 WarpApp.GeneratorComponents(L4.Node, false, expr);
                 //刷新构件分组树节点上的规则名
-                var com = RMDataManage.RvtModelRDS.GetRevisssModelById(int.Parse(L4.Node.Id));
+                var com = RMDataManage.RvtModelRDS.GetRevisssModelById(int.Parse(L4.Node.ID));
                 // This mask puts Description first and omits null levels, unlike the rule-item
                 // names above, so it must match the tree nodes' Name format.
                 var mask = com.Description + '|' + com.Level1 + (com.Level2 == null ? "" : '|' + com.Level2) + (com.Level3 == null ? "" : '|' + com.Level3);
-                datas.SelectMany(p => p.Children).First(q => q.Node.Name == mask).RuleName = a.Split('|')[0];
+                datas.SelectMany(p => p.Children).First(q => q.Node.NodeName == mask).RuleName = a.Split('|')[0];
             }
             exps1 = null;
             exps = null;
