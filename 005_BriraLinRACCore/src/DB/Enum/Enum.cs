@@ -49,6 +49,11 @@ namespace BriraLin.RAC.Core.DB.Enum
         AddMode = 6,
         // Imported rules made from the model's own components (the deduction rule import's other way).
         modelMode = 7,
+        // A rule row's edit state on the rule screens: none, added, changed, deleted.
+        Null = -1,
+        Insert = 8,
+        Update = 9,
+        Delete = 10,
     }
 
     /// <summary>

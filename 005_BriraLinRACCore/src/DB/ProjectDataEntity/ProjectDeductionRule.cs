@@ -36,5 +36,26 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         public string ProDeduRuleName { get; set; }
         [System.Xml.Serialization.XmlIgnore]
         public List<int> TekExIds { get; set; }
+
+        /// <summary>
+        /// A cross-storey rule's component type, rule, edit state, quantity item and name (the rule
+        /// screens' import); not kept in the project file.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public int ComponentType { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public BriraLin.RAC.Core.DB.Enum.Mode RStatus { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public int DedId { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string RuleName { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public int ProjectComponentCalRuleID { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string GCRuleItemName { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public int Quantity { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public string ComponentName { get; set; }
     }
 }

@@ -53,6 +53,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 
         public string RuleName { get; set; }
 
+        /// <summary>How the tree shows the node (a brush); null for the default.</summary>
+        public object BackColor { get; set; }
+
         public string ID { get; set; }
 
         /// <summary>

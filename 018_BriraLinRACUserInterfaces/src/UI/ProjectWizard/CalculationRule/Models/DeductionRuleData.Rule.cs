@@ -68,5 +68,31 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 
         /// <summary>Whether the rule is shown by its expressions (some item names a component).</summary>
         public bool DisplayAsExp { get; set; }
+
+        /// <summary>A cross-storey rule row: its edit state, classes, component type, filter name and rule id.</summary>
+        public BriraLin.RAC.Core.DB.Enum.Mode OStatus { get; set; } = BriraLin.RAC.Core.DB.Enum.Mode.Null;
+
+        public string BigClass { get; set; }
+
+        public string SmallClass { get; set; }
+
+        public BriraLin.RAC.Core.DB.Component.Types.ComponentType ComponentType { get; set; }
+
+        public string FilterName { get; set; }
+
+        public int DedId { get; set; }
+
+        /// <summary>The rules it refers to (ids joined), of which type, and their items.</summary>
+        public string ReferenceRules { get; set; }
+
+        public int ReferenceType { get; set; }
+
+        public string ReferenceDeditems { get; set; }
+
+        /// <summary>Whether the row is the one of the tree node of that name.</summary>
+        public bool NameIsEqual(string name)
+        {
+            return !string.IsNullOrEmpty(name) && (name == FilterName || name == BigClass);
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
     /// Wraps one QuantityRuleItem for binding. The rule fields pass through to the item, while
     /// IsQd, IsChanged and Indexes live only on this wrapper.
     /// </summary>
-    public partial class DeductionRuleData : NotificationObject
+    public partial class DeductionRuleData : BriraLin.RAC.UserInterfaces.Common.SelectableTreeNode
     {
 
         #region 属性

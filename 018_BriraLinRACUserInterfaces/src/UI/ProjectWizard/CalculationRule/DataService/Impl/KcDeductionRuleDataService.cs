@@ -22,7 +22,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export("Kc", typeof(IDeductionRuleDataService))]
-    public class KcDeductionRuleDataService : IDeductionRuleDataService
+    public partial class KcDeductionRuleDataService : IDeductionRuleDataService
     {
         /// <summary>
         /// Exported under the contract name "Kc" and created fresh per import (NonShared), so each
@@ -44,8 +44,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 // A tree node is highlighted once for every matching saved rule, so duplicates
                 // just repaint the same node.
                 var source = from ch in datas
-                             from item in GetRuleDatas(ch.ComponentType, false)
-                             where (item.OStatus != Mode.Delete) && item.NameIsEqual(ch.Name)
+                             from item in GetRuleDatas(ch.TypeID, false)
+                             where (item.OStatus != Mode.Delete) && item.NameIsEqual(ch.NodeName)
                              select ch;
                 foreach (var ch in source)
                 {
@@ -71,7 +71,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             if(loadFromProject==false)
             {
                 var list = new List<DeductionRuleData>();
-                foreach (KeyValuePair<int, QuantityRuleItem> e in CalRuleManage[type].QuantityRuleItems)
+                foreach (KeyValuePair<int, QuantityRuleItem> e in CalRuleManage.QtyRule[type].QuantityRuleItems)
                 {
                     string name = e.Value.Name;
 
@@ -111,7 +111,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             {
                 // First builds an id-to-name map, then looks each id up again to read the class
                 // fields; items with null or empty names are dropped.
-                Dictionary<int, string> result = (from e in CalRuleManage[type].QuantityRuleItems
+                Dictionary<int, string> result = (from e in CalRuleManage.QtyRule[type].QuantityRuleItems
                                                   where e.Value.Discern != 1 && e.Value.ComponentType == type
                                                   select e).ToDictionary(
                     keySelector: e => e.Key,
@@ -123,7 +123,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                              where string.IsNullOrEmpty(name) == false
                              let sss = name.Split(':')
                              select new { Id = e.Key, Name = sss.Length == 1 ? sss[0] : sss[1] })
-                        let e2 = CalRuleManage[type].QuantityRuleItems[e.Id]
+                        let e2 = CalRuleManage.QtyRule[type].QuantityRuleItems[e.Id]
                         where e2.Discern != 1 && e2.ComponentType == type
                         select new DeductionRuleData
                         {
@@ -140,12 +140,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         #region Private methods
         private IList<string> GetRuleBigClasses(ComponentType type)
         {
-            return CalRuleManage[type].QuantityRuleItems.Values.Where(i => i.Discern != 1).Select(i => i.BigClass).Distinct().ToList();
+            return CalRuleManage.QtyRule[type].QuantityRuleItems.Values.Where(i => i.Discern != 1).Select(i => i.BigClass).Distinct().ToList();
         }
 
         private IList<string> GetRuleSmallClasses(ComponentType type, string bigClass)
         {
-            return CalRuleManage[type].QuantityRuleItems.Values.Where(i => i.Discern != 1 && i.BigClass == bigClass).Select(i => i.SmallClass).Distinct().ToList<string>();
+            return CalRuleManage.QtyRule[type].QuantityRuleItems.Values.Where(i => i.Discern != 1 && i.BigClass == bigClass).Select(i => i.SmallClass).Distinct().ToList<string>();
         }
         #endregion
 
@@ -157,11 +157,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 // references and rule dictionary are cleared for each type.
                 RMDataManage.DeleteDeductionRule(type);
                 RMDataManage.DeleteDeductionRuleRef(type);
-                foreach (KeyValuePair<int, QuantityRuleItem> item in CalRuleManage[type].QuantityRuleItems)
+                foreach (KeyValuePair<int, QuantityRuleItem> item in CalRuleManage.QtyRule[type].QuantityRuleItems)
                 {
                     item.Value.ClearDeductionRuleRef();
                 }
-                QuantityRuleManager manager = CalRuleManage[type];
+                QuantityRule manager = CalRuleManage.QtyRule[type];
                 manager.DeductionRules.Clear();
             }
         }
@@ -198,7 +198,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             {
                 if ((dedRule.ReferenceRules != null) && (dedRule.ReferenceRules.Length > 0))
                 {
-                    CalRuleManage[node.ComponentType].AddRuleDeductionRuleRef(dedRule.ReferenceType, dedRule.ReferenceRules, dedRule.ReferenceDeditems);
+                    CalRuleManage.QtyRule[node.TypeID].AddRuleDeductionRuleRef(dedRule.ReferenceType, dedRule.ReferenceRules, dedRule.ReferenceDeditems);
                 }
                 int id = -1;
                 // Stored name has the form "Big-Small:Filter", e.g. "Wall-Brick:Opening"; the read
@@ -209,14 +209,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 bool flag = DeductionRuleExists(dedRule.DedId);
                 if (dedRule.OStatus == Mode.Insert && !flag)
                 {
-                    id = CalRuleManage[node.ComponentType].AddDeductionRule(node.ComponentType, dedRule.DedId, 1, dedRule.FilterName, 1, 0, text, 1);
+                    id = CalRuleManage.QtyRule[node.TypeID].AddDeductionRule(node.TypeID, dedRule.DedId, 1, dedRule.FilterName, 1, 0, text, 1);
                     dedRule.OStatus = Mode.Null;
                 }
                 else if (dedRule.OStatus == Mode.Update || ((dedRule.OStatus == Mode.Insert) && flag))
                 {
                     // This indexes the node's own type; an id found only under another type during
                     // the existence check would throw KeyNotFoundException here.
-                    var dedruleitem = CalRuleManage[node.ComponentType].DeductionRules[dedRule.DedId];
+                    var dedruleitem = CalRuleManage.QtyRule[node.TypeID].DeductionRules[dedRule.DedId];
                     dedruleitem.RuleName = dedRule.FilterName;
                     dedruleitem.GCRuleItemName = text;
                     // Existing items are cleared so the rule is rebuilt from the current data
@@ -227,7 +227,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 }
                 // Runs for every child, including ones in neither Insert nor Update state; for
                 // those, id stays -1.
-                CalRuleManage[node.ComponentType].AddQtyRulesDeductionRule(node.Id, dedRule.ComponentName, id);
+                CalRuleManage.QtyRule[node.TypeID].AddQtyRulesDeductionRule(node.ID, dedRule.ComponentName, id);
             }
         }
 
@@ -253,30 +253,30 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                     {
                         // First() throws InvalidOperationException if no quantity rule item has
                         // the rule's ProjectComponentCalRuleID.
-                        CalRuleManage[comType].AddDeductionRule(comType, rule.DedId, 1, rule.RuleName, (from i in CalRuleManage[comType].QuantityRuleItems
+                        CalRuleManage.QtyRule[comType].AddDeductionRule(comType, rule.DedId, 1, rule.RuleName, (from i in CalRuleManage.QtyRule[comType].QuantityRuleItems
                                                                                                         where i.Value.ProjectComponentCalRuleID == rule.ProjectComponentCalRuleID
                                                                                                         select i).First<KeyValuePair<int, QuantityRuleItem>>().Value.Id, 0, rule.GCRuleItemName, rule.Quantity);
                     }
                     else
                     {
-                        int pId = (from i in CalRuleManage[comType].QuantityRuleItems
+                        int pId = (from i in CalRuleManage.QtyRule[comType].QuantityRuleItems
                                    where i.Value.ProjectComponentCalRuleID == rule.ProjectComponentCalRuleID
                                    select i).First<KeyValuePair<int, QuantityRuleItem>>().Value.Id;
                         // Always true here, because this branch is only reached when o is
                         // Mode.Null.
                         if (o == Mode.Null)
                         {
-                            CalRuleManage[comType].AddDeductionRule(comType, rule.DedId, 1, rule.RuleName, pId, 0, rule.GCRuleItemName, rule.Quantity);
+                            CalRuleManage.QtyRule[comType].AddDeductionRule(comType, rule.DedId, 1, rule.RuleName, pId, 0, rule.GCRuleItemName, rule.Quantity);
                         }
-                        CalRuleManage[comType].AddQtyRulesDeductionRule(pId, rule.ComponentName, rule.DedId);
+                        CalRuleManage.QtyRule[comType].AddQtyRulesDeductionRule(pId, rule.ComponentName, rule.DedId);
                         // References are added only when Quantity is positive; the rule added just
                         // above must exist under DedId or the indexer throws.
                         if (rule.Quantity > 0)
                         {
-                            var dedrule = CalRuleManage[comType].DeductionRules[rule.DedId];
+                            var dedrule = CalRuleManage.QtyRule[comType].DeductionRules[rule.DedId];
                             foreach (var dedruleitem in dedrule.DeductionRuleItems)
                             {
-                                CalRuleManage[comType].AddDeductionRuleRef((from i in CalRuleManage[comType].QuantityRuleItems
+                                CalRuleManage.QtyRule[comType].AddDeductionRuleRef((from i in CalRuleManage.QtyRule[comType].QuantityRuleItems
                                                                             where i.Value.ProjectComponentCalRuleID == rule.ProjectComponentCalRuleID
                                                                             select i).First<KeyValuePair<int, QuantityRuleItem>>().Value.Id, func_dedid(dedruleitem.RefRuleId), dedruleitem.RefDeditemId);
                             }
@@ -285,7 +285,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 }
                 else if (o == rule.RStatus)
                 {
-                    CalRuleManage[comType].AddDeductionRule(comType, rule.DedId, 1, rule.RuleName, (from i in CalRuleManage[comType].QuantityRuleItems
+                    CalRuleManage.QtyRule[comType].AddDeductionRule(comType, rule.DedId, 1, rule.RuleName, (from i in CalRuleManage.QtyRule[comType].QuantityRuleItems
                                                                                                     where i.Value.ProjectComponentCalRuleID == rule.ProjectComponentCalRuleID
                                                                                                     select i).First<KeyValuePair<int, QuantityRuleItem>>().Value.Id, 0, rule.GCRuleItemName, rule.Quantity);
                 }
@@ -303,7 +303,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         {
             foreach (ComponentType type in ComponentTypeUtil.GetAllowedComponent())
             {
-                if (CalRuleManage[type].DeductionRules.ContainsKey(dedId))
+                if (CalRuleManage.QtyRule[type].DeductionRules.ContainsKey(dedId))
                 {
                     return true;
                 }

@@ -83,8 +83,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             public string Level3 => null;
         }
 
+        private static readonly ConditionalWeakTable<SelectableTreeNode, Tuple<string, bool>> names = new ConditionalWeakTable<SelectableTreeNode, Tuple<string, bool>>();
+
         extension(SelectableTreeNode node)
         {
+            /// <summary>A plain tree node's name and whether its children show (the rule trees' first level).</summary>
+            public string Name
+            {
+                get { Tuple<string, bool> v; return names.TryGetValue(node, out v) ? v.Item1 : (node as ComponentTreeNode)?.NodeName; }
+                set { names.Remove(node); names.Add(node, Tuple.Create(value, node.ChildrenIsVisible)); }
+            }
+
+            public bool ChildrenIsVisible
+            {
+                get { Tuple<string, bool> v; return names.TryGetValue(node, out v) ? v.Item2 : true; }
+                set { var n = node.Name; names.Remove(node); names.Add(node, Tuple.Create(n, value)); }
+            }
+
             /// <summary>The deduction tree node a tree item stands for.</summary>
             public DedTreeNode Node => node as DedTreeNode;
 

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
+
+namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService
+{
+    /// <summary>
+    /// The component types the rule manager has quantity rules for, as the cross-storey tree lists them.
+    /// </summary>
+    public static class ComponentTypeUtil
+    {
+        public static IEnumerable<ComponentType> GetAllowedComponent()
+        {
+            return MefContainer.Container.GetExportedValue<IRuleManager>().QtyRule.Keys.ToList();
+        }
+
+        /// <summary>The tree's first level: the allowed types' names.</summary>
+        public static IEnumerable<string> GetBigClasses()
+        {
+            return GetAllowedComponent().Select(t => t.GetDescription()).Distinct();
+        }
+
+        public static IList<T> LoadTreeNodes<T>(IEnumerable<T> nodes)
+        {
+            return nodes.ToList();
+        }
+
+        public static T ConvertTo<T>(SelectableTreeNode node) where T : DedTreeNode, new()
+        {
+            var type = GetAllowedComponent().FirstOrDefault(t => t.GetDescription() == node.Name);
+            return new T { NodeName = node.Name, TypeID = type };
+        }
+
+        public static ComponentType ConvertTo(int type)
+        {
+            return (ComponentType)type;
+        }
+
+        /// <summary>Calls the named method of the target where it has one.</summary>
+        public static void Invoke(object target, string methodName, object[] args)
+        {
+            var method = target == null ? null : target.GetType().GetMethod(methodName);
+            if (method != null)
+                method.Invoke(target, args);
+        }
+    }
+}
