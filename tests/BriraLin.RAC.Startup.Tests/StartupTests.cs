@@ -42,7 +42,6 @@ namespace BriraLin.RAC.Startup.Tests
             { "BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService.IExpressionDataService", "exported by a part whose members name WPF types: Mono can't read it" },
             { "BriraLin.RAC.Core.Core.IO.ICalDataService", "026's CalDataService reads another version's rule database (left out there); the method screens' data services import it for the save to the rule database" },
             { "BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels.OutputViewModel", "exported by a part whose members name WPF types: Mono can't read it (the rule window importing it is WPF too)" },
-            { "BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core.IParameterRuleDataService", "ParameterRuleDataService rests on another version's parameter rules (left out in ProjectWizard/CalculationRule)" },
         };
 
         /// <summary>

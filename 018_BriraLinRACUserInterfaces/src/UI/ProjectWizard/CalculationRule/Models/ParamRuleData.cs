@@ -12,7 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
     /// <summary>
     /// 规则参数的一条数据
     /// </summary>
-    public class ParamRuleData : NotificationObject
+    public partial class ParamRuleData : BriraLin.RAC.UserInterfaces.Common.SelectableTreeNode
     {
         /// <summary>
         /// member

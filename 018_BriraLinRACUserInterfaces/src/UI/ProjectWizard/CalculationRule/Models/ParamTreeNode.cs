@@ -15,6 +15,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         /// Replacing the list raises no change notification, so the screen must already hold the
         /// new list, or rebind, to show it.
         /// </summary>
+        /// <summary>The node's id (its quantity item's).</summary>
+        public string Id { get; set; }
+
+        /// <summary>How the tree shows the node (a brush); null for the default.</summary>
+        public object BackColor { get; set; }
+
         public IList<ParamRuleData> NodeToItems
         {
             set

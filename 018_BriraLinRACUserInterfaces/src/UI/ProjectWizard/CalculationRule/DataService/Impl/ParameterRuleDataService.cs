@@ -37,7 +37,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             if (loadFromCurr)
             {
                 var source = from ch in datas
-                             from item in this.GetRuleDatas(ch.ComponentType, false)
+                             from item in this.GetRuleDatas(ch.TypeID, false)
                              where (item.OStatus != Mode.Delete) && (string.Equals(item.Name, ch.Name) || string.Equals(item.BigClass, ch.Name))
                              select ch;
                 foreach (var node in source)
@@ -64,7 +64,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
 
         private IList<string> GetRuleSmallClasses(ComponentType type)
         {
-            return (from i in CalRuleManage[type].ParameterRuleItems.Values
+            return (from i in CalRuleManage.PrmRule[type].ParameterRuleItems.Values
                     where i.Discern != 1
                     select i.SmallClass).Distinct<string>().ToList<string>();
         }
@@ -75,7 +75,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         /// </summary>
         private IList<string> GetRuleSmallClasses(ComponentType type, string smallClass)
         {
-            return (from i in CalRuleManage[type].ParameterRuleItems.Values
+            return (from i in CalRuleManage.PrmRule[type].ParameterRuleItems.Values
                     where (i.Discern != 1) && (i.SmallClass == smallClass)
                     select i.SmallClass).Distinct<string>().ToList<string>();
         }
@@ -85,7 +85,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             if (loadFromProject == false)
             {
                 var list = new List<ParamRuleData>();
-                foreach (KeyValuePair<int, ParameterRuleItem> e in CalRuleManage[type].ParameterRuleItems)
+                foreach (KeyValuePair<int, ParameterRuleItem> e in CalRuleManage.PrmRule[type].ParameterRuleItems)
                 {
                     string name = e.Value.Name;
                     if (string.IsNullOrEmpty(name))
@@ -117,7 +117,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         {
             if (loadFromProject)
             {
-                Dictionary<int, string> result = (from e in CalRuleManage[type].ParameterRuleItems
+                Dictionary<int, string> result = (from e in CalRuleManage.PrmRule[type].ParameterRuleItems
                                                   where e.Value.Discern != 1 && e.Value.ComponentType == type
                                                   select e).ToDictionary(
                     keySelector: e => e.Key,
@@ -129,7 +129,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                              where string.IsNullOrEmpty(name) == false
                              let split = name.Split(':')
                              select new { Id = e.Key, Name = split.Length == 1 ? split[0] : split[1] })
-                        let e2 = CalRuleManage[type].ParameterRuleItems[e.Id]
+                        let e2 = CalRuleManage.PrmRule[type].ParameterRuleItems[e.Id]
                         where e2.Discern != 1 && e2.ComponentType == type
                         select new ParamRuleData
                         {
@@ -148,8 +148,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             {
                 RMDataManage.DelCalculateParameterRules(type);
                 RMDataManage.DelAllProjectParameterRuleComponents(type);
-                CalRuleManage[type].ParameterRules.Clear();
-                CalRuleManage[type].RuleItemToParameterRules.Clear();
+                CalRuleManage.PrmRule[type].ParameterRules.Clear();
+                CalRuleManage.PrmRule[type].RuleItemToParameterRules.Clear();
             }
         }
 
@@ -186,7 +186,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 bool flag = false;
                 // The existence check looks only at this node's type, and the lookup below uses
                 // the same type.
-                foreach (int dedRuleCount in CalRuleManage[node.ComponentType].ParameterRules.AsParallel<KeyValuePair<int, int>>().Select(src => src.Key))
+                foreach (int dedRuleCount in CalRuleManage.PrmRule[node.TypeID].ParameterRules.AsParallel<KeyValuePair<int, int>>().Select(src => src.Key))
                 {
                     if (dedRuleCount == paraRule.ParamId)
                     {
@@ -196,18 +196,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 }
                 if ((paraRule.OStatus == Mode.Insert) && !flag)
                 {
-                    id = CalRuleManage[node.ComponentType].AddParameterRule(node.ComponentType, paraRule.ParamId, 1, paraRule.Name, 1, 0, str, paraRule.CalculateType, paraRule.Props);
+                    id = CalRuleManage.PrmRule[node.TypeID].AddParameterRule(node.TypeID, paraRule.ParamId, 1, paraRule.Name, 1, 0, str, paraRule.CalculateType, paraRule.Props);
                 }
                 else if ((paraRule.OStatus == Mode.Update) || ((paraRule.OStatus == Mode.Insert) && flag))
                 {
-                    ParameterRule ruleToUpdate = CalRuleManage[node.ComponentType].ParameterRules[paraRule.ParamId];
+                    ParameterRule ruleToUpdate = CalRuleManage.PrmRule[node.TypeID].ParameterRules[paraRule.ParamId];
                     ruleToUpdate.RuleName = paraRule.Name;
                     ruleToUpdate.GCRuleItemName = str;
                     // Existing items are cleared so the rule is rebuilt from the current data.
                     ruleToUpdate.ClearParameterRuleItems();
                     id = paraRule.ParamId;
                 }
-                CalRuleManage[node.ComponentType].AddQtyRulesParameterRule(node.Id, paraRule.ComponentName, id);
+                CalRuleManage.PrmRule[node.TypeID].AddQtyRulesParameterRule(node.Id, paraRule.ComponentName, id);
                 // Status is reset after the link is written, so a rule is saved only once until it
                 // is edited again.
                 paraRule.OStatus = Mode.Null;
@@ -232,26 +232,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                     {
                         // First() throws if no quantity rule item carries the item's
                         // ProjectComponentCalRuleID.
-                        CalRuleManage[comType].AddParameterRule(comType, item.RuleItemID, 1, item.RuleName, (from i in CalRuleManage[comType].QuantityRuleItems
+                        CalRuleManage.PrmRule[comType].AddParameterRule(comType, item.RuleItemID, 1, item.RuleName, (from i in CalRuleManage.PrmRule[comType].QuantityRuleItems
                                                                                                               where i.Value.ProjectComponentCalRuleID == item.ProjectComponentCalRuleID
                                                                                                           select i).First<KeyValuePair<int, QuantityRuleItem>>().Value.Id,
                                                                                                           0, item.GCRuleItemName, item.CalType, item.CalValues);
                     }
-                    else if ((item.RStatus == Mode.Null) && CalRuleManage[comType].ParameterRuleItems.ContainsKey(item.RuleItemID))
+                    else if ((item.RStatus == Mode.Null) && CalRuleManage.PrmRule[comType].ParameterRuleItems.ContainsKey(item.RuleItemID))
                     {
-                        int qId = (from i in CalRuleManage[comType].QuantityRuleItems
+                        int qId = (from i in CalRuleManage.PrmRule[comType].QuantityRuleItems
                                    where i.Value.ProjectComponentCalRuleID == item.ProjectComponentCalRuleID
                                    select i).First().Value.Id;
                         if (!issave)
                         {
-                            CalRuleManage[comType].AddParameterRule(comType, item.RuleItemID, 1, item.RuleName, qId, 0, item.GCRuleItemName, item.CalType, item.CalValues);
+                            CalRuleManage.PrmRule[comType].AddParameterRule(comType, item.RuleItemID, 1, item.RuleName, qId, 0, item.GCRuleItemName, item.CalType, item.CalValues);
                         }
-                        CalRuleManage[comType].AddQtyRulesParameterRule(qId, item.ComponentName, item.RuleItemID);
+                        CalRuleManage.PrmRule[comType].AddQtyRulesParameterRule(qId, item.ComponentName, item.RuleItemID);
                     }
                 }
                 else if (item.RStatus == Mode.Insert)
                 {
-                    CalRuleManage[comType].AddParameterRule(comType, item.RuleItemID, 1, item.RuleName, (from i in CalRuleManage[comType].QuantityRuleItems
+                    CalRuleManage.PrmRule[comType].AddParameterRule(comType, item.RuleItemID, 1, item.RuleName, (from i in CalRuleManage.PrmRule[comType].QuantityRuleItems
                                                                                                           where i.Value.ProjectComponentCalRuleID == item.ProjectComponentCalRuleID
                                                                                                           select i).First<KeyValuePair<int, QuantityRuleItem>>().Value.Id,
                                                                                                           0, item.GCRuleItemName, item.CalType, item.CalValues);

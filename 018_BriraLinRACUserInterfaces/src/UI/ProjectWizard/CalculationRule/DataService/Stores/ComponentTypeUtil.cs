@@ -24,12 +24,30 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             return GetAllowedComponent().Select(t => t.GetDescription()).Distinct();
         }
 
+        /// <summary>The tree's small classes: the allowed types' names.</summary>
+        public static IEnumerable<string> GetSmallClasses()
+        {
+            return GetBigClasses();
+        }
+
+        /// <summary>Another product's small classes of a type (tree nodes): none here.</summary>
+        public static IDictionary<ComponentType, object> SmallClass
+        {
+            get
+            {
+                var result = new Dictionary<ComponentType, object>();
+                foreach (ComponentType type in System.Enum.GetValues(typeof(ComponentType)))
+                    result[type] = new SelectableTreeNode[0];
+                return result;
+            }
+        }
+
         public static IList<T> LoadTreeNodes<T>(IEnumerable<T> nodes)
         {
             return nodes.ToList();
         }
 
-        public static T ConvertTo<T>(SelectableTreeNode node) where T : DedTreeNode, new()
+        public static T ConvertTo<T>(SelectableTreeNode node) where T : ComponentTreeNode, new()
         {
             var type = GetAllowedComponent().FirstOrDefault(t => t.GetDescription() == node.Name);
             return new T { NodeName = node.Name, TypeID = type };
