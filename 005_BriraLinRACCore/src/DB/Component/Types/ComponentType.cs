@@ -467,6 +467,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         YingJian_TFSKD = Null,
         YingJian_TFSKX = Null,
         PIPES = Null,
+        // 风管、水管、桥架（另一产品的机电类别）
+        DUCT = Null,
+        PIPE = Null,
+        CABLETRAY = Null,
         整版橱柜 = Null,
         搁板橱柜 = Null,
         成品台面 = Null,

@@ -122,5 +122,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         /// Plain flag with no notification; nothing in this class sets it.
         /// </summary>
         public bool IsChanged { get; set; }
+
+        /// <summary>The output row's validity, floor spread and layer separation and its value.</summary>
+        public bool Lawful { get; set; }
+        public int FloorDiffusionMode { get; set; }
+        public int LayerSeparationMode { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -145,8 +145,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 // When not viewing, items get fresh sequential IDs starting at 1 in list order (1,
                 // 2, 3...). In view mode the stored item ID is kept, so edits can be traced back
                 // to the stored row.
-                var flexData = CreateReadOnly(false == isView ? ++tempID : typeRuleItem.ID,
-                    typeRuleItem.Name, componentType, typeRuleItem.Lawful,
+                var flexData = CreateReadOnly(false == isView ? ++tempID : typeRuleItem.Id,
+                    typeRuleItem.Name, componentType, typeRuleItem.IsValid,
                     typeRuleItem.FloorDiffusionMode,
                     typeRuleItem.LayerSeparationMode, typeRuleItem.Value);
 
@@ -189,7 +189,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             // Items are looked up by name, so names are treated as the key. When several items
             // share a name, only the first one is updated.
             var ruleItem = quantiesCombinationRules.FetchQuantitiesCombinationItem(flexData.Name).FirstOrDefault();
-            ruleItem.Lawful = flexData.Lawful;
+            ruleItem.IsValid = flexData.Lawful;
             ruleItem.FloorDiffusionMode = flexData.FloorDiffusionMode;
             ruleItem.LayerSeparationMode = flexData.LayerSeparationMode;
             ruleItem.Value = flexData.Value;
