@@ -28,22 +28,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         }
 
         /// <summary>
-        /// A node per quantity item of the mode's project deduction rules, with the deduction rules it takes.
+        /// The screen's title row (ID "2", as the deduction tab selects it, typed by the mode) over a node
+        /// per quantity item of the mode's project deduction rules, with the deduction rules it takes.
         /// </summary>
         public IList<DedTreeNode> GetCollectionByComponentType(int type)
         {
+            var isQd = type == (int)ComponentType.QD;
+            var title = new DedTreeNode { TypeID = (ComponentType)type, ID = TitleId, NodeName = isQd ? "列项名称" : "属性名称" };
             var rules = ProjectRules == null ? null : ProjectRules.GetRule(ModeOf(type));
-            if (rules == null)
-                return new List<DedTreeNode>();
-            return rules.Select(r => new DedTreeNode
+            foreach (var r in rules ?? new List<ProjectDeductionRule>())
             {
-                TypeID = (ComponentType)type,
-                ID = r.QuantityItemId.ToString(),
-                NodeName = r.QuantityItemId.ToString(),
-                Value = string.Join(",", r.DeductionRuleIds ?? new List<int>()),
-                NodeToItems = (r.DeductionRuleIds ?? new List<int>()).Select(id => new DeductionRuleData { Id = id, IsQd = type == (int)ComponentType.QD }).ToList()
-            }).ToList();
+                title.Children.Add(new DedTreeNode
+                {
+                    TypeID = (ComponentType)type,
+                    ID = r.QuantityItemId.ToString(),
+                    NodeName = r.QuantityItemId.ToString(),
+                    DeductionValue = string.Join(",", r.DeductionRuleIds ?? new List<int>()),
+                    NodeToItems = (r.DeductionRuleIds ?? new List<int>()).Select(id => new DeductionRuleData { Id = id, IsQd = isQd }).ToList()
+                });
+            }
+            return new List<DedTreeNode> { title };
         }
+
+        private const string TitleId = "2";
 
         public bool Init(bool isQdMode)
         {
@@ -61,7 +68,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         {
             int itemId;
             var rules = ProjectRules == null ? null : ProjectRules.GetRule(ModeOf((int)type));
-            if (rules == null || !int.TryParse(id, out itemId))
+            // The title row carries no rule of its own.
+            if (rules == null || id == TitleId || !int.TryParse(id, out itemId))
                 return;
             var rule = rules.FirstOrDefault(r => r.QuantityItemId == itemId);
             if (rule == null)
