@@ -54,6 +54,8 @@ namespace BriraLin.RAC.Core.DB.Enum
         Insert = 8,
         Update = 9,
         Delete = 10,
+        // Applying a basic conversion to every instance (no attribute combination chosen).
+        Instance = 11,
     }
 
     /// <summary>

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
     /// except IsChecked and Num reads and writes straight through to that item, so edits change the
     /// wrapped record itself.
     /// </summary>
-    public class BasicConversionData : NotificationObject
+    public partial class BasicConversionData : BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Controllers.GridData
     {
         /// <summary>
         /// Set only by the constructor, so the wrapped item is fixed once the object is built.

@@ -128,5 +128,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         public int FloorDiffusionMode { get; set; }
         public int LayerSeparationMode { get; set; }
         public string Value { get; set; }
+
+        /// <summary>The basic conversion: the row's conversion, its combination's place (before or after
+        /// balancing), tick, shared attribute and the value it splits by, and the conversion's scope.</summary>
+        public BasicConversionData ProjBasicConversion { get; set; }
+        public string LastPortion { get; set; }
+        public bool IsCheckRow { get; set; }
+        public string ShareAttribute { get; set; }
+        public string ProjOutputValueSplit { get; set; }
+        public int IfBIMOrEveryOperation { get; set; }
     }
 }

@@ -23,7 +23,6 @@ using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
-using BriraLin.RAC.Core.Core.TreeMenuManager;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;
 using BriraLin.RAC.Core.Utility;
 using System.Windows.Controls;
@@ -419,11 +418,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             // field name.
             var data = this.SystemDatas.Where(
                 p => p.IsChecked == true).Select(
-                p => string.Format("REV_{0}", p.FieldName)).ToList();
+                p => string.Format("REV_{0}", p.PropertyCode)).ToList();
 
             var data2 = this.SystemDatas.Where(
                 p => p.IsChecked == true).Select(
-                p => string.Format("{0}", p.FieldName)).ToList();
+                p => string.Format("{0}", p.PropertyCode)).ToList();
 
             data.ForEach(p =>
             {
@@ -450,7 +449,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             // Parameter variables are listed by bare field name, without a prefix.
             var data = this.PropertyDatas.Where(
                 p => p.IsChecked == true).Select(
-                p => p.FieldName).ToList();
+                p => p.PropertyCode).ToList();
 
             data.ForEach(p =>
             {
