@@ -178,6 +178,9 @@ namespace C1.WPF.FlexGrid
 
         public DataTemplate CellEditingTemplate { get; set; }
 
+        /// <summary>The template a cell of the column shows its value in.</summary>
+        public DataTemplate CellTemplate { get; set; }
+
         public Type DataType { get; set; }
 
         public bool IsReadOnly { get; set; }
