@@ -10,5 +10,12 @@ namespace BriraLin.RAC.Core.DB.Common
         public int LayerSeparationMode { get; set; }
 
         public string Value { get; set; }
+
+        /// <summary>The item as text, the property it combines and how its value is expressed.</summary>
+        public string ValueStr { get; set; }
+
+        public int PropertyId { get; set; }
+
+        public int ValueExpressType { get; set; }
     }
 }

@@ -471,6 +471,9 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         DUCT = Null,
         PIPE = Null,
         CABLETRAY = Null,
+        // 族、族实例（另一产品的类别）
+        Family = Null,
+        FamilyInstance = Null,
         整版橱柜 = Null,
         搁板橱柜 = Null,
         成品台面 = Null,

@@ -17,5 +17,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         public string BasicInOutput { get; set; }
 
         public bool IsCurConvert { get; set; }
+
+        /// <summary>The specification and calculation rule values the conversion gives its output row.</summary>
+        public string SpecificationValue { get; set; }
+
+        public string CalculationRule { get; set; }
     }
 }

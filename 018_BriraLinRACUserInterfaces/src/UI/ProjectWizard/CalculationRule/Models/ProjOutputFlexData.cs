@@ -137,5 +137,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         public string ShareAttribute { get; set; }
         public string ProjOutputValueSplit { get; set; }
         public int IfBIMOrEveryOperation { get; set; }
+
+        /// <summary>An attribute combination row: its property, value type, unit, data type, shown state,
+        /// whether it goes to Revit, the property's id, set and value expression, its combination's ids.</summary>
+        public string PropertyName { get; set; }
+        public BriraLin.RAC.Core.DB.Output.OutputRule.PropertyValueType PropertyDataType { get; set; }
+        public string ValueUnit { get; set; }
+        public string PropertyArray { get; set; }
+        public bool ShowState { get; set; }
+        public bool ValueToRevit { get; set; }
+        public bool ShowStateComboBox { get; set; }
+        public int PropertyId { get; set; }
+        public string PSetName { get; set; }
+        public int ValueExpressType { get; set; }
+        public int QuantitiesCombinationID { get; set; }
+        public int PropertyCombinationID { get; set; }
     }
 }

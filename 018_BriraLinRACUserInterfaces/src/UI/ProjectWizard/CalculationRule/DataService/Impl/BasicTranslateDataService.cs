@@ -4,7 +4,7 @@ using BriraLin.RAC.Core.DB.Factory;
 using BriraLin.RAC.Core.DB.Output.OutputRule;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
-using Microsoft.Practices.Prism.Mvvm;
+using BriraLin.RAC.UserInterfaces.Common;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -19,7 +19,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
     /// </summary>
     [Export(typeof(IBasicTranslateDataService))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class BasicTranslateDataService : IBasicTranslateDataService
+    public partial class BasicTranslateDataService : IBasicTranslateDataService
     {
         /// <summary>
         /// 内存数据管理器
@@ -111,7 +111,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                     //添加自身属性组
                     var data = new ProjOutputFlexData()
                     {
-                        ComponentType = type,
+                        Type = type,
                         PropertyName = property.ParameterName,
                         PropertyDataType = property.Type,
                         ValueUnit = "",
@@ -154,7 +154,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                             {
                                 var data1 = new ProjOutputFlexData()
                                 {
-                                    ComponentType = effectttType,
+                                    Type = effectttType,
                                     PropertyName = paraProperty.ParameterName,
                                     PropertyDataType = paraProperty.Type,
                                     ValueUnit = "",
@@ -195,7 +195,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                                     // "Wall.Height".
                                     var data2 = new ProjOutputFlexData()
                                     {
-                                        ComponentType = type,
+                                        Type = type,
                                         PropertyName = property.ParameterName + "." + propertyModel.ParameterName,
                                         PropertyDataType = propertyModel.Type,
                                         ValueUnit = "",
@@ -233,7 +233,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
 
                             var data2 = new ProjOutputFlexData()
                             {
-                                ComponentType = type,
+                                Type = type,
                                 PropertyName = "族类属性."+pro.ParameterName,
                                 PropertyDataType = pro.Type,
                                 ValueUnit = "",
