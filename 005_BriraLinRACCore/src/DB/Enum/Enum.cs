@@ -47,6 +47,15 @@ namespace BriraLin.RAC.Core.DB.Enum
         BillDeduct = Mode_Kc,
         // How imported rules join the project's: added to them (the deduction rule import's default).
         AddMode = 6,
+        // Imported rules made from the model's own components (the deduction rule import's other way).
+        modelMode = 7,
+        // A rule row's edit state on the rule screens: none, added, changed, deleted.
+        Null = -1,
+        Insert = 8,
+        Update = 9,
+        Delete = 10,
+        // Applying a basic conversion to every instance (no attribute combination chosen).
+        Instance = 11,
     }
 
     /// <summary>

@@ -469,6 +469,13 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         YingJian_TFSKD = Null,
         YingJian_TFSKX = Null,
         PIPES = Null,
+        // 风管、水管、桥架（另一产品的机电类别）
+        DUCT = Null,
+        PIPE = Null,
+        CABLETRAY = Null,
+        // 族、族实例（另一产品的类别）
+        Family = Null,
+        FamilyInstance = Null,
         整版橱柜 = Null,
         搁板橱柜 = Null,
         成品台面 = Null,

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
@@ -53,5 +54,45 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 
         /// <summary>The name of the calculation rule the item belongs to.</summary>
         public string CalcRuleName { get; set; }
+
+        /// <summary>The project deduction rule listed (the rule screens' grouping of items).</summary>
+        public int RuleId { get; set; }
+
+        public string RuleName { get; set; }
+
+        /// <summary>The component names the rule's items apply to.</summary>
+        public IList<string> Names { get; set; }
+
+        /// <summary>The components the rule's items were applied to.</summary>
+        public IList<DeductionRuleRecord> RuleExecutionRecord { get; set; }
+
+        /// <summary>Whether the rule is shown by its expressions (some item names a component).</summary>
+        public bool DisplayAsExp { get; set; }
+
+        /// <summary>A cross-storey rule row: its edit state, classes, component type, filter name and rule id.</summary>
+        public BriraLin.RAC.Core.DB.Enum.Mode OStatus { get; set; } = BriraLin.RAC.Core.DB.Enum.Mode.Null;
+
+        public string BigClass { get; set; }
+
+        public string SmallClass { get; set; }
+
+        public BriraLin.RAC.Core.DB.Component.Types.ComponentType ComponentType { get; set; }
+
+        public string FilterName { get; set; }
+
+        public int DedId { get; set; }
+
+        /// <summary>The rules it refers to (ids joined), of which type, and their items.</summary>
+        public string ReferenceRules { get; set; }
+
+        public int ReferenceType { get; set; }
+
+        public string ReferenceDeditems { get; set; }
+
+        /// <summary>Whether the row is the one of the tree node of that name.</summary>
+        public bool NameIsEqual(string name)
+        {
+            return !string.IsNullOrEmpty(name) && (name == FilterName || name == BigClass);
+        }
     }
 }

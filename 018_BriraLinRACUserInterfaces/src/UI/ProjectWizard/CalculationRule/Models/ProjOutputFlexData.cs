@@ -122,5 +122,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
         /// Plain flag with no notification; nothing in this class sets it.
         /// </summary>
         public bool IsChanged { get; set; }
+
+        /// <summary>The output row's validity, floor spread and layer separation and its value.</summary>
+        public bool Lawful { get; set; }
+        public int FloorDiffusionMode { get; set; }
+        public int LayerSeparationMode { get; set; }
+        public string Value { get; set; }
+
+        /// <summary>The basic conversion: the row's conversion, its combination's place (before or after
+        /// balancing), tick, shared attribute and the value it splits by, and the conversion's scope.</summary>
+        public BasicConversionData ProjBasicConversion { get; set; }
+        public string LastPortion { get; set; }
+        public bool IsCheckRow { get; set; }
+        public string ShareAttribute { get; set; }
+        public string ProjOutputValueSplit { get; set; }
+        public int IfBIMOrEveryOperation { get; set; }
+
+        /// <summary>An attribute combination row: its property, value type, unit, data type, shown state,
+        /// whether it goes to Revit, the property's id, set and value expression, its combination's ids.</summary>
+        public string PropertyName { get; set; }
+        public BriraLin.RAC.Core.DB.Output.OutputRule.PropertyValueType PropertyDataType { get; set; }
+        public string ValueUnit { get; set; }
+        public string PropertyArray { get; set; }
+        public bool ShowState { get; set; }
+        public bool ValueToRevit { get; set; }
+        public bool ShowStateComboBox { get; set; }
+        public int PropertyId { get; set; }
+        public string PSetName { get; set; }
+        public int ValueExpressType { get; set; }
+        public int QuantitiesCombinationID { get; set; }
+        public int PropertyCombinationID { get; set; }
     }
 }
