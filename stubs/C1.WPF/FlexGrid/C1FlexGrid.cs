@@ -39,6 +39,7 @@ namespace C1.WPF.FlexGrid
         {
             this.Rows = new RowCollection(this);
             this.Columns = new ColumnCollection(this);
+            this.RowSort = new RowSort(this);
             this.Columns.CollectionChanged += (s, e) => this.Invalidate();
             this.AutoGenerateColumns = true;
             this.SelectionMode = SelectionMode.Cell;
@@ -63,6 +64,9 @@ namespace C1.WPF.FlexGrid
         public RowCollection Rows { get; }
 
         public ColumnCollection Columns { get; }
+
+        /// <summary>How the rows are sorted by the columns' SortDirection.</summary>
+        public RowSort RowSort { get; }
 
         /// <summary>The panel of the cells the grid shows.</summary>
         public GridPanel Cells { get; }
@@ -322,16 +326,29 @@ namespace C1.WPF.FlexGrid
         }
 
         /// <summary>
+        /// Sorts the items' view by the columns that have a SortDirection, first column first.
+        /// </summary>
+        void SortView(ICollectionView view)
+        {
+            view.SortDescriptions.Clear();
+            foreach (var column in this.Columns.Where(c => c.SortDirection != SortDirection.None && c.ColumnName != null))
+            {
+                view.SortDescriptions.Add(new SortDescription(column.ColumnName, column.SortDirection == SortDirection.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending));
+            }
+        }
+
+        /// <summary>
         /// One row per item; where the items' view is grouped, a group row before each group's
         /// rows. Generates the columns from the first item when asked to.
         /// </summary>
-        void LoadRows()
+        internal void LoadRows()
         {
             this.Rows.Clear();
             var source = this.ItemsSource;
             if (source != null)
             {
                 var view = source as ICollectionView ?? CollectionViewSource.GetDefaultView(source);
+                if (view != null && view.CanSort && this.RowSort != null && this.RowSort.IsInitialSortEnabled) this.SortView(view);
                 if (view != null && view.Groups != null && view.Groups.Count > 0)
                 {
                     foreach (var group in view.Groups.OfType<CollectionViewGroup>()) this.AddGroup(group, 0, null);

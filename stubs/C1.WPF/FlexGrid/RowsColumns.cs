@@ -149,6 +149,7 @@ namespace C1.WPF.FlexGrid
         string columnName;
         bool visible = true;
         GridLength width = GridLength.Auto;
+        SortDirection sortDirection;
 
         internal C1FlexGrid Grid { get; set; }
 
@@ -210,6 +211,13 @@ namespace C1.WPF.FlexGrid
         {
             get { return this.Visible ? Visibility.Visible : Visibility.Collapsed; }
             set { this.Visible = value == Visibility.Visible; }
+        }
+
+        /// <summary>The order the column sorts the rows in when the grid's RowSort sorts them.</summary>
+        public SortDirection SortDirection
+        {
+            get { return this.sortDirection; }
+            set { this.sortDirection = value; if (this.Grid != null) this.Grid.LoadRows(); }
         }
 
         /// <summary>Position in the grid's Columns; -1 while the column is in no grid.</summary>

@@ -1,4 +1,4 @@
-using BriraLin.Framework.Common;
+using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Models;
 using C1.WPF.FlexGrid;
 using System;
@@ -36,7 +36,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls.M
             {
                 // Assumes a row was selected; removeButton stays disabled until
                 // OnFlexGridCurrentCellChanged sees a valid row index.
-                MaterialDataViewModel removeViewModel = this.dataViewModelList[this.selectedRowIndex];
+                MaterialDataViewModel removeViewModel = (MaterialDataViewModel)this.flexGrid.Rows[this.selectedRowIndex].DataItem;
                 // Only rows added as instance properties may be removed; type-property rows stay
                 // and a message is shown instead.
                 if (removeViewModel.SourceType == Core.DB.ModelMapping.MaterialMapping.MaterialSourceType.InstanceProperty)
@@ -46,7 +46,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls.M
                 }
                 else
                 {
-                    UIControlHelper.ShowAppModalDialog(MessageHelper.GetMessage("Cannot remove valid type property"));
+                    MessageService.Instance.ShowMessageBox("Cannot remove valid type property");
                 }
             });
             this.removeButton.IsEnabled = false;
@@ -71,7 +71,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls.M
             if (this.dataViewModelList != null && this.selectedRowIndex >= 0 && this.selectedRowIndex < this.dataViewModelList.Count)
             {
                 // Whether removal is allowed follows the row's own IsEnabled flag.
-                this.removeButton.IsEnabled = this.dataViewModelList[this.selectedRowIndex].IsEnabled;
+                this.removeButton.IsEnabled = ((MaterialDataViewModel)this.flexGrid.Rows[this.selectedRowIndex].DataItem).IsEnabled;
                 this.DataSourceUpdated = true;
             }
         }
