@@ -11,7 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
     /// Polls the active selection on each Idling event and raises SelectionChanged once it differs
     /// from the last seen set.
     /// </summary>
-    public class SelectionChangedWatcher
+    public partial class SelectionChangedWatcher
     {
         private bool _idle;
         private readonly UIControlledApplication _application;

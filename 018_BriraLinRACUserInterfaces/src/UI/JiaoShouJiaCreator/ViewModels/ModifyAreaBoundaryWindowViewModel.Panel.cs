@@ -102,23 +102,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
         }
     }
 
-    /// <summary>The active document of the panel and the model lines selected in it.</summary>
-    [Export]
-    [PartCreationPolicy(CreationPolicy.Shared)]
-    public class SelectionChangedWatcher
-    {
-        public UIDocument ActiveUIDocument { get; set; }
-
-        public IList<ModelCurve> SelectedModelCurve
-        {
-            get
-            {
-                if (ActiveUIDocument == null) return new List<ModelCurve>();
-                var document = ActiveUIDocument.Document;
-                return ActiveUIDocument.Selection.GetElementIds().Select(id => document.GetElement(id)).OfType<ModelCurve>().ToList();
-            }
-        }
-    }
 }
 
 namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
