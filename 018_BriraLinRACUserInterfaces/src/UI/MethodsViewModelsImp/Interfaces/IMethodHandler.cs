@@ -115,5 +115,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
         /// The bill items' features kept per bill item id.
         /// </summary>
         IDictionary<int, IList<BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd.ItemFeature>> QdFeatures { get; }
+
+        System.Type Mode { get; }
+
+        MethodHandlerMethod Method { get; }
     }
 }

@@ -58,7 +58,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             set
             {
                 //在组价文件中手动修改序号无效 有xml文件决定 (场景：组面）
-                OnPropertyChanged(() => NumberText);
+                RaisePropertyChanged(() => NumberText);
             }
         }
         /// <summary>
@@ -74,7 +74,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             {
                 deConversion = value;
                 //传导 改变 打小钩
-                OnPropertyChanged(() => DeConversion);
+                RaisePropertyChanged(() => DeConversion);
             }
         }
         /// <summary>
@@ -97,7 +97,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
                 code = value;
 
                 //传导
-                OnPropertyChanged(() => Code);
+                RaisePropertyChanged(() => Code);
             }
         }
 
@@ -111,7 +111,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             set
             {
                 codeDisable = value;
-                OnPropertyChanged(() => CodeDisable);
+                RaisePropertyChanged(() => CodeDisable);
             }
         }
 
@@ -156,21 +156,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             // displayed sequence start out equal.
             number = dataDe.NumberText;
             numberText = dataDe.NumberText;
-            showNumber = dataDe.ShowNumber;
+            showNumber = dataDe.ShowId.ToString();
             typeInfo = dataDe.Name;
-            projectName = dataDe.Description;
-            unit = dataDe.Style;
-            code = dataDe.WorkRule;
+            projectName = dataDe.Name;
+            unit = dataDe.Unit;
+            code = dataDe.NumberText;
            
             //DeConversion and AssignConversion
-            deConversion = dataDe.Reference;
-            assignConversion = dataDe.ReviseString;
+            deConversion = dataDe.CodeConversions;
+            assignConversion = dataDe.AssignedConversion;
             // In model-quantity mode the assignment expression comes from DeQuantityReference
             // instead of ReviseString; CompareWithMethodItemDe must use the same choice or every
             // row would report a difference.
             if (Handler != null && object.ReferenceEquals(Handler.Mode, typeof(ModelQuantityHandler)))
             {
-                assignConversion = dataDe.DeQuantityReference;
+                assignConversion = dataDe.TranslatedConversions;
             }
         }
 
@@ -213,7 +213,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             deConversion = j3;
             // Uses the property rather than the field, so a null code is skipped and the value is
             // trimmed.
-            Code = dataDe.Code;
+            Code = dataDe.NumberText;
             projectName = dataDe.Name;
             unit = dataDe.Unit;
         }
@@ -245,28 +245,28 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
                 }
             }
 
-            bool x3 = dataDe.Description == ProjectName;
+            bool x3 = dataDe.Name == ProjectName;
             if (!x3)
             {
                 //名称不同
                 return false;
             }
 
-            bool x4 = dataDe.Style == Unit;
+            bool x4 = dataDe.Unit == Unit;
             if (!x4)
             {
                 //单位不同
                 return false;
             }
 
-            bool x5 = dataDe.WorkRule == Code;
+            bool x5 = dataDe.NumberText == Code;
             if (!x5)
             {
                 //编码 不同
                 return false;
             }
 
-            bool x6 = dataDe.Reference == DeConversion;
+            bool x6 = dataDe.CodeConversions == DeConversion;
             if (!x6)
             {
                 //构件表达式 不同
@@ -277,7 +277,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             // built row compares equal to its item.
             if (Handler != null && object.ReferenceEquals(Handler.Mode, typeof(ModelQuantityHandler)))
             {
-                bool x7 = dataDe.DeQuantityReference == AssignConversion;
+                bool x7 = dataDe.TranslatedConversions == AssignConversion;
                 if (!x7)
                 {
                     //赋值表达式不同
@@ -286,7 +286,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             }
             else 
             {
-                bool x7 = dataDe.ReviseString == AssignConversion;
+                bool x7 = dataDe.AssignedConversion == AssignConversion;
                 if (!x7)
                 {
                     //赋值表达式不同

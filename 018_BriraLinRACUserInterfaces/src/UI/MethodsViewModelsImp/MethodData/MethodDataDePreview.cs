@@ -21,7 +21,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             set
             {
                 numberText = value;
-                OnPropertyChanged(() => NumberText);
+                RaisePropertyChanged(() => NumberText);
             }
         }
 
@@ -42,19 +42,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         public override string Code
         {
             get { return code; }
-            set { code = value; OnPropertyChanged(() => Code); }
+            set { code = value; RaisePropertyChanged(() => Code); }
         }
 
         public override string Unit
         {
             get { return unit; }
-            set { unit = value; OnPropertyChanged(() => Unit); }
+            set { unit = value; RaisePropertyChanged(() => Unit); }
         }
 
         public override string AssignConversion 
         {
             get { return assignConversion; }
-            set { assignConversion = value; OnPropertyChanged(() => AssignConversion); }
+            set { assignConversion = value; RaisePropertyChanged(() => AssignConversion); }
         }
 
         private bool isChecked;
@@ -64,7 +64,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             set 
             { 
                 isChecked = value;
-                OnPropertyChanged(() => IsChecked);
+                RaisePropertyChanged(() => IsChecked);
             }
         }
 
