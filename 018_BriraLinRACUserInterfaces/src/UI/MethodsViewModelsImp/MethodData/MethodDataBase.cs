@@ -169,6 +169,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         public BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager RevitModelManager { get; set; }
 
         public BriraLin.RAC.Core.Core.MethodOfWorkManager.IMethodManager MethodManager { get; set; }
+
+        /// <summary>
+        /// Whether the row is checked (勾选) to be saved.
+        /// </summary>
+        public bool IsGx()
+        {
+            return IsChecked;
+        }
     }
 
 }

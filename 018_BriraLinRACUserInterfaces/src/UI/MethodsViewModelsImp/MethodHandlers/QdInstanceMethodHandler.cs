@@ -141,7 +141,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
                     {
                         methodDatas = new List<MethodDataBase>();
                     }
-                    string opName = output.Name;
+                    string opName = output.ProjectName;
                     // First() throws if no declared method has the output's name, so every output
                     // name must match a declaration in the factory.
                     var op = QdInstanceMethodFactory.Instance.MethodDeclares.First(m => m.Name == opName);
