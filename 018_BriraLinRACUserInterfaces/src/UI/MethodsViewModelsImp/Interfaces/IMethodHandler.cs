@@ -119,5 +119,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
         System.Type Mode { get; }
 
         MethodHandlerMethod Method { get; }
+
+        BriraLin.RAC.Core.DB.Property.InterResult GetObjectValue(string name);
+
+        bool ExistNumber(string number, BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem.MethodItemBase item);
     }
 }

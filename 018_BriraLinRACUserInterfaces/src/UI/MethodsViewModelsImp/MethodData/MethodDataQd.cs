@@ -20,7 +20,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
     /// <summary>
     ///     分部方案数据对象
     /// </summary>
-    public class MethodDataQd : MethodDataBase
+    public partial class MethodDataQd : MethodDataBase
     {
         /// <summary>
         ///     方案处理类
@@ -40,7 +40,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             // The expression helper reads object values through the same handler, so the two
             // statics always change together.
             SatisfyExpressionHelper = new SatisfyExpression();
-            SatisfyExpressionHelper.GetValue = value.GetObjectValue;
+            ((SatisfyExpression)SatisfyExpressionHelper).GetValue = value.GetObjectValue;
 
 
         }
@@ -162,7 +162,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         /// Takes the method control from the global calculation panel, so that panel must exist
         /// before this overload is used.
         /// </summary>
-        public MethodDataQd(MethodItemQd item) : this(item, BusinessLogic.Instance.CalculationPanelViewModel.MethodControl)
+        public MethodDataQd(MethodItemQd item) : this(item, MethodHandlers.QdInstanceMethodFactory.Instance.Methods)
         {
 
         }
@@ -170,7 +170,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         public MethodDataQd(MethodItemQd item, IMethodManager control)
         {
             MethodItem = item;
-            Control = control;
+            MethodManager = control;
         }
 
 
@@ -180,10 +180,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             // The bill item is duplicated, so setting the serial and row number on the copy leaves
             // the passed item unchanged.
             var item = MethodItemQd.DuplicateQdItem(qdItem);
-            item.Searial = i;
-            item.RowNum = j;
+            item.ShowId = i;
+            item.Id = j;
             MethodItem = item;
-            Control = BusinessLogic.Instance.CalculationPanelViewModel.MethodControl;
+            MethodManager = MethodHandlers.QdInstanceMethodFactory.Instance.Methods;
         }
 
         public bool CompareWithMethodItemQd(MethodItemQd methodItemQd,bool connectDb=true)
@@ -195,8 +195,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
                 // stored values rather than stale ones.
                 SqliteService.Instance.UpdateGclItemInfo(methodItemQd);
                 NumberText = methodItemQd.NumberText;
-                ProjectName = methodItemQd.ProjectName;
-                Code = methodItemQd.Code;
+                ProjectName = methodItemQd.Name;
+                Code = methodItemQd.NumberText;
                 IsMobilization = methodItemQd.IsMobilization;
                 IsDone = methodItemQd.IsDone;
                 ComponentsConversion = methodItemQd.ComponentsConversion;

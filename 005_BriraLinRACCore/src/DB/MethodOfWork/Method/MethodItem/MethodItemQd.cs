@@ -64,5 +64,34 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem
         /// Whether the item is assembled (priced as a whole): its features are then read-only.
         /// </summary>
         public bool Assembled { get; set; }
+
+        /// <summary>
+        /// Whether the item's work has started on site (进场) and whether it is done.
+        /// </summary>
+        public bool IsMobilization { get; set; }
+
+        public bool IsDone { get; set; }
+
+        /// <summary>
+        /// The item's conversion of its components' quantities and the user's unit conversion coefficient.
+        /// </summary>
+        public string ComponentsConversion { get; set; }
+
+        public double UserUnitConversion { get; set; }
+
+        /// <summary>
+        /// The item's properties and its parts' properties that take their values from other tables.
+        /// </summary>
+        public IList<MethodPropertyReference> Properties { get; } = new List<MethodPropertyReference>();
+
+        public IList<MethodPropertyReference> PartProperties { get; } = new List<MethodPropertyReference>();
+
+        /// <summary>
+        /// A method item of a chapter's bill item.
+        /// </summary>
+        public static MethodItemQd DuplicateQdItem(ChapterItem.Qd.ItemQd qdItem)
+        {
+            return new MethodItemQd { NumberText = qdItem.NumberText, Name = qdItem.Name, Unit = qdItem.Unit, WorkContent = qdItem.WorkContent, Assembled = qdItem.Assembled };
+        }
     }
 }
