@@ -177,6 +177,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         {
             return IsChecked;
         }
+
+        /// <summary>
+        /// Whether the row stands for an item no longer in use.
+        /// </summary>
+        public virtual bool IsNotCurrent()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Whether the row is shown: its item is in use.
+        /// </summary>
+        public bool IsVisible()
+        {
+            return !IsNotCurrent();
+        }
     }
 
 }

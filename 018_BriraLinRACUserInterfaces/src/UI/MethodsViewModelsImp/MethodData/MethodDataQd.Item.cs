@@ -43,6 +43,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             get { return new PreviewMethodItemQd(MethodItem); }
         }
 
+        public override bool IsNotCurrent()
+        {
+            return MethodItem != null && !MethodItem.IsInUse;
+        }
+
         protected T Get<T>(Expression<Func<T>> property)
         {
             object value;

@@ -154,7 +154,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
                     methodData.CurrentMethodManager = QdInstanceMethodFactory.Instance;
                     methodData.Number = 1;
                     methodData.Index = 1;
-                    methodData.Order = method.Order;
+                    methodData.Order = method.Sorting;
                     methodDatas.Add(methodData);
                 }
             }
