@@ -142,7 +142,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         }
 
         /// <summary>
-        /// Sets the row's name and unit from the item.
+        /// Sets the row's number, code (the bill item's number), name and unit from the item.
         /// </summary>
         public void InitCompParams(MethodItemQd item)
         {
@@ -150,6 +150,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             {
                 return;
             }
+            Set(() => this.NumberText, item.NumberText);
+            Set(() => this.Code, item.NumberText);
             projectName = item.Name;
             unit = item.Unit;
             RaisePropertyChanged("ProjectName");

@@ -39,7 +39,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
             {
                 var row = new MethodDataQd(item, Methods);
                 row.InitCompParams(item);
-                row.Code = item.NumberText;
                 row.MethodDatas.AddRange(item.DeItems.Select(de => (MethodDataBase)new MethodDataDe(de, Methods)));
                 rows.Add(row);
             }
