@@ -169,6 +169,30 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
         public BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager RevitModelManager { get; set; }
 
         public BriraLin.RAC.Core.Core.MethodOfWorkManager.IMethodManager MethodManager { get; set; }
+
+        /// <summary>
+        /// Whether the row is checked (勾选) to be saved.
+        /// </summary>
+        public bool IsGx()
+        {
+            return IsChecked;
+        }
+
+        /// <summary>
+        /// Whether the row stands for an item no longer in use.
+        /// </summary>
+        public virtual bool IsNotCurrent()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Whether the row is shown: its item is in use.
+        /// </summary>
+        public bool IsVisible()
+        {
+            return !IsNotCurrent();
+        }
     }
 
 }
