@@ -145,6 +145,14 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             }
         }
 
+        private sealed class MethodReport : BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands.AutoMethodReportCommand
+        {
+            public static string Write(string textData)
+            {
+                return WriteReport(textData);
+            }
+        }
+
         private void Serve(Autodesk.Revit.DB.Document revitDocument)
         {
             models.Setup(m => m.Document).Returns(new BriraLin.RvtWrapper.DB.Document(revitDocument));
@@ -169,9 +177,8 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             var bare = Wall(200, 1);
             fitted.RvtId = walls[0].UniqueId;
             bare.RvtId = walls[1].UniqueId;
-            var report = StartService.Instance.ConfigService.ApplicationRootFolder + "审查报告.txt";
-            File.WriteAllText(report, "做法方案：规则库做法模板\r\n自动套做法完成\r\n*\r\n未套清单做法的构件\r\n-\r\n图元先关系属性\r\n编号:清单做法\r\n"
-                + "墙1\t墙\t1F\t构件Id:" + bare.Guid + "\r\n*\r\n", System.Text.Encoding.Default);
+            var report = MethodReport.Write("做法方案：规则库做法模板\r\n自动套做法完成\r\n*\r\n未套清单做法的构件\r\n-\r\n图元先关系属性\r\n编号:清单做法\r\n"
+                + "墙1\t墙\t1F\t构件Id:" + bare.Guid + "\r\n*\r\n");
             Serve(revitDocument);
             try
             {

@@ -28,26 +28,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
          
             if (AutoCheckWindow.Instance.ResultFlg == UITypeResult.GoOn)
             {
-                var assemblyDir = StartService.Instance.ConfigService.ApplicationRootFolder;
-                // The file name carries a timestamp so each run writes a new report instead of
-                // overwriting the previous one.
-                string path = assemblyDir + "审查报告_" + DateTime.Now.ToFileTimeString() + ".txt";
-                // If a file with the same name already exists, nothing is written or opened.
-                if (!File.Exists(path))
+                string path = WriteReport(textData);
+                if (path != null)
                 {
-                    using (FileStream fs = File.Create(path))
-                    {
-                        fs.Close();
-                    }
-                    using (FileStream fs1 = new FileStream(path, FileMode.Open))
-                    {
-                        StreamWriter w = new StreamWriter(fs1);
-                        w.WriteLine("**********************************审查报告**********************************");
-                        w.WriteLine();
-                        w.Write(textData);
-                        w.Close();
-                        fs1.Close();
-                    }
                     //弹出txt文件
                     string s = Path.GetFullPath(path);
                     // Collapses doubled backslashes in the full path before the file is passed to
@@ -76,6 +59,37 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
             }
             return Result.Succeeded;
             
+        }
+
+        /// <summary>
+        /// Writes the report text (UTF-8) to a new 审查报告_&lt;time&gt;.txt in the application root folder
+        /// and gives its path; null when that file already exists.
+        /// </summary>
+        protected static string WriteReport(string textData)
+        {
+            var assemblyDir = StartService.Instance.ConfigService.ApplicationRootFolder;
+            // The file name carries a timestamp so each run writes a new report instead of
+            // overwriting the previous one.
+            string path = assemblyDir + "审查报告_" + DateTime.Now.ToFileTimeString() + ".txt";
+            // If a file with the same name already exists, nothing is written or opened.
+            if (File.Exists(path))
+            {
+                return null;
+            }
+            using (FileStream fs = File.Create(path))
+            {
+                fs.Close();
+            }
+            using (FileStream fs1 = new FileStream(path, FileMode.Open))
+            {
+                StreamWriter w = new StreamWriter(fs1);
+                w.WriteLine("**********************************审查报告**********************************");
+                w.WriteLine();
+                w.Write(textData);
+                w.Close();
+                fs1.Close();
+            }
+            return path;
         }
 
         #region IExternalCommandAvailability 成员

@@ -20,21 +20,18 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.MethodCommands
     public class UpholdMethodCommand : BaseCommand
     {
         /// <summary>
-        /// Reapplies results from the fixed-name report 审查报告.txt in the application root folder;
-        /// returns Cancelled when that file is missing. The timestamped reports written by the
-        /// report command are not read here.
+        /// Reapplies results from the newest report 审查报告*.txt the report command wrote in the
+        /// application root folder; returns Cancelled when there is none.
         /// </summary>
         protected override Result ExecuteInternal(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
             var assemblyDir = StartService.Instance.ConfigService.ApplicationRootFolder;
-            string path = assemblyDir + "审查报告.txt";
+            string path = Directory.GetFiles(assemblyDir, "审查报告*.txt").OrderBy(File.GetLastWriteTime).LastOrDefault();
             if (File.Exists(path))
             {
                 using (FileStream fs = new FileStream(path,FileMode.Open))
                 {
-                    // Encoding.Default is the system ANSI code page, so the report must be saved
-                    // in that encoding or the Chinese markers will not match.
-                    StreamReader sw = new StreamReader(fs, Encoding.Default);
+                    StreamReader sw = new StreamReader(fs, Encoding.UTF8);
                     string data = sw.ReadToEnd();
                     // The report is split into blocks on a line ending with "*"; blocks that
                     // contain the current method name are skipped.
