@@ -102,5 +102,12 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
         /// The method templates of the loaded rule databases.
         /// </summary>
         TemplateDataManager TemplateDataManager { get; }
+
+        /// <summary>
+        /// The active project's quantity combinations of its output rules, a rule per component, and
+        /// another product's conversion items (none here).
+        /// </summary>
+        BriraLin.RAC.Core.DB.Common.QuantitiesCombinationRuleStore QuantitiesCombinationRules { get; }
+        BriraLin.RAC.Core.DB.Common.ConversionItemStore ConversionItems { get; }
     }
 }

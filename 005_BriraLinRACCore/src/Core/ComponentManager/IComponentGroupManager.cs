@@ -71,5 +71,15 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         IList<BriraLin.RAC.Core.DB.ProjectDataEntity.KcComponentGroup> KcComponentGroup { get; }
         IList<BriraLin.RAC.Core.DB.ProjectDataEntity.McComponentGroup> McComponentGroup { get; }
         IList<BriraLin.RAC.Core.DB.ProjectDataEntity.FWallCompGroup> FWallCompGroup { get; }
+
+        /// <summary>
+        /// The rule screens' model record service (another product's records: none here).
+        /// </summary>
+        BriraLin.RAC.Core.Core.RevitModel.GroupRequestManager RequestManager { get; }
+
+        /// <summary>
+        /// The component instances of the active project model (null while no project is open).
+        /// </summary>
+        IModelComponentManager ComponentManager { get; }
     }
 }

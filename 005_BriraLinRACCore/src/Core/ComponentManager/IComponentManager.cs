@@ -77,6 +77,10 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         IList<ComponentTime> ComponentTimes { get; }
         void ClearComponentTime();
         ComponentTime CreateComponentTime();
+        /// <summary>
+        /// How many components have times, as the statistics dialog's time filter tells it.
+        /// </summary>
+        string ExpanderTooltip { get; }
     }
     public interface IGroupNumberManager
     {

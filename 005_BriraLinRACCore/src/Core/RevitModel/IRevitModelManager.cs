@@ -66,5 +66,19 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model-wide parameters of the current model (its project info values), by name.
         /// </summary>
         IDictionary<string, object> ModelParams { get; }
+
+        /// <summary>
+        /// Another product's stores the rule screens read (classified model records, quantities
+        /// calculation rules, property sets), which this product does not keep: they answer empty.
+        /// </summary>
+        RevitModelStore RvtModelRDS { get; }
+        BriraLin.RAC.Core.DB.Output.OutputRule.QuantitiesCalculationStore QuantitiesCalculationManager { get; }
+        BriraLin.RAC.Core.DB.Output.OutputRule.PropertySetStore DataStorageManager { get; }
+
+        /// <summary>
+        /// The output row the basic conversion edits, and the rows of it shown, kept for the session.
+        /// </summary>
+        BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord ProOutputFlexData { get; }
+        IList<object> ProOutputFlexDataCol { get; }
     }
 }

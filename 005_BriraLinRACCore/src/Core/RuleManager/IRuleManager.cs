@@ -57,5 +57,21 @@ namespace BriraLin.RAC.Core.Core.RuleManager
         /// The quantity priority detail of the class (its DtlRule entry); empty when it has none.
         /// </summary>
         string GetRuleContent(ClassInfo classInfo);
+
+        /// <summary>
+        /// The rule screens' stores: the deduction rule and its items by the component types they
+        /// deduct, and the named expressions the items apply, kept for the session.
+        /// </summary>
+        DedRuleStore DedRuleRDS { get; }
+        DedRuleStore RuleItemRDS { get; }
+        ExpressionStore ComExpRDS { get; }
+        ExpressionStore DedComExpRDS { get; }
+
+        /// <summary>
+        /// Another product's calculation rule groups, selected class and node repository: empty here.
+        /// </summary>
+        IDictionary<int, BriraLin.RAC.Core.DB.Entity.CalculateRuleGroup> Groups { get; }
+        SelectedClassInfo Rcoi { get; }
+        NodeRepository NodeRepository { get; }
     }
 }

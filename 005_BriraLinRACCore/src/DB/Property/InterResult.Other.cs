@@ -15,7 +15,7 @@ namespace BriraLin.RAC.Core.DB.Property
         /// A result whose text is the entity's and whose named values are the entity's text under each
         /// of the names.
         /// </summary>
-        public InterResult(string code, Entity entity, string[] names)
+        public InterResult(string code, BriraLin.RAC.Core.Calculate.Entity entity, string[] names)
             : this(code, entity == null ? null : entity.StringValue)
         {
             if (names != null)

@@ -4,6 +4,9 @@ namespace BriraLin.RAC.Core.DB.Rules
 {
     using System.Collections.Generic;
     using System.Linq;
+    using BriraLin.Framework;
+    using BriraLin.RAC.Core.Core.RuleManager;
+    using BriraLin.RAC.Core.DB.Component.Types;
 
     /// <summary>
     /// 构建工程量规则
@@ -16,6 +19,12 @@ namespace BriraLin.RAC.Core.DB.Rules
         private readonly IDictionary<int, ParameterRuleItem> items;
 
         /// <summary>
+        /// The parameter rules the rule screens add to this rule and the links of the quantity
+        /// items to them, kept for the session.
+        /// </summary>
+        private readonly ParameterRuleSet parameterRules;
+
+        /// <summary>
         /// 默认构造函数
         /// </summary>
         public ParameterRule()
@@ -23,7 +32,18 @@ namespace BriraLin.RAC.Core.DB.Rules
             // Keys are rule item ids, so adding a second item with an existing id throws; assign
             // through the indexer to replace it.
             this.items = new Dictionary<int, ParameterRuleItem>();
+            this.parameterRules = new ParameterRuleSet();
         }
+
+        /// <summary>
+        /// 规则名称
+        /// </summary>
+        public string RuleName { get; set; }
+
+        /// <summary>
+        /// The rule screens' item name of the rule ("big class-small class:name").
+        /// </summary>
+        public string GCRuleItemName { get; set; }
 
         /// <summary>
         /// 构件工程量规则条目字典
@@ -31,6 +51,41 @@ namespace BriraLin.RAC.Core.DB.Rules
         public IDictionary<int, ParameterRuleItem> Items
         {
             get { return this.items; }
+        }
+
+        /// <summary>
+        /// 构件工程量规则条目字典, as the rule screens name it
+        /// </summary>
+        public IDictionary<int, ParameterRuleItem> ParameterRuleItems
+        {
+            get { return this.items; }
+        }
+
+        public ParameterRuleSet ParameterRules
+        {
+            get { return this.parameterRules; }
+        }
+
+        /// <summary>
+        /// The links of the quantity items to the added rules (item id, rule id).
+        /// </summary>
+        public IList<KeyValuePair<int, int>> RuleItemToParameterRules
+        {
+            get { return this.parameterRules.QtyLinks; }
+        }
+
+        /// <summary>
+        /// The quantity items of the component type this rule is the rule manager's parameter rule of.
+        /// </summary>
+        public IDictionary<int, QuantityRuleItem> QuantityRuleItems
+        {
+            get
+            {
+                var manager = MefContainer.Container.GetExportedValue<IRuleManager>();
+                var type = manager.PrmRule.FirstOrDefault(p => p.Value == this).Key;
+                QuantityRule qty;
+                return manager.QtyRule.TryGetValue(type, out qty) ? qty.Items : new Dictionary<int, QuantityRuleItem>();
+            }
         }
 
         /// <summary>
@@ -74,6 +129,31 @@ namespace BriraLin.RAC.Core.DB.Rules
 
             // When nothing matches, FirstOrDefault yields a default pair whose Value is null.
             return item.Value;
+        }
+
+        public void ClearParameterRuleItems()
+        {
+            this.items.Clear();
+        }
+
+        public int AddParameterRule(ComponentType type, int ruleId, int state, string name, int qtyItemId, int refId, string itemName, int calculateType, string values)
+        {
+            var added = new ParameterRule();
+            added.RuleName = name;
+            added.GCRuleItemName = itemName;
+            this.parameterRules.Rules[ruleId] = added;
+            return ruleId;
+        }
+
+        public void AddQtyRulesParameterRule(string nodeId, string componentName, int ruleId)
+        {
+            int id;
+            this.parameterRules.QtyLinks.Add(new KeyValuePair<int, int>(int.TryParse(nodeId, out id) ? id : 0, ruleId));
+        }
+
+        public void AddQtyRulesParameterRule(int qtyItemId, string componentName, int ruleId)
+        {
+            this.parameterRules.QtyLinks.Add(new KeyValuePair<int, int>(qtyItemId, ruleId));
         }
     }
 }

@@ -1,6 +1,7 @@
 namespace BriraLin.RAC.Core.DB.Rules
 {
     using System.Collections.Generic;
+    using BriraLin.RAC.Core.DB.Component.Types;
 
     /// <summary>
     /// 构建工程量规则
@@ -106,5 +107,14 @@ namespace BriraLin.RAC.Core.DB.Rules
         /// 参数是否可编辑以及可修改
         /// </summary>
         public bool ParamCanEdit { get; set; }
+
+        /// <summary>
+        /// The rule screens' item class (big and small class, component type, discern flag); this
+        /// product's rule data sets none.
+        /// </summary>
+        public int Discern { get; set; }
+        public ComponentType ComponentType { get; set; }
+        public string BigClass { get; set; }
+        public string SmallClass { get; set; }
     }
 }

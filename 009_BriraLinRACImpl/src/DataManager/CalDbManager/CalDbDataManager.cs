@@ -232,5 +232,16 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
         {
             get { return new TemplateDataManager(CalDbDataCollection); }
         }
+
+        public BriraLin.RAC.Core.DB.Common.QuantitiesCombinationRuleStore QuantitiesCombinationRules
+        {
+            get { return new BriraLin.RAC.Core.DB.Common.QuantitiesCombinationRuleStore(); }
+        }
+
+        // Another product's conversion items: this product keeps none.
+        public BriraLin.RAC.Core.DB.Common.ConversionItemStore ConversionItems
+        {
+            get { return new BriraLin.RAC.Core.DB.Common.ConversionItemStore(); }
+        }
     }
 }

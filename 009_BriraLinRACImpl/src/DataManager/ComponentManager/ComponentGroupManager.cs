@@ -300,5 +300,19 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
         public IList<KcComponentGroup> KcComponentGroup { get { return new List<KcComponentGroup>(); } }
         public IList<McComponentGroup> McComponentGroup { get { return new List<McComponentGroup>(); } }
         public IList<FWallCompGroup> FWallCompGroup { get { return new List<FWallCompGroup>(); } }
+
+        public Core.Core.RevitModel.GroupRequestManager RequestManager
+        {
+            get { return new Core.Core.RevitModel.GroupRequestManager(); }
+        }
+
+        public IModelComponentManager ComponentManager
+        {
+            get
+            {
+                var model = BriraLin.Framework.MefContainer.Container.GetExportedValue<Core.Core.RevitModel.IRevitModelManager>().ActiveRevitModel;
+                return model == null ? null : model.ModelComponentManager;
+            }
+        }
     }
 }

@@ -143,5 +143,15 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             m_ComponentTimes = new List<ComponentTime>();
             m_DateSet = new SortedSet<DateTime>();
         }
+
+        public string ExpanderTooltip
+        {
+            get
+            {
+                if (ComponentTimes == null || ComponentTimes.Count == 0)
+                    return "没有构件时间";
+                return string.Format("{0}个构件有时间", ComponentTimes.Count);
+            }
+        }
     }
 }

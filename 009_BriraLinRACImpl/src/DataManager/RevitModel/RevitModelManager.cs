@@ -122,5 +122,34 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                 return infos == null ? new Dictionary<string, object>() : infos.ToDictionary(p => p.Key, p => (object)p.Value);
             }
         }
+
+        // Another product's model records, quantities calculation rules and property sets: this
+        // product keeps none.
+        public RevitModelStore RvtModelRDS
+        {
+            get { return RevitModelStore.Instance; }
+        }
+
+        public BriraLin.RAC.Core.DB.Output.OutputRule.QuantitiesCalculationStore QuantitiesCalculationManager
+        {
+            get { return new BriraLin.RAC.Core.DB.Output.OutputRule.QuantitiesCalculationStore(); }
+        }
+
+        public BriraLin.RAC.Core.DB.Output.OutputRule.PropertySetStore DataStorageManager
+        {
+            get { return new BriraLin.RAC.Core.DB.Output.OutputRule.PropertySetStore(); }
+        }
+
+        private readonly BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord proOutputFlexData = new BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord();
+
+        public BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord ProOutputFlexData
+        {
+            get { return proOutputFlexData; }
+        }
+
+        public IList<object> ProOutputFlexDataCol
+        {
+            get { return proOutputFlexData.Shown; }
+        }
     }
 }

@@ -213,5 +213,43 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             return classInfo != null && _detailRule.TryGetValue(classInfo.Id, out detail) ? detail.PriorityDetail : string.Empty;
         }
 
+        private readonly ExpressionStore _expressions = new ExpressionStore();
+
+        public DedRuleStore DedRuleRDS
+        {
+            get { return new DedRuleStore(this); }
+        }
+
+        public DedRuleStore RuleItemRDS
+        {
+            get { return new DedRuleStore(this); }
+        }
+
+        public ExpressionStore ComExpRDS
+        {
+            get { return _expressions; }
+        }
+
+        public ExpressionStore DedComExpRDS
+        {
+            get { return _expressions; }
+        }
+
+        // Another product's rule groups, selected class and node repository: this product keeps none.
+        public IDictionary<int, BriraLin.RAC.Core.DB.Entity.CalculateRuleGroup> Groups
+        {
+            get { return new Dictionary<int, BriraLin.RAC.Core.DB.Entity.CalculateRuleGroup>(); }
+        }
+
+        public SelectedClassInfo Rcoi
+        {
+            get { return new SelectedClassInfo(); }
+        }
+
+        public NodeRepository NodeRepository
+        {
+            get { return new NodeRepository(); }
+        }
+
     }
 }

@@ -38,37 +38,5 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Manager
 		public static void ClearOpenDocument(this IRevitModelManager revitModelManager)
 		{
 		}
-
-		extension(IComponentGroupManager groupManager)
-		{
-			/// <summary>
-			/// The component instances of the active project model.
-			/// </summary>
-			public object ComponentManager
-			{
-				get
-				{
-					var model = BriraLin.Framework.MefContainer.Container.GetExportedValue<IRevitModelManager>().ActiveRevitModel;
-					return model == null ? null : model.ModelComponentManager;
-				}
-			}
-		}
-
-		extension(IComponentTimeManager timeManager)
-		{
-			/// <summary>
-			/// How many components have times, and their first and last date.
-			/// </summary>
-			public string ExpanderTooltip
-			{
-				get
-				{
-					var times = timeManager.ComponentTimes;
-					if (times == null || times.Count == 0)
-						return "没有构件时间";
-					return string.Format("{0}个构件有时间", times.Count);
-				}
-			}
-		}
 	}
 }

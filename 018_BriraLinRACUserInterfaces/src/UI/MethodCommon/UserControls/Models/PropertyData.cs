@@ -82,5 +82,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
         /// Puts the property's formula into the formula editor given as the parameter.
         /// </summary>
         public System.Windows.Input.ICommand ImportExpressionCommand { get; set; }
+
+        /// <summary>
+        /// The row's tick in the basic conversion window's property lists.
+        /// </summary>
+        public bool IsChecked { get; set; }
     }
 }

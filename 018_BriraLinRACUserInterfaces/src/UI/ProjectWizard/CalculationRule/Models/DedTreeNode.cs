@@ -51,8 +51,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
 
         public int RuleId { get; set; }
 
-        public string RuleName { get; set; }
-
         /// <summary>How the tree shows the node (a brush); null for the default.</summary>
         public object BackColor { get; set; }
 

@@ -458,10 +458,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             foreach (var item in proTeks)
             {
                 //获取项目扣减类型
-                ComponentType proTekType = comTypes.SingleOrDefault(p => p.Id == item.ComponentTypeId);
+                ComponentType proTekType = comTypes.SingleOrDefault(p => (int)p == item.ComponentTypeId);
 
                 //获取项目扣减类型数据字典
-                Dictionary<int, DeductionRule> dicDed = CalRuleManage.DedRuleRDS.GetDedcutionRuleByType(proTekType.Id);
+                Dictionary<int, DeductionRule> dicDed = CalRuleManage.DedRuleRDS.GetDedcutionRuleByType((int)proTekType);
                 if (dicDed == null)//如果该类型下没有扣减数据
                     dicDed = new Dictionary<int, DeductionRule>();
                 int newId;
@@ -528,7 +528,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 //更新构件分组树数据
                 if (mode == Mode.modelMode)
                 {
-                    ComponentType type = comTypes.SingleOrDefault(p => p.Id == remodelDeducInfo.DedComponentTypeId);
+                    ComponentType type = comTypes.SingleOrDefault(p => (int)p == remodelDeducInfo.DedComponentTypeId);
                     var tangentialeCounter = remodelDeducInfo.RuleItems.Count;
 
                     if (tangentialeCounter != 0)
@@ -574,10 +574,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                     var description = model.Description;
                     //找到映射分类
                     var component = WarpApp.ComponentTypes.Where(c =>
-                                                                c.Level1 == level1 &&
-                                                                c.Level2 == level2 &&
-                                                                c.Level3 == level3 &&
-                                                                c.Description == description).ToList().FirstOrDefault();
+                                                                c.GetDescription() == description).ToList().FirstOrDefault();
                     // For type 5 the id is remapped to the global model with the same description
                     // and levels under the mapped component type; a missing match throws.
                     var remodel = WarpApp.GlobalModels.FirstOrDefault(r =>
@@ -585,7 +582,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                                                              r.Level1 == level1 &&
                                                              r.Level2 == level2 &&
                                                              r.Level3 == level3 &&
-                                                             r.ComponentType == (int)component.Type);
+                                                             r.ComponentType == (int)component);
 
                     ruleItem = CreateRuleItemById(remodel.Id);
                 }

@@ -5,87 +5,45 @@ using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Common;
-using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService
 {
     /// <summary>
-    /// The output service's stores: the active project's quantity combinations (bill and quota) of its
-    /// output rules, each component's combination a rule; the project's output rules are saved with the
-    /// project, and this product keeps no conversion items beside them.
+    /// What the output service asks of the managers and of the quantity combination rules: the models'
+    /// group and cal-db managers from the container; the project's output rules are saved with the
+    /// project, so there is nothing more to save.
     /// </summary>
     public static class OutputStoreExtensions
     {
-        extension(ICalDbDataManager manager)
+        /// <summary>The output rules are the project's: saved with it.</summary>
+        public static void SaveChanges(this ICalDbDataManager manager)
         {
-            public QuantitiesCombinationRuleStore QuantitiesCombinationRules => new QuantitiesCombinationRuleStore();
-
-            public ConversionItemStore ConversionItems => new ConversionItemStore();
-
-            /// <summary>The output rules are the project's: saved with it.</summary>
-            public void SaveChanges()
-            {
-            }
         }
 
-        extension(IRevitModelManager manager)
+        public static IComponentGroupManager GetComponentGroupManager(this IRevitModelManager manager)
         {
-            public IComponentGroupManager GetComponentGroupManager() => MefContainer.Container.GetExportedValue<IComponentGroupManager>();
-
-            public ICalDbDataManager GetCalDbDataManager() => MefContainer.Container.GetExportedValue<ICalDbDataManager>();
+            return MefContainer.Container.GetExportedValue<IComponentGroupManager>();
         }
 
-        extension(IEnumerable<QuantitiesCombinationRule> rules)
+        public static ICalDbDataManager GetCalDbDataManager(this IRevitModelManager manager)
         {
-            public IList<QuantitiesCombinationItem> GetAllQuantitiesCombinationItem() => rules.SelectMany(r => r.Items).ToList();
-
-            /// <summary>The items of the rules that hold an item of that name.</summary>
-            public IEnumerable<QuantitiesCombinationItem> GetSibling(string name) =>
-                rules.Where(r => r.Items.Any(i => i.Name == name)).SelectMany(r => r.Items);
-
-            public IEnumerable<QuantitiesCombinationItem> FetchQuantitiesCombinationItem(string name) =>
-                rules.SelectMany(r => r.Items).Where(i => i.Name == name);
-        }
-    }
-
-    /// <summary>One component's quantity combination: its component (type name) and items.</summary>
-    public class QuantitiesCombinationRule
-    {
-        public int ID { get; set; }
-        public string Type { get; set; }
-        public IList<QuantitiesCombinationItem> Items { get; set; }
-    }
-
-    public class QuantitiesCombinationRuleStore
-    {
-        private static IEnumerable<QuantitiesCombination> Combinations()
-        {
-            var model = MefContainer.Container.GetExportedValue<IRevitModelManager>().ActiveRevitModel;
-            var rules = model == null ? null : model.ProjOutputRuleMgr;
-            if (rules == null)
-                return Enumerable.Empty<QuantitiesCombination>();
-            return new[] { rules.QdQuantitiesCombination, rules.DeQuantitiesCombination }.Where(c => c != null);
+            return MefContainer.Container.GetExportedValue<ICalDbDataManager>();
         }
 
-        public IEnumerable<QuantitiesCombinationRule> Fetch()
+        public static IList<QuantitiesCombinationItem> GetAllQuantitiesCombinationItem(this IEnumerable<QuantitiesCombinationRule> rules)
         {
-            return Combinations().SelectMany(c => c.Items)
-                .Select((p, index) => new QuantitiesCombinationRule { ID = index + 1, Type = p.Key, Items = p.Value })
-                .ToList();
+            return rules.SelectMany(r => r.Items).ToList();
         }
 
-        public void Remove(ComponentType type)
+        /// <summary>The items of the rules that hold an item of that name.</summary>
+        public static IEnumerable<QuantitiesCombinationItem> GetSibling(this IEnumerable<QuantitiesCombinationRule> rules, string name)
         {
-            foreach (var combination in Combinations())
-                combination.Items.Remove(type.ToString());
+            return rules.Where(r => r.Items.Any(i => i.Name == name)).SelectMany(r => r.Items);
         }
-    }
 
-    /// <summary>Another product's conversion items: none kept here.</summary>
-    public class ConversionItemStore
-    {
-        public void Remove(ComponentType type)
+        public static IEnumerable<QuantitiesCombinationItem> FetchQuantitiesCombinationItem(this IEnumerable<QuantitiesCombinationRule> rules, string name)
         {
+            return rules.SelectMany(r => r.Items).Where(i => i.Name == name);
         }
     }
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.Properties;

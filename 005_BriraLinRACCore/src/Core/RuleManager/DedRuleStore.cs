@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.DB.Assembly;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Rules;
 
-namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService
+namespace BriraLin.RAC.Core.Core.RuleManager
 {
     /// <summary>
     /// The rule manager's deduction rule (this product keeps one) listed by the component types its items

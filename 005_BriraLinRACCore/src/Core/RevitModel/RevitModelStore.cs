@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService
+namespace BriraLin.RAC.Core.Core.RevitModel
 {
     /// <summary>
     /// Another product's store of classified model records, which this product does not keep: it holds
@@ -52,18 +52,5 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         {
             get { return RevitModelStore.Instance; }
         }
-    }
-
-    /// <summary>Another product's node repository (components by node): none here.</summary>
-    public class NodeRepository
-    {
-        public IDictionary<int, RepositoryNode> Nodes { get; } = new Dictionary<int, RepositoryNode>();
-    }
-
-    public class RepositoryNode
-    {
-        public string components_id_list { get; set; }
-
-        public string name { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService
+namespace BriraLin.RAC.Core.Core.RuleManager
 {
     /// <summary>
     /// Named expressions the deduction rule items apply, kept beside the rule manager for the session.
