@@ -640,6 +640,8 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        // which grants none here (its constructor throws), so the model has no measure manager.
        _projMeasureMgr = null;
        _projParameterRuleMgr = new ProjParameterRuleManager();
+       // Its rules come from the software data's rule manager, which it imports.
+       System.ComponentModel.Composition.AttributedModelServices.SatisfyImportsOnce(MefContainer.Container, _projParameterRuleMgr);
        _projOutputRuleMgr = new ProjOutputRuleManager();
        _projLocalRuleMgr = new ProjLocalRuleManager();
        _projDeductionRuleMgr = new ProjDeductionRuleManager();
