@@ -17,6 +17,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Measure;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.UserInterfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
@@ -28,10 +29,14 @@ using Xunit;
 namespace BriraLin.RAC.Calculation.Tests
 {
     /// <summary>
-    /// The calculation as the add-in joins it, on a storey of two walls meeting at a corner (a door in
-    /// the first), a slab over them and a column under the slab. The slab gets no quantity here: no
-    /// initialization calculator of slabs is in the build (010's are another version's), so 006's slab
-    /// less column has no value to start from; the columns and doors have none either.
+    /// The calculation as the add-in joins it, on a storey of four walls round a room (a door in the
+    /// first, two windows in the second), a slab over them, two columns under the slab and a beam
+    /// between the columns, and a pile table. The software data lists each kind's quantities (the
+    /// codes of the calculators exported for it) and its deduction rules; the engine reaches every
+    /// calculator it names. Of the storey's calculators the walls' and the columns' compute from the
+    /// model; the slab's (another product's precast-slab options), the beam's (they return no result)
+    /// and the door's and windows' (the door values MC_* they read are set by nothing here, the
+    /// windows' go to a property list nothing reads) give no area or volume.
     /// </summary>
     public class CalculationJobTests : IDisposable
     {
@@ -43,14 +48,26 @@ namespace BriraLin.RAC.Calculation.Tests
   <family name='混凝土-矩形-柱' category='OST_StructuralColumns'>
     <symbol id='C4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/></symbol>
   </family>
+  <family name='混凝土-矩形梁' category='OST_StructuralFraming'>
+    <symbol id='B' name='250x500'><param name='b' value='250' type='length'/><param name='h' value='500' type='length'/></symbol>
+  </family>
   <family name='单扇门' category='OST_Doors'>
     <symbol id='D' name='900x2100'><param name='宽度' value='900' type='length'/><param name='高度' value='2100' type='length'/></symbol>
   </family>
+  <family name='推拉窗' category='OST_Windows'>
+    <symbol id='N' name='1200x1500'><param name='宽度' value='1200' type='length'/><param name='高度' value='1500' type='length'/></symbol>
+  </family>
   <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
   <wall id='W2' type='WT' level='L1' topLevel='L2' start='6000,0' end='6000,4000'/>
+  <wall id='W3' type='WT' level='L1' topLevel='L2' start='6000,4000' end='0,4000'/>
+  <wall id='W4' type='WT' level='L1' topLevel='L2' start='0,4000' end='0,0'/>
   <door id='D1' type='D' host='W1' level='L1' at='3000,0' sill='0'/>
+  <window id='N1' type='N' host='W2' level='L1' at='6000,1000' sill='900'/>
+  <window id='N2' type='N' host='W2' level='L1' at='6000,3000' sill='900'/>
   <floor id='F1' type='FT' level='L2'><loop>0,0 6000,0 6000,4000 0,4000</loop></floor>
-  <column id='C1' type='C4' level='L1' topLevel='L2' at='3000,2000'/>
+  <column id='C1' type='C4' level='L1' topLevel='L2' at='2000,2000'/>
+  <column id='C2' type='C4' level='L1' topLevel='L2' at='4000,2000'/>
+  <beam id='B1' type='B' level='L2' start='2000,2000' end='4000,2000'/>
 </model>";
 
         private readonly string path = Path.Combine(Path.GetTempPath(), "job-" + Guid.NewGuid().ToString("N") + ".xml");
@@ -66,10 +83,10 @@ namespace BriraLin.RAC.Calculation.Tests
         }
 
         /// <summary>
-        /// Starts the add-in's container and software data, opens the model, maps it and calculates it
-        /// as the calculate-all command does; the rules may be changed before the calculation.
+        /// Starts the add-in's container and software data and opens the model with its project model;
+        /// the rules may be changed before anything is calculated.
         /// </summary>
-        private void CalculateTheStorey(Action<IRuleManager> changeRules = null)
+        private IRevitModelManager Start(Action<IRuleManager> changeRules = null)
         {
             // The container as the add-in's start composes it, over its folder's assemblies but those that
             // name WPF (which does not run here), with the wrappers' services and the mapping window's view
@@ -95,11 +112,21 @@ namespace BriraLin.RAC.Calculation.Tests
             models.CheckRevitModelOrCreate(document);
             foreach (var level in document.GetAllElements().OfType<ILevel>())
                 models.CurrentModel.ProjLayerMgr.Layers.Add(new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = level.Name });
+            return models;
+        }
+
+        /// <summary>
+        /// Starts, maps the model and calculates it as the calculate-all command does.
+        /// </summary>
+        private void CalculateTheStorey(Action<IRuleManager> changeRules = null)
+        {
+            var models = Start(changeRules);
 
             // The mapping window maps the categories by a plan.
             var plan = new MappingPlanItem { PlanName = "job" };
             foreach (var item in new[] { Tuple.Create("OST_Walls", ComponentType.Qiang), Tuple.Create("OST_Doors", ComponentType.Men),
-                         Tuple.Create("OST_Floors", ComponentType.Ban), Tuple.Create("OST_StructuralColumns", ComponentType.Zhu) })
+                         Tuple.Create("OST_Windows", ComponentType.Chuang), Tuple.Create("OST_Floors", ComponentType.Ban),
+                         Tuple.Create("OST_StructuralColumns", ComponentType.Zhu), Tuple.Create("OST_StructuralFraming", ComponentType.Liang) })
                 plan.ComponentMappingRule.AllMappingItems.Add(new MappingItem { SourceBuiltInCategoryName = item.Item1, GclMatchItem = new ConstructItem { ComponentId = item.Item2 } });
             var mapping = container.GetExportedValue<ModelMappingViewModel>();
             mapping.Initialize();
@@ -113,29 +140,50 @@ namespace BriraLin.RAC.Calculation.Tests
         }
 
         /// <summary>
-        /// The result of a property (by its name in the software data) of the wall W1 (0) or W2 (1).
+        /// The result of a property (by its name in the software data) of the components of a type, in
+        /// the model file's order (W1 .. W4, C1 and C2).
         /// </summary>
-        private double WallResult(int wall, string property)
+        private double[] Results(ComponentType type, string property)
         {
-            var element = document.GetAllElements().OfType<IWall>().OrderBy(w => w.Id.IntegerValue).ElementAt(wall);
-            return container.GetExportedValue<IRevitModelManager>().CurrentModel.ModelComponentManager
-                .GetModelInstance(element).AnalysisStatus.GetResult(property).Value;
+            return created.Where(i => (int)i.ComponentType == (int)type).OrderBy(i => i.Instance.Id.IntegerValue)
+                .Select(i => i.AnalysisStatus.GetResult(property).Value).ToArray();
+        }
+
+        private static void Near(IEnumerable<double> expected, double[] actual, int precision)
+        {
+            Assert.Equal(expected.Count(), actual.Length);
+            foreach (var pair in expected.Zip(actual, Tuple.Create))
+                Assert.Equal(pair.Item1, pair.Item2, precision);
         }
 
         [Fact]
-        public void TheWallsSideAreasAreCalculatedLessTheDoorInTheFirst()
+        public void EachKindIsCalculatedByTheCalculatorsTheSoftwareDataNames()
         {
             CalculateTheStorey();
 
             // Compared as numbers: under Mono an enum value may stand for one of its aliases.
-            Assert.Equal(new[] { ComponentType.Zhu, ComponentType.Ban, ComponentType.Qiang, ComponentType.Qiang, ComponentType.Men }.Select(t => (int)t),
+            Assert.Equal(new[] { ComponentType.Zhu, ComponentType.Zhu, ComponentType.Liang, ComponentType.Ban, ComponentType.Qiang, ComponentType.Qiang,
+                    ComponentType.Qiang, ComponentType.Qiang, ComponentType.Men, ComponentType.Chuang, ComponentType.Chuang }.Select(t => (int)t),
                 created.Select(i => (int)i.ComponentType).OrderBy(t => t));
-            // Side areas in mm² (010), the door's face taken off (006, by the deduction rule of the
-            // software data); the rule lists the side areas, not the length.
-            Assert.Equal(6000.0 * 3000.0 - 900.0 * 2100.0, WallResult(0, "左侧面积"), 3);
-            Assert.Equal(6000.0 * 3000.0 - 900.0 * 2100.0, WallResult(0, "右侧面积"), 3);
-            Assert.Equal(6000.0, WallResult(0, "长度"), 6);
-            Assert.Equal(4000.0 * 3000.0, WallResult(1, "左侧面积"), 3);
+            // Every kind mapped has the quantities the software data lists for it to calculate.
+            Assert.All(created, i => Assert.NotEmpty(i.AnalysisStatus.PropertyItems.Where(p => p.WhoDecideFlag == WhoDecideFlag.Analysis)));
+
+            // The columns: 400 x 400 from 0 to 3000 (mm³, mm²).
+            Near(new[] { 400.0 * 400.0 * 3000.0, 400.0 * 400.0 * 3000.0 }, Results(ComponentType.Zhu, "体积"), 3);
+            Near(new[] { 4 * 400.0 * 3000.0, 4 * 400.0 * 3000.0 }, Results(ComponentType.Zhu, "侧面积"), 3);
+            // The walls, 200 thick and 3000 high: their side areas less the door (900 x 2100) in W1 and the
+            // two windows (1200 x 1500) in W2 (006, by the software data's deduction rule); their lengths,
+            // top faces and end faces whole.
+            var walls = new[] { 6000.0, 4000.0, 6000.0, 4000.0 };
+            var openings = new[] { 900.0 * 2100.0, 2 * 1200.0 * 1500.0, 0, 0 };
+            Near(walls.Select((l, w) => l * 3000.0 - openings[w]), Results(ComponentType.Qiang, "左侧面积"), 3);
+            Near(walls.Select((l, w) => l * 3000.0 - openings[w]), Results(ComponentType.Qiang, "右侧面积"), 3);
+            Near(walls, Results(ComponentType.Qiang, "长度"), 6);
+            Near(walls.Select(l => l * 200.0), Results(ComponentType.Qiang, "顶面积"), 3);
+            Near(walls.Select(l => 200.0 * 3000.0), Results(ComponentType.Qiang, "终点端面积"), 3);
+            // Wire-mesh faces are calculated where the project's parameter rules (from the software data's)
+            // ask for them; these ask for none.
+            Near(walls.Select(l => 0.0), Results(ComponentType.Qiang, "挂丝面"), 6);
         }
 
         [Fact]
@@ -144,7 +192,30 @@ namespace BriraLin.RAC.Calculation.Tests
             // The engine calculates the quota (not the bill): a rule that deducts in the bill only.
             CalculateTheStorey(rules => rules.DedRule.Items[2].RationRuleVal = 0);
 
-            Assert.Equal(6000.0 * 3000.0, WallResult(0, "左侧面积"), 3);
+            Assert.Equal(6000.0 * 3000.0, Results(ComponentType.Qiang, "左侧面积")[0], 3);
+        }
+
+        [Fact]
+        public void APileTableIsCalculatedByItsTableCalculators()
+        {
+            // The table window's new table: one pile table on the first storey, two piles of 10 x 0.4 x 0.4 m
+            // with a 12 m height (its parameter window writes the sizes into the table).
+            var models = Start();
+            var tables = models.CurrentModel.TableComponentManager;
+            var define = tables.CreateComponentDefine(models.CurrentModel.ProjLayerMgr.Layers[0].Id, ComponentType.ZhuangJi);
+            tables.AddComponentDefine(define);
+            var table = tables.CreateComponentInstance(define);
+            table.TableCount = 2;
+            tables.AddComponentInstance(table);
+            foreach (var size in new[] { Tuple.Create("LENGTH", 10.0), Tuple.Create("WIDTH", 0.4), Tuple.Create("THICKNESS", 0.4), Tuple.Create("HEIGHT", 12.0) })
+                table.AnalysisProperty[size.Item1] = new AnalysisProperty(size.Item1) { Value = size.Item2 };
+
+            var results = container.GetExportedValue<ITableCalculationManager>().CalculateTableInstance(table).ToDictionary(p => p.Name, p => p.Value);
+
+            // The pile's quantities as the software data lists them, each a volume (m³) of the count and sizes.
+            Assert.Equal(new[] { "SC", "SCf", "Sj", "U", "Vf" }, results.Keys.OrderBy(k => k, StringComparer.Ordinal));
+            Assert.Equal(2 * 10.0 * 0.4 * 0.4, results["SC"], 9);
+            Assert.Equal(2 * 10.0 * 0.4 * 12.0, results["Vf"], 9);
         }
     }
 }
