@@ -452,7 +452,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             outlines.Insert(0, outlineOriginal);
             // Every outline's Y extent is moved by -20 cm, converted to feet, before it is used
             // for filtering.
-            outlines.ForEach(outline => outline.SetRangeYExtend(outline.YExtend.Move(FeetUtils.MmTo(-200))));
+            outlines.ForEach(outline => outline.SetRangeYExtend(outline.YExtend.Move(FeetUtils.CMToFeet(-20))));
 
             if (BriraLinDevContext.GetSettingsByType<OpeningProtectionSettings>(options.ModelInstance.ComponentType).IsChecked)
             {
@@ -761,8 +761,9 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
         private void SetPrimaryElementPriority(IDictionary<ComponentType, IList<ModelInstance>> modelInstances)
         {
+            // 电梯最后计算   
             // Ordered, so the types keep the caller's order: the first type is calculated first.
-            modelInstances
+            modelInstances.Where(mi => mi.Key != ComponentType.ElevatorLift)
                 .AsParallel()
                 .AsOrdered()
                 .ToList()

@@ -23,6 +23,13 @@ namespace BriraLin.RvtWrapper.Core.Utilities
         double MmTo(double feet, int precision = 10);
 
         /// <summary>
+        /// 厘米转英尺
+        /// </summary>
+        /// <param name="cm">值</param>
+        /// <param name="precision">精度</param>
+        double CMToFeet(double cm, int precision = 10);
+
+        /// <summary>
         /// 英尺转米
         /// </summary>
         /// <param name="feet">值</param>

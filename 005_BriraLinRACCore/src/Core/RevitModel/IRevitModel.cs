@@ -280,5 +280,10 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model's category among the databases' models: its product type.
         /// </summary>
         int DbModelCategoryId { get; }
+
+        /// <summary>
+        /// The model's links of a family type parameter to the property an opening is deducted by.
+        /// </summary>
+        IList<LinkData> LinkData { get; }
     }
 }

@@ -6,6 +6,7 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.ApplicationServices;
 using BriraLin.RvtWrapper.Core;
+using BriraLin.RAC.Impl.DataBase;
 using BriraLin.RAC.Core.Core.FilterManager;
 using BriraLin.RAC.Impl.DataManager.FilterManager;
 using BriraLin.RAC.Core.Core.ComponentManager;
@@ -21,6 +22,7 @@ using BriraLin.RAC.Impl.DataManager.RuleManager;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Impl.DataManager.StructureSettingManager;
 using BriraLin.RAC.Core.Core.MeasureManager;
+using BriraLin.RAC.Impl.DataManager.MeasureManager;
 using BriraLin.RAC.Impl.UndoRedo;
 using BriraLin.RAC.Core.UndoRedo;
 using BriraLin.RAC.Core.Core.ModelCheckManager;
@@ -39,6 +41,8 @@ using BriraLin.RAC.Core.Core.ZhuangShiDefineManager;
 using BriraLin.RAC.Impl.DataManager.ZhuangShiDefineManager;
 using BriraLin.RAC.Core.DB.ModelMapping;
 using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.Core.ProductManager;
+using BriraLin.RAC.Core.Core.ConfigManager;
 
 namespace BriraLin.RAC.Impl.DataManager.RevitModel
 {
@@ -482,10 +486,27 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
    public RevitModel(IDocument doc)
    {
        ModelDoc = doc;
-       // Every document loads its links; the model manager then builds all managers (InitData).
+       // Only the active document, when not being restored, takes this branch: it writes parameter
+       // mapping, marks the model as newly added and creates fresh mapping data. InitData is not
+       // called here, so the managers stay null on this path.
+       if (doc.Equals(RaCApplication.RvtDocument) && !RaCApplication.IsRestore)
        {
+           ParameterMappingService.WriteParaMappingToSpecificModel(ModelDoc);
+
+           _isadd = true;
+           InitializeLinkRevitModels(doc);
+           ModelMappingData = DataBaseService.Instance.CreateAndSetModelMappingData();
+
+           //第一次实例化revitmodel的时候  如果模型中不存在设置参数则写入（只存在一次）
+           if (ParameterSetDocUtil.GetAllParameterSet(ModelDoc) == null) ParameterSetDocUtil.WritDefaultPropertySet(this);
+       }
+       else
+       {
+           // Every other document, such as a restored or non-active one, loads its links and then
+           // builds all managers from the data already stored.
            ModelDoc = doc;
            InitializeLinkRevitModels(doc);
+           InitData();
        }
    }
    #endregion
@@ -563,6 +584,28 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                return null;
            }
 
+           //  在执行IfcSetting时 如果 从ifc文件导入的 连接ifc在 草图文档中结束了其生命周期时，若仍然访问该LinkRevitModel将导致异常
+           //  此时 应将 其视为  未知连接！！   不再返回！！！
+           #region 解决 已经从"连接"删除仍然报错问题
+           if (linkinstance.GetLinkDocument().Title.Contains("IfcToProject"))
+           {
+               // For a link whose title holds "IfcToProject", it is treated as unknown only when
+               // the host holds exactly two link types and both are named after the IFC portal or
+               // structure view models. Any other count or name lets the link through.
+               IList<IElement> linkTypeElements = ModelDoc.GetAllElements().OfType<IRevitLinkType>().Cast<IElement>().ToList();
+               if (linkTypeElements.Count == 2)  // 文件中存在两个link类型，
+               {
+                   if ((linkTypeElements.ElementAt(0).Name == ImportIfcService.ifcPortalViewModel.ToString()
+                       || linkTypeElements.ElementAt(0).Name == ImportIfcService.ifcStructureViewModel.ToString())
+                       && (linkTypeElements.ElementAt(1).Name == ImportIfcService.ifcPortalViewModel.ToString()
+                       || linkTypeElements.ElementAt(1).Name == ImportIfcService.ifcStructureViewModel.ToString()))
+                   {
+                       return null;
+                   }
+               }
+           }
+           #endregion
+
            IDocument Doc = linkinstance.GetLinkDocument();
            ILinkRevitModel linkRevitModel = new LinkRevitModel(linkinstance, ModelDoc.GetElement(linkinstance.GetTypeId()) as IRevitLinkType);
            _linkRevitModels.Add(linkRevitModel);
@@ -610,9 +653,16 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
        // property managers come before the rule, layer and mapping managers, and category
        // visibility is read last once all of them exist.
        _statisticsFilterManager = new BriraLin.RAC.Impl.DataManager.FilterManager.StatisticsFilterManager(this);
-       // CalculateFilterManager starts only with a right of another product's access control, which
-       // grants none here (its constructor throws), so the model has no calculation filter.
-       _calculateFilterManager = null;
+       // CalculateFilterManager and ProjMeasureManager ask for their right when they are made; without
+       // it (the access control grants none unless told to) the model goes on without them.
+       try
+       {
+           _calculateFilterManager = new BriraLin.RAC.Impl.DataManager.FilterManager.CalculateFilterManager();
+       }
+       catch (ApplicationException)
+       {
+           _calculateFilterManager = null;
+       }
        GroupNumberManager = new GroupNumberManager(this);
 
        _modelcomponentManager = new ModelComponentManager(this);
@@ -636,17 +686,23 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
        _projInfoMgr = new ProjInfoValueManager(MefContainer.Container.GetExportedValue<IProjInfoManager>());
        _projLayerMgr = new ProjLayerManager(this); 
-       // ProjMeasureManager starts only with a measure right of another product's access control,
-       // which grants none here (its constructor throws), so the model has no measure manager.
-       _projMeasureMgr = null;
+       try
+       {
+           _projMeasureMgr = new ProjMeasureManager();
+       }
+       catch (ApplicationException)
+       {
+           _projMeasureMgr = null;
+       }
        _projParameterRuleMgr = new ProjParameterRuleManager();
        _projOutputRuleMgr = new ProjOutputRuleManager();
        _projLocalRuleMgr = new ProjLocalRuleManager();
        _projDeductionRuleMgr = new ProjDeductionRuleManager();
        _projStructureSetMgr = new ProjStructureSetManager(this);
 
-       // The mapping data starts empty; the project service loads it when the project opens.
-       _modelMappingData = new ModelMappingData();
+       // Here mapping data is read from the database. The constructor path for the active document
+       // creates it instead.
+       _modelMappingData = DataBaseService.Instance.GetModelMappingData();
        _layerOwnerMgr = new LayerOwnerManager();
 
        _componentTimeManager = new ComponentTimeManager();
@@ -782,6 +838,15 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
     public int DbModelCategoryId
     {
         get { return (int)ModelType; }
+    }
+
+    private readonly IList<LinkData> _linkData = new List<LinkData>();
+    /// <summary>
+    /// No family type parameter of the model is linked to a property yet.
+    /// </summary>
+    public IList<LinkData> LinkData
+    {
+        get { return _linkData; }
     }
 
    #endregion

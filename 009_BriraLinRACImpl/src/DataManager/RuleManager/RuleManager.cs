@@ -205,6 +205,22 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             _detailRule.Clear();
         }
 
+        /// <summary>
+        /// Returns the active model's link entry whose type-parameter property equals the
+        /// instance's own property, or that property when there is no such entry; either way the
+        /// value compares equal to the input.
+        /// </summary>
+        ComponentProperty GetOpeningDeductionComponentProperty(ModelInstance data)
+        {
+            var prop = _modelManager.GetActiveRevitModel().LinkData.Where(t => t.ComponentPropertyByTypeParameter == data.OpeningDeductionFamilyTypeProp).FirstOrDefault();
+            return prop == null ?  data.OpeningDeductionFamilyTypeProp : prop.ComponentPropertyByTypeParameter;
+        }
+        ComponentProperty GetWallOpeningDeductionComponentProperty(ModelInstance data)
+        {
+            var prop = _modelManager.GetActiveRevitModel().LinkData.Where(t => t.ComponentPropertyByTypeParameter == data.WallOpeningDeductionFamilyTypeProp).FirstOrDefault();
+            return prop == null ? data.WallOpeningDeductionFamilyTypeProp : prop.ComponentPropertyByTypeParameter;
+        }
+
         public object ContextUIExtension { get; set; }
 
         public string GetRuleContent(ClassInfo classInfo)

@@ -190,13 +190,43 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     LoadBuildingAreaCopyInfosWithLayers();
                     LoadAutoLayoutData();
                     LoadMethods();
-                    this.CommonIoService.LoadQdMethodTemplate(_dbOperator, AddQdMethodTemplate);
+                    // Each template loaded from the file gets its id initialised before it is
+                    // registered with the model.
+                    this.CommonIoService.LoadQdMethodTemplate(_dbOperator, delegate(QdMethodTemplate template)
+                    {
+                        ((QdMethodTemplate)template).InitId();
+                        AddQdMethodTemplate(template);
+                    });
                     this.CommonIoService.LoadQdMethodQdItem(_dbOperator, AddQdMethodQdItem);
                     this.CommonIoService.LoadQdMethodDeItem(_dbOperator, AddQdMethodDeItem);
                     this.CommonIoService.LoadQdMethodFeature(_dbOperator, AddQdMethodFeature);
                     this.CommonIoService.LoadDeMethodTemplate(_dbOperator, AddDeMethodTemplate);
                     this.CommonIoService.LoadDeMethodDeItem(_dbOperator, AddDeMethodDeItem);
 
+                    // PropType / JudgeCondition fix
+                    IList<QdMethodTemplate> qd = this._model.MethodTemplateManager.GetQdMethodTemplate(ComponentType.TableInstance);
+                    // Table-instance templates have their leading "ModelIndependentComponent&&"
+                    // condition rewritten to the instance-kind check that matches PropType. Any
+                    // PropType other than "ModelInstance" maps to "IsTableInstance".
+                    foreach (QdMethodTemplate template in qd)
+                    {
+                        // This replacement also drops the "&&". For example,
+                        // "ModelIndependentComponent&&X" becomes "IsModelInstanceX".
+                        string str = string.Equals(((MethodTemplateBase)template).PropType, "ModelInstance") 
+                            ? "IsModelInstance" : "IsTableInstance";
+                        ((MethodTemplateBase)template).JudgeCondition = ((MethodTemplateBase)template).JudgeCondition.Replace(
+                            "ModelIndependentComponent&&", str);
+                    }
+                    // The same rewrite is applied to table-instance DE templates.
+                    IList<DeMethodTemplate> de = this._model.MethodTemplateManager.GetDeMethodTemplate(ComponentType.TableInstance);
+                    foreach (DeMethodTemplate template2 in de)
+                    {
+                        string str2 = string.Equals(((MethodTemplateBase)template2).PropType, "ModelInstance") 
+                            ? "IsModelInstance" : "IsTableInstance";
+                        ((MethodTemplateBase)template2).JudgeCondition = ((MethodTemplateBase)template2).JudgeCondition.Replace(
+                            "ModelIndependentComponent&&", str2);
+                    }
+                    // This runs after the template rewrite, so it is the last thing loaded.
                     LoadZhuangShiDefine();
                     return true;
                 }

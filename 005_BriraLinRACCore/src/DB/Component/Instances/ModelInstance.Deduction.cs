@@ -20,6 +20,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         private readonly List<ModelInstance> m_deductInstances = new List<ModelInstance>();
 
         /// <summary>
+        /// The property of the instance's family type that an opening in it is deducted by, and the one
+        /// an opening in a wall is deducted by.
+        /// </summary>
+        public Property.ComponentProperty OpeningDeductionFamilyTypeProp { get; set; }
+
+        public Property.ComponentProperty WallOpeningDeductionFamilyTypeProp { get; set; }
+
+        /// <summary>
         /// The parts (faces) prepared to be deducted from the instance.
         /// </summary>
         public List<ModelInstance> DeductInstances

@@ -696,5 +696,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
         GR,
         PillarBar,
+
+        // The method templates of table instances (表格构件) are kept under no component class, and the
+        // calculation's elevators (电梯) are none of this product's: both have the value of no type.
+        TableInstance = Null,
+        ElevatorLift = Null,
     }
 }

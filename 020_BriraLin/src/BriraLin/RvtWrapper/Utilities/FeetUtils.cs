@@ -30,6 +30,11 @@ namespace BriraLin.RvtWrapper.Utilities
             return Math.Round(value, digits, MidpointRounding.AwayFromZero);
         }
 
+        public double CMToFeet(double cm, int digits = 10)
+        {
+            return MmTo(cm * 10, digits);
+        }
+
         public double ToMeter(double feet , int digits = 7)
         {
             // The default of 7 digits keeps metre results at sub-micron precision, e.g. 10 ft

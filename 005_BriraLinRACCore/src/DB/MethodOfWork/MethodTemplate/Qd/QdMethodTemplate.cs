@@ -31,6 +31,20 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
         {
         }
 
+        private static int _lastInitId;
+
+        /// <summary>
+        /// Gives a template read without an id (the project file keeps none) an id of its own among the
+        /// templates offered to pick from; a template with an id keeps it.
+        /// </summary>
+        public void InitId()
+        {
+            if (Id == 0)
+            {
+                Id = System.Threading.Interlocked.Increment(ref _lastInitId);
+            }
+        }
+
         /// <summary>
         /// A copy of another template (the method screens duplicate and import templates so); the id list is a
         /// list of its own.
