@@ -4,6 +4,9 @@ using System.IO;
 using System.Linq;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.DB.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Rules;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Impl.CalculateEngine;
@@ -98,6 +101,29 @@ namespace BriraLin.RAC.Impl.Tests
 
             Assert.Equal(new[] { door }, meeting);
             Assert.Empty(_manager.CurrentModel.IntersectComponentManager.GetIntersectComponents(walls[1], ComponentType.Men));
+        }
+
+        /// <summary>
+        /// What the engine asks when a calculator takes a parameter rule: the project model's own
+        /// parameter rule manager gives the project's bill rule of a calculation rule of the type
+        /// that sets the parameter.
+        /// </summary>
+        [Fact]
+        public void TheProjectsParameterRuleOfACalculationRuleOfTheTypeIsFound()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var wallRule = new ParameterRule();
+            wallRule.Items[7] = new ParameterRuleItem { Id = 7, QtyCode = "Gsw" };
+            MefContainer.Container.GetExportedValue<IRuleManager>().PrmRule[ComponentType.Qiang] = wallRule;
+            var projectRules = _manager.CurrentModel.ProjParameterRuleMgr;
+            var projectRule = new ProjectParameterRuleItem { Id = 7, Parameter = 2.5 };
+            projectRules.QdParameterRules.Add(projectRule);
+
+            Assert.Same(projectRule, projectRules.GetParameterRuleItem(ComponentType.Qiang, "Gsw", true));
+            Assert.Null(projectRules.GetParameterRuleItem(ComponentType.Qiang, "Gsw", false));
+            Assert.Null(projectRules.GetParameterRuleItem(ComponentType.Qiang, "Hsw", true));
+            Assert.Null(projectRules.GetParameterRuleItem(ComponentType.Liang, "Gsw", true));
         }
     }
 }

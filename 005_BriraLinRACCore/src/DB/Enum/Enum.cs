@@ -22,6 +22,8 @@ namespace BriraLin.RAC.Core.DB.Enum
         QD = Mode_Qd,
         Bill = Mode_Qd,
         清单 = Mode_Qd,
+        // The bill's rules as the project parameter rules name them (造价, cost).
+        ZAO = Mode_Qd,
         Kc = Mode_Kc,
         KC = Mode_Kc,
         KanCha = Mode_Kc,

@@ -11,6 +11,7 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System;
 using BriraLin.RAC.Core.DB.Rules;
+using BriraLin.Framework;
 
 namespace BriraLin.RAC.Impl.DataManager.RuleManager
 {
@@ -64,12 +65,23 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
     internal ProjParameterRuleManager()
     {
+      // The model makes its own manager: the rule managers it imports come from the add-in's container.
+      MefContainer.Container.ComposeParts(this);
     }
 
     public IList<ProjectParameterRuleItem> GetParameterRule(bool release)
     {
-      // release true is the bill (Qd) list, false the quota (De) list.
-      return release ? this.QdParameterRules : this.DeParameterRules;
+      // release true is the bill (ZAO) list and false the quota (DE) list; any other mode gets a new
+      // empty list on each call, so additions to it are lost.
+      switch (release ? Mode.ZAO : Mode.DE)
+      {
+        case Mode.DE:
+          return this.DeParameterRules;
+        case Mode.ZAO:
+          return this.QdParameterRules;
+        default:
+          return (IList<ProjectParameterRuleItem>) new List<ProjectParameterRuleItem>();
+      }
     }
 
     public IList<ProjectParameterRuleItem> DeParameterRules
