@@ -149,7 +149,7 @@ protected bool IsNotIntersectedOnPlane(ModelInstance first, ModelInstance second
 
 {
 
-return !this.Intersect.GetIntersects(first.Document, first).Contains(second);
+return !this.Intersect.IsIntersect(first, second);
 
 }
 
@@ -413,6 +413,11 @@ return face.GetEdgesAsCurveLoops().SelectMany(loop => loop).ToList();
 public IrregularInformation GetModelCheckResult(IList<ModelInstance> instances, IModelCheckOption option, string checkDocument)
 
 {
+
+// The manager is put into check mode before grouping and is not reset here.
+this.RevitModelManager.IsCheckModel = true;
+
+
 
 var strModelList = new List<ModelInstance>();
 

@@ -66,5 +66,10 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model-wide parameters of the current model (its project info values), by name.
         /// </summary>
         IDictionary<string, object> ModelParams { get; }
+
+        /// <summary>
+        /// Whether the models are being checked (the model check sets it when it starts).
+        /// </summary>
+        bool IsCheckModel { get; set; }
     }
 }

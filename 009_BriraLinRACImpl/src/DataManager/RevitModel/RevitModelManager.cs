@@ -111,6 +111,8 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
         public System.Xml.Linq.XElement CompGroupOutput { get; set; }
 
+        public bool IsCheckModel { get; set; }
+
         /// <summary>
         /// The active model's project info values by name; empty without an active model.
         /// </summary>

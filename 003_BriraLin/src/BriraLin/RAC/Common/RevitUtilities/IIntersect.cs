@@ -66,6 +66,11 @@ namespace BriraLin.RAC.Common.RevitUtilities {
         /// 获取与模型相交的一个模型
         /// </summary>
         ModelInstance GetIntersectOne<T>(IDocument document, ModelInstance model) where T:IElement;
+
+        /// <summary>
+        /// 两个模型是否相交
+        /// </summary>
+        bool IsIntersect(ModelInstance first, ModelInstance second);
         #endregion
     }
 }

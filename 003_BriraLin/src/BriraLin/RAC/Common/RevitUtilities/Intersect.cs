@@ -222,5 +222,13 @@ namespace BriraLin.RAC.Common.RevitUtilities
         {
             return GetIntersectsEnumerable<T>(doc, ins).FirstOrDefault();
         }
+
+        /// <summary>
+        /// Whether the second component is among those meeting the first in the first's document.
+        /// </summary>
+        public bool IsIntersect(ModelInstance first, ModelInstance second)
+        {
+            return GetIntersectsEnumerable(first.Document, first).Contains(second);
+        }
     }
 }
