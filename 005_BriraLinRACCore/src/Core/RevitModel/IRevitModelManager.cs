@@ -80,5 +80,10 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// </summary>
         BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord ProOutputFlexData { get; }
         IList<object> ProOutputFlexDataCol { get; }
+
+        /// <summary>
+        /// Whether the models are being checked (the model check sets it when it starts).
+        /// </summary>
+        bool IsCheckModel { get; set; }
     }
 }
