@@ -139,6 +139,35 @@ namespace Autodesk.Revit.DB
                     room.get_Parameter(BuiltInParameter.ROOM_NUMBER).Init((string)x.Attribute("number") ?? "");
                     room.get_Parameter(BuiltInParameter.ROOM_UPPER_OFFSET).Init(r.L(x, "height"));
                     e = room; break;
+                case "stairs":
+                    var st = new Stairs(d) { BaseElevation = baseZ + r.L(x, "baseOffset") };
+                    st.levelId = level;
+                    st.Height = (x.Attribute("topLevel") != null ? ((d.GetElement(r.Ref(x, "topLevel")) as Level)?.Elevation ?? 0) + r.L(x, "topOffset") : st.BaseElevation + r.L(x, "height")) - st.BaseElevation;
+                    st.DesiredRisersNumber = x.Attribute("risers") != null ? int.Parse((string)x.Attribute("risers"), Inv) : Math.Max(1, (int)Math.Round(st.Height * 304.8 / 175));  // risers of about 175 mm
+                    st.ActualTreadDepth = r.L(x, "treadDepth");
+                    foreach (var m in x.Elements())
+                    {
+                        Element part = null;
+                        if (m.Name.LocalName == "run")
+                        {
+                            var line = (Line)r.Path(m, 0);
+                            var run = new StairsRun(d, st.Id) { BaseElevation = r.L(m, "base"), TopElevation = r.L(m, "top"), ActualRunWidth = r.L(m, "width") };
+                            run.path = CurveLoop.Create(new List<Curve> { line });
+                            run.boundary = CurveLoop.CreateViaThicken(line, run.ActualRunWidth, XYZ.BasisZ);
+                            part = run;
+                        }
+                        else if (m.Name.LocalName == "landing")
+                        {
+                            var landing = new StairsLanding(d, st.Id) { BaseElevation = r.L(m, "base"), Thickness = r.L(m, "thickness") };
+                            landing.boundary = m.Elements("loop").Select(l => r.Loop(l, 0)).FirstOrDefault();
+                            part = landing;
+                        }
+                        if (part == null) continue;
+                        part.levelId = level;
+                        if (m.Attribute("mark") != null) part.get_Parameter(BuiltInParameter.ALL_MODEL_MARK).Init((string)m.Attribute("mark"));
+                        r.Params(m, part);
+                    }
+                    e = st; break;
                 case "view":
                     var vt = (ViewType)Enum.Parse(typeof(ViewType), (string)x.Attribute("type") ?? "FloorPlan");
                     e = vt == ViewType.ThreeD ? (Element)new View3D(d) : new ViewPlan(d, vt, level);
@@ -187,6 +216,15 @@ namespace Autodesk.Revit.DB
                     case Room rm:
                         x = new XElement("room", new XAttribute("level", K(rm.LevelId) ?? ""), new XAttribute("number", rm.Number ?? ""),
                             new XAttribute("height", L(rm.D(BuiltInParameter.ROOM_UPPER_OFFSET))), rm.boundary.Select(Loop));
+                        break;
+                    case Stairs st:
+                        x = new XElement("stairs", new XAttribute("level", K(st.LevelId) ?? ""),
+                            new XAttribute("baseOffset", L(st.BaseElevation - ((doc.GetElement(st.LevelId) as Level)?.Elevation ?? 0))), new XAttribute("height", L(st.Height)),
+                            new XAttribute("risers", st.DesiredRisersNumber.ToString(Inv)), new XAttribute("treadDepth", L(st.ActualTreadDepth)),
+                            doc.Elements.OfType<StairsRun>().Where(p => p.stairs == st.Id && p.path != null).Select(p => new XElement("run", Path(p.path.First()),
+                                new XAttribute("width", L(p.ActualRunWidth)), new XAttribute("base", L(p.BaseElevation)), new XAttribute("top", L(p.TopElevation)))),
+                            doc.Elements.OfType<StairsLanding>().Where(p => p.stairs == st.Id && p.boundary != null).Select(p => new XElement("landing",
+                                new XAttribute("base", L(p.BaseElevation)), new XAttribute("thickness", L(p.Thickness)), Loop(p.boundary))));
                         break;
                     case FamilyInstance fi when fi.Symbol != null:
                         var cat = (BuiltInCategory)fi.Category.Id.IntegerValue;

@@ -172,6 +172,13 @@ namespace Autodesk.Revit.DB.Architecture
         public ICollection<ElementId> GetStairsLandings() => Document.Elements.OfType<StairsLanding>().Where(r => r.stairs == Id).Select(r => r.Id).ToList();
         public ICollection<ElementId> GetStairsSupports() => new List<ElementId>();
         public ICollection<ElementId> GetAssociatedRailings() => new List<ElementId>();
+        /// <summary>The stair's solid: its runs' and landings' joined (when they are all box-shaped; else none of its own).</summary>
+        internal override Solid BuildSolid()
+        {
+            var parts = Document.Elements.Where(e => (e as StairsRun)?.stairs == Id || (e as StairsLanding)?.stairs == Id).Select(e => e.BuildSolid()).Where(p => p != null).ToList();
+            if (parts.Count == 0 || parts.Any(p => !p.IsBoxShaped)) return null;
+            return parts.Skip(1).Aggregate(parts[0], (a, b) => BooleanOperationsUtils.ExecuteBooleanOperation(a, b, BooleanOperationsType.Union));
+        }
     }
 
     public class StairsType : ElementType { internal StairsType(Document d) : base(d, BuiltInCategory.OST_Stairs) { } }
@@ -200,6 +207,31 @@ namespace Autodesk.Revit.DB.Architecture
         public IList<ElementId> GetLeftSupports() => new List<ElementId>();
         public IList<ElementId> GetRightSupports() => new List<ElementId>();
         public Reference GetNumberSystemReference(StairsNumberSystemReferenceOption referenceOption) => new Reference(this);
+        /// <summary>
+        /// The run's steps stacked on its base (above the stair's base; flat underneath): its path from start to end divided into its treads, each
+        /// tread its run's width across the path and standing one riser higher than the one before; the last riser rises to
+        /// the run's top. Steps along the axes are boxes (so the run is box-shaped).
+        /// </summary>
+        internal override Solid BuildSolid()
+        {
+            var line = path?.FirstOrDefault();
+            int treads = ActualTreadsNumber;
+            if (line == null || treads < 1 || ActualRunWidth <= 0 || Height <= 0) return null;
+            XYZ a = line.GetEndPoint(0), b = line.GetEndPoint(1);
+            var along = new XYZ(b.X - a.X, b.Y - a.Y, 0);
+            double depth = along.GetLength() / treads, rise = Height / ActualRisersNumber;
+            var dir = along.Normalize(); var side = XYZ.BasisZ.CrossProduct(dir).Multiply(ActualRunWidth / 2);
+            Solid run = null;
+            for (int i = 0; i < treads; i++)
+            {
+                var p0 = new XYZ(a.X, a.Y, (GetStairs()?.BaseElevation ?? 0) + BaseElevation).Add(dir.Multiply(i * depth)); var p1 = p0.Add(dir.Multiply(depth));
+                var pts = new[] { p0.Subtract(side), p1.Subtract(side), p1.Add(side), p0.Add(side) };
+                var step = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { CurveLoop.Create(Enumerable.Range(0, 4).Select(k => (Curve)Line.CreateBound(pts[k], pts[(k + 1) % 4])).ToList()) },
+                    XYZ.BasisZ, (i + 1) * rise);
+                run = run == null ? step : run.IsBoxShaped && step.IsBoxShaped ? BooleanOperationsUtils.ExecuteBooleanOperation(run, step, BooleanOperationsType.Union) : run;
+            }
+            return run;
+        }
     }
 
     public class StairsLanding : Element
@@ -214,6 +246,14 @@ namespace Autodesk.Revit.DB.Architecture
         public CurveLoop GetFootprintBoundary() => boundary ?? new CurveLoop();
         public CurveLoop GetStairsPath() => path ?? new CurveLoop();
         public IList<ElementId> GetAllSupports() => new List<ElementId>();
+        /// <summary>The landing's boundary at its top (its base elevation above the stair's base), extruded down by its thickness.</summary>
+        internal override Solid BuildSolid()
+        {
+            if (boundary == null || boundary.NumberOfCurves() < 3 || Thickness <= 0) return null;
+            var z = (GetStairs()?.BaseElevation ?? 0) + BaseElevation;
+            var top = CurveLoop.CreateViaTransform(boundary, Transform.CreateTranslation(new XYZ(0, 0, z - boundary.curves[0].GetEndPoint(0).Z)));
+            return GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { top }, -XYZ.BasisZ, Thickness);
+        }
     }
 
     public class GutterType : HostedSweepType { internal GutterType(Document d) : base(d, BuiltInCategory.OST_Gutter) { } }

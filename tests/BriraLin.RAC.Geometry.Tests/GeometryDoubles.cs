@@ -121,7 +121,8 @@ namespace BriraLin.RAC.Geometry.Tests
                 edges.Add(edge.Object);
             }
             var edgeArray = new Mock<IEdgeArray>();
-            edgeArray.Setup(e => e.GetEnumerator()).Returns(() => ((IEnumerable)edges).GetEnumerator());
+            edgeArray.Setup(e => e.GetEnumerator()).Returns(() => edges.GetEnumerator());
+            edgeArray.As<IEnumerable>().Setup(e => e.GetEnumerator()).Returns(() => ((IEnumerable)edges).GetEnumerator());
             var solid = new Mock<ISolid>();
             solid.Setup(s => s.Faces).Returns(faceArray.Object);
             solid.Setup(s => s.Edges).Returns(edgeArray.Object);

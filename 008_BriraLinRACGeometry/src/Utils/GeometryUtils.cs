@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RvtWrapper.Core.DB;
 
@@ -77,6 +78,30 @@ namespace BriraLin.RAC.Geometry
                     CollectSolids(instance.GetInstanceGeometry(), solids);
                 }
             }
+        }
+
+        /// <summary>
+        /// 点是否与点集中的某点重合（距离不超过容差）。
+        /// </summary>
+        public static bool PointIsInPoints(XYZ point, IList<XYZ> points, double tolerance)
+        {
+            return point != null && points != null && points.Any(p => p.DistanceTo(point) <= tolerance);
+        }
+
+        /// <summary>
+        /// 实体在平面之下（平面法线背面一侧）的部分；没有这样的部分时为null。
+        /// </summary>
+        public static ISolid SolidCutDownByPlane(ISolid solid, IPlane plane)
+        {
+            return SolidOperationUtils.CutByPlane(solid, GeometryServices.CreationApplication.NewPlane(plane.Normal.Negate(), plane.Origin));
+        }
+
+        /// <summary>
+        /// 实体主体（最大的连通部分）的体积。
+        /// </summary>
+        public static double SolidBodyVolume(ISolid solid)
+        {
+            return solid == null ? 0.0 : GeometryServices.SolidUtils.SplitVolumes(solid).Select(s => s.Volume).DefaultIfEmpty(0.0).Max();
         }
     }
 }

@@ -1,12 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 
 namespace BriraLin.RvtWrapper.Core.DB
 {
 	/// <summary>
 	/// Indexed collection of edges, such as one loop on a face.
 	/// </summary>
-	public interface IEdgeArray : IAPIObject, IDisposable, IEnumerable
+	public interface IEdgeArray : IAPIObject, IDisposable, IEnumerable<IEdge>
 	{
 		bool IsEmpty { get; }
 		int Size { get; }

@@ -34,5 +34,37 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// </summary>
 		IMesh Triangulate(double p0);
 		bool IsEqual(IFace p0);
+		/// <summary>
+		/// How the face is turned: up, down, upright (an elevation face) or inclined (along a stair's index).
+		/// </summary>
+		FaceDirectionType FaceDirectionType { get; }
+		/// <summary>
+		/// 1 for a face turned up, -1 for one turned down, 0 for an upright or inclined one.
+		/// </summary>
+		int FaceRole { get; }
+		/// <summary>
+		/// The start and end points of the first edge of the outer loop.
+		/// </summary>
+		XYZ point1 { get; }
+		XYZ point2 { get; }
+		/// <summary>
+		/// The corners of the outer loop, in its order.
+		/// </summary>
+		IList<XYZ> PointList { get; }
+		/// <summary>
+		/// The unit normal at the middle of the face's parameter box.
+		/// </summary>
+		XYZ NormalPoint { get; }
+	}
+
+	/// <summary>
+	/// How a face is turned.
+	/// </summary>
+	public enum FaceDirectionType
+	{
+		Up,
+		Down,
+		ElevationDirection,
+		IndexDirction
 	}
 }

@@ -16,5 +16,10 @@ namespace BriraLin.RvtWrapper.Core.Utilities
 		/// Splits a volume solid into multiple solids of volume.
 		/// </summary>
 		IList<ISolid> SplitVolumes ( ISolid solid );
+
+		/// <summary>
+		/// A copy of the solid moved (and turned) by the transform.
+		/// </summary>
+		ISolid CreateTransformed ( ISolid solid, ITransform transform );
 	}
 }

@@ -22,5 +22,11 @@ namespace BriraLin.RAC.Geometry.Core.LiangGeometries
         /// 获取梁端头关联的所有板的集合
         /// </summary>
         IList<ISolid> GetAllBanHdSolid(bool isYiFu);
+        /// <summary>
+        /// 梁底、梁顶标高（内部单位）和梁的类型名。
+        /// </summary>
+        double BottomBeam { get; }
+        double TopBeam { get; }
+        string FamilyTypeName { get; }
     }
 }

@@ -41,6 +41,42 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
         }
 
         /// <summary>
+        /// 梁底标高：原始实体的最低点（没有实体时为0）。
+        /// </summary>
+        public double BottomBeam
+        {
+            get
+            {
+                var solid = GetOriginalSolid();
+                return solid == null ? 0.0 : solid.GetBoundingBox().Min.Z;
+            }
+        }
+
+        /// <summary>
+        /// 梁顶标高：原始实体的最高点（没有实体时为0）。
+        /// </summary>
+        public double TopBeam
+        {
+            get
+            {
+                var solid = GetOriginalSolid();
+                return solid == null ? 0.0 : solid.GetBoundingBox().Max.Z;
+            }
+        }
+
+        /// <summary>
+        /// 梁的类型名；图元没有类型时为null。
+        /// </summary>
+        public string FamilyTypeName
+        {
+            get
+            {
+                var type = Instance == null || Document == null ? null : Document.GetElement(Instance.GetTypeId());
+                return type == null ? null : type.Name;
+            }
+        }
+
+        /// <summary>
         /// 梁的面：法线与中心线方向近于平行的是端面（按面心离起点还是终点近分为始端、末端），
         /// 法线水平的是侧面（按在中心线左侧还是右侧分），其余按法线朝上朝下分为顶面、底面。
         /// </summary>

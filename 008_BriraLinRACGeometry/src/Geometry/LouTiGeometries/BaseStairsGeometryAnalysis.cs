@@ -32,7 +32,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         {
             get
             {
-                return _stairs.PropertyManager;
+                return StairsModel.ComponentPropertyMgr;
             }
         }
 
@@ -40,14 +40,14 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         {
             get
             {
-                return _stairs.IntersectComponentManager;
+                return StairsModel.IntersectComponentManager;
             }
         }
         protected IModelComponentManager ModelComponentManager
         {
             get
             {
-                return _stairs.ModelComponentManager;
+                return StairsModel.ModelComponentManager;
             }
         }
 
@@ -157,9 +157,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         /// </summary>
         protected IList<ModelInstance> GetStairIntersectBeams(ModelInstance c)
         {
-            var intersectInstances = IntersectComponentManager.GetIntersectedInstances(c);
+            var intersectInstances = IntersectComponentManager.GetIntersectComponents(c);
             const BuiltInCategory bic = BuiltInCategory.OST_StructuralFraming;
-            var beams = intersectInstances.Where(instance => instance.Category.BuiltInCategory == bic).ToList();
+            var beams = intersectInstances.Where(instance => instance.Instance.Category.BuiltInCategory == bic).ToList();
             return beams;
         }
 
@@ -174,9 +174,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             // duplicate faces found here.
             RemoveDuplicateBeams(c, out duplicateFaces);
             var solid = AnalysisOverlapBeamsSolid(c, d, e, duplicateFaces);
-            var geometry = new StairsBeamGeometry(e.GetElement)
+            var geometry = new StairsBeamGeometry(e.Instance)
             {
-                Solid = solid
+                StairsBeamsVolumeSolid = solid
             };
             return geometry;
         }

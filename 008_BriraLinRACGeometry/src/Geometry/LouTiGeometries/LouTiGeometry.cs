@@ -7,7 +7,11 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies;
+using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries;
+using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsLandingGeometries;
+using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsRunGeometries;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Architecture;
 
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 {
@@ -73,6 +77,58 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             private set { _monolithicFace = value; }
         }
 
+
+        /// <summary>
+        /// 分析楼梯：原始实体，及楼梯图元的梯段和休息平台（各自分析其面，再合并为楼梯的梯段、平台几何）。
+        /// 不是楼梯图元时只有原始实体。
+        /// </summary>
+        public override void AnalysisGeometryItself()
+        {
+            base.AnalysisGeometryItself();
+            var stairs = Instance as IStairs;
+            if (stairs == null)
+            {
+                return;
+            }
+            var runs = new List<NormalRunGeometry>();
+            foreach (var run in stairs.GetStairsRuns().Select(id => Document.GetElement(id)).OfType<IStairsRun>())
+            {
+                var path = run.GetStairsPath().FirstOrDefault();
+                var solids = GeometryUtils.GetSolids(run);
+                if (path == null || solids.Count == 0)
+                {
+                    continue;
+                }
+                var climb = path.GetEndPoint(1) - path.GetEndPoint(0);
+                var geometry = new NormalRunGeometry(solids.UnionSolids(), new XYZ(climb.X, climb.Y, 0.0));
+                geometry.AnalysisStairsRun();
+                runs.Add(geometry);
+            }
+            var runsGeometry = new StairsRunGeometries
+            {
+                StairsRunsBottomFaces = runs.SelectMany(r => r.RunBottomFaces).ToList(),
+                StairsRunsSideFaces = runs.SelectMany(r => r.RunSideFaces).ToList(),
+                StairsRunsRiserFaces = runs.SelectMany(r => r.RunRiserFaces).ToList()
+            };
+            runsGeometry.MergeStairsRunGeometries(runs, GeometryServices.BooleanOperationsUtils);
+            StairsRunsGeometry = runsGeometry;
+
+            var landings = new List<StairsLandingGeometry>();
+            foreach (var landing in stairs.GetStairsLandings().Select(id => Document.GetElement(id)).OfType<IStairsLanding>())
+            {
+                var solids = GeometryUtils.GetSolids(landing);
+                if (solids.Count == 0)
+                {
+                    continue;
+                }
+                var geometry = new StairsLandingGeometry(solids.UnionSolids(), landing.Thickness);
+                geometry.AnalysisStairsLanding(solids.Select(solid => new StairsMemberInfo(solid)).ToList());
+                landings.Add(geometry);
+            }
+            var landingsGeometry = new StairsLandingGeometries();
+            landingsGeometry.MergeStairsLandingGeometries(landings);
+            StairsLandingsGeometry = landingsGeometry;
+        }
 
         /// <summary>
         /// 合并楼梯所有子构件的实体，得到楼梯的原始实体。

@@ -59,6 +59,48 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         }
 
         /// <summary>
+        /// The (integer) ids of the stair's landings and of its runs.
+        /// </summary>
+        internal static IList<int> GetLandingIds(this IStairs stairs)
+        {
+            return stairs.GetStairsLandings().Select(id => id.IntegerValue).ToList();
+        }
+
+        internal static IList<int> GetRunIds(this IStairs stairs)
+        {
+            return stairs.GetStairsRuns().Select(id => id.IntegerValue).ToList();
+        }
+
+        /// <summary>
+        /// The numbers of the stair's treads (1 to its tread count; a tread is no element of its own).
+        /// </summary>
+        internal static IList<int> GetTreadIds(this IStairs stairs)
+        {
+            return Enumerable.Range(1, stairs.ActualTreadsNumber).ToList();
+        }
+
+        internal static StairsRunStyle GetStairsRuntType(this IStairsRun run)
+        {
+            return run.StairsRunStyle;
+        }
+
+        /// <summary>
+        /// The depth of the run's treads (its stair's).
+        /// </summary>
+        internal static double GetTreadDepth(this IStairsRun run)
+        {
+            return run.GetStairs().ActualTreadDepth;
+        }
+
+        /// <summary>
+        /// A copy of the solid moved by the transform.
+        /// </summary>
+        internal static ISolid TransformTo(this ISolid solid, Transform transform)
+        {
+            return GeometryServices.SolidUtils.CreateTransformed(solid, transform.Value);
+        }
+
+        /// <summary>
         /// A landing's length across the stair: the longer side of its footprint's plan box.
         /// </summary>
         internal static double CrossLength(this IStairsLanding landing)

@@ -7,6 +7,8 @@ using BriraLin.RvtWrapper.Core.DB.Architecture;
 using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries;
+using EBuiltInCategory = BriraLin.RvtWrapper.Core.DB.BuiltInCategory;
+using EStairsRuntType = BriraLin.RvtWrapper.Core.DB.Architecture.StairsRunStyle;
 
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 {
@@ -38,9 +40,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         {
             // Only the first sub-component element is analysed. Anything that is not a stair
             // element leaves every property at its default.
-            var document = this.Document;
-            var geoEle = document.GetElement(this.Instance.Id);
-            if (geoEle == null || geoEle.Category == null || geoEle.Category.BuiltInCategory != BuiltInCategory.OST_Stairs)
+            var document = this._RevitRep.Document;
+            var geoEle = document.GetElement(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
+            if (geoEle == null || geoEle.Category == null || geoEle.Category.BuiltInCategory != EBuiltInCategory.OST_Stairs)
             {
                 return;
             }
@@ -66,7 +68,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             this.TopFaces = new List<IFace>();
             // Only top-level solids are scanned here. Geometry nested in instances is not
             // expanded.
-            var geoet = elem.get_Geometry(GeometryServices.CreationApplication.NewOptions());
+            var geoet = elem.get_Geometry(this._Options);
             foreach (IGeometryObject geoObj in geoet)
             {
                 if (geoObj is ISolid)
@@ -87,7 +89,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             var stair = elem as IStairs;
 
             // Converts the run width to millimetres through MM_UNIT.
-            return (stair.FirstRun()?.ActualRunWidth ?? 0) * GeometryUtils.Feet2MilliMeter;
+            return stair.FirstRun().ActualRunWidth * MeasureUtils.MM_UNIT;
         }
 
         private void SetStairsHeight(IElement elem)
@@ -98,7 +100,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
                 return;
             }
             // Stays 0 when the element is not an IStairs.
-            this.Height = stair.Height * GeometryUtils.Feet2MilliMeter;
+            this.Height = stair.Height * MeasureUtils.MM_UNIT;
         }
 
         private void SetStairsLandingThickness(IElement c)
@@ -109,20 +111,20 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         private double SetStairsLandingThickness()
         {
 
-            var document = this.Document;
+            var document = this._RevitRep.Document;
             // The same first sub-component id is re-resolved as a stairs object in every helper
             // below.
-            var stair = document.GetElement(this.Instance.Id) as IStairs;
+            var stair = document.GetStairsById(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
             if (stair == null)
             {
                 return 0;
             }
-            var landingIds = stair.GetStairsLandings();
+            var landingIds = stair.GetLandingIds();
             if (landingIds != null && landingIds.Count > 0)
             {
                 // Only the first landing is used, and its Width is taken as the slab thickness.
-                var item = (document.GetElement(landingIds.FirstOrDefault()) as IStairsLanding);
-                return item.Thickness * GeometryUtils.Feet2MilliMeter;
+                var item = document.AllStairsLangding.Where(key => key.Key == landingIds.FirstOrDefault()).FirstOrDefault().Value;
+                return item.Width * MeasureUtils.MM_UNIT;
             }
             else
             {
@@ -146,7 +148,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         private void SetStairsSideFaces(IElement c)
         {
             this.SideFaces = new List<IFace>();
-            var geoet = c.get_Geometry(GeometryServices.CreationApplication.NewOptions());
+            var geoet = c.get_Geometry(this._Options);
 
             foreach (IGeometryObject geoObj in geoet)
             {
@@ -165,7 +167,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         private void SetStairsDownFaces(IElement c)
         {
             this.BottomFaces = new List<IFace>();
-            var geoet = this.Document.GetElement(c.Id).get_Geometry(GeometryServices.CreationApplication.NewOptions());
+            var geoet = this._RevitRep.Document.GetElement(c.Id).get_Geometry(this._Options);
             List<IGeometryObject> curves = new List<IGeometryObject>();
             curves.AddRange(geoet);
 
@@ -200,18 +202,18 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         /// </summary>
         private IList<IFace> SetStairsDownFaces(IList<IFace> c)
         {
-            var stair = this.Document.GetElement(this.Instance.Id) as IStairs;
+            var stair = this._RevitRep.Document.GetStairsById(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
             if (stair == null)
             {
                 return new List<IFace>();
             }
-            var landingIds = stair.GetStairsLandings();
+            var landingIds = stair.GetLandingIds();
             if (landingIds == null || landingIds.Count <= 0)
             {
                 return new List<IFace>();
             }
-            var documents = this.Document;
-            var item = (documents.GetElement(landingIds.FirstOrDefault()) as IStairsLanding);
+            var documents = this._RevitRep.Document;
+            var item = documents.AllStairsLangding.Where(key => key.Key == landingIds.FirstOrDefault()).FirstOrDefault().Value;
             // maxWdith is the widest face. minWidth ends as the largest width that is not exactly
             // equal to it, or 0 if every face has the maximum width.
             var maxWdith = c.Max(t => t.GetFaceMinWidth());
@@ -226,9 +228,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             });
             // Only straight and winder runs are counted. Exactly two such runs split the landing
             // cross length in half.
-            var theBottomLayerList = stair.GetStairsRuns().Select(runId => (this.Document.GetElement(runId) as IStairsRun)).
-                  Where(run => run.StairsRunStyle == StairsRunStyle.Straight || run.StairsRunStyle == StairsRunStyle.Winder).ToList();
-            var maxWrapWidth = item.CrossLength() * GeometryUtils.Feet2MilliMeter;
+            var theBottomLayerList = stair.GetRunIds().Select(runId => this._RevitRep.Document.GetStairsRunById(runId)).
+                  Where(run => run.GetStairsRuntType() == EStairsRuntType.Straight || run.GetStairsRuntType() == EStairsRuntType.Winder).ToList();
+            var maxWrapWidth = item.CrossLength * MeasureUtils.MM_UNIT;
             var value = 1;
             if (theBottomLayerList.Count == 2)
             {
@@ -247,7 +249,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         private void SetStairsFrontFaces(IElement c)
         {
             this.FrontFaces = new List<IFace>();
-            var geoet = this.Document.GetElement(c.Id).get_Geometry(GeometryServices.CreationApplication.NewOptions());
+            var geoet = this._RevitRep.Document.GetElement(c.Id).get_Geometry(this._Options);
             List<IGeometryObject> curves = new List<IGeometryObject>();
             curves.AddRange(geoet);
 
@@ -319,7 +321,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             {
                 return 0.0;
             }
-            this.StandardLength = this.SideFaces.Select(t => t.GetFaceMinWidth()).FirstOrDefault() * GeometryUtils.Feet2MilliMeter;
+            this.StandardLength = this.SideFaces.Select(t => t.GetFaceMinWidth()).FirstOrDefault() * MeasureUtils.MM_UNIT;
             return this.StandardLength;
         }
 
@@ -334,16 +336,16 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             {
                 return 0.0;
             }
-            var document = this.Document;
-            var stair = document.GetElement(this.Instance.Id) as IStairs;
+            var document = this._RevitRep.Document;
+            var stair = document.GetStairsById(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
             // At least two treads and a non-zero StandardLength are required. Otherwise the value
             // is 0.
-            if (this.StandardLength == 0 || stair == null || stair.ActualTreadsNumber < 2)
+            if (this.StandardLength == 0 || stair == null || stair.GetTreadIds() == null || stair.GetTreadIds().Count < 2)
             {
                 return 0;
             }
             // For example, a RunWidth of 1200 with 10 treads gives 120.
-            return this.RunWidth / stair.ActualTreadsNumber;
+            return this.RunWidth / stair.GetTreadIds().Count;
         }
 
         private void SetStairsThreadHeight(IElement c)
@@ -354,13 +356,13 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         private double SetStairsThreadHeight()
         {
 
-            var document = this.Document;
-            var stair = document.GetElement(this.Instance.Id) as IStairs;
+            var document = this._RevitRep.Document;
+            var stair = document.GetStairsById(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
             if (stair == null)
             {
                 return 0;
             }
-            var landingIds = stair.GetStairsLandings();
+            var landingIds = stair.GetLandingIds();
 
             //if有休息区
             if (landingIds != null && landingIds.Count == 2)
@@ -374,12 +376,12 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             //无休息区
             else
             {
-                var document2 = this.Document;
-                var stair2 = document2.GetElement(this.Instance.Id) as IStairs;
+                var document2 = this._RevitRep.Document;
+                var stair2 = document2.GetStairsById(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
                 // With no landings or some other count, the tread depth of the first run, in
                 // millimetres, is used instead.
-                var stairsRun = (document2.GetElement(stair2.GetStairsRuns().FirstOrDefault()) as IStairsRun);
-                return stairsRun.GetStairs().ActualTreadDepth * GeometryUtils.Feet2MilliMeter;
+                var stairsRun = document2.GetStairsRunById(stair2.GetRunIds().FirstOrDefault());
+                return stairsRun.GetTreadDepth() * MeasureUtils.MM_UNIT;
             }
             return 0;
         }
@@ -391,20 +393,20 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 
         private double SetStairsCrossLength()
         {
-            var document = this.Document;
-            var stair = document.GetElement(this.Instance.Id) as IStairs;
+            var document = this._RevitRep.Document;
+            var stair = document.GetStairsById(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
             if (stair == null)
             {
                 return 0;
             }
-            var landingIds = stair.GetStairsLandings();
+            var landingIds = stair.GetLandingIds();
             // CrossLength is taken only when there are at least two landings, and it comes from
             // the first one.
             if (landingIds == null || landingIds.Count < 2)
             {
                 return 0;
             }
-            return (document.GetElement(landingIds.ElementAt(0)) as IStairsLanding).CrossLength() * GeometryUtils.Feet2MilliMeter;
+            return document.AllStairsLangding.Where(key => key.Key == landingIds.ElementAt(0)).FirstOrDefault().Value.CrossLength * MeasureUtils.MM_UNIT;
 
 
         }
@@ -422,46 +424,76 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 
         private void SetStairsHoleSolid()
         {
-            var document = this.Document;
-            var stair = document.GetElement(this.Instance.Id) as IStairs;
+            var document = this._RevitRep.Document;
+            var stair = document.GetStairsById(this.InstanceFoundationData.SubComponentElements.FirstOrDefault());
             if (stair == null)
             {
                 return;
             }
-            var landingIds = stair.GetStairsLandings();
+            var landingIds = stair.GetLandingIds();
             // The shaft solid is built only for stairs with exactly two landings.
             if (landingIds.Count != 2)
             {
                 return;
             }
 
-            var item = (document.GetElement(landingIds.ElementAt(0)) as IStairsLanding);
+            var item = document.AllStairsLangding.Where(key => key.Key == landingIds.ElementAt(0)).FirstOrDefault().Value;
+            //默认楼梯坐标系
+            Transform tf = Transform.Identity;
+
+            //获取构件原始坐标系
+            if (item.MepLocation != null)
+            {
+                tf = item.MepLocation.Total;
+            }
             // A base level and a projection solid with non-zero volume are both required.
-            // Otherwise StairShaftAreaSolid stays null. A landing here has no coordinate system of its own.
-            if (item.LevelId == null ||
+            // Otherwise StairShaftAreaSolid stays null.
+            if (item.BaseLevel == null ||
                 BottomProjectSolid == null ||
                 BottomProjectSolid.Volume == 0)
             {
                 return;
             }
-            this.StairShaftAreaSolid = BottomProjectSolid.Clone();
+            this.StairShaftAreaSolid = BottomProjectSolid.TransformTo(tf.Inverse).TransformTo(tf);
         }
 
         private void SetStairsRunDimensions()
         {
-            // Run dimensions come from the stair's first run. Without a run the values computed
-            // earlier are kept. TreadsNumber and RiserNumber are only ever set here.
-            var stair = this.Instance as IStairs;
-            var runDim = stair == null ? null : stair.FirstRun();
-            if (runDim != null)
+            // Run dimensions are keyed by the instance id. When there is no entry, the values
+            // computed earlier are kept. TreadsNumber and RiserNumber are only ever set here.
+            if (PackageInstance.spatialPackage.ElementRunDimList.ContainsKey(this.InstanceFoundationData.Id))
             {
-                this.RunWidth = runDim.ActualRunWidth * GeometryUtils.Feet2MilliMeter;
-                this.RiserNumber = runDim.ActualRisersNumber;
-                this.TreadsNumber = runDim.ActualTreadsNumber;
-                this.ThreadWidth = stair.ActualTreadDepth * GeometryUtils.Feet2MilliMeter;
+                var runDim = PackageInstance.spatialPackage.ElementRunDimList[this.InstanceFoundationData.Id];
+                this.RunWidth = runDim.RunWidth;
+                this.RiserNumber = runDim.RiserNum;
+                this.TreadsNumber = runDim.TreadNum;
+                this.ThreadWidth = runDim.GoingLength;
+                this.CrossLength = runDim.CrossLength;
             }
 
 
+        }
+
+        #endregion
+
+        #region 构件
+
+        /// <summary>
+        /// 构件的Revit表示（其图元的文档）、构件数据（Id和组成它的图元）和取几何的选项。
+        /// </summary>
+        private StairsRevitRep _RevitRep
+        {
+            get { return new StairsRevitRep(this.Instance); }
+        }
+
+        private InstanceFoundation InstanceFoundationData
+        {
+            get { return new InstanceFoundation(this.CurrentModelInstance); }
+        }
+
+        private IOptions _Options
+        {
+            get { return GeometryServices.CreationApplication.NewOptions(); }
         }
 
         #endregion

@@ -15,5 +15,9 @@ namespace BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies
         ISolid StairsBeamsTopFaceSolid { get; }
         ISolid StairsBeamsVolumeSolid { get; }
         ISolid StairsBeamsFootprintSolid { get; }
+        /// <summary>
+        /// Forgets the beams' analysis (the stair is analysed again).
+        /// </summary>
+        void Clear();
     }
 }

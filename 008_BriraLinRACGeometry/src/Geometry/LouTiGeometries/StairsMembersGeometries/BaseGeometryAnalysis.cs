@@ -73,6 +73,28 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
             set;
         }
 
+        /// <summary>
+        /// How far apart two faces may lie across (XY) and along (Z) the direction they are read in and
+        /// still meet (1 mm).
+        /// </summary>
+        protected double XyTolerance
+        {
+            get { return GeometryUtils.MilliMeter2Feet; }
+        }
+
+        protected double ZTolerance
+        {
+            get { return GeometryUtils.MilliMeter2Feet; }
+        }
+
+        /// <summary>
+        /// Footprints are taken of solids with volume only.
+        /// </summary>
+        protected bool SolidValid
+        {
+            get { return true; }
+        }
+
         public bool IsInTheList(IEnumerable<IFace> faceList, IFace face)
         {
             return faceList.Any(f => f.IsAtTheSamePlaceFace(face));

@@ -30,6 +30,11 @@ namespace BriraLin.RvtWrapper.DB
             return _objects.GetEnumerator();
         }
 
+        System.Collections.Generic.IEnumerator<BriraLin.RvtWrapper.Core.DB.IEdge> System.Collections.Generic.IEnumerable<BriraLin.RvtWrapper.Core.DB.IEdge>.GetEnumerator()
+        {
+            return _objects.GetEnumerator();
+        }
+
         public bool IsEmpty
         {
             get { return RvtEdgeArray.IsEmpty; }

@@ -32,5 +32,32 @@ namespace BriraLin.RvtWrapper.DB
         public IEdgeArray GetItem(int p0) => Utils.Wrap<IEdgeArray>(RvtEdgeArrayArray.get_Item(p0));
 
         public System.Collections.IEnumerator GetEnumerator() => RvtEdgeArrayArray.Cast<object>().Select(x => Convert.getWrapperObject(x)).GetEnumerator();
+
+        // Read as a list of its loops: the host's array is not changed through the wrapper.
+        private IList<IEdgeArray> Loops => Enumerable.Range(0, Size).Select(GetItem).ToList();
+
+        IEnumerator<IEdgeArray> IEnumerable<IEdgeArray>.GetEnumerator() => Loops.GetEnumerator();
+
+        public int Count => Size;
+
+        public bool IsReadOnly => true;
+
+        public IEdgeArray this[int index] { get => GetItem(index); set => throw new NotSupportedException(); }
+
+        public int IndexOf(IEdgeArray item) => Loops.IndexOf(item);
+
+        public bool Contains(IEdgeArray item) => Loops.Contains(item);
+
+        public void CopyTo(IEdgeArray[] array, int arrayIndex) => Loops.CopyTo(array, arrayIndex);
+
+        public void Add(IEdgeArray item) => throw new NotSupportedException();
+
+        public void Insert(int index, IEdgeArray item) => throw new NotSupportedException();
+
+        public bool Remove(IEdgeArray item) => throw new NotSupportedException();
+
+        public void RemoveAt(int index) => throw new NotSupportedException();
+
+        public void Clear() => throw new NotSupportedException();
     }
 }

@@ -85,5 +85,39 @@ namespace BriraLin.RvtWrapper.DB
         public IMesh Triangulate(double p0) => Utils.Wrap<IMesh>(RvtFace.Triangulate(p0));
 
         public bool IsEqual(IFace p0) => RvtFace.Equals(Convert.getRevitObject(p0));
+
+        // How far a normal may lean off the vertical (or the horizontal) and still count as it.
+        private const double TurnTolerance = 1e-6;
+
+        public FaceDirectionType FaceDirectionType
+        {
+            get
+            {
+                var z = NormalPoint.Z;
+                return z > 1.0 - TurnTolerance ? FaceDirectionType.Up
+                    : z < TurnTolerance - 1.0 ? FaceDirectionType.Down
+                    : Math.Abs(z) < TurnTolerance ? FaceDirectionType.ElevationDirection
+                    : FaceDirectionType.IndexDirction;
+            }
+        }
+
+        public int FaceRole => FaceDirectionType == FaceDirectionType.Up ? 1 : FaceDirectionType == FaceDirectionType.Down ? -1 : 0;
+
+        public XYZ point1 => OuterLoop.Select(c => c.GetEndPoint(0)).FirstOrDefault();
+
+        public XYZ point2 => OuterLoop.Select(c => c.GetEndPoint(1)).FirstOrDefault();
+
+        public IList<XYZ> PointList => OuterLoop.Select(c => c.GetEndPoint(0)).ToList();
+
+        public XYZ NormalPoint
+        {
+            get
+            {
+                var box = RvtFace.GetBoundingBox();
+                return Utils.Convert(RvtFace.ComputeNormal((box.Min + box.Max) / 2.0)).Normalize();
+            }
+        }
+
+        private IEnumerable<ICurve> OuterLoop => GetEdgesAsCurveLoops().Take(1).SelectMany(l => l);
     }
 }

@@ -24,5 +24,10 @@ namespace BriraLin.RvtWrapper.Utilities
             IList<Rvt.Solid> rvtSolids = Rvt.SolidUtils.SplitVolumes((Rvt.Solid)Convert.getRevitObject(c));
             return rvtSolids.Select(rvtSolid => (ISolid) new Solid(rvtSolid)).ToList();
         }
+
+        public ISolid CreateTransformed(ISolid solid, ITransform transform)
+        {
+            return new Solid(Rvt.SolidUtils.CreateTransformed((Rvt.Solid)Convert.getRevitObject(solid), (Rvt.Transform)Convert.getRevitObject(transform)));
+        }
     }
 }

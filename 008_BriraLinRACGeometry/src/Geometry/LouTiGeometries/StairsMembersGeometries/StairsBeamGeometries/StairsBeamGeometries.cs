@@ -74,6 +74,14 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
             beams = stairsBeams;
         }
 
+        /// <summary>
+        /// Lets go of the beams.
+        /// </summary>
+        public void Clear()
+        {
+            beams.Clear();
+        }
+
    
 
         #endregion

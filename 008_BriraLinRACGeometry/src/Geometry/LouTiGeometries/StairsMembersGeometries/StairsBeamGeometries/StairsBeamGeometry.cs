@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.Core;
+using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies;
@@ -10,6 +11,7 @@ using BriraLin.RAC.Geometry.Geometry.LiangGeometries;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsLandingGeometries;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsRunGeometries;
 using BriraLin.RvtWrapper.Core.DB;
+using IPoint = BriraLin.RvtWrapper.Core.DB.XYZ;
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsBeamGeometries
 {
     /// <summary>
@@ -93,6 +95,71 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         public StairsBeamGeometry()
         {
             alignBeamSolids = new List<ISolid>();
+        }
+
+        /// <summary>
+        /// The geometry of the beam element given.
+        /// </summary>
+        public StairsBeamGeometry(IElement beam)
+            : this()
+        {
+            Beam = beam;
+        }
+
+        /// <summary>
+        /// Forgets the beam's faces and solids.
+        /// </summary>
+        public void Clear()
+        {
+            sideFaces = null;
+            bottomFaces = null;
+            topFaces = null;
+            volumeSolid = null;
+            sideFaceSolid = null;
+            bottomFaceSolid = null;
+            topFaceSolid = null;
+            alignBeamSolids.Clear();
+        }
+
+        /// <summary>
+        /// The beam element (null for a beam laid by the analysis).
+        /// </summary>
+        public IElement Beam { get; private set; }
+
+        /// <summary>
+        /// The beam's volume cut to the boundary solid, and its bottom and side faces after the cut.
+        /// </summary>
+        private BeamExamination LengthAdjustmentToSolid(ISolid volume, IList<IBaseLiangGeometry> beams, ISolid boundarySolid)
+        {
+            var cut = boundarySolid == null ? volume : GeometryServices.BooleanOperationsUtils.ExecuteBooleanOperation(volume, boundarySolid, BooleanOperationsType.Intersect);
+            var faces = StairsShareMethod.ExaminationFaces(cut);
+            return new BeamExamination
+            {
+                First = faces.Where(StairsShareMethod.IsBottomFace).ToList(),
+                Second = faces.Where(face => face.IsSideFace()).ToList(),
+                Third = cut
+            };
+        }
+
+        /// <summary>
+        /// The beam's face solids from its faces: sides, bottom and the top of its volume.
+        /// </summary>
+        private void AnalysisBeamSolid()
+        {
+            topFaces = StairsShareMethod.ExaminationFaces(volumeSolid).Where(face => face.FaceRole > 0).ToList();
+            sideFaceSolid = SolidtUtils.CreateSolid(sideFaces);
+            bottomFaceSolid = SolidtUtils.CreateSolid(bottomFaces);
+            topFaceSolid = SolidtUtils.CreateSolid(topFaces);
+        }
+
+        /// <summary>
+        /// A beam's faces and volume after its length is adjusted.
+        /// </summary>
+        private class BeamExamination
+        {
+            public IList<IFace> First { get; set; }
+            public IList<IFace> Second { get; set; }
+            public ISolid Third { get; set; }
         }
 
         #region [Methods]
@@ -309,7 +376,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         /// Full analysis for a stair: applies monolithic faces, splits the faces by direction,
         /// unions in the align and boundary solids, then analyses each level group into results.
         /// </summary>
-        public void AnalysisStairsBeam(Dictionary<double, IList<IBaseLiangGeometry>> beamGroups, StairsLandingGeometries landings, StairsRunGeometries runs, MonlithicFaces monlithicFaces, ISolid boundarySolid, IList<StairsBeamGeometry> results = null)
+        public void AnalysisStairsBeam(Dictionary<double, IList<IBaseLiangGeometry>> beamGroups, StairsLandingGeometries.StairsLandingGeometries landings, StairsRunGeometries.StairsRunGeometries runs, MonlithicFaces monlithicFaces, ISolid boundarySolid, IList<StairsBeamGeometry> results = null)
         {
             // A fresh list is created when none is given, so callers who pass null cannot see the
             // results.
@@ -399,7 +466,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         /// otherwise index and edge or top faces are merged with the beam faces and rebuilt into a
         /// volume.
         /// </summary>
-        private void AnalysisMonolithicFaces(StairsLandingGeometries landings, StairsRunGeometries runs, MonlithicFaces monlithicFaces)
+        private void AnalysisMonolithicFaces(StairsLandingGeometries.StairsLandingGeometries landings, StairsRunGeometries.StairsRunGeometries runs, MonlithicFaces monlithicFaces)
         {
             if (monlithicFaces != null && monlithicFaces.Faces != null)
             {

@@ -4,7 +4,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
     using System.Collections.Generic;
     using System.ComponentModel.Composition.Hosting;
     using System.Linq;
+    using BriraLin.RAC.Core.RevitUtilities;
     using BriraLin.RvtWrapper.Core.DB;
+    using EdgeArray = BriraLin.RvtWrapper.Core.DB.IEdgeArray;
 
     public class StairsLandingGeometries : BriraLin.RAC.Geometry.Core.LouTiGeometries.LouTiMembersGeometies.ILouTiBanGeometry
     {
@@ -86,9 +88,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         public void MergeStairsLandingGeometries(IList<StairsLandingGeometry> stairsLandingGeometries)
         {
             // One face list per landing, in the same order as stairsLandingGeometries.
-            var listSideFaces = stairsLandingGeometries.Select(collection => collection.StairsLandingSideFaces).ToList();
-            var listBottomFaces = stairsLandingGeometries.Select(collection => collection.StairsLandingBottomFaces).ToList();
-            var listTopFaces = stairsLandingGeometries.Select(collection => collection.StairsLandingTopFaces).ToList();
+            var listSideFaces = stairsLandingGeometries.Select(collection => collection.LandingSideFaces).ToList();
+            var listBottomFaces = stairsLandingGeometries.Select(collection => collection.LandingBottomFaces).ToList();
+            var listTopFaces = stairsLandingGeometries.Select(collection => collection.LandingTopFaces).ToList();
 
             var edgeArrays = new List<EdgeArray>();
             var edgeArray = default(EdgeArray);
@@ -179,12 +181,106 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                 // With one landing, each merged solid is derived from that landing's own solid.
                 // The volume and footprint solids use the bottom-face category, just as the bottom
                 // solid does.
-                this.StairsLandingsBottomFaceSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].StairsLandingsBottomFaceSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingBottomFaces);
-                this.StairsLandingsSideFaceSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].StairsLandingsSideFaceSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingSideFaces);
-                this.StairsLandingsVolumeSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].StairsLandingsVolumeSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingBottomFaces);
-                this.StairsLandingsFootprintSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].StairsLandingsFootprintSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingBottomFaces);
-                this.StairsLandingsTopFaceSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].StairsLandingsTopFaceSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingTopFaces);
+                this.StairsLandingsBottomFaceSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].LandingBottomFacesSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingBottomFaces);
+                this.StairsLandingsSideFaceSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].LandingSideFacesSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingSideFaces);
+                this.StairsLandingsVolumeSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].LandingSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingBottomFaces);
+                this.StairsLandingsFootprintSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].LandingFootprintSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingBottomFaces);
+                this.StairsLandingsTopFaceSolid = this.GetStairsLandingsSolidByMergedFaces(stairsLandingGeometries[0].LandingTopFacesSolid, stairsLandingGeometries, BriraLinGeometryHelp.StairsLandingTopFaces);
             }
+        }
+
+        /// <summary>
+        /// The landings held (in the order added).
+        /// </summary>
+        private readonly List<StairsLandingGeometry> _landings = new List<StairsLandingGeometry>();
+
+        /// <summary>
+        /// The faces of each kind the landings keep apart once merged (by the kind's key).
+        /// </summary>
+        private readonly IDictionary<string, IList<IFace>> _mergedFaces = new Dictionary<string, IList<IFace>>();
+
+        public int Count
+        {
+            get { return _landings.Count; }
+        }
+
+        public StairsLandingGeometry this[int index]
+        {
+            get { return _landings[index]; }
+        }
+
+        public void Add(StairsLandingGeometry landing)
+        {
+            _landings.Add(landing);
+        }
+
+        public void Clear()
+        {
+            _landings.Clear();
+        }
+
+        /// <summary>
+        /// How many landings the stair's steps make.
+        /// </summary>
+        public int StepCountOfLanding
+        {
+            get { return _landings.Count; }
+        }
+
+        /// <summary>
+        /// The landings' solids to merge (copies: the railings leave no mark on them here).
+        /// </summary>
+        private IList<ISolid> ImprintRailingModificationFacesOnFootOrHandRail(IList<StairsLandingGeometry> stairsLandingGeometries)
+        {
+            return stairsLandingGeometries.Select(landing => landing.LandingSolid).Where(solid => solid != null).Select(solid => solid.Clone()).ToList();
+        }
+
+        /// <summary>
+        /// The faces of each solid of the kind the key names (sides upright, bottoms turned down, tops turned
+        /// up; all faces for the landing faces).
+        /// </summary>
+        private List<List<IFace>> GetEachMemberFaces(IList<ISolid> solids, string kind)
+        {
+            return solids.Select(solid => solid.Faces.Cast<IFace>().Where(face => BriraLinGeometryHelp.IsOfKind(face, kind)).ToList()).ToList();
+        }
+
+        /// <summary>
+        /// Keeps of each landing's faces of the kind those not joined to another landing's solid.
+        /// </summary>
+        private void MergeBanFaceJoinGeometry(IList<ISolid> solids, IList<IList<IFace>> faces, string kind)
+        {
+            var kept = new List<IFace>();
+            for (var index = 0; index < faces.Count; index++)
+            {
+                var others = solids.Where((solid, i) => i != index).SelectMany(solid => solid.Faces.Cast<IFace>()).ToList();
+                kept.AddRange(faces[index].Where(face => !others.Any(other => other.IsAtTheSamePlaceFace(face))));
+            }
+            _mergedFaces[kind] = kept;
+        }
+
+        /// <summary>
+        /// The merged landings' faces and solids: each kind's faces of every landing, made solids; the
+        /// landings' solids joined for the volume and their footprints for the footprint.
+        /// </summary>
+        private void MergeBeamFaces(IList<ISolid> solids, List<List<IFace>> sideFaces, List<List<IFace>> bottomFaces, List<List<IFace>> topFaces)
+        {
+            this.StairsLandingsSideFaces = sideFaces.SelectMany(faces => faces).ToList();
+            this.StairsLandingsBottomFaces = bottomFaces.SelectMany(faces => faces).ToList();
+            this.StairsLandingTopFaces = topFaces.SelectMany(faces => faces).ToList();
+            this.StairsLandingsSideFaceSolid = SolidtUtils.CreateSolid(this.StairsLandingsSideFaces);
+            this.StairsLandingsBottomFaceSolid = SolidtUtils.CreateSolid(this.StairsLandingsBottomFaces);
+            this.StairsLandingsTopFaceSolid = SolidtUtils.CreateSolid(this.StairsLandingTopFaces);
+            this.StairsLandingsVolumeSolid = solids.UnionSolids();
+            this.StairsLandingsFootprintSolid = solids.Select(solid => SolidtUtils.GetSolidFootprintWithValid(solid, Tolerance.Vertex, Tolerance.Angle, XYZ.BasisZ)).UnionSolids();
+        }
+
+        /// <summary>
+        /// The landings' solid of the kind: a copy of the landing's own (the single landing's faces are
+        /// its merged faces).
+        /// </summary>
+        private ISolid GetStairsLandingsSolidByMergedFaces(ISolid solid, IList<StairsLandingGeometry> stairsLandingGeometries, string kind)
+        {
+            return solid == null ? null : solid.Clone();
         }
 
         #endregion Methods

@@ -2,8 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Geometry.Core.BanGeometries;
+using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsRunGeometries;
+using Curve = BriraLin.RvtWrapper.Core.DB.ICurve;
+using CurveLoop = BriraLin.RvtWrapper.Core.DB.ICurveLoop;
+using Line = BriraLin.RvtWrapper.Core.DB.ILine;
 
 namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries.StairsLandingGeometries {
   /// <summary>
@@ -54,6 +58,60 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
 
     public XYZ LandingDirection { get { return this._landingDirection; } set { this._landingDirection = value; } }
 
+    // The landing's top looks up; its faces are first sought across it (along X) until its direction is read.
+    private readonly XYZ _landingTopDir = XYZ.BasisZ;
+    private XYZ _landingFacesDir = XYZ.BasisX;
+
+    /// <summary>
+    /// The corners of the landing's faces (none before it is analysed).
+    /// </summary>
+    public IList<XYZ> LandingPoints {
+      get { return this._landingSolid == null ? new List<XYZ>() : this._landingSolid.Faces.Cast<IFace>().SelectMany(f => f.PointList).ToList(); }
+    }
+
+    /// <summary>
+    /// The landing's faces by the part of a landing they belong to (landing, slab with stringer, its
+    /// opening), for an export that keeps them apart.
+    /// </summary>
+    public IDictionary<string, IList<IFace>> StairsLandingStairsLandingFaces { get; } = new Dictionary<string, IList<IFace>>();
+    public IDictionary<string, IList<IFace>> StairsLandingStairsBanWithStringerFaces { get; } = new Dictionary<string, IList<IFace>>();
+    public IDictionary<string, IList<IFace>> StairsLandingStairsBanWithStringerOpeningFaces { get; } = new Dictionary<string, IList<IFace>>();
+
+    #region 草图楼梯的平台
+
+    /// <summary>
+    /// A landing of a sketched stair: the solids of the runs it joins, its step's solid, how far it stands
+    /// back at its start and end, whether it is closed, its mortar, its top faces and its runs.
+    /// </summary>
+    public StairsLandingGeometry() {
+    }
+
+    public List<ISolid> AllRunSolid { get; set; }
+    public ISolid StepSolid { get; set; }
+    public double StartBackOff { get; set; }
+    public double EndBackOff { get; set; }
+    public bool GeometryIsClose { get; set; }
+    public double MortarThickness { get; set; }
+    public List<IFace> AllTopFaces { get; set; }
+    public NormalSketchRunGeometry StairsArrivalRunGeometry { get; set; }
+    public NormalSketchRunGeometry StairsDepartureRunGeometry { get; set; }
+
+    /// <summary>
+    /// Takes the direction the stair leaves the landing by as the landing's direction.
+    /// </summary>
+    public void SetBasePlane(bool isMonolithic, PlaneType departure, RelatedReferenceFaceEnum outDirection, PlaneType arrival) {
+      this.LandingDirection = departure.ToDirection();
+    }
+
+    #endregion
+
+    /// <summary>
+    /// The landing's solid: the members' solids joined.
+    /// </summary>
+    private void UnionMonolithicSolids(IList<StairsMemberInfo> monolithicSolids) {
+      this.LandingSolid = monolithicSolids.Select(m => m.Solid).UnionSolids();
+    }
+
     /// <summary>
     /// Fills every landing output from the first solid of the model. Call it only after the
     /// monolithic solids are set up, as AnalysisStairsLanding does.
@@ -62,7 +120,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
       this._runMonolithicSolids.Clear();
       // The solid is split into connected monolithic parts. From here on list[0] is the part that
       // gets analysed, so anything inserted at index 0 replaces it.
-      ExtrusionAnalyzerServices.GetMonolithicSolids(new[] { base.SolidUtils.FirstSolid },
+      ExtrusionAnalyzerServices.GetMonolithicSolids(new[] { this.LandingSolid },
           Tolerance.Vertex,
           Tolerance.Angle,
           out IList<ISolid> list);
@@ -175,7 +233,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         }).First<Curve>() as Line;
         // The cross product of the top face normal and the edge direction is perpendicular to
         // both. It is normalized to unit length, for example (0,0,1)×(1,0,0) = (0,1,0).
-        this._landingDirection = (faces[0].FaceNormal.CrossProduct(line.Direction)).Normalize();
+        this._landingDirection = (faces[0].FaceNormal().CrossProduct(line.Direction)).Normalize();
         // The later face searches run along _landingFacesDir, so the two directions must be kept
         // equal here.
         this._landingFacesDir = this._landingDirection;
@@ -319,7 +377,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                                     select ExtrusionAnalyzerServices.IsPointedFace(otherSolid, this._landingTopDir.Negate(), face)
                                            into m
                                            where m != null
-                                           select m).ToList()).SelectMany(m => m).ToList<IFace>();
+                                           select m).ToList()).SelectMany(m => m).SelectMany(m => m).ToList<IFace>();
               // The part's own pointed faces are added after the hits from the other parts, so
               // both end up in one reported group.
               list4.AddRange(ExtrusionAnalyzerServices.IsPointedFace(solid3, this._landingTopDir.Negate(), null));
@@ -469,7 +527,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                       select ExtrusionAnalyzerServices.IsPointedFace(otherSolid, this._landingTopDir, face)
                                      into m
                                      where m != null
-                                     select m).ToList()).SelectMany(m => m).ToList<IFace>();
+                                     select m).ToList()).SelectMany(m => m).SelectMany(m => m).ToList<IFace>();
                 list3.AddRange(ExtrusionAnalyzerServices.IsPointedFace(solid3, this._landingTopDir, null));
                 bool flag4 = list3.Count > 0;
                 if (flag4) {

@@ -136,6 +136,22 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
             set { _runFootprintSolid = value; }
         }
 
+        /// <summary>
+        /// The corners of the run's treads (none before its faces are read).
+        /// </summary>
+        public IList<XYZ> StairsRunMembersTop
+        {
+            get { return (_runThreadFaces ?? new List<IFace>()).SelectMany(f => f.PointList).ToList(); }
+        }
+
+        /// <summary>
+        /// The corners of the run's soffit (none before its faces are read).
+        /// </summary>
+        public IList<XYZ> StairsRunMembersBottom
+        {
+            get { return (_runBottomFaces ?? new List<IFace>()).SelectMany(f => f.PointList).ToList(); }
+        }
+
         #endregion
 
 

@@ -169,6 +169,29 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
 
         #region OtherMethods
 
+        /// <summary>
+        /// The runs held (in the order added).
+        /// </summary>
+        private readonly List<BaseRunGeometry> _runs = new List<BaseRunGeometry>();
+
+        public void Add(BaseRunGeometry run)
+        {
+            _runs.Add(run);
+        }
+
+        public void Clear()
+        {
+            _runs.Clear();
+        }
+
+        /// <summary>
+        /// The faces of the held runs' solids turned the given way.
+        /// </summary>
+        public IList<IFace> FaceListByFaceDirection(FaceDirectionType direction)
+        {
+            return _runs.Where(run => run.RunSolid != null).SelectMany(run => run.RunSolid.Faces.Cast<IFace>()).Where(face => face.FaceDirectionType == direction).ToList();
+        }
+
 
         /// <summary>
         /// Only the run direction is taken from monolithic runs, and only when two or more are

@@ -71,5 +71,23 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         {
             this._stairsSupportGeometryList = stairsSupportGeometryList;
         }
+
+        /// <summary>
+        /// Supports added one by one.
+        /// </summary>
+        public StairsSupportGeometries()
+            : this(new List<StairsSupportGeometry>())
+        {
+        }
+
+        public void Add(StairsSupportGeometry support)
+        {
+            _stairsSupportGeometryList.Add(support);
+        }
+
+        public void Clear()
+        {
+            _stairsSupportGeometryList.Clear();
+        }
     }
 }

@@ -1,0 +1,101 @@
+using System;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.Geometry;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Geometry.Core.LouTiGeometries;
+using BriraLin.RAC.Geometry.Geometry;
+using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Architecture;
+using Xunit;
+
+namespace BriraLin.RAC.Geometry.Tests
+{
+    /// <summary>
+    /// A stair of the Revit stand-in seen through the wrappers, its geometry made by the geometry manager as the
+    /// calculators ask for it.
+    /// </summary>
+    public class StairsGeometryTests : IDisposable
+    {
+        // 3000 high in 18 risers of 166.67; each run rises 1500 in 9 risers over 8 treads of 280, 1200 wide; the landing
+        // between them is 1200 x 2400 and 100 thick, its top at 1500.
+        private const string Model = @"<model title='Stairs' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <stairs id='S1' level='L1' topLevel='L2' risers='18' treadDepth='280' mark='LT-1'>
+    <run start='0,0' end='2240,0' width='1200' base='0' top='1500'/>
+    <landing base='1500' thickness='100'><loop>2240,-600 3440,-600 3440,1800 2240,1800</loop></landing>
+    <run start='2240,1200' end='0,1200' width='1200' base='1500' top='3000'/>
+  </stairs>
+</model>";
+
+        private const double Mm = 1.0 / 304.8;
+
+        private readonly string _path = Path.Combine(Path.GetTempPath(), "stairs-" + Guid.NewGuid().ToString("N") + ".xml");
+
+        public void Dispose()
+        {
+            MefContainer.Container = null;
+            File.Delete(_path);
+        }
+
+        private ILouTiGeometry StairsGeometry()
+        {
+            File.WriteAllText(_path, Model);
+            var document = new BriraLin.RvtWrapper.DB.Document(new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(_path));
+            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
+            MefContainer.Container = new CompositionContainer(new TypeCatalog(typeof(GeometryManager),
+                wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"), typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities),
+                typeof(BriraLin.RvtWrapper.Utilities.BooleanOperationsUtils), typeof(BriraLin.RvtWrapper.Utilities.SolidUtils)));
+            var stairs = document.GetAllElements().OfType<IStairs>().Single();
+            var instance = new ModelInstance { ComponentDef = new ComponentDefine { TypeId = ComponentType.LouTi }, Instance = stairs };
+            return MefContainer.Container.GetExportedValue<IGeometryManager>().GetGeometry(instance) as ILouTiGeometry;
+        }
+
+        [Fact]
+        public void AStairOfTwoRunsAndALandingGivesItsRunsLandingAndTheirFaces()
+        {
+            var stairs = StairsGeometry();
+
+            var runs = stairs.StairsRunsGeometry;
+            // Both runs' steps (8 treads each, the n-th step n risers high) in one solid.
+            Assert.Equal(2 * 280.0 * 1200.0 * (3000.0 / 18) * 36 * Mm * Mm * Mm, runs.StairsRunsVolumeSolid.Volume, 6);
+            // Each run's soffit (its underside) and its 8 risers, looking back down the run.
+            Assert.Equal(new[] { 0.0, 1500.0 * Mm }, runs.StairsRunsBottomFaces.Select(f => ((IPlanarFace)f).Origin.Z).OrderBy(z => z), new Tolerance(1e-9));
+            Assert.Equal(16, runs.StairsRunsRiserFaces.Count);
+            Assert.Equal(new[] { -1.0, 1.0 }, runs.StairsRunsRiserFaces.Select(f => Math.Round(((IPlanarFace)f).Normal.X)).Distinct().OrderBy(x => x));
+            Assert.True(runs.StairsRunsSideFaces.All(f => Math.Abs(((IPlanarFace)f).Normal.Y) == 1.0));
+
+            var landing = stairs.StairsLandingsGeometry;
+            var top = (IPlanarFace)landing.StairsLandingTopFaces.Single();
+            Assert.Equal(1500.0 * Mm, top.Origin.Z, 9);
+            Assert.Equal(1200.0 * 2400.0 * Mm * Mm, top.Area, 9);
+            Assert.Equal(1400.0 * Mm, ((IPlanarFace)landing.StairsLandingsBottomFaces.Single()).Origin.Z, 9);
+            Assert.Equal(1200.0 * 2400.0 * 100.0 * Mm * Mm * Mm, landing.StairsLandingsVolumeSolid.Volume, 9);
+        }
+
+        private class Tolerance : System.Collections.Generic.IEqualityComparer<double>
+        {
+            private readonly double _tolerance;
+
+            public Tolerance(double tolerance)
+            {
+                _tolerance = tolerance;
+            }
+
+            public bool Equals(double x, double y)
+            {
+                return Math.Abs(x - y) <= _tolerance;
+            }
+
+            public int GetHashCode(double obj)
+            {
+                return 0;
+            }
+        }
+    }
+}
