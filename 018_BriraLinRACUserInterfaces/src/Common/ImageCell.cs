@@ -42,6 +42,21 @@ namespace BriraLin.RAC.UserInterfaces.Common
             get { return Children.OfType<CheckBox>().FirstOrDefault(); }
         }
 
+        /// <summary>
+        /// The weight and colour of the cell's text.
+        /// </summary>
+        public FontWeight FontWeight
+        {
+            get { return TextBlock.FontWeight; }
+            set { TextBlock.FontWeight = value; }
+        }
+
+        public System.Windows.Media.Brush Foreground
+        {
+            get { return TextBlock.Foreground; }
+            set { TextBlock.Foreground = value; }
+        }
+
         public virtual Row Row
         {
             // A null row clears the DataContext, and the check-box binding then has no source.

@@ -47,6 +47,14 @@ namespace BriraLin.RAC.UserInterfaces.Common
              }));
         }
 
+        /// <summary>
+        /// A cell of the row whose check box is bound to the data item's member of the name given.
+        /// </summary>
+        public NodeCell(Row row, string widthPropertyName, string expandableMemberName)
+            : base(row, widthPropertyName, expandableMemberName)
+        {
+        }
+
         public override C1.WPF.FlexGrid.Row Row
         {
             set

@@ -42,5 +42,11 @@ namespace BriraLin.RvtWrapper.Core.DB
 		void MakeUnbound();
 		IIntersectionResult Project(XYZ p0);
 		IList<XYZ> Tessellate();
+		/// <summary>
+		/// Whether the curve lies in a sketch's plane as a 2D curve (a host's curves are 3D), and whether a 2D
+		/// curve is taken the other way round.
+		/// </summary>
+		bool IsCurve2D { get; }
+		bool Reversed { get; set; }
 	}
 }

@@ -45,6 +45,13 @@ namespace BriraLin.RAC.Core.DB.Property
 		public string Code { get; private set; }
 
 		/// <summary>
+		/// 属性的计算结果（一个属性的各部分各一个），和属性的复合枚举（由几部分组成的属性才有）。
+		/// </summary>
+		public System.Collections.Generic.IList<InterResult> Result { get; set; }
+
+		public System.Collections.Generic.IList<string> ComplexEnums { get; set; }
+
+		/// <summary>
 		/// 源属性值；非源属性，能够Text与Value同时设置时，该字段没有意义
 		/// </summary>
 		public string Text { get; set; }

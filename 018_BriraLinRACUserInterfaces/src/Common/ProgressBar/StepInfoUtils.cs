@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BriraLin.RAC.Resources.Properties;
 
 namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
 {

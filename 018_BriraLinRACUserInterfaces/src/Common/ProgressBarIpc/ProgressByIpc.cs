@@ -4,7 +4,6 @@ using System.Threading;
 using System.ServiceModel;
 using System.Windows;
 using System.Windows.Forms;
-using BriraLin.RAC.Resources.Properties;
 using BriraLin.RAC.Services;
 using cy = BriraLin.CalculationFormulaHelper;
 using BriraLin.RAC.UserInterfaces.Common.ProgressBar;
@@ -17,7 +16,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
     /// </summary>
     public class ProgressByIpc
     {
-        IProgressable _progressable;
+        IStepProgressable _progressable;
         IList<string> _referenceAssemblys;
         cy.afl _modelDraw;
 
@@ -30,7 +29,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
 
         StatusWithStep currentStatusWithStep;//当前的进度状态
 
-        public ProgressByIpc(IProgressable progressable)
+        public ProgressByIpc(IStepProgressable progressable)
         {
             this._progressable = progressable;
         }

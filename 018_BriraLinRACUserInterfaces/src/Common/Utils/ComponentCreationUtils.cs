@@ -1,13 +1,13 @@
 namespace BriraLin.RAC.UserInterfaces.Common.Utils {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using Core;
     using Core.UI;
     using Properties;
     using RvtWrapper;
     using RvtWrapper.Core.DB;
     using RvtWrapper.Core.DB.Architecture;
-    using RvtWrapper.Core.DB.Elements;
     using Utils;
     using BriraLin.RAC.Core.DB.Component.Defines;
     using Modeling.Core.Bases.Utils;
@@ -41,7 +41,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils {
         public static void GetRoomZhuangShiCurves(IRoom rmParm, out IList<ICurve> innerCurves, out IList<ICurve> outterCurves) {
             innerCurves = new List<ICurve>();
 
-            IList<IList<ICurve>> bound = rmParm.GetBoundarySegments();
+            IList<IList<ICurve>> bound = rmParm.GetBoundarySegments().Select(loop => (IList<ICurve>)loop.Select(segment => segment.Curve).ToList()).ToList();
 
             // The outer list is the same list object returned by GetBoundarySegments, not a copy.
             outterCurves = bound.Count == 0 ? new List<ICurve>() : bound[0];

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
-using TransactionExternUtils = BriraLin.RvtWrapper.Revit12.Utils.TransactionUtils;
 
 namespace BriraLin.RAC.UserInterfaces.Common.Utils {
     public static class ElementExtern {

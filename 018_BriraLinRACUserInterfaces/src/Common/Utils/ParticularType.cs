@@ -4,6 +4,13 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils {
     /// </summary>
     public class ParticularType {
         /// <summary>
+        /// The two choices of whether a component has a particular type.
+        /// </summary>
+        public static readonly ParticularType HasParticularType = new ParticularType { Name = "有特殊类型", Code = "1" };
+
+        public static readonly ParticularType NoParticularType = new ParticularType { Name = "无特殊类型", Code = "0" };
+
+        /// <summary>
         /// eg: 照度
         /// </summary>
         public string Name { get; set; }

@@ -27,5 +27,28 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
         /// The bottom of the rectangle.
         /// </summary>
         public int Bottom;
+
+        /// <summary>
+        /// Its width and height, and its top moved (the bottom with it).
+        /// </summary>
+        public int Width
+        {
+            get { return Right - Left; }
+        }
+
+        public int Height
+        {
+            get { return Bottom - Top; }
+        }
+
+        public int Y
+        {
+            get { return Top; }
+            set
+            {
+                Bottom += value - Top;
+                Top = value;
+            }
+        }
     }
 }

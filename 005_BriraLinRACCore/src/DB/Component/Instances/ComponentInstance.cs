@@ -76,6 +76,34 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// </summary>
         public abstract ComponentCategory GetCategory();
 
+        /// <summary>
+        /// 构件的子构件集：按编码找其子构件、后代构件。
+        /// </summary>
+        public ComponentSets ComponentSets
+        {
+            get { return new ComponentSets(this); }
+        }
+
+        /// <summary>
+        /// 父构件（模型构件所属的构件）；没有时为null。
+        /// </summary>
+        public ComponentInstance ParentComponent
+        {
+            get
+            {
+                var model = this as ModelInstance;
+                return model == null ? null : model.Parent;
+            }
+        }
+
+        /// <summary>
+        /// 构件的属性项（按名称取）。
+        /// </summary>
+        public ComponentPropertyItems Properties
+        {
+            get { return new ComponentPropertyItems(this); }
+        }
+
         #endregion
     }
 }

@@ -476,6 +476,14 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // 族、族实例（另一产品的类别）
         Family = Null,
         FamilyInstance = Null,
+        // 特殊类型设置里另一产品的类别（楼层、井道、桁架、钢筋）；洞口即墙洞
+        Layer = Null,
+        Shaft = Null,
+        Truss = Null,
+        ReinforcingRebar = Null,
+        ReinforcingPath = Null,
+        Rebar = Null,
+        Opening = QiangDong,
         整版橱柜 = Null,
         搁板橱柜 = Null,
         成品台面 = Null,

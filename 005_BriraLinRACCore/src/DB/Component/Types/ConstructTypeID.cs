@@ -7,6 +7,22 @@ namespace BriraLin.RAC.Core.DB.Component.Types
     public enum ConstructTypeID
     {
         Invalid = 0,
+        // 特殊类型设置的构造类别：未知即无效；钢筋的构造（另一产品的）本产品没有，与无效同值
+        Unknown = Invalid,
+        Rebar_Bar = Invalid,
+        Rebar_Path = Invalid,
+        PF_TieBar = Invalid,
+        PF_SpiralBar = Invalid,
+        PF_VerticalRebar = Invalid,
+        PF_SteelTube = Invalid,
+        L_RebarL = Invalid,
+        RectangleColumn_TieBar = Invalid,
+        RectangleColumn_RectangleBar = Invalid,
+        RectangleColumn_StrapBar = Invalid,
+        RectangleColumn_VerticalRebar = Invalid,
+        RectangleColumn_SteelTube = Invalid,
+        PileBearingPile_VerticalBar = Invalid,
+        PileBearingPile_TieBar = Invalid,
         DuLiJiChu = 1,
         FaBanChengTai = 2,
         SheBeiJiChu = 3,

@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;
 using Microsoft.Practices.Prism.Commands;
-using BriraLin.RAC.Resources.Properties;
 using System.ComponentModel;
 using System.Timers;
 
@@ -188,8 +187,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar.ViewModel
 
         private TimeSpan Duration { get { return DateTime.Now - StartTime; } }
 
-        IProgressable _progressable;
-        private IProgressable Progressable { get { return _progressable; } set { _progressable = value; } }
+        IStepProgressable _progressable;
+        private IStepProgressable Progressable { get { return _progressable; } set { _progressable = value; } }
 
         public ProgressBarViewModel()
         {
@@ -208,7 +207,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar.ViewModel
         /// progressable must be set before RunWorkerAsync, because DoWork and ProgressChanged read
         /// _progressable.
         /// </summary>
-        public void Start(IProgressable progressable)
+        public void Start(IStepProgressable progressable)
         {
             Progressable = progressable;
             StartTime = DateTime.Now;

@@ -125,6 +125,17 @@ namespace BriraLin.RvtWrapper.DB
             get { return ((RevitApi.Curve) this.InternalObject).ApproximateLength; }
         }
 
+        /// <summary>
+        /// A host curve is a 3D curve, never a sketch's 2D curve; the reversed mark is kept for the callers
+        /// that flip 2D curves.
+        /// </summary>
+        public bool IsCurve2D
+        {
+            get { return false; }
+        }
+
+        public bool Reversed { get; set; }
+
         public bool IsBound
         {
             get { return ((RevitApi.Curve) this.InternalObject).IsBound; }

@@ -27,7 +27,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.RuleCommo
         /// <typeparam name="TTree"></typeparam>
         /// <param name="originalData"></param>
         /// <param name="differetData"></param>
-        public static void SetTreeState<TTree>(IList<TTree> originalData, IList<TTree> differetData) where TTree : ComponentTreeNode
+        public static void SetTreeState<TTree>(IList<TTree> originalData, IList<TTree> differetData) where TTree : BriraLin.RAC.UserInterfaces.Common.SelectableTreeNode
         {
             // Walks the refreshed tree and expands each node that has an equal node in the old
             // tree, where Contains decides equality. A node with no match is left as it is, and so
