@@ -275,12 +275,14 @@ namespace Autodesk.Revit.DB
     /// </summary>
     public class Solid : GeometryObject
     {
-        internal readonly List<Face> faces;
-        internal readonly double volume;
-        internal readonly XYZ centroid;
-        internal readonly List<Box> boxes;
-        internal readonly Func<XYZ, bool> contains;
+        internal List<Face> faces;
+        internal double volume;
+        internal XYZ centroid;
+        internal List<Box> boxes;
+        internal Func<XYZ, bool> contains;
         internal Solid(List<Face> f, double v, XYZ c, List<Box> b, Func<XYZ, bool> inside) { faces = f; volume = v; centroid = c; boxes = b; contains = inside; }
+        /// <summary>Becomes the other solid (an operation that modifies the original solid).</summary>
+        internal void Become(Solid other) { faces = other.faces; volume = other.volume; centroid = other.centroid; boxes = other.boxes; contains = other.contains; }
         public double Volume => volume;
         public double SurfaceArea => faces.Sum(f => f.Area);
         public FaceArray Faces { get { var a = new FaceArray(); faces.ForEach(a.Append); return a; } }
@@ -541,9 +543,10 @@ namespace Autodesk.Revit.DB
                 : booleanType == BooleanOperationsType.Difference ? (Func<bool, bool, bool>)((a, b) => a && !b) : (a, b) => a && b;
             return BoxSolids.Make(BoxSolids.Combine(solid0.boxes, solid1.boxes, op));
         }
+        /// <summary>The same operation, its result put in place of the first solid.</summary>
         public static void ExecuteBooleanOperationModifyingOriginalSolid(Solid solid0, Solid solid1, BooleanOperationsType booleanType)
         {
-            throw new Exceptions.InvalidOperationException("The original solid cannot be modified in place here; use ExecuteBooleanOperation.");
+            solid0.Become(ExecuteBooleanOperation(solid0, solid1, booleanType));
         }
     }
 
@@ -560,7 +563,8 @@ namespace Autodesk.Revit.DB
                 boxes = solid.boxes.Select(b => new Box(b.X0 + o.X, b.Y0 + o.Y, b.Z0 + o.Z, b.X1 + o.X, b.Y1 + o.Y, b.Z1 + o.Z)).ToList();
             }
             var det = Math.Abs(transform.Determinant);
-            return new Solid(solid.faces.Select(f => f.Map(transform)).ToList(), solid.volume * det, transform.OfPoint(solid.centroid), boxes, p => solid.contains(inv.OfPoint(p)));
+            var inside = solid.contains;
+            return new Solid(solid.faces.Select(f => f.Map(transform)).ToList(), solid.volume * det, transform.OfPoint(solid.centroid), boxes, p => inside(inv.OfPoint(p)));
         }
         internal static GeometryObject Map(GeometryObject o, Transform t) =>
             o is Solid s ? CreateTransformed(s, t) : o is Curve c ? c.CreateTransformed(t) : o is GeometryInstance gi ? new GeometryInstance(gi.GetSymbolGeometry(), t.Multiply(gi.Transform)) : o;

@@ -34,9 +34,11 @@ namespace BriraLin.RAC.Calculation.Tests
     /// between the columns, and a pile table. The software data lists each kind's quantities (the
     /// codes of the calculators exported for it) and its deduction rules; the engine reaches every
     /// calculator it names. Of the storey's calculators the walls' and the columns' compute from the
-    /// model; the slab's (another product's precast-slab options), the beam's (they return no result)
-    /// and the door's and windows' (the door values MC_* they read are set by nothing here, the
-    /// windows' go to a property list nothing reads) give no area or volume.
+    /// model; the slab's (another product's precast-slab options, which nothing makes), the beam's
+    /// (they run only when their node entry already reads as yes, and return no result) and the
+    /// door's and windows' (the door values MC_* they read are set by nothing here, the windows' go
+    /// to a property list nothing reads) give no area or volume: the build holds no beam volume,
+    /// ordinary slab volume, door area or window area calculator.
     /// </summary>
     public class CalculationJobTests : IDisposable
     {
@@ -181,6 +183,10 @@ namespace BriraLin.RAC.Calculation.Tests
             Near(walls, Results(ComponentType.Qiang, "长度"), 6);
             Near(walls.Select(l => l * 200.0), Results(ComponentType.Qiang, "顶面积"), 3);
             Near(walls.Select(l => 200.0 * 3000.0), Results(ComponentType.Qiang, "终点端面积"), 3);
+            // The wall cut along its centre line: a 1 mm sheet over its length and height, kept where it
+            // lies in the wall (the sheet is intersected with the wall's solid in place).
+            Near(walls.Select(l => l * 1.0 * 3000.0), Results(ComponentType.Qiang, "清模"), 3);
+            Near(walls.Select(l => l * 1.0 * 3000.0), Results(ComponentType.Qiang, "清模1"), 3);
             // Wire-mesh faces are calculated where the project's parameter rules (from the software data's)
             // ask for them; these ask for none.
             Near(walls.Select(l => 0.0), Results(ComponentType.Qiang, "挂丝面"), 6);
