@@ -43,7 +43,6 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
             return item == null ? null : new ProfessionProperty(item.Code) { Name = item.Name, Text = item.DefaultValue };
         }
 
-#if OTHER_VERSION
         // The members below come from another version: they read the selected element's parameter-code
         // relations, the rebar flat-method settings ("结构平法设置") and the project parameter lists, none of
         // which this product has. Nothing calls them, so they stay out of the build.
@@ -409,6 +408,5 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
 
         }
 
-#endif
     }
 }

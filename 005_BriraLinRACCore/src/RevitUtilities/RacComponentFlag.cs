@@ -10,6 +10,8 @@ namespace BriraLin.RAC.Core.RevitUtilities
         BimcComponent = 1,
         IgnoreModelConvert = 2,
         BimcComponentIgnoreConver = 3,
+        // An element that is a member of a group.
+        Group = 4,
 
         None = NoDefine,
         

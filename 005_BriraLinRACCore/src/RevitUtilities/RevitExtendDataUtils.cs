@@ -4,6 +4,8 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.ExtensibleStorage;
 using System;
+using BriraLin.Framework;
+using BriraLin.RvtWrapper.Core.Creation;
 
 namespace BriraLin.RAC.Core.RevitUtilities
 {
@@ -24,7 +26,7 @@ namespace BriraLin.RAC.Core.RevitUtilities
         {
             // Only the instance schema is written; RacScheduleDataGuid is not used by either
             // method here.
-            var entity = new Entity(RacScheduleDataGuidForInstaance);
+            var entity = MefContainer.Container.GetExportedValue<ICreationApplication>().NewEntity(RacScheduleDataGuidForInstaance);
             // The field name must match the schema exactly; SetRacExtendData and GetRacExtendData
             // use the same string.
             var f = entity.Schema.GetField("RacRacRacDataScheFlag");
@@ -38,12 +40,14 @@ namespace BriraLin.RAC.Core.RevitUtilities
         /// </summary>
         /// <param name="rvtElem">元素</param>
         /// <returns></returns>
-        public static RacComponentFlag GetRacExtendData(IElement rvtElem)
+        public static RacComponentFlag GetRacExtendData(this IElement rvtElem)
         {
-            var entity = rvtElem.GetEntity(RacScheduleDataGuidForInstaance);
+            // The entity is read through the schema of its GUID; before any is written there is none.
+            var schema = MefContainer.Container.GetExportedValue<ICreationApplication>().Lookup(RacScheduleDataGuidForInstaance);
+            var entity = schema == null ? null : rvtElem.GetEntity(schema);
             // An element without a stored entity reads as RacComponentFlag.None rather than
             // throwing.
-            if (entity.IsValid())
+            if (entity != null && entity.IsValid())
             {
                 var f = entity.Schema.GetField("RacRacRacDataScheFlag");
                 var data = entity.Get<int>(f);

@@ -73,7 +73,6 @@ namespace BriraLin.RAC.Impl.UndoRedo
         ///************************************************************
         private void ModelInstancesManagerInstanceInserted(object sender, ComponentInstanceEventArgs<ModelInstance> e)
         {
-#if ANOTHER_PRODUCT // another product's undo records (AddModelInstanceData ..., RevitModelInstanceType, Parent* names)
             // Only the instance id is known here; type, category and parent names are left unknown
             // or empty, so a redo of this entry stops at its empty-category check.
             AddModelInstanceData data = new AddModelInstanceData();
@@ -88,9 +87,6 @@ namespace BriraLin.RAC.Impl.UndoRedo
             data.ParentModule = System.String.Empty;
 
             this.AddUndoRedoData(data);
-#else
-            this.AddUndoRedoData(e); // The event args are the undo record (IUndoRedoData), read back by the executor of their type.
-#endif
         }
 
         ///************************************************************
@@ -103,19 +99,18 @@ namespace BriraLin.RAC.Impl.UndoRedo
         }
 
         /// <summary>
-        /// A null master instance marks a newly added item; otherwise the item is treated as
-        /// deleted.
+        /// An instance that had no element before marks a newly added item; otherwise the item is
+        /// treated as deleted.
         /// </summary>
         void Manager_ModelInstanceRvtIdModifyed(object sender, ModelInstanceRvtIdModifyEventArgs e)
         {
-#if ANOTHER_PRODUCT // another product's undo records (AddModelInstanceData ..., RevitModelInstanceType, Parent* names)
             //new added item.
-            if (e.MasterInstance == null)
+            if (e.OldRvtId == null)
             {
                 ModifyModelInstanceRvtIdData data = new ModifyModelInstanceRvtIdData();
 
                 data.RevitType = RevitModelInstanceType.UNKNOW;
-                data.RvtIdOrGuid = e.Instance.Id;
+                data.RvtIdOrGuid = e.ComponentInstance.Id;
                 data.CategoryName = System.String.Empty;
                 data.ParentProfession = System.String.Empty;
                 data.ParentSpeciality = System.String.Empty;
@@ -136,7 +131,7 @@ namespace BriraLin.RAC.Impl.UndoRedo
                 ModifyModelInstanceRvtIdData data = new ModifyModelInstanceRvtIdData();
 
                 data.RevitType = RevitModelInstanceType.UNKNOW;
-                data.RvtIdOrGuid = e.Instance.Id;
+                data.RvtIdOrGuid = e.ComponentInstance.Id;
                 data.CategoryName = System.String.Empty;
                 data.ParentProfession = System.String.Empty;
                 data.ParentSpeciality = System.String.Empty;
@@ -151,9 +146,6 @@ namespace BriraLin.RAC.Impl.UndoRedo
                 this.AddUndoRedoData(data);
             }
 
-#else
-            this.AddUndoRedoData(e);
-#endif
         }
 
         void Manager_ModelInstanceDefModifyed(object sender, ModelInstanceDefModifyEventArgs e)
@@ -163,20 +155,16 @@ namespace BriraLin.RAC.Impl.UndoRedo
 
         void propertyManager_ProfessionPropertyModified(object sender, ProfessionPropertyModifiedEventArgs e)
         {
-#if ANOTHER_PRODUCT // another product's undo records (AddModelInstanceData ..., RevitModelInstanceType, Parent* names)
             ModifyInstanceProfessionPropertyData data = new ModifyInstanceProfessionPropertyData();
-            data.RvtIdOrGuid = e.ModelInstanceId;
-            // A property definition without a type is stored as an empty string rather than null.
-            data.ProfessionPropertyType = e.ProfessionPropertyDefine.Type != null ? e.ProfessionPropertyDefine.Type.Value : string.Empty;
+            data.RvtIdOrGuid = e.Id;
+            // A property without a code is stored as an empty string rather than null.
+            data.ProfessionPropertyType = e.Code != null ? e.Code : string.Empty;
             data.ViewMode = e.ModelBrowserViewMode;
-            data.NewValue = e.NewValue;
-            data.OldValue = e.OldValue;
+            data.NewValue = e.NewProperty;
+            data.OldValue = e.OldProperty;
 
             //增加Undo/Redo数据
             this.AddUndoRedoData(data);
-#else
-            this.AddUndoRedoData(e);
-#endif
         }
         #endregion
 

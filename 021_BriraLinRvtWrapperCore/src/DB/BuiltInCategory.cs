@@ -32,6 +32,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		OST_ModelText = -2000195,
 		OST_Grids = -2000220,
 		OST_Levels = -2000240,
+		OST_ProjectInformation = -2000090,
 		OST_Constraints = -2000262,
 		OST_RoofTags = -2000266,
 		OST_AssemblyTags = -2000268,
@@ -146,6 +147,9 @@ namespace BriraLin.RvtWrapper.Core.DB
 		OST_TitleBlockTags = -2100043,
 		OST_TopographyTags = -2100044,
 		OST_VitalSignsTags = -2100045,
+		// Another product's categories of model floors and temporary walls, which the host has not.
+		FloorsModel = -2100046,
+		TempWalls = -2100047,
 		Walls = OST_Walls,
 		Floors = OST_Floors,
 	}

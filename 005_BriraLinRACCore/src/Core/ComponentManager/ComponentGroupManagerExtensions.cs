@@ -4,6 +4,14 @@ using BriraLin.RAC.Core.DB.Component;
 
 namespace BriraLin.RAC.Core.Core.ComponentManager
 {
+    /// <summary>
+    /// The layers of a project's components: its structure settings.
+    /// </summary>
+    public enum ComponentLayer
+    {
+        ProjectStructureSetting
+    }
+
     public static class ComponentGroupManagerExtensions
     {
         /// <summary>
@@ -12,6 +20,24 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         public static IList<ComponentGroup> GetComponentGroups(this IComponentGroupManager manager)
         {
             return manager.Groups.Values.ToList();
+        }
+
+        /// <summary>
+        /// The project's components of type T at this layer: the structure settings it holds.
+        /// </summary>
+        public static IList<T> GetComponents<T>(this IComponentGroupManager manager, BriraLin.RAC.Core.Core.RevitModel.IRevitModel model, ComponentLayer layer)
+        {
+            var settings = model.ProjStructureSetMgr;
+            return settings.ProjectTclSettings.Cast<object>().Concat(settings.ProjectQtclSettings).Concat(settings.ProjectKzdjSettings)
+                .Concat(settings.ProjectJdffSettings).Concat(settings.ProjectJglxSettings).OfType<T>().ToList();
+        }
+
+        /// <summary>
+        /// The component groups holding a class of this component type.
+        /// </summary>
+        public static IList<ComponentGroup> GetComponentGroups(this IComponentGroupManager manager, BriraLin.RAC.Core.DB.Component.Types.ComponentType type)
+        {
+            return manager.Groups.Values.Where(g => g.Components != null && g.Components.Any(c => c.TypeId == type)).ToList();
         }
     }
 }

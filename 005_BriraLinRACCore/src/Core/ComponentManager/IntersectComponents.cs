@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Core.Core.ComponentManager
 {
@@ -27,6 +29,23 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         {
             get { return Guid; }
         }
+
+        /// <summary>
+        /// The instance whose intersections these are.
+        /// </summary>
+        public ModelInstance Instance { get; set; }
+
+        /// <summary>
+        /// The intersections found by solids: by the intersecting instances' type and by the solid's
+        /// key, each intersecting instance with its solids of intersection.
+        /// </summary>
+        public IDictionary<ComponentType, IDictionary<Guid, IDictionary<ModelInstance, IList<ISolid>>>> IterSolidsProxiesData
+        {
+            get { return iterSolidsProxiesData; }
+        }
+
+        private readonly IDictionary<ComponentType, IDictionary<Guid, IDictionary<ModelInstance, IList<ISolid>>>> iterSolidsProxiesData
+            = new Dictionary<ComponentType, IDictionary<Guid, IDictionary<ModelInstance, IList<ISolid>>>>();
 
         public IList<ModelInstance> GetAllIntersectComponents()
         {

@@ -13,6 +13,17 @@ namespace BriraLin.RAC.Core.Core.ProjectManager
             this.DeName = deName;
         }
 
+        /// <summary>
+        /// The values of an attribute category after one of them changed.
+        /// </summary>
+        public ProjDeInfoValueChangedEventArgs(System.Collections.Generic.IList<BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectInfoValue> values, string deName)
+        {
+            this.Values = values;
+            this.DeName = deName;
+        }
+
+        public System.Collections.Generic.IList<BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectInfoValue> Values { get; private set; }
+
         public string QdName { get; private set; }
         public string DeName { get; private set; }
     }

@@ -12,6 +12,11 @@ namespace BriraLin.RAC.Core.Core.Property
     {
         public Guid Id { get; set; }
         public ProfessionProperty OldProperty { get; set; }
+        /// <summary>
+        /// The value set, and whether it was edited in the model browser's define view.
+        /// </summary>
+        public ProfessionProperty NewProperty { get; set; }
+        public bool ModelBrowserViewMode { get; set; }
         public string Code { get; set; }
         public Int32 Counter { get; set; }
         public UndoRedoType Type { get; set; }

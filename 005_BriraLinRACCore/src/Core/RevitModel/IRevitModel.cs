@@ -280,5 +280,20 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model's category among the databases' models: its product type.
         /// </summary>
         int DbModelCategoryId { get; }
+
+        /// <summary>
+        /// What the project keeps in its Revit document.
+        /// </summary>
+        RevitModelProfile Profile { get; }
+
+        /// <summary>
+        /// The element standing for the model's document: its project information.
+        /// </summary>
+        IElement document { get; }
+
+        /// <summary>
+        /// The model's storeys as the calculation filter reads them.
+        /// </summary>
+        ModelStructure model { get; }
     }
 }

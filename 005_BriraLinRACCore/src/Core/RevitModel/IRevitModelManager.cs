@@ -66,5 +66,11 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model-wide parameters of the current model (its project info values), by name.
         /// </summary>
         IDictionary<string, object> ModelParams { get; }
+
+        /// <summary>
+        /// The application's model mode: true when it works with the 档案 (DangAn) data, false with the
+        /// 勘察 (KanCha) data.
+        /// </summary>
+        bool CurAppModelMode { get; set; }
     }
 }

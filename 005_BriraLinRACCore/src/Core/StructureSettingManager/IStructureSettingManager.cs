@@ -14,6 +14,11 @@ namespace BriraLin.RAC.Core.Core.StructureSettingManager
 
         IList<ConstructKz> KzList { get; }
 
+        /// <summary>
+        /// The system's default structure settings, which a project's own settings override.
+        /// </summary>
+        StructureSetting StructureSetting { get; }
+
         void Clear();
     }
 }

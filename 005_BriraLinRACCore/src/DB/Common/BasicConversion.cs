@@ -78,6 +78,76 @@ namespace BriraLin.RAC.Core.DB.Common
         /// 是否参与计算
         /// </summary>
         public bool ShowName { get; set; }
+
+        public BasicConversionItem()
+        {
+        }
+
+        /// <summary>
+        /// A conversion of the basic conversions, with no details yet.
+        /// </summary>
+        public BasicConversionItem(BasicConversion conversion)
+        {
+            Conversion = conversion;
+            Details = new List<BasicConversionDetail>();
+        }
+
+        /// <summary>The basic conversions the item was made for.</summary>
+        public BasicConversion Conversion { get; private set; }
+
+        /// <summary>
+        /// The code of the item's type: the component class it is kept under (ComponentName).
+        /// </summary>
+        public string TypeCode
+        {
+            get { return ComponentName; }
+            set { ComponentName = value; }
+        }
+
+        /// <summary>The item's number among the conversions of its type.</summary>
+        public int Number { get; set; }
+
+        public string Title { get; set; }
+
+        /// <summary>The value the conversion applies.</summary>
+        public string ConversionValue { get; set; }
+
+        public string Note { get; set; }
+
+        public string Remark { get; set; }
+
+        /// <summary>The item's own key, which other items link to.</summary>
+        public string UID { get; set; }
+
+        /// <summary>The conversion (by its UID) the item converts with.</summary>
+        public string ConversionUID { get; set; }
+
+        /// <summary>Set when the item is deleted; it stays in its group.</summary>
+        public bool Deleted { get; set; }
+
+        /// <summary>The item's details: what it links to.</summary>
+        public IList<BasicConversionDetail> Details { get; set; }
+    }
+
+    /// <summary>
+    /// What a detail of a basic conversion links to.
+    /// </summary>
+    public enum BasicConversionDetailKey
+    {
+        BasicConversionUID
+    }
+
+    /// <summary>
+    /// A detail of a basic conversion: a link to another item by its key.
+    /// </summary>
+    public class BasicConversionDetail
+    {
+        public BasicConversionDetailKey LinkKey { get; set; }
+
+        public string LinkedUID { get; set; }
+
+        /// <summary>Set when the detail is deleted.</summary>
+        public bool Deleted { get; set; }
     }
 
     /// <summary>
@@ -100,6 +170,22 @@ namespace BriraLin.RAC.Core.DB.Common
         /// 所有换算数据（分组）
         /// </summary>
         public IDictionary<string, IList<BasicConversionItem>> Items {get; private set;}
+
+        /// <summary>
+        /// Adds the item to the group of its type code (an item of no type to the group named empty), made
+        /// when it is the first of its type.
+        /// </summary>
+        public void AddItem(BasicConversionItem item)
+        {
+            var key = item.TypeCode ?? string.Empty;
+            IList<BasicConversionItem> group;
+            if (!Items.TryGetValue(key, out group))
+            {
+                group = new List<BasicConversionItem>();
+                Items[key] = group;
+            }
+            group.Add(item);
+        }
 
         /// <summary>
         /// This removes every group, not only the entries inside them. The null check never fires

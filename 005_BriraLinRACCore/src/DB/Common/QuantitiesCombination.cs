@@ -89,6 +89,27 @@ namespace BriraLin.RAC.Core.DB.Common
 
         public IDictionary<string, IList<QuantitiesCombinationItem>> Items {get; private set;}
 
+        /// <summary>
+        /// The combination's title.
+        /// </summary>
+        public string Title { get; set; }
+
+        /// <summary>
+        /// Adds the item to the group of its type code (an item of no type to the group named empty), made
+        /// when it is the first of its type.
+        /// </summary>
+        public void AddItem(QuantitiesCombinationItem item)
+        {
+            var key = item.TypeCode ?? string.Empty;
+            IList<QuantitiesCombinationItem> group;
+            if (!Items.TryGetValue(key, out group))
+            {
+                group = new List<QuantitiesCombinationItem>();
+                Items[key] = group;
+            }
+            group.Add(item);
+        }
+
         public void Clear()
         {
             if(Items != null)

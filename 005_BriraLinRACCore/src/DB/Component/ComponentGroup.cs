@@ -55,5 +55,10 @@ namespace BriraLin.RAC.Core.DB.Component
         /// quantities), so it stays null unless a caller sets it.
         /// </summary>
         public double? UnitPrice { get; set; }
+
+        /// <summary>
+        /// The work item (by its id) the group is listed under.
+        /// </summary>
+        public int ParentId { get; set; }
     }
 }

@@ -19,6 +19,10 @@ namespace BriraLin.RAC.Core.DB.Enum
         Data_Char = 10,
         Data_String = 11,
         Data_HighDouble = 12,
+        /// <summary>
+        /// A picture (a project attribute's image).
+        /// </summary>
+        Image = 13,
 
         // Other spellings callers use for the numeric kinds.
         Int = Data_Int,

@@ -28,6 +28,25 @@ namespace BriraLin.RAC.Core.DB.Filter
 			private set;
 		}
 
+		/// <summary>
+		/// The filter's time filters, by their type.
+		/// </summary>
+		public IDictionary<Enum.TimeFilterType, ITimeFilter> timeFilter
+		{
+			get;
+			private set;
+		}
+
+		/// <summary>
+		/// When the components the filter selects were last taken.
+		/// </summary>
+		public System.DateTime timeCacheDateTime { get; set; }
+
+		/// <summary>
+		/// The options the calculation filter applies.
+		/// </summary>
+		public Option.CalculateFilterOption calculateFilterOption { get; set; }
+
 		public void Clear()
 		{
 		}
@@ -37,6 +56,12 @@ namespace BriraLin.RAC.Core.DB.Filter
 			GroupNumberFilter = new Dictionary<string, bool>();
 			LayerFilter = new Dictionary<DataEntity.ProjectDataEntity.Layer, bool>();
 			ComponentClassFilter = new Dictionary<ComponentClass, bool>();
+			timeFilter = new Dictionary<Enum.TimeFilterType, ITimeFilter>
+			{
+				{ Enum.TimeFilterType.TaskTimeFilter, new TaskTimeFilter() },
+				{ Enum.TimeFilterType.SpecificTimeFilter, new SpecificTimeFilter() }
+			};
+			calculateFilterOption = new Option.CalculateFilterOption();
 		}
 	}
 }

@@ -27,6 +27,11 @@ namespace BriraLin.RAC.Core.DB.Filter
 			private set;
 		}
 
+		/// <summary>
+		/// When the components the time filter selects were last taken.
+		/// </summary>
+		public DateTime timeCacheDateTime { get; set; }
+
 		public TimeFilterType FilterType
 		{
 			get

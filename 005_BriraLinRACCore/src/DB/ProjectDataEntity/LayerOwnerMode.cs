@@ -15,6 +15,12 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// <summary>
         /// A stored mode that could not be read.
         /// </summary>
-        Undefined = -1
+        Undefined = -1,
+
+        // Other spellings the layer owner manager uses: its modes in order, and no mode.
+        Mode1 = Top,
+        Mode2 = Middle,
+        Mode3 = Bottom,
+        None = Undefined
     }
 }

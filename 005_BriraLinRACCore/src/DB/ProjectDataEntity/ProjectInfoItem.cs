@@ -95,5 +95,10 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// </summary>
         [DotfuscatorDoNotRename]
         public string SortStandard { get; set; }
+
+        /// <summary>
+        /// The category the attribute is shown under.
+        /// </summary>
+        public int CategoryFlag { get; set; }
     }
 }

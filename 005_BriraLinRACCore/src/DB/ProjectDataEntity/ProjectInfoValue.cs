@@ -18,5 +18,14 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// </summary>
         [DotfuscatorDoNotRename]
         public string Text { get; set; }
+        /// <summary>
+        /// The project attribute the value is of.
+        /// </summary>
+        public ProjectInfoItem ProjectInfoItem { get; set; }
+        /// <summary>
+        /// The value's row in the project file (0 before it is stored), and what saving must do with it.
+        /// </summary>
+        public int ProjInfoValueId { get; set; }
+        public Enum.DBUpdateState OpState { get; set; }
     }
 }

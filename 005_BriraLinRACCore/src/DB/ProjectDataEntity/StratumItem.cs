@@ -25,5 +25,10 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         public string DeepHs { get; set; }
         [DotfuscatorDoNotRename]
         public bool WetHs { get; set; }
+        /// <summary>
+        /// The stratum's number, counted from the top, and its top's height offset.
+        /// </summary>
+        public int StratumNo { get; set; }
+        public double HeightOff { get; set; }
     }
 }

@@ -58,5 +58,20 @@ namespace BriraLin.RAC.Core.DB.Property
 		/// 属性名称
 		/// </summary>
 		public string Name { get; set; }
+
+		/// <summary>
+		/// The schedule view the property is listed under (a TypeView name), where a schedule lists it.
+		/// </summary>
+		public string BelongView { get; set; }
+
+		/// <summary>
+		/// Whether the schedule shows the property.
+		/// </summary>
+		public bool IsChecked { get; set; }
+
+		/// <summary>
+		/// The component the schedule lists the property for.
+		/// </summary>
+		public BriraLin.RAC.Core.DB.Component.Defines.ComponentDefine Component { get; set; }
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
@@ -27,6 +28,10 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public double Height { get; set; }
         public double Area { get; set; }
         public bool AreaModified { get; set; }
+        /// <summary>The building area found for each instance of the storey (by instance id), whose sum is Area.</summary>
+        public IDictionary<string, double> BuildingAreaId { get; set; }
+        /// <summary>The unit the storey's building area is given in.</summary>
+        public string UnitName { get; set; }
         public int ConnectAmount { get; set; }
         public int StandardLayer { get; set; }
         public bool IsBase { get; set; }

@@ -94,14 +94,10 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
 
         public CalDbData GetCalDbData(string pvcName)
         {
-#if ANOTHER_PRODUCT
             // CurAppModelMode is read as a flag: true selects DangAn and false selects KanCha.
             var isDangAn = _remManager.CurAppModelMode;
 
             return this.GetCalDbData(isDangAn, pvcName);
-#else
-            throw new NotSupportedException("The application's model mode is another version's (IRevitModelManager.CurAppModelMode), which this product has not");
-#endif
         }
 
         /// <summary>

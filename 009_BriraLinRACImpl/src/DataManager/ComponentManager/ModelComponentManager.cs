@@ -75,8 +75,11 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
         public void ModifyModelInstanceRvtId(ModelInstance instance, string rvtId)
         {
             var oldRvtId = instance.RvtId;
+            var oldElement = oldRvtId == null || Document == null ? null : Document.GetElement(oldRvtId);
+            var newElement = rvtId == null || Document == null ? null : Document.GetElement(rvtId);
             instance.RvtId = rvtId;
-            ModelInstanceRvtIdModified?.Invoke(this, new ModelInstanceRvtIdModifyEventArgs { ComponentInstance = instance, OldRvtId = oldRvtId });
+            ModelInstanceRvtIdModified?.Invoke(this, new ModelInstanceRvtIdModifyEventArgs { ComponentInstance = instance, OldRvtId = oldRvtId,
+                OldElementId = oldElement == null ? -1 : oldElement.Id.IntegerValue, NewElementId = newElement == null ? -1 : newElement.Id.IntegerValue });
         }
 
         public void ModifyModelInstanceDefine(ModelInstance instance, ModelDefine newDefine)

@@ -12,6 +12,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Filter;
+using BriraLin.RAC.Core.DB.Work;
 using BriraLin.RAC.Core.DB.Filter.Option;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -19,7 +20,6 @@ using BriraLin.RAC.Core.Core.RevitModel;
 namespace BriraLin.RAC.Impl.DataManager.FilterManager {
     public class CalculateFilterManager : FilterManager, ICalculateFilterManager {
         private bool FilterComponent(ModelInstance instance) {
-#if ANOTHER_PRODUCT
             // An instance passes when its z lies within any switched-on level, bounds included: a
             // level at height 3000 with layer 2800 accepts z from 3000 to 5800.
             var layerFlg = (from layer in this.CurrentRevitModel.model.structure
@@ -28,9 +28,6 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
                             where layer.height + layer.layer >= instance.prj_level_position_z
                             select instance).Count() > 0;
             return layerFlg;
-#else
-            throw new NotSupportedException("Components are selected from another product's component store (model.structure, prj_level_position_z, GetTime), which this product has not");
-#endif
         }
         private CalculateFilterOption _option;
 
@@ -52,16 +49,13 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
             this.ComponentFilter = filter;
             // Only the filter and its cache time are taken; the time filter argument is not used
             // here.
-#if ANOTHER_PRODUCT // another product's filter cache time (timeCacheDateTime)
             this.SpecificTimeFilter.timeCacheDateTime = filter.timeCacheDateTime;
-#endif
         }
 
         /// <summary>
         /// 获得已选组件
         /// </summary>
         public override IDictionary<ComponentType, IList<ModelInstance>> GetSelectedComponents() {
-#if ANOTHER_PRODUCT
             // Keeps instances whose Zuofa time is now or later and whose Show time is already
             // past, then applies the level test; both times are compared with the local clock.
             var components = base.GetSelectedComponents(instance => ((instance.GetTime(TimeType.Zuofa) >= DateTime.Now && instance.GetTime(TimeType.Show) < DateTime.Now))
@@ -69,9 +63,6 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
             var comnew = components;
 
             return comnew;
-#else
-            throw new NotSupportedException("Components are selected from another product's component store (model.structure, prj_level_position_z, GetTime), which this product has not");
-#endif
         }
 
         public CalculateFilterManager() {
@@ -79,9 +70,7 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
             // The option is read from the base filter during construction, so ComponentFilter must
             // already be set before this check succeeds.
             if (aclManager.Check(AclService.TheFilterKey)) {
-#if ANOTHER_PRODUCT // another product's filter option (calculateFilterOption)
                 this.Option = base.ComponentFilter.calculateFilterOption;
-#endif
             }
             else {
                 throw new ApplicationException();

@@ -11,6 +11,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Filter;
+using BriraLin.RAC.Core.DB.Work;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 
 namespace BriraLin.RAC.Impl.DataManager.FilterManager {
@@ -35,13 +36,9 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
         /// 获得时间过滤
         /// </summary>
         public ITimeFilter GetTimeFilter(TimeFilterType type) {
-#if ANOTHER_PRODUCT
             // Throws if the type has no entry in the time filter dictionary; a value of another
             // type comes back as null.
             return this.ComponentFilter.timeFilter[type] as ITimeFilter;
-#else
-            throw new NotSupportedException("Components and time filters come from another product's component store (CWM, BIMConfig, timeFilter), which this product has not");
-#endif
         }
 
         protected IRevitModel CurrentRevitModel {
@@ -59,7 +56,6 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
         /// is used otherwise.
         /// </summary>
         protected IDictionary<ComponentType, IList<ModelInstance>> GetSelectedComponents(Func<ModelInstance, bool> filterFunc, Func<ModelInstance, bool> filterFunc2 = null) {
-#if ANOTHER_PRODUCT
             // The document id is read before selection, so a missing model fails here before any
             // instances are scanned.
             var docId = this.CurrentRevitModel.document.Id.IntegerValue;
@@ -67,9 +63,6 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
             , Convert.ToInt32(BIMConfig.Instance.data.layer.id.wallOutside), Convert.ToInt32(BIMConfig.Instance.data.layer.id.wallInOut), docId, filterFunc) :
                 CWM.Instance.Select(instance => instance.passStatu, instance => instance.igidL, Convert.ToInt32(BIMConfig.Instance.data.layer.id.floor), Convert.ToInt32(BIMConfig.Instance.data.layer.id.wallInside)
             , Convert.ToInt32(BIMConfig.Instance.data.layer.id.wallOutside), Convert.ToInt32(BIMConfig.Instance.data.layer.id.wallInOut), docId, filterFunc, filterFunc2);
-#else
-            throw new NotSupportedException("Components and time filters come from another product's component store (CWM, BIMConfig, timeFilter), which this product has not");
-#endif
         }
     }
 }

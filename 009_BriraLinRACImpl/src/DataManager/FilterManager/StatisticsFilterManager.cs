@@ -14,14 +14,9 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager
     /// Which of a project's model instances the statistics take: those of the layers, component
     /// classes and group numbers the filter leaves switched on (a filter without entries takes all).
     /// </summary>
-    public class StatisticsFilterManager : IStatisticsFilterManager
+    public class StatisticsFilterManager : FilterManager, IStatisticsFilterManager
     {
         private readonly IRevitModel _revitModel;
-        private readonly IDictionary<TimeFilterType, ITimeFilter> _timeFilters = new Dictionary<TimeFilterType, ITimeFilter>
-        {
-            { TimeFilterType.TaskTimeFilter, new TaskTimeFilter() },
-            { TimeFilterType.SpecificTimeFilter, new SpecificTimeFilter() },
-        };
 
         public StatisticsFilterManager(IRevitModel revitModel)
         {
@@ -30,8 +25,6 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager
             Option = new StatisticsFilterOption();
         }
 
-        public ComponentFilter ComponentFilter { get; private set; }
-
         public StatisticsFilterOption Option { get; private set; }
 
         public void ConfirmOption(StatisticsFilterOption option)
@@ -39,21 +32,19 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager
             Option = option;
         }
 
-        public ITimeFilter GetTimeFilter(TimeFilterType timeFilterType)
-        {
-            return _timeFilters[timeFilterType];
-        }
-
-        public void UpdateFilter(ComponentFilter componentFilter, ITimeFilter timeFilter)
+        /// <summary>
+        /// The filter replaces the current one; a time filter given goes into it, under its type.
+        /// </summary>
+        public override void UpdateFilter(ComponentFilter componentFilter, ITimeFilter timeFilter)
         {
             ComponentFilter = componentFilter;
             if (timeFilter != null)
             {
-                _timeFilters[timeFilter.FilterType] = timeFilter;
+                ComponentFilter.timeFilter[timeFilter.FilterType] = timeFilter;
             }
         }
 
-        public IDictionary<ComponentType, IList<ModelInstance>> GetSelectedComponents()
+        public override IDictionary<ComponentType, IList<ModelInstance>> GetSelectedComponents()
         {
             var instances = _revitModel.ModelComponentManager.GetAllComponentInstances().Where(IsSelected);
             return instances.GroupBy(i => i.ComponentType).ToDictionary(g => g.Key, g => (IList<ModelInstance>)g.ToList());

@@ -160,19 +160,15 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		/// <returns>Список</returns>
 		public IList<ItemBase> GetItems(ComponentType type)
 		{
-#if ANOTHER_PRODUCT
 			// On an empty store this returns null, not an empty list, so callers must check for
 			// null. The same holds for the other GetItems overloads that filter _allItems.
 			if (_allItems == null || _allItems.Count == 0) return null;
 			var components = _componentGroupManager.GetComponentGroups(type);
 			// An item matches when its GroupId equals the ParentId of any component group of the
 			// given type. For example, groups with ParentId 5 and 9 select items 5 and 9.
-			var temp = _allItems.Where(pair => pair.Value != null && components.Any(t => t.ParentId == pair.Value.GroupId)).Select(t => t.Value).ToList();
+			var temp = _allItems.Where(pair => pair.Value != null && components.Any(t => t.ParentId == pair.Value.Id)).Select(t => t.Value).ToList();
 
 			return temp;
-#else
-		    throw new NotSupportedException("Items are found by another product's group tree (ComponentGroup.ParentId, ItemBase.GroupId), which this product has not");
-#endif
 		}
 
 		/// <summary>
@@ -183,17 +179,13 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		/// <returns>Список</returns>
 		public IList<ItemBase> GetItems(ComponentType type, string name)
 		{
-#if ANOTHER_PRODUCT
 			if (_allItems == null || _allItems.Count == 0) return null;
 			var components = _componentGroupManager.GetComponentGroups(type);
 			// An empty or null name turns off the name filter, so the result matches
 			// GetItems(type).
-			var temp = _allItems.Where(pair => pair.Value != null && components.Any(t => t.ParentId == pair.Value.GroupId) && (string.IsNullOrEmpty(name) || pair.Value.Name == name)).Select(t => t.Value).ToList();
+			var temp = _allItems.Where(pair => pair.Value != null && components.Any(t => t.ParentId == pair.Value.Id) && (string.IsNullOrEmpty(name) || pair.Value.Name == name)).Select(t => t.Value).ToList();
 
 			return temp;
-#else
-		    throw new NotSupportedException("Items are found by another product's group tree (ComponentGroup.ParentId, ItemBase.GroupId), which this product has not");
-#endif
 		}
 
 		/// <summary>
@@ -235,7 +227,6 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		/// <returns>Список</returns>
 		public IList<ItemFeature> GetItemFeatures(string numberedNy)
 		{
-#if ANOTHER_PRODUCT
 			var item = GetItem(numberedNy);
 			if (item == null) return new List<ItemFeature>();
 			// Only the keys are taken, and ItemFeatureComparer removes duplicates by Tag. The
@@ -243,33 +234,28 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			var temp = item.FeatureValues.Select(t => t.Key).Distinct(new ItemFeatureComparer()).ToList();
 
 			return temp;
-#else
-		    throw new NotSupportedException("An item's features are another version's (ItemBase.FeatureValues, ItemFeature.Tag), which this product has not");
-#endif
 		}
 
 		/// <summary>
 		/// Two features are equal when their Tag strings match ordinally. GetHashCode uses the same
 		/// Tag, so equal features get equal hashes. A null Tag in GetHashCode throws.
 		/// </summary>
-#if ANOTHER_PRODUCT // features told apart by another version's tag (ItemFeature.Tag)
 		private class ItemFeatureComparer : IEqualityComparer<ItemFeature>
 		{
 			#region Implementation of IEqualityComparer<ItemFeature>
 
 			public bool Equals(ItemFeature x, ItemFeature y)
 			{
-				return string.Compare(x.Tag, y.Tag, StringComparison.Ordinal) == 0;
+				return string.Compare(x.Feature, y.Feature, StringComparison.Ordinal) == 0;
 			}
 
 			public int GetHashCode(ItemFeature obj)
 			{
-				return obj.Tag.GetHashCode();
+				return obj.Feature.GetHashCode();
 			}
 
 			#endregion
 		}
-#endif
 
 		/// <summary>
 		/// Добавить раздел

@@ -10,6 +10,7 @@ using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
+using MethodItem = BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem.MethodItemBase;
 
 namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 {
@@ -273,7 +274,6 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         /// </summary>
         public IList<ComponentInstance> GetAllInstancesWithoutMethod(bool isAuto)
         {
-#if ANOTHER_PRODUCT
             var tableComponentManager = this.revitModel.GetComponentManager<ITableComponentManager>();
             // The pending failures are copied first and then cleared, so each one is handed back
             // by exactly one call.
@@ -285,14 +285,14 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             {
                 foreach (var table in this.customMethodInstanceDic)
                 {
-                    tableList.Add(tableComponentManager.GetTableInstanceWithoutDefine(table.Value.TableUniqueId));
+                    tableList.Add(tableComponentManager.GetComponentInstance(table.Value.InstanceGuid));
                 }
             }
             else
             {
                 foreach (var table in this.autoMethodInstanceDic)
                 {
-                    tableList.Add(tableComponentManager.GetTableInstanceWithoutDefine(table.Value.TableUniqueId));
+                    tableList.Add(tableComponentManager.GetComponentInstance(table.Value.InstanceGuid));
                 }
             }
 
@@ -320,9 +320,6 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                 }
             }
             return elementList;
-#else
-            throw new NotSupportedException("Instances without methods come from another version's table parameter rows (TableUniqueId, TableInstance.Parameters, ModelDefineParm), which this product has not");
-#endif
         }
 
         //得到下一个id，自增文件MethodManager.cs里的NextNumId的值
@@ -383,7 +380,6 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         //RemoveInvalidMethodDefine
         public void ClearInvalidMethodDefine(bool isAuto)
         {
-#if ANOTHER_PRODUCT
             if (isAuto == false)
             {
                 // Only non-table defines whose model define can no longer be found count as
@@ -392,17 +388,17 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                    from keyValuePair in this.customMethodDefineDic
                    where
                         keyValuePair.Value.TableType == false
-                        && (this.revitModel.GetDefine<ModelDefine>(keyValuePair.Value.ModelUniqueId) == null)
+                        && (this.revitModel.GetDefine<ModelDefine>(keyValuePair.Value.DefineGuid) == null)
                    select keyValuePair.Key);
 
                 // Instances share their key with their define (MethodId), so this picks the
                 // instances belonging to the invalid defines. Their model items' MethodItemId is
                 // reset to 0 before the instance is removed, while the items can still be reached.
-                foreach (MethodInstance definevalue in this.customMethodInstanceDic.Values.Where(definevalue => invalidDefineList.Contains(definevalue.MethodId)))
+                foreach (MethodInstance definevalue in this.customMethodInstanceDic.Values.Where(definevalue => invalidDefineList.Contains(definevalue.InstanceGuid)))
                 {
-                    for (var i = 0; i < definevalue.MethodItemList.Count; i++)
+                    for (var i = 0; i < definevalue.GetAllUsedMethodItems().Count; i++)
                     {
-                        MethodItem methodItem = definevalue.MethodItemList[i];
+                        MethodItem methodItem = definevalue.GetAllUsedMethodItems()[i];
                         if (methodItem.IsModelItem)
                         {
                             ModelInstance modelInstance =
@@ -434,14 +430,14 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                    from keyValuePair in this.autoMethodDefineDic
                    where
                         keyValuePair.Value.TableType == false
-                        && (this.revitModel.GetDefine<ModelDefine>(keyValuePair.Value.ModelUniqueId) == null)
+                        && (this.revitModel.GetDefine<ModelDefine>(keyValuePair.Value.DefineGuid) == null)
                    select keyValuePair.Key);
 
-                foreach (MethodInstance definevalue in this.autoMethodInstanceDic.Values.Where(definevalue => invalidDefineList.Contains(definevalue.MethodId)))
+                foreach (MethodInstance definevalue in this.autoMethodInstanceDic.Values.Where(definevalue => invalidDefineList.Contains(definevalue.InstanceGuid)))
                 {
-                    for (var i = 0; i < definevalue.MethodItemList.Count; i++)
+                    for (var i = 0; i < definevalue.GetAllUsedMethodItems().Count; i++)
                     {
-                        MethodItem methodItem = definevalue.MethodItemList[i];
+                        MethodItem methodItem = definevalue.GetAllUsedMethodItems()[i];
                         if (methodItem.IsModelItem)
                         {
                             ModelInstance modelInstance =
@@ -461,15 +457,11 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                     this.autoMethodDefineDic.Remove(defineKey);
                 }
             }
-#else
-            throw new NotSupportedException("Invalid methods are found through another version's links (TableType, ModelUniqueId, MethodItemList, TableUniqueId), which this product has not");
-#endif
         }
 
         //RemoveInvalidMethodInstance
         public void ClearInvalidMethodInstance(bool isAuto)
         {
-#if ANOTHER_PRODUCT
             if (isAuto == false)
             {
                 // The keys are materialized before removal so the dictionary is not changed during
@@ -477,7 +469,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                 // resolves in the model.
                 var invalidInstanceList = new List<Guid>(
                   from keyValuePair in this.customMethodInstanceDic
-                  where this.revitModel.GetComponent(keyValuePair.Value.TableUniqueId) == null
+                  where this.revitModel.GetComponent(keyValuePair.Value.InstanceGuid) == null
                   select keyValuePair.Key);
 
                 foreach (var invaildvalue in invalidInstanceList)
@@ -489,7 +481,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             {
                 var invalidInstanceList = new List<Guid>(
                  from keyValuePair in this.autoMethodInstanceDic
-                 where this.revitModel.GetComponent(keyValuePair.Value.TableUniqueId) == null
+                 where this.revitModel.GetComponent(keyValuePair.Value.InstanceGuid) == null
                  select keyValuePair.Key);
 
                 foreach (var invaildvalue in invalidInstanceList)
@@ -497,9 +489,6 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                     this.autoMethodInstanceDic.Remove(invaildvalue);
                 }
             }
-#else
-            throw new NotSupportedException("Invalid methods are found through another version's links (TableType, ModelUniqueId, MethodItemList, TableUniqueId), which this product has not");
-#endif
         }
 
         //clear all methodInstance、methodDefine and ModelInstance.MethodItemId
@@ -509,12 +498,10 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             this.customMethodInstanceDic.Clear();
             this.autoMethodDefineDic.Clear();
             this.customMethodDefineDic.Clear();
-#if ANOTHER_PRODUCT // another version's method item ids on model instances (MethodItemId), none here
             var modelComponentManager = this.revitModel.GetComponentManager<IModelComponentManager>();
             // Besides emptying all four dictionaries, this sets MethodItemId to 0 on every model
             // instance so no element keeps pointing at a removed method item.
-            modelComponentManager.FetchAllInstances().ForEach(count => count.MethodItemId = 0);
-#endif
+            modelComponentManager.GetAllComponentInstances().ToList().ForEach(count => count.MethodItemId = 0);
         }
 
         //删除所有方法实例
@@ -546,7 +533,6 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
         //服务器读取接口(外部所添加的SWL方法器都是碎筋方法器)
         public void AddMethodSwlOnLoad(MethodSwl methodSwl)
         {
-#if ANOTHER_PRODUCT // another version's rebar adders tied to table instances (SettingID, TableId, TableUniqueId)
             var tableComponentManager = this.revitModel.GetComponentManager<ITableComponentManager>();
 
             // The method instance is looked up in the dictionary that matches the object's IsAuto
@@ -554,20 +540,19 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             // enumerated sets TableId. If none matches, TableId keeps its incoming value.
             foreach (var table in customMethodInstanceDic)
             {
-                if (methodSwl.SettingID == table.Value.MethodId && !methodSwl.IsAuto)
+                if (methodSwl.SettingID == table.Value.InstanceGuid && !methodSwl.IsAuto)
                 {
-                    methodSwl.TableId = tableComponentManager.GetTableInstanceWithoutDefine(table.Value.TableUniqueId).TableId;
+                    methodSwl.TableId = tableComponentManager.GetComponentInstance(table.Value.InstanceGuid).Id;
                 }
             }
             foreach (var table in autoMethodInstanceDic)
             {
-                if (methodSwl.SettingID == table.Value.MethodId && methodSwl.IsAuto)
+                if (methodSwl.SettingID == table.Value.InstanceGuid && methodSwl.IsAuto)
                 {
-                    methodSwl.TableId = tableComponentManager.GetTableInstanceWithoutDefine(table.Value.TableUniqueId).TableId;
+                    methodSwl.TableId = tableComponentManager.GetComponentInstance(table.Value.InstanceGuid).Id;
                 }
             }
 
-#endif
             // Loaded entries always get a new id from this manager.
             methodSwl.Id = GetNextSwlMethodItemId();
             this.MethodSwlList.Add(methodSwl);

@@ -4,8 +4,11 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
     using System.ComponentModel.Composition;
     using System.Linq;
     using Core.Core.MethodOfWorkManager;
+    using Core.DataManager.MethodOfWorkManager;
     using Core.DB;
     using Core.DB.Component.Types;
+    using Core.DB.Component.Types.Dao;
+    using Core.DB.Component.Types.Dao.Defaults.Impl;
     using Core.DB.Enum;
     using Core.DB.MethodOfWork;
     using Core.DB.MethodOfWork.MethodTemplate.Qd;
@@ -164,13 +167,11 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                 // The lookup goes through the shared context registry on every add. PropTypeMark
                 // is set only when a matching prop-type item exists; otherwise any value already
                 // on the template stays.
-#if ANOTHER_PRODUCT // another product's prop-type registry (ContextRegistryFactory, PropTypeItemDaoModelService, PropTypeMark)
                 PropTypeItemDaoModelService propTypeItemDao = ContextRegistryFactory.GetContextRegistry().GetBean<PropTypeItemDaoModelService>();
-                PropTypeItem propTypeItem = propTypeItemDao.GetRawModelByPropType(componentType.Name, qdMethodTemplate.PropType);
+                PropTypeItem propTypeItem = propTypeItemDao.GetRawModelByPropType(componentType.ToString(), qdMethodTemplate.PropType);
                 if (propTypeItem != null) {
                     qdMethodTemplate.PropTypeMark = propTypeItem.Type2;
                 }
-#endif
 
                 methodTemplates.Add(qdMethodTemplate);
                 // Storing the list again is needed only when it was just created for a new
@@ -330,12 +331,10 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                         }
 
                         // 同步更改特征排序值
-#if ANOTHER_PRODUCT // another version's single feature on the template (QdMethodTemplate.QdMethodFeature)
                         QdMethodFeature feature = template.QdMethodFeature;
                         if (feature != null) {
                             feature.Sorting = index + 1;
                         }
-#endif
                     }
                 }
             }
@@ -369,12 +368,10 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                         }
 
                         // 同步更改特征排序值
-#if ANOTHER_PRODUCT // another version's single feature on the template (QdMethodTemplate.QdMethodFeature)
                         QdMethodFeature feature = template.QdMethodFeature;
                         if (feature != null) {
                             feature.Sorting = index + 1;
                         }
-#endif
                     }
                 }
             }
@@ -488,13 +485,11 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
 
                 // Same prop-type lookup as for bill templates, keyed by the component type's Name
                 // and the template's PropType.
-#if ANOTHER_PRODUCT // another product's prop-type registry (ContextRegistryFactory, PropTypeItemDaoModelService, PropTypeMark)
                 PropTypeItemDaoModelService propTypeItemDao = ContextRegistryFactory.GetContextRegistry().GetBean<PropTypeItemDaoModelService>();
-                PropTypeItem propTypeItem = propTypeItemDao.GetRawModelByPropType(componentType.Name, deMethodTemplate.PropType);
+                PropTypeItem propTypeItem = propTypeItemDao.GetRawModelByPropType(componentType.ToString(), deMethodTemplate.PropType);
                 if (propTypeItem != null) {
                     deMethodTemplate.PropTypeMark = propTypeItem.Type2;
                 }
-#endif
 
                 methodTemplates.Add(deMethodTemplate);
                 deMethodTemplateMap[componentType] = methodTemplates;

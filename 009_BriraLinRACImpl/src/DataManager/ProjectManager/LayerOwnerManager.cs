@@ -22,15 +22,11 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             // Mode3 overlaps both other modes: Wall and Beam also sit under Mode2, and the three
             // In* types also sit under Mode1, so a type can belong to more than one mode.
             ComponentTypeDictionary = new Dictionary<LayerOwnerMode, IList<ComponentType>>
-#if ANOTHER_PRODUCT // another version's modes (Mode1..Mode3) of types this product has not (InWallFoundation, InBeam, CeilingText ...)
             {
                 {LayerOwnerMode.Mode1, new List<ComponentType>{ComponentType.InWallFoundation,ComponentType.InExpandWallFoundation,ComponentType.InBeam,ComponentType.CeilingText}},
                 {LayerOwnerMode. Mode2, new List<ComponentType>{ComponentType.Wall,ComponentType.Beam}},
                 {LayerOwnerMode. Mode3, new List<ComponentType>{ComponentType.Wall, ComponentType.Beam,ComponentType.InWallFoundation,ComponentType.InExpandWallFoundation,ComponentType.InBeam}}
             };
-#else
-                (); // the modes come with the project (the project data service adds them)
-#endif
         }
 
         /// <summary>
@@ -40,7 +36,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// <returns></returns>
         public LayerOwnerMode GetLayerOwnerMode(ComponentType componentType)
         {
-#if ANOTHER_PRODUCT
             // A rule set must be chosen first; -1 means none is selected, and the lookup throws
             // rather than return a mode.
             if (-1 == ModelSet.Instance.LocalRuleSetID)
@@ -58,9 +53,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             }
             // Types in no list, for example Ceiling before Clear has added it, fall back to None.
             return LayerOwnerMode.None;
-#else
-            throw new NotSupportedException("The mode follows another product's rule-set selection (ModelSet) and modes (Mode1..Mode3), which this product has not");
-#endif
         }
         /// <summary>
         /// 通过此接口可以类型下的构建按照指定方式统一处理
@@ -83,7 +75,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// <returns></returns>
         public LayerOwnerMode GetCurrentLayerOwnerMode()
         {
-#if ANOTHER_PRODUCT
             // Used when loading an older project: if any Mode3 type is absent from the selected
             // component types, the project is treated as Mode1; only a selection covering all
             // Mode3 types gives Mode3.
@@ -93,9 +84,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                 return LayerOwnerMode.Mode1;
             }
             return LayerOwnerMode.Mode3;
-#else
-            throw new NotSupportedException("The mode follows another product's rule-set selection (ModelSet) and modes (Mode1..Mode3), which this product has not");
-#endif
         }
         
         public void Add(LayerOwnerMode mode, ComponentType type)
@@ -107,13 +95,9 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
         public void Clear()
         {
-#if ANOTHER_PRODUCT
             // Each call appends Ceiling to the Mode3 list, so repeated calls add duplicates;
             // nothing is removed.
             ComponentTypeDictionary[LayerOwnerMode.Mode3].Add(ComponentType.Ceiling);
-#else
-            throw new NotSupportedException("The mode follows another product's rule-set selection (ModelSet) and modes (Mode1..Mode3), which this product has not");
-#endif
         }
     }
 }

@@ -129,7 +129,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         new ProjInfoValueChangedEventArgs(projectInfoValue.Code, newValue));
                 }
                 //修改图层间距或层厚度，需修改地层信息
-#if ANOTHER_PRODUCT // strata rebuilt from layer spacing and thickness (ProjInfoItemNames, ModifyLayerValue): another version's attributes, none here
                 if (infoName.Equals(ProjInfoItemNames.ATTR_LAYERSPACE) 
                     || infoName.Equals(ProjInfoItemNames.ATTR_STIRRUP_LAYER_THICKNESS))
                 {
@@ -137,7 +136,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                     // either one rebuilds the stratum values.
                     ModifyLayerValue(infoName, newValue);
                 }
-#endif
             }
         }
 
@@ -148,7 +146,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// <returns>bool</returns>
         public bool DeleteProjectInfo(string propertyName)
         {
-#if ANOTHER_PRODUCT
             ProjectInfoValue projectInfoValue = null;
             ProjectInfos.TryGetValue(propertyName, out projectInfoValue);
             if (null == projectInfoValue)
@@ -182,7 +179,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             if (projInfoValueChangedHandler != null)
             {
                 projInfoValueChangedHandler(this,
-                        new ProjInfoValueChangedEventArgs(projectInfoValue, null, projectInfoValue.InfoValueText));
+                        new ProjInfoValueChangedEventArgs(projectInfoValue.Code, null));
             }
 
             List<ProjectInfoValue> projectInfoValues = new List<ProjectInfoValue>();
@@ -196,32 +193,21 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             }
 
             return true;
-#else
-            throw new NotSupportedException("A deletion is kept for another version's save step (ProjInfoValueId, OpState, ProjectInfoItem), which this product has not");
-#endif
         }
 
         public IList<StratumItem> GetStratumItems() 
         {
-#if ANOTHER_PRODUCT
             // Strata are returned from highest HeightOff to lowest as a new list, so changing it
             // does not change the dictionary.
             return stratumItemDict.Values.OrderByDescending(p => p.HeightOff).ToList(); ;
-#else
-            throw new NotSupportedException("Strata by number and height offset (StratumNo, HeightOff) are another version's, which this product has not");
-#endif
         }
 
         public void ModifyStratumItem(StratumItem stratumItem) {
-#if ANOTHER_PRODUCT
             // Despite its name, this only adds strata whose StratumNo is new; an existing entry
             // with the same number is kept unchanged.
             if (!stratumItemDict.ContainsKey(stratumItem.StratumNo)) {
                 stratumItemDict.Add(stratumItem.StratumNo,stratumItem);
             }
-#else
-            throw new NotSupportedException("Strata by number and height offset (StratumNo, HeightOff) are another version's, which this product has not");
-#endif
         }
 
         /// <summary>

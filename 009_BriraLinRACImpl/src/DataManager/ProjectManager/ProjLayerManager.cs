@@ -16,6 +16,9 @@ using BriraLin.RvtWrapper.Core.DB;
 
 
 using BriraLin.RAC.Core.Core.Property;
+using BriraLin.RAC.Core.Core.Setting;
+using BriraLin.RAC.Impl.Util;
+using BriraLin.RAC.Impl.DataEntity.ProjectDataEntity.SortRule;
 
 namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 {
@@ -131,7 +134,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         public void ModifyLevels(IList<ILevel> levels)
         {
-#if ANOTHER_PRODUCT
             // Whatever the argument, the current Layers list is what gets saved. A null argument
             // additionally deletes the project grid storage first.
             revit.Excute((t) =>
@@ -147,16 +149,12 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                 
 
             });
-#else
-            throw new NotSupportedException("The storeys are kept in another product's model profile (Excute, Profile), which this product has not");
-#endif
         }
 
 
        
         public void DeleteLevels(IList<ILevel> levels)
         {
-#if ANOTHER_PRODUCT
             revit.Excute((t) =>
             {
                 if (levels == null)
@@ -190,9 +188,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
                 revit.Profile.SetLayerConfigRule(xmlstr);
             });
-#else
-            throw new NotSupportedException("The storeys are kept in another product's model profile (Excute, Profile), which this product has not");
-#endif
         }
 
 
@@ -201,7 +196,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         public void ModifyAllLayers(IList<Layer> layers)
         {
-#if ANOTHER_PRODUCT
             revit.Excute((t) =>
             {
                 if (layers == null)
@@ -236,20 +230,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
                 revit.Profile.SetLayerConfigRule(xmlstr);
             });
-#else
-            // The storeys given become the project's (null: none); the project data service keeps
-            // them with the project when it is saved.
-            var given = layers == null ? new List<Layer>() : layers.Where(layer => layer != null).ToList();
-            Layers.Clear();
-            foreach (var layer in given)
-            {
-                Layers.Add(layer);
-            }
-            if (LayerModified != null)
-            {
-                LayerModified(this, new LayerModifiedEventArgs { ModifiedLayers = given });
-            }
-#endif
         }
 
 
@@ -335,7 +315,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
 
         public void GetBuildingAreaFromProject(Layer layer) {
-#if ANOTHER_PRODUCT
             var properties = revit.Profile.ScheduleModel.Properties;
             IList<ComponentProperty> properties_backup = properties.Where(property => property.BelongView == TypeView.Project.ToString()).ToList();
             var showproperties = properties_backup.Where((property) => { return property.IsChecked;}).ToList();
@@ -347,12 +326,12 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         {
                             if (i.Value is ModelInstance)
                             {
-                                var component = (i.Value as ModelInstance).GetBackupComponent();
+                                var component = (i.Value as ModelInstance).GetComponent();
                                 if (component == null)
                                 {
                                     return false;
                                 }
-                                return component.GetId() == proper.Component.GetId();
+                                return component.Id == proper.Component.Id;
 
                             }
                             return false;
@@ -381,7 +360,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                  select instance).ToList();
 
 
-            instances_tmp = instances_tmp.Where(instance => instance.IsExcludeFlag() == false).ToList();
+            instances_tmp = instances_tmp.Where(instance => instance.IsDeleted == false).ToList();
 
             //排序
             var clusterRule = (revit.Profile.SortRule as ClusterSortRule);
@@ -409,7 +388,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         // key.
                         if (index < mdInstance.Properties.Count + 1)
                         {
-                            var v = (index == 0) ? mdInstance.GetName() : mdInstance.Properties[index - 1].GetValue();
+                            var v = (index == 0) ? mdInstance.Name : mdInstance.Properties[index - 1].GetValue();
                             // A null value is written as "(空)" so that empty properties still take
                             // up a place in the key.
                             key = key + (v == null ? "(空)" : v);
@@ -423,16 +402,16 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
                         // Prefixing the layer elevation keeps keys for different floors apart. For
                         // example, elevation 3000 and name "Wall" give "3000(*)Wall".
-                        key = layer.GetLevel() + "(*)" + key;
+                        key = layer.Level + "(*)" + key;
                     }
 
                     if (values.ContainsKey(key))
                     {
-                        values[key].Add(mdInstance.GetId());
+                        values[key].Add(mdInstance.Id.ToString());
                     }
                     else
                     {
-                        var v = new List<string> { mdInstance.GetId() };
+                        var v = new List<string> { mdInstance.Id.ToString() };
                         values.Add(key, v);
                     }
 
@@ -468,7 +447,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         {
                             if (i.Value is ModelInstance)
                             {
-                                return (i.Value as ModelInstance).GetId() == id;
+                                return (i.Value as ModelInstance).Id.ToString() == id;
                             }
                             return false;
                         }).FirstOrDefault();
@@ -484,7 +463,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                             // The component property is matched by backing component id. If none
                             // matches, p1 stays null and the lambda below finds no property, so
                             // the area is 0.
-                            var p1 = properties_backup.FirstOrDefault((pro) => { return pro.Component != null && mdInstance.GetBackupComponent() != null && pro.Component.GetId() == mdInstance.GetBackupComponent().GetId(); });
+                            var p1 = properties_backup.FirstOrDefault((pro) => { return pro.Component != null && mdInstance.GetComponent() != null && pro.Component.Id == mdInstance.GetComponent().Id; });
                             var p = mdInstance.Properties.FirstOrDefault((pro) => { return p1 != null && p1.Name == pro.Name; });
                             if (p != null && p.GetValue() != null)
                             {
@@ -516,16 +495,12 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                     areaeSum += area.Value;
                 }
             }
-            layer.BuildingArea = areaeSum;
-#else
-            throw new NotSupportedException("The building area is counted over another product's schedule and backup components (Profile, Revit2012Model), which this product has not");
-#endif
+            layer.Area = areaeSum;
         }
 
 
         public void GetBuildingAreaFromProject()
         {
-#if ANOTHER_PRODUCT
             var properties=revit.Profile.ScheduleModel.Properties;
             IList<ComponentProperty> properties_backup = properties.Where(property => property.BelongView == TypeView.Project.ToString()).ToList();
 
@@ -546,12 +521,12 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                             {
                                 if (i.Value is ModelInstance)
                                 {
-                                    var component = (i.Value as ModelInstance).GetBackupComponent();
+                                    var component = (i.Value as ModelInstance).GetComponent();
                                     if (component == null)
                                     {
                                         return false;
                                     }
-                                    return component.GetId() == proper.Component.GetId();
+                                    return component.Id == proper.Component.Id;
 
                                 }
                                 return false;
@@ -581,7 +556,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                      select instance).ToList();
 
 
-                instances_tmp = instances_tmp.Where(instance => instance.IsExcludeFlag() == false).ToList();
+                instances_tmp = instances_tmp.Where(instance => instance.IsDeleted == false).ToList();
 
                 //排序
                 var clusterRule = (revit.Profile.SortRule as ClusterSortRule);
@@ -606,7 +581,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         {
                             if (index < mdInstance.Properties.Count + 1)
                             {
-                                var v = (index == 0) ? mdInstance.GetName() : mdInstance.Properties[index - 1].GetValue();
+                                var v = (index == 0) ? mdInstance.Name : mdInstance.Properties[index - 1].GetValue();
                                 key = key + (v == null ? "(空)" : v);
                             }
 
@@ -616,18 +591,18 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         if (layer != null)
                         {
 
-                            key = layer.GetId() + "(*)" + key;
+                            key = layer.Id + "(*)" + key;
                         }
 
                         if (values.ContainsKey(key))
                         {
                            
-                            values[key].Add(mdInstance.GetId());
+                            values[key].Add(mdInstance.Id.ToString());
                         }
                         else
                         {
 
-                            var v = new List<string> { mdInstance.GetId() };//新增备份构件元素的ID
+                            var v = new List<string> { mdInstance.Id.ToString() };//新增备份构件元素的ID
                             values.Add(key, v);
                         }
 
@@ -652,7 +627,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                     // This is an exact string match against the group key built above. If this
                     // layer had no instances, the lookup yields a default pair with a null key and
                     // count 0, so the layer is recorded with 0.
-                    string key_new = layer.GetId().ToString();
+                    string key_new = layer.Id.ToString();
                     var mapT = mapIdCount.AsEnumerable().Where(i => (i.Key == key_new)).FirstOrDefault();
                 
                 var count_tmp=mapT.Value;
@@ -679,13 +654,10 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             {
                 // In this overload BuildingArea holds an instance count, not an area, and UnitName
                 // is always reset to empty.
-                layer.Key.BuildingArea = layer.Value;
+                layer.Key.Area = layer.Value;
                 layer.Key.UnitName = "";
             }
 
-#else
-            throw new NotSupportedException("The building area is counted over another product's schedule and backup components (Profile, Revit2012Model), which this product has not");
-#endif
         }
 
 
@@ -763,13 +735,12 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// <returns></returns>
         public int GetLayerIndexByName(string layerName)
         {
-#if ANOTHER_PRODUCT
             // The index is zero-based and follows list order. The first layer with that name wins.
             int n=-1;
             foreach(Layer layer in Layers)
             {
                 n++;
-                if (layer.GetName() == layerName)
+                if (layer.Name == layerName)
                 {
                     return n;
                 }
@@ -778,9 +749,6 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             // If the name is not found, the value returned lies outside the valid range instead of
             // -1. Callers must test for LAYER_DEFINE_COUNT + 1.
             return ConstantSetting.LAYER_DEFINE_COUNT + 1;
-#else
-            throw new NotSupportedException("The index past the end is another product's layer count (ConstantSetting), which this product has not");
-#endif
         }
 
 

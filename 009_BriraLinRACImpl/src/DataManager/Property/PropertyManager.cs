@@ -272,7 +272,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             // This event fires before the dependent instances are marked for recalculation.
             if (ProfessionPropertyModified != null)
             {
-                var arg = new ProfessionPropertyModifiedEventArgs {Id = define.Id, OldProperty = old, Code = property.Code, Type = UndoRedoType.ModifyDefinePropName};
+                var arg = new ProfessionPropertyModifiedEventArgs {Id = define.Id, OldProperty = old, NewProperty = property, Code = property.Code, Type = UndoRedoType.ModifyDefinePropName};
                 ProfessionPropertyModified(define, arg);
             }
 
@@ -435,7 +435,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             // Unlike the define overload, this event fires after the status is marked.
             if (ProfessionPropertyModified != null)
             {
-                var arg = new ProfessionPropertyModifiedEventArgs { Id = ins.Id, OldProperty = old, Code = property.Code, Type = UndoRedoType.ModifyInstancePropertyValue };
+                var arg = new ProfessionPropertyModifiedEventArgs { Id = ins.Id, OldProperty = old, NewProperty = property, Code = property.Code, Type = UndoRedoType.ModifyInstancePropertyValue };
                 ProfessionPropertyModified(ins, arg);
             }
         }

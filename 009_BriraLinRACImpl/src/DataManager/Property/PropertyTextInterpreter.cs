@@ -273,11 +273,9 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             {
                 // TongKong components take the layer height alone as their top; all others add the
                 // layer's base level to its height.
-#if ANOTHER_PRODUCT // another product's type (TongKong), none here
                 if (instance.ComponentDef.TypeId == ComponentType.TongKong)
                     return layer.Height;
                 else
-#endif
                     return layer.Level + layer.Height;
             }
             return null;
@@ -384,11 +382,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             IIntersectComponentManager mgr = RevitModelManager.ActiveRevitModel.IntersectComponentManager;
             // FaBan top and bottom are both read from intersecting ShuaFen components with no
             // layer filter, taking the maximum value in each case.
-#if ANOTHER_PRODUCT // another product's type (ShuaFen): no component here is one
             var intersectInstances = mgr.GetIntersectComponents(instance, ComponentType.ShuaFen);
-#else
-            var intersectInstances = new List<ModelInstance>();
-#endif
             if (intersectInstances.Count != 0)
             {
                 List<double> closeSnOffset = new List<double>();
@@ -412,11 +406,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
         private double? GetFaBanBottomLevel(ModelInstance instance)
         {
             IIntersectComponentManager mgr = RevitModelManager.ActiveRevitModel.IntersectComponentManager;
-#if ANOTHER_PRODUCT // another product's type (ShuaFen): no component here is one
             var intersectInstances = mgr.GetIntersectComponents(instance, ComponentType.ShuaFen);
-#else
-            var intersectInstances = new List<ModelInstance>();
-#endif
             if (intersectInstances.Count != 0)
             {
                 List<double> closeSnOffset = new List<double>();
@@ -445,9 +435,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
             {
                 List<ComponentType> types = new List<ComponentType>();
                 types.Add(ComponentType.FaBan);
-#if ANOTHER_PRODUCT // another product's type (JiangLiang), none here
                 types.Add(ComponentType.JiangLiang);
-#endif
 
                 IIntersectComponentManager mgr = RevitModelManager.ActiveRevitModel.IntersectComponentManager;
                 var intersectInstances = mgr.GetIntersectComponents(instance, types);
@@ -476,7 +464,6 @@ namespace BriraLin.RAC.Impl.DataManager.Property
         {
             // Decorative tile faces multiply row count by tile width, e.g. 5 rows × 200 gives
             // 1000; other types return the row count alone.
-#if ANOTHER_PRODUCT // another product's type (ZhuangShiMianCi), none here
             if (instance.ComponentDef.TypeId.Equals(ComponentType.ZhuangShiMianCi))
             {
                 var count = RevitModelManager.ActiveRevitModel.ComponentPropertyMgr.GetProperty(instance, "瓷砖行数", true);
@@ -485,7 +472,6 @@ namespace BriraLin.RAC.Impl.DataManager.Property
                     return width.Value * count.Value;
             }
             else
-#endif
             {
                 var value = RevitModelManager.ActiveRevitModel.ComponentPropertyMgr.GetProperty(instance, "瓷砖行数", true);
                 if (value != null)

@@ -784,6 +784,22 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         get { return (int)ModelType; }
     }
 
+    private RevitModelProfile _profile;
+    public RevitModelProfile Profile
+    {
+        get { return _profile ?? (_profile = new RevitModelProfile(this)); }
+    }
+
+    public IElement document
+    {
+        get { return ModelDoc.GetAllElements().First(e => e.Category != null && e.Category.BuiltInCategory == BuiltInCategory.OST_ProjectInformation); }
+    }
+
+    public ModelStructure model
+    {
+        get { return new ModelStructure(ProjLayerMgr.Layers); }
+    }
+
    #endregion
 }
 }

@@ -122,5 +122,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                 return infos == null ? new Dictionary<string, object>() : infos.ToDictionary(p => p.Key, p => (object)p.Value);
             }
         }
+
+        public bool CurAppModelMode { get; set; }
     }
 }

@@ -7,6 +7,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.Core.RuleManager;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB;
+using ComponentDefineType = BriraLin.RAC.Core.DB.Component.Types.ComponentType;
 
 namespace BriraLin.RAC.Impl.DataManager.RuleManager
 {
@@ -26,7 +27,6 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // Built once on first read and cached. Later edits go to the same instance.
                 if (m_QuantitiesCombination == null)
                 {
-#if ANOTHER_PRODUCT // another version's formula operators (RuleDataClass, TypeCode, TypeName, Title)
                     QuantitiesCombination temp = new QuantitiesCombination();
                     temp.Title = "清单计算公式";
 
@@ -74,19 +74,15 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
                     // The six operator items are added in a fixed order: multiply, divide, left
                     // bracket, right bracket, plus, minus.
-                    temp.Items.Add(item);
-                    temp.Items.Add(item1);
-                    temp.Items.Add(item2);
-                    temp.Items.Add(item3);
+                    temp.AddItem(item);
+                    temp.AddItem(item1);
+                    temp.AddItem(item2);
+                    temp.AddItem(item3);
 
-                    temp.Items.Add(item4);
-                    temp.Items.Add(item5);
+                    temp.AddItem(item4);
+                    temp.AddItem(item5);
 
                     m_QuantitiesCombination = temp;
-#else
-                    // The groups of output items come with the project (the project data service adds them).
-                    m_QuantitiesCombination = new QuantitiesCombination();
-#endif
                 }
                 return m_QuantitiesCombination;
             }
@@ -104,7 +100,6 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // lookups and edits all work on this list.
                 if (m_deQuantitiesCombination == null)
                 {
-#if ANOTHER_PRODUCT // another version's formula operators (RuleDataClass, TypeCode, TypeName, Title)
                     QuantitiesCombination temp = new QuantitiesCombination();
                     temp.Title = "定额计算公式";
 
@@ -150,18 +145,15 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     item5.Name = "减(-)";
                     item5.Unit = "";
 
-                    temp.Items.Add(item);
-                    temp.Items.Add(item1);
-                    temp.Items.Add(item2);
-                    temp.Items.Add(item3);
+                    temp.AddItem(item);
+                    temp.AddItem(item1);
+                    temp.AddItem(item2);
+                    temp.AddItem(item3);
 
-                    temp.Items.Add(item4);
-                    temp.Items.Add(item5);
+                    temp.AddItem(item4);
+                    temp.AddItem(item5);
 
                     m_deQuantitiesCombination = temp;
-#else
-                    m_deQuantitiesCombination = new QuantitiesCombination();
-#endif
                 }
                 return m_deQuantitiesCombination; 
             }
@@ -191,16 +183,11 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c,bool e)
         {
-#if ANOTHER_PRODUCT
             return GetOutputRules(c, e, null);
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c, bool e, string f)
         {
-#if ANOTHER_PRODUCT
             List<QuantitiesCombinationItem> results = new List<QuantitiesCombinationItem>();
 
             // Checked before anything else; the type code lookups dereference c.Id.
@@ -211,30 +198,27 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             // DeQuantitiesCombination to items that are live and valid.
             if (e)
             {
-                IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Where(item => 
+                IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item => 
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string sxlx = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
+                string sxlx = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
                 string text = sxlx;
                 IList<QuantitiesCombinationItem> list2 = list1.Where(i =>i.TypeCode == text).ToList();
                 results = list2.ToList();
             }
             else
             {
-                IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Where(item =>
+                IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text2 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id); // 通过相关构件查找对应的《清单量类型编码》
+                string text2 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c); // 通过相关构件查找对应的《清单量类型编码》
                 string text3 = text2;
                 IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == text3).ToList();
                 results = list4.ToList();
             }
             return results;
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         /// <summary>
@@ -243,7 +227,6 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         /// </summary>
         public IList<QuantitiesCombinationItem> GetOutputRules(ComponentDefine c, bool e)
         {
-#if ANOTHER_PRODUCT
             if (c != null)
             {
                 foreach (ComponentDefineType current in c.GetComponentDefineTypes())
@@ -256,48 +239,36 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }
             }
             return null;
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public IList<QuantitiesCombinationItem> GetOutputRules(ModelInstance c, bool e)
         {
-#if ANOTHER_PRODUCT
             // c must not be null. When no define has c's TypeId, the null define passes on and the
             // result is null.
             ComponentDefine[] componentDefines = c.GetComponentDefines();
-            ComponentDefine defineByType = componentDefines.FirstOrDefault((ComponentDefine i) => i.TypeId == c.TypeId);
+            ComponentDefine defineByType = componentDefines.FirstOrDefault((ComponentDefine i) => i.TypeId == c.ComponentType);
             return this.GetOutputRules(defineByType, e);
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public IList<QuantitiesCombinationItem> GetAttributeCombination(ComponentType c, bool e)
         {
-#if ANOTHER_PRODUCT
             return this.GetOutputRules(c, e);
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public int GetNextBasicConversionNumber(ComponentType c)
         {
-#if ANOTHER_PRODUCT
             // Default used when the component type has no live basic conversion items yet.
             int result = 1;
             if (c == null)
                 throw new ApplicationException("传入参数为空");
-            IList<BasicConversionItem> basicConversionItem = this.BasicConversion.Items;
+            IList<BasicConversionItem> basicConversionItem = this.BasicConversion.Items.Values.SelectMany(l => l).ToList();
             try
             {
                 basicConversionItem = (from i in basicConversionItem
                                        where !i.Deleted
                                        select i).ToList();
                 basicConversionItem = (from i in basicConversionItem
-                                       where i.TypeCode == c.CategoryCode
+                                       where i.TypeCode == c.ToString()
                                        select i).ToList();
                 basicConversionItem = (from i in basicConversionItem
                                        orderby i.Number
@@ -311,37 +282,25 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
             }
             return result;
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public IList<BasicConversionItem> GetAllBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
         {
-#if ANOTHER_PRODUCT
             // A null c returns live items of every type. The e argument is not used in the filter.
-            return this.BasicConversion.Items.Where(i => !i.Deleted && (c == null || i.TypeCode == c.CategoryCode)).ToList();
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
+            return this.BasicConversion.Items.Values.SelectMany(l => l).Where(i => !i.Deleted && (c == null || i.TypeCode == c.ToString())).ToList();
         }
 
         public IList<BasicConversionItem> GetSelectedBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
         {
-#if ANOTHER_PRODUCT
             return this.GetAllBasicConversionItems(c, e);
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public void ModifyQuantitiesCombinationItem(ComponentType c,QuantitiesCombinationItem e, bool f)
         {
-#if ANOTHER_PRODUCT
             // The code must be unique across every item in the list, including items already
             // marked Deleted. The item being edited is skipped only by reference, so an equal copy
             // of it still counts as a clash.
-            if (this.DeQuantitiesCombination.Items.Where((QuantitiesCombinationItem i) => !object.ReferenceEquals(i, e) && i.Code == e.Code).ToList<QuantitiesCombinationItem>().Count > 0)
+            if (this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where((QuantitiesCombinationItem i) => !object.ReferenceEquals(i, e) && i.Code == e.Code).ToList<QuantitiesCombinationItem>().Count > 0)
             {
                 throw new ApplicationException("该编码已存在");
             }
@@ -351,13 +310,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             // DeQuantitiesCombination.
             if (f)
             {
-                IList<QuantitiesCombinationItem> list = this.DeQuantitiesCombination.Items.Where(item =>
+                IList<QuantitiesCombinationItem> list = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id);
+                string text = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c);
                 string text2 = text;
-                QuantitiesCombinationItem quantitiesCombinationItem = this.DeQuantitiesCombination.Items.Where(item =>
+                QuantitiesCombinationItem quantitiesCombinationItem = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                                                                      {
                                                                          return !item.Deleted && item.IsValid;
                                                                      }).Concat(
@@ -385,19 +344,19 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 quantitiesCombinationItem.Name = e.Name;
                 quantitiesCombinationItem.Note = e.Note;
                 quantitiesCombinationItem.Unit = "";
-                this.DeQuantitiesCombination.Items.Add(quantitiesCombinationItem);
+                this.DeQuantitiesCombination.AddItem(quantitiesCombinationItem);
             }
             #endregion
             else
             {
                 #region 定额规则
-                IList<QuantitiesCombinationItem> list2 = this.DeQuantitiesCombination.Items.Where(item =>
+                IList<QuantitiesCombinationItem> list2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id);
+                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
                 string text4 = text3;
-                QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Where(item =>
+                QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
@@ -425,31 +384,27 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 quantitiesCombinationItem2.Name = e.Name;
                 quantitiesCombinationItem2.Note = e.Note;
                 quantitiesCombinationItem2.Unit = "";
-                this.DeQuantitiesCombination.Items.Add(quantitiesCombinationItem2);
+                this.DeQuantitiesCombination.AddItem(quantitiesCombinationItem2);
                 #endregion
             }
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public void ModifyBasicConversionItem(ComponentType c, BasicConversionItem e)
         {
-#if ANOTHER_PRODUCT
             if (e == null)
             {
                 throw new NullReferenceException("无关联的基本换算项");
             }
             // Uniqueness is checked across all basic conversion items, deleted ones included. The
             // passed item itself is skipped by reference only.
-            if (this.BasicConversion.Items.Where((BasicConversionItem i) => i.Code == e.Code && !object.ReferenceEquals(i, e)).ToList<BasicConversionItem>().Count > 0)
+            if (this.BasicConversion.Items.Values.SelectMany(l => l).Where((BasicConversionItem i) => i.Code == e.Code && !object.ReferenceEquals(i, e)).ToList<BasicConversionItem>().Count > 0)
             {
                 throw new ApplicationException("该编码已存在");
             }
             // After the uniqueness check, the only item that can still match this code is e
             // itself. So a match means e is already in the list and its fields are written back
             // onto it; no match means a new item is built from e and added.
-            BasicConversionItem basicConversionItem = this.BasicConversion.Items.Where(delegate (BasicConversionItem i)
+            BasicConversionItem basicConversionItem = this.BasicConversion.Items.Values.SelectMany(l => l).Where(delegate (BasicConversionItem i)
             {
                 return i.Code == e.Code;
             }).ToList<BasicConversionItem>().FirstOrDefault<BasicConversionItem>();
@@ -472,9 +427,6 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             basicConversionItem.Remark = e.Remark;
             // Goes through AddItem rather than Items.Add, unlike the quantity combination branch.
             this.BasicConversion.AddItem(basicConversionItem);
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         public void Clear()
@@ -493,7 +445,6 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         public bool DeleteBasicConversionItem(ComponentType c,string e)
         {
-#if ANOTHER_PRODUCT
             // Refuses deletion while a live basic conversion item of this component type carries e
             // as its ConversionUID. A null c widens the check to all types.
             if (this.GetAllBasicConversionItems(c, null).Where(i => i.ConversionUID == e).ToList().Count > 0)
@@ -503,7 +454,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             // Only live items that are AttributeValueItemAssemble are scanned for labour hour
             // links.
             foreach (AttributeValueItemAssemble current in 
-            (from i in this.DeQuantitiesCombination.Items
+            (from i in this.DeQuantitiesCombination.Items.Values.SelectMany(l => l)
              where !i.Deleted
              select i).ToList().OfType<AttributeValueItemAssemble>().ToList())
             {
@@ -514,7 +465,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }
             }
             foreach (BasicConversionItem current2 in 
-            (from i in this.BasicConversion.Items
+            (from i in this.BasicConversion.Items.Values.SelectMany(l => l)
              where !i.Deleted
              select i).ToList())
             {
@@ -529,7 +480,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             }
             // The lookup by UID also finds items already flagged Deleted. Flagging one again still
             // returns true.
-            BasicConversionItem deletedItem = this.BasicConversion.Items.FirstOrDefault(i => i.UID == e);
+            BasicConversionItem deletedItem = this.BasicConversion.Items.Values.SelectMany(l => l).FirstOrDefault(i => i.UID == e);
             if (deletedItem == null)
             {
                 // False means no item has this UID. All reference checks above have passed by
@@ -538,9 +489,6 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             }
             deletedItem.Deleted = true;
             return true;
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
 
         /// <summary>
@@ -550,16 +498,15 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         /// </summary>
         public bool DeleteAttrCombineItem(ComponentType c,string e,bool f)
         {
-#if ANOTHER_PRODUCT
             if (f)
             {
-                IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Where(item =>
+                IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text1 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id); //通过构件属性locateByComponent确定这个工程量的类型
+                string text1 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c); //通过构件属性locateByComponent确定这个工程量的类型
                 string text2 = text1; 
-                QuantitiesCombinationItem quantitiesCombinationItem1 = this.DeQuantitiesCombination.Items.Where(item =>
+                QuantitiesCombinationItem quantitiesCombinationItem1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
@@ -575,13 +522,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // counted as referring to itself.
                 if (quantitiesCombinationItem1 != null)
                     quantitiesCombinationItem1.Deleted = true;
-                IList<QuantitiesCombinationItem> list2 = this.DeQuantitiesCombination.Items.Where(item =>
+                IList<QuantitiesCombinationItem> list2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c.Id);
+                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c);
                 string text4 = text3;
-                IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Where(item =>
+                IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
@@ -609,13 +556,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }
                 return true;
             }
-            IList<QuantitiesCombinationItem> list4 = this.DeQuantitiesCombination.Items.Where(item =>
+            IList<QuantitiesCombinationItem> list4 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string text5 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id);
+            string text5 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
             string text6 = text5;
-            QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Where(item =>
+            QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).Concat(
@@ -627,13 +574,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             // Same order as the other branch: flag first, then scan the remaining live rules.
             if (quantitiesCombinationItem2 != null)
                 quantitiesCombinationItem2.Deleted = true;
-            IList<QuantitiesCombinationItem> list5 = this.DeQuantitiesCombination.Items.Where(item =>
+            IList<QuantitiesCombinationItem> list5 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string text7 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c.Id);
+            string text7 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
             string text8 = text7;
-            IList<QuantitiesCombinationItem> list6 = this.DeQuantitiesCombination.Items.Where(item =>
+            IList<QuantitiesCombinationItem> list6 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).Concat(
@@ -658,9 +605,6 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }));
             }
             return true;
-#else
-            throw new NotSupportedException("The output rules are edited in another version's shape (item lists with TypeCode, Deleted, UID and a rule service), which this product has not");
-#endif
         }
     }
 }

@@ -100,11 +100,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
                 return ProjectTclSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType));
             }
             else
-#if ANOTHER_PRODUCT
-                return ISysStructureSettingMgr.StructureSetting.StructureSettingTcls.FirstOrDefault(s => s.ComponentType == componentType);
-#else
-                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
-#endif
+                return ISysStructureSettingMgr.StructureSetting.StructureSettingTcls.FirstOrDefault(s => s.ComponentTypeIds.Contains(componentType));
 
         }
 
@@ -121,11 +117,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
                 return ProjectQtclSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType));
             }
             else
-#if ANOTHER_PRODUCT
-                return ISysStructureSettingMgr.StructureSetting.StructureSettingQtcls.FirstOrDefault(s => s.ComponentType == componentType);
-#else
-                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
-#endif
+                return ISysStructureSettingMgr.StructureSetting.StructureSettingQtcls.FirstOrDefault(s => s.ComponentTypeIds.Contains(componentType));
         }
 
         /// <summary>
@@ -147,11 +139,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
                 return ProjectKzdjSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType) && t.ConstructTypeIds.Contains(constructType));
             }
             else
-#if ANOTHER_PRODUCT
-                return ISysStructureSettingMgr.StructureSetting.StructureSettingKzdjs.FirstOrDefault(s => s.ComponentType == componentType && s.ConstructType == constructType);
-#else
-                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
-#endif
+                return ISysStructureSettingMgr.StructureSetting.StructureSettingKzdjs.FirstOrDefault(s => s.ComponentTypeIds.Contains(componentType) && s.ConstructTypeIds.Contains(constructType));
         }
 
         /// <summary>
@@ -171,11 +159,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
                 return ProjectJdffSettings.FirstOrDefault(t => t.Layers.Contains(layer) && t.ComponentTypeIds.Contains(componentType) && t.ConstructTypeIds.Contains(constructType));
             }
             else
-#if ANOTHER_PRODUCT
-                return ISysStructureSettingMgr.StructureSetting.StructureSettingJdffs.FirstOrDefault(s => s.ComponentType == componentType && s.ConstructType == constructType);
-#else
-                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
-#endif
+                return ISysStructureSettingMgr.StructureSetting.StructureSettingJdffs.FirstOrDefault(s => s.ComponentTypeIds.Contains(componentType) && s.ConstructTypeIds.Contains(constructType));
         }
 
         /// <summary>
@@ -190,11 +174,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
             if (ProjectJglxSettings.Any(t => t.ConstructTypeId == constructTypeId))
                 return ProjectJglxSettings.FirstOrDefault(t => t.ConstructTypeId == constructTypeId);
             else
-#if ANOTHER_PRODUCT
-                return ISysStructureSettingMgr.StructureSetting.StructureSettingJglxs.FirstOrDefault(s => s.ConstructType == constructTypeId);
-#else
-                throw new NotSupportedException("The system defaults are kept in another version's structure settings (StructureSetting), which this product has not");
-#endif
+                return ISysStructureSettingMgr.StructureSetting.StructureSettingJglxs.FirstOrDefault(s => s.ConstructTypeId == constructTypeId);
         }
 
         /// <summary>
@@ -202,15 +182,11 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetClsz()
         {
-#if ANOTHER_PRODUCT
             // Each reset replaces the whole list with a fresh read from the project model, so
             // entries removed from the model disappear here as well. Only the lists named in a
             // method are refreshed; the others keep their previous contents.
             ProjectTclSettings = IGroupMgr.GetComponents<ProjectTclSetting>(data, ComponentLayer.ProjectStructureSetting);
             ProjectQtclSettings = IGroupMgr.GetComponents<ProjectQtclSetting>(data, ComponentLayer.ProjectStructureSetting);
-#else
-            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
-#endif
         }
 
 
@@ -219,11 +195,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetKzdj()
         {
-#if ANOTHER_PRODUCT
             ProjectKzdjSettings = IGroupMgr.GetComponents<ProjectKzdjSetting>(data, ComponentLayer.ProjectStructureSetting);
-#else
-            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
-#endif
         }
 
         /// <summary>
@@ -231,11 +203,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetJdff()
         {
-#if ANOTHER_PRODUCT
             ProjectJdffSettings = IGroupMgr.GetComponents<ProjectJdffSetting>(data, ComponentLayer.ProjectStructureSetting);
-#else
-            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
-#endif
         }
 
         /// <summary>
@@ -243,11 +211,7 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetJglx()
         {
-#if ANOTHER_PRODUCT
             ProjectJglxSettings = IGroupMgr.GetComponents<ProjectJglxSetting>(data, ComponentLayer.ProjectStructureSetting);
-#else
-            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
-#endif
         }
 
         /// <summary>
@@ -255,7 +219,6 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
         /// </summary>
         public void ResetAll()
         {
-#if ANOTHER_PRODUCT
             // This reloads all five lists from the project model. It must run before any Get
             // method, because the lists start out null.
             ProjectTclSettings = IGroupMgr.GetComponents<ProjectTclSetting>(data, ComponentLayer.ProjectStructureSetting);
@@ -263,9 +226,6 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
             ProjectKzdjSettings = IGroupMgr.GetComponents<ProjectKzdjSetting>(data, ComponentLayer.ProjectStructureSetting);
             ProjectJdffSettings = IGroupMgr.GetComponents<ProjectJdffSetting>(data, ComponentLayer.ProjectStructureSetting);
             ProjectJglxSettings = IGroupMgr.GetComponents<ProjectJglxSetting>(data, ComponentLayer.ProjectStructureSetting);
-#else
-            throw new NotSupportedException("The settings are read from another version's component store (GetComponents, ComponentLayer); here the project data service fills the lists");
-#endif
         }
         #endregion
 

@@ -36,6 +36,12 @@ namespace BriraLin.RAC.Impl.DataManager.StructureSettingManager
             private set;
         } = new List<ConstructKz>();
          
+        public StructureSetting StructureSetting
+        {
+            get;
+            private set;
+        } = new StructureSetting();
+
         public void Clear()
         {
         }

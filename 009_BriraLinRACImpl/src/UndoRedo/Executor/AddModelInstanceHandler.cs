@@ -21,7 +21,6 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
     {
         public void Undo(IUndoRedoData data)
         {
-#if ANOTHER_PRODUCT // another product's undo records and stores (AddModelInstanceData, ParentSpace, ConfigDataManager, MapIDUpateFact)
             // A data object of another type leaves this null and the next member access throws.
             AddModelInstanceData addInstData = data as AddModelInstanceData;
 
@@ -29,7 +28,7 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
             int elementId = -1;
 
             //找到构件            
-            var instance = ModelComponentManager.GetModelInstanceById(addInstData.RvtIdOrGuid);
+            var instance = ModelComponentManager.GetComponentInstance(addInstData.RvtIdOrGuid);
             if (null != instance)
             {
                 elementId = instance.ElementId;
@@ -48,19 +47,10 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
             {
                 RevitModelManager.RemoveSeletedElement(new int[] { elementId });
             }
-#else
-            // The instance leaves the model with its element.
-            var eventArgs = data as ComponentInstanceEventArgs<ModelInstance>;
-            var element = ModelComponentManager.GetRevitElement(eventArgs.ComponentInstance);
-            ModelComponentManager.RemoveComponentInstance(eventArgs.ComponentInstance);
-            if (element != null)
-                RevitModelManager.Document.Delete(element.Id);
-#endif
         }
 
         public void Redo(IUndoRedoData data)
         {
-#if ANOTHER_PRODUCT // another product's undo records and stores (AddModelInstanceData, ParentSpace, ConfigDataManager, MapIDUpateFact)
             AddModelInstanceData addInstData = data as AddModelInstanceData;
 
             //如果构件信息不存在，则报告错误
@@ -87,7 +77,7 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
 
                 modelDef = new ModelDefinitionForCategoryNameSD(addInstData.GuidCategoryName, addInstData.GuidParameterGroup, paramList, ConfigDataManager.SystemInfo);
 
-                ModelComponentManager.UnifyAddModelDefinition(modelDef);
+                ModelComponentManager.AddComponentDefine(modelDef);
             }
 
             //如果有修改原标识的标记时，则将原标识附加到重做数据上
@@ -104,11 +94,6 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
             var result = ModelComponentManager.GetModelDefinitionByCatagoryName(addInstData.CategoryName);
 
             ModelComponentManager.AddModelInstance(addInstData.ParentProfession, addInstData.ParentSpeciality, addInstData.ParentSpace, result, instance);
-#else
-            // The instance comes back to the model (the host redoes its element).
-            var eventArgs = data as ComponentInstanceEventArgs<ModelInstance>;
-            ModelComponentManager.AddComponentInstance(eventArgs.ComponentInstance);
-#endif
         }
     }
 }

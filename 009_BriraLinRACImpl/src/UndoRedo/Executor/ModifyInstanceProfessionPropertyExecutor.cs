@@ -20,10 +20,9 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
 
         public void Undo(IUndoRedoData data)
         {
-#if ANOTHER_PRODUCT // another product's undo records and stores (ModifyInstanceProfessionPropertyData, DataSourceManager, ProfessionData)
             ModifyInstanceProfessionPropertyData modifyInstProfPrty = data as ModifyInstanceProfessionPropertyData;
 
-            var instance = ModelComponentManager.GetModelInstanceById(modifyInstProfPrty.RvtIdOrGuid);
+            var instance = ModelComponentManager.GetComponentInstance(modifyInstProfPrty.RvtIdOrGuid);
 
             // An instance no longer in the store makes undo a no-op.
             if (instance == null)
@@ -31,62 +30,39 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
                 return;
             }
 
-            // Looked up by the same id as the instance; a result that is not ProfessionData is
+            // Looked up by the same id as the instance; a result that is not an InstancePropertyMap is
             // passed on as null.
-            object obj = RevitModelManager.DataSourceManager.GetProfessionDatasById(modifyInstProfPrty.RvtIdOrGuid);
+            object obj = PropertyManager.GetInstancePropertyMap(modifyInstProfPrty.RvtIdOrGuid, true);
 
-            var prffProprty = PropertyManager.GetProfessionPropertyInfo(instance, modifyInstProfPrty.ProfessionPropertyType);
+            var prffProprty = PropertyManager.GetProperty(instance, modifyInstProfPrty.ProfessionPropertyType);
             if (prffProprty != null)
             {
                 // Writes the old value back; the stored view mode is passed inverted and the last
                 // argument is always false.
-                RevitModelManager.SetInstanceProfessionProperty(obj as ProfessionData, prffProprty.PropertyName, modifyInstProfPrty.OldValue, !modifyInstProfPrty.ViewMode, false);
+                RevitModelManager.SetInstanceProfessionProperty(obj as InstancePropertyMap, prffProprty.Code, modifyInstProfPrty.OldValue, !modifyInstProfPrty.ViewMode, false);
             }
-#else
-            // The event args hold the other value: set it and keep the one replaced, so undo and redo swap them.
-            var eventArgs = data as ProfessionPropertyModifiedEventArgs;
-            var instance = ModelComponentManager.GetComponentInstance(eventArgs.Id);
-            var oldInsProperty = PropertyManager.GetProperty(instance, eventArgs.Code, false) as ProfessionProperty;
-            if (eventArgs.OldProperty == null)
-                PropertyManager.GetInstancePropertyMap(eventArgs.Id, true).RemoveProfessionProperty(eventArgs.Code);
-            else
-                PropertyManager.ModifyInstanceProperty(eventArgs.Id, eventArgs.OldProperty, true);
-            eventArgs.OldProperty = oldInsProperty;
-#endif
         }
 
         public void Redo(IUndoRedoData data)
         {
-#if ANOTHER_PRODUCT // another product's undo records and stores (ModifyInstanceProfessionPropertyData, DataSourceManager, ProfessionData)
             ModifyInstanceProfessionPropertyData modifyInstProfPrty = data as ModifyInstanceProfessionPropertyData;
 
-            var instance = ModelComponentManager.GetModelInstanceById(modifyInstProfPrty.RvtIdOrGuid);
+            var instance = ModelComponentManager.GetComponentInstance(modifyInstProfPrty.RvtIdOrGuid);
 
             if (instance == null)
             {
                 return;
             }
 
-            object obj = RevitModelManager.DataSourceManager.GetProfessionDatasById(modifyInstProfPrty.RvtIdOrGuid);
+            object obj = PropertyManager.GetInstancePropertyMap(modifyInstProfPrty.RvtIdOrGuid, true);
 
-            var prffProprty = PropertyManager.GetProfessionPropertyInfo(instance, modifyInstProfPrty.ProfessionPropertyType);
+            var prffProprty = PropertyManager.GetProperty(instance, modifyInstProfPrty.ProfessionPropertyType);
             if (prffProprty != null)
             {
                 // Writes the new value; arguments mirror Undo except for the value.
-                RevitModelManager.SetInstanceProfessionProperty(obj as ProfessionData, prffProprty.PropertyName, modifyInstProfPrty.NewValue, !modifyInstProfPrty.ViewMode, false);
+                RevitModelManager.SetInstanceProfessionProperty(obj as InstancePropertyMap, prffProprty.Code, modifyInstProfPrty.NewValue, !modifyInstProfPrty.ViewMode, false);
             }
 
-#else
-            // The event args hold the other value: set it and keep the one replaced, so undo and redo swap them.
-            var eventArgs = data as ProfessionPropertyModifiedEventArgs;
-            var instance = ModelComponentManager.GetComponentInstance(eventArgs.Id);
-            var oldInsProperty = PropertyManager.GetProperty(instance, eventArgs.Code, false) as ProfessionProperty;
-            if (eventArgs.OldProperty == null)
-                PropertyManager.GetInstancePropertyMap(eventArgs.Id, true).RemoveProfessionProperty(eventArgs.Code);
-            else
-                PropertyManager.ModifyInstanceProperty(eventArgs.Id, eventArgs.OldProperty, true);
-            eventArgs.OldProperty = oldInsProperty;
-#endif
         }
 
         #endregion

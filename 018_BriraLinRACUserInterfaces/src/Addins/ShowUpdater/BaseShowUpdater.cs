@@ -49,7 +49,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
         public abstract UpdaterId GetUpdaterId();
 
 
-#if OTHER_VERSION_MODEL_LINK // another version's model-link show (RvtManager, ModelTransform, ModelLink), defined nowhere in this one; no updater of this version calls it
         protected virtual void DeleteChildren()
         {
             RvtManager.RemoveModelInDocument(Document);
@@ -126,6 +125,5 @@ namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
             }
 
         }
-#endif
     }
 }

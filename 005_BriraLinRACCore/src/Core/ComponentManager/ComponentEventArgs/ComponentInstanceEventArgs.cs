@@ -16,5 +16,20 @@ namespace BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs
         public int Counter { get; set; }
 
         public virtual UndoRedoType Type { get; set; }
+
+        /// <summary>
+        /// What happened to the instance.
+        /// </summary>
+        public ComponentEventStatus Status { get; set; }
+    }
+
+    /// <summary>
+    /// What happened to a component: added, updated or deleted.
+    /// </summary>
+    public enum ComponentEventStatus
+    {
+        Added,
+        Updated,
+        Deleted
     }
 }

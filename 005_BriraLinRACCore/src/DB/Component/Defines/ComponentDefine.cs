@@ -63,6 +63,14 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         }
 
         /// <summary>
+        /// The component types the define is of: its TypeId.
+        /// </summary>
+        public System.Collections.Generic.IList<ComponentType> GetComponentDefineTypes()
+        {
+            return new[] { TypeId };
+        }
+
+        /// <summary>
         /// What the define is (its remark).
         /// </summary>
         public string Description

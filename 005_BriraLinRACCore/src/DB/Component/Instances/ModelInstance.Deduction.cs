@@ -976,9 +976,41 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// <summary>
     /// The properties of an instance by name.
     /// </summary>
-    public class InstanceProperties
+    public class InstanceProperties : IEnumerable<InstancePropertyValue>
     {
         private readonly ModelInstance _instance;
+
+        /// <summary>The parameters of the instance's element, in the element's order (none without one).</summary>
+        private IList<InstancePropertyValue> Listed
+        {
+            get
+            {
+                return _instance.Instance == null ? new List<InstancePropertyValue>()
+                    : _instance.Instance.Parameters.Select(p => new InstancePropertyValue(_instance.GetNamedValue(p.Definition.Name)) { Name = p.Definition.Name }).ToList();
+            }
+        }
+
+        /// <summary>How many properties the instance lists.</summary>
+        public int Count
+        {
+            get { return Listed.Count; }
+        }
+
+        /// <summary>The instance's property at this place of its list.</summary>
+        public InstancePropertyValue this[int index]
+        {
+            get { return Listed[index]; }
+        }
+
+        public IEnumerator<InstancePropertyValue> GetEnumerator()
+        {
+            return Listed.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
 
         public InstanceProperties(ModelInstance instance)
         {
@@ -1031,6 +1063,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         public object Value { get; private set; }
+
+        /// <summary>The property's name, where the value was listed with it.</summary>
+        public string Name { get; set; }
+
+        /// <summary>The value as text (null when absent).</summary>
+        public string GetValue()
+        {
+            return ToString();
+        }
 
         /// <summary>The value as a number (0 when absent or not a number).</summary>
         public static explicit operator double(InstancePropertyValue value)

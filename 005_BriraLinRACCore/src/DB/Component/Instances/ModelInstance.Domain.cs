@@ -34,6 +34,14 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             return ComponentDef;
         }
 
+        /// <summary>
+        /// The defines the instance is made from: its define.
+        /// </summary>
+        public ComponentDefine[] GetComponentDefines()
+        {
+            return new[] { ComponentDef };
+        }
+
         public ComponentType GetComponentType()
         {
             return ComponentType;

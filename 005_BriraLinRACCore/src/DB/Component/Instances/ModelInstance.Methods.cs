@@ -25,5 +25,18 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// The method a screen last assigned to the instance; the model's method managers hold the method made of it.
         /// </summary>
         public MethodAssignment MethodAssignment { get; set; }
+
+        /// <summary>
+        /// The method item the instance is counted by (0 for none).
+        /// </summary>
+        public int MethodItemId { get; set; }
+
+        /// <summary>
+        /// Whether the instance's type keeps it out of intersections: it has no component type.
+        /// </summary>
+        public bool IsExcludeType()
+        {
+            return ComponentType == Types.ComponentType.Null;
+        }
     }
 }

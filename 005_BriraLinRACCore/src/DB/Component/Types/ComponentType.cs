@@ -696,5 +696,25 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
         GR,
         PillarBar,
+
+        // Another product's types the managers name: face (面装饰) and line (线装饰) decorations drawn as
+        // groups of detail curves, through-holes, plaster, dropped beams, tile faces, in-wall and in-beam
+        // foundations and ceiling texts; no component class of this product has them.
+        ZhuangShi_MianZhuangShi = 95001,
+        ZhuangShi_MianZhuangShi_WuTai,
+        ZhuangShi_MianZhuangShi_DuanMu,
+        ZhuangShi_MianZhuangShi_GeLi,
+        ZhuangShi_XianYeZhuangShi_XianXing,
+        ZhuangShi_XianYeZhuangShi_XianLu,
+        ZhuangShi_XianYeZhuangShi_GouChi,
+        ZhuangShi_XianYeZhuangShi_GuiDao,
+        TongKong,
+        ShuaFen,
+        JiangLiang,
+        ZhuangShiMianCi,
+        InWallFoundation,
+        InExpandWallFoundation,
+        InBeam,
+        CeilingText,
     }
 }

@@ -68,5 +68,13 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem
         /// 已删除: a deleted item leaves its chapter out of the chapter list.
         /// </summary>
         public bool IsDeleted { get; set; }
+
+        /// <summary>
+        /// The item's features with their texts; an item of no features has none.
+        /// </summary>
+        public virtual IDictionary<Qd.ItemFeature, string> FeatureValues
+        {
+            get { return new Dictionary<Qd.ItemFeature, string>(); }
+        }
     }
 }

@@ -13,5 +13,10 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method
         }
 
         public Guid DefineGuid { get; set; }
+
+        /// <summary>
+        /// Whether the method is defined for a table's components (DefineGuid names a table define).
+        /// </summary>
+        public bool TableType { get; set; }
     }
 }

@@ -99,6 +99,18 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method
             private set { _instanceGuids = value; }
         }
 
+        /// <summary>
+        /// The method (by its instance's id) the setting is made in, and whether that is an automatic one.
+        /// </summary>
+        public Guid SettingID { get; set; }
+
+        public bool IsAuto { get; set; }
+
+        /// <summary>
+        /// The table the setting's method belongs to.
+        /// </summary>
+        public Guid TableId { get; set; }
+
         #endregion
 
         #region 构造

@@ -38,6 +38,10 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate
         /// </summary>
         public string PropType { get; set; }
         /// <summary>
+        /// The mark of the template's prop type (its prop type's Type2).
+        /// </summary>
+        public string PropTypeMark { get; set; }
+        /// <summary>
         /// ids
         /// </summary>
         public IList<int> Ids { get; set; }

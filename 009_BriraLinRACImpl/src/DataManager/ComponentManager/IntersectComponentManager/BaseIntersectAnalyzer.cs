@@ -134,7 +134,6 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
                 // An element flagged as a group member also brings in the instance of its owning
                 // group element.
-#if ANOTHER_PRODUCT // another product's group flag (RacComponentFlag.Group) on group members
                 var flag = element.GetRacExtendData();
                 if (flag == RacComponentFlag.Group)
                 {
@@ -148,7 +147,6 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                         }
                     }
                 }
-#endif
                 // An element that is itself a group instance brings in each member's component
                 // instance.
                 var instance = RevitModel.ModelComponentManager.GetGroupInstance(element);

@@ -23,10 +23,8 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             elementFilters.Add(CommonUtils.GetTransElementFilter());
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.Walls));
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.Floors));
-#if ANOTHER_PRODUCT // categories the host has not (FloorsModel, TempWalls)
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.FloorsModel));
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.TempWalls));
-#endif
             TransElementFilter = CreationApplication.NewOrFilter(elementFilters);
         }
 

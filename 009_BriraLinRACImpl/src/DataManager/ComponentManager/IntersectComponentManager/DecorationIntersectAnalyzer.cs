@@ -26,10 +26,8 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             elementFilters.Add(CommonUtils.GetTransElementFilter());
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.Walls));
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.Floors));
-#if ANOTHER_PRODUCT // categories the host has not (FloorsModel, TempWalls)
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.FloorsModel));
             elementFilters.Add(CreationApplication.NewCategoryFilter(BuiltInCategory.TempWalls));
-#endif
             TransElementFilter = CreationApplication.NewOrFilter(elementFilters);
         }
 
@@ -48,7 +46,6 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             }
             try
             {
-#if ANOTHER_PRODUCT // another product's decoration types drawn as groups of detail curves (ZhuangShi_MianZhuangShi ...)
                 IGroup group = element as IGroup;
                 if (group != null)
                 {
@@ -75,7 +72,6 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                             return AnalysisLineZhuangShiComponent(group, hei2);
                     }
                 }
-#endif
                 list.AddRange(AnalysisCommonComponent(element));
             }
             catch (System.Exception ex)

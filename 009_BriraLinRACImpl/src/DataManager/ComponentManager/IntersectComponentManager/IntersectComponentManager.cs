@@ -11,7 +11,12 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
     using BriraLin.RAC.Core.Core.ComponentManager.ComponentEventArgs;
 
     using BriraLin.RvtWrapper.Core.DB;
+    using BriraLin.RAC.Core.Core.RacRule.RuleNameCollection;
+    using BriraLin.RvtWrapper.RvtAdapter.DBUtility;
     using BriraLin.Framework.Utils;
+
+    using App.Creation.Categories;
+    using App.Creation.Groups;
 
 
     public class IntersectComponentManager : IIntersectComponentManager
@@ -24,10 +29,8 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
         private readonly IDictionary<Guid, IntersectComponents> componentIntersects;
 
         private readonly IRevitModel revitModel;
-#if ANOTHER_PRODUCT // another version's bulk intersection (CategoryModelCreator, GroupOutlineCreator)
         private readonly CategoryModelCreator componentCache;
         private readonly GroupOutlineCreator modelInstanceSource;
-#endif
         private readonly SolidIntersectAnalyzer solidIntersectCalculator;
 
         #endregion [Field]
@@ -39,10 +42,8 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             componentIntersects = new Dictionary<Guid, IntersectComponents>();
 
             revitModel = docModel;
-#if ANOTHER_PRODUCT
             componentCache = new CategoryModelCreator();
             modelInstanceSource = new GroupOutlineCreator();
-#endif
             solidIntersectCalculator = new SolidIntersectAnalyzer(docModel);
         }
 
@@ -182,23 +183,18 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             // during that pass find an entry.
             RegisterComponents(refComponents);
 
-#if ANOTHER_PRODUCT
             componentCache.UnionProcessWithIntersector(refComponents, increment, timer);
-#else
-            throw new NotSupportedException("The intersections of all components are found by another version's bulk intersection (CategoryModelCreator, GroupOutlineCreator), which this product has not");
-#endif
         }
 
-#if ANOTHER_PRODUCT // another version's instance records and change events (IterSolidsProxiesData, ParameterNameCollection, IsExcludeType, ComponentEventStatus); nothing calls these
         private void CollectIntersectInstances(ModelInstance refIns, IDictionary<ComponentType, IDictionary<Guid, ModelInstance>> collection)
         {
-            ISolid refSolid = refIns.GetSolid();
+            ISolid refSolid = revitModel.ModelComponentManager.GetModelInstanceSolid(refIns);
             if (refSolid == null) return;
             if (refSolid.Volume.IsZero()) return;
 
             // This call uses the calculator's own default offset, not the one-millimetre default
             // of the public overloads.
-            IList<ModelInstance> compInses = solidIntersectCalculator.CalculateIntersects(refSolid);
+            IList<ModelInstance> compInses = solidIntersectCalculator.GetIntersectComponents(refSolid);
             if (compInses == null) return;
 
             foreach (var compIns in compInses)
@@ -206,10 +202,10 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                 if (IsExcludedType(compIns)) continue;
                 if (IsOpeningAdjustBody(compIns)) continue;
 
-                var compKey = compIns.Instance.UniqueID.ConvertToGuid();
+                var compKey = compIns.Id;
 
                 IDictionary<Guid, ModelInstance> intersectInstances;
-                ComponentType typeId = compIns.Type.TypeId;
+                ComponentType typeId = compIns.ComponentType;
                 if (collection.TryGetValue(typeId, out intersectInstances))
                 {
                     // An instance reached from several reference solids is stored once per type,
@@ -250,13 +246,11 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
         {
             return refIns.IsExcludeType();
         }
-#endif
 
         #endregion [Intersect Collection]
 
         #region [Event Handler]
 
-#if ANOTHER_PRODUCT // another version's instance records and change events (IterSolidsProxiesData, ParameterNameCollection, IsExcludeType, ComponentEventStatus); nothing calls these
         private void OnCanceled(object sender, EventArgs e)
         {
             // Copies the current flag into each helper so a cancel set on this manager reaches all
@@ -276,7 +270,6 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                 case ComponentEventStatus.Deleted: RemoveComponentIntersects(e.ComponentInstance); break;
             }
         }
-#endif
 
         #endregion [Event Handler]
 
@@ -297,10 +290,9 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             return comp;
         }
 
-#if ANOTHER_PRODUCT // another version's instance records and change events (IterSolidsProxiesData, ParameterNameCollection, IsExcludeType, ComponentEventStatus); nothing calls these
         private void RemoveComponentIntersects(ModelInstance refIns)
         {
-            var key = refIns.Instance.UniqueID.ConvertToGuid();
+            var key = refIns.Id;
 
             IntersectComponents compResult;
             if (!componentIntersects.TryGetValue(key, out compResult)) return;
@@ -319,7 +311,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
                         // The indexer throws KeyNotFoundException if an intersecting instance has
                         // no record of its own.
-                        var targetInstances = componentIntersects[currInstance.Instance.UniqueID.ConvertToGuid()].IterSolidsProxiesData;
+                        var targetInstances = componentIntersects[currInstance.Id].IterSolidsProxiesData;
                         // Instances whose own record already holds this type id are skipped; only
                         // the others are gathered.
                         if (targetInstances.ContainsKey(typeId)) continue;
@@ -332,7 +324,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
 
         private void UpdateComponentIntersects(ModelInstance targetIns)
         {
-            var solid = targetIns.GetSolid();
+            var solid = revitModel.ModelComponentManager.GetModelInstanceSolid(targetIns);
             if (solid == null) return;
             if (solid.Volume.IsZero()) return;
 
@@ -343,12 +335,11 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
             {
                 var current = keyValue.Value.Instance;
                 // Skips the target itself, found by comparing solids rather than ids.
-                if (solid.Equals(current.GetSolid())) continue;
+                if (solid.Equals(revitModel.ModelComponentManager.GetModelInstanceSolid(current))) continue;
 
                 CollectIntersectInstances(current, collection);
             }
         }
-#endif
 
         private void RefreshComponentIntersects(ModelInstance refIns)
         {

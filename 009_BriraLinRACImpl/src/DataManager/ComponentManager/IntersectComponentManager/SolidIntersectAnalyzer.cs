@@ -15,6 +15,11 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
     /// </summary>
     internal class SolidIntersectAnalyzer : BaseIntersectAnalyzer
     {
+        /// <summary>
+        /// Set when the calculation the search serves is canceled.
+        /// </summary>
+        internal bool IsCanceled { get; set; }
+
         public SolidIntersectAnalyzer(IRevitModel revitModel)
             : base(revitModel)
         {

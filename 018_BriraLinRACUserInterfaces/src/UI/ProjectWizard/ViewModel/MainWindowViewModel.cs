@@ -11,7 +11,6 @@ using BriraLin.RAC.Core.DB;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
-#if ANOTHER_PRODUCT
 using BriraLin.RAC.Core.Common.Structures;
 using BriraLin.RAC.Core.DB.CalculationRecord;
 using BriraLin.RAC.Core.DB.CalculationRule;
@@ -23,7 +22,6 @@ using BriraLin.RAC.Plugin;
 using BriraLin.RAC.Plugin.Extend;
 using BriraLin.RAC.Plugin.Extend.Model;
 using BriraLin.RAC.UserInterfaces.Extensions;
-#endif
 using BriraLin.Framework;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels;
@@ -180,11 +178,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
             {
                 OnCancel(p);
             });
-#if ANOTHER_PRODUCT
             this.RevitModelManager.SelectionChanged = () =>
             {
             };
-#endif
 
         }
 
@@ -310,7 +306,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         }
         #endregion
 
-#if ANOTHER_PRODUCT
         #region 刷新转化规则
         /// <summary>
         /// 刷新转化规则
@@ -490,7 +485,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
             return "0:";
         }
         #endregion
-#endif
 
         /// <summary>
         /// 完成反写操作
@@ -500,7 +494,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
         {
             try
             {
-#if ANOTHER_PRODUCT
                 // The upload happens only when there is no current cache object. Otherwise the
                 // window just closes.
                 if (BriraLin.RAC.Core.Implementations.ClientImplement.Instance.Caching.CachingImplement.Instance.
@@ -522,13 +515,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                         this.CalculatorModeViewModel.ComponentConversionList.Where(p => p.ChangeMark),
                         GlobalParameters.Instance.CurrentUser, null);
                 }
-#else
-                // The pages' settings are written into the current project.
-                CalculatorModeViewModel.UpdataToProject();
-                ComponentMappingRuleViewModel.SaveData();
-                ProjectFeatureViewModel.UpdateToProject();
-                LayerSettingViewModel.UpdateToProject();
-#endif
 
                 // The window closes only if the upload did not throw. An exception is swallowed
                 // and leaves the window open.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd
 {
@@ -21,6 +22,14 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd
         /// 项目特征
         /// </summary>
         public IDictionary<int, ItemFeature> Features { get; private set; }
+
+        /// <summary>
+        /// The item's features with their texts.
+        /// </summary>
+        public override IDictionary<ItemFeature, string> FeatureValues
+        {
+            get { return Features.Values.ToDictionary(f => f, f => f.Feature); }
+        }
 
         /// <summary>
         /// 工作内容

@@ -104,6 +104,16 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem
             set { _value = value; }
         }
 
+        /// <summary>
+        /// Whether the item stands for a model element's component (ModelElementUniqueId).
+        /// </summary>
+        public bool IsModelItem { get; set; }
+
+        /// <summary>
+        /// The id of the model component the item stands for.
+        /// </summary>
+        public Guid ModelElementUniqueId { get; set; }
+
         public abstract Mode Mode { get; }
         #endregion
 

@@ -27,6 +27,11 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd
         /// </summary>
         public string QdDbName { get; set; }
 
+        /// <summary>
+        /// The template's feature, ordered with the template.
+        /// </summary>
+        public QdMethodFeature QdMethodFeature { get; set; }
+
         public QdMethodTemplate()
         {
         }
