@@ -1,9 +1,11 @@
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.Core.Solution;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Project;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
 using BriraLin.RAC.Core.DB.Property;
@@ -13,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using FamilySymbol = BriraLin.RvtWrapper.Core.DB.IFamilySymbol;
 
 namespace BriraLin.RAC.ProfessionPropertyAdapter
 {
@@ -68,7 +71,7 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
                     //族类型名
                     string type = element.Name;
                     //专业构件类型Id
-                    int prcomponettypeid = element.BuildingComponentTypeId;
+                    int prcomponettypeid = element.BuildingComponentTypeId();
                     //组构件Code
                     string strCode = string.Empty;
                     // A zero type id means no professional component type is assigned, so the code

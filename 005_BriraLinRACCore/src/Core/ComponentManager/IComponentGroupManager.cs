@@ -19,6 +19,11 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
         /// </summary>
         IDictionary<ComponentType, ComponentClass> ComponentClassesByTypes { get; }
 
+        /// <summary>
+        /// The component classes, each with its component type.
+        /// </summary>
+        IDictionary<ComponentClass, ComponentType> Components { get; }
+
         IDictionary<ComponentGroupID, IDictionary<ComponentType, IList<ConstructType>>> ConstructTypes { get; }
 
         void AddComponentGroup(ComponentGroup group);

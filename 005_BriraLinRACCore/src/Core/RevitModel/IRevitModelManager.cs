@@ -72,5 +72,27 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// 勘察 (KanCha) data.
         /// </summary>
         bool CurAppModelMode { get; set; }
+
+        /// <summary>
+        /// The view's command: the elements selected in it.
+        /// </summary>
+        Solution.ViewCommand VCommand { get; }
+
+        /// <summary>
+        /// The relations of parameter codes to the standard's component type codes, and to define codes.
+        /// </summary>
+        IList<Solution.CompParaCodeRelation> CompParaCodeRelationStandardList { get; }
+
+        IList<Solution.CompParaCodeRelation> CompParaCodeRelationDefineList { get; }
+
+        /// <summary>
+        /// What to do when the selection in the view changes (null: nothing).
+        /// </summary>
+        Action SelectionChanged { get; set; }
+
+        /// <summary>
+        /// The current model, as the rule service knows it.
+        /// </summary>
+        CurrentModelInfo CurrentRevitModelInfo { get; }
     }
 }

@@ -34,6 +34,19 @@ namespace BriraLin.RAC.Core.Core.RevitModel
     }
 
     /// <summary>
+    /// A project model as the rule service knows it: by its id as text.
+    /// </summary>
+    public class CurrentModelInfo
+    {
+        public CurrentModelInfo(IRevitModel model)
+        {
+            IDString = model.Id.ToString();
+        }
+
+        public string IDString { get; private set; }
+    }
+
+    /// <summary>
     /// A storey as the calculation filter reads it: switched on, its elevation (height) and its
     /// height (layer), in mm.
     /// </summary>

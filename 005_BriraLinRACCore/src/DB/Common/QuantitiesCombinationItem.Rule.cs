@@ -44,6 +44,26 @@ namespace BriraLin.RAC.Core.DB.Common
 
         /// <summary>The basic conversion (by its UID) that gives the item's labour hours.</summary>
         public string LabourHourUID { get; set; }
+
+        /// <summary>The quantity's id among a work method's quantities, and the work method's code.</summary>
+        public string ID { get; set; }
+
+        public string WorkCode { get; set; }
+
+        /// <summary>
+        /// The quantities a work method's relation lists: entries separated by ';', each the quantity's
+        /// id and the work code separated by ','.
+        /// </summary>
+        public static IList<QuantitiesCombinationItem> ParseQuantitiesCombination(string text)
+        {
+            var items = new List<QuantitiesCombinationItem>();
+            foreach (var entry in (text ?? string.Empty).Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+            {
+                var parts = entry.Split(',');
+                items.Add(new QuantitiesCombinationItem { ID = parts[0], WorkCode = parts.Length > 1 ? parts[1] : null });
+            }
+            return items;
+        }
     }
 
     /// <summary>

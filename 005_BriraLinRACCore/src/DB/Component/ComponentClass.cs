@@ -103,6 +103,16 @@ namespace BriraLin.RAC.Core.DB.Component
         }
 
         /// <summary>
+        /// The class's code among the component types of its standard.
+        /// </summary>
+        public string ComponentTypeCode { get; set; }
+
+        /// <summary>
+        /// The expression of the class's component define: its parameter code in braces first ("{code}...").
+        /// </summary>
+        public string StrComponentDefineExpr { get; set; }
+
+        /// <summary>
         /// Returns null rather than throwing when no property has this id.
         /// </summary>
         public PropertyItem GetProperty(string id)

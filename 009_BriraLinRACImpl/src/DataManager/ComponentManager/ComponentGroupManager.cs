@@ -53,6 +53,11 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             private set { m_ComponentClassesByTypes = value; }
         }
 
+        public IDictionary<ComponentClass, ComponentType> Components
+        {
+            get { return m_ComponentClassesByTypes.Values.Distinct().ToDictionary(c => c, c => c.TypeId); }
+        }
+
         public IDictionary<ComponentGroupID, IDictionary<ComponentType, IList<ConstructType>>> ConstructTypes
         {
             get { return m_ConstructTypes; }

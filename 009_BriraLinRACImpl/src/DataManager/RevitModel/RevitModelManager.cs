@@ -124,5 +124,18 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         }
 
         public bool CurAppModelMode { get; set; }
+
+        public BriraLin.RAC.Core.Core.Solution.ViewCommand VCommand { get; } = new BriraLin.RAC.Core.Core.Solution.ViewCommand();
+
+        public IList<BriraLin.RAC.Core.Core.Solution.CompParaCodeRelation> CompParaCodeRelationStandardList { get; } = new List<BriraLin.RAC.Core.Core.Solution.CompParaCodeRelation>();
+
+        public IList<BriraLin.RAC.Core.Core.Solution.CompParaCodeRelation> CompParaCodeRelationDefineList { get; } = new List<BriraLin.RAC.Core.Core.Solution.CompParaCodeRelation>();
+
+        public Action SelectionChanged { get; set; }
+
+        public CurrentModelInfo CurrentRevitModelInfo
+        {
+            get { return CurrentModel == null ? null : new CurrentModelInfo(CurrentModel); }
+        }
     }
 }

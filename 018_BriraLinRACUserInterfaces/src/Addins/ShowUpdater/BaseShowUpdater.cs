@@ -2,6 +2,7 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
+using RvtWrapper;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
 {

@@ -1,5 +1,6 @@
 using System;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
 
 namespace BriraLin.RAC.Core.DB.Component.Defines
 {
@@ -60,6 +61,26 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         public ComponentType ComponentType
         {
             get { return TypeId; }
+        }
+
+        /// <summary>
+        /// A define standing for the property of this number: its value and the value the project sets.
+        /// </summary>
+        public static ComponentDefine GetDefine(int propertyNumber)
+        {
+            return new ComponentDefine { Name = propertyNumber.ToString() };
+        }
+
+        public string StrValue { get; set; }
+
+        public string StrProjectValue { get; set; }
+
+        /// <summary>
+        /// The define as the property it stands for: its name as the code, its value as the text.
+        /// </summary>
+        public static implicit operator ProfessionProperty(ComponentDefine define)
+        {
+            return define == null ? null : new ProfessionProperty(define.Name) { Name = define.Name, Text = define.StrValue };
         }
 
         /// <summary>

@@ -148,6 +148,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         OpeningDoor = Men,
         EC_WINDOW_LAYERS = Chuang,
         Room = FangJian,
+        Space = FangJian,
         DI_MIAN = DiMian,
         TIAN_PENG = TianPeng,
         Ceiling = TianPeng,

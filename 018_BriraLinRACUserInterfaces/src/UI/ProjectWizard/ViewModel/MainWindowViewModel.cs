@@ -12,14 +12,9 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
 using BriraLin.RAC.Core.Common.Structures;
-using BriraLin.RAC.Core.DB.CalculationRecord;
-using BriraLin.RAC.Core.DB.CalculationRule;
-using BriraLin.RAC.Core.DB.Comprehensive.Enums;
 using BriraLin.RAC.Core.Implementations;
-using BriraLin.RAC.Core.Properties;
 using BriraLin.RAC.Core.Utilities;
 using BriraLin.RAC.Plugin;
-using BriraLin.RAC.Plugin.Extend;
 using BriraLin.RAC.Plugin.Extend.Model;
 using BriraLin.RAC.UserInterfaces.Extensions;
 using BriraLin.Framework;
@@ -32,6 +27,7 @@ using BriraLin.RvtWrapper;
 using BriraLin.RvtWrapper.Core;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
+using IRvtFamilyInstance = BriraLin.RvtWrapper.Core.DB.IFamilyInstance;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
 {
@@ -320,7 +316,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
 
                 // Only elements of the active view are considered, and only family instances among
                 // them.
-                var nowView = this.CreationApplication.ActiveUIDocument.Document.ActiveView;
+                var nowView = this.RevitModelManager.Document.ActiveView;
                 var viewComponents = nowView.GetAllElements();
                 foreach (var ins in viewComponents)
                 {
@@ -333,7 +329,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                         {
                             // An instance whose data cannot be read is skipped, so one bad element
                             // does not stop the refresh.
-                            viewModelComponents.Add(new MRevitViewComponent(ins.Id.ToString(), e, ins.ViewDepenent.Id, ee,
+                            viewModelComponents.Add(new MRevitViewComponent(ins.Id.ToString(), e, nowView.Id, ee,
                                 ((IRvtFamilyInstance)ins).Symbol.Category.Id));
                         }
                         catch
@@ -368,7 +364,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
 
                 // Relations are fetched once for all work codes, and each work item is then
                 // matched by its MethodCode.
-                var methodKeys = methodItems.Select(p => p.WorkCode).ToList();
+                var methodKeys = methodItems.Select(p => p.NumberText).ToList();
                 var methodRelations = CalculatorModeViewModel.GetMethodRelation(methodKeys);
 
 
@@ -377,7 +373,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                     var quantities = new List<QuantitiesCombinationItem>();
                     foreach (var item in methodItems)
                     {
-                        var relation = methodRelations.FirstOrDefault(p => p.MethodCode == item.WorkCode);
+                        var relation = methodRelations.FirstOrDefault(p => p.MethodCode == item.NumberText);
                         if (relation != null)
                         {
                             quantities.AddRange(QuantitiesCombinationItem.ParseQuantitiesCombination(relation.Value));
@@ -515,6 +511,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                         this.CalculatorModeViewModel.ComponentConversionList.Where(p => p.ChangeMark),
                         GlobalParameters.Instance.CurrentUser, null);
                 }
+                // The pages' settings are written into the current project.
+                CalculatorModeViewModel.UpdataToProject();
+                ComponentMappingRuleViewModel.SaveData();
+                ProjectFeatureViewModel.UpdateToProject();
+                LayerSettingViewModel.UpdateToProject();
 
                 // The window closes only if the upload did not throw. An exception is swallowed
                 // and leaves the window open.

@@ -211,6 +211,31 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
         {
             isFirstIn = true;
         }
+
+        /// <summary>
+        /// The rule service's conversion rules of the project's components, its quantity classes (cached),
+        /// the method tree node chosen and its work method's relation.
+        /// </summary>
+        public List<BriraLin.RAC.Plugin.Extend.Model.DeConversionInformation> ComponentConversionList { get; } = new List<BriraLin.RAC.Plugin.Extend.Model.DeConversionInformation>();
+
+        public List<BriraLin.RAC.Core.Common.Structures.StringWithId> Caches { get; } = new List<BriraLin.RAC.Core.Common.Structures.StringWithId>();
+
+        public BriraLin.RAC.Plugin.Extend.Model.MethodDetailNode DetailData { get; set; } = new BriraLin.RAC.Plugin.Extend.Model.MethodDetailNode();
+
+        public BriraLin.RAC.Plugin.Extend.Model.MethodRelation CurrentRelation { get; set; }
+
+        /// <summary>
+        /// The work methods' relations to their quantities.
+        /// </summary>
+        public IList<BriraLin.RAC.Plugin.Extend.Model.MethodRelation> MethodRelations { get; } = new List<BriraLin.RAC.Plugin.Extend.Model.MethodRelation>();
+
+        /// <summary>
+        /// The relations of the work methods of these codes.
+        /// </summary>
+        public IList<BriraLin.RAC.Plugin.Extend.Model.MethodRelation> GetMethodRelation(IList<string> methodCodes)
+        {
+            return MethodRelations.Where(r => methodCodes.Contains(r.MethodCode)).ToList();
+        }
         #endregion
 
         #region 构造函数
