@@ -1,12 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.Impl.CalculateEngine;
+using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using Xunit;
 
@@ -98,6 +103,97 @@ namespace BriraLin.RAC.Impl.Tests
 
             Assert.Equal(new[] { door }, meeting);
             Assert.Empty(_manager.CurrentModel.IntersectComponentManager.GetIntersectComponents(walls[1], ComponentType.Men));
+        }
+
+        /// <summary>
+        /// The storeys the document keeps: the layer rule stored on its project information.
+        /// </summary>
+        private static IList<Layer> StoredStoreys(IRevitModel model)
+        {
+            var creation = MefContainer.Container.GetExportedValue<ICreationApplication>();
+            var schema = creation.ListSchemas().Single(s => s.SchemaName == "RacProjectProfile");
+            var holder = model.ModelDoc.GetAllElements().Single(e => e.Category != null && e.Category.BuiltInCategory == BuiltInCategory.OST_ProjectInformation);
+            return model.ProjLayerMgr.ConvertStringToLayers(holder.GetEntity(schema).Get<string>("LayerConfigRule"));
+        }
+
+        /// <summary>
+        /// The storey page's manager: the project's storeys, made from the document's levels, are kept
+        /// in the document; deleting one keeps the storeys left.
+        /// </summary>
+        [Fact]
+        public void TheStoreyManagerKeepsTheStoreysInTheDocument()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var model = _manager.CurrentModel;
+            var storeys = model.ProjLayerMgr;
+            var levels = model.ModelDoc.GetAllElements().OfType<ILevel>().OrderBy(l => l.Elevation).ToList();
+            foreach (var level in levels)
+            {
+                storeys.Layers.Add(new Layer(Guid.NewGuid(), level.Name) { Level = level.Elevation * 304.8, Height = 3000, RvtId = level.Id.IntegerValue.ToString() });
+            }
+
+            storeys.ModifyLevels(levels);
+
+            Assert.Equal(new[] { "1F", "2F" }, StoredStoreys(model).Select(l => l.Name));
+            Assert.Equal(3000, StoredStoreys(model)[1].Level, 6);
+
+            storeys.Layers.RemoveAt(1);
+            storeys.DeleteLevels(levels.Skip(1).ToList());
+
+            Assert.Equal(new[] { "1F" }, StoredStoreys(model).Select(l => l.Name));
+        }
+
+        /// <summary>
+        /// The output rules of a component type list the valid items of its class; an item edited keeps
+        /// its code, a new code makes an item of the class, and a code taken by another item is refused.
+        /// </summary>
+        [Fact]
+        public void TheOutputRulesListAndEditTheirItems()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var rules = _manager.CurrentModel.ProjOutputRuleMgr;
+            var volume = new QuantitiesCombinationItem { ComponentName = "Qiang", Code = "01", Name = "体积", IsValid = true, ConversionIds = new List<int>() };
+            rules.DeQuantitiesCombination.Items["Qiang"] = new List<QuantitiesCombinationItem> { volume };
+
+            Assert.Equal(new[] { volume }, rules.GetOutputRules(ComponentType.Qiang, true));
+            Assert.Empty(rules.GetOutputRules(ComponentType.Zhu, true));
+
+            volume.Name = "墙体积";
+            rules.ModifyQuantitiesCombinationItem(ComponentType.Qiang, volume, true);
+            rules.ModifyQuantitiesCombinationItem(ComponentType.Qiang, new QuantitiesCombinationItem { Code = "02", Name = "墙面积" }, true);
+
+            Assert.Equal("墙体积", rules.GetOutputRules(ComponentType.Qiang, true).Single().Name);
+            var added = rules.DeQuantitiesCombination.Items["Qiang"].Single(i => i.Code == "02");
+            Assert.Equal("墙面积", added.Name);
+            Assert.Equal(((int)ComponentType.Qiang).ToString(), added.TypeCode);
+            Assert.Throws<ApplicationException>(() => rules.ModifyQuantitiesCombinationItem(ComponentType.Zhu, new QuantitiesCombinationItem { Code = "01", Name = "柱体积" }, false));
+        }
+
+        /// <summary>
+        /// The instances without a method: those whose methods failed to load, handed back once, and the
+        /// components a table with a method names in its parameter rows.
+        /// </summary>
+        [Fact]
+        public void TheMethodManagerListsTheInstancesWithoutAMethod()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var model = _manager.CurrentModel;
+            var methods = model.QdMethodManager;
+            var wall = model.ModelComponentManager.CreateComponentInstance(null, model.ModelComponentManager.CreateComponentDefine("墙", Guid.Empty, ComponentType.Qiang));
+            methods.FailedInstances.Add(wall);
+            var table = model.TableComponentManager.CreateComponentInstance(model.TableComponentManager.CreateComponentDefine(Guid.Empty, ComponentType.ZhuangJi));
+            model.TableComponentManager.AddComponentInstance(table);
+            table.Parameters.Add(new[] { "桩1", "10" });
+            methods.AddMethodInstance(new MethodInstance { InstanceGuid = table.Id }, false);
+
+            var first = methods.GetAllInstancesWithoutMethod(false);
+
+            Assert.Same(wall, first[0]);
+            Assert.Equal("桩1", ((ModelDefineParm)first[1]).Name);
+            Assert.Equal(new[] { "桩1" }, methods.GetAllInstancesWithoutMethod(false).Cast<ModelDefineParm>().Select(p => p.Name));
         }
     }
 }

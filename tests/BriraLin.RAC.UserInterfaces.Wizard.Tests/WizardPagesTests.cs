@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using BriraLin.RAC.Core.Core.ComponentManager;
@@ -54,7 +55,20 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
         public void ConfirmingTheStoreyRowsWritesTheirEditsIntoTheProjectsStoreys()
         {
             // The storey page's confirm (its view model holds WPF views, which Mono cannot load):
-            // each row written into its storey, then the rows' storeys made the project's.
+            // each row written into its storey, then the rows' storeys made the project's (the
+            // storey manager keeps them in the project's document: a document of the Revit stand-in).
+            var path = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, "<model title=\"Demo\" units=\"mm\"><level id=\"L1\" name=\"1F\" elevation=\"0\"/></model>");
+            var document = new BriraLin.RvtWrapper.DB.Document(new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(path));
+            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
+            MefContainer.Container = new CompositionContainer(new AggregateCatalog(new AssemblyCatalog(typeof(ProjLayerManager).Assembly),
+                new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
+                    typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils))));
+            var models = MefContainer.Container.GetExportedValue<IRevitModelManager>();
+            models.CheckRevitModelOrCreate(document);
+            var storeys = models.CurrentModel.ProjLayerMgr;
+            storeys.Layers.Add(first);
+            storeys.Layers.Add(second);
             var rows = storeys.Layers.Select(l => new LayerItemViewModel(storeys, l)).ToList();
             IList<Layer> modified = null;
             storeys.LayerModified += (s, e) => modified = e.ModifiedLayers;

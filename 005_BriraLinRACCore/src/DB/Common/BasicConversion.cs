@@ -96,11 +96,12 @@ namespace BriraLin.RAC.Core.DB.Common
         public BasicConversion Conversion { get; private set; }
 
         /// <summary>
-        /// The code of the item's type: the component class it is kept under (ComponentName).
+        /// The code of the item's type: the number of the component type its class (ComponentName) names
+        /// (a name of no type is its own code).
         /// </summary>
         public string TypeCode
         {
-            get { return ComponentName; }
+            get { return QuantitiesCombinationItem.TypeCodeOf(ComponentName); }
             set { ComponentName = value; }
         }
 
@@ -172,12 +173,13 @@ namespace BriraLin.RAC.Core.DB.Common
         public IDictionary<string, IList<BasicConversionItem>> Items {get; private set;}
 
         /// <summary>
-        /// Adds the item to the group of its type code (an item of no type to the group named empty), made
-        /// when it is the first of its type.
+        /// Adds the item to the group of its type (under whichever of the type's names the group is kept),
+        /// made under its class name when it is the first of its type (an item of no class: the group
+        /// named empty).
         /// </summary>
         public void AddItem(BasicConversionItem item)
         {
-            var key = item.TypeCode ?? string.Empty;
+            var key = Items.Keys.FirstOrDefault(k => QuantitiesCombinationItem.TypeCodeOf(k) == item.TypeCode) ?? item.ComponentName ?? string.Empty;
             IList<BasicConversionItem> group;
             if (!Items.TryGetValue(key, out group))
             {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RAC.Core;
 
 namespace BriraLin.RAC.Core.DB.Common
@@ -95,12 +96,13 @@ namespace BriraLin.RAC.Core.DB.Common
         public string Title { get; set; }
 
         /// <summary>
-        /// Adds the item to the group of its type code (an item of no type to the group named empty), made
-        /// when it is the first of its type.
+        /// Adds the item to the group of its type (under whichever of the type's names the group is kept),
+        /// made under its class name when it is the first of its type (an item of no class: the group
+        /// named empty).
         /// </summary>
         public void AddItem(QuantitiesCombinationItem item)
         {
-            var key = item.TypeCode ?? string.Empty;
+            var key = Items.Keys.FirstOrDefault(k => QuantitiesCombinationItem.TypeCodeOf(k) == item.TypeCode) ?? item.ComponentName ?? string.Empty;
             IList<QuantitiesCombinationItem> group;
             if (!Items.TryGetValue(key, out group))
             {

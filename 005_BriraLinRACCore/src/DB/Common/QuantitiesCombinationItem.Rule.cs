@@ -25,12 +25,19 @@ namespace BriraLin.RAC.Core.DB.Common
         public QuantitiesCombination Combination { get; private set; }
 
         /// <summary>
-        /// The code of the item's type: the component class it is kept under (ComponentName).
+        /// The code of the item's type: the number of the component type its class (ComponentName) names,
+        /// under whichever of the type's names; a name of no type is its own code.
         /// </summary>
         public string TypeCode
         {
-            get { return ComponentName; }
+            get { return TypeCodeOf(ComponentName); }
             set { ComponentName = value; }
+        }
+
+        internal static string TypeCodeOf(string componentName)
+        {
+            BriraLin.RAC.Core.DB.Component.Types.ComponentType type;
+            return System.Enum.TryParse(componentName, out type) ? ((int)type).ToString() : componentName;
         }
 
         /// <summary>The name of the item's type.</summary>

@@ -229,16 +229,16 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 		{
 			var item = GetItem(numberedNy);
 			if (item == null) return new List<ItemFeature>();
-			// Only the keys are taken, and ItemFeatureComparer removes duplicates by Tag. The
-			// first feature met with a given Tag is kept.
+			// Only the keys are taken, and ItemFeatureComparer removes duplicates by Feature. The
+			// first feature met with a given Feature is kept.
 			var temp = item.FeatureValues.Select(t => t.Key).Distinct(new ItemFeatureComparer()).ToList();
 
 			return temp;
 		}
 
 		/// <summary>
-		/// Two features are equal when their Tag strings match ordinally. GetHashCode uses the same
-		/// Tag, so equal features get equal hashes. A null Tag in GetHashCode throws.
+		/// Two features are equal when their Feature strings match ordinally. GetHashCode uses the same
+		/// Feature, so equal features get equal hashes. A null Feature in GetHashCode throws.
 		/// </summary>
 		private class ItemFeatureComparer : IEqualityComparer<ItemFeature>
 		{

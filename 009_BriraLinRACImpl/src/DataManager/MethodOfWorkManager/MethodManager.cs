@@ -391,7 +391,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
                         && (this.revitModel.GetDefine<ModelDefine>(keyValuePair.Value.DefineGuid) == null)
                    select keyValuePair.Key);
 
-                // Instances share their key with their define (MethodId), so this picks the
+                // Instances share their key with their define (InstanceGuid), so this picks the
                 // instances belonging to the invalid defines. Their model items' MethodItemId is
                 // reset to 0 before the instance is removed, while the items can still be reached.
                 foreach (MethodInstance definevalue in this.customMethodInstanceDic.Values.Where(definevalue => invalidDefineList.Contains(definevalue.InstanceGuid)))
@@ -536,7 +536,7 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
             var tableComponentManager = this.revitModel.GetComponentManager<ITableComponentManager>();
 
             // The method instance is looked up in the dictionary that matches the object's IsAuto
-            // flag, by comparing SettingID with MethodId. If several entries match, the last one
+            // flag, by comparing SettingID with InstanceGuid. If several entries match, the last one
             // enumerated sets TableId. If none matches, TableId keeps its incoming value.
             foreach (var table in customMethodInstanceDic)
             {

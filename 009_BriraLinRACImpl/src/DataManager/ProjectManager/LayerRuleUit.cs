@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace BriraLin.RAC.Impl.DataManager.ProjectManager
@@ -17,6 +18,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         public string RevitId { get; set; }
         public Guid levelid { get; set; }
         public double BuildingArea { get; set; }
+        public string UnitName { get; set; }
     }
 
     /// <summary>
@@ -37,7 +39,8 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
         public Stream StringToStream(string xml)
         {
-            return new MemoryStream(Encoding.UTF8.GetBytes(xml));
+            // The string is written as UTF-16 (its declaration says so), so it is read back as UTF-16.
+            return new MemoryStream(Encoding.Unicode.GetPreamble().Concat(Encoding.Unicode.GetBytes(xml)).ToArray());
         }
 
         public T Load(Stream stream)

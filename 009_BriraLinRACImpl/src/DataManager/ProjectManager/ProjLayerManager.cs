@@ -176,6 +176,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         l.RevitId = layer.RvtId;
                         l.levelid = layer.Id;
                         l.BuildingArea = layer.Area;
+                        l.UnitName = layer.UnitName;
 
                        
                         luit.Add(l);
@@ -219,6 +220,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         l.RevitId = layer.RvtId;
                         l.levelid = layer.Id;
                         l.BuildingArea = layer.Area;
+                        l.UnitName = layer.UnitName;
                        
                         luit.Add(l);
                     }
@@ -230,6 +232,13 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
 
                 revit.Profile.SetLayerConfigRule(xmlstr);
             });
+            // The storeys saved become the project's (the project data service keeps them with the
+            // project), and the managers following the storeys hear of it.
+            Layers = layers == null ? new List<Layer>() : layers.Where(layer => layer != null).ToList();
+            if (LayerModified != null)
+            {
+                LayerModified(this, new LayerModifiedEventArgs { ModifiedLayers = Layers });
+            }
         }
 
 
@@ -259,6 +268,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                         l.RevitId = layer.RvtId;
                         l.levelid = layer.Id;
                         l.BuildingArea = layer.Area;
+                        l.UnitName = layer.UnitName;
 
                         luit.Add(l);
                     }
@@ -280,7 +290,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         {
             IList<Layer> layers = new List<Layer>();
 
-            // A null string yields an empty list. The stored levelid and BuildingArea are not
+            // A null string yields an empty list. The stored levelid, BuildingArea and UnitName are not
             // restored, so loaded layers get fresh state.
             if (xmlstr != null)
             {

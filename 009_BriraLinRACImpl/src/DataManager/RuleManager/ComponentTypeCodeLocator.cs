@@ -3,33 +3,32 @@ using BriraLin.RAC.Core.DB.Component.Types;
 namespace Request_Raf_Coreieratemp
 {
     /// <summary>
-    /// The type codes the output rules keep their items under, by component: a component's items are
-    /// grouped under its class name, for the bill quantities (qdll) and the quota quantities (qtll)
-    /// alike.
+    /// The type codes of the output rules' items, by component: the component type's number, for the bill
+    /// quantities (qdll) and the quota quantities (qtll) alike.
     /// </summary>
     public static class Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI
     {
         public static string qtllLocateByComponentGuid(ComponentType component)
         {
-            return component.ToString();
+            return ((int)component).ToString();
         }
 
         public static string qdllLocateByComponentGuid(ComponentType component)
         {
-            return component.ToString();
+            return ((int)component).ToString();
         }
 
         /// <summary>
-        /// The name of a type code: the component class name it is.
+        /// The name of a type code: the name of the component type it numbers.
         /// </summary>
         public static string qtllLocateTypeNameByTypeCode(string typeCode)
         {
-            return typeCode;
+            return ((ComponentType)int.Parse(typeCode)).ToString();
         }
 
         public static string qdllLocateTypeNameByTypeCode(string typeCode)
         {
-            return typeCode;
+            return ((ComponentType)int.Parse(typeCode)).ToString();
         }
     }
 }

@@ -190,7 +190,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         {
             List<QuantitiesCombinationItem> results = new List<QuantitiesCombinationItem>();
 
-            // Checked before anything else; the type code lookups dereference c.Id.
+            // Checked before anything else; the type code lookups read c.
             if (c == null)
                 throw new ApplicationException("传入参数为空");
 
@@ -268,7 +268,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                                        where !i.Deleted
                                        select i).ToList();
                 basicConversionItem = (from i in basicConversionItem
-                                       where i.TypeCode == c.ToString()
+                                       where i.TypeCode == ((int)c).ToString()
                                        select i).ToList();
                 basicConversionItem = (from i in basicConversionItem
                                        orderby i.Number
@@ -287,7 +287,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         public IList<BasicConversionItem> GetAllBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
         {
             // A null c returns live items of every type. The e argument is not used in the filter.
-            return this.BasicConversion.Items.Values.SelectMany(l => l).Where(i => !i.Deleted && (c == null || i.TypeCode == c.ToString())).ToList();
+            return this.BasicConversion.Items.Values.SelectMany(l => l).Where(i => !i.Deleted && (c == null || i.TypeCode == ((int)c).ToString())).ToList();
         }
 
         public IList<BasicConversionItem> GetSelectedBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)

@@ -23,7 +23,7 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
 
             if (instance != null)
             {
-                // The store is re-keyed before the instance's own Id is overwritten with the same
+                // The store is re-keyed before the instance's Revit id is overwritten with the same
                 // number as text, e.g. -1 becomes "-1".
                 ModelComponentManager.ResetModelInstanceId(instance, modifyInstRvtIdData.OldRvtId);
                 instance.RvtId = modifyInstRvtIdData.OldRvtId.ToString();
