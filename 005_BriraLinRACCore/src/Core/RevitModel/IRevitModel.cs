@@ -285,5 +285,20 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model's links of a family type parameter to the property an opening is deducted by.
         /// </summary>
         IList<LinkData> LinkData { get; }
+
+        /// <summary>
+        /// What the project keeps in its Revit document.
+        /// </summary>
+        RevitModelProfile Profile { get; }
+
+        /// <summary>
+        /// The element standing for the model's document: its project information.
+        /// </summary>
+        IElement document { get; }
+
+        /// <summary>
+        /// The model's storeys as the calculation filter reads them.
+        /// </summary>
+        ModelStructure model { get; }
     }
 }

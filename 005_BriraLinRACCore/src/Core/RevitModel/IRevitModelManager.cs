@@ -85,5 +85,33 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// Whether the models are being checked (the model check sets it when it starts).
         /// </summary>
         bool IsCheckModel { get; set; }
+
+        /// <summary>
+        /// The application's model mode: true when it works with the 档案 (DangAn) data, false with the
+        /// 勘察 (KanCha) data.
+        /// </summary>
+        bool CurAppModelMode { get; set; }
+
+        /// <summary>
+        /// The view's command: the elements selected in it.
+        /// </summary>
+        Solution.ViewCommand VCommand { get; }
+
+        /// <summary>
+        /// The relations of parameter codes to the standard's component type codes, and to define codes.
+        /// </summary>
+        IList<Solution.CompParaCodeRelation> CompParaCodeRelationStandardList { get; }
+
+        IList<Solution.CompParaCodeRelation> CompParaCodeRelationDefineList { get; }
+
+        /// <summary>
+        /// What to do when the selection in the view changes (null: nothing).
+        /// </summary>
+        Action SelectionChanged { get; set; }
+
+        /// <summary>
+        /// The current model, as the rule service knows it.
+        /// </summary>
+        CurrentModelInfo CurrentRevitModelInfo { get; }
     }
 }

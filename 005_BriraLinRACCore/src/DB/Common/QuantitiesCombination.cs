@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RAC.Core;
 
 namespace BriraLin.RAC.Core.DB.Common
@@ -88,6 +89,28 @@ namespace BriraLin.RAC.Core.DB.Common
         }
 
         public IDictionary<string, IList<QuantitiesCombinationItem>> Items {get; private set;}
+
+        /// <summary>
+        /// The combination's title.
+        /// </summary>
+        public string Title { get; set; }
+
+        /// <summary>
+        /// Adds the item to the group of its type (under whichever of the type's names the group is kept),
+        /// made under its class name when it is the first of its type (an item of no class: the group
+        /// named empty).
+        /// </summary>
+        public void AddItem(QuantitiesCombinationItem item)
+        {
+            var key = Items.Keys.FirstOrDefault(k => QuantitiesCombinationItem.TypeCodeOf(k) == item.TypeCode) ?? item.ComponentName ?? string.Empty;
+            IList<QuantitiesCombinationItem> group;
+            if (!Items.TryGetValue(key, out group))
+            {
+                group = new List<QuantitiesCombinationItem>();
+                Items[key] = group;
+            }
+            group.Add(item);
+        }
 
         public void Clear()
         {

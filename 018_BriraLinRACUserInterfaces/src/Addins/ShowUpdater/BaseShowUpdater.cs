@@ -2,6 +2,7 @@ using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using System.Collections.Generic;
 using BriraLin.RAC.Core.DB.Component.Types;
+using RvtWrapper;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
 {
@@ -49,7 +50,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
         public abstract UpdaterId GetUpdaterId();
 
 
-#if OTHER_VERSION_MODEL_LINK // another version's model-link show (RvtManager, ModelTransform, ModelLink), defined nowhere in this one; no updater of this version calls it
         protected virtual void DeleteChildren()
         {
             RvtManager.RemoveModelInDocument(Document);
@@ -126,6 +126,5 @@ namespace BriraLin.RAC.UserInterfaces.Addins.ShowUpdater
             }
 
         }
-#endif
     }
 }
