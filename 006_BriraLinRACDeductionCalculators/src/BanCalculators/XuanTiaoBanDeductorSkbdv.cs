@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.DB.Property;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 {

@@ -48,13 +48,13 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
                     switch (jccl.AsValueString())
                     {
                         // XX counts two slots when the X extent reaches x, otherwise zero.
-                        case "XX": o.Value = Convert.ToInt32((i.Component.Geometry as BoundingBoxXYZ).Max.X - (i.Component.Geometry as BoundingBoxXYZ).Min.X >= x ? 2 : 0); break;
+                        case "XX": o.Value = Convert.ToInt32(i.Component.Instance.get_BoundingBox(null).Max.X - i.Component.Instance.get_BoundingBox(null).Min.X >= x ? 2 : 0); break;
                         // HH counts two slots when the Z extent reaches y, otherwise zero.
-                        case "HH": o.Value = Convert.ToInt32((i.Component.Geometry as BoundingBoxXYZ).Max.Z - (i.Component.Geometry as BoundingBoxXYZ).Min.Z >= y ? 2 : 0); break;
+                        case "HH": o.Value = Convert.ToInt32(i.Component.Instance.get_BoundingBox(null).Max.Z - i.Component.Instance.get_BoundingBox(null).Min.Z >= y ? 2 : 0); break;
                         // XH counts one slot per axis that reaches its distance, giving 0 to 2.
                         // For example, an X extent of 1.2 with x = 1.0 and a Z extent of 0.5 with
                         // y = 0.8 gives 1.
-                        case "XH": o.Value = Convert.ToInt32(((i.Component.Geometry as BoundingBoxXYZ).Max.X - (i.Component.Geometry as BoundingBoxXYZ).Min.X >= x ? 1 : 0) + ((i.Component.Geometry as BoundingBoxXYZ).Max.Z - (i.Component.Geometry as BoundingBoxXYZ).Min.Z >= y ? 1 : 0)); break;
+                        case "XH": o.Value = Convert.ToInt32((i.Component.Instance.get_BoundingBox(null).Max.X - i.Component.Instance.get_BoundingBox(null).Min.X >= x ? 1 : 0) + (i.Component.Instance.get_BoundingBox(null).Max.Z - i.Component.Instance.get_BoundingBox(null).Min.Z >= y ? 1 : 0)); break;
                     }
                 }
                 else
@@ -69,7 +69,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
                         {
                             var find = data.DataDetails.FirstOrDefault(d => d.Attribute == Constants.GeometryProperty.Rkdx);
                             if (find != null && find.Value != null)
-                                o.Value = (i.Component.Geometry as BoundingBoxXYZ).Max.X - (i.Component.Geometry as BoundingBoxXYZ).Min.X >= Convert.ToDouble(find.Value) ? 2 : 0;
+                                o.Value = i.Component.Instance.get_BoundingBox(null).Max.X - i.Component.Instance.get_BoundingBox(null).Min.X >= Convert.ToDouble(find.Value) ? 2 : 0;
 
                         }
                     }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         /// <summary>The calculation being run: the property calculated (null without one).</summary>
         public CalculationOperation OperationObject
         {
-            get { return PropertyItem == null ? null : new CalculationOperation(PropertyItem.Key ?? PropertyItem.Name); }
+            get { return PropertyItem == null ? null : new CalculationOperation(PropertyItem.Key ?? PropertyItem.Name) { Component = CurrentInstance }; }
         }
 
         /// <summary>The data of the components of the current model.</summary>
@@ -22,7 +22,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     }
 
     /// <summary>A calculation and the property (attribute) it gives.</summary>
-    public class CalculationOperation
+    public partial class CalculationOperation
     {
         public CalculationOperation(string attribute)
         {

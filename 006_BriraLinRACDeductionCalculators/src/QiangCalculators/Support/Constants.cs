@@ -7,6 +7,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
         {
             public const string Rkdx = "Rkdx";
             public const string Rkdg = "Rkdg";
+            public const string Imx = "Imx";
         }
 
         public static class Numerical
