@@ -9,6 +9,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using Element = Autodesk.Revit.DB.Element;
+using BuiltInCategory = Autodesk.Revit.DB.BuiltInCategory;
 
 namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
 {
@@ -30,7 +32,7 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
             foreach (var ins in instances)
             {
                 IElement landingElem = Document.GetElement(ins.Reference);
-                Element eEle = (Autodesk.Revit.DB.Element)landingElem.InnerElement;
+                Element eEle = (Autodesk.Revit.DB.Element)landingElem.InnerElement();
                 // Elements without a category cannot be classified and are dropped.
                 if (eEle == null || eEle.Category == null)
                     continue;
@@ -67,7 +69,7 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
                 {
                     // Scans the whole base list for stair landings, so a stair is kept only if any
                     // landing exists among the candidates.
-                    var landingInstances = instances.Where(instance => { IElement ee = Document.GetElement(instance.Reference); Element ele = (Autodesk.Revit.DB.Element)ee.InnerElement; return ee.IsValidElement && ele != null && ele.Category != null && ele.Category.Id != null && (int)ele.Category.Id.IntegerValue == (int)BuiltInCategory.OST_StairsLandings; });
+                    var landingInstances = instances.Where(instance => { IElement ee = Document.GetElement(instance.Reference); Element ele = (Autodesk.Revit.DB.Element)ee.InnerElement(); return ee.IsValidObject && ele != null && ele.Category != null && ele.Category.Id != null && (int)ele.Category.Id.IntegerValue == (int)BuiltInCategory.OST_StairsLandings; });
                     // IgnoreStairsLandingMark keeps stairs even when no landing is present.
                     if (input.IgnoreStairsLandingMark || landingInstances.Count() > 0)
                         tmpInstances.Add(ins);

@@ -23,3 +23,24 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     {
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>Whether stairs are deducted even when no landing is among the deducted components.</summary>
+        public bool IgnoreStairsLandingMark { get; set; }
+    }
+}
+
+namespace BriraLin.RAC.Core.DB.Component.Instances
+{
+    public partial class ModelInstance
+    {
+        /// <summary>The id of the instance's element, by which its document finds it (null without an element).</summary>
+        public BriraLin.RvtWrapper.Core.DB.IElementId Reference
+        {
+            get { return Instance == null ? null : Instance.Id; }
+        }
+    }
+}

@@ -254,6 +254,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         LiangVkzhbv = Liang,
         SK = Liang,
         SBB2 = LouTi,
+        // The kinds the stair deductions ask their analyses for: beams, wall layers, standard doors.
+        GLLX_BOXSTB = Liang,
+        EC_WALL_LAYERS = Qiang,
+        standard_M = Men,
         SBLTS = LouTi,
         SCKBTCB = LouTi,
         SCKBV = LouTi,
