@@ -32,7 +32,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 namespace BriraLin.RAC.Core.Utils
 {
     /// <summary>The solid of a component that a deduction cuts away.</summary>
-    public class Solid
+    public partial class Solid
     {
         public Solid(ModelInstance component)
         {
