@@ -18,7 +18,7 @@ namespace BriraLin.RAC.Geometry.Geometry
     /// The original solid is analysed once, on first use; calculated solids are kept per operator
     /// name and per mode (清单/定额) until Clear.
     /// </summary>
-    public abstract class BaseGeometry : IBaseGeometry
+    public abstract partial class BaseGeometry : IBaseGeometry
     {
         private ISolid m_originalSolid;
         private bool m_isOriginalSolidAnalysed;

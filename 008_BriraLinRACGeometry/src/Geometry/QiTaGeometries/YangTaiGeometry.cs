@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
     /// <summary>
     /// 阳台几何类
     /// </summary>
-    public class YangTaiGeometry : BaseGeometry, IYangTaiGeometry
+    public partial class YangTaiGeometry : BaseGeometry, IYangTaiGeometry
     {
         private IList<ModelInstance> members;
 
@@ -43,7 +43,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
             var lianges = this.Model.Query("梁", 1).Cast<ModelInstance>();
 
             //将阳台边线投影到YZ平面上
-            var projectCurve = Shape.EdgeLines.First().CreateTransformed(Transform.GetIdentityTransform().Create(XYZ.Origin, XYZ.YAxis, XYZ.ZAxis));
+            var projectCurve = Shape.EdgeLines.First().CreateTransformed(Transform.GetIdentityTransform().Create(XYZ.Zero, XYZ.BasisY, XYZ.BasisZ));
 
             // Slabs are checked before beams, so any slabs come first in the returned list.
             foreach (ModelInstance i in bans)

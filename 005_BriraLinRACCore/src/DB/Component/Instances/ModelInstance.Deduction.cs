@@ -922,6 +922,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             _instance = instance;
         }
 
+        /// <summary>The name of the model the instance is built from: its element's name (its type's), else the instance's.</summary>
+        public string Name
+        {
+            get { return (_instance.Instance == null ? null : _instance.Instance.Name) ?? _instance.Name ?? string.Empty; }
+        }
+
         public T GetValue<T>(string name, T defaultValue)
         {
             object value;
@@ -1496,6 +1502,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public InstanceTransform OmitScale()
         {
             return this;
+        }
+
+        /// <summary>A vector as the instance is placed: its geometry is in the model's frame, so the vector as it is.</summary>
+        public XYZ OfVector(XYZ vector)
+        {
+            return vector;
         }
     }
 }

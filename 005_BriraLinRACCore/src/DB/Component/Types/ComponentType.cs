@@ -119,6 +119,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         NonLaminatedSlab = Ban,
         LaminatedSlab = YuZhiBan,
         板 = Ban,
+        梁 = Liang,
         楼板 = Ban,
         Wall = Qiang,
         WALL = Qiang,
