@@ -19,6 +19,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o)
         {
+            Option = i;
             var attachValue = GetAttackWallProperty(ComponentType.WALLHOLE, (c) => true);
             if (attachValue == null) return;
 

@@ -25,7 +25,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             ApplicationHelper applicationHelper = new ApplicationHelper();
             Application app = applicationHelper.CreateApplication(true);
 
-            ModelInstance zhuangShiInstance = options.DeductInstance;
+            ModelInstance zhuangShiInstance = options.BaseComponent;
 
             // The part family is reused when found; only when GetSolidFamily returns null is one
             // created from the finish instance.
@@ -43,7 +43,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             filterCategory.IntValue = 25;
             // Only instances inside the box from the origin to (9999, 9999, 9999) are picked; an
             // empty list leaves result unchanged.
-            IList<SolidFamilyInstance> clscInstances = app.Selection.PickElementsByRectangle(new BriraLin.RAC.Geometry.XYZ(), new BriraLin.RAC.Geometry.XYZ(9999, 9999, 9999), filterCategory);
+            IList<SolidFamilyInstance> clscInstances = app.Selection.PickElementsByRectangle(new XYZ(), new XYZ(9999, 9999, 9999), filterCategory);
 
             foreach (SolidFamilyInstance zhuangShiSolidFamilyInstance in clscInstances)
             {

@@ -26,7 +26,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             ApplicationHelper applicationHelper = new ApplicationHelper();
             Application app = applicationHelper.CreateApplication(true);
 
-            ModelInstance zhuangShiInstance = options.DeductInstance;
+            ModelInstance zhuangShiInstance = options.BaseComponent;
 
             // The finish's part family is reused when GetSolidFamily finds one; only when it
             // returns null is a new family built from the finish instance's parameters.
@@ -44,7 +44,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             filterCategory.IntValue = 48;
             // The rectangle runs from the origin to (9999, 9999, 9999), so only instances inside
             // that box are returned; an empty list leaves result untouched.
-            IList<SolidFamilyInstance> clscInstances = app.Selection.PickElementsByRectangle(new BriraLin.RAC.Geometry.XYZ(), new BriraLin.RAC.Geometry.XYZ(9999, 9999, 9999), filterCategory);
+            IList<SolidFamilyInstance> clscInstances = app.Selection.PickElementsByRectangle(new XYZ(), new XYZ(9999, 9999, 9999), filterCategory);
 
             foreach (SolidFamilyInstance zhuangShiSolidFamilyInstance in clscInstances)
             {

@@ -76,7 +76,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
 {
     /// <summary>
     /// The kinds the calculators ask the model's instances by (each a component type): the walls
-    /// (25-29) and the openings (496-499).
+    /// (25-29), columns (30, 48), beams (33) and the openings (496-499).
     /// </summary>
     public enum ModelComponent
     {
@@ -92,6 +92,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         QTJG = 29,
         /// <summary>Columns standing in (or by) the walls.</summary>
         FSZ = 30,
+        /// <summary>Beams.</summary>
+        L = 33,
+        /// <summary>Columns.</summary>
+        KZ = 48,
         /// <summary>Doors (the door of a groove's recess).</summary>
         CTKDMKA = 496,
         /// <summary>Doors (another name of the same kind).</summary>
@@ -114,6 +118,8 @@ namespace BriraLin.RAC.Core.DB.Component.Types
             { ModelComponent.CB, ComponentType.CeBi },
             { ModelComponent.QTJG, ComponentType.QiTiJieGou },
             { ModelComponent.FSZ, ComponentType.Zhu },
+            { ModelComponent.L, ComponentType.Liang },
+            { ModelComponent.KZ, ComponentType.Zhu },
             { ModelComponent.CTKDMKA, ComponentType.Men },
             { ModelComponent.CTKCMKA, ComponentType.Chuang },
             { ModelComponent.CTKMLC, ComponentType.MenLianChuang },

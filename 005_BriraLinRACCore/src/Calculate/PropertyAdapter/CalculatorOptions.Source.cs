@@ -44,3 +44,15 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
     }
 }
+
+namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
+{
+    public partial class CalculatorOptions
+    {
+        /// <summary>The component selected for the calculation (the component being calculated).</summary>
+        public ModelInstance SelectComponent
+        {
+            get { return CurrentInstance; }
+        }
+    }
+}

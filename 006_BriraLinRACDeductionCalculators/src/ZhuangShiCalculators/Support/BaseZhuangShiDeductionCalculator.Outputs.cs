@@ -7,12 +7,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     {
         public const string HoleWidth = "HoleWidth";
         public const string HoleHeight = "HoleHeight";
+        public const string Id = "Id";
     }
 
     /// <summary>The names of the finish quantities the deductions write.</summary>
     public static class ZhuangshiArea
     {
         public const string DEDUCT_WALLAREA = "DEDUCT_WALLAREA";
+        public const string DEDUCT_WALLINNERSIDEAREA = "DEDUCT_WALLINNERSIDEAREA";
     }
 
     /// <summary>The names of the finish volumes the deductions write.</summary>
