@@ -159,7 +159,7 @@ namespace BriraLin.RAC.Core.DB.Property
                 && p.Z >= Box.ZMin - tolerance && p.Z <= Box.ZMax + tolerance);
         }
 
-        /// <summary>The length (in metres) of the component's axis inside the plan boxes of the components.</summary>
+        /// <summary>The length (in metres) of the component's axis inside the plan boxes of the components (where boxes overlap, once).</summary>
         public double AxisLengthInside(IEnumerable<ModelInstance> components)
         {
             var axis = Axis();
@@ -169,16 +169,27 @@ namespace BriraLin.RAC.Core.DB.Property
             }
             var start = axis.Item1;
             var vector = axis.Item2 - axis.Item1;
-            var length = 0.0;
+            var spans = new List<Tuple<double, double>>();
             foreach (var box in components.Select(c => c.BoundingBox).Where(b => b != null))
             {
                 double low = 0.0, high = 1.0;
                 if (Clip(start.X, vector.X, box.XMin, box.XMax, ref low, ref high) && Clip(start.Y, vector.Y, box.YMin, box.YMax, ref low, ref high))
                 {
-                    length += (high - low) * Math.Sqrt(vector.X * vector.X + vector.Y * vector.Y);
+                    spans.Add(Tuple.Create(low, high));
                 }
             }
-            return length * MetresPerFoot;
+            var covered = 0.0;
+            var reached = 0.0;
+            foreach (var span in spans.OrderBy(s => s.Item1))
+            {
+                var from = Math.Max(span.Item1, reached);
+                if (span.Item2 > from)
+                {
+                    covered += span.Item2 - from;
+                    reached = span.Item2;
+                }
+            }
+            return covered * Math.Sqrt(vector.X * vector.X + vector.Y * vector.Y) * MetresPerFoot;
         }
 
         private BriraLin.RAC.Geometry.Calculate.DB.Component.BoundingBox Box
