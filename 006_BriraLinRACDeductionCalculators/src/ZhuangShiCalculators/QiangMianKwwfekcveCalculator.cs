@@ -134,12 +134,12 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     #region 方法一移除(按比例面宽形成自身区块来扣减)
                     // Reads IsHoleModel by indexer without a key check, so that property must be
                     // present for ACCAR components.
-                    if (string.Compare(fileform, "ACCAR", true) == 0 && System.Convert.ToBoolean(mod.Properties[Revit.ElementProperty.ComponentNormalProperty.IsHoleModel]))
+                    if (string.Compare(fileform, "ACCAR", true) == 0 && System.Convert.ToBoolean(mod.Properties[ComponentNormalProperty.IsHoleModel]))
                     {
                         // Scaled by the section length, then limited to the component's own area
                         // from GetArea.
                         area_temp = BriraLin.RAC.Geometry.MathUtility.ALittleLess(length) * area_temp;
-                        area_temp = Math.Min(area_temp, BaseZhuangShiDeductionCalculator.GetArea(mod));
+                        area_temp = Math.Min(area_temp, GetArea(mod));
                         area_temp = System.Math.Round(area_temp, this.KeepNum);
                     }
                     #endregion

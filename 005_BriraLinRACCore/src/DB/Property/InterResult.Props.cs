@@ -32,6 +32,8 @@ namespace BriraLin.RAC.Core.DB.Property
     public static class ModelProperty
     {
         public const string Length = "Length";
+        /// <summary>How the model was built (a Build_Type number).</summary>
+        public const string Build_Type = "Build_Type";
     }
 
     /// <summary>A named number of a result.</summary>

@@ -110,5 +110,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     {
         public const string CuoShuAllHightNum = "CuoShuAllHightNum";
         public const string CuoShuType = "CuoShuType";
+        public const string IsHoleModel = "IsHoleModel";
+        public const string OrigWallThickLength = "OrigWallThickLength";
     }
 }

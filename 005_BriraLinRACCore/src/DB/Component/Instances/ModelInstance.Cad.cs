@@ -245,6 +245,22 @@ namespace BriraLin.RAC.Core.DB.Model
 
         public Component.Instances.NamedValueDictionary ModelProperties { get; private set; }
 
+        /// <summary>The file the model is in: the current project's (empty without one).</summary>
+        public string FilePath
+        {
+            get
+            {
+                var model = Component.Instances.CurrentModel.Model;
+                return model == null ? string.Empty : model.PathName ?? string.Empty;
+            }
+        }
+
+        /// <summary>The boundary the model's elements are fitted to (none: they stand as drawn).</summary>
+        public object BoundaryAdaptedTo
+        {
+            get { return null; }
+        }
+
         public string FileType
         {
             get
