@@ -7,7 +7,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using Autodesk.Revit.DB;
-using Elem = BriraLin.RAC.Core.DB.Element;
 
 namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 {

@@ -67,6 +67,11 @@ namespace BriraLin.RAC.Core.DB.Property
         public QuantityUnit QuantityUnit
         {
             get { return _quantityUnit ?? (_quantityUnit = new QuantityUnit(this)); }
+            set
+            {
+                QuantityUnit.Type = value == null ? QuantityType.None : value.Type;
+                QuantityUnit.Name = value == null ? null : value.Name;
+            }
         }
 
         /// <summary>

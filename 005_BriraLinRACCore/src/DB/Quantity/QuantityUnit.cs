@@ -9,7 +9,7 @@ namespace BriraLin.RAC.Core.DB.Quantity
     /// others are kept as the result's named values under their kind's name. A result that has not
     /// said its kind takes the kind of the first quantity written to it.
     /// </summary>
-    public class QuantityUnit
+    public partial class QuantityUnit
     {
         private readonly InterResult _result;
         private QuantityType _type;

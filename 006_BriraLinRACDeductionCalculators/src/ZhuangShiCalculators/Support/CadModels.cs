@@ -59,3 +59,23 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         }
     }
 }
+
+namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
+{
+    /// <summary>Quantities of an item's component.</summary>
+    public static class Caculator
+    {
+        private const double SquareMetresPerSquareFoot = 0.3048 * 0.3048;
+
+        /// <summary>
+        /// The surface of the item (m²): the largest face of its component's solid (the face the reference
+        /// names is that component's); 0 without a solid.
+        /// </summary>
+        public static decimal CalculateModelArea(BriraLin.RAC.Core.Calculate.PropertyAdapter.I_QiTaMian model, object reference)
+        {
+            var solid = model.Component == null || model.Component.Instance == null ? null : model.Component.Solid;
+            var area = solid == null ? 0.0 : solid.Faces.Cast<IFace>().Select(f => f.Area).DefaultIfEmpty(0.0).Max();
+            return (decimal)(area * SquareMetresPerSquareFoot);
+        }
+    }
+}
