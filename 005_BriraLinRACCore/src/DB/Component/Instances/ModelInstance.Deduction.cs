@@ -444,9 +444,9 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// <summary>
         /// The component type of the instance.
         /// </summary>
-        public ComponentType Category
+        public InstanceCategory Category
         {
-            get { return ComponentType; }
+            get { return new InstanceCategory(this); }
         }
 
         /// <summary>
