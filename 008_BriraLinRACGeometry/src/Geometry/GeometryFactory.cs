@@ -61,6 +61,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.YangTai, typeof(YangTaiGeometry) },
             { ComponentType.JiaoShouJia, typeof(JiaoShouJiaGeometry) },
             { ComponentType.PoDao, typeof(PoDaoGeometry) },
+            { ComponentType.ZhuangJi, typeof(ZhuangJiGeometry) },
             { ComponentType.LouTi, typeof(LouTiGeometry) },
             { ComponentType.TiDuan, typeof(TiDuanGeometry) },
             { ComponentType.JianZhuMianJi, typeof(JianZhuMianJiGeometry) },

@@ -172,7 +172,7 @@ namespace BriraLin.RAC.Geometry.Geometry.JiChuGeometries
                     {
                         // Only a face whose normal Z is exactly 1 counts as the top face. A face
                         // tilted even slightly is never matched, and then no extrusion is made.
-                        if ((face as IPlanarFace).FaceNormal.Z == 1)
+                        if ((face as IPlanarFace).Normal.Z == 1)
                         {
                             // The loop at index 0 is taken as the top outline. Other loops of that
                             // face, such as holes, are not looked at.

@@ -39,5 +39,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         YiJinChangYuanWaKongZhuang = 844,
 
         JuXingWaKongZhuang = 845,
+        /// <summary>A pile in a sleeve (套篱筒).</summary>
+        TaoLiTong = 846,
     }
 }
