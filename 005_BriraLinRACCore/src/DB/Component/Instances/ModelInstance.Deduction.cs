@@ -452,9 +452,9 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// <summary>
         /// The component type of the instance.
         /// </summary>
-        public ComponentType Category
+        public InstanceCategory Category
         {
-            get { return ComponentType; }
+            get { return new InstanceCategory(this); }
         }
 
         /// <summary>
@@ -928,6 +928,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public InstanceModel(ModelInstance instance)
         {
             _instance = instance;
+        }
+
+        /// <summary>The name of the model the instance is built from: its element's name (its type's), else the instance's.</summary>
+        public string Name
+        {
+            get { return (_instance.Instance == null ? null : _instance.Instance.Name) ?? _instance.Name ?? string.Empty; }
         }
 
         public T GetValue<T>(string name, T defaultValue)
@@ -1545,6 +1551,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public InstanceTransform OmitScale()
         {
             return this;
+        }
+
+        /// <summary>A vector as the instance is placed: its geometry is in the model's frame, so the vector as it is.</summary>
+        public XYZ OfVector(XYZ vector)
+        {
+            return vector;
         }
     }
 }

@@ -119,6 +119,7 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         NonLaminatedSlab = Ban,
         LaminatedSlab = YuZhiBan,
         板 = Ban,
+        梁 = Liang,
         楼板 = Ban,
         Wall = Qiang,
         WALL = Qiang,
@@ -255,6 +256,10 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         LiangVkzhbv = Liang,
         SK = Liang,
         SBB2 = LouTi,
+        // The kinds the stair deductions ask their analyses for: beams, wall layers, standard doors.
+        GLLX_BOXSTB = Liang,
+        EC_WALL_LAYERS = Qiang,
+        standard_M = Men,
         SBLTS = LouTi,
         SCKBTCB = LouTi,
         SCKBV = LouTi,
