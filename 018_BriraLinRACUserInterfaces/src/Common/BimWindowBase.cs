@@ -33,5 +33,14 @@ namespace BriraLin.RAC.UserInterfaces.Common
             Icon = "/BriraLin.RAC.UserInterfaces;component/Resources/logo2.png".CreateBitmapIcon();
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
         }
+
+        /// <summary>
+        /// The window opens over the host's main window.
+        /// </summary>
+        public static void EnsureLocation(Window window, BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ViewCommands.HostMainWindow mainWindow)
+        {
+            new System.Windows.Interop.WindowInteropHelper(window).Owner = mainWindow.Handle;
+            window.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+        }
     }
 }

@@ -196,6 +196,11 @@ namespace BriraLin.RAC.Core.Core.RevitModel
 
         IGroupNumberManager GroupNumberManager { get; }
 
+        /// <summary>
+        /// The stores of the model's objects by their type.
+        /// </summary>
+        ObjectRepositoryFactory RepostitoryFactory { get; }
+
         IComponentTimeManager ComponentTimeManager { get; }
 
         ICheckResultDataManager CheckResultDataManager { get; }

@@ -9,6 +9,7 @@ namespace BriraLin.RAC.Core.DB.Component
         private string name;
         private string color;
         private string description;
+        private bool isTransient = true;
 
         public string Name {
             get {
@@ -40,6 +41,20 @@ namespace BriraLin.RAC.Core.DB.Component
             {
                 description = value;
             }
+        }
+   
+        /// <summary>
+        /// The default group number.
+        /// </summary>
+        public bool IsDefault { get; set; }
+
+        /// <summary>
+        /// A new group number the project does not keep yet.
+        /// </summary>
+        public bool IsTransient
+        {
+            get { return isTransient; }
+            set { isTransient = value; }
         }
     }
 }

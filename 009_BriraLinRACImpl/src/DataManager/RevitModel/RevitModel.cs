@@ -401,6 +401,14 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         private set { _groupNumberManager = value; }
     }
 
+    /// <summary>
+    /// The stores of the model's objects by their type.
+    /// </summary>
+    public ObjectRepositoryFactory RepostitoryFactory
+    {
+        get { return new ObjectRepositoryFactory(this); }
+    }
+
     private ICheckResultDataManager _checkResultDataManager;
     /// <summary>
     /// 检查模型的数据关联

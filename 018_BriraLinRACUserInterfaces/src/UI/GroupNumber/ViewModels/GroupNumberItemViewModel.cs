@@ -30,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         }
 
         /// <summary>
-        /// A row of the project's group number: its name, colour and description to edit.
+        /// A row of a group number: its name, colour and description to edit (written into it).
         /// </summary>
         public GroupNumberItemViewModel(BriraLin.RAC.Core.DB.Component.GroupNumber groupNumber)
         {
@@ -38,10 +38,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
             this.Name = groupNumber.Name;
             this.Color = string.IsNullOrEmpty(groupNumber.Color) ? Colors.White : (Color)ColorConverter.ConvertFromString(groupNumber.Color);
             this.Description = groupNumber.Description;
+            this.IsModified = false;
         }
 
         /// <summary>
-        /// The project's group number the row edits.
+        /// The group number the row edits.
         /// </summary>
         public BriraLin.RAC.Core.DB.Component.GroupNumber GroupNumberItem { get; private set; }
 
@@ -51,27 +52,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         public bool IsDelete { get; set; }
 
         /// <summary>
-        /// The default group number (the first of the list).
+        /// The row's group number is the default one.
         /// </summary>
-        public bool IsDefault { get; set; }
-
-        /// <summary>
-        /// The row's values differ from its group number's.
-        /// </summary>
-        public bool IsModified
+        public bool IsDefault
         {
-            get { return Name != GroupNumberItem.Name || Color.ToString() != GroupNumberItem.Color || Description != GroupNumberItem.Description; }
+            get { return GroupNumberItem != null && GroupNumberItem.IsDefault; }
         }
 
         /// <summary>
-        /// Writes the row's values into its group number.
+        /// The row's values were edited.
         /// </summary>
-        public void Apply()
-        {
-            GroupNumberItem.Name = Name;
-            GroupNumberItem.Color = Color.ToString();
-            GroupNumberItem.Description = Description;
-        }
+        public bool IsModified { get; private set; }
 
         public string Name
         {
@@ -79,6 +70,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
             set
             {
                 _name = value;
+                if (GroupNumberItem != null) { GroupNumberItem.Name = value; IsModified = true; }
                 RaisePropertyChanged("Name");
             }
         }
@@ -89,6 +81,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
             set
             {
                 _color = value;
+                if (GroupNumberItem != null) { GroupNumberItem.Color = value.ToString(); IsModified = true; }
                 RaisePropertyChanged("Color");
             }
         }
@@ -99,6 +92,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
             set
             {
                 _description = value;
+                if (GroupNumberItem != null) { GroupNumberItem.Description = value; IsModified = true; }
 
                 // Keeps the shared list free of null, blank and duplicate entries; the comparison
                 // is case-sensitive, and clearing a description never removes the old one.

@@ -9,6 +9,9 @@ using BriraLin.RAC.Core.DB.Component;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Windows;
+using BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane;
+
+
 namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
 {
     using GroupNumber = BriraLin.RAC.Core.DB.Component.GroupNumber;
@@ -61,7 +64,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
 
         public bool CanDelete
         {
-            get { return _selectedGroupNumberItem != null && (_selectedGroupNumberItem.IsDefault != true); }
+            get { return _selectedGroupNumberItem != null && (_selectedGroupNumberItem.GroupNumberItem.IsDefault != true); }
         }
 
         public ICommand DefaultValueCommand { get; private set; }
@@ -73,8 +76,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
 
         private void InitializeGroupNumberItems()
         {
-            // The group numbers the project model keeps.
-            var data = _revitModelManager.ActiveRevitModel.GroupNumberManager.GroupNumbers;
+            var curModel = _revitModelManager.CurrentModel;
+            var groupNumberRepository = curModel.RepostitoryFactory.GetObjectRepository<GroupNumber>();
+            var data = groupNumberRepository.GetAllObjects();
+
             SetupGroupNumberItems(data);
         }
 
@@ -122,6 +127,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
             {
                 _selectedGroupNumberItem.IsDelete = true;
                 _groupNumberItems.Remove(_selectedGroupNumberItem);
+
+                //本地数据提交
+                _revitModelManager.CurrentModel.RepostitoryFactory.GetObjectRepository<GroupNumber>().Delete(_selectedGroupNumberItem.GroupNumberItem);
+                InitializeGroupNumberItems();
             }
         }
 
@@ -132,17 +141,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         private void OnConfirmCommand()
         {
             //保存相关
-            // The listed rows (new ones included) are the project's group numbers, with their edits;
-            // deleted rows are no longer listed.
+            var curModel = _revitModelManager.CurrentModel;
+            var groupNumberRepository = curModel.RepostitoryFactory.GetObjectRepository<GroupNumber>();
+            var transaction = curModel.StartTransactionGroup("编组号设置");
+
             foreach (GroupNumberItemViewModel vm in _groupNumberItems)
             {
-                if (vm.IsModified)
+                // Items that are already stored and unmodified are skipped; new items are always
+                // written, even if unchanged.
+                if ((!vm.GroupNumberItem.IsTransient) && vm.IsModified == false)
+                    continue;
+
+                // IsTransient is checked first, so a new item that is also marked for delete is
+                // added, not deleted.
+                if (vm.GroupNumberItem.IsTransient)      //新增
                 {
-                    vm.Apply();
+                    groupNumberRepository.Add(vm.GroupNumberItem);
                 }
+                else if (vm.IsDelete)       //删除
+                {
+                    groupNumberRepository.Delete(vm.GroupNumberItem);
+                }
+                else
+                {
+                    groupNumberRepository.Update(vm.GroupNumberItem);
+                }
+
             }
-            _revitModelManager.ActiveRevitModel.GroupNumberManager.GroupNumbers =
-                _groupNumberItems.Where(vm => !vm.IsDelete).Select(vm => vm.GroupNumberItem).ToList();
+
+            transaction.Assimilate();
             DialogResult = true;
             return;
         }
@@ -160,27 +187,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         {
             DialogResult = null;
 
+            using (var transaction = new Autodesk.Revit.DB.Transaction(_revitModelManager.GetActiveRevitModelDocument(), "设置默认编组号"))
             {
-                var newGroup = new GroupNumber { Name = DateTime.Now.Year + "年预算-示例单位" };
-                _groupNumberItems.Add(new GroupNumberItemViewModel(newGroup) { IsDefault = true });
+                transaction.Start();
+
+                var newGroup = new GroupNumber { Name = DateTime.Now.Year + "年预算-示例单位", IsDefault = true };
+                _groupNumberItems.Add(new GroupNumberItemViewModel(newGroup));
 
                 // The previous default loses its flag and moves to index 0 first; the new item is
                 // then moved to index 0 ahead of it.
-                var defaultGroupNumber = _groupNumberItems.FirstOrDefault(c => c.IsDefault && c.GroupNumberItem != newGroup);
+                var defaultGroupNumber = _groupNumberItems.FirstOrDefault(c => c.IsDefault);
                 if (defaultGroupNumber != null)
                 {
-                    defaultGroupNumber.IsDefault = false;
+                    defaultGroupNumber.GroupNumberItem.IsDefault = false;
                     _groupNumberItems.Move(_groupNumberItems.IndexOf(defaultGroupNumber), 0);
                 }
 
+                newGroup.IsDefault = true;
                 // Single throws unless exactly one list item wraps newGroup; the item was added
                 // just above.
                 _groupNumberItems.Move(_groupNumberItems.IndexOf(_groupNumberItems.Single(c => c.GroupNumberItem == newGroup)), 0);
                 
+                transaction.Commit();
             }
 
-            // DialogResult is cleared first; the list with the new default is then kept as the
-            // project's (which sets it to true).
+            // DialogResult is cleared first; once the Revit transaction has committed the list with
+            // the new default is kept (which sets it to true).
             OnConfirmCommand();
         }
     }

@@ -29,6 +29,12 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         [DllImport("user32.dll")]
         private static extern bool IsWindowEnabled(IntPtr hWnd);
 
+        /// <summary>The main window's handle (zero when the host has none).</summary>
+        public IntPtr Handle
+        {
+            get { return RvtUtils.MainWindowHandle; }
+        }
+
         public bool IsEnabled
         {
             get
