@@ -68,6 +68,11 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         IDictionary<string, object> ModelParams { get; }
 
         /// <summary>
+        /// The project file's record of its linked models.
+        /// </summary>
+        ProjectFileDatum FileDatum { get; }
+
+        /// <summary>
         /// Another product's stores the rule screens read (classified model records, quantities
         /// calculation rules, property sets), which this product does not keep: they answer empty.
         /// </summary>

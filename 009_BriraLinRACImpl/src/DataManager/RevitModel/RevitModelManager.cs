@@ -111,6 +111,16 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
         public System.Xml.Linq.XElement CompGroupOutput { get; set; }
 
+        private ProjectFileDatum _fileDatum;
+
+        /// <summary>
+        /// The project file's record of its linked models.
+        /// </summary>
+        public ProjectFileDatum FileDatum
+        {
+            get { return _fileDatum ?? (_fileDatum = new ProjectFileDatum(this)); }
+        }
+
         /// <summary>
         /// The active model's project info values by name; empty without an active model.
         /// </summary>

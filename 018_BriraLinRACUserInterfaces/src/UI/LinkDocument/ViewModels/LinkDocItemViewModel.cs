@@ -85,14 +85,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
         }
 
         /// <summary>
-        /// The link instance's unique id (the project keeps the links that take part by it).
-        /// </summary>
-        public string UniqueId
-        {
-            get { return _revitLinkInstance.UniqueId; }
-        }
-
-        /// <summary>
         /// The link takes part in the calculation.
         /// </summary>
         public void Select()

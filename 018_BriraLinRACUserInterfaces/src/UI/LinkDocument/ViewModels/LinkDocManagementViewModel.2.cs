@@ -14,6 +14,7 @@ using BriraLin.RvtWrapper.Core.Utilities;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RAC.UserInterfaces.UI.LinkDocument.Models;
+using BriraLin.Shared;
 
 namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
 {
@@ -177,9 +178,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
         {
             string[] allowedExtends = SupportedFileExtensions();
 
-            // The user picks the model files to link.
-            var dialog = new Microsoft.Win32.OpenFileDialog { Multiselect = true, Filter = string.Join("|", allowedExtends.Select(e => "*." + e + "|*." + e)) };
-            var dList = dialog.ShowDialog() == true ? dialog.FileNames : null;
+            var dList = ExternalFileUtils.GetExternalFilePathList(allowedExtends, null, null, true);
             if (dList != null)
             {
                 // 添加新文件
@@ -187,10 +186,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
                 {
                     if (CheckAvalidty(f))
                     {
-                        var doc = _revitMgr.ActiveRevitModel.ModelDoc;
+                        var doc = _revitMgr.Document;
                         CreateNewLinkDoc(doc, f);
-                        _newLinkFiles = _newLinkFiles ?? new List<string>();
-                        _newLinkFiles.Add(f);
                     }
                 }
                 // 刷新状态
@@ -202,17 +199,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
 
         private void CreateNewLinkDoc(IDocument doc, string filePath)
         {
-            var host = ((BriraLin.RvtWrapper.DB.Document)doc).RvtDocument;
-            var refe = Autodesk.Revit.DB.ModelPathUtils.ConvertUserVisiblePathToModelPath(filePath);
+            IModelPath refe = ModelPathUtils.ConvertUserVisiblePathToModelPath(filePath);
 
-            using (var transaction = new Autodesk.Revit.DB.Transaction(host, "Create New Link Doc"))
+            doc.OnTransaction(() =>
             {
-                transaction.Start();
-                var opt = new Autodesk.Revit.DB.RevitLinkOptions(true);
-                var linkType = Autodesk.Revit.DB.RevitLinkType.Create(host, refe, opt);
-                Autodesk.Revit.DB.RevitLinkInstance.Create(host, linkType.ElementId);
-                transaction.Commit();
-            }
+                var opt = _crtApplication.NewRevitLinkOptions(true);
+                _crtApplication.LinkRevitModel(doc, refe, opt);
+            }, "Create New Link Doc");
         }
         private bool CheckAvalidty(string filePath)
         {
@@ -265,13 +258,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
                 return;
             }
             // Deleting the link's type takes its instances with it.
-            var host = ((BriraLin.RvtWrapper.DB.Document)_revitMgr.ActiveRevitModel.ModelDoc).RvtDocument;
-            using (var transaction = new Autodesk.Revit.DB.Transaction(host, "Delete Link Doc"))
-            {
-                transaction.Start();
-                host.Delete(new Autodesk.Revit.DB.ElementId(SelectedLinkDocument.RevitLinkType.Id.IntegerValue));
-                transaction.Commit();
-            }
+            var doc = _revitMgr.Document;
+            doc.OnTransaction(() => doc.Delete(SelectedLinkDocument.RevitLinkType.Id), "Delete Link Doc");
             RefreshLinkDocList();
             ExportToLocal();
         }
@@ -301,46 +289,58 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
         }
 
         /// <summary>
-        /// The link instances of the project's document, each ticked when it takes part in the
-        /// calculation; false when no project model is open.
+        /// The link instances of the project's document; false when no project model is open.
         /// </summary>
         public bool RefreshLinkDocList()
         {
-            var model = _revitMgr.ActiveRevitModel;
-            if (model == null || model.ModelDoc == null)
+            var model = _revitMgr.Document;
+            if (model == null)
             {
                 return false;
             }
             var tempLinkDocs = new ObservableCollection<LinkDocItemViewModel>();
-            var takingPart = model.AddLinkInstanceIds ?? new List<string>();
-            foreach (var linkInstance in model.ModelDoc.GetAllElements().OfType<IRevitLinkInstance>())
+            model.OnTransaction(() =>
             {
-                var item = new LinkDocItemViewModel(linkInstance, model.ModelDoc.GetElement(linkInstance.GetTypeId()) as IRevitLinkType);
-                item.IsNeedCalculate = takingPart.Contains(linkInstance.UniqueId);
-                tempLinkDocs.Add(item);
-            }
+                ICollection<IElement> links = model.GetAllElements();
+                foreach (var linkInstance in links.OfType<IRevitLinkInstance>().ToArray())
+                {
+                    LinkDocItemViewModel tempItem = linkDocuments == null ? null : linkDocuments.FirstOrDefault(l => l.RevitLinkType.Id.Equals(linkInstance.GetTypeId()));
+
+                    string name = linkInstance.Name;
+                    tempLinkDocs.Add(new LinkDocItemViewModel(linkInstance, model.GetElement(linkInstance.GetTypeId()) as IRevitLinkType)
+                    {
+                        IsNeedCalculate = tempItem == null ? false : tempItem.IsNeedCalculate,
+                        EnableRoomBounding = tempItem == null ? false : tempItem.EnableRoomBounding
+                    });
+                }
+            }, "GetUniqueId");
 
             LinkDocuments = tempLinkDocs;
             return true;
         }
 
-        /// <summary>
-        /// The ticked links become the project's links that take part in the calculation (their
-        /// instance ids, each with its link model); the others leave it.
-        /// </summary>
         private void ExportToLocal()
         {
-            var model = _revitMgr.ActiveRevitModel;
-            var ids = LinkDocuments.Where(l => l.IsNeedCalculate).Select(l => l.UniqueId).ToList();
-            foreach (var removed in (model.AddLinkInstanceIds ?? new List<string>()).Except(ids).ToList())
+            if (LinkDocuments.Count > 0)
             {
-                model.DeleteLinkRevitModel(removed);
+                string[] strPaths = new string[LinkDocuments.Count];
+                int index = 0;
+                LinkDocuments.ForEach(r => strPaths[index++] = r.FullPath);
+                _revitMgr.FileDatum.LinkDocsPath = string.Join(";", strPaths);
             }
-            foreach (var id in ids)
+
+            // 将激活的链接文件进行存储
+            string fileItems = string.Empty;
+            var current = LinkDocuments.FirstOrDefault(l => l.IsNeedCalculate);
+            if (current != null)
             {
-                model.CreateOrGetLinkRevitModel(id);
+                fileItems = current.RevitLinkType.Id.ToString();
             }
-            model.AddLinkInstanceIds = ids;
+            
+            _revitMgr.FileDatum.InitialLinkDoc = fileItems;
+
+            // 保存数据
+            _revitMgr.FileDatum.Save();
         }
     }
 }
