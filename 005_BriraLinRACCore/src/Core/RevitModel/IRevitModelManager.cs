@@ -73,6 +73,12 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         ProjectFileDatum FileDatum { get; }
 
         /// <summary>
+        /// The mode the component filter runs in (the slot of its result stores): 0 filters (and
+        /// highlights by level), 1 reselects.
+        /// </summary>
+        int SelectedIndex { get; set; }
+
+        /// <summary>
         /// Another product's stores the rule screens read (classified model records, quantities
         /// calculation rules, property sets), which this product does not keep: they answer empty.
         /// </summary>

@@ -122,6 +122,11 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         }
 
         /// <summary>
+        /// The mode the component filter runs in: 0 filters, 1 reselects.
+        /// </summary>
+        public int SelectedIndex { get; set; }
+
+        /// <summary>
         /// The active model's project info values by name; empty without an active model.
         /// </summary>
         public IDictionary<string, object> ModelParams

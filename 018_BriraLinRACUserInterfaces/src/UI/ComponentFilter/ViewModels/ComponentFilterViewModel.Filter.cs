@@ -15,12 +15,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
         private readonly IDictionary<Guid, Level> _instanceLevels = new Dictionary<Guid, Level>();
 
         /// <summary>
-        /// The mode the filter runs in (the slot of its result stores): 0 filters (and highlights by
-        /// level), 1 reselects.
-        /// </summary>
-        public int SelectedIndex { get; set; }
-
-        /// <summary>
         /// The level checked in the level transfer store; none until one is checked.
         /// </summary>
         public TransferLevel CheckLevel { get; set; }

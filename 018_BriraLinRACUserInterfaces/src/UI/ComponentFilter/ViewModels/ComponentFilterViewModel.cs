@@ -423,8 +423,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             IsIntersectFind = false;
             // The result tables are cleared only for the current SelectedIndex and type. The level
             // transfer store is cleared only when SelectedIndex is 0.
-            ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
-            ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
+            ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
+            ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
             ClearTransferSelectionElement();
         }
 
@@ -434,7 +434,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             if (ModelTransferElement.ModelTransferDB.Elements.Any())
                  ModelTransferElement.ModelTransferDB.Elements.Clear();
 
-            if (ModelTransferElement.LevelTransferDB.Elements.Any() && SelectedIndex == 0)
+            if (ModelTransferElement.LevelTransferDB.Elements.Any() && _revitModelManager.SelectedIndex == 0)
                 ModelTransferElement.LevelTransferDB.Elements.Clear();
         }
 
@@ -449,7 +449,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // Each call takes a new deep copy of the component manager, so instances are not
             // shared between searches.
             var all = _modelComponentManager.GetAllComponentInstances();
-            ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
+            ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
             return all;
         }
 
@@ -543,7 +543,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             if (IsTransform && ComponentFilterType.ElementType.TypeId != ComponentFilterTypes.WuZhuang)
             {
                 ModelTransferElement.ModelTransferDB.Elements.Clear();
-                IList<MiddleModel> elements = ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Select(e => new MiddleModel(e)).ToList();
+                IList<MiddleModel> elements = ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Select(e => new MiddleModel(e)).ToList();
 
                 Transform(elements);
             }
@@ -551,14 +551,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             {
                 ModelTransferElement.ModelTransferDB.Elements.Clear();
                 List<MiddleModel> elements = new List<MiddleModel>();
-                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Ban))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Ban].Select(e => new MiddleModel { ModelInstance = e }));
-                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Qiang))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Qiang].Select(e => new MiddleModel { ModelInstance = e }));
-                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Zhu))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Zhu].Select(e => new MiddleModel { ModelInstance = e }));
-                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentType.Liang))
-                    elements.AddRange(ModelTransferElement.ModelResultElements[SelectedIndex][ComponentType.Liang].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Ban))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Ban].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Qiang))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Qiang].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Zhu))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Zhu].Select(e => new MiddleModel { ModelInstance = e }));
+                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentType.Liang))
+                    elements.AddRange(ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentType.Liang].Select(e => new MiddleModel { ModelInstance = e }));
                 if (IsIntersectFind)
                     elements = elements.Intersect(_findOutElementList).ToList();
                 if (elements.Count > 0)
@@ -568,7 +568,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             }
             // The summary view opens only for SelectedIndex 0, and only if Transform set
             // WindowShowFlag. The transfer store is then cleared so the next run starts empty.
-            if (SelectedIndex == 0)
+            if (_revitModelManager.SelectedIndex == 0)
             {
 
                 var dialog = _revitModelManager.GetDataSummaryView();
@@ -612,7 +612,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 // A normal search becomes the base list for a later intersect search and for the
                 // selection export.
                 _findOutElementList = _filterElements;
-                ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType] =
+                ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType] =
                     _findOutElementList.Select(e => e.ModelInstance)
                         .Cast<ModelInstance>()
                         .ToList();
@@ -627,7 +627,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     IsTransform = false;
                     IsTransform = true;
                     _selectAllElements = new List<MiddleModel>();
-                    ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType] =
+                    ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType] =
                         _findOutElementList.Select(r => r.ModelInstance).ToList();
                 }
                 else
@@ -641,7 +641,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 
             // Per-level highlighting happens only for SelectedIndex 0 with highlighting on and at
             // least one match. Otherwise the transferred display data is cleared.
-            if (SelectedIndex == 0 && IsHighLight && _filterElements.Any())
+            if (_revitModelManager.SelectedIndex == 0 && IsHighLight && _filterElements.Any())
             {
                 IList<ModelInstance> modelInstances = GetAllElements();
                 // Only instances in the category of the chosen component type are grouped by
@@ -692,9 +692,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     if (outList.Any())
                     {
                         if (type == BriraLin.RAC.Core.DB.Component.LevelType.Normal)
-                            ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
+                            ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
                         if (type == BriraLin.RAC.Core.DB.Component.LevelType.Mixed)
-                            ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
+                            ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].AddRange(outList.Select(re => re as ModelInstance));
                     }
                 }
             }
@@ -733,7 +733,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 ModelTransferElement.LevelTransferDB = new LevelTransferDB();
                 return;
             }
-            if (SelectedIndex == 1)
+            if (_revitModelManager.SelectedIndex == 1)
             {
                 ModelTransferElement.LevelTransferDB = new LevelTransferDB();
             }
@@ -766,10 +766,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             // the reset below also runs.
             if (e.PropertyName == "IsIntersectFind" && IsIntersectFind)
             {
-                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Any())
-                    _findOutElementList = ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
+                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Any())
+                    _findOutElementList = ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
 
-                if (ModelTransferElement.ModelResultElements[SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && !ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Any())
+                if (ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex].ContainsKey(ComponentFilterType.ElementType) && !ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Any())
                     _findOutElementList = GetAllElements().Select(m => new MiddleModel(m)).ToList();
             }
             // Display, command and highlight properties return early so that changing them keeps
@@ -808,13 +808,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             //清除返回部分
                 UiApp.ClearTransferData();
                 IsTransform = false;
-                ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
-                ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
+                ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
+                ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
                 _filterElements = new List<MiddleModel>();
                 _collsionElements = new List<MiddleModel>();
                 // With SelectedIndex 1 the status text reports a reselect at position 0; otherwise
                 // it reports zero matches.
-                var text = SelectedIndex == 1 ? "已完成重选，定位于第:0" : "共0个符合条件的构件。";
+                var text = _revitModelManager.SelectedIndex == 1 ? "已完成重选，定位于第:0" : "共0个符合条件的构件。";
                 ResultString = text;
             
             _reachTheEnd = null;
@@ -834,8 +834,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 filterHandler = (arg1, arg2) =>
                 {
                     this.UiApp.Idling -= filterHandler;
-                    ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
-                    ModelTransferElement.LevelResultElements[SelectedIndex][ComponentFilterType.ElementType].Clear();
+                    ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
+                    ModelTransferElement.LevelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Clear();
                     FillResult(GetCommonPropertyValueFilterElements());
                 };
                 // Handlers run in subscription order, so FillResult populates the result tables
@@ -846,7 +846,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             }
             else
             {
-                _collsionElements = ModelTransferElement.ModelResultElements[SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
+                _collsionElements = ModelTransferElement.ModelResultElements[_revitModelManager.SelectedIndex][ComponentFilterType.ElementType].Select(m => new MiddleModel(m)).ToList();
                 if (ComponentFilterValue.SelectedChoosedName == ComponentCommonName.TYPE)
                     GetRevitFilterElements();
                 ResultString = _collsionElements.Any()
