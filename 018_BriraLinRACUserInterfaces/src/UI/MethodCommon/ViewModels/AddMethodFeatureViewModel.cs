@@ -1,16 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
+using BriraLin.RAC.Core.DB.MethodOfWork.ProjectFeature;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.Core.Core.CalDbManager;
-using BriraLin.RAC.Core.DB.Enum;
 
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
@@ -102,28 +101,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         public ICommand DoubleClickCommand { get; private set; }
 
         /// <summary>
-        /// Empty search text clears the selection and warns instead of searching. With no feature
-        /// containing the text the selection is cleared; otherwise the first hit becomes the
-        /// selection.
+        /// Empty search text clears the selection and warns instead of searching. A null result
+        /// clears both the selection and the list; otherwise the first hit becomes the selection.
         /// </summary>
         private void searchCommand_Execute()
         {
             if (!string.IsNullOrEmpty(m_SearchText))
             {
-                var searchResult = m_pResultSearchResult.Where(f => f.Feature != null && f.Feature.Contains(m_SearchText)).ToList();
-                if (searchResult.Count == 0)
+                ITextSearchStrategy search = new UnitWorkIndexTextSearchStrategy();
+                var searchResult = search.SearchTextByUnitWork(m_SearchText, m_ProjectFeatureDatas);
+                if (searchResult == null)
                 {
-                    SelectedFeature = null;
+                    m_SelectedFeature = null;
+                    m_ProjectFeatureDatas = null;
                     MessageBox.Show("该名称不存在，请输入有效名称！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Question);
                 }
                 else
                 {
-                    SelectedFeature = searchResult[0];
+                    // Fields are set directly, so no change notification reaches the view from
+                    // this method.
+                    m_SelectedFeature = searchResult[0];
+                    m_ProjectFeatureDatas = m_ProjectFeatureDatas;
                 }
             }
             else
             {
-                SelectedFeature = null;
+                m_SelectedFeature = null;
                 MessageBox.Show("请输入名称！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Question);
             }
         }
@@ -157,30 +160,52 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         }
 
         /// <summary>
-        /// The features of the bill item (its number), the one with the feature id picked (the row
-        /// being changed, named by its text).
+        /// 根据工程不同 给出不同的库（清单 定额）
         /// </summary>
-        /// <param name="projectnumber">清单编码</param>
-        /// <param name="parentId">特征库Id</param>
-        /// <param name="projectType">特征名称</param>
+        /// <param name="projectnumber">工程Id</param>
+        /// <param name="projectType">库类型</param>
         public void InitData(string projectnumber, int parentId, string projectType)
         {
+            // Runs first to parse the project number and reset the lists before the
+            // library-specific load below.
             InitData(projectnumber);
-            SelectedFeature = m_ProjectFeatureDatas.FirstOrDefault(f => f.FeatureId == parentId);
+            // The library type string picks the query; unrecognised types leave the list null.
+            switch (projectType)
+            {
+                case "清单元素":
+                    m_ProjectFeatureDatas = this.m_CalDbDataManager.GetProjectQDFeatures(_projectNumber, parentId);
+                    break;
+                case "预算项目":
+                    m_ProjectFeatureDatas = this.m_CalDbDataManager.GetProjectStdCateroryListByProId(_projectNumber, parentId);
+                    break;
+                case "科目":
+                    m_ProjectFeatureDatas = this.m_CalDbDataManager.GetProjectQDFeatures(_projectNumber, parentId);
+                    break;
+                case "专家":
+                    m_ProjectFeatureDatas = null;
+                    break;
+                case "预算定额":
+                    m_ProjectFeatureDatas = null;
+                    break;
+                default:
+                    m_ProjectFeatureDatas = null;
+                    break;
+            }
+
         }
 
 
-        /// <summary>
-        /// The features (项目特征) of the bill item with this number in the rule database in use; none
-        /// when it has no such item.
-        /// </summary>
         public void InitData(string projectnumber)
         {
+            // The number is kept as written (a bill item's number keeps its leading zeros).
             _projectNumber = projectnumber;
-            var dbData = m_CalDbDataManager.GetActiveDbData(ModeMap.WORKING);
-            var chapterItems = dbData == null ? null : dbData.GetChapterItemManager(ChapterItemType.Qd);
-            var item = chapterItems == null || string.IsNullOrEmpty(projectnumber) ? null : chapterItems.GetItem(projectnumber) as ItemQd;
-            ProjectFeatureDatas = item == null ? new List<ItemFeature>() : item.Features.Values.OrderBy(f => f.Id).ToList();
+            m_ProjectFeatureDatas = null;
+            if (m_ProjectFeatureDatas == null)
+            {
+                m_ProjectFeatureDatas = new List<ItemFeature>();
+                m_pResultSearchResult = new List<ItemFeature>();
+
+            }
 
             // Both fields now refer to the same list instance, so changes to one show in the
             // other.

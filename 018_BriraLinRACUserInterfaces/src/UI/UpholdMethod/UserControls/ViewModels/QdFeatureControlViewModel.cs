@@ -184,7 +184,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
                 int id = QdMethodDataService.GetNextMethodFeatureNumber(this.SelectedQdMethodItem.MethodItemId);
 
                 AddMethodFeatureWindow win = MefContainer.Container.GetExportedValue<AddMethodFeatureWindow>();
-                win.AddMethodFeatureViewModel.InitData(this.SelectedQdMethodItem.NumberText);
+                win.AddMethodFeatureViewModel.InitData(this.SelectedQdMethodItem.NumberText, 0, "清单元素");
                 win.Owner = window;
                 var result = win.ShowDialog();
                 // ShowDialog returns a nullable bool; only an explicit true counts as
@@ -265,7 +265,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
             AddMethodFeatureWindow win = MefContainer.Container.GetExportedValue<AddMethodFeatureWindow>();
             // Assumes both a method item and a feature row are selected; either being null throws
             // here.
-            win.AddMethodFeatureViewModel.InitData(this.SelectedQdMethodItem.NumberText, this.SelectedFeatureItem.FeatureId, this.SelectedFeatureItem.FeatureName);
+            win.AddMethodFeatureViewModel.InitData(this.SelectedQdMethodItem.NumberText, this.SelectedFeatureItem.FeatureId, "清单元素");
             win.Owner = window;
             var result = win.ShowDialog();
             if (result.HasValue && result.Value)
