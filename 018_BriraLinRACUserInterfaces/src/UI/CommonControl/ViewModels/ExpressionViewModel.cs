@@ -4,7 +4,6 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Input;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
@@ -42,6 +41,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             ZhuangJiDoubleClickCommand = new DelegateCommand(OnZhuangJiDoubleClick);
             SystemDoubleClickCommand = new DelegateCommand(OnSystemDoubleClick);
             TreeSelectionChangedCommand = new DelegateCommand(OnTreeSelectionChanged);
+            DoubleClickEvent += OnFormulaPick;
         }
 
         #region ==属性定义==
@@ -291,19 +291,24 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             }
         }
         /// <summary>
-        /// 选择的专业中间行: the property picked in the middle list; with nothing picked yet, the
-        /// first property of the first group stands in for the selection.
+        /// 选择的专业中间行
         /// </summary>
         public PropertyData SelectedMiddleItem
         {
             get
             {
+                // With nothing picked yet, the first row of the tree's first group stands in for the
+                // selection.
                 var ok = _selectedMiddleItem;
 
-                if (ok == null && MiddleTreeDatas != null)
+                if (ok == null)
                 {
-                    ok = MiddleTreeDatas.Where(node => node.NodeToItems != null).SelectMany(node => node.NodeToItems).FirstOrDefault();
+                    ok = MiddleTreeDatas[0].NodeToItems[0];
+                    return ok;
+
                 }
+
+                // The rows under the tree's groups are its leaves.
                 return ok;
             }
             set
@@ -321,8 +326,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         {
             // 设置当前的构件类型
             CurrentComponent = type;
-            // The configuration key is the component's kind (属性类型); a null key keeps whatever
-            // Sxlx this instance already had.
+            // The configuration key is the type's kind (属性类型); a null key keeps whatever Sxlx this
+            // instance already had, so reusing the model across types can carry the old value.
             if (configKey != null)
             {
                 Sxlx = configKey;
@@ -335,12 +340,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
 
             SystemDatas = ExpressionDataService.GetSystemDatas();
             // 桩基属性: only pile component classes have them.
-            ZhuangJiDatas = ExpressionDataService.GetZhuangJiDatas(type, Sxlx);
-            ZhuangJiVisibility = ZhuangJiDatas.Count == 0 ? ModelVisibility.Collapsed : ModelVisibility.Visible;
+            if (ExpressionDataService.GetZhuangJiDatas(type, Sxlx).Count == 0)
+            {
+                ZhuangJiDatas = new List<PropertyData>();
+                ZhuangJiVisibility = ModelVisibility.Collapsed;
+            }
+            else
+            {
+                ZhuangJiDatas = ExpressionDataService.GetZhuangJiDatas(type, Sxlx);
+                ZhuangJiVisibility = ModelVisibility.Visible;
+            }
 
-            // The tree groups the same properties as the property list.
+            // The tree is built from the same Sxlx as the property list, so both reflect one
+            // configuration type.
             MiddleTreeDatas = ExpressionDataService.GetTreeNode(type, Sxlx);
-            MiddleListDatas = MiddleTreeDatas.Where(node => node.NodeToItems != null).SelectMany(node => node.NodeToItems).ToList();
 
             MiddleVisibility = ModelVisibility.Visible;
         }
@@ -397,7 +410,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
 
 
         /// <summary>
-        /// 改变选择的属性: the property double-clicked is handed on.
+        /// 改变选择的属性
         /// </summary>
         private void OnPropertyDoubleClick()
         {
@@ -405,25 +418,45 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             // double-click.
             if (SelectedPropertyIndex == -1)
                 return;
+            PropertyDatas[SelectedPropertyIndex] = SelectedPropertyItem;
+            if (SelectedPropertyItem != null)
+                RaisePropertyChanged(SelectedPropertyItem.PropertyCode);
+            // Clearing the index changes what SelectedPropertyItem returns from here on, so the
+            // item is taken first.
             var item = SelectedPropertyItem;
             SelectedPropertyIndex = -1;
-            OnDoubleClick(item);
+            if (DoubleClickEvent != null)
+            {
+                DoubleClickEvent(item);
+            }
+
+
         }
 
+
+
         /// <summary>
-        /// 改变选择的桩基属性
+        /// 改变选择的装机位置
         /// </summary>
         private void OnZhuangJiDoubleClick()
         {
             if (SelectedZhuangJiIndex == -1)
                 return;
 
+            ZhuangJiDatas[SelectedZhuangJiIndex] = SelectedZhuangJiItem;
             var item = SelectedZhuangJiItem;
             // After this reset, SelectedZhuangJiItem reads null, so the notice below tells
             // bindings the selection is gone.
             SelectedZhuangJiIndex = -1;
             RaisePropertyChanged("SelectedZhuangJiItem");
-            OnDoubleClick(item);
+
+            if (SelectedZhuangJiItem != null)
+                RaisePropertyChanged(SelectedZhuangJiItem.PropertyCode);
+            if (DoubleClickEvent != null)
+            {
+                DoubleClickEvent(item);
+            }
+
         }
 
         /// <summary>
@@ -433,9 +466,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         {
             if (SelectedSystemIndex == -1)
                 return;
+            SystemDatas[SelectedSystemIndex] = SelectedSystemItem;
             var item = SelectedSystemItem;
             SelectedSystemIndex = -1;
-            OnDoubleClick(item);
+            if (DoubleClickEvent != null)
+            {
+                DoubleClickEvent(item);
+            }
         }
 
 
@@ -444,48 +481,126 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         /// </summary>
         private void OnMiddleDoubleClick()
         {
-            // Only a picked property is passed on.
+            // Only a resolved leaf is passed on; a null result from the getter stops here.
             if (SelectedMiddleItem == null)
             {
                 return;
             }
-            OnDoubleClick(SelectedMiddleItem);
+
+
+
+            if (IsZhuangJi(SelectedMiddleItem))
+            {
+                // A leaf named "其它" ends the handler here, so the double-click callback is not
+                // invoked for it.
+                if (SelectedMiddleItem.PropertyName == "其它")
+                {
+                    return;
+                }
+
+                if (CurrentComponent != null)
+                {
+                    // The pile property's own slot in the pile list has its code.
+                    var zjwzData = ZhuangJiDatas.FirstOrDefault(m => m.PropertyCode == SelectedMiddleItem.PropertyCode);
+
+                    // When no installation position has the built code, the list stays as it is,
+                    // but the callback below still gets the item.
+                    if (zjwzData != null)
+                    {
+                        int index = ZhuangJiDatas.IndexOf(zjwzData);
+                        if (index != -1)
+                        {
+                            // The index is set before the swap so SelectedZhuangJiItem reads the
+                            // new entry for the change notice, then it is cleared again.
+                            SelectedZhuangJiIndex = index;
+                            ZhuangJiDatas[index] = SelectedMiddleItem;
+                            if (SelectedZhuangJiItem != null)
+                                RaisePropertyChanged(SelectedZhuangJiItem.PropertyCode);
+                            SelectedZhuangJiIndex = -1;
+                            RaisePropertyChanged("SelectedZhuangJiItem");
+                        }
+
+                    }
+                }
+
+            }
+            else
+            {
+                // Leaves outside the installation branch go to the property list when under
+                // PROPERTY, and to the system list otherwise. Each goes into the slot at that
+                // list's current selected index.
+                if (PropertyDatas.Any(m => m.PropertyCode == SelectedMiddleItem.PropertyCode))
+                {
+                    // No property row is selected after a property double-click: nothing is replaced.
+                    if (SelectedMiddleItem != null && SelectedPropertyIndex != -1)
+                    {
+                        PropertyDatas[SelectedPropertyIndex] = SelectedMiddleItem;
+
+                        RaisePropertyChanged(SelectedMiddleItem.PropertyCode);
+                    }
+
+
+                }
+                else
+                {
+                    if (SelectedMiddleItem != null)
+                    {
+                        SystemDatas[SelectedSystemIndex] = SelectedMiddleItem;
+
+                        RaisePropertyChanged(SelectedMiddleItem.PropertyCode);
+                    }
+                }
+
+            }
+            if (DoubleClickEvent != null)
+            {
+                DoubleClickEvent(SelectedMiddleItem);
+            }
+
+
         }
 
         /// <summary>
-        /// 对选择区域发生变化的命令: the middle list shows the properties of the group picked in the
-        /// tree.
+        ///  装机专业中间选择
         /// </summary>
-        private void OnTreeSelectionChanged()
+        private void OnZhuangJiMiddleSelected()
         {
-            RaisePropertyChanged("MiddleTreeDatas");
-            var node = MiddleTreeDatas == null ? null : MiddleTreeDatas.FirstOrDefault(n => n.IsSelected);
-            if (node != null)
-            {
-                MiddleListDatas = node.NodeToItems ?? new List<PropertyData>();
-            }
-            MiddleVisibility = ModelVisibility.Visible;
-        }
+            // This assumes a valid installation index is already set; unlike the double-click
+            // handler, it does no -1 check.
+            ZhuangJiDatas[SelectedZhuangJiIndex] = SelectedZhuangJiItem;
+            var item = SelectedZhuangJiItem;
+            SelectedZhuangJiIndex = -1;
+            RaisePropertyChanged("SelectedZhuangJiItem");
 
-        /// <summary>
-        /// A property picked: it is the selected property data, its code goes into the formula, and
-        /// the listeners hear of it.
-        /// </summary>
-        private void OnDoubleClick(PropertyData item)
-        {
-            if (item == null)
-            {
-                return;
-            }
-            SelectedPropertyData = item;
-            if (CanEditFormula)
-            {
-                Formual = (Formual ?? string.Empty) + item.PropertyCode;
-            }
+            if (SelectedZhuangJiItem != null)
+                RaisePropertyChanged(SelectedZhuangJiItem.PropertyCode);
             if (DoubleClickEvent != null)
             {
                 DoubleClickEvent(item);
             }
+        }
+
+        /// <summary>
+        /// 对选择区域发生变化的命令
+        /// </summary>
+        private void OnTreeSelectionChanged()
+        {
+            RaisePropertyChanged("MiddleTreeDatas");
+            // The middle area collapses when no property row is selected. An installation-position
+            // node overrides that below and shows it anyway.
+            if (SelectedPropertyIndex == -1)
+                MiddleVisibility = ModelVisibility.Collapsed;
+            else
+                MiddleVisibility = ModelVisibility.Visible;
+            var node = SelectedMiddleItem;
+            if (IsZhuangJi(node))
+            {
+                // Hidden rather than Collapsed keeps the installation list's layout space while it
+                // is not shown.
+                ZhuangJiVisibility = ModelVisibility.Hidden;
+                MiddleVisibility = ModelVisibility.Visible;
+            }
+
         }
 
         #endregion
@@ -545,6 +660,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
                 }
                 return false;
             }
+        }
+        /// <summary>
+        /// Whether a property is one of the pile properties (桩基).
+        /// </summary>
+        private bool IsZhuangJi(PropertyData item)
+        {
+            return item != null && ZhuangJiDatas != null && ZhuangJiDatas.Any(m => m.PropertyCode == item.PropertyCode);
         }
         #endregion
 
@@ -634,6 +756,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         public PropertyData SelectedPropertyData { get; set; }
 
         /// <summary>
+        /// A property picked: it is the selected property data and its code goes into the formula.
+        /// </summary>
+        private void OnFormulaPick(PropertyData item)
+        {
+            if (item == null)
+            {
+                return;
+            }
+            SelectedPropertyData = item;
+            if (CanEditFormula)
+            {
+                Formual = (Formual ?? string.Empty) + item.PropertyCode;
+            }
+        }
+
+        /// <summary>
         /// Starts editing a formula of the component type: its properties are listed and the formula
         /// shown.
         /// </summary>
@@ -680,8 +818,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         }
 
         /// <summary>
-        /// 乘法换算公式: the formula times each coefficient entered (the conversions' own factors are
-        /// the quota's unit, applied through its code conversion, so they do not enter the formula).
+        /// 乘法换算公式: the formula (the conversions picked, each already an expression of its quantity
+        /// in the quota's unit) times each coefficient entered.
         /// </summary>
         public string CFZHGS(string formula, IList<string> conversions, IList<string> enteredValues)
         {

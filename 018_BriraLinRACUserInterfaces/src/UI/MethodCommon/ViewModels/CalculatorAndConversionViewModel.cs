@@ -1,6 +1,5 @@
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels;
@@ -19,13 +18,6 @@ using System.Windows.Input;
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
 {
 
-    /// <summary>
-    /// 计算与换算: a quota item's quantity formula (CalculatorFormula, over the component's
-    /// quantities, e.g. "TJ*1.05") and its code conversion (ConversionFormula, the quota's unit factor,
-    /// e.g. "10" for a quota counted per 10 m3). Each conversion option is one quantity of the
-    /// component type in one unit; picking one makes its quantity the formula (times the coefficient
-    /// entered) and its factor the conversion.
-    /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class CalculatorAndConversionViewModel : Microsoft.Practices.Prism.ViewModel.NotificationObject
@@ -38,6 +30,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         public IComponentGroupManager ComponentGroupManager { get; set; }
 
         private bool? _dialogResult;
+        private string _calculatorFormula;
+        private string _conversionFormula;
 
         [Import]
         public ExpressionViewModel FormulaViewModel { get; set; }
@@ -49,9 +43,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             get { return _dialogResult; }
             set { _dialogResult = value; RaisePropertyChanged("DialogResult"); }
         }
-
-        private string _calculatorFormula;
-        private string _conversionFormula;
 
         public string CalculatorFormula
         {
@@ -194,12 +185,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
 
         private void BuildCalculatorFormula()
         {
-            // With no selected option the calculator formula stays as typed or edited, which may be
-            // empty, and Confirm then refuses to close.
+            // With no selected option the calculator formula is the conversion formula as it
+            // stands, which may be null, and Confirm then refuses to close.
             if (this.ConversionDatas.Any((ConversionData a) => a.IsSelected))
             {
                 // Selected entries with an empty EnteredParameterScalar are left out here but
-                // still contribute their factor below, so the two lists passed to CFZHGS can
+                // still contribute their formula below, so the two lists passed to CFZHGS can
                 // differ in length.
                 System.Collections.Generic.IList<string> enteredValues = (
                     from a in this.ConversionDatas
@@ -209,9 +200,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                     from t in this.ConversionDatas
                     where t.IsSelected
                     select t.ConvertFormulaAsStringed).ToList<string>();
-                string quantityFormula = this.FormulaViewModel.ExpressionFormulaFormat(this.ConversionDatas.First(a => a.IsSelected).PropertyCode, false, null);
-                this.CalculatorFormula = this.FormulaViewModel.CFZHGS(quantityFormula, convertedFormulas, enteredValues);
+                string conversionFormula = this.FormulaViewModel.ExpressionFormulaFormat(this.ConversionFormula, false, null);
+                this.CalculatorFormula = this.FormulaViewModel.CFZHGS(conversionFormula, convertedFormulas, enteredValues);
+                return;
             }
+            this.CalculatorFormula = this.ConversionFormula;
         }
 
         private void ShowFormulaEditor(Window owner)
@@ -221,7 +214,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             // previous session cannot be mistaken for a new one.
             bool? flag = null;
             expressionViewModel.RevitData = flag;
-            expressionViewModel.Initialize(ExpressionValueType.Formual, this.CurrentComponent, this.CalculatorFormula, UserMode.Standard);
+            expressionViewModel.Initialize(ExpressionValueType.Formual, this.CurrentComponent, this.ConversionFormula, UserMode.Standard);
             this.FormulaViewModel.Data = "验证公式";
             ExpressionViewModel formulaViewModel = this.FormulaViewModel;
             System.Collections.Generic.IList<string> strings = new System.Collections.Generic.List<string>();
@@ -245,7 +238,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                 }
                 return false;
             });
-            this.FormulaViewModel.Initialize(this.CalculatorFormula, null, null);
+            this.FormulaViewModel.Initialize(this.ConversionFormula, null, null);
             FormulaEditWindow window = new FormulaEditWindow
             {
                 Owner = owner,
@@ -264,14 +257,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                 }
                 if (!this.FormulaViewModel.RevitData.Value)
                 {
-                    // The edited expression is normalised before storing; it replaces the formula
-                    // the options made, so their selection is cleared (the conversion stays).
-                    foreach (ConversionData data in this.ConversionDatas)
-                    {
-                        data.IsSelected = false;
-                    }
-                    this.CalculatorFormula = this.FormulaViewModel.ExpressionFormulaFormat(this.FormulaViewModel.ExpressionBoxValue, false, null);
-                    this.RaisePropertyChanged("CalculatorFormula");
+                    // The edited expression is normalised before storing, and the calculator
+                    // formula is rebuilt at once so it matches the new expression.
+                    this.ConversionFormula = this.FormulaViewModel.ExpressionFormulaFormat(this.FormulaViewModel.ExpressionBoxValue, false, null);
+                    this.BuildCalculatorFormula();
                 }
             }
         }
@@ -282,10 +271,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             var componentClass = this.ComponentGroupManager.GetComponent(componentType);
             this.ComponentName = componentClass == null ? componentName : componentClass.Name;
             ReadOnlyCollection<ConversionData> readOnlyCollection2;
-            // When options were made before and a conversion formula already exists, the existing
-            // ConversionDatas are kept as they are; otherwise fresh options are built from the
-            // component type's quantities, the one of the current formula and conversion selected.
-            if (this.ConversionDatas != null && !string.IsNullOrEmpty(this.ConversionFormula))
+            // When the current Sxlx is in ViewModelHelper.CurrentSXLXZL and a conversion formula
+            // already exists, the existing ConversionDatas are kept as they are; otherwise fresh
+            // copies are built from the model manager, so toggling IsSelected here never touches
+            // the manager's own objects.
+            if (System.Linq.Enumerable.Any<string>(RAC.UserInterfaces.ViewModels.ViewModelHelper.CurrentSXLXZL, (string a) => this.Sxlx == a) && !string.IsNullOrEmpty(this.ConversionFormula))
             {
                 IList<ConversionData> conversionDatas = this.ConversionDatas;
                 ReadOnlyCollection<ConversionData> readOnlyCollection = new ReadOnlyCollection<ConversionData>(conversionDatas);
@@ -293,50 +283,36 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             }
             else
             {
-                List<ConversionData> source = this.GetConversionDatas(componentType).ToList<ConversionData>();
-                foreach (var data in source)
-                {
-                    data.IsSelected = data.PropertyCode == this.CalculatorFormula && data.ConvertFormulaAsStringed == this.ConversionFormula;
-                }
+                // Name and ConvertFormulaAsStringed are not assigned in this copy; the conflict
+                // check, the editor's unit list and ApplyPropertyData read them, so they rely on
+                // ConversionData deriving them from the copied fields.
+                List<ConversionData> source = (
+                    from a in this.RMDataManage.GetConversionDatas(componentType)
+                    select new ConversionData
+                    {
+                        PropertyName = a.PropertyName,
+                        PropertyCode = a.PropertyCode,
+                        Unit = a.Unit,
+                        ConversionExpression = a.ConversionExpression,
+                        EnteredParameterScalar = a.EnteredParameterScalar,
+                        IsSelected = a.IsSelected
+                    }).ToList<ConversionData>();
                 IList<ConversionData> list2 = source;
                 readOnlyCollection2 = new ReadOnlyCollection<ConversionData>(list2);
             }
             this.ConversionDatas = readOnlyCollection2;
-            // The default formula is loaded after the list is set, and the conflict check only
-            // reports; it changes no selection.
+            // The stored component formula is loaded after the list is set, and the conflict check
+            // only reports; it changes no selection.
             this.LoadCalculatorFormula();
             this.CheckConversionConflicts();
         }
 
-        /// <summary>
-        /// The conversion options: each quantity of the component type (a property bill and quota
-        /// expressions use) in its unit and in tens and hundreds of it.
-        /// </summary>
-        private IEnumerable<ConversionData> GetConversionDatas(ComponentType componentType)
-        {
-            foreach (var property in (this.ComponentGroupManager.GetProperties(componentType) ?? new List<PropertyItem>()).Where(p => p.UseInBillRationExp).OrderBy(p => p.OrderIndex))
-            {
-                foreach (var factor in new[] { 1, 10, 100 })
-                {
-                    yield return new ConversionData
-                    {
-                        PropertyName = property.Name,
-                        PropertyCode = property.Code,
-                        Unit = (factor == 1 ? string.Empty : factor.ToString()) + property.Unit,
-                        ConversionExpression = factor.ToString()
-                    };
-                }
-            }
-        }
-
-        /// <summary>
-        /// A quota item with no formula yet takes the first quantity of its component type.
-        /// </summary>
         private void LoadCalculatorFormula()
         {
+            // The component type's own formula is its first quantity; a formula the item has is kept.
             if (string.IsNullOrEmpty(this.CalculatorFormula) && this.ConversionDatas.Count > 0)
             {
-                this.CalculatorFormula = this.ConversionDatas[0].PropertyCode;
+                this.CalculatorFormula = this.ConversionDatas[0].ConvertFormulaAsStringed;
             }
         }
 
@@ -360,27 +336,45 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         {
             if (propertyData != null)
             {
-                // The picked property's option in its own unit is selected and every other option
-                // cleared; a property that is no quantity of the type becomes the formula itself.
-                ConversionData conversionData = this.ConversionDatas.FirstOrDefault(item => item.PropertyCode == propertyData.PropertyCode && item.ConvertFormulaAsStringed == "1");
-                foreach (ConversionData current in this.ConversionDatas.Where((ConversionData item) => item != conversionData))
+                // An option whose Name and Unit both equal the property name is kept as it is and
+                // every other option is cleared; that option's own IsSelected is not changed.
+                if (this.ConversionDatas.Any(delegate(ConversionData item)
                 {
-                    current.IsSelected = false;
+                    string name = propertyData.PropertyName;
+                    return item.Name == name && item.Unit == name;
+                }))
+                {
+                    ConversionData conversionData = this.ConversionDatas.First(delegate(ConversionData item)
+                    {
+                        string name = propertyData.PropertyName;
+                        return item.Name == name && item.Unit == name;
+                    });
+                    foreach (ConversionData current in this.ConversionDatas.Where((ConversionData item) => item != conversionData))
+                    {
+                        current.IsSelected = false;
+                    }
                 }
-                if (conversionData != null)
+                else if (this.ConversionDatas.Any((ConversionData c) => c.IsSelected))
                 {
-                    conversionData.IsSelected = true;
-                    this.ConversionFormula = conversionData.ConvertFormulaAsStringed;
+                    foreach (ConversionData current in this.ConversionDatas.Where((ConversionData item) => item.IsSelected))
+                    {
+                        current.IsSelected = false;
+                    }
                 }
                 else
                 {
-                    this.CalculatorFormula = propertyData.PropertyCode;
+                    // When nothing was selected, the option whose Unit is "平方米" becomes the
+                    // default, when there is one.
+                    ConversionData area = this.ConversionDatas.FirstOrDefault((ConversionData ac) => ac.Unit == "平方米");
+                    if (area != null)
+                    {
+                        area.IsSelected = true;
+                    }
                 }
             }
             // The formula is rebuilt even for a null property, so CalculatorFormula always
             // reflects the selection after this call.
             this.BuildCalculatorFormula();
-            this.RaisePropertyChanged("CalculatorFormula", "ConversionFormula");
         }
     }
 }
