@@ -36,6 +36,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
 
         private readonly IModelCheckDataManager _modelCheckDataManager;
 
+        /// <summary>
+        /// Rows of the model check data the add-in's container holds.
+        /// </summary>
+        public CheckItemDataCreator()
+            : this(BriraLin.Framework.MefContainer.Container.GetExportedValue<IModelCheckDataManager>())
+        {
+        }
+
         public CheckItemDataCreator(IModelCheckDataManager modelCheckDataManager)
         {
             _modelCheckDataManager = modelCheckDataManager;

@@ -500,7 +500,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// <returns></returns>
         private IList<CheckItemDataViewModel> LoadCheckItems()
         {
-            var creator = new CheckItemDataCreator(ModelCheckDataManager);
+            var creator = new CheckItemDataCreator();
             return creator.CreateCheckItems();
         }
 
