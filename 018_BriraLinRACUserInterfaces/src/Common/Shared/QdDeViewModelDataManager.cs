@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.Framework;
+using BriraLin.RAC.Core.Api;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -62,6 +63,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
         public bool IsActiveDb
         {
             get { return DbData != null && DbData.IsActive; }
+        }
+
+        /// <summary>
+        /// The ids of the item base's project, the project in use and the main menu's project, as the
+        /// pickers were last given them.
+        /// </summary>
+        public int ProId { get; set; }
+        public int CurrentProId { get; set; }
+        public int SbCurrentProId { get; set; }
+
+        /// <summary>
+        /// The kind of database the pickers list: Undefined while no rule database is in use.
+        /// </summary>
+        public ProDbType ProDbType
+        {
+            get { return DbData == null ? ProDbType.Undefined : ProDbType.Fj; }
         }
 
         /// <summary>

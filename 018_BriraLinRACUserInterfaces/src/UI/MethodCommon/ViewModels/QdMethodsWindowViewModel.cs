@@ -71,8 +71,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         public void Initialize()
         {
             this.Dispose();
-            this.QdItemsViewModel.SelectedQdItemChanged += this.OnSelectedQdItemChanged;
-            this.QdZyItemsViewModel.SelectedQdItemChanged += this.OnSelectedQdItemChanged;
+            this.QdItemsViewModel.PropertyChanged += this.OnPickerPropertyChanged;
+            this.QdZyItemsViewModel.PropertyChanged += this.OnPickerPropertyChanged;
             this.QdItemsViewModel.UpdateQdTreeViewData();
             this.DeItemsViewModel.UpdateDeTreeViewData();
         }
@@ -82,12 +82,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         /// </summary>
         public void Dispose()
         {
-            this.QdItemsViewModel.SelectedQdItemChanged -= this.OnSelectedQdItemChanged;
-            this.QdZyItemsViewModel.SelectedQdItemChanged -= this.OnSelectedQdItemChanged;
+            this.QdItemsViewModel.PropertyChanged -= this.OnPickerPropertyChanged;
+            this.QdZyItemsViewModel.PropertyChanged -= this.OnPickerPropertyChanged;
         }
 
-        private void OnSelectedQdItemChanged(QdItemViewModel item)
+        private void OnPickerPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
+            var picker = (QdBaseViewModel)sender;
+            if (e.PropertyName != "SelectedQdItem" || picker.SelectedQdItem == null)
+            {
+                return;
+            }
+            var item = picker.SelectedQdItem;
             this.WorkContentViewModel.WorkContentChangedHandle(item);
             this.CalRuleViewModel.CalRuleChangedHandle(item);
         }

@@ -5,8 +5,10 @@ using System.Windows.Input;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 
+using BriraLin.RAC.Common.Common;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.Core.Api;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 
@@ -19,12 +21,24 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
     {
         private QdDeViewModelDataManager _qdDeViewModelDataManager = new QdDeViewModelDataManager();
         /// <summary>
-        /// The chapters and items the picker lists (those of the rule database in use).
+        /// Setting this copies the project ids from QdBaseData, but only when that is already set.
+        /// Otherwise the ids are filled later by the PropertyChanged handler.
         /// </summary>
         public QdDeViewModelDataManager QdDeViewModelDataManager
         {
             get { return this._qdDeViewModelDataManager; }
-            set { this._qdDeViewModelDataManager = value; }
+            set 
+            { 
+                this._qdDeViewModelDataManager = value;
+                if (this.QdBaseData != null)
+                {
+                    this.QdDeViewModelDataManager.ProId = this.QdBaseData.pro_id;
+                    this.QdDeViewModelDataManager.CurrentProId = this.QdBaseData.pro_id;
+                    // SbCurrentProId comes from the main menu's project and not from QdBaseData,
+                    // so it can differ from ProId.
+                    this.QdDeViewModelDataManager.SbCurrentProId = MainMenuItemViewModelCacheManager.GetInstance().ProjectMainMenuItemViewModel.pro_id;
+                }
+            }
         }
 
         /// <summary>
@@ -33,6 +47,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         public void SetQdDeDataManager(QdDeViewModelDataManager qdDeDataManager)
         {
             this.QdDeViewModelDataManager = qdDeDataManager;
+        }
+
+        private MainMenuItemViewModel _qdBaseData;
+        /// <summary>
+        /// The item base (定额基带) the picker lists, once one is opened.
+        /// </summary>
+        public MainMenuItemViewModel QdBaseData
+        {
+            get { return this._qdBaseData; }
+            set
+            {
+                this._qdBaseData = value;
+                this.RaisePropertyChanged(() => this.QdBaseData);
+            }
         }
 
         private ObservableCollection<QdTreeItemViewModel> _itemsList = new ObservableCollection<QdTreeItemViewModel>();
@@ -121,9 +149,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
 
         private void ItemDoubleClickExecute()
         {
-            // Double-click does nothing unless there is a selected item and at least one
-            // subscriber.
-            if (this.SelectedQdItem != null)
+            // Double-click does nothing unless there is a selected item with a non-null Item and
+            // at least one subscriber.
+            if (this.SelectedQdItem != null && this.SelectedQdItem.Item != null)
             {
                 if (this.QdUserDoubleClickEvent != null)
                 {
@@ -135,35 +163,58 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         public event Action<QdItemViewModel> QdUserDoubleClickEvent;
 
         /// <summary>
-        /// 重构数据: with no rule database in use the item view is cleared.
+        /// 定额基带中，重构数据，只有定额基价部分
         /// </summary>
         private void RefreshChapterDataExceptQdBase()
         {
-            if (this.QdDeViewModelDataManager.DbData == null)
+            ProDbType proDbType = this.QdDeViewModelDataManager.ProDbType;
+            // An undefined database type clears the item view by writing the field and raising the
+            // change directly.
+            if (proDbType == ProDbType.Undefined)
             {
                 this._selectedQdChapterOwndQdItems = null;
                 this.RaisePropertyChanged(() => this.SelectedQdChapterOwndQdItems);
+                return;
+            }
+
+            switch (proDbType)
+            {
+                case ProDbType.Fj:
+                    break;
+                default:
+                    break;
             }
         }
 
         /// <summary>
-        /// 当清单选择项改变时，通知子目明细（工作内容、计算规则）
+        /// 当定额基带被打开时，初始化数据
         /// </summary>
         private void InitBaseData()
         {
+            // The project ids are copied again whenever the base data or the selection changes.
+            // Both branches do the same thing, so the owner makes no difference.
             this.PropertyChanged += (s, e) =>
                 {
-                    if (e.PropertyName == "SelectedQdItem" && this.SelectedQdItem != null && this.SelectedQdItemChanged != null)
+                    if (e.PropertyName == "QdBaseData" || e.PropertyName == "SelectedQdItem")
                     {
-                        this.SelectedQdItemChanged(this.SelectedQdItem);
+                        if (this.QdBaseData != null && this.SelectedQdItem != null)
+                        {
+                            if (this.SelectedQdItem.Owner == OwnerShip.Ma)
+                            {
+                                this.QdDeViewModelDataManager.ProId = this.QdBaseData.pro_id;
+                                this.QdDeViewModelDataManager.SbCurrentProId = MainMenuItemViewModelCacheManager.GetInstance().ProjectMainMenuItemViewModel.pro_id;
+                                this.QdDeViewModelDataManager.CurrentProId = this.QdBaseData.pro_id;
+                            }
+                            else
+                            {
+                                this.QdDeViewModelDataManager.ProId = this.QdBaseData.pro_id;
+                                this.QdDeViewModelDataManager.SbCurrentProId = MainMenuItemViewModelCacheManager.GetInstance().ProjectMainMenuItemViewModel.pro_id;
+                                this.QdDeViewModelDataManager.CurrentProId = this.QdBaseData.pro_id;
+                            }
+                        }
                     }
                 };
         }
-
-        /// <summary>
-        /// 清单选择项改变: the detail panels (work content, calculation rule) follow it.
-        /// </summary>
-        public event Action<QdItemViewModel> SelectedQdItemChanged;
 
         protected QdBaseViewModel()
         {

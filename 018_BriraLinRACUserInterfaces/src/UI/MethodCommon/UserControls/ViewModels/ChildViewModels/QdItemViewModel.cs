@@ -23,6 +23,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         #region 属性集
 
         /// <summary>
+        ///     获取清单子目
+        /// </summary>
+        public ItemQd Item
+        {
+            get { return _itemQd; }
+        }
+
+        /// <summary>
+        ///     子目归属 (OwnerShip); none for the rule database's bill items
+        /// </summary>
+        public string Owner { get; set; }
+
+        /// <summary>
         ///     获取编号字符串
         /// </summary>
         public string NumberText
