@@ -118,18 +118,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         }
 
         /// <summary>
-        /// Sets the delete mark before removing the item from the list, then reloads all items from
-        /// the repository, which discards other unsaved edits in the dialog.
+        /// Sets the delete mark and deletes the item from the repository before removing it from the
+        /// list, then reloads all items from the repository, which discards other unsaved edits in the
+        /// dialog.
         /// </summary>
         private void OnDeleteCommand()
         {
             if (_selectedGroupNumberItem != null)
             {
                 _selectedGroupNumberItem.IsDelete = true;
+                _revitModelManager.CurrentModel.RepostitoryFactory.GetObjectRepository<GroupNumber>().Delete(_selectedGroupNumberItem.GroupNumberItem);
                 _groupNumberItems.Remove(_selectedGroupNumberItem);
 
                 //本地数据提交
-                _revitModelManager.CurrentModel.RepostitoryFactory.GetObjectRepository<GroupNumber>().Delete(_selectedGroupNumberItem.GroupNumberItem);
                 InitializeGroupNumberItems();
             }
         }
