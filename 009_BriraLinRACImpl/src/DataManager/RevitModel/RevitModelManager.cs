@@ -113,6 +113,21 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
         public bool IsCheckModel { get; set; }
 
+        private ProjectFileDatum _fileDatum;
+
+        /// <summary>
+        /// The project file's record of its linked models.
+        /// </summary>
+        public ProjectFileDatum FileDatum
+        {
+            get { return _fileDatum ?? (_fileDatum = new ProjectFileDatum(this)); }
+        }
+
+        /// <summary>
+        /// The mode the component filter runs in: 0 filters, 1 reselects.
+        /// </summary>
+        public int SelectedIndex { get; set; }
+
         /// <summary>
         /// The active model's project info values by name; empty without an active model.
         /// </summary>
