@@ -53,6 +53,8 @@ namespace Autodesk.Revit.DB
         public bool IsLinked { get; internal set; }
         public bool IsModified { get; internal set; }
         public bool IsReadOnly => false;
+        /// <summary>A model file of the stand-in is never shared for worksharing.</summary>
+        public bool IsWorkshared => false;
         public bool IsDetached => false;
         public bool IsValidObject { get; private set; } = true;
         public bool IsModifiable => openTransaction != null;

@@ -279,6 +279,8 @@ namespace Autodesk.Revit.DB
     {
         internal double t0, t1;
         public bool IsBound { get; internal set; } = true;
+        /// <summary>The element the curve was taken from (a line's sketch plane or view); invalid for a curve of no element.</summary>
+        public ElementId OwnerId { get; internal set; } = ElementId.InvalidElementId;
         public virtual bool IsCyclic => false;
         public virtual double Period => 0;
         /// <summary>The point at a raw parameter of the curve's own parametrization.</summary>

@@ -66,5 +66,31 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model-wide parameters of the current model (its project info values), by name.
         /// </summary>
         IDictionary<string, object> ModelParams { get; }
+
+        /// <summary>
+        /// The host window and the document the modelling screens work against.
+        /// </summary>
+        ModelContextor Contextor { get; }
+
+        /// <summary>
+        /// The definition lists of the modelling screen open now; a screen closing starts a new one.
+        /// </summary>
+        ModuleManager ModuleManager { get; set; }
+
+        /// <summary>
+        /// The definition lists the modelling screens share.
+        /// </summary>
+        CommonManager CommonManager { get; }
+
+        /// <summary>
+        /// The component definitions of the active model.
+        /// </summary>
+        IList<BriraLin.RAC.Core.DB.Component.Defines.ComponentDefine> ComponentDefines { get; }
+
+        /// <summary>
+        /// Set while a screen changes the document for its own ends (its changes are not the
+        /// user's model edits).
+        /// </summary>
+        bool IsBackgroundProcess { get; set; }
     }
 }

@@ -17,5 +17,16 @@ namespace BriraLin.RAC.Core.DB.Component
         /// The construct type's parameter expressions by property code; null for a code without one.
         /// </summary>
         public System.Collections.Specialized.StringDictionary ParameterExpr { get; } = new System.Collections.Specialized.StringDictionary();
+
+        /// <summary>The foundation kinds (独基, 筏板, 坑基, 条基) a bedding is laid under.</summary>
+        public static readonly ConstructType IsIndependentFoundation = new ConstructType { ComponentId = ComponentType.DuJiChengTai, Name = "独基" };
+        public static readonly ConstructType IsSlab = new ConstructType { ComponentId = ComponentType.FaBan, Name = "筏板" };
+        public static readonly ConstructType IsPitFoundation = new ConstructType { ComponentId = ComponentType.KengJi, Name = "坑基" };
+        public static readonly ConstructType IsStripFooting = new ConstructType { ComponentId = ComponentType.TiaoJiJiChuLiang, Name = "条基" };
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 }

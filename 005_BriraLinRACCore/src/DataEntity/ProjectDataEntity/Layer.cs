@@ -23,6 +23,14 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public string Name { get; set; }
         /// <summary>The layer's name (the same as Name).</summary>
         public string LayerName { get { return Name; } set { Name = value; } }
+        /// <summary>The storey's full name (its name).</summary>
+        public string FullName { get { return Name; } }
+        /// <summary>The storey's name as shown (its name).</summary>
+        public string NameZh { get { return Name; } }
+        /// <summary>The storey's name as its levels and plans are named (its name).</summary>
+        public string NameEn { get { return Name; } }
+        /// <summary>The height of the storey's working plane (its bottom).</summary>
+        public double Exposure { get { return Level; } }
         public double Level { get; set; }
         public double Height { get; set; }
         public double Area { get; set; }

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
     /// </summary>
     [Export(typeof(IRevitModelManager))]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    internal class RevitModelManager : IRevitModelManager
+    internal partial class RevitModelManager : IRevitModelManager
     {
         /// <summary>
         /// Raised only when a document is seen for the first time, after its model is initialised

@@ -37,6 +37,10 @@ namespace BriraLin.RAC.UserInterfaces
         public const string PATH_ICON_12B = "pack://application:,,,/BriraLin.RAC.UserInterfaces;component/Common/Themes/Images/BoundaryChangeIcon.png";
         public const string PATH_ICON_12C = "pack://application:,,,/BriraLin.RAC.UserInterfaces;component/Common/Themes/Images/BoundaryMirrorIcon.png";
 
+        /// <summary>The code the wall components' codes begin with (COMPONENT_WALL_1E: those of building 1#楼).</summary>
+        public const string COMPONENT_WALL = "墙";
+        public const string COMPONENT_WALL_1E = "1#墙";
+
         /// <summary>
         /// The boundary panel's hint while a line is moved; {0}: the step.
         /// </summary>

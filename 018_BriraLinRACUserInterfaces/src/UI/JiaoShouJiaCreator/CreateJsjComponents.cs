@@ -68,6 +68,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
         {
             this.revitModelManager = revitModelManager;
             this.feetUtils = feetUtils;
+            this.modelComponentManager = revitModelManager.ActiveRevitModel == null ? null : revitModelManager.ActiveRevitModel.ModelComponentManager;
         }
 
 
@@ -113,61 +114,144 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
                 return;
             }
 
-            // The scaffolding's properties are set in the creator window first; cancelling it
-            // creates nothing.
-            if (window != null)
-            {
-                window.ViewModel.Initialize();
-                LayoutFacade.ResetConfirmation();
-                window.ShowDialog();
-                if (!LayoutFacade.IsConfirmed)
-                {
-                    return;
-                }
-            }
-
-            // The storey is the layer of the active view's level.
-            var model = revitModelManager.ActiveRevitModel;
-            string levelId = activeView.GenLevel == null ? null : activeView.GenLevel.Id.IntegerValue.ToString();
-            Layer layer = model == null ? null : model.ProjLayerMgr.Layers.FirstOrDefault(l => l.RvtId == levelId);
-            if (layer == null)
+            // The layer is taken from the first line only, so all lines are assumed to share its
+            // owner.
+            Autodesk.Revit.DB.Element ele = revitDoc.GetElement(curves[0].OwnerId);
+            if (ele == null)
             {
                 return;
             }
-            var components = model.ModelComponentManager;
-            ModelDefine modelDefine = components.GetComponentDefines(layer.Id, ComponentType.JiaoShouJia).FirstOrDefault();
-            if (modelDefine == null)
+            string dataContxt = ele.Name.ToString();
+            // Drops the last five characters of the owner element's name to get the layer full
+            // name; a name shorter than five characters makes Substring throw outside the try
+            // block.
+            string sLayer = dataContxt.Substring(0, dataContxt.Length - 5);   
+
+            ModelDefine modelDefine;
+
+            try
             {
-                modelDefine = components.CreateComponentDefine("脚手架", layer.Id, ComponentType.JiaoShouJia);
-                components.AddComponentDefine(modelDefine);
+                // modelComponentManager is the active project's, as the panel was opened.
+                Layer layer = this.modelComponentManager.FindLayerByFullName(sLayer);
+                if (layer == null)
+                {
+                    return;
+                }
+
+                modelDefine = this.modelComponentManager.FindJiaoShouJiaDefine(layer);
+                if (modelDefine == null)
+                {
+                    // With no scaffolding define for the layer, the first define of the
+                    // scaffolding component type is used instead.
+                    var modelDefines = (IList<ModelDefine>)this.modelComponentManager.FindModelDefines(modelComponentManager.FindComponentTypeByName(Category.JiaoShouJia.Name));
+                    if (modelDefines == null || modelDefines.Count <= 0)
+                    {
+                        return;
+                    }
+                    modelDefine = modelDefines[0];
+                }
+            }
+            catch (Exception e)
+            {
+                // Any lookup failure ends the call silently with nothing created.
+                return;
             }
 
-            // Each line's model line in the view becomes a scaffolding component (once), with the
-            // property values confirmed in the window, and is drawn by the scaffolding's show
-            // where the product has one.
-            var lineElements = new FilteredElementCollector(revitDoc, activeView.Id).OfClass(typeof(CurveElement)).Cast<CurveElement>().ToList();
-            IComponentShow show = _ComponentShowFactory == null ? null : _ComponentShowFactory.FindComponentShowByComponentType(ComponentType.JiaoShouJia);
-            foreach (Curve curve in curves)
+
+            if (modelDefine == null)
             {
-                CurveElement element = lineElements.FirstOrDefault(e => e.GeometryCurve != null
-                    && e.GeometryCurve.GetEndPoint(0).IsAlmostEqualTo(curve.GetEndPoint(0)) && e.GeometryCurve.GetEndPoint(1).IsAlmostEqualTo(curve.GetEndPoint(1)));
-                if (element == null || components.GetModelInstances(element.UniqueId).Any(i => i.ComponentType == ComponentType.JiaoShouJia))
-                {
-                    continue;
-                }
-                ModelInstance instance = components.CreateComponentInstance(element.UniqueId, modelDefine);
-                components.AddComponentInstance(instance);
-                foreach (var property in LayoutFacade.ConfirmedProperties)
-                {
-                    model.ComponentPropertyMgr.ModifyInstanceProperty(instance, property);
-                }
-                if (show != null)
-                {
-                    show.Show(instance);
-                }
+                return;
+            }
+            if (window == null)
+            {
+                return;
+            }
+            // Components are reset before rendering so each call starts from an empty panel state.
+            window.DataContext.InitializeComponents();
+            IList<ModelInstance> modelInstances = window.RenderModels(modelDefine, curves, _ComponentShowFactory.FindComponentShowByComponentType(modelDefine.ComponentType));
+            foreach (var modelInstance in modelInstances)
+            {
+                // Each rendered instance is confirmed with the show matched to its own define's
+                // component type, which may differ from the one used for rendering.
+                window.ViewModel.BtnConfirmOnClick(modelInstance, _ComponentShowFactory.FindComponentShowByComponentType(modelInstance.BaseDefine.ComponentType));
             }
         }
 
+        /// <summary>
+        /// 绘制构件并返回模型实例
+        /// </summary>
+        /// <param name="jsjdefine"></param>
+        /// <param name="curvs"></param>
+        /// <param name="componentShow"></param>
+        /// <returns></returns>
+        private IList<ModelInstance> RenderJsjModels(ModelDefine jsjdefine, IList<Curve> curvs, IComponentShow componentShow)
+        {
+            // Marks the render as coming from an import before instances are drawn.
+            window.DataContext.IsNotImportClicked = false;
+            IList<ModelInstance> modelInstances = window.RenderModels(jsjdefine, curvs, _ComponentShowFactory.FindComponentShowByComponentType(jsjdefine.ComponentType));
+            // Null, not an empty list, is returned when nothing was rendered.
+            if (modelInstances == null || modelInstances.Count <= 0)
+            {
+                return null;
+            }
+            try
+            {
+                //过滤已存在的构件并选择要卸载的构件
+                var filterModelInstances = modelInstances.Where(this.FilterExsistModelInstance).ToList();
+                if (filterModelInstances.Count > 0)
+                {
+                    string currentLayerName = this.window.DataContext.Layer.FullName;
+                    string componentName = jsjdefine.Name;
+                    // Returning null here means the user declined to unload the existing
+                    // components.
+                    if (!this.SelectModelInstanceToUnload(filterModelInstances, currentLayerName, componentName))
+                    {
+                        return null;
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                // ignored
+            }
+
+            return modelInstances;
+        }
+
+        /// <summary>
+        /// 根据手动选中的边线过滤已存在的构件返回新的实例家集合
+        /// </summary>
+        /// <param name="modelInstance"></param>
+        /// <returns></returns>
+        private bool FilterExsistModelInstance(ModelInstance modelInstance)
+        {
+            // Null instances are treated as not existing.
+            if (modelInstance == null)
+            {
+                return false;
+            }
+            //选中的边线是否与构件的参考边线重合
+            IList<Element> exsistBoundary =this.revitDoc.GetElement(modelInstance.ModelInstanceId).GetDependentElements(new ElementClassFilter(typeof(DetailCurve))).Select(this.revitDoc.GetElement).ToList();
+            if (exsistBoundary != null && exsistBoundary.Count > 0)
+            {
+                if (!exsistBoundary.Any(p=>{
+                    if (!(p is CurveElement))
+                    {
+                        return false;
+                    }
+                    
+                    return false; }))
+                {
+                    return false;
+                }
+            }
+            else
+            {
+                return false;
+            }
+            return false;
+            
+        }
         /// <summary>
         /// 是否选择的是复合界地
         /// </summary>

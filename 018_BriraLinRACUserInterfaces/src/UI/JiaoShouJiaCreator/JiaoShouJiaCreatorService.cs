@@ -19,6 +19,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
         public bool IsWindowActive { get; set; }
 
         /// <summary>
+        /// The file of the linked model the panel works on (its walls are mirrored); empty for the
+        /// open document itself.
+        /// </summary>
+        public string SelectedLinkInstanceFile { get; set; }
+
+        /// <summary>
         /// 当前打开的交互面板实例
         /// </summary>
         public ModifyAreaBoundaryWindow CurrentWindow { get; set; }

@@ -27,6 +27,12 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
 
         public bool HasRvtElement { get; private set; }
 
+        /// <summary>What kind of definition it is, as the modelling screens class it.</summary>
+        public DefineCategory Category { get; set; }
+
+        /// <summary>The family the definition's elements are made of.</summary>
+        public string FamilyName { get; set; }
+
         public Guid Id { get; set; }
         public Guid LayerId { get; set; }
 

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCr
 {
     [Export]
     [PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    public class JiaoShouJiaCreatorViewModel : NotificationObject
+    public partial class JiaoShouJiaCreatorViewModel : NotificationObject
     {
         private PropertySettingViewModel propertySettingViewModel;
         private System.Windows.Window curWindow;

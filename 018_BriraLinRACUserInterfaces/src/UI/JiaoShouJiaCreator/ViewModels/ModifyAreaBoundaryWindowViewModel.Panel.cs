@@ -50,7 +50,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
         /// <summary>The earlier session ends as the panel is reused for another storey.</summary>
         public void OnEventEnded(EventArgsTransfer eventArgs)
         {
-            OnClosed(null);
+            if (_transactionGroup != null && _transactionGroup.HasStarted() && !_transactionGroup.HasEnded())
+            {
+                OnClosed(null);
+            }
+            _transactionGroup = null;
         }
 
         /// <summary>Reverses a boundary line (its start becomes its end).</summary>

@@ -9,12 +9,14 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.Common.Utils;
 using System.Windows;
+using BriraLin.RAC.UserInterfaces.UI.CommonUI;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.IO;
 using System.Threading.Tasks;
 using BriraLin.RAC.Core.Core.ExternalWallManager;
+using BriraLin.RAC.UserInterfaces.Common.Utils.ViewSketchPlane;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using System.Reflection;
@@ -204,9 +206,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 foreach (var item in resultCurves)
                 {
                     // Each collected curve is tagged ByUser in its "注释记号" parameter before the
-                    // curves are deleted in the same transaction; a curve without the parameter is
-                    // deleted untagged.
-                    item.LookupParameter("注释记号")?.SetValueString("ByUser");
+                    // curves are deleted in the same transaction. LookupParameter returns null
+                    // when the parameter is absent, and the call then throws.
+                    item.LookupParameter("注释记号").SetValueString("ByUser");
                 }
 
                 // The deletion happens in this transaction, which lives inside the dialog's group.
@@ -398,17 +400,125 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
         #endregion
 
         /// <summary>
+        /// Creates a floor from the selected curves and deletes it right away. It needs an open
+        /// transaction, which OnClosed supplies. Curves that do not form a closed loop make no
+        /// floor, and nothing is created when the external-wall layer has no wall.
+        /// </summary>
+        void ExecuteTrimAll()
+        {
+            var curves = SelectionChangedWatcher.SelectedModelCurve;
+            var curveArray = new CurveArray();
+            foreach (var curve in curves)
+            {
+                curveArray.Append(curve.GeometryCurve);
+            }
+            var wallFilter = new ElementClassFilter(typeof(Wall));
+            // Only the first dependent wall is fetched, and only to decide whether to go on. The
+            // variable is named floor but holds a wall.
+            var floor = this.SelectionChangedWatcher.ActiveUIDocument.Document.GetDependElementOfLayer(LayersWithLocationWatcher.CurrentCurrentLayerStruture.ExternalWall, wallFilter).FirstOrDefault();
+            if (floor != null)
+            {
+                // Lines that do not close a loop make no floor (Revit refuses them): nothing to trim.
+                try
+                {
+                    var result = this.SelectionChangedWatcher.ActiveUIDocument.Document.Create.NewFloor(curveArray, false);
+                    this.SelectionChangedWatcher.ActiveUIDocument.Document.Delete(new ElementId[] { result.Id });
+                }
+                catch (Autodesk.Revit.Exceptions.ArgumentException)
+                {
+                }
+            }
+
+        }
+
+        private void TrimBoundaryLines()
+        {
+            var selectedBoundary = SelectionChangedWatcher.SelectedModelCurve;
+            var result = new Dictionary<XYZ, int[]>();
+            foreach (var boundary in selectedBoundary)
+            {
+                var startPoint = (boundary.GeometryCurve as Line).Origin;
+                var endPoint = startPoint + (boundary.GeometryCurve as Line).Direction;
+                if (result.ContainsKey(startPoint))
+                {
+                    result[startPoint] = new int[] { 1, 1 };
+                }
+                if (result.ContainsKey(endPoint))
+                {
+                    result[endPoint] = new int[] { 1, 1 };
+                }
+            }
+            foreach (var boundary in selectedBoundary)
+            {
+                var startPoint = (boundary.GeometryCurve as Line).Origin;
+                var endPoint = startPoint + (boundary.GeometryCurve as Line).Direction;
+                if (result.ContainsKey(startPoint))
+                {
+                    result[startPoint][0] = result[startPoint][0] + 1;
+                }
+                if (result.ContainsKey(endPoint))
+                {
+                    result[endPoint][1] = result[endPoint][1] + 1;
+                }
+
+            }
+            var resultCurves = new List<ModelCurve>();
+            foreach (var item in result)
+            {
+                if (item.Value[0] == 2)
+                {
+                    var curveToModify = selectedBoundary.FirstOrDefault(a =>
+                    {
+                        var point = (a.GeometryCurve as Line).Origin;
+                        return point.DistanceTo(item.Key) < 1e-2;
+                    });
+                    if (curveToModify != null)
+                    {
+                        resultCurves.Add(curveToModify);
+                    }
+                }
+
+                if (item.Value[1] == 2)
+                {
+                    var curveToModify = selectedBoundary.FirstOrDefault(a =>
+                    {
+                        var point = (a.GeometryCurve as Line).Origin + (a.GeometryCurve as Line).Direction;
+                        return point.DistanceTo(item.Key) < 1e-2;
+                    });
+                    if (curveToModify != null)
+                    {
+                        resultCurves.Add(curveToModify);
+                    }
+                }
+            }
+            var viewSketchPlane = new ViewSketchPlane();
+            viewSketchPlane.Initialize(this.SelectionChangedWatcher.ActiveUIDocument.Document, this.SelectionChangedWatcher.ActiveUIDocument.ActiveView);
+            viewSketchPlane.ExecuteTrimAll(resultCurves);
+            viewSketchPlane.CalculateAndAssignLengthToCurves(resultCurves);
+        }
+
+        /// <summary>
         /// 关闭命令
         /// </summary>
         /// <param name="win">转角调整命令对应按钮</param>
         private void OnClosed(System.Windows.Window win)
         {
+            // The flag is raised for the whole close sequence and lowered only at the end. An
+            // exception from ExecuteTrimAll or RollBack leaves it set to true.
+            RevitModelManager.IsBackgroundProcess = true;
+            using (Transaction trans = new Transaction(this.SelectionChangedWatcher.ActiveUIDocument.Document, "DeleteAreaBoundary"))
+            {
+                trans.Start();
+                this.ExecuteTrimAll();
+                trans.Commit();
+            }
             // Rolling back the group undoes every transaction committed since
-            // IntializeModifyWindow: the panel's line edits are a preview.
-            if (this.TransactionGroupForReverse == null) return;
+            // IntializeModifyWindow, including the DeleteAreaBoundary one just above. That inner
+            // transaction must be committed and closed before this call, because Revit will not
+            // roll back a group while a transaction is still open.
             this.TransactionGroupForReverse.RollBack();
             this.TransactionGroupForReverse.Dispose();
-            this._transactionGroup = null;
+            RevitModelManager.IsBackgroundProcess = false;
         }
 
         /// <summary>
@@ -477,5 +587,219 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             ChangeOpacity3dView1EideWall(uidoc, view3d, 0);
         }
 
+        /// <summary>
+        /// 水平镜像
+        /// </summary>
+        private void HorizontalMirror()
+        {
+            var buildingModelData = this.RevitModelManager.GetDocument(this.Service.SelectedLinkInstanceFile);
+            var wallComponent = ConstStrings.COMPONENT_WALL;
+            // The layer named "1#楼" selects the alternate wall component code. Every other layer
+            // uses the default code.
+            if (this._selectedLayer.NameZh == "1#楼")
+            {
+                wallComponent = ConstStrings.COMPONENT_WALL_1E;
+            }
+            // The cast to Wall throws if any element whose code begins with the component prefix
+            // is not a wall.
+            var wallsToMirror = buildingModelData.GetLinkedInstanceElementByComponentCodeBeginWith(wallComponent).Cast<Wall>();
+            foreach (var wall in wallsToMirror)
+            {
+                // The mirror plane's normal is the view's right direction, and the plane passes
+                // through the project origin. The walls are reflected left-to-right across the
+                // plane that holds the view's up direction.
+                ElementTransformUtils.MirrorElement(this.SelectionChangedWatcher.ActiveUIDocument.Document, wall.Id, Plane.CreateByNormalAndOrigin(this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.RightDirection, XYZ.Zero));
+            }
+        }
+
+        /// <summary>
+        /// 垂直镜像
+        /// </summary>
+        private void VerticalMirror()
+        {
+            var buildingModelData = this.RevitModelManager.GetDocument(this.Service.SelectedLinkInstanceFile);
+            var wallComponent = ConstStrings.COMPONENT_WALL;
+            if (this._selectedLayer.NameZh == "1#楼")
+            {
+                wallComponent = ConstStrings.COMPONENT_WALL_1E;
+            }
+            var wallsToMirror = buildingModelData.GetLinkedInstanceElementByComponentCodeBeginWith(wallComponent).Cast<Wall>();
+            foreach (var wall in wallsToMirror)
+            {
+                // Same as the horizontal case, but the plane's normal is the view's up direction,
+                // so the walls are reflected top-to-bottom.
+                ElementTransformUtils.MirrorElement(this.SelectionChangedWatcher.ActiveUIDocument.Document, wall.Id, Plane.CreateByNormalAndOrigin(this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.UpDirection, XYZ.Zero));
+            }
+        }
+
+        /// <summary>
+        /// 设置边界线
+        /// </summary>
+        private void SetBoundaryLinesByWall()
+        {
+            // Aggregate has no seed, so an empty selection throws InvalidOperationException. Each
+            // fold step builds a new box and adds the view direction to both corners again.
+            var boundingBox = SelectionChangedWatcher.SelectedModelCurve.Select(a => a.get_BoundingBox(null)).Aggregate((BoundingBoxXYZ min, BoundingBoxXYZ max) =>
+                {
+                    return new BoundingBoxXYZ()
+                    {
+                        Max = max.Max + this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.ViewDirection,
+                        Min = min.Min + this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.ViewDirection
+                    };
+                });
+            Solid solid = new SolidFromBoundsBuilder(boundingBox).Build();
+            var floorQuery = new FloorInstanceQuery();
+            // A null result from the slab query ends the command with OperationCanceledException.
+            // The query then runs a second time below to get the list.
+            if (floorQuery.GetRelatedElements(this.SelectionChangedWatcher.ActiveUIDocument.Document, this._selectedLayer.NameEn) == null)
+            {
+                throw new OperationCanceledException();
+            }
+
+            var slabList = floorQuery.GetRelatedElements(this.SelectionChangedWatcher.ActiveUIDocument.Document, this._selectedLayer.NameEn).ToList();
+            var intersectedSlabs = slabList.Select(a =>
+            {
+                var solid2 = a.get_Geometry(new Options { ComputeReferences = false, DetailLevel = ViewDetailLevel.Fine });
+                // Only the first geometry object of each slab is intersected, and it is cast as a
+                // Solid. The as cast gives null when that object is not a solid.
+                var result = BooleanOperationsUtils.ExecuteBooleanOperation(solid2.First() as Solid, solid, BooleanOperationsType.Intersect);
+                return new Tuple<Floor, Solid>(a, result);
+            });
+            var result1 = intersectedSlabs.Select(a =>
+            {
+                var volume = a.Item2.Volume;
+                return new Tuple<Floor, double>(a.Item1, volume);
+            }).OrderByDescending(a => a.Item2).Select(a => a.Item1);
+
+            var performanceCounter = new LocalPerformanceCounter();
+            performanceCounter.CountTimeSpan("get first");
+            // Slabs are ordered by the volume they share with the selection box, so the first one
+            // overlaps the selection most. First throws when the query returned no slabs.
+            var firstSlab = result1.First();
+
+
+            var viewSketchPlane = ViewSketchPlane.CreateFromLayOut(this.SelectionChangedWatcher.ActiveUIDocument.Document,
+                firstSlab.LevelId,
+                this._selectedLayer.Exposure);
+            // The slab's coordinate system drives the face selection below. Level faces are picked
+            // by its Z axis and origin height, and view faces by its X axis.
+            var ucs = viewSketchPlane.GenerateUCS(firstSlab);
+            var intersection = new CurveLoopIntersection();
+            var levelFaces = viewSketchPlane.GeomtryUtils.GetFacesByDirectionAndOriginZ(firstSlab, ucs.BasisZ, ucs.Origin.Z);
+            var viewFaces = viewSketchPlane.GeomtryUtils.GetFacesByDirection(firstSlab, ucs.BasisX);
+            var arrayArray = levelFaces.GetEdgesAsCurveLoops();
+            // The loop-closing tolerance is twice Revit's short-curve tolerance. Gaps smaller than
+            // that are treated as joined.
+            var closeTolerance = SelectionChangedWatcher.ActiveUIDocument.Document.Application.ShortCurveTolerance * 2;
+            var intersectionResult = intersection.
+                ComputeIntersection(arrayArray, closeTolerance);
+            var levelEdgeLoops = intersection.
+                EdgesFromCurveLoopCollection(intersectionResult, ucs.BasisZ);
+
+            var localPerformanceCounter = new LocalPerformanceCounter();
+            var curveLoopList = levelEdgeLoops.Select(a => a.CurveLoops);
+
+
+            var curveLoops = curveLoopList.OfType<CurveLoop>();
+            var dictionaryCurveLoop = new Dictionary<CurveLoop, Line>();
+            foreach (var curveLoop in curveLoops)
+            {
+                Dictionary<double, Line> resultLineCollection = new Dictionary<double, Line>();
+                // The edges are tested in parallel, so writes to the shared dictionary go through
+                // the lock. Dictionary is not thread-safe.
+                Parallel.ForEach(curveLoop.Cast<Curve>(), c =>
+                {
+                    var topFace = viewFaces.FirstOrDefault(b =>
+                    {
+                        var comparisionResult = false;
+                        // The edge is cloned before it is wrapped, so Flip on the contour never
+                        // touches the loop's own curve.
+                        var resultInterval = c.Clone();
+                        Contour contour = new Contour(resultInterval);
+                        var isIn = b.IsInside(contour);
+                        // If the edge is not inside as drawn, it is tried once more with its
+                        // direction flipped. This way either orientation of the face boundary is
+                        // accepted.
+                        if (!isIn)
+                        {
+                            contour = new Contour(c.Clone());
+                            contour.Flip();
+                            isIn = b.IsInside(contour);
+                        }
+                        comparisionResult = isIn;
+                        return comparisionResult;
+                    });
+                    if (topFace != null)
+                    {
+                        // The stored line is the reversed edge, so its end point is the loop
+                        // edge's start point. The test below relies on this.
+                        Line line = c.CreateReversed() as Line;
+                        lock (resultLineCollection)
+                        {
+                            resultLineCollection.Add(line.ApproximateLength, line);
+                        }
+                    }
+                });
+                // Lines are keyed by their length, so the shortest edge that matched a view face
+                // becomes the loop's reference line. Two matching edges of equal length make Add
+                // throw, and a loop with no matching edge makes First throw.
+                dictionaryCurveLoop.Add(curveLoop, resultLineCollection.OrderBy(a => a.Key).First().Value);
+            }
+
+            foreach (var curveLoop in curveLoops)
+            {
+                var startIndex = 0;
+                // If the reference line ends where the loop's first curve starts, generation
+                // begins at the last curve instead. For a four-edge loop that gives startIndex 3.
+                if (dictionaryCurveLoop[curveLoop].GetEndPoint(1).IsAlmostEqualTo(curveLoop.Cast<Curve>().First().GetEndPoint(0)))
+                {
+                    startIndex = curveLoop.Cast<Curve>().Count() - 1;
+                }
+                var boundaryLines = viewSketchPlane.GenerateBoundaryFromCurveLoop(curveLoop, startIndex);
+                if (null == boundaryLines)
+                {
+                    continue;
+                }
+                foreach (var item in boundaryLines)
+                {
+                    // The property is set through reflection by name. GetProperty returns null
+                    // when the item's type has no such public instance property, and SetValue then
+                    // throws NullReferenceException.
+                    item.GetType().GetProperty("Appearance_x0020_Type", BindingFlags.Public | BindingFlags.Instance).SetValue(item, "Boundary", null);
+                }
+                // This runs once per loop, after that loop's lines are marked as Boundary.
+                viewSketchPlane.ApplyToComboboxe(this.SelectionChangedWatcher.ActiveUIDocument.Document);
+            }
+
+            localPerformanceCounter.CountTimeSpan("Create Lines From Slab");
+        }
+
+        /// <summary>
+        /// 重置参照平面与草图平面
+        /// </summary>
+        void ResetRefPlaneViewSketchPlane()
+        {
+            // Nothing is deleted while no plan has been recorded for reference-plane creation.
+            if (this._viewPlanForCreateRefPlane != null)
+            {
+                // Sketch planes and reference planes are found by the stored plan's name plus
+                // their fixed suffixes. Anything sharing that name is deleted too.
+                var collector = new FilteredElementCollector(this.SelectionChangedWatcher.ActiveUIDocument.Document);
+                var restlt = collector.OfClass(typeof(SketchPlane)).Where(
+                    a => a.Name == this._viewPlanForCreateRefPlane.Name + SketchPlaneExtension.SketchPlaneNameSuffix).ToList();
+                var refPlaneCollector = new FilteredElementCollector(this.SelectionChangedWatcher.ActiveUIDocument.Document);
+                var restlt2 = refPlaneCollector.OfClass(typeof(ReferencePlane)).Where(
+                    a => a.Name == this._viewPlanForCreateRefPlane.Name + ReferencePlaneExtension.RefName).ToList();
+                using (var transaction = new Transaction(this.SelectionChangedWatcher.ActiveUIDocument.Document))
+                {
+                    transaction.Start("ResetRefPlaneViewSketchPlane");
+                    // Both deletions share one transaction, so either both sets are removed or
+                    // neither is.
+                    this.SelectionChangedWatcher.ActiveUIDocument.Document.Delete(restlt.Select(a => a.Id).ToList());
+                    this.SelectionChangedWatcher.ActiveUIDocument.Document.Delete(restlt2.Select(a => a.Id).ToList());
+                    transaction.Commit();
+                }
+            }
+        }
     }
 }

@@ -91,6 +91,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interf
         AutoLayoutRuleProvider AutoLayoutRuleProvider { get; }
 
         IList<Layer> GetAllLayers();
+        /// <summary>
+        /// The project's storeys as the layout screens read them.
+        /// </summary>
+        LayerData LayerData { get; }
         IList<string> GetFamilySymbolNames(string fatherLayerName);
         string GetCurrentLayer();
         IList<ModelInstance> GetAllQiTiWallsInLayer(Layer layer);

@@ -122,6 +122,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
             return ActiveModel == null || ActiveModel.ProjLayerMgr == null ? new List<Layer>() : ActiveModel.ProjLayerMgr.Layers.ToList();
         }
 
+        public LayerData LayerData
+        {
+            get { return new LayerData(this); }
+        }
+
         /// <summary>
         /// The names of the component types (defines) on the layers of that name.
         /// </summary>

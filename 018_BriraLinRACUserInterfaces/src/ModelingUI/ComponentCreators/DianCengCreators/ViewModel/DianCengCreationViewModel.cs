@@ -1,48 +1,38 @@
-using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel.Composition;
 using System.Linq;
-using System.Windows;
-using System.Windows.Input;
-using Autodesk.Revit.DB;
-using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.Core.DB.Component.Instances;
-using BriraLin.RAC.Core.DB.Component.Types;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using System.Windows.Input;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreators.ViewModel;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.DB.Component;
+using System.Windows;
+using System.Windows.Controls;
+using System.Text;
+
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreators.ViewModel
 {
     /// <summary>
-    /// 垫层: bedding under the chosen foundation kinds (独基, 筏板, 坑基, 条基), in the layers the
-    /// settings give (material, thickness, how far beyond the foundation); OK beds every such
-    /// foundation of the project (or of the active view) with floors of those layers, stacked
-    /// downward from its bottom, each the project's 垫层 component under the foundation's.
+    /// MEF shares one instance, so the four selection flags and IsConfirmed carry over between
+    /// openings of the dialog unless reset elsewhere.
     /// </summary>
     [Export, PartCreationPolicy(CreationPolicy.Shared)]
     public class DianCengCreationViewModel : NotificationObject
     {
-        private const double MmPerFoot = 304.8;
-
         private DianCengSettingsViewModel _dianCengSettingsViewModel;
         private readonly IComponentGroupManager _componentGroupManager;
         private bool _isConfirmed;
-        private bool _autoRayout = true;
-        private bool _duJiIsSelected = true;
+        private bool _autoRayout;
+        private bool _duJiIsSelected;
         private bool _faBanIsSelected;
         private bool _kengJiIsSelected;
         private bool _tiaoJiIsSelected;
-        private string _selectedConstructTypeNames;
-
-        [ImportingConstructor]
-        public DianCengCreationViewModel(IComponentGroupManager componentGroupManager)
-        {
-            _componentGroupManager = componentGroupManager;
-            ConfirmCommand = new DelegateCommand<Window>(ConfirmCommandExec);
-            ShowConstructTypeCommand = new DelegateCommand(ShowConstructTypeCommandExec);
-        }
+        private IList<ConstructType> _selectedConstructType;
+        private DelegateCommand<Window> _confirmCommand;
+        private ICommand _showConstructTypeCommand;
 
         [Import]
         public DianCengSettingsViewModel DianCengSettingsViewModel
@@ -50,182 +40,201 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
             get { return _dianCengSettingsViewModel; }
             set { _dianCengSettingsViewModel = value; RaisePropertyChanged("DianCengSettingsViewModel"); }
         }
-
-        [Import(AllowDefault = true)]
-        public IRevitModelManager RevitModelManager { get; set; }
-
         public bool IsConfirmed
         {
             get { return _isConfirmed; }
             set { _isConfirmed = value; RaisePropertyChanged("IsConfirmed"); }
         }
-
-        /// <summary>All foundations of the project (else those of the active view).</summary>
         public bool AutoLayout
         {
             get { return _autoRayout; }
             set { _autoRayout = value; RaisePropertyChanged("AutoLayout"); }
         }
-
         public bool DuJiIsSelected
         {
             get { return _duJiIsSelected; }
             set { _duJiIsSelected = value; RaisePropertyChanged("DuJiIsSelected"); }
         }
-
         public bool FaBanIsSelected
         {
             get { return _faBanIsSelected; }
             set { _faBanIsSelected = value; RaisePropertyChanged("FaBanIsSelected"); }
         }
-
         public bool KengJiIsSelected
         {
             get { return _kengJiIsSelected; }
             set { _kengJiIsSelected = value; RaisePropertyChanged("KengJiIsSelected"); }
         }
-
         public bool TiaoJiIsSelected
         {
             get { return _tiaoJiIsSelected; }
             set { _tiaoJiIsSelected = value; RaisePropertyChanged("TiaoJiIsSelected"); }
         }
-
+        public IList<ConstructType> SelectedConstructTypes
+        {
+            get { return _selectedConstructType; }
+            set { _selectedConstructType = value; RaisePropertyChanged("SelectedConstructTypes"); }
+        }
+       
+        private string _selectedConstructTypeNames;
         public string SelectedConstructTypeNames
         {
             get { return _selectedConstructTypeNames; }
             set { _selectedConstructTypeNames = value; RaisePropertyChanged("SelectedConstructTypeNames"); }
         }
 
-        public DelegateCommand<Window> ConfirmCommand { get; private set; }
-
-        public ICommand ShowConstructTypeCommand { get; private set; }
-
-        /// <summary>The bedding components made by the last OK.</summary>
-        public IList<ModelInstance> Created { get; private set; } = new List<ModelInstance>();
-
-        private void ShowConstructTypeCommandExec()
+        /// <summary>
+        /// 确认命令（绑定执行，Window）
+        /// </summary>
+        public DelegateCommand<Window> ConfirmCommand
         {
-            var names = new List<string>();
-            if (DuJiIsSelected) names.Add("独基");
-            if (FaBanIsSelected) names.Add("筏板");
-            if (KengJiIsSelected) names.Add("坑基");
-            if (TiaoJiIsSelected) names.Add("条基");
-            SelectedConstructTypeNames = string.Join(" ", names);
-            MessageBox.Show(SelectedConstructTypeNames, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
+            get { return _confirmCommand; }
+            private set { _confirmCommand = value; }
+        }
+
+        public ICommand ShowConstructTypeCommand
+        {
+            get { return _showConstructTypeCommand; }
+            private set { _showConstructTypeCommand = value; }
         }
 
         private void ConfirmCommandExec(Window thisWindow)
         {
-            if (!DianCengSettingsViewModel.CheckDianCengLevel())
+            var checkedConstructTypeList = new List<string>();
+            // A foundation kind counts as changed when any of its levels has a name not found
+            // among ViewSetDictionary names; the name list is rebuilt for every level checked.
+            if (_dianCengSettingsViewModel.AoDuJiLevels.Any(x => UserComponentViewModel.ViewSetDictionary.Select(c => c.Name).ToList().Contains(x.Name) == false))
             {
-                MessageBox.Show("请检查垫层的材质和厚度", "垫层");
-                return;
+                checkedConstructTypeList.Add("独基");
             }
-            IRevitModel model = RevitModelManager == null ? null : RevitModelManager.ActiveRevitModel;
-            var wrapper = model == null ? null : model.ModelDoc as BriraLin.RvtWrapper.DB.Document;
-            Document document = wrapper == null ? null : wrapper.RvtDocument;
-            if (document == null)
+            if (_dianCengSettingsViewModel.AoFaBanLevels.Any(x => UserComponentViewModel.ViewSetDictionary.Select(c => c.Name).ToList().Contains(x.Name) == false))
             {
-                MessageBox.Show("请先打开工程项目", "垫层");
-                return;
+                checkedConstructTypeList.Add("筏板");
             }
-            FilteredElementCollector collector = AutoLayout ? new FilteredElementCollector(document) : new FilteredElementCollector(document, document.ActiveView.Id);
-            IList<Element> foundations = collector.WhereElementIsNotElementType().Where(IsChosenFoundation).ToList();
-            Created = Create(document, model, foundations);
-            IsConfirmed = true;
-            MessageBox.Show("已创建垫层" + Created.Count + "块", "垫层");
-            if (thisWindow != null) thisWindow.DialogResult = true;
-        }
-
-        /// <summary>The element is a foundation of a chosen kind (坑基: foundations in a pit, below the lowest level).</summary>
-        public bool IsChosenFoundation(Element element)
-        {
-            if (element == null || element.Category == null || element.Category.Id.IntegerValue != (int)BuiltInCategory.OST_StructuralFoundation) return false;
-            if (element is Floor) return FaBanIsSelected;
-            if (element is FamilyInstance) return DuJiIsSelected || KengJiIsSelected;
-            return TiaoJiIsSelected;
-        }
-
-        /// <summary>Beds the foundations with the settings' layers; inside a transaction of its own.</summary>
-        public IList<ModelInstance> Create(Document document, IRevitModel model, IEnumerable<Element> foundations)
-        {
-            var made = new List<ModelInstance>();
-            var layers = DianCengSettingsViewModel.DianCengLevels.Where(l => l.IsLayout).OrderBy(l => l.DianCengOrder).ToList();
-            var levels = new FilteredElementCollector(document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
-            using (var transaction = new Transaction(document, "创建垫层"))
+            if (_dianCengSettingsViewModel.AoKengJiLevels.Any(x => UserComponentViewModel.ViewSetDictionary.Select(c => c.Name).ToList().Contains(x.Name) == false))
             {
-                transaction.Start();
-                foreach (Element foundation in foundations)
+                checkedConstructTypeList.Add("坑基");
+            }
+            if (_dianCengSettingsViewModel.AoTiaoJiLevels.Any(x => UserComponentViewModel.ViewSetDictionary.Select(c => c.Name).ToList().Contains(x.Name) == false))
+            {
+                checkedConstructTypeList.Add("条基");
+            }
+            // Any changed kind asks the user first; with none changed, the dictionary is refreshed
+            // and the parts are created straight away.
+            if (checkedConstructTypeList.Count > 0)
+            {
+                StringBuilder sb = new StringBuilder();
+                sb.Append("(");
+                foreach (var constructTypeName in checkedConstructTypeList)
                 {
-                    BoundingBoxXYZ box = foundation.get_BoundingBox(null);
-                    if (box == null) continue;
-                    ModelInstance host = model.ModelComponentManager.GetModelInstances(foundation.UniqueId).FirstOrDefault();
-                    double top = box.Min.Z;
-                    foreach (DianCengLevelViewModel layer in layers)
-                    {
-                        double thickness = layer.Thickness / MmPerFoot;
-                        double edge = layer.EdgeDistanceMm / MmPerFoot;
-                        Level level = levels.LastOrDefault(l => l.Elevation <= top - thickness + 1e-6) ?? levels.FirstOrDefault();
-                        FloorType type = BeddingType(document, layer);
-                        if (level == null || type == null) break;
-                        var outline = new CurveArray();
-                        var p = new[]
-                        {
-                            new XYZ(box.Min.X - edge, box.Min.Y - edge, level.Elevation), new XYZ(box.Max.X + edge, box.Min.Y - edge, level.Elevation),
-                            new XYZ(box.Max.X + edge, box.Max.Y + edge, level.Elevation), new XYZ(box.Min.X - edge, box.Max.Y + edge, level.Elevation)
-                        };
-                        for (int i = 0; i < 4; i++) outline.Append(Line.CreateBound(p[i], p[(i + 1) % 4]));
-                        Floor floor = document.Create.NewFloor(outline, type, level, false);
-                        Parameter offset = floor.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM);
-                        if (offset != null && !offset.IsReadOnly) offset.Set(top - level.Elevation);
-                        made.Add(Register(model, floor, level, layer, host));
-                        top -= thickness;
-                    }
+                    // The builder holds only "(" before the first name, so the separator goes
+                    // between names only, giving e.g. "(独基、条基)".
+                    if (sb.Length != 1)
+                        sb.Append("、");
+                    sb.Append(constructTypeName);
                 }
-                transaction.Commit();
+                sb.Append(")");
+                sb.Append("的层数变更，删除构件还是新建构件？是删除");
+                var mResult = System.Windows.MessageBox.Show(sb.ToString(), "提示", MessageBoxButton.YesNo, MessageBoxImage.Question);
+                // Yes clears and reloads ViewSetDictionary before creating parts, so the next
+                // confirm compares against the new levels.
+                if (mResult == MessageBoxResult.Yes)
+                {
+                    UserComponentViewModel.ViewSetDictionary = null;
+                    UserComponentViewModel.GetViewSetDictionary();
+                    // One entry per checked kind in fixed order; if nothing is checked the list is
+                    // empty and is still passed to ConfirmCommand.
+                    var selectedConstruct_temp = new ObservableCollection<ConstructType>();
+                    //选中几项则就要新建几项
+                    if (DuJiIsSelected)
+                    {
+                        selectedConstruct_temp.Add(ConstructType.IsIndependentFoundation);
+                    }
+                    if (FaBanIsSelected)
+                    {
+                        selectedConstruct_temp.Add(ConstructType.IsSlab);
+                    }
+                    if (KengJiIsSelected)
+                    {
+                        selectedConstruct_temp.Add(ConstructType.IsPitFoundation);
+                    }
+                    if (TiaoJiIsSelected)
+                    {
+                        selectedConstruct_temp.Add(ConstructType.IsStripFooting);
+                    }
+
+                    // DialogResult is set before Execute runs, so the caller sees true even when
+                    // CanExecute refuses the list.
+                    thisWindow.DialogResult = true;
+                    if (UserComponentViewModel.ConfirmCommand.CanExecute(selectedConstruct_temp))
+                    {
+                        UserComponentViewModel.ConfirmCommand.Execute(selectedConstruct_temp);
+                    }
+                    thisWindow.Close();
+                }
+                else
+                {
+                    // No keeps the existing parts: only IsConfirmed is set, and ViewSetDictionary
+                    // and ConfirmCommand are left untouched.
+                    IsConfirmed = true;
+                    thisWindow.DialogResult = true;
+                    thisWindow.Close();
+                }
             }
-            return made;
+            else
+            {
+                // Same steps as the Yes path above; changes to one must be made to both.
+                UserComponentViewModel.ViewSetDictionary = null;
+                UserComponentViewModel.GetViewSetDictionary();
+                var selectedConstruct_temp = new ObservableCollection<ConstructType>();
+                //选中几项则就要新建几项
+                if (DuJiIsSelected)
+                {
+                    selectedConstruct_temp.Add(ConstructType.IsIndependentFoundation);
+                }
+                if (FaBanIsSelected)
+                {
+                    selectedConstruct_temp.Add(ConstructType.IsSlab);
+                }
+                if (KengJiIsSelected)
+                {
+                    selectedConstruct_temp.Add(ConstructType.IsPitFoundation);
+                }
+                if (TiaoJiIsSelected)
+                {
+                    selectedConstruct_temp.Add(ConstructType.IsStripFooting);
+                }
+
+                thisWindow.DialogResult = true;
+                if (UserComponentViewModel.ConfirmCommand.CanExecute(selectedConstruct_temp))
+                {
+                    UserComponentViewModel.ConfirmCommand.Execute(selectedConstruct_temp);
+                }
+                thisWindow.Close();
+            }
         }
 
-        private static ModelInstance Register(IRevitModel model, Floor floor, Level level, DianCengLevelViewModel layer, ModelInstance host)
+        private void ShowConstructTypeCommandExec()
         {
-            IModelComponentManager components = model.ModelComponentManager;
-            var projectLayer = model.ProjLayerMgr.Layers.FirstOrDefault(l => l.RvtId == level.Id.IntegerValue.ToString());
-            Guid layerId = projectLayer == null ? Guid.Empty : projectLayer.Id;
-            string name = "垫层" + layer.DianCengOrder + " " + layer.Material;
-            ModelDefine define = components.GetComponentDefine(layerId, name);
-            if (define == null || define.TypeId != ComponentType.DianCeng)
-            {
-                define = components.CreateComponentDefine(name, layerId, ComponentType.DianCeng, layer.Material);
-                components.AddComponentDefine(define);
-            }
-            ModelInstance bedding = components.CreateComponentInstance(floor.UniqueId, define);
-            if (host != null)
-            {
-                bedding.SetParent(host);
-                if (host.ChildrenIds == null) host.ChildrenIds = new List<Guid>();
-                host.AddChild(bedding);
-            }
-            components.AddComponentInstance(bedding);
-            return bedding;
+            // Each type is followed by a space, so two types give "A B " with a trailing space; a
+            // null list shows an empty message.
+            SelectedConstructTypeNames = SelectedConstructTypes == null
+                ? string.Empty
+                : SelectedConstructTypes.Aggregate(string.Empty, (current, selectedConstructType) => current + selectedConstructType + " ");
+            System.Windows.MessageBox.Show(SelectedConstructTypeNames, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
         }
 
-        /// <summary>The floor type of the layer's thickness (made from the first floor type once).</summary>
-        private static FloorType BeddingType(Document document, DianCengLevelViewModel layer)
+        /// <summary>
+        /// The settings view model arrives by property import after this constructor, so it must
+        /// not be used here.
+        /// </summary>
+        [ImportingConstructor]
+        public DianCengCreationViewModel(IComponentGroupManager componentGroupManager)
         {
-            string name = "垫层 " + layer.Material + " " + layer.Thickness + "mm";
-            var types = new FilteredElementCollector(document).OfClass(typeof(FloorType)).Cast<FloorType>().ToList();
-            FloorType existing = types.FirstOrDefault(t => t.Name == name);
-            if (existing != null || types.Count == 0) return existing;
-            var made = types[0].Duplicate(name) as FloorType;
-            CompoundStructure structure = made == null ? null : made.GetCompoundStructure();
-            if (structure != null)
-            {
-                structure.SetLayerWidth(structure.GetFirstCoreLayerIndex(), layer.Thickness / MmPerFoot);
-                made.SetCompoundStructure(structure);
-            }
-            return made;
+            _componentGroupManager = componentGroupManager;
+
+            ConfirmCommand = new DelegateCommand<Window>(ConfirmCommandExec);
+            ShowConstructTypeCommand = new DelegateCommand(ShowConstructTypeCommandExec);
         }
     }
 }

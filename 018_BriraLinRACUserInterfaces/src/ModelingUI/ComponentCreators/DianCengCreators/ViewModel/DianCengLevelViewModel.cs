@@ -97,6 +97,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
         /// A bedding layer of the given order, laid out, of the defaults (material 100G03, 100 mm
         /// thick, 100 mm beyond the foundation).
         /// </summary>
+        /// <summary>The layer as its bedding component is named: order, material and thickness.</summary>
+        public string Name
+        {
+            get { return "垫层" + DianCengOrder + " " + Material + " " + Thickness + "mm"; }
+        }
+
         public DianCengLevelViewModel(int levelNumber)
         {
             _levelNumber = levelNumber;

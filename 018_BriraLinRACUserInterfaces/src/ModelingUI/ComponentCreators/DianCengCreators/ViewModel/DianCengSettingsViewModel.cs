@@ -174,6 +174,30 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
         /// 检查用户输入错误
         /// </summary>
         /// <returns></returns>
+        /// <summary>The layers under independent foundations (独基): the bedding's layers.</summary>
+        public System.Collections.Generic.IList<DianCengLevelViewModel> AoDuJiLevels
+        {
+            get { return DianCengLevels; }
+        }
+
+        /// <summary>The layers under raft slabs (筏板).</summary>
+        public System.Collections.Generic.IList<DianCengLevelViewModel> AoFaBanLevels
+        {
+            get { return DianCengLevels; }
+        }
+
+        /// <summary>The layers under pit foundations (坑基).</summary>
+        public System.Collections.Generic.IList<DianCengLevelViewModel> AoKengJiLevels
+        {
+            get { return DianCengLevels; }
+        }
+
+        /// <summary>The layers under strip footings (条基).</summary>
+        public System.Collections.Generic.IList<DianCengLevelViewModel> AoTiaoJiLevels
+        {
+            get { return DianCengLevels; }
+        }
+
         public bool CheckDianCengLevel()
         {
             // This is true only if no layer reports CanAdd as false, and an empty list also

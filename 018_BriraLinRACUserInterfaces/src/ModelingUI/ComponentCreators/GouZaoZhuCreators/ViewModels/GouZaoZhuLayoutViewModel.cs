@@ -72,29 +72,42 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
 
         private void Init()
         {
-            this.LayoutRule.Initilize();
+            this.LayoutRule.SizeDatas = this.GetSizeData(this._Doc);
+            this.LayoutRule.InitData(this._Doc);
         }
 
-        /// <summary>
-        /// The window's storeys are the project's layers; the active view's storey is chosen first.
-        /// </summary>
         public void InitData(Document doc, bool isSpecialFamily = false)
         {
             this._Doc = doc;
-            IList<Layer> layers = this.CommonProvider.GetAllLayers();
-            this.LayerNameList = layers.Select(l => l.LayerName).ToList();
+
+            //更新层高
+            this.CommonProvider.LayerData.RefreshLayerHeight();
+
+            if (Global.LayerDataChanged)
+            {
+                Global.WorkSpaceLastProjectID = Global.LastProjectID;
+                Global.LayerDataChanged = false;
+
+                Global.UpdateLayerData(doc);
+            }
+
+            this.LayerNameList = this.CommonProvider.LayerData.Layers.Select(l => l.LayerName).ToList();
 
             if (this.LayerNameList.Count < 1)
             {
-                throw new InvalidOperationException("楼层信息为空.");
+                throw new MessageBoxException("楼层信息为空."); 
             }
             this.IsLayout = false;
             this._IsFirst = true;
-            string levelId = doc.ActiveView == null || doc.ActiveView.GenLevel == null ? null : doc.ActiveView.GenLevel.Id.IntegerValue.ToString();
-            Layer current = layers.FirstOrDefault(l => l.RvtId == levelId);
-            this.SelectedLevel = current == null ? this.LayerNameList[0] : current.LayerName;
+            this.SelectedLevel = this.CommonProvider.GetCurrentLayer();
+            this.LayoutCondition.BeamLayer = this.LayoutCondition.PlankLayer = this.SelectedLevel;
             this.Init();
-            this._WallSide = new WallSide();
+            WallSide wallSide = new WallSide();
+            this.LayoutCondition.InitData(doc);
+            doc.ActiveView.SetOperationGlobalWallSide(wallSide);
+            this._WallSide = wallSide;
+            GC.Collect();
+            MemoryManager.MiniMemory();
         }
 
         public bool IsCancelled { get; set; }
@@ -177,7 +190,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
 
         private void RuleExplainCmdHandler()
         {
-            MessageBox.Show("每面墙按其厚度落入的第一条布置规则(墙厚范围, mm)布置构造柱: 墙的两端、与其他墙相交或相接处各一根, 门窗洞口范围内不布置; 柱的尺寸、编号、材质、马牙槎长度取自该规则。", "构造柱布置规则");
+            RuleExplain window = new RuleExplain();
+            window.ShowInTaskbar = false;
+            new WindowInteropHelper(window).Owner = UiDocServices.GetIntPtr();
+            window.ShowDialog();
         }
 
         private void AutoLayoutCmdHandler(Window w)
@@ -205,42 +221,120 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             }
         }
 
-        /// <summary>
-        /// Lays the columns out by the rules on the walls of the chosen storey (the layout
-        /// arithmetic of GouZaoZhuLayoutDialog).
-        /// </summary>
         public void GetAutoLayoutInfos(Document doc, Action<int, int, string> action)
         {
-            if (action != null)
+            this.GouZaoZhuLayoutInfos = this.GetWallLayoutInfos();
+            foreach (GouZaoZhuLayoutInfo layoutInfo in GouZaoZhuLayoutInfos)
             {
-                action(0, 1, "布置构造柱");
+                if (action != null)
+                {
+                    action((int)CurrentStep.QrgzzLayouting, int.MaxValue, "布置构造柱");
+                }
+
+                RuleGouZaoZhuGetStandardData standardData = new RuleGouZaoZhuGetStandardData(CommonProvider, doc, layoutInfo);
+                RuleGouZaoZhuParameterMatch parameterMatch = new RuleGouZaoZhuParameterMatch(this.CommonProvider, doc);
+                RuleGouZaoZhuCount count = new RuleGouZaoZhuCount(this.CommonProvider, doc, layoutInfo);
+                RuleGouZaoZhuLayout layout = new RuleGouZaoZhuLayout(this.CommonProvider, doc, layoutInfo);
+                RuleGouZaoZhuUpdateValue updateValue = new RuleGouZaoZhuUpdateValue(this.CommonProvider, doc, layoutInfo);
+                double layerHeight = doc.GetElement(layoutInfo.ModelInstance.ExtraData.LayerID).GetLayerHeight() ?? 0;
+                standardData.LayerHeight = layerHeight;
+                parameterMatch.LayerHeight = layerHeight;
+                count.LayerHeight = layerHeight;
+                layout.LayerHeight = layerHeight;
+                updateValue.LayerHeight = layerHeight;
+
+                //获取相交一种参照墙
+                bool hasIntersect = this.GetIntersectWallResult(doc, layoutInfo);
+
+                //查找相交的标记，做个记录
+                this.FindIntersectFlag(layoutInfo, doc.GetElementById<Wall>(layoutInfo.ModelInstance.HostElementId));
+
+                if ((layoutInfo.Wall == null && !layoutInfo.IsAllFloorWall) || !this.CheckTargetModelIsValid(doc, layoutInfo))
+                {
+                    continue;
+                }
+
+                if (!hasIntersect)
+                {
+                    standardData.WallEnd = GouZaoZhuConst.WALL_PROPERTY_BASE;
+                }
+               
+                standardData.DoExcute();
+                if (!standardData.Result)
+                {
+                    continue;
+                }
+                if (!hasIntersect)
+                {
+                    standardData.WallEnd = GouZaoZhuConst.WALL_PROPERTY_TOP;
+                    standardData.DoExcute();
+                    if (!standardData.Result)
+                    {
+                        continue;
+                    }
+                }
+                parameterMatch.LayoutRuleData = standardData.LayoutRuleData;
+                parameterMatch.DoExcute();
+                if (!parameterMatch.Result)
+                {
+                    continue;
+                }
+
+
+                count.LayoutRuleData = parameterMatch.LayoutRuleData;
+                count.DoExcute();
+                if (!count.Result)
+                {
+                    continue;
+                }
+
+                layout.LayoutInfos = count.LayoutInfos;
+                layout.LayoutRuleData = count.LayoutRuleData;
+                layout.WallSide = this._WallSide;
+                layout.DoExcute();
+
+                if (hasIntersect && layoutInfo.InterSectLength.HasValue)
+                {
+                    updateValue.AddHeight = true;
+                }
+                updateValue.DoExcute();
             }
-            var dialog = new GouZaoZhuLayoutDialog(this.RevitModelManager, this.RevitModelManager.ActiveRevitModel.ModelComponentManager);
-            Layer layer = this.CommonProvider.GetAllLayers().FirstOrDefault(l => l.LayerName == this.SelectedLevel);
-            this.GouZaoZhuLayoutInfos = dialog.Layout(this.LayoutRule.RuleDatas)
-                .Where(i => layer == null || (i.ParentWall != null && i.ParentWall.ComponentDef != null && i.ParentWall.ComponentDef.LayerId == layer.Id))
-                .ToList();
+            this.GouZaoZhuLayoutInfos = this.GouZaoZhuLayoutInfos.Where(i => i.Columns != null).SelectMany(i => i.Columns).ToList();
+        }
+
+        public void GetDynamicUpdateInfos(Document doc, IList<ModelInstance> models)
+        {
+            FamilySymbol symbol;
+            foreach (ModelInstance item in models)
+            {
+                symbol = doc.GetElementById<FamilySymbol>(item.ModelElementId);
+                this.UpdateGouZaoZhuLayoutInfo(item, new List<FamilySymbol>() { symbol });
+            }
+        }
+
+        private void UpdateGouZaoZhuLayoutInfo(ModelInstance instance, IList<FamilySymbol> symbols)
+        {
+            FamilySymbol symbol;
+            symbol = symbols.FirstOrDefault(s => s.Id == instance.ModelElementId);
+            this.GouZaoZhuLayoutInfos.First(i => i.ModelInstance.Id == instance.Id).SizeData =
+                symbol == null ? string.Empty : string.Format("{0}B", symbol.GetWidth().FeetToMillimeter());
         }
 
         private void AddRuleCmdHandler()
         {
-            this.LayoutRule.RuleDatas.Add(new GouZaoZhuSizeData());
+            this.LayoutRule.SizeDatas.Add(new GouZaoZhuSizeData());
         }
 
         private void DeleteRuleCmdHandler()
         {
-            if (this.LayoutRule.SelectedItem != null)
-            {
-                this.LayoutRule.RuleDatas.Remove(this.LayoutRule.SelectedItem);
-            }
+            this.LayoutRule.DeleteLayoutRule();
         }
 
         private void LevelSelectCmdHandler(Window w)
         {
             if (this.IsLayout)
             {
-                // The storey changed after a layout: it is laid out again on that storey.
-                this.GetAutoLayoutInfos(this._Doc, null);
+                this.DoDynamicUpdate();
             }
             else
             {

@@ -106,6 +106,21 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             
         }
 
+        /// <summary>The storey whose beams the conditions are measured against.</summary>
+        public string BeamLayer { get; set; }
+
+        /// <summary>The storey whose slabs the conditions are measured against.</summary>
+        public string PlankLayer { get; set; }
+
+        /// <summary>The conditions' comparators, set once for the document.</summary>
+        public void InitData(Autodesk.Revit.DB.Document doc)
+        {
+            if (SecondRuleComparator == null)
+            {
+                InitializeComparators();
+            }
+        }
+
         #endregion
 
         #region 公共属性

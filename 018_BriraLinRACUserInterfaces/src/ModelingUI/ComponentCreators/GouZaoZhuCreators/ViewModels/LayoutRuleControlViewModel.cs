@@ -138,6 +138,28 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             // Reference comparison: choosing the same row again raises nothing.
             set { if (value != selectedItem) RaisePropertyChanged(() => SelectedItem, () => selectedItem = value); }
         }
+        /// <summary>The size rules the grid shows (its rows).</summary>
+        public ObservableCollection<GouZaoZhuSizeData> SizeDatas
+        {
+            get { return RuleDatas; }
+            set { RuleDatas = value; }
+        }
+
+        /// <summary>The column lists of the grid; the rows are those set in SizeDatas.</summary>
+        public void InitData(Autodesk.Revit.DB.Document doc)
+        {
+            InitializeColumnData();
+        }
+
+        /// <summary>Removes the selected rule.</summary>
+        public void DeleteLayoutRule()
+        {
+            if (SelectedItem != null)
+            {
+                RuleDatas.Remove(SelectedItem);
+            }
+        }
+
         #region private methods
 
         private void InitializeColumnData()

@@ -19,6 +19,7 @@ using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.RevitModel; 
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.Utils.TreeOperation;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.BaseCreators.Data;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Models;
 using Rectangle = System.Windows.Shapes.Rectangle;
@@ -81,8 +82,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
                 new ItemsControlItem() {ButtonForeground = Brushes.White, Text = "分割线", Logo = "/BriraLin.RAC.Resources;component/Images/FenGeXian.png" },
             };
 
-            // The host window: the process whose main window this is.
-            _revitHandle = System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle;
+            // The host window handle and active document are pushed into a static service so the
+            // modelling engine can reach them. Every instance overwrites these shared values.
+            _revitHandle = _revitModelManager.Contextor.RevitAppHandle;
+            BriraLin.RAC.Modeling.ModelEngine.Base.Data.Service.RevitHandle = _revitHandle;
+            BriraLin.RAC.Modeling.ModelEngine.Base.Data.Service.Doc =
+                _revitModelManager.Contextor.Document;
 
 
         }
@@ -99,7 +104,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
 
         private void OnClosing(Window obj)
         {
-            // The window keeps nothing beyond its own lists, so closing has nothing to discard.
+            // Closing replaces the manager's ModuleManager with a fresh one, discarding the
+            // definition controller this window filled.
+            _revitModelManager.ModuleManager = new ModuleManager();
         }
 
         private void OnMouseEnter(Window obj)
@@ -126,18 +133,61 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
 
         private void AddFangJianDefine()
         {
-            // A new room definition is offered in the window's list and selected.
-            RegisterNewComponentCommand(type => { });
+            // The window is built with RegisterNewComponentCommand as its callback; if the manager
+            // returns null, nothing is shown and no definition can be added.
+            var defineCreationWindow = _revitModelManager.GetModelSingleDefineCreation(RegisterNewComponentCommand);
+            if (defineCreationWindow != null)
+                defineCreationWindow.Show();
         }
 
         public void RegisterNewComponentCommand(Action<ComponentType> action)
         {
-            // The new definition is the project's room (房间) definition of the next name; it
-            // comes into the model with the first room created under it.
-            string name = "房间" + (FangJianDefines.Count == 0 ? "" : FangJianDefines.Count.ToString());
-            this.SelectedFangJianDefine = new ModelDefineDisplay(ComponentType.FangJian, name, "房间");
-            this.FangJianDefines.Add(SelectedFangJianDefine);
-            action(ComponentType.FangJian);
+            // Registered with the model manager rather than run here; it fires once a new model
+            // definition has been created and maps it to a component definition.
+            var onNewDefineCreated = new Action<ModelDefine>(model =>
+            {
+                // The category is borrowed from the existing component definition with this name.
+                // If no such definition exists, FirstOrDefault returns null and reading Category
+                // throws.
+                string modelDefName = "窗";
+                //进行模型定义对象 映射到构件定义对象
+                var componentDef = new ComponentDefine()
+                {
+                    Id = System.Guid.NewGuid(), 
+                    Name = model.Name,
+                    Category = _revitModelManager.ComponentDefines.FirstOrDefault(d => d.Name.Equals(modelDefName)).Category
+                };
+                // The definition tree is initialised with the first definition only while the
+                // controller's data source is still empty; later definitions are just appended.
+                if (_revitModelManager.ModuleManager.DefineController.DataSource.Count == 0)
+                {
+                    var tree = new TreeBuilder<ComponentDefine>();
+                    _revitModelManager.InitComponentDefineTreeBuilder(componentDef, tree);
+                }
+                // The same component definition instance goes into every one of these data
+                // sources, so a change made through one is seen by all.
+                _revitModelManager.ModuleManager.DefineController.DataSource.Add(componentDef);
+                _revitModelManager.CommonManager.parkingDefine.DataSource.Add(componentDef);
+                //装饰中的房间构件
+                _revitModelManager.CommonManager.ZhuangShiFangJianDefine.DataSource.Add(componentDef);
+                _revitModelManager.CommonManager.MachineDefine.DataSource.Add(componentDef);
+                // Connector categories get a fixed family name. This is set after the definition
+                // was added to the lists, so it relies on them holding the same instance.
+                if (componentDef.Category.IsSysFixedConnector) componentDef.FamilyName = "OM_连接件";
+                // The type-creation callback is left empty, so nothing in this view model reacts
+                // when the component type is created.
+                _revitModelManager.CreateComponentTypeCommand(componentDef, obj => _revitModelManager.GetComponentTypeCreation(obj, true, action: ct =>
+                {
+                }));
+                // The new definition becomes the selection before it is appended, so the bound
+                // list and selection both show it after the callback.
+                this.SelectedFangJianDefine = new ModelDefineDisplay(componentDef);
+                this.FangJianDefines.Add(SelectedFangJianDefine);
+            });
+            if (_revitModelManager != null)
+            {
+                _revitModelManager.RegisterNewDefineCreatedCommand(onNewDefineCreated);
+            }
         } 
         #endregion
         #region  公用 属性 

@@ -1,10 +1,10 @@
 using Autodesk.Revit.DB;
+using BriraLin.RAC.UserInterfaces.Addins.RevitCommandListCommands;
 using System.Collections.Generic;
 using System.Windows;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using System;
 using System.Linq;
-using BriraLin.Framework;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.Core.ExternalWallManager;
 
@@ -98,8 +98,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             this.uiapp = commandData.Application;          
             // The window is resolved from the container and owned by the add-in main window, so
             // the storey dialog and the progress title written in CreateLines both appear on it.
-            wind = new Window();
-            this.RevitModelManager = MefContainer.Container.GetExportedValue<IRevitModelManager>();
+            wind = App.Instance.Container.Resolve<Window>();
+            this.RevitModelManager = App.Instance.Container.Resolve<IRevitModelManager>();
+            wind.Owner = App.Instance.UIManager.Win;
             ThisApplication thisAppManager = new ThisApplication(commandData);
             Document doc = thisAppManager.ActiveUIDocument.Document;
             //该面积边界线坐标需要是屏显坐标      
@@ -119,7 +120,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             try
             {
                 wind.Title = AreaPlanName;
-                externalWallsWithLayersManager = RevitModelManager.ActiveRevitModel.ExternalWallsWithLayersManager;
+                externalWallsWithLayersManager = App.Instance.Container.Resolve<IExternalWallsWithLayersManager>();
                 var window = CreateWindow(projectData, doc);
                 if (window.ShowDialog() == true)
                 {
@@ -134,12 +135,12 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     // This is taken before any line is created, so it reflects only the lines
                     // already stored for this storey.
                     var index = GetAreaBoundaryId();           
+                    // Loads the storey component data (its exterior walls drawn in the plan) before
+                    // the plan's lines are read, the wall data is built and the lines are created
+                    // from it.
+                    GetLayerSetting();
                     //排序函数：先对Y排序，选取最下面一条线，再这个基础上对x排序选取最左边的线条，再这条线条的左边线条
                     var modelCurves = BubbleSorting(doc);
-
-                    // Loads the storey component data before the wall data is built and the lines
-                    // are created from it.
-                    GetLayerSetting();
                     var exteriorWallDatas = GetWallExtraDataList(modelCurves);
                     CreateLines(exteriorWallDatas, index);
                     // Assimilate merges the many small transactions from CreateLines into one undo
@@ -340,8 +341,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 var twalllayerId = twallStructure.GetFirstCoreLayerIndex();
                 twallStructure.SetLayerWidth(twalllayerId, 0);
                 twalltype.SetCompoundStructure(twallStructure);
-                // A project's wall types carry no storey parameters (常量名称, 参照名称, 关联参数1/2):
-                // the helper walls set them only where a type has them.
+                // These shared names are later looked up as parameters on each helper wall (a
+                // family document adds them; a project's wall types may lack them, and the values
+                // below are then not set).
+                doc.FamilyManager?.NewParameter("常量名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
+                doc.FamilyManager?.NewParameter("参照名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
+                doc.FamilyManager?.NewParameter("关联参数1", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
+                doc.FamilyManager?.NewParameter("关联参数2", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
                 wallTypes.Add(twalltype);
             }
             // Holds the single helper type that is deleted at the end, whether it was created here
@@ -712,14 +718,68 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         #region 设置内外墙边界线
         private bool JudgeAreaAllow()
         {
-            // The lines are drawn in the active view, which must be a plan of the storey's level.
-            var plan = uiapp.ActiveUIDocument.Document.ActiveView as ViewPlan;
-            if (plan == null || plan.GenLevel == null || plan.GenLevel.Id.IntegerValue.ToString() != CurrentLayer.RvtId)
+            // A storey without a plan can be generated here by exporting a DXF. The export result
+            // decides whether the command continues.
+            if (CurrentLayer.LayerIsCreated == false)
             {
-                MessageService.Instance.ShowMessage("请在" + CurrentLayer.LayerName + "的平面视图中执行该操作", "提示");
-                return false;
+                var returnValue = MessageService.Instance.ShowMessage("该层平面图未创建，是否需要加载当前层平面图", "示例开发团队", MessageBoxButton.YesNo);
+                if (returnValue == MessageBoxResult.Yes)
+                {
+                    var layerExportCom = App.Instance.Container.Resolve<BriraLin.RvtWrapper.RevitModel.ExportPlan.IDXFExportService>();
+                    var dxfRelativePath = "/ExportDXFTempPath/";
+                    var dxfRelativeName = "ExportDXFTemp.dxf";
+                    var returnFlag = layerExportCom.ExportDxfAndFilter(uiapp.ActiveUIDocument.Document, dxfRelativePath, dxfRelativeName, CurrentLayer);
+                    if (!returnFlag)
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+
+            }
+            else if (!System.IO.File.Exists(CurrentLayer.LayerCommonModelsPath) || CurrentLayer.LayerIsRevised)
+            {
+                var returnFlag = MessageService.Instance.ShowMessage(
+                "当前层文件在本地不存在或配置已更新，需要重新加载楼层设置，是否继续？",
+                "提示",
+                MessageBoxButton.YesNo);
+
+                if (returnFlag == MessageBoxResult.Yes)
+                {
+                    var tg1 = new TransactionGroup(uiapp.ActiveUIDocument.Document, "更新楼层设置数据");
+                    tg1.Start();
+                    // The update runs in its own group, which is assimilated before the result is
+                    // checked, so a failed update still leaves its committed changes.
+                    var state = externalWallsWithLayersManager.UpdateBaseComponent(uiapp.ActiveUIDocument.Document, CurrentLayer);
+                    tg1.Assimilate();
+                    bool bResult = state.IsSuccess;
+                    // A failed update shows its message and falls through to the final return,
+                    // which still returns true.
+                    if (!bResult)
+                    {
+                        MessageService.Instance.ShowMessage(
+                        state.MessageResult,
+                        "提示",
+                        MessageBoxButton.OK);
+                    }
+                    else
+                    {
+                        var regenerateCommand = App.Instance.Container.Resolve<RegenerateCommand>();
+                        regenerateCommand.ExecuteCommand();
+                        MessageService.Instance.ShowMessage("已将当前层设置文件更新到最新配置", "提示");                        
+                        return true;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
             }
             return true;
+
         }
 
         #endregion
@@ -739,7 +799,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 modelCurveList.Add((CurveElement)item);
             }
-            var excLibrary = RevitModelManager.GetCurrentLegendComponents(uiapp.ActiveUIDocument.Document);
+            var excLibrary = App.Instance.Container.Resolve<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>().GetCurrentLegendComponents(uiapp.ActiveUIDocument.Document);
             // Legend components with an empty UniqueId are skipped, because they cannot be looked
             // up by id.
             var legendComponentIds = excLibrary.Where(u => u.UniqueId != Guid.Empty).Select(u => doc.GetElement(u.UniqueId.ToString()).Id).ToList();
@@ -757,8 +817,25 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         /// </summary>
         private void GetLayerSetting()
         {
-            // The storey's lines are the model lines of its plan (GetModelCurves); there is no
-            // further storey setting to load.
+            //找到之前创建房间提交的外墙面积边界线
+            var layerSettingJsonFileName = CurrentLayer.LayerCommonModelsFileName;
+            var layerSettingJsonFilePath = CurrentLayer.LayerCommonModelsPath;
+            var supplement = "未生成当前层面积边界线，请先生成平面图或当前平面图文件已被删除，无法继续操作";
+            // An empty file name only shows a message. The command still goes on to build the wall
+            // data and create the lines.
+            if (string.IsNullOrEmpty(layerSettingJsonFileName))
+            {
+                MessageService.Instance.ShowMessage(supplement, "提示");
+                return;
+            }
+            var view = this.uiapp.ActiveUIDocument.Document.ActiveView;
+            externalWallsWithLayersManager.InitializeLayerComponents(
+                layerSettingJsonFilePath,
+                CurrentLayer.AreaBoundaryLineCollections,
+                CurrentLayer.LegendComponentCollections,
+                uiapp.ActiveUIDocument.Document,
+                view
+                );
         }
         #endregion
     }
