@@ -168,6 +168,8 @@ namespace Autodesk.Revit.DB
         {
             familyName = "基本墙";
             P(BuiltInParameter.WALL_ATTR_WIDTH_PARAM, StorageType.Double, ParameterType.Length, () => Width);
+            // The type's height kind, as the structural model names it (text; none set).
+            Named("高度类型", StorageType.String, ParameterType.Text, "");
             structure = CompoundStructure.CreateSingleLayerCompoundStructure(MaterialFunctionAssignment.Structure, width, ElementId.InvalidElementId);
         }
         internal override ElementType Blank() => new WallType(Document, Width) { structure = structure?.Copy(), Kind = Kind };

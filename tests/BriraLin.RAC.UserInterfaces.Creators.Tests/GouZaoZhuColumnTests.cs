@@ -1,15 +1,13 @@
 using System;
-using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Impl.DataManager.ComponentManager;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
-using Moq;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Creators.Tests
@@ -30,32 +28,28 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
   <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
 </model>";
 
-        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        private readonly StandInProject project = new StandInProject(Model);
         private readonly Document document;
-        private readonly ModelComponentManager components = new ModelComponentManager(null);
+        private readonly IModelComponentManager components;
         private readonly ModelInstance wall;
-        private readonly Guid layerId = Guid.NewGuid();
+        private readonly Guid layerId;
 
         public GouZaoZhuColumnTests()
         {
-            File.WriteAllText(path, Model);
-            document = new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(path);
-            Wall element = new FilteredElementCollector(document).OfClass(typeof(Wall)).Cast<Wall>().Single();
-            var define = new ModelDefine(null, layerId, ComponentType.Qiang) { Name = "墙 200" };
-            wall = new ModelInstance(element.UniqueId, define);
-            components.AddComponentInstance(wall);
+            document = project.Document;
+            components = project.Model.ModelComponentManager;
+            layerId = project.Storey("1F").Id;
+            wall = project.Map(project.Element<Wall>(), ComponentType.Qiang, "墙 200");
         }
 
-        public void Dispose() => File.Delete(path);
+        public void Dispose() => project.Dispose();
 
         private ModelInstance Make(GouZaoZhuLayoutInfo info)
         {
-            var model = new Mock<IRevitModel>();
-            model.Setup(m => m.ModelComponentManager).Returns(components);
             using (var transaction = new Transaction(document, "GZZ"))
             {
                 transaction.Start();
-                ModelInstance column = new GouZaoZhuColumnService(document, model.Object).Create(info);
+                ModelInstance column = new GouZaoZhuColumnService(document, project.Model).Create(info);
                 transaction.Commit();
                 return column;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
-using System.IO;
 using System.Linq;
 using BriraLin.RAC.Core.AutoLayoutDatas;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -10,13 +9,12 @@ using BriraLin.RAC.Core.DataEntity.ComponentDataEntity;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Impl.DataManager.ComponentManager;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Utilities;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
-using Moq;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Creators.Tests
@@ -49,26 +47,24 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
         private static readonly CompositionContainer Wrappers = new CompositionContainer(new TypeCatalog(
             typeof(BriraLin.RvtWrapper.DB.Element).Assembly.GetTypes().Where(t => t.GetCustomAttributes(typeof(ExportAttribute), false).Length > 0)));
 
-        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-        private readonly ModelComponentManager components = new ModelComponentManager(null);
+        private readonly StandInProject project = new StandInProject(Model);
+        private readonly IModelComponentManager components;
         private readonly BaseCommonProvider provider;
         private readonly IFeetUtils feet = Wrappers.GetExportedValue<IFeetUtils>();
 
         public GuoLiangLayoutTests()
         {
-            File.WriteAllText(path, Model);
-            IDocument document = new BriraLin.RvtWrapper.ApplicationServices.Application(new Autodesk.Revit.ApplicationServices.Application()).OpenDocumentFile(path);
+            IDocument document = project.Wrapped;
+            components = project.Model.ModelComponentManager;
             var creation = Wrappers.GetExportedValue<ICreationApplication>();
-            var layerId = Guid.NewGuid();
+            var layerId = project.Storey("1F").Id;
             Add(creation, document, BuiltInCategory.OST_Walls, ComponentType.Qiang, layerId);
             Add(creation, document, BuiltInCategory.OST_Doors, ComponentType.Men, layerId);
             Add(creation, document, BuiltInCategory.OST_Windows, ComponentType.Chuang, layerId);
-            var models = new Mock<IRevitModelManager>();
-            models.Setup(m => m.Document).Returns(document);
-            provider = new BaseCommonProvider { RevitModelMgr = models.Object, FeetUtils = feet, CreationApplication = creation, ModelComponentManager = components };
+            provider = new BaseCommonProvider { RevitModelMgr = project.Models, FeetUtils = feet, CreationApplication = creation, ModelComponentManager = components };
         }
 
-        public void Dispose() => File.Delete(path);
+        public void Dispose() => project.Dispose();
 
         private void Add(ICreationApplication creation, IDocument document, BuiltInCategory category, ComponentType type, Guid layerId)
         {

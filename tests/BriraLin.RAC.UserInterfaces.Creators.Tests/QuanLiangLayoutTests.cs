@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
-using System.IO;
 using System.Linq;
 using BriraLin.RAC.Core.AutoLayoutDatas;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -10,8 +9,8 @@ using BriraLin.RAC.Core.DataContract.AutoLayoutDataContract;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Impl.DataManager.AutoLayoutManager;
-using BriraLin.RAC.Impl.DataManager.ComponentManager;
+using BriraLin.RAC.Core.Core.AutoLayoutManager;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.QuanLiangCommands;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
@@ -19,7 +18,6 @@ using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCreators
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
-using Moq;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Creators.Tests
@@ -46,39 +44,34 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
         private static readonly CompositionContainer Wrappers = new CompositionContainer(new TypeCatalog(
             typeof(BriraLin.RvtWrapper.DB.Element).Assembly.GetTypes().Where(t => t.GetCustomAttributes(typeof(ExportAttribute), false).Length > 0)));
 
-        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        private readonly StandInProject project = new StandInProject(Model);
         private readonly IDocument document;
-        private readonly ModelComponentManager components = new ModelComponentManager(null);
-        private readonly AutoLayoutDataManager projectRules = new AutoLayoutDataManager();
+        private readonly IModelComponentManager components;
+        private readonly IAutoLayoutDataManager projectRules;
         private readonly BaseCommonProvider provider;
         private readonly QuanLiangLayoutThreadService creation = QuanLiangLayoutThreadService.GetInstence();
         private readonly IFeetUtils feet = Wrappers.GetExportedValue<IFeetUtils>();
 
         public QuanLiangLayoutTests()
         {
-            File.WriteAllText(path, Model);
-            document = new BriraLin.RvtWrapper.ApplicationServices.Application(new Autodesk.Revit.ApplicationServices.Application()).OpenDocumentFile(path);
+            document = project.Wrapped;
+            components = project.Model.ModelComponentManager;
+            projectRules = project.Model.AutoLayoutDataManager;
             var creationApplication = Wrappers.GetExportedValue<ICreationApplication>();
-            var layerId = Guid.NewGuid();
+            var layerId = project.Storey("1F").Id;
             foreach (IElement wall in creationApplication.NewCollector(document).OfCategory(BuiltInCategory.OST_Walls).WhereElementIsNotElementType().ToElements())
             {
                 var define = new ModelDefine(null, layerId, ComponentType.Qiang) { Name = wall.Name };
                 components.AddComponentInstance(new ModelInstance { ComponentDef = define, Instance = wall, RvtId = wall.UniqueId, ChildrenIds = new List<Guid>() });
             }
-            var model = new Mock<IRevitModel>();
-            model.Setup(m => m.AutoLayoutDataManager).Returns(projectRules);
-            model.Setup(m => m.ModelComponentManager).Returns(components);
-            var models = new Mock<IRevitModelManager>();
-            models.Setup(m => m.ActiveRevitModel).Returns(model.Object);
-            models.Setup(m => m.Document).Returns(document);
-            provider = new BaseCommonProvider { RevitModelMgr = models.Object, FeetUtils = feet, CreationApplication = creationApplication };
+            provider = new BaseCommonProvider { RevitModelMgr = project.Models, FeetUtils = feet, CreationApplication = creationApplication };
             creation.ClearCreated();
             creation.ModelComponentManager = components;
             creation.FeetUtils = feet;
             creation.CreationApplication = creationApplication;
         }
 
-        public void Dispose() => File.Delete(path);
+        public void Dispose() => project.Dispose();
 
         private static QuanLiangRuleData Rule(WallRuleType type, double one, double two, string width, string height) => new QuanLiangRuleData
         {

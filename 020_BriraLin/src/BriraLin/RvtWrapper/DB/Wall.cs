@@ -61,5 +61,35 @@ namespace BriraLin.RvtWrapper.DB
         {
             RvtWall.Flip();
         }
+
+        /// <summary>
+        /// The level the wall's top stands at: its top constraint where it has one, else the level
+        /// nearest its top above its base (null when there is none). Setting it constrains the
+        /// wall's top to the level.
+        /// </summary>
+        public DB.Level WallInstanceParameterGeometryConstrain
+        {
+            get
+            {
+                DB.Parameter top = RvtWall.get_Parameter(DB.BuiltInParameter.WALL_HEIGHT_TYPE);
+                var constrained = top == null ? null : RvtWall.Document.GetElement(top.AsElementId()) as DB.Level;
+                if (constrained != null)
+                {
+                    return constrained;
+                }
+                DB.BoundingBoxXYZ box = RvtWall.get_BoundingBox(null);
+                if (box == null)
+                {
+                    return null;
+                }
+                return new DB.FilteredElementCollector(RvtWall.Document).OfClass(typeof(DB.Level)).Cast<DB.Level>()
+                    .Where(l => l.Elevation > box.Min.Z + 1e-6)
+                    .OrderBy(l => System.Math.Abs(l.Elevation - box.Max.Z)).FirstOrDefault();
+            }
+            set
+            {
+                RvtWall.get_Parameter(DB.BuiltInParameter.WALL_HEIGHT_TYPE).Set(value.Id);
+            }
+        }
     }
 }

@@ -21,16 +21,16 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
     public class WuMianCreationCommand : FaceComponentCreationBaseCommand
     {
         /// <summary>
-        /// Loaded once per command instance when the object is built; only the wall-finish
+        /// Loaded once per command instance when the object is built; only the roof-finish
         /// component types are listed here.
         /// </summary>
         private readonly IList<ComponentType> _allValidComponentTypes = TypeService.GetAnComponentTypes(ModelComponentType.WuMian);
 
         protected override ComponentType ComponentType { get { return TypeResource.WuMian; } }
 
-        protected override string TypeName { get { return "墙面"; } }
+        protected override string TypeName { get { return "屋面"; } }
 
-        protected override string TransactionName { get { return "创建墙面"; } }
+        protected override string TransactionName { get { return "创建屋面"; } }
 
         /// <summary>
         /// The parent is the wall part the user already selected; the new finish surfaces are

@@ -148,7 +148,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 {
                     var zhu = new ZhuShiInstance(type, zhuInstance, UndersetLayer[0].GetPlanarFace().GetTransformedCurveLoops().FlattenToCurveArrays());
                     var zhu2 = new ZhuShiInstance(type, zhuInstance, UndersetLayer[1].GetPlanarFace().GetTransformedCurveLoops().FlattenToCurveArrays());
-                    var zhu3 = new ZhuShiInstance(type, zhuInstance, UndersetLayer[1].GetPlanarFace().GetTransformedCurveLoops().FlattenToCurveArrays());
+                    var zhu3 = new ZhuShiInstance(type, zhuInstance, UndersetLayer[2].GetPlanarFace().GetTransformedCurveLoops().FlattenToCurveArrays());
                     // Each column is seated on a layer taken from the opposite end of the list
                     // from its outline, so the first outline pairs with the last layer.
                     zhu.ConstrainRelation = new SeatValue(localArray, level) { Layers = { UndersetLayer[2] } };

@@ -36,7 +36,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 		}
 
 		/// <summary>
-		/// Only OST_Columns is listed here, not OST_StructuralColumns as the wall commands use.
+		/// Both architectural and structural columns are matched, as in the wall commands.
 		/// </summary>
 		protected override System.Collections.Generic.IList<Autodesk.Revit.DB.BuiltInCategory> IntersectsCategories
 		{
@@ -44,7 +44,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 			{
 				return new List<BuiltInCategory>
 				{
-					BuiltInCategory.OST_Columns
+					BuiltInCategory.OST_Columns,
+					BuiltInCategory.OST_StructuralColumns
 				};
 			}
 		}

@@ -35,7 +35,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 		}
 
 		/// <summary>
-		/// Only OST_Columns is matched, so structural columns are not picked up by this command.
+		/// Both architectural and structural columns are matched, as in the wall commands.
 		/// </summary>
 		protected override System.Collections.Generic.IList<Autodesk.Revit.DB.BuiltInCategory> IntersectsCategories
 		{
@@ -43,7 +43,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 			{
 				return new List<BuiltInCategory>
 				{
-					BuiltInCategory.OST_Columns
+					BuiltInCategory.OST_Columns,
+					BuiltInCategory.OST_StructuralColumns
 				};
 			}
 		}

@@ -277,9 +277,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             }
         }
 
-        public static Curve GetLocationCurve(this FamilyInstance instance)
+        public static Curve GetLocationCurve(this Element element)
         {
-            var location = instance == null ? null : instance.Location as LocationCurve;
+            var location = element == null ? null : element.Location as LocationCurve;
             return location == null ? null : location.Curve;
         }
 
@@ -300,24 +300,30 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         }
 
         /// <summary>
-        /// Turns a point-placed instance about its point so that its facing lies along the
-        /// transform's second basis (in plan).
+        /// Limits a line member (wall, beam) by the two normal planes of the transform (the
+        /// crossing element's): its end nearer the transform's origin is brought along the member
+        /// onto the plane through that origin across the member; no transform, no change.
         /// </summary>
         public static void LimitElementBy2Normal(this Element element, Transform transform)
         {
-            var instance = element as FamilyInstance;
-            var location = instance == null ? null : instance.Location as LocationPoint;
-            if (location == null)
+            var location = transform == null ? null : element.Location as LocationCurve;
+            var line = location == null ? null : location.Curve as Line;
+            if (line == null)
             {
                 return;
             }
-            XYZ facing = instance.GetTransform().BasisY;
-            XYZ wanted = transform.BasisY;
-            double angle = Math.Atan2(wanted.Y, wanted.X) - Math.Atan2(facing.Y, facing.X);
-            if (Math.Abs(angle) > 1e-9)
+            XYZ start = line.GetEndPoint(0), end = line.GetEndPoint(1);
+            XYZ direction = (end - start).Normalize();
+            XYZ origin = transform.Origin;
+            int index = new XYZ(start.X - origin.X, start.Y - origin.Y, 0).GetLength() <= new XYZ(end.X - origin.X, end.Y - origin.Y, 0).GetLength() ? 0 : 1;
+            XYZ point = line.GetEndPoint(index);
+            double along = (origin - point).DotProduct(direction);
+            XYZ moved = point + direction * along;
+            if (Math.Abs(along) < 1e-9 || moved.DistanceTo(line.GetEndPoint(1 - index)) < 1e-6)
             {
-                location.Rotate(Line.CreateBound(location.Point, location.Point + XYZ.BasisZ), angle);
+                return;
             }
+            location.Curve = index == 0 ? Line.CreateBound(moved, end) : Line.CreateBound(start, moved);
         }
 
         /// <summary>

@@ -115,17 +115,18 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 				var wallInstance = keyValuePair.Value as Wall;
 
 				// Parameters
-				var heightTypeParameter = wallInstance.LookupParameter("高度类型"); // 结构中指定的参数名
-				var topOffsetParameter = wallInstance.LookupParameter("顶偏移"); // 结构中指定的参数名
+				var heightTypeParameter = wallInstance.WallType.LookupParameter("高度类型"); // 结构中指定的参数名（墙类型的）
+				var topOffsetParameter = wallInstance.LookupParameter("顶部偏移"); // 墙的顶部偏移
 
-				// The constraint property is located by name through reflection and read as the
-				// wall's top level.
-				var constrainProperty = typeof(Wall)
+				// The constraint property is located by name through reflection on the wall's
+				// wrapper and read as the wall's top level.
+				var wallWrapper = new BriraLin.RvtWrapper.DB.Wall(wallInstance);
+				var constrainProperty = typeof(BriraLin.RvtWrapper.DB.Wall)
 					.GetProperties()
 					.FirstOrDefault(x => x.Name == "WallInstanceParameterGeometryConstrain");
 				if (constrainProperty == null) continue;
 
-				var levelTop = constrainProperty.GetValue(wallInstance, null) as Level;
+				var levelTop = constrainProperty.GetValue(wallWrapper, null) as Level;
 				// Walls with no top level are left untouched.
 				if (levelTop == null) continue;
 
@@ -168,11 +169,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 					// 2.2. Modify the ConstrainProperty to current Level
 					var transaction2 = new Transaction(doc);
 					transaction2.Start("Fix Wall " + constrainProperty.Name);
-					constrainProperty.SetValue(wallInstance, levelTop, null);
+					constrainProperty.SetValue(wallWrapper, levelTop, null);
 
 					// The level ids are compared so the commit happens only when the wall's top
 					// constraint really points at the level.
-					if (levelTop.Id == ConvertToId(constrainProperty.GetValue(wallInstance, null)))
+					if (levelTop.Id == ConvertToId(constrainProperty.GetValue(wallWrapper, null)))
 					{
 						transaction2.Commit();
 					}

@@ -99,12 +99,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
 
         private void LayoutByOpeningCommand_Execute(Window window)
         {
-            // DialogResult is set to true first, but CancelCommand_Execute below sets it back to
-            // false before the window closes.
+            // The dialog closes with DialogResult true before the mode is stored and the service
+            // is started, so picking on the model happens with no dialog in the way.
             window.DialogResult = true;
-            // The dialog closes before the mode is stored and the service is started, so picking
-            // on the model happens with no dialog in the way.
-            this.CancelCommand_Execute(window);
+            this.CloseWindow();
             this.LayoutMode = Models.LayoutMode.LayoutByOpening;
             // Removes any pending begin-input message before the opening-based layout starts.
             CommonProvider.RemoveInputMessage(new BeginInputMessage());

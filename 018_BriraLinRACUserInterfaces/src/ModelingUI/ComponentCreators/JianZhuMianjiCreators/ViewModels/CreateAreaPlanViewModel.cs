@@ -351,12 +351,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         void createWholeAreaPlan()
         {
             var document = RevitModelManager.Document;
-            // The scheme is looked up or created before the transaction opens. Any
-            // CreateAreaScheme call therefore runs outside the "CreateAreaPlan" transaction.
-            var areaScheme = asFilter();
             using (var ts = document.UsingTransaction(
                 "RAC_ViewCommand_CreateAreaPlan"))
             {
+                // The scheme is looked up or created inside the "CreateAreaPlan" transaction
+                // (Revit makes a scheme only in a transaction).
+                var areaScheme = asFilter();
                 // Every level in filteredLevels gets a view, whether or not its IsChecked is set.
                 // If loadLevels has not run, filteredLevels is null and the loop throws.
                 foreach (var levelInfo in filteredLevels)

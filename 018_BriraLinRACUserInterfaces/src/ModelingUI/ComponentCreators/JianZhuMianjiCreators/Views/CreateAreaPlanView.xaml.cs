@@ -54,6 +54,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
             // Builds the window from its XAML; any code reading the view model must wait until the
             // import has been satisfied.
             InitializeComponent();
+            // The levels are read as the window opens.
+            Loaded += (sender, e) => CreateAreaPlanViewModel.LoadedCommand.Execute();
         }
 
         #endregion

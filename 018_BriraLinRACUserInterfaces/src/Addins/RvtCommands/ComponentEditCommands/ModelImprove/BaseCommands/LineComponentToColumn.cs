@@ -109,9 +109,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
             if (linecomponentbreakDatas == null || linecomponentbreakDatas.Count <= 0)
                 return;
+            var done = new HashSet<int>();
             foreach (var linecomponentbreak in linecomponentbreakDatas)
             {
-                foreach (var athangoneElement in linecomponentbreak.ZhuElements)
+                // Each crossing element once, though several line members meet it.
+                foreach (var athangoneElement in linecomponentbreak.ZhuElements.Where(z => done.Add(z.Id.IntegerValue)))
                 {
                     var found = this.BaseModelService.Instances.TryGetTargetModelInstance(athangoneElement.UniqueId);
                     if (found !=null)
@@ -140,7 +142,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
             foreach (var component in this.Document.ModelElements().Where(q =>checkCategories.Contains(q.Category.GetBuiltInCategory())))
             {
-                var lineElement = component as FamilyInstance;
+                var lineElement = component;
 
                 if (lineElement == null)
                     continue;
@@ -166,13 +168,12 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                     continue;
                     
                 
-                // The second argument is a translation vector, so each copy is shifted by the
-                // vector to the curve's midpoint (normalized parameter 0.5). The copies exist only
-                // to test for obstructions and are deleted in both branches below.
+                // The copies stand where the member stands (no translation). They exist only to test
+                // for obstructions and are deleted in both branches below.
                 var copyElementIds = ElementTransformUtils.CopyElements(this.Document, new List<ElementId>()
                     {
                         lineElement.Id
-                    }, locationCurve.Curve.Evaluate(0.5, true));
+                    }, XYZ.Zero);
 
              
                 // The original member's transform is kept alongside its pieces.
@@ -208,7 +209,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                 foreach (var copyElement in copyElementIds.Select(q => this.Document.GetElement(q)))
                 {
 
-                    var curve = (copyElement as FamilyInstance).GetLocationCurve();
+                    var curve = copyElement.GetLocationCurve();
 
 
 
@@ -238,9 +239,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                     this.Document.Delete(copyElement.Id);
                
                 }
-                // The line member's model instance is removed here during calculation, keyed by
-                // its UniqueId and type.
-                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineElement.UniqueId,compoenntType));
 
             }
 
@@ -252,6 +250,24 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         /// 沿着线打断
         /// </summary>
         protected abstract void BreakLocationCurve();
+
+        /// <summary>
+        /// Where a line member meeting the crossing element ends: the element's centre (its own
+        /// transform); null when neither end of the member lies in the element's box (in plan),
+        /// as where the member runs past it.
+        /// </summary>
+        protected virtual Transform GetLimitTransform(Element lineElement, Element zhuElement)
+        {
+            Curve curve = lineElement.GetLocationCurve();
+            BoundingBoxXYZ box = zhuElement.get_BoundingBox(null);
+            const double tolerance = 0.00328083989501312;
+            Func<XYZ, bool> inBox = p => p.X >= box.Min.X - tolerance && p.X <= box.Max.X + tolerance && p.Y >= box.Min.Y - tolerance && p.Y <= box.Max.Y + tolerance;
+            if (curve == null || box == null || !(inBox(curve.GetEndPoint(0)) || inBox(curve.GetEndPoint(1))))
+            {
+                return null;
+            }
+            return zhuElement.GetTransform();
+        }
     
       
        /// <summary>
@@ -281,12 +297,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
     }
         private void CreateLineComponentBreakColumn()
         {
-            // One new type and instance per crossing element; an element met by several line
-            // members appears in several records and is processed once for each.
-            foreach (var lineComponentBreakData in LineComponentBreakDatas.SelectMany(q => q.ZhuElements))
+            // One new type and instance per crossing element, though several line members meet it.
+            foreach (var lineComponentBreakData in LineComponentBreakDatas.SelectMany(q => q.ZhuElements).GroupBy(z => z.Id.IntegerValue).Select(g => g.First()))
             {
 
-                // The same identity serves both the new type and its instance.
+                // A new identity of the improvement's records.
                 var id = BaseModelService.CreateIdentity();
 
 
@@ -300,7 +315,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                     findType);
        
 
-                var componentInstance= new ModelInstance(id,
+                // The new component is of the crossing element itself.
+                var componentInstance= new ModelInstance(lineComponentBreakData.UniqueId,
                     findType);
                   this.BaseModelService.Instances.CopyModelInstance(new ModelInstance(lineComponentBreakData.UniqueId, briraLinComponent),
                     componentInstance);
@@ -313,18 +329,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
         private void DeleteLineComponentBreak()
         {
-            foreach (var lineComponentBreakData in LineComponentBreakDatas.SelectMany(q => q.ZhuElements))
-            {
-                // Each crossing element is limited by its own transform before the line members'
-                // instances are removed.
-                lineComponentBreakData.LimitElementBy2Normal(lineComponentBreakData.GetTransform());
-            }
             foreach (var lineComponentBreakData in LineComponentBreakDatas)
             {
-
-            
-
-                this.BaseModelService.Instances.DeleteInstance(new ModelInstance(lineComponentBreakData.LineElement.UniqueId, this.BaseModelService.Types.GetComponentTypeByElement(lineComponentBreakData.LineElement)));
+                // Each line member is limited by the crossing elements it meets: its end in one of
+                // them is brought to it (its centre, or its side). The member keeps its component.
+                foreach (var zhuElement in lineComponentBreakData.ZhuElements)
+                {
+                    lineComponentBreakData.LineElement.LimitElementBy2Normal(this.GetLimitTransform(lineComponentBreakData.LineElement, zhuElement));
+                }
             }
         }
     }

@@ -1,4 +1,5 @@
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ModelImprove.BaseCommands {
+    using System;
     using System.Linq;
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
@@ -10,6 +11,26 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
     /// 线状构件转柱（边）
     /// </summary>
     public abstract class LineComponentToColumnSide : LineComponentToColumn {
+        /// <summary>
+        /// A line member ends at the side of the crossing element it meets: the element's centre
+        /// moved toward the member by half the element's extent along the member.
+        /// </summary>
+        protected override Transform GetLimitTransform(Element lineElement, Element zhuElement) {
+            Transform limit = base.GetLimitTransform(lineElement, zhuElement);
+            if (limit == null) {
+                return null;
+            }
+            Curve curve = lineElement.GetLocationCurve();
+            BoundingBoxXYZ box = zhuElement.get_BoundingBox(null);
+            XYZ direction = (curve.GetEndPoint(1) - curve.GetEndPoint(0)).Normalize();
+            XYZ centre = limit.Origin;
+            XYZ nearEnd = curve.GetEndPoint(0).DistanceTo(centre) <= curve.GetEndPoint(1).DistanceTo(centre) ? curve.GetEndPoint(0) : curve.GetEndPoint(1);
+            XYZ outward = (nearEnd - curve.Evaluate(0.5, true)).DotProduct(direction) >= 0 ? direction.Negate() : direction;
+            double half = (Math.Abs(outward.X) * (box.Max.X - box.Min.X) + Math.Abs(outward.Y) * (box.Max.Y - box.Min.Y)) / 2;
+            limit.Origin = centre + outward * half;
+            return limit;
+        }
+
         /// <summary>
         /// 打断定位线
         /// </summary>

@@ -206,7 +206,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
         /// <summary>
         /// The elements of the obstructing categories (columns) the element's solid meets, or
-        /// the curve runs through when one is given.
+        /// the curve runs into (through or up to their boxes, in plan, at their heights) when one
+        /// is given.
         /// </summary>
         public IList<Element> GetObstructionElements(Element lineElement, Curve curve)
         {
@@ -223,11 +224,37 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             {
                 return candidates.Where(e => new ElementIntersectsElementFilter(lineElement).PassesFilter(e)).ToList();
             }
-            return candidates.Where(e =>
+            return candidates.Where(e => RunsInto(curve, e.get_BoundingBox(null))).ToList();
+        }
+
+        /// <summary>The curve's line (in plan) meets the box's rectangle, at a height within the box (about 1 mm either way).</summary>
+        private static bool RunsInto(Curve curve, BoundingBoxXYZ box)
+        {
+            const double tolerance = 0.00328083989501312;
+            if (box == null)
             {
-                Solid solid = e.get_Geometry(new Options()).OfType<Solid>().FirstOrDefault(s => s.Volume > 0);
-                return solid != null && solid.IntersectWithCurve(curve, new SolidCurveIntersectionOptions()).SegmentCount > 0;
-            }).ToList();
+                return false;
+            }
+            XYZ a = curve.GetEndPoint(0), b = curve.GetEndPoint(1);
+            if (Math.Min(a.Z, b.Z) > box.Max.Z + tolerance || Math.Max(a.Z, b.Z) < box.Min.Z - tolerance)
+            {
+                return false;
+            }
+            double t0 = 0, t1 = 1;
+            double[] p = { -(b.X - a.X), b.X - a.X, -(b.Y - a.Y), b.Y - a.Y };
+            double[] q = { a.X - (box.Min.X - tolerance), box.Max.X + tolerance - a.X, a.Y - (box.Min.Y - tolerance), box.Max.Y + tolerance - a.Y };
+            for (int i = 0; i < 4; i++)
+            {
+                if (Math.Abs(p[i]) < 1e-12)
+                {
+                    if (q[i] < 0) return false;
+                    continue;
+                }
+                double r = q[i] / p[i];
+                if (p[i] < 0) t0 = Math.Max(t0, r); else t1 = Math.Min(t1, r);
+                if (t0 > t1) return false;
+            }
+            return true;
         }
     }
 
@@ -254,7 +281,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         }
 
         /// <summary>
-        /// Removes the components of the instance's element from the project.
+        /// Removes the components of the instance's element from the project (those of the
+        /// instance's type when it has one).
         /// </summary>
         public void DeleteInstance(ModelInstance instance)
         {
@@ -262,7 +290,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
             {
                 return;
             }
-            foreach (ModelInstance found in FindInstances(instance.RvtId).ToList())
+            var target = instance.ComponentDef as TargetModelInstance;
+            var define = target != null ? target.Instance.ComponentDef : instance.ComponentDef;
+            foreach (ModelInstance found in FindInstances(instance.RvtId).Where(f => define == null || (f.ComponentDef != null && f.ComponentDef.Id == define.Id)).ToList())
             {
                 _owner.Components.RemoveComponentInstance(found);
             }
@@ -411,9 +441,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
         /// Removes the components that stand on the line member's location curve (the member's own
         /// sub-components).
         /// </summary>
-        public void RemoveComponentByLocationCurve(FamilyInstance lineElement)
+        public void RemoveComponentByLocationCurve(Element lineElement)
         {
-            foreach (ElementId id in lineElement.GetSubComponentIds())
+            var instance = lineElement as FamilyInstance;
+            foreach (ElementId id in instance == null ? new List<ElementId>() : instance.GetSubComponentIds())
             {
                 Element part = lineElement.Document.GetElement(id);
                 if (part != null)

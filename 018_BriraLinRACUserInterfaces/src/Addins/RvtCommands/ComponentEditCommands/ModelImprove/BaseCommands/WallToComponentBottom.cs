@@ -94,7 +94,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                 var componentManager = MefContainer.Container.GetExportedValue<IRevitModelManager>().ActiveRevitModel.ModelComponentManager;
                 var ids = new FilteredElementCollector(document).WherePasses(new BoundingBoxIntersectsFilter(outline)).ToElementIds();
                 foreach (var id in ids) {
-                    var instances = componentManager.GetModelInstances(id.IntegerValue.ToString());
+                    var instances = componentManager.GetModelInstances(document.GetElement(id).UniqueId);
                     if (instances.Any(i => this.IntersectsComponentTypes.Contains(i.ComponentDef.TypeId)) && found.All(f => f.Id != id)) {
                         found.Add(document.GetElement(id));
                     }

@@ -1,0 +1,82 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations;
+using Xunit;
+
+namespace BriraLin.RAC.UserInterfaces.Creators.Tests
+{
+    /// <summary>
+    /// The finish commands of the ribbon on a one-room stand-in model: wall faces (墙面) from the
+    /// plan's model lines, roof finishes (屋面) on a slab.
+    /// </summary>
+    public class DecorationCommandTests : System.IDisposable
+    {
+        private const string Model = @"<model title='Finish' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <floorType id='FT' name='楼板 120' thickness='120'/>
+  <floor id='F1' type='FT' level='L2'><loop>0,0 6000,0 6000,4000 0,4000</loop></floor>
+</model>";
+
+        private readonly StandInProject project = new StandInProject(Model);
+
+        public void Dispose() => project.Dispose();
+
+        /// <summary>A line drawn in the plan of 1F: on its level's sketch plane.</summary>
+        private ModelCurve PlanLine()
+        {
+            ModelCurve line = null;
+            Level level = project.Element<Level>(l => l.Name == "1F");
+            project.Change("line", () => line = project.Document.Create.NewModelCurve(Line.CreateBound(XYZ.Zero, new XYZ(6000 / 304.8, 0, 0)), SketchPlane.Create(project.Document, level.Id)));
+            return line;
+        }
+
+        /// <summary>What the wall-face command (墙面) does with the lines picked.</summary>
+        private void WallFaces(params ElementId[] lines)
+        {
+            project.Change("创建墙面", () => ComponentMapping.MapElements(project.Document, lines, ComponentType.QiangMian, "墙面"));
+        }
+
+        /// <summary>What the roof-finish command (屋面) does with the elements picked.</summary>
+        private class RoofFinish : WuMianCreationCommand
+        {
+            public void Create(StandInProject project, params ElementId[] picked)
+            {
+                project.UIApplication.ActiveUIDocument.Selection.SetElementIds(picked);
+                project.Change(TransactionName, () => CreateFaceComponent(picked, project.UIApplication));
+            }
+        }
+
+        [Fact]
+        public void AModelLineOfThePlanBecomesAWallFaceOfItsStorey()
+        {
+            ModelCurve line = PlanLine();
+
+            WallFaces(line.Id);
+
+            ModelInstance face = Assert.Single(project.Model.ModelComponentManager.GetModelInstances(line.UniqueId));
+            Assert.Equal(ComponentType.QiangMian, face.ComponentType);
+            Assert.Equal(project.Storey("1F").Id, face.ComponentDef.LayerId);
+        }
+
+        [Fact]
+        public void ARoofFinishIsARoofFinishBesideTheStoreysWallFaces()
+        {
+            Floor slab = project.Element<Floor>();
+            WallFaces(PlanLine().Id);
+            var wallFace = project.Model.ModelComponentManager.GetComponentInstances(ComponentType.QiangMian).Single();
+            project.Model.ModelComponentManager.ModifyModelInstanceLayer(wallFace, project.Storey("2F").Id);
+            project.Model.ModelComponentManager.GetComponentDefine(wallFace.ComponentDef.Id).LayerId = project.Storey("2F").Id;
+
+            new RoofFinish().Create(project, slab.Id);
+
+            ModelInstance roof = Assert.Single(project.Model.ModelComponentManager.GetModelInstances(slab.UniqueId));
+            Assert.Equal(ComponentType.WuMian, roof.ComponentType);
+            Assert.Equal("屋面", roof.ComponentDef.Name);
+        }
+    }
+}
