@@ -206,9 +206,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 foreach (var item in resultCurves)
                 {
                     // Each collected curve is tagged ByUser in its "注释记号" parameter before the
-                    // curves are deleted in the same transaction. LookupParameter returns null
-                    // when the parameter is absent, and the call then throws.
-                    item.LookupParameter("注释记号").SetValueString("ByUser");
+                    // curves are deleted in the same transaction; a curve without the parameter is
+                    // deleted untagged.
+                    item.LookupParameter("注释记号")?.SetValueString("ByUser");
                 }
 
                 // The deletion happens in this transaction, which lives inside the dialog's group.
