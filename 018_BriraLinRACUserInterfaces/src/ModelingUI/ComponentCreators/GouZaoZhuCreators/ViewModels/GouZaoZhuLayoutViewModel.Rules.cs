@@ -52,8 +52,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             {
                 return;
             }
-            layoutInfo.IsAllFloorWall = this.CommonProvider.GetWallButtomHeight(layoutInfo.ModelInstance) <= layer.Level + 1
-                && this.CommonProvider.GetWallTopHeight(layoutInfo.ModelInstance) >= layer.Level + layer.Height - 1;
+            double bottom = this.CommonProvider.FeetUtils.ToMm(layer.Level), top = this.CommonProvider.FeetUtils.ToMm(layer.Level + layer.Height);
+            layoutInfo.IsAllFloorWall = this.CommonProvider.GetWallButtomHeight(layoutInfo.ModelInstance) <= bottom + 1
+                && this.CommonProvider.GetWallTopHeight(layoutInfo.ModelInstance) >= top - 1;
         }
 
         /// <summary>The entry stands for a wall component that has its element.</summary>
