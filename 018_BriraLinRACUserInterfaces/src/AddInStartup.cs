@@ -13,6 +13,7 @@ using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.UI;
 
 using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Core.GclAddIn;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -97,6 +98,7 @@ namespace BriraLin.RAC.UserInterfaces
             application.ControlledApplication.DocumentOpened += OnDocumentOpened;
             application.ControlledApplication.DocumentSaved += OnDocumentSaved;
             application.ControlledApplication.DocumentSavedAs += OnDocumentSavedAs;
+            application.ControlledApplication.DocumentChanged += OnDocumentChanged;
             return Result.Succeeded;
         }
 
@@ -105,6 +107,7 @@ namespace BriraLin.RAC.UserInterfaces
             application.ControlledApplication.DocumentOpened -= OnDocumentOpened;
             application.ControlledApplication.DocumentSaved -= OnDocumentSaved;
             application.ControlledApplication.DocumentSavedAs -= OnDocumentSavedAs;
+            application.ControlledApplication.DocumentChanged -= OnDocumentChanged;
             foreach (var updaterId in _updaterIds)
             {
                 UpdaterRegistry.UnregisterUpdater(updaterId);
@@ -416,6 +419,31 @@ namespace BriraLin.RAC.UserInterfaces
                 var document = new RvtWrapper.DB.Document(e.Document);
                 manager.CheckRevitModelOrCreate(document);
                 _container.GetExportedValue<IProjectService>().LoadProject(manager.GetRevitModel(document));
+            });
+        }
+
+        /// <summary>
+        /// The components of the elements changed keep no geometry analysed before the change: it is analysed
+        /// anew from the elements as they are when next asked for.
+        /// </summary>
+        private void OnDocumentChanged(object sender, DocumentChangedEventArgs e)
+        {
+            var rvtDocument = e.GetDocument();
+            Run("geometry of changed elements", () =>
+            {
+                var model = _container.GetExportedValue<IRevitModelManager>().GetRevitModel(new RvtWrapper.DB.Document(rvtDocument));
+                if (model == null)
+                {
+                    return;
+                }
+                var geometryManager = _container.GetExportedValue<IGeometryManager>();
+                foreach (var element in e.GetModifiedElementIds().Select(rvtDocument.GetElement).Where(element => element != null))
+                {
+                    foreach (var instance in model.ModelComponentManager.GetModelInstances(element.UniqueId))
+                    {
+                        geometryManager.RemoveGeometry(instance);
+                    }
+                }
             });
         }
 

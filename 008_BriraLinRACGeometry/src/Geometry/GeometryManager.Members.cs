@@ -72,7 +72,7 @@ namespace BriraLin.RAC.Geometry.Geometry
         }
 
         /// <summary>
-        /// 清除各几何的计算结果（几何本身仍保留，GetGeometry 仍返回它们）。
+        /// 清除各几何的计算结果和几何本身：之后 GetGeometry 按构件当前的图元重新分析。
         /// </summary>
         public void Clear()
         {
@@ -80,6 +80,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             {
                 geometry.Value.Clear();
             }
+            _geometries.Clear();
         }
 
         /// <summary>

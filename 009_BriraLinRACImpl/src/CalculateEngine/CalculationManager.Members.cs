@@ -18,7 +18,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
     /// The entry the commands use (Init, Calculate, GetProgress), the grouping and ordering of the
     /// instances, the retries after a calculation and the rules applied to the values.
     /// </summary>
-    public partial class CalculationManager
+    public partial class CalculationManager : IPartImportsSatisfiedNotification
     {
         /// <summary>
         /// Instances whose bounding boxes come closer than this (in feet) are calculated in one group.
@@ -40,6 +40,37 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
         [Import]
         internal IParameterCalculatorFactory ParameterCalculatorFactory { get; set; }
+
+        /// <summary>
+        /// The instance whose property is being calculated: a Boolean operation failing meanwhile failed on it.
+        /// </summary>
+        private ModelInstance _calculatingInstance;
+
+        /// <summary>
+        /// The engine starts listening to the Boolean operations (one per container, which every calculator and
+        /// geometry uses): a failed one is recorded in the failed-solid manager.
+        /// </summary>
+        public void OnImportsSatisfied()
+        {
+            BooleanOperationsUtils.BooleanOperationsFailed += OnBooleanOperationsFailed;
+        }
+
+        /// <summary>
+        /// Records the failed operation and, during an instance's calculation, the solid it failed on as that
+        /// instance's; the instances recorded are calculated again on their own (PriorityJudgerIsolations).
+        /// </summary>
+        private void OnBooleanOperationsFailed(ISolid current, ISolid outputer, BooleanOperationsType type)
+        {
+            BooleanFailedSolidManager.AddBooleanOperationsInfo(current, outputer, type);
+            var instance = _calculatingInstance;
+            if (instance == null)
+                return;
+            IList<ISolid> solids;
+            if (!BooleanFailedSolidManager.Solids.TryGetValue(instance, out solids))
+                BooleanFailedSolidManager.Solids[instance] = solids = new List<ISolid>();
+            if (!solids.Contains(current))
+                solids.Add(current);
+        }
 
         /// <summary>
         /// Times the run: counts the groups calculated.

@@ -205,6 +205,8 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // stale solids being mixed with fresh failure records.
             GeometryManager.SolidsForIntersection.Clear();
             BooleanFailedSolidManager.Solids.Clear();
+            // The components' geometry is analysed anew from their elements as they are now.
+            GeometryManager.Clear();
         }
 
 
@@ -405,6 +407,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
                     propertyTimer.Start();
                 }
 
+                _calculatingInstance = modelInstance;
                 return InternalCalculateModelInstance(modelInstance, calculatorOptions);
             }
             catch (Exception ex)
@@ -424,6 +427,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             }
             finally
             {
+                _calculatingInstance = null;
                 if (CalculationTimerManager.CurrentMd5 != null)
                     propertyTimer.Stop();
             }

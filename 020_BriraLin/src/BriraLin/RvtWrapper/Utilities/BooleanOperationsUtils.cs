@@ -10,11 +10,12 @@ namespace BriraLin.RvtWrapper.Utilities
     /// <summary>
     /// Boolean operations of solids through the host. A failed operation raises
     /// BooleanOperationsFailed and then throws, or gives null when RemoveBooleanFailure is set;
-    /// with IsRememberFailed a pair of solids that failed once is not tried again. The flags are
-    /// the importer's own, so each importer gets its own instance.
+    /// with IsRememberFailed a pair of solids that failed once is not tried again. One instance
+    /// serves the container, so every caller's failures reach whoever listens (the calculation
+    /// engine records them).
     /// </summary>
     [Export(typeof(IBooleanOperationsUtils))]
-    [PartCreationPolicy(CreationPolicy.NonShared)]
+    [PartCreationPolicy(CreationPolicy.Shared)]
     public class BooleanOperationsUtils : IBooleanOperationsUtils
     {
         private readonly HashSet<Tuple<object, object, BooleanOperationsType>> failed = new HashSet<Tuple<object, object, BooleanOperationsType>>();

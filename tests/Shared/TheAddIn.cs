@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.UI;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.CalculateEngine;
+using BriraLin.RAC.Core.Core.IO;
+using BriraLin.RAC.Core.Core.MeasureManager;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Measure;
+using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
+using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
+using BriraLin.RAC.UserInterfaces;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
+using BriraLin.RvtWrapper.Core.DB;
+using Moq;
+
+namespace BriraLin.RAC.Tests
+{
+    /// <summary>
+    /// The add-in started as the host starts it (AddInStartup.OnStartup on the Revit stand-in, from the test's output
+    /// folder, which holds what the add-in's folder holds), with the software data loaded: the measure rights check
+    /// refuses here and stays in force, so the test supplies the measure manager it would have made to the software
+    /// data's services (026), composed beside the start's container. A model file opened gets its project model
+    /// through the start's document hook; the project's storeys (the project wizard keeps them in the project file)
+    /// are its levels.
+    /// </summary>
+    public sealed class TheAddIn : IDisposable
+    {
+        private readonly AddInStartup startup = new AddInStartup();
+        private readonly UIControlledApplication application;
+        private readonly CompositionContainer softwareData;
+        private readonly List<string> files = new List<string>();
+
+        public TheAddIn()
+        {
+            UIHost.Reset();
+            Revit = new Autodesk.Revit.ApplicationServices.Application();
+            application = new UIControlledApplication(Revit);
+            startup.OnStartup(application);
+            Container = (CompositionContainer)MefContainer.Container;
+
+            softwareData = new CompositionContainer(new TypeCatalog(typeof(IOServices.SoftwareDataService.SoftwareDataService),
+                typeof(IOServices.SoftwareDataService.SoftwareConfigService)), Container);
+            softwareData.ComposeExportedValue(Mock.Of<IMeasureItemManager>(m => m.MeasureItemList == new List<MeasureItem>()));
+            softwareData.GetExportedValue<ISoftwareDataService>().LoadSoftwareData();
+        }
+
+        public Autodesk.Revit.ApplicationServices.Application Revit { get; private set; }
+
+        public CompositionContainer Container { get; private set; }
+
+        public IRevitModel Model
+        {
+            get { return Get<IRevitModelManager>().CurrentModel; }
+        }
+
+        /// <summary>
+        /// The components mapped by the last Map, in the model file's order of their elements.
+        /// </summary>
+        public IList<ModelInstance> Components { get; private set; }
+
+        public T Get<T>()
+        {
+            return Container.GetExportedValue<T>();
+        }
+
+        /// <summary>
+        /// Opens a model (the stand-in's XML model format) as the host opens it.
+        /// </summary>
+        public Autodesk.Revit.DB.Document Open(string model)
+        {
+            var path = Path.Combine(Path.GetTempPath(), "addin-" + Guid.NewGuid().ToString("N") + ".xml");
+            files.Add(path);
+            File.WriteAllText(path, model);
+            var document = new UIApplication(Revit).OpenAndActivateDocument(path).Document;
+            foreach (var level in Model.ModelDoc.GetAllElements().OfType<ILevel>().OrderBy(l => l.Elevation))
+            {
+                Model.ProjLayerMgr.Layers.Add(new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = level.Name });
+            }
+            return document;
+        }
+
+        /// <summary>
+        /// Maps the model's categories to components by a plan, as the mapping window does.
+        /// </summary>
+        public IList<ModelInstance> Map(params Tuple<string, ComponentType>[] categories)
+        {
+            var plan = new MappingPlanItem { PlanName = "test" };
+            foreach (var category in categories)
+            {
+                plan.ComponentMappingRule.AllMappingItems.Add(new MappingItem { SourceBuiltInCategoryName = category.Item1, GclMatchItem = new ConstructItem { ComponentId = category.Item2 } });
+            }
+            var mapping = Get<ModelMappingViewModel>();
+            mapping.Initialize();
+            mapping.SelectedPlan = plan;
+            mapping.ApplyMapping();
+            Components = Model.ModelComponentManager.GetAllComponentInstances().OrderBy(i => i.Instance.Id.IntegerValue).ToList();
+            return Components;
+        }
+
+        /// <summary>
+        /// Calculates every component of the project model, by type, as the calculate-all command does.
+        /// </summary>
+        public void Calculate()
+        {
+            var instances = Model.ModelComponentManager.GetAllComponentInstances()
+                .GroupBy(i => i.ComponentType).ToDictionary(g => g.Key, g => (IList<ModelInstance>)g.ToList());
+            new CalculationProgressable(Get<ICalculationManager>(), instances, null).DoWork();
+        }
+
+        /// <summary>
+        /// A component's result of a quantity, by its name in the software data.
+        /// </summary>
+        public static double? Result(ModelInstance component, string quantity)
+        {
+            var result = component.AnalysisStatus == null ? null : component.AnalysisStatus.GetResult(quantity);
+            return result == null ? (double?)null : result.Value;
+        }
+
+        public void Dispose()
+        {
+            softwareData.Dispose();
+            startup.OnShutdown(application);
+            UIHost.Reset();
+            foreach (var file in files)
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
