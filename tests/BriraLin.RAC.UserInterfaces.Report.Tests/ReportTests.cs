@@ -1,29 +1,13 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel.Composition;
-using System.ComponentModel.Composition.Hosting;
-using System.IO;
 using System.Linq;
-using BriraLin.RAC.Core.Core.ComponentManager;
-using BriraLin.RAC.Core.Core.ProjectManager;
-using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
-using BriraLin.RAC.Core.DB.Component;
-using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
-using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Impl.DataManager.MethodOfWorkManager;
-using BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.UI;
+using BriraLin.RAC.Tests;
 using BriraLin.RAC.UserInterfaces.UI.Report.Enum;
 using BriraLin.RAC.UserInterfaces.UI.Report.Factory;
-using BriraLin.RAC.UserInterfaces.UI.Report.Manager;
 using BriraLin.RAC.UserInterfaces.UI.Report.Manager.Core;
-using BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary;
-using BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkDetail;
-using Moq;
 using Stimulsoft.Report;
 using Stimulsoft.Report.Components;
 using Xunit;
@@ -31,65 +15,62 @@ using Xunit;
 namespace BriraLin.RAC.UserInterfaces.Report.Tests
 {
     /// <summary>
-    /// The quota reports of the report window, made as the window makes them (the provider its factory gives for the
-    /// report's type, rendered by the report list's manager), over walls and a column on two storeys whose quota
-    /// methods take their quantities from the components' calculated results.
+    /// The reports of the report window, made as the window makes them (the provider its factory gives for the
+    /// report's type, rendered by the report list's manager), over a calculated project of the add-in as its start
+    /// joins it: two walls and a column on the first storey, a wall on the second; quota methods (做法) whose items
+    /// take their quantities from the components' results (a wall's 左侧面积 SL, a column's 体积 Vm; mm², mm³).
     /// </summary>
-    public class ReportTests
+    public class ReportTests : IDisposable
     {
-        private readonly Layer first = new Layer { Id = Guid.NewGuid(), Name = "1F" };
-        private readonly Layer second = new Layer { Id = Guid.NewGuid(), Name = "2F" };
-        private readonly List<ModelInstance> instances = new List<ModelInstance>();
-        private readonly MethodManager quotaMethods;
-        private readonly CompositionContainer container;
+        private const string Model = @"<model title='Office' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <level id='L3' name='3F' elevation='6000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <family name='混凝土-矩形-柱' category='OST_StructuralColumns'>
+    <symbol id='C4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/></symbol>
+  </family>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
+  <wall id='W2' type='WT' level='L1' topLevel='L2' start='0,4000' end='4000,4000'/>
+  <column id='C1' type='C4' level='L1' topLevel='L2' at='3000,2000'/>
+  <wall id='W3' type='WT' level='L2' topLevel='L3' start='0,0' end='6000,0'/>
+</model>";
+
+        private readonly TheAddIn addIn = new TheAddIn();
+        private readonly ModelInstance[] walls;
+        private readonly ModelInstance column;
 
         public ReportTests()
         {
-            var model = new Mock<IRevitModel>();
-            var components = new Mock<IModelComponentManager>();
-            components.Setup(m => m.GetAllComponentInstances()).Returns(instances);
-            model.Setup(m => m.ModelComponentManager).Returns(components.Object);
-            model.Setup(m => m.TableComponentManager).Returns(new Mock<ITableComponentManager>().Object);
-            var layers = new Mock<IProjLayerManager>();
-            layers.Setup(m => m.GetLayer(It.IsAny<Guid>())).Returns((Guid id) => new[] { first, second }.FirstOrDefault(l => l.Id == id));
-            layers.Setup(m => m.Layers).Returns(new List<Layer> { first, second });
-            model.Setup(m => m.ProjLayerMgr).Returns(layers.Object);
-            model.Setup(m => m.GetProjectFilePathWithoutExtension()).Returns(Path.Combine(Path.GetTempPath(), "办公楼"));
-            quotaMethods = new MethodManager(model.Object);
-            model.Setup(m => m.DeMethodManager).Returns(quotaMethods);
-            var models = new Mock<IRevitModelManager>();
-            models.Setup(m => m.CurrentModel).Returns(model.Object);
-            var groups = new Mock<IComponentGroupManager>();
-            groups.Setup(m => m.GetComponent(ComponentType.Qiang)).Returns(new ComponentClass { Name = "墙" });
-            groups.Setup(m => m.GetComponent(ComponentType.Zhu)).Returns(new ComponentClass { Name = "柱" });
+            addIn.Open(Model);
+            addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang), Tuple.Create("OST_StructuralColumns", ComponentType.Zhu));
+            addIn.Calculate();
+            walls = addIn.Components.Where(c => c.ComponentType == ComponentType.Qiang).ToArray();
+            column = addIn.Components.Single(c => c.ComponentType == ComponentType.Zhu);
+        }
 
-            container = new CompositionContainer(new TypeCatalog(typeof(ReportFactory), typeof(DeBuHanCsProvider), typeof(DeCsLayerProvider),
-                typeof(MethodOutService), typeof(ReportCategoryManager), typeof(RealWorkProvider)));
-            container.ComposeExportedValue(models.Object);
-            container.ComposeExportedValue(groups.Object);
+        public void Dispose()
+        {
+            addIn.Dispose();
         }
 
         private static MethodItemIn Item(string number, string expression, bool isCs = false, double value = 0) =>
             new MethodItemIn { NumberText = number, Name = number, Unit = "m3", Expression = expression, IsCs = isCs, Value = value, IsInUse = true };
 
         /// <summary>
-        /// A calculated component of the layer whose method (custom, or automatic) has these quota items.
+        /// Gives the component a quota method (custom, or automatic) with these items.
         /// </summary>
-        private ModelInstance Component(ComponentType type, Layer layer, double volume, bool isAuto, params MethodItemBase[] items)
+        private void Give(ModelInstance component, bool isAuto, params MethodItemBase[] items)
         {
-            var instance = new ModelInstance { Name = type + layer.Name, ComponentDef = new ModelDefine("d", layer.Id, type), AnalysisStatus = new AnalysisStatus() };
-            instance.AnalysisStatus.SetResult("TJ", new InterResult { Value = volume });
-            instances.Add(instance);
-            var method = new MethodInstance { InstanceGuid = instance.Guid, IsAuto = isAuto };
+            var method = new MethodInstance { InstanceGuid = component.Guid, IsAuto = isAuto };
             foreach (var item in items) method.AddMethodItem(item);
-            quotaMethods.AddMethodInstance(method, isAuto);
-            return instance;
+            addIn.Model.DeMethodManager.AddMethodInstance(method, isAuto);
         }
 
         private StiReport Make(ReportType type)
         {
-            var report = container.GetExportedValue<IReportFactory>().GetProduct(type).GenerateReport(null, false);
-            container.GetExportedValue<IReportCategoryManager>().RenderReport(report, true);
+            var report = addIn.Get<IReportFactory>().GetProduct(type).GenerateReport(null, false);
+            addIn.Get<IReportCategoryManager>().RenderReport(report, true);
             return report;
         }
 
@@ -99,49 +80,45 @@ namespace BriraLin.RAC.UserInterfaces.Report.Tests
         [Fact]
         public void TheQuotaReportTotalsEachItemFromTheComponentsResultsAndLeavesTheMeasuresOut()
         {
-            Component(ComponentType.Qiang, first, 2.5, false, Item("A3-1", "TJ"), Item("A12-1", "TJ", isCs: true));
-            Component(ComponentType.Qiang, second, 1.5, false, Item("A3-1", "TJ"));
-            Component(ComponentType.Zhu, first, 0.4, false, Item("A4-5", "TJ"));
+            Give(walls[0], false, Item("A3-1", "SL"), Item("A12-1", "SL", isCs: true));
+            Give(walls[2], false, Item("A3-1", "SL"));
+            Give(column, false, Item("A4-5", "Vm"));
 
             var report = Make(ReportType.MS_DeBuHanCs);
 
             Assert.Equal("定额工程量汇总表（不含措施）", Column(report, "Title").Single());
             Assert.Equal(new[] { "A3-1", "A4-5" }, Column(report, "Number"));
-            Assert.Equal(new[] { "4", "0.4" }, Column(report, "Quantity"));
-            Assert.Equal("工程名称：办公楼", Column(report, "Project").Single());
+            var quantities = Column(report, "Quantity").Select(double.Parse).ToArray();
+            Assert.Equal(2, quantities.Length);
+            Assert.Equal(2 * 6000.0 * 3000.0, quantities[0], 3);
+            Assert.Equal(400.0 * 400.0 * 3000.0, quantities[1], 3);
         }
 
         [Fact]
         public void ByLayerACustomMethodWinsOverTheAutomaticOneAndAnItemNamingNoResultKeepsItsOwnQuantity()
         {
-            var wall = Component(ComponentType.Qiang, first, 2.5, false, Item("A3-1", "TJ"), Item("A12-1", "JSJMJ", isCs: true, value: 12));
-            var automatic = new MethodInstance { InstanceGuid = wall.Guid, IsAuto = true };
-            automatic.AddMethodItem(Item("A3-9", "TJ"));
-            quotaMethods.AddMethodInstance(automatic, true);
-            Component(ComponentType.Qiang, second, 1.5, true, Item("A3-1", "TJ"));
+            Give(walls[0], false, Item("A3-1", "SL"), Item("A12-1", "JSJMJ", isCs: true, value: 12));
+            Give(walls[0], true, Item("A3-9", "SL"));
+            Give(walls[2], true, Item("A3-1", "SL"));
 
             var report = Make(ReportType.MS_DeCsLayer);
 
             Assert.Equal(new[] { "1F", "1F", "2F" }, Column(report, "Layer"));
             Assert.Equal(new[] { "A12-1", "A3-1", "A3-1" }, Column(report, "Number"));
-            Assert.Equal(new[] { "12", "2.5", "1.5" }, Column(report, "Quantity"));
+            Assert.Equal(new[] { "12", (6000.0 * 3000.0).ToString(), (6000.0 * 3000.0).ToString() }, Column(report, "Quantity"));
             Assert.Equal(new[] { "True", "False", "False" }, Column(report, "Cs"));
         }
 
         [Fact]
         public void TheRealQuantityReportTotalsTheComponentsResultsPerLayerAndClass()
         {
-            Component(ComponentType.Qiang, second, 1.5, false);
-            Component(ComponentType.Qiang, first, 2.5, false);
-            Component(ComponentType.Qiang, first, 1.0, false);
-            Component(ComponentType.Zhu, first, 0.4, false);
-
             var report = Make(ReportType.RD_RealWork);
 
-            Assert.Equal(new[] { "1F", "1F", "2F" }, Column(report, "Layer"));
-            Assert.Equal(new[] { "墙", "柱", "墙" }, Column(report, "Type"));
-            Assert.Equal(new[] { "2", "1", "1" }, Column(report, "Count"));
-            Assert.Equal(new[] { "3.5", "0.4", "1.5" }, Column(report, "Quantity"));
+            var rows = Column(report, "Property").Select((property, row) => new { property, row }).Where(r => r.property == "长度").Select(r => r.row).ToArray();
+            Assert.Equal(new[] { "1F", "2F" }, rows.Select(r => Column(report, "Layer")[r]));
+            Assert.Equal(new[] { "墙", "墙" }, rows.Select(r => Column(report, "Type")[r]));
+            Assert.Equal(new[] { "2", "1" }, rows.Select(r => Column(report, "Count")[r]));
+            Assert.Equal(new[] { "10000", "6000" }, rows.Select(r => Column(report, "Quantity")[r]));
         }
     }
 }

@@ -94,12 +94,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork.UI
         }
 
         /// <summary>
-        /// An item's quantity on a component: the component's calculated result the item's
-        /// expression names, else the quantity the item holds.
+        /// An item's quantity on a component: the component's calculated result of the quantity the
+        /// item's expression names (by its code; the engine keeps a result under the quantity's name),
+        /// else the quantity the item holds.
         /// </summary>
         private static double GetQuantity(ModelInstance instance, MethodItemBase item)
         {
-            var result = instance.AnalysisStatus == null ? null : instance.AnalysisStatus.GetResult(item.Expression);
+            var status = instance.AnalysisStatus;
+            var property = status == null ? null : status.PropertyItems.FirstOrDefault(p => p.Code == item.Expression);
+            var result = status == null ? null : status.GetResult(property == null ? item.Expression : property.Name);
             return result != null ? result.Value : item.Value;
         }
 
