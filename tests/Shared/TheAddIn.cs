@@ -44,6 +44,7 @@ namespace BriraLin.RAC.Tests
             UIHost.Reset();
             Revit = new Autodesk.Revit.ApplicationServices.Application();
             application = new UIControlledApplication(Revit);
+            Host = new UIApplication(Revit);
             startup.OnStartup(application);
             Container = (CompositionContainer)MefContainer.Container;
 
@@ -54,6 +55,11 @@ namespace BriraLin.RAC.Tests
         }
 
         public Autodesk.Revit.ApplicationServices.Application Revit { get; private set; }
+
+        /// <summary>
+        /// The host's application with its user interface (the documents are opened and active in it).
+        /// </summary>
+        public UIApplication Host { get; private set; }
 
         public CompositionContainer Container { get; private set; }
 
@@ -80,7 +86,7 @@ namespace BriraLin.RAC.Tests
             var path = Path.Combine(Path.GetTempPath(), "addin-" + Guid.NewGuid().ToString("N") + ".xml");
             files.Add(path);
             File.WriteAllText(path, model);
-            var document = new UIApplication(Revit).OpenAndActivateDocument(path).Document;
+            var document = Host.OpenAndActivateDocument(path).Document;
             foreach (var level in Model.ModelDoc.GetAllElements().OfType<ILevel>().OrderBy(l => l.Elevation))
             {
                 Model.ProjLayerMgr.Layers.Add(new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = level.Name });
