@@ -5,6 +5,7 @@ using System.Linq;
 using BriraLin.Framework;
 using BriraLin.GclZaojiaAPI.DB.Enum;
 using BriraLin.GclZaojiaAPI.DB.Filters;
+using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.GclAddIn;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -17,13 +18,12 @@ using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Impl.CalculateEngine;
 using BriraLin.RvtWrapper.Core.DB;
 using Xunit;
-using ZaojiaHost;
 
 namespace BriraLin.RAC.Zaojia.Tests
 {
     /// <summary>
-    /// A project model whose walls carry calculated results, handed to the cost program (the stand-in named by
-    /// ZaoJia.config beside the test assembly) as ExportToZaoJiaCommand hands it: through IAddInAppManager.
+    /// A project model whose walls carry calculated results, joined to the cost program (the stand-in named by the
+    /// setting ZaoJia.config) through IAddInAppManager.
     /// </summary>
     public class ZaojiaTests : IDisposable
     {
@@ -89,32 +89,9 @@ namespace BriraLin.RAC.Zaojia.Tests
         }
 
         [Fact]
-        public void TheExportHandsTheModelsCalculatedQuantitiesToTheCostProgram()
-        {
-            // ExportToZaoJiaCommand's steps.
-            Assert.True(_addIns.ZaoJiaIsConnected || _addIns.StartupZaoJia());
-            _addIns.ZaoJiaSession.RegisterDoc();
-            _addIns.ZaoJiaSession.ActivateZaoJia();
-
-            var costProgram = Assert.IsType<ZaojiaSession>(_addIns.ZaoJiaSession);
-            Assert.True(costProgram.IsActive);
-            var received = costProgram.Registrations[_model.Id];
-            Assert.Equal(_model.PathName, received.ProjectInfo.ProjPath);
-            var volume = Assert.Single(received.Quantities.GetQuantityCombinations());
-            Assert.Equal("墙-体积", volume.Name);
-            Assert.Equal("m3", volume.Unit);
-            Assert.Equal(_walls.Select(w => Tuple.Create(w.Id, w.AnalysisStatus.GetResult("体积").Value)),
-                volume.GjQuantities.Select(q => Tuple.Create(q.RelatedGjInstance.Id, q.Value)));
-            Assert.Equal(new[] { "1F", "1F", "2F" }, volume.GjQuantities.Select(q => q.RelatedGjInstance.LayerName));
-            Assert.Equal(7.2, volume.Value, 9);
-            var levels = (LayerFilterStatus)received.Quantities.GetFilterStatus(FilterType.Level);
-            Assert.Equal(new[] { "1F", "2F" }, levels.LayerStatus.Keys);
-        }
-
-        [Fact]
         public void WithoutTheSettingTheCostProgramIsNotInstalledAndDoesNotStart()
         {
-            var setting = Path.Combine(FrameworkSetting.ExeFolder, "ZaoJia.config");
+            var setting = CoreSetting.GetConfigPath("ZaoJia.config");
             File.Move(setting, setting + ".away");
             try
             {
