@@ -1,6 +1,8 @@
-// Stand-in for the collaboration client's remote logger (written from the about box, its only
-// caller): the logger is a server of another program, absent here, so it knows no logged-on user.
+// Stand-in for the collaboration client's remote logger (written from its callers: the about box and the
+// sign-in tokens the commands read): the logger is a server of another program, absent here; the
+// stand-in knows the one session it holds, the local user's (LocalDataCacheSvr.LocalDataCache).
 using System;
+using LocalDataCacheSvr;
 
 namespace LoggerSvrMgr
 {
@@ -28,20 +30,26 @@ namespace LoggerSvrMgr
     public class RemoteLoggerSvr
     {
         /// <summary>
-        /// The user logged on in the given session; null when the server knows no such session
-        /// (always here: no server runs).
+        /// The user logged on in the given session: the local user in the local session; null for
+        /// any other session.
         /// </summary>
         public LoggedOnUserInformation PeekLoggedOnUserInformation(Guid sessionId)
         {
-            return null;
+            if (sessionId == Guid.Empty || sessionId != LocalDataCache.Instance.UniqueSessionId)
+            {
+                return null;
+            }
+            return new LoggedOnUserInformation { UserName = Environment.UserName };
         }
     }
 
     /// <summary>
-    /// A logged-on user as the logger server tells of it.
+    /// A logged-on user as the logger server tells of it (a local user has no e-mail address).
     /// </summary>
     public class LoggedOnUserInformation
     {
+        public string UserName { get; set; }
+
         public string EmailAddress { get; set; }
     }
 }

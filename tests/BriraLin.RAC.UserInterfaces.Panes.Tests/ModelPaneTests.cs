@@ -21,9 +21,9 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
         public ModelPaneTests()
         {
             UIHost.Reset();
-            viewModel = new ModelPaneViewModel(model.Groups.Object)
+            viewModel = new ModelPaneViewModel(model.Groups)
             {
-                RevitModelManager = model.Manager.Object,
+                RevitModelManager = model.Manager,
                 RevitMappingManager = model.Container.GetExportedValue<IRevitMappingManager>()
             };
             typeof(ModelPaneViewModel).GetProperty("ComponentShowExtEvent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(viewModel, new ComponentShowEvent());

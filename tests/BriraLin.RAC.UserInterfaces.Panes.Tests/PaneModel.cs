@@ -12,11 +12,10 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Impl.DataManager.ChoiceSetManager;
-using BriraLin.RAC.Impl.DataManager.ComponentManager;
+using BriraLin.RAC.Core.Core.ChoiceSetManager;
+using BriraLin.RAC.Impl.CalculateEngine;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
 using BriraLin.RvtWrapper.Core.DB;
-using Moq;
 
 // The panes read the add-in's container (MefContainer.Container, one for the process): the tests run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -25,8 +24,8 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
 {
     /// <summary>
     /// A project on a model of the Revit stand-in: two storeys (layers 1F and 2F), walls and a slab mapped to
-    /// components; a column that no component maps. The container holds the project's managers as the add-in's
-    /// container would, and the pane parts of the given types.
+    /// components; a column that no component maps. The container holds 009's project managers as the add-in's
+    /// container does (the project model made for the opened document), and the pane parts of the given types.
     /// </summary>
     public sealed class PaneModel : IDisposable
     {
@@ -51,23 +50,29 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
         {
             File.WriteAllText(path, Model);
             Document = new BriraLin.RvtWrapper.ApplicationServices.Application(Application).OpenDocumentFile(path);
-            First = new Layer { Id = Guid.NewGuid(), Name = "1F", Level = 0 };
+
+            // The add-in's container: 009's managers (the project model and its layers, components and choice sets,
+            // the component classes), the wrappers' services they use, and the pane parts of the given types.
+            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
+            Container = new CompositionContainer(new AggregateCatalog(
+                new AssemblyCatalog(typeof(CalculationManager).Assembly),
+                new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
+                    typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils)),
+                new TypeCatalog(parts)));
+            MefContainer.Container = Container;
+            Manager = Container.GetExportedValue<IRevitModelManager>();
+            Manager.CheckRevitModelOrCreate(Document);
+            var revitModel = Manager.ActiveRevitModel;
+
             Second = new Layer { Id = Guid.NewGuid(), Name = "2F", Level = 3000 };
-            var layers = new Mock<IProjLayerManager>();
-            layers.Setup(m => m.Layers).Returns(new List<Layer> { Second, First });
-            layers.Setup(m => m.GetLayer(It.IsAny<Guid>())).Returns((Guid id) => new[] { First, Second }.FirstOrDefault(l => l.Id == id));
-            var revitModel = new Mock<IRevitModel>();
-            revitModel.Setup(m => m.ModelDoc).Returns(Document);
-            revitModel.Setup(m => m.ProjLayerMgr).Returns(layers.Object);
-            Components = new ModelComponentManager(revitModel.Object);
-            revitModel.Setup(m => m.ModelComponentManager).Returns(Components);
-            revitModel.Setup(m => m.ChoiceSetDataManager).Returns(ChoiceSets);
-            Manager.Setup(m => m.ActiveRevitModel).Returns(revitModel.Object);
-            Manager.Setup(m => m.RevitModels).Returns(new List<IRevitModel> { revitModel.Object });
-            Manager.Setup(m => m.Document).Returns(Document);
-            Manager.Setup(m => m.GetRevitModel(It.IsAny<IDocument>())).Returns(revitModel.Object);
-            Groups.Setup(m => m.GetComponent(ComponentType.Qiang)).Returns(new ComponentClass { TypeId = ComponentType.Qiang, Name = "墙" });
-            Groups.Setup(m => m.GetComponent(ComponentType.Ban)).Returns(new ComponentClass { TypeId = ComponentType.Ban, Name = "板" });
+            First = new Layer { Id = Guid.NewGuid(), Name = "1F", Level = 0 };
+            revitModel.ProjLayerMgr.Layers.Add(Second);
+            revitModel.ProjLayerMgr.Layers.Add(First);
+            Components = revitModel.ModelComponentManager;
+            ChoiceSets = revitModel.ChoiceSetDataManager;
+            Groups = Container.GetExportedValue<IComponentGroupManager>();
+            Groups.AddComponentClass(new ComponentClass { TypeId = ComponentType.Qiang, GroupId = ComponentGroupID.Group_Qiang, Name = "墙" });
+            Groups.AddComponentClass(new ComponentClass { TypeId = ComponentType.Ban, GroupId = ComponentGroupID.Group_Ban, Name = "板" });
 
             foreach (var wall in Document.GetAllElements().OfType<IWall>())
             {
@@ -76,12 +81,8 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
             Map(Document.GetAllElements().OfType<IFloor>().Single(), First, ComponentType.Ban, "B1");
 
             var batch = new CompositionBatch();
-            batch.AddExportedValue(Manager.Object);
-            batch.AddExportedValue(Groups.Object);
-            batch.AddExportedValue<IRevitMappingManager>(new RevitMappingManager(Manager.Object));
-            Container = new CompositionContainer(new TypeCatalog(parts));
+            batch.AddExportedValue<IRevitMappingManager>(new RevitMappingManager(Manager));
             Container.Compose(batch);
-            MefContainer.Container = Container;
         }
 
         public Autodesk.Revit.ApplicationServices.Application Application { get; } = new Autodesk.Revit.ApplicationServices.Application();
@@ -94,13 +95,13 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
 
         public Layer Second { get; }
 
-        public Mock<IRevitModelManager> Manager { get; } = new Mock<IRevitModelManager>();
+        public IRevitModelManager Manager { get; }
 
-        public Mock<IComponentGroupManager> Groups { get; } = new Mock<IComponentGroupManager>();
+        public IComponentGroupManager Groups { get; }
 
-        public ModelComponentManager Components { get; }
+        public IModelComponentManager Components { get; }
 
-        public ChoiceSetDataManager ChoiceSets { get; } = new ChoiceSetDataManager();
+        public IChoiceSetDataManager ChoiceSets { get; }
 
         public CompositionContainer Container { get; }
 

@@ -1,9 +1,12 @@
+using System;
+using LocalDataCacheSvr;
+using LoggerSvrMgr;
+
 namespace BriraLin.Services.Request
 {
     /// <summary>
-    /// The sign-in tokens the account service issued, by the address of the document signed in for.
-    /// The account service (a server, another program) is not part of this build and issues no
-    /// token: there is never one to read, so every sign-in gate stays shut.
+    /// The sign-in tokens by the address of the document signed in for: the user the collaboration
+    /// client's session is logged on with, its token the session's id.
     /// </summary>
     public class SecretParam
     {
@@ -15,11 +18,18 @@ namespace BriraLin.Services.Request
         public string Url { get; private set; }
 
         /// <summary>
-        /// The user last signed in for this address; null: nobody is signed in.
+        /// The user last signed in for this address; null: nobody is signed in (no session is open,
+        /// or the client's logger knows no user in it).
         /// </summary>
         public RacUser GetLatestSecret()
         {
-            return null;
+            Guid sessionId = LocalDataCache.Instance.UniqueSessionId;
+            if (sessionId == Guid.Empty)
+            {
+                return null;
+            }
+            LoggedOnUserInformation user = LoggerService.Instance.RemoteLoggerSvr.PeekLoggedOnUserInformation(sessionId);
+            return user == null ? null : new RacUser { Name = user.UserName, Token = sessionId.ToString() };
         }
     }
 }
