@@ -6,6 +6,9 @@ using ActivateServices;
 using BriraLin.EncryptionService;
 using BriraLin.Framework;
 using BriraLin.RAC.ExtensionService.Impl;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.UI;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.UserInterfaces.Services;
@@ -86,6 +89,23 @@ namespace BriraLin.RAC.Licensing.Tests
                     Directory.Delete(CoreSetting.UserFolder);
                 }
             }
+        }
+
+        [Fact]
+        public void WithoutAServerTheUpdateCheckSaysItCannotReachIt()
+        {
+            string message = null;
+            var data = new ExternalCommandData(new UIApplication(new Application()));
+
+            Assert.Equal(Result.Succeeded, new CheckUpdateInfoCommand().Execute(data, ref message, null));
+
+            Assert.Contains("检查更新: 检查更新失败：连接服务器失败", UIHost.DialogsShown);
+        }
+
+        [Fact]
+        public void TheProtectedLicenceGuardRefusesWithoutTheProtectorsLicence()
+        {
+            Assert.False(LicenseGuarding.LicenseGuard.CheckLicense());
         }
 
         [Fact]

@@ -199,6 +199,20 @@ namespace BriraLin.RAC.Startup.Tests
             output.WriteLine("{0} buttons; not built yet or unreadable here: {1}", buttons.Count, string.Join(", ", waiting.Distinct().Select(n => n.Split('.').Last())));
         }
 
+        /// <summary>
+        /// The 4D schedule's button (进度管理) finds its command, which is made as Revit makes it (its constructor's call
+        /// to the protector's start-up passes). Its run opens the schedule window over its view model: WPF, not run here.
+        /// </summary>
+        [Fact]
+        public void TheScheduleButtonFindsItsCommand()
+        {
+            var button = Buttons().Single(b => b.ItemText == "进度管理");
+            var type = typeof(AddInStartup).Assembly.GetType(button.ClassName, false);
+
+            Assert.NotNull(type);
+            Assert.IsAssignableFrom<IExternalCommand>(Activator.CreateInstance(type));
+        }
+
         [Fact]
         public void TheContainerComposesEveryExportOnce()
         {

@@ -8,8 +8,7 @@ using Xunit;
 namespace BriraLin.RAC.UserInterfaces.Tests
 {
     /// <summary>
-    /// The update check and the rule binding, which rest on outside services: no update server
-    /// here, and no licence.
+    /// The rule binding, which rests on an outside service: no licence here.
     /// </summary>
     public class UpdateAndRulesCommandTests : IDisposable
     {
@@ -27,13 +26,6 @@ namespace BriraLin.RAC.UserInterfaces.Tests
         public void Dispose()
         {
             File.Delete(path);
-        }
-
-        [Fact]
-        public void WithoutAnUpdateServerTheCheckEndsCancelled()
-        {
-            string message = null;
-            Assert.Equal(Result.Cancelled, new CheckUpdateInfoCommand().Execute(data, ref message, null));
         }
 
         [Fact]

@@ -58,6 +58,14 @@ namespace ActivateClients
 			return VerifyService.GetLimitResult(localVersion);
 		}
 
+		/// <summary>
+		/// The newest release the server holds for the partner's product of that year.
+		/// </summary>
+		public ClientVersionInfo GetVersionInfo(string partnerCode, int year)
+		{
+			return VerifyService.GetVersionInfoByCode(partnerCode, year);
+		}
+
 		public ClientRequestResult RequestByLogin(ClientLoginInfo loginInfo, ClientRequestInfo requestInfo)
 		{
 			return VerifyService.Request(loginInfo, requestInfo, ClientActivate.GetSerialNumber());

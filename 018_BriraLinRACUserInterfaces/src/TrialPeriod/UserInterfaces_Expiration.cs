@@ -298,7 +298,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;
     using Common.Utils;
-    using Framework;
+    using BriraLin.Framework;
     using Common.FailuresPreprocessor;
 
     /// <summary>创建幕墙、墙上门窗时预处理
@@ -376,7 +376,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.TimeManagerCommands
     using Autodesk.Revit.UI;
     using Common;
     using Common.Utils;
-    using Framework;
+    using BriraLin.Framework;
     using UI.TimeManagerWindow;
 
     [Autodesk.Revit.Attributes.Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]

@@ -32,9 +32,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
                 if (AddinPanelProvider.CheckUpdateInfoConfigName == null)
                 {
                     CheckUpdateInfoList checkUpdateInfo = new CheckUpdateInfoList();
-                    // The result is not read afterwards, and the list allocated just above is
-                    // replaced at once.
+                    // The list allocated just above is replaced at once.
                     checkUpdateInfo = ProjectCheckService.CheckProjectUpdateNew();
+                    TaskDialog.Show("检查更新", checkUpdateInfo.Message);
+                    commandExcuted = true;
                 }
             }
             catch { }

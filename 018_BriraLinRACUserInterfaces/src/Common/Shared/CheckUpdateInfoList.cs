@@ -1,3 +1,5 @@
+using BriraLin.RAC.ExtensionService.Core.Data;
+
 namespace BriraLin.RAC.UserInterfaces.Services
 {
     /// <summary>
@@ -5,5 +7,14 @@ namespace BriraLin.RAC.UserInterfaces.Services
     /// </summary>
     public class CheckUpdateInfoList
     {
+        /// <summary>
+        /// The newest release the server knows of; null when the server couldn't be reached.
+        /// </summary>
+        public ClientVersionInfo Latest { get; set; }
+
+        /// <summary>
+        /// What the check tells the user.
+        /// </summary>
+        public string Message { get; set; }
     }
 }

@@ -1,4 +1,9 @@
 using System;
+using ActivateClients;
+using ActivateServices;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.BriraLinInfo;
+using BriraLin.RAC.ExtensionService.Core.Data;
 
 namespace BriraLin.RAC.UserInterfaces.Services
 {
@@ -8,12 +13,34 @@ namespace BriraLin.RAC.UserInterfaces.Services
     public static class ProjectCheckService
     {
         /// <summary>
-        /// No update server is configured for this installation: the check is not available and
-        /// says so by throwing (the update command then ends as cancelled).
+        /// The newest release for this product's partner and year, as the licence server's version
+        /// information tells (023's verify client), against this installation's version; when no
+        /// server can be reached the check says so.
         /// </summary>
         public static CheckUpdateInfoList CheckProjectUpdateNew()
         {
-            throw new NotSupportedException("The update server is not available.");
+            var result = new CheckUpdateInfoList();
+            ClientLocalVersion local = ActivateService.GetInstance().GetLocalVersion();
+            try
+            {
+                CopyrightInfo copyright = BriraLinInfos.Copyright;
+                result.Latest = ActivateServiceClient.GetInstance().GetVersionInfo(copyright == null ? null : copyright.PartnerCode, local.Year);
+            }
+            catch (Exception ex)
+            {
+                FrameworkSetting.Logger.Error("检查更新：连接服务器失败", ex);
+                result.Message = "检查更新失败：" + ex.Message;
+                return result;
+            }
+            if (string.IsNullOrEmpty(result.Latest.Version) || result.Latest.Version == local.Version)
+            {
+                result.Message = "当前为最新的正式发布版（v" + local.Version + "）";
+            }
+            else
+            {
+                result.Message = "已有更新的正式发布版 v" + result.Latest.Version + "（" + result.Latest.DateTime + "）：" + result.Latest.UpdateWebPath;
+            }
+            return result;
         }
     }
 }
