@@ -327,6 +327,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.AboutBriralin.ViewModels
                 // start that check always matches and the line reads as the latest release.
                 compare = "v" + v;
             }
+
+            // The product's own configs and the licence state; the exit button closes the box.
+            var about = new AboutInfo();
+            Title = about.Title;
+            ProductName = about.ProductName;
+            CopyrightBy = about.CopyrightBy;
+            InternetUri = about.InternetUri;
+            VersionNumber = about.VersionNumber;
+            ActivateStatus = about.ActivateStatus;
+            ExitCommand = new DelegateCommand(ExitCommandExcute);
         }
 
         #endregion
@@ -338,8 +348,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.AboutBriralin.ViewModels
         /// </summary>
         public DelegateCommand ExitCommand
         {
-            // The command is not created here; whoever assigns ExitCommand must wire it to
-            // ExitCommandExcute for the dialog to close.
             get { return exitCommand; }
             set
             {
