@@ -15,10 +15,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument
     {
         /// <summary>
         /// Set by MEF composition, not by the constructor, so it is null until the window has been
-        /// composed.
+        /// composed; it is the window's data context.
         /// </summary>
         [Import]
-        public BindingManagementViewModel BindingManagementViewModel { get; set; }
+        public BindingManagementViewModel BindingManagementViewModel
+        {
+            get { return DataContext as BindingManagementViewModel; }
+            set { DataContext = value; }
+        }
 
         public BindingManagementWindow()
         {
