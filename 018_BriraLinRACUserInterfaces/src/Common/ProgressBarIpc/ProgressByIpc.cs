@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.ServiceModel;
 using System.Windows;
@@ -12,7 +13,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
 {
     /// <summary>
     /// Reports simulated step progress to the progressable on the calling thread, pumping Windows
-    /// Forms messages between steps so the UI keeps responding.
+    /// Forms messages between steps so the UI keeps responding, and to the progress window
+    /// (BriraLin.RAC.Progress.Server.exe) over named pipes.
     /// </summary>
     public class ProgressByIpc
     {
@@ -29,9 +31,20 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
 
         StatusWithStep currentStatusWithStep;//当前的进度状态
 
+        ProgressWindowClient _window;//进度窗口
+
         public ProgressByIpc(IStepProgressable progressable)
         {
             this._progressable = progressable;
+        }
+
+        /// <summary>
+        /// Over a progress window already reached.
+        /// </summary>
+        public ProgressByIpc(IStepProgressable progressable, ProgressWindowClient window)
+            : this(progressable)
+        {
+            this._window = window;
         }
 
         /// <summary>
@@ -41,8 +54,20 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
         public void Start(IList<string> referenceAssemblys)
         {
             this._referenceAssemblys = referenceAssemblys;
-            // Runs synchronously. Only the CalculateStart step is reported here.
+            // The progress window shows the progressable's steps; without it the steps are reported
+            // here alone.
+            if (_window == null)
+            {
+                _window = ProgressWindowClient.Open(_progressable);
+            }
+            if (_window != null)
+            {
+                _window.Start(_progressable.StepStatusList.Select(s => s.Item2).ToList());
+            }
+            // Runs synchronously. Only the CalculateStart step is reported here; the window closes
+            // when it ends.
             DoWork();
+            CloseWindow();
         }
 
         /// <summary>
@@ -60,6 +85,10 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
         private void CloseWindow()
         {
             this._progressable.Close();
+            if (_window != null)
+            {
+                _window.Dispose();
+            }
         }
         private void DoWork()
         {
@@ -101,6 +130,10 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
             // The step is reported as Completed before the pause, and PreviousStatus is updated
             // only after it, so during the sleep PreviousStatus still holds the earlier status.
             this._progressable.ProductReport(preionStatus, StepStatus.Completed);
+            if (_window != null)
+            {
+                _window.Report(step + 1, _progressable.CurrentId, preionStatus);
+            }
             System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(stepIntervalTime));
             this._progressable.PreviousStatus = preionStatus;
         }
