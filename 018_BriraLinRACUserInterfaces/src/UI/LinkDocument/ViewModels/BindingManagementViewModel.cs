@@ -66,7 +66,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.LinkDocument.ViewModels
             var model = revitModelManager.ActiveRevitModel;
             if (model != null)
             {
-                var ids = RevitLinkDocumentViewModel.Where(l => l.IsNeedCalculate).Select(l => l.UniqueId).ToList();
+                var ids = RevitLinkDocumentViewModel.Where(l => l.IsNeedCalculate).Select(l => l.RevitLinkInstance.UniqueId).ToList();
                 foreach (var unbound in (model.AddLinkInstanceIds ?? new List<string>()).Except(ids).ToList())
                 {
                     model.DeleteLinkRevitModel(unbound);
