@@ -15,6 +15,15 @@ namespace BriraLin.RAC.Core.Core.ComponentManager
     public static class ComponentGroupManagerExtensions
     {
         /// <summary>
+        /// Reads again the component groups kept for a model (by its id as text). This product keeps the
+        /// groups with the software data, one set for every model, read when the software data loads; a model
+        /// keeps none of its own, so the groups stay as the manager holds them.
+        /// </summary>
+        public static void Deserialize(this IComponentGroupManager manager, string modelIdentify)
+        {
+        }
+
+        /// <summary>
         /// All component groups.
         /// </summary>
         public static IList<ComponentGroup> GetComponentGroups(this IComponentGroupManager manager)

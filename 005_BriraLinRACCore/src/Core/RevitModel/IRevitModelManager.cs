@@ -113,5 +113,10 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The current model, as the rule service knows it.
         /// </summary>
         CurrentModelInfo CurrentRevitModelInfo { get; }
+
+        /// <summary>
+        /// The material mapping rules of the current model, or null.
+        /// </summary>
+        BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.MaterialMappingRules MaterialMappingRules { get; }
     }
 }

@@ -100,5 +100,27 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// The category the attribute is shown under.
         /// </summary>
         public int CategoryFlag { get; set; }
+
+        public ProjectInfoItem()
+        {
+        }
+
+        /// <summary>
+        /// An item of a group of project information kept by number (the strata's values), with its value.
+        /// </summary>
+        public ProjectInfoItem(int infoCode)
+        {
+            InfoCode = infoCode;
+        }
+
+        /// <summary>
+        /// The item's number within its group.
+        /// </summary>
+        public int InfoCode { get; set; }
+
+        /// <summary>
+        /// The item's value in the project.
+        /// </summary>
+        public string ProValue { get; set; }
     }
 }

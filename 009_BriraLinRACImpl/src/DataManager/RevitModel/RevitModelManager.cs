@@ -168,5 +168,10 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         {
             get { return CurrentModel == null ? null : new CurrentModelInfo(CurrentModel); }
         }
+
+        public BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.MaterialMappingRules MaterialMappingRules
+        {
+            get { return CurrentModel == null ? null : CurrentModel.ModelMappingData.MaterialMappingRules; }
+        }
     }
 }

@@ -17,6 +17,11 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName
 		public int Level { get; set; }
 		public bool IsInUse { get; set; }
 
+		/// <summary>
+		/// The rule as its description shows it.
+		/// </summary>
+		public string FamilyName { get; set; }
+
 		public FamilyNameMappingRule()
 		{
 			FamilyNameOptions = new List<FamilyNameOption>();
@@ -39,7 +44,6 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName
 				// it.
 				string optionCode = Guid.ToString();
 				int i = 0;
-				// Throws if OptionKeys is null, because the constructor never sets it.
 				foreach (var key in OptionKeys)
 				{
 					if (key.CanIdentify)
@@ -57,6 +61,8 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName
 			// A new Guid is created for each instance, so OptionCode differs between objects even
 			// when their keys match.
 			Guid = System.Guid.NewGuid();
+			OptionKeys = new List<FamilyNameClass>();
+			SplitChars = new List<char>();
 		}
 	}
 }

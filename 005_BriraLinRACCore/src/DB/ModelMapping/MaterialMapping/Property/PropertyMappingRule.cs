@@ -40,6 +40,11 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
         public IList<PropertyMappingRuleItem> RuleItems { get; private set; }
         public int Level { get; set; }
         public bool IsInUse { get; set; }
+
+        /// <summary>
+        /// The rule as its description shows it.
+        /// </summary>
+        public string FamilyNameRule { get; set; }
         #endregion
 
         #region Constructor
@@ -61,6 +66,14 @@ namespace BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property
         public string ComponentNames { get; set; }
         public string PropertyName { get; set; }
         public string MappingTypeStr { get; set; }
+
+        /// <summary>
+        /// While the rows are edited: the row's number (none for a new row), its place and its rule's source
+        /// type (the name of the MaterialSourceType).
+        /// </summary>
+        public int? Id { get; set; }
+        public int SortIndex { get; set; }
+        public string MaterialSourceType { get; set; }
         #endregion
     }
 }

@@ -76,6 +76,23 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         {
             HALF
         }
+
+        /// <summary>The most parts a family name has.</summary>
+        public const int FamilyName = 5;
+
+        /// <summary>
+        /// The parts of the current model's family name become the name classes family names are told
+        /// apart by.
+        /// </summary>
+        public static void SetBaseParameterName()
+        {
+            var rules = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>().MaterialMappingRules;
+            if (rules != null && rules.FamilyName != null)
+            {
+                BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RAC.Core.Core.ModelMappingManager.IFamilyNameClassManager>()
+                    .ReSetSplitClasses(rules.FamilyName.OptionKeys);
+            }
+        }
     }
 
     /// <summary>

@@ -11,6 +11,7 @@ using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.Services;
+using BriraLin.Shared;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
 {
@@ -18,7 +19,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
     [Export]
     public partial class StratumSetViewModel : NotificationObject
     {
-        private readonly IProjInfoManager _projInfoManager;
+        private readonly IProjInfoValueManager _projInfoValueManager;
 
         #region 属性 字段
         private ListCollectionView _StratumItems;
@@ -58,9 +59,39 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
 
             ConfirmCommand = new DelegateCommand<Window>(window =>
             {
-                // Each row is written into the project's stratum of its Id (a new stratum when the
-                // project has none of that Id).
-                SaveStratumItems(StratumItems.Cast<StratumItemViewModel>().ToList());
+                // Each stratum is stored as five entries keyed by base plus Id; for example row 2
+                // writes codes 7002, 6002, 6202, 6402 and 6502.
+                var projectInfoItems  =StratumItems.Cast<StratumItemViewModel>().Select(stratumItemViewModel => new ProjectInfoItem(7000 + stratumItemViewModel.Id)
+                {
+                    ProValue = stratumItemViewModel.Name
+                }).ToList();
+                projectInfoItems.AddRange(StratumItems.Cast<StratumItemViewModel>().Select(x => new ProjectInfoItem(
+                    6000 + x.Id)
+                {
+                    ProValue = x.DiaHs
+                }));
+
+                projectInfoItems.AddRange(StratumItems.Cast<StratumItemViewModel>().Select(x => new ProjectInfoItem(
+                    6200 + x.Id)
+                {
+                    ProValue = x.DeepHs
+                }));
+
+                // Booleans are stored as "是" or "否", and Init treats only "是" as true, so any
+                // other stored text reads back as false.
+                projectInfoItems.AddRange(StratumItems.Cast<StratumItemViewModel>().Select(x => new ProjectInfoItem
+                    (6400 + x.Id)
+                {
+                    ProValue = x.WetHs ? "是" : "否"
+                }));
+
+                projectInfoItems.AddRange(StratumItems.Cast<StratumItemViewModel>().Select(x => new ProjectInfoItem
+                    (6500 + x.Id)
+                {
+                    ProValue = x.IsRock ? "是" : "否"
+                }));
+
+                SaveProjectInfoValue(projectInfoItems);
 
                 // Setting DialogResult before Close lets a caller of ShowDialog see true; the
                 // cancel path leaves it unset.
@@ -74,61 +105,86 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
 
         public void Init()
         {
-            var stratumItems = _projInfoManager.StratumItems ?? new List<StratumItem>();
-            var rows = new List<StratumItemViewModel>();
-            // The project's strata in Id order; with none, the default five rows (the first
-            // three named, rows 4 and 5 empty).
-            if (stratumItems.Count > 0)
+            StratumItems = new ListCollectionView(new List<StratumItemViewModel>());
+            var projectInfoItems = _projInfoValueManager.GetProjectInfoItems("DZ_ZC");
+            // Each range covers exactly five codes, one per row, and sorting by code puts row N at
+            // index N.
+            var list = projectInfoItems.Where(x => x.InfoCode >= 7000 && x.InfoCode < 7005)
+                                       .OrderBy(x => x.InfoCode)
+                                       .ToList();
+            var list1 = projectInfoItems.Where(x => x.InfoCode >= 6000 && x.InfoCode < 6005)
+                                        .OrderBy(x => x.InfoCode)
+                                        .ToList();
+            var list2 = projectInfoItems.Where(x => x.InfoCode >= 6200 && x.InfoCode < 6205)
+                                       .OrderBy(x => x.InfoCode)
+                                       .ToList();
+            var list3 = projectInfoItems.Where(x => x.InfoCode >= 6400 && x.InfoCode < 6405)
+                                       .OrderBy(x => x.InfoCode)
+                                       .ToList();
+            var list4 = projectInfoItems.Where(x => x.InfoCode >= 6500 && x.InfoCode < 6505)
+                                       .OrderBy(x => x.InfoCode)
+                                       .ToList();
+            // Stored names are used only when all five are present; otherwise every name falls
+            // back to the defaults below.
+            if (list.Count == 5)
             {
                 #region 赋值
-                foreach (var item in stratumItems.OrderBy(x => x.Id))
+                StratumItems.AddNewItem(new StratumItemViewModel(0) { Name = list[0].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(1) { Name = list[1].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(2) { Name = list[2].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(3) { Name = list[3].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(4) { Name = list[4].ProValue });
+
+                // Each of the other four fields is filled only when its own range is complete, so
+                // a partial range leaves that field at its default for every row.
+                StratumItems.OfType<StratumItemViewModel>().ForEach(x =>
                 {
-                    rows.Add(new StratumItemViewModel(item.Id) { Name = item.Name, DiaHs = item.DiaHs, DeepHs = item.DeepHs, WetHs = item.WetHs, IsRock = item.IsRock });
-                }
+                    if (list1.Count == 5)
+                        x.DiaHs = list1[x.Id].ProValue;//"Diameter" 直径
+                    if (list2.Count == 5)
+                        x.DeepHs = list2[x.Id].ProValue;
+                    if (list3.Count == 5)
+                        x.WetHs = list3[x.Id].ProValue=="是";
+                    if (list4.Count == 5)
+                        x.IsRock = list4[x.Id].ProValue == "是";
+                });
                 #endregion
             }
             else
             {
                 #region 赋值
-                rows.Add(new StratumItemViewModel(0) { Name = "素填土" });
-                rows.Add(new StratumItemViewModel(1) { Name = "淤泥质土" });
-                rows.Add(new StratumItemViewModel(2) { Name = "岩石" });
+                StratumItems.AddNewItem(new StratumItemViewModel(0) { Name = "素填土" });
+                StratumItems.AddNewItem(new StratumItemViewModel(1) { Name = "淤泥质土" });
+                StratumItems.AddNewItem(new StratumItemViewModel(2) { Name = "岩石" });
                 // Rows 3 and 4 start with an empty name.
-                rows.Add(new StratumItemViewModel(3) { Name = "" }); //第4行默认为空
-                rows.Add(new StratumItemViewModel(4) { Name = "" });
+                StratumItems.AddNewItem(new StratumItemViewModel(3) { Name = "" }); //第4行默认为空
+                StratumItems.AddNewItem(new StratumItemViewModel(4) { Name = "" });
+                SetProjectInfoValue(projectInfoItems);
+
+                StratumItems.OfType<StratumItemViewModel>().ForEach(x =>
+                {
+                    // Runs after the defaults so stored diameters, depths and flags still apply
+                    // when the names were incomplete.
+                    if (list1.Count == 5)
+                        x.DiaHs = list1[x.Id].ProValue;//"Diameter" 直径
+                    if (list2.Count == 5)
+                        x.DeepHs = list2[x.Id].ProValue;
+                    if (list3.Count == 5)
+                        x.WetHs = list3[x.Id].ProValue == "是";
+                    if (list4.Count == 5)
+                        x.IsRock = list4[x.Id].ProValue == "是";
+                });
                 #endregion
             }
-            StratumItems = new ListCollectionView(rows);
             StratumItems.MoveCurrentTo(StratumItems.CurrentItem);
         }
 
-        /// <summary>
-        /// The rows become the project's strata.
-        /// </summary>
-        public void SaveStratumItems(IList<StratumItemViewModel> rows)
-        {
-            var stratumItems = _projInfoManager.StratumItems;
-            foreach (var row in rows)
-            {
-                var item = stratumItems.FirstOrDefault(x => x.Id == row.Id);
-                if (item == null)
-                {
-                    item = new StratumItem { Id = row.Id };
-                    stratumItems.Add(item);
-                }
-                item.Name = row.Name;
-                item.DiaHs = row.DiaHs;
-                item.DeepHs = row.DeepHs;
-                item.WetHs = row.WetHs;
-                item.IsRock = row.IsRock;
-            }
-        }
-
         [ImportingConstructor]
-        public StratumSetViewModel(IProjInfoManager projInfoManager)
+        public StratumSetViewModel(IRevitModelManager revitModelManager)
         {
-            // The strata are those of the project information (地层类型).
-            _projInfoManager = projInfoManager;
+            // The value manager is taken once from the active document, so this dialog reads and
+            // writes that document's project information.
+            _projInfoValueManager = revitModelManager.ActiveRevitModel.ProjInfoMgr;
 
             InitActions();
             Init();

@@ -1,7 +1,6 @@
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels.MaterialMapping
 {
     using System;
-    using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.ComponentModel.Composition;
     using BriraLin.RAC.Core;
@@ -10,18 +9,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
     using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping;
     using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName;
     using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping;
+    using GlobalConfig = BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.ViewCommands.GlobalConfig;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.ViewModel;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls.MaterialMapping;
-    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views;
-    using BriraLin.Framework;
     using System.Linq;
+    using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Controls.MaterialMapping;
+    using BriraLin.RAC.Common;
     
     /// <summary>
-    /// Raised with the family-name formats' example names when they change.
+    /// Raised with the family name's parts when they change.
     /// </summary>
     public delegate void FamilyNameChangeHandler(string description);
 
@@ -29,15 +28,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class FamilyNameViewModel : NotificationObject
     {
-        /// <summary>
-        /// At most this many name formats.
-        /// </summary>
-        public const int MaxNameFormats = 5;
-
-        FamilyNameMappingRule _materialMappingRules = new FamilyNameMappingRule();
+        MaterialMappingRules _materialMappingRules = new MaterialMappingRules();
 
         /// <summary>
-        /// Raised after the name formats were written into the rule.
+        /// Raised after the parts were written into the rules.
         /// </summary>
         public event FamilyNameChangeHandler FamilyNameChange;
 
@@ -76,9 +70,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
                 if (value == true)
                 {
                     // maxmium number is five
-                    if (NameFormatItems.Count > MaxNameFormats)
+                    if (NameFormatItems.Count > 5)
                     {
-                        MessageBox.Show("最多设置5项", "提示", MessageBoxButton.OK, MessageBoxImage.Error);
+                        CommonForViewModel.ShowErrorMsg("最多设置5项");
                         // Undoes only the most recent addition: after one over-limit append the
                         // list holds six items and the last one is removed, leaving five, so the
                         // rules are not rewritten on this call.
@@ -92,7 +86,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
                     // the rules directly.
                     FormatFamilyName();
                     if (FamilyNameChange != null)
-                        FamilyNameChange(string.Join(";", NameFormatItems.Select(i => i.ExampleName)));
+                        FamilyNameChange(string.Join("+", NameFormatItems.Select(i => i.DisplayName)));
                 }
                 else
                 {
@@ -106,18 +100,25 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         /// </summary>
         private void FormatFamilyName()
         {
-            // The rule's options are rebuilt from the list in the same order, one per item.
-            _materialMappingRules.FamilyNameOptions.Clear();
+            if (NameFormatItems.Count > 0)
+            {
+                // The rule's attribute name always follows the first part, so reordering the parts
+                // can change it; with an empty list the previous attribute name is kept.
+                _materialMappingRules.AttributeName = NameFormatItems[0].DisplayName;       
+            }
+            // A new FamilyNameOption is assigned before filling, so OptionKeys matches the current
+            // list in the same order, with one entry per item.
+            _materialMappingRules.FamilyName = new FamilyNameOption();
+            
+            _materialMappingRules.FamilyName.OptionKeys.Clear();
             foreach (NameFormatItemViewModel nameFormatItemViewModel in NameFormatItems)
             {
-                var keys = nameFormatItemViewModel.NameKeys ?? new List<FamilyNameClass>();
-                _materialMappingRules.FamilyNameOptions.Add(new FamilyNameOption
-                {
-                    ApplyComponentNames = nameFormatItemViewModel.ApplyComponents,
-                    OptionKeys = keys,
-                    ExampleName = nameFormatItemViewModel.ExampleName,
-                    SplitChars = keys.Where(k => k.FamilyNameType == FamilyNameType.SpiltChar && !string.IsNullOrEmpty(k.Name)).Select(k => k.Name[0]).ToList()
-                });
+                FamilyNameClass baseName = new FamilyNameClass();
+                baseName.Name = nameFormatItemViewModel.SourceDisplayName;
+                baseName.FamilyNameType = nameFormatItemViewModel.SourceType;
+                baseName.Code = nameFormatItemViewModel.ParameterName;
+                baseName.ExampleName = nameFormatItemViewModel.Format;
+                _materialMappingRules.FamilyName.OptionKeys.Add(baseName);
             }
         }
 
@@ -207,19 +208,31 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
 
         void Add(object obj)
         {
-            var item = new NameFormatItemViewModel();
-            if (EditNameFormat(obj as Control, item))
+            FamilyNameAttributeSettingWindow addFamilyNameAttributeSettingWindow = new FamilyNameAttributeSettingWindow();
+            addFamilyNameAttributeSettingWindow.Owner = Window.GetWindow((Control)obj);
+            addFamilyNameAttributeSettingWindow.RevitModelMgr = this.RevitModelMgr;
+            addFamilyNameAttributeSettingWindow.GroupManager = this.GroupManager;
+            addFamilyNameAttributeSettingWindow.FamilyNameViewModel = this;
+            addFamilyNameAttributeSettingWindow.IntiData(GlobalConfig.FamilyName, null);
+            // ShowDialog returns a nullable bool; the cast requires the dialog to have closed with
+            // a value.
+            if ((bool)addFamilyNameAttributeSettingWindow.ShowDialog() == true)
             {
-                NameFormatItems.Add(item);
                 IsChanged = true;
             }
         }
 
         void Edit(object obj)
         {
-            // Passes the selected item itself, so the window changes that item in place;
+            FamilyNameAttributeSettingWindow addFamilyNameAttributeSettingWindow = new FamilyNameAttributeSettingWindow();
+            addFamilyNameAttributeSettingWindow.Owner = Window.GetWindow((Control)obj);
+            addFamilyNameAttributeSettingWindow.RevitModelMgr = this.RevitModelMgr;
+            addFamilyNameAttributeSettingWindow.GroupManager = this.GroupManager;
+            addFamilyNameAttributeSettingWindow.FamilyNameViewModel = this;
+            // Passes the selected item itself, so the window can change that item in place;
             // SelectedIndex must be a valid index here.
-            if (EditNameFormat(obj as Control, NameFormatItems[SelectedIndex]))
+            addFamilyNameAttributeSettingWindow.IntiData(GlobalConfig.FamilyName, NameFormatItems[SelectedIndex]);
+            if ((bool)addFamilyNameAttributeSettingWindow.ShowDialog() == true)
             {
                 IsChanged = true;
             }
@@ -266,59 +279,51 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
 
         public void IntiData(MaterialMappingRules materialMappingRules)
         {
+            // Set revit model mgr
+            SetRevitModelMgr();
+
             if (null != materialMappingRules)
             {
-                // From here on the project's family-name rule is edited in place by every later
-                // change; a project without one gets one.
-                var familyName = materialMappingRules.GetRule(MaterialSourceType.FamilyName) as FamilyNameMappingRule;
-                if (null == familyName)
+                // From here on the passed rules object is edited in place by every later change.
+                this._materialMappingRules = materialMappingRules;
+                FamilyNameOption familyName = materialMappingRules.FamilyName;
+                if (null != familyName)
                 {
-                    familyName = new FamilyNameMappingRule { Level = materialMappingRules.GetAllRules().Count, IsInUse = true };
-                    materialMappingRules.Add(familyName);
-                }
-                this._materialMappingRules = familyName;
-                NameFormatItems.Clear();
-                //set form data
-                foreach (FamilyNameOption option in familyName.FamilyNameOptions.Take(MaxNameFormats))
-                {
-                    NameFormatItems.Add(new NameFormatItemViewModel
+                    //set form data
+                    foreach (FamilyNameClass baseName in familyName.OptionKeys)
                     {
-                        ApplyComponents = option.ApplyComponentNames,
-                        NameKeys = option.OptionKeys,
-                        ExampleName = option.ExampleName
-                    });
+
+                        // The guard runs before each load, so loading stops once the count exceeds
+                        // GlobalConfig.FamilyName; with a limit of 5 a sixth item can still be
+                        // added, and the IsChanged setter then removes it and shows the error.
+                        if (NameFormatItems.Count > GlobalConfig.FamilyName)
+                        {
+                            break;
+                        }
+                        FamilyNameAttributeSettingWindow addFamilyNameAttributeSettingWindow = new FamilyNameAttributeSettingWindow();
+                        addFamilyNameAttributeSettingWindow.RevitModelMgr = this.RevitModelMgr;
+                        addFamilyNameAttributeSettingWindow.GroupManager = this.GroupManager;
+                        addFamilyNameAttributeSettingWindow.FamilyNameViewModel = this;
+                        // The window adds the item to NameFormatItems itself through
+                        // FamilyNameViewModel; the first argument is the 1-based position of the
+                        // new item, e.g. 3 when two items are already loaded.
+                        addFamilyNameAttributeSettingWindow.IntiData(NameFormatItems.Count + 1, baseName);
+                        // Each loaded part triggers a full rebuild of the rules, which replaces
+                        // FamilyName with a fresh object built from the list rather than keeping
+                        // the one just read.
+                        IsChanged = true;
+                    }
                 }
-                _isChanged = false;
             }
         }
 
         public void SaveData()
         {
-            // The name formats are written into the project's family-name rule.
-            FormatFamilyName();
-        }
+            //store parameter name to  xml file
+            GroupManager.Deserialize(RevitModelMgr.CurrentRevitModelInfo.IDString);          
 
-        /// <summary>
-        /// Opens the name format window on the item (its keys) and then the component choice (its
-        /// components); true when the format was confirmed.
-        /// </summary>
-        private bool EditNameFormat(Control owner, NameFormatItemViewModel item)
-        {
-            var window = MefContainer.Container.GetExportedValue<DefineFamilyNameFormat>();
-            window.Owner = owner != null ? Window.GetWindow(owner) : null;
-            window.ViewModel.InitializeData(this.FamilyNameClassManager.GetAllClasses().Concat(this.FamilyNameClassManager.GetAllSplitClasses()).ToList(),
-                string.Concat((item.NameKeys ?? new List<FamilyNameClass>()).Select(k => k.Name)));
-            if (window.ShowDialog() != true)
-            {
-                return false;
-            }
-            item.NameKeys = window.ViewModel.SelectedNameKeys;
-            item.ExampleName = window.ViewModel.ExampleName;
-            item.ApplyComponents = StructRowPicker.PickComponents(item.ApplyComponents);
-            return true;
+            // save parameter names
+            GlobalConfig.SetBaseParameterName();
         }
-
-        [Import]
-        public BriraLin.RAC.Core.Core.ModelMappingManager.IFamilyNameClassManager FamilyNameClassManager { get; set; }
-}
+    }
 }

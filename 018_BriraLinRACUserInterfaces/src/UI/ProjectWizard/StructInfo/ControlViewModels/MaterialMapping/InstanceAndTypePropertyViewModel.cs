@@ -7,8 +7,9 @@ using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Materia
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.ComponentModel.Composition;
+using BriraLin.Framework;
 using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.Views;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.UserControls.MaterialMapping;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels.MaterialMapping
 {
@@ -20,7 +21,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class InstanceAndTypePropertyViewModel : NotificationObject
     {
-        private PropertyMappingRule _mappingRules;
+        private MaterialMappingRules _mappingRules;
         private MaterialSourceType _materialSourceType;
         private ObservableCollection<RevitPropertyDataViewModel> _propertyDatas;
         //是否已经被更改
@@ -101,9 +102,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             get { return _isChanged; }
             set
             {
-                _isChanged = value;
-                this.RaisePropertyChanged(() => this.IsChanged);
-                if (value && PropertyChange != null && PropertyDatas != null)
+                _isChanged = value; this.RaisePropertyChanged(() => this.IsChanged);
+                if (value && PropertyChange != null)
                     PropertyChange(string.Join(";", PropertyDatas.Select(d => d.PropertyName)));
             }
         }
@@ -195,9 +195,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         {
             if (PropertyDatas != null)
             {
-                // A new row starts from the rule's default item; it reaches the rule when saved.
-                PropertyDatas.Add(new RevitPropertyDataViewModel(PropertyMappingRule.DefaultRuleItem) 
+                // The map number is one-based and taken from the current count, so after deletions
+                // two rows can end up with the same number in their formula.
+                int mapNo = PropertyDatas.Count + 1;
+                // Example: with 2 existing rows the new formula is "factor3*(pname3+dpname3)". New
+                // rows have no Id until saved.
+                PropertyDatas.Add(new RevitPropertyDataViewModel() 
                 {
+                    Factor = 1 ,
+                    Formula = string.Format("factor{0}*(pname{0}+dpname{0})", mapNo),
+                    TrueForMore = -1,
+                    TrueForLess = 1,
                     MappingRules = this._mappingRules,
                     MaterialSourceType = this._materialSourceType
 
@@ -259,53 +267,104 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         /// </summary>
         public void SaveData()
         {
-            // The rule's items become the rows, in the rows' order.
-            if (_mappingRules == null || PropertyDatas == null)
-                return;
-            _mappingRules.RuleItems.Clear();
-            foreach (var data in PropertyDatas)
-            {
-                _mappingRules.RuleItems.Add(data.SaveData());
-            }
+           //原值修改
+           for (int index = 0; index < PropertyDatas.Count; index++)
+           {
+               if (PropertyDatas[index].Id == null)
+               {
+                   // Rows without an Id are matched by position among this source type's stored
+                   // rows, ordered by SortIndex.
+                   var datas = _mappingRules.MappingDatas.Where(d => d.MaterialSourceType == _materialSourceType.ToString()).
+                       OrderBy(d => d.SortIndex).ToList<PropertyMappingRuleItem>();
+                   if (index < datas.Count)
+                   {
+                      // This assigns into a copied list, not into MappingDatas, so the stored rule
+                      // at that position is left as it was.
+                      datas[index] = PropertyDatas[index].SaveData();
+                   }
+                   else
+                   {
+                      _mappingRules.MappingDatas.Add(PropertyDatas[index].SaveData());
+                   }
+               }
+               else
+               {
+                   for (int mapDataIndex = 0; mapDataIndex < _mappingRules.MappingDatas.Count; mapDataIndex++)
+                   {
+                       // Every stored rule with a matching Id is replaced, not only the first.
+                       if (_mappingRules.MappingDatas[mapDataIndex].Id == PropertyDatas[index].Id)
+                       {
+                           _mappingRules.MappingDatas[mapDataIndex] = PropertyDatas[index].SaveData();
+                       }
+                   }
+               }
+           }
+           //数据删除
+           var itemsToRemove = new List<PropertyMappingRuleItem>();
+           var datas2 = _mappingRules.MappingDatas.Where(d => d.MaterialSourceType == _materialSourceType.ToString()).
+                       OrderBy(d => d.SortIndex).ToList();
+           //不存在的mappingData 需要从规则中删除
+           foreach (var mapData in datas2)
+           {
+               // Rows whose Id is null match every stored rule whose Id is also null, so such
+               // stored rules are kept.
+               if (this.PropertyDatas.Where(d => Equals(d.Id, mapData.Id)).FirstOrDefault() == null)
+               {
+                   itemsToRemove.Add(mapData);
+               }
+           }
+           if(itemsToRemove.Count > 0)
+           {
+               foreach (var item in itemsToRemove)
+               {
+                   _mappingRules.MappingDatas.Remove(item);
+               }
+           }
+              
+           //排序   
+           for (int index = 0; index < _mappingRules.MappingDatas.Count; index++)
+           {
+                 // SortIndex is renumbered across all source types, 0..Count-1 in list order, so
+                 // the stored order of one type is relative to the whole list.
+                 _mappingRules.MappingDatas[index].SortIndex = index;
+           }
+           
         }
 
+        /// <summary>
+        /// Must be called before any command or property that reads PropertyDatas; a null
+        /// MappingDatas is replaced with an empty list so later queries and adds work.
+        /// </summary>
         public void InitData(MaterialMappingRules mappingRules , MaterialSourceType materialSourceType)
         {
+            _mappingRules = mappingRules;
             _materialSourceType = materialSourceType;
-            // The project's rule of that source is edited; a project without one gets one.
-            _mappingRules = mappingRules.GetRule(materialSourceType) as PropertyMappingRule;
-            if (_mappingRules == null)
+           if( this._mappingRules.MappingDatas == null)
             {
-                _mappingRules = materialSourceType == MaterialSourceType.TypeProperty
-                    ? (PropertyMappingRule)new TypePropertyMappingRule()
-                    : new InstancePropertyMappingRule();
-                _mappingRules.Level = mappingRules.GetAllRules().Count;
-                _mappingRules.IsInUse = true;
-                mappingRules.Add(_mappingRules);
+                this._mappingRules.MappingDatas = new List<PropertyMappingRuleItem>();
             }
-            PropertyNames = PropertyMappingRule.PropertyNames;
-            MappingTypes = PropertyMappingRule.MappingTypes;
 
-            // Each row keeps a reference to the shared rule object.
-            var propertyDatas = _mappingRules.RuleItems.Select(d => new RevitPropertyDataViewModel(d) {
+
+           // Only rules whose MaterialSourceType string equals this enum's name are shown, in
+           // SortIndex order; each row keeps a reference to the shared rule object.
+           var propertyDatas = _mappingRules.MappingDatas.Where(d => d.MaterialSourceType == _materialSourceType.ToString()).
+                        OrderBy(d => d.SortIndex).Select(d => new RevitPropertyDataViewModel(d) {
                          MappingRules = this._mappingRules,
                          MaterialSourceType = this._materialSourceType
+                          
                         }).ToList();
             
            ObservableCollection<RevitPropertyDataViewModel> datas = new ObservableCollection<RevitPropertyDataViewModel>(propertyDatas);
            // A new collection is assigned so the change notification rebinds the grid.
            PropertyDatas = datas;
-           _isChanged = false;
         }
 
         private void OnShowComponetnWindowExecute()
         {
-            // The chosen component classes become the selected row's.
-            if (PropertyDatas == null || SelectedIndex < 0 || SelectedIndex >= PropertyDatas.Count)
-                return;
-            var row = PropertyDatas[SelectedIndex];
-            row.ComponentNames = StructRowPicker.PickComponents(row.ComponentNames);
-            IsChanged = true;
+            // Shown modeless, so the wizard stays usable while it is open.
+            ComponentSelectView componentManageWindow = MefContainer.Container.GetExportedValue<ComponentSelectView>();
+            componentManageWindow.ViewModel.Initialize(string.Empty);
+            componentManageWindow.Show();
         }
 
 

@@ -9,6 +9,8 @@ using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels.MaterialMapping;
 using System.Windows;
 using System.Windows.Input;
+using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.FamilyName;
+using BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.Property;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping
 {
@@ -172,30 +174,49 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
         /// </summary>
         public void SaveData()
         {
-            // The rules' contents are written whatever changed (edits in their rows are not
-            // tracked); the rules' order and use only when the list changed.
-            FamilyNameViewModel.SaveData();
+            // The property tabs' rows become the rules' rows being edited.
             InstancePropertyViewModel.SaveData();
             TypePropertyViewModel.SaveData();
-            //存储数据到工程的材质映射规则
+            //存储数据到工厂模式数据库
             if (!IsChanged) return;
-            var rules = RevitModelManager.CurrentModel.ModelMappingData.MaterialMappingRules;
-            var existing = rules.GetAllRules().ToList();
-            rules.Clear();
+            // Existing rules are dropped before re-creating them; without this, every save would
+            // append duplicates.
+            RevitModelManager.MaterialMappingRules.Clear();
 
-            int level = 0;
             foreach (var mappingItem in MappingWays)
             {
-                var rule = existing.FirstOrDefault(r => r.SourceType == mappingItem.SourceType);
-                if (rule == null)
+                switch (mappingItem.SourceType)
                 {
-                    continue;
+                    case MaterialSourceType.FamilyName:
+                        {
+                            // Create returns a base rule; the cast assumes the family-name kind
+                            // yields a FamilyNameMappingRule, and a null result throws on the
+                            // next line.
+                            var Pmrs = RevitModelManager.MaterialMappingRules.Create(MaterialSourceType.FamilyName) as FamilyNameMappingRule;
+                            Pmrs.FamilyName = mappingItem.Description;
+                        }
+                        break;
+                    case MaterialSourceType.TypeProperty:
+                        {
+                            var Pmrs = RevitModelManager.MaterialMappingRules.Create(MaterialSourceType.TypeProperty) as PropertyMappingRule;
+                            // Type and instance rules share one rule class and store the
+                            // description in the same field; only the kind given to Create tells
+                            // them apart.
+                            Pmrs.FamilyNameRule = mappingItem.Description;
+                        }
+                        break;
+                    case MaterialSourceType.InstanceProperty:
+                        {
+                            var Pmrs = RevitModelManager.MaterialMappingRules.Create(MaterialSourceType.InstanceProperty) as PropertyMappingRule;
+                            Pmrs.FamilyNameRule = mappingItem.Description;
+                        }
+                        break;
+                    default:
+                        break;
                 }
-                rule.Level = level++;
-                rule.IsInUse = mappingItem.IsEnabled;
-                rules.Add(rule);
             }
-            IsChanged = false;
+            // Commits every created rule in one step after the loop.
+            RevitModelManager.MaterialMappingRules.UpdateAll();
         }
 
         public MaterialMappingViewModel() {
@@ -204,12 +225,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
 
         /// <summary>
         /// Reads the project's material mapping rules: one row per rule in the order of their
-        /// levels (a family-name, an instance-property and a type-property rule; those the project
-        /// lacks are made), and each rule's contents into its editor.
+        /// levels, and each rule's contents into its editor.
         /// </summary>
         public void GetData()
         {
-            var rules = RevitModelManager.CurrentModel.ModelMappingData.MaterialMappingRules;
+            var rules = RevitModelManager.MaterialMappingRules;
             FamilyNameViewModel.IntiData(rules);
             InstancePropertyViewModel.InitData(rules, MaterialSourceType.InstanceProperty);
             TypePropertyViewModel.InitData(rules, MaterialSourceType.TypeProperty);
@@ -251,3 +271,4 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
         }
     }
 }
+

@@ -72,5 +72,45 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
                 }
             }
         }
+
+        private string _displayName;
+        private string _sourceDisplayName;
+        private FamilyNameType _sourceType;
+        private string _parameterName;
+        private string _format;
+
+        /// <summary>
+        /// As a part of the family name: its name shown, the name class it reads (its name, type and code)
+        /// and its format.
+        /// </summary>
+        public string DisplayName
+        {
+            get { return _displayName; }
+            set { _displayName = value; RaisePropertyChanged(() => DisplayName); }
+        }
+
+        public string SourceDisplayName
+        {
+            get { return _sourceDisplayName; }
+            set { _sourceDisplayName = value; RaisePropertyChanged(() => SourceDisplayName); }
+        }
+
+        public FamilyNameType SourceType
+        {
+            get { return _sourceType; }
+            set { _sourceType = value; RaisePropertyChanged(() => SourceType); }
+        }
+
+        public string ParameterName
+        {
+            get { return _parameterName; }
+            set { _parameterName = value; RaisePropertyChanged(() => ParameterName); }
+        }
+
+        public string Format
+        {
+            get { return _format; }
+            set { _format = value; RaisePropertyChanged(() => Format); }
+        }
     }
 }

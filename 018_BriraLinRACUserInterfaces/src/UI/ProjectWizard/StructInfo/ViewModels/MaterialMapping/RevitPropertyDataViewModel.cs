@@ -77,7 +77,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
             this.ComponentNames = item.ComponentNames ?? String.Empty;
             this.PropertyName = item.PropertyName ?? String.Empty;
             this.MappingTypeStr = item.MappingTypeStr ?? String.Empty;
+            this.Id = item.Id;
         }
+
+        /// <summary>
+        /// The row's number among the rules' rows; none for a new row.
+        /// </summary>
+        public int? Id { get; set; }
+
+        /// <summary>
+        /// A new row's factor, formula and its results when more and when less.
+        /// </summary>
+        public double Factor { get; set; }
+        public string Formula { get; set; }
+        public int TrueForMore { get; set; }
+        public int TrueForLess { get; set; }
 
         /// <summary>
         /// Ticked rows are the ones Delete removes.
@@ -85,9 +99,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
         public bool IsSelected { get; set; }
 
         /// <summary>
-        /// The rule the row belongs to.
+        /// The rules the row belongs to.
         /// </summary>
-        public PropertyMappingRule MappingRules { get; set; }
+        public MaterialMappingRules MappingRules { get; set; }
 
         public MaterialSourceType MaterialSourceType { get; set; }
 
@@ -100,7 +114,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.Mat
             {
                 ComponentNames = this.ComponentNames,
                 PropertyName = this.PropertyName,
-                MappingTypeStr = this.MappingTypeStr
+                MappingTypeStr = this.MappingTypeStr,
+                Id = this.Id,
+                MaterialSourceType = this.MaterialSourceType.ToString()
             };
         }
     }
