@@ -229,6 +229,8 @@ namespace Autodesk.Revit.DB
     public class ProjectInfo : Element
     {
         internal ProjectInfo(Document d) : base(d, BuiltInCategory.OST_ProjectInformation) { InitName(d.Title); }
+        /// <summary>The project's number (empty until set).</summary>
+        public string Number { get; set; } = string.Empty;
     }
 
     public enum TransactionStatus { Uninitialized = 0, Started = 1, RolledBack = 2, Committed = 3, Pending = 4, Error = 5, Proceed = 6 }

@@ -21,8 +21,6 @@ using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
 using BriraLin.RAC.Impl.DataManager.ProjectManager;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices;
 using Moq;
 using Xunit;
@@ -32,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
     /// <summary>
     /// The wizard's storey and 砼 material pages on a project of two storeys.
     /// </summary>
-    public class WizardPagesTests
+    public partial class WizardPagesTests
     {
         private readonly Layer first = new Layer { Id = Guid.NewGuid(), Name = "1F", Level = 0, Height = 3 };
         private readonly Layer second = new Layer { Id = Guid.NewGuid(), Name = "2F", Level = 3, Height = 3 };
@@ -57,15 +55,7 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
             // The storey page's confirm (its view model holds WPF views, which Mono cannot load):
             // each row written into its storey, then the rows' storeys made the project's (the
             // storey manager keeps them in the project's document: a document of the Revit stand-in).
-            var path = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(path, "<model title=\"Demo\" units=\"mm\"><level id=\"L1\" name=\"1F\" elevation=\"0\"/></model>");
-            var document = new BriraLin.RvtWrapper.DB.Document(new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(path));
-            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
-            MefContainer.Container = new CompositionContainer(new AggregateCatalog(new AssemblyCatalog(typeof(ProjLayerManager).Assembly),
-                new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
-                    typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils))));
-            var models = MefContainer.Container.GetExportedValue<IRevitModelManager>();
-            models.CheckRevitModelOrCreate(document);
+            var models = OpenProject();
             var storeys = models.CurrentModel.ProjLayerMgr;
             storeys.Layers.Add(first);
             storeys.Layers.Add(second);
@@ -86,15 +76,17 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
         [Fact]
         public void TheConcreteTableReadsAndReplacesTheProjectsSettingsByStoreyNames()
         {
-            var settings = new List<ProjectTclSetting> { new ProjectTclSetting { Clmc = "C25", Layers = new List<Layer> { first } } };
-            var structure = new Mock<IProjectStructureSettingManager>();
-            structure.Setup(m => m.ProjectTclSettings).Returns(settings);
-            model.Setup(m => m.ProjStructureSetMgr).Returns(structure.Object);
-            var system = new Mock<IStructureSettingManager>();
-            system.Setup(m => m.ClList).Returns(new List<BriraLin.RAC.Core.DB.ProjectDataEntity.ConstructCl>());
-            var groups = new Mock<IComponentGroupManager>();
-            groups.Setup(m => m.ComponentClassesByTypes).Returns(new Dictionary<BriraLin.RAC.Core.DB.Component.Types.ComponentType, BriraLin.RAC.Core.DB.Component.ComponentClass>());
-            var service = new TclDataService { RmDataManage = manager.Object, SysStructureSetManager = system.Object, GroupManager = groups.Object };
+            var models = OpenProject();
+            var project = models.CurrentModel;
+            project.ProjLayerMgr.Layers.Add(first);
+            project.ProjLayerMgr.Layers.Add(second);
+            project.ProjStructureSetMgr.ProjectTclSettings.Add(new ProjectTclSetting { Clmc = "C25", Layers = new List<Layer> { first } });
+            var service = new TclDataService
+            {
+                RmDataManage = models,
+                SysStructureSetManager = MefContainer.Container.GetExportedValue<IStructureSettingManager>(),
+                GroupManager = MefContainer.Container.GetExportedValue<IComponentGroupManager>()
+            };
 
             var row = service.GetTcl().Single();
             Assert.Equal("1F", row.Layers);
@@ -102,41 +94,9 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
             row.ClName = "C30";
             service.SaveData();
 
-            var saved = settings.Single();
+            var saved = project.ProjStructureSetMgr.ProjectTclSettings.Single();
             Assert.Equal("C30", saved.Clmc);
             Assert.Equal(new[] { first, second }, saved.Layers);
-        }
-
-        [Fact]
-        public void TheFeaturePageListsTheFeatureAttributesAndWritesAnEditedValueIntoTheProject()
-        {
-            var values = new Mock<IProjInfoValueManager>();
-            values.Setup(m => m.GetProjectInfoText("GCMC")).Returns("办公楼");
-            model.Setup(m => m.ProjInfoMgr).Returns(values.Object);
-            manager.Setup(m => m.ActiveRevitModel).Returns(model.Object);
-            var attributes = new Mock<IProjInfoManager>();
-            attributes.Setup(m => m.ProjAttrDict).Returns(new Dictionary<string, ProjectInfoItem>
-            {
-                { "JZMJ", new ProjectInfoItem { Code = "JZMJ", Name = "建筑面积", IsPrjCharacter = true, SortNum = 2 } },
-                { "GCMC", new ProjectInfoItem { Code = "GCMC", Name = "工程名称", IsPrjCharacter = true, SortNum = 1 } },
-                { "BZ", new ProjectInfoItem { Code = "BZ", Name = "备注" } }
-            });
-            var container = new CompositionContainer(new TypeCatalog(typeof(ProjectFeatureViewModel), typeof(ModifiedProjectInfoManager)));
-            var batch = new CompositionBatch();
-            batch.AddExportedValue(attributes.Object);
-            batch.AddExportedValue(manager.Object);
-            container.Compose(batch);
-            var page = container.GetExportedValue<ProjectFeatureViewModel>();
-
-            page.InitData();
-            var rows = page.ProjectFeatureItems;
-            Assert.Equal(new[] { "工程名称", "建筑面积" }, rows.Select(r => r.PropertyName));
-            Assert.Equal("办公楼", rows[0].ProValue);
-            rows[1].ProValue = "1200";
-            page.UpdateToProject();
-
-            values.Verify(m => m.ModifyProjectInfoText("JZMJ", "1200"), Times.Once());
-            values.Verify(m => m.ModifyProjectInfoText("GCMC", It.IsAny<string>()), Times.Never());
         }
 
         [Fact]

@@ -20,6 +20,11 @@ namespace BriraLin.RAC.Core.Core.ProjectManager
         IList<StratumItem> StratumItems { get; }
 
         /// <summary>
+        /// What the project settings screens keep of the project.
+        /// </summary>
+        ProjectSettingInfo ProjectInfo { get; }
+
+        /// <summary>
         /// Looks up one attribute definition by the same key used in ProjAttrDict.
         /// </summary>
         ProjectInfoItem GetProjAttr( string attr );

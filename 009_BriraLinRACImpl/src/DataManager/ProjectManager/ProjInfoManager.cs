@@ -23,7 +23,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         internal ProjInfoManager()
         {
-            
+            ProjectInfo = new ProjectSettingInfo();
         }
 
         #region 字段
@@ -65,6 +65,8 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             get { return _stratumItems; }
             private set { _stratumItems = value; }
         }
+
+        public ProjectSettingInfo ProjectInfo { get; private set; }
         #endregion
 
         #region 成员方法

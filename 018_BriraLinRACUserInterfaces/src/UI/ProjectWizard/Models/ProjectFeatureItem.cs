@@ -105,7 +105,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models
         {
             ProjectInfoItem = projectInfoItem;
             // The tip shows the numeric info code of the wrapped item.
-            Tip = projectInfoItem.Code.ToString();
+            Tip = projectInfoItem.InfoCode.ToString();
         }
 
         /// <summary>
@@ -114,6 +114,31 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models
         /// </summary>
         public ProjectFeatureItem()
         {
+        }
+
+        /// <summary>
+        /// A feature of the feature page's tree: its name, the features under it, its type and its place.
+        /// </summary>
+        public ProjectFeatureItem(string name, IList<ProjectFeatureItem> childNode, ProjectFeature.Models.ProjectFeatureType type, int sortNum)
+            : this(new ProjectInfoItem { Name = name })
+        {
+            ChildNode = childNode;
+            ProjectFeatureType = type;
+            SortNum = sortNum;
+        }
+
+        public IList<ProjectFeatureItem> ChildNode { get; private set; }
+
+        public ProjectFeature.Models.ProjectFeatureType ProjectFeatureType { get; private set; }
+
+        private bool? _isChecked = false;
+        /// <summary>
+        /// Whether the feature is chosen.
+        /// </summary>
+        public bool? IsChecked
+        {
+            get { return _isChecked; }
+            set { _isChecked = value; RaisePropertyChanged("IsChecked"); }
         }
     }
 }

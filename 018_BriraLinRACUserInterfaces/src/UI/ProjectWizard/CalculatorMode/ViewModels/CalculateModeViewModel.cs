@@ -1,3 +1,4 @@
+using Emoa.Core;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -10,7 +11,6 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
@@ -39,6 +39,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
         /// </summary>
         /// 
         private ISoftwareDataService softwareDataService;
+        /// <summary>
+        /// 项目信息类Modle
+        /// </summary>
+        private ProInfos proInfos;
         /// <summary>
         /// 是否显示链接管理窗口
         /// </summary>
@@ -308,8 +312,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
         #region 公共方法
 
         /// <summary>
-        /// 初始化页面信息: the project's name, the quota (定额) and bill (清单) rule databases with
-        /// the active ones chosen, and the calculation mode.
+        /// 初始化页面信息
         /// </summary>
         public void InitData(bool isDeMode)
         {
@@ -321,22 +324,41 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
                 {
                     return;
                 }
+                // proInfos is created once and reused, so later calls keep the same instance.
+                if (proInfos == null)
+                {
+                    proInfos = new ProInfos();
+                }
                 //显示链接管理
                 IsShowLinkDocumentWindow = !isDeMode;
-                var model = RevitModelManager == null ? null : RevitModelManager.ActiveRevitModel;
-                HasLinkInstance = model != null && model.LinkRevitModels != null && model.LinkRevitModels.Count > 0;
-                //算量名称
-                ProName = model == null || string.IsNullOrEmpty(model.PathName) ? string.Empty : Path.GetFileNameWithoutExtension(model.PathName);
-
-                //定额规则
-                RationList = DbNames(Mode.De);
-                var ration = CalDbDataManager.GetActiveDbData(Mode.De);
-                RationName = ration == null ? null : ration.DbName;
+                //算赢名称
+                ProName = proInfos.proName = RevitShell.GetModel().ProjectInformation.Number + "#" + RevitShell.GetModel().ProjectInformation.Name;
 
                 //清单规则
-                BillList = DbNames(Mode.Qd);
-                var bill = CalDbDataManager.GetActiveDbData(Mode.Qd);
-                BillName = bill == null ? null : bill.DbName;
+                var shareItemCodes = CalDbDataManager.GetCalDbService().GetShareCalRuoeItemCodes();
+                // A new list is assigned before it is filled, so change notification fires while
+                // the list is still empty. Items added afterwards do not notify the view.
+                RationList = new List<string>();
+                StandardHepler standardHepler = new StandardHepler();
+                foreach (var item in shareItemCodes)
+                {
+                    // Each shared rule's database name is turned into a display standard name.
+                    // RationList therefore holds display text, not rule codes.
+                    RationList.Add(standardHepler.GetStandardByDbName(item.Item1));
+                }
+                RationName = proInfos.ration;
+
+                //清单专辑
+                var ruleItemCodes = CalDbDataManager.GetCalDbService().GetRuleItemCodes();
+                BillList = new List<string>();
+
+                foreach (var item in ruleItemCodes)
+                {
+                    // Only the display text (Item2) is kept. UpdataToProject turns it back into a
+                    // code through GetRuleItemCode.
+                    BillList.Add(item.Item2);
+                }
+                BillName = proInfos.bill;
 
                 //零楼地面标高
                 FloorZeroHeight = 0;
@@ -366,64 +388,151 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
             
         }
         /// <summary>
-        /// 把设置页面信息更新到模型信息当中: the chosen database of the calculation mode becomes the
-        /// active one of its mode.
+        /// 把设置页面信息更新到模型信息当中
         /// </summary>
         public void UpdataToProject()
         {
             try
             {
+                // Rate mode writes only CalMode to the settings. The bill selection is not
+                // checked, and the model's rule database is not touched.
                 if (IsDeMode)
-                {//定额计算模式下，只设定额规则
-                    Activate(Mode.De, RationName);
+                {//定额计算模式下，不存储方量设置
+                    var proJectInfos = ProJectInfoConfigManager.ReadProConfig(Models.ProJectInfoConfigManager.SETTINGS);
+                    proJectInfos.CalMode = CalMode.DeMode.ToString();
+                    ProJectInfoConfigManager.UpdateProConfig(Models.ProJectInfoConfigManager.SETTINGS, proJectInfos);
                 }
                 else
                 {
-                    // A bill name that names no bill database is refused and nothing changes.
-                    if (string.IsNullOrEmpty(BillName) || !DbNames(Mode.Qd).Contains(BillName))
+                    // BillName is the label shown in BillList, and it is mapped back to a rule
+                    // code here. The code must also appear among the shared rule codes, or the
+                    // save stops below.
+                    var rule = CalDbDataManager.GetCalDbService().GetRuleItemCode(BillName);
+                    var oneRecord = (from x in CalDbDataManager.GetCalDbService().GetShareCalRuoeItemCodes()
+                                     where x.Item1 == rule
+                                     select x).ToList();
+                    // An empty match means the chosen bill has no shared rule. The user is told,
+                    // and nothing is written to the database or the settings.
+                    if (oneRecord.Count <= 0)
                     {
                         MessageBox.Show("专业错误");
                         return;
                     }
-                    Activate(Mode.Qd, BillName);
+
+                    var procInfoNow = CalDbDataManager.GetCalDbService().GetDbPath();
+                    var procInfoRule = CalDbDataManager.GetCalDbService().GetRuleQTDbPath();
+                    string message = "此工程中所采用的清单/定额规则和导入模块信息的清单/定额规则不一致，继续操作以完成规则统一。";
+                    // The current database path is compared with the chosen rule code. When they
+                    // differ, the check is run with the current path first and the rule's path
+                    // second. The else branch swaps these roles, so keep the argument order of
+                    // each call as it stands.
+                    if (procInfoNow != rule)
+                    {
+                        // The result codes drive the branches below. A 1 only records the new rule
+                        // on the model. A 2 also moves the workload data between databases before
+                        // recording it. Any other result leaves the rule and data untouched.
+                        int result = ModuleInfoHelper.CheckModuleInfo(procInfoNow, procInfoRule, rule, "此工程中所采用的清单/定额规则和导入模块信息的清单/定额规则不一致，继续操作以完成规则统一。");
+                        switch (result)
+                        {
+                            case 1://模块id不一致
+                                CalDbDataManager.GetCalDbService().ModelCalRuleSave(rule);
+                                break;
+                            case 2://模块id-1不存在，
+                                SwitchItemCode st = new SwitchItemCode();
+                                st.ItemCode = rule;
+                                // The current database is handled with true before the rule's
+                                // database with false. The mirrored branch below uses the reverse
+                                // order, so do not align the two without checking what ChangeRule
+                                // does with the flag.
+                                st.ChangeRule(procInfoNow, true, OnChanged);
+                                st.ChangeRule(procInfoRule, false, OnChanged);
+                                // The rule is recorded only after both ChangeRule calls return. If
+                                // either call throws, the catch below reports the error and the
+                                // model keeps its old rule.
+                                CalDbDataManager.GetCalDbService().ModelCalRuleSave(rule);
+                                break;
+                            default: break;
+                        }
+                    }
+                    else
+                    {
+                        // The rule code already matches the current database path, so a sync is
+                        // only needed when the rule's own database path differs from it.
+                        if (procInfoRule != rule)
+                        {
+                            int result = ModuleInfoHelper.CheckModuleInfo(procInfoRule, rule, procInfoNow, message);
+                            switch (result)
+                            {
+                                case 1://模块id不一致
+                                    CalDbDataManager.GetCalDbService().ModelCalRuleSave(rule);
+                                    break;
+                                case 2://模块id-1不存在，
+                                    SwitchItemCode st = new SwitchItemCode();
+                                    st.ItemCode = rule;
+                                    //这两个的先后顺序不能更改，必须先保存数据，再更改规则
+                                    st.ChangeRule(procInfoRule, false, OnChanged);
+                                    st.ChangeRule(procInfoNow, true, OnChanged);
+                                    CalDbDataManager.GetCalDbService().ModelCalRuleSave(rule);
+                                    break;
+                                default: break;
+                            }
+                        }
+                        // In this branch the settings are rewritten even when no sync was needed.
+                        // CalMode is replaced only in list mode; otherwise it keeps the value that
+                        // was read.
+                        var proJectInfos = ProJectInfoConfigManager.ReadProConfig(Models.ProJectInfoConfigManager.SETTINGS);
+                        if (IsQdMode)
+                        {
+                            proJectInfos.CalMode = CalMode.QdMode.ToString();
+                        }
+                        ProJectInfoConfigManager.UpdateProConfig(Models.ProJectInfoConfigManager.SETTINGS, proJectInfos);
+                    }
                 }
             }
             catch (Exception ex)
             {
-                // Errors are shown instead of being rethrown.
+                // Errors are shown instead of being rethrown. A failure after a ChangeRule call
+                // can leave the databases changed while the model rule and settings are not
+                // updated.
                 MessageBox.Show("工程信息录入更改时，出现异常:" +ex);
             }
           
         }
 
         /// <summary>
-        /// The names of the rule databases of a mode.
+        /// 同步清单规则之后，重点处理数据
         /// </summary>
-        private IList<string> DbNames(Mode mode)
+        /// <param name="dbPath"></param>
+        private void OnChanged(string dbPath)
         {
-            IDictionary<string, CalDbData> dbs;
-            if (CalDbDataManager.CalDbDict == null || !CalDbDataManager.CalDbDict.TryGetValue(mode, out dbs))
-            {
-                return new List<string>();
-            }
-            return dbs.Values.Select(d => d.DbName).ToList();
+            DataManager dm = new DataManager(dbPath);
+            // This runs once for each database passed to ChangeRule. It overwrites the
+            // QINGSUANCANZHAO column with CANZHAOJIANMO for every Workload row, since the
+            // statement has no WHERE clause.
+            dm.ExecuteSql("update Workload set QINGSUANCANZHAO=CANZHAOJIANMO", null);
         }
 
         /// <summary>
-        /// Makes the database of that name the only active one of its mode; an unknown name
-        /// changes nothing.
+        /// 根据模型计算获取使用的工程量规则
         /// </summary>
-        private void Activate(Mode mode, string dbName)
+        /// <returns></returns>
+        private string GetCalDbName()
         {
-            IDictionary<string, CalDbData> dbs;
-            if (string.IsNullOrEmpty(dbName) || CalDbDataManager.CalDbDict == null || !CalDbDataManager.CalDbDict.TryGetValue(mode, out dbs)
-                || !dbs.Values.Any(d => d.DbName == dbName))
+            // A rule stored on the active model takes priority. Otherwise the rule selected in the
+            // current calculation database is used.
+            if (!string.IsNullOrWhiteSpace(RevitModelManager.GetActiveRevitModel().RuleDefinition.DataRulesFilePath))
             {
-                return;
+                return RevitModelManager.GetActiveRevitModel().RuleDefinition.DataRulesFilePath;
             }
-            foreach (var db in dbs.Values)
+            else
             {
-                db.IsActive = db.DbName == dbName;
+                CalRuleService calRuleService = new CalRuleService(CalDbDataManager.GetCalDbService().GetDbPath());
+                var oneRecord = (from x in CalDbDataManager.GetCalDbService().GetShareCalRuoeItemCodes() 
+                                 where x.Item1==calRuleService.getSelCalRule() 
+                                 select x).ToList();
+                // This assumes the selected rule is among the shared rule codes. With no match,
+                // indexing the empty list throws.
+                return oneRecord[0].Item1;
             }
         }
         #endregion

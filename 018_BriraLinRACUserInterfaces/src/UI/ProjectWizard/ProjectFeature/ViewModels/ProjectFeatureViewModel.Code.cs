@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.UserInterfaces.Common;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalDefined;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Models;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.Models;
@@ -15,9 +16,8 @@ using System.Windows;
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
 {
     /// <summary>
-    /// The project's features (工程特征): the project information items marked as features, each
-    /// with the project's value. Shared MEF export, so the wizard and the control both see one
-    /// instance and one set of feature items.
+    /// Shared MEF export, so the grid factory and the control both see one instance and one set of
+    /// feature items.
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.Shared)]
@@ -27,6 +27,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
         /// The page's button in the wizard.
         /// </summary>
         public BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel.RadioButtonViewModel RadioButtonViewModel { get; set; }
+
+        /// <summary>
+        /// The tree the page shows: the project's features (工程特征) over the feature pages.
+        /// </summary>
+        public ProjectFeatureViewModel()
+        {
+            _projectFeatureItems = new List<ProjectFeatureItem>();
+            foreach (ProjectFeatureType type in Enum.GetValues(typeof(ProjectFeatureType)))
+            {
+                AddProjectFeatureItem(new List<ProjectFeatureItem>(), type);
+            }
+            _projectFeatureItems = new List<ProjectFeatureItem> { new ProjectFeatureItem("工程特征", _projectFeatureItems, ProjectFeatureType.Null, 0) };
+        }
 
         [Import]
         public IProjInfoManager ProjInfoManager { get; set; }
@@ -120,9 +133,74 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
         }
 
         /// <summary>
-        /// Reads the feature items anew: one row per project information item marked as a feature
-        /// (in its sort order) with the current project's value; an edited value is kept as a
-        /// modification of that item.
+        /// Adds a top-level item for the given type and keeps the list ordered by sort number. A
+        /// child already matching the type is removed from controllerCls first, and SingleOrDefault
+        /// throws if more than one matches.
+        /// </summary>
+        private void AddProjectFeatureItem(IList<ProjectFeatureItem> controllerCls, ProjectFeatureType type)
+        {
+            var tempControl = controllerCls.SingleOrDefault(x => x.ProjectFeatureType == type);
+            if (tempControl != null)
+            {
+                controllerCls.Remove(tempControl);
+            }
+
+            // Sort numbers fix display order: ConstructionCal 0, LabourCost 1, StyleSet 2,
+            // EarthWorkCal 3, GeoEdge 4, GeneralMap 5, CivilSpecialties 6, Quantities 7. Any other
+            // type adds nothing but still triggers the reorder.
+            if (type == ProjectFeatureType.ConstructionCal)
+            {
+                 _projectFeatureItems.Add(new ProjectFeatureItem("方案计算", controllerCls, type, 0));
+            }
+            else if (type == ProjectFeatureType.GeneralMap)
+            {
+                _projectFeatureItems.Add(new ProjectFeatureItem("总图填列", controllerCls, type, 5));
+            }
+            else if (type == ProjectFeatureType.CivilSpecialties)
+            {
+                _projectFeatureItems.Add(new ProjectFeatureItem("土建专业", controllerCls, type, 6));
+            }
+            else if (type == ProjectFeatureType.Quantities)
+            {
+                _projectFeatureItems.Add(new ProjectFeatureItem("工程量表", controllerCls, type, 7));
+            }
+            else if (type == ProjectFeatureType.GeoEdge)
+            {
+                _projectFeatureItems.Add(new ProjectFeatureItem("地质及边线", controllerCls, type, 4));
+            }
+            else if (type == ProjectFeatureType.LabourCost)
+            {
+                _projectFeatureItems.Add(new ProjectFeatureItem("工料费", controllerCls, type, 1));
+            }
+            else if (type == ProjectFeatureType.StyleSet)
+            {
+                _projectFeatureItems.Add(new ProjectFeatureItem("款式集", controllerCls, type, 2));
+            }
+            else if (type == ProjectFeatureType.EarthWorkCal)
+            {
+                _projectFeatureItems.Add(new ProjectFeatureItem("土方计算", controllerCls, type, 3));
+            }
+
+            //重新排序
+            var defItem = new List<ProjectFeatureItem>();
+            // The list is emptied and filled again in place rather than replaced, so anyone
+            // holding the same list instance sees the new order. OrderBy is stable, so equal sort
+            // numbers keep their insertion order.
+            foreach (var pfi in _projectFeatureItems.ToList())
+            {
+                defItem.Add(pfi);
+                _projectFeatureItems.Remove(pfi);
+            }
+            var lsitCopyProjectFeatureItems = defItem.OrderBy(pig => pig.SortNum).ToList();
+            foreach (ProjectFeatureItem pfi in lsitCopyProjectFeatureItems)
+            {
+                _projectFeatureItems.Add(pfi);
+            }
+        }
+
+        /// <summary>
+        /// With a manager the child ticks are reloaded from the saved settings; without one the
+        /// field is only reassigned to itself, which changes nothing.
         /// </summary>
         public void InitData()
         {
@@ -139,59 +217,77 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
         }
 
         /// <summary>
-        /// One row per feature item with the project's value.
+        /// Ticks each child of the first item exactly when its type is in the saved feature list.
+        /// Needs at least one item and a loaded ProjectInfo.
         /// </summary>
         private void UpDateTreeProperty()
         {
-            var model = RMDataManage == null ? null : RMDataManage.ActiveRevitModel;
-            var items = new List<ProjectFeatureItem>();
-            if (ProjInfoManager.ProjAttrDict != null)
+            if (ProjInfoManager != null)
             {
-                foreach (var info in ProjInfoManager.ProjAttrDict.Values.Where(i => i.IsPrjCharacter).OrderBy(i => i.SortNum))
+                var rootTreeNode = _projectFeatureItems[0];
+                foreach (ProjectFeatureItem pfi in rootTreeNode.ChildNode)
                 {
-                    var item = new ProjectFeatureItem(info)
+                    if (ProjInfoManager.ProjectInfo.ProjectFeatureTypesList.Contains(pfi.ProjectFeatureType))
                     {
-                        ProjInfoCode = info.Code,
-                        PropertyName = info.Name,
-                        Unit = info.Unit,
-                        DataType = info.DataType,
-                        PropertyList = info.PickList,
-                        IsRequired = info.IsRequired,
-                        SortNum = info.SortNum,
-                        ProValue = model != null && model.ProjInfoMgr != null ? model.ProjInfoMgr.GetProjectInfoText(info.Code) : info.DefVal
-                    };
-                    item.PropertyChanged += (sender, e) =>
+                        pfi.IsChecked = true;
+                    }
+                    else
                     {
-                        if (e.PropertyName == "ProValue")
-                        {
-                            var changed = (ProjectFeatureItem)sender;
-                            ModifiedProjectInfoManager.AddModifiedItem(changed.ProjInfoCode, changed.ProValue);
-                        }
-                    };
-                    items.Add(item);
+                        pfi.IsChecked = false;
+                    }
                 }
             }
-            _projectFeatureItems = items;
-            RaisePropertyChanged(() => ProjectFeatureItems);
         }
 
         /// <summary>
-        /// Writes the edited values into the current project's information.
+        /// Overwrites the saved feature list with the types gathered from the current tree,
+        /// starting from an empty list.
         /// </summary>
         public void UpdateToProject()
         {
             if (ProjInfoManager != null)
             {
-                ModifiedProjectInfoManager.Save();
+                ProjInfoManager.ProjectInfo.ProjectFeatureTypesList = CalControllerHelper.FindFeatureItem(_projectFeatureItems, new List<ProjectFeatureType>());
             }
         }
 
         /// <summary>
-        /// Whether every required feature item has a value.
+        /// Needs at least one item; an empty or null list throws. A first item with children is
+        /// judged by its children, otherwise by its own IsChecked being true.
         /// </summary>
         public bool IsCheckedAllItems()
         {
-            return _projectFeatureItems == null || _projectFeatureItems.Where(i => i.IsRequired).All(i => !string.IsNullOrEmpty(i.ProValue));
+            if (_projectFeatureItems[0].ChildNode != null && _projectFeatureItems[0].ChildNode.Count > 0)
+            {
+                return IsCheckedAllSonNodes(_projectFeatureItems[0].ChildNode);
+            }
+
+            return _projectFeatureItems[0].IsChecked == true;
+        }
+
+        /// <summary>
+        /// Only children that have their own children are examined, so leaf ticks never make this
+        /// false; with only leaves the result is always true.
+        /// </summary>
+        private bool IsCheckedAllSonNodes(IList<ProjectFeatureItem> treeViewItems)
+        {
+            var isChecked = true;
+            foreach (var sonItem in treeViewItems)
+            {
+                if (sonItem.ChildNode == null || !(sonItem.ChildNode.Count > 0)) continue;
+                var isCheckedAllSonNodes = IsCheckedAllSonNodes(sonItem.ChildNode);
+                if (!isCheckedAllSonNodes)
+                {
+                    isChecked = false;
+                }
+                else
+                {
+                    // Side effect: a branch whose descendants all pass is marked ticked while the
+                    // check runs.
+                    sonItem.IsChecked = true;
+                }
+            }
+            return isChecked;
         }
 
         public void OnClosingWindow()

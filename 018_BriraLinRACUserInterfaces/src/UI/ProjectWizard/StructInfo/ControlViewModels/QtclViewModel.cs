@@ -133,6 +133,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
       this.ShowLevelWindowCommand = new DelegateCommand(this.ShowLevelWindow);
     }
 
+    /// <summary>
+    /// Reads the project's 砌体 material rows into the table.
+    /// </summary>
+    public void GetData() {
+      this.Initialize();
+      this.QtclDataService.ReloadData();
+    }
+
     public void AddQtcl() {
       if (this.QtclDataService == null)
         return;

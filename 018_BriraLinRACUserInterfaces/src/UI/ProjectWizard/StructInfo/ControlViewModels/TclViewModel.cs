@@ -167,6 +167,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             this.TclDataService.SaveData();
         }
         /// <summary>
+        /// Reads the project's 砼 material rows into the table.
+        /// </summary>
+        public void GetData()
+        {
+            Initialize();
+            TList = TclDataService.GetTcl();
+        }
+
+        /// <summary>
+        /// Another version's 砼 scheme (方案) and its relation plan; this product sets no schemes, so both stay
+        /// null.
+        /// </summary>
+        public object Scheme { get; set; }
+
+        public object RelationPerplan { get; set; }
+
+        /// <summary>
         /// 清除
         /// </summary>
         public void Clear()

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.ProjectManager;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 
@@ -29,24 +32,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             }
         }
 
-        public ObservableCollection<TongMaterialViewModel> ImportTcl()
+        /// <summary>
+        /// The workbook's sheets, by name (';' between two).
+        /// </summary>
+        public string Sheet
         {
-            var rows = new ObservableCollection<TongMaterialViewModel>();
-            foreach (var cells in Rows(TclSheet))
-            {
-                rows.Add(new TongMaterialViewModel { Layers = cells[0], Components = cells[1], ClName = cells[2], QdGrade = cells[3], Jbzz = cells[4] });
-            }
-            return rows;
+            get { return workbook == null ? string.Empty : string.Join(";", Enumerable.Range(0, workbook.NumberOfSheets).Select(i => workbook.GetSheetName(i))); }
         }
 
-        public ObservableCollection<QiTiMaterialViewModel> ImportQtcl()
+        /// <summary>
+        /// The workbook's 砼 and 砌体 rows become the project info's tables.
+        /// </summary>
+        public void Import()
         {
-            var rows = new ObservableCollection<QiTiMaterialViewModel>();
+            var tcl = new ObservableCollection<TongMaterialViewModel>();
+            foreach (var cells in Rows(TclSheet))
+            {
+                tcl.Add(new TongMaterialViewModel { Layers = cells[0], Components = cells[1], ClName = cells[2], QdGrade = cells[3], Jbzz = cells[4] });
+            }
+            var qtcl = new ObservableCollection<QiTiMaterialViewModel>();
             foreach (var cells in Rows(QtclSheet))
             {
-                rows.Add(new QiTiMaterialViewModel { Layers = cells[0], Components = cells[1], Sjmc = cells[2], Sjdj = cells[3], Qtmc = cells[4] });
+                qtcl.Add(new QiTiMaterialViewModel { Layers = cells[0], Components = cells[1], Sjmc = cells[2], Sjdj = cells[3], Qtmc = cells[4] });
             }
-            return rows;
+            var info = MefContainer.Container.GetExportedValue<IProjInfoManager>().ProjectInfo;
+            info.TclList = tcl;
+            info.QtclList = qtcl;
         }
 
         public void Export(string fileName, IEnumerable<TongMaterialViewModel> tcl, IEnumerable<QiTiMaterialViewModel> qtcl)

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.ObjectModel;
-using System.Linq;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Windows;
@@ -13,6 +11,8 @@ using BriraLin.RAC.Common;
 using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels.MaterialMapping;
+using BriraLin.RAC.UserInterfaces.Views;
+using BriraLin.RAC.Core.Core.ProjectManager;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Practices.ServiceLocation;
@@ -88,6 +88,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
                 _qtclViewModel = value;
             }
         }
+
+        /// <summary>
+        /// What the project settings screens keep of the project.
+        /// </summary>
+        [Import]
+        public IProjInfoManager ProjectInfoManager { get; set; }
         #endregion
 
         /// <summary>
@@ -218,11 +224,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             Type t = _selectedTabItem.Tag.GetType();
             if (t == typeof(TongMaterialViewModel))
             {
-                TclViewModel.AddTcl();
+                TclViewModel.TList.Add(new TongMaterialViewModel());
             }
             else if (t == typeof(QiTiMaterialViewModel))
             {
-                QtclViewModel.AddQtcl();
+                QtclViewModel.QTList.Add(new QiTiMaterialViewModel());
             }
         }
 
@@ -236,12 +242,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
                 // With no row selected, delete does nothing.
                 if (TclViewModel.SelectedTcl != null)
                 {
-                    TclViewModel.DeleteTcl();
+                    TclViewModel.TList.Remove(TclViewModel.SelectedTcl);
                 }
             }
             else if (t == typeof(QiTiMaterialViewModel))
             {
-                QtclViewModel.DeleteQtcl();
+                if (QtclViewModel.SelectedQtcl != null)
+                {
+                    QtclViewModel.QTList.Remove(QtclViewModel.SelectedQtcl);
+                }
             }
         }
 
@@ -258,10 +267,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
                     //NPOI 方式
                     NpoiTool npoiTool = new NpoiTool();
                     npoiTool.OpenWorkbook(op.FileName);
-                    // The imported rows replace the project's rows rather than merging with them.
-                    TclViewModel.TclDataService.SaveToProjectData(npoiTool.ImportTcl());
-                    QtclViewModel.QtclDataService.SaveToProjectData(npoiTool.ImportQtcl());
-                    InitData();
+                    // The project's current lists are cleared before loading so the import
+                    // replaces them rather than merging.
+                    ProjectInfoManager.ProjectInfo.sjjcs = null;
+                    ProjectInfoManager.ProjectInfo.TclList = null;
+                    ProjectInfoManager.ProjectInfo.QtclList = null;
+                    PersistentControlViewModel persistentControlViewModel = ServiceLocator.Current.GetInstance<PersistentControlViewModel>();
+                    persistentControlViewModel.ExcelAddSjjc(new string[] { npoiTool.Sheet });
+                    // Each persistence step is awaited before the next, because the struct info
+                    // import reads what the previous step wrote.
+                    persistentControlViewModel.WaitForCompletion();
+                    npoiTool.Import();
+                    persistentControlViewModel.ExcelAddProjectStructInfo();
+                    persistentControlViewModel.WaitForCompletion();
                 }
                 catch
                 {
@@ -280,25 +298,39 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
 
         private void ExportExecute()
         {
-            SaveFileDialog save = new SaveFileDialog();
-            save.Filter = "Microsoft Excel 2003 Table (2003～2013)|*.xls";
-            if (save.ShowDialog() == true)
-            {
-                new NpoiTool().Export(save.FileName, TclViewModel.TList, QtclViewModel.QTList);
-            }
+            Save save = new Save("Microsoft Excel 2003 Table (2003～2013)", "*.xls", MakeExcelCommand.XLS2003);
+            save.IfOpenFile = true;
+            save.ExportExecute();
         }
 
 
 
         private void RecoveryExecute()
         {
-            // The project's own 砼 and 砌体 settings are removed, so the system's settings apply
-            // again, and the tables are read anew.
-            if (MessageBox.Show("操作要求为当前项目初始化，是否进行？", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
+            InfoView info = new InfoView();
+            info.MessageContent = "操作要求为当前项目初始化，是否进行？";
+            bool? boo = info.ShowDialog();
+            // Both the dialog return value and its DialogResult must be true before the project is
+            // reset.
+            if (boo == true && info.DialogResult == true)
             {
-                TclViewModel.TclDataService.SaveToProjectData(new ObservableCollection<TongMaterialViewModel>());
-                QtclViewModel.QtclDataService.SaveToProjectData(new ObservableCollection<QiTiMaterialViewModel>());
-                InitData();
+                TclViewModel.Clear();
+                QtclViewModel.Clear();
+
+                // A fresh mapping replaces the stored one first, then becomes the project's
+                // in-memory mapping, so both agree.
+                MateriaFormulaMapCPViewModel mv = new MateriaFormulaMapCPViewModel();
+                ServiceLocator.Current.GetInstance<PersistentControlViewModel>().DataAdapter.MateriaFormulaMapReplace(mv);
+                ProjectInfoManager.ProjectInfo.MaterialFormulaMap = mv;
+
+                ProjectInfoManager.ProjectInfo.TclList = null;
+                ProjectInfoManager.ProjectInfo.QtclList = null;
+                PersistentControlViewModel persistentControlViewModel = ServiceLocator.Current.GetInstance<PersistentControlViewModel>();
+                string Unique = ProjectProfileHelper.Data.SelectNodeSjjc.ProjectUnique;
+                // Rebuilds the default struct info for the project of the currently selected node,
+                // then waits for it to finish.
+                persistentControlViewModel.ExcelAddProjectStructInfo(Unique);
+                persistentControlViewModel.WaitForCompletion();
             }
         }
 
@@ -311,12 +343,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
 
 
         /// <summary>
-        /// Empties both tables; nothing is persisted here.
+        /// Empties both tables and drops the Tcl scheme and relation plan; nothing is persisted
+        /// here.
         /// </summary>
         public void Clear()
         {
             TclViewModel.TList.Clear();
             QtclViewModel.QTList.Clear();
+            TclViewModel.Scheme = null;
+            TclViewModel.RelationPerplan = null;
         }
 
 
@@ -324,10 +359,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
         {
             try
             {
-                // Both tables are written into the project's structure settings.
-                TclViewModel.SaveData();
-                if (!QtclViewModel.QtclDataService.Save())
-                    throw new InvalidOperationException("砌体材料");
+                ProjectWizardSaveAction action = new ProjectWizardSaveAction(
+               TclViewModel, QtclViewModel);
+                action.Execute();
             }
             catch( Exception ex )
             {
@@ -339,12 +373,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
 
         public void InitData()
         {
-            // The tables hold the project's rows; table edits reach the project when it saves.
-            TclViewModel.Initialize();
-            TclViewModel.TList = TclViewModel.TclDataService.GetTcl();
-            QtclViewModel.Initialize();
-            QtclViewModel.QtclDataService.ReloadData();
+            TclViewModel.GetData();
+            QtclViewModel.GetData();
             MaterialMappingViewModel.GetData();
+
+            // Analysis runs after GetData so it sees the loaded scheme and materials; the project
+            // then shares the same collection instances, so later table edits show through the
+            // project lists.
+            TClLogic.Analyse(TclViewModel.Scheme, TclViewModel.TList);
+            ProjectInfoManager.ProjectInfo.TclList = TclViewModel.TList;
+            ProjectInfoManager.ProjectInfo.QtclList = QtclViewModel.QTList;
         }
 
 
