@@ -150,5 +150,10 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// user's model edits).
         /// </summary>
         bool IsBackgroundProcess { get; set; }
+
+        /// <summary>
+        /// The material mapping rules of the current model, or null.
+        /// </summary>
+        BriraLin.RAC.Core.DB.ModelMapping.MaterialMapping.MaterialMappingRules MaterialMappingRules { get; }
     }
 }
