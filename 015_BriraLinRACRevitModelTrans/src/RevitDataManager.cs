@@ -66,6 +66,22 @@ namespace BriraLin.RAC.RevitModelTrans
               }).ToList();
         }
 
+
+        /// <summary>
+        /// The project being edited: the active model.
+        /// </summary>
+        public IRevitModel Workspace
+        {
+            get { return _revitModelManager.ActiveRevitModel; }
+        }
+
+        /// <summary>
+        /// The model analysed: the active model too (one model is edited and analysed at a time).
+        /// </summary>
+        public IRevitModel AnalysisModel
+        {
+            get { return _revitModelManager.ActiveRevitModel; }
+        }
     }
 
     #endregion

@@ -48,6 +48,36 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
 
         public bool IsCurrentLayerComponent { get; set; }
 
+        /// <summary>The wall the data is of.</summary>
+        public IWall Wall { get; set; }
+
+        /// <summary>The wall's unique id.</summary>
+        public string WallUniqueId { get; set; }
+
+        /// <summary>The model (document) the wall is in.</summary>
+        public string DocumentModel { get; set; }
+
+        /// <summary>The id of the model the data was kept for (its DocumentModel).</summary>
+        public string ID { get { return DocumentModel; } }
+
+        /// <summary>The storey the data was kept for.</summary>
+        public System.Guid UsedLayerId { get; set; }
+
+        /// <summary>Whether the wall is exterior (judged or set), and the component type it was given as such.</summary>
+        public bool IsExterior { get; set; }
+
+        public BriraLin.RAC.Core.DB.Component.Types.ComponentType? ComponentType { get; set; }
+
+        /// <summary>What the judgement by the neighbouring rooms expects the wall to be.</summary>
+        public bool ExpectExteriorWall { get; set; }
+
+        public bool ExpectInteriorWall { get; set; }
+
+        /// <summary>How many rooms of the storey the wall's midpoint lies in, and how many it lies outside.</summary>
+        public int InteriorPlotEvenBinary { get; set; }
+
+        public int ExteriorPlotEvenBinary { get; set; }
+
         public bool ManualSet { get; set; }
 
         public bool HasDealedOrientation { get; set; }

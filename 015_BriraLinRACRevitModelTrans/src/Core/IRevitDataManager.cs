@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Modeling.Core.RevitModelTrans.Core
@@ -28,5 +29,15 @@ namespace BriraLin.RAC.Modeling.Core.RevitModelTrans.Core
         /// 可创建构件且有类别名称的全部元素
         /// </summary>
         IList<IElement> GetAllElements();
+
+        /// <summary>
+        /// 当前工程：其构件、楼层等管理器
+        /// </summary>
+        IRevitModel Workspace { get; }
+
+        /// <summary>
+        /// 当前分析的模型：其Revit文档
+        /// </summary>
+        IRevitModel AnalysisModel { get; }
     }
 }

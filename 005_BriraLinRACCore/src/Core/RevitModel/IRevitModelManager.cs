@@ -58,6 +58,26 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         event EventHandler RevitModelOpened;
 
         /// <summary>
+        /// Raised before a model is made for a document seen for the first time: one newly created
+        /// (it has no path yet) or one opened.
+        /// </summary>
+        event EventHandler ModelCreationStarting;
+
+        event EventHandler ModelOpeningStarting;
+
+        /// <summary>
+        /// Raised once the model of a newly created or opened document is made and active.
+        /// </summary>
+        event EventHandler<DocumentOpenedEventArgs> DocumentModelCreated;
+
+        event EventHandler<DocumentOpenedEventArgs> DocumentModelOpened;
+
+        /// <summary>
+        /// Raised for each model before the manager drops its models.
+        /// </summary>
+        event EventHandler<DocumentClosingEventArgs> DocumentModelClosing;
+
+        /// <summary>
         /// The last project output XML of the construction groups.
         /// </summary>
         System.Xml.Linq.XElement CompGroupOutput { get; set; }

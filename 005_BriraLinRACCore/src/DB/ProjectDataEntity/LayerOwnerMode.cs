@@ -15,6 +15,13 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// <summary>
         /// A stored mode that could not be read.
         /// </summary>
-        Undefined = -1
+        Undefined = -1,
+        // The storey page's claim of the storeys (认领): by nobody, by the user, by others, by a file,
+        // by a physical file handed over.
+        NothingRecord = 3,
+        CurrentUserRecord,
+        OtherUserRecord,
+        FileRecord,
+        PhysicalFileRecord
     }
 }

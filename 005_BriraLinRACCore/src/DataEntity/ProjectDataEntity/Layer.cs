@@ -23,6 +23,13 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public string Name { get; set; }
         /// <summary>The layer's name (the same as Name).</summary>
         public string LayerName { get { return Name; } set { Name = value; } }
+        /// <summary>The id of the level the storey stands on (the same as RvtId).</summary>
+        public string ReferenceLevelComponentID { get { return RvtId; } set { RvtId = value; } }
+        /// <summary>The storey's name (in Chinese: Name) and its name in English.</summary>
+        public string InChinese { get { return Name; } set { Name = value; } }
+        public string InEnglish { get; set; }
+        /// <summary>The storey's bottom elevation (the same as Level).</summary>
+        public double ElevationValue { get { return Level; } set { Level = value; } }
         public double Level { get; set; }
         public double Height { get; set; }
         public double Area { get; set; }
@@ -30,6 +37,8 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public int ConnectAmount { get; set; }
         public int StandardLayer { get; set; }
         public bool IsBase { get; set; }
+        /// <summary>The storey every project starts from (its base storey): the default template's storey.</summary>
+        public bool IsDefaultTemplate { get { return IsBase; } }
         public string Instruction { get; set; }
 
         private LayerViewRange viewRange = new LayerViewRange();

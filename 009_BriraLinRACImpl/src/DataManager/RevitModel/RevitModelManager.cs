@@ -21,6 +21,16 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         /// </summary>
         public event EventHandler RevitModelOpened;
 
+        public event EventHandler ModelCreationStarting;
+
+        public event EventHandler ModelOpeningStarting;
+
+        public event EventHandler<DocumentOpenedEventArgs> DocumentModelCreated;
+
+        public event EventHandler<DocumentOpenedEventArgs> DocumentModelOpened;
+
+        public event EventHandler<DocumentClosingEventArgs> DocumentModelClosing;
+
         private RevitModelManager()
         {
             RevitModels = new List<IRevitModel>();
@@ -76,8 +86,15 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
             }
             var isNew = false;
             var revitModel = GetRevitModel(doc);
+            // A document with no path is newly created; one with a path was opened.
+            var isCreated = string.IsNullOrEmpty(doc.PathName);
             if (revitModel == null)
             {
+                var starting = isCreated ? ModelCreationStarting : ModelOpeningStarting;
+                if (starting != null)
+                {
+                    starting(this, EventArgs.Empty);
+                }
                 revitModel = new RevitModel(doc);
                 revitModel.InitData();
                 // The model is added before the event fires, so handlers can already find it in
@@ -88,15 +105,28 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
             }
             // Set on every call, new or existing, so the last checked document becomes active.
             ActiveRevitModel = revitModel;
+            var made = isCreated ? DocumentModelCreated : DocumentModelOpened;
+            if (isNew && made != null)
+            {
+                made(this, new DocumentOpenedEventArgs(doc));
+            }
             return isNew;
         }
 
         /// <summary>
-        /// Does not raise any event. The next check of an already open document counts as new
-        /// again.
+        /// Raises DocumentModelClosing for each model first. The next check of an already open
+        /// document counts as new again.
         /// </summary>
         public void Clear()
         {
+            var closing = DocumentModelClosing;
+            if (closing != null)
+            {
+                foreach (var model in RevitModels.ToList())
+                {
+                    closing(this, new DocumentClosingEventArgs(model.ModelDoc));
+                }
+            }
             RevitModels.Clear();
             ActiveRevitModel = null;
         }

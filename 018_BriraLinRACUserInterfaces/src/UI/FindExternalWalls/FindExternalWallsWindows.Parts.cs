@@ -26,6 +26,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls
 
     public partial class FindExternalWallsWindow
     {
+        private AutoJudgeModeWindow autoJudgeModeWindow;
+
+        /// <summary>
+        /// The automatic judgement's window of this window (made on first use), which lists the walls
+        /// judged exterior.
+        /// </summary>
+        internal AutoJudgeModeWindow autoJudgeWindow
+        {
+            get
+            {
+                if (autoJudgeModeWindow == null)
+                {
+                    autoJudgeModeWindow = BriraLin.Framework.MefContainer.Container == null ? new AutoJudgeModeWindow()
+                        : BriraLin.Framework.MefContainer.Container.GetExportedValue<AutoJudgeModeWindow>();
+                    autoJudgeModeWindow.Owner = this;
+                }
+                return autoJudgeModeWindow;
+            }
+        }
+
         private static string ScreenWidth
         {
             get { return FindExternalWallsWindowParts.ScreenWidth; }
@@ -73,6 +93,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls
 
         private void OnOk(object sender, RoutedEventArgs e)
         {
+            if (ViewModel != null)
+            {
+                ViewModel.RequestSave();
+            }
             DialogResult = true;
         }
     }

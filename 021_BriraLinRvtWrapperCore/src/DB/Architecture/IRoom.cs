@@ -8,5 +8,11 @@ namespace BriraLin.RvtWrapper.Core.DB.Architecture {
         IGeometryElement ClosedShell {
             get;
         }
+
+        /// <summary>The level the room is placed on.</summary>
+        ILevel Level { get; }
+
+        /// <summary>The curves of the room's boundary, its loops one after the other.</summary>
+        System.Collections.Generic.IList<ICurve> BoundaryLines { get; }
     }
 }

@@ -696,5 +696,12 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // Its output screen's rebar (钢筋, GR: every rebar type) and column rebar.
         GR,
         PillarBar,
+
+        // The storeys (楼层), as the storey page keeps their owner record.
+        Layer = 95001,
+        // The exterior-wall window's types of the walls it judged exterior (外墙) and interior (内墙):
+        // walls.
+        Exterior = Qiang,
+        Interior = Qiang,
     }
 }

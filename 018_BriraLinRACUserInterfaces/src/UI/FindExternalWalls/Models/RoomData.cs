@@ -11,7 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
     /// <summary>
     /// 墙边界。
     /// </summary>
-    public class WallData
+    public partial class WallData
     {
         /// <summary>
         /// 墙模型管理。
@@ -123,13 +123,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
             }
             //状态为已输入墙编码时，不参与计算
             // 获取已编码的值
-            string str = PropertyManager.GetPropertyValue(this.wallInstance, this.wallInstance.Category.Id, CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanMask);
+            string str = PropertyManager.GetPropertyValue(this.wallInstance, this.wallInstance.GetCategory(), CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanMask);
             if (!string.IsNullOrEmpty(str))
             {
                 // A non-empty code means the values were already entered, so the recorded exterior
                 // flag ("是") is used and the wall is marked manual, which keeps
                 // AutoSetWallExterior from changing it.
-                this.isExterior = PropertyManager.GetPropertyStringValue(this.wallInstance, this.wallInstance.Category.Id, CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanExterior) == "是";
+                this.isExterior = PropertyManager.GetPropertyStringValue(this.wallInstance, this.wallInstance.GetCategory(), CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanExterior) == "是";
            
                 // Only the code "0" marks the wall as opened; any other code clears isOpen.
                 this.isOpen = str == "0";
@@ -152,7 +152,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
             }
             // Contains is case-sensitive and needs a non-null value; an empty name matches every
             // wall.
-            if (this.PropertyManager.GetPropertyStringValue( this.wallInstance,this.wallInstance.Category.Id, CommonPropertyManager.CommonPropertyDefine.CommonProps_Name).Contains(name))
+            if (this.PropertyManager.GetPropertyStringValue( this.wallInstance,this.wallInstance.GetCategory(), CommonPropertyManager.CommonPropertyDefine.CommonProps_Name).Contains(name))
             {
                 // A name match marks the wall opened and decided but leaves isExterior as it was.
                 this.isOpen = true;
@@ -173,7 +173,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
             bool value;
 
             string str = PropertyManager.GetPropertyValue(
-                this.wallInstance, this.wallInstance.Category.Id, CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanExterior);
+                this.wallInstance, this.wallInstance.GetCategory(), CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanExterior);
 
             // Only "True" or "False" (any case) decides the wall; an empty or other value leaves
             // it open for later checks.
@@ -396,7 +396,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
     /// <summary>
     /// 当前房间数据。
     /// </summary>
-    public class RoomData
+    public partial class RoomData
     {
         private System.Collections.Generic.List<BoundingSegment> wallSegmentList;
 
@@ -446,7 +446,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
         /// <summary>
         /// 返回并查集用
         /// </summary>
-        public class BoundingSegment
+        public partial class BoundingSegment
         {
             private EdgeInformation curve;
             private IElementId wallId;

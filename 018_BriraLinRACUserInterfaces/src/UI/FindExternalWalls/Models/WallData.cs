@@ -1,52 +1,66 @@
-using Autodesk.Revit.DB;
-using BriraLin.RAC.Core.DB.Component.Instances;
-using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.Core.ExteriorWallDatas;
+using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
 {
     /// <summary>
-    /// A wall of the storey as the exterior-wall window shows it: its element and component, the
-    /// rooms it bounds, and whether it is an exterior wall (judged or set by hand).
+    /// The other half of a wall of the storey as the exterior-wall window reads it: the wall, where
+    /// it stands (model file, level, ends, width, bottom) and what was kept for it (its extra data).
     /// </summary>
-    public class WallData : NotificationObject
+    public partial class WallData
     {
-        private bool isExterior;
-        private bool manualSet;
-
-        public WallData(Wall wall, ModelInstance component)
+        public WallData(IElementId id)
         {
-            Wall = wall;
-            Component = component;
+            this.Id = id;
         }
 
-        public Wall Wall { get; private set; }
+        /// <summary>The wall.</summary>
+        public IWall Wall { get; set; }
 
-        public ModelInstance Component { get; private set; }
+        /// <summary>The wall's unique id, its type's name, the model file it is in, its level's name.</summary>
+        public string UId { get; set; }
+
+        public string Type { get; set; }
+
+        public string Document { get; set; }
+
+        public string Level { get; set; }
+
+        /// <summary>The ends of the wall's location line and its width (mm, as text).</summary>
+        public XYZ StartPoint { get; set; }
+
+        public XYZ EndPoint { get; set; }
+
+        public string Width { get; set; }
+
+        /// <summary>The elevation of the wall's bottom (its level's, in the document's units).</summary>
+        public double WallBottom { get; set; }
+
+        /// <summary>What was kept for the wall: whether it is exterior, what the judgement expects.</summary>
+        public WallExtraData WallExtraData { get; set; }
+
+        /// <summary>The model (document) the wall is in, by its path.</summary>
+        public string DocumentModel
+        {
+            get { return this.Document; }
+        }
 
         public string UniqueId
         {
-            get { return Wall.UniqueId; }
+            get { return this.UId; }
         }
 
         public string Name
         {
-            get { return Wall.Name; }
+            get { return this.Wall == null ? null : this.Wall.Name; }
         }
 
-        /// <summary>The rooms of the storey the wall bounds.</summary>
-        public int RoomCount { get; set; }
-
-        public bool IsExterior
+        /// <summary>
+        /// Whether the wall bounds a room of its storey, so the judgement by rooms had what it needs.
+        /// </summary>
+        public bool IsLayersRepeatsRuleValid
         {
-            get { return isExterior; }
-            set { isExterior = value; RaisePropertyChanged(() => IsExterior); }
-        }
-
-        /// <summary>The user set IsExterior by hand (the automatic judgement leaves it).</summary>
-        public bool ManualSet
-        {
-            get { return manualSet; }
-            set { manualSet = value; RaisePropertyChanged(() => ManualSet); }
+            get { return this.IsEdge; }
         }
     }
 }

@@ -18,7 +18,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export]
-    public class ExternalWallsSearchHelper
+    public partial class ExternalWallsSearchHelper
     {
         private IRevitModelManager m_revitModelManager;
         /// <summary>
@@ -112,8 +112,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
 
         public WallData GetWallData(IWall wall, ModelInstance modelInstance, bool newIsert=false)
         {
-            var wallData = new WallData();
-            wallData.Id = wall.Id.IntegerValue;
+            var wallData = new WallData(wall.Id);
             wallData.UId = wall.UniqueId;
             wallData.Type = wall.WallType.Name;
             wallData.Document = wall.Document.PathName;
@@ -121,11 +120,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             // DocPath when the wall comes from a linked model. Pass newIsert as true to keep the
             // wall's own document path.
             if (!newIsert)
-                wallData.Document = modelInstance.ExternalModel.FilePath;
-            wallData.Level = wall.Level.Name;
+                wallData.Document = modelInstance.ExternalModelFilePath();
+            wallData.Level = wall.Document.GetElement(wall.LevelId).Name;
 
-            wallData.StartPoint = wall.Location.Point;
-            wallData.EndPoint = wall.Location.Point2;
+            wallData.StartPoint = ((ILocationCurve)wall.Location).Curve.GetEndPoint(0);
+            wallData.EndPoint = ((ILocationCurve)wall.Location).Curve.GetEndPoint(1);
 
 
             // Revit widths are in feet. Multiplying by 304.8 gives millimetres, so 1.0 ft becomes
@@ -149,7 +148,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
 
         private List<RoomData> CreateRoomDataFromInstances()
         {
-            return CreationApplication.CreateRooms(this.ModelComponentManager.CategoryManger.RoomsVariablesIds);
+            return CreationApplication.CreateRooms(this.ModelComponentManager.RoomsVariablesIds());
         }
 
         private void CalculateRooms()
@@ -198,17 +197,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
 
                             // The wall's start and end may match the edge in either direction. A
                             // result of 0 from CompareTo is treated as coincident points.
-                            int startC = segment.StartEdge.Edge.Start.CompareTo(p1r.X, p1r.Y, p1r.Z);
-                            int startE = segment.StartEdge.Edge.End.CompareTo(p1r.X, p1r.Y, p1r.Z);
+                            int startC = segment.StartEdge.StartPoint.CompareTo(p1r.X, p1r.Y, p1r.Z);
+                            int startE = segment.StartEdge.EndPoint.CompareTo(p1r.X, p1r.Y, p1r.Z);
 
-                            int endC = segment.StartEdge.Edge.Start.CompareTo(p2r.X, p2r.Y, p2r.Z);
-                            int endE = segment.StartEdge.Edge.End.CompareTo(p2r.X, p2r.Y, p2r.Z);
+                            int endC = segment.StartEdge.StartPoint.CompareTo(p2r.X, p2r.Y, p2r.Z);
+                            int endE = segment.StartEdge.EndPoint.CompareTo(p2r.X, p2r.Y, p2r.Z);
 
                             if ((startC == 0 && endE == 0) || (startE == 0 && endC == 0))
                             {
                                 AppendWallDataRoom(segment, wall);
                                 segment.Binding = new List<int>();
-                                segment.Binding.Add(wall.Id);
+                                segment.Binding.Add(wall.Id.IntegerValue);
                                 // After the first match the wall stops scanning this room's
                                 // segments, so it binds to at most one segment per room.
                                 break;
@@ -216,17 +215,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
                             // The end edge is checked only when the start edge is an arc.
                             if (!segment.StartEdge.IsArc)
                                 continue;
-                            startC = segment.EndEdge.Edge.Start.CompareTo(p1r.X, p1r.Y, p1r.Z);
-                            startE = segment.EndEdge.Edge.End.CompareTo(p1r.X, p1r.Y, p1r.Z);
+                            startC = segment.EndEdge.StartPoint.CompareTo(p1r.X, p1r.Y, p1r.Z);
+                            startE = segment.EndEdge.EndPoint.CompareTo(p1r.X, p1r.Y, p1r.Z);
 
-                            endC = segment.EndEdge.Edge.Start.CompareTo(p2r.X, p2r.Y, p2r.Z);
-                            endE = segment.EndEdge.Edge.End.CompareTo(p2r.X, p2r.Y, p2r.Z);
+                            endC = segment.EndEdge.StartPoint.CompareTo(p2r.X, p2r.Y, p2r.Z);
+                            endE = segment.EndEdge.EndPoint.CompareTo(p2r.X, p2r.Y, p2r.Z);
 
                             if ((startC == 0 && endE == 0) || (startE == 0 && endC == 0))
                             {
                                 AppendWallDataRoom(segment, wall);
                                 segment.Binding = new List<int>();
-                                segment.Binding.Add(wall.Id);
+                                segment.Binding.Add(wall.Id.IntegerValue);
                                 break;
                             }
                         }

@@ -12,17 +12,13 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.ExtensionService.Core;
-using BriraLin.RAC.UserInterfaces.UI.CreateArea.HandlerAndHelper.helper;
 using BriraLin.RAC.UserInterfaces.UI.CreateArea.HandlerAndHelper.handler;
 using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models;
 using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Views;
 using BriraLin.RAC.UserInterfaces.UI;
-using BriraLin.RAC.UserInterfaces.UI.SearchRoomData.Services;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.DB.Basic;
 using BriraLin.RvtWrapper;
-using BriraLin.RAC.UserInterfaces.UI.Services;
+using XYZ = Autodesk.Revit.DB.XYZ;
 
 namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
 {
@@ -30,7 +26,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
     /// 查找外墙 服务
     /// </summary>
     [PartCreationPolicy(CreationPolicy.Shared), Export]
-    public class FindExteriorWallsService
+    public partial class FindExteriorWallsService
     {
 
         #region 视图相关信息 和服务
@@ -53,6 +49,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
         private void UnloadView()
         {
             window = null;
+            OnServiceUninstalled();
         }
         private ExternalEvent initiaRoomExternalEvent;
         public ExternalEvent InitiaRoomExternalEvent
@@ -77,7 +74,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
         /// <summary>
         /// 构件管理
         /// </summary>
-        protected IModelComponentManager ComponentManager { get { return RevitModelManager.ModelComponentManager; } }
+        protected IModelComponentManager ComponentManager { get { return RevitModelManager.ActiveRevitModel.ModelComponentManager; } }
 
         /// <summary>
         /// 获取当前楼层数据
@@ -88,7 +85,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             // needs a level-based active view.
             var levelInfo = doc.ActiveView.GenLevel;
             // Returns null when no project layer was created from this Revit level.
-            Layer layer = RevitModelManager.Project.Layers.FirstOrDefault(a => a.CreateRevitLevelId == levelInfo.UniqueId);
+            Layer layer = RevitModelManager.ActiveRevitModel.ProjLayerMgr.Layers.FirstOrDefault(a => a.RvtId == levelInfo.Id.IntegerValue.ToString());
             return layer;
         }
 
@@ -111,6 +108,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
                 this.window.Closed += delegate
                 {
                     this.UnloadView();
+                };
+                this.window.Loaded += delegate
+                {
+                    this.OnServiceInstalled();
                 };
 
                 this.window.Topmost = true;

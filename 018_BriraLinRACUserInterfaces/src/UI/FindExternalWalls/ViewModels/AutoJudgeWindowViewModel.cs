@@ -13,7 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
     /// <summary> 自动搜索的设置 </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class AutoJudgeWindowViewModel : NotificationObject
+    public partial class AutoJudgeWindowViewModel : NotificationObject
     {
         #region 成员变量
         /// <summary>

@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
 using BriraLin.RAC.Core.Core.GeometryCalculator;
-using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Views;
-using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewToShow;
 using BriraLin.RvtWrapper.Core.Creation;
-using BriraLin.RAC.Core.Core.Logger;
 using BriraLin.RAC.UserInterfaces.Common.Utils;
-using BriraLin.RAC.UserInterfaces.I18n;
 using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services;
 using BriraLin.RvtWrapper.Core.Utilities;
 using Microsoft.Practices.Prism.Commands;
@@ -22,12 +18,16 @@ using Autodesk.Revit.DB.Events;
 using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models;
 using System.Collections.Generic;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RvtWrapper.Core.DB.Architecture;
 using Element = Autodesk.Revit.DB.Element;
 using ElementId = Autodesk.Revit.DB.ElementId;
 using Document = Autodesk.Revit.DB.Document;
 using XYZ = BriraLin.RvtWrapper.Core.DB.XYZ;
 using Color = System.Windows.Media.Color;
-using BriraLin.RAC.UserInterfaces.Logger;
+using BuiltInParameter = BriraLin.RvtWrapper.Core.DB.BuiltInParameter;
+using Visibility = System.Windows.Visibility;
+using DocumentClosingEventArgs = BriraLin.RvtWrapper.Core.DB.DocumentClosingEventArgs;
+using DocumentOpenedEventArgs = BriraLin.RvtWrapper.Core.DB.DocumentOpenedEventArgs;
 //for color
 using System.Windows.Media;
 using System.Windows.Media.Effects;
@@ -267,7 +267,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         {
             // Only the midpoint of the location curve is tested. For a curved wall this is the
             // average of the two end points, not a point on the arc.
-            var wallCenter = wall.Curve.GetEndPoint(0).Add(wall.Curve.GetEndPoint(1)).Divide(2);
+            var wallCenter = ((ILocationCurve)wall.Location).Curve.GetEndPoint(0).Add(((ILocationCurve)wall.Location).Curve.GetEndPoint(1)).Divide(2);
             // The point is rebuilt as the wrapper XYZ type because the geometry calculator takes
             // that type, not the Revit one.
             var pointInRoom = SpacialCalculateAdapter.GeometryCalculator.IsPointInCurves(
@@ -402,7 +402,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
             {
                 if (this.RevitModelManager != null)
                 {
-                    var modelDocument = (ModelRevitProjectDocument)this.RevitModelManager.CurrentModelDocument;
+                    var modelDocument = (ModelRevitProjectDocument)this.RevitModelManager.CurrentModelDocument();
 
                     return modelDocument.FindExternalWallsWithLayersManager;
                 }
@@ -426,9 +426,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
             }
         }
 
-        private IDocument EditingDocument
+        private ModelDocument EditingDocument
         {
-            get { return (IDocument)this.RevitModelManager.CurrentModelDocument; }
+            get { return (ModelDocument)this.RevitModelManager.CurrentModelDocument(); }
         }
 
         /// <summary>
@@ -562,10 +562,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         /// Colouring is skipped for resets, for changes this view model made itself, in decompose
         /// mode, and when no wall ids are tracked.
         /// </summary>
-        private void OnSelectionChangedHandlerHandler(object sender, NotifyCollectionChangedEventArgs e)
+        private void OnSelectionChangedHandlerHandler(object sender, EventArgs e)
         {
 
-            if (e.Action == NotifyCollectionChangedAction.Reset)
+            if (e is NotifyCollectionChangedEventArgs && ((NotifyCollectionChangedEventArgs)e).Action == NotifyCollectionChangedAction.Reset)
             {
                 return;
             }
@@ -861,7 +861,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
 
             this.CurrentLayerRoomDatas = this._mExternalWallsSearchHelper.GetRoomContours(this.EditingDocument.DbDocument, this._mCurrentLayer.Id);//房间墙体数据加载
             this.CurrentLayerWalls = this._mExternalWallsSearchHelper.GetWalls(this.EditingDocument.DbDocument, this._mCurrentLayer.Id);//当前层墙体加载
-            var list = ((ModelRevitProjectDocument)this._mRevitModelManager.CurrentModelDocument).FindExternalWallsWithLayersManager.Save();
+            var list = ((ModelRevitProjectDocument)this._mRevitModelManager.CurrentModelDocument()).FindExternalWallsWithLayersManager.Save();
 
             this.CurrentLayerWallDatas = this._mExternalWallsSearchHelper.GetWallDatas(this._mRevitDocument, this.EditingDocument.DbDocument, list, CurrentLayerWalls);//封装墙体类
             // The list is copied from the observable collection, so later changes to
@@ -939,9 +939,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                 ElementList element;
                 // A wall currently marked exterior is flipped to not exterior here, so each call
                 // toggles the stored state as well as colouring it.
-                if (this.CurrentLayerWallDatas.Where(o => o.WallExtraData.Wall.Id == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior) 
+                if (this.CurrentLayerWallDatas.Where(o => o.WallExtraData.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior) 
                 {
-                    this.CurrentLayerWallDatas.Where(o => o.WallExtraData.Wall.Id == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior = false;
+                    this.CurrentLayerWallDatas.Where(o => o.WallExtraData.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior = false;
                     element = new ElementList(wall, "专业注释_墙-引线(2粗)(常规2.5)");
                 }
                 else {
@@ -1009,14 +1009,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         /// </summary>
         private void ClosingEditingDocumentHandler(object document)
         {
-            var modelDocument = ((ModelDocument)document);
-            modelDocument.ComponentManager.ComponentLayerWatcher.ChangesCommited -= ComponentLayerWatcher_ChangesCommited;
+            var modelDocument = ModelDocument.Of(document);
+            modelDocument.ComponentLayerWatcher.ChangesCommited -= ComponentLayerWatcher_ChangesCommited;
         }
 
         private void OpenEditingDocumentHandler(object document)
         {
-            var modelDocument = ((ModelDocument)document);
-            modelDocument.ComponentManager.ComponentLayerWatcher.ChangesCommited += ComponentLayerWatcher_ChangesCommited;
+            var modelDocument = ModelDocument.Of(document);
+            modelDocument.ComponentLayerWatcher.ChangesCommited += ComponentLayerWatcher_ChangesCommited;
         }
 
         /// <summary>
@@ -1040,8 +1040,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         private WallExtraData SaveSingleWallExtraData(WallData wallData, bool isExterior)
         {
             var layerId = this._mCurrentLayer.Id;
-            // Layer ids 0 to 9 get a "0" suffix; negative ids or ids of 10 and above get none.
-            var maxCode = (layerId >= 0 && layerId < 10) ? "0" : "";
+            // The first ten storeys (numbers 0 to 9) get a "0" suffix; the others get none.
+            var maxCode = (CurrentLayerIndex >= 0 && CurrentLayerIndex < 10) ? "0" : "";
             var resultComponentType = wallData.WallExtraData == null ? null : wallData.WallExtraData.ComponentType;
 
             if (resultComponentType == null)
@@ -1051,20 +1051,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                 resultComponentType = isExterior ? ComponentType.Exterior : ComponentType.Interior;
 
                 var maxCodeBuild = code + maxCode;
-                this.ComponentManager.AddComponentTypeAddOrChange(new ComponentType
-                {
-                    UniqueId = resultComponentType.UniqueId,
-                    ComponentKind = resultComponentType.ComponentKind,
-                    ComponentCode = maxCodeBuild,
-                    ComponentPriceCode = null,
-                    TypeName = resultComponentType.TypeName,
-                    TypeUnit = resultComponentType.TypeUnit,
-                    PriceCode = null,
-                    EngineeringQuantity = null,
-                    CurveElemLength = null,
-                    CompositeType = null,
-                    Construct = null,
-                });
+                this.ComponentManager.AddComponentTypeAddOrChange(resultComponentType.Value, maxCodeBuild, layerId);
             }
 
             var extraData = new WallExtraData

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
     /// <summary> 手动搜索一个房间，从一个内墙判断是否为外墙 </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.Shared)]
-    public class ManualJudgeWindowViewModel : NotificationObject
+    public partial class ManualJudgeWindowViewModel : NotificationObject
     {
         #region MemberFiled
         /// <summary>

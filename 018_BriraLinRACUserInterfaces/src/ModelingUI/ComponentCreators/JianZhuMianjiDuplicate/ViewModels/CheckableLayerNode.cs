@@ -8,7 +8,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
     /// Wraps one storey with a tick state for the target list; the storey itself is fixed at
     /// construction.
     /// </summary>
-    public class CheckableLayerNode : NotificationObject
+    public partial class CheckableLayerNode : NotificationObject
     {
         private bool _isSelected;
 

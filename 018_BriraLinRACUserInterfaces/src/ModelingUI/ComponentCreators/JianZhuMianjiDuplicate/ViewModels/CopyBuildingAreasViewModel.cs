@@ -198,7 +198,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                     {
                         // Only the first zone layer is added, and it is added into the caller's
                         // list.
-                        selectedLayers.Add(_zoneAndCodeLayers[0].CheckableLayerNode);
+                        selectedLayers.Add(new CheckableLayerNode(_zoneAndCodeLayers[0]));
                     }
 
                     ObservableCollection<SourceLevelViewModel> sourceList = new ObservableCollection<SourceLevelViewModel>();
@@ -386,7 +386,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
 
                             //复制地板
                             var floorId = modelInstance.SubInstances
-                                .Where((si) => si.ComponentType.Discriminator == "Floor")
+                                .Where((si) => si.ComponentType.Discriminator() == "Floor")
                                 .Select((si) => si.Id)
                                 .FirstOrDefault();
                             // Floor and quantity handling only runs when the instance has a Floor
@@ -423,7 +423,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                             }
                             //复制粉刷
                             var coatingId = modelInstance.SubInstances
-                                .Where((si) => si.ComponentType.Discriminator == "CoatingInstance")
+                                .Where((si) => si.ComponentType.Discriminator() == "CoatingInstance")
                                 .Select((si) => si.Id)
                                 .FirstOrDefault();
                             if (coatingId != Guid.Empty)
@@ -431,8 +431,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                                 // Finish areas are those whose parent is the first CoatingInstance
                                 // sub-instance.
                                 var qiangBId = modelInstance.SubInstances
-                                        .Where(si => si.ComponentType.Name == "粉刷[面积]"
-                                        && si.ParentId == modelInstance.SubInstances.Where((sub) => sub.ComponentType.Discriminator == "CoatingInstance")
+                                        .Where(si => si.ComponentType.Name() == "粉刷[面积]"
+                                        && si.ParentId == modelInstance.SubInstances.Where((sub) => sub.ComponentType.Discriminator() == "CoatingInstance")
                                         .Select((sub) => sub.Id)
                                         .FirstOrDefault())
                                         .ToList();

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
     /// <summary>
     /// Holds one source storey, its copy flag and its area entries.
     /// </summary>
-    public class SourceLevelViewModel : NotificationObject
+    public partial class SourceLevelViewModel : NotificationObject
     {
         private bool _isCopy;
         private List<BuildingAreaInfoViewModel> _sourceBuildingAreaInfos;

@@ -9,7 +9,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
     /// <summary>
     /// One target entry covering one or more storeys.
     /// </summary>
-    public class TargetLevelViewModel : NotificationObject
+    public partial class TargetLevelViewModel : NotificationObject
     {
         private List<Layer> _layers;
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using BriraLin.RAC.Modeling.Core;
@@ -39,6 +40,22 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                         DialogResult = value.DialogResult;
                     }
                 };
+            }
+        }
+
+        /// <summary>
+        /// The storeys whose building areas are copied: chosen in the storey window.
+        /// </summary>
+        private void OnBrowseLayers(object sender, RoutedEventArgs e)
+        {
+            var viewModel = CopyBuildingAreasViewModel;
+            if (viewModel == null || BriraLin.Framework.MefContainer.Container == null) return;
+            var window = BriraLin.Framework.MefContainer.Container.GetExportedValue<SelectTargetLayersWindow>();
+            window.SelectTargetLayersViewModel.Initialize(viewModel.ProjLayerManager.Layers.ToList());
+            window.Owner = this;
+            if (window.ShowDialog() == true)
+            {
+                viewModel.BrowseLayerCommand.Execute(window.SelectTargetLayersViewModel.Layers.Where(l => l.IsSelected).ToList());
             }
         }
     }

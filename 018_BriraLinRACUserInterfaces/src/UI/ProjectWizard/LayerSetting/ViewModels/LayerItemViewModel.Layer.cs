@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.ProjectManager;
+using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.Models;
+using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
@@ -136,7 +142,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
         }
 
         /// <summary>
-        /// Writes the row into its storey: name, bottom, height, mark and a user area.
+        /// Writes the row into its storey: name, bottom, height, mark and a user area; the project's
+        /// storey manager then keeps the storeys.
         /// </summary>
         public void BindToProj(IProjLayerManager layerManager, IUnitUtils unitUtils)
         {
@@ -150,6 +157,62 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
             {
                 layer.Area = area;
             }
+            if (layerManager != null)
+            {
+                // The project's storeys changed: the manager keeps them and tells its listeners.
+                layerManager.ModifyAllLayers(layerManager.Layers);
+            }
+        }
+
+        /// <summary>
+        /// The storey the row was made from (the template component of its data).
+        /// </summary>
+        public override string TemplateComponentID
+        {
+            get { return layer == null ? null : layer.Id.ToString(); }
+        }
+
+        /// <summary>
+        /// The project's storeys are its structure's storeys.
+        /// </summary>
+        public override bool IsStructLayer
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// The level the row's storey stands on (null when the document has none for it).
+        /// </summary>
+        public IElementId ReferenceLevelId
+        {
+            get { return level == null ? null : level.Id; }
+        }
+
+        /// <summary>
+        /// The levels of the active project's document the row's storey could stand on.
+        /// </summary>
+        public IEnumerable<LevelComponent> ReferenceLevelComponents
+        {
+            get
+            {
+                var manager = MefContainer.Container == null ? null : MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
+                return manager == null || manager.ActiveRevitModel == null ? new List<LevelComponent>()
+                    : manager.GetCurrentDocLevels().OfType<ILevel>().Select(l => new LevelComponent(l)).ToList();
+            }
+        }
+
+        /// <summary>
+        /// A row of the same storey standing on another level: its bottom the level's elevation.
+        /// </summary>
+        public LayerItemViewModel All(LevelComponent levelComponent)
+        {
+            var onLevel = new Layer(layer)
+            {
+                RvtId = levelComponent.Level.Id.IntegerValue.ToString(),
+                Height = layer.Height,
+                Level = levelComponent.Height
+            };
+            return new LayerItemViewModel(null, onLevel);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using BriraLin.RvtWrapper.Core.DB;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.Services;
 using Microsoft.Practices.Prism.ViewModel;
 using BriraLin.RAC.UserInterfaces.Common;
@@ -9,7 +10,7 @@ using BriraLin.RAC.Core.SupportAreaSettings.Services;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
 {
-    public partial class LayerItemViewModel : NotificationObject
+    public partial class LayerItemViewModel : FlexGridElementItem
     {
         /// <summary>
         /// Name of the IsConvert property; IsConvert itself raises no change notification, so this

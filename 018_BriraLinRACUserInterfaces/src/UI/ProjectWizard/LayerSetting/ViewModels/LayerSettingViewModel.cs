@@ -15,7 +15,6 @@ using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.Models;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Core.Manager;
 using BriraLin.RvtWrapper.Core.Utilities;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -24,7 +23,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
 {
     [PartCreationPolicy(CreationPolicy.Shared)]
     [Export]
-    public class LayerSettingViewModel : NotificationObject
+    public partial class LayerSettingViewModel : NotificationObject
     {
         [Import]
         public IUnitUtils UnitUtils { get; set; }
@@ -37,15 +36,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
 
         private IModelComponentManager Manager
         {
-            get { return RevitDataManager.Workspace.ComponentManager; }
+            get { return RevitDataManager.Workspace.ModelComponentManager; }
         }
         private IDocument Document
         {
-            get { return RevitDataManager.AnalysisModel.Document; }
+            get { return RevitDataManager.AnalysisModel.ModelDoc; }
         }
         private IProjLayerManager LayerMgr
         {
-            get { return RevitDataManager.Workspace.ProjectManager; }
+            get { return RevitDataManager.Workspace.ProjLayerMgr; }
         }
 
         public ICommand GetLayerAreaCommand { get; private set; }
@@ -130,7 +129,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
         private void SetViewDatas(IElementId levelId, FlexGridElementItem item, string categoryName)
         {
             var category = Document.Category(categoryName);
-            foreach (var v in m_allViews.Where(v => v.LevelId == levelId))
+            foreach (var v in m_allViews.Where(v => levelId.Equals(v.GenLevel.Id)))
             {
                 LayerFilter filter = null;
                 if (v.ViewType == BriraLin.RvtWrapper.Core.DB.ViewType.AreaPlan)
@@ -158,7 +157,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                 // The key is the category name plus the view type plus "Data", e.g. "Walls" and
                 // AreaPlan give "WallsAreaPlanData"; the filter stays null for views that are not
                 // area plans or when the category has no layer filters.
-                item[categoryName + v.ViewType + "Data"].IsVisible.Add(v.Id.UniqueId, filter);
+                item[categoryName + v.ViewType + "Data"].IsVisible.Add(v.UniqueId, filter);
             }
         }
 
@@ -241,7 +240,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
             // Keeps only levels that have a plan view, matched by the level's first source element
             // id, highest first.
             var layers = from level in item.ReferenceLevelComponents
-                         where m_allViews.Any(e => e.LevelId.UniqueId == level.SourceElementIds.First().SourceElementId.ToString())
+                         where m_allViews.Any(e => e.GenLevel.UniqueId == level.SourceElementIds.First().SourceElementId.ToString())
                          orderby level.Height descending
                          select item.All(level);
             var list = layers.ToList();
@@ -252,12 +251,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
 
         private void InitializeBaseData()
         {
-            var dic = GetUsedLevel(Document.Elements.OfCategories(Document.Categorie("Walls")[0], Document.Categorie("Columns")[0]));
+            var dic = GetUsedLevel(Document.GetAllElements().OfCategories(Document.Categorie("Walls")[0], Document.Categorie("Columns")[0]));
             // Only level groups with a plan view on their first level get a default layer row.
-            var groupData1 = dic.Where(e => m_allViews.Any(e1 => e1.LevelId == e.Value[0].Id))
+            var groupData1 = dic.Where(e => m_allViews.Any(e1 => e.Value[0].Id.Equals(e1.GenLevel.Id)))
                 .Select(e => new LayerItemViewModel(null, new LayerModel(new Layer
                 {
-                    ReferenceLevelComponentID = e.Value[0].ComponentID,
+                    ReferenceLevelComponentID = e.Value[0].Id.IntegerValue.ToString(),
                     Height = e.Key,
                     Name = Parameter.DefaultLayerName,
                 }))).ToList();
@@ -290,7 +289,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                 try
                 {
                     var levelId = element.LevelId;
-                    var level = element.Document.GetElementById(levelId) as ILevel;
+                    var level = element.Document.GetElement(levelId) as ILevel;
                     if (level == null) continue;
                     // Level.Elevation is divided by 3048 before grouping, so the tolerance in
                     // IsTheEqual and the dictionary keys are in that divided unit, not raw

@@ -29,6 +29,35 @@ namespace BriraLin.RvtWrapper.DB.Architecture
             get { return new GeometryElement( this.RvtRoom.ClosedShell ); }
         }
 
+        /// <summary>
+        /// The level the room is placed on (null when it is on none).
+        /// </summary>
+        public ILevel Level
+        {
+            [MethodImpl( MethodImplOptions.NoInlining )]
+            get { return this.Document.GetElement( this.LevelId ) as ILevel; }
+        }
+
+        /// <summary>
+        /// The curves of the room's boundary segments, its loops one after the other.
+        /// </summary>
+        public System.Collections.Generic.IList<ICurve> BoundaryLines
+        {
+            [MethodImpl( MethodImplOptions.NoInlining )]
+            get
+            {
+                var lines = new System.Collections.Generic.List<ICurve>();
+                foreach ( var loop in this.GetBoundarySegments() )
+                {
+                    foreach ( var segment in loop )
+                    {
+                        lines.Add( segment.GetCurve() );
+                    }
+                }
+                return lines;
+            }
+        }
+
         internal RvtRoom RvtRoom
         {
             [MethodImpl( MethodImplOptions.NoInlining )]
