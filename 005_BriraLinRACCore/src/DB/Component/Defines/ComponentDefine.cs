@@ -7,7 +7,7 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
     /// Base for components; subclasses set Id themselves, since this class assigns nothing and a
     /// missing assignment leaves Guid.Empty.
     /// </summary>
-    public class ComponentDefine
+    public partial class ComponentDefine
     {
         private readonly ComponentCategory m_category;
 

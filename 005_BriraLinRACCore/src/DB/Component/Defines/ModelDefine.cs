@@ -3,7 +3,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 
 namespace BriraLin.RAC.Core.DB.Component.Defines
 {
-    public class ModelDefine : ComponentDefine
+    public partial class ModelDefine : ComponentDefine
     {
         public string RvtId { get; set; }
         public string LinkInstanceId { get; set; }

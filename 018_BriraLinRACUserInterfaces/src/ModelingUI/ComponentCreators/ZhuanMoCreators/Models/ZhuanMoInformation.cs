@@ -3,7 +3,6 @@ using System.Linq;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.UserInterfaces.Common.SketchOps;
 using BriraLin.RAC.UserInterfaces.ComScripting.ComUtilities;
-using BriraLin.RAC.UserInterfaces.Core.Misc;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.General;
 
@@ -12,7 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
     /// <summary>
     /// 转模信息
     /// </summary>
-    public class ZhuanMoInformation
+    public partial class ZhuanMoInformation
     {
         /// <summary>
         /// 转模宽度
@@ -63,12 +62,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             var index = xs.FindIndex(a => a.IsAlmostEqualTo(xs[0]));
             // The last location's curve faces are adjusted with the same index before that curve
             // builds the sketch plane below.
-            GeometryUtil.AdjustCurvesCopied(index, faceLocationInfos.Last().Locations.LocationCurve.Faces);
+            GeometryUtil.AdjustCurvesCopied(index, faceLocationInfos.Last().FaceCurves);
             var matchedLocationInfo = faceLocationInfos[index];
             
             // The sketch plane is created first, in its own transaction, before the instance is
             // sized and placed.
-            DocumentService.Instance.CurrDocument.RepeatTransactions(
+            DocumentService.Instance.CurrentDocument.RepeatTransactions(
                 () => CurveUtilForComScripting.CreateSketchPlane(document, faceLocationInfos.Last().Locations.LocationCurve),
                 () => ResetPlacementToFaceCore(resultFamilyInstance, matchedLocationInfo.FaceCurves[0], matchedLocationInfo.Locations.LocationFace as IPlanarFace, matchXs)
                 );
@@ -85,7 +84,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                 .NotNull($"加载转模族失败：{FilePath.ZHUANMO_PATH}");
 
             var resultSymbol = document
-                .Find(new ElementFilter().OfClass(typeof (IFamilySymbol)))
+                .Find(new BriraLin.RvtWrapper.Core.General.ElementFilter().OfClass(typeof (IFamilySymbol)))
                 .Select(a => a.As<IFamilySymbol>())
                 .Where(a => a.Family.Equals(family))
                 .FirstOrDefault();

@@ -13,7 +13,6 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Modeling.Core.ComponentShows.Core;
 using BriraLin.RAC.Modeling.Core.Tools;
-using BriraLin.RAC.Modeling.Core.ViewModels;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreators.Models;
 using BriraLin.RAC.Utility;
 using BriraLin.RAC.Utility.Helper;
@@ -23,6 +22,7 @@ using BriraLin.RvtWrapper.Core.Utilities;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using XYZ = BriraLin.RvtWrapper.Core.DB.XYZ;
+using BuiltInCategory = Autodesk.Revit.DB.BuiltInCategory;
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreators.ViewModels
 {
     /// <summary>
@@ -73,7 +73,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
         public IDocument Document
         {
             // Read each time, so it always reflects the application's current active document.
-            get { return _creationApplication.ActiveDocument; }
+            get { return _creationApplication.ActiveDocument(); }
         }
 
         [ImportingConstructor]
@@ -95,6 +95,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
         /// <param name="action"></param>
         public void AutoLayoutZhuanMo(Document document, IList<Element> ids, Action<int, int, string> action)
         {
+            LayoutMoulds(document, ids, action);
         }
 
         /// <summary>
@@ -126,15 +127,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             // Only solid faces inside geometry instances are collected; top-level solids of the
             // element are skipped, so an element with no instance geometry gives an empty array.
             var result = new IFaceArray();
-            var ops = _creationApplication.Create.GetGeometryObjectFromReference(other.GetReference(), Transform.Identity);
-            foreach (var op in ops.Geometry)
+            var ops = _creationApplication.Create().GetGeometryObjectFromReference(other.GetReference(), Transform.Identity);
+            foreach (var op in ops)
             {
 
                 var solid = op as GeometryInstance;
                 if (solid != null)
                 {
                     var instanceFigure = solid.GetInstanceGeometry();
-                    foreach (var geoObj in instanceFigure.Geometry)
+                    foreach (var geoObj in instanceFigure)
                     {
                         if (geoObj.IsSolid())
                         {
@@ -256,7 +257,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                         {
                             // A curve created by this document or listed in the snapshot is
                             // trimmed directly by moving one end to Location.Item3.
-                            if (z.Curve.IsNewlyCreatedBy(document) || changedIds.Contains(z.Curve.Id))
+                            if (z.Curve.IsNewlyCreatedBy(document) || changedIds.Contains(z.CurveId))
                             {
                                 // The flag passed to ChangeEnd is true when First.Value and
                                 // IsCurveReversed differ, and false when they match. For example,
@@ -300,11 +301,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                 // under either kind.
                                 if (
                                     !_revitModelManager.containsKey(CommonUtils.Constants.KIND_MODEL_INSTANCE,
-                                                                   z.Curve.Id.IntegerValue.ToString()) &&
+                                                                   z.CurveId.IntegerValue.ToString()) &&
                                     !_revitModelManager.containsKey(CommonUtils.Constants.KIND_PIPELINE_INSTANCE,
-                                                                        z.Curve.Id.IntegerValue.ToString()) &&
-                                    !_revitModelManager.containsKey(CommonUtils.Constants.KIND_MODEL_INSTANCE, z.Curve.Id.IntegerValue.ToString()) &&
-                                    !_revitModelManager.containsKey(CommonUtils.Constants.KIND_PIPELINE_INSTANCE, z.Curve.Id.IntegerValue.ToString()))
+                                                                        z.CurveId.IntegerValue.ToString()) &&
+                                    !_revitModelManager.containsKey(CommonUtils.Constants.KIND_MODEL_INSTANCE, z.CurveId.IntegerValue.ToString()) &&
+                                    !_revitModelManager.containsKey(CommonUtils.Constants.KIND_PIPELINE_INSTANCE, z.CurveId.IntegerValue.ToString()))
                                 {
 
                                     var transaction = new Autodesk.Revit.DB.Transaction(
@@ -314,7 +315,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                     // A clone is trimmed instead of the existing curve, so the
                                     // original element keeps its geometry and the trimmed copy
                                     // becomes a generic-model DirectShape.
-                                    ILine line = z.Curve.Clone();
+                                    ILine line = (ILine)z.Curve.Clone();
 
                                     line.ChangeEnd(document,
                                                        z.Location.Item3,
@@ -343,14 +344,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                 if (z.First.Value)
                                 {
                                     _revitModelManager.TryMoveModel(
-                                        new Guid(z.Curve.Id.IntegerValue.ToString()), z.Location.Item3.toRevitPoint(),
-                                        CreationApplication.Create.NewXYZ());
+                                        new Guid(z.CurveId.IntegerValue.ToString()), z.Location.Item3.toRevitPoint(),
+                                        CreationApplication.Create().NewXYZ());
                                 }
                                 else
                                 {
                                     _revitModelManager.TryMoveModel(
-                                        new Guid(z.Curve.Id.IntegerValue.ToString()), ((ILine)z.Curve)
-                                                                                          .GetEndPoint(0).Point,
+                                        new Guid(z.CurveId.IntegerValue.ToString()), ((ILine)z.Curve)
+                                                                                          .GetEndPoint(0),
                                         z.Location.Item3);
                                 }
                             }
@@ -395,7 +396,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                 // fall inside the same outer transaction.
                 InstanceHelper.Commit(results);
                 DocumentHelper.PreviewCommit(out failuedIds, trans);
-                trans.Commit(_creationApplication.Transactors.Transactor,
+                trans.Commit(_creationApplication.Transactors().Transactor,
                              "根据转约定义和实例创建转模模型");
                 trans.Dispose();
                 FailedIds = failuedIds.Select(p => p.Id).ToList();
@@ -435,9 +436,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                 if (zhuanMo != null)
                     if (Utiilty.IsShouFanComponent(new ModelDefine() { TheBIMComponentDefine = new ComponentDefine() { SencondItem = zhuanMoModel.ParentInstance.DefineFrom.BIMComponentDefine.SencondItem, ThirdItem = zhuanMoModel.ParentInstance.DefineFrom.BIMComponentDefine.ThirdItem } }))
                     {
-                        ElementId newId = parent;
+                        ElementId newId = parent.ToElementId();
 
-                        document.New2.NewZhuanMoType(zhuanMo,
+                        document.New2().NewZhuanMoType(zhuanMo,
                                                      document.GetElement(newId),
                                                      new XYZ(0, 0, 1),
                                                      zhuanMoModel.ZhuanMoInstance.HandOrientation.toRevitVector(),
@@ -673,22 +674,22 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             // and the manual selection mode is the fallback.
             if (IsFaBanChecked && IsAutoCreating)
             {
-                AutoLayoutZhuanMo(CreationApplication.ActiveDocument);
+                AutoLayoutZhuanMo(CreationApplication.ActiveDocument());
                 window.Close();
             }
             else if (IsFaBanChecked)
             {
                 // A transaction group covers every cover-plate creation, so they commit together
                 // before the information components are attached.
-                var transactionGroup = new TransactionGroup(DocumentHelper.getDocument(CreationApplication.ActiveDocument));
+                var transactionGroup = new TransactionGroup(DocumentHelper.getDocument(CreationApplication.ActiveDocument()));
                 transactionGroup.Start("创建发板封板构件");
-                foreach (var modelInstance in GetAllZhuanMoDefine(CreationApplication.ActiveDocument))
+                foreach (var modelInstance in GetAllZhuanMoDefine(CreationApplication.ActiveDocument()))
                 {
                     modelInstance.CreateFaBanFengBan();
                 }
-                CreateInfomationComponourtentForAllFaBanFengBan(CreationApplication.ActiveDocument);
+                CreateInfomationComponourtentForAllFaBanFengBan(CreationApplication.ActiveDocument());
                 transactionGroup.Commit();
-                CreationApplication.AppCommands.Refresh();
+                CreationApplication.AppCommands().Refresh();
             }
             else if (IsAutoCreating)
             {
@@ -696,10 +697,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                 // its result, so a retry reuses the first queue.
                 DocumentHelper.RetryTransaction(delegate
                 {
-                    var transaction = new Autodesk.Revit.DB.Transaction(DocumentHelper.getDocument(CreationApplication.ActiveDocument), "讨厌的轴向转动对象");
+                    var transaction = new Autodesk.Revit.DB.Transaction(DocumentHelper.getDocument(CreationApplication.ActiveDocument()), "讨厌的轴向转动对象");
                     transaction.Start();
                     DocumentHelper.dealTransWarningsRightNow(transaction);
-                    var group = DocumentHelper.getDocument(CreationApplication.ActiveDocument).Create.NewAssemblyInstance(AutoCreatingQueues(true),
+                    var group = DocumentHelper.getDocument(CreationApplication.ActiveDocument()).Create.NewAssemblyInstance(AutoCreatingQueues(true),
                                                                                   new List<ElementId>());
                     DocumentHelper.dealTransWarningsRightNow(transaction);
                     // The assembly type name is set after creation, and warnings are cleared again
@@ -712,19 +713,19 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                     // throws.
                     IsSucceed = true;
                     transaction.Commit();
-                }, CreationApplication.Transactors.Transactor);
+                }, CreationApplication.Transactors().Transactor);
             }
             else
             {
                 DocumentHelper.RetryTransaction(delegate
                                                     {
-                                                        var transaction = new Autodesk.Revit.DB.Transaction(DocumentHelper.getDocument(CreationApplication.ActiveDocument),
+                                                        var transaction = new Autodesk.Revit.DB.Transaction(DocumentHelper.getDocument(CreationApplication.ActiveDocument()),
                                                                                                 "根据转模方向创建转模");
                                                         transaction.Start();
                                                         DocumentHelper.dealTransWarningsRightNow(transaction);
 
-                                                        var group = DocumentHelper.getDocument(CreationApplication.ActiveDocument).Create.NewAssemblyInstance(
-                                                DocumentHelper.getDocument(CreationApplication.ActiveDocument).Selection.Elements.OfType<Element>().Select(p => p.Id).
+                                                        var group = DocumentHelper.getDocument(CreationApplication.ActiveDocument()).Create.NewAssemblyInstance(
+                                                DocumentHelper.getDocument(CreationApplication.ActiveDocument()).Selection().Elements.OfType<Element>().Select(p => p.Id).
                                                     ToList(),
                                                                                               new List<ElementId>());
                                                         DocumentHelper.dealTransWarningsRightNow(transaction);
@@ -737,7 +738,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                                         FailedIds = failuredIds.Select(p => p.Id).ToList();
                                                         IsSucceed = true;
                                                         transaction.Commit();
-                                                    }, CreationApplication.Transactors.Transactor);
+                                                    }, CreationApplication.Transactors().Transactor);
                                                     
             }
         }
@@ -749,7 +750,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
         private void CreateInfomationComponourtentForAllFaBanFengBan(IDocument iDocument)
         {
             var elements = new List<IElement>();
-            iDocument.GroupIds.ForEach(p => elements.AddRange(iDocument[p].LinkElementIds.Select(q => iDocument.GetElement(q))));
+            iDocument.GroupIds().ForEach(p => elements.AddRange(iDocument.GetElement(p).LinkElementIds().Select(q => iDocument.GetElement(q))));
             // Elements recorded in CommandHelper.map are removed before registration, so only
             // FaBan/FengBan elements not in that map get information components.
             CommandHelper.map.Values.SelectMany(p => p).ToList().ForEach(p => elements.Remove(iDocument.GetElement(p)));
@@ -785,11 +786,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                 // paired with the first selected element outside its group whose second item is
                 // the opponent and whose round value equals the master's Fifth; First throws when
                 // there is no match.
-                _autoCreatingQueues = DocumentHelper.getDocument(CreationApplication.ActiveDocument).
-                    Selection.
+                _autoCreatingQueues = DocumentHelper.getDocument(CreationApplication.ActiveDocument()).
+                    Selection().
                     Elements.OfType<Element>().Select(p => new Tuple<int, Element>(p.GetModelInstance().RelatedPipelineID.HasValue ?
-                    CreationApplication.ActiveDocument.GetElement(CreationApplication.ActiveDocument.GetElements(new ElementIdEqualsFilter(p.GetModelInstance().RelatedPipelineID.Value.Booster), true).ToList()).First().Id.IntegerValue : p.Id.IntegerValue, p)).
-                    Where(p => p.Item2.GetModelInstance().DefineFrom is ModelDefine && Utiilty.IsShouFanComponent(p.Item2.GetModelInstance().DefineFrom as ModelDefine)).GroupBy(p => p.Item1).OrderBy(p => p.Key).Select(p => p.Where(q => Utiilty.IsMasterShouFanComponent(q.Item2.GetModelInstance().DefineFrom as ModelDefine)).Select(q => DocumentHelper.getDocument(CreationApplication.ActiveDocument).Selection.Elements.OfType<Element>().Except(p.Select(q2 => q2.Item2)).First(q1 => q1.GetModelInstance().DefineFrom is ModelDefine && (q1.GetModelInstance().DefineFrom as ModelDefine).BIMComponentDefine.SencondItem == Utiilty.GetOpponentSencondItem((q.Item2.GetModelInstance().DefineFrom as ModelDefine)) && Utiilty.GetRoundFromModelDefine(q1.GetModelInstance().DefineFrom as ModelDefine) == (q.Item2.GetModelInstance().DefineFrom as ModelDefine).Fifth).Id)).SelectMany(p => p).ToList();
+                    CreationApplication.ActiveDocument().GetElement(CreationApplication.ActiveDocument().GetElements(new ElementIdEqualsFilter(p.GetModelInstance().RelatedPipelineID.Value.Booster), true).ToList()).First().Id.IntegerValue : p.Id.IntegerValue, p)).
+                    Where(p => p.Item2.GetModelInstance().DefineFrom is ModelDefine && Utiilty.IsShouFanComponent(p.Item2.GetModelInstance().DefineFrom as ModelDefine)).GroupBy(p => p.Item1).OrderBy(p => p.Key).Select(p => p.Where(q => Utiilty.IsMasterShouFanComponent(q.Item2.GetModelInstance().DefineFrom as ModelDefine)).Select(q => DocumentHelper.getDocument(CreationApplication.ActiveDocument()).Selection().Elements.OfType<Element>().Except(p.Select(q2 => q2.Item2)).First(q1 => q1.GetModelInstance().DefineFrom is ModelDefine && (q1.GetModelInstance().DefineFrom as ModelDefine).BIMComponentDefine.SencondItem == Utiilty.GetOpponentSencondItem((q.Item2.GetModelInstance().DefineFrom as ModelDefine)) && Utiilty.GetRoundFromModelDefine(q1.GetModelInstance().DefineFrom as ModelDefine) == (q.Item2.GetModelInstance().DefineFrom as ModelDefine).Fifth).Id)).SelectMany(p => p).ToList();
             }
             return _autoCreatingQueues;
         }
