@@ -14,7 +14,7 @@ namespace BriraLin.RAC.UserInterfaces.Common
     /// Self-referencing generic base: T is the concrete node type, so Parent and Children are typed
     /// without casts.
     /// </summary>
-    public class TreeNode<T> : NotificationObject
+    public partial class TreeNode<T> : NotificationObject
                                where T : TreeNode<T>
     {
         #region Fields

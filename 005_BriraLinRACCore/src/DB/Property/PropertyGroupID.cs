@@ -17,6 +17,8 @@ namespace BriraLin.RAC.Core.DB.Property
         Group_Calculation, // 计算属性
         Group_Schedule, // 进度属性
         Group_Other, // 其他属性
-        Group_Steel // 钢筋属性
+        Group_Steel, // 钢筋属性
+        // The basic (geometry) properties of a decoration define.
+        FundamentalData = Group_Geometry
     }
 }

@@ -212,7 +212,7 @@ namespace BriraLin.RAC.Core.DB.Property
     /// <summary>
     /// 属性元素对象
     /// </summary>
-    public class PropertyItem
+    public partial class PropertyItem
     {
         public PropertyItem()
         {

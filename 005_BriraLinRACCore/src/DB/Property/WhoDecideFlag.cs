@@ -28,5 +28,7 @@ namespace BriraLin.RAC.Core.DB.Property
         Revit = Translate,
         PropertyInterface = Profession,
         User = UserDefine,
+        // Decided by the calculation rules rather than by the user.
+        Middleware = Analysis,
     }
 }

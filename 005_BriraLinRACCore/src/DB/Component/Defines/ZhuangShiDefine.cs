@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
     /// 装饰材料类型定义。
     /// 明细表中的属性（包括属性类型、单位、数据格式等）可根据需要通过该类型定义。
     /// </summary>
-    public class ZhuangShiDefine
+    public partial class ZhuangShiDefine : ComponentDefineBase
     {
         private Guid m_id; // 构件属性定义Id
         private ComponentType m_ComponentType; // 装饰材料类型

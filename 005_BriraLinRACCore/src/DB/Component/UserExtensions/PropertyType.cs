@@ -6,6 +6,7 @@ namespace BriraLin.RAC.Core.DB.Component.UserExtensions
     public enum PropertyType
     {
         String = 0,
-        NumbericType
+        NumbericType,
+        Numeric = NumbericType
     }
 }

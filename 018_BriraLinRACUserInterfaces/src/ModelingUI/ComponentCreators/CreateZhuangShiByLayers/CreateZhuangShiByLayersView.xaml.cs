@@ -60,5 +60,20 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             // ends up at its end.
             sv.ScrollToVerticalOffset(sv.ContentVerticalOffset + 2000);
         }
+
+        /// <summary>
+        /// The node chosen in the tree is the view model's selected node.
+        /// </summary>
+        private void OnTreeSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            if (ViewModel == null) return;
+            ViewModel.SelectedNode = e.NewValue as BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels.TreeNodeViewModel;
+            ViewModel.TreeSelectedChangedExecute();
+        }
+
+        private void OnOk(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
     }
 }

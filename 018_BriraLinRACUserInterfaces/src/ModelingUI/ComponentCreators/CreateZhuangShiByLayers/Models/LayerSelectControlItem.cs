@@ -25,5 +25,20 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             get { return isChecked; }
             set { isChecked = value; RaisePropertyChanged(() => IsChecked); }
         }
+
+        private bool isEnabled = true;
+
+        /// <summary>
+        /// Whether the storey can be chosen.
+        /// </summary>
+        public bool IsEnabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                isEnabled = value;
+                RaisePropertyChanged(() => IsEnabled);
+            }
+        }
     }
 }

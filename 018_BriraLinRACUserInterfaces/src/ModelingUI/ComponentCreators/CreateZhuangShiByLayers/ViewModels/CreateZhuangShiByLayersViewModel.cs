@@ -18,6 +18,8 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Modeling.Core.ModelingComponent.Creators;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers.Models;
 using BriraLin.RvtWrapper.Core.Common;
+using BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels;
+using Visibility = System.Windows.Visibility;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.DB.Architecture;
@@ -39,7 +41,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         private PropertyDisplayWindowViewModel _displayWindowViewModel;
         private LayerSelectViewModel _layerSelectViewModel;
         private ICreationApplication _creationApplication;
-        private readonly IList<IRoom> _allRooms;
+        private IList<IRoom> _allRooms;
         private Window _window;
         private ObservableCollection<TreeNodeViewModel> _BimGroupTree;
         private bool _enableCommand;
@@ -245,7 +247,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             {
                 // The defines are fetched from the manager on every read, so the result reflects
                 // the current model.
-                return RevitModelManager.CurrentModel.ModelComponentManager.ComponentDefineManager.GetDefines < ZhuangShiDefine>(false);
+                return RevitModelManager.CurrentModel.ModelComponentManager.ComponentDefineManager().GetDefines < ZhuangShiDefine>(false);
 
 
             }
@@ -498,17 +500,17 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                     removeNode.Parent.AddChildren(removeNode.Children);      // 将待删除的节点的子节点转移到标点定义的父节点之下
                     removeNode.ClearChildren();                              // 清除标点定义节点之下的所有子节点
                 }
-                TreeNodeViewModel removeParent = removeDefine.RacParent;
+                TreeNodeViewModel removeParent = removeDefine.RacParent();
                 if (removeParent != null)
                 {
-                    removeParent.RemoveChild(removeDefine.RacComponent);
+                    removeParent.RemoveChild(removeDefine.RacComponent());
                 }
 
                 // The old define leaves the manager before its node leaves the root, so the tree
                 // and the manager both drop it in this call.
-                ComponentManager.ComponentDefineManager.RemoveDefine(removeDefine);
+                ComponentManager.ComponentDefineManager().RemoveDefine(removeDefine);
 
-                BimGroupTree[0].RemoveChild(removeDefine.RacComponent);
+                BimGroupTree[0].RemoveChild(removeDefine.RacComponent());
             }
             // This sets the field directly, so no change notification is raised and
             // TreeSelectedChangedExecute does not run for the new node.
@@ -529,7 +531,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             }
             else
             {
-                delNode = _selectedNode.Parent;
+                delNode = _selectedNode.Parent as TreeNodeViewModel;
             }
 
             // Deleting is refused while the root has a single child, so the tree always keeps at
@@ -562,10 +564,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                     // The room node's marks are removed in their own transaction, before the
                     // components are deleted. Because of this, the unmarking still commits if the
                     // delete transaction below fails.
-                    ComponentManager.TransactionProcessor.Process(() => rcvm.UnmarkAllRacPointifiers((ZhuangShiDefine)delNode.Data), "去除树节点的点标记");
+                    ComponentManager.TransactionProcessor().Process(() => rcvm.UnmarkAllRacPointifiers((ZhuangShiDefine)delNode.Data), "去除树节点的点标记");
                 }
 
-                ComponentManager.TransactionProcessor.Process(() =>
+                ComponentManager.TransactionProcessor().Process(() =>
                 {
                     #region 删除杆塔部件
                     //获取模型中相关标点
@@ -595,7 +597,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                     #region 删除房间对应节点（暂时只处理房间对应节点为一层的情况）
                     // Only the first child is treated as the room subtree, and only one level of
                     // room node is handled.
-                    TreeNodeViewModel fangJianRoot = delNode.Children.FirstOrDefault();
+                    TreeNodeViewModel fangJianRoot = delNode.Children.FirstOrDefault() as TreeNodeViewModel;
                     if (fangJianRoot != null)
                     {
                         // This is an exact type match, so a type derived from RoomNodeData is
@@ -633,7 +635,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                 {
                     delNode.Parent.RemoveChild(delNode);
                 }
-                ComponentManager.ComponentDefineManager.RemoveDefines(delNode.GetDefines<ComponentDefineBase>(Predicates.MatchDefinesRecursion));
+                ComponentManager.ComponentDefineManager().RemoveDefines(delNode.GetDefines<ComponentDefineBase>(Predicates.MatchDefinesRecursion));
             }
         }
 
@@ -767,7 +769,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             }
             // Expanding also registers every define found under the start node with the define
             // manager. This includes defines that are already there.
-            ComponentManager.ComponentDefineManager.AddDefines(allDefines);
+            ComponentManager.ComponentDefineManager().AddDefines(allDefines);
         }
 
         /// <summary>
@@ -803,7 +805,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         {
             // Only the first child is searched for nested nodes, in line with the one-level room
             // handling used on delete.
-            TreeNodeViewModel tvRoom = currNode.Children.FirstOrDefault();
+            TreeNodeViewModel tvRoom = currNode.Children.FirstOrDefault() as TreeNodeViewModel;
             if (tvRoom != null)
             {
                 foreach (TreeNodeViewModel node in tvRoom.Children)
@@ -853,7 +855,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                 // The condition is true when there is no creation application, no room, or the
                 // room's element belongs to a document other than the active one. Return selects
                 // between null and the room based on it.
-                return (app == null || room == null || room.RvtElement.GetDocument() != app.ActiveRvtDocument).Return(null, room);
+                return (app == null || room == null || !room.Document.IsEqual(app.ActiveRvtDocument())).Return(null, room);
             }
             return null;
         }
@@ -878,7 +880,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             else
             {
                 IRoom room = GetSelectedRoom();
-                if (room != null && room.RoomName.Trim().IsNotEmpty())
+                if (room != null && room.Name.Trim().IsNotEmpty())
                     _selectRooms.Add(room);
             }
         }
@@ -889,8 +891,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             ICreationApplication app = room != null ? CreationApplication : null;
             // Each node is checked against the same document and blank-name rules as
             // GetSelectedRoom before its children are walked.
-            room = (app == null || room == null || room.RvtElement.GetDocument() != app.ActiveRvtDocument).Return(null, room);
-            if (room != null && room.RoomName.Trim().IsNotEmpty())
+            room = (app == null || room == null || !room.Document.IsEqual(app.ActiveRvtDocument())).Return(null, room);
+            if (room != null && room.Name.Trim().IsNotEmpty())
                 _selectRooms.Add(room);
             foreach (TreeNodeViewModel n in node.Children)
             {

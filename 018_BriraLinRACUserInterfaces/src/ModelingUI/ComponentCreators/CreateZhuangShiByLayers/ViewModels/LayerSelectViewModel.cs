@@ -182,5 +182,31 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         }
 
         #endregion
+
+        /// <summary>
+        /// The storeys ticked (those SelectedItems holds).
+        /// </summary>
+        public IList<LayerSelectControlItem> SelectedLayers
+        {
+            get { return SelectedItems; }
+        }
+
+        /// <summary>
+        /// The storey a new define is made for: the first ticked one, else the first one.
+        /// </summary>
+        public LayerSelectControlItem GetLevelSelectControlItem()
+        {
+            return SelectedItems.FirstOrDefault() ?? (LayerSelectControlItems == null ? null : LayerSelectControlItems.FirstOrDefault());
+        }
+
+        /// <summary>
+        /// The window the storeys are chosen in.
+        /// </summary>
+        public System.Windows.Window Window { get; private set; }
+
+        public void LoadedWindow(System.Windows.Window window)
+        {
+            Window = window;
+        }
     }
 }

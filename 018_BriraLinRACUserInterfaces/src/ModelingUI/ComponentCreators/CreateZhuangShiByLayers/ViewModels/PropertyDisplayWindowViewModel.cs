@@ -14,7 +14,6 @@ using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;
-using Autodesk.Revit.Utility;
 using BriraLin.RAC.Core.Core;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -24,6 +23,7 @@ using BriraLin.RAC.Core.Core.Property;
 using BriraLin.RAC.Core.Logger;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Property;
+using PropertyType = BriraLin.RAC.Core.DB.Component.UserExtensions.PropertyType;
 using RvtWrapper = BriraLin.RvtWrapper;
 using BriraLin.RAC.Modeling.Core.ComponentShows.Core;
 
@@ -34,7 +34,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
     /// </summary>
     [Export]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    public class PropertyDisplayWindowViewModel : NotificationObject
+    public partial class PropertyDisplayWindowViewModel : NotificationObject
     {
         private ZhuangShiDefine selectedComponentDefine;
         private IList<ZhuangShiDefine> zhuangShiDefines;
@@ -79,7 +79,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         {
             // These pass-through members need RevitModelManager to be imported by MEF first.
             // Before composition they throw NullReferenceException.
-            get { return this.RevitModelManager.PropertyManager; }
+            get { return this.RevitModelManager.ActiveRevitModel.ComponentPropertyMgr; }
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         /// </summary>
         protected IModelComponentManager ModelComponentManager
         {
-            get { return this.RevitModelManager.ModelComponentManager; }
+            get { return this.RevitModelManager.ActiveRevitModel.ModelComponentManager; }
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             // Enum.Parse throws ArgumentException when a component class name is not a
             // ComponentGroupID member, and that exception is not caught here. AsParallel gives no
             // order guarantee, so the returned list may change order between calls.
-            return this.GroupManager.ComponentClassManager.AllComponentClasses.AsParallel()
+            return this.GroupManager.ComponentClassManager().AllComponentClasses.AsParallel()
                 .Where(member => member.ComponentType == componentType)
                 .SelectMany(cType => this.GroupManager.GetComponentDefines((ComponentGroupID)Enum.Parse(typeof(ComponentGroupID), cType.Name)).OfType<ZhuangShiDefine>())
                 .ToList();
@@ -272,7 +272,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             }
             catch (System.Exception e)
             {
-                Log.AppendLog(LogMessageType.ERROR, "检查组" + groupId.ToString() + "是否失败，错误信息：" + e.Message);
+                Core.Logger.Log.AppendLog(LogMessageType.ERROR, "检查组" + groupId.ToString() + "是否失败，错误信息：" + e.Message);
                 return false;
             }
         }
@@ -284,11 +284,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                 // Builds "type alias-class alias", for example "A" and "B" give "A-B". The class
                 // is looked up twice by the group name. On failure the method logs the error and
                 // returns an empty string.
-                return this.GroupManager.ComponentClassManager.GetComponentClass(groupId.ToString()).ComponentTypeAlias + "-" + this.GroupManager.ComponentClassManager.GetComponentClass(groupId.ToString()).Alias;
+                return this.GroupManager.ComponentClassManager().GetComponentClass(groupId.ToString()).ComponentTypeAlias + "-" + this.GroupManager.ComponentClassManager().GetComponentClass(groupId.ToString()).Alias;
             }
             catch (System.Exception e)
             {
-                Log.AppendLog(LogMessageType.ERROR, "获取组" + groupId.ToString() + "的类名失败，错误信息：" + e.Message);
+                Core.Logger.Log.AppendLog(LogMessageType.ERROR, "获取组" + groupId.ToString() + "的类名失败，错误信息：" + e.Message);
                 return string.Empty;
             }
         }
