@@ -16,6 +16,19 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public DisplayStyle ViewDisplayStyle { get; set; }
         public string ViewUnderlay { get; set; }
     }
+    /// <summary>
+    /// What else a storey is known by: its friendly id (the name its levels and views carry).
+    /// </summary>
+    public class LayerAdditionalData
+    {
+        public LayerAdditionalData(string friendlyId)
+        {
+            FriendlyId = friendlyId ?? string.Empty;
+        }
+
+        public string FriendlyId { get; private set; }
+    }
+
     public class Layer
     {
         public Guid Id { get; set; }
@@ -39,6 +52,8 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public bool IsBase { get; set; }
         /// <summary>The storey every project starts from (its base storey): the default template's storey.</summary>
         public bool IsDefaultTemplate { get { return IsBase; } }
+        /// <summary>What else the storey is known by: its friendly id (its name).</summary>
+        public LayerAdditionalData AdditionalData { get { return new LayerAdditionalData(Name); } }
         public string Instruction { get; set; }
 
         private LayerViewRange viewRange = new LayerViewRange();

@@ -8,15 +8,10 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.StructProfession.ComponentCategories;
 using BriraLin.RAC.Core.StructSystem;
 using BriraLin.RAC.UserInterfaces.IntegratedControlService;
-using BriraLin.RAC.UserInterfaces.IntegratedControlService.Interfaces;
 using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling;
 using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
-using BriraLin.RAC.UserInterfaces.IntegratedControlService.Views;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers.ViewModels;
-using BriraLin.RAC.UserInterfaces.SharedResources.Addins.RvtCommands.Autodesk;
-using BriraLin.RAC.UserInterfaces.SharedResources.Addins.RvtCommands.PrismEvent;
 using BriraLin.RvtWrapper.Core.DB;
-using BriraLin.RvtWrapper.Revit;
 using System.Linq;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
@@ -28,23 +23,24 @@ using Omu.ValueInjecter;
 using System;
 using System.Collections.Generic;
 using System.Windows;
+using TransactionStatus = Autodesk.Revit.DB.TransactionStatus;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations
 {
     [Transaction(TransactionMode.Manual)]
     [Regeneration(RegenerationOption.Manual)]
-    public class WaiQiangZhuangShiCreationCommand : BaseCommand
+    public partial class WaiQiangZhuangShiCreationCommand : BaseCommand
     {
         private CreateZhuangShiByLayersViewModel _viewModel = null;
         private Document _cachedDocument;
         private IList<WaiQiangBoundary> _waiQiangBoundaries;
         private bool _isModeReference;
         private IEnumerable<ViewPlan> _views;
-        private readonly IList<ComponentType> _selectedComponentTypes;
+        private IList<object> _selectedComponentTypes;
 
         protected override Result ExecuteInternal(ExternalCommandData eData, ref string msg, ElementSet excutedElements)
         {
-            return Result.Failed;
+            return ShowAndCreate(eData);
         }
 
         public void CreateWaiQiangZhuangShi(Action<int, int, string> reportProgressAction)
@@ -260,9 +256,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                                 // 3.0 against a height of 3.0.
                                                 if ((qA + qB).Equals(boundaryParameterToDouble[curve.GetNativeElementId()]))
                                                 {
-                                                    ComponentInstance currentInstance = null;
+                                                    DecorationInstance currentInstance = null;
                                                     var curveArray1 = new CurveArray();
-                                                    curveArray1.Append(Line.CreateBound(ConvertUtil.ToXYZ(curve.StartPoint), ConvertUtil.ToXYZ(curve.EndPoint)));
+                                                    curveArray1.Append(Line.CreateBound(ConvertUtil.ToXYZ(curve.GetEndPoint(0)), ConvertUtil.ToXYZ(curve.GetEndPoint(1))));
                                                     #region Create_Instance
                                                     // Type A is placed first, then type B, both on the
                                                     // same single line along the curve.
@@ -272,8 +268,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                                         var familyInstance = zt.SystemClassification.ToGenerationOption(new GenerationOption
                                                         {
                                                             CurveArray = curveArray1,
-                                                            RegenerationOption = RegenerationOption.HostAndRelative,
-                                                            Transaction = TransactionMode.ByCommand,
+                                                            RegenerationOption = GenerationOption.HostAndRelative,
+                                                            Transaction = GenerationOption.ByCommand,
                                                             Document = _cachedDocument,
                                                         });
                                                         componentInstance.SetExtensionGeneratedDatas(new List<IExtensionData> {new VariableData(BaseConstants.UNDEFINED)});
@@ -365,9 +361,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                                     zhuangShiTypeC.Remove(zhuangShiTypeE);
 
                                                     var curveArray1 = new CurveArray();
-                                                    curveArray1.Append(Line.CreateBound(ConvertUtil.ToXYZ(curve.StartPoint), ConvertUtil.ToXYZ(curve.EndPoint)));
-                                                    ComponentInstance componentInstance1 = null;
-                                                    ComponentInstance currentInstance = null;
+                                                    curveArray1.Append(Line.CreateBound(ConvertUtil.ToXYZ(curve.GetEndPoint(0)), ConvertUtil.ToXYZ(curve.GetEndPoint(1))));
+                                                    DecorationInstance componentInstance1 = null;
+                                                    DecorationInstance currentInstance = null;
                                                     double number = 0;
                                                     #region Create_Instance
                                                     // The remaining types are placed in reverse list
@@ -379,8 +375,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                                         var familyInstance = cc2.SystemClassification.ToGenerationOption(new GenerationOption
                                                         {
                                                             CurveArray = curveArray1,
-                                                            RegenerationOption = RegenerationOption.HostAndRelative,
-                                                            Transaction = TransactionMode.ByCommand,
+                                                            RegenerationOption = GenerationOption.HostAndRelative,
+                                                            Transaction = GenerationOption.ByCommand,
                                                             Document = _cachedDocument
                                                         });
                                                         var bY = cc2.WallDecorationSetting.ComponentCategories.OfType<InternalFacile_LineDrawn>()
@@ -458,8 +454,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                                         var familyInstance = zhuangShiTypeC.Last().SystemClassification.ToGenerationOption(new GenerationOption
                                                         {
                                                             CurveArray = curveArray1,
-                                                            RegenerationOption = RegenerationOption.HostAndRelative,
-                                                            Transaction = TransactionMode.ByCommand,
+                                                            RegenerationOption = GenerationOption.HostAndRelative,
+                                                            Transaction = GenerationOption.ByCommand,
                                                             Document = _cachedDocument
                                                         });
                                                         number = sumChangeThick;
@@ -536,8 +532,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                                     var familyInstance2 = zhuangShiTypeD.SystemClassification.ToGenerationOption(new GenerationOption
                                                     {
                                                         CurveArray = curveArray1,
-                                                        RegenerationOption = RegenerationOption.HostAndRelative,
-                                                        Transaction = TransactionMode.ByCommand,
+                                                        RegenerationOption = GenerationOption.HostAndRelative,
+                                                        Transaction = GenerationOption.ByCommand,
                                                         Document = _cachedDocument
                                                     });
                                                     // D is placed at the full stacked total. This step
@@ -678,7 +674,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     {
                         // The key is "pointId->curveId". Add throws if the same point and curve
                         // pair appears twice.
-                        BoundarySegments.Add(bp.UniqueId.ToString() + "->" + bc.UniqueId.ToString(), new List<BriraLin.RvtWrapper.Core.DB.ICurve> { bc });
+                        BoundarySegments.Add(bp.UniqueId.ToString() + "->" + bc.UniqueId().ToString(), new List<BriraLin.RvtWrapper.Core.DB.ICurve> { bc });
                     }
                 }
             }

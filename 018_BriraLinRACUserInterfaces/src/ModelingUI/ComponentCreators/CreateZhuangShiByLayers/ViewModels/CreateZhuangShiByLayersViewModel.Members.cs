@@ -55,3 +55,36 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         }
     }
 }
+
+namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers.ViewModels
+{
+    using BriraLin.RAC.Core.StructProfession.ComponentCategories;
+    using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
+
+    /// <summary>
+    /// What the exterior-wall decoration command reads of the window: its decoration types, and
+    /// the storey its decorations' legend is named for.
+    /// </summary>
+    public partial class CreateZhuangShiByLayersViewModel
+    {
+        /// <summary>
+        /// The wall decorations' types: the project's decoration defines.
+        /// </summary>
+        public DecorationTree Tree
+        {
+            get { return new DecorationTree(ProfessionType.Intelligent_WallDecoration, ZhuangShiDefines.Select(d => (object)new ZhuangShiType(d)).ToList()); }
+        }
+
+        /// <summary>
+        /// The name of the first storey chosen (empty when none is).
+        /// </summary>
+        public string LayerName
+        {
+            get
+            {
+                var first = SelectedLayers.FirstOrDefault();
+                return first == null ? string.Empty : first.Name;
+            }
+        }
+    }
+}
