@@ -1,5 +1,4 @@
 using Autodesk.Revit.Attributes;
-using BriraLin.RAC.GclZaojiaAPI;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -12,6 +11,7 @@ using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators
 using BriraLin.RAC.Core.Utils;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RvtWrapper.Core.DB;
+using XYZ = Autodesk.Revit.DB.XYZ;
 
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands
 {
@@ -447,7 +447,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             FamilyInstanceCreationData data = this.FamilyCreationEntity.CreationInfo = (FamilyInstanceCreationData)info.CreateCreationData(Document);
             FamilyInstance instance = Document.Create.NewFamilyInstance(data.InsertPoint,
                 Document.GetElement(data.SymbolId) as FamilySymbol, Document.GetElement(data.HostId) as Level, data.Structural);
-            return (IFamilyInstance)instance;
+            return BriraLin.RAC.UserInterfaces.Common.Utils.RvtWrapperUtils.WapperElement(instance) as IFamilyInstance;
         }
 
         public override void LayoutWithProgressBar(Action<int, int, string> progressCallback)

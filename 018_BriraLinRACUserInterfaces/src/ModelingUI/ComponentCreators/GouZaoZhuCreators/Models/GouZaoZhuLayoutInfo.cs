@@ -7,7 +7,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
     /// One column placement: type, host wall, size, position, angle, bottom offset, toothed-joint
     /// length, material and code.
     /// </summary>
-    public class GouZaoZhuLayoutInfo
+    public partial class GouZaoZhuLayoutInfo
     {
 
         public Autodesk.Revit.DB.FamilySymbol GzFamilySymbol { get; set; }

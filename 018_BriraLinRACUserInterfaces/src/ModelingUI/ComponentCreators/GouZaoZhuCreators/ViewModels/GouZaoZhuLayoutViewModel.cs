@@ -191,6 +191,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
                 return;
             }
 
+            // A command that drives the window itself lays the columns out when they are confirmed.
+            if (this.ApplyCallback != null)
+            {
+                this.ApplyCallback();
+                return;
+            }
+
             w.DialogResult = true;
 
             this.IsLayout = true;
