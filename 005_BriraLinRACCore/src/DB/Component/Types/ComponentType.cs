@@ -703,5 +703,12 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         // walls.
         Exterior = Qiang,
         Interior = Qiang,
+
+        // The scaffolding commands' names of another product's area boundaries and pipe fittings (闸阀,
+        // 钢板折角避让 fittings, a group of a pipe's fittings); no component class of this product has them.
+        AreaBoundary = 96001,
+        YaoJin,
+        GangZhaXuanZhuanBiZhang,
+        DirectPipeFittingGroup,
     }
 }

@@ -12,9 +12,6 @@ using BriraLin.RAC.Modeling.Core.Utils.LinqUtils;
 using BriraLin.RAC.Modeling.Core.Manager.Role.Project;
 using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory;
 using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.GeometryUpdating.Area;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.FacadeUpdating.Area;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.GeometryUpdating.Pipe;
-using BriraLin.RAC.Modeling.Core.Manager.ComponentFactory.ComponentUpdating.FacadeUpdating.Pipe;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Component.Properties;
 using BriraLin.RAC.Core.DB.Component.Classifications;
@@ -27,22 +24,21 @@ using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.B
 namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.JiaoShouJias
 {
     /// <summary>
-    /// Area-plan command whose scheme name comes from the document and whose area type is fixed by
-    /// the string literal below; the rest of the workflow is inherited.
+    /// Area-plan command whose scheme name comes from the document and whose area scheme is the
+    /// scaffolding scheme; the rest of the workflow is inherited.
     /// </summary>
     [Transaction(TransactionMode.Manual)]
-    public class CreateJsjAreaPlan : AreaPlanCreationBaseCommand
+    public partial class CreateJsjAreaPlan : AreaPlanCreationBaseCommand
     {
         /// <summary>
-        /// A new scheme object is built on every read, so changes made to one instance are not
-        /// kept.
+        /// The scaffolding (脚手架) scheme.
         /// </summary>
-        protected override ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels.UserDefinedAreaScheme AreaScheme { get { return new ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels.UserDefinedAreaScheme(this.SchemaName) { AreaTypeName = "计算面积" }; } }
+        protected override ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels.UserDefinedAreaScheme AreaScheme { get { return ModelingUI.ComponentCreators.JianZhuMianjiCreators.ViewModels.UserDefinedAreaScheme.JiaoShouJia; } }
 
-        protected override string SchemaName { get { return this.Document.HanaZhouMcBaoFenQu; } }
+        protected override string SchemaName { get { return this.Document.HanaZhouMcBaoFenQu(); } }
     }
     [Transaction(TransactionMode.Manual)]
-    public class ManualCreateJiaoShouJia : BaseCommand
+    public partial class ManualCreateJiaoShouJia : BaseCommand
     {
         /// <summary>
         /// Flow: pick curve elements, split them into bounded line pieces, then in one transaction
@@ -64,7 +60,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // Only curve elements that can act as a location line, or detail curves, are kept; all
             // other selected elements are dropped without notice.
             var line = selectedElements.Select(e => e as CurveElement).Where(e => e != null &&
-                            (e.CanBeLocationLine() || e.ElementType == CurveElementType.DetailCurve));
+                            (e.CanBeLocationLine() || e.CurveElementType == CurveElementType.DetailCurve));
 
             var geometries = line.Select(e => new { Id = e.Id, Ele = e }).SelectMany(e =>
             {
@@ -77,7 +73,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 // "12345_0" and "12345_1" for an element split in two. This keeps keys unique
                 // across all selected elements.
                 return curves.Select((c, i) => new { index = string.Format("{0}_{1}", e.Id, i), curve = c }.MapTo());
-            }).Where(e => !e.geometry.IsUnbound && e.geometry is Line).ToList();
+            }).Where(e => e.geometry.IsBound && e.geometry is Line).ToList();
 
             // Two templates are looked up with different placement arguments. The first supplies
             // the piping type and the second supplies the insulation type and the type used for
@@ -132,7 +128,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         }
     }
     [Transaction(TransactionMode.Manual)]
-    public class ModifyJsjBoundary : AreaBoundaryCreationBaseCommand
+    public partial class ModifyJsjBoundary : AreaBoundaryCreationBaseCommand
     {
         public override string AreaPlanName { get { return "交手甲分区"; } }
 
