@@ -41,6 +41,7 @@ namespace BriraLin.RAC.Startup.Tests
             { "BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.DeItemsViewModel", "exported by a part whose members name WPF types: Mono can't read it" },
             { "BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService.IExpressionDataService", "exported by a part whose members name WPF types: Mono can't read it" },
             { "BriraLin.RAC.Core.Core.IO.ICalDataService", "026's CalDataService reads another version's rule database (left out there); the method screens' data services import it for the save to the rule database" },
+            { "BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JiaoShouJiaCreators.JiaoShouJiaCreatorView", "a WPF window: Mono can't read it (CreateJsjComponents, which imports it, is read or not by the order Mono meets the two)" },
             { "BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels.OutputViewModel", "exported by a part whose members name WPF types: Mono can't read it (the rule window importing it is WPF too)" },
         };
 
@@ -53,6 +54,7 @@ namespace BriraLin.RAC.Startup.Tests
             { "BriraLin.RAC.UserInterfaces.UI.Report.ViewModel.ReportPrintingViewModel", "WPF: the report tree's nodes carry an ImageSource (UI/Report)" },
             { "BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.TableCalculateViewModel", "WPF: its parameter control holds the parameter window (UI/TableCalculate)" },
             { "BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels.AddAnnotationWindowViewModel", "its one constructor takes the choice set annotated and is no importing constructor (UI/ChoiceSet)" },
+            { "BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianjiDuplicate.ViewModels.CopyBuildingAreasViewModel", "made for an open project: its constructor reads the active model's storeys and building areas (ModelingUI/JianZhuMianjiDuplicate)" },
             { "BriraLin.RAC.Core.Core.MeasureManager.IMeasureItemManager", "made only when the measure right is granted: the rights check stays in force and refuses here" },
             { "BriraLin.RAC.Core.Core.IO.ISoftwareConfigService", "imports IMeasureItemManager, refused by its rights check" },
             { "BriraLin.RAC.Core.Core.IO.ISoftwareDataService", "imports ISoftwareConfigService, refused by the measure rights check" },

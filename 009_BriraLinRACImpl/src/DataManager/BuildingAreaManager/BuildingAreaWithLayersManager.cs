@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Impl.DataManager.BuildingAreaManager
 {
     public class BuildingAreaWithLayersManager : IBuildingAreaWithLayersManager
     {
-        private IDictionary<Layer, BuildingAreaDataOneLayer> _layerDatas;
+        private IDictionary<Layer, BuildingAreaDataOneLayer> _layerDatas = new Dictionary<Layer, BuildingAreaDataOneLayer>();
         public IDictionary<Layer, BuildingAreaDataOneLayer> BuildingAreaInfos
         {
             get { return _layerDatas;}

@@ -82,7 +82,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
                     IsEdge = roomBoundingWallIds.Contains(wall.Id.IntegerValue)
                 };
                 data.WallExtraData = (saved ?? new List<WallExtraData>()).FirstOrDefault(d => d.WallUniqueId == wall.UniqueId
-                    || (d.WallInstance != null && d.WallInstance.RvtId == wall.Id.IntegerValue.ToString(CultureInfo.InvariantCulture)));
+                    || (d.WallInstance != null && d.WallInstance.RvtId == wall.UniqueId));
                 if (data.WallExtraData != null && data.WallExtraData.Wall == null)
                 {
                     data.WallExtraData.Wall = wall;

@@ -525,7 +525,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         {
             get
             {
-                return ServiceLocator.Current.GetInstance<IProjLayerManager>();
+                return RevitModelManager.ActiveRevitModel.ProjLayerMgr;
             }
         }
 
@@ -533,7 +533,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         {
             get
             {
-                return ServiceLocator.Current.GetInstance<IModelComponentManager>();
+                return RevitModelManager.ActiveRevitModel.ModelComponentManager;
             }
         }
 
@@ -541,7 +541,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         {
             get
             {
-                return ServiceLocator.Current.GetInstance<IPropertyManager>();
+                return RevitModelManager.ActiveRevitModel.ComponentPropertyMgr;
             }
         }
         #endregion
@@ -549,8 +549,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         #region 构造函数
         public CopyBuildingAreasViewModel()
         {
-            _buildingAreaManager = ServiceLocator.Current.GetInstance<IBuildingAreaWithLayersManager>();
             _revitModelManager = ServiceLocator.Current.GetInstance<IRevitModelManager>();
+            _buildingAreaManager = _revitModelManager.ActiveRevitModel.BuildingAreaWithLayersManager;
 
             InitializeLayerCheckingCommand();
             InitializeConfirmCommands();
