@@ -21,6 +21,13 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         Mode1 = Top,
         Mode2 = Middle,
         Mode3 = Bottom,
-        None = Undefined
+        None = Undefined,
+        // The storey page's claim of the storeys (认领): by nobody, by the user, by others, by a file,
+        // by a physical file handed over.
+        NothingRecord = 3,
+        CurrentUserRecord,
+        OtherUserRecord,
+        FileRecord,
+        PhysicalFileRecord
     }
 }

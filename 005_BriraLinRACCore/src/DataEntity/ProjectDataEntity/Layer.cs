@@ -17,6 +17,19 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public DisplayStyle ViewDisplayStyle { get; set; }
         public string ViewUnderlay { get; set; }
     }
+    /// <summary>
+    /// What else a storey is known by: its friendly id (the name its levels and views carry).
+    /// </summary>
+    public class LayerAdditionalData
+    {
+        public LayerAdditionalData(string friendlyId)
+        {
+            FriendlyId = friendlyId ?? string.Empty;
+        }
+
+        public string FriendlyId { get; private set; }
+    }
+
     public class Layer
     {
         public Guid Id { get; set; }
@@ -32,6 +45,13 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public string NameEn { get { return Name; } }
         /// <summary>The height of the storey's working plane (its bottom).</summary>
         public double Exposure { get { return Level; } }
+        /// <summary>The id of the level the storey stands on (the same as RvtId).</summary>
+        public string ReferenceLevelComponentID { get { return RvtId; } set { RvtId = value; } }
+        /// <summary>The storey's name (in Chinese: Name) and its name in English.</summary>
+        public string InChinese { get { return Name; } set { Name = value; } }
+        public string InEnglish { get; set; }
+        /// <summary>The storey's bottom elevation (the same as Level).</summary>
+        public double ElevationValue { get { return Level; } set { Level = value; } }
         public double Level { get; set; }
         public double Height { get; set; }
         public double Area { get; set; }
@@ -43,6 +63,10 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         public int ConnectAmount { get; set; }
         public int StandardLayer { get; set; }
         public bool IsBase { get; set; }
+        /// <summary>The storey every project starts from (its base storey): the default template's storey.</summary>
+        public bool IsDefaultTemplate { get { return IsBase; } }
+        /// <summary>What else the storey is known by: its friendly id (its name).</summary>
+        public LayerAdditionalData AdditionalData { get { return new LayerAdditionalData(Name); } }
         public string Instruction { get; set; }
 
         private LayerViewRange viewRange = new LayerViewRange();

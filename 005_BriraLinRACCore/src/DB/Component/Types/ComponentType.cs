@@ -483,7 +483,6 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         Family = Null,
         FamilyInstance = Null,
         // 特殊类型设置里另一产品的类别（楼层、井道、桁架、钢筋）；洞口即墙洞
-        Layer = Null,
         Shaft = Null,
         Truss = Null,
         ReinforcingRebar = Null,
@@ -734,5 +733,18 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         InExpandWallFoundation,
         InBeam,
         CeilingText,
+        // The storeys (楼层), as the storey page keeps their owner record.
+        Layer = 95100,
+        // The exterior-wall window's types of the walls it judged exterior (外墙) and interior (内墙):
+        // walls.
+        Exterior = Qiang,
+        Interior = Qiang,
+
+        // The scaffolding commands' names of another product's area boundaries and pipe fittings (闸阀,
+        // 钢板折角避让 fittings, a group of a pipe's fittings); no component class of this product has them.
+        AreaBoundary = 96001,
+        YaoJin,
+        GangZhaXuanZhuanBiZhang,
+        DirectPipeFittingGroup,
     }
 }
