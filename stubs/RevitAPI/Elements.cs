@@ -30,7 +30,7 @@ namespace Autodesk.Revit.DB
         }
         public Document Document { get; }
         public ElementId Id { get; }
-        public string UniqueId { get; }
+        public string UniqueId { get; internal set; }
         /// <summary>The name given, else (for instances) their type's name, as the host shows it.</summary>
         public virtual string Name { get => name != "" || this is ElementType ? name : Document.GetElement(typeId)?.Name ?? ""; set { Document.Journal(() => { var old = name; return () => name = old; }); name = value; } }
         internal void InitName(string n) => name = n;

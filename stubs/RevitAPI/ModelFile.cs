@@ -105,6 +105,7 @@ namespace Autodesk.Revit.DB
                     {
                         var sym = new FamilySymbol(d, fam, cat);
                         sym.InitName((string)s.Attribute("name") ?? "");
+                        if (s.Attribute("uniqueId") != null) sym.UniqueId = (string)s.Attribute("uniqueId");
                         r.Params(s, sym);
                         if (s.Attribute("id") != null) r.Keys[(string)s.Attribute("id")] = sym;
                     }
@@ -168,6 +169,10 @@ namespace Autodesk.Revit.DB
                         r.Params(m, part);
                     }
                     e = st; break;
+                case "linkType":
+                    var lt = RevitLinkType.Create(d, ModelPathUtils.ConvertUserVisiblePathToModelPath((string)x.Attribute("path")), new RevitLinkOptions(false));
+                    e = d.GetElement(lt.ElementId); break;
+                case "link": e = RevitLinkInstance.Create(d, r.Ref(x, "type")); break;
                 case "view":
                     var vt = (ViewType)Enum.Parse(typeof(ViewType), (string)x.Attribute("type") ?? "FloorPlan");
                     e = vt == ViewType.ThreeD ? (Element)new View3D(d) : new ViewPlan(d, vt, level);
@@ -175,6 +180,7 @@ namespace Autodesk.Revit.DB
                 default: throw new Exceptions.InvalidOperationException("Unknown model element <" + x.Name.LocalName + ">.");
             }
             if (x.Attribute("name") != null) e.InitName((string)x.Attribute("name"));
+            if (x.Attribute("uniqueId") != null) e.UniqueId = (string)x.Attribute("uniqueId");
             if (x.Attribute("mark") != null) e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK).Init((string)x.Attribute("mark"));
             r.Params(x, e);
             if (key != null) r.Keys[key] = e;
@@ -201,7 +207,7 @@ namespace Autodesk.Revit.DB
                     case FloorType ft: x = new XElement("floorType", new XAttribute("thickness", L(ft.GetCompoundStructure()?.GetWidth() ?? 0))); break;
                     case Family fam:
                         x = new XElement("family", new XAttribute("category", (BuiltInCategory)fam.FamilyCategory.Id.IntegerValue),
-                            fam.Symbols.Select(s => new XElement("symbol", new XAttribute("id", K(s.Id)), new XAttribute("name", s.Name), Named(s, L))));
+                            fam.Symbols.Select(s => new XElement("symbol", new XAttribute("id", K(s.Id)), new XAttribute("name", s.Name), new XAttribute("uniqueId", s.UniqueId), Named(s, L))));
                         break;
                     case Wall w:
                         x = new XElement("wall", new XAttribute("type", K(w.GetTypeId()) ?? ""), new XAttribute("level", K(w.LevelId) ?? ""), Path(((LocationCurve)w.Location).Curve),
@@ -237,9 +243,12 @@ namespace Autodesk.Revit.DB
                             x.Add(new XAttribute("topLevel", K(fi.Id_(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM)) ?? ""), new XAttribute("baseOffset", L(fi.D(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM))),
                                 new XAttribute("topOffset", L(fi.D(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM))));
                         break;
+                    case RevitLinkType lt: x = new XElement("linkType", new XAttribute("path", lt.path)); break;
+                    case RevitLinkInstance li: x = new XElement("link", new XAttribute("type", K(li.GetTypeId()))); break;
                 }
                 if (x == null) continue;
                 x.SetAttributeValue("id", K(e.Id));
+                x.Add(new XAttribute("uniqueId", e.UniqueId));
                 if (e.OwnName != "") x.Add(new XAttribute("name", e.OwnName));
                 var mark = e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK)?.AsString();
                 if (!string.IsNullOrEmpty(mark)) x.Add(new XAttribute("mark", mark));
