@@ -116,7 +116,7 @@ namespace BriraLin.Framework.Database.Impl
 
         public bool IsTableExist(IDbConnection connection, string tableName)
         {
-            return Count(connection, "SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = @table", tableName, null) > 0;
+            return Count(connection, "SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table', 'view') AND name = @table", tableName, null) > 0;
         }
 
         public bool IsColumnExist(IDbConnection connection, string tableName, string columnName)

@@ -7,8 +7,8 @@ using BriraLin.RAC.Core.DB.ModelMapping;
 namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 {
     /// <summary>
-    /// The SQL scripts of the project file: the CREATE statement of every table the save and load steps write and
-    /// read, and the clean/insert/select scripts of the table-instance, group, intersection, property-show and
+    /// The SQL scripts of the project file: the CREATE statement of every table the save steps write and of the views
+    /// the load steps read, and the clean/insert/select scripts of the table-instance, group, intersection, property-show and
     /// time-manager tables. Column types follow what the save steps bind: text, whole numbers (also flags written
     /// as 1/0) and reals.
     /// </summary>
@@ -26,17 +26,18 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         private const string IntersectComponents = "IntersectComponents";
         private const string PropertyShow = "PropertyShow";
 
-        private const string QdItemColumns = "Id INTEGER, ShowId INTEGER, NumberText TEXT, IsCs INTEGER, Name TEXT, Expression TEXT, " +
-                                             "Unit TEXT, PropExpression TEXT, Value REAL, CalculateExpression TEXT";
-        private const string DeItemColumns = "Id INTEGER, ShowId INTEGER, NumberText TEXT, IsCs INTEGER, Name TEXT, Expression TEXT, " +
-                                             "Unit TEXT, PropExpression TEXT, Value REAL, CalculateExpression TEXT, IsFromFriend INTEGER, " +
-                                             "CodeConversions TEXT, AssignedConversion TEXT, TranslatedConversions TEXT";
+        // The work methods' tables: the columns their inserts name, then the items' own fields (written by an update
+        // of the row inserted).
+        private const string MethodColumns = "Layer TEXT, Guid TEXT, CategoryGuid TEXT, ComponentTypeInt INTEGER, Name TEXT, CustomName TEXT, " +
+                                             "ComponentName TEXT, MaterialName TEXT, IsDefault INTEGER, LockTimeStr TEXT, LockUser TEXT, " +
+                                             "LastEditTimeStr TEXT, LastEditUser TEXT, BuildStrategyGuid TEXT, Selected INTEGER, Priority INTEGER, " +
+                                             "ExpressionsForCheck TEXT, GroupNumber TEXT, UsedMethodItems TEXT, CurrentMethodItems TEXT";
+        private const string ItemColumns = "ShowId INTEGER, NumberText TEXT, IsCs INTEGER, Expression TEXT, Unit TEXT, PropExpression TEXT, " +
+                                           "Value REAL, CalculateExpression TEXT";
         // The positional inserts of the quota instance items write the columns in this order.
         private const string InstanceItemColumns = "Id INTEGER, ShowId INTEGER, NumberText TEXT, IsCs INTEGER, Name TEXT, " +
                                                    "Expression TEXT, Unit TEXT, PropExpression TEXT, Value REAL, CalculateExpression TEXT, " +
                                                    "IsFromFriend INTEGER, CodeConversions TEXT, AssignedConversion TEXT, TranslatedConversions TEXT";
-        private const string FeatureColumns = "QDID INTEGER, Id INTEGER, Feature TEXT, Variable TEXT, MergeCondition TEXT, FeatureId INTEGER, IsOut INTEGER";
-        private const string MethodNodeColumns = "GUID TEXT, INNODES TEXT, DEFAULTINNODES TEXT";
         private const string PropertyColumns = "CODE TEXT, VALUE REAL, TEXT TEXT, ISVALUEFROMTEXT INTEGER";
         private const string GuoLiangColumns = "CODE TEXT, MATERIAL TEXT, WALLTHICKMORE REAL, WALLTHINKLESS REAL, OPENINGWIDEMORE REAL, " +
                                                "OPENINGWIDELESS REAL, HEIGHT REAL, LENGTH REAL, ISCHECK INTEGER";
@@ -122,12 +123,25 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 { TableName.Bld_ATLOT_GLCT_RULE, GuoLiangColumns },
                 { TableName.Bld_ATLOT_YD_RULE, GuoLiangColumns },
 
-                // Bill (Qd) work methods: defines, instances and cut-component combinations, each with its Qd item,
-                // De item and feature tables named after it.
-                { "RV_METHOD_SWL", "COMPONENTNAME TEXT, PRODUCTNAME TEXT, EXPRESSION TEXT, PROPEXPRESSION TEXT, CONVERSIONS TEXT, " +
-                                   "GROUPNUMBER TEXT, DEFAULTINNODES TEXT" },
-                { "RV_METHOD_QD_RV_METHOD_SWL", QdItemColumns },
-                { "RV_METHOD_DE_RV_METHOD_SWL", DeItemColumns },
+                // Bill (Qd) and quota (De) work methods: defines, instances and cut-component combinations, their
+                // items and the items' features, each row under the layer of its save pass.
+                { "MethodDefine", MethodColumns },
+                { "MethodInstance", MethodColumns + ", IsAuto TEXT" },
+                { "MethodItem_Qd", "Layer TEXT, Id INTEGER, Name TEXT, CalcRuleGuid TEXT, DefineGuid TEXT, Priority INTEGER, Conversions TEXT, " +
+                                   "QuantityExpression TEXT, RelationProperty TEXT, MeasureExpression TEXT, MeasureUnit TEXT, Alias TEXT, Code TEXT, " +
+                                   "Density REAL, DensityType TEXT, ThickExpression TEXT, OffsetTopExpression TEXT, OffsetButtonExpression TEXT, " +
+                                   "OffsetLeftExpression TEXT, OffsetRightExpression TEXT, ExlcudeVoidVol INTEGER, ExlcudeVoidArea INTEGER, " +
+                                   "ExlcudeVoidGirth INTEGER, DeClassificationCode TEXT, IsCutElement INTEGER, BuildStrategyGuid TEXT, " +
+                                   "MaterialName TEXT, " + ItemColumns },
+                { "MethodItem_De", "Layer TEXT, Id INTEGER, Name TEXT, CalcRuleGuid TEXT, DefineGuid TEXT, Priority INTEGER, Conversions TEXT, " +
+                                   "QuantityExpression TEXT, RelationProperty TEXT, OffsetExpression TEXT, DeMethodType TEXT, DeMethodStyle TEXT, " +
+                                   "IsCutElement INTEGER, MaterialName TEXT, ProjectName TEXT, CiBie TEXT, MingChen TEXT, DanJia REAL, DanWei TEXT, " +
+                                   "DeMethodExpression TEXT, DeMethodProps TEXT, BuildStrategyGuid TEXT, " + ItemColumns +
+                                   ", IsFromFriend INTEGER, CodeConversions TEXT, AssignedConversion TEXT, TranslatedConversions TEXT" },
+                { "MethodItemGeometry_Qd", "Layer TEXT, MethodItemId INTEGER, Name TEXT, DefineGuid TEXT, Description TEXT, CalcExpression TEXT, " +
+                                           "Id INTEGER, Feature TEXT, Variable TEXT, MergeCondition TEXT, FeatureId INTEGER, IsOut INTEGER" },
+                { "MethodSwl", "ComponentName TEXT, Name TEXT, Expression TEXT, PropExpression TEXT, Conversions TEXT, GroupNumber TEXT, " +
+                               "UsedMethodItems TEXT" },
 
                 // Quota (De) work methods of instances and combinations, and the instances whose calculation failed.
                 { "SwlMethodInstance", "ComponentName TEXT, Name TEXT, Expression TEXT, PropExpression TEXT, Conversions TEXT, " +
@@ -157,22 +171,6 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 { "RevitModel_Task_ConditionInfo_Property", "IfcId TEXT, PropertyCode TEXT, PropertyValue REAL, ValueText TEXT, IsValueFromText INTEGER" },
             };
 
-            foreach (string layer in new[] { "M", "P" })
-            {
-                string define = "RV_METHOD_DEFINE_" + layer;
-                string instance = "RV_METHOD_INSTANCE_" + layer;
-                string defineDe = "RV_METHOD_DEFINE_DE_" + layer;
-                tables.Add(define, MethodNodeColumns);
-                tables.Add("RV_METHOD_QD_" + define, QdItemColumns);
-                tables.Add("RV_METHOD_DE_" + define, DeItemColumns);
-                tables.Add("RV_METHOD_FEATURE_" + define, FeatureColumns);
-                tables.Add(instance, "GUID TEXT, ISAUTO INTEGER, INNODES TEXT, DEFAULTINNODES TEXT");
-                tables.Add("RV_METHOD_QD_" + instance, QdItemColumns);
-                tables.Add("RV_METHOD_DE_" + instance, DeItemColumns);
-                tables.Add("RV_METHOD_FEATURE_" + instance, FeatureColumns);
-                tables.Add(defineDe, MethodNodeColumns);
-                tables.Add("RV_METHOD_DE_" + defineDe, DeItemColumns);
-            }
             foreach (string kind in new[] { TableNames.ModelTableName, TableNames.MagTableName })
             {
                 string instance = string.Format(TableNames.MethodInsSpNameFormat, kind);
@@ -191,14 +189,60 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             return tables;
         }
 
+        private static readonly IDictionary<string, string> Views = CreateViewList();
+
         /// <summary>
-        /// Creates every table of the project file that does not exist yet.
+        /// What the loaders read under the names they read: the work methods of each save pass (RV_METHOD_*) and the
+        /// finish definitions.
+        /// </summary>
+        private static IDictionary<string, string> CreateViewList()
+        {
+            const string method = "SELECT Guid AS GUID, UsedMethodItems AS INNODES, CurrentMethodItems AS DEFAULTINNODES";
+            var views = new Dictionary<string, string>
+            {
+                { "RV_METHOD_SWL", "SELECT ComponentName AS COMPONENTNAME, Name AS PRODUCTNAME, Expression AS EXPRESSION, PropExpression AS PROPEXPRESSION, " +
+                                   "Conversions AS CONVERSIONS, GroupNumber AS GROUPNUMBER, UsedMethodItems AS DEFAULTINNODES FROM MethodSwl" },
+                { "RV_METHOD_QD_RV_METHOD_SWL", "SELECT * FROM MethodItem_Qd WHERE Layer = 'SwlBusiness'" },
+                { "RV_METHOD_DE_RV_METHOD_SWL", "SELECT * FROM MethodItem_De WHERE Layer = 'SwlBusiness'" },
+                { "装饰定义模型层", "SELECT LayersId AS Guid FROM RevitModel_Task_ConditionInfo_Layers" },
+                { "装饰定义", "SELECT IfcId AS Guid, IfcComponent AS ComponentType, IfcName AS Name FROM RevitModel_Task_ConditionInfo_IfcEntity" },
+                { "专业工程量计算规则", "SELECT IfcId AS Guid, PropertyCode AS Code, PropertyValue AS Value, ValueText AS Text, IsValueFromText " +
+                                "FROM RevitModel_Task_ConditionInfo_Property" },
+            };
+            foreach (bool isModel in new[] { true, false })
+            {
+                string suffix = isModel ? "M" : "P";
+                string define = "RV_METHOD_DEFINE_" + suffix, instance = "RV_METHOD_INSTANCE_" + suffix, defineDe = "RV_METHOD_DEFINE_DE_" + suffix;
+                string layer = " WHERE Layer = '" + (isModel ? GlobalConstant.LAYER_MODEL : GlobalConstant.LAYER_BUSINESS) + "'";
+                string instanceLayer = " WHERE Layer = '" + (isModel ? GlobalConstant.LAYER_INSTANCE_MODEL : GlobalConstant.LAYER_INSTANCE_BUSINESS) + "'";
+                string deLayer = " WHERE Layer = '" + (isModel ? GlobalConstant.LAYER_DE_MODEL : GlobalConstant.LAYER_DE_BUSINESS) + "'";
+                views.Add(define, method + " FROM MethodDefine" + layer);
+                views.Add("RV_METHOD_QD_" + define, "SELECT * FROM MethodItem_Qd" + layer);
+                views.Add("RV_METHOD_DE_" + define, "SELECT * FROM MethodItem_De" + layer);
+                views.Add("RV_METHOD_FEATURE_" + define, "SELECT MethodItemId AS QDID, * FROM MethodItemGeometry_Qd" + layer);
+                // IsAuto is written as 是 or 否.
+                views.Add(instance, method + ", IsAuto = '是' AS ISAUTO FROM MethodInstance" + instanceLayer);
+                views.Add("RV_METHOD_QD_" + instance, "SELECT * FROM MethodItem_Qd" + instanceLayer);
+                views.Add("RV_METHOD_DE_" + instance, "SELECT * FROM MethodItem_De" + instanceLayer);
+                views.Add("RV_METHOD_FEATURE_" + instance, "SELECT MethodItemId AS QDID, * FROM MethodItemGeometry_Qd" + instanceLayer);
+                views.Add(defineDe, method + " FROM MethodDefine" + deLayer);
+                views.Add("RV_METHOD_DE_" + defineDe, "SELECT * FROM MethodItem_De" + deLayer);
+            }
+            return views;
+        }
+
+        /// <summary>
+        /// Creates every table and view of the project file that does not exist yet.
         /// </summary>
         public static void CreateTables(IDbOperator dbOperator)
         {
             foreach (string tableName in Tables.Keys)
             {
                 dbOperator.ExecuteSQL(GetCreateTableScript(tableName), null);
+            }
+            foreach (var view in Views)
+            {
+                dbOperator.ExecuteSQL(string.Format("CREATE VIEW IF NOT EXISTS [{0}] AS {1}", view.Key, view.Value), null);
             }
         }
 

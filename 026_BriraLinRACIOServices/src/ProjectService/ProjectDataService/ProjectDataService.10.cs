@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.DB;
@@ -29,9 +30,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         /// </summary>
         private void LoadZhuangShiDefine()
         {
-            DataSet dataSetModel = ReadTableData("RevitModel_Task_ConditionInfo_Layers");
-            DataSet dataSetDefines = ReadTableData("RevitModel_Task_ConditionInfo_IfcEntity");
-            DataSet dataSetProfessionProperties = ReadTableData("RevitModel_Task_ConditionInfo_Property");
+            DataSet dataSetModel = ReadTableData("装饰定义模型层");
+            DataSet dataSetDefines = ReadTableData("装饰定义");
+            DataSet dataSetProfessionProperties = ReadTableData("专业工程量计算规则");
 
             IList<Layer> selectedLayers = _model.ZhuangShiDefineManager.SelectedLayers;
             Layer layer;
@@ -52,7 +53,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 {
                     // A stored Guid that no longer matches a project layer is skipped, so deleted
                     // layers drop out of the selection quietly.
-                    layer = _model.ProjLayerMgr.GetLayer(new Guid(Convert.ToString(row["LayersId"])));
+                    layer = _model.ProjLayerMgr.GetLayer(new Guid(Convert.ToString(row["Guid"])));
                     if (layer == null) continue;
                     if (layer.IsBase) continue;
                     // The Contains check prevents duplicate rows from adding the same layer twice
@@ -78,33 +79,33 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // unknown value yields an enum value outside the named members rather than an
                 // error.
                 zhuangShiDefines.Add(new ZhuangShiDefine(
-                    (ComponentType) Convert.ToInt32(row["IfcComponent"]), Convert.ToString(row["IfcName"]))
+                    (ComponentType) Convert.ToInt32(row["ComponentType"]), Convert.ToString(row["Name"]))
                 {
-                    Id = new Guid(Convert.ToString(row["IfcId"]))
+                    Id = new Guid(Convert.ToString(row["Guid"]))
                 });
             }
 
             ZhuangShiDefine zhuangShiDefine;
             foreach (DataRow row in dataSetProfessionProperties.Tables[0].Rows)
             {
-                // Each property row points to its definition through IfcId. This lookup therefore
+                // Each property row points to its definition through Guid. This lookup therefore
                 // needs all definitions to be added first, which is why the loops run in this
                 // order.
-                Guid id = new Guid(Convert.ToString(row["IfcId"]));
+                Guid id = new Guid(Convert.ToString(row["Guid"]));
                 zhuangShiDefine =
                     zhuangShiDefines.FirstOrDefault(item => item.Id == id);
                 // A property row whose definition was not loaded is ignored.
                 if (zhuangShiDefine == null) continue;
                 var componentProperties = zhuangShiDefine.ComponentProperties;
-                var code = Convert.ToString(row["PropertyCode"]);
+                var code = Convert.ToString(row["Code"]);
                 // The first row for a given Code wins. Later rows with the same Code on the same
                 // definition are dropped.
                 var exist = componentProperties.Any(item => item.Code == code);
                 if (exist) continue;
                 componentProperties.Add(new ProfessionProperty(code)
                 {
-                    Value = Convert.ToDouble(row["PropertyValue"]),
-                    Text = Convert.ToString(row["ValueText"]),
+                    Value = Convert.ToDouble(row["Value"]),
+                    Text = Convert.ToString(row["Text"]),
                     IsValueFromText = Convert.ToBoolean(row["IsValueFromText"])
                 });
             }
@@ -157,25 +158,56 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // 保存 Qd 计算规则
         private void SaveDefineMethodQd(bool isModel)
         {
-            // The model layer and the business layer each have their own tables (_M and _P), so
-            // calling this once with true and once with false leaves both layers in place.
-            var methodTable = string.Format("RV_METHOD_DEFINE_{0}", isModel ? "M" : "P");
-            var sql = $@"DELETE FROM {methodTable}";
-            var sqlMethodDefine = $@"INSERT INTO {methodTable}(GUID,INNODES,DEFAULTINNODES) VALUES(@Guid,@UsedMethodItems,@CurrentMethodItems)";
+            // The Layer filter decides which rows this pass owns. The model-layer and
+            // business-layer calls each clear and rewrite only their own rows, so calling this
+            // once with true and once with false leaves both layers in place.
+            var layer = isModel ? GlobalConstant.LAYER_MODEL : GlobalConstant.LAYER_BUSINESS;
+            var condition = $@" WHERE Layer='{layer}' ";
+            var sql = $@"DELETE FROM MethodDefine{condition}";
+            var sqlMethodDefine = @"INSERT INTO MethodDefine(
+                        Layer,Guid,CategoryGuid,ComponentTypeInt,Name,CustomName,ComponentName,
+                        MaterialName,IsDefault,LockTimeStr,LockUser,LastEditTimeStr,LastEditUser,BuildStrategyGuid,
+                        Selected,Priority,ExpressionsForCheck,GroupNumber,UsedMethodItems,CurrentMethodItems
+                        ) VALUES(
+                        @Layer,@Guid,@CategoryGuid,@ComponentTypeInt,@Name,@CustomName,@ComponentName,
+                        @MaterialName,@IsDefault,@LockTimeStr,@LockUser,@LastEditTimeStr,@LastEditUser,@BuildStrategyGuid,
+                        @Selected,@Priority,@ExpressionsForCheck,@GroupNumber,@UsedMethodItems,@CurrentMethodItems)";
 
             // 清除表中所有数据
             _dbOperator.ExecuteSQL(sql);
-            // Each delete runs before any insert, so rerunning the save never duplicates items
-            // for this layer.
-            sql = $@"DELETE FROM RV_METHOD_QD_{methodTable}";
-            var sqlMethodItem = $@"INSERT INTO RV_METHOD_QD_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@CalculateExpression)";
+            // Each delete runs before any insert. The items written below can then be written
+            // without first checking whether a row already exists, and rerunning the save never
+            // duplicates items for this layer.
+            sql = $@"DELETE FROM MethodItem_Qd{condition}";
+            var sqlMethodItem = @"INSERT INTO MethodItem_Qd(
+                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
+                                RelationProperty,MeasureExpression,MeasureUnit,Alias,Code,Density,DensityType,ThickExpression,
+                                OffsetTopExpression,OffsetButtonExpression,OffsetLeftExpression,OffsetRightExpression,ExlcudeVoidVol,
+                                ExlcudeVoidArea,ExlcudeVoidGirth,DeClassificationCode,IsCutElement,BuildStrategyGuid,MaterialName)
+                                VALUES(
+                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
+                                @RelationProperty,@MeasureExpression,@MeasureUnit,@Alias,@Code,@Density,@DensityType,@ThickExpression,
+                                @OffsetTopExpression,@OffsetButtonExpression,@OffsetLeftExpression,@OffsetRightExpression,@ExlcudeVoidVol,
+                                @ExlcudeVoidArea,@ExlcudeVoidGirth,@DeClassificationCode,@IsCutElement,@BuildStrategyGuid,@MaterialName)";
             _dbOperator.ExecuteSQL(sql);
-            // The De items hanging off each Qd item are rewritten below with it.
-            sql = $@"DELETE FROM RV_METHOD_DE_{methodTable}";
-            var sqlMethodItemDe = $@"INSERT INTO RV_METHOD_DE_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
+            // MethodItem_De rows for this layer are cleared here because the Qd pass rewrites
+            // every De item hanging off each Qd item below. Leaving the old rows would keep De
+            // items that were removed from a Qd item.
+            sql = $@"DELETE FROM MethodItem_De{condition}";
+            var sqlMethodItemDe = @"INSERT INTO MethodItem_De(
+                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
+                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
+                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
+                                VALUES(
+                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
+                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
+                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM RV_METHOD_FEATURE_{methodTable}";
-            var sqlMethodItemGeometry = $@"INSERT INTO RV_METHOD_FEATURE_{methodTable}(QDID,Id,Feature,Variable,MergeCondition,FeatureId,IsOut) VALUES(@ItemId,@FeatId,@Feature,@Variable,@MergeCondition,@RelateFeatId,@IsOut)";
+            sql = $@"DELETE FROM MethodItemGeometry_Qd{condition}";
+            var sqlMethodItemGeometry = @"INSERT INTO MethodItemGeometry_Qd(
+                                Layer,MethodItemId,Name,DefineGuid,Description,CalcExpression)
+                                VALUES(
+                                @Layer,@MethodItemId,@Name,@DefineGuid,@Description,@CalcExpression)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
             var methodDefines = _model.QdMethodManager.GetAllMethodDefine(isModel);
@@ -188,13 +220,15 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // The current items are kept apart from all used items, so a reload can tell which
                 // of the stored items are active.
                 var currentMethodItems = string.Join(",", methodDefine.GetCurrentMethodItems().Select(item => item.Id));
+                // Only Guid and the item-id lists are built here; the layer comes with them and the
+                // other placeholders of the insert (fields a define here doesn't have) are null.
                 var parameters = new[]
                 {
                     _dbOperator.ParameterCreator.GetParameter("Guid", methodDefine.DefineGuid.ToString()),
                     _dbOperator.ParameterCreator.GetParameter("UsedMethodItems", usedMethodItems),
                     _dbOperator.ParameterCreator.GetParameter("CurrentMethodItems", currentMethodItems)
                 };
-                _dbOperator.ExecuteSQL(sqlMethodDefine, parameters);
+                _dbOperator.ExecuteSQL(sqlMethodDefine, MethodParameters(sqlMethodDefine, layer, methodDefine.DefineGuid, parameters));
 
                 // All used items are written, not only the current ones, so inactive items survive
                 // a save-and-reload cycle.
@@ -205,21 +239,24 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     // the deletes above have already run.
                     var methodItemQd = (MethodItemQd) methodItem;
                     var parameterMethodItems = GetDbDataParameters(methodItemQd);
-                    _dbOperator.ExecuteSQL(sqlMethodItem, parameterMethodItems);
+                    _dbOperator.ExecuteSQL(sqlMethodItem, MethodParameters(sqlMethodItem, layer, methodDefine.DefineGuid, parameterMethodItems));
+                    _dbOperator.ExecuteSQL(UpdateMethodItemQd, parameterMethodItems);
 
                     foreach (var methodItemDe in methodItemQd.DeItems)
                     {
                         var parameterMethodItemDe = GetDbDataParameters(methodItemDe);
                         // The row is keyed by its Qd item, which is how the loader finds the owner.
                         parameterMethodItemDe[0].Value = methodItemQd.Id.ToString();
-                        _dbOperator.ExecuteSQL(sqlMethodItemDe, parameterMethodItemDe);
+                        _dbOperator.ExecuteSQL(sqlMethodItemDe, MethodParameters(sqlMethodItemDe, layer, methodDefine.DefineGuid, parameterMethodItemDe));
+                        _dbOperator.ExecuteSQL(UpdateMethodItemDe, parameterMethodItemDe);
                     }
-                    // Feature rows carry the owning item's Id as QDID, which ties each feature row
-                    // back to its Qd item.
+                    // Feature rows carry the owning item's Id as MethodItemId, which ties each
+                    // geometry row back to its Qd item.
                     foreach (var methodItemFeature in methodItemQd.Features.Values)
                     {
                         var parameterMethodItemFeatures = GetDbDataParameters(methodItemFeature, methodItemQd.Id);
-                        _dbOperator.ExecuteSQL(sqlMethodItemGeometry, parameterMethodItemFeatures);
+                        _dbOperator.ExecuteSQL(sqlMethodItemGeometry, MethodParameters(sqlMethodItemGeometry, layer, methodDefine.DefineGuid, parameterMethodItemFeatures));
+                        _dbOperator.ExecuteSQL(UpdateMethodItemGeometry, parameterMethodItemFeatures);
                     }
                 }
             }
@@ -229,22 +266,50 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // 保存 Qd 具体实例对应的计算规则
         private void SaveInstanceMethodQd(bool isModel)
         {
-            var methodTable = string.Format("RV_METHOD_INSTANCE_{0}", isModel ? "M" : "P");
-            // Instance rules are written the same way as definition rules but go to the instance
-            // tables and are keyed by InstanceGuid, with the extra ISAUTO column.
-            var sql = $@"DELETE FROM {methodTable}";
-            var sqlMethodInstance = $@"INSERT INTO {methodTable}(GUID,ISAUTO,INNODES,DEFAULTINNODES) VALUES(@Guid,@IsAuto,@UsedMethodItems,@CurrentMethodItems)";
+            // Instance rules are written the same way as definition rules but go to MethodInstance
+            // and are keyed by InstanceGuid, with the extra IsAuto column; their rows have layers of
+            // their own, so the deletes below leave the definition rows alone.
+            var layer = isModel ? GlobalConstant.LAYER_INSTANCE_MODEL : GlobalConstant.LAYER_INSTANCE_BUSINESS;
+            var condition = $@" WHERE Layer='{layer}' ";
+            var sql = $@"DELETE FROM MethodInstance{condition}";
+            var sqlMethodInstance = @"INSERT INTO MethodInstance(
+                        Layer,Guid,CategoryGuid,ComponentTypeInt,Name,CustomName,ComponentName,
+                        MaterialName,IsDefault,LockTimeStr,LockUser,LastEditTimeStr,LastEditUser,BuildStrategyGuid,
+                        Selected,Priority,ExpressionsForCheck,GroupNumber,UsedMethodItems,CurrentMethodItems, IsAuto
+                        ) VALUES(
+                        @Layer,@Guid,@CategoryGuid,@ComponentTypeInt,@Name,@CustomName,@ComponentName,
+                        @MaterialName,@IsDefault,@LockTimeStr,@LockUser,@LastEditTimeStr,@LastEditUser,@BuildStrategyGuid,
+                        @Selected,@Priority,@ExpressionsForCheck,@GroupNumber,@UsedMethodItems,@CurrentMethodItems,@IsAuto)";
 
             // 清除表中所有数据
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM RV_METHOD_QD_{methodTable}";
-            var sqlMethodItem = $@"INSERT INTO RV_METHOD_QD_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@CalculateExpression)";
+            sql = $@"DELETE FROM MethodItem_Qd{condition}";
+            var sqlMethodItem = @"INSERT INTO MethodItem_Qd(
+                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
+                                RelationProperty,MeasureExpression,MeasureUnit,Alias,Code,Density,DensityType,ThickExpression,
+                                OffsetTopExpression,OffsetButtonExpression,OffsetLeftExpression,OffsetRightExpression,ExlcudeVoidVol,
+                                ExlcudeVoidArea,ExlcudeVoidGirth,DeClassificationCode,IsCutElement,BuildStrategyGuid,MaterialName)
+                                VALUES(
+                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
+                                @RelationProperty,@MeasureExpression,@MeasureUnit,@Alias,@Code,@Density,@DensityType,@ThickExpression,
+                                @OffsetTopExpression,@OffsetButtonExpression,@OffsetLeftExpression,@OffsetRightExpression,@ExlcudeVoidVol,
+                                @ExlcudeVoidArea,@ExlcudeVoidGirth,@DeClassificationCode,@IsCutElement,@BuildStrategyGuid,@MaterialName)";
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM RV_METHOD_DE_{methodTable}";
-            var sqlMethodItemDe = $@"INSERT INTO RV_METHOD_DE_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
+            sql = $@"DELETE FROM MethodItem_De{condition}";
+            var sqlMethodItemDe = @"INSERT INTO MethodItem_De(
+                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
+                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
+                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
+                                VALUES(
+                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
+                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
+                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM RV_METHOD_FEATURE_{methodTable}";
-            var sqlMethodItemGeometry = $@"INSERT INTO RV_METHOD_FEATURE_{methodTable}(QDID,Id,Feature,Variable,MergeCondition,FeatureId,IsOut) VALUES(@ItemId,@FeatId,@Feature,@Variable,@MergeCondition,@RelateFeatId,@IsOut)";
+            sql = $@"DELETE FROM MethodItemGeometry_Qd{condition}";
+            var sqlMethodItemGeometry = @"INSERT INTO MethodItemGeometry_Qd(
+                                Layer,MethodItemId,Name,DefineGuid,Description,CalcExpression)
+                                VALUES(
+                                @Layer,@MethodItemId,@Name,@DefineGuid,@Description,@CalcExpression)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
             var methodInstances = _model.QdMethodManager.GetAllMethodInstance(isModel);
@@ -257,27 +322,29 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     _dbOperator.ParameterCreator.GetParameter("Guid", methodInstance.InstanceGuid.ToString()),
                     _dbOperator.ParameterCreator.GetParameter("UsedMethodItems", usedMethodItems),
                     _dbOperator.ParameterCreator.GetParameter("CurrentMethodItems", currentMethodItems),
-                    _dbOperator.ParameterCreator.GetParameter("IsAuto", methodInstance.IsAuto),
+                    _dbOperator.ParameterCreator.GetParameter("IsAuto", methodInstance.IsAuto ? "是" : "否"),
                 };
-                _dbOperator.ExecuteSQL(sqlMethodInstance, parameters);
+                _dbOperator.ExecuteSQL(sqlMethodInstance, MethodParameters(sqlMethodInstance, layer, methodInstance.InstanceGuid, parameters));
 
                 foreach (var methodItem in methodInstance.GetAllUsedMethodItems())
                 {
                     var methodItemQd = (MethodItemQd) methodItem;
                     var parameterMethodItems = GetDbDataParameters(methodItemQd);
-                    _dbOperator.ExecuteSQL(sqlMethodItem, parameterMethodItems);
+                    _dbOperator.ExecuteSQL(sqlMethodItem, MethodParameters(sqlMethodItem, layer, methodInstance.InstanceGuid, parameterMethodItems));
+                    _dbOperator.ExecuteSQL(UpdateMethodItemQd, parameterMethodItems);
 
                     foreach (var methodItemDe in methodItemQd.DeItems)
                     {
                         var parameterMethodItemDe = GetDbDataParameters(methodItemDe);
-                        // The row is keyed by its Qd item, which is how the loader finds the owner.
                         parameterMethodItemDe[0].Value = methodItemQd.Id.ToString();
-                        _dbOperator.ExecuteSQL(sqlMethodItemDe, parameterMethodItemDe);
+                        _dbOperator.ExecuteSQL(sqlMethodItemDe, MethodParameters(sqlMethodItemDe, layer, methodInstance.InstanceGuid, parameterMethodItemDe));
+                        _dbOperator.ExecuteSQL(UpdateMethodItemDe, parameterMethodItemDe);
                     }
                     foreach (var methodItemFeature in methodItemQd.Features.Values)
                     {
                         var parameterMethodItemFeatures = GetDbDataParameters(methodItemFeature, methodItemQd.Id);
-                        _dbOperator.ExecuteSQL(sqlMethodItemGeometry, parameterMethodItemFeatures);
+                        _dbOperator.ExecuteSQL(sqlMethodItemGeometry, MethodParameters(sqlMethodItemGeometry, layer, methodInstance.InstanceGuid, parameterMethodItemFeatures));
+                        _dbOperator.ExecuteSQL(UpdateMethodItemGeometry, parameterMethodItemFeatures);
                     }
                 }
             }
@@ -286,19 +353,42 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // Qd 切割构件
         private void SaveMethodSwlQd()
         {
-            // Every cut-component rule is rewritten from the manager on each save.
+            // The whole MethodSwl table is cleared because it has no Layer column. Every
+            // cut-component rule is rewritten from the manager on each save.
             string sql;
             // 清除表中所有数据
-            sql = @"DELETE FROM RV_METHOD_SWL";
+            sql = @"DELETE FROM MethodSwl";
             _dbOperator.ExecuteSQL(sql);
-            sql = @"DELETE FROM RV_METHOD_QD_RV_METHOD_SWL";
-            var sql2 = @"INSERT INTO RV_METHOD_QD_RV_METHOD_SWL(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@CalculateExpression)";
+            // Cut-component items share MethodItem_Qd and MethodItem_De with definitions and
+            // instances. The fixed 'SwlBusiness' layer keeps this delete from touching the rows
+            // that the definition and instance passes wrote.
+            sql = @"DELETE FROM MethodItem_Qd WHERE Layer='SwlBusiness'";
+            var sql2 = @"INSERT INTO MethodItem_Qd(
+                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
+                                RelationProperty,MeasureExpression,MeasureUnit,Alias,Code,Density,DensityType,ThickExpression,
+                                OffsetTopExpression,OffsetButtonExpression,OffsetLeftExpression,OffsetRightExpression,ExlcudeVoidVol,
+                                ExlcudeVoidArea,ExlcudeVoidGirth,DeClassificationCode,IsCutElement,BuildStrategyGuid,MaterialName)
+                                VALUES(
+                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
+                                @RelationProperty,@MeasureExpression,@MeasureUnit,@Alias,@Code,@Density,@DensityType,@ThickExpression,
+                                @OffsetTopExpression,@OffsetButtonExpression,@OffsetLeftExpression,@OffsetRightExpression,@ExlcudeVoidVol,
+                                @ExlcudeVoidArea,@ExlcudeVoidGirth,@DeClassificationCode,@IsCutElement,@BuildStrategyGuid,@MaterialName)";
             _dbOperator.ExecuteSQL(sql);
-            sql = @"DELETE FROM RV_METHOD_DE_RV_METHOD_SWL";
-            var sql3 = @"INSERT INTO RV_METHOD_DE_RV_METHOD_SWL(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
+            sql = @"DELETE FROM MethodItem_De WHERE Layer='SwlBusiness'";
+            var sql3 = @"INSERT INTO MethodItem_De(
+                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
+                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
+                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
+                                VALUES(
+                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
+                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
+                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
-            var sql1 = @"INSERT INTO RV_METHOD_SWL(COMPONENTNAME,PRODUCTNAME,EXPRESSION,PROPEXPRESSION,CONVERSIONS,GROUPNUMBER,DEFAULTINNODES) VALUES(@ComponentName,@Name,@Expression,@PropExpression,@Conversions,@GroupNumber,@CurrentMethodItems)";
+            var sql1 = @"INSERT INTO MethodSwl(
+                            ComponentName,Name,Expression,PropExpression,Conversions,GroupNumber,UsedMethodItems
+                        )VALUES(
+                            @ComponentName,@Name,@Expression,@PropExpression,@Conversions,@GroupNumber,@CurrentMethodItems)";
 
             var methodSwls = _model.QdMethodManager.GetAllMethodSwl();
             foreach (var methodSwl in methodSwls)
@@ -330,13 +420,15 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 {
                     var methodItemQd = (MethodItemQd)methodItem;
                     var parameterMethodItems = GetDbDataParameters(methodItemQd);
-                    _dbOperator.ExecuteSQL(sql2, parameterMethodItems);
+                    _dbOperator.ExecuteSQL(sql2, MethodParameters(sql2, "SwlBusiness", null, parameterMethodItems));
+                    _dbOperator.ExecuteSQL(UpdateMethodItemQd, parameterMethodItems);
 
                     foreach (var methodItemDe in methodItemQd.DeItems)
                     {
                         var parameterMethodItemDe = GetDbDataParameters(methodItemDe);
                         parameterMethodItemDe[0].Value = methodItemQd.Id.ToString();
-                        _dbOperator.ExecuteSQL(sql3, parameterMethodItemDe);
+                        _dbOperator.ExecuteSQL(sql3, MethodParameters(sql3, "SwlBusiness", null, parameterMethodItemDe));
+                        _dbOperator.ExecuteSQL(UpdateMethodItemDe, parameterMethodItemDe);
                     }
                 }
             }
@@ -349,16 +441,32 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
         // De 模型
         private void SaveDefineMethodDe(bool isModel)
         {
-            // Quota definitions have their own tables (RV_METHOD_DEFINE_DE_M/_P and their items).
-            var methodTable = string.Format("RV_METHOD_DEFINE_DE_{0}", isModel ? "M" : "P");
-            var sql = $@"DELETE FROM {methodTable}";
-            var sqlMethodDefine = $@"INSERT INTO {methodTable}(GUID,INNODES,DEFAULTINNODES) VALUES(@Guid,@UsedMethodItems,@CurrentMethodItems)";
+            // Quota definitions share the MethodDefine and MethodItem_De tables with the Qd
+            // definitions under layers of their own, so these deletes leave the Qd rows alone.
+            var layer = isModel ? GlobalConstant.LAYER_DE_MODEL : GlobalConstant.LAYER_DE_BUSINESS;
+            var condition = $@" WHERE Layer='{layer}' ";
+            var sql = $@"DELETE FROM MethodDefine{condition}";
+            var sqlMethodDefine = @"INSERT INTO MethodDefine(
+                        Layer,Guid,CategoryGuid,ComponentTypeInt,Name,CustomName,ComponentName,
+                        MaterialName,IsDefault,LockTimeStr,LockUser,LastEditTimeStr,LastEditUser,BuildStrategyGuid,
+                        Selected,Priority,ExpressionsForCheck,GroupNumber,UsedMethodItems,CurrentMethodItems
+                        )VALUES(
+                        @Layer,@Guid,@CategoryGuid,@ComponentTypeInt,@Name,@CustomName,@ComponentName,
+                        @MaterialName,@IsDefault,@LockTimeStr,@LockUser,@LastEditTimeStr,@LastEditUser,@BuildStrategyGuid,
+                        @Selected,@Priority,@ExpressionsForCheck,@GroupNumber,@UsedMethodItems,@CurrentMethodItems)";
 
 
             // 清除表中所有数据
             _dbOperator.ExecuteSQL(sql);
-            sql = $@"DELETE FROM RV_METHOD_DE_{methodTable}";
-            var sqlMethodItem = $@"INSERT INTO RV_METHOD_DE_{methodTable}(Id,ShowId,NumberText,IsCs,Name,Expression,Unit,PropExpression,Value,IsFromFriend,CodeConversions,AssignedConversion,TranslatedConversions,CalculateExpression) VALUES(@ItemId,@ItemShowId,@ItemNumber,@IsCs,@ItemName,@Expression,@Unit,@PropExpression,@Value,@IsFromFriend,@CodeConversions,@AssignedConversion,@TranslatedConversions,@CalculateExpression)";
+            sql = $@"DELETE FROM MethodItem_De{condition}";
+            var sqlMethodItem = @"INSERT INTO MethodItem_De(
+                                Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
+                                RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
+                                ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
+                                VALUES(
+                                @Layer,@Id,@Name,@CalcRuleGuid,@DefineGuid,@Priority,@Conversions,@QuantityExpression,
+                                @RelationProperty,@OffsetExpression,@DeMethodType,@DeMethodStyle,@IsCutElement,@MaterialName,
+                                @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
             var methodDefines = _model.DeMethodManager.GetAllMethodDefine(isModel);
@@ -372,7 +480,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     _dbOperator.ParameterCreator.GetParameter("UsedMethodItems", usedMethodItems),
                     _dbOperator.ParameterCreator.GetParameter("CurrentMethodItems", currentMethodItems)
                 };
-                _dbOperator.ExecuteSQL(sqlMethodDefine, parameters);
+                _dbOperator.ExecuteSQL(sqlMethodDefine, MethodParameters(sqlMethodDefine, layer, methodDefine.DefineGuid, parameters));
 
                 foreach (var methodItem in methodDefine.GetAllUsedMethodItems())
                 {
@@ -381,12 +489,37 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     // deleted.
                     var methodItemDe = (MethodItemDe)methodItem;
                     var parameterMethodItems = GetDbDataParameters(methodItemDe);
-                    _dbOperator.ExecuteSQL(sqlMethodItem, parameterMethodItems);
+                    _dbOperator.ExecuteSQL(sqlMethodItem, MethodParameters(sqlMethodItem, layer, methodDefine.DefineGuid, parameterMethodItems));
+                    _dbOperator.ExecuteSQL(UpdateMethodItemDe, parameterMethodItems);
                 }
             }
         }
 
         #endregion
+
+        /// <summary>
+        /// The parameters of one of the inserts above, one per placeholder: the one given under its name, the row's
+        /// layer, the guid of the method the row belongs to, and null for the others (columns of fields the methods
+        /// and items here don't have; the items' own fields follow by the updates below).
+        /// </summary>
+        private IDbDataParameter[] MethodParameters(string sql, string layer, Guid? methodGuid, IDbDataParameter[] given)
+        {
+            return Regex.Matches(sql, @"@(\w+)").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().Select(name =>
+                given.FirstOrDefault(p => p.ParameterName == name) ?? _dbOperator.ParameterCreator.GetParameter(name,
+                    name == "Layer" ? layer : name == "DefineGuid" && methodGuid != null ? methodGuid.ToString() : null)).ToArray();
+        }
+
+        // The fields of the row just inserted, from GetDbDataParameters.
+        private const string UpdateMethodItemQd = "UPDATE MethodItem_Qd SET Id = @ItemId, Name = @ItemName, ShowId = @ItemShowId, " +
+            "NumberText = @ItemNumber, IsCs = @IsCs, Expression = @Expression, Unit = @Unit, PropExpression = @PropExpression, " +
+            "Value = @Value, CalculateExpression = @CalculateExpression WHERE rowid = last_insert_rowid()";
+        private const string UpdateMethodItemDe = "UPDATE MethodItem_De SET Id = @ItemId, Name = @ItemName, ShowId = @ItemShowId, " +
+            "NumberText = @ItemNumber, IsCs = @IsCs, Expression = @Expression, Unit = @Unit, PropExpression = @PropExpression, " +
+            "Value = @Value, CalculateExpression = @CalculateExpression, IsFromFriend = @IsFromFriend, CodeConversions = @CodeConversions, " +
+            "AssignedConversion = @AssignedConversion, TranslatedConversions = @TranslatedConversions WHERE rowid = last_insert_rowid()";
+        private const string UpdateMethodItemGeometry = "UPDATE MethodItemGeometry_Qd SET MethodItemId = @ItemId, Id = @FeatId, " +
+            "Name = @Feature, Feature = @Feature, Variable = @Variable, MergeCondition = @MergeCondition, FeatureId = @RelateFeatId, " +
+            "IsOut = @IsOut WHERE rowid = last_insert_rowid()";
 
         #endregion
 

@@ -108,6 +108,20 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
     }
 
     /// <summary>
+    /// The layers of the work methods' rows in MethodDefine, MethodInstance and their item tables: the model's and
+    /// the business's rules of each save pass (the cut-component pass's is SwlBusiness).
+    /// </summary>
+    internal static class GlobalConstant
+    {
+        public const string LAYER_MODEL = "Model";
+        public const string LAYER_BUSINESS = "Business";
+        public const string LAYER_INSTANCE_MODEL = "InstanceModel";
+        public const string LAYER_INSTANCE_BUSINESS = "InstanceBusiness";
+        public const string LAYER_DE_MODEL = "DeModel";
+        public const string LAYER_DE_BUSINESS = "DeBusiness";
+    }
+
+    /// <summary>
     /// Tables and columns of the quota (De) work methods: instances, cut-component combinations and failed instances,
     /// each with an item table named "{table}Item". The column order is the one the positional INSERTs write.
     /// </summary>
