@@ -503,8 +503,9 @@ namespace BriraLin.RAC.IOServices
 
             foreach (ComponentMappingResultItem item in componentResult.ResultItems)
             {
-                // Component and construct type ids are stored as enum integer text. The matched
-                // item must not be null, or building the parameters throws.
+                // Component and construct type ids are stored as enum integer text; an unmatched row
+                // (no matched item) keeps its match columns empty.
+                var match = item.MatchedConstructItem ?? new ConstructItem();
                 var paramCollection = new IDbDataParameter[]
                 {
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_SELECTED,
@@ -516,13 +517,13 @@ namespace BriraLin.RAC.IOServices
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_ELEMENTNAME,
                                                          item.ElementName),
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_DEFAULTMATCHVALUE,
-                                                         item.MatchedConstructItem.DefaultMatchValue),
+                                                         match.DefaultMatchValue),
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_ITEMNAME,
-                                                         item.MatchedConstructItem.ItemName),
+                                                         match.ItemName),
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_COMPONENTID,
-                                                         ((int) item.MatchedConstructItem.ComponentId).ToString()),
+                                                         item.MatchedConstructItem == null ? null : ((int) match.ComponentId).ToString()),
                     linker.ParameterCreator.GetParameter(ComponentMappingResultItem.COLUMN_CONSTRUCTTYPEID,
-                                                         ((int) item.MatchedConstructItem.ConstructTypeId).ToString()),
+                                                         item.MatchedConstructItem == null ? null : ((int) match.ConstructTypeId).ToString()),
                 };
                 const string sql = @"INSERT INTO " + ModelMappingData.TABLE_COMPONENT_RESULT +
                                    @" (" + ComponentMappingResultItem.COLUMN_SELECTED + "," +
@@ -884,7 +885,7 @@ namespace BriraLin.RAC.IOServices
                 {
                     defaultValue = Convert.ToString(row[ComponentMappingResultItem.COLUMN_DEFAULTMATCHVALUE]);
                 }
-                ConstructItem item = new ConstructItem()
+                ConstructItem item = row[ComponentMappingResultItem.COLUMN_COMPONENTID] is DBNull ? null : new ConstructItem()
                                          {
                                              ComponentId =
                                                  (ComponentType)

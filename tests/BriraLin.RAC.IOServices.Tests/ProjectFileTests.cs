@@ -2,27 +2,55 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using AccessControl;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BriraLin.Framework;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core;
-using BriraLin.RAC.Core.Core.IO;
+using BriraLin.RAC.Core.AutoLayoutDatas;
+using BriraLin.RAC.Core.BuildingAreaDatas;
+using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Common;
+using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.DB.Filter;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method.MethodItem;
-using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
+using BriraLin.RAC.Core.DB.ModelCheck;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.UserInterfaces;
 using Xunit;
 
 namespace BriraLin.RAC.IOServices.Tests
 {
+    /// <summary>
+    /// The project file as the program keeps it: the add-in started on the Revit stand-in, the project model the
+    /// start makes for an opened document, saved when the document is saved and loaded when it is opened again.
+    /// </summary>
     public class ProjectFileTests : IDisposable
     {
+        private const string Model = @"<model title=""Demo"" units=""mm"">
+  <level id=""L1"" name=""1F"" elevation=""0""/>
+  <level id=""L2"" name=""2F"" elevation=""3000""/>
+  <wallType id=""WT"" name=""墙 200"" width=""200""/>
+  <wall id=""W1"" type=""WT"" level=""L1"" topLevel=""L2"" start=""0,0"" end=""6000,0""/>
+</model>";
+
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "io026-" + Guid.NewGuid().ToString("N"));
+        private readonly string _path;
 
         public ProjectFileTests()
         {
             Directory.CreateDirectory(_folder);
+            _path = Path.Combine(_folder, "demo.xml");
+            File.WriteAllText(_path, Model);
+            File.WriteAllText(Path.Combine(_folder, "structure.xml"), Model.Replace("Demo", "Structure"));
         }
 
         public void Dispose()
@@ -30,92 +58,198 @@ namespace BriraLin.RAC.IOServices.Tests
             Directory.Delete(_folder, true);
         }
 
-        private static ProjectModelDouble SampleProject()
+        /// <summary>
+        /// The add-in started in a host of its own, which opens the document.
+        /// </summary>
+        private sealed class Session : IDisposable
         {
-            var project = new ProjectModelDouble();
-            var first = new Layer { Id = Guid.NewGuid(), RvtId = "311", Name = "首层", Level = 0, Height = 3600, Area = 120.5, IsBase = false };
-            first.ViewRange.CutPlaneOffset = 1200;
-            project.Layers.Add(first);
-            project.Layers.Add(new Layer { Id = Guid.NewGuid(), RvtId = "312", Name = "二层", Level = 3600, Height = 3000 });
-            project.LocalRules.Add(new ProjectLocalRule { Index = 1, Value = 120 });
-            project.DeductionRules[Mode.Mode_De].Add(new ProjectDeductionRule { QuantityItemId = 1, DeductionRuleIds = new List<int> { 1, 3 } });
-            project.DeductionRules[Mode.Mode_Kc].Add(new ProjectDeductionRule { QuantityItemId = 2, DeductionRuleIds = new List<int> { 2 } });
-            project.QdParameterRules.Add(new ProjectParameterRuleItem { Id = 1, RuleValue = (SelIndex)1, Threshold = 0.3, Parameter = 2.5 });
+            private readonly UIControlledApplication _application = new UIControlledApplication(new Application());
+            private readonly AddInStartup _startup = new AddInStartup();
 
-            var wall = new MethodItemQd { Id = 1, ShowId = 1, NumberText = "010504001", Name = "直形墙", Unit = "m3", Expression = "TJ", IsInUse = true };
-            wall.DeItems.Add(new MethodItemDe { Id = 1, NumberText = "5-1-1", Name = "现浇混凝土墙", Unit = "m3", CodeConversions = "C30" });
-            wall.Features[7] = new MethodItemFeature { Id = 7, Feature = "混凝土强度等级", Variable = "CZ", FeatureId = 3, IsOut = true };
-            var define = new MethodDefine { DefineGuid = Guid.NewGuid() };
-            define.AddMethodItem(wall);
-            project.QdDefines.Add(define);
-            var instance = new MethodInstance { InstanceGuid = Guid.NewGuid(), IsAuto = true };
-            instance.AddMethodItem(new MethodItemDe { Id = 5, ShowId = 2, NumberText = "5-2-1", Name = "墙面抹灰", Unit = "m2", IsInUse = true, IsFromFriend = true });
-            project.DeInstances.Add(instance);
+            public Session()
+            {
+                UIHost.Reset();
+                _startup.OnStartup(_application);
+            }
 
-            project.QdTemplates.Add(new QdMethodTemplate { Name = "混凝土墙", ComponentName = "墙", CreatedDate = DateTime.Today, Ids = new List<int> { 9 }, IsDefault = true, JudgeCondition = "" });
-            project.QdTemplateItems.Add(new QdMethodQdItem { MethodName = "混凝土墙", MethodItemId = 9, NumberText = "010504001", Name = "直形墙" });
-            project.QdTemplateDeItems.Add(new QdMethodDeItem { MethodItemId = 9, Id = 4, NumberText = "5-1-1", IsFromFriend = true });
+            public Document Document { get; private set; }
 
-            project.MappingData.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { BimName = "墙", RevitKey = "外墙", GroupName = "墙" });
-            return project;
+            public IRevitModel Open(string path)
+            {
+                Document = ((Application)_application.ControlledApplication).OpenDocumentFile(path);
+                return MefContainer.Container.GetExportedValue<IRevitModelManager>().GetRevitModel(new RvtWrapper.DB.Document(Document));
+            }
+
+            public void Dispose()
+            {
+                _startup.OnShutdown(_application);
+                UIHost.Reset();
+            }
+        }
+
+        private static int Count(QuantitiesCombination formulas)
+        {
+            return formulas.Items.Values.Sum(items => items.Count);
         }
 
         [Fact]
-        public void AProjectSavedToItsFileLoadsBackIntoAFreshModel()
+        public void AProjectSavedWithItsDocumentComesBackWhenTheDocumentIsOpenedAgain()
         {
-            var container = ProjectModelDouble.Compose();
-            var service = container.GetExportedValue<IProjectDataService>();
-            var saved = SampleProject();
-            string path = Path.Combine(_folder, "sample.prj");
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                Guid firstFloor, wallId;
+                string linkId;
+                int qdFormulas;
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var document = session.Document;
+                    var levels = new FilteredElementCollector(document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
+                    var storeys = levels.Select(l => new Layer { Id = Guid.NewGuid(), RvtId = l.Id.IntegerValue.ToString(), Name = l.Name, Level = l.Elevation * 304.8, Height = 3000 }).ToList();
+                    model.ProjLayerMgr.ModifyAllLayers(storeys);
+                    firstFloor = storeys[0].Id;
 
-            service.SaveProjectData(saved.Object, path);
-            var loaded = new ProjectModelDouble();
-            Assert.True(service.LoadProjectData(loaded.Object, path));
+                    var components = model.ModelComponentManager;
+                    var wallElement = new FilteredElementCollector(document).OfClass(typeof(Wall)).First();
+                    var define = components.CreateComponentDefine("墙 200", firstFloor, ComponentType.Qiang);
+                    components.AddComponentDefine(define);
+                    var wall = components.CreateComponentInstance(wallElement.UniqueId, define);
+                    components.AddComponentInstance(wall);
+                    wallId = wall.Id;
+                    var stage = model.ComponentTimeManager.CreateComponentTime();
+                    stage.Name = "主体";
+                    stage.AddComponent(wall);
+                    var choiceSet = model.ChoiceSetDataManager.CreateChoiceSetData();
+                    choiceSet.UniqueId = "set-1";
+                    choiceSet.Name = choiceSet.FullPath = "一层墙";
+                    choiceSet.AttachedElementIds.Add(wall.Id.ToString());
+                    var copied = new BuildingAreaDataOneLayer { IsCopy = true, SourceLayer = storeys[0] };
+                    copied.CompareInstances.Add(new CopyAndSourceInstance { CurrentInstance = wall, SourceInstance = wall });
+                    model.BuildingAreaWithLayersManager.BuildingAreaInfos[storeys[1]] = copied;
+                    model.ComponentPropertyMgr.ModifyInstanceProperty(wall.Id, new ProfessionProperty("HNTQD") { Text = "C30", IsValueFromText = true }, false);
+                    var mapping = model.ModelMappingData.ComponentMappingResult.ResultItems;
+                    mapping.Add(new ComponentMappingResultItem { IsSelected = true, CategoryName = "墙", FamilyName = "基本墙", ElementName = "墙 200",
+                                                                 MatchedConstructItem = new ConstructItem { ComponentId = ComponentType.Qiang, ItemName = "墙" } });
+                    mapping.Add(new ComponentMappingResultItem { CategoryName = "常规模型", FamilyName = "", ElementName = "箱" });
 
-            Assert.Equal(saved.Layers.Select(l => new { l.Id, l.Name, l.Level, l.Height, l.Area, l.RvtId }),
-                         loaded.Layers.Select(l => new { l.Id, l.Name, l.Level, l.Height, l.Area, l.RvtId }));
-            Assert.Equal(1200, loaded.Layers[0].ViewRange.CutPlaneOffset);
-            Assert.Equal(120, loaded.LocalRules.Single(r => r.Index == 1).Value);
-            Assert.Equal(new[] { 1, 3 }, loaded.DeductionRules[Mode.Mode_De].Single().DeductionRuleIds);
-            Assert.Equal(2, loaded.DeductionRules[Mode.Mode_Kc].Single().QuantityItemId);
-            Assert.Empty(loaded.DeductionRules[Mode.Mode_Qd]);
-            Assert.Equal(2.5, loaded.QdParameterRules.Single().Parameter);
+                    using (var transaction = new Transaction(document, "link"))
+                    {
+                        transaction.Start();
+                        var type = RevitLinkType.Create(document, ModelPathUtils.ConvertUserVisiblePathToModelPath(Path.Combine(_folder, "structure.xml")), new RevitLinkOptions(false));
+                        linkId = RevitLinkInstance.Create(document, type.ElementId).UniqueId;
+                        transaction.Commit();
+                    }
+                    model.CreateOrGetLinkRevitModel(linkId);
+                    model.AddLinkInstanceIds = new List<string> { linkId };
 
-            var define = loaded.QdDefines.Single();
-            Assert.Equal(saved.QdDefines[0].DefineGuid, define.DefineGuid);
-            var wall = (MethodItemQd)define.GetCurrentMethodItems().Single();
-            Assert.Equal("010504001", wall.NumberText);
-            Assert.Equal("C30", wall.DeItems.Single().CodeConversions);
-            Assert.Equal("CZ", wall.Features[7].Variable);
-            var instance = loaded.DeInstances.Single();
-            Assert.True(instance.IsAuto);
-            var plaster = (MethodItemDe)instance.GetCurrentMethodItems().Single();
-            Assert.Equal("墙面抹灰", plaster.Name);
-            Assert.True(plaster.IsFromFriend);
-            var template = loaded.QdTemplates.Single();
-            Assert.True(template.IsDefault);
-            Assert.Equal(new[] { 9 }, template.Ids);
-            Assert.Equal("直形墙", loaded.QdTemplateItems.Single().Name);
-            Assert.True(loaded.QdTemplateDeItems.Single().IsFromFriend);
-            Assert.Equal("外墙", loaded.MappingData.ComponentMappingRule.RuleItems.Single().RevitKey);
+                    model.CheckResultDataManager.CheckResultDatas.Add(new CheckResultData { ErrorEleUniqueId = wallElement.UniqueId, CheckItemCode = "Q01", ErrorDescription = "墙重叠",
+                                                                            RelatedEleUniqueIds = new List<string> { linkId } });
+                    model.CheckResultDataManager.CheckResultDatas.Add(new CheckResultData { ErrorEleUniqueId = wallElement.UniqueId, CheckItemCode = "Q02", ErrorDescription = "墙未连接",
+                                                                            RelatedEleUniqueIds = new List<string>() });
+                    model.ProjLocalRuleMgr.ProjectLocalRules.Add(new ProjectLocalRule { Index = 1, Value = 120 });
+                    Assert.True(model.ProjMeasureMgr.Add(3));
+                    var statistics = model.StatisticsFilterManager;
+                    statistics.Option.UseTimeFilter = true;
+                    statistics.Option.TimeFilterOption.FilterType = TimeFilterType.Specific;
+                    ((SpecificTimeFilter)statistics.GetTimeFilter(TimeFilterType.Specific)).SetTime(new DateTime(2024, 3, 1), new DateTime(2024, 6, 30));
+                    model.ZhuangShiDefineManager.SelectedLayers.Add(storeys[1]);
+                    model.AutoLayoutDataManager.GouZaoZhuSizeDatas.Add(new GouZaoZhuSizeData { BianHao = "GZ-1", WallWidth = "200", WallLength = "300", Material = "C20", MaYaChaLength = 60 });
+
+                    var concrete = new MethodItemQd { Id = 1, ShowId = 1, NumberText = "010504001", Name = "直形墙", Unit = "m3", Expression = "TJ", IsCs = true, IsInUse = true };
+                    concrete.DeItems.Add(new MethodItemDe { Id = 2, NumberText = "5-1-1", Name = "现浇混凝土墙", Unit = "m3", CodeConversions = "C30" });
+                    concrete.Features[7] = new MethodItemFeature { Id = 7, Feature = "混凝土强度等级", Variable = "CZ", FeatureId = 3, IsOut = true };
+                    var wallMethod = new MethodDefine { DefineGuid = define.Id };
+                    wallMethod.AddMethodItem(concrete);
+                    model.QdMethodManager.AddMethodDefine(wallMethod, true);
+                    var formwork = new MethodInstance { InstanceGuid = wallId, IsAuto = true };
+                    formwork.AddMethodItem(new MethodItemQd { Id = 4, ShowId = 2, NumberText = "011702011", Name = "直形墙模板", Unit = "m2", IsInUse = true });
+                    model.QdMethodManager.AddMethodInstance(formwork, true);
+                    var quota = new MethodDefine { DefineGuid = define.Id };
+                    quota.AddMethodItem(new MethodItemDe { Id = 5, ShowId = 1, NumberText = "5-1-2", Name = "弧形墙", Unit = "m3", IsInUse = true });
+                    model.DeMethodManager.AddMethodDefine(quota, true);
+                    var plaster = new MethodInstance { InstanceGuid = wallId, IsAuto = false };
+                    plaster.AddMethodItem(new MethodItemDe { Id = 6, ShowId = 2, NumberText = "12-1-1", Name = "墙面抹灰", Unit = "m2", IsInUse = true, IsFromFriend = true });
+                    model.DeMethodManager.AddMethodInstance(plaster, true);
+
+                    // The formulas' own operators are there before any project file; one formula item deleted.
+                    var formulas = model.ProjOutputRuleMgr.QdQuantitiesCombination;
+                    var deleted = new QuantitiesCombinationItem(formulas) { ComponentName = "墙", Code = "TJ", Name = "体积", Deleted = true };
+                    formulas.AddItem(deleted);
+                    qdFormulas = Count(formulas) - 1;
+
+                    Assert.True(document.Save());
+                }
+                Assert.True(File.Exists(Path.Combine(_folder, "demo.bimc")));
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+
+                    Assert.Equal(new[] { "1F", "2F" }, model.ProjLayerMgr.Layers.Select(l => l.Name));
+                    Assert.Equal(firstFloor, model.ProjLayerMgr.Layers[0].Id);
+                    var wall = model.ModelComponentManager.GetComponentInstance(wallId);
+                    Assert.NotNull(wall);
+                    Assert.Same(session.Document.GetElement(wall.RvtId), new FilteredElementCollector(session.Document).OfClass(typeof(Wall)).First());
+                    Assert.Equal(ComponentType.Qiang, wall.ComponentDef.TypeId);
+                    Assert.Equal("C30", model.ComponentPropertyMgr.GetInstancePropertyMap(wallId, false).GetProfessionProperties().Single(p => p.Code == "HNTQD").Text);
+                    Assert.Same(wall, model.ComponentTimeManager.ComponentTimes.Single().GetComponentInstances().Single());
+                    Assert.Equal(new[] { wallId.ToString() }, model.ChoiceSetDataManager.ChoiceSetDatas.Single().AttachedElementIds);
+                    Assert.Same(wall, model.BuildingAreaWithLayersManager.FindSourceModelInstance(wall));
+                    var mapping = model.ModelMappingData.ComponentMappingResult.ResultItems;
+                    Assert.Equal(ComponentType.Qiang, mapping.Single(r => r.CategoryName == "墙").MatchedConstructItem.ComponentId);
+                    Assert.Null(mapping.Single(r => r.CategoryName == "常规模型").MatchedConstructItem);
+
+                    Assert.Equal(new[] { linkId }, model.AddLinkInstanceIds);
+                    Assert.Equal(linkId, model.LinkRevitModels.Single().RevitLinkInstanceId);
+                    Assert.Equal(new[] { "墙重叠", "墙未连接" }, model.CheckResultDataManager.CheckResultDatas.Select(c => c.ErrorDescription));
+                    Assert.Equal(new[] { linkId }, model.CheckResultDataManager.CheckResultDatas[0].RelatedEleUniqueIds);
+                    Assert.Equal(120, model.ProjLocalRuleMgr.GetLocalRuleValue(1));
+                    Assert.Equal(new[] { 3 }, model.ProjMeasureMgr.Measure.Indexes);
+                    Assert.Equal("GZ-1", model.AutoLayoutDataManager.GouZaoZhuSizeDatas.Single().BianHao);
+                    Assert.Equal(new DateTime(2024, 6, 30), ((SpecificTimeFilter)model.StatisticsFilterManager.GetTimeFilter(TimeFilterType.Specific)).EndTime);
+                    Assert.Equal("2F", model.ZhuangShiDefineManager.SelectedLayers.Single().Name);
+
+                    var concrete = (MethodItemQd)model.QdMethodManager.GetAllMethodDefine(true).Single().GetCurrentMethodItems().Single();
+                    Assert.Equal(new object[] { "010504001", "直形墙", "m3", "TJ", true }, new object[] { concrete.NumberText, concrete.Name, concrete.Unit, concrete.Expression, concrete.IsCs });
+                    Assert.Equal("C30", concrete.DeItems.Single().CodeConversions);
+                    Assert.Equal("CZ", concrete.Features[7].Variable);
+                    var formwork = model.QdMethodManager.GetAllMethodInstance(true).Single();
+                    Assert.True(formwork.IsAuto);
+                    Assert.Equal("直形墙模板", formwork.GetCurrentMethodItems().Single().Name);
+                    Assert.Equal("5-1-2", model.DeMethodManager.GetAllMethodDefine(true).Single().GetCurrentMethodItems().Single().NumberText);
+                    var plaster = (MethodItemDe)model.DeMethodManager.GetAllMethodInstance(true).Single().GetCurrentMethodItems().Single();
+                    Assert.Equal("墙面抹灰", plaster.Name);
+                    Assert.True(plaster.IsFromFriend);
+
+                    Assert.Equal(qdFormulas, Count(model.ProjOutputRuleMgr.QdQuantitiesCombination));
+                }
+            }
         }
 
         [Fact]
         public void AProjectFileOfANewerVersionIsRefused()
         {
-            var container = ProjectModelDouble.Compose();
-            var service = container.GetExportedValue<IProjectDataService>();
-            string path = Path.Combine(_folder, "newer.prj");
-            service.SaveProjectData(SampleProject().Object, path);
-            using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
+            string bimc = Path.Combine(_folder, "demo.bimc");
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
             {
-                db.Open();
-                db.ExecuteSQL("UPDATE t_Project_Version SET Year = " + (CoreSetting.ProjectVersion.Year + 1));
-            }
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    model.GroupNumberManager.GroupNumbers.Add(new GroupNumber { Name = "A区" });
+                    session.Document.Save();
+                }
+                using (var db = new DbOperator(bimc, null, null, DbCategory.SQLite))
+                {
+                    db.Open();
+                    db.ExecuteSQL("UPDATE t_Project_Version SET Year = " + (CoreSetting.ProjectVersion.Year + 1));
+                }
 
-            var loaded = new ProjectModelDouble();
-            Assert.False(service.LoadProjectData(loaded.Object, path));
-            Assert.Empty(loaded.Layers);
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    Assert.Empty(model.GroupNumberManager.GroupNumbers);
+                }
+            }
         }
     }
 }

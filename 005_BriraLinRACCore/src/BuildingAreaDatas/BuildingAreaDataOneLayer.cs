@@ -13,6 +13,7 @@ namespace BriraLin.RAC.Core.BuildingAreaDatas
         /// </summary>
         public BuildingAreaDataOneLayer()
         {
+            compareInstances = new List<CopyAndSourceInstance>();
         }
 
         /// <summary>

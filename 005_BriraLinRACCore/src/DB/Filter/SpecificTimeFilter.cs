@@ -36,12 +36,14 @@ namespace BriraLin.RAC.Core.DB.Filter
 		{
 			get
 			{
-				return default(TimeFilterType);
+				return TimeFilterType.Specific;
 			}
 		}
 
 		public void SetTime(DateTime startTime, DateTime endTime)
 		{
+			StartTime = startTime;
+			EndTime = endTime;
 		}
 
 		public void Clear()

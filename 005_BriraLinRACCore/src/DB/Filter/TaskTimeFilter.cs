@@ -30,6 +30,7 @@ namespace BriraLin.RAC.Core.DB.Filter
 
 		public TaskTimeFilter()
 		{
+			TaskFilter = new Dictionary<ComponentTime, bool>();
 		}
 	}
 }

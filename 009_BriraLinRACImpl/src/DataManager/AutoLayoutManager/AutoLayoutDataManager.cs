@@ -7,7 +7,7 @@ namespace BriraLin.RAC.Impl.DataManager.AutoLayoutManager
 {
     /// <summary>
     /// Holds the rule sets for automatic column and beam placement. The properties are plain
-    /// holders, nothing is copied or checked, and each stays null until assigned.
+    /// holders, nothing is copied or checked; the rule lists start empty, the condition stays null until assigned.
     /// </summary>
     public class AutoLayoutDataManager : IAutoLayoutDataManager
     {
@@ -21,6 +21,14 @@ namespace BriraLin.RAC.Impl.DataManager.AutoLayoutManager
         private IList<GuoLiangChuangTaiRuleData> _yadingRuleDatas;
 
         private IList<QuanLiangRuleData> _quanLiangRuleDatas;
+
+        public AutoLayoutDataManager()
+        {
+            _gouZaoZhuSizeDatas = new List<GouZaoZhuSizeData>();
+            _guoLiangRuleDatas = new List<GuoLiangChuangTaiRuleData>();
+            _yadingRuleDatas = new List<GuoLiangChuangTaiRuleData>();
+            _quanLiangRuleDatas = new List<QuanLiangRuleData>();
+        }
 
         public GouZaoZhuConditionData GouZaoZhuCondition
         {

@@ -19,13 +19,13 @@ namespace BriraLin.RAC.Impl.DataManager.BuildingAreaManager
 
         public BuildingAreaWithLayersManager()
         {
-            
+            _layerDatas = new Dictionary<Layer, BuildingAreaDataOneLayer>();
         }
 
         public ModelInstance FindSourceModelInstance(ModelInstance copyTarget)
         {
             // Finds the floor whose copies include the target, matched by reference equality on
-            // CurrentInstance. Throws if BuildingAreaInfos is null.
+            // CurrentInstance.
             var info = this.BuildingAreaInfos.FirstOrDefault(pair => {
                 var sourceDict = pair.Value.CompareInstances;
                 return  sourceDict

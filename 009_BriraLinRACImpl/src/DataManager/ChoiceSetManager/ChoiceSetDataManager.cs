@@ -27,7 +27,7 @@ namespace BriraLin.RAC.Impl.DataManager.ChoiceSetManager
 
         public ChoiceSetData CreateChoiceSetData()
         {
-            ChoiceSetData setData = new ChoiceSetData();
+            ChoiceSetData setData = new ChoiceSetData { AttachedElementIds = new List<string>() };
 
             // The new entry joins the shared settings list before it is returned.
             ChoiceSetDatas.Add(setData);

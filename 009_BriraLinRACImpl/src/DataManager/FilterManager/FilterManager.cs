@@ -32,6 +32,10 @@ namespace BriraLin.RAC.Impl.DataManager.FilterManager {
 
         public ComponentFilter ComponentFilter { get; protected set; }
 
+        protected FilterManager() {
+            this.ComponentFilter = new ComponentFilter();
+        }
+
         /// <summary>
         /// 获得时间过滤
         /// </summary>

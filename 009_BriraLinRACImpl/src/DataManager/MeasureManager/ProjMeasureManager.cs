@@ -14,22 +14,27 @@ namespace BriraLin.RAC.Impl.DataManager.MeasureManager {
             var aclManager = ObjectProvider.Get<IAclManager>(AclService.EntryId);
             if (!aclManager.Check(AclService.MeasureKey))
                 throw new ApplicationException();
+            Measure = new ProjectMeasure();
         }
 
         public ProjectMeasure Measure { get; private set; }
 
         /// <summary>
-        /// Always reports success and leaves Measure untouched.
+        /// The measure item's id joins the measure's ids; false when it is there already.
         /// </summary>
         public bool Add(int measureItemId) {
+            if (Measure.Indexes.Contains(measureItemId))
+                return false;
+            Measure.Indexes.Add(measureItemId);
             return true;
         }
 
         public bool Delete(int measureItemId) {
-            return true;
+            return Measure.Indexes.Remove(measureItemId);
         }
 
         public void Clear() {
+            Measure.Indexes.Clear();
         }
     }
 }

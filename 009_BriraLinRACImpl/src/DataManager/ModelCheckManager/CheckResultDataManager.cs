@@ -26,14 +26,11 @@ namespace BriraLin.RAC.Impl.DataManager.ModelCheckManager
         }
 
         /// <summary>
-        /// Swaps in a fresh list, so lists fetched earlier from CheckResultDatas keep the old
-        /// records and no longer follow Clear.
+        /// A new check result, with no related elements yet; the caller adds it to CheckResultDatas.
         /// </summary>
         public CheckResultData CreateCheckResultData()
         {
-            this.checkResultDatas = new List<CheckResultData>();
-            this.CheckResultDatas = this.checkResultDatas;
-            return new CheckResultData();
+            return new CheckResultData { RelatedEleUniqueIds = new List<string>() };
         }
     }
 }

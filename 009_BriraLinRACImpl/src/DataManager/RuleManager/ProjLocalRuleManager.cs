@@ -24,10 +24,10 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         #region Private Fields
 
         /// <summary>
-        /// Stays null unless this class sets it, so each method handles null the same way as a
-        /// missing fee code.
+        /// The project's rules: empty when the manager is made; the project file's rules are added when a project
+        /// opens.
         /// </summary>
-        private IList<ProjectLocalRule> _projectLocalRules = null;
+        private IList<ProjectLocalRule> _projectLocalRules = new List<ProjectLocalRule>();
         #endregion
 
         #region Contructor

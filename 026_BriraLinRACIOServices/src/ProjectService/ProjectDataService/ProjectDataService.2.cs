@@ -21,7 +21,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             QuantitiesCombination quantitiesCombination = isQd ? _model.ProjOutputRuleMgr.QdQuantitiesCombination : _model.ProjOutputRuleMgr.DeQuantitiesCombination;
             foreach (var pair in quantitiesCombination.Items)
             {
-                foreach (QuantitiesCombinationItem item in pair.Value)
+                // Items deleted from the formulas are not the project's any more.
+                foreach (QuantitiesCombinationItem item in pair.Value.Where(i => !i.Deleted))
                 {
                     IDbDataParameter idParameter = _dbOperator.ParameterCreator.GetParameter("ID", 12);
                     idParameter.Value = item.Id;
@@ -162,7 +163,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     if (!quantitiesCombination.Items.ContainsKey(quantitiesCombinationItem.ComponentName))
                         quantitiesCombination.Items[quantitiesCombinationItem.ComponentName] = new List<QuantitiesCombinationItem>();
 
-                    quantitiesCombination.Items[quantitiesCombinationItem.ComponentName].Add(quantitiesCombinationItem);
+                    // An item the formulas hold already (their operators, which the manager makes) is
+                    // not added a second time.
+                    if (!quantitiesCombination.Items[quantitiesCombinationItem.ComponentName].Any(i => i.Code == quantitiesCombinationItem.Code && i.Name == quantitiesCombinationItem.Name))
+                        quantitiesCombination.Items[quantitiesCombinationItem.ComponentName].Add(quantitiesCombinationItem);
                 }
 
             }

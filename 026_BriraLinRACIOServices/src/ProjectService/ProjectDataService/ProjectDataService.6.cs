@@ -237,7 +237,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                         // The component id is stored as text and must parse as a Guid. A malformed
                         // value throws here and stops the rest of the load.
                         var condition = this._model.ModelComponentManager.GetComponentInstance(new Guid(Convert.ToString(row[DataBaseDefine.COL_COMPONENT_ID])));
-                        tasks[key].AddComponent(condition);
+                        // An instance whose element is gone from the document was not loaded; its link goes with it.
+                        if (condition != null)
+                            tasks[key].AddComponent(condition);
                     }
                 } 
             }

@@ -307,9 +307,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                             set.AttachedElementIds.Add(idRow["ELEMENT_ID"].ToString());
                         }
                     }
-                    // Sets are added in table row order, and their tree position comes only from
-                    // FATHER_ID and FULL_PATH.
-                    _model.ChoiceSetDataManager.ChoiceSetDatas.Add(set);
+                    // CreateChoiceSetData has added the set to the project's sets, in table row order;
+                    // their tree position comes only from FATHER_ID and FULL_PATH.
                 }
             }
         }

@@ -345,8 +345,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _dbOperator.ExecuteSQL("Delete From t_Link_Doc_Info", null);
             foreach (ILinkRevitModel model in _model.LinkRevitModels)
             {
-                // Links marked as deleted are skipped, so they do not come back on the next load.
-                if (!model.IsDeleted)
+                // Links marked as deleted are skipped, so they do not come back on the next load;
+                // only the links ticked to take part in the calculation are the project's.
+                if (!model.IsDeleted && _model.AddLinkInstanceIds != null && _model.AddLinkInstanceIds.Contains(model.RevitLinkInstanceId))
                 {
                     IDbDataParameter[] parameters = new IDbDataParameter[]
                     {
@@ -367,8 +368,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 return;
             }
             // Existing links are cleared before the file's links are added, so the file replaces
-            // them.
+            // them; the file's links are the ticked ones.
             _model.LinkRevitModels.Clear();
+            _model.AddLinkInstanceIds = new List<string>();
             foreach (DataRow row in set.Tables[0].Rows)
             {
                 string str = Convert.ToString(row["Guid"]);
@@ -376,7 +378,12 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // filter empty ids.
                 if (str != null)
                 {
-                    _model.CreateOrGetLinkRevitModel(str);
+                    var link = _model.CreateOrGetLinkRevitModel(str);
+                    if (link != null && !_model.LinkRevitModels.Contains(link))
+                    {
+                        _model.LinkRevitModels.Add(link);
+                    }
+                    _model.AddLinkInstanceIds.Add(str);
                 }
             }
         }

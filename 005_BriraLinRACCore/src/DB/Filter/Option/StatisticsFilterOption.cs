@@ -31,6 +31,7 @@ namespace BriraLin.RAC.Core.DB.Filter.Option
 
 		public StatisticsFilterOption()
 		{
+			TimeFilterOption = new TimeFilterOption();
 		}
 	}
 }
