@@ -10,7 +10,7 @@ namespace BriraLin.RAC.Impl.DataManager.BuildingAreaManager
 {
     public class BuildingAreaWithLayersManager : IBuildingAreaWithLayersManager
     {
-        private IDictionary<Layer, BuildingAreaDataOneLayer> _layerDatas = new Dictionary<Layer, BuildingAreaDataOneLayer>();
+        private IDictionary<Layer, BuildingAreaDataOneLayer> _layerDatas;
         public IDictionary<Layer, BuildingAreaDataOneLayer> BuildingAreaInfos
         {
             get { return _layerDatas;}
