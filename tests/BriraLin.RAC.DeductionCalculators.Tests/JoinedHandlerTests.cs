@@ -1,27 +1,18 @@
 using System;
-using System.ComponentModel.Composition.Hosting;
-using System.IO;
 using System.Linq;
-using BriraLin.Framework;
-using BriraLin.RAC.Core.Calculate.PropertyAdapter;
-using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
-using BriraLin.RAC.Impl.CalculateEngine;
-using BriraLin.RvtWrapper.Core.DB;
 using Xunit;
 
 namespace BriraLin.RAC.DeductionCalculators.Tests
 {
     /// <summary>
     /// The handlers of the ceiling finish, wall face, skirting, groove and stair families as the engine
-    /// asks for them: the real deduction factory (009) over this part's calculators, the project model
-    /// of a stand-in document seen through the wrappers (020), its components meeting each other as the
-    /// model's intersection manager finds them. Quantities in mm² and mm³.
+    /// asks for them, on a stand-in model whose components meet each other as the model's intersection
+    /// manager finds them. Quantities in mm² and mm³.
     /// </summary>
     [Collection("MefContainer")]
-    public class JoinedHandlerTests : IDisposable
+    public class JoinedHandlerTests : HandlerModel
     {
         // A wall W1 6000 long (x 0..6000 at y 1000), 200 thick, 3000 high, with a 900 x 2100 door at x 3000;
         // a skirting S1 150 high, 20 thick, on W1's face (y 1085..1105); a ceiling finish F2 20 thick under
@@ -54,47 +45,8 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
   </wall>
 </model>";
 
-        private readonly string _path = Path.Combine(Path.GetTempPath(), "joined-" + Guid.NewGuid().ToString("N") + ".xml");
-        private readonly IDocument _document;
-        private readonly IRevitModelManager _models;
-        private readonly IDeductionCalculatorFactory _factory;
-
-        public JoinedHandlerTests()
+        public JoinedHandlerTests() : base(Model)
         {
-            File.WriteAllText(_path, Model);
-            _document = new BriraLin.RvtWrapper.DB.Document(new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(_path));
-            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
-            MefContainer.Container = new CompositionContainer(new AggregateCatalog(
-                new AssemblyCatalog(typeof(CalculationManager).Assembly),
-                new AssemblyCatalog(typeof(AbstractInstanceCalculator).Assembly),
-                new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
-                    typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils),
-                    typeof(BriraLin.RvtWrapper.Utilities.BooleanOperationsUtils), typeof(BriraLin.RvtWrapper.Utilities.SolidUtils))));
-            _models = MefContainer.Container.GetExportedValue<IRevitModelManager>();
-            _models.CheckRevitModelOrCreate(_document);
-            _factory = MefContainer.Container.GetExportedValue<IDeductionCalculatorFactory>();
-        }
-
-        public void Dispose()
-        {
-            MefContainer.Container = null;
-            File.Delete(_path);
-        }
-
-        /// <summary>The element of the mark mapped to a component of the type.</summary>
-        private ModelInstance Map(string mark, ComponentType type)
-        {
-            var element = _document.GetAllElements().Single(e => e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK) != null
-                && e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK).AsString() == mark);
-            var components = _models.CurrentModel.ModelComponentManager;
-            var instance = components.CreateComponentInstance(element.UniqueId, components.CreateComponentDefine(element.Name, Guid.Empty, type));
-            components.AddComponentInstance(instance);
-            return instance;
-        }
-
-        private InterResult Calculate(ComponentType type, string code, ModelInstance instance, double value)
-        {
-            return _factory.GetProduct(type, code).Calculate(new CalculatorOptions { ModelInstance = instance }, value);
         }
 
         [Fact]

@@ -22,15 +22,15 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class DiMianKmkzvCalculator : BaseDeductionCalculator, IDeductionCalculator {
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
-            var coljs = i.Host.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"KMK-ZQ-TD"))
-                .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"KMK-ZQ-TD"))
+                .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
             // Geometry is gathered only for wall (QT) hosts with at least one match. With no
             // match, the deduction calls below receive empty lists.
-            if (i.ComProvider.GetHost(i.Host.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
+            if (i.ComProvider.GetHost(i.BaseComponent.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
                 string fname, bname, lname, rname;
-                var wall = i.CalContext.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.Host.ComponentId).ProductId, out fname, out bname, out lname, out rname);
+                var wall = i.Context.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.BaseComponent.ComponentId).ProductId, out fname, out bname, out lname, out rname);
                 CompoundStructure cs;
                 if (wall != null) {
                     cs = wall.GetCompoundStructure();
@@ -56,14 +56,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                     } else {
                         // The bottom-face host of the parent is looked up first. If it resolves to
                         // no Revit instance, the lookup falls back to the parent's own product.
-                        var dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                        var dmins = i.Context.RvtProvider.GetRevitInstanceById(
                         i.ComProvider.GetHost(
-                        i.ComProvider.GetHost(i.Host.ParentId)
+                        i.ComProvider.GetHost(i.BaseComponent.ParentId)
                         .FaceCompIds[HardCodeUtil.BOTTOMFACE]).ProductId);
                         if (dmins == null) {
-                            dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                            dmins = i.Context.RvtProvider.GetRevitInstanceById(
                                     i.ComProvider.GetHost(
-                                    i.Host.ParentId)
+                                    i.BaseComponent.ParentId)
                                     .ProductId);
                         }
                         if (dmins is Floor) { // wall marge to floor
@@ -78,41 +78,41 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                             fwidth = 100; bwidth = 0;
                         }
                     }
-                    var host = i.CalContext.RvtProvider.GetRevitInstanceById(i.Host.ProductId);
+                    var host = i.Context.RvtProvider.GetRevitInstanceById(i.BaseComponent.ProductId);
                     // The as cast yields null for a non-Wall host, and then GetCompoundStructure
                     // throws. A QT host is assumed to resolve to a Wall.
                     CompoundStructure htcs = (host as Wall).GetCompoundStructure();
                     foreach (var joind in coljs) {
-                        var solids = i.CalContext.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var solids = i.Context.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (solids.Count > 0) {
                             foreach (var s in solids) closedSolid.Add(s);
                             continue;
                         }
-                        var surface = i.CalContext.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var surface = i.Context.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (surface.Count <= 0) continue;
                         if (!surface[0].IsClosed) {
                             noSolidSurface.Add(surface[0]);
                             continue;
                         }
-                        var inst = i.CalContext.RvtProvider.ParentInstanceExtend(joind.ProductId);
+                        var inst = i.Context.RvtProvider.ParentInstanceExtend(joind.ProductId);
                         if (inst == null) continue;
-                        var doorOpenigns = i.CalContext.RvtProvider.GetDoorOpenings(
-                            i.CalContext.RvtProvider.GetRevitDocument(i.Host.ProductId),
-                            i.Host.ProductId, joind.ProductId);
+                        var doorOpenigns = i.Context.RvtProvider.GetDoorOpenings(
+                            i.Context.RvtProvider.GetRevitDocument(i.BaseComponent.ProductId),
+                            i.BaseComponent.ProductId, joind.ProductId);
                         if (doorOpenigns.Count > 0) {
                             //找到踢脚线 的下边线
                             List<LocationLine> locationLines;
                             // This overwrites bwidth, fwidth, rwidth and cs with values taken from
                             // the wall's location lines. The adjacent-line offsets below use these
                             // values, not the ones computed above.
-                            i.CalContext.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
+                            i.Context.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
                             // Only the first location line is used, and its bottom edge becomes
                             // the target line for opening extension. An empty list throws here.
-                            PlaneCurve hostLinePlaneCurve = i.CalContext.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
+                            PlaneCurve hostLinePlaneCurve = i.Context.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
                             var adjList = new List<PlaneCurve>();
                             // Looks up the forward neighbour of the joined product. When it
                             // exists, a horizontal limit line is placed in its local frame.
-                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.CalContext, CompDir.FORTH);
+                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.Context, CompDir.FORTH);
                             if (adj1 != null) {
                                 // Both branches build the same limit line, so the
                                 // compound-structure check does not change the result.
@@ -122,36 +122,36 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                                     // fw is the linked floor's thickness at local z 0.
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
                                     // The segment runs from x = -(lwidth + fw) to x = rwidth at
                                     // height fwidth. For example, lwidth 20, fw 150, rwidth 20 and
                                     // fwidth 30 give a line from (-170, 30) to (20, 30) before it
                                     // is moved into the neighbour's frame.
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 } else {
                                     var floor = wall.GetLinkedWallHost();
                                     CompoundStructure csud = floor.GetCompoundStructure();
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 }
                             }
                             foreach (var doorOpening in doorOpenigns) {
-                                var originDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(doorOpening[1]);
+                                var originDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(doorOpening[1]);
                                 PlaneCurve targetDoorOpeningCurve = SurfaceExtenderHelpor.GetExtendFloorOpeningCurve(
                                     hostLinePlaneCurve, originDoorOpeningSurface, adjList);
-                                var targetDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(
+                                var targetDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(
                                     targetDoorOpeningCurve);
                                 // As in the floor calculator, each extended surface is rebuilt
                                 // from surface[0] and appended to the surface list.
-                                var originJoindCurve = i.CalContext.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
+                                var originJoindCurve = i.Context.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
                                 var targetJoindCurve =
-                                    i.CalContext.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
+                                    i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.CalContext.GeoFactory.CreateSurface(targetJoindCurve));
+                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
@@ -159,7 +159,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                 }
                 // The host's first original solid is added whenever the host is QT and there are
                 // matches, even if no wall was found.
-                var solidss = i.CalContext.RvtProvider.GetSolidEx(i.Host.ProductId, GeometryType.Original);
+                var solidss = i.Context.RvtProvider.GetSolidEx(i.BaseComponent.ProductId, GeometryType.Original);
                 if (solidss.Count > 0)
                     closedSolid.Add(solidss[0]);
 
@@ -180,8 +180,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class DiMianKmkjdmsCalculator : BaseDeductionCalculator, IDeductionCalculator {
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
-            var coljs = i.Host.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"KMK-JDMS-TD"))
-                .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"KMK-JDMS-TD"))
+                .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
             PropertyCalUtil.DedcutCompoentAndPolysFromSolids(i, closedSolid, o);
@@ -199,13 +199,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
         /// with openings contribute no deduction.
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
-            var coljs = i.Host.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.Host, j, ComponentType.KMK, "KMA-DSD"))
-                 .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.BaseComponent, j, ComponentType.KMK, "KMA-DSD"))
+                 .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
-            if (i.ComProvider.GetHost(i.Host.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
+            if (i.ComProvider.GetHost(i.BaseComponent.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
                 string fname, bname, lname, rname;
-                var wall = i.CalContext.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.Host.ComponentId).ProductId, out fname, out bname, out lname, out rname);
+                var wall = i.Context.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.BaseComponent.ComponentId).ProductId, out fname, out bname, out lname, out rname);
                 CompoundStructure cs;
                 if (wall != null) {
                     cs = wall.GetCompoundStructure();
@@ -228,14 +228,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                     } else {
                         // Bottom-face host of the parent first, then the parent's own product as
                         // fallback.
-                        var dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                        var dmins = i.Context.RvtProvider.GetRevitInstanceById(
                         i.ComProvider.GetHost(
-                        i.ComProvider.GetHost(i.Host.ParentId)
+                        i.ComProvider.GetHost(i.BaseComponent.ParentId)
                         .FaceCompIds[HardCodeUtil.BOTTOMFACE]).ProductId);
                         if (dmins == null) {
-                            dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                            dmins = i.Context.RvtProvider.GetRevitInstanceById(
                                     i.ComProvider.GetHost(
-                                    i.Host.ParentId)
+                                    i.BaseComponent.ParentId)
                                     .ProductId);
                         }
                         if (dmins is Floor) { // wall marge to floor
@@ -247,55 +247,55 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                             fwidth = 100; bwidth = 0;
                         }
                     }
-                    var host = i.CalContext.RvtProvider.GetRevitInstanceById(i.Host.ProductId);
+                    var host = i.Context.RvtProvider.GetRevitInstanceById(i.BaseComponent.ProductId);
                     // Relies on a QT host resolving to a Wall.
                     CompoundStructure htcs = (host as Wall).GetCompoundStructure();
                     foreach (var joind in coljs) {
-                        var solids = i.CalContext.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var solids = i.Context.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (solids.Count > 0) {
                             foreach (var s in solids) closedSolid.Add(s);
                             continue;
                         }
-                        var surface = i.CalContext.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var surface = i.Context.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (surface.Count <= 0) continue;
                         if (!surface[0].IsClosed) {
                             noSolidSurface.Add(surface[0]);
                             continue;
                         }
-                        var inst = i.CalContext.RvtProvider.ParentInstanceExtend(joind.ProductId);
+                        var inst = i.Context.RvtProvider.ParentInstanceExtend(joind.ProductId);
                         if (inst == null) continue;
-                        var doorOpenigns = i.CalContext.RvtProvider.GetDoorOpenings(
-                            i.CalContext.RvtProvider.GetRevitDocument(i.Host.ProductId),
-                            i.Host.ProductId, joind.ProductId);
+                        var doorOpenigns = i.Context.RvtProvider.GetDoorOpenings(
+                            i.Context.RvtProvider.GetRevitDocument(i.BaseComponent.ProductId),
+                            i.BaseComponent.ProductId, joind.ProductId);
                         if (doorOpenigns.Count > 0) {
                             //找到踢脚线 的下边线
                             List<LocationLine> locationLines;
                             // This overwrites the width outs and cs before the limit line is
                             // built.
-                            i.CalContext.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
-                            PlaneCurve hostLinePlaneCurve = i.CalContext.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
+                            i.Context.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
+                            PlaneCurve hostLinePlaneCurve = i.Context.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
 
                             var adjList = new List<PlaneCurve>();
-                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.CalContext, CompDir.FORTH);
+                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.Context, CompDir.FORTH);
                             if (adj1 != null) {
                                 if (cs.IsWallCompoundStructure()) {
                                     var floor = wall.GetLinkedWallHost();
                                     CompoundStructure csud = floor.GetCompoundStructure();
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
                                     // The line spans -(lwidth + fw) to rwidth at height fwidth in
                                     // the forward neighbour's frame.
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 } else {
                                     var floor = wall.GetLinkedWallHost();
                                     CompoundStructure csud = floor.GetCompoundStructure();
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 }
                             }
                         }
@@ -304,7 +304,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                 }
                 // The host's first original solid joins the volume deduction for every QT host
                 // with matches.
-                var solidss = i.CalContext.RvtProvider.GetSolidEx(i.Host.ProductId, GeometryType.Original);
+                var solidss = i.Context.RvtProvider.GetSolidEx(i.BaseComponent.ProductId, GeometryType.Original);
                 if (solidss.Count > 0)
                     closedSolid.Add(solidss[0]);
 
@@ -324,13 +324,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
         /// deducted.
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
-            var coljs = i.Host.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.Host, j, ComponentType.KMK, "KMA-QDSD"))
-                 .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.BaseComponent, j, ComponentType.KMK, "KMA-QDSD"))
+                 .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
-            if (i.ComProvider.GetHost(i.Host.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
+            if (i.ComProvider.GetHost(i.BaseComponent.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
                 string fname, bname, lname, rname;
-                var wall = i.CalContext.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.Host.ComponentId).ProductId, out fname, out bname, out lname, out rname);
+                var wall = i.Context.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.BaseComponent.ComponentId).ProductId, out fname, out bname, out lname, out rname);
                 CompoundStructure cs;
                 if (wall != null) {
                     cs = wall.GetCompoundStructure();
@@ -352,14 +352,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                         fwidth = bwidth = 0;
                     } else {
                         // Bottom-face host of the parent first, then the parent's own product.
-                        var dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                        var dmins = i.Context.RvtProvider.GetRevitInstanceById(
                         i.ComProvider.GetHost(
-                        i.ComProvider.GetHost(i.Host.ParentId)
+                        i.ComProvider.GetHost(i.BaseComponent.ParentId)
                         .FaceCompIds[HardCodeUtil.BOTTOMFACE]).ProductId);
                         if (dmins == null) {
-                            dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                            dmins = i.Context.RvtProvider.GetRevitInstanceById(
                                     i.ComProvider.GetHost(
-                                    i.Host.ParentId)
+                                    i.BaseComponent.ParentId)
                                     .ProductId);
                         }
                         if (dmins is Floor) { // wall marge to floor
@@ -371,40 +371,40 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                             fwidth = 100; bwidth = 0;
                         }
                     }
-                    var host = i.CalContext.RvtProvider.GetRevitInstanceById(i.Host.ProductId);
+                    var host = i.Context.RvtProvider.GetRevitInstanceById(i.BaseComponent.ProductId);
                     // Relies on a QT host resolving to a Wall.
                     CompoundStructure htcs = (host as Wall).GetCompoundStructure();
                     foreach (var joind in coljs) {
-                        var solids = i.CalContext.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var solids = i.Context.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (solids.Count > 0) {
                             foreach (var s in solids) closedSolid.Add(s);
                             continue;
                         }
-                        var surface = i.CalContext.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var surface = i.Context.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (surface.Count <= 0) continue;
                         if (!surface[0].IsClosed) {
                             noSolidSurface.Add(surface[0]);
                             continue;
                         }
-                        var inst = i.CalContext.RvtProvider.ParentInstanceExtend(joind.ProductId);
+                        var inst = i.Context.RvtProvider.ParentInstanceExtend(joind.ProductId);
                         if (inst == null) continue;
 
-                        var doorOpenigns = i.CalContext.RvtProvider.GetDoorOpenings(
-                            i.CalContext.RvtProvider.GetRevitDocument(i.Host.ProductId),
-                            i.Host.ProductId, joind.ProductId);
+                        var doorOpenigns = i.Context.RvtProvider.GetDoorOpenings(
+                            i.Context.RvtProvider.GetRevitDocument(i.BaseComponent.ProductId),
+                            i.BaseComponent.ProductId, joind.ProductId);
                         if (doorOpenigns.Count > 0) {
                             //找到踢脚线 的下边线
                             List<LocationLine> locationLines;
                             // locationLines must be non-empty, because element 0 is read right
                             // after this call.
-                            i.CalContext.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
-                            PlaneCurve hostLinePlaneCurve = i.CalContext.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
+                            i.Context.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
+                            PlaneCurve hostLinePlaneCurve = i.Context.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
                         }
                     }
 
                 }
                 // Adds the host's first original solid for every QT host with matches.
-                var solidss = i.CalContext.RvtProvider.GetSolidEx(i.Host.ProductId, GeometryType.Original);
+                var solidss = i.Context.RvtProvider.GetSolidEx(i.BaseComponent.ProductId, GeometryType.Original);
                 if (solidss.Count > 0)
                     closedSolid.Add(solidss[0]);
 
@@ -431,13 +431,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class DiMianKmkbdvCalculator : BaseDeductionCalculator, IDeductionCalculator {
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
-            var coljs = i.Host.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"KMK-BD-TD"))
-                .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"KMK-BD-TD"))
+                .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
-            if (i.ComProvider.GetHost(i.Host.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
+            if (i.ComProvider.GetHost(i.BaseComponent.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
                 string fname, bname, lname, rname;
-                var wall = i.CalContext.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.Host.ComponentId).ProductId, out fname, out bname, out lname, out rname);
+                var wall = i.Context.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.BaseComponent.ComponentId).ProductId, out fname, out bname, out lname, out rname);
                 CompoundStructure cs;
                 if (wall != null) {
                     cs = wall.GetCompoundStructure();
@@ -462,14 +462,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                     if (fname != null && fname.StartsWith("DM_1")) {
                         fwidth = bwidth = 0;
                     } else {
-                        var dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                        var dmins = i.Context.RvtProvider.GetRevitInstanceById(
                         i.ComProvider.GetHost(
-                        i.ComProvider.GetHost(i.Host.ParentId)
+                        i.ComProvider.GetHost(i.BaseComponent.ParentId)
                         .FaceCompIds[HardCodeUtil.BOTTOMFACE]).ProductId);
                         if (dmins == null) {
-                            dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                            dmins = i.Context.RvtProvider.GetRevitInstanceById(
                                     i.ComProvider.GetHost(
-                                    i.Host.ParentId)
+                                    i.BaseComponent.ParentId)
                                     .ProductId);
                         }
                         if (dmins is Floor) { // wall marge to floor
@@ -481,34 +481,34 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                             fwidth = 100; bwidth = 0;
                         }
                     }
-                    var host = i.CalContext.RvtProvider.GetRevitInstanceById(i.Host.ProductId);
+                    var host = i.Context.RvtProvider.GetRevitInstanceById(i.BaseComponent.ProductId);
                     // Relies on a QT host resolving to a Wall.
                     CompoundStructure htcs = (host as Wall).GetCompoundStructure();
                     foreach (var joind in coljs) {
-                        var solids = i.CalContext.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var solids = i.Context.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (solids.Count > 0) {
                             foreach (var s in solids) closedSolid.Add(s);
                             continue;
                         }
-                        var surface = i.CalContext.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var surface = i.Context.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (surface.Count <= 0) continue;
                         if (!surface[0].IsClosed) {
                             noSolidSurface.Add(surface[0]);
                             continue;
                         }
-                        var inst = i.CalContext.RvtProvider.ParentInstanceExtend(joind.ProductId);
+                        var inst = i.Context.RvtProvider.ParentInstanceExtend(joind.ProductId);
                         if (inst == null) continue;
-                        var doorOpenigns = i.CalContext.RvtProvider.GetDoorOpenings(
-                            i.CalContext.RvtProvider.GetRevitDocument(i.Host.ProductId),
-                            i.Host.ProductId, joind.ProductId);
+                        var doorOpenigns = i.Context.RvtProvider.GetDoorOpenings(
+                            i.Context.RvtProvider.GetRevitDocument(i.BaseComponent.ProductId),
+                            i.BaseComponent.ProductId, joind.ProductId);
                         if (doorOpenigns.Count > 0) {
                             //找到踢脚线 的下边线
                             List<LocationLine> locationLines;
                             // This overwrites the width outs and cs used below.
-                            i.CalContext.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
-                            PlaneCurve hostLinePlaneCurve = i.CalContext.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
+                            i.Context.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
+                            PlaneCurve hostLinePlaneCurve = i.Context.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
                             var adjList = new List<PlaneCurve>();
-                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.CalContext, CompDir.FORTH);
+                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.Context, CompDir.FORTH);
                             if (adj1 != null) {
                                 // The branch keys on layer 0's function string, which is empty
                                 // when there is no exterior shell. Both branches still build the
@@ -518,43 +518,43 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                                     CompoundStructure csud = floor.GetCompoundStructure();
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
                                     // The line spans -(lwidth + fw) to rwidth at height fwidth.
                                     // For example, lwidth 10, fw 120, rwidth 15 and fwidth 25 give
                                     // a line from (-130, 25) to (15, 25).
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 } else {
                                     var floor = wall.GetLinkedWallHost();
                                     CompoundStructure csud = floor.GetCompoundStructure();
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 }
                             }
                             foreach (var doorOpening in doorOpenigns) {
-                                var originDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(doorOpening[1]);
+                                var originDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(doorOpening[1]);
                                 PlaneCurve targetDoorOpeningCurve = SurfaceExtenderHelpor.GetExtendFloorOpeningCurve(
                                     hostLinePlaneCurve, originDoorOpeningSurface, adjList);
-                                var targetDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(
+                                var targetDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(
                                     targetDoorOpeningCurve);
                                 // Each extended shape is built from surface[0] and appended to
                                 // surface.
-                                var originJoindCurve = i.CalContext.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
+                                var originJoindCurve = i.Context.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
 
                                 var targetJoindCurve =
-                                    i.CalContext.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
+                                    i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.CalContext.GeoFactory.CreateSurface(targetJoindCurve));
+                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
 
                 }
                 // The host's first original solid joins the volume deduction.
-                var solidss = i.CalContext.RvtProvider.GetSolidEx(i.Host.ProductId, GeometryType.Original);
+                var solidss = i.Context.RvtProvider.GetSolidEx(i.BaseComponent.ProductId, GeometryType.Original);
                 if (solidss.Count > 0)
                     closedSolid.Add(solidss[0]);
 
@@ -573,13 +573,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
         /// "KMK-BD(MBT+MBY)".
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
-            var coljs = i.Host.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.Host, j, ComponentType.KMK, "KMK-BD(MBT+MBY)"))
-                 .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.BaseComponent, j, ComponentType.KMK, "KMK-BD(MBT+MBY)"))
+                 .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
-            if (i.ComProvider.GetHost(i.Host.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
+            if (i.ComProvider.GetHost(i.BaseComponent.ComponentId).Type == ComponentType.QT && coljs.Count > 0) {
                 string fname, bname, lname, rname;
-                var wall = i.CalContext.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.Host.ComponentId).ProductId, out fname, out bname, out lname, out rname);
+                var wall = i.Context.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.BaseComponent.ComponentId).ProductId, out fname, out bname, out lname, out rname);
                 CompoundStructure cs;
                 if (wall != null) {
                     cs = wall.GetCompoundStructure();
@@ -601,14 +601,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                         fwidth = bwidth = 0;
                     } else {
                         // Bottom-face host of the parent first, then the parent's own product.
-                        var dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                        var dmins = i.Context.RvtProvider.GetRevitInstanceById(
                         i.ComProvider.GetHost(
-                        i.ComProvider.GetHost(i.Host.ParentId)
+                        i.ComProvider.GetHost(i.BaseComponent.ParentId)
                         .FaceCompIds[HardCodeUtil.BOTTOMFACE]).ProductId);
                         if (dmins == null) {
-                            dmins = i.CalContext.RvtProvider.GetRevitInstanceById(
+                            dmins = i.Context.RvtProvider.GetRevitInstanceById(
                                     i.ComProvider.GetHost(
-                                    i.Host.ParentId)
+                                    i.BaseComponent.ParentId)
                                     .ProductId);
                         }
                         if (dmins is Floor) { // wall marge to floor
@@ -620,35 +620,35 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                             fwidth = 100; bwidth = 0;
                         }
                     }
-                    var host = i.CalContext.RvtProvider.GetRevitInstanceById(i.Host.ProductId);
+                    var host = i.Context.RvtProvider.GetRevitInstanceById(i.BaseComponent.ProductId);
                     // Relies on a QT host resolving to a Wall.
                     CompoundStructure htcs = (host as Wall).GetCompoundStructure();
                     foreach (var joind in coljs) {
-                        var solids = i.CalContext.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var solids = i.Context.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (solids.Count > 0) {
                             foreach (var s in solids) closedSolid.Add(s);
                             continue;
                         }
-                        var surface = i.CalContext.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var surface = i.Context.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (surface.Count <= 0) continue;
                         if (!surface[0].IsClosed) {
                             noSolidSurface.Add(surface[0]);
                             continue;
                         }
-                        var inst = i.CalContext.RvtProvider.ParentInstanceExtend(joind.ProductId);
+                        var inst = i.Context.RvtProvider.ParentInstanceExtend(joind.ProductId);
                         if (inst == null) continue;
-                        var doorOpenigns = i.CalContext.RvtProvider.GetDoorOpenings(
-                            i.CalContext.RvtProvider.GetRevitDocument(i.Host.ProductId),
-                            i.Host.ProductId, joind.ProductId);
+                        var doorOpenigns = i.Context.RvtProvider.GetDoorOpenings(
+                            i.Context.RvtProvider.GetRevitDocument(i.BaseComponent.ProductId),
+                            i.BaseComponent.ProductId, joind.ProductId);
                         if (doorOpenigns.Count > 0) {
                             //找到踢脚线 的下边线
                             List<LocationLine> locationLines;
                             // This overwrites the width outs and cs; the limit line below uses the
                             // new values.
-                            i.CalContext.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
-                            PlaneCurve hostLinePlaneCurve = i.CalContext.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
+                            i.Context.RvtProvider.GetLocationLinesBaisInfo(true, out bwidth, out fwidth, out rwidth, out cs, wall, fname, bname, false, out locationLines);
+                            PlaneCurve hostLinePlaneCurve = i.Context.GeoFactory.CreatePlaneCurve(locationLines[0].BottomLine, locationLines[0].IsReference);
                             var adjList = new List<PlaneCurve>();
-                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.CalContext, CompDir.FORTH);
+                            var adj1 = GetOuterComponent(joind.JoinedProduct, fname, i.Context, CompDir.FORTH);
                             if (adj1 != null) {
                                 // Both branches produce the same limit line.
                                 if (cs.IsWallCompoundStructure()) {
@@ -656,40 +656,40 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                                     CompoundStructure csud = floor.GetCompoundStructure();
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
                                     // The segment runs from -(lwidth + fw) to rwidth at height
                                     // fwidth in the neighbour's frame.
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 } else {
                                     var floor = wall.GetLinkedWallHost();
                                     CompoundStructure csud = floor.GetCompoundStructure();
                                     var fw = csud.GetThicknessAtCoodZ(0);
                                     var adjc = adj1.LocationPointyz;
-                                    var locatin = i.CalContext.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
-                                    var line = i.CalContext.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
-                                    adjList.Add(i.CalContext.GeoFactory.CreatePlaneCurve(i.CalContext.GeoFactory.TransformLine(line, locatin), true));
+                                    var locatin = i.Context.GeoFactory.CreateTransform(adjc.Origin, adjc.XAxis, adjc.YAxis, adjc.ZAxis);
+                                    var line = i.Context.GeoFactory.CreateLine(new Point2D(-(lwidth + fw), fwidth), new Point2D(rwidth, fwidth));
+                                    adjList.Add(i.Context.GeoFactory.CreatePlaneCurve(i.Context.GeoFactory.TransformLine(line, locatin), true));
                                 }
                             }
                             foreach (var doorOpening in doorOpenigns) {
-                                var originDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(doorOpening[1]);
+                                var originDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(doorOpening[1]);
                                 PlaneCurve targetDoorOpeningCurve = SurfaceExtenderHelpor.GetExtendFloorOpeningCurve(
                                     hostLinePlaneCurve, originDoorOpeningSurface, adjList);
-                                var targetDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(
+                                var targetDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(
                                     targetDoorOpeningCurve);
-                                var originJoindCurve = i.CalContext.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
+                                var originJoindCurve = i.Context.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
 
                                 var targetJoindCurve =
-                                    i.CalContext.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
+                                    i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.CalContext.GeoFactory.CreateSurface(targetJoindCurve));
+                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
 
                 }
                 // The host's first original solid joins the volume deduction.
-                var solidss = i.CalContext.RvtProvider.GetSolidEx(i.Host.ProductId, GeometryType.Original);
+                var solidss = i.Context.RvtProvider.GetSolidEx(i.BaseComponent.ProductId, GeometryType.Original);
                 if (solidss.Count > 0)
                     closedSolid.Add(solidss[0]);
 

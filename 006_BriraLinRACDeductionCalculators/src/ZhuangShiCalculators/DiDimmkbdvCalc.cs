@@ -28,8 +28,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
         /// duplicate entries.
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            return i.Host.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.Host, j, ComponentType.MMK, "MMK-CQ-TD"))
-                 .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            return i.BaseComponent.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.BaseComponent, j, ComponentType.MMK, "MMK-CQ-TD"))
+                 .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
         }
     }
 
@@ -40,8 +40,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
     [ComponentExport(typeof(IDeductionCalculator), ComponentType.MMK, "MMKBJQV")]
     public class DiMianMmkbjqvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            return i.Host.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.Host, j, ComponentType.MMK, "MMK-BJ-TD"))
-                 .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            return i.BaseComponent.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.BaseComponent, j, ComponentType.MMK, "MMK-BJ-TD"))
+                 .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
         }
     }
 
@@ -56,20 +56,20 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
             // This filters on the raw property name only; unlike the BaseZhuangShi calculators, no
             // type or validity check is applied to the join.
-            var coljs = i.Host.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"MMK-BD-TD"))
-                .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => j.Result.Any(k => k.PropertyName == @"MMK-BD-TD"))
+                .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
             // Geometry work only runs when the host's component is a floor (DM) and at least one
             // join matched. Otherwise both lists stay empty and the three deduction calls below
             // still run, with nothing collected.
-            if (i.ComProvider.GetHost(i.Host.ComponentId).Type == ComponentType.DM && coljs.Count > 0) {
+            if (i.ComProvider.GetHost(i.BaseComponent.ComponentId).Type == ComponentType.DM && coljs.Count > 0) {
                 //是地面,是否有相关联的 墙
                 string fname, bname, lname, rname;
                 // The four out names are the neighbours on the wall's front, back, left and right
                 // sides. They feed GetDirWidth and the floor-line helpers, so they must be read
                 // before either call.
-                Wall wall = i.CalContext.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.Host.ComponentId).ProductId, out fname, out bname, out lname, out rname);
+                Wall wall = i.Context.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.BaseComponent.ComponentId).ProductId, out fname, out bname, out lname, out rname);
                 if (wall != null) {
                     // 将洞口 运算只前 进行延伸
 
@@ -77,7 +77,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                     // widths is a tuple. Item1 pairs with fname, Item2 with bname, and Item3 is
                     // passed as the shared side width to both line builders.
                     var widths = GetDirWidth(wall, fname, bname, lname, rname);
-                    var host = i.CalContext.RvtProvider.GetRevitInstanceById(i.Host.ProductId);
+                    var host = i.Context.RvtProvider.GetRevitInstanceById(i.BaseComponent.ProductId);
                     // The as cast yields null if the host is not a Floor, and then
                     // GetCompoundStructure throws. The code relies on a DM host always resolving
                     // to a Floor.
@@ -85,12 +85,12 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                     foreach (var joind in coljs) {
                         // Solids take priority. Once a join has any solid it is deducted by volume
                         // and its surfaces are never examined.
-                        var solids = i.CalContext.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var solids = i.Context.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (solids.Count > 0) {
                             foreach (var s in solids) closedSolid.Add(s);
                             continue;
                         }
-                        var surface = i.CalContext.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var surface = i.Context.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (surface.Count <= 0) continue;
                         // Only the first surface decides the path. An open surface is deducted by
                         // area alone and never gets door-opening extension.
@@ -100,11 +100,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                         }
                         // A closed surface with no parent instance is skipped entirely, so it is
                         // neither deducted nor extended.
-                        var inst = i.CalContext.RvtProvider.ParentInstanceExtend(joind.ProductId);
+                        var inst = i.Context.RvtProvider.ParentInstanceExtend(joind.ProductId);
                         if (inst == null) continue;
                         var adjList = new List<PlaneCurve>();
-                        var doorOpenigns = i.CalContext.RvtProvider.GetDoorOpenings(i.CalContext.RvtProvider.GetRevitDocument(i.Host.ProductId),
-                                                 i.Host.ProductId, joind.ProductId);
+                        var doorOpenigns = i.Context.RvtProvider.GetDoorOpenings(i.Context.RvtProvider.GetRevitDocument(i.BaseComponent.ProductId),
+                                                 i.BaseComponent.ProductId, joind.ProductId);
                         if (doorOpenigns.Count > 0) {
                             //找到 地面 的下边线
 
@@ -113,10 +113,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                             // front side and a second line from the back side goes into adjList as
                             // an extension limit. Every other host uses a single line built from
                             // all three widths.
-                            if (i.Host.Type == ComponentType.PAD
-                                && (i.Host.PadFogFlag == 0
-                                    || i.Host.PadFogFlag == 2
-                                    || i.Host.PadFogFlag == -2)) {
+                            if (i.BaseComponent.Type == ComponentType.PAD
+                                && (i.BaseComponent.PadFogFlag == 0
+                                    || i.BaseComponent.PadFogFlag == 2
+                                    || i.BaseComponent.PadFogFlag == -2)) {
                                 hostPlaneLine = GetFloorPlaneLinesWithPadFocFlag0Or2(wall, fname, lname, rname, htcs, widths.Item1, widths.Item3);
                                 var adjPlaneLine = GetFloorPlaneLinesWithPadFocFlag0Or2(wall, bname, lname, rname, htcs, widths.Item2, widths.Item3);
                                 adjList.Add(adjPlaneLine);
@@ -126,19 +126,19 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                             foreach (var doorOpening in doorOpenigns) {
                                 // Index 1 of each door-opening entry is taken as the opening
                                 // outline, so every entry must hold at least two items.
-                                var originDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(doorOpening[1]);
+                                var originDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(doorOpening[1]);
                                 PlaneCurve targetDoorOpeningCurve = SurfaceExtenderHelpor.GetExtendFloorOpeningCurve(
                                     hostPlaneLine, originDoorOpeningSurface, adjList);
-                                var targetDoorOpeningSurface = i.CalContext.GeoFactory.CreateSurface(
+                                var targetDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(
                                     targetDoorOpeningCurve);
                                 // A new joined surface is built for each opening, always from
                                 // surface[0]. The result is appended to surface, but that list is
                                 // not read again after this loop.
-                                var originJoindCurve = i.CalContext.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
+                                var originJoindCurve = i.Context.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
                                 var targetJoindCurve =
-                                    i.CalContext.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
+                                    i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.CalContext.GeoFactory.CreateSurface(targetJoindCurve));
+                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
@@ -176,38 +176,38 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
         /// deduction.
         /// </summary>
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
-            var coljs = i.Host.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.Host, j, ComponentType.MMK, "MMB-DSJ"))
-                 .Select(k => i.CalContext.InsProvider.GetInsById(k.JoinedProduct)).ToList();
+            var coljs = i.BaseComponent.Joineds.Where(j => BaseZhuangShiDeductionCalculator.IsValideJoinedComponent(i.BaseComponent, j, ComponentType.MMK, "MMB-DSJ"))
+                 .Select(k => i.Context.InsProvider.GetInsById(k.JoinedProduct)).ToList();
             var closedSolid = new List<Solid>();
             var noSolidSurface = new List<Surface>();
-            if (i.ComProvider.GetHost(i.Host.ComponentId).Type == ComponentType.DM && coljs.Count > 0) {
+            if (i.ComProvider.GetHost(i.BaseComponent.ComponentId).Type == ComponentType.DM && coljs.Count > 0) {
                 //是地面,是否有相关联的 墙
                 string fname, bname, lname, rname;
-                Wall wall = i.CalContext.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.Host.ComponentId).ProductId, out fname, out bname, out lname, out rname);
+                Wall wall = i.Context.RvtProvider.GetRevitWallBy6Dir(i.ComProvider.GetHost(i.BaseComponent.ComponentId).ProductId, out fname, out bname, out lname, out rname);
                 if (wall != null) {
                     CompoundStructure cs = wall.GetCompoundStructure();
                     var widths = GetDirWidth(wall, fname, bname, lname, rname);
-                    var host = i.CalContext.RvtProvider.GetRevitInstanceById(i.Host.ProductId);
+                    var host = i.Context.RvtProvider.GetRevitInstanceById(i.BaseComponent.ProductId);
                     // This cast relies on the host being a Floor, as in the calculator above.
                     CompoundStructure htcs = (host as Floor).GetCompoundStructure();
                     foreach (var joind in coljs) {
-                        var solids = i.CalContext.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var solids = i.Context.RvtProvider.GetSolidEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (solids.Count > 0) {
                             foreach (var s in solids) closedSolid.Add(s);
                             continue;
                         }
-                        var surface = i.CalContext.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
+                        var surface = i.Context.RvtProvider.GetSurfacesEx(joind.ProductId, GeometryType.BooleanDiffrent);
                         if (surface.Count <= 0) continue;
                         if (!surface[0].IsClosed) {
                             noSolidSurface.Add(surface[0]);
                             continue;
                         }
-                        var inst = i.CalContext.RvtProvider.ParentInstanceExtend(joind.ProductId);
+                        var inst = i.Context.RvtProvider.ParentInstanceExtend(joind.ProductId);
                         if (inst == null) continue;
                     }
                     // Only the first solid of the host's original geometry is added. It is added
                     // only when a wall was found for the DM host.
-                    var solidss = i.CalContext.RvtProvider.GetSolidEx(i.Host.ProductId, GeometryType.Original);
+                    var solidss = i.Context.RvtProvider.GetSolidEx(i.BaseComponent.ProductId, GeometryType.Original);
                     if (solidss.Count > 0)
                         closedSolid.Add(solidss[0]);
                 }

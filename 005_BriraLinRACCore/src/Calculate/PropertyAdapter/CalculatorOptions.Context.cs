@@ -500,7 +500,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     /// <summary>
     /// The context of a calculation: the component it is for.
     /// </summary>
-    public class CalculationContext
+    public partial class CalculationContext
     {
         private readonly CalculatorOptions _options;
 
