@@ -1,3 +1,4 @@
+using System;
 using BriraLin.RAC.Core.DB.Component.Types;
 using Xunit;
 
@@ -12,6 +13,8 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
     {
         // A floor finish F1 20 thick on level 1 (z 0..20) over x 0..6000, y 0..2000; a wall W1 6000 long
         // (x 0..6000 at y 1000), 200 thick, 3000 high, standing through it and carrying the join value MMK-BD-TD.
+        // A slab F2 120 thick under level 2 (z 2880..3000) over x 0..6000, y 8000..12000, a room R1 under it 3000
+        // high, and an other face Q1 20 thick (y 7990..8010) from level 1 to level 2 across the slab's side at y 8000.
         private const string Model = @"<model title='Finishes' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
@@ -21,6 +24,11 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
   <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,1000' end='6000,1000' mark='W1'>
     <param name='MMK-BD-TD' value='1' type='int'/>
   </wall>
+  <floorType id='ST' name='楼板 120' thickness='120'/>
+  <wallType id='QT' name='饰面 20' width='20'/>
+  <floor id='F2' type='ST' level='L2' mark='F2'><loop>0,8000 6000,8000 6000,12000 0,12000</loop></floor>
+  <wall id='Q1' type='QT' level='L1' topLevel='L2' start='0,8000' end='6000,8000' mark='Q1'/>
+  <room id='R1' level='L1' name='客厅' number='101' height='3000' mark='R1'><loop>0,8000 6000,8000 6000,12000 0,12000</loop></room>
 </model>";
 
         public FinishHandlerTests() : base(Model)
@@ -37,6 +45,21 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
 
             // The wall joined with MMK-BD-TD takes its 6000 x 200 footprint off the finish.
             Assert.Equal(6000.0 * 2000.0 - 6000.0 * 200.0, result.Value, 0);
+        }
+    
+        [Fact]
+        public void OtherFaceMetByASlabSideTakesTheRoomHeightAsItsRegion()
+        {
+            var face = Map("Q1", ComponentType.QiTaMian);
+            Map("F2", ComponentType.Ban);
+            Map("R1", ComponentType.FangJian);
+
+            var result = Calculate(ComponentType.QiTaMian, "KWOFKBTCB", face, 6000.0 * 3000.0);
+
+            // The slab's outer side at y 8000 crosses the face: the face's region met is the room's height
+            // (level 2 less level 1); the face's own area stays.
+            Assert.Equal(3000.0 - 0.0, Convert.ToDouble(face.Attributes["IntersectedRegion"]), 6);
+            Assert.Equal(6000.0 * 3000.0, result.Value);
         }
     }
 }

@@ -124,7 +124,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                             // A fresh Guid gives each generated piece its own identity while it
                             // keeps the source's ModelId. Several generated instances can
                             // therefore share one ModelId.
-                            var guid = Guid.NewGuid().ToString();
+                            var guid = Guid.NewGuid();
                             var newInstance = new ModelInstance
                             {
                                 ModelId = instance.ModelId, 
@@ -236,7 +236,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         {
                             // Each hit creates a new Guid while keeping the source ModelId, so
                             // generated instances share ModelIds.
-                            var guid = Guid.NewGuid().ToString();
+                            var guid = Guid.NewGuid();
                             var newInstance = new ModelInstance
                             {
                                 ModelId = instance.ModelId, 
@@ -336,7 +336,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                     res.Properties["ModelId"].ToString()
                                                 ))
                         {
-                            var guid = Guid.NewGuid().ToString();
+                            var guid = Guid.NewGuid();
                             var newInstance = new ModelInstance
                             {
                                 ModelId = instance.ModelId, 
@@ -429,7 +429,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                     res.Properties["ModelId"].ToString()
                                                 ))
                         {
-                            var guid = Guid.NewGuid().ToString();
+                            var guid = Guid.NewGuid();
                             var newInstance = new ModelInstance
                             {
                                 ModelId = instance.ModelId, 
@@ -520,7 +520,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                     res.Properties["ModelId"].ToString()
                                                 ))
                         {
-                            var guid = Guid.NewGuid().ToString();
+                            var guid = Guid.NewGuid();
                             var newInstance = new ModelInstance
                             {
                                 ModelId = instance.ModelId, 
@@ -609,7 +609,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                     res.Properties["ModelId"].ToString()
                                                 ))
                         {
-                            var guid = Guid.NewGuid().ToString();
+                            var guid = Guid.NewGuid();
                             var newInstance = new ModelInstance
                             {
                                 ModelId = instance.ModelId, 
@@ -763,7 +763,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                     res.Properties["ModelId"].ToString()
                                                 ))
                         {
-                            var guid = Guid.NewGuid().ToString();
+                            var guid = Guid.NewGuid();
                             var newInstance = new ModelInstance
                             {
                                 ModelId = instance.ModelId, 

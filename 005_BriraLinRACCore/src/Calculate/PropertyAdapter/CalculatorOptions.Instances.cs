@@ -43,6 +43,9 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
     /// </summary>
     public class InstancesByKind : Dictionary<ModelComponent, ModelArrayList>
     {
+        // Every instance added, of a kind or not.
+        private readonly List<ModelInstance> _all = new List<ModelInstance>();
+
         public InstancesByKind(IEnumerable<ModelInstance> instances)
         {
             foreach (ModelComponent kind in System.Enum.GetValues(typeof(ModelComponent)))
@@ -58,6 +61,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// <summary>Adds the instance under the kinds of its component type.</summary>
         public void Add(ModelInstance instance)
         {
+            _all.Add(instance);
             foreach (var kind in ModelComponents.KindsOf(instance.ComponentType))
             {
                 this[kind].Add(instance);
@@ -67,7 +71,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// <summary>The first instance (of any kind) the predicate holds for; null when none.</summary>
         public ModelInstance Find(Predicate<ModelInstance> match)
         {
-            return Values.SelectMany(v => v).FirstOrDefault(i => match(i));
+            return _all.FirstOrDefault(i => match(i));
         }
     }
 }

@@ -17,6 +17,8 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         private readonly List<CalcException> m_calcExceptions = new List<CalcException>();
         private readonly Dictionary<string, double> m_cutParameters = new Dictionary<string, double>();
         private readonly InstanceAttributes m_attributes = new InstanceAttributes();
+        // The properties given to an instance made from another (its source's); null: its own.
+        private InstanceProperties m_properties;
         private readonly List<ModelInstance> m_deductInstances = new List<ModelInstance>();
 
         /// <summary>
@@ -403,7 +405,8 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// </summary>
         public InstanceProperties Properties
         {
-            get { return new InstanceProperties(this); }
+            get { return m_properties ?? new InstanceProperties(this); }
+            set { m_properties = value; }
         }
 
         /// <summary>
@@ -580,6 +583,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public ComponentType Type
         {
             get { return ComponentType; }
+            set { ComponentDef = new Defines.ComponentDefine { TypeId = value }; }
         }
 
         /// <summary>

@@ -45,6 +45,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public Guid Guid
         {
             get { return Id; }
+            set { Id = value; }
         }
 
         /// <summary>

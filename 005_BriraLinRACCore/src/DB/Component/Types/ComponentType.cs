@@ -510,6 +510,9 @@ namespace BriraLin.RAC.Core.DB.Component.Types
         ototal = Null,
         Other = Null,
         UBuildingElement = Null,
+        // 其他面扣减找的房间（房间空气体）与房间的墙饰面布置（由房间同一图元生成，本产品即房间）
+        RoomVoAirDefault = FangJian,
+        WallHuaWu = FangJian,
         // 柱扣减比较的类别：坡地面层、条基、建筑墙体；穿墙的管线、风管、电线、通风口和电梯井道部分本产品没有（与无类型同值）
         坡地面层 = DiMian,
         条基 = TiaoJiJiChuLiang,
