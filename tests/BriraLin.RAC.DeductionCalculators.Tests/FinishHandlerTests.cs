@@ -15,6 +15,8 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         // (x 0..6000 at y 1000), 200 thick, 3000 high, standing through it and carrying the join value MMK-BD-TD.
         // A slab F2 120 thick under level 2 (z 2880..3000) over x 0..6000, y 8000..12000, a room R1 under it 3000
         // high, and an other face Q1 20 thick (y 7990..8010) from level 1 to level 2 across the slab's side at y 8000.
+        // A skirting S1 100 thick, 1200 high (y 19950..20050), a paint reference T1 (kind TL) 20 thick in its face
+        // (y 20030..20050) and a 400 x 400 column C1 through both at x 3000.
         private const string Model = @"<model title='Finishes' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
@@ -29,6 +31,14 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
   <floor id='F2' type='ST' level='L2' mark='F2'><loop>0,8000 6000,8000 6000,12000 0,12000</loop></floor>
   <wall id='Q1' type='QT' level='L1' topLevel='L2' start='0,8000' end='6000,8000' mark='Q1'/>
   <room id='R1' level='L1' name='客厅' number='101' height='3000' mark='R1'><loop>0,8000 6000,8000 6000,12000 0,12000</loop></room>
+  <wallType id='SK' name='墙裙 100' width='100'/>
+  <wallType id='TL' name='TL 涂料 20' width='20'/>
+  <family name='混凝土-矩形-柱' category='OST_StructuralColumns'>
+    <symbol id='C4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/></symbol>
+  </family>
+  <wall id='S1' type='SK' level='L1' height='1200' start='0,20000' end='6000,20000' mark='S1'/>
+  <wall id='T1' type='TL' level='L1' height='1200' start='0,20040' end='6000,20040' mark='T1'/>
+  <column id='C1' type='C4' level='L1' topLevel='L2' at='3000,20000' mark='C1'/>
 </model>";
 
         public FinishHandlerTests() : base(Model)
@@ -46,7 +56,7 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
             // The wall joined with MMK-BD-TD takes its 6000 x 200 footprint off the finish.
             Assert.Equal(6000.0 * 2000.0 - 6000.0 * 200.0, result.Value, 0);
         }
-    
+
         [Fact]
         public void OtherFaceMetByASlabSideTakesTheRoomHeightAsItsRegion()
         {
@@ -60,6 +70,19 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
             // (level 2 less level 1); the face's own area stays.
             Assert.Equal(3000.0 - 0.0, Convert.ToDouble(face.Attributes["IntersectedRegion"]), 6);
             Assert.Equal(6000.0 * 3000.0, result.Value);
+        }
+
+        [Fact]
+        public void SkirtingLosesTheColumnPartInItsPaintReference()
+        {
+            var skirting = Map("S1", ComponentType.QiangQun);
+            Map("T1", ComponentType.QiangMian);
+            Map("C1", ComponentType.Zhu);
+
+            var result = Calculate(ComponentType.QiangQun, "MNQBTLSZ", skirting, 6000.0 * 100.0 * 1200.0);
+
+            // The column meets the skirting's part in the reference; the reference cuts from it 400 x 20 x 1200.
+            Assert.Equal(6000.0 * 100.0 * 1200.0 - 400.0 * 20.0 * 1200.0, result.Value, 0);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     /// <summary>
     /// The current instance as a component a layout adapts to.
     /// </summary>
-    public class ComponentData : IAdaptable
+    public partial class ComponentData : IAdaptable
     {
         private readonly ModelInstance _instance;
 

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
         /// </summary>
         public static InterResult Calculate(this IDeductionCalculator calculator, CalculatorOptions options, double value)
         {
-            var result = new InterResult(value) { Instance = options.CurrentInstance };
+            var result = new InterResult(value) { Instance = options.CurrentInstance, CalcRuleId = options.DeductionRuleItem == null ? 0 : options.DeductionRuleItem.Id };
             // A calculator that deducts on the options' result deducts on the one handed back.
             options.InterResult = options.InterResult ?? result;
             var components = options.DeductComponent == null ? calculator.GetDeductComponents(options) : null;

@@ -12,5 +12,15 @@ namespace BriraLin.RAC.Core.DB.Property
         {
             get { return _resCompoents ?? (_resCompoents = new List<ComponentInstance>()); }
         }
+
+        /// <summary>The id of the rule the result is calculated under (0 when none is named).</summary>
+        public int CalcRuleId { get; set; }
+
+        /// <summary>Takes the amount off the result's value, as a deduction.</summary>
+        public void MinusUpdate(double amount)
+        {
+            Value -= amount;
+            DeductMode = Enum.DeductMode.Deduction;
+        }
     }
 }

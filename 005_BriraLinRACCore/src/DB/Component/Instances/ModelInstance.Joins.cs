@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.RAC.Core.DB.Component;
 
 namespace BriraLin.RAC.Core.DB.Component.Instances
 {
@@ -32,6 +33,19 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         public Guid JoinedProduct
         {
             get { return ProductId; }
+        }
+
+        private readonly IList<KeyValuePair<int, FaultSolution>> m_faults = new List<KeyValuePair<int, FaultSolution>>();
+
+        /// <summary>The faults a calculation found in the instance, with the rule each was found under.</summary>
+        public IList<KeyValuePair<int, FaultSolution>> FaultSolutions
+        {
+            get { return m_faults; }
+        }
+
+        public void AddFault(int ruleId, FaultSolution fault)
+        {
+            m_faults.Add(new KeyValuePair<int, FaultSolution>(ruleId, fault));
         }
 
         /// <summary>How a pad's finish is laid (its named value PadFogFlag; 0 without one).</summary>
