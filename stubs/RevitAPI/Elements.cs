@@ -27,6 +27,9 @@ namespace Autodesk.Revit.DB
             P(BuiltInParameter.ELEM_CATEGORY_PARAM, StorageType.ElementId, ParameterType.Invalid, () => Category?.Id ?? ElementId.InvalidElementId);
             P(BuiltInParameter.ALL_MODEL_MARK, StorageType.String, ParameterType.Text, "");
             P(BuiltInParameter.ALL_MODEL_INSTANCE_COMMENTS, StorageType.String, ParameterType.Text, "");
+            // The phases it is created and demolished in: the model keeps none (no phase).
+            P(BuiltInParameter.PHASE_CREATED, StorageType.ElementId, ParameterType.Invalid, ElementId.InvalidElementId);
+            P(BuiltInParameter.PHASE_DEMOLISHED, StorageType.ElementId, ParameterType.Invalid, ElementId.InvalidElementId);
         }
         public Document Document { get; }
         public ElementId Id { get; }

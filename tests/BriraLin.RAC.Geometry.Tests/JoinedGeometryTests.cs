@@ -3,10 +3,14 @@ using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
+using BriraLin.RAC.Geometry.Core.QiangGeometries;
+using BriraLin.RAC.Geometry.Core.ZhuGeometries;
+using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries;
 using BriraLin.RAC.Geometry.Geometry;
 using BriraLin.RAC.Impl.CalculateEngine;
 using BriraLin.RvtWrapper.Core.DB;
@@ -24,7 +28,8 @@ namespace BriraLin.RAC.Geometry.Tests
 
         // A ramp R1 6000 x 2000, 120 thick, under level 2; a balcony Y1 (6000 x 1500, 200 thick) over a
         // slab F1 (6000 x 6000, 200 thick) and a beam B1 (250 x 500) running across it; a scaffold S1:
-        // a room 6000 x 4000 whose 厚度 is 50.
+        // a room 6000 x 4000 whose 厚度 is 50. An L-shaped floor finish D1 (6000 x 1000 and 2500 x 2000), 20 thick; a wall W1 (200 thick) and two
+        // 400 x 400 columns C1, C2 through it, meeting each other (x 2800..3200 and 3100..3500).
         private const string Model = @"<model title='Geometry' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
@@ -40,6 +45,15 @@ namespace BriraLin.RAC.Geometry.Tests
   <room id='S1' level='L1' name='脚手架' height='3000'><loop>0,20000 6000,20000 6000,24000 0,24000</loop>
     <param name='厚度' value='50' type='length'/>
   </room>
+  <floorType id='DT' name='地面 20' thickness='20'/>
+  <floor id='D1' type='DT' level='L1' offset='20' mark='D1'><loop>0,30000 6000,30000 6000,31000 2500,31000 2500,33000 0,33000</loop></floor>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <family name='混凝土-矩形-柱' category='OST_StructuralColumns'>
+    <symbol id='C4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/></symbol>
+  </family>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,40000' end='6000,40000' mark='W1'/>
+  <column id='C1' type='C4' level='L1' topLevel='L2' at='3000,40000' mark='C1'/>
+  <column id='C2' type='C4' level='L1' topLevel='L2' at='3300,40000' mark='C2'/>
 </model>";
 
         private readonly string _path = Path.Combine(Path.GetTempPath(), "geometry-" + Guid.NewGuid().ToString("N") + ".xml");
@@ -54,6 +68,7 @@ namespace BriraLin.RAC.Geometry.Tests
             var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
             MefContainer.Container = new CompositionContainer(new AggregateCatalog(
                 new AssemblyCatalog(typeof(CalculationManager).Assembly),
+                new TypeCatalog(typeof(GeometryManager)),
                 new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
                     typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils),
                     typeof(BriraLin.RvtWrapper.Utilities.BooleanOperationsUtils), typeof(BriraLin.RvtWrapper.Utilities.SolidUtils))));
@@ -104,6 +119,34 @@ namespace BriraLin.RAC.Geometry.Tests
             var scaffold = (IJiaoShouJiaGeometry)_geometries.GetGeometry(Map("脚手架", ComponentType.JiaoShouJia));
 
             Assert.Equal(6000.0 * 4000.0 * 50.0, scaffold.GetOriginalSolid().Volume / Mm / Mm / Mm, 0);
+        }
+
+        [Fact]
+        public void FloorFinishHasItsOutlineGroundAndRollEdgeStrips()
+        {
+            var floor = (IDiMianGeometry)_geometries.GetGeometry(Map("D1", ComponentType.DiMian));
+
+            Assert.Equal(6, floor.SideCurves.Count);
+            Assert.Equal(6000.0 * 1000.0 + 2500.0 * 2000.0, floor.GroundFace.Area / Mm / Mm, 3);
+            // Two strips of 1 x 1 mm, 50 and 100 mm up, along the inner 2000 mm side nearest the floor's middle (at
+            // x 2500, across from the side at x 0).
+            Assert.Equal(2 * 2000.0 * 1.0 * 1.0, floor.JuanBianTempDeductSolid.Volume / Mm / Mm / Mm, 3);
+        }
+
+        [Fact]
+        public void ColumnMeetingAnotherCutsAGrooveInTheWallOnBothSides()
+        {
+            var geometries = MefContainer.Container.GetExportedValue<IGeometryManager>();
+            var wall = Map("W1", ComponentType.Qiang);
+            var column = (IZhuGeometry)geometries.GetGeometry(Map("C1", ComponentType.Zhu));
+            Map("C2", ComponentType.Zhu);
+
+            var groove = column.GetZhuQiangIntersections().Single();
+            groove.GetYiFuQiangSolid();
+
+            // The other column has four sides: the groove reaches both sides of the wall, kept on the wall for the column.
+            Assert.Equal(BulgeMetopeMode.BothSides, groove.BulgeMetopeMode);
+            Assert.Equal(BulgeMetopeMode.BothSides, ((IQiangGeometry)geometries.GetGeometry(wall)).TrustedCaoDao[column.Zhu].Item3);
         }
     }
 }

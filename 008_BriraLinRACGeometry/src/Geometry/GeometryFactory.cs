@@ -14,6 +14,7 @@ using BriraLin.RAC.Geometry.Geometry.MenChuangGeometries;
 using BriraLin.RAC.Geometry.Geometry.QiTaGeometries;
 using BriraLin.RAC.Geometry.Geometry.QiangGeometries;
 using BriraLin.RAC.Geometry.Geometry.ZhuGeometries;
+using BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries;
 using BriraLin.RAC.Geometry.Geometry.ZiDingYiGeometries;
 
 namespace BriraLin.RAC.Geometry.Geometry
@@ -62,6 +63,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.JiaoShouJia, typeof(JiaoShouJiaGeometry) },
             { ComponentType.PoDao, typeof(PoDaoGeometry) },
             { ComponentType.ZhuangJi, typeof(ZhuangJiGeometry) },
+            { ComponentType.DiMian, typeof(DiMianGeometry) },
             { ComponentType.LouTi, typeof(LouTiGeometry) },
             { ComponentType.TiDuan, typeof(TiDuanGeometry) },
             { ComponentType.JianZhuMianJi, typeof(JianZhuMianJiGeometry) },

@@ -157,7 +157,7 @@ namespace BriraLin.RAC.Geometry.QiangGeometries
                     && this.BulgeMetopeMode == BulgeMetopeMode.OneSide
                     && Math.Abs(document.get_MidPoint(document.get_SideCurveMostCloseToCurve(_qiangGeometry.QiangFace, _qiangGeometry.QiangMainModelInstance)).DistanceTo(
                         document.get_MidPoint(document.get_SideCurveMostCloseToCurve(document.get_Face(commonZhus[0]), _qiangGeometry.QiangMainModelInstance)))
-                        - this.DistanceToRightSide < ModelInstanceFactory.DIST_TOLERANCE))
+                        - this.DistanceToRightSide) < ModelInstanceFactory.DIST_TOLERANCE)
                 {
                     this.BulgeMetopeMode = BulgeMetopeMode.BothSides;
                 }

@@ -22,6 +22,9 @@ namespace BriraLin.RAC.Geometry.Core.ZhuGeometries
         ErodeMetope_Both = NoSideBulged,
         ErodeMetope_Single = OneSideBulged,
         Crossover = TwoSideBugled,
+        None = NoSideBulged,
+        OneSide = OneSideBulged,
+        BothSides = TwoSideBugled,
     }
 
     /// <summary>
@@ -110,6 +113,24 @@ namespace BriraLin.RAC.Geometry.Core.ZhuGeometries
         /// </summary>
         /// <returns></returns>
         IList<IZhuQiangIntersection> GetZhuQiangIntersections();
+
+        /// <summary>The geometry document the column's analyses read.</summary>
+        DB.Document GeometryDocument { get; }
+
+        /// <summary>The column's solid.</summary>
+        ISolid Zhu { get; }
+
+        /// <summary>The solids of the other columns meeting it.</summary>
+        IList<ISolid> Commons { get; }
+
+        /// <summary>The side curve of its section farthest from the section's centre.</summary>
+        ICurve SideCurveWithMaxDistance { get; }
+
+        /// <summary>The level direction from the section's centre to that side curve.</summary>
+        XYZ DirectionToSideCurveWithMaxDistance { get; }
+
+        /// <summary>The geometry of the meeting column whose solid is given (null when none).</summary>
+        IZhuGeometry GetCommonZhuGeometry(ISolid zhu);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
     /// <summary>
     /// 墙体几何分析
     /// </summary>
-    public class QiangGeometry : LineComponentGeometry, IQiangGeometry
+    public partial class QiangGeometry : LineComponentGeometry, IQiangGeometry
     {
         /// <summary>
         /// 墙高度

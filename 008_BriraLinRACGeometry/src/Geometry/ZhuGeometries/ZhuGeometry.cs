@@ -16,7 +16,7 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuGeometries
     /// 柱的几何对象：原始实体（图元几何的并集）的顶面（法线竖直向上）、底面（竖直向下）和其余的侧面，
     /// 截面为底面；与柱相交的墙的相交关系，柱与相交楼板的标高区域。
     /// </summary>
-    public class ZhuGeometry : PointComponentGeometry, IZhuGeometry
+    public partial class ZhuGeometry : PointComponentGeometry, IZhuGeometry
     {
         private IList<IZhuQiangIntersection> m_zhuQiangIntersections;
 
@@ -29,7 +29,7 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuGeometries
         }
 
         /// <summary>
-        /// 与柱相交的每一面墙（有几何的）的相交关系。
+        /// 与柱相交的每一面墙（有几何的）的相交关系；与其他柱相交的柱在墙中成槽（CaoZhuQiangIntersection）。
         /// </summary>
         public IList<IZhuQiangIntersection> GetZhuQiangIntersections()
         {
@@ -39,7 +39,7 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuGeometries
                 m_zhuQiangIntersections = GetIntersectComponents(ComponentType.Qiang)
                     .Select(qiang => geometryManager.GetGeometry(qiang) as IQiangGeometry)
                     .Where(geometry => geometry != null)
-                    .Select(geometry => (IZhuQiangIntersection)new ZhuQiangIntersection(this, geometry))
+                    .Select(geometry => Commons.Count > 0 ? new BriraLin.RAC.Geometry.QiangGeometries.CaoZhuQiangIntersection(this, geometry) : (IZhuQiangIntersection)new ZhuQiangIntersection(this, geometry))
                     .ToList();
             }
             return m_zhuQiangIntersections;
