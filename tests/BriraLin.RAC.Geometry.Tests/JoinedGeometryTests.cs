@@ -29,7 +29,8 @@ namespace BriraLin.RAC.Geometry.Tests
         // A ramp R1 6000 x 2000, 120 thick, under level 2; a balcony Y1 (6000 x 1500, 200 thick) over a
         // slab F1 (6000 x 6000, 200 thick) and a beam B1 (250 x 500) running across it; a scaffold S1:
         // a room 6000 x 4000 whose 厚度 is 50. An L-shaped floor finish D1 (6000 x 1000 and 2500 x 2000), 20 thick; a wall W1 (200 thick) and two
-        // 400 x 400 columns C1, C2 through it, meeting each other (x 2800..3200 and 3100..3500).
+        // 400 x 400 columns C1, C2 through it, meeting each other (x 2800..3200 and 3100..3500). A groove G1 cut from
+        // a 400 x 400 piece of furniture 3000 high (left of the origin, as the groove's analysis reads).
         private const string Model = @"<model title='Geometry' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
@@ -54,6 +55,10 @@ namespace BriraLin.RAC.Geometry.Tests
   <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,40000' end='6000,40000' mark='W1'/>
   <column id='C1' type='C4' level='L1' topLevel='L2' at='3000,40000' mark='C1'/>
   <column id='C2' type='C4' level='L1' topLevel='L2' at='3300,40000' mark='C2'/>
+  <family name='沟槽家具' category='OST_Furniture'>
+    <symbol id='G4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/><param name='高度' value='3000' type='length'/></symbol>
+  </family>
+  <column id='G1' type='G4' level='L1' at='-1000,50000' mark='G1'/>
 </model>";
 
         private readonly string _path = Path.Combine(Path.GetTempPath(), "geometry-" + Guid.NewGuid().ToString("N") + ".xml");
@@ -147,6 +152,19 @@ namespace BriraLin.RAC.Geometry.Tests
             // The other column has four sides: the groove reaches both sides of the wall, kept on the wall for the column.
             Assert.Equal(BulgeMetopeMode.BothSides, groove.BulgeMetopeMode);
             Assert.Equal(BulgeMetopeMode.BothSides, ((IQiangGeometry)geometries.GetGeometry(wall)).TrustedCaoDao[column.Zhu].Item3);
+        }
+
+        [Fact]
+        public void GrooveOfFurnitureIsItsPartLevelledAtItsTop()
+        {
+            var groove = (IGouCaoGeometry)_geometries.GetGeometry(Map("G1", ComponentType.GouCao));
+
+            var part = groove.SolidResults.Single();
+            Assert.Equal(3000.0, (part.TopLevel - part.BottomLevel) / Mm, 6);
+            // Cut at its top level the part keeps its six faces: 2 x 400 x 400 and 4 x 400 x 3000.
+            var cut = part.ClipingFaceList.Single();
+            Assert.Equal("Cutting", cut.Item1);
+            Assert.Equal(2 * 400.0 * 400.0 + 4 * 400.0 * 3000.0, cut.Item2.Sum(f => f.Area) / Mm / Mm, 3);
         }
     }
 }

@@ -64,6 +64,7 @@ namespace BriraLin.RAC.Geometry.Geometry
             { ComponentType.PoDao, typeof(PoDaoGeometry) },
             { ComponentType.ZhuangJi, typeof(ZhuangJiGeometry) },
             { ComponentType.DiMian, typeof(DiMianGeometry) },
+            { ComponentType.GouCao, typeof(GouCaoGeometry) },
             { ComponentType.LouTi, typeof(LouTiGeometry) },
             { ComponentType.TiDuan, typeof(TiDuanGeometry) },
             { ComponentType.JianZhuMianJi, typeof(JianZhuMianJiGeometry) },

@@ -48,5 +48,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// </summary>
 		bool IsCurve2D { get; }
 		bool Reversed { get; set; }
+		/// <summary>Whether the curve is a straight line, and whether it is not (an arc or another curve).</summary>
+		bool IsLine { get; }
+		bool IsCurve { get; }
 	}
 }

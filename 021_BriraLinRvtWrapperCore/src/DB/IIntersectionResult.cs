@@ -11,5 +11,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		double Parameter { get; }
 		IUV UVPoint { get; }
 		XYZ XYZPoint { get; }
+		/// <summary>The point of the result (another name of XYZPoint).</summary>
+		XYZ Point { get; }
 	}
 }

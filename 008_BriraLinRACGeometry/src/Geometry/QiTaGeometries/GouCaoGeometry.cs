@@ -23,16 +23,16 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
         /// <summary>
         /// 沟槽实体结果集
         /// </summary>
-        public IList<AnalysisGouCaoSolidResult> SolidResults { get; private set; }
+        public IList<AnalysisGouCaoSolidResult> SolidResults { get { return furnitureSolidResults; } }
 
         public override void AnalysisGeometryItself()
         {
             //构件子实体模型分析，以下方法需要根据不同类型的构件进行针对性的处理；
             var familyInstance = this.HostElement as IFamilyInstance;
-            var category = familyInstance.GetCategory().Id.ToString();
+            var category = familyInstance == null ? null : familyInstance.GetCategory().Id.ToString();
             GouCaoSolidUtility.CurrentDocument = CurrentDocument;
-            // Only furniture-category instances are analysed; any other category leaves the
-            // results untouched.
+            // Only furniture-category instances are analysed; any other category (or an element that is
+            // no family instance) leaves the results untouched.
             if (category == RevitCategory.Furniture.ToString())//家具
             {
                 this.furnitureSolidResults = GouCaoSolidUtility.GetFurnitureSolid(familyInstance);
@@ -109,15 +109,15 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
                     // does not change the arcs that are kept.
                     if (curves[0].IsLine)
                     {
-                        sectionLine = curves.Where(x => x.IsCurve).Select(x => x.GetReverse()).ToList();
+                        sectionLine = curves.Where(x => x.IsCurve).SelectMany(x => x.GetReverse()).ToList();
                     }
                     else if (curves[1].IsLine)
                     {
-                        sectionLine = curves.Where(x => x.IsCurve).Select(x => x.GetReverse()).ToList();
+                        sectionLine = curves.Where(x => x.IsCurve).SelectMany(x => x.GetReverse()).ToList();
                     }
                     else if (curves[2].IsLine)
                     {
-                        sectionLine = curves.Where(x => x.IsCurve).Select(x => x.GetReverse()).ToList();
+                        sectionLine = curves.Where(x => x.IsCurve).SelectMany(x => x.GetReverse()).ToList();
                     }
                 }
                 else
@@ -222,7 +222,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
                                 // order matches the rectangle case used in the Down branch.
                                 if (isCircular)
                                 {
-                                    sectionLine = sectionLine.Select(x => x.GetReverse()).ToList();
+                                    sectionLine = sectionLine.SelectMany(x => x.GetReverse()).ToList();
                                 }
                             }
                         }

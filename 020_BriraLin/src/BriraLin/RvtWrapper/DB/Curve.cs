@@ -136,6 +136,16 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool Reversed { get; set; }
 
+        public bool IsLine
+        {
+            get { return this is ILine; }
+        }
+
+        public bool IsCurve
+        {
+            get { return !IsLine; }
+        }
+
         public bool IsBound
         {
             get { return ((RevitApi.Curve) this.InternalObject).IsBound; }

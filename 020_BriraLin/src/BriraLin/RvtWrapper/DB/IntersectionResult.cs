@@ -50,5 +50,10 @@ namespace BriraLin.RvtWrapper.DB
         {
             get { return RvtIntersectionResult.XYZPoint.Wrap(); }
         }
+
+        public BriraLin.RvtWrapper.Core.DB.XYZ Point
+        {
+            get { return XYZPoint; }
+        }
     }
 }
