@@ -93,10 +93,12 @@ namespace BriraLin.RAC.Calculation.Tests
             // The container as the add-in's start composes it, over its folder's assemblies but those that
             // name WPF (which does not run here), with the wrappers' services and the mapping window's view
             // model by type; the measure manager is the one the measure rights check would have made (the
-            // check refuses here and stays in force), so the software data loads from the shipped database.
+            // check refuses here and stays in force), so the software data loads from the shipped database. The
+            // geometry names WPF only in its boundary solid manager's message boxes, which no calculation runs.
             var measure = typeof(IMeasureItemManager).FullName;
             var catalog = new AggregateCatalog(Directory.GetFiles(AddInStartup.AddInFolder, "BriraLin.*.dll").Select(Assembly.LoadFrom)
-                .Where(a => !a.GetReferencedAssemblies().Any(r => r.Name.StartsWith("Presentation") || r.Name == "WindowsBase"))
+                .Where(a => a.GetName().Name == "BriraLin.RAC.Geometry"
+                            || !a.GetReferencedAssemblies().Any(r => r.Name.StartsWith("Presentation") || r.Name == "WindowsBase"))
                 .Select(a => new AssemblyCatalog(a)));
             catalog.Catalogs.Add(new TypeCatalog(typeof(BriraLin.RvtWrapper.DB.Document).Assembly.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
                 typeof(FeetUtils), typeof(GeometryCreationUtilities), typeof(BooleanOperationsUtils), typeof(SolidUtils), typeof(ModelMappingViewModel)));

@@ -11,7 +11,6 @@ using BriraLin.RAC.Geometry.Core.LiangGeometries;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
-using PointF = BriraLin.RvtWrapper.Core.DB.PointF;
 
 namespace BriraLin.RAC.Geometry.Managers
 {
@@ -27,7 +26,6 @@ namespace BriraLin.RAC.Geometry.Managers
     using BriraLin.RvtWrapper.Core.Creation;
     using BriraLin.RvtWrapper.Core.DB;
     using BriraLin.RvtWrapper.Core.Utilities;
-    using PointF = RvtWrapper.Core.DB.PointF;
 
     internal class SolidManager
     {
@@ -85,10 +83,10 @@ namespace BriraLin.RAC.Geometry.Managers
         private IBaseLiangGeometry GetPlaneLiangGeometry()
         {
             var modelManager = _RevitModelManager;
-            if (modelManager == null || modelManager.Active == null || modelManager.Active.Document == null)
+            if (modelManager == null || modelManager.ActiveRevitModel == null || modelManager.ActiveRevitModel.Document == null)
                 return null;
 
-            var levelFinished = modelManager.Active.Document.Level_Finished;
+            var levelFinished = modelManager.ActiveRevitModel.Document.Level_Finished;
             if (levelFinished == null)
                 return null;
 
@@ -104,11 +102,11 @@ namespace BriraLin.RAC.Geometry.Managers
         /// UniqueId. Returns an empty dictionary when there is no active model or document. Runs on
         /// Parallel.ForEach when AppSettings.CrossThreading is set, and sequentially otherwise.
         /// </summary>
-        public IDictionary<Guid, ISolid> GetModelFamilyInstanceSolids()
+        public IDictionary<string, ISolid> GetModelFamilyInstanceSolids()
         {
-            var result = new Dictionary<Guid, ISolid>();
+            var result = new Dictionary<string, ISolid>();
 
-            var model = _RevitModelManager.Active;
+            var model = _RevitModelManager.ActiveRevitModel;
 
             if (model == null || model.Document == null)
             {
@@ -282,7 +280,7 @@ namespace BriraLin.RAC.Geometry.Managers
         /// </summary>
         private IList<Instances> GetModelInstances()
         {
-            var model = _RevitModelManager.Active;
+            var model = _RevitModelManager.ActiveRevitModel;
             if (model == null || model.Document == null) return null;
 
             return model.Document.Instances;

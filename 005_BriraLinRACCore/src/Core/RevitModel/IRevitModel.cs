@@ -48,6 +48,11 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         IDocument ModelDoc { get; set; }
 
         /// <summary>
+        /// The model's document as its analyses read it: its finished level and its instances by kind.
+        /// </summary>
+        RevitModelDocument Document { get; }
+
+        /// <summary>
         /// Revit文档链接列表
         /// </summary>
         IList<ILinkRevitModel> LinkRevitModels { get; set; }

@@ -28,5 +28,8 @@ namespace BriraLin.RAC.Geometry.Core.LiangGeometries
         double BottomBeam { get; }
         double TopBeam { get; }
         string FamilyTypeName { get; }
+
+        /// <summary>The geometry the beam is bound to (that of the component it is attached to; null without one).</summary>
+        object BindedBanGeometry { get; }
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.RevitUtilities;
 using BriraLin.RAC.Geometry.Core.LiangGeometries;
@@ -21,6 +23,19 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
         public ModelInstance YiFuComponent
         {
             get { return GetParent(); }
+        }
+
+        /// <summary>
+        /// 梁所绑定的几何：依附构件的几何分析对象（没有依附构件时为null）。
+        /// </summary>
+        public virtual object BindedBanGeometry
+        {
+            get
+            {
+                var component = YiFuComponent;
+                var manager = component == null ? null : MefContainer.Container.GetExportedValueOrDefault<IGeometryManager>();
+                return manager == null ? null : manager.GetGeometry(component);
+            }
         }
 
         /// <summary>

@@ -70,6 +70,12 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
     }
 
     private IDocument _doc;
+    /// <summary>The model's document as its analyses read it.</summary>
+    public RevitModelDocument Document
+    {
+        get { return new RevitModelDocument(this); }
+    }
+
     /// <summary>
     /// 赋予实例对应的族文档
     /// </summary>

@@ -48,6 +48,18 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             m_faults.Add(new KeyValuePair<int, FaultSolution>(ruleId, fault));
         }
 
+        /// <summary>The element the instance's geometry is taken from (its own).</summary>
+        public RvtWrapper.Core.DB.IElement HistoryGeometryInstance
+        {
+            get { return Instance; }
+        }
+
+        /// <summary>The id of the instance's element (null without one).</summary>
+        public int? _ElementId
+        {
+            get { return Instance == null ? (int?)null : Instance.Id.IntegerValue; }
+        }
+
         /// <summary>How a pad's finish is laid (its named value PadFogFlag; 0 without one).</summary>
         public int PadFogFlag
         {
