@@ -3,14 +3,17 @@
 -- component types are the numbers of ComponentType.
 -- ComponentClass: the kinds the mapping (walls, columns, beams, slabs, doors, windows), the ribbon's creation commands
 -- (constructional columns, ring beams, lintels, window sills, brick moulds, pits, building ranges, scaffolds, rooms and
--- their finishes) and the pile table (桩基) make. ComponentProperty: a kind's quantities are the codes the build's
+-- their finishes) and the pile table (桩基) make, and the cantilever slabs, grooves and stairs whose deductions the build's
+-- calculators (006) take. ComponentProperty: a kind's quantities are the codes the build's
 -- initialization calculators (010) are exported under for it, the pile's those of its table calculators (017); a
 -- property item names no calculator: the engine takes the calculator exported for its type and code. Names and units
 -- are the calculators' own (their comments and result names); where the code gives none, the name is the code. The
 -- wall's Cjd and Vjd are not listed: their names are in the hidden string table.
 -- DeductionRule: a rule names the deduction (qtyLabelstring: the code its calculator (006) is exported under for the
 -- kind), the quantity rule it belongs to (TypeId) and the quantities it takes from (disArr); DedTypeId empty: every
--- kind the calculator takes off.
+-- kind the calculator takes off. A quantity is deducted by the first of its rules in force (BillRuleVal/RationRuleVal
+-- 1, by nOrder); its other rules are listed not in force, to be chosen on the quantity rule screen. The skirting
+-- (墙裙) has no rules: the build computes no quantity of it to deduct from.
 
 CREATE TABLE ComponentGroup (GID INTEGER, Name TEXT, ShowOrder INTEGER);
 INSERT INTO ComponentGroup VALUES (4, '柱', 1), (5, '梁', 2), (6, '板', 3), (8, '墙', 4), (9, '门窗', 5), (2, '基础', 6), (3, '基坑', 7),
@@ -41,7 +44,10 @@ INSERT INTO ComponentClass VALUES
   (50060, 14, '墙裙', 1, 'QQ-1', 0, 20, 3, 1),
   (50061, 14, '墙面', 1, 'QM-1', 0, 21, 3, 1),
   (50062, 14, '其他面', 1, 'QTM-1', 0, 22, 3, 1),
-  (50063, 14, '屋面', 1, 'WM-1', 0, 23, 3, 1);
+  (50063, 14, '屋面', 1, 'WM-1', 0, 23, 3, 1),
+  (50021, 6, '悬挑板', 1, 'XTB-1', 0, 24, 2, 1),
+  (50046, 12, '沟槽', 1, 'GC-1', 0, 25, 5, 1),
+  (50055, 12, '楼梯', 1, 'LT-1', 0, 26, 5, 1);
 
 CREATE TABLE PropertyGroup (GID INTEGER, Name TEXT);
 INSERT INTO PropertyGroup VALUES (1, '物理属性'), (2, '几何属性'), (3, '构造属性'), (4, '计算属性');
@@ -89,7 +95,7 @@ INSERT INTO ComponentProperty VALUES
   (35, 50011, 'HZC', 'HZC', '', 7, 1, '', '', '', 6, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (36, 50011, 'SC', '侧面积', 'mm2', 7, 1, '', '', '柱侧面的面积', 7, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (37, 50011, 'TQF', 'TQF', '', 7, 1, '', '', '', 8, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (38, 50011, 'Vm', '体积', 'mm3', 7, 1, '', '', '柱的体积', 9, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (38, 50011, 'Vm', '体积', 'mm3', 7, 1, '', '', '柱的体积', 9, 4, 1, 0, 3, '8', '', 1, 0, '', 1),
   (39, 50011, 'XJMH', 'XJMH', '', 7, 1, '', '', '', 10, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (40, 50011, 'XJQW', 'XJQW', '', 7, 1, '', '', '', 11, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (41, 50011, 'XJX', 'XJX', '', 7, 1, '', '', '', 12, 4, 1, 0, 3, '', '', 1, 0, '', 1),
@@ -179,7 +185,7 @@ INSERT INTO ComponentProperty VALUES
   (125, 50010, 'UD', 'UD', '', 7, 1, '', '', '', 2, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (126, 50010, 'Udi', 'Udi', '', 7, 1, '', '', '', 3, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (127, 50057, 'CLJ', 'CLJ', '', 7, 1, '', '', '', 1, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (128, 50057, 'FJM', 'FJM', '', 7, 1, '', '', '', 2, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (128, 50057, 'FJM', 'FJM', '', 7, 1, '', '', '', 2, 4, 1, 0, 3, '12', '', 1, 0, '', 1),
   (129, 50057, 'U', 'U', '', 7, 1, '', '', '', 3, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (130, 50057, 'Vm1', '地面Vm1', '', 7, 1, '', '', '', 4, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (131, 50057, 'Vm2', '地面Vm2', '', 7, 1, '', '', '', 5, 4, 1, 0, 3, '', '', 1, 0, '', 1),
@@ -211,13 +217,35 @@ INSERT INTO ComponentProperty VALUES
   (157, 50061, 'SQmf', 'SQmf', '', 7, 1, '', '', '墙面计算基础面积', 6, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (158, 50061, 'SQmf1', 'SQmf1', '', 7, 1, '', '', '墙面计算基础面积', 7, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (159, 50061, 'SQmf2', '墙面SQmf2', '', 7, 1, '', '', '墙面计算基础面积', 8, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (160, 50061, 'Vqm', '墙面Vqm', '', 7, 1, '', '', '', 9, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (160, 50061, 'Vqm', '墙面Vqm', '', 7, 1, '', '', '', 9, 4, 1, 0, 3, '4', '', 1, 0, '', 1),
   (161, 50062, 'SQTs', 'SQTs', '', 7, 1, '', '', '', 1, 4, 1, 0, 3, '7', '', 1, 0, '', 1),
   (162, 50063, 'BWV', '面装饰', '', 7, 1, '', '', '墙面装饰计算(面装饰)', 1, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (163, 50063, 'FSXC', '防水层', '', 7, 1, '', '', '墙面装饰计算（防水层）', 2, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (164, 50063, 'NJXC', '内装修', '', 7, 1, '', '', '墙面装饰计算（内装修）', 3, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (165, 50063, 'PJXC', '喷涂', '', 7, 1, '', '', '墙面装饰计算（喷涂）', 4, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (166, 50063, 'ZPV', 'ZPV', '', 7, 1, '', '', '墙面装饰计算', 5, 4, 1, 0, 3, '', '', 1, 0, '', 1);
+  (166, 50063, 'ZPV', 'ZPV', '', 7, 1, '', '', '墙面装饰计算', 5, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (167, 50021, 'A', 'A', '', 7, 1, '', '', '悬挑板：板长', 1, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (168, 50021, 'B', 'B', '', 7, 1, '', '', '悬挑板：板长', 2, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (169, 50021, 'PD', 'PD', '', 7, 1, '', '', '悬挑板：板长', 3, 4, 1, 0, 3, '9', '', 1, 0, '', 1),
+  (170, 50046, 'L', '长度', '', 7, 1, '', '', '沟槽各段长度之和', 1, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (171, 50046, 'SC', 'SC', '', 7, 1, '', '', '', 2, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (172, 50046, 'SD', 'SD', '', 7, 1, '', '', '', 3, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (173, 50046, 'VC', 'VC', '', 7, 1, '', '', '', 4, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (174, 50046, 'Vm', 'Vm', '', 7, 1, '', '', '', 5, 4, 1, 0, 3, '11', '', 1, 0, '', 1),
+  (175, 50046, 'ZPV', 'ZPV', '', 7, 1, '', '', '', 6, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (176, 50055, 'LTJ', 'LTJ', '', 7, 1, '', '', '楼梯图层LTJ部件', 1, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (177, 50055, 'SBD', 'SBD', '', 7, 1, '', '', '', 2, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (178, 50055, 'SC', 'SC', '', 7, 1, '', '', '', 3, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (179, 50055, 'SD', 'SD', '', 7, 1, '', '', '楼梯图层SD部件', 4, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (180, 50055, 'ST', 'ST', '', 7, 1, '', '', '', 5, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (181, 50055, 'SW', 'SW', '', 7, 1, '', '', '', 6, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (182, 50055, 'Se', 'Se', '', 7, 1, '', '', '楼梯图层SE部件', 7, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (183, 50055, 'Sm', 'Sm', '', 7, 1, '', '', '', 8, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (184, 50055, 'Sx', 'Sx', '', 7, 1, '', '', '', 9, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (185, 50055, 'TJMJ', 'TJMJ', '', 7, 1, '', '', '', 10, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (186, 50055, 'TZ', 'TZ', '', 7, 1, '', '', '', 11, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (187, 50055, 'Vm', 'Vm', '', 7, 1, '', '', '', 12, 4, 1, 0, 3, '10', '', 1, 0, '', 1),
+  (188, 50055, 'WCFSBH', 'WCFSBH', '', 7, 1, '', '', '楼梯图层WCFSBH部件', 13, 4, 1, 0, 3, '', '', 1, 0, '', 1);
 
 
 CREATE TABLE PropertyShow (ID INTEGER, CidPcode TEXT, CidPName TEXT, PropType TEXT, ISCheck INTEGER, ProCode TEXT);
@@ -277,7 +305,8 @@ INSERT INTO ParameterRule VALUES
 CREATE TABLE QuantityRule (Id INTEGER, TypeId INTEGER, Name TEXT, ComponentName TEXT, Material TEXT, PlanePos TEXT);
 INSERT INTO QuantityRule VALUES (2, 50026, '墙面积', '墙', '不选', '不选'), (3, 50018, '板体积', '板', '不选', '不选'),
   (4, 50061, '墙面面积', '墙面', '不选', '不选'), (5, 50058, '天棚面积', '天棚', '不选', '不选'), (6, 50059, '踢脚面积', '踢脚', '不选', '不选'),
-  (7, 50062, '其他面面积', '其他面', '不选', '不选');
+  (7, 50062, '其他面面积', '其他面', '不选', '不选'), (8, 50011, '柱体积', '柱', '不选', '不选'), (9, 50021, '悬挑板', '悬挑板', '不选', '不选'),
+  (10, 50055, '楼梯体积', '楼梯', '不选', '不选'), (11, 50046, '沟槽体积', '沟槽', '不选', '不选'), (12, 50057, '地面面积', '地面', '不选', '不选');
 
 CREATE TABLE DeductionRule (Id INTEGER, TypeId INTEGER, RuleList TEXT, RuleExplain TEXT, BillRuleVal INTEGER, RationRuleVal INTEGER,
                             MultiFloor INTEGER, qtyLabelstring TEXT, disArr TEXT, DedTypeId INTEGER, DedMode INTEGER, nOrder INTEGER);
@@ -289,7 +318,75 @@ INSERT INTO DeductionRule VALUES
   (4, 4, '扣门窗洞口/不扣', '墙面面积扣除门窗洞口所占面积', 1, 1, 0, 'MWWFKMCVE', 'SQm', NULL, 1, 4),
   (5, 5, '扣洞口柱/不扣', '天棚面积扣除洞口和穿过天棚的柱所占面积', 1, 1, 0, 'OMKZV', 'Sm', NULL, 1, 5),
   (6, 6, '扣门洞/不扣', '踢脚面积扣除门洞口所占面积', 1, 1, 0, 'MNTFEKMCVE', 'STJ', NULL, 1, 6),
-  (7, 7, '扣洞口/不扣', '其他面面积扣除洞口所占面积', 1, 1, 0, 'MWOFSKBTCB', 'SQTs', NULL, 1, 7);
+  (7, 7, '扣洞口/不扣', '其他面面积扣除洞口所占面积', 1, 1, 0, 'MWOFSKBTCB', 'SQTs', NULL, 1, 7),
+  (8, 3, '扣/不扣', '板体积扣除玻璃纤维织物的外围体积', 0, 0, 0, 'VKILV', 'Vm', NULL, 1, 8),
+  (9, 9, '扣/不扣', '悬挑板扣除与它相交构件的内孔表面积（地板饰面引住的砖层除外）', 1, 1, 0, 'SKBDV', 'PD', NULL, 1, 9),
+  (10, 10, '扣/不扣', '楼梯体积扣除与它相交的墙衬、平屋面、楼板、天棚、休息平台（及有平台时的楼梯）', 1, 1, 0, 'SKBV', 'Vm', NULL, 1, 10),
+  (11, 10, '扣/不扣', '楼梯：记下其梁的梁托扣长度和梁边至门的距离', 0, 0, 0, 'SBLTS', 'Vm', NULL, 1, 11),
+  (12, 10, '扣/不扣', '楼梯：记下其次梁的梁托扣长度和梁边至门的距离', 0, 0, 0, 'SBB2', 'Vm', NULL, 1, 12),
+  (13, 11, '扣/不扣', '沟槽体积扣除落地的门洞口', 1, 1, 0, 'TKNQV', 'Vm', NULL, 1, 13),
+  (14, 11, '扣/不扣', '沟槽体积扣除（TKWQV）', 0, 0, 0, 'TKWQV', 'Vm', NULL, 1, 14),
+  (15, 11, '扣/不扣', '沟槽体积扣除（CTKTDJV）', 0, 0, 0, 'CTKTDJV', 'Vm', NULL, 1, 15),
+  (16, 2, '扣/不扣', '墙按构件包围盒与特征距离计槽数（NQKQDVE）', 0, 0, 0, 'NQKQDVE', 'SL,SR', NULL, 1, 16),
+  (17, 2, '扣/不扣', '墙按Imx参数与长度计扣减量（NSKSRLV）', 0, 0, 0, 'NSKSRLV', 'SL,SR', NULL, 1, 17),
+  (18, 8, '扣/不扣', '柱：按饰面样式修正两面构件（NVKTCV）', 0, 0, 0, 'NVKTCV', 'Vm', NULL, 1, 18),
+  (19, 7, '扣/不扣', '其他面扣减（OFEKYDV）', 0, 0, 0, 'OFEKYDV', 'SQTs', NULL, 1, 19),
+  (20, 7, '扣/不扣', '其他面按饰面面积计最终量（KNOBACTCC）', 0, 0, 0, 'KNOBACTCC', 'SQTs', NULL, 1, 20),
+  (21, 7, '扣/不扣', '其他面按饰面面积计最终量（KNOBKYBV）', 0, 0, 0, 'KNOBKYBV', 'SQTs', NULL, 1, 21),
+  (22, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKQDVE）', 0, 0, 0, 'MWOBKQDVE', 'SQTs', NULL, 1, 22),
+  (23, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKDVE）', 0, 0, 0, 'MWOBKDVE', 'SQTs', NULL, 1, 23),
+  (24, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKMCVE）', 0, 0, 0, 'MWOBKMCVE', 'SQTs', NULL, 1, 24),
+  (25, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKCVE）', 0, 0, 0, 'MWOBKCVE', 'SQTs', NULL, 1, 25),
+  (26, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKTCV）', 0, 0, 0, 'MWOBKTCV', 'SQTs', NULL, 1, 26),
+  (27, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKJCBS）', 0, 0, 0, 'MWOBKJCBS', 'SQTs', NULL, 1, 27),
+  (28, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKTLV）', 0, 0, 0, 'MWOBKTLV', 'SQTs', NULL, 1, 28),
+  (29, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKBV）', 0, 0, 0, 'MWOBKBV', 'SQTs', NULL, 1, 29),
+  (30, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKLTV）', 0, 0, 0, 'MWOBKLTV', 'SQTs', NULL, 1, 30),
+  (31, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKXBV）', 0, 0, 0, 'MWOBKXBV', 'SQTs', NULL, 1, 31),
+  (32, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBKTQV）', 0, 0, 0, 'MWOBKTQV', 'SQTs', NULL, 1, 32),
+  (33, 7, '扣/不扣', '其他面按饰面面积计最终量（MWOBACQDC）', 0, 0, 0, 'MWOBACQDC', 'SQTs', NULL, 1, 33),
+  (34, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（OFKSXV）', 0, 0, 0, 'OFKSXV', 'SQTs', NULL, 1, 34),
+  (35, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（OFKTGV）', 0, 0, 0, 'OFKTGV', 'SQTs', NULL, 1, 35),
+  (36, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（OFKTEVA）', 0, 0, 0, 'OFKTEVA', 'SQTs', NULL, 1, 36),
+  (37, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（OFKPDVA）', 0, 0, 0, 'OFKPDVA', 'SQTs', NULL, 1, 37),
+  (38, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKBTCB）', 0, 0, 0, 'KWOFKBTCB', 'SQTs', NULL, 1, 38),
+  (39, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKQDVE）', 0, 0, 0, 'KWOFKQDVE', 'SQTs', NULL, 1, 39),
+  (40, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKDVE）', 0, 0, 0, 'KWOFKDVE', 'SQTs', NULL, 1, 40),
+  (41, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKMCVE）', 0, 0, 0, 'KWOFKMCVE', 'SQTs', NULL, 1, 41),
+  (42, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKCVE）', 0, 0, 0, 'KWOFKCVE', 'SQTs', NULL, 1, 42),
+  (43, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKTCV）', 0, 0, 0, 'KWOFKTCV', 'SQTs', NULL, 1, 43),
+  (44, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKJCBS）', 0, 0, 0, 'KWOFKJCBS', 'SQTs', NULL, 1, 44),
+  (45, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKTLV）', 0, 0, 0, 'KWOFKTLV', 'SQTs', NULL, 1, 45),
+  (46, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKBV）', 0, 0, 0, 'KWOFKBV', 'SQTs', NULL, 1, 46),
+  (47, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKLTV）', 0, 0, 0, 'KWOFKLTV', 'SQTs', NULL, 1, 47),
+  (48, 7, '扣/不扣', '其他面：与板外侧面相交的饰面块（KWOFKXBV）', 0, 0, 0, 'KWOFKXBV', 'SQTs', NULL, 1, 48),
+  (49, 6, '扣/不扣', '踢脚面积扣除普通门洞口（瓷砖踢脚）', 0, 0, 0, 'MNTFEACQDC', 'STJ', NULL, 1, 49),
+  (50, 4, '扣/不扣', '墙面扣除外露构件、洞口和其他饰面所占部分', 0, 0, 0, 'MNWBBLSC', 'SQm', NULL, 1, 50),
+  (51, 4, '扣/不扣', '墙面：洞口侧壁按洞宽计入内侧面积', 0, 0, 0, 'KWWFKJCBS', 'SQm', NULL, 1, 51),
+  (52, 4, '扣/不扣', '墙面体积按构件的图纸形式定扣减范围', 1, 1, 0, 'KWWFEKCVE', 'Vqm', NULL, 1, 52),
+  (53, 5, '扣/不扣', '天棚扣除其中构件所占（顶棚装饰）', 0, 0, 0, 'MMACZHCC', 'Sm', NULL, 1, 53),
+  (54, 5, '扣/不扣', '天棚扣除其中的墙等构件所占（吊顶）', 0, 0, 0, 'MMAIZHS1', 'Sm', NULL, 1, 54),
+  (55, 5, '扣/不扣', '天棚扣除（MMBWBCLSC）', 0, 0, 0, 'MMBWBCLSC', 'Sm', NULL, 1, 55),
+  (56, 5, '扣/不扣', '天棚扣除框选的构件（OMKJTPV）', 0, 0, 0, 'OMKJTPV', 'Sm', NULL, 1, 56),
+  (57, 5, '扣/不扣', '天棚按裁剪后的轮廓面积计（顶棚装饰）', 0, 0, 0, 'OMACZHCC', 'Sm', NULL, 1, 57),
+  (58, 5, '扣/不扣', '天棚按裁剪后的轮廓面积计（吊顶装饰）', 0, 0, 0, 'OMAIZHS1', 'Sm', NULL, 1, 58),
+  (59, 5, '扣/不扣', '天棚扣除（OMBWBCLSC）', 0, 0, 0, 'OMBWBCLSC', 'Sm', NULL, 1, 59),
+  (60, 5, '扣/不扣', '天棚扣除与洞口重叠的墙', 0, 0, 0, 'OMKAZV', 'Sm', NULL, 1, 60),
+  (61, 5, '扣/不扣', '天棚以硬质材料柱代洞口定砌体的扣减', 0, 0, 0, 'OMKZHV', 'Sm', NULL, 1, 61),
+  (62, 12, '扣/不扣', '地面扣除标有MMK-BD-TD的相交构件（门洞延至地面线）', 1, 1, 0, 'MMKBDV', 'FJM', NULL, 1, 62),
+  (63, 12, '扣/不扣', '地面扣除标有KMK-ZQ-TD的相交构件', 0, 0, 0, 'KMKZV', 'FJM', NULL, 1, 63),
+  (64, 12, '扣/不扣', '地面（KMKJDMS）', 0, 0, 0, 'KMKJDMS', 'FJM', NULL, 1, 64),
+  (65, 12, '扣/不扣', '地面扣除有效的KMA-DSD相交构件', 0, 0, 0, 'KMAIDSD', 'FJM', NULL, 1, 65),
+  (66, 12, '扣/不扣', '地面扣除有效的KMA-QDSD相交构件', 0, 0, 0, 'KMAIQDSD', 'FJM', NULL, 1, 66),
+  (67, 12, '扣/不扣', '地面（KMKAZV）', 0, 0, 0, 'KMKAZV', 'FJM', NULL, 1, 67),
+  (68, 12, '扣/不扣', '地面扣除标有KMK-BD-TD的相交构件', 0, 0, 0, 'KMKBDV', 'FJM', NULL, 1, 68),
+  (69, 12, '扣/不扣', '地面扣除有效的KMK-BD(MBT+MBY)相交构件', 0, 0, 0, 'KMKBDMD', 'FJM', NULL, 1, 69),
+  (70, 12, '扣/不扣', '地面扣除有效的MMK-CQ-TD相交构件', 0, 0, 0, 'MMKTCQV', 'FJM', NULL, 1, 70),
+  (71, 12, '扣/不扣', '地面扣除有效的MMK-BJ-TD相交构件', 0, 0, 0, 'MMKBJQV', 'FJM', NULL, 1, 71),
+  (72, 12, '扣/不扣', '地面（MMKKJVN）', 0, 0, 0, 'MMKKJVN', 'FJM', NULL, 1, 72),
+  (73, 12, '扣/不扣', '地面（MMKDJV）', 0, 0, 0, 'MMKDJV', 'FJM', NULL, 1, 73),
+  (74, 12, '扣/不扣', '地面（MMAKJSI）', 0, 0, 0, 'MMAKJSI', 'FJM', NULL, 1, 74),
+  (75, 12, '扣/不扣', '地面扣除有效的MMB-DSJ相交构件及自身原始实体', 0, 0, 0, 'MMBDJSu', 'FJM', NULL, 1, 75);
 
 CREATE TABLE PriorityDetail (Id INTEGER, PriorityDetail TEXT);
 INSERT INTO PriorityDetail VALUES (1, '柱>梁>板>墙');

@@ -74,11 +74,12 @@ namespace BriraLin.RAC.IOServices.Tests
             Assert.Equal(new[] { ComponentType.Zhu, ComponentType.Liang, ComponentType.Ban, ComponentType.Qiang, ComponentType.Men, ComponentType.Chuang,
                 ComponentType.GouZaoZhu, ComponentType.QuanLiang, ComponentType.GuoLiang, ComponentType.YaDing, ComponentType.ZhuangJi, ComponentType.ZhuanMo,
                 ComponentType.DaJiKeng, ComponentType.JiaoShouJia, ComponentType.JianZhuFanWei, ComponentType.FangJian, ComponentType.DiMian, ComponentType.TianPeng,
-                ComponentType.TiJiao, ComponentType.QiangQun, ComponentType.QiangMian, ComponentType.QiTaMian, ComponentType.WuMian }, classes.Keys.ToArray());
+                ComponentType.TiJiao, ComponentType.QiangQun, ComponentType.QiangMian, ComponentType.QiTaMian, ComponentType.WuMian,
+                ComponentType.XuanTiaoBan, ComponentType.GouCao, ComponentType.LouTi }, classes.Keys.ToArray());
             Assert.Equal("厚度", classes[ComponentType.Qiang].Properties.Values.Single(p => p.Code == "HD").Name);
             Assert.Equal("GB50500-2013", projectInfo.Object.ProjAttrDict["DEFBILLTEMPLATE"].DefVal);
-            // The deduction rule is linked to the quantity rule it names.
-            Assert.Equal(new[] { 2 }, rules.Object.QtyRule[ComponentType.Qiang].Items[2].Indexes);
+            // The deduction rules are linked to the quantity rule they name (the wall less its openings, and the two listed not in force).
+            Assert.Equal(new[] { 2, 16, 17 }, rules.Object.QtyRule[ComponentType.Qiang].Items[2].Indexes);
             Assert.Equal(2, projectInfo.Object.StratumItems.Count);
             Assert.Single(structure.Object.KzList);
             // No plan in the user folder: the default plan is loaded from the shipped mapping database.
