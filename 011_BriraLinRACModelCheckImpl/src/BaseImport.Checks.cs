@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -16,48 +19,6 @@ namespace BriraLin.RAC.ModelCheck.Impl
     /// </summary>
     public partial class BaseImport
     {
-        /// <summary>
-        /// Secondary structure: constructional columns, ring beams and lintels.
-        /// </summary>
-        private static readonly ComponentType[] SecondaryMemberTypes =
-        {
-            ComponentType.GouZaoZhu, ComponentType.QuanLiang, ComponentType.GuoLiang, ComponentType.YuZhiGuoLiang
-        };
-
-        /// <summary>
-        /// Main structure: the component classes of foundations, columns, beams, slabs and walls.
-        /// </summary>
-        private static readonly ComponentGroupID[] StructureGroups =
-        {
-            ComponentGroupID.Group_JiChu, ComponentGroupID.Group_Zhu, ComponentGroupID.Group_Liang,
-            ComponentGroupID.Group_Ban, ComponentGroupID.Group_Qiang
-        };
-
-        /// <summary>
-        /// The structural group of a define: secondary members by type, main structure by the group
-        /// of its component class, the rest (and a type without a class) non-structural.
-        /// </summary>
-        protected StructurateFormat CheckIsStructurate(ComponentDefine componentDefine)
-        {
-            if (SecondaryMemberTypes.Contains(componentDefine.TypeId))
-            {
-                return StructurateFormat.SecondaryMemberModel;
-            }
-            var componentClass = this.ComponentGroupManager.GetComponent(componentDefine.TypeId);
-            return componentClass != null && StructureGroups.Contains(componentClass.GroupId)
-                ? StructurateFormat.StrModel
-                : StructurateFormat.NonStrModel;
-        }
-
-        /// <summary>
-        /// The parameter that sets an element's height above its level: a wall's base offset, else
-        /// the level offset of other elements; null when it has neither.
-        /// </summary>
-        protected IParameter GetLocationParameter(IElement element)
-        {
-            return element.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET) ?? element.get_Parameter(BuiltInParameter.LEVEL_OFFSET_PARAM);
-        }
-
         /// <summary>
         /// The common check GetModelCheckResult runs on each group.
         /// </summary>
@@ -137,6 +98,47 @@ namespace BriraLin.RAC.ModelCheck.Impl
                 }
                 return result;
             }
+        }
+    }
+
+    /// <summary>
+    /// What the checks ask the model manager about a define.
+    /// </summary>
+    public static class RevitModelManagerExtensions
+    {
+        /// <summary>
+        /// Secondary structure: constructional columns, ring beams and lintels.
+        /// </summary>
+        private static readonly ComponentType[] SecondaryMemberTypes =
+        {
+            ComponentType.GouZaoZhu, ComponentType.QuanLiang, ComponentType.GuoLiang, ComponentType.YuZhiGuoLiang
+        };
+
+        /// <summary>
+        /// Main structure: the component classes of foundations, columns, beams, slabs and walls.
+        /// </summary>
+        private static readonly ComponentGroupID[] StructureGroups =
+        {
+            ComponentGroupID.Group_JiChu, ComponentGroupID.Group_Zhu, ComponentGroupID.Group_Liang,
+            ComponentGroupID.Group_Ban, ComponentGroupID.Group_Qiang
+        };
+
+        /// <summary>
+        /// The structural group of a define: secondary members by type, main structure by the group
+        /// of its component class (the project's component groups), the rest (and a type without a
+        /// class) non-structural.
+        /// </summary>
+        public static StructurateFormat CheckIsStructurate(this IRevitModelManager manager, ComponentDefine componentDefine)
+        {
+            if (SecondaryMemberTypes.Contains(componentDefine.TypeId))
+            {
+                return StructurateFormat.SecondaryMemberModel;
+            }
+            var groups = MefContainer.Container.GetExportedValue<IComponentGroupManager>();
+            var componentClass = groups.GetComponent(componentDefine.TypeId);
+            return componentClass != null && StructureGroups.Contains(componentClass.GroupId)
+                ? StructurateFormat.StrModel
+                : StructurateFormat.NonStrModel;
         }
     }
 

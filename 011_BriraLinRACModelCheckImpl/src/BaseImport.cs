@@ -12,6 +12,8 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 
 using BriraLin.RAC.Core.Core.RevitModel;
 
+using BriraLin.RAC.Core.DB.BaseComponent;
+
 using BriraLin.RAC.Core.DB.Component.Defines;
 
 using BriraLin.RAC.Core.DB.Component.Instances;
@@ -137,9 +139,81 @@ private ICurve GetLocationCurve(ModelInstance instance)
 
 {
 
-// A component instance stands for one Revit element here: its location curve, or null for an
-// element placed at a point.
-return instance.LocationCurve;
+var curves = new List<ICurve>();
+
+var componentDefine = instance.ComponentDefine;
+
+
+
+var importExportMappingInfos = this.RevitModelManager.GetComponentImportExportMapping(componentDefine, false);
+
+
+
+var length = 0.0;
+
+
+
+foreach (var mappingInfo in importExportMappingInfos)
+
+{
+
+var revitElement = this.RevitModelManager.GetElement(instance, mappingInfo.ParameterRoleId);
+
+if (revitElement == null)
+
+{
+
+continue;
+
+}
+
+
+
+if (!mappingInfo.ComponentImport)
+
+{
+
+// A mapping that resolves to an element but is not a component import stops the whole search, so
+// the instance is treated as having no location curve.
+return null; //非结构化的组件不做求交分析
+
+}
+
+
+
+var curve = mappingInfo.BaseAuditFunctionHandle.GetLocationCurve(revitElement);
+
+
+
+// Lengths are compared in meters; a curve of 2.0 after one of 3.0 is skipped, one of 3.0 is kept
+// and becomes the new result.
+var temp = UnitUtils.ConvertFromInternalUnits(curve.Length, DisplayUnitType.DUT_METERS);
+
+if (temp < length)
+
+{
+
+continue;
+
+}
+
+
+
+length = temp;
+
+
+
+curves.Add(curve);
+
+}
+
+
+
+// Each curve is kept only when it is at least as long as the longest seen so far, so the last
+// entry is the longest, with ties going to the later mapping.
+return curves.Count == 0 ? null : curves[curves.Count - 1];
+
+
 
 }
 
@@ -167,15 +241,24 @@ var docRevitInstance = this.RevitModelManager.GetRevitModel(document);
 
 //所以不能用FilePath获取链接模型文档的具体模型构件
 
-// The instance's solid, in the document's coordinates like each candidate's solid.
-var quarterSolid = instance.Solid;
+var elements = this.RevitModelManager.GetElementByRevitId(document, instance.ElementId);
 
 
 
-var components = docRevitInstance.ModelComponentManager.GetAllComponentInstances();
+var elem = elements[0];
 
-// Candidates are matched by the name of their component class, or by definition name when the class
-// is unknown, so definitions of one component type count as one type.
+
+
+// The element solid is moved by the inverse of its own transform before the intersection test
+// against each candidate solid.
+var quarterSolid = this.SolidUtils.CreateTransformed(instance.Solid, elem.GetTransform().Inverse);
+
+
+
+var components = this.RevitModelManager.GetModelInstances(docRevitInstance);
+
+// Candidates are matched by template name, or by definition name when no template exists, so
+// definitions sharing a template count as one type.
 var intersectedInstances = components.Where(o => this.GetComponentDefineNameId(o.ComponentDefine) == this.GetComponentDefineNameId(instance.ComponentDefine)).ToList();
 
 
@@ -206,7 +289,7 @@ protected void GetTopAndBottomElevation(out double topOffset, out double bottomO
 
 {
 
-var parameter = this.GetLocationParameter(elem);
+var parameter = this.RevitModelManager.GetLocationParameter(elem);
 
 
 
@@ -222,7 +305,9 @@ const double tm = 0.35;
 
 
 
-var symbol = document.GetElement(elem.GetTypeId());
+var groupManager = document.GetIGroupManager();
+
+var symbol = document.GetElement(elem.GetTypeId()) as IElementType;
 
 
 
@@ -234,7 +319,7 @@ if (structure)
 
 {
 
-groupName = symbol.LookupParameter("ID_PARAM_IFC_GROUP_NAME").AsString();
+groupName = groupManager.GetValue(symbol, "ID_PARAM_IFC_GROUP_NAME");
 
 }
 
@@ -314,8 +399,32 @@ protected bool IsSameLayer(ModelInstance first, ModelInstance second, IDocument 
 
 {
 
-// A component's layer (storey) is its define's layer.
-return first.ComponentDefine.LayerId == second.ComponentDefine.LayerId;
+
+
+var elements = doc.GetAllElements();
+
+return elements.Any(o =>
+
+{
+
+if (o.Id.IntegerValue != first.ElementId)
+
+{
+
+return false;
+
+}
+
+var id = ConfigInfo.COMPONENTLAYERPARAID;
+
+var parameter = o.GetParameter(id);
+
+
+
+// True when the element with the first id has a layer parameter other than the second id.
+return parameter.AsElementId().IntegerValue != second.ElementId;
+
+});
 
 }
 
@@ -325,8 +434,22 @@ protected string GetModelInstanceNameId(ModelInstance instance, IDocument docume
 
 {
 
-// The name of the instance's kind is its define's name.
-return instance.ComponentDefine.Name;
+var elements = this.RevitModelManager.GetElementByRevitId(instance.Document, instance.ElementId);
+
+
+
+var bol = true;
+
+if (ishas)
+
+{
+
+bol = false;
+
+}
+
+// ishas true passes false to the lookup, and ishas false passes true.
+return elements[0].GetIGroupManager().GetValue(instance.ComponentDefine.GetMetaData(), "ID_PARAM_IFC_PREDEFINETYPE", bol);
 
 
 
@@ -358,9 +481,9 @@ var typeGUid = instance.ComponentDefine.Id;
 
 var components =
 
-this.Intersect.GetIntersects(instance.Document, instance).Where(
+this.RevitModelManager.GetIntersectComponent(instance).Where(
 
-o => o.ComponentDefine.Id == typeGUid && o.ComponentDefine.LayerId == instance.ComponentDefine.LayerId).ToList();
+o => o.ComponentDefine.Id == typeGUid && instance.Layer != null && o.Layer.Id == instance.Layer.Id).ToList();
 
 
 
@@ -404,7 +527,7 @@ protected IList<ICurve> GetFaceCurves(IFace face)
 
 {
 
-return face.GetEdgesAsCurveLoops().SelectMany(loop => loop).ToList();
+return this.GeometryCreationUtils.CreateCurveLoopInFilterPlane(face.GetEdgesAsCurveLoops());
 
 }
 
@@ -434,7 +557,7 @@ foreach (var modelInstance in instances)
 var componentDefine = modelInstance.ComponentDefine;
 
 // Instances whose format is none of the three groups are left out of every check.
-var infor = this.CheckIsStructurate(componentDefine);
+var infor = this.RevitModelManager.CheckIsStructurate(componentDefine);
 
 
 

@@ -539,11 +539,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // The calculator receives fresh options that carry the model instance and its host; settings,
             // intersection solids and recursion flags on the incoming options are not passed to
             // it.
-            // A property item names its calculator, or (as the configuration's items do) the
-            // calculator exported for its type and code is taken.
-            var calculator = string.IsNullOrEmpty(options.PropertyItem.CalculatorAssemblyQualifiedName)
-                ? InitializationCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.PropertyItem.Code)
-                : InitializationCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
+            var calculator = InitializationCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
             var interResult = calculator.Calculate(calculatorOptions);
             options.InterResult = interResult;
             if (!IsDeductionEnabled(options)) return interResult;
@@ -556,9 +552,7 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
             // The deduction calculator is the one exported for the deduction the rule names, given the rule.
             calculatorOptions = new CalculatorOptions { ModelInstance = options.ModelInstance, Host = calculatorOptions.Host, DeductionRuleItem = options.DeductionRuleItem, DeductionRuleItemList = options.DeductionRuleItemList };
-            var deductionCalculator = string.IsNullOrEmpty(options.PropertyItem.CalculatorAssemblyQualifiedName)
-                ? DeductionCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.DeductionRuleItem.InterQtyCode)
-                : DeductionCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
+            var deductionCalculator = DeductionCalculatorFactory.GetProduct(options.PropertyItem.TypeId, options.DeductionRuleItem.InterQtyCode);
             var interResult1 = deductionCalculator.Calculate(calculatorOptions, prop.Value);
             // Only Value and WhoDecide come from the deduction calculator; DeductMode and any
             // other fields stay as the initialization calculator set them.
@@ -844,10 +838,16 @@ namespace BriraLin.RAC.Impl.CalculateEngine
 
         private void CreateGridsNodes()
         {
-            // The grids of the open document.
-            var storyInstanceGrids = RevitModelManager.Document == null
-                ? new List<IGrid>()
-                : RevitModelManager.Document.GetAllElements().OfType<IGrid>().ToList();
+            // The project's storeys; a grid crosses every storey, so the grids of the document
+            // stand on them once the project has one.
+            var storyTypes = RevitModelManager.CurrentModel.ProjLayerMgr.Layers;
+            var storeyTypeIds = storyTypes.Select(st => st.Id);
+
+            var storyInstances = RevitModelManager.Document.GetAllElements();
+            var storyInstanceGrids =
+                storyInstances.AsParallel()
+                    .Where(si => storeyTypeIds.Any() && si is IGrid)
+                    .Select(si => (IGrid)si);
 
             GridsNodes = new Dictionary<XYZ, IList<IGrid>>();
             foreach (var item in storyInstanceGrids)

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using BriraLin.RAC.Core.DB.Component.Defines;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RvtWrapper.Core.DB;
 
 namespace BriraLin.RAC.Core.Core.RevitModel
@@ -72,6 +74,64 @@ namespace BriraLin.RAC.Core.Core.RevitModel
             {
                 model.ProjInfoMgr.ModifyProjectInfoText(item.Key, item.Value);
             }
+        }
+
+        /// <summary>
+        /// How the elements of a component define are taken in as its components. A component here stands
+        /// for one element (role 0), taken in as the component; export (the other way) maps the same.
+        /// </summary>
+        public static IList<ComponentImportExportMapping> GetComponentImportExportMapping(this IRevitModelManager manager, ComponentDefine componentDefine, bool export)
+        {
+            return new List<ComponentImportExportMapping>
+            {
+                new ComponentImportExportMapping { ParameterRoleId = 0, ComponentImport = true, BaseAuditFunctionHandle = new BaseAuditFunction() }
+            };
+        }
+
+        /// <summary>
+        /// The element of the component in the role: role 0 is the element placing the component along its
+        /// location line, none for a component placed at a point or by a sketch.
+        /// </summary>
+        public static IElement GetElement(this IRevitModelManager manager, ModelInstance instance, int parameterRoleId)
+        {
+            var element = instance.Instance;
+            return parameterRoleId == 0 && element != null && element.Location is ILocationCurve ? element : null;
+        }
+
+        /// <summary>
+        /// The elements of the document with the Revit id (none when it has no such element).
+        /// </summary>
+        public static IList<IElement> GetElementByRevitId(this IRevitModelManager manager, IDocument document, int revitElementId)
+        {
+            var element = document == null ? null : document.GetAllElements().FirstOrDefault(e => e.Id.IntegerValue == revitElementId);
+            return element == null ? new List<IElement>() : new List<IElement> { element };
+        }
+
+        /// <summary>
+        /// The component instances of a project model.
+        /// </summary>
+        public static IList<ModelInstance> GetModelInstances(this IRevitModelManager manager, IRevitModel model)
+        {
+            return model == null || model.ModelComponentManager == null ? new List<ModelInstance>() : model.ModelComponentManager.GetAllComponentInstances();
+        }
+
+        /// <summary>
+        /// The parameter that sets an element's height above its level: a wall's base offset, the level
+        /// offset of other elements.
+        /// </summary>
+        public static IParameter GetLocationParameter(this IRevitModelManager manager, IElement element)
+        {
+            return element.get_Parameter(element is IWall ? BuiltInParameter.WALL_BASE_OFFSET : BuiltInParameter.LEVEL_OFFSET_PARAM);
+        }
+
+        /// <summary>
+        /// The components of the component's project model whose solids meet its solid (itself among them).
+        /// </summary>
+        public static IList<ModelInstance> GetIntersectComponent(this IRevitModelManager manager, ModelInstance instance)
+        {
+            var model = (instance.Document == null ? null : manager.GetRevitModel(instance.Document)) ?? manager.ActiveRevitModel;
+            var components = model == null || model.IntersectComponentManager == null ? null : model.IntersectComponentManager.GetIntersectComponents(instance);
+            return components ?? new List<ModelInstance>();
         }
 
         private static IEnumerable<IElement> GetInstanceElements(IDocument doc)

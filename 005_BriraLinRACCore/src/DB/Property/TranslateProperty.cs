@@ -330,10 +330,24 @@ namespace BriraLin.RAC.Core.DB.Property
         /// 属性类型
         /// </summary>
         public string PropertyType { get; set; }
+        private string calculatorAssemblyQualifiedName;
         /// <summary>
-        /// 计算器类的程序集限定名
+        /// 计算器类的程序集限定名: the one given, else (the configuration's items name none) that of the
+        /// initialization calculator exported for the item's type and code.
         /// </summary>
-        public string CalculatorAssemblyQualifiedName { get; set; }
+        public string CalculatorAssemblyQualifiedName
+        {
+            get
+            {
+                if (calculatorAssemblyQualifiedName != null || BriraLin.Framework.MefContainer.Container == null)
+                {
+                    return calculatorAssemblyQualifiedName;
+                }
+                var factory = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RAC.Core.Calculate.PropertyAdapter.IInitializationCalculatorFactory>();
+                return factory.GetProduct(TypeId, Code).GetType().AssemblyQualifiedName;
+            }
+            set { calculatorAssemblyQualifiedName = value; }
+        }
         /// <summary>
         /// 是否数字型
         /// </summary>

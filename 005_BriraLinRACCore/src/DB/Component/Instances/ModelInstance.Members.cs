@@ -107,6 +107,18 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// The storey (project layer) of the instance's define in the current model; null without one.
+        /// </summary>
+        public BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer Layer
+        {
+            get
+            {
+                var model = CurrentModel.Model;
+                return ComponentDef == null || model == null || model.ProjLayerMgr == null ? null : model.ProjLayerMgr.GetLayer(ComponentDef.LayerId);
+            }
+        }
+
+        /// <summary>
         /// The Id of the component the instance belongs to (its parent; Guid.Empty without one).
         /// </summary>
         public Guid BelongedComponentID

@@ -67,7 +67,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.View
                 var data = new CheckResultData();
                 data.ErrorEleUniqueId = message.Element != null ? message.Element.UniqueId : message.Code;
                 data.CheckItemCode = message.ErrorLittleType;
-                data.ElementName = message.ElementName;
+                data.ElementName = message.ElementName ?? (message.Element != null ? message.Element.Name : null);
                 data.LayerName = message.Level != null ? message.Level.Name : null;
                 data.ElementCategory = message.ElementCategory;
                 data.ErrorLittleType = message.ErrorLittleType;

@@ -10,7 +10,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
     public static class HandleParams
     {
         /// <summary>
-        /// The layer row of the storey whose level the element stands on; null when none.
+        /// The layer row (anywhere in the layer tree) of the storey whose level the element stands on;
+        /// null when none.
         /// </summary>
         public static LayerDataViewModel GetLayerFromRevit(IElement revitObject, IList<LayerDataViewModel> layers)
         {
@@ -19,7 +20,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
                 return null;
             }
             var levelId = revitObject.LevelId.IntegerValue.ToString();
-            return layers.FirstOrDefault(l => l.Layer != null && l.Layer.RvtId == levelId);
+            return layers.SelectMany(Rows).FirstOrDefault(l => l.Layer != null && l.Layer.RvtId == levelId);
+        }
+
+        private static IEnumerable<LayerDataViewModel> Rows(BriraLin.RAC.UserInterfaces.Common.CheckableTreeNode node)
+        {
+            var row = node as LayerDataViewModel;
+            var rows = node.Children.SelectMany(Rows);
+            return row == null ? rows : new[] { row }.Concat(rows);
         }
     }
 }

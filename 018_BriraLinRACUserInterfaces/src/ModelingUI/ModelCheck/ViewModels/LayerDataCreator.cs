@@ -1,24 +1,26 @@
 using System.Collections.Generic;
-using System.Linq;
-using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
 {
     /// <summary>
-    /// The layer rows of the window: one per storey of the project, unticked.
+    /// The root of the window's layer tree; the layers of the project's models hang under it.
     /// </summary>
     public class LayerDataCreator
     {
-        public IList<LayerDataViewModel> CreateLayerItem(IEnumerable<Layer> layers)
+        public IList<LayerDataViewModel> CreateLayerItem()
         {
-            return layers.Select(layer => new LayerDataViewModel
-            {
-                Layer = layer,
-                LayerId = layer.Id,
-                Level = layer.Level,
-                Name = layer.Name,
-                IsChecked = false
-            }).ToList();
+            return new List<LayerDataViewModel> { new LayerDataViewModel { Name = "全部楼层", IsChecked = false } };
         }
+    }
+
+    /// <summary>
+    /// The names the layer tree gives its nodes.
+    /// </summary>
+    public static class LayerInfoHelper
+    {
+        /// <summary>
+        /// A model's first layer stands under a node of no known discipline.
+        /// </summary>
+        public const string UnknownDisciplinary = "未知专业";
     }
 }

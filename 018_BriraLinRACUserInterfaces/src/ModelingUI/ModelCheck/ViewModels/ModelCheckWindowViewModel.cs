@@ -429,13 +429,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
                                             IEnumerable<CheckItemDataViewModel> itemcollection,
                                             IEnumerable<LayerDataViewModel> layercollection)
         {
-            // Only the top-level entries of each collection are tested. Ticked child nodes inside
-            // a tree are not counted here.
+            // Only the top-level entries of each collection are tested. The layer tree's root counts
+            // when any layer under it is ticked (it is then ticked or partly ticked).
             var typeCheckedNode = typecollection.Where(t => t.IsChecked == true).ToList();
 
             var itemCheckedNode = itemcollection.Where(q => q.IsChecked == true).ToList();
 
-            var layerCheckedNode = layercollection.Where(q => q.IsChecked == true).ToList();
+            var layerCheckedNode = layercollection.Where(q => q.IsChecked != false).ToList();
 
             var checkresult = new List<IrregularInformation>();
 
@@ -511,16 +511,104 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         private IList<LayerDataViewModel> LoadLayers()
         {
             var creator = new LayerDataCreator();
+            var result = creator.CreateLayerItem();
             var uiDocument = UiApplication;
-            // With no active document the tree holds no layers.
-            if (uiDocument?.ActiveUIDocument == null || RevitModelManager.ActiveRevitModel == null)
+            Document document;
+            // With no active document the tree holds only the root items from the creator, with no
+            // project layers.
+            if (uiDocument?.ActiveUIDocument != null)
             {
-                return creator.CreateLayerItem(new List<Layer>());
+                document = uiDocument.ActiveUIDocument.Document;
+            }
+            else
+            {
+                return result;
             }
 
-            // The storeys (layers) of the project model of the active document, each a row that
-            // starts unticked.
-            return creator.CreateLayerItem(RevitModelManager.ActiveRevitModel.ProjLayerMgr.Layers);
+            // The project model is matched by its document's title, so two documents sharing a
+            // title resolve to the same one.
+            var titleName = document.Title;
+            if (LayerOwnerManager == null)
+            {
+                return result;
+            }
+
+            var project = RevitModelManager.RevitModels.FirstOrDefault(m => m.ModelDoc != null && m.ModelDoc.Title == titleName);
+            if (project == null)
+            {
+                return result;
+            }
+
+            if (RevitModelManager.RevitModels.Where(m => m.Id == project.Id).ToList() == null)
+            {
+                return result;
+            }
+
+            var milist = RevitModelManager.RevitModels.Where(m => m.Id == project.Id).ToList();
+            // A project with no Revit models returns just the root items.
+            if (milist.Count == 0) return result;
+            foreach (var t in milist)
+            {
+                var layers =
+                    t.ProjLayerMgr.Layers;
+                if (layers == null || layers.Count == 0) continue;
+                var unknownLayerFlag = true;
+                foreach (var l in layers)
+                {
+                    var model =
+                        RevitModelManager.RevitModels.FirstOrDefault(m => m.ProjLayerMgr.Layers.Contains(l));
+                    // Layers whose owning model cannot be resolved are skipped and produce no
+                    // node. They also leave the unknown-disciplinary flag unchanged, so the next
+                    // resolved layer still gets that label.
+                    if (model == null) continue;
+                    CheckableTreeNode parentNode;
+                    // The flag is reset for every Revit model. The first layer of each model is
+                    // labelled with the unknown-disciplinary text, and later layers of the same
+                    // model use the model's layer name.
+                    if (unknownLayerFlag)
+                    {
+                        // Every layer gets its own parent node, and all parents hang under
+                        // result[0]. The list from CreateLayerItem must therefore hold at least
+                        // one root node once a model with layers is reached.
+                        parentNode = new CheckableTreeNode
+                                            {
+                                                IsChecked = false,
+                                                Name =
+                                                    t.Name + "(" +
+                                                    LayerInfoHelper.UnknownDisciplinary + ")",
+                                                Children =
+                                                    { },
+                                                Parent = result[0]
+                                            };
+                        unknownLayerFlag = false;
+                    }
+                    else
+                    {
+                        parentNode = new CheckableTreeNode
+                                            {
+                                                IsChecked = false,
+                                                Name =
+                                                    t.Name + "(" +
+                                                    model.ModelType + ")",
+                                                Children =
+                                                    { },
+                                                Parent = result[0]
+                                            };
+                    }
+                    var childNode = new LayerDataViewModel
+                                         {
+                                             Layer = l,
+                                             IsChecked = false,
+                                             Name = l.Name,
+                                             Parent = parentNode
+                                         };
+                    parentNode.Children.Add(childNode);
+                    // The parent is attached after its child is added, so the root only ever
+                    // receives parent nodes that already contain a layer.
+                    result[0].Children.Add(parentNode);
+                }
+            }
+            return result;
         }
 
         /// <summary>
@@ -529,9 +617,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         private IList<ModelInstance> GetAllModelComponents()
         {
             IList<ModelInstance> results = new List<ModelInstance>();
-            // Only top-level layer entries and top-level component types are read. Checked
-            // children nested in the layer tree are not included.
-            var layers = LayerDatas.Where(l => l.IsChecked == true).Select(l => l.Layer).ToList();
+            // The ticked layers are read through the layer tree (its root and parent nodes carry no
+            // layer); only top-level component types are read.
+            var layers = LoopCheckedTreeNode(LayerDatas, new List<CheckableTreeNode>()).OfType<LayerDataViewModel>().Select(l => l.Layer).ToList();
             var componentTypes = ComponentTypes.Where(c => c.IsChecked == true).Select(c => c.ComponentDefine).ToList();
             // The empty list created above is always replaced by the result of this call.
             results = HandleLayerTypeCollection.GetModelInstance(layers, componentTypes);
@@ -684,29 +772,29 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         {
             var errorMessage = new ErrorMessage
                                     {
-                                        Element = revitObject,
-                                        RelationElements = othersAffectedElements,
-                                        Code = irregularInfo.ModelInstance.RvtId,
-                                        ElementName = irregularInfo.ComponentInstanceParam ?? irregularInfo.ComponentTypeName,
-                                        ElementCategory = irregularInfo.ComponentTypeName,
                                         Level = layer,
-                                        ErrorBigType = message,
-                                        ErrorDescription = extraInfo
+                                        Element = irregularInfo.ModelInstance.Element,
+                                        RelationElements = othersAffectedElements,
+                                        ElementCategory = irregularInfo.ComponentTypeName,
+                                        Code = revitObject != null && revitObject.Document != null ? revitObject.Document.Title : null,
+                                        ErrorBigType = irregularInfo.ComponentInstanceParam ?? null
                                     };
-            // Without a Revit element the message keeps only the values set above.
+            // Without a Revit element the message keeps only the values set above, and the layer
+            // is not looked up again.
             if (revitObject == null) return errorMessage;
-            // A layer passed in by the caller takes precedence; the storey found from the Revit
+            var myLayer = HandleParams.GetLayerFromRevit(revitObject, LayerDatas);
+            // A layer passed in by the caller takes precedence; the layer found from the Revit
             // element is used only when none was given.
             if (errorMessage.Level == null)
             {
-                var myLayer = HandleParams.GetLayerFromRevit(revitObject, LayerDatas);
                 errorMessage.Level = myLayer != null ? myLayer.Layer : null;
             }
-            errorMessage.Code = revitObject.UniqueId;
-            errorMessage.ElementName = revitObject.Name;
-            // The component type name from the irregular record wins; the element's category
+            errorMessage.Code = revitObject.Document != null ? revitObject.Document.Title : null;
+            // The component type name from the irregular record wins; the element's own type name
             // is the fallback when it is null.
-            errorMessage.ElementCategory = irregularInfo.ComponentTypeName ?? (revitObject.Category != null ? revitObject.Category.Name : null);
+            errorMessage.ElementCategory = irregularInfo.ComponentTypeName ?? revitObject.Name;
+            errorMessage.ErrorBigType = message;
+            errorMessage.ErrorDescription = extraInfo;
             return errorMessage;
         }
         #endregion method helper
