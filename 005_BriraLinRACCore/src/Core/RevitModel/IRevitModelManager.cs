@@ -150,5 +150,30 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// user's model edits).
         /// </summary>
         bool IsBackgroundProcess { get; set; }
+
+        /// <summary>
+        /// The storeys of the active model (empty while none is open).
+        /// </summary>
+        IList<BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer> Layers { get; }
+
+        /// <summary>
+        /// The component pick the component select dialog chooses.
+        /// </summary>
+        SelectInstanceParams SelectInstanceParams { get; }
+
+        /// <summary>
+        /// 更新当前计量类别: the kind of pick chosen comes into force.
+        /// </summary>
+        void UpdateCalcKind();
+
+        /// <summary>
+        /// Whether the view's selection changed since the screens last read it.
+        /// </summary>
+        bool SelectionOutdated { get; set; }
+
+        /// <summary>
+        /// Reads the view's selection again (does what a change of it does).
+        /// </summary>
+        void RefreshSelection();
     }
 }

@@ -29,6 +29,34 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
             get { return commonManager; }
         }
 
+        public IList<BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer> Layers
+        {
+            get
+            {
+                return ActiveRevitModel == null || ActiveRevitModel.ProjLayerMgr == null
+                    ? new List<BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer>()
+                    : ActiveRevitModel.ProjLayerMgr.Layers;
+            }
+        }
+
+        public SelectInstanceParams SelectInstanceParams { get; } = new SelectInstanceParams();
+
+        public void UpdateCalcKind()
+        {
+            SelectInstanceParams.CalcType = SelectInstanceParams.ChoosedCalcType;
+        }
+
+        public bool SelectionOutdated { get; set; }
+
+        public void RefreshSelection()
+        {
+            SelectionOutdated = false;
+            if (SelectionChanged != null)
+            {
+                SelectionChanged();
+            }
+        }
+
         public IList<ComponentDefine> ComponentDefines
         {
             get

@@ -107,6 +107,11 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         }
 
         /// <summary>
+        /// How the instance was picked for a calculation (by component, with its whole storey).
+        /// </summary>
+        public BriraLin.RAC.Core.Core.RevitModel.CalcType CalcType { get; set; }
+
+        /// <summary>
         /// The storey (project layer) of the instance's define in the current model; null without one.
         /// </summary>
         public BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer Layer

@@ -13,6 +13,17 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
         /// </summary>
         public BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer Layer { get; set; }
 
+        /// <summary>
+        /// The entry of a storey: its name, the height of its bottom and of its top, unticked.
+        /// </summary>
+        public LevelInfo(BriraLin.RAC.Core.DataEntity.ProjectDataEntity.Layer layer)
+        {
+            Layer = layer;
+            LevelName = layer.Name;
+            LevelBottomHeight = layer.Level;
+            LevelHeight = layer.Level + layer.Height;
+        }
+
         private bool _isSelected;
         public bool IsSelected
         {
