@@ -87,6 +87,74 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
         public ItemBase CurrentSelectedDeItem { get; set; }
 
         /// <summary>
+        /// 同步定额分析表: whether the current item's content (定额内容) is read.
+        /// </summary>
+        public bool 同步定额分析表 { get; set; }
+
+        /// <summary>
+        /// 定额说明 of the current item, as GetItemMemoData last read it.
+        /// </summary>
+        public string DefaultDescriptionData { get; private set; }
+
+        /// <summary>
+        /// 定额内容 of the current item, as GetItemRelativeData last read it: its chapters from the
+        /// top (the first names the chapter text), then the components it relates to.
+        /// </summary>
+        public System.Data.DataTable DefaultItemRelativeDataDataTable { get; private set; }
+
+        /// <summary>
+        /// The item base's quota items as the picker lists them, once read.
+        /// </summary>
+        public List<UserControls.ViewModels.ChildViewModels.DeItemViewModel> DeProItemsList { get; set; }
+
+        /// <summary>
+        /// 获取定额说明: the current item's number, name and unit.
+        /// </summary>
+        public void GetItemMemoData()
+        {
+            var item = CurrentSelectedDeItem;
+            DefaultDescriptionData = item == null ? string.Empty : string.Format("{0} {1} ({2})", item.NumberText, item.Name, item.Unit);
+        }
+
+        /// <summary>
+        /// 获取定额内容: the current item's chapters from the top and its related components, while
+        /// 同步定额分析表 is set (else none).
+        /// </summary>
+        public void GetItemRelativeData()
+        {
+            var table = new System.Data.DataTable("定额内容");
+            table.Columns.Add("内容", typeof(string));
+            var item = CurrentSelectedDeItem;
+            if (item != null && 同步定额分析表)
+            {
+                var manager = GetManager(ChapterItemType.De);
+                var chapterIds = (item.ChapterLevels ?? new List<int>()).Concat(new[] { item.ChapterId });
+                foreach (var chapter in chapterIds.Select(id => FindChapter(manager, id) ?? FindChapter(GetManager(ChapterItemType.Qd), id)).Where(c => c != null))
+                {
+                    table.Rows.Add(chapter.Name);
+                }
+                foreach (var component in item.RelatedComponents ?? new List<string>())
+                {
+                    table.Rows.Add(component);
+                }
+            }
+            DefaultItemRelativeDataDataTable = table;
+        }
+
+        private static ChapterBase FindChapter(IChapterItemManager manager, int id)
+        {
+            try
+            {
+                return manager == null ? null : manager.GetChapter(id);
+            }
+            catch (System.ArgumentNullException)
+            {
+                // The item names a chapter the database does not hold.
+                return null;
+            }
+        }
+
+        /// <summary>
         /// The chapters of class T (ChapterQd or ChapterDe) that hold the type's items, with the
         /// chapters above them (an item's chapter levels name them from the top), in their order.
         /// </summary>

@@ -53,6 +53,24 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             set { _calRuleViewModel = value; }
         }
 
+        private System.Collections.Generic.IList<System.Collections.Generic.IList<BriraLin.RAC.UserInterfaces.Toolbar.QdTabUserControlViewModel>> _qdTabUserControlViewModels;
+
+        /// <summary>
+        /// The window's bill picker tabs, one group each: the bill items (清单), then the bill items
+        /// related to the component (构件相关清单).
+        /// </summary>
+        public System.Collections.Generic.IList<System.Collections.Generic.IList<BriraLin.RAC.UserInterfaces.Toolbar.QdTabUserControlViewModel>> QdTabUserControlViewModels
+        {
+            get
+            {
+                return _qdTabUserControlViewModels ?? (_qdTabUserControlViewModels = new System.Collections.Generic.List<System.Collections.Generic.IList<BriraLin.RAC.UserInterfaces.Toolbar.QdTabUserControlViewModel>>
+                {
+                    new System.Collections.Generic.List<BriraLin.RAC.UserInterfaces.Toolbar.QdTabUserControlViewModel> { new BriraLin.RAC.UserInterfaces.Toolbar.QdTabUserControlViewModel(this.QdItemsViewModel) },
+                    new System.Collections.Generic.List<BriraLin.RAC.UserInterfaces.Toolbar.QdTabUserControlViewModel> { new BriraLin.RAC.UserInterfaces.Toolbar.QdTabUserControlViewModel(this.QdZyItemsViewModel) }
+                });
+            }
+        }
+
         /// <summary>
         /// The item pickers receive the same manager instance and must already be imported (the
         /// work content and calculation rule come with the items).

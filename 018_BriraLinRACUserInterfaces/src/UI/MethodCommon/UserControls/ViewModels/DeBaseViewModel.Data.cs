@@ -35,7 +35,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         /// <summary>
         /// Every quota item the tree holds.
         /// </summary>
-        public List<DeItemViewModel> AllDeItems { get; private set; }
+        public List<DeItemViewModel> AllDeItems { get; protected set; }
 
         /// <summary>
         /// The quota chapters and items: those of the quota chapter set, else the quota chapters the
@@ -91,9 +91,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                 DeTreeItemViewModel chapter;
                 if (nodes.TryGetValue(pair.Key, out chapter)) chapter.FillDeItems(pair.Value);
             }
+            foreach (var node in nodes.Values)
+            {
+                node.Content = FirstDeItem(node);
+            }
             AllDeItems = items;
             ItemsList = new ObservableCollection<DeTreeItemViewModel>(roots);
             SelectedDeChapterOwndDeItems = new System.Windows.Data.ListCollectionView(AllDeItems);
+        }
+
+        /// <summary>
+        /// The item a chapter node stands for: its first quota item, else the first under it.
+        /// </summary>
+        private static DeItemViewModel FirstDeItem(DeTreeItemViewModel node)
+        {
+            return node.DeItems != null && node.DeItems.Count > 0
+                ? node.DeItems[0]
+                : node.Children.OfType<DeTreeItemViewModel>().Select(FirstDeItem).FirstOrDefault(item => item != null);
         }
 
         /// <summary>

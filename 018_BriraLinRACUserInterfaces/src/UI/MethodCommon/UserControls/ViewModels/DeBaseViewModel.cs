@@ -1,8 +1,10 @@
 using System;
 using System.ComponentModel;
+using BriraLin.RAC.Modeling.Core;
 using BriraLin.RAC.UserInterfaces.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
+using BriraLin.RAC.Common;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
@@ -66,22 +68,73 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         #region Commands 
 
         /// <summary>
-        /// A quota chapter picked in the tree: its quota items become the list shown.
+        /// Ignores nodes that do not carry a DeItemViewModel. A tree node with a parent hands off
+        /// to its parent recursively, so only a root node loads data.
         /// </summary>
         protected void SelectCommandExecute(SelectableTreeNode selectableNode)
         {
-            DeTreeItemViewModel chapter = selectableNode as DeTreeItemViewModel;
+            SelectableContentNode<DeItemViewModel> selectablenodei = selectableNode as SelectableContentNode<DeItemViewModel>;
 
-            if (chapter == null)
+            if (selectablenodei == null)
                 return;
 
-            SelectedDeChapterOwndDeItems = new ListCollectionView(chapter.DeItems ?? new System.Collections.Generic.List<DeItemViewModel>());
+            DeItemViewModel item = selectablenodei.Content;
+
+            DeTreeItemViewModel _selecteditem = selectableNode as DeTreeItemViewModel;
+
+            if (_selecteditem != null && _selecteditem.Parent != null)
+            {
+                var parentnode = _selecteditem.Parent as DeTreeItemViewModel;
+                
+
+                if (parentnode != null)
+                SelectCommandExecute(parentnode);
+                 return;
+            }
+            //根据编码找到对应定额
+            this.QdDeViewModelDataManager.CurrentSelectedDeItem = item.De;
+
+            // Set the sync flag before the loads below, which read the current item and flag.
+            this.QdDeViewModelDataManager.同步定额分析表 = item.同步定额分析表;
+            //获取定额说明
+            this.QdDeViewModelDataManager.GetItemMemoData();
+            //定额内容
+            this.QdDeViewModelDataManager.GetItemRelativeData();
+
+            // Read the table only after GetItemRelativeData has filled it.
+            item.DataTable = QdDeViewModelDataManager.DefaultItemRelativeDataDataTable;
+
+            if (item.Parent is DeTreeItemViewModel)
+            {
+                DeTreeItemViewModel _DeChapterViewModel = (DeTreeItemViewModel)item.Parent;
+
+                // InitDb runs before DataModel and ChapRichText are set from the loaded table.
+                _DeChapterViewModel.InitDb();
+
+                item.Description = QdDeViewModelDataManager.DefaultDescriptionData;
+
+                _DeChapterViewModel.DataModel = QdDeViewModelDataManager.DefaultItemRelativeDataDataTable;
+
+                // Guards the Rows[0] access; an empty table leaves the previous rich text in
+                // place.
+                if (QdDeViewModelDataManager.DefaultItemRelativeDataDataTable.Rows.Count > 0)
+                _DeChapterViewModel.ChapRichText = _DeChapterViewModel.ReadRichRet(QdDeViewModelDataManager.DefaultItemRelativeDataDataTable.Rows[0][0].ToString());
+
+
+                SelectedDeChapterOwndDeItems = _DeChapterViewModel.DeItemsView;
+            }
+
+            // Runs after loading so the handler sees the filled item; the item is the argument,
+            // while CanExecute is checked with null.
+            if (DoubleClickCommand!=null && DoubleClickCommand.CanExecute(null))
+            DoubleClickCommand.Execute(item);
         }
 
         public event Action<DeItemViewModel> DeUserDoubleClickEvent;
 
         /// <summary>
-        /// The event receives SelectedDeItem; a double-click with no item picked does nothing.
+        /// The event receives SelectedDeItem; with none picked (a chapter selected before any item)
+        /// nothing is raised, as the handlers take the item.
         /// </summary>
         private void DouleClickCommandExecute()
         {

@@ -11,6 +11,7 @@ using Microsoft.Practices.Prism.ViewModel;
 
 using BriraLin.RAC.Core.DB.Component.Types;
 using System.ComponentModel.Composition;
+using BriraLin.RAC.Core.Api;
 using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using Microsoft.Practices.Prism.Commands;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
@@ -26,7 +27,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
     public class DeItemsViewModel : DeBaseViewModel
     {
         /// <summary>
-        /// Name of the rule database in use.
+        /// Name of the rule database in use. The search commands stop with a prompt while it is
+        /// null.
         /// </summary>
         private string _currentDeDbName;
 
@@ -44,8 +46,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         }
 
         /// <summary>
-        /// Whether the quota items come from the rule database in use. There is no setter: code
-        /// writes the field and then raises IsActiveDeDb itself.
+        /// There is no setter. Code writes the field and then raises IsActiveDeDb itself, so the
+        /// binding sees the new value only after that raise.
         /// </summary>
         private bool _isActiveDeDb;
         public bool IsActiveDeDb
@@ -84,12 +86,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         }
 
         /// <summary>
-        /// The lists start empty; the items are read when the picker is updated.
+        /// Loads every item up front so the first tree update can reuse this list instead of
+        /// querying again.
         /// </summary>
         private void InitBaseData()
         {
-            this.DeDbList = new ObservableCollection<string>();
-            this.ProfessionList = new ObservableCollection<string>();
+            this.QdDeViewModelDataManager.DeProItemsList = FjItemController.GetInstance().GetAllFjProItemData();
         }
 
         private ObservableCollection<string> _professionList;
@@ -107,55 +109,307 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         }
 
         /// <summary>
-        /// 更新定额Tree数据: the quota chapters and items of the rule database in use.
+        /// 更新人材机Tree数据
         /// </summary>
         public void UpdateDeTreeViewData()
         {
+            // The quota chapters of the rule database in use, with their items, make the tree.
             this.FillDeTreeData();
-            this.SearchCommandExecute(this.SearchText);
+
+            // Loads the list again only if nothing has filled it yet, for example if the
+            // constructor load returned null.
+            if (this.QdDeViewModelDataManager.DeProItemsList == null)
+                this.QdDeViewModelDataManager.DeProItemsList = FjItemController.GetInstance().GetAllFjProItemData();
+
+            // The tree is always rebuilt as if the Ma screen were showing, so the database picker
+            // stays enabled and all three cost types are listed.
+            this.SearchCommandExecute(OwnerShip.Ma);
         }
 
         /// <summary>
-        /// Shows the rule database in use and lists every quota item; a search filter (item numbers
-        /// containing any of its words) is applied when given.
+        /// Rebuilds the root list (ParentId "0", sorted by OwnerShip) and sets the picker state for
+        /// the screen given by searchFilter. With search text present it only checks that a
+        /// database is chosen.
         /// </summary>
         private void SearchCommandExecute(string searchFilter)
         {
-            this.CurrentDeDbName = this.QdDeViewModelDataManager.DbName;
-            this.DeDbList = new ObservableCollection<string>(this.CurrentDeDbName == null ? new string[0] : new[] { this.CurrentDeDbName });
-            // IsActiveDeDb has no setter: the field is written and the change raised here.
-            this._isActiveDeDb = this.QdDeViewModelDataManager.IsActiveDb;
-            this.RaisePropertyChanged(() => this.IsActiveDeDb);
-
-            this.SelectedDeChapterOwndDeItems = new ListCollectionView(this.AllDeItems);
-            this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("NumberText", ListSortDirection.Ascending));
-            if (!string.IsNullOrEmpty(searchFilter))
+            this.AllDeItems = this.QdDeViewModelDataManager.DeProItemsList != null 
+                ? this.QdDeViewModelDataManager.DeProItemsList : FjItemController.GetInstance().GetAllFjProItemData();
+            // With no search text, the pickers are reset to their full defaults before the
+            // per-screen limits are applied.
+            if (string.IsNullOrEmpty(this.SearchText))
             {
-                SearchProperty("NumberText", searchFilter);
+                this.SelectedDeChapterOwndDeItems = new ListCollectionView(this.AllDeItems.FindAll(m=>m.ParentId == "0"));
+                this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("OwnerShip", ListSortDirection.Ascending));
+                this._isActiveDeDb = true;
+                // The backing field is written directly and ProfessionList is raised by hand. The
+                // Sys case below swaps in a new collection without raising again, so the UI keeps
+                // showing the three-item list.
+                this._professionList = new ObservableCollection<string> { "设备费","主材费","辅材费" };
+                this.RaisePropertyChanged(() => this.ProfessionList);
+                //如果是专业界面则变灰
+                switch(searchFilter)
+                {
+                    case OwnerShip.Sys:
+                        this._isActiveDeDb = false;
+                        this._professionList = new ObservableCollection<string>();
+                        break;
+                    case OwnerShip.Glf:
+                        this._isActiveDeDb = false;
+                        this._professionList.Remove("主材费");
+                        this._professionList.Remove("辅材费");
+                        break;
+                }
+                // The database name is read after the switch, and IsActiveDeDb is raised last so
+                // the binding picks up the flag value set by the switch.
+                this.CurrentDeDbName = FjItemController.GetInstance().GetCurrentFjDbName();
+                this.RaisePropertyChanged(() => this.IsActiveDeDb);
+            }
+            else
+            {
+                if(this.DeDbList == null)
+                {
+                    // The database name list is built only once here. The search commands rebuild
+                    // it on every search.
+                    this.DeDbList = new ObservableCollection<string>(DmAPIService.Instance.Service.GetAllFjCalDb().ConvertAll(calDbData => calDbData.DbName));
+                }
+
+                // If no database is chosen, the user is prompted and the item list is left
+                // unchanged.
+                if(this.DeDbList == null || this.CurrentDeDbName == null)
+                {
+                    MessageBox.Show(LanguageKeyCollection.ResourceManager.GetString(LanguageKeyCollection.stringSelectFjDb));
+                    return;
+                }
+
+                // The root view is rebuilt with no filter attached, so a filter set on the old
+                // view is dropped.
+                this.SelectedDeChapterOwndDeItems = new ListCollectionView(this.AllDeItems.FindAll(m => m.ParentId == "0"));
+                this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("OwnerShip", ListSortDirection.Ascending));
             }
         }
 
         private DelegateCommand<string> _searchIndexCommand;
         /// <summary>
-        /// 按编号查询: lists every item again, filtered by the numbers.
+        /// The constructor replaces this command through the setter, so the lazy body below runs
+        /// only if the getter is read before the constructor assigns it.
         /// </summary>
         public DelegateCommand<string> SearchIndexCommand
         {
             get
             {
-                return _searchIndexCommand ?? (_searchIndexCommand = new DelegateCommand<string>(p => this.SearchCommandExecute(p)));
+                if (_searchIndexCommand == null)
+                {
+                    _searchIndexCommand = new DelegateCommand<string>(
+                        (p) =>
+                        {
+                            this.AllDeItems = this.QdDeViewModelDataManager.DeProItemsList != null
+                                ? this.QdDeViewModelDataManager.DeProItemsList: FjItemController.GetInstance().GetAllFjProItemData();
+                            //如果条件不为空则进行查询
+                            if (this.SearchText != "")
+                            {
+                                new Action(() =>
+                                {
+                                    // The database list is fetched again on every search so that
+                                    // newly added databases appear.
+                                    this.DeDbList = new ObservableCollection<string>(DmAPIService.Instance.Service.GetAllFjCalDb().ConvertAll(calDbData => calDbData.DbName));
+
+                                    // The return inside the Action leaves only the Action. Control
+                                    // still reaches the filter step below, which can then run
+                                    // against a stale view.
+                                    if (this.DeDbList == null || this.CurrentDeDbName == null)
+                                    {
+                                        MessageBox.Show(LanguageKeyCollection.ResourceManager.GetString(LanguageKeyCollection.stringSelectFjDb));
+                                        return;
+                                    }
+                                    this.SelectedDeChapterOwndDeItems = new ListCollectionView(this.AllDeItems.FindAll(m => m.ParentId == "0"));
+                                    this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("OwnerShip", ListSortDirection.Ascending));
+                                })();
+
+                            }
+                            else
+                            {
+                                // Empty search text resets the pickers and the root view the same
+                                // way SearchCommandExecute(string) does, but it reads the active
+                                // screen from PnlIndexCompleteViewModel.
+                                new Action(() =>
+                                {
+                                    this._isActiveDeDb = true;
+                                    this._professionList = new ObservableCollection<string> { "设备费", "主材费", "辅材费" };
+                                    this.RaisePropertyChanged(() => this.ProfessionList);
+                                    //如果是专业界面则变灰
+                                    switch (PnlIndexCompleteViewModel.Instance.CurrentSelectedItemName)
+                                    {
+                                        case OwnerShip.Sys:
+                                            this._isActiveDeDb = false;
+                                            this._professionList = new ObservableCollection<string>();
+                                            break;
+                                        case OwnerShip.Glf:
+                                            this._isActiveDeDb = false;
+                                            this._professionList.Remove("主材费");
+                                            this._professionList.Remove("辅材费");
+                                            break;
+                                    }
+                                    this.CurrentDeDbName = FjItemController.GetInstance().GetCurrentFjDbName();
+                                    this.RaisePropertyChanged(() => this.IsActiveDeDb);
+                                    this.SelectedDeChapterOwndDeItems = new ListCollectionView(this.AllDeItems.FindAll(m => m.ParentId == "0"));
+                                    this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("OwnerShip", ListSortDirection.Ascending));
+                                })();
+
+                                // An empty search ends here, so no filter is applied and every
+                                // root item stays visible.
+                                return;
+                            }
+
+                            // On the Ma screen, matching is done against the selected database
+                            // name instead of the typed text.
+                            if(PnlIndexCompleteViewModel.Instance.CurrentSelectedItemName == OwnerShip.Ma)
+                            {
+                                int deDbIndex = this.DeDbList.IndexOf(this.CurrentDeDbName);
+
+                                if (deDbIndex == -1)
+                                {
+                                    // If the current database name is not in the list, the project
+                                    // name is tried next. If that fails too, the search stops with
+                                    // an invalid-reference message.
+                                    deDbIndex = this.DeDbList.IndexOf(this.CurrentProName);
+                                    if (deDbIndex == -1)
+                                    {
+                                        MessageBox.Show(LanguageKeyCollection.ResourceManager.GetString(LanguageKeyCollection.stringInvalidFjReference));
+                                        return;
+                                    }
+                                }
+
+                                // The number and ApproachField are both compared with the same database
+                                // name. The typed text p is used only for items whose property is
+                                // null, where it is matched against Unit.
+                                SearchProperty(
+                                    p,
+                                    new string[] 
+                                    { 
+                                        "NumberText",
+                                        "ApproachField"
+                                    },
+                                    new string[] 
+                                    { 
+                                        this.DeDbList[deDbIndex],
+                                        this.DeDbList[deDbIndex]
+                                    });
+
+
+                            }
+                            else
+                            {
+                                // Screens other than Ma filter by number using the typed text.
+                                SearchProperty(
+                                    "NumberText",
+                                    p);
+                            }
+                        });
+                }
+                return _searchIndexCommand;
             }
             set { _searchIndexCommand = value; }
         }
         private DelegateCommand<string> _searchTextCommand;
         /// <summary>
-        /// 按文字查询: filters the list shown by SearchText.
+        /// This command repeats the SearchIndexCommand body, so any change to one must be made to
+        /// the other. The constructor also replaces it.
         /// </summary>
         public DelegateCommand<string> SearchTextCommand
         {
             get
             {
-                return _searchTextCommand ?? (_searchTextCommand = new DelegateCommand<string>(p => this.SearchCommandExecute()));
+                if (_searchTextCommand == null)
+                {
+                    _searchTextCommand = new DelegateCommand<string>(
+                        (p) =>
+                        {
+                            this.AllDeItems = this.QdDeViewModelDataManager.DeProItemsList != null
+                               ? this.QdDeViewModelDataManager.DeProItemsList : FjItemController.GetInstance().GetAllFjProItemData();
+                            //如果条件不为空则进行查询
+                            if (this.SearchText != "")
+                            {
+                                new Action(() =>
+                                {
+                                    this.DeDbList = new ObservableCollection<string>(DmAPIService.Instance.Service.GetAllFjCalDb().ConvertAll(calDbData => calDbData.DbName));
+
+                                    if (this.DeDbList == null || this.CurrentDeDbName == null)
+                                    {
+                                        MessageBox.Show(LanguageKeyCollection.ResourceManager.GetString(LanguageKeyCollection.stringSelectFjDb));
+                                        return;
+                                    }
+                                    this.SelectedDeChapterOwndDeItems = new ListCollectionView(this.AllDeItems.FindAll(m => m.ParentId == "0"));
+                                    this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("OwnerShip", ListSortDirection.Ascending));
+                                })();
+
+                            }
+                            else
+                            {
+                                new Action(() =>
+                                {
+                                    this._isActiveDeDb = true;
+                                    this._professionList = new ObservableCollection<string> { "设备费", "主材费", "辅材费" };
+                                    this.RaisePropertyChanged(() => this.ProfessionList);
+                                    //如果是专业界面则变灰
+                                    switch (PnlIndexCompleteViewModel.Instance.CurrentSelectedItemName)
+                                    {
+                                        case OwnerShip.Sys:
+                                            this._isActiveDeDb = false;
+                                            this._professionList = new ObservableCollection<string>();
+                                            break;
+                                        case OwnerShip.Glf:
+                                            this._isActiveDeDb = false;
+                                            this._professionList.Remove("主材费");
+                                            this._professionList.Remove("辅材费");
+                                            break;
+                                    }
+                                    this.CurrentDeDbName = FjItemController.GetInstance().GetCurrentFjDbName();
+                                    this.RaisePropertyChanged(() => this.IsActiveDeDb);
+                                    this.SelectedDeChapterOwndDeItems = new ListCollectionView(this.AllDeItems.FindAll(m => m.ParentId == "0"));
+                                    this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("OwnerShip", ListSortDirection.Ascending));
+                                })();
+
+                                return;
+                            }
+
+                            if (PnlIndexCompleteViewModel.Instance.CurrentSelectedItemName == OwnerShip.Ma)
+                            {
+                                int deDbIndex = this.DeDbList.IndexOf(this.CurrentDeDbName);
+
+                                if (deDbIndex == -1)
+                                {
+                                    deDbIndex = this.DeDbList.IndexOf(this.CurrentProName);
+                                    if (deDbIndex == -1)
+                                    {
+                                        MessageBox.Show(LanguageKeyCollection.ResourceManager.GetString(LanguageKeyCollection.stringInvalidFjReference));
+                                        return;
+                                    }
+                                }
+                                SearchProperty(
+                                    p,
+                                    new string[] 
+                                    { 
+                                        "NumberText",
+                                        "ApproachField"
+                                    },
+                                    new string[] 
+                                    { 
+                                        this.DeDbList[deDbIndex],
+                                        this.DeDbList[deDbIndex]
+                                    });
+                            }
+                            else
+                            {
+                                SearchProperty(
+                                    "NumberText",
+                                    p);
+                            }
+                        });
+
+
+                }
+                return _searchTextCommand;
             }
             set { _searchTextCommand = value; }
         }
@@ -171,19 +425,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                 this.SelectedDeChapterOwndDeItems.Filter = new System.Predicate<object>(m =>
                 {
                     // The words are split again for every row the filter checks. For "pipe 20",
-                    // the words are "pipe" and "20"; doubled spaces give no empty word.
-                    string[] transcodingText = this.SearchText.ToLower().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                    var item = (DeItemViewModel)m;
-                    if (transcodingText.Length == 0)
-                    {
-                        return true;
-                    }
+                    // the words are "pipe" and "20".
+                    string[] transcodingText = this.SearchText.ToLower().Split(' ');
+                    // Split always returns at least one element, so this fallback is never taken.
+                    // Doubled spaces produce an empty word, which matches every row.
+                    transcodingText = transcodingText.Count() <= 0 ? new string[] { this.SearchText.ToLower() } : transcodingText;
 
                     for (int i = 0; i < transcodingText.Length; i++)
                     {
-                        if ((item.NumberText ?? string.Empty).ToLowerInvariant().Contains(transcodingText[i]) ||
-                        (item.Name ?? string.Empty).ToLowerInvariant().Contains(transcodingText[i]) ||
-                        (item.Unit ?? string.Empty).ToLowerInvariant().Contains(transcodingText[i]))
+                        if (((DeItemViewModel)m).NumberText.ToLowerInvariant().Contains(transcodingText[i]) == true ||
+                        ((DeItemViewModel)m).Name.ToLowerInvariant().Contains(transcodingText[i]) == true ||
+                        ((DeItemViewModel)m).Unit.ToLowerInvariant().Contains(transcodingText[i]) == true)
                         {
                             return true;
                         }
@@ -204,6 +456,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
             {
                 this.SelectedDeChapterOwndDeItems.Filter = new System.Predicate<object>(m =>
                 {
+                    string[] dicType = new string[] { m.GetType().ToString() };
                     string[] searchConditionList = searchCondition.ToLower().Split(' ');
                     //判断数组是否存在，如果不存在给其赋值
                     if (searchConditionList.Count() <= 0)
@@ -211,8 +464,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                     //通过数组获取属性数量，一次比较属性
                     for (int i = 0; i < searchConditionList.Length; i++)
                     {
-                        // The property is read by reflection, so an unknown property name throws.
-                        object obj = m.GetType().GetProperty(property).GetValue(m, null);
+                        // Rows of the sort-grid view type are always matched on their number, whatever
+                        // property was asked for. Other types are read by reflection, so an
+                        // unknown property name throws.
+                        object obj = dicType.Contains("BriraLin.RAC.Core.DB.Component.Views.ViewVirtualChapterComponentSortGridUI") == false
+                            ? m.GetType().GetProperty(property).GetValue(m, null)
+                            : ((DeItemViewModel)m).NumberText;
                         //如果属性的值不为null，使用属性的值进行比较;如果属性的值为null就使用Unit的值进行比较
                         //如果匹配成功则返回true显示行
                         if (obj != null)
@@ -224,7 +481,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                         }
                         else
                         {
-                            if ((((DeItemViewModel)m).Unit ?? string.Empty).ToLower().Contains(searchConditionList[i]) == true)
+                            if (((DeItemViewModel)m).Unit.ToLower().Contains(searchConditionList[i]) == true)
                             {
                                 return true;
                             }
@@ -260,7 +517,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                         }
                         else
                         {
-                            if((((DeItemViewModel)m).Unit ?? string.Empty).ToLower().Contains(searchCondition) == true)
+                            if(((DeItemViewModel)m).Unit.ToLower().Contains(searchCondition) == true)
                             {
                                 return true;
                             }

@@ -56,13 +56,57 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         /// </summary>
         public bool IsInstance { get; set; }
 
+        /// <summary>
+        ///     获取定额子目
+        /// </summary>
+        public ItemDe De
+        {
+            get { return _itemDe; }
+        }
+
+        /// <summary>
+        ///     The chapter the item stands in (set when the chapter takes it)
+        /// </summary>
+        public DeTreeItemViewModel Parent { get; set; }
+
+        /// <summary>
+        ///     The id of the item the row stands under: a quota item stands under none ("0")
+        /// </summary>
+        public string ParentId
+        {
+            get { return "0"; }
+        }
+
+        /// <summary>
+        ///     子目归属 (OwnerShip); none for the rule database's quota items
+        /// </summary>
+        public string OwnerShip { get; set; }
+
+        /// <summary>
+        ///     同步定额分析表: whether the item's content (定额内容) is read with it
+        /// </summary>
+        public bool 同步定额分析表
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        ///     定额内容, as last read
+        /// </summary>
+        public System.Data.DataTable DataTable { get; set; }
+
+        /// <summary>
+        ///     定额说明, as last read
+        /// </summary>
+        public string Description { get; set; }
+
         #endregion
     }
 
     /// <summary>
     ///     定额树或列表对象
     /// </summary>
-    public class DeTreeItemViewModel : SelectableTreeNode
+    public class DeTreeItemViewModel : SelectableContentNode<DeItemViewModel>
     {
         private readonly ChapterDe _chapterDe;
         private List<DeItemViewModel> _deItems;
@@ -125,7 +169,34 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
             get { return _deItemsView; }
         }
 
+        /// <summary>
+        ///     定额内容 of the item last picked in the chapter
+        /// </summary>
+        public System.Data.DataTable DataModel { get; set; }
+
+        /// <summary>
+        ///     章节说明 (the text of the chapter the item's content names first)
+        /// </summary>
+        public string ChapRichText { get; set; }
+
         #endregion
+
+        /// <summary>
+        ///     Clears what the chapter showed of the item picked before
+        /// </summary>
+        public void InitDb()
+        {
+            DataModel = null;
+            ChapRichText = null;
+        }
+
+        /// <summary>
+        ///     The chapter text as shown: the text as it is written
+        /// </summary>
+        public string ReadRichRet(string text)
+        {
+            return text;
+        }
 
         /// <summary>
         ///     添加子节点
@@ -148,6 +219,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
             if (_deItems == null)
             {
                 _deItems = viewModels;
+                _deItems.ForEach(item => item.Parent = this);
 
                 //初始化子目列表的绑定DeItemsView对象
                 _deItemsView = new System.Windows.Data.ListCollectionView(_deItems);
@@ -164,6 +236,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
             // then does nothing, so DeItemsView stays null.
             _deItems = _deItems ?? new List<DeItemViewModel>();
             _deItems.Add(viewModel);
+            viewModel.Parent = this;
         }
     }
 }
