@@ -339,12 +339,9 @@ namespace BriraLin.RAC.Core.DB.Property
         {
             get
             {
-                if (calculatorAssemblyQualifiedName != null || BriraLin.Framework.MefContainer.Container == null)
-                {
-                    return calculatorAssemblyQualifiedName;
-                }
-                var factory = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RAC.Core.Calculate.PropertyAdapter.IInitializationCalculatorFactory>();
-                return factory.GetProduct(TypeId, Code).GetType().AssemblyQualifiedName;
+                var factory = calculatorAssemblyQualifiedName != null || BriraLin.Framework.MefContainer.Container == null ? null
+                    : BriraLin.Framework.MefContainer.Container.GetExportedValueOrDefault<BriraLin.RAC.Core.Calculate.PropertyAdapter.IInitializationCalculatorFactory>();
+                return factory == null ? calculatorAssemblyQualifiedName : factory.GetProduct(TypeId, Code).GetType().AssemblyQualifiedName;
             }
             set { calculatorAssemblyQualifiedName = value; }
         }
