@@ -13,6 +13,7 @@ using Autodesk.Revit.UI;
 using BriraLin.Framework;
 using BriraLin.RAC.UserInterfaces;
 using BriraLin.RAC.UserInterfaces.Addins.Addins;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands;
 using BriraLin.RAC.UserInterfaces.Helpers.UIHelper.RvtHelpers;
 using Xunit;
 using Xunit.Abstractions;
@@ -170,8 +171,10 @@ namespace BriraLin.RAC.Startup.Tests
             Assert.NotNull(panel);
             Assert.All(buttons, b => Assert.Equal(b.ClassName, b.GetCustomPropertyValue(AddinPanelProvider.CommandTypeAttribName)));
 
-            // Every command class built has its button.
-            var commands = LoadableTypes(addIn).Where(IsCommand).Select(t => t.FullName);
+            // Every command class built has its button, but those only the ribbon audit's table names
+            // (another product's ribbon, audited by name: no button here).
+            var auditedOnly = CommandCommon.TypeToCommandNameDict.Keys.Select(t => t.FullName).Except(classNames);
+            var commands = LoadableTypes(addIn).Where(IsCommand).Select(t => t.FullName).Except(auditedOnly);
             Assert.Empty(commands.Except(classNames));
 
             // Every button runs a command class of the add-in: built, or in the source and left out of the build.

@@ -21,6 +21,10 @@ namespace BriraLin.RvtWrapper.Core.DB
 		ICreationDocument Create { get; }
 		IFamilyItemFactory FamilyCreate { get; }
 		IBindingMap ParameterBindings { get; }
+		/// <summary>
+		/// The unit system the document displays its values in.
+		/// </summary>
+		DisplayUnit DisplayUnitSystem { get; }
 		bool Close();
 		/// <summary>
 		/// The flag chooses whether to save before closing.

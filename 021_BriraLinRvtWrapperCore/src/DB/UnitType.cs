@@ -33,5 +33,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 		UT_Electrical_Luminous_Flux = 23,
 		UT_Electrical_Power = 24,
 		UT_HVAC_Roughness = 25,
+		UT_HVAC_AirflowDensity = 27,
 	}
 }

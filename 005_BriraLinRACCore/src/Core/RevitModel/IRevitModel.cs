@@ -310,5 +310,15 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         /// The model's storeys as the calculation filter reads them.
         /// </summary>
         ModelStructure model { get; }
+
+        /// <summary>
+        /// The unit system the model's document shows its values in.
+        /// </summary>
+        Units ActiveUnitSystem { get; }
+
+        /// <summary>
+        /// The display formats of the unit kinds in the model's unit system.
+        /// </summary>
+        ProjectUnitSystem UnitSystem { get; }
     }
 }

@@ -879,6 +879,19 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         get { return new ModelStructure(ProjLayerMgr.Layers); }
     }
 
+    /// <summary>
+    /// US customary when the document displays imperial units; metric otherwise, and without a document.
+    /// </summary>
+    public Units ActiveUnitSystem
+    {
+        get { return _doc != null && _doc.DisplayUnitSystem == DisplayUnit.IMPERIAL ? Units.USCustomary : Units.Metric; }
+    }
+
+    public ProjectUnitSystem UnitSystem
+    {
+        get { return new ProjectUnitSystem(ActiveUnitSystem); }
+    }
+
    #endregion
 }
 }

@@ -121,35 +121,30 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
         static CommandCommon()
         {
             TypeToCommandNameDict = new Dictionary<Type, string>(){
-#if OTHER_PRODUCT_RIBBON // command types of another product's ribbon
                 { typeof(Configs.LoginCommand       ), RvtCommandHelper.LoginCommandName},
                 { typeof(Configs.Install3DCommand   ), RvtCommandHelper.Install3DCommandName},
                 { typeof(UpdatesCommand             ), RvtCommandHelper.UpdatesCommandName},
                 { typeof(QueryUpdatesCommand        ), RvtCommandHelper.QueryUpdatesCommandName},
                 { typeof(OpenWorksetCommand         ), RvtCommandHelper.OpenWorksetCommandName},
-                { typeof(SendCommand                ), RvtCommandHelper.SendCommandName},
+                { typeof(CalculateCommands.ExportToZaoJiaCommand), RvtCommandHelper.SendCommandName},
                 { typeof(IssueManageCommand         ), RvtCommandHelper.IssueManageCommandName},
                 { typeof(ErrorMessageBoxCommand     ), RvtCommandHelper.ErrorMessageBoxCommandName},
                 { typeof(WarningMessageBoxCommand   ), RvtCommandHelper.WarningMessageBoxCommandName},
                 { typeof(LoggingCommand             ), RvtCommandHelper.LoggingCommandName},
-                // CheckUpdateInfoCommand calls that product's update check (BriraLin.RAC.Modeling.Core.DB.Update).
                 { typeof(CheckUpdateInfoCommand     ), RvtCommandHelper.CheckUpdateInfoCommandName},
                 { typeof(ListStructureCommand       ), RvtCommandHelper.ListStructureCommandName},
                 { typeof(AssemblyCodeCommand        ), RvtCommandHelper.AssemblyCodeCommandName},
                 { typeof(TotalQuantityCommand       ), RvtCommandHelper.TotalQuantityCommandName},
                 { typeof(CompleteQuantityCommand    ), RvtCommandHelper.CompleteQuantityCommandName},
                 { typeof(PlanningQuantityCommand    ), RvtCommandHelper.PlanningQuantityCommandName},
-                { typeof(ProjectComponentsCommand   ), RvtCommandHelper.ProjectComponentsCommandName},
-                { typeof(ProjectStatisticsCommand   ), RvtCommandHelper.ProjectStatisticsCommandName},
+                { typeof(ComponentEditCommands.ViewCommands.ComponentShowPaneCommand), RvtCommandHelper.ProjectComponentsCommandName},
+                { typeof(CalculateCommands.StatisticsCommand), RvtCommandHelper.ProjectStatisticsCommandName},
                 { typeof(WorksetManageCommand       ), RvtCommandHelper.WorksetManageCommandName},
-#endif
                 { typeof(HelpCommand                ), RvtCommandHelper.HelpCommandName},
                 { typeof(AboutCommand               ), RvtCommandHelper.AboutCommandName},
-#if OTHER_PRODUCT_RIBBON // command types of another product's ribbon, defined nowhere in this one
                 { typeof(Configs.InstallComplete3DChecker), RvtCommandHelper.InstallComplete3DCheckerName },
                 { typeof(Configs.InstallComplete3DCheckerForBase), RvtCommandHelper.InstallComplete3DCheckerForBaseName },
                 { typeof(Configs.ChangeProjectLoginCommand), RvtCommandHelper.ChangeProjectLoginCommandName }
-#endif
             };
         }
     }

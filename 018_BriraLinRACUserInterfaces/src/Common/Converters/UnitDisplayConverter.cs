@@ -2,6 +2,7 @@ using System;
 using C1.WPF.FlexGrid;
 using BriraLin.RAC.Core.Core.RevitModel;
 using Autodesk.Revit.DB;
+using UnitType = BriraLin.RvtWrapper.Core.DB.UnitType;
 
 namespace BriraLin.RAC.UserInterfaces.Common.Converters
 {
@@ -16,11 +17,6 @@ namespace BriraLin.RAC.UserInterfaces.Common.Converters
         private int fixedUnitCountOfDecimals;
         private int topCountOfDecimals;
 
-#if MEP_UNIT_SYSTEM
-        // Another product's MEP unit display: it reads a project unit system (ActiveUnitSystem and
-        // the HVAC/electrical format options of IRevitModel.UnitSystem) that this product's model
-        // does not have; nothing in this add-in calls it. This product's units are set by the
-        // constructor in UnitDisplayConverter.Units.cs.
         /// <summary>
         /// 构造函数用于初始化strDisplayUnitInfo以及从currentCulture获取当前工程单位设置中经过小数处理的小数点位数数据
         /// </summary>
@@ -72,8 +68,6 @@ namespace BriraLin.RAC.UserInterfaces.Common.Converters
                     break;
             }
         }
-
-#endif
 
         #region 距离单位相关
 

@@ -16,5 +16,10 @@ namespace BriraLin.RAC.UserInterfaces.Services
         /// What the check tells the user.
         /// </summary>
         public string Message { get; set; }
+
+        /// <summary>
+        /// Whether the newest release is newer than this installation.
+        /// </summary>
+        public bool HasUpdate { get; set; }
     }
 }

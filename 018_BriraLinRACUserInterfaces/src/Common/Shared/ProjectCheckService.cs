@@ -38,6 +38,7 @@ namespace BriraLin.RAC.UserInterfaces.Services
             }
             else
             {
+                result.HasUpdate = true;
                 result.Message = "已有更新的正式发布版 v" + result.Latest.Version + "（" + result.Latest.DateTime + "）：" + result.Latest.UpdateWebPath;
             }
             return result;

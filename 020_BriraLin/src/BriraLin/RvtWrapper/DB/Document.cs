@@ -48,6 +48,8 @@ namespace BriraLin.RvtWrapper.DB
 
         public IBindingMap ParameterBindings => Utils.Wrap<IBindingMap>(RvtDocument.ParameterBindings);
 
+        public DisplayUnit DisplayUnitSystem => (DisplayUnit)RvtDocument.DisplayUnitSystem;
+
         public bool Close() => RvtDocument.Close();
 
         public bool Close(bool bSave) => RvtDocument.Close(bSave);
