@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -124,12 +125,12 @@ namespace BriraLin.RAC.Calculation.Tests
         {
             var models = Start(changeRules);
 
-            // The mapping window maps the categories by a plan.
+            // The mapping window maps the kinds by a plan (each rule's key is in its elements' names).
             var plan = new MappingPlanItem { PlanName = "job" };
-            foreach (var item in new[] { Tuple.Create("OST_Walls", ComponentType.Qiang), Tuple.Create("OST_Doors", ComponentType.Men),
-                         Tuple.Create("OST_Windows", ComponentType.Chuang), Tuple.Create("OST_Floors", ComponentType.Ban),
-                         Tuple.Create("OST_StructuralColumns", ComponentType.Zhu), Tuple.Create("OST_StructuralFraming", ComponentType.Liang) })
-                plan.ComponentMappingRule.AllMappingItems.Add(new MappingItem { SourceBuiltInCategoryName = item.Item1, GclMatchItem = new ConstructItem { ComponentId = item.Item2 } });
+            foreach (var item in new[] { Tuple.Create("墙", ComponentType.Qiang), Tuple.Create("门", ComponentType.Men),
+                         Tuple.Create("窗", ComponentType.Chuang), Tuple.Create("板", ComponentType.Ban),
+                         Tuple.Create("柱", ComponentType.Zhu), Tuple.Create("梁", ComponentType.Liang) })
+                plan.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { RevitKey = item.Item1, BimName = container.GetExportedValue<IComponentGroupManager>().GetComponent(item.Item2).Name });
             var mapping = container.GetExportedValue<ModelMappingViewModel>();
             mapping.Initialize();
             mapping.SelectedPlan = plan;

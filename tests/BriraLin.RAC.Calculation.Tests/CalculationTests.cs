@@ -39,7 +39,7 @@ namespace BriraLin.RAC.Calculation.Tests
         private Document Open(string elements)
         {
             var document = addIn.Open(Levels + elements + "</model>");
-            addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang), Tuple.Create("OST_StructuralColumns", ComponentType.Zhu));
+            addIn.Map(Tuple.Create("墙", ComponentType.Qiang), Tuple.Create("柱", ComponentType.Zhu));
             return document;
         }
 

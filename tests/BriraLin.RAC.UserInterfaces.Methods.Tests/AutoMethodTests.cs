@@ -42,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
         public AutoMethodTests()
         {
             document = addIn.Open(Model);
-            walls = addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang));
+            walls = addIn.Map(Tuple.Create("墙", ComponentType.Qiang));
             addIn.Calculate();
 
             AddBillMethod(addIn.Model.MethodTemplateManager, "砌体墙", "L<=6000", "010401003", "实心砖墙");

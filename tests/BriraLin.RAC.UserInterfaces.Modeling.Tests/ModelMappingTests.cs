@@ -1,114 +1,131 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using BriraLin.RAC.Core.Core.ProjectManager;
-using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.Core.ModelMappingManager;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.ModelMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
-using BriraLin.RAC.Impl.DataManager.ComponentManager;
 using BriraLin.RAC.Modeling.Core.RevitModelTrans.Core;
+using BriraLin.RAC.Tests;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
 using BriraLin.RvtWrapper.Core.DB;
-using Moq;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Modeling.Tests
 {
     /// <summary>
-    /// The model-mapping window's view model on a storey of two walls and a slab (a column stands on the second storey,
-    /// which has no layer in the project).
+    /// The model-mapping window's view model in the add-in, on a new project of two storeys: two walls, a slab and a
+    /// column on the first, a wall on the second.
     /// </summary>
     public class ModelMappingTests : IDisposable
     {
         private const string Model = @"<model title='Mapping' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
+  <level id='L3' name='屋面' elevation='6300'/>
   <wallType id='WT' name='墙 200' width='200'/>
   <floorType id='FT' name='楼板 120' thickness='120'/>
+  <family name='混凝土-矩形-柱' category='OST_StructuralColumns'>
+    <symbol id='C4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/></symbol>
+  </family>
+  <family name='构造柱' category='OST_StructuralColumns'>
+    <symbol id='G2' name='GZ 200'><param name='b' value='200' type='length'/><param name='h' value='200' type='length'/></symbol>
+  </family>
   <wall id='W1' type='WT' level='L1' height='3000' start='0,0' end='6000,0'/>
   <wall id='W2' type='WT' level='L1' height='3000' start='0,4000' end='6000,4000'/>
   <floor id='F1' type='FT' level='L1'><loop>0,0 6000,0 6000,4000 0,4000</loop></floor>
+  <column id='C1' type='C4' level='L1' topLevel='L2' at='2000,2000'/>
+  <column id='G1' type='G2' level='L1' topLevel='L2' at='0,2000'/>
   <wall id='W3' type='WT' level='L2' height='3000' start='0,0' end='0,4000'/>
 </model>";
 
-        private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-        private readonly IDocument document;
-        private readonly Mock<IRevitModel> revitModel = new Mock<IRevitModel>();
-        private readonly Mock<IRevitModelManager> manager = new Mock<IRevitModelManager>();
-        private readonly ModelMappingData mappingData = new ModelMappingData();
-        private readonly Layer firstStorey;
-        private readonly ModelMappingViewModel viewModel;
+        private readonly TheAddIn addIn = new TheAddIn();
+        private MappingPlanItem saved;
 
         public ModelMappingTests()
         {
-            File.WriteAllText(path, Model);
-            document = new BriraLin.RvtWrapper.ApplicationServices.Application(new Autodesk.Revit.ApplicationServices.Application()).OpenDocumentFile(path);
-            var level = document.GetAllElements().OfType<ILevel>().Single(l => l.Name == "1F");
-            firstStorey = new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = "1F" };
-
-            var layers = new Mock<IProjLayerManager>();
-            layers.Setup(m => m.Layers).Returns(new List<Layer> { firstStorey });
-            revitModel.Setup(m => m.ModelDoc).Returns(document);
-            revitModel.Setup(m => m.ProjLayerMgr).Returns(layers.Object);
-            revitModel.Setup(m => m.ModelMappingData).Returns(mappingData);
-            revitModel.Setup(m => m.ModelComponentManager).Returns(new ModelComponentManager(revitModel.Object));
-            manager.Setup(m => m.ActiveRevitModel).Returns(revitModel.Object);
-            manager.Setup(m => m.Document).Returns(document);
-            viewModel = new ModelMappingViewModel(manager.Object);
+            addIn.Open(Model);
         }
 
-        public void Dispose() => File.Delete(path);
-
-        private static MappingItem Item(string category, ComponentType type, string elementName = null) => new MappingItem
+        public void Dispose()
         {
-            SourceBuiltInCategoryName = category,
-            SourceElementName = elementName,
-            GclMatchItem = new ConstructItem { ComponentId = type, ItemName = type.ToString() }
-        };
+            if (saved != null)
+            {
+                addIn.Get<MappingPlanService>().RemovePlan(saved);
+            }
+            addIn.Dispose();
+        }
+
+        private static ComponentMappingRuleItem Rule(string key, string name) => new ComponentMappingRuleItem { RevitKey = key, BimName = name, GroupName = name };
 
         [Fact]
-        public void APlanMakesTheStoreysWallsAndSlabQiangAndBanComponents()
+        public void OpeningANewProjectMakesItsStoreysOfTheDocumentsLevels()
         {
-            var plan = new MappingPlanItem { PlanName = "墙板" };
-            plan.ComponentMappingRule.AllMappingItems.Add(Item("OST_Walls", ComponentType.Qiang));
-            plan.ComponentMappingRule.AllMappingItems.Add(Item("OST_Floors", ComponentType.Ban));
+            var storeys = addIn.Model.ProjLayerMgr.Layers;
+            Assert.Equal(new[] { "1F", "2F", "屋面" }, storeys.Select(l => l.Name));
+            // Elevations and heights in the document's units (feet): each storey up to the next level.
+            Assert.Equal(new[] { 0, 3000 / 304.8, 6300 / 304.8 }, storeys.Select(l => l.Level), new Tolerance());
+            Assert.Equal(new[] { 3000 / 304.8, 3300 / 304.8, 0 }, storeys.Select(l => l.Height), new Tolerance());
+            var levels = addIn.Model.ModelDoc.GetAllElements().OfType<ILevel>().OrderBy(l => l.Elevation);
+            Assert.Equal(levels.Select(l => l.Id.IntegerValue.ToString()), storeys.Select(l => l.RvtId));
+        }
 
+        [Fact]
+        public void APlanThePlanManagerSavedMapsTheStoreysWallsAndSlab()
+        {
+            saved = new MappingPlanItem { PlanName = "墙板-" + Guid.NewGuid().ToString("N") };
+            saved.ComponentMappingRule.RuleItems.Add(Rule("墙", "墙"));
+            saved.ComponentMappingRule.RuleItems.Add(Rule("板", "板"));
+            addIn.Get<MappingPlanService>().AddPlan(saved);
+            Assert.True(File.Exists(MappingPlanService.PlanFilePath(saved.PlanName)));
+
+            var viewModel = addIn.Get<ModelMappingViewModel>();
             viewModel.Initialize();
-            viewModel.SelectedPlan = plan;
+            viewModel.SelectedPlan = viewModel.Plans.Single(p => p.PlanName == saved.PlanName);
             var created = viewModel.ApplyMapping();
 
-            var components = revitModel.Object.ModelComponentManager;
-            Assert.Equal(3, created.Count);
-            Assert.Equal(2, components.GetComponentInstances(ComponentType.Qiang).Count);
+            var components = addIn.Model.ModelComponentManager;
+            Assert.Equal(4, created.Count);
+            Assert.Equal(3, components.GetComponentInstances(ComponentType.Qiang).Count);
             Assert.Single(components.GetComponentInstances(ComponentType.Ban));
-            Assert.All(created, i => Assert.Equal(firstStorey.Id, i.ComponentDef.LayerId));
-            Assert.Equal(new[] { "墙 200", "楼板 120" }, components.GetAllComponentDefines().Select(d => d.Name).OrderBy(n => n));
-            var wall = document.GetAllElements().OfType<IWall>().First(w => w.LevelId.IntegerValue.ToString() == firstStorey.RvtId);
-            Assert.Equal(ComponentType.Qiang, components.GetModelInstance(wall).ComponentDef.TypeId);
-            // The plan becomes the project's rule; the rows are the project's mapping result.
-            Assert.Equal(2, mappingData.ComponentMappingRule.AllMappingItems.Count);
-            Assert.Contains(mappingData.ComponentMappingResult.ResultItems, r => r.ElementName == "墙 200" && r.IsSelected);
+            var storeys = addIn.Model.ProjLayerMgr.Layers;
+            Assert.Equal(new[] { "1F", "1F", "1F", "2F" }, created.Select(i => storeys.Single(l => l.Id == i.ComponentDef.LayerId).Name).OrderBy(n => n));
+            // The plan's rules become the project's; the columns' row, which no rule matches, is not in its result.
+            var mapping = addIn.Model.ModelMappingData;
+            Assert.Equal(new[] { "墙", "板" }, mapping.ComponentMappingRule.RuleItems.Select(r => r.RevitKey));
+            Assert.Equal(new[] { "墙 200", "楼板 120" }, mapping.ComponentMappingResult.ResultItems.Select(r => r.ElementName).OrderBy(n => n));
+            Assert.False(viewModel.MappingItems.Single(r => r.FamilyName == "混凝土-矩形-柱").IsSelected);
             // The panes' mapping manager gives exactly the mapped elements.
             Assert.Equal(created.Select(i => i.RvtId).OrderBy(id => id),
-                new RevitMappingManager(manager.Object).GetRvtElements().Select(e => e.UniqueId).OrderBy(id => id));
+                new RevitMappingManager(addIn.Get<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>()).GetRvtElements().Select(e => e.UniqueId).OrderBy(id => id));
         }
 
         [Fact]
-        public void ATypeItemWinsOverItsCategoryAndMappedElementsAreNotMappedAgain()
+        public void TheLongestKeyInANameWinsAKindTheSoftwareHasNotIsNoMatchAndMappedElementsAreNotMappedAgain()
         {
-            mappingData.ComponentMappingRule.AllMappingItems.Add(Item("OST_Floors", ComponentType.Ban));
-            mappingData.ComponentMappingRule.AllMappingItems.Add(Item("OST_Floors", ComponentType.YuZhiBan, "楼板 120"));
+            // The project's own rules (the shipped mapping database's, read when the project was made) and two more.
+            var rules = addIn.Model.ModelMappingData.ComponentMappingRule.RuleItems;
+            Assert.Contains(rules, r => r.RevitKey == "柱");
+            rules.Add(Rule("构造柱", "构造柱"));
+            rules.Add(Rule("楼板", "预制板"));
 
+            var viewModel = addIn.Get<ModelMappingViewModel>();
             viewModel.Initialize();
-            Assert.Equal(ComponentType.YuZhiBan, viewModel.MappingItems.Single(r => r.ElementName == "楼板 120").MatchedConstructItem.ComponentId);
-            Assert.False(viewModel.MappingItems.Single(r => r.ElementName == "墙 200").IsSelected);
+            var rows = viewModel.MappingItems;
+            Assert.Equal(ComponentType.GouZaoZhu, rows.Single(r => r.FamilyName == "构造柱").MatchedConstructItem.ComponentId);
+            Assert.Equal(ComponentType.Zhu, rows.Single(r => r.FamilyName == "混凝土-矩形-柱").MatchedConstructItem.ComponentId);
+            Assert.Equal(ComponentType.Ban, rows.Single(r => r.ElementName == "楼板 120").MatchedConstructItem.ComponentId);
 
-            Assert.Single(viewModel.ApplyMapping());
+            Assert.Equal(6, viewModel.ApplyMapping().Count);
             Assert.Empty(viewModel.ApplyMapping());
+        }
+
+        private class Tolerance : System.Collections.Generic.IEqualityComparer<double>
+        {
+            public bool Equals(double x, double y) => Math.Abs(x - y) < 1e-9;
+
+            public int GetHashCode(double obj) => 0;
         }
     }
 }

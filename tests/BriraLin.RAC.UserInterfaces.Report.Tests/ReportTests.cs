@@ -43,7 +43,7 @@ namespace BriraLin.RAC.UserInterfaces.Report.Tests
         public ReportTests()
         {
             addIn.Open(Model);
-            addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang), Tuple.Create("OST_StructuralColumns", ComponentType.Zhu));
+            addIn.Map(Tuple.Create("墙", ComponentType.Qiang), Tuple.Create("柱", ComponentType.Zhu));
             addIn.Calculate();
             walls = addIn.Components.Where(c => c.ComponentType == ComponentType.Qiang).ToArray();
             column = addIn.Components.Single(c => c.ComponentType == ComponentType.Zhu);

@@ -60,7 +60,7 @@ namespace BriraLin.RAC.UserInterfaces.Statistics.Tests
         public void CalculatedQuantitiesAreTotalledByComponentTypeAndLayerAndQuotaItemsThroughTheMethods()
         {
             addIn.Open(Model);
-            var components = addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang), Tuple.Create("OST_StructuralColumns", ComponentType.Zhu));
+            var components = addIn.Map(Tuple.Create("墙", ComponentType.Qiang), Tuple.Create("柱", ComponentType.Zhu));
             addIn.Calculate();
             var walls = components.Where(c => c.ComponentType == ComponentType.Qiang).ToArray();
             GiveQuota(walls[2], "SL*1.02");

@@ -35,7 +35,7 @@ namespace BriraLin.RAC.Zaojia.Tests
         public void TheExportHandsTheCalculatedQuantitiesToTheCostProgram()
         {
             addIn.Open(Model);
-            var walls = addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang));
+            var walls = addIn.Map(Tuple.Create("墙", ComponentType.Qiang));
             addIn.Calculate();
             var addIns = addIn.Get<IAddInAppManager>();
 

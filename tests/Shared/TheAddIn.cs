@@ -7,6 +7,7 @@ using System.Linq;
 using Autodesk.Revit.UI;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -29,8 +30,7 @@ namespace BriraLin.RAC.Tests
     /// folder, which holds what the add-in's folder holds), with the software data loaded: the measure rights check
     /// refuses here and stays in force, so the test supplies the measure manager it would have made to the software
     /// data's services (026), composed beside the start's container. A model file opened gets its project model
-    /// through the start's document hook; the project's storeys (the project wizard keeps them in the project file)
-    /// are its levels.
+    /// through the start's document hook (a new project: its storeys are the document's levels).
     /// </summary>
     public sealed class TheAddIn : IDisposable
     {
@@ -86,23 +86,19 @@ namespace BriraLin.RAC.Tests
             var path = Path.Combine(Path.GetTempPath(), "addin-" + Guid.NewGuid().ToString("N") + ".xml");
             files.Add(path);
             File.WriteAllText(path, model);
-            var document = Host.OpenAndActivateDocument(path).Document;
-            foreach (var level in Model.ModelDoc.GetAllElements().OfType<ILevel>().OrderBy(l => l.Elevation))
-            {
-                Model.ProjLayerMgr.Layers.Add(new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = level.Name });
-            }
-            return document;
+            return Host.OpenAndActivateDocument(path).Document;
         }
 
         /// <summary>
-        /// Maps the model's categories to components by a plan, as the mapping window does.
+        /// Maps the model's elements to components by a plan, as the mapping window does: each rule maps the elements
+        /// whose category, family or type name holds its key to the kind (by its name in the software data).
         /// </summary>
-        public IList<ModelInstance> Map(params Tuple<string, ComponentType>[] categories)
+        public IList<ModelInstance> Map(params Tuple<string, ComponentType>[] keys)
         {
             var plan = new MappingPlanItem { PlanName = "test" };
-            foreach (var category in categories)
+            foreach (var key in keys)
             {
-                plan.ComponentMappingRule.AllMappingItems.Add(new MappingItem { SourceBuiltInCategoryName = category.Item1, GclMatchItem = new ConstructItem { ComponentId = category.Item2 } });
+                plan.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { RevitKey = key.Item1, BimName = Get<IComponentGroupManager>().GetComponent(key.Item2).Name });
             }
             var mapping = Get<ModelMappingViewModel>();
             mapping.Initialize();

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.IO;
 using System.ComponentModel.Composition;
@@ -112,6 +114,8 @@ namespace BriraLin.RAC.IOServices.ProjectService
             {
                 ioService.LoadDefaultMappingData(model.ModelMappingData);
             }
+            // 楼层：文档的标高
+            model.ProjLayerMgr.ModifyLevels(model.ModelDoc.GetAllElements().OfType<ILevel>().ToList());
         }
         #endregion
 

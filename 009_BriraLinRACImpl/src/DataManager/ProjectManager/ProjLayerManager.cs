@@ -134,8 +134,21 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         /// </summary>
         public void ModifyLevels(IList<ILevel> levels)
         {
-            // Whatever the argument, the current Layers list is what gets saved. A null argument
-            // additionally deletes the project grid storage first.
+            // The storeys are the levels', lowest first, each up to the next level (a storey already
+            // on a level is kept); then they are saved. A null argument deletes the project grid
+            // storage first and saves the current storeys.
+            if (levels != null)
+            {
+                var ordered = levels.OrderBy(level => level.Elevation).ToList();
+                Layers = ordered.Select((level, i) => GetLayer(level.Id.IntegerValue.ToString()) ?? new Layer
+                {
+                    Id = Guid.NewGuid(),
+                    RvtId = level.Id.IntegerValue.ToString(),
+                    Name = level.Name,
+                    Level = level.Elevation,
+                    Height = i + 1 < ordered.Count ? ordered[i + 1].Elevation - level.Elevation : 0
+                }).ToList();
+            }
             revit.Excute((t) =>
             {
                 if (levels == null)

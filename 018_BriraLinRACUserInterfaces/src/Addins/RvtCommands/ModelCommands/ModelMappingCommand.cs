@@ -20,6 +20,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
         {
             var ret = Result.Succeeded;
             var modelMappingView = MefContainer.Container.GetExportedValue<ModelMappingView>();
+            // The rows of the active document, matched by the project's rules.
+            modelMappingView.ModelMappingViewModel.Initialize();
             modelMappingView.ShowDialog();
             return ret;
         }

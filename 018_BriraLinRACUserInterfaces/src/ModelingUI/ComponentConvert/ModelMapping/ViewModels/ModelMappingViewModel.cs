@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Input;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ModelMappingManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
@@ -16,7 +17,7 @@ using Microsoft.Practices.Prism.ViewModel;
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels
 {
     /// <summary>
-    /// 模型映射窗口的ViewModel：当前文档的模型元素按“类别/族/类型”成行，每行按映射方案的映射项
+    /// 模型映射窗口的ViewModel：当前文档的模型元素按“类别/族/类型”成行，每行按映射方案的规则项
     /// 匹配构件；确定后选中的行的元素成为该构件类型的构件（每个楼层一个类型定义）。
     /// </summary>
     [Export]
@@ -43,6 +44,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
         /// </summary>
         [Import(AllowDefault = true)]
         public IMappingPlanManager MappingPlanManager { get; set; }
+
+        /// <summary>
+        /// 软件的构件类型（规则项的构件名按其名称）
+        /// </summary>
+        [Import]
+        public IComponentGroupManager ComponentGroupManager { get; set; }
 
         /// <summary>
         /// 可选的映射方案
@@ -125,7 +132,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
 
         /// <summary>
         /// 选中的行按匹配的构件映射：元素所在楼层的该类型定义（没有时新建），已是构件的元素不再映射。
-        /// 映射结果写入项目的映射数据；选了方案时方案的映射项成为项目的映射规则。
+        /// 匹配到的行写入项目的映射结果；选了方案时方案的规则项成为项目的映射规则。
         /// </summary>
         /// <returns>新建的构件实例</returns>
         public IList<ModelInstance> ApplyMapping()
@@ -166,14 +173,15 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
             {
                 if (SelectedPlan != null && SelectedPlan.ComponentMappingRule != mappingData.ComponentMappingRule)
                 {
-                    mappingData.ComponentMappingRule.AllMappingItems.Clear();
-                    foreach (var item in SelectedPlan.Clone().ComponentMappingRule.AllMappingItems)
+                    mappingData.ComponentMappingRule.RuleItems.Clear();
+                    foreach (var item in SelectedPlan.ComponentMappingRule.RuleItems)
                     {
-                        mappingData.ComponentMappingRule.AllMappingItems.Add(item);
+                        mappingData.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { BimName = item.BimName, RevitKey = item.RevitKey, GroupName = item.GroupName });
                     }
                 }
+                // Only rows a rule matched are the project's mapping result (a result row names its construct item).
                 mappingData.ComponentMappingResult.ResultItems.Clear();
-                foreach (var row in MappingItems)
+                foreach (var row in MappingItems.Where(r => r.MatchedConstructItem != null))
                 {
                     mappingData.ComponentMappingResult.ResultItems.Add(row);
                 }
@@ -182,36 +190,24 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
         }
 
         /// <summary>
-        /// 每行取映射规则中最具体的匹配项（类别必须相同；族名、类型名为空的映射项匹配任意值），
-        /// 匹配到的行选中
+        /// 每行取映射规则中关键字（RevitKey）出现在其类别名、族名或类型名中的规则项（关键字最长者优先），
+        /// 其构件名（BimName）为软件的构件类型；匹配到的行选中
         /// </summary>
         private void MatchRows()
         {
             var rule = SelectedPlan != null ? SelectedPlan.ComponentMappingRule : CurrentProjectRule();
             foreach (var row in MappingItems)
             {
-                var elements = _rowElements.ContainsKey(row) ? _rowElements[row] : new List<IElement>();
-                var builtInCategory = elements.Count == 0 ? (BuiltInCategory?)null : elements[0].Category.BuiltInCategory;
-                var match = rule == null ? null : rule.AllMappingItems
-                    .Where(item => item.GclMatchItem != null
-                        && (IsCategory(item.SourceBuiltInCategoryName, builtInCategory) || item.SourceBuiltInCategoryName == row.CategoryName)
-                        && (string.IsNullOrEmpty(item.SourceFamilyName) || item.SourceFamilyName == row.FamilyName)
-                        && (string.IsNullOrEmpty(item.SourceElementName) || item.SourceElementName == row.ElementName))
-                    .OrderByDescending(item => (string.IsNullOrEmpty(item.SourceFamilyName) ? 0 : 1) + (string.IsNullOrEmpty(item.SourceElementName) ? 0 : 2))
+                var match = rule == null ? null : rule.RuleItems
+                    .Where(item => !string.IsNullOrEmpty(item.RevitKey) && ComponentGroupManager.GetComponent(item.BimName) != null
+                        && new[] { row.CategoryName, row.FamilyName, row.ElementName }.Any(name => name != null && name.Contains(item.RevitKey)))
+                    .OrderByDescending(item => item.RevitKey.Length)
                     .FirstOrDefault();
-                row.MatchedConstructItem = match == null ? null : match.GclMatchItem;
+                row.MatchedConstructItem = match == null ? null
+                    : new ConstructItem { ItemName = match.BimName, ComponentId = ComponentGroupManager.GetComponent(match.BimName).TypeId };
                 row.IsSelected = match != null;
             }
             RaisePropertyChanged(() => MappingItems);
-        }
-
-        /// <summary>
-        /// 映射项的内置类别名（如 OST_Walls）按枚举值比较（一个值可有几个名称）
-        /// </summary>
-        private static bool IsCategory(string builtInCategoryName, BuiltInCategory? builtInCategory)
-        {
-            BuiltInCategory category;
-            return builtInCategory.HasValue && Enum.TryParse(builtInCategoryName, out category) && category == builtInCategory.Value;
         }
 
         private ComponentMappingRule CurrentProjectRule()

@@ -16,10 +16,21 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
 
         /// <summary>
         /// MEF sets this after the constructor returns, so it is still null inside the constructor;
-        /// nothing shown here connects it to DataContext.
+        /// it is the window's DataContext, and its DialogResult closes the window with that result.
         /// </summary>
         [Import]
-        public ViewModels.ModelMappingViewModel ModelMappingViewModel { get; set; }
+        public ViewModels.ModelMappingViewModel ModelMappingViewModel
+        {
+            get { return DataContext as ViewModels.ModelMappingViewModel; }
+            set
+            {
+                DataContext = value;
+                value.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == "DialogResult") DialogResult = value.DialogResult;
+                };
+            }
+        }
 
         #endregion
 
