@@ -29,8 +29,9 @@ namespace BriraLin.RAC.Tests
     /// The add-in started as the host starts it (AddInStartup.OnStartup on the Revit stand-in, from the test's output
     /// folder, which holds what the add-in's folder holds), with the software data loaded: the measure rights check
     /// refuses here and stays in force, so the test supplies the measure manager it would have made to the software
-    /// data's services (026), composed beside the start's container. A model file opened gets its project model
-    /// through the start's document hook (a new project: its storeys are the document's levels).
+    /// data's services (026), composed beside the start's container (and the program's container from then on). A model
+    /// file opened gets its project model through the start's document hook (a new project: its storeys are the
+    /// document's levels, its method templates its bill template's).
     /// </summary>
     public sealed class TheAddIn : IDisposable
     {
@@ -52,6 +53,8 @@ namespace BriraLin.RAC.Tests
                 typeof(IOServices.SoftwareDataService.SoftwareConfigService)), Container);
             softwareData.ComposeExportedValue(Mock.Of<IMeasureItemManager>(m => m.MeasureItemList == new List<MeasureItem>()));
             softwareData.GetExportedValue<ISoftwareDataService>().LoadSoftwareData();
+            // The program reaches its services through the add-in's container: the software data's are these.
+            MefContainer.Container = softwareData;
         }
 
         public Autodesk.Revit.ApplicationServices.Application Revit { get; private set; }

@@ -11,6 +11,7 @@ using BriraLin.RAC.Core.Core;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.Framework.Database;
 using BriraLin.RAC.Core.DB;
+using BriraLin.RAC.Core.DB.Enum;
 using System.Data.OleDb;
 
 namespace BriraLin.RAC.IOServices.ProjectService
@@ -116,6 +117,10 @@ namespace BriraLin.RAC.IOServices.ProjectService
             }
             // 楼层：文档的标高
             model.ProjLayerMgr.ModifyLevels(model.ModelDoc.GetAllElements().OfType<ILevel>().ToList());
+            // 做法模板及清单的计算数据（定额的读取 CalDataService 不在此版本中）
+            var softwareData = MefContainer.Container.GetExportedValue<ISoftwareDataService>();
+            softwareData.LoadMethodTemplate(model);
+            softwareData.LoadCalDbData(Mode.QD, model);
         }
         #endregion
 

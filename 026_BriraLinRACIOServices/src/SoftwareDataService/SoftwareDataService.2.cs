@@ -99,13 +99,26 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
         #region 加载软件基础数据
 
         /// <summary>
-        /// Configuration must load before the calculation databases.
+        /// Configuration must load before the calculation databases; each rule database then gets the method
+        /// templates of its file (Rules/Method/MethodOfWork_{DbName}.db).
         /// </summary>
         public void LoadSoftwareData()
         {
             LoadConfigData();
 
             CalDbDataManager.LoadCalDb();
+            foreach (var dbData in CalDbDataManager.CalDbDataCollection.Where(d => d.MethodTemplateManager != null))
+            {
+                string path = Path.Combine(CoreSetting.RulesFolder, MethodTemplateConstant.QdMethodTemplateFolder, string.Format("MethodOfWork_{0}.db", dbData.DbName));
+                if (File.Exists(path))
+                {
+                    using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
+                    {
+                        db.Open();
+                        LoadMethodTemplate(db, dbData.MethodTemplateManager);
+                    }
+                }
+            }
         }
 
 
@@ -133,10 +146,8 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
         /// Both template sets are cleared before loading, so reloading for another project never
         /// mixes in old templates.
         /// </summary>
-        private void LoadMethodTemplate(IDbOperator linker, IRevitModel revitModel)
+        private void LoadMethodTemplate(IDbOperator linker, IMethodTemplateManager methodTemplateManager)
         {
-            IMethodTemplateManager methodTemplateManager = revitModel.MethodTemplateManager;
-
             methodTemplateManager.Clear(true);
             methodTemplateManager.Clear(false);
 
@@ -171,7 +182,7 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 using (var db = new DbOperator(cusPath, null, null, DbCategory.SQLite))
                 {
                     db.Open();
-                    LoadMethodTemplate(db, revitModel);
+                    LoadMethodTemplate(db, revitModel.MethodTemplateManager);
                 }
             }
             else if (File.Exists(path))
@@ -179,7 +190,7 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
                 {
                     db.Open();
-                    LoadMethodTemplate(db, revitModel);
+                    LoadMethodTemplate(db, revitModel.MethodTemplateManager);
                 }
             }
         }

@@ -12,8 +12,9 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
 {
     /// <summary>
     /// Base of a per-project calculation database; the rule managers come from MEF imports and are
-    /// null before composition.
+    /// null before composition. A rule database file (Rules/DazaoDatas_*.xml) holds one of its kinds.
     /// </summary>
+    [System.Xml.Serialization.XmlInclude(typeof(DeDbData)), System.Xml.Serialization.XmlInclude(typeof(QdDbData))]
     public abstract class CalDbData
     {
         private string m_DbName;
@@ -47,9 +48,11 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
         }
 
         [Import]
+        [System.Xml.Serialization.XmlIgnore]
         public IOutputRuleManager OutputRuleMgr { get; set; }
 
         [Import]
+        [System.Xml.Serialization.XmlIgnore]
         public IDefaultRuleManager DefaultRuleMgr { get; set; }
         
 
@@ -74,6 +77,7 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
         /// The method templates (做法模板) the rule database holds: the library side of the method screens,
         /// beside the model's own (IRevitModel.MethodTemplateManager). Set by whoever loads the database.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public IMethodTemplateManager MethodTemplateManager { get; set; }
 
         /// <summary>

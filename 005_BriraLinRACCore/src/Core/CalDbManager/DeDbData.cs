@@ -10,7 +10,6 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
 {
     public class DeDbData : CalDbData
     {
-        private ProvinceId m_ProvinceId;
         private readonly IList<IChapterItemManager> m_ChapterItemManagers;
 
         public override Mode Mode
@@ -20,12 +19,15 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
 
         public ProvinceId ProvinceId
         {
-            get { return m_ProvinceId; }
-            set { m_ProvinceId = value; }
+            // The province the rule database holds (CalDbData's: the one its manager looks it up by).
+            get { return base.ProvinceId; }
+            set { base.ProvinceId = value; }
         }
 
+        [System.Xml.Serialization.XmlIgnore]
         public BasicConversion DefaultBasicConversion { get; private set; }
 
+        [System.Xml.Serialization.XmlIgnore]
         public DefaultProjInfoValue DefaultProjInfoValue { get; private set; }
 
         public DeDbData()
@@ -48,7 +50,7 @@ namespace BriraLin.RAC.Core.Core.CalDbManager
         /// </summary>
         public override IChapterItemManager GetChapterItemManager(ChapterItemType type=ChapterItemType.JianZhu)
         {
-            var chapterItemManager = m_ChapterItemManagers.FirstOrDefault(p => p.CeType == type);
+            var chapterItemManager = m_ChapterItemManagers.FirstOrDefault(p => p.ChapterItemType == type);
             if (chapterItemManager == null) return null;
             chapterItemManager.ProvinceId = ProvinceId;
             return chapterItemManager;

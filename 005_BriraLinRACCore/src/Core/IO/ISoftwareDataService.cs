@@ -13,5 +13,9 @@ namespace BriraLin.RAC.Core.Core.IO
         /// The mode decides which calculation data is loaded into the model.
         /// </summary>
         void LoadCalDbData(Mode mode,IRevitModel revitModel);
+        /// <summary>
+        /// The project's method templates: those of its bill template (the user's copy first).
+        /// </summary>
+        void LoadMethodTemplate(IRevitModel revitModel);
     }
 }

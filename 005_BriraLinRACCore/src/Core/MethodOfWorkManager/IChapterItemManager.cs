@@ -65,5 +65,34 @@ namespace BriraLin.RAC.Core.Core.MethodOfWorkManager
         bool IsEmpty();
         void Clear();
 
+        /// <summary>
+        /// The province whose rule database the chapters belong to.
+        /// </summary>
+        BriraLin.RAC.Core.Core.CalDbManager.ProvinceId ProvinceId { get; set; }
+
+        /// <summary>
+        /// The rule database's chapter trees with their output, default and common templates and drawing packages:
+        /// this product keeps them in the chapter manager itself (its chapters and items).
+        /// </summary>
+        IChapterItemManager ITreeOutputTemplateInstanceMgr { get; }
+        IChapterItemManager ITreeDefaultTemplateInstanceMgr { get; }
+        IChapterItemManager ITreeCommonTemplateMgr { get; }
+        IChapterItemManager ITreePkgNDefaultTypeMgr { get; }
+        IChapterItemManager ILimitDefinePkgDrawingMgr { get; }
+        IChapterItemManager ILimitDefinePkgDrawingInstanceMgr { get; }
+    }
+
+    public static class ChapterItemTypeExtensions
+    {
+        /// <summary>
+        /// Runs the action on every chapter set (each value once).
+        /// </summary>
+        public static void Each(this ChapterItemType type, System.Action<ChapterItemType> action)
+        {
+            foreach (var value in System.Linq.Enumerable.Distinct(System.Linq.Enumerable.Cast<ChapterItemType>(System.Enum.GetValues(typeof(ChapterItemType)))))
+            {
+                action(value);
+            }
+        }
     }
 }

@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.Framework;
 
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Enum;
+using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Impl.DataManager.MethodOfWorkManager;
 
 namespace BriraLin.RAC.Impl.DataManager.CalDbManager
 {
@@ -152,12 +155,12 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
         }
 
         /// <summary>
-        /// Loads every region in both modes, for example 5 regions times 2 modes gives 10 files,
-        /// named like "{dir}/DazaoDatas_北京_DangAn.xml".
+        /// Loads every region in the three modes (the bill's too), for example 5 regions times 3 modes gives 15
+        /// files, named like "{dir}/DazaoDatas_北京_DangAn.xml" ("_Qd" for the bill).
         /// </summary>
         public void LoadCalDb()
         {
-            Mode[] avaiableModes = { Mode.DangAn, Mode.KanCha };
+            Mode[] avaiableModes = { Mode.DangAn, Mode.KanCha, Mode.Qd };
             var dir = CoreSetting.RulesFolder;
 
             foreach (var pair in _pvcNameIdPairs)
@@ -165,7 +168,7 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
                 foreach (var mode in avaiableModes)
                 {
                     var filePath = String.Format("{0}/DazaoDatas_{1}_{2}.xml",
-                                                 dir, pair.Key, mode == Mode.DangAn ? "DangAn" : "KanCha");
+                                                 dir, pair.Key, mode == Mode.DangAn ? "DangAn" : mode == Mode.KanCha ? "KanCha" : "Qd");
                     this.LoadDbFromFile(filePath, mode);
                 }
             }
@@ -183,7 +186,12 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
 
             CalDbData data = DataSerializer.XMLDeserializeData<CalDbData>(filePath);
             if (data != null)
+            {
                 data.Path = filePath;
+                // Its rule managers come from the container; its method templates are filled by the software data.
+                MefContainer.Container.SatisfyImportsOnce(data);
+                data.MethodTemplateManager = new MethodTemplateManager(MefContainer.Container.GetExportedValue<IComponentGroupManager>());
+            }
 
             // Keyed by PvcName from inside the file, not by the file name. A later file with the
             // same PvcName is skipped, so the first one loaded is kept.

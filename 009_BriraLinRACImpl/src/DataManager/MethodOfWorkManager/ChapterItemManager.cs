@@ -311,6 +311,16 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 			_allItemsIdsByChapter[kcss].Add(item.Id);
 		}
 
+		public BriraLin.RAC.Core.Core.CalDbManager.ProvinceId ProvinceId { get; set; }
+
+		// The rule database's chapter trees, templates and drawing packages are this manager's chapters and items.
+		public IChapterItemManager ITreeOutputTemplateInstanceMgr { get { return this; } }
+		public IChapterItemManager ITreeDefaultTemplateInstanceMgr { get { return this; } }
+		public IChapterItemManager ITreeCommonTemplateMgr { get { return this; } }
+		public IChapterItemManager ITreePkgNDefaultTypeMgr { get { return this; } }
+		public IChapterItemManager ILimitDefinePkgDrawingMgr { get { return this; } }
+		public IChapterItemManager ILimitDefinePkgDrawingInstanceMgr { get { return this; } }
+
 		/// <summary>
 		/// Признак отсутствия данных
 		/// </summary>

@@ -187,10 +187,14 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
         public void AddQdMethodQdItem(QdMethodQdItem qdMethodQdItem) {
             if (qdMethodQdItem != null) {
                 // An Id of zero or below counts as unassigned and draws from the bill counter.
-                // Positive Ids are kept, so caller-supplied Ids are not checked against generated
-                // ones.
+                // Positive Ids are kept (a loaded item's), and the counter goes on after them.
                 if (qdMethodQdItem.MethodItemId <= 0) {
                     qdMethodQdItem.MethodItemId = GetNextQdMethodItemId();
+                }
+                else {
+                    lock (this) {
+                        qdMethodItemId = Math.Max(qdMethodItemId, qdMethodQdItem.MethodItemId);
+                    }
                 }
                 // Only one bill item is kept per method. A second item for the same MethodItemId is
                 // dropped, even though it may already have taken a new Id.
@@ -506,6 +510,12 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager {
                 // bill-method items.
                 if (deMethodDeItem.MethodItemId <= 0) {
                     deMethodDeItem.MethodItemId = GetNextDeMethodItemId();
+                }
+                else {
+                    // A loaded item's Id is kept; the counter goes on after it.
+                    lock (this) {
+                        deMethodItemId = Math.Max(deMethodItemId, deMethodDeItem.MethodItemId);
+                    }
                 }
                 // Only one norm item is kept per definition method, and later ones for the same
                 // MethodItemId are ignored.
