@@ -247,6 +247,8 @@ namespace BriraLin.RAC.UserInterfaces
             var batch = new CompositionBatch();
             IEventAggregator eventAggregator = new EventAggregator();
             batch.AddExportedValue(eventAggregator);
+            // The shell's region manager (the project settings wizard takes it).
+            batch.AddExportedValue<Microsoft.Practices.Prism.Regions.IRegionManager>(new Microsoft.Practices.Prism.Regions.RegionManager());
             _container.Compose(batch);
             eventAggregator.GetEvent<MessageEvent<WaitingPopup>>().Subscribe(FollowWaitingPopup, ThreadOption.PublisherThread, true);
         }

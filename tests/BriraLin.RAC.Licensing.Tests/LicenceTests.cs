@@ -46,6 +46,14 @@ namespace BriraLin.RAC.Licensing.Tests
         }
 
         [Fact]
+        public void TheProjectSettingsCommandIsUnavailableWhileTheLicenceServerGivesNoTime()
+        {
+            var availability = new BriraLin.RAC.UserInterfaces.Addins.CmdAvailability.ProjectSettingCmdAvailability();
+
+            Assert.False(availability.IsCommandAvailable(new Autodesk.Revit.UI.UIApplication(new Autodesk.Revit.ApplicationServices.Application()), null));
+        }
+
+        [Fact]
         public void AnActivationCodeThatDoesNotVerifyIsRefused()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());

@@ -131,8 +131,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
             m_canConfirm = false;
             ComponentMappingRuleViewModel.IsFirstIn = true;
 
-            InitData();
-
             ListViewChangedCommand = new DelegateCommand(() =>
             {
                 Update();
@@ -178,6 +176,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
             {
             };
 
+            // The pages' data after the commands: the first step's state raises ConfirmCommand's change.
+            InitData();
         }
 
         #region RadioButtons
