@@ -1,75 +1,56 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.Composition;
-using System.ComponentModel.Composition.Hosting;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Core.DB.Enum;
-using BriraLin.Framework;
-using BriraLin.RAC.Impl.DataManager.RuleManager;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
-using BriraLin.RAC.Core.DB.Rules;
-using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
+using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
-using BriraLin.RAC.Impl.DataManager.ProjectManager;
+using BriraLin.RAC.Core.DB.Rules;
+using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.Tests;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices;
-using Moq;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
 {
     /// <summary>
-    /// The wizard's storey and 砼 material pages on a project of two storeys.
+    /// The wizard's pages on a new project of the add-in of two storeys (its levels 1F and 2F).
     /// </summary>
-    public class WizardPagesTests
+    public class WizardPagesTests : IDisposable
     {
-        private readonly Layer first = new Layer { Id = Guid.NewGuid(), Name = "1F", Level = 0, Height = 3 };
-        private readonly Layer second = new Layer { Id = Guid.NewGuid(), Name = "2F", Level = 3, Height = 3 };
-        private readonly IProjLayerManager storeys;
-        private readonly Mock<IRevitModel> model = new Mock<IRevitModel>();
-        private readonly Mock<IRevitModelManager> manager = new Mock<IRevitModelManager>();
+        private readonly TheAddIn addIn = new TheAddIn();
 
         public WizardPagesTests()
         {
-            // 009's storey manager of a project (made by the project model in the program).
-            storeys = (IProjLayerManager)Activator.CreateInstance(typeof(ProjLayerManager),
-                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null }, null);
-            storeys.Layers.Add(first);
-            storeys.Layers.Add(second);
-            model.Setup(m => m.ProjLayerMgr).Returns(storeys);
-            manager.Setup(m => m.CurrentModel).Returns(model.Object);
+            addIn.Open("<model title='Demo' units='mm'><level id='L1' name='1F' elevation='0'/><level id='L2' name='2F' elevation='3000'/></model>");
+        }
+
+        public void Dispose()
+        {
+            addIn.Dispose();
+        }
+
+        private IList<Layer> Storeys
+        {
+            get { return addIn.Model.ProjLayerMgr.Layers; }
         }
 
         [Fact]
         public void ConfirmingTheStoreyRowsWritesTheirEditsIntoTheProjectsStoreys()
         {
-            // The storey page's confirm (its view model holds WPF views, which Mono cannot load):
-            // each row written into its storey, then the rows' storeys made the project's (the
-            // storey manager keeps them in the project's document: a document of the Revit stand-in).
-            var path = Path.Combine(Path.GetTempPath(), "wizard-" + Guid.NewGuid().ToString("N") + ".xml");
-            File.WriteAllText(path, "<model title=\"Demo\" units=\"mm\"><level id=\"L1\" name=\"1F\" elevation=\"0\"/></model>");
-            var document = new BriraLin.RvtWrapper.DB.Document(new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(path));
-            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
-            MefContainer.Container = new CompositionContainer(new AggregateCatalog(new AssemblyCatalog(typeof(ProjLayerManager).Assembly),
-                new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
-                    typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils))));
-            var models = MefContainer.Container.GetExportedValue<IRevitModelManager>();
-            models.CheckRevitModelOrCreate(document);
-            var storeys = models.CurrentModel.ProjLayerMgr;
-            storeys.Layers.Add(first);
-            storeys.Layers.Add(second);
-            var rows = storeys.Layers.Select(l => new LayerItemViewModel(storeys, l)).ToList();
+            // The storey page's confirm (its view model holds WPF views, which Mono cannot load): each row written
+            // into its storey, then the rows' storeys made the project's (kept in the project's document).
+            var storeys = addIn.Model.ProjLayerMgr;
+            var second = Storeys[1];
+            var rows = Storeys.Select(l => new LayerItemViewModel(storeys, l)).ToList();
             IList<Layer> modified = null;
             storeys.LayerModified += (s, e) => modified = e.ModifiedLayers;
 
@@ -79,22 +60,22 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
             rows.ForEach(r => r.BindToProj(storeys, null));
             storeys.ModifyAllLayers(rows.Select(r => r.Layer).ToList());
 
-            Assert.Equal(new[] { "1F", "二层" }, storeys.Layers.Select(l => l.Name));
+            Assert.Equal(new[] { "1F", "二层" }, Storeys.Select(l => l.Name));
             Assert.Same(second, modified[1]);
         }
 
         [Fact]
         public void TheConcreteTableReadsAndReplacesTheProjectsSettingsByStoreyNames()
         {
-            var settings = new List<ProjectTclSetting> { new ProjectTclSetting { Clmc = "C25", Layers = new List<Layer> { first } } };
-            var structure = new Mock<IProjectStructureSettingManager>();
-            structure.Setup(m => m.ProjectTclSettings).Returns(settings);
-            model.Setup(m => m.ProjStructureSetMgr).Returns(structure.Object);
-            var system = new Mock<IStructureSettingManager>();
-            system.Setup(m => m.ClList).Returns(new List<BriraLin.RAC.Core.DB.ProjectDataEntity.ConstructCl>());
-            var groups = new Mock<IComponentGroupManager>();
-            groups.Setup(m => m.ComponentClassesByTypes).Returns(new Dictionary<BriraLin.RAC.Core.DB.Component.Types.ComponentType, BriraLin.RAC.Core.DB.Component.ComponentClass>());
-            var service = new TclDataService { RmDataManage = manager.Object, SysStructureSetManager = system.Object, GroupManager = groups.Object };
+            var settings = addIn.Model.ProjStructureSetMgr.ProjectTclSettings;
+            settings.Clear();
+            settings.Add(new ProjectTclSetting { Clmc = "C25", Layers = new List<Layer> { Storeys[0] } });
+            var service = new TclDataService
+            {
+                RmDataManage = addIn.Get<IRevitModelManager>(),
+                SysStructureSetManager = addIn.Get<IStructureSettingManager>(),
+                GroupManager = addIn.Get<IComponentGroupManager>()
+            };
 
             var row = service.GetTcl().Single();
             Assert.Equal("1F", row.Layers);
@@ -104,68 +85,51 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
 
             var saved = settings.Single();
             Assert.Equal("C30", saved.Clmc);
-            Assert.Equal(new[] { first, second }, saved.Layers);
+            Assert.Equal(Storeys, saved.Layers);
         }
 
         [Fact]
         public void TheFeaturePageListsTheFeatureAttributesAndWritesAnEditedValueIntoTheProject()
         {
-            var values = new Mock<IProjInfoValueManager>();
-            values.Setup(m => m.GetProjectInfoText("GCMC")).Returns("办公楼");
-            model.Setup(m => m.ProjInfoMgr).Returns(values.Object);
-            manager.Setup(m => m.ActiveRevitModel).Returns(model.Object);
-            var attributes = new Mock<IProjInfoManager>();
-            attributes.Setup(m => m.ProjAttrDict).Returns(new Dictionary<string, ProjectInfoItem>
-            {
-                { "JZMJ", new ProjectInfoItem { Code = "JZMJ", Name = "建筑面积", IsPrjCharacter = true, SortNum = 2 } },
-                { "GCMC", new ProjectInfoItem { Code = "GCMC", Name = "工程名称", IsPrjCharacter = true, SortNum = 1 } },
-                { "BZ", new ProjectInfoItem { Code = "BZ", Name = "备注" } }
-            });
-            var container = new CompositionContainer(new TypeCatalog(typeof(ProjectFeatureViewModel), typeof(ModifiedProjectInfoManager)));
-            var batch = new CompositionBatch();
-            batch.AddExportedValue(attributes.Object);
-            batch.AddExportedValue(manager.Object);
-            container.Compose(batch);
-            var page = container.GetExportedValue<ProjectFeatureViewModel>();
+            // Two of the software data's project attributes are the project's features (工程特征).
+            var attributes = addIn.Get<IProjInfoManager>().ProjAttrDict;
+            attributes["QDBILLTEMPLATE"].IsPrjCharacter = true;
+            attributes["PROJECTNAME"].IsPrjCharacter = true;
+            var values = addIn.Model.ProjInfoMgr;
+            values.ModifyProjectInfoText("ProjectName", "办公楼");
+            var page = addIn.Get<ProjectFeatureViewModel>();
 
             page.InitData();
             var rows = page.ProjectFeatureItems;
-            Assert.Equal(new[] { "工程名称", "建筑面积" }, rows.Select(r => r.PropertyName));
+            Assert.Equal(new[] { "工程名称", "清单规则" }, rows.Select(r => r.PropertyName));
             Assert.Equal("办公楼", rows[0].ProValue);
-            rows[1].ProValue = "1200";
+            rows[0].ProValue = "住宅楼";
             page.UpdateToProject();
 
-            values.Verify(m => m.ModifyProjectInfoText("JZMJ", "1200"), Times.Once());
-            values.Verify(m => m.ModifyProjectInfoText("GCMC", It.IsAny<string>()), Times.Never());
+            Assert.Equal("住宅楼", values.GetProjectInfoText("ProjectName"));
+            Assert.Equal("GB50500-2013", values.GetProjectInfoText("QdBillTemplate"));
         }
 
         [Fact]
         public void RecoveringTheBillsDeductionRulesDropsTheProjectsOwnRulesOfThatSetOnly()
         {
             // The recovery window's confirm on a bill project, with the cross-storey set left unticked.
-            var rules = (IProjDeductionRuleManager)Activator.CreateInstance(typeof(ProjDeductionRuleManager), true);
+            var rules = addIn.Model.ProjDeductionRuleMgr;
             rules.QdDeductionRules.Add(new ProjectDeductionRule());
             rules.KcDeductionRules.Add(new ProjectDeductionRule());
-            model.Setup(m => m.ProjDeductionRuleMgr).Returns(rules);
-            manager.Setup(m => m.ActiveRevitModel).Returns(model.Object);
-            var container = new CompositionContainer();
-            var batch = new CompositionBatch();
-            batch.AddExportedValue(manager.Object);
-            container.Compose(batch);
-            MefContainer.Container = container;
+            var survey = rules.KcDeductionRules.Count;
 
             CalcRule.RecoverQdDeduction(Mode.Bill, true);
             CalcRule.RecoverQdDeduction(Mode.BillDeduct, false);
 
             Assert.Empty(rules.QdDeductionRules);
-            Assert.Single(rules.KcDeductionRules);
+            Assert.Equal(survey, rules.KcDeductionRules.Count);
         }
 
         [Fact]
         public void ThePriorityTabShowsThePriorityDetailOfTheClassSelected()
         {
-            var rules = (IRuleManager)Activator.CreateInstance(typeof(RuleManager),
-                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { manager.Object }, null);
+            var rules = addIn.Get<IRuleManager>();
             rules.DtlRule[7] = new QtyPriortyDetail { Id = 7, PriorityDetail = "墙优先于柱" };
             rules.ContextUIExtension = new ClassUIExtensionContext { CurrentSelectedClassInfo = new ClassInfo { Id = 7 } };
             var page = new ProjectPriorityViewModel(rules);
