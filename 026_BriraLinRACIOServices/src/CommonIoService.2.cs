@@ -926,5 +926,62 @@ namespace BriraLin.RAC.IOServices
             }
         }
         #endregion
+
+        #region 映射方案文件
+
+        public string ConvertComponentMappingDialogFilter
+        {
+            get { return "映射方案|*" + ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan); }
+        }
+
+        public void SessionSave(string fileName, string databaseName)
+        {
+            var plan = MefContainer.Container.GetExportedValue<IMappingPlanManager>().GetPlanItemByName(databaseName);
+            if (plan != null)
+            {
+                SavePlanFile(plan, fileName);
+            }
+        }
+
+        public MappingPlanItem LoadComponentMapping(string fileName)
+        {
+            var plan = new MappingPlanItem { PlanName = Path.GetFileNameWithoutExtension(fileName) };
+            using (var linker = new DbOperator(fileName, null, null, DbCategory.SQLite))
+            {
+                linker.Open();
+                LoadMappingPlanItem(linker, plan);
+            }
+            return plan;
+        }
+
+        public void ExportComponentMappingFile(string fileName)
+        {
+            var model = MefContainer.Container.GetExportedValue<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>().ActiveRevitModel;
+            var plan = new MappingPlanItem { PlanName = Path.GetFileNameWithoutExtension(fileName) };
+            foreach (var item in model.ModelMappingData.ComponentMappingRule.RuleItems)
+            {
+                plan.ComponentMappingRule.RuleItems.Add(item);
+            }
+            SavePlanFile(plan, fileName);
+        }
+
+        /// <summary>
+        /// A plan written into a plan file, which a new file gets from the shipped mapping database (its tables).
+        /// </summary>
+        private void SavePlanFile(MappingPlanItem plan, string fileName)
+        {
+            if (!File.Exists(fileName))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
+                File.Copy(Path.Combine(CoreSetting.DataFolder, ModelMappingData.MODEL_MAPPING_FOLDER_NAME, string.Format(
+                    ModelMappingData.MODEL_MAPPING_MDB_FILE_NAME_TEMPLATE, ExtensionManager.GetExtensionName(FileExtensionType.MappingRule))), fileName);
+            }
+            using (var linker = new DbOperator(fileName, null, null, DbCategory.SQLite))
+            {
+                linker.Open();
+                SaveMappingPlanItem(linker, plan);
+            }
+        }
+        #endregion
     }
 }

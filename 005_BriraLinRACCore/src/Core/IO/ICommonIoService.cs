@@ -45,5 +45,25 @@ namespace BriraLin.RAC.Core.Core.IO
 
         void SaveComponentMappingRule(IDbOperator dbOperator, ComponentMappingRule data);
         void LoadComponentMappingRule(IDbOperator dbOperator, ComponentMappingRule data);
+
+        /// <summary>
+        /// The file dialogs' filter of mapping plan files.
+        /// </summary>
+        string ConvertComponentMappingDialogFilter { get; }
+
+        /// <summary>
+        /// The plan of that name (the plan manager's) written into the plan file.
+        /// </summary>
+        void SessionSave(string fileName, string databaseName);
+
+        /// <summary>
+        /// The plan a plan file holds, named by the file.
+        /// </summary>
+        MappingPlanItem LoadComponentMapping(string fileName);
+
+        /// <summary>
+        /// The current project's mapping rules written into a plan file.
+        /// </summary>
+        void ExportComponentMappingFile(string fileName);
     }
 }

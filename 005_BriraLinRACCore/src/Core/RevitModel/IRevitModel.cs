@@ -297,6 +297,11 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         RevitModelProfile Profile { get; }
 
         /// <summary>
+        /// The data the session keeps with the document (its profile).
+        /// </summary>
+        RevitModelProfile ExtendedData { get; }
+
+        /// <summary>
         /// The element standing for the model's document: its project information.
         /// </summary>
         IElement document { get; }

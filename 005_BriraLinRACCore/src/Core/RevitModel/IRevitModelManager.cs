@@ -121,6 +121,11 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         Action SelectionChanged { get; set; }
 
         /// <summary>
+        /// The session of the document in use: its project model (null when none is open).
+        /// </summary>
+        IRevitModel CurSessionCtx { get; }
+
+        /// <summary>
         /// The current model, as the rule service knows it.
         /// </summary>
         CurrentModelInfo CurrentRevitModelInfo { get; }

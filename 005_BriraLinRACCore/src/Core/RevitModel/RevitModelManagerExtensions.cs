@@ -12,6 +12,17 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         }
 
         /// <summary>
+        /// A transaction of the current document, started; the caller commits it.
+        /// </summary>
+        public static ITransaction NewTransaction(this IRevitModelManager manager)
+        {
+            var transaction = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Creation.ICreationApplication>()
+                .NewTransaction(manager.Document, "RacSession");
+            transaction.Start();
+            return transaction;
+        }
+
+        /// <summary>
         /// The document of the active model, or null when no model is active.
         /// </summary>
         public static IDocument GetDocument(this IRevitModelManager manager)

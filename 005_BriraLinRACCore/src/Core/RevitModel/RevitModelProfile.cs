@@ -84,6 +84,7 @@ namespace BriraLin.RAC.Core.Core.RevitModel
 
         private readonly IRevitModel model;
         private readonly ScheduleModel scheduleModel = new ScheduleModel();
+        private readonly IDictionary<Type, object> docData = new Dictionary<Type, object>();
 
         public RevitModelProfile(IRevitModel model)
         {
@@ -125,6 +126,28 @@ namespace BriraLin.RAC.Core.Core.RevitModel
             }
             entity.Set<string>(LayerConfigRuleField, rule);
             holder.SetEntity(entity);
+        }
+
+        /// <summary>
+        /// The document's data of a kind kept for the session (while the document is open); the first time, a new one.
+        /// </summary>
+        public T GetDocData<T>() where T : class, new()
+        {
+            object data;
+            if (!docData.TryGetValue(typeof(T), out data))
+            {
+                data = new T();
+                docData[typeof(T)] = data;
+            }
+            return (T)data;
+        }
+
+        /// <summary>
+        /// Keeps the data for the session, in place of the document's data of its kind.
+        /// </summary>
+        public void SetDocData(object data)
+        {
+            docData[data.GetType()] = data;
         }
 
         /// <summary>

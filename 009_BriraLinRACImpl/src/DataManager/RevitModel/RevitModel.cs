@@ -863,6 +863,11 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
         get { return _profile ?? (_profile = new RevitModelProfile(this)); }
     }
 
+    public RevitModelProfile ExtendedData
+    {
+        get { return Profile; }
+    }
+
     public IElement document
     {
         get { return ModelDoc.GetAllElements().First(e => e.Category != null && e.Category.BuiltInCategory == BuiltInCategory.OST_ProjectInformation); }

@@ -171,6 +171,11 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
         public bool CurAppModelMode { get; set; }
 
+        public IRevitModel CurSessionCtx
+        {
+            get { return CurrentModel; }
+        }
+
         public BriraLin.RAC.Core.Core.Solution.ViewCommand VCommand { get; } = new BriraLin.RAC.Core.Core.Solution.ViewCommand();
 
         public IList<BriraLin.RAC.Core.Core.Solution.CompParaCodeRelation> CompParaCodeRelationStandardList { get; } = new List<BriraLin.RAC.Core.Core.Solution.CompParaCodeRelation>();

@@ -128,6 +128,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             }
         }
 
+        /// <summary>
+        /// The service keeps no plan database open between its calls (each is opened and closed where it is read
+        /// or written), so there is none left to close.
+        /// </summary>
+        public void CloseConnection()
+        {
+        }
+
         public bool IsExistPlan(String planCode)
         {
             bool isExist = false;

@@ -1,3 +1,4 @@
+using System;
 using BriraLin.RAC.UserInterfaces.Common;
 using System.ComponentModel.Composition;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
@@ -11,7 +12,49 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
     /// </summary>
     public class PlanTreeNode : SelectableTreeNode
     {
+        public PlanTreeNode()
+        {
+        }
+
+        /// <summary>
+        /// A plan of the session's plan list: its caption, its file (folder and path), its database (the plan's
+        /// name in the plan manager), its file's time and its states.
+        /// </summary>
+        public PlanTreeNode(string caption, string filePath, string fileName, string databaseName, DateTime lastModifyTime,
+            bool isProjectApplied, bool isFileOpened, bool isSelected)
+        {
+            NodeName = caption;
+            FilePath = filePath;
+            FileName = fileName;
+            DatabaseName = databaseName;
+            LastModifyTime = lastModifyTime;
+            IsProjectApplied = isProjectApplied;
+            IsFileOpened = isFileOpened;
+            IsSelected = isSelected;
+        }
+
         #region property
+
+        /// <summary>
+        /// The plan's name as the plan list shows it (the node's name).
+        /// </summary>
+        public string Caption
+        {
+            get { return NodeName; }
+        }
+
+        public string FilePath { get; private set; }
+
+        public string FileName { get; private set; }
+
+        public string DatabaseName { get; private set; }
+
+        public DateTime LastModifyTime { get; private set; }
+
+        /// <summary>
+        /// The plan's file is open in the session.
+        /// </summary>
+        public bool IsFileOpened { get; private set; }
 
         private bool isRootNode = false;
         public bool IsRootNode
@@ -49,5 +92,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         }
 
         #endregion
+
+        /// <summary>
+        /// The node becomes the plan selected.
+        /// </summary>
+        public void ToSelectedPlan()
+        {
+            IsSelected = true;
+        }
     }
 }

@@ -1,25 +1,30 @@
 using BriraLin.RAC.Common;
+using BriraLin.RAC.Common.CommonControls;
 using BriraLin.RAC.Common.Extension;
 using BriraLin.RAC.Core.Core;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.RevitModel;
+using BriraLin.RAC.ExtendedData;
+using BriraLin.RAC.Loader;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls.ComponentMapping.ViewModels;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.Models;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.Views;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertSharedData;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.DataServices.Services;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.Resources;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using Microsoft.Win32;
-using BriraLin.Framework;
-using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
-using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
-using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.Views;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using ComponentMappingItem = BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping.ComponentMappingRuleItem;
+using DataContractComponentMappingPlanDocument = BriraLin.RAC.Core.DB.ModelMapping.MappingPlan.MappingPlanItem;
 
 namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.ViewModels
 {
@@ -65,7 +70,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             this.InitCommands();
 
             mappingPlanService = service;
-            selectedMappingViewModel = new ComponentMappingViewModel(new ComponentMappingRule());
+            selectedMappingViewModel = new ComponentMappingViewModel();
         }
 
 
@@ -75,27 +80,58 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         /// <param name="state"></param>
         public void InitData(bool state)
         {
-            // The plans of the plan manager under one root; a project must be open to apply one.
-            PlanTreeData = this.mappingPlanService.GetPlanTreeDatas();
-            IsApplyShow = this.RevitModelMgr.ActiveRevitModel != null;
-            var projectRule = IsApplyShow ? this.RevitModelMgr.ActiveRevitModel.ModelMappingData.ComponentMappingRule : null;
-            foreach (var plan in Plans)
+            var session = this.RevitModelMgr.CurSessionCtx;
+            var mapping = session.ExtendedData.GetDocData<ExtendedDocumentData>();
+            if (mapping != null)
             {
-                plan.IsProjectApplied = projectRule != null && SameRules(plan.MappingPlanItem.ComponentMappingRule, projectRule);
+                // The document data must hold a List<PlanTreeNode> here. Any other stored object
+                // falls into the else branch and yields an empty tree.
+                var planData = mapping.DocDataObject as List<PlanTreeNode>;
+                if (planData != null)
+                {
+                    PlanTreeData = planData;
+                    IsApplyShow = true;
+                    // The project counts as having an applied plan when any node is flagged, not
+                    // only the selected one.
+                    IsApplyToProject = PlanTreeData.Any(it => it.IsProjectApplied);
+                }
+                else
+                {
+                    PlanTreeData = new List<PlanTreeNode>();
+                    IsApplyShow = false;
+                    IsApplyToProject = false;
+                }
             }
-            // The project counts as having an applied plan when any node is flagged, not
-            // only the selected one.
-            IsApplyToProject = Plans.Any(it => it.IsProjectApplied);
+            else
+            {
+                PlanTreeData = new List<PlanTreeNode>();
+                IsApplyShow = false;
+                IsApplyToProject = false;
+            }
 
-            // Falls back to the first plan when none is flagged applied. With no plan, nothing is
-            // loaded and the buttons keep their previous state.
-            var selectPlan = Plans.FirstOrDefault(it => it.IsProjectApplied) ?? Plans.FirstOrDefault();
+            // The category view must be bound to the service before mapping items are pushed into
+            // it below.
+            this.SelectedMappingViewModel.CategoryViewModel.Initialize(this.mappingPlanService);
+
+            // Falls back to the first plan when none is flagged selected. With an empty tree,
+            // nothing is loaded and the buttons keep their previous state.
+            var selectPlan = planTreeData.FirstOrDefault(it => it.IsSelected == true)
+                ?? planTreeData.FirstOrDefault();
             if (selectPlan != null)
             {
-                selectPlan.IsSelected = true;
-                QueryPlanData(selectPlan.NodeName);
-                SetIsPlanApplied(selectPlan.IsProjectApplied);
+                string caption = selectPlan.Caption;
+                bool isProjectApplied = selectPlan.IsProjectApplied;
+
+                // A missing mapping object gives an empty ComponentMappingData, so GetPlanData
+                // still has something to query.
+                ComponentMappingData data = CtxHelper.GetData<ComponentMappingData>(session) ?? new ComponentMappingData();
+                Dictionary<string, ComponentMappingItem> dic = data.GetPlanData(caption);
+                selectedMappingViewModel.CategoryViewModel.SetComponentMappingItemDic(dic);
+                SetIsPlanApplied(isProjectApplied);
             }
+
+            // The service connection is closed on every path, including an empty tree.
+            this.mappingPlanService.CloseConnection();
         }
 
         /// <summary>
@@ -173,6 +209,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             set
             {
                 _dialogResult = value;
+                RaisePropertyChanged(() => DialogResult);
             }
         }
 
@@ -188,6 +225,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             set
             {
                 planTreeData = value;
+                RaisePropertyChanged(() => PlanTreeData);
             }
         }
 
@@ -413,35 +451,73 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         private void InitCommands()
         {
             #region
-            // 方案树节点切换：显示选中方案的规则
+            // Reloads the mapping items whenever the tree selection changes. The document data is
+            // read as ComponentMappingData, and anything else falls back to an empty object.
             TreeNodeChangedCommand = new DelegateCommand<object>(param =>
                 {
-                    var planData = FindSelectPlan();
+
+                    // Nothing happens when no node is flagged selected.
+                    var planData = PlanTreeData.Where(item => item.IsSelected == true).FirstOrDefault();
                     if (planData != null)
                     {
-                        QueryPlanData(planData.NodeName);
-                        SetIsPlanApplied(planData.IsProjectApplied);
+                        var caption = planData.Caption;
+                        var dic = new Dictionary<string, ComponentMappingItem>();
+                        ComponentMappingData data = new ComponentMappingData();
+                        var session = this.RevitModelMgr.CurSessionCtx;
+
+                        var docData = session.ExtendedData.GetDocData<ExtendedDocumentData>();
+                        if (docData == null)
+                        {
+                            data = new ComponentMappingData();
+                        }
+                        else
+                        {
+                            data = docData.DocDataObject as ComponentMappingData;
+                            if (data == null)
+                            {
+                                data = new ComponentMappingData();
+                            }
+                        }
+                        dic = data.GetPlanData(caption);
+                        this.SelectedMappingViewModel.CategoryViewModel.SetComponentMappingItemDic(dic);
                     }
                 });
+
+
+            // The command parameter is the plan's current name.
             ReNameCommand = new DelegateCommand<string>(param => { this.ViewReName(param); });
+
+
             DuplicatePlanCommand = new DelegateCommand<string>(param => { this.Duplicate(param); });
+
+
             DeletePlanCommand = new DelegateCommand(() => { this.DeletePlan(); });
+
+
             ApplyCommand = new DelegateCommand<object>(param =>
             {
                 this.ApplyPlan();
             });
+
+
             CancelCommand = new DelegateCommand<object>(param =>
                 {
                     this.Close(false);
                 });
+
+
             ConfirmCommand = new DelegateCommand<object>(param =>
             {
                 this.Confirm();
             });
+
+
             ImportCommand = new DelegateCommand<object>(param =>
                 {
                     this.Import();
                 });
+
+
             ExportCommand = new DelegateCommand<object>(param =>
                 {
                     this.Export();
@@ -450,106 +526,146 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         }
 
         /// <summary>
-        /// The plans (the root's children).
-        /// </summary>
-        private IEnumerable<PlanTreeNode> Plans
-        {
-            get { return (PlanTreeData ?? new List<PlanTreeNode>()).SelectMany(root => root.Children).OfType<PlanTreeNode>(); }
-        }
-
-        /// <summary>
-        /// Two rules with the same rows (name, key and group of each).
-        /// </summary>
-        private static bool SameRules(ComponentMappingRule first, ComponentMappingRule second)
-        {
-            Func<ComponentMappingRule, IEnumerable<string>> rows = rule => rule.RuleItems.Select(r => r.BimName + "\n" + r.RevitKey + "\n" + r.GroupName).OrderBy(r => r);
-            return rows(first).SequenceEqual(rows(second));
-        }
-
-        /// <summary>
-        /// A name typed into the plan-name window; null when cancelled or empty.
-        /// </summary>
-        private static string AskPlanName(string name)
-        {
-            var view = MefContainer.Container.GetExportedValue<NewPlanNameView>();
-            view.NewPlanNameViewModel.Initialize(name);
-            if (view.ShowDialog() != true)
-            {
-                return null;
-            }
-            var result = (view.NewPlanNameViewModel.PlanName ?? string.Empty).Trim();
-            return result.Length == 0 ? null : result;
-        }
-
-        /// <summary>
         /// 重命名方案
         /// </summary>
         private void ViewReName(string Oldname)
         {
+            // A rename is refused until the current edits pass validation and are saved locally.
             if (!ApplyData())
             {
                 return;
             }
+
             var tempPlan = this.FindSelectPlan();
-            if (tempPlan == null)
+            // A null name or no selected plan aborts with a warning before any dialog opens.
+            if (Oldname == null || tempPlan == null)
             {
                 MessageBox.Show(Oldname + ComponentConvertReource.Message_InvalidRenamePlan, ComponentConvertReource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
-            string result = AskPlanName(tempPlan.NodeName);
-            if (result == null || result == tempPlan.NodeName)
+
+            ReName rename = new ReName(RevitModelMgr, CommonIoService);
+            rename.txtName.Text = Oldname;
+            rename.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            // The main window becomes the owner only when it is visible. Otherwise the dialog
+            // opens without an owner.
+            if (Application.Current.MainWindow != null && Application.Current.MainWindow.IsVisible == true)
             {
-                return;
+                rename.Owner = Application.Current.MainWindow;
             }
-            if (Plans.Any(caption => caption.NodeName.Equals(result)))
+
+            if (rename.ShowDialog().Value)
             {
-                MessageBox.Show(ComponentConvertReource.Message_ExistRenamePlan, ComponentConvertReource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
-                return;
+                string result = rename.txtName.Text.Trim();
+                // A blank or whitespace-only name is ignored silently.
+                if (result.Equals(string.Empty))
+                {
+                    return;
+                }
+
+                // Names must be unique. The comparison is exact and case-sensitive, so "Plan" and
+                // "plan" may both exist.
+                foreach (var caption in PlanTreeData)
+                {
+                    if (caption.Caption.Equals(result))
+                    {
+                        MessageBox.Show(ComponentConvertReource.Message_ExistRenamePlan, ComponentConvertReource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
+                        return;
+                    }
+                }
+                // The plan (the plan manager's, in its file) takes the name the list shows.
+                this.mappingPlanService.RenamePlan(this.mappingPlanService.ImportData(tempPlan.Caption).MappingPlanItem, result);
+                PlanTreeNode planNode = null;
+                List<PlanTreeNode> planNodeList = new List<PlanTreeNode>();
+                // The list is rebuilt rather than edited in place. Only the selected node is
+                // replaced, by a copy with the new caption, and all its other fields are kept.
+                using (var tx = this.RevitModelMgr.NewTransaction())
+                {
+                    foreach (var item in PlanTreeData)
+                    {
+                        if (item.Caption.Equals(this.planTreeData.FirstOrDefault(it => it.IsSelected == true).Caption))
+                        {
+                            planNode = new PlanTreeNode(result, item.FilePath, item.FileName, item.DatabaseName, item.LastModifyTime, item.IsProjectApplied, item.IsFileOpened, item.IsSelected);
+                        }
+                        else
+                        {
+                            planNode = item;
+                        }
+
+                        this.mappingPlanService.CloseConnection();
+
+                        planNodeList.Add(planNode);
+                    }
+
+                    tx.Commit();
+                }
+                // Assigning a new list replaces the tree reference, and the window shows it.
+                PlanTreeData = planNodeList;
             }
-            this.mappingPlanService.RenamePlan(tempPlan.MappingPlanItem, result);
-            tempPlan.NodeName = result;
-            Refresh(tempPlan.MappingPlanItem);
         }
 
         /// <summary>
-        /// 生成方案副本
+        /// 生成副本
         /// </summary>
+        /// <param name="args"></param>
         private void Duplicate(string args)
         {
+            // Like rename, duplication first requires the current edits to validate and save.
             if (!ApplyData())
             {
                 return;
             }
-            var selectedNode = FindSelectPlan();
-            if (selectedNode == null)
+
+            CategoryNameDialog dialog = new CategoryNameDialog();
+            dialog.IsAllowReadCategoryName = true;
+            // The tag lets the shared name dialog tell it is being used for duplication.
+            dialog.OkBtn.Tag = "Duplicate";
+            dialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            if (Application.Current.MainWindow != null && Application.Current.MainWindow.IsVisible == true)
             {
-                return;
+                dialog.Owner = Application.Current.MainWindow;
             }
-            string result = AskPlanName(selectedNode.NodeName);
-            if (result == null)
+
+            if (dialog.ShowDialog().Value)
             {
-                return;
+                string result = dialog.txtName.Text.Trim();
+                if (result.Equals(string.Empty))
+                {
+                    return;
+                }
+
+                // A duplicate name is rejected with the same exact-match rule as rename.
+                foreach (var caption in planTreeData)
+                {
+                    if (caption.Caption.Equals(result))
+                    {
+                        MessageBox.Show(ComponentConvertReource.Message_ExistDuplicatePlan,
+                            ComponentConvertReource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
+
+                        return;
+                    }
+                }
+
+                CreateDuplicate(result);
             }
-            if (Plans.Any(caption => caption.NodeName.Equals(result)))
-            {
-                MessageBox.Show(ComponentConvertReource.Message_ExistDuplicatePlan,
-                    ComponentConvertReource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
-                return;
-            }
-            CreateDuplicate(result);
         }
 
+        /// <summary>
+        /// 生成副本
+        /// </summary>
+        /// <param name="value"></param>
         private void CreateDuplicate(string value)
         {
             var selectedNode = FindSelectPlan();
-            var copy = selectedNode.MappingPlanItem.Clone();
-            copy.PlanName = value;
-            foreach (var item in selectedNode.MappingPlanItem.ComponentMappingRule.RuleItems)
-            {
-                copy.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { BimName = item.BimName, RevitKey = item.RevitKey, GroupName = item.GroupName });
-            }
-            this.mappingPlanService.AddPlan(copy);
-            Refresh(copy);
+            var planNode = new PlanTreeNode(value, selectedNode.FilePath, selectedNode.FileName, selectedNode.DatabaseName,
+                selectedNode.LastModifyTime, selectedNode.IsProjectApplied, this.isFileOpened, true);
+
+            planTreeData.Add(planNode);
+            // The copy is a plan of the user's (the plan manager's, in its own file), and the window shows it.
+            var data = new ComponentMappingData();
+            data.LocalSave(value, data.GetPlanData(selectedNode.Caption));
+            data.Save(value, null);
+            PlanTreeData = new List<PlanTreeNode>(planTreeData);
         }
 
         /// <summary>
@@ -557,183 +673,344 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         /// </summary>
         private void DeletePlan()
         {
+            // Only OK continues. Closing the message box any other way is treated as OK, because
+            // the check looks only for Cancel.
             if (MessageBox.Show(ComponentConvertReource.Title_DeletePlan,
                 ComponentConvertReource.Warning, MessageBoxButton.OKCancel, MessageBoxImage.Warning) == MessageBoxResult.Cancel)
             {
                 return;
             }
             var selectedNode = FindSelectPlan();
-            if (selectedNode == null)
-            {
-                return;
-            }
-            // Deleting the applied plan leaves the project with no applied plan; its rules stay the
-            // project's.
+            // Deleting the applied plan clears the project-applied state and disables the plan
+            // buttons.
             if (selectedNode.IsProjectApplied)
             {
                 this.isApplyToProject = false;
                 this.IsButonEnable = false;
             }
-            this.mappingPlanService.RemovePlan(selectedNode.MappingPlanItem);
-            Refresh(null);
+
+            // The last remaining plan is never removed. Its category data is reset instead, so the
+            // tree always keeps at least one node.
+            if (this.planTreeData.Count > 1)
+            {
+                this.planTreeData.Remove(selectedNode);
+                this.mappingPlanService.RemovePlan(this.mappingPlanService.ImportData(selectedNode.Caption).MappingPlanItem);
+                PlanTreeData = new List<PlanTreeNode>(planTreeData);
+                // After a removal, the first remaining plan becomes the selection and its mappings
+                // are loaded.
+                this.planTreeData.FirstOrDefault().ToSelectedPlan();
+                PlanTreeNode node = this.planTreeData.FirstOrDefault(item => item.IsSelected == true);
+                if (node != null)
+                {
+                    QueryPlanData(node.Caption);
+                }
+            }
+
+            else
+            {
+                this.SelectedMappingViewModel.CategoryViewModel.InitData(true);
+            }
         }
 
         /// <summary>
-        /// Writes the shown rows back into the selected plan; false when no project is open.
+        /// 数据应用
         /// </summary>
         private bool ApplyData()
         {
+            // The tree-change command is detached while the message shows, so a selection change
+            // made meanwhile triggers no reload. It is restored afterwards.
             if (!this.isFileOpened)
             {
-                MessageBox.Show(ComponentConvertReource.Warning_DestoryDocument, ComponentConvertReource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
+                var treeNodeCommand = this.treeNodeChangedCommand;
+                this.treeNodeChangedCommand = null;
+                this.MessageT(ComponentConvertReource.Warning_DestoryDocument, ComponentConvertReource.Warning);
+                this.treeNodeChangedCommand = treeNodeCommand;
                 return false;
             }
-            SelectedMappingViewModel.Save();
-            return true;
+            string errorMsg = "";
+            bool isValid = SelectedMappingViewModel.CategoryViewModel.Verify(ref errorMsg);
+            if (isValid == false)
+            {
+                // On a validation failure, after the user acknowledges, the selected plan loses
+                // its applied flag while the other nodes stay unchanged. The method still returns
+                // false.
+                if (MessageBox.Show(errorMsg, ComponentConvertReource.Message, MessageBoxButton.OK, MessageBoxImage.Information) == MessageBoxResult.OK)
+                {
+
+                    PlanTreeNode planNode = null;
+                    List<PlanTreeNode> planNodeList = new List<PlanTreeNode>();
+                    using (var tx = this.RevitModelMgr.NewTransaction())
+                    {
+                        foreach (var item in PlanTreeData)
+                        {
+                            if (item.Caption.Equals(this.planTreeData.FirstOrDefault(it => it.IsSelected == true).Caption))
+                            {
+                                planNode = new PlanTreeNode(item.Caption, item.FilePath, item.FileName, item.DatabaseName, item.LastModifyTime, false, item.IsFileOpened, item.IsSelected);
+                            }
+                            else
+                            {
+                                planNode = item;
+                            }
+
+                            this.mappingPlanService.CloseConnection();
+
+                            planNodeList.Add(planNode);
+                        }
+
+                        tx.Commit();
+                    }
+                    PlanTreeData = planNodeList;
+                }
+
+                return false;
+            }
+            else
+            {
+                SelectedMappingViewModel.CategoryViewModel.LocalSave();
+
+                return true;
+            }
+
+
         }
 
         /// <summary>
-        /// 应用方案：the selected plan's rules become the project's.
+        /// 应用方案
         /// </summary>
         private void ApplyPlan()
         {
+
             if (!ApplyData())
             {
                 return;
             }
-            var selectedNode = FindSelectPlan();
-            if (selectedNode == null)
+
+
+            ComponentMappingData data = new ComponentMappingData();
+            Dictionary<string, ComponentMappingItem> dic = SelectedMappingViewModel.CategoryViewModel.GetComponentMappingItemDic();
+
+            var session = this.RevitModelMgr.CurSessionCtx;
+            // This dereferences the stored document data with no null check on GetDocData, unlike
+            // Confirm and the tree command.
+            data = session.ExtendedData.GetDocData<ExtendedDocumentData>().DocDataObject as ComponentMappingData;
+            if (data == null)
             {
-                return;
+                data = new ComponentMappingData();
             }
-            var projectRule = this.RevitModelMgr.ActiveRevitModel.ModelMappingData.ComponentMappingRule;
-            var planRule = selectedNode.MappingPlanItem.Clone().ComponentMappingRule;
-            projectRule.AllMappingItems.Clear();
-            foreach (var item in planRule.AllMappingItems)
+            data.LocalSave(this.FindSelectPlan().Caption, dic);
+
+            using (var tx = this.RevitModelMgr.NewTransaction())
             {
-                projectRule.AllMappingItems.Add(item);
+                // The loop walks a snapshot copy because each node is removed and re-added inside
+                // it. Each node moves to the end, so the tree order is rebuilt in iteration order.
+                foreach (var item in planTreeData.ToList())
+                {
+                    if (item.IsSelected == true)
+                    {
+                        PlanTreeNode planTreeNode = new PlanTreeNode(item.Caption, item.FilePath,
+                            item.FileName, item.DatabaseName, item.LastModifyTime, true, true, true);
+                        this.isApplyToProject = true;
+                        this.IsButonEnable = true;
+                        this.planTreeData.Remove(item);
+                        data.ApplyPlanToCurDoc(planTreeNode.Caption);
+                        this.planTreeData.Add(planTreeNode);
+                        continue;
+                    }
+
+
+                    data.Save(item.Caption, item.FileName);
+                    PlanTreeNode node = new PlanTreeNode(item.Caption, item.FilePath, item.FileName,
+                            item.DatabaseName, item.LastModifyTime, false, item.IsFileOpened, item.IsSelected);
+                    this.planTreeData.Remove(item);
+                    this.planTreeData.Add(node);
+
+                }
+
+                tx.Commit();
             }
-            projectRule.RuleItems.Clear();
-            foreach (var item in selectedNode.MappingPlanItem.ComponentMappingRule.RuleItems)
-            {
-                projectRule.RuleItems.Add(new ComponentMappingRuleItem { BimName = item.BimName, RevitKey = item.RevitKey, GroupName = item.GroupName });
-            }
-            foreach (var plan in Plans)
-            {
-                plan.IsProjectApplied = plan == selectedNode;
-            }
-            this.isApplyToProject = true;
-            this.IsButonEnable = true;
+
+            // Once the loop finishes, whichever node now sits first becomes the selection.
+            this.planTreeData.FirstOrDefault().ToSelectedPlan();
         }
 
+        /// <summary>
+        /// 确认选中的方案（并不应用）,将数据库的选中放到当前操作构件映射方案中,不能修改数据库，改的话如果确认并且应用的时候取消了更新把数据弄坏掉
+        /// </summary>
         private void Confirm()
         {
             if (!ApplyData())
             {
                 return;
             }
+            ComponentMappingData data = new ComponentMappingData();
+            Dictionary<string, ComponentMappingItem> dic = SelectedMappingViewModel.CategoryViewModel.GetComponentMappingItemDic();
+            var session = this.RevitModelMgr.CurSessionCtx;
+            var docData = session.ExtendedData.GetDocData<ExtendedDocumentData>();
+            if (docData == null)
+            {
+                data = new ComponentMappingData();
+            }
+            else
+            {
+                data = docData.DocDataObject as ComponentMappingData ?? new ComponentMappingData();
+            }
+
+            data.LocalSave(this.FindSelectPlan().Caption, dic);
+
+
+            using (var tx = this.RevitModelMgr.NewTransaction())
+            {
+                // The same snapshot iteration is used as in ApplyPlan, and it moves every node to
+                // the end in its original order.
+                foreach (var item in planTreeData.ToList())
+                {
+                    if (item.IsSelected == true)
+                    {
+                        PlanTreeNode planTreeNode = new PlanTreeNode(item.Caption, item.FilePath,
+                            item.FileName, item.DatabaseName, item.LastModifyTime, item.IsProjectApplied, true, true);
+                        this.planTreeData.Remove(item);
+                        this.planTreeData.Add(planTreeNode);
+                        continue;
+                    }
+
+                    PlanTreeNode planData = new PlanTreeNode(item.Caption, item.FilePath, item.FileName,
+                            item.DatabaseName, item.LastModifyTime, item.IsProjectApplied, item.IsFileOpened, item.IsSelected);
+
+                    this.planTreeData.Remove(item);
+
+                    this.planTreeData.Add(planData);
+
+                }
+
+                tx.Commit();
+
+            }
+
+            // Close persists the session and the tree before the result is set.
             this.Close(true);
         }
 
         /// <summary>
-        /// Keeps the selected plan's rows in its file.
+        /// 进入此窗口关闭前所操作的文档
         /// </summary>
         private void ReturnSaveOpenFile()
         {
-            this.mappingPlanService.SaveData(Plans.Where(plan => plan.IsSelected).ToList());
+            var plan = this.planTreeData.FirstOrDefault(it => it.Caption ==
+                SelectedMappingViewModel.CategoryViewModel.CurCaptionName);
+            if (plan != null)
+            {
+                this.CommonIoService.SessionSave(plan.FileName, plan.DatabaseName);
+            }
+
+            // The tree is written even when no plan matched the caption.
+            var data = new ExtendedDocumentData(this.PlanTreeData);
+            this.RevitModelMgr.CurSessionCtx.ExtendedData.SetDocData(data);
         }
 
         /// <summary>
-        /// 导入方案：a plan database the user picks becomes a plan of the user's.
+        /// 导入构件映射方案
         /// </summary>
         private void Import()
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "*" + ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan) + "|*" + ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan);
+            dialog.Filter = CommonIoService.ConvertComponentMappingDialogFilter;
+            // A cancelled dialog leaves everything unchanged. The loaded document goes to the
+            // shared manager, not into this dialog's tree.
             if (dialog.ShowDialog().Value)
             {
-                var plan = this.mappingPlanService.LoadFromFile(dialog.FileName);
-                if (Plans.Any(p => p.NodeName == plan.PlanName))
-                {
-                    MessageBox.Show(ComponentConvertReource.Message_ExistDuplicatePlan, ComponentConvertReource.Warning, MessageBoxButton.OK, MessageBoxImage.Warning);
-                    return;
-                }
-                this.mappingPlanService.AddPlan(plan);
-                Refresh(plan);
+                string fileName = dialog.FileName;
+                DataContractComponentMappingPlanDocument data = CommonIoService.LoadComponentMapping(fileName);
+
+                ComponentMappingDataManager.Inatance.DataContractObjectToDataObject(data);
             }
         }
-
+       
         /// <summary>
-        /// 导出方案：the selected plan written to a plan database the user names.
+        /// 导出构件映射方案
         /// </summary>
         private void Export()
         {
-            var selectedNode = FindSelectPlan();
-            if (selectedNode == null)
-            {
-                return;
-            }
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "*" + ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan) + "|*" + ExtensionManager.GetExtensionName(FileExtensionType.MappingPlan);
-            dialog.FileName = selectedNode.NodeName;
+            dialog.Filter = CommonIoService.ConvertComponentMappingDialogFilter;
+            // The suggested file name is the architectural model name from the shared data.
+            dialog.FileName = PlanConvertSharedData.Inatance.ArchitecturalModel;
             if (dialog.ShowDialog().Value)
             {
                 string selectFile = dialog.FileName;
-                this.mappingPlanService.ExportData(selectedNode, selectFile);
+                CommonIoService.ExportComponentMappingFile(selectFile);
+                
             }
         }
-
+        /// <summary>
+        /// 关闭对话框
+        /// </summary>
+        /// <param name="value"></param>
         private void Close(bool value)
         {
+            // Saving happens before DialogResult is set, because setting the result is what ends
+            // the dialog. Cancel saves too, just as Confirm does.
             this.ReturnSaveOpenFile();
+
             this.DialogResult = value;
         }
 
         #region 一波公开和私有方法
 
+        /// <summary>
+        /// A warning shown.
+        /// </summary>
+        private void MessageT(string message, string caption)
+        {
+            MessageBox.Show(message, caption, MessageBoxButton.OK, MessageBoxImage.Warning);
+        }
+
+        /// <summary>
+        /// 获取选中的方案
+        /// </summary>
+        /// <returns></returns>
         private PlanTreeNode FindSelectPlan()
         {
-            return Plans.FirstOrDefault(it => it.IsSelected == true);
+            return PlanTreeData.FirstOrDefault(it => it.IsSelected == true);
         }
 
         /// <summary>
-        /// Shows the rows of the plan of the name.
+        /// 选中的方案树节点
         /// </summary>
+        /// <param name="planName"></param>
+        /// <returns></returns>
         private void QueryPlanData(string planName)
         {
-            var plan = Plans.FirstOrDefault(p => p.NodeName == planName);
-            if (plan != null)
+            var dic = new Dictionary<string, ComponentMappingItem>();
+            ComponentMappingData data = new ComponentMappingData();
+            var session = this.RevitModelMgr.CurSessionCtx;
+            // This has the same unchecked GetDocData dereference as ApplyPlan. A null plan
+            // dictionary leaves the current items shown.
+            data = session.ExtendedData.GetDocData<ExtendedDocumentData>().DocDataObject as ComponentMappingData;
+            if (data == null)
             {
-                this.SelectedMappingViewModel = new ComponentMappingViewModel(plan.MappingPlanItem.ComponentMappingRule);
-                this.RaisePropertyChanged(() => this.SelectedMappingViewModel);
+                data = new ComponentMappingData();
             }
+
+            dic = data.GetPlanData(planName);
+            if (dic != null)
+            {
+                this.SelectedMappingViewModel.CategoryViewModel.SetComponentMappingItemDic(dic);
+            }
+
+            this.mappingPlanService.CloseConnection();
         }
 
         /// <summary>
-        /// Reads the plan tree again, the given plan selected (else the first).
+        ///  设置是否应用选中的方案
         /// </summary>
-        private void Refresh(MappingPlanItem selected)
-        {
-            var applied = Plans.Where(p => p.IsProjectApplied).Select(p => p.MappingPlanItem).ToList();
-            PlanTreeData = this.mappingPlanService.GetPlanTreeDatas();
-            foreach (var plan in Plans)
-            {
-                plan.IsProjectApplied = applied.Contains(plan.MappingPlanItem);
-            }
-            var node = Plans.FirstOrDefault(p => p.MappingPlanItem == selected) ?? Plans.FirstOrDefault();
-            if (node != null)
-            {
-                node.IsSelected = true;
-                QueryPlanData(node.NodeName);
-            }
-            this.RaisePropertyChanged(() => this.PlanTreeData);
-        }
-
+        /// <param name="isPlanApplied"></param>
         private void SetIsPlanApplied(bool isPlanApplied)
         {
+            // The plan buttons are enabled exactly when the selected plan is applied to the
+            // project.
             this.IsButonEnable = isPlanApplied;
         }
-
         #endregion
+
     }
 }

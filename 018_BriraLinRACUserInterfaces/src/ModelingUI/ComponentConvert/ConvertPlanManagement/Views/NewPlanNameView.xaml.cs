@@ -48,6 +48,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         }
         #endregion
 
+        /// <summary>
+        /// The name box (as the rename and copy dialogs name it).
+        /// </summary>
+        public System.Windows.Controls.TextBox txtName
+        {
+            get { return NewPlanName; }
+        }
+
         private void NewPlanNameView_OnLoaded(object sender, RoutedEventArgs e)
         {
             NewPlanName.SelectAll();

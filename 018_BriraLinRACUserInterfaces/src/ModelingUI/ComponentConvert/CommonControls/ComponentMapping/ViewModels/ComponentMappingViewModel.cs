@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.Models;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
 using System.Collections.ObjectModel;
@@ -86,7 +90,110 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.CommonControls
         }
         #endregion
 
+        #region 方案的构件映射项
+
+        /// <summary>
+        /// The rows by category as the plan window reaches them: these rows.
+        /// </summary>
+        public ComponentMappingViewModel CategoryViewModel
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The caption of the plan whose rows are shown (null when they are no plan's).
+        /// </summary>
+        public string CurCaptionName { get; private set; }
+
+        /// <summary>
+        /// The plans' service the rows are kept with.
+        /// </summary>
+        public MappingPlanService PlanService { get; private set; }
+
+        public void Initialize(MappingPlanService service)
+        {
+            this.PlanService = service;
+        }
+
+        /// <summary>
+        /// The rows become the plan's rows given (a plan's data names its caption).
+        /// </summary>
+        public void SetComponentMappingItemDic(Dictionary<string, ComponentMappingRuleItem> dic)
+        {
+            var plan = dic as PlanData;
+            this.CurCaptionName = plan == null ? null : plan.Caption;
+            this.MappingRule.RuleItems.Clear();
+            var rows = (ObservableCollection<ComponentDataViewModel>)this.ComponentView.SourceCollection;
+            rows.Clear();
+            foreach (var ruleItem in dic.Values)
+            {
+                this.MappingRule.RuleItems.Add(ruleItem);
+                if (ruleItem.BimName == null || ruleItem.BimName == "")
+                    continue;
+                rows.Add(new ComponentDataViewModel { BimName = ruleItem.BimName, RevitKey = ruleItem.RevitKey, GroupName = ruleItem.GroupName });
+            }
+        }
+
+        /// <summary>
+        /// The rows as they are edited, by their keys.
+        /// </summary>
+        public Dictionary<string, ComponentMappingRuleItem> GetComponentMappingItemDic()
+        {
+            this.Save();
+            var dic = new Dictionary<string, ComponentMappingRuleItem>();
+            foreach (var ruleItem in this.MappingRule.RuleItems)
+            {
+                dic[ruleItem.RevitKey ?? string.Empty] = ruleItem;
+            }
+            return dic;
+        }
+
+        /// <summary>
+        /// The rows start anew: the default plan's (the shipped mapping database's), of no plan.
+        /// </summary>
+        public void InitData(bool state)
+        {
+            var dic = new Dictionary<string, ComponentMappingRuleItem>();
+            foreach (var ruleItem in BriraLin.Framework.MefContainer.Container.GetExportedValue<ICommonIoService>().GetDefaultPlanItem().ComponentMappingRule.RuleItems)
+            {
+                dic[ruleItem.RevitKey ?? string.Empty] = new ComponentMappingRuleItem { BimName = ruleItem.BimName, RevitKey = ruleItem.RevitKey, GroupName = ruleItem.GroupName };
+            }
+            SetComponentMappingItemDic(dic);
+        }
+
+        /// <summary>
+        /// The rows can be kept when each has a key and no key is another's; else the message names them.
+        /// </summary>
+        public bool Verify(ref string errorMsg)
+        {
+            var rows = ComponentView.Cast<ComponentDataViewModel>().ToList();
+            var noKey = rows.Where(r => string.IsNullOrEmpty(r.RevitKey)).Select(r => r.BimName).ToList();
+            var repeated = rows.Where(r => !string.IsNullOrEmpty(r.RevitKey)).GroupBy(r => r.RevitKey).Where(g => g.Count() > 1).Select(g => g.Key).ToList();
+            if (noKey.Count == 0 && repeated.Count == 0)
+            {
+                return true;
+            }
+            errorMsg = (noKey.Count == 0 ? "" : "构件没有关键字：" + string.Join("、", noKey) + "\n")
+                + (repeated.Count == 0 ? "" : "关键字重复：" + string.Join("、", repeated));
+            return false;
+        }
+
+        /// <summary>
+        /// The edits kept in the rows' rule.
+        /// </summary>
+        public void LocalSave()
+        {
+            this.Save();
+        }
+
+        #endregion
+
         #region 构造函数
+        public ComponentMappingViewModel()
+            : this(new ComponentMappingRule())
+        {
+        }
+
         public ComponentMappingViewModel(ComponentMappingRule mappingRule)
         {
             this.MappingRule = mappingRule;
