@@ -29,7 +29,7 @@ namespace BriraLin.RAC.UserInterfaces.Misc.Tests
   <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
   <wall id='W2' type='WT' level='L2' height='3000' start='0,0' end='6000,0'/>
 </model>");
-            var walls = addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang));
+            var walls = addIn.Map(Tuple.Create("墙", ComponentType.Qiang));
             var viewModel = addIn.Get<ComponentSelectViewModel>();
             viewModel.ComponentInstances = walls.Take(1).ToList();
 

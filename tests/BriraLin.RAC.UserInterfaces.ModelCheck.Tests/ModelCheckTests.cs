@@ -37,7 +37,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelCheck.Tests
         public ModelCheckTests()
         {
             addIn.Open(Model);
-            walls = addIn.Map(Tuple.Create("OST_Walls", ComponentType.Qiang));
+            walls = addIn.Map(Tuple.Create("墙", ComponentType.Qiang));
             storey = addIn.Model.ProjLayerMgr.Layers.Single(l => l.Name == "1F");
             HandleLayerTypeCollection.StoreRelationShip(addIn.Model.ModelComponentManager);
         }
