@@ -9,14 +9,16 @@ using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Utils;
 
 namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService
 {
     /// <summary>
     /// The data the expression editors list, from this product's component classes: a component
-    /// type's properties (name, code, unit, property group), its quantities (the properties bill and
-    /// quota expressions use), its pile properties (桩基, for pile classes), and the project's
-    /// attributes as system data.
+    /// type's properties (name, code, unit, property group; under PublicString.PROPERTY) followed by its
+    /// installation properties (装机, of an installation class; under PublicString.ZHUANG_JI), its
+    /// quantities (the properties bill and quota expressions use), and the project's attributes as
+    /// system data.
     /// </summary>
     [Export(typeof(IExpressionDataService))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
@@ -65,11 +67,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService
         }
 
         /// <summary>
-        /// The component type's properties in their order.
+        /// The component type's properties in their order, then its installation properties.
         /// </summary>
         public IList<PropertyData> GetPropertyDatas(ComponentType componentType, string componentName, bool hasCondition, bool isDe = false)
         {
-            return Properties(componentType).Select(ToData).ToList();
+            var datas = Properties(componentType).Select(ToData).ToList();
+            return datas.Concat(GetZhuangJiDatas(componentType, componentName).Where(z => datas.All(d => d.PropertyCode != z.PropertyCode))).ToList();
         }
 
         /// <summary>
@@ -108,18 +111,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService
         }
 
         /// <summary>
-        /// The pile properties (桩基) of a pile component class; none for other classes.
+        /// The installation properties (装机) of an installation component class; none for other classes.
         /// </summary>
         public IList<PropertyData> GetZhuangJiDatas(ComponentType componentType, string componentName)
         {
-            var pileClass = GroupManager.GetComponent(componentType) as ZhuangJiClass;
-            if (pileClass == null)
+            var installationClass = GroupManager.GetComponent(componentType) as ZhuangJiClass;
+            if (installationClass == null)
             {
                 return new List<PropertyData>();
             }
-            return pileClass.AddedProperties.Values.SelectMany(items => items)
+            return installationClass.AddedProperties.Values.SelectMany(items => items)
                 .GroupBy(item => item.Code).Select(group => group.First())
-                .Select(item => new PropertyData { PropertyName = item.Name, PropertyCode = item.Code, Unit = item.Unit, GroupName = "桩基", Value = item.Code })
+                .Select(item => new PropertyData { PropertyName = item.Name, PropertyCode = item.Code, Unit = item.Unit, GroupName = "装机", Value = item.Code, ParentCode = PublicString.ZHUANG_JI })
                 .ToList();
         }
 
@@ -137,7 +140,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService
                 Unit = property.Unit,
                 Type = property.PropertyType,
                 GroupName = propertyGroupManager == null ? null : propertyGroupManager.GetGroupName(property.GroupId),
-                Value = property.Code
+                Value = property.Code,
+                ParentCode = PublicString.PROPERTY
             };
         }
     }

@@ -4,10 +4,12 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Input;
 using BriraLin.RAC.Core.Core.RuleManager;
+using BriraLin.RAC.Core.DB.Component;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService;
 using BriraLin.RAC.UserInterfaces.UI.CommonControl.Models;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Utils;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -297,19 +299,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         {
             get
             {
-                // With nothing picked yet, the first row of the tree's first group stands in for the
-                // selection.
+                // With nothing picked yet, the first root of the tree stands in for the selection;
+                // leaves are returned as they are.
                 var ok = _selectedMiddleItem;
 
                 if (ok == null)
                 {
-                    ok = MiddleTreeDatas[0].NodeToItems[0];
+                    ok = MiddleTreeDatas[0];
                     return ok;
 
                 }
 
-                // The rows under the tree's groups are its leaves.
-                return ok;
+                if (ok.IsLeaf)
+                {
+                    return ok;
+                }
+                // A branch resolves to a leaf by always following its first child, so picking a
+                // branch acts as picking its first leaf underneath.
+                while (true)
+                {
+                    ok = (ok as MiddleTreeNode).NodeToItems[0];
+                    if (ok == null)
+                    {
+                        return null;
+                    }
+                    if (ok.IsLeaf == true)
+                    {
+                        return ok;
+                    }
+                }
             }
             set
             {
@@ -339,15 +357,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             PropertyDatas = ExpressionDataService.GetPropertyDatas(type, Sxlx, false);
 
             SystemDatas = ExpressionDataService.GetSystemDatas();
-            // 桩基属性: only pile component classes have them.
-            if (ExpressionDataService.GetZhuangJiDatas(type, Sxlx).Count == 0)
+            // 装机位置                
+            if (ExpressionDataService.GroupManager.GetComponent(type).ComponentTypeCode == "100100014009004002002")
             {
                 ZhuangJiDatas = new List<PropertyData>();
                 ZhuangJiVisibility = ModelVisibility.Collapsed;
             }
             else
             {
-                ZhuangJiDatas = ExpressionDataService.GetZhuangJiDatas(type, Sxlx);
+                // This filter reads PropertyDatas, so the property list must be loaded first.
+                // Installation positions are the property rows whose parent is ZHUANG_JI.
+                ZhuangJiDatas = PropertyDatas.Where(m => m.ParentCode == PublicString.ZHUANG_JI).ToList<PropertyData>();
                 ZhuangJiVisibility = ModelVisibility.Visible;
             }
 
@@ -482,14 +502,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         private void OnMiddleDoubleClick()
         {
             // Only a resolved leaf is passed on; a null result from the getter stops here.
-            if (SelectedMiddleItem == null)
+            if (SelectedMiddleItem == null || SelectedMiddleItem.IsLeaf == false)
             {
                 return;
             }
 
 
 
-            if (IsZhuangJi(SelectedMiddleItem))
+            if (SelectedMiddleItem.HashParentCode(SelectedMiddleItem, PublicString.ZHUANG_JI))
             {
                 // A leaf named "其它" ends the handler here, so the double-click callback is not
                 // invoked for it.
@@ -500,7 +520,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
 
                 if (CurrentComponent != null)
                 {
-                    // The pile property's own slot in the pile list has its code.
+                    // The installation property's own slot in the installation list has its code.
                     var zjwzData = ZhuangJiDatas.FirstOrDefault(m => m.PropertyCode == SelectedMiddleItem.PropertyCode);
 
                     // When no installation position has the built code, the list stays as it is,
@@ -529,7 +549,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
                 // Leaves outside the installation branch go to the property list when under
                 // PROPERTY, and to the system list otherwise. Each goes into the slot at that
                 // list's current selected index.
-                if (PropertyDatas.Any(m => m.PropertyCode == SelectedMiddleItem.PropertyCode))
+                if (SelectedMiddleItem.HashParentCode(SelectedMiddleItem, PublicString.PROPERTY))
                 {
                     // No property row is selected after a property double-click: nothing is replaced.
                     if (SelectedMiddleItem != null && SelectedPropertyIndex != -1)
@@ -593,7 +613,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             else
                 MiddleVisibility = ModelVisibility.Visible;
             var node = SelectedMiddleItem;
-            if (IsZhuangJi(node))
+            if (node.HashParentCode(node, PublicString.ZHUANG_JI))
             {
                 // Hidden rather than Collapsed keeps the installation list's layout space while it
                 // is not shown.
@@ -630,11 +650,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         /// <returns>true or false</returns>
         public bool IsSatisfyExist(string code)
         {
-            var componentClass = ExpressionDataService.GroupManager.GetComponent(code);
-            if (componentClass == null)
+            // A type counts as having an expression only if it is found and has properties.
+            ComponentClass tp = this.ExpressionDataService.GroupManager.GetComponent(code);
+            if (tp == null || tp.Properties.Count == 0)
                 return false;
-            var properties = ExpressionDataService.GroupManager.GetProperties(componentClass.TypeId);
-            return properties != null && properties.Count > 0;
+            else
+                return true;
         }
 
         /// <summary>
@@ -646,27 +667,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
         /// <returns>true or false</returns>
         public bool IsSatisfyExist(string code, IList<string> tpCodes)
         {
-            if (!IsSatisfyExist(code))
+            ComponentClass ct = this.ExpressionDataService.GroupManager.GetComponent(code);
+            if (ct == null || ct.Properties.Count == 0)
                 return false;
             else
             {                
                 // This is a substring match on the property codes, not equality. An empty tpCodes
                 // list always gives false.
-                var componentClass = ExpressionDataService.GroupManager.GetComponent(code);
                 foreach (string s in tpCodes)
                 {
-                    if (ExpressionDataService.GroupManager.GetProperties(componentClass.TypeId).Any(p => p.Code != null && p.Code.Contains(s)))
+                    if (ct.Properties.Values.Any(p => p.Code != null && p.Code.Contains(s)) == true)
                         return true;
                 }
                 return false;
             }
-        }
-        /// <summary>
-        /// Whether a property is one of the pile properties (桩基).
-        /// </summary>
-        private bool IsZhuangJi(PropertyData item)
-        {
-            return item != null && ZhuangJiDatas != null && ZhuangJiDatas.Any(m => m.PropertyCode == item.PropertyCode);
         }
         #endregion
 

@@ -6,7 +6,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
     /// <summary>
     /// 属性中间树对象
     /// </summary>
-    public class MiddleTreeNode : Common.SelectableTreeNode
+    public class MiddleTreeNode : PropertyData
     {
         /// <summary>
         /// Node of the middle property tree, grouped by trade; NodeToItems holds the property rows
@@ -40,6 +40,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
         {
             get { return m_nodeToItems; }
             set { m_nodeToItems = value; }
+        }
+
+        /// <summary>
+        /// A group node is a branch: its rows are the leaves.
+        /// </summary>
+        public override bool IsLeaf
+        {
+            get { return false; }
         }
     }
 }

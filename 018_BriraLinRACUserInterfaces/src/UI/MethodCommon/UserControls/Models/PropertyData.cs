@@ -87,5 +87,26 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.Models
         /// The row's tick in the basic conversion window's property lists.
         /// </summary>
         public bool IsChecked { get; set; }
+
+        /// <summary>
+        /// 父节点编码: the code of the branch the row is under (PublicString.PROPERTY, PublicString.ZHUANG_JI).
+        /// </summary>
+        public string ParentCode { get; set; }
+
+        /// <summary>
+        /// Whether the row is a leaf of the middle tree; a group node (MiddleTreeNode) is a branch.
+        /// </summary>
+        public virtual bool IsLeaf
+        {
+            get { return true; }
+        }
+
+        /// <summary>
+        /// Whether the item is under the branch of the code.
+        /// </summary>
+        public bool HashParentCode(PropertyData item, string code)
+        {
+            return item != null && item.ParentCode == code;
+        }
     }
 }
