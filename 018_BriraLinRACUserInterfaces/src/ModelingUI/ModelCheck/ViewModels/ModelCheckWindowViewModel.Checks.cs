@@ -61,6 +61,30 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         }
 
         /// <summary>
+        /// Ticks every check item (a rule row's sub-rules follow its tick).
+        /// </summary>
+        private void SelectAll(IEnumerable<CheckItemDataViewModel> checkItems)
+        {
+            foreach (var item in checkItems) item.IsChecked = true;
+        }
+
+        /// <summary>
+        /// Unticks every check item.
+        /// </summary>
+        private void ClearAll(IEnumerable<CheckItemDataViewModel> checkItems)
+        {
+            foreach (var item in checkItems) item.IsChecked = false;
+        }
+
+        /// <summary>
+        /// Flips each check item's tick.
+        /// </summary>
+        private void ReverseSelect(IEnumerable<CheckItemDataViewModel> checkItems)
+        {
+            foreach (var item in checkItems) item.IsChecked = !item.IsChecked;
+        }
+
+        /// <summary>
         /// A define name the check rows take: a named define.
         /// </summary>
         private static bool IsConform(string name)

@@ -346,7 +346,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// </summary>
         private void SelectAllCheckItems()
         {
-            foreach (var item in CheckItems) item.IsChecked = true;
+            SelectAll(CheckItems);
         }
 
         /// <summary>
@@ -354,7 +354,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// </summary>
         private void ClearCheckItems()
         {
-            foreach (var item in CheckItems) item.IsChecked = false;
+            ClearAll(CheckItems);
         }
 
         /// <summary>
@@ -362,7 +362,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         /// </summary>
         private void ReverseSelectCheckItems()
         {
-            foreach (var item in CheckItems) item.IsChecked = !item.IsChecked;
+            ReverseSelect(CheckItems);
         }
 
         /// <summary>
@@ -429,13 +429,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
                                             IEnumerable<CheckItemDataViewModel> itemcollection,
                                             IEnumerable<LayerDataViewModel> layercollection)
         {
-            // Only the top-level entries of each collection are tested. The layer tree's root counts
-            // when any layer under it is ticked (it is then ticked or partly ticked).
+            // Only the top-level entries of each collection are tested. Ticked child nodes inside
+            // a tree are not counted here.
             var typeCheckedNode = typecollection.Where(t => t.IsChecked == true).ToList();
 
             var itemCheckedNode = itemcollection.Where(q => q.IsChecked == true).ToList();
 
-            var layerCheckedNode = layercollection.Where(q => q.IsChecked != false).ToList();
+            var layerCheckedNode = layercollection.Where(q => q.IsChecked == true).ToList();
 
             var checkresult = new List<IrregularInformation>();
 
