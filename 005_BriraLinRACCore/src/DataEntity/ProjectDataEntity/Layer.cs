@@ -72,6 +72,18 @@ namespace BriraLin.RAC.Core.DataEntity.ProjectDataEntity
         private LayerViewRange viewRange = new LayerViewRange();
         public LayerViewRange ViewRange { get { return viewRange; } }
 
+        /// <summary>
+        /// The components standing on the storey (their defines are on it) in the active project model.
+        /// </summary>
+        public IEnumerable<BriraLin.RAC.Core.DB.Component.Instances.ModelInstance> Instances
+        {
+            get
+            {
+                var model = BriraLin.Framework.MefContainer.Container.GetExportedValue<BriraLin.RAC.Core.Core.RevitModel.IRevitModelManager>().ActiveRevitModel;
+                return System.Linq.Enumerable.Where(model.ModelComponentManager.GetAllComponentInstances(), i => i.ComponentDefine != null && i.ComponentDefine.LayerId == Id);
+            }
+        }
+
         public Layer() { }
 
         /// <summary>

@@ -323,7 +323,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
                     {
                         // When this node has no non-layer instances yet, every instance on the
                         // node's level is added, except those already under its children.
-                        layerSelInsts = RevitModelManager.Layers.Where(a => a.Id == item.LayerId).SelectMany(a => GetInstances(a));
+                        layerSelInsts = RevitModelManager.Layers.Where(a => a.Id == item.LayerId).SelectMany(a => a.Instances);
                         ComponentInstances = ComponentInstances.Concat(layerSelInsts).Except(unloadedInsts).ToList();
                     }
                     else
@@ -398,7 +398,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
                         {
                             ComponentInstances.Remove(delInst);
                         }
-                        ComponentInstances = ComponentInstances.Concat(RevitModelManager.Layers.Where(a => a.Id == item.LayerId).SelectMany(a => GetInstances(a))).Except(unloadedInsts).ToList();
+                        ComponentInstances = ComponentInstances.Concat(RevitModelManager.Layers.Where(a => a.Id == item.LayerId).SelectMany(a => a.Instances)).Except(unloadedInsts).ToList();
                     }
                 }
             }
@@ -408,15 +408,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
         {
             // The storey is taken from the first tree node only, so an empty set of nodes returns
             // no instances; instances are kept when any node matches them.
-            return layers.Where(a => trees.FirstOrDefault() != null && a.Id == trees.FirstOrDefault().LayerId).SelectMany(a => GetInstances(a).Where(i => trees.Any(t => t.CompareTo(i))));
-        }
-
-        /// <summary>
-        /// The components of the storey (their defines stand on it).
-        /// </summary>
-        private IEnumerable<ModelInstance> GetInstances(Layer layer)
-        {
-            return RevitModelManager.ActiveRevitModel.ModelComponentManager.GetAllComponentInstances().Where(i => i.ComponentDefine != null && i.ComponentDefine.LayerId == layer.Id);
+            return layers.Where(a => trees.FirstOrDefault() != null && a.Id == trees.FirstOrDefault().LayerId).SelectMany(a => a.Instances.Where(i => trees.Any(t => t.CompareTo(i))));
         }
 
 
@@ -432,7 +424,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
             foreach (var item in RevitModelManager.Layers)
             {
                 Levels.First(l => l.Layer.Id == item.Id).IsSelected = true;
-                foreach (var m in GetInstances(item))
+                foreach (var m in item.Instances)
                 {
                     foreach (var n in ComponentTreeData)
                     {
