@@ -33,5 +33,15 @@ namespace BriraLin.RAC.Core.DB.ProjectDataEntity
         /// </summary>
         public ParamRuleType IsThresholdReadonly { get; set; }
         #endregion
+
+        /// <summary>
+        /// Takes the values the project sets (rule value, threshold, parameter) from another item.
+        /// </summary>
+        public void CopyStateFrom(ProjectParameterRuleItem item)
+        {
+            RuleValue = item.RuleValue;
+            Threshold = item.Threshold;
+            Parameter = item.Parameter;
+        }
     }
 }

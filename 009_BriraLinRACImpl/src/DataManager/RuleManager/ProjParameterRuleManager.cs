@@ -122,12 +122,10 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
     public void ModifyParameterRuleItem(ProjectParameterRuleItem item, bool release)
     {
-      // The kept item takes the new values, so later lookups see the change; an id not kept yet
-      // is added first. The project data service saves the lists with the project.
-      ProjectParameterRuleItem kept = this.FindOrLoadRuleItem(item.Id, release);
-      kept.RuleValue = item.RuleValue;
-      kept.Threshold = item.Threshold;
-      kept.Parameter = item.Parameter;
+      // The cached instance takes the new values, so later lookups see the change without a
+      // reload. If the id is not cached, a new item is added first, then overwritten with the
+      // saved state. The project data service saves the lists with the project.
+      this.FindOrLoadRuleItem(item.Id, release).CopyStateFrom(item);
       EventHandler<RuleItemModifyEventArgs> handler = this._projectParameterRuleModified;
       // Listeners are told only after both the save and the cache update have finished.
       if (handler == null)

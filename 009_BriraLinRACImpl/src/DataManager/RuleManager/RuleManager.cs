@@ -195,14 +195,15 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         }
 
         /// <summary>
-        /// Empties the rules, which the loader then fills again.
+        /// After this call, every lookup that reads a dictionary or the deduction rule throws until
+        /// the rules are set again.
         /// </summary>
         public void Clear()
         {
-            _parameterRule.Clear();
-            _deductionRule.Clear();
-            _quantityRule.Clear();
-            _detailRule.Clear();
+            _parameterRule = null;
+            _deductionRule = null;
+            _quantityRule = null;
+            _detailRule = null;
         }
 
         /// <summary>
