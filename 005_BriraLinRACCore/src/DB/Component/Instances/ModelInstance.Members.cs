@@ -11,6 +11,12 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
 {
     public partial class ModelInstance
     {
+        /// <summary>
+        /// Whether a screen has already worked the instance over (the component filter: its level
+        /// is assigned).
+        /// </summary>
+        public bool IsDirty { get; set; }
+
         private IdDispatcher m_idDispatcher;
         private ModelInstanceRuntimeProperties m_runtimeProperties;
 

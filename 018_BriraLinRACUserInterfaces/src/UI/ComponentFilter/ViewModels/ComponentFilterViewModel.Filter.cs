@@ -11,7 +11,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
     /// </summary>
     public partial class ComponentFilterViewModel
     {
-        private readonly HashSet<Guid> _levelAssigned = new HashSet<Guid>();
         private readonly IDictionary<Guid, Level> _instanceLevels = new Dictionary<Guid, Level>();
 
         /// <summary>

@@ -652,11 +652,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         select new { ele, w };
                 foreach (var entry in m)
                 {
-                    // An element whose level has already been assigned is skipped, so repeated
+                    // IsDirty marks an element whose level has already been assigned, so repeated
                     // searches do not create its level again.
-                    if (_levelAssigned.Contains(entry.ele.Id))
+                    if (entry.ele.IsDirty)
                         continue;
-                    _levelAssigned.Add(entry.ele.Id);
+                    entry.ele.IsDirty = true;
                     _instanceLevels[entry.w.Id] = UiApp.CheckDocument().CreateLevel(new Level(entry.ele.GetParameterValue(BuiltInParameter.FAMILY_LEVEL_PARAM).ToString()), _componentGroupManager.GetComponentType((entry.ele.Parent ?? entry.ele).Type).Name, entry.ele.GetParameterValue(BuiltInParameter.FAMILY_LEVEL_PARAM).ToString());
                 }
                 // Groups are keyed by Level. A null level is drawn as Normal, and the QiTaHunHe

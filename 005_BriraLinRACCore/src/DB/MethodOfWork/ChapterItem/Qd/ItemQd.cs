@@ -45,5 +45,10 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd
         /// Whether the item is assembled (priced as a whole): its features are then read-only.
         /// </summary>
         public bool Assembled { get; set; }
+
+        /// <summary>
+        /// 扩展系数: the item's expansion coefficients, colon-separated.
+        /// </summary>
+        public string ExpandCoe { get; set; }
     }
 }

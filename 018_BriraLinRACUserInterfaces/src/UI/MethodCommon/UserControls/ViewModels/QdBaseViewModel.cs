@@ -11,6 +11,7 @@ using BriraLin.RAC.UserInterfaces.Common;
 using BriraLin.RAC.Core.Api;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
+using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
 {
@@ -123,16 +124,32 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         }
 
         /// <summary>
-        /// 当章节树节点被选中时传入SelectableTreeNode: the chapter's bill items become the list shown.
+        /// 当DataGrid被选中时传入SelectableTreeNode
         /// </summary>
         /// <param name="selectableItem"></param>
         protected void SelectCommandExecute(SelectableTreeNode selectableItem)
         {
-            var chapter = selectableItem as QdTreeItemViewModel;
-            if (chapter != null)
+            if (selectableItem != null)
             {
-                this.SelectedQdTreeItem = chapter;
-                this.SelectedQdChapterOwndQdItems = new ListCollectionView(chapter.QdItems);
+                //选择的选项转为ChapterItemManager类型
+                ItemQd item = ((QdTreeItemViewModel)selectableItem).QdItem.Item;
+                if(item != null)
+                {
+                    // The expansion coefficient is corrected on the shared item itself, not on a
+                    // copy. The exact string with five parts gets a sixth part ":1".
+                    if(item.ExpandCoe == "1.5:1.25*1.4:1:1:1")
+                    {
+                        item.ExpandCoe = "1.5:1.25*1.4:1:1:1:1";
+                    }
+                }
+
+                // The chapter's bill items become the list shown.
+                this.SelectedQdTreeItem = (QdTreeItemViewModel)selectableItem;
+                this.SelectedQdChapterOwndQdItems = new ListCollectionView(this.SelectedQdTreeItem.QdItems);
+
+                // A new wrapper is made on every selection, so SelectedQdItem always raises a
+                // change, even when the same row is chosen again.
+                this.SelectedQdItem = new QdItemViewModel(item);
             }
         }
 

@@ -1,5 +1,6 @@
 using System.Windows.Data;
 using System.Collections.Generic;
+using System.Linq;
 using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
 
 namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels
@@ -44,6 +45,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
 
                 return _qdItems;
             }
+        }
+
+        /// <summary>
+        /// The bill item the chapter node stands for: its first bill item, else the first under its
+        /// sub-chapters; null when there is none.
+        /// </summary>
+        public QdItemViewModel QdItem
+        {
+            get { return QdItems.Count > 0 ? QdItems[0] : Children.OfType<QdTreeItemViewModel>().Select(c => c.QdItem).FirstOrDefault(i => i != null); }
         }
 
         /// <summary>
