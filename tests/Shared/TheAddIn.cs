@@ -4,31 +4,28 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
+using AccessControl;
 using Autodesk.Revit.UI;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Core.IO;
-using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Measure;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
 using BriraLin.RAC.UserInterfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using BriraLin.RvtWrapper.Core.DB;
-using Moq;
 
 namespace BriraLin.RAC.Tests
 {
     /// <summary>
     /// The add-in started as the host starts it (AddInStartup.OnStartup on the Revit stand-in, from the test's output
-    /// folder, which holds what the add-in's folder holds), with the software data loaded: the measure rights check
-    /// refuses here and stays in force, so the test supplies the measure manager it would have made to the software
-    /// data's services (026), composed beside the start's container. A model file opened gets its project model
+    /// folder, which holds what the add-in's folder holds), its start loading the software data: the measure rights
+    /// check refuses but for the test's own grant, held while the add-in runs. A model file opened gets its project model
     /// through the start's document hook; the project's storeys (the project wizard keeps them in the project file)
     /// are its levels.
     /// </summary>
@@ -36,7 +33,7 @@ namespace BriraLin.RAC.Tests
     {
         private readonly AddInStartup startup = new AddInStartup();
         private readonly UIControlledApplication application;
-        private readonly CompositionContainer softwareData;
+        private readonly IDisposable measureRight = AclService.GrantForTest(AclService.MeasureKey);
         private readonly List<string> files = new List<string>();
 
         public TheAddIn()
@@ -47,11 +44,6 @@ namespace BriraLin.RAC.Tests
             Host = new UIApplication(Revit);
             startup.OnStartup(application);
             Container = (CompositionContainer)MefContainer.Container;
-
-            softwareData = new CompositionContainer(new TypeCatalog(typeof(IOServices.SoftwareDataService.SoftwareDataService),
-                typeof(IOServices.SoftwareDataService.SoftwareConfigService)), Container);
-            softwareData.ComposeExportedValue(Mock.Of<IMeasureItemManager>(m => m.MeasureItemList == new List<MeasureItem>()));
-            softwareData.GetExportedValue<ISoftwareDataService>().LoadSoftwareData();
         }
 
         public Autodesk.Revit.ApplicationServices.Application Revit { get; private set; }
@@ -133,8 +125,8 @@ namespace BriraLin.RAC.Tests
 
         public void Dispose()
         {
-            softwareData.Dispose();
             startup.OnShutdown(application);
+            measureRight.Dispose();
             UIHost.Reset();
             foreach (var file in files)
             {

@@ -22,6 +22,7 @@ namespace BriraLin.RAC.Impl.DataManager.MeasureManager {
             // usable manager.
             if (!aclManager.Check(AclService.MeasureKey))
                 throw new ApplicationException();
+            this.MeasureItemList = new List<MeasureItem>();
         }
 
         public IList<MeasureItem> MeasureItemList { get; private set; }
