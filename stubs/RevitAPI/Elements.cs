@@ -292,9 +292,10 @@ namespace Autodesk.Revit.DB
         {
             var c = ((LocationCurve)Location).Curve;
             if (Width <= 0 || Height <= 0) return null;
-            var t = Transform.CreateTranslation(new XYZ(0, 0, BaseZ - c.GetEndPoint(0).Z));
+            // drawn from its top down, so that its first horizontal face is its top (the wall geometry reads it so)
+            var t = Transform.CreateTranslation(new XYZ(0, 0, BaseZ + Height - c.GetEndPoint(0).Z));
             var loop = Band(c.CreateTransformed(t), Width);
-            var s = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { loop }, XYZ.BasisZ, Height);
+            var s = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { loop }, -XYZ.BasisZ, Height);
             return Minus(s, Inserts.Select(i => i.OpeningBox()));
         }
         internal static CurveLoop Band(Curve c, double w)

@@ -645,7 +645,8 @@ namespace Autodesk.Revit.DB
                 for (int ax = 0; ax < 3; ax++)
                 {
                     int u = (ax + 1) % 3, v = (ax + 2) % 3;
-                    for (int w = 0; w < g[ax].Length; w++)
+                    // from the highest plane down: a top face comes before a bottom one, as in an extrusion drawn downward
+                    for (int w = g[ax].Length - 1; w >= 0; w--)
                         foreach (var sign in new[] { 1, -1 })
                         {
                             // sides at grid plane w whose filled cell lies on the -sign side and empty cell on the +sign side

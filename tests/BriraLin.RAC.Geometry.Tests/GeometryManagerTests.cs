@@ -1,50 +1,50 @@
+using System;
 using System.ComponentModel.Composition;
 using System.Linq;
+using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine.PriorityJudgers;
-using BriraLin.RAC.Core.Calculate.Geometry;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry.Core.BanGeometries;
 using BriraLin.RAC.Geometry.Core.QiangGeometries;
-using BriraLin.RAC.Geometry.Geometry;
 using BriraLin.RAC.Geometry.PriorityJudger;
 using BriraLin.RvtWrapper.Core.DB;
-using Moq;
 using Xunit;
 
 namespace BriraLin.RAC.Geometry.Tests
 {
-    public class GeometryManagerTests
+    /// <summary>
+    /// The geometry manager's geometries of components of the project model over a stand-in model: a wall W1 6000 long
+    /// along X, 200 thick, from level 1F (600) to 2F (3600); slabs F1 and F2 (6000 x 4000, 200 thick) under 1F and 2F; a
+    /// stair LT-1 drawn as a family of no solid of its own, its run TD-1 (of a stair 1500 high in 9 risers) 8 treads of
+    /// 280 along X, 1200 wide.
+    /// </summary>
+    public class GeometryManagerTests : IDisposable
     {
-        private readonly GeometryDoubles _doubles = new GeometryDoubles();
-        private readonly GeometryManager _manager = new GeometryManager();
+        private const double Mm = StandInModel.Mm;
 
-        /// <summary>
-        /// A basic wall 10 long along X, 0.5 thick, 3 high, its exterior towards +Y, on a level at Z 2.
-        /// </summary>
+        private readonly StandInModel _model = new StandInModel(@"<model title='Geometry' units='mm'>
+  <level id='L1' name='1F' elevation='600'/>
+  <level id='L2' name='2F' elevation='3600'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <floorType id='BT' name='板 200' thickness='200'/>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0' mark='W1'/>
+  <floor id='F1' type='BT' level='L1' mark='F1'><loop>0,10000 6000,10000 6000,14000 0,14000</loop></floor>
+  <floor id='F2' type='BT' level='L2' mark='F2'><loop>0,10000 6000,10000 6000,14000 0,14000</loop></floor>
+  <family name='楼梯' category='OST_Stairs'><symbol id='LS' name='楼梯'/></family>
+  <column id='LT' type='LS' level='L1' at='0,20000' mark='LT-1'/>
+  <stairs id='S1' level='L1' height='1500' risers='9'>
+    <run start='0,20000' end='2240,20000' width='1200' base='0' top='1500' mark='TD-1'/>
+  </stairs>
+</model>");
+
+        public void Dispose()
+        {
+            _model.Dispose();
+        }
+
         private IQiangGeometry WallGeometry()
         {
-            var level = new Mock<ILevel>();
-            level.Setup(l => l.Elevation).Returns(2.0);
-            var levelId = new Mock<IElementId>();
-            levelId.Setup(i => i.IntegerValue).Returns(100);
-            _doubles.Document.Setup(d => d.GetElement(levelId.Object)).Returns(level.Object);
-
-            var wall = GeometryDoubles.ElementOf<IWall>(GeometryDoubles.Box(new XYZ(0, -0.25, 2), new XYZ(10, 0.25, 5)));
-            var location = new Mock<ILocationCurve>();
-            location.Setup(l => l.Curve).Returns(GeometryDoubles.Line(new XYZ(0, 0, 2), new XYZ(10, 0, 2)));
-            wall.Setup(w => w.Location).Returns(location.Object);
-            wall.Setup(w => w.Orientation).Returns(new XYZ(0, 1, 0));
-            wall.Setup(w => w.Width).Returns(0.5);
-            wall.Setup(w => w.LevelId).Returns(levelId.Object);
-            var wallType = new Mock<IWallType>();
-            wallType.Setup(t => t.Kind).Returns(WallKind.Basic);
-            wall.Setup(w => w.WallType).Returns(wallType.Object);
-            var baseOffset = new Mock<IParameter>();
-            baseOffset.Setup(p => p.AsDouble()).Returns(0.0);
-            wall.Setup(w => w.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET)).Returns(baseOffset.Object);
-
-            var instance = _doubles.AddInstance(ComponentType.Qiang, wall.As<IElement>());
-            return (IQiangGeometry)_manager.GetGeometry(instance);
+            return (IQiangGeometry)_model.Geometries.GetGeometry(_model.Map("W1", ComponentType.Qiang));
         }
 
         [Fact]
@@ -52,8 +52,8 @@ namespace BriraLin.RAC.Geometry.Tests
         {
             var geometry = WallGeometry();
 
-            Assert.Equal(3.0, geometry.Hd, 9);
-            Assert.Equal(10 * 0.5 * 3, geometry.GetOriginalSolid().Volume, 9);
+            Assert.Equal(3000.0, geometry.Hd / Mm, 6);
+            Assert.Equal(6000.0 * 200.0 * 3000.0, geometry.GetOriginalSolid().Volume / Mm / Mm / Mm, 3);
         }
 
         [Fact]
@@ -62,49 +62,44 @@ namespace BriraLin.RAC.Geometry.Tests
             var geometry = WallGeometry();
 
             Assert.True(geometry.IsLeftOutside);
-            Assert.Equal(1.0, ((IPlanarFace)geometry.LeftSideFaces.Single()).Normal.Y);
-            Assert.Equal(-1.0, ((IPlanarFace)geometry.RightSideFaces.Single()).Normal.Y);
-            Assert.Equal(5.0, ((IPlanarFace)geometry.TopFaces.Single()).Origin.Z, 9);
-            Assert.Equal(2.0, ((IPlanarFace)geometry.BottomFaces.Single()).Origin.Z, 9);
-            Assert.Equal(0.0, ((IPlanarFace)geometry.StartTipFaces.Single()).Origin.X, 9);
-            Assert.Equal(10.0, ((IPlanarFace)geometry.EndTipFaces.Single()).Origin.X, 9);
+            Assert.Equal(1.0, ((IPlanarFace)geometry.LeftSideFaces.Single()).Normal.Y, 9);
+            Assert.Equal(-1.0, ((IPlanarFace)geometry.RightSideFaces.Single()).Normal.Y, 9);
+            Assert.Equal(3600.0, ((IPlanarFace)geometry.TopFaces.Single()).Origin.Z / Mm, 6);
+            Assert.Equal(600.0, ((IPlanarFace)geometry.BottomFaces.Single()).Origin.Z / Mm, 6);
+            Assert.Equal(0.0, ((IPlanarFace)geometry.StartTipFaces.Single()).Origin.X / Mm, 6);
+            Assert.Equal(6000.0, ((IPlanarFace)geometry.EndTipFaces.Single()).Origin.X / Mm, 6);
         }
 
         [Fact]
         public void SlabBottomFaceIsTheFaceFacingDown()
         {
-            var slab = GeometryDoubles.ElementOf<IFloor>(GeometryDoubles.Box(new XYZ(0, 0, 2.8), new XYZ(6, 4, 3)));
-            var instance = _doubles.AddInstance(ComponentType.Ban, slab.As<IElement>());
-
-            var geometry = (IBaseBanGeometry)_manager.GetGeometry(instance);
+            var geometry = (IBaseBanGeometry)_model.Geometries.GetGeometry(_model.Map("F1", ComponentType.Ban));
 
             var bottom = (IPlanarFace)geometry.BottomFaces.Single();
-            Assert.Equal(-1.0, bottom.Normal.Z);
-            Assert.Equal(2.8, bottom.Origin.Z, 9);
+            Assert.Equal(-1.0, bottom.Normal.Z, 9);
+            Assert.Equal(400.0, bottom.Origin.Z / Mm, 6);
             Assert.Equal(4, geometry.SideFaces.Count);
-            Assert.Equal(0.2, geometry.Hd, 9);
+            Assert.Equal(200.0, geometry.Hd / Mm, 6);
             Assert.True(geometry.IsFlat);
         }
 
         [Fact]
         public void StairSolidJoinsItsRunsWhenItsElementHasNoSolid()
         {
-            var stair = _doubles.AddInstance(ComponentType.LouTi, new Mock<IElement>());
-            var run = _doubles.AddInstance(ComponentType.TiDuan, GeometryDoubles.ElementOf<IElement>(GeometryDoubles.Box(new XYZ(0, 0, 0), new XYZ(4, 1.2, 1.5))));
-            run.ParentId = stair.Id;
+            var stair = _model.Map("LT-1", ComponentType.LouTi);
+            _model.Map("TD-1", ComponentType.TiDuan).ParentId = stair.Id;
 
-            Assert.Equal(4 * 1.2 * 1.5, _manager.GetGeometry(stair).GetOriginalSolid().Volume, 9);
+            // The n-th of the 8 steps is n risers high.
+            Assert.Equal(1200.0 * 280.0 * (1500.0 / 9) * 36, _model.Geometries.GetGeometry(stair).GetOriginalSolid().Volume / Mm / Mm / Mm, 3);
         }
 
         [Fact]
         public void ElevationJudgerPutsTheHigherComponentFirst()
         {
-            var lower = _doubles.AddInstance(ComponentType.Ban, GeometryDoubles.ElementOf<IFloor>(GeometryDoubles.Box(new XYZ(0, 0, 2.8), new XYZ(6, 4, 3))).As<IElement>());
-            var upper = _doubles.AddInstance(ComponentType.Ban, GeometryDoubles.ElementOf<IFloor>(GeometryDoubles.Box(new XYZ(0, 0, 5.8), new XYZ(6, 4, 6))).As<IElement>());
-            var container = BriraLin.Framework.MefContainer.Container;
-            container.ComposeExportedValue<IGeometryManager>(_manager);
+            var lower = _model.Map("F1", ComponentType.Ban);
+            var upper = _model.Map("F2", ComponentType.Ban);
             var judger = new ElevationPriorityJudger();
-            container.SatisfyImportsOnce(judger);
+            MefContainer.Container.SatisfyImportsOnce(judger);
 
             Assert.Equal(PriorityEnum.Elevation, judger.Priority);
             Assert.Equal(1, judger.Judge(upper, lower));

@@ -1,10 +1,5 @@
 using System;
-using System.ComponentModel.Composition.Hosting;
-using System.IO;
 using System.Linq;
-using BriraLin.Framework;
-using BriraLin.RAC.Core.Calculate.Geometry;
-using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry.Core.QiTaGeometries;
@@ -12,7 +7,6 @@ using BriraLin.RAC.Geometry.Core.QiangGeometries;
 using BriraLin.RAC.Geometry.Core.ZhuGeometries;
 using BriraLin.RAC.Geometry.Core.ZhuangShiGeometries;
 using BriraLin.RAC.Geometry.Geometry;
-using BriraLin.RAC.Impl.CalculateEngine;
 using BriraLin.RvtWrapper.Core.DB;
 using Xunit;
 
@@ -24,8 +18,6 @@ namespace BriraLin.RAC.Geometry.Tests
     /// </summary>
     public class JoinedGeometryTests : IDisposable
     {
-        private const double Mm = 1.0 / 304.8;
-
         // A ramp R1 6000 x 2000, 120 thick, under level 2; a balcony Y1 (6000 x 1500, 200 thick) over a
         // slab F1 (6000 x 6000, 200 thick) and a beam B1 (250 x 500) running across it; a scaffold S1:
         // a room 6000 x 4000 whose 厚度 is 50. An L-shaped floor finish D1 (6000 x 1000 and 2500 x 2000), 20 thick; a wall W1 (200 thick) and two
@@ -61,40 +53,19 @@ namespace BriraLin.RAC.Geometry.Tests
   <column id='G1' type='G4' level='L1' at='-1000,50000' mark='G1'/>
 </model>";
 
-        private readonly string _path = Path.Combine(Path.GetTempPath(), "geometry-" + Guid.NewGuid().ToString("N") + ".xml");
-        private readonly IDocument _document;
-        private readonly IRevitModelManager _models;
-        private readonly GeometryManager _geometries = new GeometryManager();
+        private const double Mm = StandInModel.Mm;
 
-        public JoinedGeometryTests()
-        {
-            File.WriteAllText(_path, Model);
-            _document = new BriraLin.RvtWrapper.DB.Document(new Autodesk.Revit.ApplicationServices.Application().OpenDocumentFile(_path));
-            var wrappers = typeof(BriraLin.RvtWrapper.DB.Document).Assembly;
-            MefContainer.Container = new CompositionContainer(new AggregateCatalog(
-                new AssemblyCatalog(typeof(CalculationManager).Assembly),
-                new TypeCatalog(typeof(GeometryManager)),
-                new TypeCatalog(wrappers.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
-                    typeof(BriraLin.RvtWrapper.Utilities.GeometryCreationUtilities), typeof(BriraLin.RvtWrapper.Utilities.FeetUtils),
-                    typeof(BriraLin.RvtWrapper.Utilities.BooleanOperationsUtils), typeof(BriraLin.RvtWrapper.Utilities.SolidUtils))));
-            _models = MefContainer.Container.GetExportedValue<IRevitModelManager>();
-            _models.CheckRevitModelOrCreate(_document);
-        }
+        private readonly StandInModel _model = new StandInModel(Model);
+        private readonly GeometryManager _geometries = new GeometryManager();
 
         public void Dispose()
         {
-            MefContainer.Container = null;
-            File.Delete(_path);
+            _model.Dispose();
         }
 
         private ModelInstance Map(string mark, ComponentType type)
         {
-            var element = _document.GetAllElements().Single(e => e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK) != null
-                && e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK).AsString() == mark || e.Name == mark);
-            var components = _models.CurrentModel.ModelComponentManager;
-            var instance = components.CreateComponentInstance(element.UniqueId, components.CreateComponentDefine(element.Name, Guid.Empty, type));
-            components.AddComponentInstance(instance);
-            return instance;
+            return _model.Map(mark, type);
         }
 
         [Fact]
@@ -141,7 +112,7 @@ namespace BriraLin.RAC.Geometry.Tests
         [Fact]
         public void ColumnMeetingAnotherCutsAGrooveInTheWallOnBothSides()
         {
-            var geometries = MefContainer.Container.GetExportedValue<IGeometryManager>();
+            var geometries = _model.Geometries;
             var wall = Map("W1", ComponentType.Qiang);
             var column = (IZhuGeometry)geometries.GetGeometry(Map("C1", ComponentType.Zhu));
             Map("C2", ComponentType.Zhu);
