@@ -4,10 +4,15 @@ using Xunit;
 
 namespace BriraLin.RAC.InitializationCalculators.Tests
 {
-    public class BayWindowCalculatorTests
+    public class BayWindowCalculatorTests : System.IDisposable
     {
         // PC-1: a 1800 x 1500 bay window 600 above the floor in W-1 (200 thick, along Y).
         private readonly WallModel _model = new WallModel("baywindow.xml");
+
+        public void Dispose()
+        {
+            _model.Dispose();
+        }
 
         [Fact]
         public void BayWindowOpeningIsMeasuredOnItsHoleAlongTheWall()

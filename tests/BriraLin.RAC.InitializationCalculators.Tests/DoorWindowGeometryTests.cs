@@ -8,11 +8,16 @@ using Xunit;
 
 namespace BriraLin.RAC.InitializationCalculators.Tests
 {
-    public class DoorWindowGeometryTests
+    public class DoorWindowGeometryTests : System.IDisposable
     {
         // M-1: a 900 x 2100 door from the floor in W-1 (200 thick, 3000 high, along X);
         // C-1: a 1500 x 1500 window 900 above the floor in W-2 (along Y).
         private readonly WallModel _model = new WallModel("door.xml");
+
+        public void Dispose()
+        {
+            _model.Dispose();
+        }
 
         // The geometry is in the wrappers' internal units (feet).
         private const double CubicMillimetre = 1.0 / (304.8 * 304.8 * 304.8);

@@ -4,10 +4,15 @@ using Xunit;
 
 namespace BriraLin.RAC.InitializationCalculators.Tests
 {
-    public class FrameCalculatorTests
+    public class FrameCalculatorTests : System.IDisposable
     {
         // C-1: a 400 x 400 column from 1F (0) to 2F (3000); B-1: a 250 x 500 beam 6000 mm long along X under 2F.
         private readonly WallModel _model = new WallModel("frame.xml");
+
+        public void Dispose()
+        {
+            _model.Dispose();
+        }
 
         [Fact]
         public void ColumnVolumeIsItsSolidInCubicMillimetres()
