@@ -1,11 +1,9 @@
 using System;
 using System.IO;
-using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Tests;
-using Rvt = Autodesk.Revit.DB;
 
 namespace BriraLin.RAC.InitializationCalculators.Tests
 {
@@ -16,11 +14,10 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
     internal sealed class WallModel : IDisposable
     {
         private readonly TheAddIn m_addIn = new TheAddIn();
-        private readonly Rvt.Document m_document;
 
         internal WallModel(string fileName)
         {
-            m_document = m_addIn.Open(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(WallModel).Assembly.Location), "TestData", fileName)));
+            m_addIn.Open(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(WallModel).Assembly.Location), "TestData", fileName)));
             Factory = m_addIn.Get<IInitializationCalculatorFactory>();
         }
 
@@ -31,12 +28,7 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
         /// </summary>
         internal ModelInstance Component(string mark, ComponentType type)
         {
-            var element = new Rvt.FilteredElementCollector(m_document).WhereElementIsNotElementType()
-                .First(e => e.get_Parameter(Rvt.BuiltInParameter.ALL_MODEL_MARK)?.AsString() == mark);
-            var components = m_addIn.Model.ModelComponentManager;
-            var instance = components.CreateComponentInstance(element.UniqueId, components.CreateComponentDefine(element.Name, Guid.Empty, type));
-            components.AddComponentInstance(instance);
-            return instance;
+            return m_addIn.Component(mark, type);
         }
 
         public void Dispose()

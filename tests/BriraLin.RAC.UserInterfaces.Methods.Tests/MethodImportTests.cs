@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
-using System.ComponentModel.Composition;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Methods.Tests
@@ -23,17 +22,18 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".mth");
             try
             {
-                new ExportMethodService().ExportDbData(path, project.Library);
-                var import = new MethodImportViewModel { FilePath = path };
-                project.Container.ComposeParts(import);
+                new ExportMethodService().ExportDbData(path, project.Own);
+                var import = project.AddIn.Get<MethodImportViewModel>();
+                import.FilePath = path;
 
                 import.JudgeTreeData();
                 Assert.Equal("实心砖墙", import.QdProperty.QdItem.Name);
                 Assert.Equal(new[] { "A3-1", "A3-2" }, import.DeItems.Select(d => d.NumberText));
                 import.ImportCommandExecute();
 
-                var copy = project.Own.GetAllQdMethodTemplates().Single();
+                var copy = project.Own.GetAllQdMethodTemplates().Single(t => t != project.WallMethod);
                 Assert.Equal("砌体墙", copy.Name);
+                Assert.NotEqual(project.WallMethod.Ids, copy.Ids);
                 Assert.Equal("实心砖墙", project.Own.GetQdMethodQdItem(copy.Ids.Single()).Name);
                 Assert.Equal(2, project.Own.GetQdMethodDeItem(copy.Ids.Single()).Count);
                 Assert.Equal("砖品种", project.Own.GetQdMethodFeature(copy.Ids.Single()).Single().Feature);

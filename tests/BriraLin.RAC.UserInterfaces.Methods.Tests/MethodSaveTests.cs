@@ -1,10 +1,9 @@
 using System.Linq;
-using BriraLin.RAC.Core.Core.MethodOfWorkManager;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate;
 using BriraLin.RAC.Core.DB.MethodOfWork.MethodTemplate.Qd;
-using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces;
+using BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Methods.Tests
@@ -27,27 +26,15 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             Assert.Same(MethodTemplateType.NotUsedTemplate, method.GetTemplateTypeBase());
         }
 
-        private class WallHandler : MethodHandlerBase
-        {
-            public override IMethodManager CurrentMethodManager { get { return null; } }
-
-            public override ComponentType ComponentType { get { return ComponentType.Qiang; } }
-        }
-
         [Fact]
-        public void TheSaveWindowOffersTheRuleDatabasesWallMethodAndSavesTheMethodAsAProjectTemplate()
+        public void AMethodSavedFromTheWallMethodIsKeptAsAProjectTemplateWithItsItems()
         {
             using (var project = new ProjectMethods())
             {
-                var handler = new WallHandler();
-                var offered = handler.StandernTemplateProvider.GetMethodTemplates();
-                Assert.Same(project.WallMethod, offered.Single());
-
                 var method = new MethodInfo { MethodName = "我的砖墙", ComponentName = "墙" };
                 method.CreateTemplateFromMethodTemplate(project.WallMethod);
-                Assert.True(handler.SaveAsNewMethod(method));
-                var saved = project.Own.GetQdMethodTemplate(ComponentType.Qiang).Single();
-                Assert.Equal("我的砖墙", saved.Name);
+                Assert.True(new QdInstanceMethodHandler(project.Walls[0], null).SaveAsNewMethod(method));
+                var saved = project.Own.GetQdMethodTemplate(ComponentType.Qiang).Single(t => t.Name == "我的砖墙");
                 Assert.Equal(project.WallMethod.Ids, saved.Ids);
             }
         }

@@ -32,7 +32,7 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
         [Fact]
         public void TheWallMethodPickedBecomesEachWallsBillMethod()
         {
-            var walls = new[] { project.NewInstance(ComponentType.Qiang, "Q1"), project.NewInstance(ComponentType.Qiang, "Q2") };
+            var walls = project.Walls;
             var window = new AddInsMethodsViewModel();
             window.Initialize(walls);
 
@@ -54,7 +54,7 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
         [Fact]
         public void AQuotaMethodReplacesTheColumnsOwnQuotaMethodAndLeavesItsAutomaticOne()
         {
-            var column = project.NewInstance(ComponentType.Zhu, "Z1");
+            var column = project.Column;
             project.QuotaMethods.AddMethodInstance(new MethodInstance { InstanceGuid = column.Guid }, false);
             var automatic = new MethodInstance { InstanceGuid = column.Guid, IsAuto = true };
             project.QuotaMethods.AddMethodInstance(automatic, true);

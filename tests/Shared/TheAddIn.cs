@@ -105,6 +105,18 @@ namespace BriraLin.RAC.Tests
         }
 
         /// <summary>
+        /// The element of the mark as a component of the kind in the project model, as the mapping makes one.
+        /// </summary>
+        public ModelInstance Component(string mark, ComponentType type)
+        {
+            var element = Model.ModelDoc.GetAllElements().Single(e => e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK)?.AsString() == mark);
+            var components = Model.ModelComponentManager;
+            var component = components.CreateComponentInstance(element.UniqueId, components.CreateComponentDefine(element.Name, Guid.Empty, type));
+            components.AddComponentInstance(component);
+            return component;
+        }
+
+        /// <summary>
         /// Calculates every component of the project model, by type, as the calculate-all command does.
         /// </summary>
         public void Calculate()
