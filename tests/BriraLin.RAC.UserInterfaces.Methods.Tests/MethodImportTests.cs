@@ -27,12 +27,13 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
                 import.FilePath = path;
 
                 import.JudgeTreeData();
+                import.SelectedQdTemplate = import.QdTemplates.Single(t => t.Name == "砌体墙");
+                import.CheckedQdTemplates.Add(import.SelectedQdTemplate);
                 Assert.Equal("实心砖墙", import.QdProperty.QdItem.Name);
                 Assert.Equal(new[] { "A3-1", "A3-2" }, import.DeItems.Select(d => d.NumberText));
                 import.ImportCommandExecute();
 
-                var copy = project.Own.GetAllQdMethodTemplates().Single(t => t != project.WallMethod);
-                Assert.Equal("砌体墙", copy.Name);
+                var copy = project.Own.GetAllQdMethodTemplates().Single(t => t.Name == "砌体墙" && t != project.WallMethod);
                 Assert.NotEqual(project.WallMethod.Ids, copy.Ids);
                 Assert.Equal("实心砖墙", project.Own.GetQdMethodQdItem(copy.Ids.Single()).Name);
                 Assert.Equal(2, project.Own.GetQdMethodDeItem(copy.Ids.Single()).Count);

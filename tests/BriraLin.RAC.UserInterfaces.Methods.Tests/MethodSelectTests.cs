@@ -37,15 +37,16 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
             provider.ReLoadMethodTemplates();
             var walls = provider.GetTemplateMappings<IMethodTemplateView>()["墙"];
             provider.AddInstanceMapping("墙", walls);
-            provider.MoveMethodInstanceTop(walls.Single(v => v.Name == "混凝土墙"));
+            provider.MoveMethodInstanceTop(walls.Single(v => v.Name == "砌体墙"));
             var listed = provider.GetAllMethodInstances("墙");
             provider.GetComponentTypeMethodMappings().Add(new ComponentTypeMethodMapping("墙", listed.Select(v => v.ToMethodTemplate()).ToArray()));
             provider.SaveMethodInstances();
 
-            Assert.Equal(new[] { "混凝土墙", "砌体墙" }, listed.Select(v => v.Name));
+            Assert.Equal(new[] { "混凝土墙", "砌体墙" }, walls.Select(v => v.Name));
+            Assert.Equal(new[] { "砌体墙", "混凝土墙" }, listed.Select(v => v.Name));
             var own = project.Own.GetQdMethodTemplate(ComponentType.Qiang);
-            Assert.Equal(new[] { "混凝土墙", "砌体墙" }, own.Select(t => t.Name));
-            var wallItem = own[1].Ids.Single();
+            Assert.Equal(new[] { "砌体墙", "混凝土墙" }, own.Select(t => t.Name));
+            var wallItem = own[0].Ids.Single();
             Assert.Equal("010401003", project.Own.GetQdMethodQdItem(wallItem).NumberText);
             Assert.Equal(new[] { "A3-1", "A3-2" }, project.Own.GetQdMethodDeItem(wallItem).Select(d => d.NumberText));
             Assert.Equal("砖品种", project.Own.GetQdMethodFeature(wallItem).Single().Feature);

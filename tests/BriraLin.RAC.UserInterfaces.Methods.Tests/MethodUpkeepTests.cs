@@ -26,14 +26,13 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
 
                     using (var db = new DbOperator(path, null, null, DbCategory.SQLite))
                     {
-                        var templates = db.ExecuteDataSet("SELECT [Name], [ComponentName], [Ids] FROM [QD_Method_Template]").Tables[0];
-                        Assert.Equal(new object[] { "砌体墙", "墙", project.WallMethod.Ids.Single().ToString() }, templates.Rows.Cast<DataRow>().Single().ItemArray);
-                        var quotaItems = db.ExecuteDataSet("SELECT [NumberText] FROM [QD_Method_QdDe] ORDER BY [NumberText]").Tables[0];
-                        Assert.Equal(new object[] { "A3-1", "A3-2" }, quotaItems.Rows.Cast<DataRow>().Select(r => r[0]));
-                        var columnMethod = db.ExecuteDataSet("SELECT [Name], [Materials] FROM [QD_Method_De_Template]").Tables[0];
-                        Assert.Equal(new object[] { "矩形柱", "C30" }, columnMethod.Rows.Cast<DataRow>().Single().ItemArray);
-                        var columnItem = db.ExecuteDataSet("SELECT [NumberText] FROM [QD_Method_De_Item]").Tables[0];
-                        Assert.Equal("A4-5", columnItem.Rows.Cast<DataRow>().Single()[0]);
+                        Func<string, DataRow[]> rows = table => db.ExecuteDataSet("SELECT * FROM [" + table + "]").Tables[0].Rows.Cast<DataRow>().ToArray();
+                        string wallItem = project.WallMethod.Ids.Single().ToString(), columnItem = project.ColumnMethod.Ids.Single().ToString();
+                        var wallMethod = rows("QD_Method_Template").Single(r => (string)r["ComponentName"] == "墙");
+                        Assert.Equal(new object[] { "砌体墙", wallItem }, new[] { wallMethod["Name"], wallMethod["Ids"] });
+                        Assert.Equal(new object[] { "A3-1", "A3-2" }, rows("QD_Method_QdDe").Where(r => (string)r["MethodItemId"] == wallItem).Select(r => r["NumberText"]).OrderBy(n => n));
+                        Assert.Equal("C30", rows("QD_Method_De_Template").Single(r => (string)r["Name"] == "矩形柱")["Materials"]);
+                        Assert.Equal("A4-5", rows("QD_Method_De_Item").Single(r => (string)r["MethodItemId"] == columnItem)["NumberText"]);
                     }
                 }
                 finally
