@@ -4,40 +4,37 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
+using AccessControl;
 using Autodesk.Revit.UI;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.IO;
-using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
-using BriraLin.RAC.Core.DB.Measure;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
 using BriraLin.RAC.UserInterfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using BriraLin.RvtWrapper.Core.DB;
-using Moq;
 
 namespace BriraLin.RAC.Tests
 {
     /// <summary>
     /// The add-in started as the host starts it (AddInStartup.OnStartup on the Revit stand-in, from the test's output
-    /// folder, which holds what the add-in's folder holds), with the software data loaded: the measure rights check
-    /// refuses here and stays in force, so the test supplies the measure manager it would have made to the software
-    /// data's services (026), composed beside the start's container (and the program's container from then on). A model
-    /// file opened gets its project model through the start's document hook (a new project: its storeys are the
-    /// document's levels, its method templates its bill template's).
+    /// folder, which holds what the add-in's folder holds), its start loading the software data: the measure rights
+    /// check refuses but for the test's own grant, held while the add-in runs. A model file opened gets its project model
+    /// through the start's document hook (a new project: its storeys are the document's levels, its method templates
+    /// its bill template's).
     /// </summary>
     public sealed class TheAddIn : IDisposable
     {
         private readonly AddInStartup startup = new AddInStartup();
         private readonly UIControlledApplication application;
-        private readonly CompositionContainer softwareData;
+        private readonly IDisposable measureRight = AclService.GrantForTest(AclService.MeasureKey);
         private readonly List<string> files = new List<string>();
 
         public TheAddIn()
@@ -48,13 +45,6 @@ namespace BriraLin.RAC.Tests
             Host = new UIApplication(Revit);
             startup.OnStartup(application);
             Container = (CompositionContainer)MefContainer.Container;
-
-            softwareData = new CompositionContainer(new TypeCatalog(typeof(IOServices.SoftwareDataService.SoftwareDataService),
-                typeof(IOServices.SoftwareDataService.SoftwareConfigService)), Container);
-            softwareData.ComposeExportedValue(Mock.Of<IMeasureItemManager>(m => m.MeasureItemList == new List<MeasureItem>()));
-            softwareData.GetExportedValue<ISoftwareDataService>().LoadSoftwareData();
-            // The program reaches its services through the add-in's container: the software data's are these.
-            MefContainer.Container = softwareData;
         }
 
         public Autodesk.Revit.ApplicationServices.Application Revit { get; private set; }
@@ -112,6 +102,18 @@ namespace BriraLin.RAC.Tests
         }
 
         /// <summary>
+        /// The element of the mark as a component of the kind in the project model, as the mapping makes one.
+        /// </summary>
+        public ModelInstance Component(string mark, ComponentType type)
+        {
+            var element = Model.ModelDoc.GetAllElements().Single(e => e.get_Parameter(BuiltInParameter.ALL_MODEL_MARK)?.AsString() == mark);
+            var components = Model.ModelComponentManager;
+            var component = components.CreateComponentInstance(element.UniqueId, components.CreateComponentDefine(element.Name, Guid.Empty, type));
+            components.AddComponentInstance(component);
+            return component;
+        }
+
+        /// <summary>
         /// Calculates every component of the project model, by type, as the calculate-all command does.
         /// </summary>
         public void Calculate()
@@ -132,8 +134,8 @@ namespace BriraLin.RAC.Tests
 
         public void Dispose()
         {
-            softwareData.Dispose();
             startup.OnShutdown(application);
+            measureRight.Dispose();
             UIHost.Reset();
             foreach (var file in files)
             {
