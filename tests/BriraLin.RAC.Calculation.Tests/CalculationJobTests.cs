@@ -5,6 +5,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using AccessControl;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Core.ComponentManager;
@@ -24,7 +25,6 @@ using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewM
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Utilities;
-using Moq;
 using Xunit;
 
 namespace BriraLin.RAC.Calculation.Tests
@@ -75,6 +75,7 @@ namespace BriraLin.RAC.Calculation.Tests
 
         private readonly string path = Path.Combine(Path.GetTempPath(), "job-" + Guid.NewGuid().ToString("N") + ".xml");
         private CompositionContainer container;
+        private readonly IDisposable measureRight = AclService.GrantForTest(AclService.MeasureKey);
         private IDocument document;
         private IList<ModelInstance> created;
 
@@ -82,6 +83,7 @@ namespace BriraLin.RAC.Calculation.Tests
         {
             MefContainer.Container = null;
             container?.Dispose();
+            measureRight.Dispose();
             File.Delete(path);
         }
 
@@ -93,18 +95,16 @@ namespace BriraLin.RAC.Calculation.Tests
         {
             // The container as the add-in's start composes it, over its folder's assemblies but those that
             // name WPF (which does not run here), with the wrappers' services and the mapping window's view
-            // model by type; the measure manager is the one the measure rights check would have made (the
-            // check refuses here and stays in force), so the software data loads from the shipped database. The
-            // geometry names WPF only in its boundary solid manager's message boxes, which no calculation runs.
-            var measure = typeof(IMeasureItemManager).FullName;
+            // model by type; the measure rights check grants the test's own call, so the software data loads
+            // from the shipped database. The geometry names WPF only in its boundary solid manager's message
+            // boxes, which no calculation runs.
             var catalog = new AggregateCatalog(Directory.GetFiles(AddInStartup.AddInFolder, "BriraLin.*.dll").Select(Assembly.LoadFrom)
                 .Where(a => a.GetName().Name == "BriraLin.RAC.Geometry"
                             || !a.GetReferencedAssemblies().Any(r => r.Name.StartsWith("Presentation") || r.Name == "WindowsBase"))
                 .Select(a => new AssemblyCatalog(a)));
             catalog.Catalogs.Add(new TypeCatalog(typeof(BriraLin.RvtWrapper.DB.Document).Assembly.GetType("BriraLin.RvtWrapper.Creation.CreationApplication"),
                 typeof(FeetUtils), typeof(GeometryCreationUtilities), typeof(BooleanOperationsUtils), typeof(SolidUtils), typeof(ModelMappingViewModel)));
-            container = new CompositionContainer(new FilteredCatalog(catalog, part => part.ExportDefinitions.All(e => e.ContractName != measure)));
-            container.ComposeExportedValue(Mock.Of<IMeasureItemManager>(m => m.MeasureItemList == new List<MeasureItem>()));
+            container = new CompositionContainer(catalog);
             MefContainer.Container = container;
             container.GetExportedValue<ISoftwareDataService>().LoadSoftwareData();
             changeRules?.Invoke(container.GetExportedValue<IRuleManager>());
