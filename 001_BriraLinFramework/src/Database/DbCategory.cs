@@ -16,5 +16,9 @@ namespace BriraLin.Framework.Database
     MySQL,
     Oracl,
     Others,
+    /// <summary>
+    /// Another product's database of Revit rules (its categories' report); no database of this product is one.
+    /// </summary>
+    RevitRule,
   }
 }

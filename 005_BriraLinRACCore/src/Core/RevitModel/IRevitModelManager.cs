@@ -107,6 +107,23 @@ namespace BriraLin.RAC.Core.Core.RevitModel
         BriraLin.RAC.Core.DB.Output.OutputRule.PropertySetStore DataStorageManager { get; }
 
         /// <summary>
+        /// The id of the current project (its model's; Guid.Empty while none is open), and the access to
+        /// the project databases another product's rule import opens its session through.
+        /// </summary>
+        Guid ProjectId { get; }
+        ProjectDbAccess DbAccess { get; }
+
+        /// <summary>
+        /// Another product's project rule managers, which its output import reloads from its project
+        /// database: this product's project rules are its model's own.
+        /// </summary>
+        ProjectRuleStore ProjectOutputRuleManager { get; }
+        ProjectRuleStore ProjectOutputCatagoryRuleManager { get; }
+        ProjectRuleStore ProjectQuantitRuleManager { get; }
+        ProjectRuleStore OutPutFactorManager { get; }
+        ProjectRuleStore MaterialRuleManager { get; }
+
+        /// <summary>
         /// The output row the basic conversion edits, and the rows of it shown, kept for the session.
         /// </summary>
         BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord ProOutputFlexData { get; }

@@ -187,6 +187,42 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
             get { return new BriraLin.RAC.Core.DB.Output.OutputRule.PropertySetStore(); }
         }
 
+        public Guid ProjectId
+        {
+            get { return CurrentModel == null ? Guid.Empty : CurrentModel.Id; }
+        }
+
+        public ProjectDbAccess DbAccess
+        {
+            get { return ProjectDbAccess.Instance; }
+        }
+
+        // Another product's project rule managers: this product's project rules are its model's.
+        public ProjectRuleStore ProjectOutputRuleManager
+        {
+            get { return ProjectRuleStore.Instance; }
+        }
+
+        public ProjectRuleStore ProjectOutputCatagoryRuleManager
+        {
+            get { return ProjectRuleStore.Instance; }
+        }
+
+        public ProjectRuleStore ProjectQuantitRuleManager
+        {
+            get { return ProjectRuleStore.Instance; }
+        }
+
+        public ProjectRuleStore OutPutFactorManager
+        {
+            get { return ProjectRuleStore.Instance; }
+        }
+
+        public ProjectRuleStore MaterialRuleManager
+        {
+            get { return ProjectRuleStore.Instance; }
+        }
+
         private readonly BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord proOutputFlexData = new BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord();
 
         public BriraLin.RAC.Core.DB.Output.OutputRule.OutputFlexRecord ProOutputFlexData

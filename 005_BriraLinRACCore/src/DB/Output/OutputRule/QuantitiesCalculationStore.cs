@@ -18,6 +18,11 @@ namespace BriraLin.RAC.Core.DB.Output.OutputRule
         public ProjQuantitRule GetPropertyByParameterType(string parameterType) => null;
 
         public IEnumerable<ProjQuantitRule> GetPropertiesByPSetName(string name) => new List<ProjQuantitRule>();
+
+        /// <summary>Nothing kept, nothing to reload.</summary>
+        public void ReLoad()
+        {
+        }
     }
 
     public class PropertySetStore

@@ -1,17 +1,14 @@
 using BriraLin.RAC.Core.Core.ProjectExchange;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Core.DB.Output.OutputCombination;
 using BriraLin.RAC.Core.DB.Output.OutputRule;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models;
-using BriraLin.RAC.UserInterfaces.UI.Views;
 using BriraLin.RAC.UserInterfaces.UI.Views.Dialog;
 using BriraLin.RAC.Utilities.Diagnostics;
 using BriraLin.RAC.Utilities.Logging;
 using BriraLin.RAC.Utilities.Utility;
 using ICSharpCode.SharpZipLib.Zip;
-using Microsoft.Practices.Prism.Mvvm;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System;
@@ -24,6 +21,8 @@ using System.Windows.Controls;
 
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Impl
 {
+    using Log = BriraLin.RAC.Utilities.Logging.Log;
+
     /// <summary>
     /// 输出导入服务
     /// </summary>
@@ -43,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         /// <summary>
         /// 事务管理
         /// </summary>
-        private Framework.Database.IDbOperator _projectSession;
+        private BriraLin.Framework.Database.IDbOperator _projectSession;
         #endregion
 
         #region 构造函数
