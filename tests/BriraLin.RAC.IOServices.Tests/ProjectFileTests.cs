@@ -11,10 +11,12 @@ using BriraLin.Framework.Database;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.AutoLayoutDatas;
 using BriraLin.RAC.Core.BuildingAreaDatas;
+using BriraLin.RAC.Core.Calculate.CalculateEngine;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.Filter;
@@ -24,7 +26,9 @@ using BriraLin.RAC.Core.DB.ModelCheck;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Tests;
 using BriraLin.RAC.UserInterfaces;
+using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using Xunit;
 
 namespace BriraLin.RAC.IOServices.Tests
@@ -222,6 +226,11 @@ namespace BriraLin.RAC.IOServices.Tests
                     Assert.True(plaster.IsFromFriend);
 
                     Assert.Equal(qdFormulas, Count(model.ProjOutputRuleMgr.QdQuantitiesCombination));
+
+                    // Calculated as 计算全部 does: the reopened wall reads its element (6000 long, 1F to 2F).
+                    var walls = new Dictionary<ComponentType, IList<ModelInstance>> { { ComponentType.Qiang, new List<ModelInstance> { wall } } };
+                    new CalculationProgressable(MefContainer.Container.GetExportedValue<ICalculationManager>(), walls, null).DoWork();
+                    Assert.Equal(6000.0 * 3000.0, TheAddIn.Result(wall, "左侧面积").Value, 3);
                 }
             }
         }

@@ -64,10 +64,26 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
 
         public string Name { get; set; }
 
+        private IElement m_instance;
+
         /// <summary>
-        /// The Revit element the instance stands for.
+        /// The Revit element the instance stands for: unless set, the element of its RvtId in the current model's
+        /// document, or in the linked document its LinkInstanceId names (a component loaded from the project file).
         /// </summary>
-        public IElement Instance { get; set; }
+        public IElement Instance
+        {
+            get
+            {
+                if (m_instance == null && RvtId != null)
+                {
+                    var model = CurrentModel.Model;
+                    var owner = model == null || string.IsNullOrEmpty(LinkInstanceId) ? model : model.GetRevitModelByLinkInstanceId(LinkInstanceId);
+                    m_instance = owner == null || owner.ModelDoc == null ? null : owner.ModelDoc.GetElement(RvtId);
+                }
+                return m_instance;
+            }
+            set { m_instance = value; }
+        }
 
         public IElement Element
         {
