@@ -136,14 +136,20 @@ namespace C1.WPF.FlexGrid
             get { return this.selection.TopRow < 0 ? new List<object>() : this.Rows.Where(r => r.Index >= this.selection.TopRow && r.Index <= this.selection.BottomRow && !(r is GroupRow) && r.DataItem != null).Select(r => r.DataItem).ToList(); }
         }
 
+        public static readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(
+            "SelectedItem", typeof(object), typeof(C1FlexGrid), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((C1FlexGrid)d).OnSelectedItemChanged(e.NewValue)));
+
+        /// <summary>The data item of the selected row (bindable); setting it selects the item's row.</summary>
         public object SelectedItem
         {
-            get { var row = this.SelectedRow; return row == null ? null : row.DataItem; }
-            set
-            {
-                var row = value == null ? null : this.Rows.FirstOrDefault(r => !(r is GroupRow) && Equals(r.DataItem, value));
-                this.SelectedIndex = row == null ? -1 : row.Index;
-            }
+            get { return this.GetValue(SelectedItemProperty); }
+            set { this.SetValue(SelectedItemProperty, value); }
+        }
+
+        void OnSelectedItemChanged(object item)
+        {
+            var row = item == null ? null : this.Rows.FirstOrDefault(r => !(r is GroupRow) && Equals(r.DataItem, item));
+            this.SelectedIndex = row == null ? -1 : row.Index;
         }
 
         /// <summary>The value of a cell, read through its column's binding.</summary>
@@ -295,6 +301,8 @@ namespace C1.WPF.FlexGrid
             if (range.Row == this.selection.Row && range.Column == this.selection.Column && range.Row2 == this.selection.Row2 && range.Column2 == this.selection.Column2) return;
             if (this.editing.Row >= 0 && (this.editing.Row != range.Row || this.editing.Column != range.Column)) this.FinishEditing();
             this.selection = range;
+            var selected = this.SelectedRow;
+            this.SetCurrentValue(SelectedItemProperty, selected == null ? null : selected.DataItem);
             this.Cells.MarkSelection();
             var args = new CellRangeEventArgs(this.Selection);
             var handler = this.SelectionChanged;
@@ -317,6 +325,7 @@ namespace C1.WPF.FlexGrid
             if (newNotify != null) newNotify.CollectionChanged += this.OnItemsChanged;
             this.selection = new CellRange(-1, -1);
             this.editing = new CellRange(-1, -1);
+            this.SetCurrentValue(SelectedItemProperty, null);
             this.LoadRows();
         }
 
