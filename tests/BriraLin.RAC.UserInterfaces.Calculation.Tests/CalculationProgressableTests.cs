@@ -9,6 +9,9 @@ using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Progress.Core;
+using BriraLin.RAC.Progress.Core.Data;
+using BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc;
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using BriraLin.RvtWrapper.Core.DB;
 using ProgressChangedEventArgs = System.ComponentModel.ProgressChangedEventArgs;
@@ -67,6 +70,45 @@ namespace BriraLin.RAC.UserInterfaces.Calculation.Tests
             Assert.Contains("'w1'", texts[0]);
             Assert.StartsWith("共3", texts[1]);
             Assert.EndsWith("1", texts[1]);
+        }
+
+        /// <summary>
+        /// The progress window's service (014's IProgress), keeping what it is sent.
+        /// </summary>
+        private class ProgressWindow : IProgress
+        {
+            public readonly List<Tuple<int, StatusWithStepData>> Sent = new List<Tuple<int, StatusWithStepData>>();
+            public IList<string> Steps;
+            public Action Shown;
+
+            public void Start(IList<string> steps) => Steps = steps;
+
+            public void Progressing(int precent, StatusWithStepData stepWithStatus)
+            {
+                lock (Sent) Sent.Add(Tuple.Create(precent, stepWithStatus));
+                Shown();
+            }
+        }
+
+        [Fact]
+        public void TheCalculateAllRunShowsItsProgressInTheProgressWindow()
+        {
+            var manager = new OneOfThreeDone();
+            var progressable = new CalculationProgressable(manager, new Dictionary<ComponentType, IList<ModelInstance>>(), null);
+            var window = new ProgressWindow { Shown = manager.ProgressShown.Set };
+
+            using (var client = new ProgressWindowClient(progressable, window))
+            {
+                client.Run(progressable, "计算全部");
+            }
+
+            Assert.Equal(new[] { "计算全部" }, window.Steps);
+            // The step runs at the calculation's percent with its texts, and is done when the calculation ends.
+            Assert.Equal(34, window.Sent[0].Item1);
+            Assert.Equal(0, window.Sent[0].Item2.StepIndex);
+            Assert.Contains("'w1'", window.Sent[0].Item2.Status);
+            Assert.Equal(100, window.Sent.Last().Item1);
+            Assert.Equal(1, window.Sent.Last().Item2.StepIndex);
         }
 
         [Fact]

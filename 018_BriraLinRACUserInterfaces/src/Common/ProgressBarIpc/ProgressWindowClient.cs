@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.ServiceModel;
@@ -114,11 +115,18 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
         /// </summary>
         public void Report(int stepIndex, string id, string status)
         {
+            Report(stepIndex, id, status, stepCount == 0 ? 100 : Math.Min(100, stepIndex * 100 / stepCount));
+        }
+
+        /// <summary>
+        /// The same with the bar at that percent.
+        /// </summary>
+        public void Report(int stepIndex, string id, string status, int percent)
+        {
             if (server == null)
             {
                 return;
             }
-            int percent = stepCount == 0 ? 100 : Math.Min(100, stepIndex * 100 / stepCount);
             try
             {
                 server.Progressing(percent, new StatusWithStepData { Id = id, Status = status, StepIndex = stepIndex });
@@ -131,6 +139,27 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc
             {
                 Lost(ex);
             }
+        }
+
+        /// <summary>
+        /// Runs the work as the one step named: each progress it reports is sent as it comes (the bar at its
+        /// percent, its texts the status), and the step is done when the work ends.
+        /// </summary>
+        public void Run(IProgressable work, string step)
+        {
+            Start(new[] { step });
+            EventHandler<ProgressChangedEventArgs> report = (sender, e) =>
+                Report(0, step, e.UserState is string[] ? string.Join("\n", (string[])e.UserState) : Convert.ToString(e.UserState), e.ProgressPercentage);
+            work.ProgressChangedEvent += report;
+            try
+            {
+                work.DoWork();
+            }
+            finally
+            {
+                work.ProgressChangedEvent -= report;
+            }
+            Report(1, step, "完成");
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Framework.Events;
 using BriraLin.RAC.UserInterfaces.Addins.Data;
+using BriraLin.RAC.UserInterfaces.Common.ProgressBarIpc;
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using Microsoft.Practices.Prism.Events;
 
@@ -52,7 +53,12 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.CalculateCommands
                     .GroupBy(instance => instance.ComponentType)
                     .ToDictionary(group => group.Key, group => (IList<ModelInstance>)group.ToList());
                 var calculationManager = MefContainer.Container.GetExportedValue<ICalculationManager>();
-                new CalculationProgressable(calculationManager, modelInstances, null).DoWork();
+                var progressable = new CalculationProgressable(calculationManager, modelInstances, null);
+                // The progress window (014) shows the run; where it can't start, the run goes on without it.
+                using (var window = ProgressWindowClient.Open(progressable) ?? new ProgressWindowClient(progressable, null))
+                {
+                    window.Run(progressable, "计算全部");
+                }
             }
             finally
             {
