@@ -516,6 +516,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                 ComponentMappingRuleViewModel.SaveData();
                 ProjectFeatureViewModel.UpdateToProject();
                 LayerSettingViewModel.UpdateToProject();
+                StructInfoMainControlViewModel.SaveData();
 
                 // The window closes only if the upload did not throw. An exception is swallowed
                 // and leaves the window open.
@@ -549,9 +550,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ViewModel
                 CalculatorModeViewModel.isFirstIn = false;
                 CalculatorModeViewModel.InitData(CalculatorModeViewModel.IsDeMode);
             }
-            // The mapping rule and feature pages read the current project's rows.
+            // The mapping rule, feature and structure pages read the current project's rows.
             ComponentMappingRuleViewModel.InitData();
             ProjectFeatureViewModel.InitData();
+            StructInfoMainControlViewModel.InitData();
             // Buttons are registered after the calculation-mode data, and the wizard starts on the
             // first step.
             RegisterRadioButton();
