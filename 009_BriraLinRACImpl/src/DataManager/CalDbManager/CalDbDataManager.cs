@@ -144,6 +144,11 @@ namespace BriraLin.RAC.Impl.DataManager.CalDbManager
                     dbData => dbData.Value.IsActive).Value;
             }
 
+            // None of the mode's files active: the active data of that mode loaded from another mode's file (the
+            // KanCha file's quota data chosen as the working rule database).
+            if (result == null)
+                result = CalDbDataCollection.FirstOrDefault(dbData => dbData.Mode == mode && dbData.IsActive);
+
             return result;
         }
 

@@ -33,11 +33,14 @@ namespace Emoa.Core
         }
 
         /// <summary>
-        /// The rule databases of the working mode (those a project's rule is taken from): id and name.
+        /// The rule databases of the working mode (those a project's rule is taken from): id and name, the name with
+        /// its file's mode ("GB50500-2013 (KanCha)"), so that databases of one name (of one set of method templates)
+        /// are told apart.
         /// </summary>
         public IList<Tuple<string, string>> GetRuleItemCodes()
         {
-            return manager.CalDbDataCollection.Where(d => d.Mode == ModeMap.WORKING).Select(d => Tuple.Create(d.Id, d.DbName)).ToList();
+            return manager.CalDbDataCollection.Where(d => d.Mode == ModeMap.WORKING)
+                .Select(d => Tuple.Create(d.Id, string.Format("{0} ({1})", d.DbName, System.IO.Path.GetFileNameWithoutExtension(d.Id).Split('_').Last()))).ToList();
         }
 
         /// <summary>
