@@ -1,21 +1,22 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BriraLin.RAC.Core.Core.ComponentManager;
+using BriraLin.RAC.Core.Core.CalDbManager;
 using BriraLin.RAC.Core.Core.ProjectManager;
 using BriraLin.RAC.Core.Core.RuleManager;
-using BriraLin.RAC.Core.Core.StructureSettingManager;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Enum;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.ProjectDataEntity.ProjectStructureSetting;
 using BriraLin.RAC.Core.DB.Rules;
-using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Tests;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.Models;
 using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels;
-using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.DataServices;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewModels;
+using BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels;
+using Emoa.Core;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
@@ -64,27 +65,48 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
         }
 
         [Fact]
-        public void TheConcreteTableReadsAndReplacesTheProjectsSettingsByStoreyNames()
+        public void TheStructurePagesConcreteTableReadsAndReplacesTheProjectsSettingsByStoreyNames()
         {
+            // The structure page's tables as it loads them and its save on 完成 (its control view model holds WPF
+            // tabs): a row's choices are the shipped structure data's materials.
             var settings = addIn.Model.ProjStructureSetMgr.ProjectTclSettings;
             settings.Clear();
             settings.Add(new ProjectTclSetting { Clmc = "C25", Layers = new List<Layer> { Storeys[0] } });
-            var service = new TclDataService
-            {
-                RmDataManage = addIn.Get<IRevitModelManager>(),
-                SysStructureSetManager = addIn.Get<IStructureSettingManager>(),
-                GroupManager = addIn.Get<IComponentGroupManager>()
-            };
+            var concrete = addIn.Get<TclViewModel>();
+            var masonry = addIn.Get<QtclViewModel>();
+            concrete.GetData();
+            masonry.GetData();
 
-            var row = service.GetTcl().Single();
-            Assert.Equal("1F", row.Layers);
+            var row = concrete.TList.Single();
+            Assert.Equal(new[] { "1F", "混凝土" }, new[] { row.Layers, row.ClNameList.Single() });
             row.Layers = "1F;2F";
             row.ClName = "C30";
-            service.SaveData();
+            new ProjectWizardSaveAction(concrete, masonry).Execute();
 
             var saved = settings.Single();
             Assert.Equal("C30", saved.Clmc);
             Assert.Equal(Storeys, saved.Layers);
+        }
+
+        [Fact]
+        public void TheModePageOpensOnTheProjectsRuleDatabaseAndChoosingKanChaMakesItTheProjectsWithItsTemplates()
+        {
+            // The calculation mode page below WPF: its chosen bill and quota (ProInfos), its bill list and the lookups
+            // its 完成 makes (CalDbService).
+            var databases = addIn.Get<ICalDbDataManager>();
+            var rules = databases.GetCalDbService();
+            var dangAn = rules.GetRuleItemCodes().Single(r => r.Item1.EndsWith("_DangAn.xml"));
+            var kanCha = rules.GetRuleItemCodes().Single(r => r.Item1.EndsWith("_KanCha.xml"));
+            var chosen = new ProInfos();
+
+            // Confirmed unchanged, the bill's rule is the project's and the active one: no prompt.
+            Assert.Equal(new[] { dangAn.Item2, "GB50500-2013" }, new[] { chosen.bill, chosen.ration });
+            Assert.Equal(new[] { dangAn.Item1, dangAn.Item1, dangAn.Item1 }, new[] { rules.GetRuleItemCode(chosen.bill), rules.GetDbPath(), rules.GetRuleQTDbPath() });
+
+            rules.ModelCalRuleSave(rules.GetRuleItemCode(kanCha.Item2));
+
+            Assert.Equal(new[] { kanCha.Item1, kanCha.Item2 }, new[] { rules.GetDbPath(), chosen.bill });
+            Assert.Equal("混凝土柱", databases.MethodTemplateManager.GetAllQdMethodTemplates().Single().Name);
         }
 
         [Fact]
