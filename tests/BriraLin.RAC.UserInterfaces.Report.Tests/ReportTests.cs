@@ -112,7 +112,11 @@ namespace BriraLin.RAC.UserInterfaces.Report.Tests
         [Fact]
         public void TheRealQuantityReportTotalsTheComponentsResultsPerLayerAndClass()
         {
+            // A calculation that failed left the column's volume without a value: the report goes past it.
+            column.AnalysisStatus.SetResult("体积", null);
             var report = Make(ReportType.RD_RealWork);
+
+            Assert.DoesNotContain("体积", Column(report, "Property"));
 
             var rows = Column(report, "Property").Select((property, row) => new { property, row }).Where(r => r.property == "长度").Select(r => r.row).ToArray();
             Assert.Equal(new[] { "1F", "2F" }, rows.Select(r => Column(report, "Layer")[r]));

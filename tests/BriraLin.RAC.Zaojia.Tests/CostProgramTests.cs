@@ -37,6 +37,8 @@ namespace BriraLin.RAC.Zaojia.Tests
             addIn.Open(Model);
             var walls = addIn.Map(Tuple.Create("墙", ComponentType.Qiang));
             addIn.Calculate();
+            // A calculation that failed left W2's 清模 without a value: the export goes past it.
+            walls[1].AnalysisStatus.SetResult("清模", null);
             var addIns = addIn.Get<IAddInAppManager>();
 
             // ExportToZaoJiaCommand's steps.
@@ -50,6 +52,8 @@ namespace BriraLin.RAC.Zaojia.Tests
             Assert.Equal(walls.Select(w => Tuple.Create(w.Id, TheAddIn.Result(w, "长度").Value)), lengths.GjQuantities.Select(q => Tuple.Create(q.RelatedGjInstance.Id, q.Value)));
             Assert.Equal(new[] { "1F", "1F", "2F" }, lengths.GjQuantities.Select(q => q.RelatedGjInstance.LayerName));
             Assert.Equal(16000.0, lengths.Value, 6);
+            Assert.Equal(new[] { walls[0].Id, walls[2].Id }, addIns.ZaoJiaSession.WorksetManager.ActiveWorkset.QuantityManager.GetQuantityCombinations()
+                .Single(c => c.Name == "墙-清模").GjQuantities.Select(q => q.RelatedGjInstance.Id));
         }
     }
 }

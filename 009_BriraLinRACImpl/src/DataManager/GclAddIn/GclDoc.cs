@@ -112,7 +112,7 @@ namespace BriraLin.RAC.Impl.DataManager.GclAddIn
                 {
                     layerNames.Add(gjInstance.LayerName);
                 }
-                foreach (var result in status.Results)
+                foreach (var result in status.Results.Where(r => r.Value != null))
                 {
                     var item = status.PropertyItems.FirstOrDefault(p => p.Name == result.Key);
                     if (item != null && (item.DataType == DataType.Data_Char || item.DataType == DataType.Data_String))

@@ -30,7 +30,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkDetai
             var layers = model.ProjLayerMgr.Layers;
             return model.ModelComponentManager.GetAllComponentInstances()
                 .Where(instance => instance.AnalysisStatus != null && instance.ComponentDef != null && filter(instance))
-                .SelectMany(instance => instance.AnalysisStatus.Results.Select(result => new { instance, Name = result.Key, result.Value.Value }))
+                .SelectMany(instance => instance.AnalysisStatus.Results.Where(result => result.Value != null).Select(result => new { instance, Name = result.Key, result.Value.Value }))
                 .GroupBy(r => new { r.instance.ComponentDef.LayerId, r.instance.ComponentType, r.Name })
                 .Select(g =>
                 {
