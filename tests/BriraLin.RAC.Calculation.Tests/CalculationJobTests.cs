@@ -8,7 +8,6 @@ using System.Reflection;
 using AccessControl;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
-using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -17,8 +16,6 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Measure;
-using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
-using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.UserInterfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
@@ -127,15 +124,10 @@ namespace BriraLin.RAC.Calculation.Tests
         {
             var models = Start(changeRules);
 
-            // The mapping window maps the kinds by a plan (each rule's key is in its elements' names).
-            var plan = new MappingPlanItem { PlanName = "job" };
-            foreach (var item in new[] { Tuple.Create("墙", ComponentType.Qiang), Tuple.Create("门", ComponentType.Men),
-                         Tuple.Create("窗", ComponentType.Chuang), Tuple.Create("板", ComponentType.Ban),
-                         Tuple.Create("柱", ComponentType.Zhu), Tuple.Create("梁", ComponentType.Liang) })
-                plan.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { RevitKey = item.Item1, BimName = container.GetExportedValue<IComponentGroupManager>().GetComponent(item.Item2).Name });
+            // The mapping window maps the kinds by the shipped plan (each rule's key is in its elements' names).
             var mapping = container.GetExportedValue<ModelMappingViewModel>();
             mapping.Initialize();
-            mapping.SelectedPlan = plan;
+            mapping.SelectedPlan = mapping.Plans.Single(p => p.PlanName == "默认");
             created = mapping.ApplyMapping();
 
             // The calculate-all command: every component of the project model, by type, through the engine.

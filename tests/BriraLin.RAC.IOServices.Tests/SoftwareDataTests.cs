@@ -35,7 +35,7 @@ namespace BriraLin.RAC.IOServices.Tests
                 Assert.Equal(2, addIn.Get<IMeasureItemManager>().MeasureItemList.Count);
                 Assert.Single(addIn.Get<IStructureSettingManager>().KzList);
                 // No plan in the user folder: the default plan is loaded from the shipped mapping database.
-                Assert.Equal(4, addIn.Get<IMappingPlanManager>().GetAllPlans().Single().ComponentMappingRule.RuleItems.Count);
+                Assert.Equal(6, addIn.Get<IMappingPlanManager>().GetAllPlans().Single().ComponentMappingRule.RuleItems.Count);
                 Assert.NotNull(addIn.Get<ICalDbDataManager>().CalDbDict);
             }
         }
