@@ -8,7 +8,8 @@
 -- initialization calculators (010) are exported under for it, the pile's those of its table calculators (017); a
 -- property item names no calculator: the engine takes the calculator exported for its type and code. Names and units
 -- are the calculators' own (their comments and result names); where the code gives none, the name is the code. The
--- wall's Cjd and Vjd are not listed: their names are in the hidden string table.
+-- wall's Cjd and Vjd are not listed: their names are in the hidden string table; nor are the beam's Sq, Sz and U:
+-- no code of the beam's says what they measure.
 -- DeductionRule: a rule names the deduction (qtyLabelstring: the code its calculator (006) is exported under for the
 -- kind), the quantity rule it belongs to (TypeId) and the quantities it takes from (disArr); DedTypeId empty: every
 -- kind the calculator takes off. A quantity is deducted by the first of its rules in force (BillRuleVal/RationRuleVal
@@ -107,11 +108,8 @@ INSERT INTO ComponentProperty VALUES
   (47, 50015, 'PD', 'PD', '', 7, 1, '', '', '', 6, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (48, 50015, 'SL', 'SL', '', 7, 1, '', '', '', 7, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (49, 50015, 'SR', 'SR', '', 7, 1, '', '', '', 8, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (50, 50015, 'Sq', 'Sq', '', 7, 1, '', '', '', 9, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (51, 50015, 'Sz', 'Sz', '', 7, 1, '', '', '', 10, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (52, 50015, 'U', 'U', '', 7, 1, '', '', '', 11, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (53, 50015, 'XLDG', 'XLDG', '', 7, 1, '', '', '', 12, 4, 1, 0, 3, '', '', 1, 0, '', 1),
-  (54, 50015, 'YXMS', 'YXMS', '', 7, 1, '', '', '', 13, 4, 1, 0, 3, '', '', 1, 0, '', 1),
+  (54, 50015, 'YXMS', 'YXMS', '', 11, 1, '', '', '', 13, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (55, 50018, 'HM', 'HM', '', 7, 1, '', '', '', 2, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (56, 50018, 'LAB', 'LAB', '', 7, 1, '', '', '', 3, 4, 1, 0, 3, '', '', 1, 0, '', 1),
   (57, 50018, 'LB', 'LB', '', 7, 1, '', '', '', 4, 4, 1, 0, 3, '', '', 1, 0, '', 1),

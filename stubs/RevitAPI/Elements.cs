@@ -507,9 +507,12 @@ namespace Autodesk.Revit.DB
                 if (side.IsZeroLength()) side = XYZ.BasisX;
                 var up = dir.CrossProduct(side).Normalize();
                 if (up.Z < 0) up = up.Negate();
-                var pts = new[] { p0.Subtract(side.Multiply(b / 2)), p0.Add(side.Multiply(b / 2)), p0.Add(side.Multiply(b / 2)).Subtract(up.Multiply(h)), p0.Subtract(side.Multiply(b / 2)).Subtract(up.Multiply(h)) };
+                // its top face (b wide along the line) extruded down by h: the first face is the top, whose longest edge
+                // runs along the beam (008's line geometry takes its centre line from the first face's longest edge)
+                var p1 = p0.Add(dir.Multiply(c.Length));
+                var pts = new[] { p0.Subtract(side.Multiply(b / 2)), p1.Subtract(side.Multiply(b / 2)), p1.Add(side.Multiply(b / 2)), p0.Add(side.Multiply(b / 2)) };
                 var loop = CurveLoop.Create(Enumerable.Range(0, 4).Select(i => (Curve)Line.CreateBound(pts[i], pts[(i + 1) % 4])).ToList());
-                return GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { loop }, dir, c.Length);
+                return GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { loop }, up.Negate(), h);
             }
             double z0 = LevelZ(Id_(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM)) + D(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM);
             double z1 = LevelZ(Id_(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM)) + D(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM);

@@ -31,9 +31,8 @@ namespace BriraLin.RAC.Calculation.Tests
     /// first, two windows in the second), a slab over them, two columns under the slab and a beam
     /// between the columns, and a pile table. The software data lists each kind's quantities (the
     /// codes of the calculators exported for it) and its deduction rules; the engine reaches every
-    /// calculator it names. Of the storey's calculators the walls' and the columns' compute from the
-    /// model; the slab's (another product's precast-slab options, which nothing makes), the beam's
-    /// (they run only when their node entry already reads as yes, and return no result) and the
+    /// calculator it names. Of the storey's calculators the walls', the columns' and the beam's compute
+    /// from the model; the slab's (another product's precast-slab options, which nothing makes) and the
     /// door's and windows' (the door values MC_* they read are set by nothing here, the windows' go
     /// to a property list nothing reads) give no area or volume: the build holds no beam volume,
     /// ordinary slab volume, door area or window area calculator.
@@ -185,6 +184,10 @@ namespace BriraLin.RAC.Calculation.Tests
             // Wire-mesh faces are calculated where the project's parameter rules (from the software data's)
             // ask for them; these ask for none.
             Near(walls.Select(l => 0.0), Results(ComponentType.Qiang, "挂丝面"), 6);
+            // The beam, 250 wide and 500 deep under its line from (2000,2000) to (4000,2000): the length of its
+            // line, its width and height, and its left and right side faces, whole (the data deducts nothing from it).
+            Near(new[] { 2000.0, 250.0, 500.0, 2000.0 * 500.0, 2000.0 * 500.0 },
+                new[] { "LXL", "Bd", "PD", "SL", "SR" }.Select(code => Results(ComponentType.Liang, code).Single()).ToArray(), 3);
         }
 
         [Fact]

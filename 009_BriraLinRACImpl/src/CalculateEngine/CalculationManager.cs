@@ -539,8 +539,11 @@ namespace BriraLin.RAC.Impl.CalculateEngine
             // The calculator receives fresh options that carry the model instance and its host; settings,
             // intersection solids and recursion flags on the incoming options are not passed to
             // it.
+            // The entry of the code reads as asked for (a node-style calculator computes only then); a calculator
+            // that answers nothing leaves its value in that entry.
             var calculator = InitializationCalculatorFactory.New(options.PropertyItem.CalculatorAssemblyQualifiedName);
-            var interResult = calculator.Calculate(calculatorOptions);
+            calculatorOptions.Node[options.PropertyItem.Code].IsAsked = true;
+            var interResult = calculator.Calculate(calculatorOptions) ?? calculatorOptions.Node[options.PropertyItem.Code].ToResult();
             options.InterResult = interResult;
             if (!IsDeductionEnabled(options)) return interResult;
 

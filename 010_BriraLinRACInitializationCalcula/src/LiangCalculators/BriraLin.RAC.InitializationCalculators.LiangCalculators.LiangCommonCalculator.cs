@@ -109,28 +109,12 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
                 }
                 else if (bbb.GetYLenth() < (bbb.GetXLenth() + 1.0E-07))
                 {
-                    var getBoundingBoxMax = e.GetBoundingBoxMax();
-                    var getBoundingBoxMin = e.GetBoundingBoxMin();
-                    var result = getBoundingBoxMax.DistanceTo(getBoundingBoxMin);
-                    return result;
+                    // Running along X: the width is across it.
+                    return bbb.GetYLenth();
                 }
                 else if (bbb.GetXLenth() < (bbb.GetYLenth() + 1.0E-07))
                 {
-                    var locationCurve = e.CurveOfLocation();
-
-                    if (locationCurve != null)
-                    {
-                        var start = locationCurve.GetEndPoint(0);
-                        var end = locationCurve.GetEndPoint(1);
-                        return start.DistanceTo(end);
-                    }
-                    else
-                    {
-                        var getBoundingBoxMax = e.GetBoundingBoxMax();
-                        var getBoundingBoxMin = e.GetBoundingBoxMin();
-                        var result = getBoundingBoxMax.DistanceTo(getBoundingBoxMin);
-                        return result;
-                    }
+                    return bbb.GetXLenth();
                 }
                 else
                 {

@@ -6,8 +6,9 @@ using BriraLin.RvtWrapper.Core.DB;
 namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
 {
     /// <summary>
-    /// The material of a beam, written into its material node (SGCL): the adjusted material the caller
-    /// hands in (InfoForCalculator[0]) where it is a text, else the names of the element's materials.
+    /// The material of a beam, written into its material node under the code it is calculated for (YXMS,
+    /// an entry of the beam's own): the adjusted material the caller hands in (InfoForCalculator[0])
+    /// where it is a text, else the names of the element's materials.
     /// </summary>
     public class CalLiangMaterial : LiangCommonCalculator
     {
@@ -18,8 +19,8 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
             var material = !string.IsNullOrEmpty(adjusted) || element == null || element.Document == null
                 ? adjusted ?? string.Empty
                 : string.Join(",", element.GetMaterialIds(false).Select(id => element.Document.GetElement(id)).Where(m => m != null).Select(m => m.Name).Distinct());
-            c.Node["SGCL"].Value = material;
-            return new InterResult("SGCL", material);
+            c.Node.YXMS.Value = material;
+            return new InterResult("YXMS", material);
         }
     }
 }

@@ -13,10 +13,11 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
 {
     /// <summary>
     /// The shared initialization of a beam's node: its length (L: the diagonal of its box; LXL: its
-    /// location line), the centre of its box (LZX), its width (Bd), flange height (XLDG) and height
-    /// (PD), all in mm, written into the node; the value of a calculator exported without its own
-    /// Calculate is the node's entry under its code. Also the side-area attribute of the formwork
-    /// calculators, and the text of a length.
+    /// location line), the centre of its box (Lzx), its width (Bd), flange height (XLDG) and height
+    /// (PD), all in mm, and the areas of its left (SL) and right (SR) side faces (mm²), written into the
+    /// node, and where asked for its HLB and the area of its side faces as Vm (总模板面积 = 侧面积); the
+    /// value of a calculator exported without its own Calculate is the node's entry under its code.
+    /// Also the side-area attribute of the formwork calculators, and the text of a length.
     /// </summary>
     public partial class LiangCommonCalculator
     {
@@ -49,6 +50,16 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
             node.Bd.Value = FeetUtils.ToMm(GetLiangBd(instance));
             node.XLDG.Value = FeetUtils.ToMm(GetLiangXldg(instance));
             node.PD.Value = FeetUtils.ToMm(GetLiangPd(instance));
+            node.SL.Value = SideArea(instance, true, false);
+            node.SR.Value = SideArea(instance, false, true);
+            if (node.HLB.IsAsked)
+            {
+                node.HLB.Value = GetLiangHlb(instance);
+            }
+            if (node.V.IsAsked)
+            {
+                node.V.Value = CalcGangAttribute(instance, Area);
+            }
         }
 
         /// <summary>
@@ -59,12 +70,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
         {
             Calculate(c.Node, c.Scope, c.CF, c.Nodes);
             var code = ExportCode;
-            var value = code == null ? null : c.Node[code].Value;
-            if (value == null)
-            {
-                return InterResult.Blank;
-            }
-            return value is string ? new InterResult(code, (string)value) : new InterResult(code, Convert.ToDouble(value));
+            return code == null ? InterResult.Blank : c.Node[code].ToResult();
         }
 
         /// <summary>
@@ -118,17 +124,25 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
             }
             if (attribute == Area)
             {
-                var geometry = GeometryManager.GetGeometry(instance) as ILineComponentGeometry;
-                if (geometry == null)
-                {
-                    return 0.0;
-                }
-                var faces = (geometry.LeftSideFaces ?? Enumerable.Empty<BriraLin.RvtWrapper.Core.DB.IFace>())
-                    .Concat(geometry.RightSideFaces ?? Enumerable.Empty<BriraLin.RvtWrapper.Core.DB.IFace>());
-                return FeetUtils.ToMm2(faces.Sum(f => f.Area), 10);
+                return SideArea(instance, true, true);
             }
             var value = GetComponentValue(instance, attribute);
             return value == null ? 0.0 : value.Value;
+        }
+
+        /// <summary>
+        /// The area of the beam's left and/or right side faces (mm²); 0 without a line geometry.
+        /// </summary>
+        private double SideArea(ModelInstance instance, bool left, bool right)
+        {
+            var geometry = GeometryManager.GetGeometry(instance) as ILineComponentGeometry;
+            if (geometry == null)
+            {
+                return 0.0;
+            }
+            var none = Enumerable.Empty<BriraLin.RvtWrapper.Core.DB.IFace>();
+            var faces = (left ? geometry.LeftSideFaces ?? none : none).Concat(right ? geometry.RightSideFaces ?? none : none);
+            return FeetUtils.ToMm2(faces.Sum(f => f.Area), 10);
         }
     }
 }

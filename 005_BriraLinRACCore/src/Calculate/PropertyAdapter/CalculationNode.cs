@@ -7,7 +7,8 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
     /// <summary>
     /// The values of one component as a node of named entries (the property codes): an entry reads
     /// the component's calculated result under its name and writes it there; a component without an
-    /// analysis status keeps its entries on the node. Material is the node of the component's material.
+    /// analysis status keeps its entries on the node. Material is the node the component's material is
+    /// calculated into: its entries are the component's.
     /// </summary>
     public class CalculationNode
     {
@@ -40,26 +41,26 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 
         public NodeEntry L { get { return this["L"]; } }
         public NodeEntry LXL { get { return this["LXL"]; } }
-        public NodeEntry LZX { get { return this["LZX"]; } }
+        public NodeEntry LZX { get { return this["Lzx"]; } }
         public NodeEntry Bd { get { return this["Bd"]; } }
         public NodeEntry PD { get { return this["PD"]; } }
         public NodeEntry SL { get { return this["SL"]; } }
-        public NodeEntry SQ { get { return this["SQ"]; } }
+        public NodeEntry SQ { get { return this["Sq"]; } }
         public NodeEntry SR { get { return this["SR"]; } }
-        public NodeEntry SZ { get { return this["SZ"]; } }
+        public NodeEntry SZ { get { return this["Sz"]; } }
         public NodeEntry U { get { return this["U"]; } }
-        public NodeEntry V { get { return this["V"]; } }
+        public NodeEntry V { get { return this["Vm"]; } }
         public NodeEntry HLB { get { return this["HLB"]; } }
         public NodeEntry XLDG { get { return this["XLDG"]; } }
         public NodeEntry YXMS { get { return this["YXMS"]; } }
         public NodeEntry ADJUST { get { return this["ADJUST"]; } }
 
         /// <summary>
-        /// The node of the component's material (its entries are kept on the node).
+        /// The node the component's material is calculated into (its entries are the component's).
         /// </summary>
         public CalculationNode Material
         {
-            get { return _material ?? (_material = new CalculationNode(null)); }
+            get { return _material ?? (_material = new CalculationNode(Instance)); }
         }
     }
 
@@ -79,7 +80,29 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
 
         public string Name { get; private set; }
 
+        /// <summary>
+        /// Set while the value is asked for: the entry then reads as yes (nothing is stored).
+        /// </summary>
+        public bool IsAsked { get; set; }
+
         public object Value
+        {
+            get { return IsAsked ? true : Written; }
+            set
+            {
+                _value = value;
+                var status = _node.Instance == null ? null : _node.Instance.AnalysisStatus;
+                if (status != null)
+                {
+                    status.SetResult(Name, ResultOf(value));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The value written (the component's result under the entry's name, else the node's own).
+        /// </summary>
+        private object Written
         {
             get
             {
@@ -91,15 +114,20 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                 }
                 return result.Text ?? (object)result.Value;
             }
-            set
-            {
-                _value = value;
-                var status = _node.Instance == null ? null : _node.Instance.AnalysisStatus;
-                if (status != null)
-                {
-                    status.SetResult(Name, value is string ? new InterResult(Name, (string)value) : new InterResult(Name, System.Convert.ToDouble(value)));
-                }
-            }
+        }
+
+        /// <summary>
+        /// The value written as a result under the entry's name; blank without one.
+        /// </summary>
+        public InterResult ToResult()
+        {
+            var value = Written;
+            return value == null ? InterResult.Blank : ResultOf(value);
+        }
+
+        private InterResult ResultOf(object value)
+        {
+            return value is string ? new InterResult(Name, (string)value) : new InterResult(Name, System.Convert.ToDouble(value));
         }
     }
 
