@@ -8,7 +8,6 @@ using System.Reflection;
 using AccessControl;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.CalculateEngine;
-using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.IO;
 using BriraLin.RAC.Core.Core.MeasureManager;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -17,8 +16,6 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Measure;
-using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
-using BriraLin.RAC.Core.DB.ModelMapping.MappingPlan;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.UserInterfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.ViewModels;
@@ -34,9 +31,8 @@ namespace BriraLin.RAC.Calculation.Tests
     /// first, two windows in the second), a slab over them, two columns under the slab and a beam
     /// between the columns, and a pile table. The software data lists each kind's quantities (the
     /// codes of the calculators exported for it) and its deduction rules; the engine reaches every
-    /// calculator it names. Of the storey's calculators the walls' and the columns' compute from the
-    /// model; the slab's (another product's precast-slab options, which nothing makes), the beam's
-    /// (they run only when their node entry already reads as yes, and return no result) and the
+    /// calculator it names. Of the storey's calculators the walls', the columns' and the beam's compute
+    /// from the model; the slab's (another product's precast-slab options, which nothing makes) and the
     /// door's and windows' (the door values MC_* they read are set by nothing here, the windows' go
     /// to a property list nothing reads) give no area or volume: the build holds no beam volume,
     /// ordinary slab volume, door area or window area calculator.
@@ -127,15 +123,10 @@ namespace BriraLin.RAC.Calculation.Tests
         {
             var models = Start(changeRules);
 
-            // The mapping window maps the kinds by a plan (each rule's key is in its elements' names).
-            var plan = new MappingPlanItem { PlanName = "job" };
-            foreach (var item in new[] { Tuple.Create("墙", ComponentType.Qiang), Tuple.Create("门", ComponentType.Men),
-                         Tuple.Create("窗", ComponentType.Chuang), Tuple.Create("板", ComponentType.Ban),
-                         Tuple.Create("柱", ComponentType.Zhu), Tuple.Create("梁", ComponentType.Liang) })
-                plan.ComponentMappingRule.RuleItems.Add(new ComponentMappingRuleItem { RevitKey = item.Item1, BimName = container.GetExportedValue<IComponentGroupManager>().GetComponent(item.Item2).Name });
+            // The mapping window maps the kinds by the shipped plan (each rule's key is in its elements' names).
             var mapping = container.GetExportedValue<ModelMappingViewModel>();
             mapping.Initialize();
-            mapping.SelectedPlan = plan;
+            mapping.SelectedPlan = mapping.Plans.Single(p => p.PlanName == "默认");
             created = mapping.ApplyMapping();
 
             // The calculate-all command: every component of the project model, by type, through the engine.
@@ -193,6 +184,10 @@ namespace BriraLin.RAC.Calculation.Tests
             // Wire-mesh faces are calculated where the project's parameter rules (from the software data's)
             // ask for them; these ask for none.
             Near(walls.Select(l => 0.0), Results(ComponentType.Qiang, "挂丝面"), 6);
+            // The beam, 250 wide and 500 deep under its line from (2000,2000) to (4000,2000): the length of its
+            // line, its width and height, and its left and right side faces, whole (the data deducts nothing from it).
+            Near(new[] { 2000.0, 250.0, 500.0, 2000.0 * 500.0, 2000.0 * 500.0 },
+                new[] { "LXL", "Bd", "PD", "SL", "SR" }.Select(code => Results(ComponentType.Liang, code).Single()).ToArray(), 3);
         }
 
         [Fact]
