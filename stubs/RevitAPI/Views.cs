@@ -96,6 +96,8 @@ namespace Autodesk.Revit.DB
         private PlanViewRange range = new PlanViewRange();
         internal ViewPlan(Document d, ViewType type, ElementId levelId) : base(d, type) { level = levelId; }
         public override Level GenLevel => Document.GetElement(level) as Level;
+        /// <summary>A plan view's level is the level it was made for.</summary>
+        public override ElementId LevelId => level;
         internal ElementId areaSchemeId = ElementId.InvalidElementId;
         public AreaScheme AreaScheme => Document.GetElement(areaSchemeId) as AreaScheme;
         public PlanViewRange GetViewRange() => range;

@@ -9,6 +9,8 @@ using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Impl.DataManager.ComponentManager;
+using BriraLin.RAC.Tests;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RvtWrapper.Core.Creation;
@@ -40,8 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
   <door id='D1' type='D' host='W1' level='L1' at='3000,0' sill='0'/>
 </model>";
 
-        private static readonly CompositionContainer Wrappers = new CompositionContainer(new TypeCatalog(
-            typeof(BriraLin.RvtWrapper.DB.Element).Assembly.GetTypes().Where(t => t.GetCustomAttributes(typeof(ExportAttribute), false).Length > 0)));
+        private static readonly CompositionContainer Wrappers = StandInProject.Wrappers;
 
         private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         private readonly GouZaoZhuLayoutDialog dialog;
@@ -93,6 +94,36 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
 
             Assert.Equal(new[] { "3000,0", "3000,4000", "4500,0", "4500,4000" }, partitionOnly.Select(At).OrderBy(p => p).ToArray());
             Assert.All(partitionOnly, i => Assert.Equal(ComponentType.Qiang, i.ParentWall.ComponentType));
+        }
+    }
+
+    /// <summary>
+    /// The automatic column window's storey and walls in the add-in, through the provider it imports
+    /// from the add-in's container: walls on 1F (whose plan is the active view) and on 2F.
+    /// </summary>
+    public class GouZaoZhuWindowTests
+    {
+        [Fact]
+        public void TheWindowLaysOutTheWallsOfTheActiveViewsStorey()
+        {
+            using (var addIn = new TheAddIn())
+            {
+                addIn.Open(@"<model title='GZZ' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
+  <wall id='W2' type='WT' level='L1' topLevel='L2' start='0,0' end='0,4000'/>
+  <wall id='W3' type='WT' level='L2' height='3000' start='0,0' end='6000,0'/>
+</model>");
+                var walls = addIn.Map(Tuple.Create("墙", ComponentType.Qiang));
+                var provider = addIn.Get<IBaseCommonProvider>();
+
+                Assert.Equal(new[] { "1F", "2F" }, provider.LayerData.Layers.Select(l => l.LayerName));
+                string storey = provider.GetCurrentLayer();
+                Assert.Equal("1F", storey);
+                Assert.Equal(walls.Take(2), provider.GetAllQiTiWallsInLayer(provider.GetAllLayers().Single(l => l.LayerName == storey)));
+            }
         }
     }
 }

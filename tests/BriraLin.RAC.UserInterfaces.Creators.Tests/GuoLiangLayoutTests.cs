@@ -44,8 +44,7 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
   <window id='N1' type='N' host='W1' level='L1' at='5000,0' sill='900'/>
 </model>";
 
-        private static readonly CompositionContainer Wrappers = new CompositionContainer(new TypeCatalog(
-            typeof(BriraLin.RvtWrapper.DB.Element).Assembly.GetTypes().Where(t => t.GetCustomAttributes(typeof(ExportAttribute), false).Length > 0)));
+        private static readonly CompositionContainer Wrappers = StandInProject.Wrappers;
 
         private readonly StandInProject project = new StandInProject(Model);
         private readonly IModelComponentManager components;

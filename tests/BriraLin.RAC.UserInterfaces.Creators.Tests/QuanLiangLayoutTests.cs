@@ -41,8 +41,7 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
   <wall id='W2' type='PT' level='L1' topLevel='L2' start='0,0' end='0,4000'/>
 </model>";
 
-        private static readonly CompositionContainer Wrappers = new CompositionContainer(new TypeCatalog(
-            typeof(BriraLin.RvtWrapper.DB.Element).Assembly.GetTypes().Where(t => t.GetCustomAttributes(typeof(ExportAttribute), false).Length > 0)));
+        private static readonly CompositionContainer Wrappers = StandInProject.Wrappers;
 
         private readonly StandInProject project = new StandInProject(Model);
         private readonly IDocument document;

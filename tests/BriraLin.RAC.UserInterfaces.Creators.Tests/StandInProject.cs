@@ -23,6 +23,25 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
     /// </summary>
     internal sealed class StandInProject : IDisposable
     {
+        /// <summary>
+        /// The parts of the 020 wrappers: of its types, those that load here (once the add-in's start has
+        /// met its WPF-typed ones, reading the whole assembly fails).
+        /// </summary>
+        public static readonly CompositionContainer Wrappers = new CompositionContainer(new TypeCatalog(
+            Types(typeof(BriraLin.RvtWrapper.DB.Element).Assembly).Where(t => t.GetCustomAttributes(typeof(System.ComponentModel.Composition.ExportAttribute), false).Length > 0)));
+
+        private static Type[] Types(System.Reflection.Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null).ToArray();
+            }
+        }
+
         private readonly string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
 
         public StandInProject(string model)

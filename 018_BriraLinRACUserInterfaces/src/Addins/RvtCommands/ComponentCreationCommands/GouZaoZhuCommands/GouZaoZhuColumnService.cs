@@ -133,7 +133,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         }
 
         /// <summary>The model's column type of the size, else one made from the first column type.</summary>
-        private FamilySymbol SymbolOf(string width, string length)
+        internal FamilySymbol SymbolOf(string width, string length)
         {
             var symbols = new FilteredElementCollector(_document).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
                 .Where(s => s.Category != null && (s.Category.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralColumns

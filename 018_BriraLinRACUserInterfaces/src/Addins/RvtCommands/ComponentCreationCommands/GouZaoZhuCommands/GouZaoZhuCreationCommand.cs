@@ -426,10 +426,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // This wrapper makes the progress callback optional.
             Action<int, int, string> action = (p, t, m) => { if (progressCallback != null) progressCallback(p, t, m); };
             action(i, roomViewLayoutInfos.Count, message);
-            // info is not read inside the loop. Each pass creates one instance from
-            // FamilyCreationEntity.LayoutInfo.
+            // Each pass creates the instance of its info (FamilyCreationEntity.LayoutInfo).
             foreach (var info in roomViewLayoutInfos)
             {
+                FamilyCreationEntity.LayoutInfo = info;
                 LayoutWithProgressBar(action);
                 action(++i, roomViewLayoutInfos.Count, message);
             }

@@ -29,18 +29,20 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
 
         /// <summary>
         /// The instance's data: at the info's point (or the planned column's) on the level of its
-        /// wall's storey, of its family symbol, a column.
+        /// wall's storey, of its family symbol (none chosen: the column type of its size, as the
+        /// column service takes it), a column.
         /// </summary>
         public FamilyInstanceCreationData CreateCreationData(Document document)
         {
             var info = LayoutPoint == null && Instance != null ? Instance : this;
+            FamilySymbol symbol = info.GzFamilySymbol ?? new Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands.GouZaoZhuColumnService(document, null).SymbolOf(info.Width, info.Length);
             var point = info.LayoutPoint == null ? XYZ.Zero : new XYZ(info.LayoutPoint.X, info.LayoutPoint.Y, info.LayoutPoint.Z);
             var level = new FilteredElementCollector(document).OfClass(typeof(Level)).Cast<Level>()
                 .Where(l => l.Elevation <= point.Z + 1e-6).OrderBy(l => l.Elevation).LastOrDefault();
             return new FamilyInstanceCreationData
             {
                 InsertPoint = point,
-                SymbolId = info.GzFamilySymbol == null ? ElementId.InvalidElementId : info.GzFamilySymbol.Id,
+                SymbolId = symbol == null ? ElementId.InvalidElementId : symbol.Id,
                 HostId = level == null ? ElementId.InvalidElementId : level.Id,
                 Structural = StructuralType.Column
             };

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.Linq;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 
@@ -77,22 +78,33 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
     public partial class GouZaoZhuLayoutViewModel : IDisposable
     {
         private string status;
+        private DistributedSpace selectedDistributedSpace;
 
         /// <summary>
         /// The view model of a command's layout: the command's id, the component types' delegates and
-        /// the families it can place, and the command's layout of columns (its apply callback lays
-        /// them out when the window's layout is confirmed).
+        /// the families it can place, and the command's layout of columns. It is composed from the
+        /// add-in's container (its imports) and filled with the document the command works in.
         /// </summary>
         public GouZaoZhuLayoutViewModel(string commandId, object componentTypeDelegateManager, object familyDataSource, Action<IList<GouZaoZhuLayoutInfo>> layout)
             : this()
         {
             WindowName = "构造柱布置";
             Progress = new LayoutProgress();
+            Layout = layout;
+            // None chosen: the placement takes the column type of each column's size.
+            SelectedType = new LayoutFamilyType();
             InstanceWidth = 240;
             InstanceDepth = 240;
             InstanceThickness = 240;
             DevisionLength = 1000;
+            BriraLin.Framework.MefContainer.Container.SatisfyImportsOnce(this);
+            InitData(BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.RvtUtils.ActiveDocument);
         }
+
+        /// <summary>
+        /// The command's layout of the planned columns (run by the window when the command applies none).
+        /// </summary>
+        public Action<IList<GouZaoZhuLayoutInfo>> Layout { get; private set; }
 
         public LayoutProgress Progress { get; private set; }
 
@@ -116,7 +128,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
 
         public IList<DistributedSpace> DistributedSpaces { get; set; }
 
-        public DistributedSpace SelectedDistributedSpace { get; set; }
+        /// <summary>
+        /// The space chosen to lay out in; none chosen, the window's (its destination space).
+        /// </summary>
+        public DistributedSpace SelectedDistributedSpace
+        {
+            get { return selectedDistributedSpace ?? DesDistributedSpace; }
+            set { selectedDistributedSpace = value; }
+        }
 
         public DistributedSpace DesDistributedSpace { get; set; }
 
@@ -153,9 +172,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             get { return GouZaoZhuLayoutInfos ?? new List<GouZaoZhuLayoutInfo>(); }
         }
 
+        /// <summary>
+        /// The window stays open past the command's use of its view model: what closing it runs
+        /// (AfterClosed) is run by the window when it closes.
+        /// </summary>
         public void Dispose()
         {
-            if (AfterClosed != null) AfterClosed();
         }
     }
 }

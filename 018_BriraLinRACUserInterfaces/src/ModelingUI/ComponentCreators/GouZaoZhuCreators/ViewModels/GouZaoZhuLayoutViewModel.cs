@@ -213,6 +213,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
                 this.ApplyCallback();
                 return;
             }
+            if (this.Layout != null)
+            {
+                this.Layout(this.GouZaoZhuLayoutInfos);
+                return;
+            }
 
             w.DialogResult = true;
 

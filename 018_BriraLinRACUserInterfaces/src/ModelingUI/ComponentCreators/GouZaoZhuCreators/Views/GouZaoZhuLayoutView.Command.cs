@@ -19,6 +19,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             : this()
         {
             GouZaoZhuLayoutViewModel = viewModel;
+            // Closing the window runs what the command set to run then.
+            Closed += (s, e) =>
+            {
+                if (viewModel.AfterClosed != null) viewModel.AfterClosed();
+            };
         }
 
         /// <summary>
