@@ -99,5 +99,25 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             Assert.Equal(new[] { 2300L, -100L, 2100L, 3700L, 100L, 2220L },
                 new[] { Mm(box.Min.X), Mm(box.Min.Y), Mm(box.Min.Z), Mm(box.Max.X), Mm(box.Max.Y), Mm(box.Max.Z) });
         }
+
+        [Fact]
+        public void ASillLiesUnderTheWindowTheRuleCoversButNotInTheDoor()
+        {
+            var rule = new GuoLiangChuangTaiRuleData
+            {
+                WallThickMore = 180, WallThickLess = 250, OpeningWideMore = 800, OpeningWideLess = 1600,
+                Height = 60, Length = 100, BianHao = "CT1", Material = "C20",
+            };
+            var request = ComponentCreator.CreateGuoLiangChuangTaiAutoLayoutInfos(
+                provider.ActiveDocument.ReadOpenInfo(BriraLinComponentKind.Wall), provider.ActiveDocument.QueryOuterWalls(), rule, null, null);
+
+            provider.ModelingService.ExcuteAutoLayoutInFoService(request, ComponentType.YaDing, null);
+
+            ModelInstance sill = Assert.Single(components.GetComponentInstances(ComponentType.YaDing));
+            Assert.Equal(("CT1", "窗台 200x60"), (sill.ComponentDef.Name, ((IFamilyInstance)sill.Instance).Symbol.Name));
+            IBoundingBoxXYZ box = sill.Instance.get_BoundingBox(null);
+            Assert.Equal(new[] { 4150L, -100L, 840L, 5850L, 100L, 900L },
+                new[] { Mm(box.Min.X), Mm(box.Min.Y), Mm(box.Min.Z), Mm(box.Max.X), Mm(box.Max.Y), Mm(box.Max.Z) });
+        }
     }
 }
