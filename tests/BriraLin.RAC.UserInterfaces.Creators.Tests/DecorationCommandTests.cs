@@ -5,6 +5,7 @@ using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Models;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Creators.Tests
@@ -77,6 +78,35 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             ModelInstance roof = Assert.Single(project.Model.ModelComponentManager.GetModelInstances(slab.UniqueId));
             Assert.Equal(ComponentType.WuMian, roof.ComponentType);
             Assert.Equal("屋面", roof.ComponentDef.Name);
+        }
+    }
+
+    /// <summary>
+    /// The batch room finishes (批量房间装饰): its window makes every placed room of the document a
+    /// room component, level by level (FangJianAutoCreationViewModel.Create over RoomComponents).
+    /// </summary>
+    public class BatchRoomFinishTests : System.IDisposable
+    {
+        private readonly StandInProject project = new StandInProject(@"<model title='Rooms' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <room id='R1' level='L1' name='客厅' number='101' height='3000'><loop>0,0 6000,0 6000,4000 0,4000</loop></room>
+  <room id='R2' level='L2' name='卧室' number='201' height='3000'><loop>0,0 4000,0 4000,4000 0,4000</loop></room>
+</model>");
+
+        public void Dispose() => project.Dispose();
+
+        [Fact]
+        public void EachStoreysRoomsBecomeRoomComponentsOfThatStorey()
+        {
+            foreach (Level level in new FilteredElementCollector(project.Document).OfClass(typeof(Level)).Cast<Level>())
+            {
+                RoomComponents.Create(project.Document, RoomComponents.FindRooms(project.Document, null, level.Id), null);
+            }
+
+            var rooms = project.Model.ModelComponentManager.GetComponentInstances(ComponentType.FangJian).OrderBy(r => r.Instance.Id.IntegerValue).ToList();
+            Assert.Equal(new[] { project.Storey("1F").Id, project.Storey("2F").Id }, rooms.Select(r => r.ComponentDef.LayerId));
+            Assert.All(rooms, r => Assert.Equal("房间", r.ComponentDef.Name));
         }
     }
 }
