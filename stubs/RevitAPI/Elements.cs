@@ -343,6 +343,8 @@ namespace Autodesk.Revit.DB
             levelId = level;
             P(BuiltInParameter.LEVEL_PARAM, StorageType.ElementId, ParameterType.Invalid, () => levelId);
             P(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM, StorageType.Double, ParameterType.Length, 0.0);
+            // The offset from the level under the name the add-in sets it by (it adds to the height above the level).
+            P(BuiltInParameter.LEVEL_OFFSET_PARAM, StorageType.Double, ParameterType.Length, 0.0);
             P(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM, StorageType.Double, ParameterType.Length, () => FloorType?.GetCompoundStructure()?.GetWidth() ?? 0);
             P(BuiltInParameter.HOST_AREA_COMPUTED, StorageType.Double, ParameterType.Area, () => Geo.NetArea(boundary));
             P(BuiltInParameter.HOST_PERIMETER_COMPUTED, StorageType.Double, ParameterType.Length, () => boundary.Sum(l => l.GetExactLength()));
@@ -350,7 +352,7 @@ namespace Autodesk.Revit.DB
         }
         public FloorType FloorType { get => Document.GetElement(typeId) as FloorType; set => ChangeTypeId(value.Id); }
         public SlabShapeEditor SlabShapeEditor => new SlabShapeEditor(this);
-        internal double TopZ => LevelZ(levelId) + D(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM);
+        internal double TopZ => LevelZ(levelId) + D(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM) + D(BuiltInParameter.LEVEL_OFFSET_PARAM);
         /// <summary>The boundary at the top of the floor, extruded down by the type's thickness.</summary>
         internal override Solid BuildSolid()
         {

@@ -140,6 +140,8 @@ namespace Autodesk.Revit.DB
                     room.get_Parameter(BuiltInParameter.ROOM_NUMBER).Init((string)x.Attribute("number") ?? "");
                     room.get_Parameter(BuiltInParameter.ROOM_UPPER_OFFSET).Init(r.L(x, "height"));
                     e = room; break;
+                case "area":
+                    e = new Area(d, level, x.Elements("loop").Select(l => r.Loop(l, baseZ))); break;
                 case "stairs":
                     var st = new Stairs(d) { BaseElevation = baseZ + r.L(x, "baseOffset") };
                     st.levelId = level;
@@ -222,6 +224,9 @@ namespace Autodesk.Revit.DB
                     case Room rm:
                         x = new XElement("room", new XAttribute("level", K(rm.LevelId) ?? ""), new XAttribute("number", rm.Number ?? ""),
                             new XAttribute("height", L(rm.D(BuiltInParameter.ROOM_UPPER_OFFSET))), rm.boundary.Select(Loop));
+                        break;
+                    case Area ar:
+                        x = new XElement("area", new XAttribute("level", K(ar.LevelId) ?? ""), ar.boundary.Select(Loop));
                         break;
                     case Stairs st:
                         x = new XElement("stairs", new XAttribute("level", K(st.LevelId) ?? ""),

@@ -1,0 +1,48 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using BriraLin.RAC.Core.DB.Component.Instances;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Areas;
+using Xunit;
+
+namespace BriraLin.RAC.UserInterfaces.Creators.Tests
+{
+    /// <summary>
+    /// Creation commands of the ribbon that need no window, as the host runs them past the add-in's own
+    /// checks (their prompts are WPF), on stand-in models made the project's.
+    /// </summary>
+    public class CreationCommandTests
+    {
+
+        /// <summary>建筑面积: the finish floor of the active area plan's area.</summary>
+        private class FinishFloor : CreateAreaCommand
+        {
+            public Result Run(StandInProject project)
+            {
+                string message = null;
+                return ExecuteInternal(new ExternalCommandData(project.UIApplication), ref message, new ElementSet());
+            }
+        }
+
+        [Fact]
+        public void TheAreaOfTheAreaPlanGetsAFinishFloorThatIsAFloorFinishComponentOfItsStorey()
+        {
+            using (var project = new StandInProject(@"<model title='Area' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <floorType id='FT' name='楼板 120' thickness='120'/>
+  <view type='AreaPlan' level='L1' name='建筑面积 1F'/>
+  <area id='A1' level='L1' name='建筑面积'><loop>0,0 6000,0 6000,4000 0,4000</loop></area>
+</model>"))
+            {
+                Assert.Equal(Result.Succeeded, new FinishFloor().Run(project));
+
+                Floor floor = project.Element<Floor>();
+                ModelInstance finish = Assert.Single(project.Model.ModelComponentManager.GetModelInstances(floor.UniqueId));
+                Assert.Equal((ComponentType.DiMian, project.Storey("1F").Id), (finish.ComponentType, finish.ComponentDef.LayerId));
+                Assert.Equal(24.0, System.Math.Round(floor.get_Parameter(BuiltInParameter.HOST_AREA_COMPUTED).AsDouble() * 0.3048 * 0.3048, 3));
+            }
+        }
+    }
+}
