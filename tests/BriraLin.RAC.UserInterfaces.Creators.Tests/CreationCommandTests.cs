@@ -4,6 +4,7 @@ using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Areas;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.TuFangs;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Creators.Tests
@@ -42,6 +43,38 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 ModelInstance finish = Assert.Single(project.Model.ModelComponentManager.GetModelInstances(floor.UniqueId));
                 Assert.Equal((ComponentType.DiMian, project.Storey("1F").Id), (finish.ComponentType, finish.ComponentDef.LayerId));
                 Assert.Equal(24.0, System.Math.Round(floor.get_Parameter(BuiltInParameter.HOST_AREA_COMPUTED).AsDouble() * 0.3048 * 0.3048, 3));
+            }
+        }
+
+        /// <summary>建筑范围: what the command does with the elements picked, in its transaction.</summary>
+        private class BuildingRange : JianZhuFanWeiCreationCommand
+        {
+            public void Create(StandInProject project, params ElementId[] picked)
+            {
+                project.Change("建筑范围", () => CreateComponent(picked, project.UIApplication));
+            }
+        }
+
+        [Fact]
+        public void ThePickedWallsButNotTheSlabBecomeTheBuildingRange()
+        {
+            using (var project = new StandInProject(@"<model title='Range' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <floorType id='FT' name='楼板 120' thickness='120'/>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
+  <wall id='W2' type='WT' level='L1' topLevel='L2' start='6000,0' end='6000,4000'/>
+  <floor id='F1' type='FT' level='L1'><loop>0,0 6000,0 6000,4000 0,4000</loop></floor>
+</model>"))
+            {
+                var walls = new FilteredElementCollector(project.Document).OfClass(typeof(Wall)).Select(w => w.Id).ToArray();
+
+                new BuildingRange().Create(project, walls.Concat(new[] { project.Element<Floor>().Id }).ToArray());
+
+                var range = project.Model.ModelComponentManager.GetComponentInstances(ComponentType.JianZhuFanWei);
+                Assert.Equal(walls.Select(w => project.Document.GetElement(w).UniqueId).OrderBy(u => u), range.Select(r => r.RvtId).OrderBy(u => u));
+                Assert.All(range, r => Assert.Equal(("建筑范围", project.Storey("1F").Id), (r.ComponentDef.Name, r.ComponentDef.LayerId)));
             }
         }
     }
