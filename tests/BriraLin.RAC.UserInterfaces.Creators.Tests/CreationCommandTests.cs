@@ -3,7 +3,10 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Areas;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.TuFangs;
 using Xunit;
 
@@ -75,6 +78,37 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 var range = project.Model.ModelComponentManager.GetComponentInstances(ComponentType.JianZhuFanWei);
                 Assert.Equal(walls.Select(w => project.Document.GetElement(w).UniqueId).OrderBy(u => u), range.Select(r => r.RvtId).OrderBy(u => u));
                 Assert.All(range, r => Assert.Equal(("建筑范围", project.Storey("1F").Id), (r.ComponentDef.Name, r.ComponentDef.LayerId)));
+            }
+        }
+
+        /// <summary>清除无效构件: what the command runs once confirmed (its confirmation is a WPF window).</summary>
+        [Fact]
+        public void AMadeComponentWhoseElementIsGoneIsClearedFromTheProjectAndItsWall()
+        {
+            using (var project = new StandInProject(@"<model title='Clear' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <family name='矩形柱' category='OST_StructuralColumns'>
+    <symbol id='C' name='300x300'><param name='b' value='300' type='length'/><param name='h' value='300' type='length'/></symbol>
+  </family>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
+</model>"))
+            {
+                ModelInstance wall = project.Map(project.Element<Wall>(), ComponentType.Qiang, "墙 200");
+                ModelInstance kept = null, gone = null;
+                project.Change("GZZ", () =>
+                {
+                    var service = new GouZaoZhuColumnService(project.Document, project.Model);
+                    kept = service.Create(new GouZaoZhuLayoutInfo { ParentWall = wall, Width = "240", Length = "240", Height = 3000, LayoutPoint = new BriraLin.RvtWrapper.Core.DB.XYZ(0, 0, 0) });
+                    gone = service.Create(new GouZaoZhuLayoutInfo { ParentWall = wall, Width = "240", Length = "240", Height = 3000, LayoutPoint = new BriraLin.RvtWrapper.Core.DB.XYZ(6000 / 304.8, 0, 0) });
+                });
+                project.Change("删除", () => project.Document.Delete(project.Document.GetElement(gone.RvtId).Id));
+
+                Assert.Equal(1, new InvalidComponentsCleaner().RemoveInvalidInstances(project.Document));
+
+                Assert.Equal(new[] { kept }, project.Model.ModelComponentManager.GetComponentInstances(ComponentType.GouZaoZhu));
+                Assert.Equal(new[] { kept.Id }, wall.ChildrenIds);
             }
         }
     }
