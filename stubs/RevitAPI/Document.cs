@@ -149,7 +149,7 @@ namespace Autodesk.Revit.DB
         internal void ClearChanges() { added.Clear(); modified.Clear(); deletedIds.Clear(); geometry.Clear(); parameters.Clear(); }
 
         public void Regenerate() { }
-        public bool Save() { if (string.IsNullOrEmpty(PathName)) throw new Exceptions.InvalidOperationException("The document has no path; use SaveAs."); if (Application != null && !Application.OnSaving(this)) return false; ModelFile.Save(this, PathName); IsModified = false; Application?.OnSaved(this); return true; }
+        public bool Save() { if (IsModifiable) throw new Exceptions.InvalidOperationException("The document is currently modifiable! Close the transaction before calling Save."); if (string.IsNullOrEmpty(PathName)) throw new Exceptions.InvalidOperationException("The document has no path; use SaveAs."); if (Application != null && !Application.OnSaving(this)) return false; ModelFile.Save(this, PathName); IsModified = false; Application?.OnSaved(this); return true; }
         public void SaveAs(string filepath) { if (Application != null && !Application.OnSavingAs(this, filepath)) return; PathName = filepath; Title = System.IO.Path.GetFileNameWithoutExtension(filepath); Save(); Application?.OnSavedAs(this); }
         public bool Close() => Close(false);
         public bool Close(bool saveModified)

@@ -6,6 +6,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Areas;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.GouZaoZhuCommands;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.JiaoShouJias;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.TuFangs;
 using Xunit;
@@ -109,6 +110,38 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
 
                 Assert.Equal(new[] { kept }, project.Model.ModelComponentManager.GetComponentInstances(ComponentType.GouZaoZhu));
                 Assert.Equal(new[] { kept.Id }, wall.ChildrenIds);
+            }
+        }
+
+        /// <summary>脚手架: the command as the host runs it on the lines picked.</summary>
+        private class Scaffold : ManualCreateJiaoShouJia
+        {
+            public Result Run(StandInProject project)
+            {
+                string message = null;
+                return ExecuteInternal(new ExternalCommandData(project.UIApplication), ref message, new ElementSet());
+            }
+        }
+
+        [Fact]
+        public void APickedPlanLineBecomesAScaffoldOfItsStorey()
+        {
+            using (var project = new StandInProject(@"<model title='Scaffold' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+</model>"))
+            {
+                ModelCurve line = null;
+                Level level = project.Element<Level>(l => l.Name == "1F");
+                project.Change("line", () => line = project.Document.Create.NewModelCurve(Line.CreateBound(XYZ.Zero, new XYZ(6000 / 304.8, 0, 0)), SketchPlane.Create(project.Document, level.Id)));
+                project.UIApplication.ActiveUIDocument.Selection.SetElementIds(new[] { line.Id });
+
+                Assert.Equal(Result.Succeeded, new Scaffold().Run(project));
+
+                ModelInstance scaffold = Assert.Single(project.Model.ModelComponentManager.GetComponentInstances(ComponentType.JiaoShouJia));
+                Assert.Equal(("脚手架", project.Storey("1F").Id), (scaffold.ComponentDef.Name, scaffold.ComponentDef.LayerId));
+                var made = (ModelCurve)project.Document.GetElement(scaffold.RvtId);
+                Assert.Equal(6000, System.Math.Round(made.GeometryCurve.Length * 304.8));
             }
         }
     }

@@ -91,9 +91,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 geometries.ForEach(e => e.item.Model.Value.PipingTypeId = areaType.Id);
                 geometries.ForEach(e => e.item.Model.Value.InsulationTypeId = pipeType2.Id);
-                // The document is saved inside the transaction, after the type ids are set and
-                // before any pipe is created.
-                Document.Save();
                 var cateId = (int)BuiltInCategory.OST_PipeCurves;
                 var initializer = new LayoutingPointInitializer()
                 {
@@ -113,6 +110,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 // its source element and split position.
                 geometries.ForEach(e => creationHelper.Create(e.item.Index, e.item.Model.Value, pipeType2, 2));
             });
+            // The document is saved once the transaction is closed (the host saves no document
+            // while one is open).
+            Document.Save();
             return Result.Succeeded;
         }
 
