@@ -70,6 +70,13 @@ namespace Autodesk.Revit.DB
             try
             {
                 foreach (var x in root.Elements()) Add(r, x);
+                // The host's project template gives every project its area schemes, gross building areas first (the
+                // file's areas and area plans are in that one), then rentable areas.
+                var gross = new AreaScheme(doc) { IsGrossBuildingArea = true };
+                gross.InitName("总建筑面积");
+                new AreaScheme(doc).InitName("出租面积");
+                foreach (var a in doc.Elements.OfType<Area>()) a.AreaScheme = a.AreaScheme ?? gross;
+                foreach (var v in doc.Elements.OfType<ViewPlan>().Where(v => v.ViewType == ViewType.AreaPlan && v.areaSchemeId == ElementId.InvalidElementId)) v.areaSchemeId = gross.Id;
                 doc.ActiveView = doc.Elements.OfType<View>().FirstOrDefault() ?? NewView(doc, r);
             }
             finally { doc.loading = false; }

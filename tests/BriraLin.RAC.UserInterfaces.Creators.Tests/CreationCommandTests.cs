@@ -144,5 +144,32 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 Assert.Equal(6000, System.Math.Round(made.GeometryCurve.Length * 304.8));
             }
         }
+
+        /// <summary>
+        /// 复制面积: what the command runs on the selected areas once its name window gave the copies' plan name (its
+        /// window and its check's prompt are WPF).
+        /// </summary>
+        [Fact]
+        public void ACopiedAreaGetsAPlanOfTheNameOnItsLevelWithItsBoundaryLinesAndANewArea()
+        {
+            using (var project = new StandInProject(@"<model title='Copy' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <view type='AreaPlan' level='L1' name='建筑面积 1F'/>
+  <area id='A1' level='L1' name='建筑面积'><loop>0,0 6000,0 6000,4000 0,4000</loop></area>
+</model>"))
+            {
+                Area area = project.Element<Area>();
+                var created = new System.Collections.Generic.List<Area>();
+
+                project.Change("CopyPress", () => UserDefinedAreaCreator.TryDuplicateAreas(project.Document, new[] { area }, created, "建筑面积 1F副本"));
+
+                ViewPlan plan = project.Element<ViewPlan>(v => v.Name == "建筑面积 1F副本");
+                Assert.Equal((area.LevelId, area.AreaScheme.Id), (plan.GenLevel.Id, plan.AreaScheme.Id));
+                Assert.Equal(4, new FilteredElementCollector(project.Document).OfClass(typeof(ModelCurve)).Count());
+                Area copy = Assert.Single(created);
+                Assert.Equal((area.LevelId, area.AreaScheme.Id), (copy.LevelId, copy.AreaScheme.Id));
+            }
+        }
     }
 }
