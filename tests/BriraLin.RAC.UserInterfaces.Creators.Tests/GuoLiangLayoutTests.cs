@@ -12,6 +12,7 @@ using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Utilities;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.Models;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
@@ -76,6 +77,20 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
 
         private long Mm(double feetValue) => (long)Math.Round(feet.ToMm(feetValue));
 
+        private long[] Box(ModelInstance component)
+        {
+            IBoundingBoxXYZ box = component.Instance.get_BoundingBox(null);
+            return new[] { Mm(box.Min.X), Mm(box.Min.Y), Mm(box.Min.Z), Mm(box.Max.X), Mm(box.Max.Y), Mm(box.Max.Z) };
+        }
+
+        /// <summary>The layout by the rule over all the walls' openings, as the window's layout by openings runs it.</summary>
+        private List<GuoLiangChuangTaiLayoutInfo> Lay(GuoLiangChuangTaiRuleData rule, ComponentType type, Action<int, int, string> callback)
+        {
+            var request = ComponentCreator.CreateGuoLiangChuangTaiAutoLayoutInfos(
+                provider.ActiveDocument.ReadOpenInfo(BriraLinComponentKind.Wall), provider.ActiveDocument.QueryOuterWalls(), rule, null, null);
+            return provider.ModelingService.ExcuteAutoLayoutInFoService(request, type, callback);
+        }
+
         [Fact]
         public void ALintelSpansTheDoorTheRuleCoversOnTheWallAsWideAsTheWall()
         {
@@ -84,20 +99,16 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 WallThickMore = 180, WallThickLess = 250, OpeningWideMore = 800, OpeningWideLess = 1000,
                 Height = 120, Length = 250, BianHao = "GL1", Material = "C20",
             };
-            var request = ComponentCreator.CreateGuoLiangChuangTaiAutoLayoutInfos(
-                provider.ActiveDocument.ReadOpenInfo(BriraLinComponentKind.Wall), provider.ActiveDocument.QueryOuterWalls(), rule, null, null);
             string message = null;
 
-            var infos = provider.ModelingService.ExcuteAutoLayoutInFoService(request, ComponentType.GuoLiang, (made, of, text) => message = text);
+            var infos = Lay(rule, ComponentType.GuoLiang, (made, of, text) => message = text);
 
             Assert.Equal("共2个洞口, 布置1个过梁.", message);
             ModelInstance lintel = Assert.Single(components.GetComponentInstances(ComponentType.GuoLiang));
             Assert.Equal(infos.Single().BlockId, lintel.Instance.Id.IntegerValue);
             Assert.Equal(components.GetComponentInstances(ComponentType.Qiang).Single().Id, lintel.ParentId);
             Assert.Equal(("GL1", "C20", "过梁 200x120"), (lintel.ComponentDef.Name, lintel.ComponentDef.Remark, ((IFamilyInstance)lintel.Instance).Symbol.Name));
-            IBoundingBoxXYZ box = lintel.Instance.get_BoundingBox(null);
-            Assert.Equal(new[] { 2300L, -100L, 2100L, 3700L, 100L, 2220L },
-                new[] { Mm(box.Min.X), Mm(box.Min.Y), Mm(box.Min.Z), Mm(box.Max.X), Mm(box.Max.Y), Mm(box.Max.Z) });
+            Assert.Equal(new[] { 2300L, -100L, 2100L, 3700L, 100L, 2220L }, Box(lintel));
         }
 
         [Fact]
@@ -108,16 +119,12 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 WallThickMore = 180, WallThickLess = 250, OpeningWideMore = 800, OpeningWideLess = 1600,
                 Height = 60, Length = 100, BianHao = "CT1", Material = "C20",
             };
-            var request = ComponentCreator.CreateGuoLiangChuangTaiAutoLayoutInfos(
-                provider.ActiveDocument.ReadOpenInfo(BriraLinComponentKind.Wall), provider.ActiveDocument.QueryOuterWalls(), rule, null, null);
 
-            provider.ModelingService.ExcuteAutoLayoutInFoService(request, ComponentType.YaDing, null);
+            Lay(rule, ComponentType.YaDing, null);
 
             ModelInstance sill = Assert.Single(components.GetComponentInstances(ComponentType.YaDing));
             Assert.Equal(("CT1", "窗台 200x60"), (sill.ComponentDef.Name, ((IFamilyInstance)sill.Instance).Symbol.Name));
-            IBoundingBoxXYZ box = sill.Instance.get_BoundingBox(null);
-            Assert.Equal(new[] { 4150L, -100L, 840L, 5850L, 100L, 900L },
-                new[] { Mm(box.Min.X), Mm(box.Min.Y), Mm(box.Min.Z), Mm(box.Max.X), Mm(box.Max.Y), Mm(box.Max.Z) });
+            Assert.Equal(new[] { 4150L, -100L, 840L, 5850L, 100L, 900L }, Box(sill));
         }
     }
 }
