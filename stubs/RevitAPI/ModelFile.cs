@@ -70,6 +70,13 @@ namespace Autodesk.Revit.DB
             try
             {
                 foreach (var x in root.Elements()) Add(r, x);
+                // The host's project template gives every project its area schemes, gross building areas first (the
+                // file's areas and area plans are in that one), then rentable areas.
+                var gross = new AreaScheme(doc) { IsGrossBuildingArea = true };
+                gross.InitName("总建筑面积");
+                new AreaScheme(doc).InitName("出租面积");
+                foreach (var a in doc.Elements.OfType<Area>()) a.AreaScheme = a.AreaScheme ?? gross;
+                foreach (var v in doc.Elements.OfType<ViewPlan>().Where(v => v.ViewType == ViewType.AreaPlan && v.areaSchemeId == ElementId.InvalidElementId)) v.areaSchemeId = gross.Id;
                 doc.ActiveView = doc.Elements.OfType<View>().FirstOrDefault() ?? NewView(doc, r);
             }
             finally { doc.loading = false; }
@@ -140,6 +147,8 @@ namespace Autodesk.Revit.DB
                     room.get_Parameter(BuiltInParameter.ROOM_NUMBER).Init((string)x.Attribute("number") ?? "");
                     room.get_Parameter(BuiltInParameter.ROOM_UPPER_OFFSET).Init(r.L(x, "height"));
                     e = room; break;
+                case "area":
+                    e = new Area(d, level, x.Elements("loop").Select(l => r.Loop(l, baseZ))); break;
                 case "stairs":
                     var st = new Stairs(d) { BaseElevation = baseZ + r.L(x, "baseOffset") };
                     st.levelId = level;
@@ -222,6 +231,9 @@ namespace Autodesk.Revit.DB
                     case Room rm:
                         x = new XElement("room", new XAttribute("level", K(rm.LevelId) ?? ""), new XAttribute("number", rm.Number ?? ""),
                             new XAttribute("height", L(rm.D(BuiltInParameter.ROOM_UPPER_OFFSET))), rm.boundary.Select(Loop));
+                        break;
+                    case Area ar:
+                        x = new XElement("area", new XAttribute("level", K(ar.LevelId) ?? ""), ar.boundary.Select(Loop));
                         break;
                     case Stairs st:
                         x = new XElement("stairs", new XAttribute("level", K(st.LevelId) ?? ""),
