@@ -19,7 +19,6 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
     /// </summary>
     public class CreationCommandTests
     {
-
         /// <summary>建筑面积: the finish floor of the active area plan's area.</summary>
         private class FinishFloor : CreateAreaCommand
         {
@@ -86,15 +85,8 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
         [Fact]
         public void AMadeComponentWhoseElementIsGoneIsClearedFromTheProjectAndItsWall()
         {
-            using (var project = new StandInProject(@"<model title='Clear' units='mm'>
-  <level id='L1' name='1F' elevation='0'/>
-  <level id='L2' name='2F' elevation='3000'/>
-  <wallType id='WT' name='墙 200' width='200'/>
-  <family name='矩形柱' category='OST_StructuralColumns'>
-    <symbol id='C' name='300x300'><param name='b' value='300' type='length'/><param name='h' value='300' type='length'/></symbol>
-  </family>
-  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
-</model>"))
+            // The constructional-column tests' model: a 200 wall along x on 1F, a 300x300 column type.
+            using (var project = new StandInProject(GouZaoZhuColumnTests.Model))
             {
                 ModelInstance wall = project.Map(project.Element<Wall>(), ComponentType.Qiang, "墙 200");
                 ModelInstance kept = null, gone = null;

@@ -18,7 +18,7 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
     /// </summary>
     public class GouZaoZhuColumnTests : IDisposable
     {
-        private const string Model = @"<model title='GZZ' units='mm'>
+        internal const string Model = @"<model title='GZZ' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
   <wallType id='WT' name='墙 200' width='200'/>
