@@ -90,7 +90,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             return Register(column, info, level);
         }
 
-        private ModelInstance Register(FamilyInstance column, GouZaoZhuLayoutInfo info, Level level)
+        internal ModelInstance Register(FamilyInstance column, GouZaoZhuLayoutInfo info, Level level)
         {
             IModelComponentManager components = _model == null ? null : _model.ModelComponentManager;
             if (components == null)

@@ -136,9 +136,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             }
                             finally
                             {
-                                // The group is always assimilated, whether the placement
-                                // succeeded, was cancelled or failed.
-                                transGroup.Assimilate();
+                                // The group is assimilated when it was started, whether the
+                                // placement succeeded, was cancelled or failed.
+                                if (transGroup.HasStarted())
+                                    transGroup.Assimilate();
                             }
                         };
                         view.ApplyCallback = action;
@@ -168,18 +169,18 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         double originAbs = DoubleUtil.MMToFeet(originHeight);
                         for (int i = 0; i < AddedInstances.Count; i++)
                         {
-                            LocationPoint lp = AddedInstances[i].Location as LocationPoint;
+                            ILocationPoint lp = AddedInstances[i].Location as ILocationPoint;
                             // Non-point-based instances cannot be moved this way, so they are
                             // skipped here.
                             if (lp == null) continue;
-                            XYZ p = lp.Point;
+                            var p = lp.Point;
                             AddedInstances[i].MoveTo(new XYZ(p.X, p.Y, originAbs));
                         }
                         if (AddedInstances.Count > 0)
                         {
                             // Only the first instance is checked. If the type is not point-based,
                             // the whole transaction is rolled back.
-                            if ((AddedInstances[0].Location as LocationPoint) == null)
+                            if ((AddedInstances[0].Location as ILocationPoint) == null)
                             {
                                 UIEnvironment.ShowWarningMessage(("所选族或族类型不是基于点的族类型。无法沿主体定位。"));
                                 trans.RollBack();
@@ -189,7 +190,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         if (viewModel.Progress.IsCancelled)
                             throw new OperationCanceledException();
 
-                        view.DialogResult = true;
                         view.Close();
                         FamilyCreationHistory history = new FamilyCreationHistory()
                         {
@@ -236,6 +236,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         }
                         SaveFamilyCreationHistory(history);
                         UIEnvironment.TransactGroupLogAction(transGroup, () => { (new GouZaoZhuViewAdjuster(view, Document, AddedInstances, viewModel.ViewSize)).FireAdjustView(); });
+                        // The columns are kept: the layout's transaction is committed.
+                        trans.Commit();
                     }
                 };
                 viewModel.CancelCallback =
@@ -301,8 +303,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         {
                             view.RangeSet(1);
                             // The slider is a WPF control, so it is changed through the
-                            // application dispatcher.
-                            Application.Current.Dispatcher.Invoke(new Action(() => { view.Slider.IsEnabled = false; }));
+                            // window's dispatcher.
+                            view.Dispatcher.Invoke(new Action(() => { view.Slider.IsEnabled = false; }));
                         }
                     }
                 }
@@ -365,7 +367,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             integer = integer + 1;
                             // integer is read when the dispatched action runs. Invoke is
                             // synchronous, so the slider shows the current pass.
-                            Application.Current.Dispatcher.Invoke(new Action(() => { view.Slider.Value = integer; }));
+                            view.Dispatcher.Invoke(new Action(() => { view.Slider.Value = integer; }));
                             AutoLayoutInstances(
                                 viewModel.Instances.Select(ins => new GouZaoZhuLayoutInfo()
                                 {
@@ -447,6 +449,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             FamilyInstanceCreationData data = this.FamilyCreationEntity.CreationInfo = (FamilyInstanceCreationData)info.CreateCreationData(Document);
             FamilyInstance instance = Document.Create.NewFamilyInstance(data.InsertPoint,
                 Document.GetElement(data.SymbolId) as FamilySymbol, Document.GetElement(data.HostId) as Level, data.Structural);
+            // The column is the project's 构造柱 component under its wall, on the wall's storey.
+            new GouZaoZhuColumnService(Document, _revitModelManager == null ? null : _revitModelManager.ActiveRevitModel).Register(instance, info.Instance ?? info, Document.GetElement(data.HostId) as Level);
             return BriraLin.RAC.UserInterfaces.Common.Utils.RvtWrapperUtils.WapperElement(instance) as IFamilyInstance;
         }
 

@@ -184,23 +184,33 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
         }
 
         /// <summary>
-        /// Runs the work in the group (started when it is not yet).
+        /// Runs the work in the group (started when it is not yet and no transaction is open: the
+        /// work then runs in the open one).
         /// </summary>
         public static void TransactGroupLogAction(TransactionGroup group, Action work)
         {
-            if (!group.HasStarted()) group.Start();
+            if (!group.HasStarted() && !TransactionIsOpen()) group.Start();
             work();
         }
 
         /// <summary>
-        /// Runs the work in the transaction (started and committed when it is not open yet).
+        /// Runs the work in the transaction (started and committed when it is not open yet and no
+        /// other transaction is open: the work then runs in the open one).
         /// </summary>
         public static void TransactLogAction(Transaction transaction, Action work)
         {
-            bool own = !transaction.HasStarted();
+            bool own = !transaction.HasStarted() && !TransactionIsOpen();
             if (own) transaction.Start();
             work();
             if (own) transaction.Commit();
+        }
+
+        /// <summary>
+        /// A transaction of the running command's document is open.
+        /// </summary>
+        private static bool TransactionIsOpen()
+        {
+            return RvtUtils.ActiveDocument != null && RvtUtils.ActiveDocument.IsModifiable;
         }
 
         public static void ShowWarningMessage(string message)

@@ -35,7 +35,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             {
                 var model = GouZaoZhuLayoutViewModel == null || GouZaoZhuLayoutViewModel.RevitModelManager == null ? null : GouZaoZhuLayoutViewModel.RevitModelManager.ActiveRevitModel;
                 var layer = model == null ? null : model.ProjLayerMgr.Layers.FirstOrDefault(l => l.LayerName == GouZaoZhuLayoutViewModel.SelectedLevel);
-                return layer == null ? 0 : layer.Level * 1000;
+                return layer == null ? 0 : layer.Level * 304.8;
             }
         }
 
