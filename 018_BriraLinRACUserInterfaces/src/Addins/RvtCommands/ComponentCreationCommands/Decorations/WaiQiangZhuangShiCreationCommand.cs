@@ -175,7 +175,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                 double a, b = 0;
                                 if (topLeveId != null)
                                 {
-                                    a = Convert.ToDouble(_cachedDocument.GetElement(topLeveId).GetParameters("立面").FirstOrDefault().AsString());
+                                    a = Convert.ToDouble(_cachedDocument.GetElement(topLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
                                 }
                                 else
                                 {
@@ -185,12 +185,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                     // throws.
                                     b = _cachedDocument.GetElement(curve.GetNativeElementId()).GetParameters(ParameterKeyStringConstants.TopConstraintHeight).Concat(_cachedDocument.GetElement(curve.GetNativeElementId()).
                                                                                  GetParameters("顶部结合高度")).FirstOrDefault(s => s.AsDouble() != 0).AsDouble();
-                                    a = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsString());
+                                    a = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
                                 }
-                                double j = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsString());
-                                // Height per curve is (top - bottom) / 1000 + b. For example, a
-                                // top of "3000" and a bottom of "0" give 3.0. Add throws if two
-                                // curves in one segment share a native element id.
+                                double j = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
+                                // Height per curve is (top - bottom) / 1000 + b, the elevations read
+                                // as the levels show them (mm). For example, a top of "3000" and a
+                                // bottom of "0" give 3.0. Add throws if two curves in one segment
+                                // share a native element id.
                                 boundaryParameterToDouble.Add(curve.GetNativeElementId(), (a - j) / 1000 + b);
                                 // Elevation per curve is the top elevation, or the bottom one when
                                 // there is no top level, divided by 1000. It is the base that

@@ -138,7 +138,7 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.
     }
 
     /// <summary>
-    /// A line the decoration is drawn on, and the side it faces.
+    /// A line the decoration is drawn on, and the side it faces (none: either side).
     /// </summary>
     public class InternalFacile_LineDrawn
     {
@@ -146,11 +146,11 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.
     }
 
     /// <summary>
-    /// The kinds of components a decoration type's setting covers.
+    /// The kinds of components a decoration type's setting covers: its line along the wall.
     /// </summary>
     public class WallDecorationSetting
     {
-        private readonly List<object> categories = new List<object>();
+        private readonly List<object> categories = new List<object> { new InternalFacile_LineDrawn() };
 
         public IList<object> ComponentCategories
         {
@@ -469,7 +469,7 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.
     }
 
     /// <summary>
-    /// Whether an element faces the side a drawn line asks for.
+    /// Whether an element faces the side a drawn line asks for (any element does where it asks for none).
     /// </summary>
     public class InternalFacile_Examine
     {
@@ -482,7 +482,8 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.
 
         public bool AssertOrientation(WrapperXYZ orientation)
         {
-            if (instance == null || orientation == null) return false;
+            if (orientation == null) return true;
+            if (instance == null) return false;
             var facing = instance.FacingOrientation;
             return facing.X * orientation.X + facing.Y * orientation.Y + facing.Z * orientation.Z > 0;
         }
