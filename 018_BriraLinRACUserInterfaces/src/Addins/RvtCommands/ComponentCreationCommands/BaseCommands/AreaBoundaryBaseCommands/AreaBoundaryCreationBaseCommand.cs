@@ -332,23 +332,29 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             var whiteWallName = CurrentLayer.LayerName + "-0-" + "设备层高度";
             if (wallTypes.Where(u => u.Name == whiteWallName).Count() <= 0)
             {                
-                var basewal = wallTypes.First(u => u.Kind == WallKind.Basic);
-                // The copy has its first core layer set to width 0, so the helper walls placed
-                // with it carry no thickness.
-                var twalltype = basewal.Duplicate(whiteWallName) as WallType;
-                // 获取墙的相关结构信息
-                CompoundStructure twallStructure = twalltype.GetCompoundStructure();
-                var twalllayerId = twallStructure.GetFirstCoreLayerIndex();
-                twallStructure.SetLayerWidth(twalllayerId, 0);
-                twalltype.SetCompoundStructure(twallStructure);
-                // These shared names are later looked up as parameters on each helper wall (a
-                // family document adds them; a project's wall types may lack them, and the values
-                // below are then not set).
-                doc.FamilyManager?.NewParameter("常量名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
-                doc.FamilyManager?.NewParameter("参照名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
-                doc.FamilyManager?.NewParameter("关联参数1", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
-                doc.FamilyManager?.NewParameter("关联参数2", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
-                wallTypes.Add(twalltype);
+                // The helper type is made in its own transaction, as every change below.
+                using (Transaction trans = new Transaction(doc, "创建面积边界线"))
+                {
+                    trans.Start();
+                    var basewal = wallTypes.First(u => u.Kind == WallKind.Basic);
+                    // The copy has its first core layer set to width 0, so the helper walls placed
+                    // with it carry no thickness.
+                    var twalltype = basewal.Duplicate(whiteWallName) as WallType;
+                    // 获取墙的相关结构信息
+                    CompoundStructure twallStructure = twalltype.GetCompoundStructure();
+                    var twalllayerId = twallStructure.GetFirstCoreLayerIndex();
+                    twallStructure.SetLayerWidth(twalllayerId, 0);
+                    twalltype.SetCompoundStructure(twallStructure);
+                    // These shared names are later looked up as parameters on each helper wall (a
+                    // family document adds them; a project's wall types may lack them, and the values
+                    // below are then not set).
+                    doc.FamilyManager?.NewParameter("常量名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
+                    doc.FamilyManager?.NewParameter("参照名称", BuiltInParameterGroup.PG_DATA, ParameterType.Length, false);
+                    doc.FamilyManager?.NewParameter("关联参数1", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
+                    doc.FamilyManager?.NewParameter("关联参数2", BuiltInParameterGroup.PG_DATA, ParameterType.Length, true);
+                    wallTypes.Add(twalltype);
+                    trans.Commit();
+                }
             }
             // Holds the single helper type that is deleted at the end, whether it was created here
             // or already existed.
@@ -367,7 +373,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 // before its record is built.
                 using (Transaction trans = new Transaction(doc, "创建面积边界线"))
                 {
-
+                    trans.Start();
                     XYZ p0 = new XYZ(exteriorWallData1.LowerOrLeftPt.X, exteriorWallData1.LowerOrLeftPt.Y, 0);
                     XYZ p1 = new XYZ(exteriorWallData1.HigherOrRightPt.X, exteriorWallData1.HigherOrRightPt.Y, 0);
                     line = Line.CreateBound(p0, p1);
@@ -377,7 +383,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     Plane geomPlane = Plane.CreateByNormalAndOrigin(uiapp.ActiveUIDocument.Document.ActiveView.ViewDirection, uiapp.ActiveUIDocument.Document.ActiveView.Origin);
                     SketchPlane sketch = SketchPlane.Create(uiapp.ActiveUIDocument.Document, geomPlane);
                     ModelCurve myCurve;              
-                    trans.Start();
                     // The override chooses the kind of curve. Area boundary lines need the active
                     // view to be a ViewPlan.
                     if (this.IsUsedToArea)
