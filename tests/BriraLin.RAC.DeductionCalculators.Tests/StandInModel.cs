@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
 {
     /// <summary>
     /// A model of the Revit stand-in seen through the 021 wrapper interfaces (020's wrappers are not
-    /// in this branch): elements with ids, hosts and their solid; solids with volume and planar faces;
+    /// in this branch): elements with ids, names, hosts and their solid; solids with volume and planar faces;
     /// Boolean operations by the stand-in.
     /// </summary>
     internal class StandInModel
@@ -69,6 +69,7 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
             var members = new Dictionary<string, Func<object[], object>>
             {
                 ["get_Id"] = a => id,
+                ["get_Name"] = a => element.Name,
                 ["get_Geometry"] = a => Geometry(element),
             };
             var familyInstance = element as Rvt.FamilyInstance;

@@ -194,6 +194,7 @@ namespace BriraLin.RAC.IOServices.Tests
                     var wall = model.ModelComponentManager.GetComponentInstance(wallId);
                     Assert.NotNull(wall);
                     Assert.Same(session.Document.GetElement(wall.RvtId), new FilteredElementCollector(session.Document).OfClass(typeof(Wall)).First());
+                    Assert.Equal(session.Document.GetElement(wall.RvtId).Name, wall.Name);
                     Assert.Equal(ComponentType.Qiang, wall.ComponentDef.TypeId);
                     Assert.Equal("C30", model.ComponentPropertyMgr.GetInstancePropertyMap(wallId, false).GetProfessionProperties().Single(p => p.Code == "HNTQD").Text);
                     Assert.Same(wall, model.ComponentTimeManager.ComponentTimes.Single().GetComponentInstances().Single());

@@ -109,6 +109,23 @@ namespace BriraLin.RAC.Impl.Tests
         }
 
         /// <summary>
+        /// A component whose element is replaced (砖模, 柱装饰) answers the new element.
+        /// </summary>
+        [Fact]
+        public void AComponentGivenANewElementAnswersIt()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var components = _manager.CurrentModel.ModelComponentManager;
+            var walls = document.GetAllElements().OfType<IWall>().OrderBy(w => w.Id.IntegerValue).ToList();
+            var wall = components.CreateComponentInstance(walls[0].UniqueId, components.CreateComponentDefine("墙", Guid.Empty, ComponentType.Qiang));
+
+            components.ModifyModelInstanceRvtId(wall, walls[1].UniqueId);
+
+            Assert.Equal(walls[1].Id.IntegerValue, wall.Instance.Id.IntegerValue);
+        }
+
+        /// <summary>
         /// What the engine asks when a calculator takes a parameter rule: the project model's own
         /// parameter rule manager gives the project's bill rule of a calculation rule of the type
         /// that sets the parameter.

@@ -78,6 +78,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
             var oldElement = oldRvtId == null || Document == null ? null : Document.GetElement(oldRvtId);
             var newElement = rvtId == null || Document == null ? null : Document.GetElement(rvtId);
             instance.RvtId = rvtId;
+            instance.Instance = newElement;
             ModelInstanceRvtIdModified?.Invoke(this, new ModelInstanceRvtIdModifyEventArgs { ComponentInstance = instance, OldRvtId = oldRvtId,
                 OldElementId = oldElement == null ? -1 : oldElement.Id.IntegerValue, NewElementId = newElement == null ? -1 : newElement.Id.IntegerValue });
         }

@@ -62,7 +62,16 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get { return Id; }
         }
 
-        public string Name { get; set; }
+        private string m_name;
+
+        /// <summary>
+        /// The name of the instance: unless set, the name of its element (a component loaded from the project file).
+        /// </summary>
+        public string Name
+        {
+            get { return m_name ?? (Instance == null ? null : Instance.Name); }
+            set { m_name = value; }
+        }
 
         private IElement m_instance;
 
