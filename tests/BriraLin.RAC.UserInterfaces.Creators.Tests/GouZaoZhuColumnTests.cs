@@ -77,6 +77,8 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             var at = ((LocationPoint)instance.Location).Point;
             Assert.Equal(3000, Math.Round(at.X * 304.8));
             Assert.Equal(0, Math.Round(at.Y * 304.8));
+            // It stands its 3000 mm: 0.24 × 0.24 × 3 m³.
+            Assert.Equal(0.1728, Math.Round(instance.get_Parameter(BuiltInParameter.HOST_VOLUME_COMPUTED).AsDouble() * Math.Pow(0.3048, 3), 4));
             Assert.Equal(ComponentType.GouZaoZhu, column.ComponentType);
             Assert.Equal("GZ1", column.ComponentDef.Name);
             Assert.Equal(layerId, column.ComponentDef.LayerId);

@@ -13,6 +13,7 @@ using BriraLin.RAC.Tests;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Interfaces;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.Models;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCreators.ViewModels;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
@@ -63,13 +64,13 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
 
         public void Dispose() => File.Delete(path);
 
-        private static GouZaoZhuSizeData Rule(double more, double less, bool isLayout = true) => new GouZaoZhuSizeData
+        internal static GouZaoZhuSizeData Rule(double more, double less, bool isLayout = true) => new GouZaoZhuSizeData
         {
             IsLayout = isLayout, WallThickMore = more, WallThickLess = less,
             WallWidth = "240", WallLength = "240", BianHao = "GZ1", Material = "C20", MaYaChaLength = 60,
         };
 
-        private static string At(GouZaoZhuLayoutInfo info) =>
+        internal static string At(GouZaoZhuLayoutInfo info) =>
             Math.Round(info.LayoutPoint.X * 304.8) + "," + Math.Round(info.LayoutPoint.Y * 304.8);
 
         [Fact]
@@ -123,6 +124,43 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 string storey = provider.GetCurrentLayer();
                 Assert.Equal("1F", storey);
                 Assert.Equal(walls.Take(2), provider.GetAllQiTiWallsInLayer(provider.GetAllLayers().Single(l => l.LayerName == storey)));
+            }
+        }
+
+        /// <summary>The window's count step on each wall of a storey, the same rectangle of walls on 1F and on 2F.</summary>
+        [Fact]
+        public void EachStoreysWallsGetColumnsAtTheirCornersOnThatStorey()
+        {
+            using (var addIn = new TheAddIn())
+            {
+                Autodesk.Revit.DB.Document document = addIn.Open(@"<model title='GZZ' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='2800'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
+  <wall id='W2' type='WT' level='L1' topLevel='L2' start='6000,0' end='6000,4000'/>
+  <wall id='W3' type='WT' level='L1' topLevel='L2' start='6000,4000' end='0,4000'/>
+  <wall id='W4' type='WT' level='L1' topLevel='L2' start='0,4000' end='0,0'/>
+  <wall id='W5' type='WT' level='L2' height='2800' start='0,0' end='6000,0'/>
+  <wall id='W6' type='WT' level='L2' height='2800' start='6000,0' end='6000,4000'/>
+  <wall id='W7' type='WT' level='L2' height='2800' start='6000,4000' end='0,4000'/>
+  <wall id='W8' type='WT' level='L2' height='2800' start='0,4000' end='0,0'/>
+</model>");
+                addIn.Map(Tuple.Create("墙", ComponentType.Qiang));
+                var provider = addIn.Get<IBaseCommonProvider>();
+
+                foreach (var storey in provider.GetAllLayers())
+                {
+                    var columns = provider.GetAllQiTiWallsInLayer(storey).SelectMany(wall =>
+                    {
+                        var count = new RuleGouZaoZhuCount(provider, document, new GouZaoZhuLayoutInfo { ModelInstance = wall }) { LayoutRuleData = GouZaoZhuLayoutTests.Rule(180, 250) };
+                        count.DoExcute();
+                        return count.LayoutInfos;
+                    }).ToList();
+
+                    Assert.Equal(new[] { "0,0", "0,4000", "6000,0", "6000,4000" }, columns.Select(GouZaoZhuLayoutTests.At).OrderBy(p => p).ToArray());
+                    Assert.All(columns, c => Assert.Equal((storey.Id, 2800.0), (c.ParentWall.ComponentDef.LayerId, Math.Round(c.Height, 3))));
+                }
             }
         }
     }

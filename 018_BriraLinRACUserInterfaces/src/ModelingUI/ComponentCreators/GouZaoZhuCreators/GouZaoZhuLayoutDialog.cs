@@ -124,8 +124,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
                 foreach (double parameter in ColumnParameters(wall, walls))
                 {
                     XYZ point = curve.Evaluate(parameter, false);
-                    // A corner or junction shared with a wall laid out before has its column already.
-                    if (infos.Any(i => PlanDistance(i.LayoutPoint, point) < element.Width))
+                    // A corner or junction shared with a wall of the storey laid out before has its column already.
+                    if (infos.Any(i => i.ParentWall.ComponentDef.LayerId == wall.ComponentDef.LayerId && PlanDistance(i.LayoutPoint, point) < element.Width))
                     {
                         continue;
                     }

@@ -80,6 +80,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 ElementTransformUtils.RotateElement(_document, column.Id, Line.CreateBound(point, point + XYZ.BasisZ), info.Angle);
             }
+            Stand(column, info, level);
+            return Register(column, info, level);
+        }
+
+        /// <summary>The column stands from the level plus the layout's bottom offset up by its height (mm).</summary>
+        internal void Stand(FamilyInstance column, GouZaoZhuLayoutInfo info, Level level)
+        {
             Set(column, BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM, info.ButtomOffset / MmPerFoot);
             Parameter top = column.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM);
             if (top != null && !top.IsReadOnly)
@@ -87,7 +94,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 top.Set(level.Id);
             }
             Set(column, BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM, (info.ButtomOffset + info.Height) / MmPerFoot);
-            return Register(column, info, level);
         }
 
         internal ModelInstance Register(FamilyInstance column, GouZaoZhuLayoutInfo info, Level level)

@@ -449,8 +449,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             FamilyInstanceCreationData data = this.FamilyCreationEntity.CreationInfo = (FamilyInstanceCreationData)info.CreateCreationData(Document);
             FamilyInstance instance = Document.Create.NewFamilyInstance(data.InsertPoint,
                 Document.GetElement(data.SymbolId) as FamilySymbol, Document.GetElement(data.HostId) as Level, data.Structural);
-            // The column is the project's 构造柱 component under its wall, on the wall's storey.
-            new GouZaoZhuColumnService(Document, _revitModelManager == null ? null : _revitModelManager.ActiveRevitModel).Register(instance, info.Instance ?? info, Document.GetElement(data.HostId) as Level);
+            // The column stands its wall's height and is the project's 构造柱 component under its wall, on the wall's storey.
+            var service = new GouZaoZhuColumnService(Document, _revitModelManager == null ? null : _revitModelManager.ActiveRevitModel);
+            service.Stand(instance, info.Instance ?? info, Document.GetElement(data.HostId) as Level);
+            service.Register(instance, info.Instance ?? info, Document.GetElement(data.HostId) as Level);
             return BriraLin.RAC.UserInterfaces.Common.Utils.RvtWrapperUtils.WapperElement(instance) as IFamilyInstance;
         }
 

@@ -229,7 +229,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
             if (w != null)
             {
                 this._IsDynamicUpdate = false;
-                w.DialogResult = false;
+                w.Close();
             }
         }
 
