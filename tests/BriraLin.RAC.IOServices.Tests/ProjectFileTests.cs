@@ -16,6 +16,7 @@ using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component;
+using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Enum;
@@ -157,6 +158,7 @@ namespace BriraLin.RAC.IOServices.Tests
                     statistics.Option.TimeFilterOption.FilterType = TimeFilterType.Specific;
                     ((SpecificTimeFilter)statistics.GetTimeFilter(TimeFilterType.Specific)).SetTime(new DateTime(2024, 3, 1), new DateTime(2024, 6, 30));
                     model.ZhuangShiDefineManager.SelectedLayers.Add(storeys[1]);
+                    model.ZhuangShiDefineManager.ZhuangShiDefines.Add(new ZhuangShiDefine(ComponentType.QiangMian, "墙面装饰1") { Height = 20, Width = 5 });
                     model.AutoLayoutDataManager.GouZaoZhuSizeDatas.Add(new GouZaoZhuSizeData { BianHao = "GZ-1", WallWidth = "200", WallLength = "300", Material = "C20", MaYaChaLength = 60 });
 
                     var concrete = new MethodItemQd { Id = 1, ShowId = 1, NumberText = "010504001", Name = "直形墙", Unit = "m3", Expression = "TJ", IsCs = true, IsInUse = true };
@@ -213,6 +215,8 @@ namespace BriraLin.RAC.IOServices.Tests
                     Assert.Equal("GZ-1", model.AutoLayoutDataManager.GouZaoZhuSizeDatas.Single().BianHao);
                     Assert.Equal(new DateTime(2024, 6, 30), ((SpecificTimeFilter)model.StatisticsFilterManager.GetTimeFilter(TimeFilterType.Specific)).EndTime);
                     Assert.Equal("2F", model.ZhuangShiDefineManager.SelectedLayers.Single().Name);
+                    var finish = model.ZhuangShiDefineManager.ZhuangShiDefines.Single();
+                    Assert.Equal(new object[] { ComponentType.QiangMian, "墙面装饰1", 20.0, 5.0 }, new object[] { finish.ComponentType, finish.Name, finish.Height, finish.Width });
 
                     var concrete = (MethodItemQd)model.QdMethodManager.GetAllMethodDefine(true).Single().GetCurrentMethodItems().Single();
                     Assert.Equal(new object[] { "010504001", "直形墙", "m3", "TJ", true }, new object[] { concrete.NumberText, concrete.Name, concrete.Unit, concrete.Expression, concrete.IsCs });

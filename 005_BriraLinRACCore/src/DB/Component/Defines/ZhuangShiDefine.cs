@@ -16,10 +16,6 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
         private ComponentType m_ComponentType; // 装饰材料类型
         private string m_name; // 名称是预先定义的。   
         private ComponentDefine m_EmptyComponentDefine;
-        /// <summary>
-        /// Never created here and the setter is private, so it stays null and both look-up methods
-        /// throw until it is filled some other way.
-        /// </summary>
         private IList<ProfessionProperty> m_ComponentProperties; // 构件属性定义集合
 
         public ZhuangShiDefine(ComponentType c, String e)
@@ -30,6 +26,7 @@ namespace BriraLin.RAC.Core.DB.Component.Defines
             // Built with this definition's own Id, so the empty component definition stays tied to
             // this decoration type.
             this.EmptyComponentDefine = new ComponentDefine(ComponentCategory.ZhuangShiCategory, Id, false);
+            this.ComponentProperties = new List<ProfessionProperty>();
         }
 
         public Guid Id

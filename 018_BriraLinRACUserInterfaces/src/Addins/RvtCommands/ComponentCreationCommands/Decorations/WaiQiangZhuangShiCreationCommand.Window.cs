@@ -5,8 +5,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.RevitModel;
-using BriraLin.RAC.Core.DB.Component.Defines;
-using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangShiByLayers.ViewModels;
 
@@ -42,15 +40,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         }
 
         /// <summary>
-        /// The storeys' exterior walls to decorate, and the decoration types chosen: the define the
-        /// window selected, else every type of its tree.
+        /// The storeys' exterior walls to decorate, and the decoration types: those of the window's
+        /// tree, in its order.
         /// </summary>
         public void TakeChoices(CreateZhuangShiByLayersViewModel viewModel)
         {
             _viewModel = viewModel;
             _waiQiangBoundaries = ConstructWaiQiangBoundary();
-            var chosen = viewModel.SelectedNode == null ? null : viewModel.SelectedNode.Data as ZhuangShiDefine;
-            _selectedComponentTypes = chosen == null ? viewModel.Tree.AllComponentTypes : new List<object> { new ZhuangShiType(chosen) };
+            _selectedComponentTypes = viewModel.Tree.AllComponentTypes;
         }
 
         private Result ShowAndCreate(ExternalCommandData eData)

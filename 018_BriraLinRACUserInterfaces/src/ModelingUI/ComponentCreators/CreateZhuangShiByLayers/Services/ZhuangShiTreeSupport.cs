@@ -221,12 +221,15 @@ namespace BriraLin.RAC.Modeling.Core.ModelingComponent.Creators
         }
 
         /// <summary>
-        /// A new wall-face decoration define, named after the project's defines (墙面装饰1, 2 ...).
+        /// A new wall-face decoration define, named after the project's defines (墙面装饰1, 2 ...) and
+        /// added to them.
         /// </summary>
         public static ZhuangShiDefine CreateZhuangShiDefine(this IModelComponentManager manager)
         {
-            int count = manager.ComponentDefineManager().GetDefines<ZhuangShiDefine>(true).Count;
-            return new ZhuangShiDefine(ComponentType.QiangMian, "墙面装饰" + (count + 1));
+            var store = manager.ComponentDefineManager();
+            var define = new ZhuangShiDefine(ComponentType.QiangMian, "墙面装饰" + (store.GetDefines<ZhuangShiDefine>(true).Count + 1));
+            store.AddDefines(new ComponentDefineBase[] { define });
+            return define;
         }
 
         /// <summary>
@@ -370,13 +373,13 @@ namespace BriraLin.RAC.Core.Core.ComponentData
             get { return Item.HintMsg; }
         }
 
-        public object Value
+        public object ParamValue
         {
             get { return value; }
             set
             {
                 this.value = value;
-                RaisePropertyChanged(() => Value);
+                RaisePropertyChanged(() => ParamValue);
             }
         }
 

@@ -10,6 +10,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using BriraLin.RAC.Core;
 using BriraLin.RAC.Core.Common;
+using BriraLin.RAC.Core.Core.ComponentData;
 using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DB.Component.Defines;
@@ -171,7 +172,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         #endregion Image
 
         /// <summary>
-        /// None of these properties raise change notification, so bindings read them only once.
+        /// Of these properties only Title raises change notification; bindings read the others only once.
         /// </summary>
         public bool MenuEnable
         {
@@ -189,7 +190,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             get { return _selectedNode; }
             set { _selectedNode = value; }
         }
-        public string Title { get { return _title; } set { _title = value; } }
+        public string Title { get { return _title; } set { _title = value; RaisePropertyChanged(() => Title); } }
 
         public bool IsCover
         {
@@ -239,7 +240,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         public ContextMenu TreeViewContextMenu
         {
             get { return _treeViewContextMenu; }
-            private set { _treeViewContextMenu = value; }
+            private set { _treeViewContextMenu = value; RaisePropertyChanged(() => TreeViewContextMenu); }
         }
         public IList<ZhuangShiDefine> ZhuangShiDefines
         {
@@ -439,9 +440,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         public void TreeSelectedChangedExecute()
         {
             // Selecting a define enables every selected layer item. This writes the field, so
-            // bindings on EnableCommand are not notified.
+            // bindings on EnableCommand are not notified. The property panel shows the define's
+            // height and width; each value edited there goes to the define.
             if (_selectedNode != null)
             {
+                DisplayWindowViewModel.Reset();
                 if (_selectedNode.Data is ZhuangShiDefine)
                 {
                     _enableCommand = true;
@@ -449,6 +452,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                     foreach (LayerSelectControlItem control in LayerSelectViewModel.SelectedLayers)
                     {
                         control.IsEnabled = true;
+                    }
+                    DisplayWindowViewModel.ObjectInfo = new DisplayedObject { Data = _selectedNode };
+                    DisplayWindowViewModel.InitializeDatasource((ZhuangShiDefine)_selectedNode.Data);
+                    foreach (PropertyViewModel row in DisplayWindowViewModel.MemberData)
+                    {
+                        row.PropertyChanged += (o, e) => DisplayWindowViewModel_DataManager_ColumnValueChanged(o, new PropertyChangedEventArgs(row.Name));
                     }
                 }
             }
