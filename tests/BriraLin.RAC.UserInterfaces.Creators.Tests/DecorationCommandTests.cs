@@ -1,10 +1,16 @@
+using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.ExteriorWallDatas;
+using BriraLin.RAC.Core.StructProfession.ComponentCategories;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.BaseCommands;
 using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Models;
 using Xunit;
 
@@ -107,6 +113,86 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             var rooms = project.Model.ModelComponentManager.GetComponentInstances(ComponentType.FangJian).OrderBy(r => r.Instance.Id.IntegerValue).ToList();
             Assert.Equal(new[] { project.Storey("1F").Id, project.Storey("2F").Id }, rooms.Select(r => r.ComponentDef.LayerId));
             Assert.All(rooms, r => Assert.Equal("房间", r.ComponentDef.Name));
+        }
+    }
+
+    /// <summary>
+    /// The exterior-wall decoration (外墙装饰, WaiQiangZhuangShiCreationCommand) on the storeys' kept exterior
+    /// walls, 1F's and 2F's along the same line. Its creation reads the window's view model (WPF-typed fields)
+    /// and names MessageBox: what is tried here is the rules it runs on, in WaiQiangZhuangShiSupport.
+    /// </summary>
+    public class ExteriorWallDecorationTests : System.IDisposable
+    {
+        private readonly StandInProject project = new StandInProject(@"<model title='Facade' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0'/>
+  <wall id='W2' type='WT' level='L2' height='2800' start='0,0' end='6000,0'/>
+</model>");
+
+        /// <summary>The decoration's define, added while 1F was the storey selected.</summary>
+        private readonly ZhuangShiDefine define;
+
+        public ExteriorWallDecorationTests()
+        {
+            define = new ZhuangShiDefine(ComponentType.QiangMian, "外墙面") { Layer = project.Storey("1F") };
+            foreach (var storey in project.Model.ProjLayerMgr.Layers)
+            {
+                var kept = new WallExtraDataOneLayer();
+                Wall wall = project.Element<Wall>(w => w.LevelId.IntegerValue.ToString() == storey.RvtId);
+                kept.WallData.Add(new WallExtraData { WallUniqueId = wall.UniqueId, IsExterior = true, WallInstance = project.Map(wall, ComponentType.Qiang, "墙 200") });
+                project.Model.ExternalWallsWithLayersManager.ExternalWallInfo[storey] = kept;
+            }
+        }
+
+        public void Dispose()
+        {
+            DecorationModel.Made.Clear();
+            project.Dispose();
+        }
+
+        /// <summary>The storey's boundary curve, as the creation reads it (its kept wall's location line).</summary>
+        private BriraLin.RvtWrapper.Core.DB.ICurve Boundary(string storey)
+        {
+            return new WaiQiangZhuangShiCreationCommand.WaiQiangBoundary(project.Storey(storey)).BoundarySegments.Values.Single().Single();
+        }
+
+        /// <summary>A piece of the define's type made along the curve, as the creation makes it.</summary>
+        private DecorationInstance Piece(BriraLin.RvtWrapper.Core.DB.ICurve curve)
+        {
+            var type = new ZhuangShiType(define);
+            var piece = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, type.DynamicModelDefine);
+            var line = new CurveArray();
+            line.Append(Line.CreateBound(ConvertUtil.ToXYZ(curve.GetEndPoint(0)), ConvertUtil.ToXYZ(curve.GetEndPoint(1))));
+            project.Change("创建内墙装饰", () => piece.SetExtensionGeneratedDatas(new List<IExtensionData>
+            {
+                new ElementReferenceData(null, type.SystemClassification.ToGenerationOption(new GenerationOption { CurveArray = line, Document = project.Document }))
+            }));
+            return piece;
+        }
+
+        [Fact]
+        public void ABoundaryCurveKnowsItsWallAndAPieceAlongItIsAComponentOfTheWallsStorey()
+        {
+            var curve = Boundary("2F");
+
+            Assert.Equal(project.Element<Wall>(w => w.LevelId.IntegerValue.ToString() == project.Storey("2F").RvtId).Id, curve.GetNativeElementId());
+            Assert.Equal(project.Storey("2F").Id, Piece(curve).ComponentDef.LayerId);
+        }
+
+        [Fact]
+        public void DecoratingAStoreyDeletesOnlyThePiecesOnTheStoreysBeingDecorated()
+        {
+            DecorationInstance first = Piece(Boundary("1F"));
+            DecorationInstance second = Piece(Boundary("2F"));
+
+            // the creation's predicate answers delete for every piece offered (its tree holds no legend symbols)
+            project.Change("删除图例样式不匹配的构件实例", () => ElementUtil.DeleteMeetRequirementElement(project.Document, new[] { project.Storey("2F") }, piece => true));
+
+            Assert.Equal(new[] { first }, DecorationModel.Made);
+            Assert.NotNull(project.Document.GetElement(first.RvtId));
+            Assert.Null(project.Document.GetElement(second.RvtId));
         }
     }
 }

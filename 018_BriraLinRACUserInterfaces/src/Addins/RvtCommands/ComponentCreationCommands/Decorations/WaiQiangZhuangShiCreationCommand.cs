@@ -58,8 +58,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // The predicate returns true for elements to delete. An element is kept only when it
             // is a valid instance whose symbol is in the tree and whose family's facade-type
             // parameter equals the chosen layer name. Every other element, invalid or type
-            // elements included, returns true.
-            ElementUtil.DeleteMeetRequirementElement(_cachedDocument, sw =>
+            // elements included, returns true. Only the pieces on the storeys being decorated are
+            // offered to it.
+            ElementUtil.DeleteMeetRequirementElement(_cachedDocument, _waiQiangBoundaries.Select(w => w.Layer), sw =>
             {
                 if (sw.IsValidObject == true && sw.IsTypeElement == false)
                 {
@@ -180,11 +181,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                 else
                                 {
                                     // This uses the first non-zero value among the top-constraint
-                                    // and "顶部结合高度" parameters of the curve's host element. If both
-                                    // are zero or absent, FirstOrDefault is null and AsDouble
-                                    // throws.
+                                    // and "顶部结合高度" parameters of the curve's host element, in
+                                    // metres (the host answers feet). If both are zero or absent,
+                                    // FirstOrDefault is null and AsDouble throws.
                                     b = _cachedDocument.GetElement(curve.GetNativeElementId()).GetParameters(ParameterKeyStringConstants.TopConstraintHeight).Concat(_cachedDocument.GetElement(curve.GetNativeElementId()).
-                                                                                 GetParameters("顶部结合高度")).FirstOrDefault(s => s.AsDouble() != 0).AsDouble();
+                                                                                 GetParameters("顶部结合高度")).FirstOrDefault(s => s.AsDouble() != 0).AsDouble() * 0.3048;
                                     a = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
                                 }
                                 double j = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
@@ -251,11 +252,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                             {
                                                 double qA = Convert.ToDouble(zsA.WallSideMaterialQuantity.Value.RealValue) / 1000,
                                                     qB = Convert.ToDouble(zsB.WallTopMaterialQuantity.Value.RealValue) / 1000;
-                                                // Exact floating-point equality is used here. The
-                                                // two quantities divided by 1000 must sum to exactly
-                                                // the curve height; for example, 1200 and 1800 give
-                                                // 3.0 against a height of 3.0.
-                                                if ((qA + qB).Equals(boundaryParameterToDouble[curve.GetNativeElementId()]))
+                                                // The two quantities divided by 1000 must sum to the
+                                                // curve height, equal within floating-point error;
+                                                // for example, 1200 and 1800 give 3.0 against a
+                                                // height of 3.0.
+                                                if (Math.Abs(qA + qB - boundaryParameterToDouble[curve.GetNativeElementId()]) < 1e-6)
                                                 {
                                                     DecorationInstance currentInstance = null;
                                                     var curveArray1 = new CurveArray();
@@ -347,8 +348,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                             if (zhuangShiTypeDynamicBinder.WallSideMaterialQuantity.HasValue == true)
                                             {
                                                 // The side quantity is scaled by UNUSED_SCALE and
-                                                // compared with exact equality to the curve height.
-                                                if (Convert.ToDouble(zhuangShiTypeDynamicBinder.WallSideMaterialQuantity.Value.RealValue) * BaseConstants.UNUSED_SCALE == boundaryParameterToDouble[curve.GetNativeElementId()])
+                                                // compared with the curve height, equal within
+                                                // floating-point error.
+                                                if (Math.Abs(Convert.ToDouble(zhuangShiTypeDynamicBinder.WallSideMaterialQuantity.Value.RealValue) * BaseConstants.UNUSED_SCALE - boundaryParameterToDouble[curve.GetNativeElementId()]) < 1e-6)
                                                 {
                                                     isFind = true;
                                                     // C holds all the types except the matched one and

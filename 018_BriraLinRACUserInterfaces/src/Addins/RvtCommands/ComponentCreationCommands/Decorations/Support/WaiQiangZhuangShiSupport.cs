@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Autodesk.Revit.DB;
 using BriraLin.Framework;
 using BriraLin.RAC.Core.Core.RevitModel;
@@ -449,7 +448,8 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.
 
         /// <summary>
         /// The component, on the element, becomes a component of the project (of a wall-face
-        /// define of its define's name on the define's storey).
+        /// define of its define's name on the storey of the wall the element lies along, else on
+        /// the define's storey).
         /// </summary>
         public static void Join(DecorationInstance instance, Element element)
         {
@@ -457,7 +457,9 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.
             var model = ActiveModel;
             if (model == null || made.Contains(instance)) return;
             var define = instance.DynamicModelDefine.Define;
-            Guid layerId = define.Layer == null ? Guid.Empty : define.Layer.Id;
+            var line = element.Location as LocationCurve;
+            var storey = (line == null ? null : BoundaryExtensions.StoreyOf(new BriraLin.RvtWrapper.DB.Curve(line.Curve))) ?? define.Layer;
+            Guid layerId = storey == null ? Guid.Empty : storey.Id;
             var components = model.ModelComponentManager;
             var modelDefine = components.GetComponentDefine(layerId, define.Name)
                 ?? components.CreateComponentDefine(define.Name, layerId, define.ComponentType);
@@ -680,14 +682,15 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling
     public static class ElementUtil
     {
         /// <summary>
-        /// Deletes the decoration components' elements the predicate asks for; a failure rolls back
-        /// through the given action.
+        /// Deletes the elements of the decoration components on the storeys that the predicate asks
+        /// for; a failure rolls back through the given action.
         /// </summary>
-        public static void DeleteMeetRequirementElement(Document document, Func<DecorationElement, bool> predicate, Action focusMessageBoxAction = null)
+        public static void DeleteMeetRequirementElement(Document document, IEnumerable<Layer> storeys, Func<DecorationElement, bool> predicate, Action focusMessageBoxAction = null)
         {
             try
             {
-                foreach (var instance in DecorationModel.Made.ToList())
+                var ids = new HashSet<Guid>(storeys.Select(l => l.Id));
+                foreach (var instance in DecorationModel.Made.Where(i => i.ComponentDef != null && ids.Contains(i.ComponentDef.LayerId)).ToList())
                 {
                     var element = string.IsNullOrEmpty(instance.RvtId) ? null : document.GetElement(instance.RvtId);
                     if (element == null) continue;
@@ -781,7 +784,10 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling
     /// </summary>
     public static class BoundaryExtensions
     {
-        private static readonly ConditionalWeakTable<ICurve, ElementId> elementOf = new ConditionalWeakTable<ICurve, ElementId>();
+        /// <summary>
+        /// The boundaries' walls and storeys by their curves' ends (each read of a location answers a new curve).
+        /// </summary>
+        private static readonly Dictionary<string, KeyValuePair<ElementId, Layer>> wallOf = new Dictionary<string, KeyValuePair<ElementId, Layer>>();
 
         /// <summary>
         /// The storey's exterior walls (those the project keeps for it), each a boundary point with
@@ -799,8 +805,7 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling
                 var wall = model.ModelDoc.GetElement(data.WallInstance.RvtId) as BriraLin.RvtWrapper.Core.DB.IWall;
                 var location = wall == null ? null : wall.Location as BriraLin.RvtWrapper.Core.DB.ILocationCurve;
                 if (location == null) continue;
-                elementOf.Remove(location.Curve);
-                elementOf.Add(location.Curve, new ElementId(wall.Id.IntegerValue));
+                wallOf[location.Curve.UniqueId()] = new KeyValuePair<ElementId, Layer>(new ElementId(wall.Id.IntegerValue), layer);
                 points.Add(new BoundaryPoint(wall.UniqueId, location.Curve));
             }
             return points;
@@ -811,8 +816,17 @@ namespace BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling
         /// </summary>
         public static ElementId GetNativeElementId(this ICurve curve)
         {
-            ElementId id;
-            return elementOf.TryGetValue(curve, out id) ? id : ElementId.InvalidElementId;
+            KeyValuePair<ElementId, Layer> wall;
+            return wallOf.TryGetValue(curve.UniqueId(), out wall) ? wall.Key : ElementId.InvalidElementId;
+        }
+
+        /// <summary>
+        /// The storey whose boundary has the curve's wall (null when none).
+        /// </summary>
+        public static Layer StoreyOf(ICurve curve)
+        {
+            KeyValuePair<ElementId, Layer> wall;
+            return wallOf.TryGetValue(curve.UniqueId(), out wall) ? wall.Value : null;
         }
 
         /// <summary>
