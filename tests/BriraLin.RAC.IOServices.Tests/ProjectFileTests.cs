@@ -27,8 +27,11 @@ using BriraLin.RAC.Core.DB.ModelCheck;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.StructProfession.ComponentCategories;
 using BriraLin.RAC.Tests;
 using BriraLin.RAC.UserInterfaces;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
 using Xunit;
 
@@ -60,6 +63,7 @@ namespace BriraLin.RAC.IOServices.Tests
 
         public void Dispose()
         {
+            DecorationModel.Made.Clear();
             Directory.Delete(_folder, true);
         }
 
@@ -236,6 +240,50 @@ namespace BriraLin.RAC.IOServices.Tests
                     var walls = new Dictionary<ComponentType, IList<ModelInstance>> { { ComponentType.Qiang, new List<ModelInstance> { wall } } };
                     new CalculationProgressable(MefContainer.Container.GetExportedValue<ICalculationManager>(), walls, null).DoWork();
                     Assert.Equal(6000.0 * 3000.0, TheAddIn.Result(wall, "左侧面积").Value, 3);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A piece of 外墙装饰 (a DecorationInstance along the wall, joined as the creation joins it) is saved with the
+        /// project: the project file is written and the piece's define and the decoration's define come back (the
+        /// piece itself does not: the stand-in's model file keeps no model line).
+        /// </summary>
+        [Fact]
+        public void AProjectWithAnExteriorWallDecorationPieceIsSavedAndReopensWithItsDefine()
+        {
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                Guid pieceDefine;
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var level = new FilteredElementCollector(session.Document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).First();
+                    var storey = new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = level.Name, Level = 0, Height = 3000 };
+                    model.ProjLayerMgr.ModifyAllLayers(new List<Layer> { storey });
+                    var type = new ZhuangShiType(new ZhuangShiDefine(ComponentType.QiangMian, "外墙面") { Layer = storey, Height = 20, Width = 5 });
+                    model.ZhuangShiDefineManager.ZhuangShiDefines.Add(type.Define);
+                    var piece = NamedUtil.CreateDefaultName(ProfessionType.Intelligent_WallDecoration, type.DynamicModelDefine);
+                    var line = new CurveArray();
+                    line.Append(Line.CreateBound(XYZ.Zero, new XYZ(6000 / 304.8, 0, 0)));
+                    using (var transaction = new Transaction(session.Document, "创建内墙装饰"))
+                    {
+                        transaction.Start();
+                        var element = type.SystemClassification.ToGenerationOption(new GenerationOption { CurveArray = line, Document = session.Document });
+                        piece.SetExtensionGeneratedDatas(new List<IExtensionData> { new ElementReferenceData(session.Document.ActiveView, element) });
+                        transaction.Commit();
+                    }
+                    Assert.Same(piece, model.ModelComponentManager.GetComponentInstance(piece.Id));
+                    pieceDefine = piece.ComponentDef.Id;
+                    Assert.True(session.Document.Save());
+                }
+                Assert.True(File.Exists(Path.Combine(_folder, "demo.bimc")));
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    Assert.Equal(ComponentType.QiangMian, model.ModelComponentManager.GetComponentDefine(pieceDefine).TypeId);
+                    Assert.Equal(20.0, model.ZhuangShiDefineManager.ZhuangShiDefines.Single().Height);
                 }
             }
         }

@@ -28,7 +28,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// Guid.Empty until SetParent is called, which is also the value that marks no parent.
         /// </summary>
         private Guid m_parentId; // 父构件
-        private IList<Guid> m_childrenIds; // 子构件
+        private IList<Guid> m_childrenIds = new List<Guid>(); // 子构件
         private ComponentCreateMode m_Mode;
         private AnalysisStatus m_AnalysisStatus;
         private uint m_HashValue;
@@ -129,8 +129,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// </summary>
         public void AddChild(ModelInstance c)
         {
-            // ChildrenIds is never created by the constructor, so this throws unless a list was
-            // assigned first; adding the same child twice stores its Id twice.
+            // Adding the same child twice stores its Id twice.
             this.ChildrenIds.Add(c.Id);
         }
         public override ComponentCategory GetCategory()
