@@ -20,10 +20,16 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GouZaoZhuCrea
     /// </summary>
     public partial class GouZaoZhuLayoutViewModel
     {
-        /// <summary>The project's size rules.</summary>
+        /// <summary>The project's size rules: the list the window edits becomes the project's (saved with it); without a project the rules live in the window only.</summary>
         private ObservableCollection<GouZaoZhuSizeData> GetSizeData(Document doc)
         {
-            return new ObservableCollection<GouZaoZhuSizeData>(AutoLayoutDataHelper.GetGouZaoZhuData());
+            var datas = new ObservableCollection<GouZaoZhuSizeData>(AutoLayoutDataHelper.GetGouZaoZhuData());
+            var model = this.RevitModelManager == null ? null : this.RevitModelManager.ActiveRevitModel;
+            if (model != null && model.AutoLayoutDataManager != null)
+            {
+                model.AutoLayoutDataManager.GouZaoZhuSizeDatas = datas;
+            }
+            return datas;
         }
 
         /// <summary>The walls of the chosen storey, an entry each, laid out by the window's rules.</summary>
