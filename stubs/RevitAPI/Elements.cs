@@ -65,7 +65,10 @@ namespace Autodesk.Revit.DB
         }
         public GeometryElement Geometry(Options options) => get_Geometry(options);
         public virtual BoundingBoxXYZ get_BoundingBox(View view) => BuildSolid()?.GetBoundingBox();
-        public GeometryObject GetGeometryObjectFromReference(Reference reference) => BuildSolid();
+        /// <summary>For a surface reference with a point, the face of the element's solid that holds the point; else the solid.</summary>
+        public GeometryObject GetGeometryObjectFromReference(Reference reference) =>
+            reference.ElementReferenceType == ElementReferenceType.REFERENCE_TYPE_SURFACE && reference.GlobalPoint != null
+                ? BuildSolid()?.Faces.Cast<Face>().FirstOrDefault(f => f.Project(reference.GlobalPoint)?.Distance < 1e-6) : BuildSolid();
         public ICollection<ElementId> GetGeneratingElementIds(GeometryObject geometryObject) => new List<ElementId> { Id };
         public ICollection<ElementId> GetMaterialIds(bool returnPaintMaterials) => new List<ElementId>();
         public bool CanBeHidden(View view) => view != null && Category != null;
