@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
 using BriraLin.RAC.Core.DB.Component.Defines;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -13,6 +14,7 @@ using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling;
 using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCreators.Models;
 using Xunit;
+using Zhu = BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations.ZhuangShiCreationByZhu;
 
 namespace BriraLin.RAC.UserInterfaces.Creators.Tests
 {
@@ -193,6 +195,61 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             Assert.Equal(new[] { first }, DecorationModel.Made);
             Assert.NotNull(project.Document.GetElement(first.RvtId));
             Assert.Null(project.Document.GetElement(second.RvtId));
+        }
+    }
+
+    /// <summary>
+    /// 柱装饰 (ZhuangShiCreationByZhu) on a column and a floor. The command doesn't load under Mono (its type window's
+    /// field is WPF-typed): its steps after that window (CreateNewComponentOrModification, mode 座面之间绘制装饰柱) run
+    /// here as it joins them.
+    /// </summary>
+    public class ColumnDecorationTests : System.IDisposable
+    {
+        private readonly StandInProject project = new StandInProject(@"<model title='Column' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <floorType id='FT' name='楼板 120' thickness='120'/>
+  <family name='混凝土-矩形-柱' category='OST_StructuralColumns'>
+    <symbol id='C4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/></symbol>
+  </family>
+  <floor id='F1' type='FT' level='L2'><loop>0,0 6000,0 6000,4000 0,4000</loop></floor>
+  <column id='C1' type='C4' level='L1' topLevel='L2' at='0,0'/>
+</model>");
+
+        public void Dispose() => project.Dispose();
+
+        [Fact]
+        public void TheColumnsFaceAndTheFloorMakeThreePiecesUnderTheColumnOnItsStorey()
+        {
+            ModelInstance column = project.Map(project.Element<FamilyInstance>(), ComponentType.Zhu, "400x400");
+            UIApplication app = project.UIApplication;
+            app.ActiveUIDocument.Selection.SetElementIds(new[] { project.Element<FamilyInstance>().Id, project.Element<Floor>().Id });
+            app.ActiveUIDocument.Selection.PresetPoints.Add(new XYZ(200 / 304.8, 0, 1500 / 304.8)); // on the column's face x = 200 mm
+            Zhu.RevitApplication.Current = app; // as TryReloadProject
+            Zhu.SetFace face = null;
+            ModelInstance parent = null;
+            project.Change("RvtTaskCommandSchedule", () =>
+            {
+                parent = Zhu.InstanceService.GetInstance(app.GetSelectorInstance().InstanceId);
+                face = Zhu.SetFace.GetSetFaceByFace(Zhu.InstanceService.GetSelectedFace(app), null);
+            });
+            XYZ normal = ((PlanarFace)face.GetFace()).FaceNormal;
+            var floors = Enumerable.Range(0, 3).Select(i => app.ActiveUIDocument.Selection.PickObject(ObjectType.Element, new Zhu.SelectByClassAndCategory(typeof(Floor)), ""));
+            var outlines = new HashSet<Zhu.Profile>(floors.Select(f => new Zhu.Profile(((Floor)Zhu.NewCommon.SearchComponentOrZhuOrShouOrKuangOrZhuangShi(f.ElementId)).GetSketch().Profile)));
+            var layers = Zhu.SetFloor.Acquire(Zhu.SetEdge.Acquire(outlines, normal), normal).UnderlyLayer;
+            var pieces = layers.Select((l, i) => new Zhu.ZhuShiInstance(ComponentType.QiangMian, parent, l.GetPlanarFace().GetTransformedCurveLoops().FlattenToCurveArrays())
+                { ConstrainRelation = new Zhu.SeatValue(face.GetEdges(), app.GetLevel()) { Layers = { layers[2 - i] } } }).ToList();
+            project.Change("RvtTaskCommandSchedule", () => pieces.ForEach(p => Zhu.CreatorFactory.CreateDefaultCreatorOfTimberColumn(project.Document, Zhu.InstanceService.SaveComponentInstance(p)).Create()));
+
+            Assert.Equal(3, pieces.Count);
+            Assert.All(pieces, p =>
+            {
+                Assert.Same(p, project.Model.ModelComponentManager.GetComponentInstance(p.Id));
+                Assert.Equal(column.Id, p.ParentId);
+                Assert.Equal(project.Storey("1F").Id, p.ComponentDef.LayerId);
+                Assert.IsType<DirectShape>(project.Document.GetElement(p.RvtId));
+            });
+            Assert.Equal(pieces.Select(p => p.Id), column.ChildrenIds);
         }
     }
 }

@@ -20,32 +20,36 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
     /// </summary>
     public partial class ZhuangShiCreationByZhu
     {
-        private static UIApplication currentApplication;
-
-        private static IRevitModel ActiveModel
-        {
-            get
-            {
-                var manager = MefContainer.Container == null ? null : MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
-                return manager == null ? null : manager.ActiveRevitModel;
-            }
-        }
-
         /// <summary>The decorations belong to the open project; without one the command stops.</summary>
         private void TryReloadProject()
         {
-            currentApplication = BriraLinUIApp;
-            if (ActiveModel == null)
+            RevitApplication.Current = BriraLinUIApp;
+            if (RevitApplication.ActiveModel == null)
             {
                 throw new ExchangeAbortPromptException("请先打开工程项目，再创建装饰");
             }
         }
 
+        /// <summary>
+        /// The command's application and the open project, kept here rather than on the command, so that the pieces
+        /// below reach them without loading the command (its window's field is WPF-typed).
+        /// </summary>
         internal static class RevitApplication
         {
+            internal static UIApplication Current;
+
+            public static IRevitModel ActiveModel
+            {
+                get
+                {
+                    var manager = MefContainer.Container == null ? null : MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
+                    return manager == null ? null : manager.ActiveRevitModel;
+                }
+            }
+
             public static Document ActiveDoc
             {
-                get { return currentApplication.ActiveUIDocument.Document; }
+                get { return Current.ActiveUIDocument.Document; }
             }
         }
 
@@ -61,7 +65,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
             public static ModelInstance GetInstance(string rvtId)
             {
-                return ActiveModel.ModelComponentManager.GetModelInstances(rvtId).FirstOrDefault();
+                return RevitApplication.ActiveModel.ModelComponentManager.GetModelInstances(rvtId).FirstOrDefault();
             }
 
             public static Face GetSelectedFace(UIApplication application)
@@ -74,7 +78,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             /// <summary>The piece becomes a component of its type on its level's layer, under the picked component.</summary>
             public static ZhuShiInstance SaveComponentInstance(ZhuShiInstance piece)
             {
-                var model = ActiveModel;
+                var model = RevitApplication.ActiveModel;
                 var manager = model.ModelComponentManager;
                 Level level = piece.ConstrainRelation.Level;
                 string levelId = level == null ? null : level.Id.IntegerValue.ToString();
@@ -327,7 +331,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(placed, XYZ.BasisZ, height);
                 DirectShape shape = DirectShape.CreateElement(document, new ElementId(BuiltInCategory.OST_GenericModel));
                 shape.SetShape(new List<GeometryObject> { solid });
-                ActiveModel.ModelComponentManager.ModifyModelInstanceRvtId(piece, shape.UniqueId);
+                RevitApplication.ActiveModel.ModelComponentManager.ModifyModelInstanceRvtId(piece, shape.UniqueId);
                 return shape;
             }
         }
