@@ -182,6 +182,11 @@ namespace Autodesk.Revit.DB
                     var lt = RevitLinkType.Create(d, ModelPathUtils.ConvertUserVisiblePathToModelPath((string)x.Attribute("path")), new RevitLinkOptions(false));
                     e = d.GetElement(lt.ElementId); break;
                 case "link": e = RevitLinkInstance.Create(d, r.Ref(x, "type")); break;
+                case "directShape":
+                    var ds = DirectShape.CreateElement(d, new ElementId((BuiltInCategory)Enum.Parse(typeof(BuiltInCategory), (string)x.Attribute("category"))));
+                    var sweep = r.Pt((string)x.Attribute("sweep"));
+                    ds.SetShape(new List<GeometryObject> { GeometryCreationUtilities.CreateExtrusionGeometry(x.Elements("loop").Select(l => r.Loop(l, 0)).ToList(), sweep, sweep.GetLength()) });
+                    e = ds; break;
                 case "view":
                     var vt = (ViewType)Enum.Parse(typeof(ViewType), (string)x.Attribute("type") ?? "FloorPlan");
                     e = vt == ViewType.ThreeD ? (Element)new View3D(d) : new ViewPlan(d, vt, level);
@@ -254,6 +259,9 @@ namespace Autodesk.Revit.DB
                         if (tag == "column")
                             x.Add(new XAttribute("topLevel", K(fi.Id_(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM)) ?? ""), new XAttribute("baseOffset", L(fi.D(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM))),
                                 new XAttribute("topOffset", L(fi.D(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM))));
+                        break;
+                    case DirectShape ds when ds.BuildSolid()?.sweep != null:
+                        x = new XElement("directShape", new XAttribute("category", (BuiltInCategory)ds.Category.Id.IntegerValue), new XAttribute("sweep", P(ds.BuildSolid().sweep)), ds.BuildSolid().profile.Select(Loop));
                         break;
                     case RevitLinkType lt: x = new XElement("linkType", new XAttribute("path", lt.path)); break;
                     case RevitLinkInstance li: x = new XElement("link", new XAttribute("type", K(li.GetTypeId()))); break;

@@ -280,6 +280,8 @@ namespace Autodesk.Revit.DB
         internal XYZ centroid;
         internal List<Box> boxes;
         internal Func<XYZ, bool> contains;
+        /// <summary>The loops and the sweep an extrusion was made of (null for other solids): what a model file keeps of a direct shape.</summary>
+        internal List<CurveLoop> profile; internal XYZ sweep;
         internal Solid(List<Face> f, double v, XYZ c, List<Box> b, Func<XYZ, bool> inside) { faces = f; volume = v; centroid = c; boxes = b; contains = inside; }
         /// <summary>Becomes the other solid (an operation that modifies the original solid).</summary>
         internal void Become(Solid other) { faces = other.faces; volume = other.volume; centroid = other.centroid; boxes = other.boxes; contains = other.contains; }
@@ -484,7 +486,7 @@ namespace Autodesk.Revit.DB
                 return uvs.Count(u => Geo.InPolygon(u, q)) % 2 == 1;
             };
             var box = AsBox(loops, d);
-            return new Solid(faces, Math.Abs(area) * h, centroid, box == null ? null : new List<Box> { box.Value }, inside);
+            return new Solid(faces, Math.Abs(area) * h, centroid, box == null ? null : new List<Box> { box.Value }, inside) { profile = loops, sweep = d };
         }
         /// <summary>The box of an axis-aligned rectangle extruded along an axis, or null.</summary>
         private static Box? AsBox(List<CurveLoop> loops, XYZ d)
