@@ -27,12 +27,16 @@ using BriraLin.RAC.Core.DB.ModelCheck;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
 using BriraLin.RAC.Core.DB.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.Core.ExteriorWallDatas;
 using BriraLin.RAC.Core.StructProfession.ComponentCategories;
 using BriraLin.RAC.Tests;
 using BriraLin.RAC.UserInterfaces;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations;
 using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling;
 using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling.Models;
 using BriraLin.RAC.UserInterfaces.UI.CalculateAll;
+using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models;
+using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services;
 using Xunit;
 
 namespace BriraLin.RAC.IOServices.Tests
@@ -284,6 +288,57 @@ namespace BriraLin.RAC.IOServices.Tests
                     var model = session.Open(_path);
                     Assert.Equal(ComponentType.QiangMian, model.ModelComponentManager.GetComponentDefine(pieceDefine).TypeId);
                     Assert.Equal(20.0, model.ZhuangShiDefineManager.ZhuangShiDefines.Single().Height);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 1F's four walls closing its room, kept by 查找外墙 as its 确定 keeps them (its view model is WPF-typed: records
+        /// shaped as its SaveSingleWallExtraData shapes them, handed to the search helper as its save hands them), come
+        /// back with the project and are the boundary 外墙装饰 decorates.
+        /// </summary>
+        [Fact]
+        public void AStoreysExteriorWallsKeptByTheSearchComeBackWhenTheDocumentIsOpenedAgain()
+        {
+            File.WriteAllText(_path, @"<model title='Rooms' units='mm'><level id='L1' name='1F' elevation='0'/><level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>" + string.Concat(new[] { "L1", "L2" }.Select(l => $@"
+  <wall type='WT' level='{l}' height='3000' start='0,0' end='6000,0'/><wall type='WT' level='{l}' height='3000' start='6000,0' end='6000,4000'/>
+  <wall type='WT' level='{l}' height='3000' start='6000,4000' end='0,4000'/><wall type='WT' level='{l}' height='3000' start='0,4000' end='0,0'/>
+  <room level='{l}' number='{l}'><loop>0,0 6000,0 6000,4000 0,4000</loop></room>")) + "</model>");
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                string[] kept;
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var levels = new FilteredElementCollector(session.Document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
+                    model.ProjLayerMgr.ModifyAllLayers(levels.Select(l => new Layer { Id = Guid.NewGuid(), RvtId = l.Id.IntegerValue.ToString(), Name = l.Name, Height = 3000 }).ToList());
+                    var components = model.ModelComponentManager;
+                    foreach (var wall in new FilteredElementCollector(session.Document).OfClass(typeof(Wall)).Cast<Wall>())
+                    {
+                        var storey = model.ProjLayerMgr.Layers.Single(l => l.RvtId == wall.LevelId.IntegerValue.ToString()).Id;
+                        components.AddComponentInstance(components.CreateComponentInstance(wall.UniqueId, components.CreateComponentDefine("墙 200", storey, ComponentType.Qiang)));
+                    }
+                    var firstFloor = model.ProjLayerMgr.Layers[0].Id;
+                    var search = MefContainer.Container.GetExportedValue<ExternalWallsSearchHelper>();
+                    var walls = search.GetWallDatas(session.Document, model.ModelDoc, null, search.GetWalls(model.ModelDoc, firstFloor));
+                    var exterior = walls.Select(w => new WallExtraData { WallUniqueId = w.UniqueId, DocumentModel = w.DocumentModel, UsedLayerId = firstFloor, IsExterior = true }).ToList();
+                    search.SaveWallExtraDatasForDocumentModelAndCurrentLayer(new List<WallExtraDataLayer>
+                    {
+                        new WallExtraDataLayer { UsedLayerId = firstFloor, ExteriorWallExtraDatas = exterior, WallExtraDatas = new List<WallExtraData>() }
+                    }, model.ModelDoc, firstFloor);
+                    kept = walls.Select(w => w.UniqueId).OrderBy(id => id).ToArray();
+                    Assert.Equal(4, kept.Length);
+                    Assert.True(session.Document.Save());
+                }
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var firstFloor = model.ProjLayerMgr.Layers[0];
+                    Assert.Equal(kept, model.ExternalWallsWithLayersManager.ExternalWallInfo[firstFloor].WallData.Select(d => d.WallInstance.RvtId).OrderBy(id => id));
+                    var boundary = new WaiQiangZhuangShiCreationCommand.WaiQiangBoundary(firstFloor).BoundarySegments.Values.Select(c => session.Document.GetElement(c.Single().GetNativeElementId()).UniqueId);
+                    Assert.Equal(kept, boundary.OrderBy(id => id));
                 }
             }
         }

@@ -94,7 +94,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
 
         /// <summary>
         /// Keeps the storey's exterior walls (those its kept data marks exterior) in the project's
-        /// exterior-wall manager, in place of what it kept for the storey before.
+        /// exterior-wall manager, in place of what it kept for the storey before; each with its wall
+        /// (ExteriorWall, which the project file keeps) and its component, as the project file's load gives them.
         /// </summary>
         public void SaveWallExtraDatasForDocumentModelAndCurrentLayer(IList<WallExtraDataLayer> layers, IDocument document, Guid layerId)
         {
@@ -106,10 +107,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             var oneLayer = new WallExtraDataOneLayer { HasExecuted = true };
             foreach (var data in extra.ExteriorWallExtraDatas.Concat(extra.WallExtraDatas).Where(d => d.IsExterior).Distinct())
             {
-                if (data.WallInstance == null && data.WallUniqueId != null && document != null)
+                if (data.WallUniqueId != null && document != null)
                 {
                     var element = document.GetElement(data.WallUniqueId);
-                    data.WallInstance = element == null ? null : model.ModelComponentManager.GetModelInstance(element);
+                    data.ExteriorWall = element as IWall;
+                    data.WallInstance = data.WallInstance ?? (element == null ? null : model.ModelComponentManager.GetModelInstance(element));
                 }
                 data.IsCurrentLayerComponent = true;
                 oneLayer.WallData.Add(data);
