@@ -95,6 +95,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
         public void PopupFindExteriorWallsWindow(UIApplication uiApp)
         {
             InitializeWindowAndHandler(uiApp);
+            // Shown modeless: Topmost over the host, which goes on while it is up (shown again when it was hidden).
+            this.window.Show();
         }
 
         private void InitializeWindowAndHandler(UIApplication uiApp)
@@ -105,6 +107,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             {
                 this.window = new FindExternalWallsWindow();
                 this.window.DataContext = new FindExternalWallsViewModel(this);
+                ((FindExternalWallsViewModel)this.window.DataContext).Initialize(uiApp, this.GetCurrentLayerInfo(uiApp.ActiveUIDocument.Document));
                 this.window.Closed += delegate
                 {
                     this.UnloadView();
