@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
@@ -9,6 +10,9 @@ using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.ExteriorWallDatas;
 using BriraLin.RAC.Impl.CalculateEngine;
+using BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationCommands.Decorations;
+using BriraLin.RAC.UserInterfaces.IntegratedControlService.Modules.Modeling;
+using BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels;
 using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models;
 using BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services;
 using BriraLin.RvtWrapper.Core.DB;
@@ -111,6 +115,61 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             Assert.True(saved.HasExecuted);
             Assert.Same(kept, saved.WallData.Single());
             Assert.Equal(south.UniqueId, kept.WallInstance.RvtId);
+        }
+    }
+
+    /// <summary>
+    /// 查找外墙 (FindExteriorWallsCommand) on 1F of a two-storey model, four walls closing a room on each storey, as the
+    /// command joins its window to the search and the project. Its service and view model can't load here (the window
+    /// field, WPF colours): the window reads 1F's walls and rooms through the search helper; the storey's records are
+    /// made here as its automatic judgement leaves them (the walls in fewer than two of 1F's rooms, all four, marked
+    /// exterior); 确定 keeps them through the helper. They are then 1F's exterior walls as 外墙装饰 and 脚手架边界 read them.
+    /// </summary>
+    public class FoundExteriorWallsTests : IDisposable
+    {
+        private readonly StandInProject project = new StandInProject(@"<model title='Storeys' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='0,4000'/>
+  <wall id='N1' type='WT' level='L1' topLevel='L2' start='0,4000' end='6000,4000'/>
+  <wall id='E1' type='WT' level='L1' topLevel='L2' start='6000,4000' end='6000,0'/>
+  <wall id='S1' type='WT' level='L1' topLevel='L2' start='6000,0' end='0,0'/>
+  <wall id='W2' type='WT' level='L2' height='3000' start='0,0' end='0,4000'/>
+  <wall id='N2' type='WT' level='L2' height='3000' start='0,4000' end='6000,4000'/>
+  <wall id='E2' type='WT' level='L2' height='3000' start='6000,4000' end='6000,0'/>
+  <wall id='S2' type='WT' level='L2' height='3000' start='6000,0' end='0,0'/>
+  <room level='L1' number='101'><loop>100,100 5900,100 5900,3900 100,3900</loop></room>
+  <room level='L2' number='201'><loop>100,100 5900,100 5900,3900 100,3900</loop></room>
+  <view type='FloorPlan' level='L1' name='1F'/>
+</model>");
+
+        public void Dispose() => project.Dispose();
+
+        [Fact]
+        public void TheWallsJudgedOn1FAreKeptAsItsExteriorWallsForTheCommandsThatReadThem()
+        {
+            var walls = new Autodesk.Revit.DB.FilteredElementCollector(project.Document).OfClass(typeof(Autodesk.Revit.DB.Wall)).Cast<Autodesk.Revit.DB.Wall>().ToList();
+            walls.ForEach(w => project.Map(w, ComponentType.Qiang, "墙 200"));
+            var walls1F = walls.Where(w => w.LevelId.IntegerValue.ToString() == project.Storey("1F").RvtId).OrderBy(w => w.Id.IntegerValue).ToList();
+            var search = new ExternalWallsSearchHelper();
+            MefContainer.Container.SatisfyImportsOnce(search);
+            Guid storey = project.Storey("1F").Id;
+
+            var datas = search.GetWallDatas(project.Document, project.Wrapped, project.Model.ExternalWallsWithLayersManager.Save(), search.GetWalls(project.Wrapped, storey));
+            Assert.Single(search.GetRoomContours(project.Wrapped, storey));
+            Assert.Equal(walls1F.Select(w => w.UniqueId), datas.OrderBy(d => d.Wall.Id.IntegerValue).Select(d => d.UniqueId));
+            var layers = ExteriorSearchHelper.GetWallExtraLayers(BriraLin.RAC.Core.DataEntity.ModelDocument.Of(project.Model));
+            layers.Add(new WallExtraDataLayer { UsedLayerId = storey, ExteriorWallExtraDatas = new List<WallExtraData>(),
+                WallExtraDatas = datas.Select(d => new WallExtraData { WallUniqueId = d.UniqueId, DocumentModel = d.DocumentModel, UsedLayerId = storey, IsExterior = true }).ToList() });
+            search.SaveWallExtraDatasForDocumentModelAndCurrentLayer(layers, project.Wrapped, storey);
+
+            var kept = project.Model.ExternalWallsWithLayersManager.ExternalWallInfo.Single();
+            Assert.Equal("1F", kept.Key.Name);
+            Assert.Equal(walls1F.Select(w => w.UniqueId).OrderBy(u => u), kept.Value.WallData.Select(w => w.WallInstance.RvtId).OrderBy(u => u));
+            Assert.Equal(walls1F.Select(w => w.Id), new WaiQiangZhuangShiCreationCommand.WaiQiangBoundary(project.Storey("1F")).BoundarySegments.Values
+                .SelectMany(c => c).Select(c => c.GetNativeElementId()).OrderBy(i => i.IntegerValue));
+            Assert.Equal(4, project.Document.GetDependElementOfLayer(LayersWithLocationWatcher.CurrentCurrentLayerStruture.ExternalWall, new Autodesk.Revit.DB.ElementClassFilter(typeof(Autodesk.Revit.DB.Wall))).Count());
         }
     }
 }

@@ -79,6 +79,38 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         }
 
         /// <summary>
+        /// The automatic judgement (by the storey's rooms, its one mode): each wall the neighbour search gave a record
+        /// is marked exterior where the search expects it so (it lies in fewer than two of the storey's rooms), and the
+        /// walls so marked are those the judgement's window lists as exterior.
+        /// </summary>
+        private void JudgeByRooms()
+        {
+            if (this._mCurrentLayerWallDatas == null)
+            {
+                return;
+            }
+            this.SearchTheExteriorWallsByNeighbourInformation(this._mCurrentLayerWallDatas);
+            var records = this.GetWallExtrAdatasForCurrentLayer();
+            var judged = this.FindExteriorWallsService.Window.autoJudgeWindow.autoallwall.Items;
+            judged.Clear();
+            foreach (var wallData in this._mCurrentLayerWallDatas)
+            {
+                var record = records.FirstOrDefault(e => e.ID == wallData.DocumentModel && e.WallUniqueId == wallData.UniqueId);
+                if (record == null)
+                {
+                    continue;
+                }
+                record.Wall = wallData.Wall;
+                record.IsExterior = record.ExpectExteriorWall;
+                wallData.WallExtraData = record;
+                if (record.IsExterior)
+                {
+                    judged.Add(wallData);
+                }
+            }
+        }
+
+        /// <summary>
         /// Runs a change of the model in the host's context (through an external event).
         /// </summary>
         private void ExecuteWriteMethod(Action write)
@@ -117,10 +149,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
 
         /// <summary>
         /// Confirms the judgement: the storey's walls are kept in the project and the window closes.
+        /// A storey none of whose walls was judged has nothing new: what the project kept of it stays.
         /// </summary>
         private void Ensure()
         {
-            if (this._mCurrentLayerWallDatas != null && this.EditingDocument != null)
+            if (this._mCurrentLayerWallDatas != null && this.EditingDocument != null && this._mCurrentLayerWallDatas.Any(w => w.WallExtraData != null))
             {
                 this.SaveWallExtraDatasForDocumentModelAndCurrentLayer();
             }

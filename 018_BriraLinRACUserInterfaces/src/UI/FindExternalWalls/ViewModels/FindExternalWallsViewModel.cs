@@ -619,6 +619,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
             ColorTheNewWallExternalEvent = _mUiApplication.CreateExternalEvent(new UnregisteredExternalEventRequest(_colorTheNewWallExternalEventWorker));
 
             this.ReadDatas();
+            // The storey's walls are read: the buttons bound while there were none (确定, 着色) ask again.
+            this.CommandEnsure.RaiseCanExecuteChanged();
+            this.CommandClourActiveWalls.RaiseCanExecuteChanged();
 
             this.AddEventHandlers();
            
@@ -748,18 +751,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         }
 
         /// <summary>
-        /// Colours every wall with EColor first, then recolours the walls marked exterior with
-        /// IrColor, and saves.
+        /// Colours the storey's walls with IrColor first (the other storeys' walls are none of the
+        /// window's), then recolours the walls marked exterior with EColor, and saves.
         /// </summary>
         private void ClourActiveWalls() {
-            var alllist = this.EditingDocument.GetElements<IWall>();
+            var alllist = this.CurrentLayerWalls;
             foreach (var w in alllist) {
-                SetWallExterior(w, EColor);
+                SetWallExterior(w, IrColor);
             }
             var list = _mCurrentLayerWallDatas.Where(o => o.WallExtraData.IsExterior).Select(o => o.Wall).ToList();
             foreach (var w in list)
             {
-                SetWallExterior(w, IrColor);
+                SetWallExterior(w, EColor);
             }
             SaveWallExtraDatasForDocumentModelAndCurrentLayer();
         }
@@ -780,6 +783,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
             {
                 this.DoIt();
             }
+            this.JudgeByRooms();
             SetWallExternalAndInterior();
             this.AutoFunctionCompleted();
         }
@@ -938,11 +942,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         {
             ElementSet elementSet = new ElementSet();
                 ElementList element;
-                // A wall currently marked exterior is flipped to not exterior here, so each call
-                // toggles the stored state as well as colouring it.
+                // Colouring keeps what the wall is marked (it no longer turns an exterior wall interior,
+                // which left the storey with no exterior walls to keep).
                 if (this.CurrentLayerWallDatas.Where(o => o.WallExtraData.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior) 
                 {
-                    this.CurrentLayerWallDatas.Where(o => o.WallExtraData.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior = false;
                     element = new ElementList(wall, "专业注释_墙-引线(2粗)(常规2.5)");
                 }
                 else {
