@@ -4,6 +4,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using BriraLin.Framework;
+using BriraLin.RAC.Core.Core.GeometryCalculator;
 using BriraLin.RAC.Core.Core.RevitModel;
 using BriraLin.RAC.Core.DataEntity.ProjectDataEntity;
 using BriraLin.RAC.Core.DB.Component.Types;
@@ -111,6 +112,30 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             Assert.True(saved.HasExecuted);
             Assert.Same(kept, saved.WallData.Single());
             Assert.Equal(south.UniqueId, kept.WallInstance.RvtId);
+        }
+
+        [Fact]
+        public void TheJudgementByRoomsKeepsTheFourOuterWallsAndLeavesTheWallBetweenTheRoomsOut()
+        {
+            var rooms = search.GetRoomContours(wrapped, storey.Id);
+            var datas = search.GetWallDatas(document, wrapped, null, search.GetWalls(wrapped, storey.Id));
+            var layer = new WallExtraDataLayer { UsedLayerId = storey.Id, ExteriorWallExtraDatas = new List<WallExtraData>(), WallExtraDatas = new List<WallExtraData>() };
+            foreach (var wall in datas)
+            {
+                // As the window's IsEightNeighbourhood/CheckWallPointInRoom: interior where the location line's
+                // midpoint is in two rooms of the wall's level.
+                var line = ((ILocationCurve)wall.Wall.Location).Curve;
+                var middle = line.GetEndPoint(0).Add(line.GetEndPoint(1)).Divide(2);
+                var interior = rooms.Count(r => Math.Abs(r.Room.Level.Elevation - wall.WallBottom) < 0.015
+                    && SpacialCalculateAdapter.GeometryCalculator.IsPointInCurves(r.Room.BoundaryLines, middle)) >= 2;
+                layer.WallExtraDatas.Add(new WallExtraData { WallUniqueId = wall.UniqueId, IsExterior = !interior });
+            }
+
+            search.SaveWallExtraDatasForDocumentModelAndCurrentLayer(new List<WallExtraDataLayer> { layer }, wrapped, storey.Id);
+
+            var kept = model.ExternalWallsWithLayersManager.ExternalWallInfo[storey].WallData.Select(d => d.ExteriorWall.UniqueId);
+            Assert.Equal(new[] { "0,0-6000,0", "0,4000-0,0", "6000,0-6000,4000", "6000,4000-0,4000" },
+                datas.Where(d => kept.Contains(d.UniqueId)).Select(Ends).OrderBy(s => s).ToArray());
         }
     }
 }

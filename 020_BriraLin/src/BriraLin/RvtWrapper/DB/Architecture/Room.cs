@@ -39,7 +39,7 @@ namespace BriraLin.RvtWrapper.DB.Architecture
         }
 
         /// <summary>
-        /// The curves of the room's boundary segments, its loops one after the other.
+        /// The curves of the room's boundary segments at the walls' centre lines, its loops one after the other.
         /// </summary>
         public System.Collections.Generic.IList<ICurve> BoundaryLines
         {
@@ -47,7 +47,7 @@ namespace BriraLin.RvtWrapper.DB.Architecture
             get
             {
                 var lines = new System.Collections.Generic.List<ICurve>();
-                foreach ( var loop in this.GetBoundarySegments() )
+                foreach ( var loop in this.GetBoundarySegments( new SpatialElementBoundaryOptions { SpatialElementBoundaryLocation = SpatialElementBoundaryLocation.Center } ) )
                 {
                     foreach ( var segment in loop )
                     {
