@@ -343,9 +343,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
         /// <param name="isOutWall"></param>
         public void ManualSetWallExterior(bool isOutWall)
         {
-            // Once set, AutoSetWallExterior no longer changes isExterior for this wall.
+            // Once set, AutoSetWallExterior no longer changes isExterior for this wall. The wall's kept record (what
+            // 确定 keeps) takes the mark too.
             this.manualSet = true;
             this.isExterior = isOutWall;
+            if (this.WallExtraData != null)
+            {
+                this.WallExtraData.IsExterior = isOutWall;
+            }
         }
 
         /// <summary>

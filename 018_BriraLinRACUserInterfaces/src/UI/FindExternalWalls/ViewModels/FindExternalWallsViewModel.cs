@@ -560,8 +560,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         }
 
         /// <summary>
-        /// Colouring is skipped for resets, for changes this view model made itself, in decompose
-        /// mode, and when no wall ids are tracked.
+        /// The storey's walls among the host's selection (the watcher's, sender the host) are marked by hand.
+        /// Skipped for resets, for changes this view model made itself, in decompose mode, and when no wall of
+        /// the storey is selected.
         /// </summary>
         private void OnSelectionChangedHandlerHandler(object sender, EventArgs e)
         {
@@ -581,6 +582,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                 return;
             }
 
+            this._mSelectedWallElementIds = this._mSelectionChangedWatcher.SelectedElementIds.Where(id => this._mCurrentLayerWallDatas != null && this._mCurrentLayerWallDatas.Any(w => w.Id.IntegerValue == id.IntegerValue)).ToList();
             if (this._mSelectedWallElementIds.Count == 0)
             {
                 return;
@@ -834,21 +836,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         }
 
         /// <summary>
-        /// The selected ids are passed in but not read. Every wall is recoloured the same way as in
-        /// ClourActiveWalls.
+        /// Marks the storey's walls of the ids by hand as the ticked box says (选中的墙设为外墙 exterior, 选中的墙设为内墙
+        /// interior, neither: switched), colours them so (exterior EColor, interior IrColor) and keeps them as the
+        /// judgement's marks are kept (a wall with no record gets one, as the neighbour search makes them).
         /// </summary>
         private void SetTheWallExterior(UIApplication uiApplication, IEnumerable<ElementId> menuSelectedIds)
         {
-            var list = this.EditingDocument.GetElements<IWall>();
-            foreach (var id in list)
+            var list = _mCurrentLayerWallDatas.Where(o => menuSelectedIds.Any(id => id.IntegerValue == o.Id.IntegerValue)).ToList();
+            foreach (var w in list)
             {
-                this.SetWallExterior(id, EColor);
-            }
-
-            var list1 = _mCurrentLayerWallDatas.Where(o => o.WallExtraData.IsExterior).Select(o => o.Wall).ToList();
-            foreach (var w in list1)
-            {
-                SetWallExterior(w, IrColor);
+                if (w.WallExtraData == null)
+                {
+                    w.WallExtraData = new WallExtraData { DocumentModel = w.DocumentModel, WallUniqueId = w.UniqueId, UsedLayerId = _mCurrentLayer.Id, Wall = w.Wall };
+                    this.GetWallExtrAdatasForCurrentLayer().Add(w.WallExtraData);
+                }
+                w.ManualSetWallExterior(this.ManualViewModel.ExteriorSelected || !this.ManualViewModel.InteriorSelected && !w.IsExterior);
+                SetWallExterior(w.Wall, w.IsExterior ? EColor : IrColor);
             }
             SaveWallExtraDatasForDocumentModelAndCurrentLayer();
         }
@@ -936,7 +939,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
 
         /// <summary>
         /// Colours one wall. It looks the wall up in CurrentLayerWallDatas by id, so the wall must
-        /// be present there with non-null extra data.
+        /// be present there with non-null extra data (the walls before it may have none).
         /// </summary>
         private void SetWallExterior(IWall wall, Color color)
         {
@@ -944,7 +947,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                 ElementList element;
                 // Colouring keeps what the wall is marked (it no longer turns an exterior wall interior,
                 // which left the storey with no exterior walls to keep).
-                if (this.CurrentLayerWallDatas.Where(o => o.WallExtraData.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior) 
+                if (this.CurrentLayerWallDatas.Where(o => o.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior) 
                 {
                     element = new ElementList(wall, "专业注释_墙-引线(2粗)(常规2.5)");
                 }
