@@ -15,7 +15,8 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
     /// 查找外墙's 手动设定 on 1F, 选中的墙设为外墙 ticked, the interior wall selected in the host. The window's view model
     /// holds WPF types (its colours), which Mono can't load: its selection handler's steps are run here as it runs them
     /// on the add-in's watcher (told by the host's idle time): the storey's walls among the selection, read through the
-    /// search helper with their records as the judgement left them, marked by hand, kept through the helper as 确定 keeps.
+    /// search helper with their records as the judgement left them, marked by hand, kept through the helper as 确定 keeps;
+    /// the grid's 外墙 and 手动 columns (WallData.IsExterior, ManualSet) show the marks.
     /// </summary>
     public class ManualExteriorWallTests
     {
@@ -47,7 +48,7 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 addIn.Host.ActiveUIDocument.Selection.SetElementIds(new[] { new ElementId(interior.Id.IntegerValue) });
                 UIHost.DoIdle();
 
-                Assert.True(interior.IsExterior && interior.ManualSet);
+                Assert.True(walls.All(w => w.IsExterior) && interior.ManualSet);
                 Assert.Equal(walls.Select(w => w.UniqueId).OrderBy(u => u), addIn.Model.ExternalWallsWithLayersManager.ExternalWallInfo.Single(i => i.Key.Id == storey.Id).Value.WallData.Select(d => d.WallUniqueId).OrderBy(u => u));
             }
         }

@@ -192,13 +192,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
         }
 
         /// <summary>
-        /// 是否外墙。
+        /// 是否外墙。 Where the wall has its kept record (the judgement's, or one the hand's mark made), its mark is the
+        /// record's.
         /// </summary>
         public bool IsExterior
         {
             get
             {
-                return this.isExterior;
+                return this.WallExtraData == null ? this.isExterior : this.WallExtraData.IsExterior;
             }
         }
              

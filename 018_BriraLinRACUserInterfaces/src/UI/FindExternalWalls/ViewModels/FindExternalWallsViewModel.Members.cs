@@ -81,7 +81,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         /// <summary>
         /// The automatic judgement (by the storey's rooms, its one mode): each wall the neighbour search gave a record
         /// is marked exterior where the search expects it so (it lies in fewer than two of the storey's rooms), and the
-        /// walls so marked are those the judgement's window lists as exterior.
+        /// walls so marked are those the judgement's window lists as exterior; the grid shows each wall's mark.
         /// </summary>
         private void JudgeByRooms()
         {
@@ -108,6 +108,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                     judged.Add(wallData);
                 }
             }
+            System.Windows.Data.CollectionViewSource.GetDefaultView(this.CurrentLayerWallDatas).Refresh();
         }
 
         /// <summary>

@@ -313,7 +313,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         public ObservableCollection<BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models.WallData> CurrentLayerWallDatas
         {
             get { return this._mRoomOutsideWallDatas; }
-            set { this._mRoomOutsideWallDatas = value; }
+            set { this._mRoomOutsideWallDatas = value; this.RaisePropertyChanged(() => this.CurrentLayerWallDatas); }
         }
 
         public IList<RoomData> CurrentLayerRoomDatas
@@ -854,6 +854,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                 SetWallExterior(w.Wall, w.IsExterior ? EColor : IrColor);
             }
             SaveWallExtraDatasForDocumentModelAndCurrentLayer();
+            System.Windows.Data.CollectionViewSource.GetDefaultView(this.CurrentLayerWallDatas).Refresh();
         }
 
         /// <summary>
