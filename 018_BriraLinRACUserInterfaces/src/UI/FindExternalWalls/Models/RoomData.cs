@@ -192,13 +192,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
         }
 
         /// <summary>
-        /// 是否外墙。
+        /// 是否外墙。 Where the wall has its kept record (the judgement's, or one the hand's mark made), its mark is the
+        /// record's.
         /// </summary>
         public bool IsExterior
         {
             get
             {
-                return this.isExterior;
+                return this.WallExtraData == null ? this.isExterior : this.WallExtraData.IsExterior;
             }
         }
              
@@ -343,9 +344,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
         /// <param name="isOutWall"></param>
         public void ManualSetWallExterior(bool isOutWall)
         {
-            // Once set, AutoSetWallExterior no longer changes isExterior for this wall.
+            // Once set, AutoSetWallExterior no longer changes isExterior for this wall. The wall's kept record (what
+            // 确定 keeps) takes the mark too.
             this.manualSet = true;
             this.isExterior = isOutWall;
+            if (this.WallExtraData != null)
+            {
+                this.WallExtraData.IsExterior = isOutWall;
+            }
         }
 
         /// <summary>
