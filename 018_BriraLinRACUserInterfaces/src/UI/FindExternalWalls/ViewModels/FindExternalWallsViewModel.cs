@@ -655,6 +655,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
             
             this.SelectionChangedWatcher.SelectionChanged -= this.OnSelectionChangedHandlerHandler;
             this._mSelectedWallIds.CollectionChanged -= this.OnSelectedWallIdsChangedHandler;
+            // Its window is gone: this view model follows no later window of the shared service.
+            this._mFindExteriorWallsService.ServiceInstalled -= this.WindowLoaded;
+            this._mFindExteriorWallsService.ServiceUninstalled -= this.WindowClosing;
 
             this.ManualViewModel.ViewDeactivated();
 
