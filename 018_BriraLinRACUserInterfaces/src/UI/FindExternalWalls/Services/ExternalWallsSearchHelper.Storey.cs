@@ -121,6 +121,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             info[key] = oneLayer;
         }
 
+        /// <summary>
+        /// The storey's exterior walls kept in the project as the window's records of them (what
+        /// SaveWallExtraDatasForDocumentModelAndCurrentLayer keeps, read back): each kept wall's data,
+        /// marked exterior as it was kept, with its wall, the wall's unique id, the model file and the storey.
+        /// </summary>
+        public IList<WallExtraData> ReadWallExtraDatasForDocumentModelAndCurrentLayer(IDocument document, Guid layerId)
+        {
+            var model = RevitModelManager == null ? null : RevitModelManager.ActiveRevitModel;
+            var result = new List<WallExtraData>();
+            if (model == null || model.ExternalWallsWithLayersManager == null || document == null) return result;
+            var kept = model.ExternalWallsWithLayersManager.ExternalWallInfo.Where(i => i.Key != null && i.Key.Id == layerId && i.Value != null);
+            foreach (var data in kept.SelectMany(i => i.Value.WallData).Where(d => d.ExteriorWall != null))
+            {
+                data.WallUniqueId = data.ExteriorWall.UniqueId;
+                data.DocumentModel = document.PathName;
+                data.UsedLayerId = layerId;
+                data.Wall = data.Wall ?? data.ExteriorWall;
+                data.IsExterior = true;
+                result.Add(data);
+            }
+            return result;
+        }
+
         private ILevel LevelOf(IDocument document, Guid layerId)
         {
             var model = RevitModelManager == null ? null : RevitModelManager.ActiveRevitModel;

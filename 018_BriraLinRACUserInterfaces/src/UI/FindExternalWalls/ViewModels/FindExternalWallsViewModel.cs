@@ -1121,7 +1121,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
 
         /// <summary>
         /// Works like GetWallExtrAdatasForCurrentLayer: it finds the layer by UsedLayerId or
-        /// creates an empty one and adds it to the shared layer list.
+        /// creates one and adds it to the shared layer list; a new layer's records are the storey's
+        /// exterior walls kept in the project, marked exterior.
         /// </summary>
         private IList<WallExtraData> ReadWallExtraDataForDocumentModelAndCurrentLayer()
         {
@@ -1139,7 +1140,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                         ExteriorWallExtraDatas = new List<WallExtraData>(),
                         CurveContrastDatas = new List<CurveContrastData>(),
                         ComponentContrastDatas = new List<ComponentContrastData>(),
-                        WallExtraDatas = new List<WallExtraData>()
+                        WallExtraDatas = this.ExternalSearchHelper.ReadWallExtraDatasForDocumentModelAndCurrentLayer(this.EditingDocument.DbDocument, this._mCurrentLayer.Id)
                     };
                 wallLayers.Add(currentLayer);
             }
