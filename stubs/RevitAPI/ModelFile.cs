@@ -263,6 +263,7 @@ namespace Autodesk.Revit.DB
                     case DirectShape ds when ds.BuildSolid()?.sweep != null:
                         x = new XElement("directShape", new XAttribute("category", (BuiltInCategory)ds.Category.Id.IntegerValue), new XAttribute("sweep", P(ds.BuildSolid().sweep)), ds.BuildSolid().profile.Select(Loop));
                         break;
+                    case ViewPlan vp: x = new XElement("view", new XAttribute("type", vp.ViewType), new XAttribute("level", K(vp.LevelId) ?? "")); break;
                     case RevitLinkType lt: x = new XElement("linkType", new XAttribute("path", lt.path)); break;
                     case RevitLinkInstance li: x = new XElement("link", new XAttribute("type", K(li.GetTypeId()))); break;
                 }
