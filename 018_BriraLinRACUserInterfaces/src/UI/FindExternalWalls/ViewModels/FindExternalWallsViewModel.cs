@@ -698,7 +698,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         {
             if (_mCurrentLayerWallDatas != null)
             {
-                var _inWall = _mCurrentLayerWallDatas.Where(o => o.WallExtraData.IsExterior == false);
+                var _inWall = _mCurrentLayerWallDatas.Where(o => o.IsExterior == false);
                 if (_inWall.Any() && _inWall.Count() == _mCurrentLayerWallDatas.Count)
                 {
                     IsEnable = false;
@@ -764,7 +764,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
             foreach (var w in alllist) {
                 SetWallExterior(w, IrColor);
             }
-            var list = _mCurrentLayerWallDatas.Where(o => o.WallExtraData.IsExterior).Select(o => o.Wall).ToList();
+            var list = _mCurrentLayerWallDatas.Where(o => o.IsExterior).Select(o => o.Wall).ToList();
             foreach (var w in list)
             {
                 SetWallExterior(w, EColor);
@@ -943,7 +943,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
 
         /// <summary>
         /// Colours one wall. It looks the wall up in CurrentLayerWallDatas by id, so the wall must
-        /// be present there with non-null extra data (the walls before it may have none).
+        /// be present there; a wall with no record yet takes its row's own mark.
         /// </summary>
         private void SetWallExterior(IWall wall, Color color)
         {
@@ -951,7 +951,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
                 ElementList element;
                 // Colouring keeps what the wall is marked (it no longer turns an exterior wall interior,
                 // which left the storey with no exterior walls to keep).
-                if (this.CurrentLayerWallDatas.Where(o => o.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().WallExtraData.IsExterior) 
+                if (this.CurrentLayerWallDatas.Where(o => o.Wall.Id.IntegerValue == Int32.Parse(wall.Id.ToString())).FirstOrDefault().IsExterior) 
                 {
                     element = new ElementList(wall, "专业注释_墙-引线(2粗)(常规2.5)");
                 }
