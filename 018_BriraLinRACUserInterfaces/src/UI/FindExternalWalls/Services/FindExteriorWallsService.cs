@@ -105,9 +105,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             // field on Closed lets the next call build a fresh window.
             if (this.window == null)
             {
+                // Read before the window is stored, so that a view without a level leaves no half-made window behind.
+                Layer currentLayer = this.GetCurrentLayerInfo(uiApp.ActiveUIDocument.Document);
                 this.window = new FindExternalWallsWindow();
                 this.window.DataContext = new FindExternalWallsViewModel(this);
-                ((FindExternalWallsViewModel)this.window.DataContext).Initialize(uiApp, this.GetCurrentLayerInfo(uiApp.ActiveUIDocument.Document));
+                ((FindExternalWallsViewModel)this.window.DataContext).Initialize(uiApp, currentLayer);
                 this.window.Closed += delegate
                 {
                     this.UnloadView();
