@@ -23,14 +23,19 @@ namespace Accdb
             {
                 return new DbConnectionStringBuilder()
                 {
-                    ConnectionString = $"Provider=Microsoft.ACE.OLEDB.12.0;Data Source={db};Jet OLEDB:Database Password={account};"
+                    ["Provider"] = "Microsoft.ACE.OLEDB.12.0",
+                    ["Data Source"] = db ?? string.Empty,
+                    ["Jet OLEDB:Database Password"] = account ?? string.Empty
                 };
             }
             else
             {
                 return new DbConnectionStringBuilder()
                 {
-                    ConnectionString = $"Provider=Microsoft.ACE.OLEDB.12.0;Persist Security Info=False;Data Source={db};Jet OLEDB:Database Password={account};"
+                    ["Provider"] = "Microsoft.ACE.OLEDB.12.0",
+                    ["Persist Security Info"] = "False",
+                    ["Data Source"] = db ?? string.Empty,
+                    ["Jet OLEDB:Database Password"] = account
                 };
             }
         }

@@ -23,14 +23,19 @@ namespace Mdb
             {
                 return new DbConnectionStringBuilder()
                 {
-                    ConnectionString = $"Provider=Microsoft.Jet.OLEDB.4.0;Data Source={db};Jet OLEDB:Database Password={account};"
+                    ["Provider"] = "Microsoft.Jet.OLEDB.4.0",
+                    ["Data Source"] = db ?? string.Empty,
+                    ["Jet OLEDB:Database Password"] = account ?? string.Empty
                 };
             }
             else
             {
                 return new DbConnectionStringBuilder()
                 {
-                    ConnectionString = $"Provider=Microsoft.Jet.OLEDB.4.0;Persist Security Info=False;Data Source={db};Jet OLEDB:Database Password={account};"
+                    ["Provider"] = "Microsoft.Jet.OLEDB.4.0",
+                    ["Persist Security Info"] = "False",
+                    ["Data Source"] = db ?? string.Empty,
+                    ["Jet OLEDB:Database Password"] = account
                 };
             }
         }
