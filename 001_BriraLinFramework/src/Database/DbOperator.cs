@@ -249,9 +249,13 @@ namespace BriraLin.Framework.Database
         /// </summary>
         public int ExecuteSQL(string sql, IDbDataParameter[] parameters = null)
         {
-            // The command is not bound to BeginTransactionHolder, so providers that demand an
-            // explicit transaction on the command may reject it while one is open.
+            // The command is bound to BeginTransactionHolder while that transaction is still
+            // attached to a connection, so providers that demand it on the command accept it.
             IDbCommand cmd = this.Connection.CreateCommand();
+            if (this.BeginTransactionHolder != null && this.BeginTransactionHolder.Connection != null)
+            {
+                cmd.Transaction = this.BeginTransactionHolder;
+            }
 
             cmd.CommandText = sql;
             if (parameters != null)
