@@ -78,7 +78,7 @@ namespace BriraLin.Framework
   public class MefData
   {
     private String _Version;
-    private List<String> _Libraries;
+    private List<String> _Libraries = new List<String>();
 
     public String Version
     {
