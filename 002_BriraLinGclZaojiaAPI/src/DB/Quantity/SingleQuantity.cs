@@ -61,8 +61,8 @@ namespace BriraLin.GclZaojiaAPI.DB.Quantity
         }
 
         /// <summary>
-        /// Clone copies UserValue through its getter, so a clone of an item without a user entry
-        /// gets Value stored as its user value and no longer follows later changes to Value.
+        /// Clone copies the stored user entry as is, so a clone of an item without a user entry
+        /// also has none and its UserValue keeps following Value.
         /// RelatedGjInstance is shared between original and clone, not copied.
         /// </summary>
         public SingleQuantity Clone()
@@ -71,7 +71,7 @@ namespace BriraLin.GclZaojiaAPI.DB.Quantity
             {
                 Expression = this.Expression,
                 Value = this.Value,
-                UserValue = this.UserValue,
+                _userValue = this._userValue,
                 RelatedGjInstance = this.RelatedGjInstance,
                 IsInUse = this.IsInUse
             };
