@@ -43,6 +43,13 @@ namespace BriraLin.GclZaojiaAPI.DB.QuantityCombination
             result.Children = this.Children;
             result.NumberText = this.NumberText;
             result.DeQuantities = this.DeQuantities;
+            result.Id = this.Id;
+            result.Name = this.Name;
+            result.Value = this.Value;
+            result._userValue = this._userValue;
+            result.UnitPrice = this.UnitPrice;
+            result.Conversion = this.Conversion;
+            result.GroupNumber = this.GroupNumber;
             result.Unit = this.Unit;
             result.Code = this.Code;
             result.SimpleUnit = this.SimpleUnit;
