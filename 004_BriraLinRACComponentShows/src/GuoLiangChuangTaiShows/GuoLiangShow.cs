@@ -93,10 +93,10 @@ namespace BriraLin.RAC.ComponentShows.GuoLiangChuangTaiShows
 
 
 
-            // The type name is built from the converted values, so width 400 and height 250 in
-            // millimetres give about 1.312 and 0.820 in the name, not 400 and 250.
-            hightString = height + "";
-            widthString = width + "";
+            // The type name is built from the millimetre values, so width 400 and height 250 in
+            // millimetres give 400 and 250 in the name.
+            hightString = base.GetValue(model, "Height") + "";
+            widthString = base.GetValue(model, "Width") + "";
             symbolName = "梁帽" + "(" + widthString + "X" + hightString + ")";//梁帽（400X250）
 
             // The define lookup key is the class name followed by the type name, so a change to
