@@ -300,13 +300,20 @@ namespace BriraLin.RAC.Core
             {
                 // Expects names like "xlog_2000-1-5.txt": splitting on '_', '-' and '.' gives
                 // parts[1..3] as year, month and day.
-                fileNameParts = Path.GetFileName(logFile).Split(new char[] { '_', '-', '.' });
-                logDate = new DateTime(Convert.ToInt32(fileNameParts[1]), Convert.ToInt32(fileNameParts[2]), Convert.ToInt32(fileNameParts[3]));
-                // Only whole days strictly above the limit count: with 30, a log dated 31 days ago
-                // is deleted, but one dated 30 days ago is kept.
-                if ((currentDate - logDate.Date).Days > days)
+                try
                 {
-                    File.Delete(logFile);
+                    fileNameParts = Path.GetFileName(logFile).Split(new char[] { '_', '-', '.' });
+                    logDate = new DateTime(Convert.ToInt32(fileNameParts[1]), Convert.ToInt32(fileNameParts[2]), Convert.ToInt32(fileNameParts[3]));
+                    // Only whole days strictly above the limit count: with 30, a log dated 31 days ago
+                    // is deleted, but one dated 30 days ago is kept.
+                    if ((currentDate - logDate.Date).Days > days)
+                    {
+                        File.Delete(logFile);
+                    }
+                }
+                catch (Exception)
+                {
+                    // A file whose name does not give a date, or that cannot be deleted, is skipped.
                 }
             }
         }
