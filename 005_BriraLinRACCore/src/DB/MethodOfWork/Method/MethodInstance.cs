@@ -65,24 +65,27 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method
             {
                 // The cast throws if the definition holds any item that is not a MethodItemDe.
                 var defineMethod = (MethodItemDe) c;
-                // The id is assigned before injection; it is kept afterwards only if InjectFrom
-                // leaves it alone, and the defined item also carries an Id of its own.
-                var instance = new MethodItemIn {Id = inInstance.IdDispatcher.GetId<MethodItemIn>()};
+                // The id is assigned after injection, so the defined item's own Id does not
+                // replace the freshly dispatched one.
+                var instance = new MethodItemIn();
                 instance.InjectFrom(defineMethod);
+                instance.Id = inInstance.IdDispatcher.GetId<MethodItemIn>();
                 return instance;
             }).ToList();
             method.PropertyItem = which.PropertyItem.Select(c =>
             {
                 var defineMethod = (MethodItemDe) c;
-                var instance = new MethodItemIn { Id = inInstance.IdDispatcher.GetId<MethodItemIn>() };
+                var instance = new MethodItemIn();
                 instance.InjectFrom(defineMethod);
+                instance.Id = inInstance.IdDispatcher.GetId<MethodItemIn>();
                 return instance;
             }).ToList();
             method.FeatureItem = which.FeatureItem.Select(c =>
             {
                 var defineMethod = (MethodItemDe)c;
-                var instance = new MethodItemIn { Id = inInstance.IdDispatcher.GetId<MethodItemIn>() };
+                var instance = new MethodItemIn();
                 instance.InjectFrom(defineMethod);
+                instance.Id = inInstance.IdDispatcher.GetId<MethodItemIn>();
                 return instance;
             }).ToList();
             return method;
