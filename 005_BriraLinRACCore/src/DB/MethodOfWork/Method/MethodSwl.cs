@@ -169,22 +169,19 @@ namespace BriraLin.RAC.Core.DB.MethodOfWork.Method
         }
 
         /// <summary>
-        /// The guids are folded in list order and the base hash is included, so two entries that
-        /// compare equal can still hash differently when their guid order differs.
+        /// Only Name, ComponentName and the guid count are folded in, so entries that compare
+        /// equal hash the same whatever their guid order.
         /// </summary>
         public override int GetHashCode()
         {
             unchecked
             {
-                int result = base.GetHashCode();
+                int result = 0;
                 result = result * 397 ^ (Name!=null?Name.GetHashCode():0);
                 result = result * 397 ^ (ComponentName != null ? ComponentName.GetHashCode() : 0);
                 if (InstanceGuids != null)
                 {
-                    foreach (var guid in InstanceGuids)
-                    {
-                        result = result * 397 ^ (guid).GetHashCode();
-                    }
+                    result = result * 397 ^ InstanceGuids.Count;
                 }
                 return result;
             }
