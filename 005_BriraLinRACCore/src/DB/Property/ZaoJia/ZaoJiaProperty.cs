@@ -58,6 +58,10 @@ namespace BriraLin.RAC.Core.DB.Property.ZaoJia {
         [DotfuscatorDoNotRename]
         public QuantityType Type { get; set; }
 
+        public ZaoJiaProperty() {
+            Children = new List<ZaoJiaProperty>();
+        }
+
 
         /// <summary>
         /// Two items are equal only when Id, number text, name, spec, unit, quantity and unit price
