@@ -603,8 +603,9 @@ namespace BriraLin.RAC.Core.PropertyWrappers
                 int count = 0;
                 double hbz = 0;
                 double x = 0;
-                // Both ratios divide by Htg. When Htg is 0 they become NaN or infinity, and the
-                // zero tests below do not catch that.
+                // Both ratios divide by Htg, so a zero Htg is handled before the zero tests below.
+                if (Htg == 0)
+                    return hbz;
                 if (Htfbg / Htg != 0 && Htfbk / Htg != 0)
                 {
                     // Each pass consumes one Htg-high band. The 0.001 tolerance stops the loop
@@ -798,7 +799,7 @@ namespace BriraLin.RAC.Core.PropertyWrappers
             {
                 // The opening deductions apply only when the type has no net relations: temp is 0
                 // if it has them and 1 otherwise.
-                int temp = TCManager.HasNetRelations(k) ? 0 : 1;
+                int temp = TCManager != null && TCManager.HasNetRelations(k) ? 0 : 1;
                 return GetAnalysisPropertyValue("hk" + k)
                    - panding(GetAnalysisPropertyValue("htgmb")) * temp * GetAnalysisPropertyValue("htfbgmb")
                     - panding(GetAnalysisPropertyValue("Kdhtmb")) * temp * GetAnalysisPropertyValue("htfbkmb");
