@@ -14,9 +14,10 @@ namespace BriraLin.RAC.Core.RevitUtilities
         /// <returns></returns>
         public static OpeningParams GetOpeningParams(IElement openingElement)
         {
-            // GetOpeningCurveLoop can return null, and the next line does not check for it. The
-            // loop must also hold at least two curves.
+            // GetOpeningCurveLoop can return null; then there are no params. The loop must also
+            // hold at least two curves.
             var curveLoop = GetOpeningCurveLoop(openingElement);
+            if (curveLoop == null) return null;
             var curves = curveLoop.ToList();
             var edge1 = curves[0];
             var edge2 = curves[1];
@@ -28,9 +29,8 @@ namespace BriraLin.RAC.Core.RevitUtilities
             var horizontalSorted = horizontalEdge.GetEndPoint(0).X > horizontalEdge.GetEndPoint(1).X;
             var localLeftPoint = horizontalEdge.GetEndPoint(horizontalSorted ? 1 : 0);
             var localRightPoint = horizontalEdge.GetEndPoint(horizontalSorted ? 0 : 1);
-            // The curve whose direction has the larger X is taken as the top. This can be the same
-            // curve as the bottom edge, and on a tie it is edge2.
-            var topCurve = edge1.Direction.X > edge2.Direction.X ? edge1 : edge2;
+            // The curve two places after the bottom edge in the loop, opposite to it, is taken as the top.
+            var topCurve = curves[((horizontalEdge == edge1 ? 0 : 1) + 2) % curves.Count];
             var topSorted = topCurve.GetEndPoint(0).X > topCurve.GetEndPoint(1).X;
             var localTopLeftPoint = topCurve.GetEndPoint(topSorted ? 1 : 0);
             var localTopRightPoint = topCurve.GetEndPoint(topSorted ? 0 : 1);
@@ -59,7 +59,7 @@ namespace BriraLin.RAC.Core.RevitUtilities
             // This picks the edges the same way as GetOpeningParams, so both methods agree on
             // which curve is the top and which the bottom.
             var horizontalEdge = edge1.Direction.Z > edge2.Direction.Z ? edge2 : edge1;
-            var topCurve = edge1.Direction.X > edge2.Direction.X ? edge1 : edge2;
+            var topCurve = oriCurves[((horizontalEdge == edge1 ? 0 : 1) + 2) % oriCurves.Count];
             var topSorted = topCurve.GetEndPoint(0).X > topCurve.GetEndPoint(1).X;
             var localTopLeftPoint = topCurve.GetEndPoint(topSorted ? 1 : 0);
             var localTopRightPoint = topCurve.GetEndPoint(topSorted ? 0 : 1);
