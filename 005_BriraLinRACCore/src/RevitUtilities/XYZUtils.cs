@@ -32,7 +32,7 @@ namespace BriraLin.RAC.Core.RevitUtilities
 
         public static bool IsCollinear(XYZ c, XYZ e, XYZ f)
         {
-            return (e - c).AngleTo(f - c) % Math.PI == 0;
+            return Math.Abs(Math.Sin((e - c).AngleTo(f - c))) < 1e-6;
         }
 
         /// <summary>
