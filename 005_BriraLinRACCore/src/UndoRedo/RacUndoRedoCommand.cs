@@ -45,7 +45,7 @@ namespace BriraLin.RAC.Core.UndoRedo
 
         public void ReDo()
         {
-            var dataSorted = _commands.OrderByDescending(c => c.Priority)
+            var dataSorted = _commands.OrderBy(c => c.Priority)
                                   .ThenByDescending(c => c.Type == UndoRedoType.Delete ? 1 : 0);
 
             foreach (var command in dataSorted)
