@@ -63,7 +63,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
             }
             catch (Exception ex)
             {
-               
+                i.ResultBase.SetError(CalErrorType.Warning, "GetDeductComponents", ex.Message);
             }
 
             return deductInstances;
