@@ -82,7 +82,7 @@ namespace BriraLin.RAC.DeductionCalculators
             var tmp = l10.Dot(p00);
             // Divides by l10·l20, so a direction with zero dot product gives infinite or NaN
             // coordinates.
-            return p0 + l20 * tmp / (l10.Dot(l20));
+            return l0 + l20 * tmp / (l10.Dot(l20));
         }
     }
 }
