@@ -25,8 +25,12 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
             List<ModelInstance> result = new List<ModelInstance>();
             //1、构件类型为150001，规格中包含“KD*JD”
             string[] keys = i.StandardName.ToString().Split(new[] { "*" }, StringSplitOptions.RemoveEmptyEntries);
+            if (keys.Length < 2)
+            {
+                return result;
+            }
             // The size code must have at least two parts. "KD*JD" splits into ["KD","JD"], but
-            // "KD" alone makes keys[1] throw. RemoveEmptyEntries means "KD**JD" still yields two
+            // "KD" alone yields no components. RemoveEmptyEntries means "KD**JD" still yields two
             // parts. Union drops duplicates and keeps the first-part matches first.
             result = base.GetSameLevelComponents(i, ComponentType.TCDJX, keys[0], new List<string> { keys[0] })
                 .Union(FillSameLevelComponents(i, ComponentType.TCDJX, keys[1], new List<string> { keys[1] })).ToList();
