@@ -21,12 +21,16 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
-            // This empty list is always replaced below, so the method never returns null.
+            // This empty list is returned when the size code lacks two parts, so the method never returns null.
             List<ModelInstance> result = new List<ModelInstance>();
             //1、构件类型为150001，规格中包含“KD*JD”
             string[] keys = i.StandardName.ToString().Split(new[] { "*" }, StringSplitOptions.RemoveEmptyEntries);
+            if (keys.Length < 2)
+            {
+                return result;
+            }
             // The size code needs two non-empty parts. "KD*JD" gives ["KD","JD"], and a code
-            // without "*" throws on keys[1]. Union removes duplicates found by both lookups and
+            // without "*" gathers nothing. Union removes duplicates found by both lookups and
             // keeps the first-part matches first.
             result = base.GetSameLevelComponents(i, ComponentType.TCQL, keys[0], new List<string> { keys[0] })
                 .Union(FillSameLevelComponents(i, ComponentType.TCQL, keys[1], new List<string> { keys[1] })).ToList();

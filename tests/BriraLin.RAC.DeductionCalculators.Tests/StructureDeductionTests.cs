@@ -1,0 +1,43 @@
+using BriraLin.RAC.Core.DB.Component.Types;
+using Xunit;
+
+namespace BriraLin.RAC.DeductionCalculators.Tests
+{
+    /// <summary>
+    /// The handlers of the strip foundation and lintel families as the engine asks for them, on a
+    /// stand-in model. Quantities in mm³.
+    /// </summary>
+    [Collection("MefContainer")]
+    public class StructureDeductionTests : HandlerModel
+    {
+        // A strip foundation T1 (a wall of the type "条基 600", whose name has no "*") 6000 long,
+        // 600 wide, 500 high; a lintel L1 (250 x 200) 2000 long over an opening.
+        private const string Model = @"<model title='Structure' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='TJ' name='条基 600' width='600'/>
+  <family name='混凝土-矩形梁' category='OST_StructuralFraming'>
+    <symbol id='B' name='250x200'><param name='b' value='250' type='length'/><param name='h' value='200' type='length'/></symbol>
+  </family>
+  <wall id='T1' type='TJ' level='L1' height='500' start='0,0' end='6000,0' mark='T1'/>
+  <beam id='L1' type='B' level='L2' start='0,3000' end='2000,3000' mark='L1'/>
+</model>";
+
+        public StructureDeductionTests() : base(Model)
+        {
+        }
+
+        [Theory]
+        [InlineData("VKZV")]
+        [InlineData("VKDJV")]
+        public void StripFoundationWhoseNameHasNoStarIsLeftWhole(string code)
+        {
+            var foundation = Map("T1", ComponentType.SHKJV);
+
+            var result = Calculate(ComponentType.SHKJV, code, foundation, 6000.0 * 600.0 * 500.0);
+
+            // Its name gives one key only: nothing is matched and nothing comes off.
+            Assert.Equal(6000.0 * 600.0 * 500.0, result.Value);
+        }
+    }
+}
