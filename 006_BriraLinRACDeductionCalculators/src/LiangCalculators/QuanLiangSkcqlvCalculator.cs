@@ -78,7 +78,10 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                                                         }
                                                     }
 
-                                                    fitredComponents.Add(conta);
+                                                    if (!fitredComponents.Contains(conta))
+                                                    {
+                                                        fitredComponents.Add(conta);
+                                                    }
                                                 }
                                             }
                                         }

@@ -80,7 +80,10 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                                                         }
                                                     }
 
-                                                    filteredComponents.Add(conta);
+                                                    if (!filteredComponents.Contains(conta))
+                                                    {
+                                                        filteredComponents.Add(conta);
+                                                    }
                                                 }
                                             }
                                         }
