@@ -23,6 +23,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions options)
         {
+            Option = options;
             var fitredComponents = new List<ModelInstance>();
 
             foreach (var element in options.HostModelInstance.Floor.ElementSet.ElementAssemblies)
