@@ -75,7 +75,10 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                                                         }
                                                     }
 
-                                                    fitredComponents.Add(conta);
+                                                    if (!fitredComponents.Contains(conta))
+                                                    {
+                                                        fitredComponents.Add(conta);
+                                                    }
                                                 }
                                             }
                                         }
