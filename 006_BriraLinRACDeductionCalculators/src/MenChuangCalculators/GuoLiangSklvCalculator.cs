@@ -37,10 +37,10 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
             vquery.Category = ComponentType.BEAMENTITY_VISUAL;
             vquery.Context = i.Context;
             ModelInstanceList vCollection = ComponentQueryService.ExecuteQuery(vquery);
-            // Removals happen directly on the query result vCollection, which is also the list
-            // being enumerated. The filter's own result is discarded, and vCollection itself is
+            // Removals happen directly on the query result vCollection, while a copy of it is
+            // enumerated. The filter's own result is discarded, and vCollection itself is
             // returned.
-            vCollection.Where<ModelInstance>(component =>
+            vCollection.ToList<ModelInstance>().Where<ModelInstance>(component =>
             {
                 ModelInstanceCollection floorAssembly = i.Context.LoadObjects<ModelInstance>("RoomID", component.Id);
                 if (floorAssembly == null || floorAssembly.Count == 0)
