@@ -11,7 +11,8 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
     public class StructureDeductionTests : HandlerModel
     {
         // A strip foundation T1 (a wall of the type "条基 600", whose name has no "*") 6000 long,
-        // 600 wide, 500 high; a lintel L1 (250 x 200) 2000 long over an opening.
+        // 600 wide, 500 high; a lintel L1 (250 x 200) 2000 long over an opening, and a beam B2 of
+        // the same section overlapping its second half.
         private const string Model = @"<model title='Structure' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
@@ -21,10 +22,23 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
   </family>
   <wall id='T1' type='TJ' level='L1' height='500' start='0,0' end='6000,0' mark='T1'/>
   <beam id='L1' type='B' level='L2' start='0,3000' end='2000,3000' mark='L1'/>
+  <beam id='B2' type='B' level='L2' start='1000,3000' end='3000,3000' mark='B2'/>
 </model>";
 
         public StructureDeductionTests() : base(Model)
         {
+        }
+
+        [Fact]
+        public void LintelLosesABeamOverlappingItOnce()
+        {
+            var lintel = Map("L1", ComponentType.GUOLIANG_VISUAL);
+            Map("B2", ComponentType.Liang);
+
+            var result = Calculate(ComponentType.GUOLIANG_VISUAL, "SKNQV", lintel, 2000.0 * 250.0 * 200.0);
+
+            // The edge beams and the beams are one kind here: B2's 1000 mm inside L1 comes off once.
+            Assert.Equal(1000.0 * 250.0 * 200.0, result.Value, 0);
         }
 
         [Theory]

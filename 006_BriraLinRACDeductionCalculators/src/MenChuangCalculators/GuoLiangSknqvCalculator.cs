@@ -30,13 +30,14 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
         {
 
             #region 获取参加计算的构件
-            // YANGTAIMIAN_VISUAL appears twice, so its instances are queried and appended twice.
+            // Each category is queried once and its instances appended once, even where two names
+            // are one kind (edge beams and beams).
             // Every name carries a trailing space.
-            List<string> typeList = new List<string>{ComponentType.YANGTAIMIAN_VISUAL +" " ,ComponentType.YANGTAIMIAN_VISUAL +" " ,ComponentType.WALLENTITY_VISUAL+" " ,ComponentType.JIALINGMIAN_VISUAL+" " ,ComponentType.EDGEBEAM_VISUAL+" " ,ComponentType.BEAMENTITY_VISUAL+" " ,ComponentType.YANYUEBAN_VISUAL+" " ,
+            List<string> typeList = new List<string>{ComponentType.YANGTAIMIAN_VISUAL +" " ,ComponentType.WALLENTITY_VISUAL+" " ,ComponentType.JIALINGMIAN_VISUAL+" " ,ComponentType.EDGEBEAM_VISUAL+" " ,ComponentType.BEAMENTITY_VISUAL+" " ,ComponentType.YANYUEBAN_VISUAL+" " ,
                                                         ComponentType.DIXIALAN_VISUAL+" " ,ComponentType.LOUTI_VISUAL+" " ,ComponentType.QUANGUI_VISUAL+" " ,ComponentType.QUANSHI_VISUAL+" " ,ComponentType.LOUCI_VISUAL+" " ,ComponentType.DIAOPING_VISUAL+" "};
 
-            // This stays null until a category returns results. If none do, it is still null when
-            // filtered.
+            // This stays null until a category returns results. If none do, an empty list is
+            // returned.
             ModelInstanceList vCollection = null;
             foreach (var type in typeList)
             {
@@ -54,13 +55,13 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
                 {
                     foreach (var item in v2Collection)
                     {
-                        vCollection.Add(item);
+                        if (!vCollection.Contains(item)) vCollection.Add(item);
                     }
                 }
             }
-            // The predicate has no side effects and its result is discarded. The components in
-            // vCollection are returned as gathered.
-            vCollection.Where<ModelInstance>(component =>
+            // Components that carry an assembly ID are left out of the returned list.
+            if (vCollection == null) return new List<ModelInstance>();
+            IList<ModelInstance> filtered = vCollection.Where<ModelInstance>(component =>
             {
                 string floorID = (component.Parameters[ComponentParameters.ASSEMBLY_ID] == null) ? null : component.Parameters[ComponentParameters.ASSEMBLY_ID].StringValue;
                 if (floorID != null)
@@ -74,7 +75,7 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
 
             #endregion
 
-            return vCollection;
+            return filtered;
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
                 {
                     foreach (var item in v2Collection)
                     {
-                        vCollection.Add(item);
+                        if (!vCollection.Contains(item)) vCollection.Add(item);
                     }
                 }
             }
