@@ -53,5 +53,18 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
             // Its name gives one key only: nothing is matched and nothing comes off.
             Assert.Equal(6000.0 * 600.0 * 500.0, result.Value);
         }
+
+        [Theory]
+        [InlineData("SKQLV")]
+        [InlineData("SKNQV")]
+        public void LintelWithNothingAroundItIsLeftWhole(string code)
+        {
+            var lintel = Map("L1", ComponentType.GUOLIANG_VISUAL);
+
+            var result = Calculate(ComponentType.GUOLIANG_VISUAL, code, lintel, 2000.0 * 250.0 * 200.0);
+
+            // No wall, column, beam or ceiling in the model: the lintel keeps its volume.
+            Assert.Equal(2000.0 * 250.0 * 200.0, result.Value);
+        }
     }
 }

@@ -57,9 +57,10 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
                     }
                 }
             }
-            // The predicate has no side effects and its result is dropped. Assembled components,
-            // meaning those with a non-null ASSEMBLY_ID, therefore stay in the returned list.
-            vCollection.Where<ModelInstance>(component =>
+            // The predicate has no side effects. Assembled components, meaning those with a
+            // non-null ASSEMBLY_ID, are excluded from the returned list.
+            if (vCollection == null) return new List<ModelInstance>();
+            IList<ModelInstance> result = vCollection.Where<ModelInstance>(component =>
             {
                 string floorID = (component.Parameters[ComponentParameters.ASSEMBLY_ID] == null) ? null : component.Parameters[ComponentParameters.ASSEMBLY_ID].StringValue;
                 if (floorID != null)
@@ -73,7 +74,7 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
 
             #endregion
 
-            return vCollection;
+            return result;
         }
     }
 }
