@@ -12,17 +12,24 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
     {
         // A strip foundation T1 (a wall of the type "条基 600", whose name has no "*") 6000 long,
         // 600 wide, 500 high; a lintel L1 (250 x 200) 2000 long over an opening, and a beam B2 of
-        // the same section overlapping its second half.
+        // the same section overlapping its second half; a wall W4 under L1 with a 1500 x 1500
+        // window N2 whose top 200 mm L1 takes.
         private const string Model = @"<model title='Structure' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
   <wallType id='TJ' name='条基 600' width='600'/>
+  <wallType id='WT' name='墙 200' width='200'/>
   <family name='混凝土-矩形梁' category='OST_StructuralFraming'>
     <symbol id='B' name='250x200'><param name='b' value='250' type='length'/><param name='h' value='200' type='length'/></symbol>
+  </family>
+  <family name='推拉窗' category='OST_Windows'>
+    <symbol id='N' name='1500x1500'><param name='宽度' value='1500' type='length'/><param name='高度' value='1500' type='length'/></symbol>
   </family>
   <wall id='T1' type='TJ' level='L1' height='500' start='0,0' end='6000,0' mark='T1'/>
   <beam id='L1' type='B' level='L2' start='0,3000' end='2000,3000' mark='L1'/>
   <beam id='B2' type='B' level='L2' start='1000,3000' end='3000,3000' mark='B2'/>
+  <wall id='W4' type='WT' level='L1' topLevel='L2' start='0,3000' end='2000,3000' mark='W4'/>
+  <window id='N2' type='N' host='W4' level='L1' at='1000,3000' sill='1500' mark='N2'/>
 </model>";
 
         public StructureDeductionTests() : base(Model)
@@ -65,6 +72,19 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
 
             // No wall, column, beam or ceiling in the model: the lintel keeps its volume.
             Assert.Equal(2000.0 * 250.0 * 200.0, result.Value);
+        }
+
+        [Fact]
+        public void LintelLosesAWindowOverlappingItOnce()
+        {
+            var lintel = Map("L1", ComponentType.GUOLIANG_VISUAL);
+            Map("N2", ComponentType.Chuang);
+
+            var result = Calculate(ComponentType.GUOLIANG_VISUAL, "SKTZV", lintel, 2000.0 * 250.0 * 200.0);
+
+            // The window's 1500 x 200 (wall) x 200 inside L1 comes off once (the stand-in cuts it
+            // 0.001 ft deeper than the wall's 200 mm).
+            Assert.Equal(2000.0 * 250.0 * 200.0 - 1500.0 * (200.0 + 0.3048) * 200.0, result.Value, 0);
         }
     }
 }

@@ -39,8 +39,8 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
             vquery.Context = i.Context;
             ModelInstanceList vCollection = ComponentQueryService.ExecuteQuery(vquery);
 
-            // This query uses the same category as vquery, so every instance is added to
-            // allCompoents twice. Remove takes out one copy per call.
+            // This query uses the same category as vquery, so instances already in
+            // allCompoents are not added again. Remove takes out one copy per call.
             ModelInstanceQuery hquery = new ModelInstanceQuery();
             hquery.Category = ComponentType.TIEPICHUANG_VISUAL;
             hquery.Context = i.Context;
@@ -53,7 +53,7 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
             }
             foreach (var item in hCollection)
             {
-                allCompoents.Add(item);
+                if (!allCompoents.Any(c => Equals(c.Id, item.Id))) allCompoents.Add(item);
             }
 
             // The Where runs over a snapshot and its result is discarded. Only the removals from
