@@ -79,9 +79,8 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
             // Null is returned when none of the categories has any instances.
             if (vCollection == null)
                 return null;
-            // The lambda has no side effects and its result is discarded. Components that have an
-            // ASSEMBLY_ID other than "-1" are not removed from vCollection.
-            vCollection.Where<ModelInstance>(component =>
+            // Components that have an ASSEMBLY_ID other than "-1" are removed from vCollection.
+            var kept = vCollection.Where<ModelInstance>(component =>
             {
                 string floorID = (component.Parameters[ComponentParameters.ASSEMBLY_ID] == null) ? null : component.Parameters[ComponentParameters.ASSEMBLY_ID].StringValue;
                 if ( floorID != null && floorID != "-1")
@@ -92,6 +91,8 @@ namespace BriraLin.RAC.DeductionCalculators.MenChuangCalculators
                 return true;
 
             }).ToList();
+            ((ICollection<ModelInstance>)vCollection).Clear();
+            kept.ForEach(item => { vCollection.Add(item); });
 
             // Only coatings whose IsActived is true are appended to the result.
             var newCollection = (from model in tuceng where model.IsActived == true select model).ToList<ModelInstance>();
