@@ -33,12 +33,12 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
             if (orderType == null) return;
 
             var component = o.Component;
-            // Takes the first configured component code that is not a prefix of this component's
-            // code, or null when every configured code is a prefix.
-            var code = i.SettingService.GetAllComponents().Select(x => x.Code).Where(x => !component.Code.StartsWith(x)).FirstOrDefault();
+            // Takes the first configured component code that is a prefix of this component's
+            // code, or null when none is.
+            var code = i.SettingService.GetAllComponents().Select(x => x.Code).Where(x => x != null && component.Code.StartsWith(x)).FirstOrDefault();
             // Walls, codes starting with 3201 and codes starting with the code picked above all
             // use the base deduction path rather than the profile area.
-            var isFloor = component.IsType(ComponentType.Arch_Wall) || component.Code.StartsWith("3201") || component.Code.StartsWith(code);
+            var isFloor = component.IsType(ComponentType.Arch_Wall) || component.Code.StartsWith("3201") || (code != null && component.Code.StartsWith(code));
 
             // A wall order always uses the base deduction, whatever the component is; finish
             // orders are split by CalcOption below.
