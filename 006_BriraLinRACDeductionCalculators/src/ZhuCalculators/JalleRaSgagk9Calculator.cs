@@ -25,13 +25,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
                 // intermediate result for the same element: its object area plus its
                 // deductionQtkgMjArea.
                 var deductionObject = i.GetParameterFloat(BV.AnSgagkMj) ?? sgagk1return["deductionObjectArea"] + sgagk1return["deductionQtkgMjArea"];
-                this.SetAttachValue(GetValueField(StringNumber.N1, StringNumber.N4), deductionObject);
+                this.SetAttachValue(GetValueField(StringNumber.N1, StringNumber.N12), deductionObject);
 
                 //扣减后的面积
                 var deductionResult = Math.Round(i["deductionDetailArea"] - deductionObject, 3);
                 // Example: a detail area of 15.1234 minus an opening of 2 gives 13.1234, which
                 // rounds to 13.123.
-                this.SetAttachValue(GetDeductionResult(StringNumber.N1, StringNumber.N4), deductionResult);
+                this.SetAttachValue(GetDeductionResult(StringNumber.N1, StringNumber.N12), deductionResult);
 
                 o.AddResult("deductionObjectArea", deductionObject);
                 o.AddResult("deductionObjectResult", deductionResult);
