@@ -52,6 +52,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
                 // If this list is empty, the loop does not run and neither deduction property is
                 // written.
                 IList DeductComs = i.CurrentComponent.DeductComponents;
+                double deductConcreteArea = 0, deductTemplateArea = 0;
                 
                 foreach (ModelInstance com in DeductComs)
                 {
@@ -59,10 +60,12 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
                     // intersecting one.
                     var DeductContent_DeductModel = DislocatableComponent.CreateDisDeductBox(com);
                     //公共部分
-                    i.CurrentComponent.Property.SetValue("扣减混凝土面积_SQM", DeductContent_DeductModel.CalculateArea(i.CurrentComponent));
+                    deductConcreteArea += DeductContent_DeductModel.CalculateArea(i.CurrentComponent);
+                    i.CurrentComponent.Property.SetValue("扣减混凝土面积_SQM", deductConcreteArea);
                     // The formwork area comes from the intersecting component alone, not from the
                     // box.
-                    i.CurrentComponent.Property.SetValue("扣减模板面积_SQM", com.CalculateTemplateArea());
+                    deductTemplateArea += com.CalculateTemplateArea();
+                    i.CurrentComponent.Property.SetValue("扣减模板面积_SQM", deductTemplateArea);
                 }
             }
 
