@@ -48,6 +48,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
             #region 扣减逻辑
             {
                 // If there are no deduct components, no deduction property is set.
+                double 扣减混凝土面积合计 = 0, 扣减模板面积合计 = 0;
                 IList DeductComs = i.CurrentComponent.DeductComponents;                
                 foreach (ModelInstance com in DeductComs)
                 {
@@ -55,9 +56,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
                     var 扣减构件 = MiZhujihegairenkou.CreateDisDeductBox(com);
                     
                     //公共部分
-                    i.CurrentComponent.Property.SetValue("扣减混凝土面积_SQM", 扣减构件.CalculateArea(i.CurrentComponent));
+                    扣减混凝土面积合计 += 扣减构件.CalculateArea(i.CurrentComponent);
+                    i.CurrentComponent.Property.SetValue("扣减混凝土面积_SQM", 扣减混凝土面积合计);
                     // The formwork area comes from the intersecting component itself.
-                    i.CurrentComponent.Property.SetValue("扣减模板面积_SQM", com.CalculateTemplateArea());
+                    扣减模板面积合计 += com.CalculateTemplateArea();
+                    i.CurrentComponent.Property.SetValue("扣减模板面积_SQM", 扣减模板面积合计);
                 }
             }
 
