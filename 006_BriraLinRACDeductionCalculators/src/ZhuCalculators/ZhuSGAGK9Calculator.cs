@@ -49,15 +49,19 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
             {
                 // An empty list leaves both deduction properties unset.
                 IList DeductComs = i.CurrentComponent.DeductComponents;                
+                double 扣减混凝土面积合计 = 0;
+                double 扣减模板面积合计 = 0;
                 foreach (ModelInstance com in DeductComs)
                 {
                     // The box is built from the current component against the intersecting one.
                     var 扣减构件 = MiZhujihegairenkou.CreateDisDeductBox(com);
                     
                     //公共部分
-                    i.CurrentComponent.Property.SetValue("扣减混凝土面积_SQM", 扣减构件.CalculateArea(i.CurrentComponent));
+                    扣减混凝土面积合计 += 扣减构件.CalculateArea(i.CurrentComponent);
+                    i.CurrentComponent.Property.SetValue("扣减混凝土面积_SQM", 扣减混凝土面积合计);
                     // The formwork area comes from the intersecting component, not from the box.
-                    i.CurrentComponent.Property.SetValue("扣减模板面积_SQM", com.CalculateTemplateArea());
+                    扣减模板面积合计 += com.CalculateTemplateArea();
+                    i.CurrentComponent.Property.SetValue("扣减模板面积_SQM", 扣减模板面积合计);
                 }
             }
 
