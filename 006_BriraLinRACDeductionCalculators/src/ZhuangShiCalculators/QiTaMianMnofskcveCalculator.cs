@@ -58,7 +58,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                         containerSideType |= SideType.面1;
 
 										///通过坐标方向判断侧面的坐标方向。
-										bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > 0f;
+										bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > (double)Constant.力学计算精度.距离精度;
 										// Along X, CCW gives side 2 and CW gives side 3. Across X
 										// the mapping is reversed. Any other winding emits
 										// nothing.

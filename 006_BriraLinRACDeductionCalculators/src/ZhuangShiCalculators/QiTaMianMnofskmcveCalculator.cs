@@ -43,11 +43,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 							SideType? containerSideType = null;
 							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
 							{
-								containerSideType |= SideType.面4;
+								containerSideType = SideType.面4;
 							}
 							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
 							{
-								containerSideType |= SideType.面5;
+								containerSideType = SideType.面5;
 							}
                             var containersideflag = false;
                             // Tries suffixes 0 to 5. The attribute name is the deduction name,
@@ -71,9 +71,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                         {
                                             containerSideType |= SideType.面0;
                                             containerSideType |= SideType.面1;
-                                            // Any nonzero X difference between the edge ends
-                                            // classes the edge as running along X.
-                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > 0f;
+                                            // An X difference between the edge ends beyond the
+                                            // distance tolerance classes the edge as running along X.
+                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > (double)Constant.力学计算精度.距离精度;
                                             if (isX)
                                             {
                                                 switch (x)
@@ -396,7 +396,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                             containerSideType |= SideType.面1;
 
                                             ///通过坐标方向判断侧面的坐标方向。
-                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > 0f;
+                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > (double)Constant.力学计算精度.距离精度;
                                             if (isX)
                                             {
                                                 var series = from brep in containerMaterial.Brep.BrepShells where brep.Count > 0 select brep;

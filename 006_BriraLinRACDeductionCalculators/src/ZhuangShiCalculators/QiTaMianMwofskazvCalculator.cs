@@ -69,7 +69,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 									{
 										var containerSide = default(SideType);
 										///通过坐标方向判断侧面的坐标方向。
-										bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > 0f;
+										bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > (double)Constant.力学计算精度.距离精度;
 										if (isX)
 										{
 											containerSide |= SideType.面0;
