@@ -67,22 +67,22 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 // case. The flag then keeps side 5 from also being set.
                                 if ((SurfaceDirection)((int)surfaceList[0].Direction + (int)SideType.面4) == (SurfaceDirection)CeilingValue)
                                 {
-                                    sideType |= SideType.面4;
+                                    sideType = SideType.面4;
                                     ceilingflag = true;
                                 }
                                 int floorValue = (int)SurfaceDirection.Horizontal + (int)SideType.面5;
                                 if (((SurfaceDirection)((int)surfaceList[0].Direction + (int)SideType.面5)) == (SurfaceDirection)floorValue && !ceilingflag == true)
                                 {
-                                    sideType |= SideType.面5;
+                                    sideType = SideType.面5;
                                 }
                                 break;
                             case SurfaceDirection.WestEast:
                                 // WestEast maps to side 1 and NorthSouth to side 0. Any other
                                 // direction leaves the side unset.
-                                sideType |= SideType.面1;
+                                sideType = SideType.面1;
                                 break;
                             case SurfaceDirection.NorthSouth:
-                                sideType |= SideType.面0;
+                                sideType = SideType.面0;
                                 break;
                         }
                     }
