@@ -82,6 +82,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         {
                             faceInstance = DeductionPreprocessor.GetWaterSurfaceAndExportToFaceInstances(overLapped,
                                 null, DeductionMode.Lingkou);
+                            if (faceInstance != null)
+                            {
+                                overLapped.DeductInstances.Add(faceInstance);
+                            }
                         }
                     }
                 }
