@@ -80,6 +80,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         {
                             faceInstance = DeductionPreprocessor.GetWaterSurfaceAndExportToFaceInstances(overLapped,
                                 null, DeductionMode.Lingkou);
+                            if (faceInstance != null)
+                            {
+                                overLapped.DeductInstances.Add(faceInstance);
+                            }
                         }
                     }
                 }
