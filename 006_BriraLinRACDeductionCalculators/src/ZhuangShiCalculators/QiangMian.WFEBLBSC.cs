@@ -77,7 +77,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         }
 
                         //定制扣减属性减去计算底模面积！
-                        faceInstance = DeductionPreprocessor.GetWaterSurfaceAndExportToFaceInstances(modelInstance, null, DeductionMode.Lingkou);
+                        faceInstance = hasCreateBuildingModel ? null : DeductionPreprocessor.GetWaterSurfaceAndExportToFaceInstances(modelInstance, null, DeductionMode.Lingkou);
                         if (faceInstance != null)
                         {
                             modelInstance.DeductInstances.Add(faceInstance);
