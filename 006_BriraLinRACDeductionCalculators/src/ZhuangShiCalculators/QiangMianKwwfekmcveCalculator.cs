@@ -131,18 +131,22 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     // Weighted by the residual factors over the depth sum. Example: depths 2 and
                     // 0, factor A 0.5 gives area * (2*0.5) / 2, which halves it. Skipped when the
                     // weighted sum is 0.
-                    if (qwreJzmh * qwreJzmhd + qwreSzmh * qwreSzmhd != 0)
+                    if (qwreJzmh * qwreJzmhd + qwreSzmh * qwreSzmhd != 0
+                        && !(model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetA) && model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetB)))
                     {
                         area_temp = area_temp * (qwreJzmh * qwreJzmhd + qwreSzmh * qwreSzmhd) / (qwreJzmh + qwreSzmh);
                     }
-                    // When the model also carries both residual factors, the area is weighted a
-                    // second time with the model's values instead of the subcomponent's.
+                    // When the model also carries both residual factors, the area is weighted
+                    // with the model's values instead of the subcomponent's.
                     if (model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetA) && model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetB))
                     {
                         qwreJzmhd = Convert.ToDouble(model.ModelProperties[ProductRoomProperty.ResidualSetA]);
                         qwreSzmhd = Convert.ToDouble(model.ModelProperties[ProductRoomProperty.ResidualSetB]);
 
-                        area_temp = area_temp * (qwreJzmhd * qwreJzmh + qwreSzmhd * qwreSzmh) / (qwreJzmh + qwreSzmh);
+                        if (qwreJzmh + qwreSzmh != 0)
+                        {
+                            area_temp = area_temp * (qwreJzmhd * qwreJzmh + qwreSzmhd * qwreSzmh) / (qwreJzmh + qwreSzmh);
+                        }
                     }
                     // Rounded to KeepNum decimals before the length cap or the lift adjustment is
                     // applied.
