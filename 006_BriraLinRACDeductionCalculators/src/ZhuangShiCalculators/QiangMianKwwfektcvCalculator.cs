@@ -120,13 +120,15 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         qwreSzmhd = Convert.ToDouble(mod.SubComponent.NewBoundaryProperties[ProductRoomProperty.ResidualSetB]);
                     }
                     // A weighted sum of 0 leaves the area unscaled rather than setting it to zero.
-                    if (qwreJzmh * qwreJzmhd + qwreSzmh * qwreSzmhd != 0)
+                    if (qwreJzmh * qwreJzmhd + qwreSzmh * qwreSzmhd != 0
+                        && !(model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetA) && model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetB)))
                     {
                         area_temp = area_temp * (qwreJzmh * qwreJzmhd + qwreSzmh * qwreSzmhd) / (qwreJzmh + qwreSzmh);
                     }
-                    // The model-level factors, when both are present, rescale the area again on
-                    // top of the subcomponent factors.
-                    if (model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetA) && model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetB))
+                    // The model-level factors, when both are present, weight the area instead of
+                    // the subcomponent factors.
+                    if (model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetA) && model.ModelProperties.ContainsKey(ProductRoomProperty.ResidualSetB)
+                        && qwreJzmh + qwreSzmh != 0)
                     {
                         qwreJzmhd = Convert.ToDouble(model.ModelProperties[ProductRoomProperty.ResidualSetA]);
                         qwreSzmhd = Convert.ToDouble(model.ModelProperties[ProductRoomProperty.ResidualSetB]);
