@@ -28,6 +28,19 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         }
 
         [Fact]
+        public void FaceMetByTwoWallsIsCalculated()
+        {
+            var face = Map("F1", ComponentType.QiangMian);
+            Map("W1", ComponentType.Qiang);
+            Map("W2", ComponentType.Qiang);
+
+            var result = Calculate(ComponentType.QIANGMIANWF, "KWWFKBTCB", face, 6000.0 * 3000.0);
+
+            // Both walls are of a kind the finish takes nothing off for: the face stays whole.
+            Assert.Equal(6000.0 * 3000.0, result.Value);
+        }
+
+        [Fact]
         public void FaceMetByTwoWallsLosesItsOwnSideOnce()
         {
             var face = Map("F1", ComponentType.QiangMian);

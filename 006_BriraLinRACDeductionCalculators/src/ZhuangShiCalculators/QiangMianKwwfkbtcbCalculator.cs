@@ -33,8 +33,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
             Dictionary<ComponentType, double> zjkczjlx2 = new Dictionary<ComponentType, double>();
             Dictionary<ComponentType, double> zjkczjlx3 = new Dictionary<ComponentType, double>();
-            // Any type other than the four opening or column types is recorded by volume, and Add
-            // throws if a type repeats.
+            // Any type other than the four opening or column types is recorded by volume, and the
+            // volumes of a repeated type are summed.
             foreach (var item in option.SelectModels)
             {
                 switch (item.ComponentType)
@@ -53,7 +53,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         break;
                     default:
                         //未做扣除的规则
-                        zjkczjlx3.Add( item.ComponentType, item.Volume );
+                        if (zjkczjlx3.ContainsKey( item.ComponentType ))
+                            zjkczjlx3[item.ComponentType] += item.Volume;
+                        else
+                            zjkczjlx3.Add( item.ComponentType, item.Volume );
                         break;
                 }
             }
