@@ -32,8 +32,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
            Dictionary<ComponentType, double> zjkczjlx2 = new Dictionary<ComponentType, double>();
            Dictionary<ComponentType, double> zjkczjlx3 = new Dictionary<ComponentType, double>();
-           // A repeated unhandled ComponentType throws on Add into zjkczjlx3, so a selection
-           // holding two such models fails.
+           // Volumes of a repeated unhandled ComponentType are summed in zjkczjlx3.
            foreach (var item in option.SelectModels)
            {
                switch(item.ComponentType)
@@ -52,7 +51,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                        break;
                    default:
                        //未做扣除的规则
-                       zjkczjlx3.Add(item.ComponentType, item.Volume);
+                       double wkcVolume;
+                       zjkczjlx3.TryGetValue(item.ComponentType, out wkcVolume);
+                       zjkczjlx3[item.ComponentType] = wkcVolume + item.Volume;
                        break;
                }
            }
