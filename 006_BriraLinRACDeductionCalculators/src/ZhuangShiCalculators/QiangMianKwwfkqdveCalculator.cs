@@ -33,7 +33,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
            Dictionary<ComponentType, double> zjkczjlx2 = new Dictionary<ComponentType, double>();
            Dictionary<ComponentType, double> zjkczjlx3 = new Dictionary<ComponentType, double>();
            // Types other than MEN, CHUANG, ZHUANGSHIMM and GZ go to zjkczjlx3, and a repeated type
-           // throws on Add.
+           // has its volume added to the existing entry.
            foreach (var item in option.SelectModels)
            {
                switch(item.ComponentType)
@@ -52,7 +52,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                        break;
                    default:
                        //未做扣除的规则
-                       zjkczjlx3.Add(item.ComponentType, item.Volume);
+                       if (zjkczjlx3.ContainsKey(item.ComponentType))
+                           zjkczjlx3[item.ComponentType] += item.Volume;
+                       else
+                           zjkczjlx3.Add(item.ComponentType, item.Volume);
                        break;
                }
            }
