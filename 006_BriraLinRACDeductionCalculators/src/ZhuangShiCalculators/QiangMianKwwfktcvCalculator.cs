@@ -48,9 +48,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             double typeVolume = 0;
             // Height only gates the formula. The second term is a circular sector with radius
             // width/2 over the angle in degrees. For example, 90° and width 1000 give
-            // 0.25·π·250000·1e-9 ≈ 0.196.
+            // 0.25·π·250000·1e-6 ≈ 0.196.
             typeVolume += width > 0 && height > 0 ?
-                (kwKwCezbhj * 0.001 * thickness * 0.001) - (BriraLin.RAC.Geometry.Create.CaculateArcLength.JisuanDu(i.Component) / 360 * System.Math.PI * System.Math.Pow(width / 2, 2) * 0.001 * 0.001 * 0.001) : 0;
+                (kwKwCezbhj * 0.001 * thickness * 0.001) - (BriraLin.RAC.Geometry.Create.CaculateArcLength.JisuanDu(i.Component) / 360 * System.Math.PI * System.Math.Pow(width / 2, 2) * 0.001 * 0.001) : 0;
             // Only positive results are added. The sector term can make the result zero or
             // negative.
             if (typeVolume > 0)
