@@ -24,7 +24,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                             select m.GetByType<ZhuangShiQiangMianInstance>()
                                 .Cast<ZhuangShiQiangMianInstance>()
                                 .Sum( s => s.XDeductedZhuangShiArea )
-                           ).Distinct().Sum();
+                           ).Sum();
 
             result.AppendDeduct( CalType.MN_KQMAZ, ruleData );
         }
