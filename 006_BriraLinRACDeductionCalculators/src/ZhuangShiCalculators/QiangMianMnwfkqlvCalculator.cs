@@ -24,7 +24,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                              select m.GetByType<ZhuangShiQiangMianLvCzfcInstance>()
                                  .Cast<ZhuangShiQiangMianLvCzfcInstance>()
                                  .Sum( s => s.XDeductedZhuangShiArea )
-                            ).Distinct().Sum();
+                            ).Sum();
 
             // An empty selection sums to zero and still appends a zero deduction.
             result.AppendDeduct( CalType.MN_KQMLV, ruleData );
