@@ -97,7 +97,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                        break;
                    case ComponentType.GL:
                        // GL volume is scaled by 3.14 before it is shared out to the openings.
-                       zjkczjlx2.Add(ComponentType.GL, item.Volume*3.14);
+                       zjkczjlx2[ComponentType.GL] = (zjkczjlx2.ContainsKey(ComponentType.GL) ? zjkczjlx2[ComponentType.GL] : 0) + item.Volume*3.14;
                        break;
                    case ComponentType.WALL:
                        //排除外墙
@@ -120,7 +120,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                select m;
                                    if (temp1.Any())
                                    {
-                                       zjkczjlx3.Add(ComponentType.WALL, item.Volume);
+                                       zjkczjlx3[ComponentType.WALL] = (zjkczjlx3.ContainsKey(ComponentType.WALL) ? zjkczjlx3[ComponentType.WALL] : 0) + item.Volume;
                                        continue;
                                    }
                                    var temp4 = from m in nearResult
@@ -162,7 +162,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                else
                                {
                                    //未做扣除的规则
-                                   zjkczjlx3.Add(ComponentType.WALL, item.Volume);
+                                   zjkczjlx3[ComponentType.WALL] = (zjkczjlx3.ContainsKey(ComponentType.WALL) ? zjkczjlx3[ComponentType.WALL] : 0) + item.Volume;
                                    continue;
                                }
                            }
@@ -170,13 +170,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                        break;
                    default:
                        //未做扣除的规则
-                       zjkczjlx3.Add(item.ComponentType, item.Volume);
+                       zjkczjlx3[item.ComponentType] = (zjkczjlx3.ContainsKey(item.ComponentType) ? zjkczjlx3[item.ComponentType] : 0) + item.Volume;
                        break;
                }
            }
            //2016-03-16 挑砖处理
 
-           foreach (var item in zjkczjlx2)
+           // GL goes last, so it is spread over the shares of the other entries whatever the order of SelectModels.
+           foreach (var item in zjkczjlx2.OrderBy(p => p.Key == ComponentType.GL))
            {
                var item1 = item;
                // The logged width is value/0.44; this is for the log only.
@@ -185,9 +186,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                { GetHuifenDictionary(item.Value, huifen11Dictionary, item.Key, CalType.QM_KCTZMMSDSB); }
                else
                {
-                   // Each share is added once per selected model. For example, 3 models and a
-                   // bucket with 2 keys give GL×3/2 on each key.
-                   option.SelectModels.ForEach(s =>
+                   // Each share is added once. For example, a bucket with 2 keys gives GL/2 on
+                   // each key.
                    {
                        foreach (var item2 in huifen11Dictionary)
                        {
@@ -203,7 +203,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                }
                            }
                        }
-                   });
+                   }
                }
            }
                    
