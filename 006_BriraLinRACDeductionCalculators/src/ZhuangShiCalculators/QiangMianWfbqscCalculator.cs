@@ -69,7 +69,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     case ComponentType.GL:
                         // GL is only collected here. It is spread across the openings further
                         // down, once every MEN, CHUANG, ZHUANGSHIMM and GZ has been handled.
-                        zjkczjlx2.Add( ComponentType.GL, item.Volume );
+                        AddVolume( zjkczjlx2, ComponentType.GL, item.Volume );
                         break;
                     case ComponentType.WALL:
                         //排除外墙
@@ -93,7 +93,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                     if (temp1.Any())
                                     {
                                         //未做扣除的规则
-                                        zjkczjlx3.Add( ComponentType.WALL, item.Volume );
+                                        AddVolume( zjkczjlx3, ComponentType.WALL, item.Volume );
                                         continue;
                                     }
                                     var temp4 = from m in nearResult
@@ -139,7 +139,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 else
                                 {
                                     //未做扣除的规则
-                                    zjkczjlx3.Add(ComponentType.WALL, item.Volume);
+                                    AddVolume(zjkczjlx3, ComponentType.WALL, item.Volume);
                                     continue;
                                 }
                             }
@@ -147,7 +147,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         break;
                     default:
                         //未做扣除的规则
-                        zjkczjlx3.Add( item.ComponentType, item.Volume );
+                        AddVolume( zjkczjlx3, item.ComponentType, item.Volume );
                         break;
                 }
             }
@@ -156,8 +156,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             //2016-03-16 挑砖处理
             Dictionary<double, double> hash = new Dictionary<double, double>();
             // Non-GL entries must be turned into huifen11Dictionary before GL is spread. GL is
-            // only the last key if it was added last, which depends on the order of SelectModels.
-            foreach (var item in zjkczjlx2)
+            // ordered last here, whatever the order of SelectModels.
+            foreach (var item in zjkczjlx2.OrderBy( p => p.Key == ComponentType.GL ))
             {
                 var item1 = item;
                 if (item.Key != ComponentType.GL)
@@ -166,10 +166,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                 }
                 else
                 {
-                    // The inner loops run once for every selected model, so each share is added
-                    // SelectModels.Count times. One opening bucket holding two keys gets GL/2 ×
-                    // model count on each key.
-                    option.SelectModels.ForEach( s =>
+                    // The inner loops run once, so each share is added a single time. One opening
+                    // bucket holding two keys gets GL/2 on each key.
+                    option.SelectModels.Take( 1 ).ToList().ForEach( s =>
                                                      {
                                                          foreach (var item2 in huifen11Dictionary)
                                                          {
@@ -220,6 +219,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             
             option.Log(HtmlLog.HtmlColor.Brown, string.Format("扣减工程量共计{0}", kcTjxTj + (result.Data[CalType.QM_KC_MBWFQQ] + result.Data[CalType.QM_KC_KCTJXJG] + this.huifen11AccumulatArea)));
             option.Log(HtmlLog.HtmlColor.Red, string.Format("扣减墙面实际工程量共计{0}", area3 + kcTjxTj + (result.Data[CalType.QM_KC_MBWFQQ] + result.Data[CalType.QM_KC_KCTJXJG] + this.huifen11AccumulatArea)));
+        }
+
+        private static void AddVolume( Dictionary<ComponentType, double> map, ComponentType key, double volume )
+        {
+            double current;
+            map.TryGetValue( key, out current );
+            map[key] = current + volume;
         }
     }
 }
