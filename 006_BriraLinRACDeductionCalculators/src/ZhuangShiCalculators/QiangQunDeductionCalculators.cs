@@ -60,9 +60,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 					return;
 				if (!Intersects(mainRefs, solidT))
 					return;
-				// dimension is written from many threads without a lock, so with several hits the
-				// final box can depend on thread timing.
-				dimension = solidT.Boundingbox.Difference(dimension);
+				// dimension is written from many threads under a lock on done_.
+				lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 				done_.Add(solidT);
 			});
 			done = done_.ToList();
@@ -182,7 +181,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 						return;
 					if (!Intersects(mainRefs, solidT))
 						return;
-					dimension = solidT.Boundingbox.Difference(dimension);
+					lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 					done_.Add(solidT);
 				});
 				done = done_.ToList();
@@ -279,7 +278,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 					return;
 				if (!Intersects(mainRefs, solidT))
 					return;
-				dimension = solidT.Boundingbox.Difference(dimension);
+				lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 				done_.Add(solidT);
 			});
 			done = done_.ToList();
@@ -365,7 +364,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 					return;
 				if (!Intersects(mainRefs, solidT))
 					return;
-				dimension = solidT.Boundingbox.Difference(dimension);
+				lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 				done_.Add(solidT);
 			});
 			done = done_.ToList();
@@ -451,7 +450,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 					return;
 				if (!Intersects(mainRefs, solidT))
 					return;
-				dimension = solidT.Boundingbox.Difference(dimension);
+				lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 				done_.Add(solidT);
 			});
 			done = done_.ToList();
@@ -536,7 +535,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 					return;
 				if (!Intersects(mainRefs, solidT))
 					return;
-				dimension = solidT.Boundingbox.Difference(dimension);
+				lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 				done_.Add(solidT);
 			});
 			done = done_.ToList();
@@ -629,7 +628,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 					return;
 				if (!Intersects(mainRefs, solidT))
 					return;
-				dimension = solidT.Boundingbox.Difference(dimension);
+				lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 				done_.Add(solidT);
 			});
 			done = done_.ToList();
@@ -720,7 +719,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 						return;
 					if (!Intersects(mainRefs, solidT))
 						return;
-					dimension = solidT.Boundingbox.Difference(dimension);
+					lock (done_) dimension = solidT.Boundingbox.Difference(dimension);
 					done_.Add(solidT);
 				});
 				done = done_.ToList();
