@@ -61,7 +61,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                             {
                                 if (!one.TryGetProperty(PCCID, out string _ccid) || string.IsNullOrEmpty(_ccid))
                                 {
-                                    _jcbs = adapterJcbs;
+                                    if (one.TryGetProperty(JCBS, out double oneJcbs)) _jcbs = oneJcbs;
                                     _totalJCBS = totalJCBS - _countPccidJcbs * _jcbs;
                                     break;
                                 }
