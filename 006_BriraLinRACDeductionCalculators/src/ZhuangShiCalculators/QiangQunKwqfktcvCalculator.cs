@@ -44,7 +44,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                 {
                     // Example: volume 10, dkhj 2, zqndj 3, jsgd 4 gives 5. A positive DKDJ of 1
                     // then lowers it to 4.
-                    deductVolume = (volume + dkhj) - (zqndj + jsgd);
+                    deductVolume = Math.Max(0, (volume + dkhj) - (zqndj + jsgd));
                     if (zqnAdapter.TryGetProperty(DKDJ, out dkdj) && dkdj > 0)
                     {
                         deductVolume = Math.Max(0,deductVolume - dkdj);
