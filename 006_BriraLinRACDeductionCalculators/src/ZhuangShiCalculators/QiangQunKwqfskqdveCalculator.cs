@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// 孔外侧风口方形铁皮风筒板 扣除风口中心线圆圈符号
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangQun, "KWQKQDVE")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QiangQun, "KWQFSKQDVE")]
     public class QiangQunKwqfskqdveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     { 
     }
