@@ -47,9 +47,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             {
                 fu = 1;
             }
-            // Side projection plus opening area, for example 2.5 + 0.7 = 3.2.
-            double result = i.SideLandscape + i.Area;
-            // With factor 1, 3.2 rounds up to 4. With factor 0, the bill figure is always 0,
+            // Side projection only, for example 2.5.
+            double result = i.SideLandscape;
+            // With factor 1, 2.5 rounds up to 3. With factor 0, the bill figure is always 0,
             // however large the area.
             o.TongYongGongChengLiang = Math.Ceiling(result * fu);
             // The physical quantity is never rounded and ignores the factor. It adds the opening
