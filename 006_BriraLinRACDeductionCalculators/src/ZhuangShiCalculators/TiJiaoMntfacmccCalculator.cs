@@ -55,7 +55,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         {
             // This query is deferred. Each Count() and ElementAt() below runs the filter again, so
             // the filter must give the same walls in the same order for the whole loop.
-            var qiangs = interResult.QiangArray.Where(q => WillCalculateZhuangShiJiaoMianJifei(options.RoomZhuangShiGradeIndexInDb, q.ComponentProperties, ComponentTypeInDb.AngleControlLine)).Select(q => q.Component);
+            var qiangs = interResult.QiangArray.Where(q => null != q.Component && WillCalculateZhuangShiJiaoMianJifei(options.RoomZhuangShiGradeIndexInDb, q.ComponentProperties, ComponentTypeInDb.AngleControlLine)).Select(q => q.Component);
 
             // ElementAt(j) re-walks the query on each call. The cost grows with the square of the
             // wall count.
