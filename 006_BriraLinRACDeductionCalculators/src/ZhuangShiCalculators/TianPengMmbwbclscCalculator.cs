@@ -56,6 +56,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     // result.IsSucceed is overwritten on every pass, so after the loop it reflects
                     // only the last instance processed.
                     result.IsSucceed = DoDeduction(app, zhuangShiSolidFamily, zhuangShiSolidFamilyInstance, options);
+                    if (!result.IsSucceed)
+                    {
+                        app.Documents.CancelTransactionGroup();
+                    }
                 }
                 catch (Exception exc)
                 {
@@ -67,8 +71,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                 }
                 finally
                 {
-                    // A DoDeduction that returns false without throwing neither commits nor
-                    // cancels its group.
+                    // A DoDeduction that returns false without throwing has already cancelled
+                    // its group in the try block.
                     if (result.IsSucceed)
                     {
                         app.Documents.CommitTransactionGroup();
