@@ -24,7 +24,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         public override void DedcutCompoent(CalculatorOptions i, InterResult o)
         {
             // model1 comes from the current component's single solid. faceIndexMax from its face
-            // count bounds both face loops below.
+            // count bounds the loops over model1's faces; model2's faces run to its own count.
             var compSolid = NStore.TianPeng.Util.GetSingleSolid(i.ComponentSolid);
             var model1 = NStore.TianPeng.DednBYZQST.getFace(compSolid);//获取面模型
             int faceIndexMax = (int)model1.Size - 1;
@@ -105,7 +105,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     for (int b = 0; b <= faceIndexMax; ++b)
                     {
                         double VolVal3 = NStore.TianPeng.DednBYZQST.i76(model1.GetFace(b).GetMesh());
-                        for (int facemax = 0; facemax <= faceIndexMax; ++facemax)
+                        for (int facemax = 0; facemax < (int)model2.Size; ++facemax)
                         {
                             double Vol4 = NStore.TianPeng.DednBYZQST.i76(model2.GetFace(facemax).GetMesh());
                             if (Math.Abs(VolVal3 - Vol4) <= 1)
@@ -151,7 +151,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         for (int c = 0; c <= faceIndexMax; ++c)
                         {
                             double Vol3 = NStore.TianPeng.DednBYZQST.i76(model1.GetFace(c).GetMesh());
-                            for (int d = 0; d <= faceIndexMax; ++d)
+                            for (int d = 0; d < (int)model2.Size; ++d)
                             {
                                 double Vol4 = NStore.TianPeng.DednBYZQST.i76(model2.GetFace(d).GetMesh());
                                 if (Math.Abs(Vol3 - Vol4) <= 1)
