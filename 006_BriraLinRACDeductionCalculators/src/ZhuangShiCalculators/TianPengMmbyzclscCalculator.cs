@@ -84,9 +84,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                 }
                 // Tolerance of 1 unit on volume. Example: recorded 10.0 against 10.6 counts as
                 // equal.
-                if (Math.Abs(VolVal1 - VolVal11) < 1)
+                if (Math.Abs(VolVal1 - VolVal11) >= 1)
                 {
-                    if (Math.Abs(VolVal2 - VolVal12) < 1)
+                    if (Math.Abs(VolVal2 - VolVal12) >= 1)
                     {
                         continue;
                     }
