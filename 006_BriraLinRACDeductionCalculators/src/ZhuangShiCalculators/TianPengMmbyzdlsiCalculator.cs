@@ -83,10 +83,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                         VolVal2 = VolVal12;
                     }
                 }
-                // Volumes within 1 unit of the recorded values count as unchanged.
-                if (Math.Abs(VolVal1 - VolVal11) < 1)
+                // Volumes still at -1 were not set, so the candidate is skipped.
+                if (VolVal1 < 0)
                 {
-                    if (Math.Abs(VolVal2 - VolVal12) < 1)
+                    if (VolVal2 < 0)
                     {
                         continue;
                     }
