@@ -99,12 +99,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                     var wallColumnGroups = from grp in structGroups
                                                            where grp.Key.Equals("墙柱")
                                                            select grp;
-                                    // With no "墙柱" group this returns from the whole method, not
-                                    // just this component, so later enveloped components are not
-                                    // processed.
+                                    // With no "墙柱" group this component is skipped and later
+                                    // enveloped components are still processed.
                                     if (wallColumnGroups.Count() == 0)
                                     {
-                                        return;
+                                        continue;
                                     }
                                     foreach (var structure in wallColumnGroups.FirstOrDefault().Value)
                                     {
