@@ -55,6 +55,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                     // IsSucceed is overwritten per instance, so the final value reflects the last
                     // instance only.
                     result.IsSucceed = DoDeduction(app, zhuangShiSolidFamily, zhuangShiSolidFamilyInstance, options);
+                    if (!result.IsSucceed)
+                    {
+                        app.Documents.CancelTransactionGroup();
+                    }
                 }
                 catch (Exception exc)
                 {
@@ -66,8 +70,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                 }
                 finally
                 {
-                    // A false return without an exception leaves the group neither committed nor
-                    // cancelled.
+                    // A false return without an exception has already cancelled the group in the
+                    // try block.
                     if (result.IsSucceed)
                     {
                         app.Documents.CommitTransactionGroup();
