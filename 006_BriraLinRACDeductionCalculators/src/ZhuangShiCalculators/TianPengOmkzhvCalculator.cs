@@ -82,9 +82,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                             var JiChengC = new List<ModelInstance>();
                             foreach (var instance in options.ModelInstances)
                             {
-                                // && binds tighter than ||. This means ZSKZ instances with catalog
-                                // 200 or 240, plus any instance at all with catalog 300 or 360.
-                                if (instance.CategoryName.Equals(GlobalOption.ZSKZ) && instance.CatalogName.EqualsEx("200", "240") || instance.CatalogName.EqualsEx("300", "360"))
+                                // Selects only ZSKZ instances with catalog 200, 240, 300 or 360.
+                                if (instance.CategoryName.Equals(GlobalOption.ZSKZ) && (instance.CatalogName.EqualsEx("200", "240") || instance.CatalogName.EqualsEx("300", "360")))
                                 {
                                     JiChengC.Add(instance);
                                 }
