@@ -40,8 +40,8 @@ namespace  BriraLin.RAC.Geometry.Core.ZhuGeometries
         /// <returns></returns>
         public LevelRegion GetMaxLevelRegion()
         {
-            // Sorts by signed Z ascending and returns the region with the lowest Z.
-            return LevelRegions.OrderBy(t => t.Z).First();
+            // Sorts by absolute Z ascending and returns the region with the largest absolute Z.
+            return LevelRegions.OrderBy(t => Math.Abs(t.Z)).Last();
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace  BriraLin.RAC.Geometry.Core.ZhuGeometries
         /// <returns></returns>
         public LevelRegion GetMinLevelRegion()
         {
-            // Sorts by signed Z ascending and returns the region with the highest Z.
-            return LevelRegions.OrderBy(t => t.Z).Last();
+            // Sorts by absolute Z ascending and returns the region with the smallest absolute Z.
+            return LevelRegions.OrderBy(t => Math.Abs(t.Z)).First();
         }
 
         /// <summary>
