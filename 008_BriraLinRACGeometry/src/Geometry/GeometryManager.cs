@@ -140,9 +140,9 @@ namespace BriraLin.RAC.Geometry.Geometry
                 }
                 else if (pair.Key.IsIn(ComponentType.Room))
                 {
-                    // Indexing here throws KeyNotFoundException when rooms are passed without an
-                    // AnalyticElement entry.
-                    var analyticTypeInsList = insList[ComponentType.AnalyticElement];
+                    // An empty list is used when rooms are passed without an AnalyticElement
+                    // entry.
+                    var analyticTypeInsList = insList.ContainsKey(ComponentType.AnalyticElement) ? insList[ComponentType.AnalyticElement] : new List<ModelInstance>();
                     foreach (var ftAnalyticInstance in pair.Value)
                     {
                         var roomInstance = ftAnalyticInstance;
@@ -157,6 +157,8 @@ namespace BriraLin.RAC.Geometry.Geometry
                                 {
                                     if (analyticInstance.GeometryPosition != null)
                                         isContained = analyticInstance.GeometryPosition.Intersects(roomInstance.GeometryPosition);
+                                    if (isContained && result.Values.All(_ => _.ElementId != analyticInstance.ElementId))
+                                        AddInstanceToDic(result, analyticInstance);
                                 }
                                 else
                                 {
@@ -307,12 +309,12 @@ namespace BriraLin.RAC.Geometry.Geometry
 
         private void CalculateGeometryInfo(ITransaction trans, IDocument document)
         {
-            // Starts the transaction if it is not running, runs the singleton services, then calls
-            // Start again.
+            // Starts the transaction if it is not running, runs the singleton services, then
+            // commits it.
             if (trans.GetStatus() != TransactionStatus.Started)
                 trans.Start(":ServiceSoftware");
             _documentOperator.RunSingletonServices(document);
-            trans.Start(":ServiceSoftware");
+            trans.Commit();
         }
 
         private void CalculateGeometryInfo(GeometryAnalysisDoc geometryAnalysisDoc, Action<int, int, string, string> action, IDictionary<ComponentType, CalculationTimer> timers)
