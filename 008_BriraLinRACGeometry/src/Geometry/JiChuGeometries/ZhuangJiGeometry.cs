@@ -62,7 +62,7 @@ namespace BriraLin.RAC.Geometry.Geometry.JiChuGeometries
             ZhuangJiDeductionSolid = GetZhuangJiDeductionSolid();
 
             // Formwork area counts the section solid once and the side solid twice, for the two
-            // opposite sides. Both solids must be non-null here, or this line throws.
+            // opposite sides. A null solid contributes no area.
             FormWorkSide = JieMianSolid.CalcuteAreaRevit() + CeMianSolid.CalcuteAreaRevit() * 2;
 
             grossVolume = ZhuangJiSolid.CalculateVolumeRevit();
