@@ -425,6 +425,10 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
                 var item2 = CreateStairsLandingGeometry(preStepSolid.Copy(),
                                                         IsCloseLanding ? -arrivalBackOff : arrivalBackOff);
                 _allLanding.Add(item2);
+                if (IsCloseLanding)
+                {
+                    _stairsLandingsGeometry.Add(item2);
+                }
                 #endregion
 
                 //判断可删
