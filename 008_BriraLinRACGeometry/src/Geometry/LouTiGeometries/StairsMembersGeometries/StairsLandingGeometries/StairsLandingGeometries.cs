@@ -101,8 +101,8 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
             {
                 var intersectFaces = default(IList<IFace>);
                 var loftSolids = this.ImprintRailingModificationFacesOnFootOrHandRail(stairsLandingGeometries);
-                // Every edge array below is intersected with this first loft solid only, not with
-                // the loft solid at the same index.
+                // Replaced in the loop below by the loft solid of the landing that owns each edge
+                // array.
                 var loftSolid = loftSolids.FirstOrDefault();
 
                 // From here on, the per-landing face lists come from the loft solids and replace
@@ -154,17 +154,19 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                     edgeArrays.Add(BriraLinGeometryHelp.MergeStairsLandingBottomFaces(stairsLandingGeometry));
                 });
 
-                // Edge array i feeds the face lists at the same index i. The intersected faces are
-                // appended to both the side and the bottom list of that entry.
+                // Each edge array feeds the face lists of the landing that produced it. The
+                // intersected faces are appended to both the side and the bottom list of that entry.
                 for (var index = 0; index < edgeArrays.Count; index++)
                 {
                     intersectFaces = default(IList<IFace>);
+                    var landingIndex = index * stairsLandingGeometries.Count / edgeArrays.Count;
 
                     edgeArray = edgeArrays[index];
+                    loftSolid = loftSolids.ElementAt(landingIndex);
                     intersectFaces = loftSolid.IntersectEdgeArray(edgeArray);
 
-                    listSideFaces[index] = listSideFaces[index].Concat(intersectFaces).ToList();
-                    listBottomFaces[index] = listBottomFaces[index].Concat(intersectFaces).ToList();
+                    listSideFaces[landingIndex] = listSideFaces[landingIndex].Concat(intersectFaces).ToList();
+                    listBottomFaces[landingIndex] = listBottomFaces[landingIndex].Concat(intersectFaces).ToList();
                 }
 
                 this.MergeBeamFaces(loftSolids, listSideFaces, listBottomFaces, listTopFaces);
