@@ -29,6 +29,8 @@ namespace BriraLin.RAC.Geometry.Geometry.MenChuangGeometries
             if (doorWindowBase != null)
             {
                 var familyInstance = doorWindowBase.GetFamilyInstance();
+                if (familyInstance == null)
+                    return holeSolids;
                 AddVoidInSolidHoleSolids(familyInstance, doorWindowBase.Instance, holeSolids);
                 // The cutting solid is a fallback, used only when the void-in-solid path produced
                 // no solid for this door.
