@@ -296,7 +296,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
                 }
                 else
                 {
-                    sectionLine = new List<ICurve>() { rectangulars[3], rectangulars[2] };
+                    sectionLine = new List<ICurve>() { rectangulars[rectangulars.Count - 1], rectangulars[rectangulars.Count - 2] };
                 }
             }
             #endregion
@@ -318,8 +318,12 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
             #endregion
 
             #region 纵切
-            // Assumes sectionLine holds at least two curves; a profile with three edges leaves it
-            // empty and the index throws.
+            // Needs at least two section curves; a profile with three edges or one edge leaves
+            // sectionLine empty, so no longitudinal cut is made.
+            if (sectionLine.Count < 2)
+            {
+                return;
+            }
             var transform = TransformExtension.CreateTranslation(sectionLine[0].Madp());
             // Together with the extra increment below, offsets advance 20 units per pass: 10, 30,
             // 50 and so on up to half the line length.
