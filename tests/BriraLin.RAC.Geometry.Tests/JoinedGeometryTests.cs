@@ -22,7 +22,8 @@ namespace BriraLin.RAC.Geometry.Tests
         // slab F1 (6000 x 6000, 200 thick) and a beam B1 (250 x 500) running across it; a scaffold S1:
         // a room 6000 x 4000 whose 厚度 is 50. An L-shaped floor finish D1 (6000 x 1000 and 2500 x 2000), 20 thick; a wall W1 (200 thick) and two
         // 400 x 400 columns C1, C2 through it, meeting each other (x 2800..3200 and 3100..3500). A groove G1 cut from
-        // a 400 x 400 piece of furniture 3000 high (left of the origin, as the groove's analysis reads).
+        // a 400 x 400 piece of furniture 3000 high (left of the origin, as the groove's analysis reads). A building area
+        // A3 of three sides (legs 6000 and 4000).
         private const string Model = @"<model title='Geometry' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
@@ -51,6 +52,7 @@ namespace BriraLin.RAC.Geometry.Tests
     <symbol id='G4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/><param name='高度' value='3000' type='length'/></symbol>
   </family>
   <column id='G1' type='G4' level='L1' at='-1000,50000' mark='G1'/>
+  <area id='A3' level='L1' name='三角建筑面积'><loop>0,60000 6000,60000 0,64000</loop></area>
 </model>";
 
         private const double Mm = StandInModel.Mm;
@@ -87,6 +89,15 @@ namespace BriraLin.RAC.Geometry.Tests
             var balcony = (IYangTaiGeometry)_geometries.GetGeometry(Map("Y1", ComponentType.YangTai));
 
             Assert.Equal(new[] { slab.Id, beam.Id }, balcony.Members.Select(m => m.Id));
+        }
+
+        [Fact]
+        public void TriangularBuildingAreaTakesItsThreeSides()
+        {
+            var area = (IJianZhuMianJiGeometry)_geometries.GetGeometry(Map("三角建筑面积", ComponentType.JianZhuMianJi));
+
+            Assert.Equal(3, area.Sides.Count);
+            Assert.NotNull(area.OriginalAreaFaceSolid);
         }
 
         [Fact]

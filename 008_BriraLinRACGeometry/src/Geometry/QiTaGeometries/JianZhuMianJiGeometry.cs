@@ -51,10 +51,15 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
 
         public override void AnalysisGeometryItself()
         {
-            // Only the first boundary loop with at least four segments is used; a cast failure
-            // throws if GetBoundarySegments returns a different list type, and a null result from
-            // FirstOrDefault throws on the next line.
-            var boundarySegments = ((List<IList<IBoundarySegment>>)this.BaseComponent.Element.GetBoundarySegments(CalculateVersionConstants.VERSION_OPTIONS)).FirstOrDefault(p => p.Count >= 4);
+            // Only the first boundary loop with at least four segments is used, or else the first
+            // loop; a cast failure throws if GetBoundarySegments returns a different list type, and
+            // an element without boundary loops gets no sides and no solid.
+            var boundaryLoops = (List<IList<IBoundarySegment>>)this.BaseComponent.Element.GetBoundarySegments(CalculateVersionConstants.VERSION_OPTIONS);
+            var boundarySegments = boundaryLoops.FirstOrDefault(p => p.Count >= 4) ?? boundaryLoops.FirstOrDefault();
+            if (boundarySegments == null || boundarySegments.Count == 0)
+            {
+                return;
+            }
             this.Sides = boundarySegments.Select(boundarySegment => boundarySegment.GetCurve()).ToList();
             // The direction of the first side is passed as the normal, so the resulting solid
             // depends on the order of the boundary segments.
