@@ -123,6 +123,10 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
                     var isStartTipLessThanEndTip = endDirection.IsAlmostEqualTo(midLineNormal);
                     var rightSideDirection = (firstPoint - lastPoint).CrossProduct(arc.Normal).Normalize();
                     var upDirection = (lastPoint - arc.Center).CrossProduct(midLineNormal).Normalize();
+                    if (upDirection.Z.IsGreater(0))
+                    {
+                        upDirection = upDirection.Negate();
+                    }
                     var downDirection = upDirection.Negate();
                     foreach (var face in solid.Faces)
                     {
@@ -305,10 +309,16 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
                     faces.EndTipFaces.Add(allFaces[i]);
                 }
             }
-            // The two end faces are added again after the loop. The loop may already have put them
-            // in a side or tip list, so they can appear twice.
-            faces.StartTipFaces.Add(startFace);
-            faces.EndTipFaces.Add(endFace);
+            // The two end faces are added after the loop unless the loop already put them in the
+            // matching tip list.
+            if (!IsInTheList(faces.StartTipFaces, startFace))
+            {
+                faces.StartTipFaces.Add(startFace);
+            }
+            if (!IsInTheList(faces.EndTipFaces, endFace))
+            {
+                faces.EndTipFaces.Add(endFace);
+            }
         }
         
         protected override ICurve AnalysisCenterLine()
@@ -544,8 +554,8 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
             var rigut = XYZ.BasisZ.CrossProduct(startPointDirection);
             if (rigut.AngleTo(middlePointDirection).IsSmallerEqual(Math.PI / 2))
             {
-                // Chained faces go left. The remaining sources go right, but only when this angle
-                // test passes; if it fails, neither list receives them.
+                // Chained faces go left and the remaining sources go right when this angle test
+                // passes; otherwise the two sides are swapped.
                 foreach (var face in resultFaces)
                 {
                     faces.LeftSideFaces.Add(face);
@@ -553,6 +563,17 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
                 foreach (var face in sourceFaces)
                 {
                     faces.RightSideFaces.Add(face);
+                }
+            }
+            else
+            {
+                foreach (var face in resultFaces)
+                {
+                    faces.RightSideFaces.Add(face);
+                }
+                foreach (var face in sourceFaces)
+                {
+                    faces.LeftSideFaces.Add(face);
                 }
             }
         }
