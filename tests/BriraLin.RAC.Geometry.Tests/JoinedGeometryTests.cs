@@ -92,6 +92,18 @@ namespace BriraLin.RAC.Geometry.Tests
         }
 
         [Fact]
+        public void BalconySkipsAThinSlabAndStillFindsTheSlabAndBeamMeetingItsEdge()
+        {
+            // The ramp's 120 mm slab on the same level is too thin to belong to the balcony; it is passed over.
+            Map("R1", ComponentType.Ban);
+            var slab = Map("F1", ComponentType.Ban);
+            var beam = Map("B1", ComponentType.Liang);
+            var balcony = (IYangTaiGeometry)_geometries.GetGeometry(Map("Y1", ComponentType.YangTai));
+
+            Assert.Equal(new[] { slab.Id, beam.Id }, balcony.Members.Select(m => m.Id));
+        }
+
+        [Fact]
         public void TriangularBuildingAreaTakesItsThreeSides()
         {
             var area = (IJianZhuMianJiGeometry)_geometries.GetGeometry(Map("三角建筑面积", ComponentType.JianZhuMianJi));

@@ -50,14 +50,14 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
             {
                 // Element height is in feet; dividing by 3.28084 and multiplying by 1000 gives
                 // millimetres, e.g. 0.5 ft gives 152.4 mm.
-                if (Math.Round(i.Element.GetHeight() / 3.28084 * 1000.0, 2) < 150) return members;
+                if (Math.Round(i.Element.GetHeight() / 3.28084 * 1000.0, 2) < 150) continue;
 
                 if (FM(i, projectCurve))
                     members.Add(i);
             }
             foreach (ModelInstance i in lianges)
             {
-                if (Math.Round(i.Element.GetHeight() / 3.28084 * 1000.0, 2) < 150) return members;
+                if (Math.Round(i.Element.GetHeight() / 3.28084 * 1000.0, 2) < 150) continue;
                 if (FL(i, projectCurve))
                     members.Add(i);
             }
