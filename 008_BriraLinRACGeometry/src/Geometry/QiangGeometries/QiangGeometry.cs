@@ -76,8 +76,9 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
         private XYZ AnalysisTopDirection()
         {
             var wallSolid = Util.GetFirstSolid(this.ObjectId.AsElementId().AsElement());
-            // The first planar face whose normal is within 0.01 of straight up or straight down
-            // decides the result. Face order therefore matters when both kinds exist.
+            // A planar face whose normal is within 0.01 of straight up decides the result. A face
+            // within 0.01 of straight down is used only when no upward face exists.
+            var hasDown = false;
             foreach (var face in wallSolid.Faces)
             {
                 if (!(face.IsPlanar()))
@@ -86,8 +87,10 @@ namespace BriraLin.RAC.Geometry.Geometry.QiangGeometries
                 if (Math.Abs(z - 1.0) < 0.01)
                     return new XYZ(0.0, 0.0, 1.0);
                 if (Math.Abs(z + 1.0) < 0.01)
-                    return new XYZ(0.0, 0.0, -1.0);
+                    hasDown = true;
             }
+            if (hasDown)
+                return new XYZ(0.0, 0.0, -1.0);
             // With no horizontal planar face found, the top is assumed to face up.
             return new XYZ(0.0, 0.0, 1.0);
         }
