@@ -177,7 +177,7 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries
             // 目前这只是顶棚怎样会出现 分析构件为空的情况呢
             // 顶棚基层根据当前所有的构件的空间量体做切割， 找出符合 条的面，在相对于面偏移一定的距离  
 
-            if (null != ZhuangShiAnalysisParts)
+            if (null != ZhuangShiAnalysisParts && ZhuangShiAnalysisParts.Count > 0)
             {
                 // 获取当前的所面 [一个量体有多个面]
                 var faceLib = new List<IFace>();
@@ -388,6 +388,11 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries
                          analysisPartWithDeductionInstance1 =>
                          analysisPartWithDeductionInstance1.DeductionInstances.First().component.Id == instance.Id);//查找分析部件
                        
+            if (null == analysisPartWithDeductionInstance || null == analysisPartWithDeductionInstance.LinkablePartCollection)
+            {
+                return new List<ZhuangShiAnalysisPart>();
+            }
+
             // 从 分析构件中 添加 过滤到  满足条件的 构件组
             var linkablePart = analysisPartWithDeductionInstance.LinkablePartCollection.Where(linkablePart2 => ((analysisPartWithDeductionInstance.AddingDeductionInstanceBeginIndex == 0) || (linkablePart2.GetChildIndices().First() >= analysisPartWithDeductionInstance.AddingDeductionInstanceBeginIndex)));
 
