@@ -219,10 +219,10 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries
             if (hostInstance == null)
             {
                 // With no host, the curves come only from the instance's own group.
-                // GetModelCurveFromGroup returns null when the element is not a group, and the
-                // loop would then throw.
+                // GetModelCurveFromGroup returns null when the element is not a group, and then
+                // no curves are used.
                 var curves = GetModelCurveFromGroup();
-                foreach (var curve in curves)
+                foreach (var curve in curves ?? new List<ICurve>())
                 {
                     SplitCurve(curve, curvesAndElements);
                 }
@@ -275,7 +275,7 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuangShiGeometries
                     }
 
                     var modelCurves = GetModelCurveFromGroup();
-                    foreach (var modelCurve in modelCurves)
+                    foreach (var modelCurve in modelCurves ?? new List<ICurve>())
                     {
                         SplitCurve(modelCurve, curvesAndElements);
                     }
