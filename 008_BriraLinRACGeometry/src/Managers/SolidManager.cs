@@ -117,12 +117,11 @@ namespace BriraLin.RAC.Geometry.Managers
             Action<ModelInstance> handler = delegate(ModelInstance i)
             {
                 // In cross-threading mode each instance does its work only while holding _locker,
-                // so the shared dictionary is written by one thread at a time. If the lock is not
-                // obtained within 500 ms, that instance is skipped and gets no entry in the
-                // result.
-                if (AppSettings.CrossThreading && Monitor.TryEnter(_locker, 500) == false)
+                // so the shared dictionary is written by one thread at a time. Each instance waits
+                // until the lock is free, so no instance is left out.
+                if (AppSettings.CrossThreading)
                 {
-                    return;
+                    Monitor.Enter(_locker);
                 }
 
                 try
@@ -170,8 +169,8 @@ namespace BriraLin.RAC.Geometry.Managers
                 finally
                 {
                     // Exit only runs in cross-threading mode, which is the only mode where the
-                    // lock is taken. The early return after a failed TryEnter happens before the
-                    // try, so it never reaches this Exit.
+                    // lock is taken. The lock is taken before the try, so this Exit only runs
+                    // once it is held.
                     if (AppSettings.CrossThreading)
                         Monitor.Exit(_locker);
                 }
