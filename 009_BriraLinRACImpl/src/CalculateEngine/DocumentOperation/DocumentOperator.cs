@@ -90,16 +90,17 @@ namespace BriraLin.RAC.Impl.CalculateEngine.DocumentOperation
                     var eleId = site.GetHost();
                     if (eleId != null)
                     {
-                        dicHostedSite.Add(eleId, site);
+                        // A host with several sweeps maps to null and is skipped below.
+                        dicHostedSite[eleId] = dicHostedSite.ContainsKey(eleId) ? null : site;
                     }
                 }
                 foreach (var element in elePartElement)
                 {
                     // Every edit id of a part element maps back to that part; an id shared by two
-                    // parts makes Add throw.
+                    // parts maps to null and is skipped below.
                     foreach (var p in element.GetEditIds())
                     {
-                        dicPartElement.Add(p, element);
+                        dicPartElement[p] = dicPartElement.ContainsKey(p) ? null : element;
                     }
                 }
                 
