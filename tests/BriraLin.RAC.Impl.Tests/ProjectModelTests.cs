@@ -215,6 +215,24 @@ namespace BriraLin.RAC.Impl.Tests
         }
 
         /// <summary>
+        /// Deleting a stored project attribute leaves a marker with its row id for the save step,
+        /// also when the attribute is deleted a second time.
+        /// </summary>
+        [Fact]
+        public void ADeletedStoredProjectInfoKeepsItsDeletionMarker()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var infos = _manager.CurrentModel.ProjInfoMgr;
+            infos.ProjectInfos["工程名称"] = new ProjectInfoValue { Code = "工程名称", Text = "办公楼", ProjInfoValueId = 7 };
+
+            Assert.True(infos.DeleteProjectInfo("工程名称"));
+            Assert.True(infos.DeleteProjectInfo("工程名称"));
+
+            Assert.Equal(7, infos.ProjectInfos["工程名称"].ProjInfoValueId);
+        }
+
+        /// <summary>
         /// The instances without a method: those whose methods failed to load, handed back once, and the
         /// components a table with a method names in its parameter rows.
         /// </summary>

@@ -164,7 +164,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
             {
                 ProjectInfoValue delProjInfoValue = new ProjectInfoValue();
                 delProjInfoValue.ProjInfoValueId = projectInfoValue.ProjInfoValueId;
-                if (projectInfoValue.ProjectInfoItem.DataType == DataType.Image)
+                if (projInfoItem != null && projInfoItem.DataType == DataType.Image)
                 {
                     // Image attributes get a separate delete state, so the save step can also
                     // remove the stored image.
