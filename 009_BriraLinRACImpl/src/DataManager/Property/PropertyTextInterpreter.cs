@@ -200,7 +200,7 @@ namespace BriraLin.RAC.Impl.DataManager.Property
                 return null;
             var bb = parentElem.get_BoundingBox(revitModel.ModelDoc.ActiveView);
             if (bb != null)
-                return bb.Min.Z;
+                return FeetUtils.ToMm(bb.Min.Z, 10);
             return null;
         }
 
@@ -560,8 +560,9 @@ namespace BriraLin.RAC.Impl.DataManager.Property
                     IPropertyManager mgr = RevitModelManager.ActiveRevitModel.ComponentPropertyMgr;
                     var left = mgr.GetProperty(topoInstance, "左土方边坡", true);
                     var right = mgr.GetProperty(topoInstance, "右土方边坡", true);
-                    // left and right are dereferenced without a null check, so a parent missing
-                    // either slope property throws here.
+                    // A parent missing either slope property yields null.
+                    if (left == null || right == null)
+                        return null;
                     return GetLocalRuleGzmkValue(left.Text, right.Text);
                 }
             }
