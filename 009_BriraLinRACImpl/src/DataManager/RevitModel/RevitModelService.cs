@@ -179,15 +179,13 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
 
             // The first ToList fixes the matching instances before transactions start, so
             // unloading cannot change the sequence being read.
-            _creationApp.ActiveUIApplication.ActiveUIDocument.Document.RevitLinkInstances
+            foreach (var r in _creationApp.ActiveUIApplication.ActiveUIDocument.Document.RevitLinkInstances
                 .Where(l => l.GetLinkDocument() != null && l.GetLinkDocument().OriginWorkSharingServerFileName.EqualsServerFileName(fullPath))
                 .ToList()
                 .Select(l => new { LinkInstance = getInstanceCut(l.Id), Transaction = getTransactionCut(l) })
                 .Where(li => li.Transaction.Start() == TransactionStatus.Started)
                 .Select(li => new { LinkInstance = li.LinkInstance, Transaction = li.Transaction, Type = li.LinkInstance.GetRevitLinkType() })
-                .Where(lt => lt.Type != null)
-                .ToList()
-                .ForEach(r =>
+                .Where(lt => lt.Type != null))
                 {
                     // Unload runs inside the started transaction, which is committed before the
                     // active model's tracking of the type and instance is removed.
@@ -195,7 +193,7 @@ namespace BriraLin.RAC.Impl.DataManager.RevitModel
                     r.Transaction.Commit();
                     _revitModelManager.ActiveRevitModel.RemoveLinkModels(new List<IRevitLinkType> { r.Type });
                     _revitModelManager.ActiveRevitModel.RemoveRevitLinks(new List<IElementId> { r.LinkInstance.Id });
-                });
+                }
         }
 
         public void DeleteRevitModel(IRevitModel rm)
