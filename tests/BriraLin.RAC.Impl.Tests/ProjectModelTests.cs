@@ -215,6 +215,25 @@ namespace BriraLin.RAC.Impl.Tests
         }
 
         /// <summary>
+        /// An output rule another rule's expression names is refused for deletion and stays live.
+        /// </summary>
+        [Fact]
+        public void AnOutputRuleInUseIsNotDeleted()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var rules = _manager.CurrentModel.ProjOutputRuleMgr;
+            var volume = new QuantitiesCombinationItem { ComponentName = "Qiang", Code = "01", Name = "体积", IsValid = true, ConversionIds = new List<int>() };
+            var total = new AttributeValueItemAssemble(rules.DeQuantitiesCombination) { ComponentName = "Qiang", Code = "02", Name = "体积合计", IsValid = true, ExprString = "01*2", ConversionIds = new List<int>() };
+            rules.DeQuantitiesCombination.Items["Qiang"] = new List<QuantitiesCombinationItem> { volume, total };
+
+            Assert.Throws<ApplicationException>(() => rules.DeleteAttrCombineItem(ComponentType.Qiang, "01", true));
+
+            Assert.False(volume.Deleted);
+            Assert.Contains(volume, rules.GetOutputRules(ComponentType.Qiang, true));
+        }
+
+        /// <summary>
         /// Deleting a stored project attribute leaves a marker with its row id for the save step,
         /// also when the attribute is deleted a second time.
         /// </summary>

@@ -544,6 +544,8 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // the code and names the first of them.
                 foreach (QuantitiesCombinationItem current in list3)
                 {
+                    if (quantitiesCombinationItem1 != null)
+                        quantitiesCombinationItem1.Deleted = false;
                     throw new ApplicationException(string.Concat(new object[]
                     {
                         "有",
@@ -594,6 +596,8 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }).ToList();
             foreach (QuantitiesCombinationItem current2 in list6)
             {
+                if (quantitiesCombinationItem2 != null)
+                    quantitiesCombinationItem2.Deleted = false;
                 throw new ApplicationException(string.Concat(new object[]
                 {
                     "有",
