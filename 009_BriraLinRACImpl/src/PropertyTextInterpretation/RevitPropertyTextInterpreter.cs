@@ -134,10 +134,10 @@ namespace PropertyTextInterpretation
                     if (null != bases)
                     {
                         var shortSides = new OutLineList<double> { Pls = exts.Select(item => item.GetShortSide()).ToList() };
-                        // A bounding type of 0 uses the baseline's short side alone; otherwise the
+                        // A bounding type of 0 or no extensions uses the baseline's short side alone; otherwise the
                         // smaller of the baseline short side and the extensions' minimum is used,
                         // e.g. baseline 3 and extensions {5, 2} give 2.
-                        shortEdge = 0 == stk ? bases.GetShortSide() : shortSides.Pls.Min() > bases.GetShortSide() ? bases.GetShortSide() : shortSides.Pls.Min();
+                        shortEdge = 0 == stk || !shortSides.Pls.Any() ? bases.GetShortSide() : shortSides.Pls.Min() > bases.GetShortSide() ? bases.GetShortSide() : shortSides.Pls.Min();
                     }
                 }
             }
@@ -161,7 +161,7 @@ namespace PropertyTextInterpretation
                 var exts = wall.GetExtensions();
                 // Four times the summed B outline of baseline plus extensions, e.g. 1.5 + 0.5
                 // gives 8.
-                outLine = 4 * (beams.GetModelBaseLineOutLine_B() + exts.Aggregate(0d, (cur, i) => cur + i.GetModelBaseLineOutLine_B()));
+                outLine = 4 * ((beams?.GetModelBaseLineOutLine_B() ?? 0d) + exts.Aggregate(0d, (cur, i) => cur + i.GetModelBaseLineOutLine_B()));
             }
             return outLine;
         }
@@ -585,11 +585,11 @@ namespace PropertyTextInterpretation
                 // a nonzero floor slope scales the outline area by 1.3 before a hole is removed.
                 if (null == plate)
                 {
-                    // A null extension list still indexes [0] below; only the first hole is
+                    // A null extension list leaves 0; only the first hole is
                     // subtracted, e.g. area 10, slope, hole 2 gives 11.
                     if (null == exts || exts.First().HolesOutLine.Count == 0)
                     {
-                        wrapAreaValue = !modelInstance.Floor_Slope.Equals(0d) ? (wall.GetExtensions())[0].ModelCurveArea() * 1.3 : (wall.GetExtensions())[0].ModelCurveArea();
+                        wrapAreaValue = null == exts ? 0d : !modelInstance.Floor_Slope.Equals(0d) ? (wall.GetExtensions())[0].ModelCurveArea() * 1.3 : (wall.GetExtensions())[0].ModelCurveArea();
                     }
                     else
                     {
@@ -683,8 +683,8 @@ namespace PropertyTextInterpretation
                 var bases = wall.GetModelBaseline();
                 var curve = wall.GetRoundCurede();
                 // The round curve's area is used only when there is no baseline and a curve
-                // exists; in every other case the baseline's B outline is read.
-                funcX = null == bases && null != curve ? curve.GetArea() : bases.GetModelBaseLineOutLine_B();
+                // exists; in every other case the baseline's B outline is read, or 0 without a baseline.
+                funcX = null == bases && null != curve ? curve.GetArea() : bases?.GetModelBaseLineOutLine_B() ?? 0d;
             }
             return funcX;
         }
@@ -703,7 +703,7 @@ namespace PropertyTextInterpretation
                 wall = modelInstance.ConvertGeometricInfoMessage(RevitModelManager.GetDocument(AddInInfoManager.DocumentName), FeetUtils);
                 var bases = wall.GetModelBaseline();
                 var curve = wall.GetRoundCurede();
-                funcX = null == bases && null != curve ? curve.GetArea() : bases.GetModelBaseLineOutLine_B();
+                funcX = null == bases && null != curve ? curve.GetArea() : bases?.GetModelBaseLineOutLine_B() ?? 0d;
             }
             return funcX;
         }
