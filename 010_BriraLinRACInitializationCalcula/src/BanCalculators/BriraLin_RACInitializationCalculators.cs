@@ -45,9 +45,9 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators {
                 // prior value.
                 if(i != null) {
                     DirectShape v;
-                    // A slab with neither gradient nor thickness becomes a flat floor shape of
-                    // height 0, with no extrusion path or profile plane.
-                    if(q == 0 && g == 0)
+                    // A slab with no thickness becomes a flat floor shape of height 0, with no
+                    // extrusion path or profile plane.
+                    if(g == 0)
                         v = c.WrapperHelper.CreateVolumeDirectShape(i.ToInstance(), BuiltInCategory.OST_Floors, new CreateParamCore() {
                             Height = 0
                         });
@@ -137,7 +137,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators {
                 GeometrySolid i = e.GetProp(BanProps.LayerProfileBoundary).Value;
                 if(i != null) {
                     DirectShape v;
-                    if(q == 0 && g == 0)
+                    if(g == 0)
                         v = c.WrapperHelper.CreateVolumeDirectShape(i.ToInstance(), BuiltInCategory.OST_Floors, new CreateParamCore() {
                             Height = 0
                         });
