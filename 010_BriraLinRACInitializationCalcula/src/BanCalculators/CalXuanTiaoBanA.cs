@@ -44,6 +44,7 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators
                     var lastPoint = lastCurve.GetEndPoint(lastCurve.IsBound ? 1 : 0);
 
                     var length = firstPoint.DistanceTo(lastPoint);
+                    c.Property.DoubleValue = length;
 
                     return InterResult.SKIP;
                 }
