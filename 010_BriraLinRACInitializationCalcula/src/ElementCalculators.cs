@@ -20,7 +20,7 @@ namespace BriraLin.RAC.InitializationCalculators
         {
             public InterResult Calculate(CalculatorOptions c)
             {
-                double d = CalculatorConversionHelper.to_double(c.element_q).value();
+                double d = CalculatorConversionHelper.to_double(c.element_d).value();
                 double l = CalculatorConversionHelper.to_double(c.element_c).value();
                 double m = CalculatorConversionHelper.to_double(c.element_w).value();
                 double n = c.element_p.get_double_prm(InternalParamNameProvider.Instance()[BuiltInParam.GEOM_VOLUME]);
@@ -195,7 +195,8 @@ namespace BriraLin.RAC.InitializationCalculators
 
                 // The product of D and R is divided by 1,000,000, e.g. 900 and 2100 give 1.89. The
                 // result is never below the largest face area.
-                area = Math.Max(CalculatorConversionHelper.to_double(dct["D"]).value() * CalculatorConversionHelper.to_double(dct["R"]).value() / 1000000, area);
+                if(dct.ContainsKey("D") && dct.ContainsKey("R"))
+                    area = Math.Max(CalculatorConversionHelper.to_double(dct["D"]).value() * CalculatorConversionHelper.to_double(dct["R"]).value() / 1000000, area);
 
                 return new InterResult(CalculatorConversionHelper.to_inter_value(area));
             }
