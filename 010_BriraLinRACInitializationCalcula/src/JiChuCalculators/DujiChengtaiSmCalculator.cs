@@ -37,8 +37,8 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
             // It is not a sum; the numeric sum is only in ParseValue.
             result.Text = data.PureText + dataFmt.Value;
             // The offset is scaled by RacUnit.GetRatio() before adding, so it matches the unit of
-            // data.Value. Removing the ratio would mix units.
-            result.ParseValue = (data.Value + dataFmt.NumberValue * RacUnit.GetRatio()).ToString();　
+            // data.NumberValue. Removing the ratio would mix units.
+            result.ParseValue = (data.NumberValue + dataFmt.NumberValue * RacUnit.GetRatio()).ToString();　
             result.Unit = c.Component.Unit;
             return result;
         }
