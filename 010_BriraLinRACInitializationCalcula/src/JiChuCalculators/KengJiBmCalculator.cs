@@ -21,9 +21,9 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 			object zwValue;
 			zwValue = c.GetValue("ZW", true);
 			string zwText;
-			// ToString requires ZW to be non-null. Convert.ToInt32 accepts only integer text, so
+			// A null ZW leaves the text null. Convert.ToInt32 accepts only integer text, so
 			// "450.5" throws.
-			zwText = zwValue.ToString();
+			zwText = zwValue == null ? null : zwValue.ToString();
 			object zdValue;
 			zdValue = c.GetValue("ZD", true);
 			if (shape.StartsWith("R") && zwText != null)
