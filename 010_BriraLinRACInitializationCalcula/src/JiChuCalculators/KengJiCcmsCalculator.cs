@@ -21,8 +21,8 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 			object zwValue;
 			zwValue = c.GetValue("ZW", true);
 			string zwText;
-			// ToString requires ZW to be non-null. Integer text is needed for Convert.ToInt32.
-			zwText = zwValue.ToString();
+			// ZW may be missing, which leaves the text null. Integer text is needed for Convert.ToInt32.
+			zwText = zwValue == null ? null : zwValue.ToString();
 			object zdValue;
 			zdValue = c.GetValue("ZD", true);
 			if (shape.StartsWith("R") && zwText != null)
