@@ -53,7 +53,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 				cz = Convert.ToDouble(czText);
 				object height;
 				height = cz - 10;
-				if (shape != null)
+				if (string.IsNullOrEmpty(shape))
 				{
 					cz = Convert.ToDouble(c.GetValue("KD", true));
 					height = cz;
