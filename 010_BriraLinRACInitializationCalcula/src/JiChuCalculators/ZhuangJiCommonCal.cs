@@ -197,8 +197,8 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 
         case ZhuangJiType.H450:
           {
-            // Exact floating-point comparison, so only an M2 of exactly 0.15 takes this branch.
-            if (myzhuangjiproperty.M2 == 0.15)       //300
+            // Exact floating-point comparison, so only an M2 of exactly 300 takes this branch.
+            if (myzhuangjiproperty.M2 == 300)       //300
               return 0.785 * Math.Pow((myzhuangjiproperty.M2 * 0.001), 2);
             else
               return 0.785 * Math.Pow((myzhuangjiproperty.M2 * 0.001), 2) + 8 * 0.032 * 0.032 * (myzhuangjiproperty.M2 * 0.001);
