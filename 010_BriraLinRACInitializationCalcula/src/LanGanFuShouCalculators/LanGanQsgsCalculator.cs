@@ -24,9 +24,9 @@ namespace BriraLin.RAC.InitializationCalculators.LanGanFuShouCalculators
             InterResult result = new InterResult(c.InResult);
             int bi = 0, ai = 0;
             int seismicGradeParamId = ParamIdHelper.SeismicGradeParamId;
-            // Starts at the grade count, so without a graded layer the last grade value doubles as
-            // an index below.
+            // Starts at the grade count; the index of the last graded layer starts there as well.
             int lastSeismicGradeCount = result.SeismicGradeCount;
+            int lastSeismicGradeIndex = result.SeismicGradeCount;
             Param seismicGrade = null;
             for (int i = 1; i <= result.LanGanLayersCount; i++)
             {
@@ -34,12 +34,13 @@ namespace BriraLin.RAC.InitializationCalculators.LanGanFuShouCalculators
                 {
                     seismicGrade = result.GetParam(seismicGradeParamId, i);
                     lastSeismicGradeCount = seismicGrade.Value;
+                    lastSeismicGradeIndex = i;
                 }
                 if (i >= result.SeismicGradeCount)
                 {
                     // Layers past the graded range reuse the grade found at index
-                    // lastSeismicGradeCount.
-                    seismicGrade = result.GetParam(seismicGradeParamId, lastSeismicGradeCount);
+                    // lastSeismicGradeIndex.
+                    seismicGrade = result.GetParam(seismicGradeParamId, lastSeismicGradeIndex);
                 }
                 // Zero grades skip every layer; the else branch at the end is therefore never
                 // reached.
@@ -93,7 +94,7 @@ namespace BriraLin.RAC.InitializationCalculators.LanGanFuShouCalculators
                         case 0:
                             {
                                 // Grade 3 writes bar slot 1, any other grade slot 2; the inner
-                                // block rewrites the same slot with the same values.
+                                // block writes the next slot with the same values.
                                 int num = seismicGrade.Value == 3 ? 1 : 2;
                                 result.GetParam(seismicGradeParamId, num).Value = lastSeismicGradeCount;
                                 result.GetParam(ParamIdHelper.SunHeYuanBan1HouDu, num).Value =
@@ -104,12 +105,12 @@ namespace BriraLin.RAC.InitializationCalculators.LanGanFuShouCalculators
                                         this.GetGangTaoParamValue(result, c.ParamIds[2], 0, qsgzd);
                                 if (result.GetParam(ParamIdHelper.TiaoJinZuKuanShiFouYouJiaDaErHouBianHua, i).Value == 3)
                                 {
-                                    result.GetParam(seismicGradeParamId, (num)).Value = lastSeismicGradeCount;
-                                    result.GetParam(ParamIdHelper.SunHeYuanBan1HouDu, (num)).Value =
+                                    result.GetParam(seismicGradeParamId, (num + 1)).Value = lastSeismicGradeCount;
+                                    result.GetParam(ParamIdHelper.SunHeYuanBan1HouDu, (num + 1)).Value =
                                             this.GetGangTaoParamValue(result, c.ParamIds[0], 0, qsgzd);
-                                    result.GetParam(ParamIdHelper.SunHeYuanBan2HouDu, (num)).Value =
+                                    result.GetParam(ParamIdHelper.SunHeYuanBan2HouDu, (num + 1)).Value =
                                             this.GetGangTaoParamValue(result, c.ParamIds[1], 0, qsgzd);
-                                    result.GetParam(ParamIdHelper.SunHeYuanBan3HouDu, (num)).Value =
+                                    result.GetParam(ParamIdHelper.SunHeYuanBan3HouDu, (num + 1)).Value =
                                             this.GetGangTaoParamValue(result, c.ParamIds[2], 0, qsgzd);
                                 }
                             }
