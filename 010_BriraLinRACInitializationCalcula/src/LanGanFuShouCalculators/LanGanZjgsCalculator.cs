@@ -50,7 +50,7 @@ namespace BriraLin.RAC.InitializationCalculators.LanGanFuShouCalculators
                     if (tiaoJinZhiJing < 14)
                         result.GetParam(ParamIdHelper.TiKeZhuangJiaoGenShu, i).Value = 0;
                     else
-                        result.GetParam(ParamIdHelper.TiKeZhuangJiaoGenShu, i).Value = Math.Ceiling(hyyMjb* rdymjbtckbblzs / tiaoJinZhiJing) /2;                        
+                        result.GetParam(ParamIdHelper.TiKeZhuangJiaoGenShu, i).Value = Math.Ceiling(Math.Ceiling(hyyMjb* rdymjbtckbblzs / tiaoJinZhiJing) /2);                        
                 }
                 else
                 {
