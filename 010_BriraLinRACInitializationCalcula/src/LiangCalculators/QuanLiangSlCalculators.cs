@@ -56,9 +56,9 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
                             var centerlinestandard = from i in beam.BeamGeometricalData.CenterlineStandard where i.Centerline != null && i.Centerline.Count() > 0 select i.Centerline;
                             if (null != centerlinestandard)
                             {
-                                // Takes the last point of each centerline that has more than one
-                                // point.
-                                IEnumerable<Triple> length = from i in centerlinestandard where i.Count() > 1 select i[i.Count() - 1];
+                                // Takes the first and last point of each centerline that has more
+                                // than one point.
+                                IEnumerable<Triple> length = from i in centerlinestandard where i.Count() > 1 from p in new[] { i[0], i[i.Count() - 1] } select p;
                                 // If no centerline has 2 or more points, px is empty and px.Max()
                                 // below throws.
                                 IEnumerable<double> px = from i in length select i.X;
