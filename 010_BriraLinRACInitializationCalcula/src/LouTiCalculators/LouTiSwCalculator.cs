@@ -36,9 +36,9 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
             // GetChidLouTiWide.
             double wide = this.GetChidLouTiWide(c);
 
-            // Compares against the radian values 1.5708 and 4.7124; with double.Epsilon as
-            // tolerance only an exact match takes the length branch.
-            if (Math.Abs(data - 1.5708) <= double.Epsilon || Math.Abs(data - 4.7124) <= double.Epsilon)
+            // Compares against the radian values 1.5708 and 4.7124; a tolerance of one unit in the
+            // last given decimal lets computed right-angle values take the length branch.
+            if (Math.Abs(data - 1.5708) <= 0.0001 || Math.Abs(data - 4.7124) <= 0.0001)
             {
                 // Length branch, e.g. length 3000 and height 200 give 1500 + 100 = 1600.
                 return this.GetCalculationResult((lineLength / 2) + (polymerHeight / 2));
