@@ -58,9 +58,9 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
                 double runlengthc = value1 < 0 ? 0 : value1 / 3 * 2;
                 double sweeplength = 2 * runlengthc;
 
-                // The largest of three length estimates wins.
+                // The largest of three length estimates (mm) wins; htg stays in mm, like width.
                 double stairlength = new double[]{ runlengthc * 3 + 190 + 500,result,sweeplength }.Max();
-                htg = stairlength * 2 * 1000;
+                htg = stairlength * 2;
             }
             else
             {
