@@ -53,7 +53,7 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
             // height.
             double baseHeight = bd;
             if (ti != null)
-                baseHeight = height;
+                baseHeight = height / 1000.0;
 
             string top=c.BaseServices.RetDocSrv.GetElement(c.GetElementPropertyValue(f,
                 (int)V3_Stair_ADW_A.enumTopConstraint.TopConstraint) as string).GetPropertyValue("ID1");
