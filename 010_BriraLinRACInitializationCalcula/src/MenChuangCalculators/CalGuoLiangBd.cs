@@ -30,7 +30,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 
             // Null when the first instance is not a SpecialBeam. The loop below then handles
             // system components.
-            var fi = fiSet.GetOne() as Wrapper.SpecialBeam;
+            var fi = fiSet != null ? fiSet.GetOne() as Wrapper.SpecialBeam : null;
             if (fi != null)
             {
                 // The sketch map must be filled before AddModelCurveLineMap reads it. Otherwise no
@@ -42,7 +42,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             }
             else
             {
-                if (c.Component.IsFamilyComponent == false)//系统族
+                if (c.Component.IsFamilyComponent == false && fiSet != null)//系统族
                 {
                     // The one map is shared by every instance, so entries accumulate across beams.
                     fiSet.ForEach(x =>

@@ -29,7 +29,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 
             // Null when the first instance is not a SpecialBeam. The loop below then maps each
             // SpecialBeam of a system component.
-            var fi = fiSet.GetOne() as Wrapper.SpecialBeam;
+            var fi = fiSet != null ? fiSet.GetOne() as Wrapper.SpecialBeam : null;
             if (fi != null)
             {
                 // Fill the sketch map before AddModelCurveLineMap, which matches section shapes
@@ -41,7 +41,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             }
             else
             {
-                if (c.Component.IsFamilyComponent == false)//系统族
+                if (c.Component.IsFamilyComponent == false && fiSet != null)//系统族
                 {
                     // Instances share one map, so entries from earlier beams stay in it.
                     fiSet.ForEach(x =>
