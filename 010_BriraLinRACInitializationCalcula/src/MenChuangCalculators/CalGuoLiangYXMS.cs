@@ -30,7 +30,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 
             // Null when the first instance is not a SpecialBeam. The loop below then maps each
             // SpecialBeam of a system component.
-            var fi = fiSet.GetOne() as Wrapper.SpecialBeam;
+            var fi = fiSet?.GetOne() as Wrapper.SpecialBeam;
             if (fi != null)
             {
                 // The map is filled before AddModelCurveLineMap uses it to match start and end
@@ -42,7 +42,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             }
             else
             {
-                if (c.Component.IsFamilyComponent == false)//系统族
+                if (c.Component.IsFamilyComponent == false && fiSet != null)//系统族
                 {
                     // All instances share one map, so its entries build up across beams.
                     fiSet.ForEach(x =>
