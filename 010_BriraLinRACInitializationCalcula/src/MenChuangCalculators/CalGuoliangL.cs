@@ -30,7 +30,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
 
             // Null when the first instance is not a SpecialBeam. The loop below then handles the
             // instances of system components.
-            var fi = fiSet.GetOne() as Wrapper.SpecialBeam;
+            var fi = fiSet?.GetOne() as Wrapper.SpecialBeam;
             if (fi != null)
             {
                 // The sketch map must be filled before AddModelCurveLineMap reads it. An empty map
@@ -47,7 +47,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                 {
                     // Every instance shares the one map, so entries from earlier beams stay in it
                     // for later ones.
-                    fiSet.ForEach(x =>
+                    fiSet?.ForEach(x =>
                     {
                         var fitemp = x as Wrapper.SpecialBeam;
                         if (fitemp != null)
