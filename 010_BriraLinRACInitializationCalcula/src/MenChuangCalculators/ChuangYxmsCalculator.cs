@@ -24,7 +24,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
             var component = c.Component;
             var fiSet = GetFamilyInstanceCollection(c.Component);
 
-            var fi = fiSet.GetOne();
+            var fi = fiSet != null ? fiSet.GetOne() : null;
 
             //写入属性值代码
             var component_PropertiesList = c.GetPropertyList();
@@ -94,7 +94,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                         });
                         // Each listed instance adds its mean face area, and these means are
                         // averaged again.
-                        component_PropertiesList.SetValue(1,fiSet != null ? (checkfi.Average(item => Math.Abs (item.GetFace().Average(i => i.StArea)))).ToString() : "0");
+                        component_PropertiesList.SetValue(1,fiSet != null && checkfi.Count > 0 ? (checkfi.Average(item => Math.Abs (item.GetFace().Average(i => i.StArea)))).ToString() : "0");
                     }
                   else
                     {
