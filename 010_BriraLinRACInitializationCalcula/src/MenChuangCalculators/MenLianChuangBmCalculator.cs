@@ -49,10 +49,15 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                 // elements facing along Z are handled.
                 if (ins.Orientation.X == 0 && ins.Orientation.Y == 0)
                 {
-                    // The location is matched only on an exact centre X; if none matches, reading
-                    // FaceId throws. Candidate faces are result faces with values within 0.001 of
+                    // The location is matched only on an exact centre X; if none matches, this view
+                    // is skipped. Candidate faces are result faces with values within 0.001 of
                     // the contour minimum.
-                    curves=  ZoomMenFace(ids.OfType<AnalysisLocation2DId>().FirstOrDefault(d => d.LocationRaw.X == ins.Location.ToCenterXPoint().X).FaceId.ToPhysicalFace(), ids.OfType<ResFaceId>().Where(p => p.OwnergeometryType == DB.Element.Types.OwnerGeometryType.Face && Math.Abs((double)p.ValueRaw - contour.MinValueRaw) < 0.001).Select(c => c.OwnerFaceId.ToPhysicalFace()).ToList(), 0);
+                    var location = ids.OfType<AnalysisLocation2DId>().FirstOrDefault(d => d.LocationRaw.X == ins.Location.ToCenterXPoint().X);
+                    if (location == null)
+                    {
+                        continue;
+                    }
+                    curves=  ZoomMenFace(location.FaceId.ToPhysicalFace(), ids.OfType<ResFaceId>().Where(p => p.OwnergeometryType == DB.Element.Types.OwnerGeometryType.Face && Math.Abs((double)p.ValueRaw - contour.MinValueRaw) < 0.001).Select(c => c.OwnerFaceId.ToPhysicalFace()).ToList(), 0);
                 }
             }
 
