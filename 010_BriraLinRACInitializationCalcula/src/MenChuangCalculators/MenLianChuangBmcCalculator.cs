@@ -53,9 +53,14 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                 {
                     var posY = ins.Location.ToCneterYPoint().Y;
                     // The location must match the centre Y exactly and lie within 0.5 on X. If no
-                    // location matches, reading FaceId throws. Candidate faces are result faces
+                    // location matches, the view is skipped. Candidate faces are result faces
                     // whose value is within 0.001 of the contour minimum.
-                    curves = ZoomChuangFace(ids.OfType<AnalysisLocation2DId>().FirstOrDefault(l => (l.LocationRaw.Y == posY && Math.Abs(l.LocationRaw.X - ins.Location.ToCenterXPoint().X) < 0.5)).FaceId.ToPhysicalFace(), ids.OfType<ResFaceId>().Where(p => p.OwnergeometryType == DB.Element.Types.OwnerGeometryType.Face && Math.Abs((double)p.ValueRaw - contour.MinValueRaw) < 0.001).Select(c => c.OwnerFaceId.ToPhysicalFace()).ToList(), 0);
+                    var location = ids.OfType<AnalysisLocation2DId>().FirstOrDefault(l => (l.LocationRaw.Y == posY && Math.Abs(l.LocationRaw.X - ins.Location.ToCenterXPoint().X) < 0.5));
+                    if (location == null)
+                    {
+                        continue;
+                    }
+                    curves = ZoomChuangFace(location.FaceId.ToPhysicalFace(), ids.OfType<ResFaceId>().Where(p => p.OwnergeometryType == DB.Element.Types.OwnerGeometryType.Face && Math.Abs((double)p.ValueRaw - contour.MinValueRaw) < 0.001).Select(c => c.OwnerFaceId.ToPhysicalFace()).ToList(), 0);
                 }
             }
 
