@@ -280,8 +280,8 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                                          doc.TransformCreater.CreateRotationTransformCW(babineangle));
 
                             // The second revolution is rotated by the negative angle, and the two
-                            // are unioned into one symmetric solid. Unlike the other branches,
-                            // this result is not added to the map.
+                            // are unioned into one symmetric solid. As in the other branches,
+                            // this result is added to the map.
                             var solid2 =
                                                      SolidUtils.SolidRevolve(
                                                          c.Document.Application.Create,
@@ -291,6 +291,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                                                      doc.TransformCreater.CreateRotationTransformCW(
                                                          0-babineangle));
                             c.GeometryResult1 = TTSolidUtils.CreateBoolean(solid2, solid1, BooleanOperationsType.Union);
+                            inter.AddGeometryToMap(withModelInstanceIndex: DbIdxEnum.GEOMETRY_IDX1);
                         }
                     }
                 }
