@@ -52,7 +52,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             result.AppendDynamicProp(PropertyTypeResult.PiaoChuangDk.DkNumType, dk2.DkNumType);
 
             //智能计算净尺寸
-            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && (bool)c.GetPropertyValue(PropertyType.JCSXJCCC, result))
+            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && true.Equals(c.GetPropertyValue(PropertyType.JCSXJCCC, result)))
             {
                 // Both branches run base.Calculate; Id is 1 only while net sizes are worked out.
                 c.Id = 1;

@@ -81,7 +81,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             result.AppendFixedProp(PropertyType.Cgst, cgst);
 
             //智能计算净尺寸
-            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && (bool)c.GetPropertyValue(PropertyType.JCSXJCCC, result))
+            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && true.Equals(c.GetPropertyValue(PropertyType.JCSXJCCC, result)))
             {
                 c.Id = 1;
                 // Net sizes start from a 1000 by 1000 trial run, which fills BeiBanXianData used

@@ -49,7 +49,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             result.AppendDynamicProp(PropertyTypeResult.PiaoChuangPbg.PbgHdhblx, pbg.Hdhblx);
 
             //智能计算净尺寸
-            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && (bool)c.GetPropertyValue(PropertyType.JCSXJCCC, result))
+            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && true.Equals(c.GetPropertyValue(PropertyType.JCSXJCCC, result)))
             {
                 // Id is set to 1 only while net sizes are worked out and put back to 0 afterwards;
                 // other calculators in this folder keep the same pairing.
@@ -63,9 +63,8 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                             c.InterCalculator.CalculateFirst(PropertyType, result);
                         else
                             base.Calculate(c);
-                        // This call sits outside the if/else, so for option 1 the base calculation
-                        // runs after CalculateFirst, and twice when the frame kind is not "凹框".
-                        base.Calculate(c);
+                        // For option 1 the frame kind picks between CalculateFirst and the base
+                        // calculation, each run once.
                         break;
                     case 3:
                         c.InterCalculator.CalculateFirst(PropertyType, result);

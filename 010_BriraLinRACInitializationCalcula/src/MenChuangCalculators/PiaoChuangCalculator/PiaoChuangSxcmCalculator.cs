@@ -32,7 +32,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             sxcm.Pzfs = pzfs;
 
             //智能计算净尺寸
-            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && (bool)c.GetPropertyValue(PropertyType.JCSXJCCC, result))
+            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && true.Equals(c.GetPropertyValue(PropertyType.JCSXJCCC, result)))
             {
                 c.Id = 1;
                 base.Calculate(c);

@@ -58,7 +58,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             //智能计算净尺寸
 
             c.Id = 1;
-            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && (bool)c.GetPropertyValue(PropertyType.JCSXJCCC, result))
+            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && true.Equals(c.GetPropertyValue(PropertyType.JCSXJCCC, result)))
             {
                 // Here the switch goes on Gzfl as a number; a value of 3 runs only CalculateFirst.
                 switch (Convert.ToInt32(c.GetPropertyValue(PropertyType.Gzfl, enCoverMode.InheritAlways)))
