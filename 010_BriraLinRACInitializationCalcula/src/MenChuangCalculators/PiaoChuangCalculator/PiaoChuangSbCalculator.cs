@@ -243,6 +243,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                         solid2 = solid.CreateBoolean(solid3, BooleanOperationsType.Difference);
                      else
                         solid2 = solid;
+                    return solid5 != null ? solid2.CreateBoolean(solid5) : solid2;
                 }
                 else
                 {
@@ -350,7 +351,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                 }
             }
           
-            // This path is also taken when the slots are disabled. solid3 is null for materials 1,
+            // This path is taken for material 12. solid3 is null for materials 1,
             // 2, 4 and 8, and what CreateBoolean does with a null operand is not shown here.
             return solid.CreateBoolean(solid3, BooleanOperationsType.Difference);
         }
