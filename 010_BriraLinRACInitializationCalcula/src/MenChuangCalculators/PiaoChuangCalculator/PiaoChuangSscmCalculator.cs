@@ -32,7 +32,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             sscm.Pzfs = pzfs;
 
             //智能计算净尺寸
-            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && (bool)c.GetPropertyValue(PropertyType.JCSXJCCC, result))
+            if (c.GetPropertyValue(PropertyType.JCSXJCCCHJG, result) != null && c.GetPropertyValue(PropertyType.JCSXJCCC, result) != null && (bool)c.GetPropertyValue(PropertyType.JCSXJCCC, result))
             {
                 // Both branches run base.Calculate; the only difference is that Id is 1 during it.
                 c.Id = 1;
