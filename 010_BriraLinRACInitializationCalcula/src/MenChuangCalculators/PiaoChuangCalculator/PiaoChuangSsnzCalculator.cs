@@ -42,6 +42,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                  
             // The property is set once per geometry object. Every item must be an ISolid, or the
             // cast throws.
+            double areaSum = 0;
             foreach (var item in geometries.GeometryObjects)
             {
                 // The identity transform leaves coordinates unchanged, so the area matches the
@@ -51,12 +52,13 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
                 // The total area of all faces of this solid.
                 var area = solidStatic.SurfaceArea;
+                areaSum += area;
 
 
 
                 //设置标载和设计尺寸
                 piaoChuangType.SetPropertyValue(PropertySetType.SystemCalc,
-                    "上内藏头减去相交部分面积之和", area);
+                    "上内藏头减去相交部分面积之和", areaSum);
                     
                     
             }
