@@ -41,6 +41,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
             // The property is set once per geometry object. Every item must be an ISolid, or the
             // cast throws.
+            double totalArea = 0;
             foreach (var item in geometries.GeometryObjects)
             {
                 // The identity transform leaves coordinates unchanged, so the area matches the
@@ -50,12 +51,13 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
                 // The total area of all faces of this solid.
                 var area = solidStatic.SurfaceArea;
+                totalArea += area;
 
 
 
                 //设置标载和设计尺寸
                 piaoChuangType.SetPropertyValue(PropertySetType.SystemCalc,
-                    "上外藏头减去交接相交部分之和", area);
+                    "上外藏头减去交接相交部分之和", totalArea);
                     
                     
             }
