@@ -37,8 +37,9 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
             var geometries = GetGeometries(c.Component);
 
-            // The property is set once per geometry object. Every item must be an ISolid, or the
+            // The property is set once with the summed area of all geometry objects. Every item must be an ISolid, or the
             // cast throws.
+            double areaSum = 0;
             foreach (var item in geometries.GeometryObjects)
             {
                 // The identity transform leaves coordinates unchanged, so the area matches the
@@ -51,10 +52,12 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
 
 
-                //设置标载和设计尺寸
-                piaoChuangType.SetPropertyValue(PropertySetType.SystemCalc,
-                    "上中冒头减去相交部分面积之和", area);
+                areaSum += area;
             }
+
+            //设置标载和设计尺寸
+            piaoChuangType.SetPropertyValue(PropertySetType.SystemCalc,
+                "上中冒头减去相交部分面积之和", areaSum);
 
             return new InterResult() { State = InterState.Successful };
         }
