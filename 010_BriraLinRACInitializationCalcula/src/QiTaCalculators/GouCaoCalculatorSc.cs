@@ -54,7 +54,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 plane2 = com.GetBorderPlane(Utils.XLOrderByMethod(EProperty.水平方向, EProperty.水平放置模式, EProperty.BootOFF3) + "洞口", Direction.FaceForward);
             }
             var basegeo = c.GeometryProvider.GetBaseGeometry(com);
-            var result2 = basegeo.Gets<IPlane>().Where(e => new IElement(plane2.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane2.Normal));
+            var result2 = basegeo.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane2.Normal));
             if (result2.Count() == 0)
                 return new FailResult("未找到与定位夹面垂直的面计算相应的点位置");
             var s2 = result2.First();

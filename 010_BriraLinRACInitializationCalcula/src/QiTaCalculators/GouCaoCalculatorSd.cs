@@ -52,7 +52,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 plane2 = com.GetBorderPlane(Utils.XLOrderByMethod(EProperty.水平方向, EProperty.水平放置模式, EProperty.TOPOFF1) + "洞口", Direction.FaceForward);
             }
             var basegeo = c.GeometryProvider.GetBaseGeometry(com);
-            var result2 = basegeo.Gets<IPlane>().Where(e => new IElement(plane2.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane2.Normal));
+            var result2 = basegeo.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane2.Normal));
             // Unlike the Vc and Sc calculators, a missing face or an invalid element here returns
             // null rather than a FailResult.
             if (result2.Count() == 0)

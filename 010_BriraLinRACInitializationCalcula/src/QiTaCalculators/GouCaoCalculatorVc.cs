@@ -38,9 +38,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 plane = component.GetBorderPlane(Property.FESW, Direction.FaceForward);
             }
             var baseGeometry = c.GeometryProvider.GetBaseGeometry(component);
-            // A candidate face is kept only if the plane's element has type flag 1 and the face
+            // A candidate face is kept only if its element has type flag 1 and the face
             // normal is perpendicular to the plane normal.
-            var result = baseGeometry.Gets<IPlane>().Where(e => new IElement(plane.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane.Normal));
+            var result = baseGeometry.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane.Normal));
             if (result.Count() == 0)
                 return new FailResult("未找到与定位夹面垂直的面计算相应的点位置");
             var s = result.First();
