@@ -88,9 +88,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 foreach (var item in toSelectLst)
                 {
                     float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
-                    // The float distance is compared with the double 200.0, so only an exact match
+                    // The float distance is compared with 200 as a float, so only an exact match
                     // skips the face.
-                    if (distance.Equals(200.0))
+                    if (distance.Equals((float)200.0))
                     {
                         if (IsEqual(item, face.oface, 200.0d) || IsEqual(item, face.oface, 800.0d))
                         {
@@ -161,10 +161,13 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                     Solid s1 = this.JianZhu.CreateGroupBrick(this.FromOutLoopGetXYPlanarThenBrick(item, c.ComponentData, 50, 50), 100, 50);
                     solidList.Add(s1);
                 }
-                // Only the first face's brick is returned, and bricks for other faces are left
-                // unused.
+                // The bricks for all faces are joined into one solid.
                 s = solidList[0];
-               
+                for (int i = 1; i < solidList.Count; i++)
+                {
+                    Solid next = solidList[i];
+                    s = BooleanOperations(ref s, ref next, BooleanOperationsType.Union);
+                }
             }
                       
             InterResult r = new InterResult();
