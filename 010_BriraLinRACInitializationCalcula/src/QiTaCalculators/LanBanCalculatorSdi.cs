@@ -88,9 +88,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 foreach (var item in toSelectLst)
                 {
                     float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
-                    // The float distance is compared with the double 200.0, so only an exact match
+                    // The float distance is compared with 200, so only an exact match
                     // skips the face.
-                    if (distance.Equals(200.0))
+                    if (distance.Equals(200.0f))
                     {
                         if (IsEqual(item, face.oface, 200.0d) || IsEqual(item, face.oface, 800.0d))
                         {
@@ -155,7 +155,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 solidList.Add(s5);
                 solidList.Add(s6);
 
-                Vector3[] v1 = new Vector3[] { p1, p2, p5, p7, p8, p4 };
+                Vector3[] v1 = new Vector3[] { p1, p2, p5, p7, p8 };
                 ICollection<ICollection<Vector3>> outVectorLst1 = new List<ICollection<Vector3>>();
                 outVectorLst1.Add(v1);
                 Solid s1 = outVectorLst1.ContourExtrusion(new Vector3(0, 0, 1), height, 0);
