@@ -92,9 +92,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 foreach (var item in toSelectLst)
                 {
                     float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
-                    // float.Equals(200.0) compares the float with a double, so only a distance
+                    // The float distance is compared with 200 as a float, so only a distance
                     // that rounds exactly to 200 in float counts as a match.
-                    if (distance.Equals(200.0))
+                    if (distance.Equals(200.0f))
                     {
                         // A face close to an already kept face counts as the same loop, and it is
                         // not added again.

@@ -87,9 +87,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 foreach (var item in toSelectLst)
                 {
                     float distance = (float)(item.PointOnFace().DistanceTo(face.oface.PointOnFace()));
-                    // The float distance is compared with the double 200.0, so only an exact match
+                    // The float distance is compared with the float 200.0f, so only an exact match
                     // skips the face.
-                    if (distance.Equals(200.0))
+                    if (distance.Equals(200.0f))
                     {
                         if (IsEqual(item, face.oface, 200.0d) || IsEqual(item, face.oface, 800.0d))
                         {
