@@ -43,8 +43,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             var n = options.SourceInstance.getProValueToDouble("21_number_of_steps");
 
             var rst = new InterResult { ResultList = new List<InputObject>() };
-            // The loop always makes 28 boxes, whatever the value of n.
-            for (int i = 0; i < 28; ++i)
+            // The loop makes one box per step, n in all.
+            for (int i = 0; i < n; ++i)
             {
                 // Box i is offset by l*i to the right and H*i upward, all at Behind -56.
                 rst.ResultList.Add(new InputObject { GeoType = "CUBE", Left = L + (l * i), Bottom = b + (H * i), Behind = -56, Width = mk, Depth = ss, Height = mh + qh });

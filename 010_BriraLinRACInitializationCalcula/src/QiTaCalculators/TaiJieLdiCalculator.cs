@@ -46,8 +46,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             var mh = options.SourceInstance.getProValueToDouble("20_height_of_step_surface");
             var n = options.SourceInstance.getProValueToDouble("21_number_of_steps");
             var rst = new InterResult { ResultList = new List<InputObject>() };
-            // The count is fixed at 28, so n has no effect on the layout.
-            for (int i = 0; i < 28; ++i)
+            // The loop makes one box per step, n in all.
+            for (int i = 0; i < n; ++i)
             {
                 // This layout matches the S1 and LD calculators: offsets of l*i and H*i, width mk,
                 // depth ss.

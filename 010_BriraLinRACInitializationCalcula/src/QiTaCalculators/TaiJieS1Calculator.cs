@@ -40,8 +40,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             var n = options.SourceInstance.getProValueToDouble("21_number_of_steps");
 
             var rst = new InterResult { ResultList = new List<InputObject>() };
-            // Always 28 boxes, whatever number of steps the instance has.
-            for (int i = 0; i < 28; ++i)
+            // The loop makes one box per step, n in all.
+            for (int i = 0; i < n; ++i)
             {
                 // Box i is shifted right by l*i and up by H*i. For example, with l = 300 and H =
                 // 150, box 2 starts at L+600 and b+300.
