@@ -32,7 +32,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
       var d = Math.Abs(volume / vgp / v);
       // Thickness estimate is never below 25; the tiny offset on vgp keeps the product above zero
       // when vgp is zero.
-      var thck = Math.Max(Math.Max(vd - vd * d * 2, (vgp+0.000001)*d), 25);
+      var thck = Math.Max(Math.Max(vdInner - vdInner * d * 2, (vgp+0.000001)*d), 25);
       // When the VC plan dimension (scaled by 1000) does not exceed the estimate, a text result is
       // returned instead of a number.
       if (this.GetDimension(1, ComponentTypeEx.VC, Geometry.Plane.XY, c).Dimension*1000 <= thck) return InterResult.CreateValue("Das ist LITTLE");
