@@ -56,5 +56,17 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
 
             Assert.Equal(6000.0 * 200.0 * 3000.0 / (304.8 * 304.8 * 304.8), result.Value, 6);
         }
+
+        [Theory]
+        [InlineData("CS")]
+        [InlineData("HM")]
+        public void WallWithoutTheSlabThicknessPropertyGivesAnEmptyDepthAndHeight(string code)
+        {
+            // The software data lists no SlDhd property for a wall: the lookup answers null, and the
+            // calculator leaves its result empty instead of failing.
+            var result = _model.Factory.GetProduct(ComponentType.Qiang, code).Calculate(new CalculatorOptions { ModelInstance = _model.Component("W-1", ComponentType.Qiang) });
+
+            Assert.Equal(0.0, result.Value, 6);
+        }
     }
 }

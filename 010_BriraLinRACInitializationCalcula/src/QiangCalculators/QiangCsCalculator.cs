@@ -22,7 +22,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
             var hd = RevitModel.ComponentPropertyMgr.GetProperty((ComponentInstance)options.CurrentInstance, PropertyDefines.SlDhd, options.IsQd);
             // The comparison is exact: only a thickness of exactly 0.0 triggers the rule lookup.
             // Any set thickness leaves the result empty.
-            if (hd.Value.Equals(0.0))
+            if (hd != null && hd.Value.Equals(0.0))
             {
                 var parameterRuleItem = RevitModel.ProjParameterRuleMgr.GetParameterRuleItem(
                     options.CurrentInstance,

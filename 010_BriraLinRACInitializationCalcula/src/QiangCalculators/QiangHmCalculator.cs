@@ -23,7 +23,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
             var hd = RevitModel.ComponentPropertyMgr.GetProperty((ComponentInstance)options.CurrentInstance, PropertyDefines.SlDhd, options.IsQd);
             // Equals(0.0) is an exact comparison, so a tiny non-zero thickness skips the rule. A
             // set thickness leaves the result without a value.
-            if (hd.Value.Equals(0.0))
+            if (hd != null && hd.Value.Equals(0.0))
             {
                 var parameterRuleItem = RevitModel.ProjParameterRuleMgr.GetParameterRuleItem(
                     options.CurrentInstance,
