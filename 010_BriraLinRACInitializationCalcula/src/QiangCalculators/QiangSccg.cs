@@ -31,7 +31,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
             ComponentProperty qd = CalculationManager.GetProperty(options.CurrentInstance, ProtectedStrings.Get(122), options.IsQd);
             // When this property is non-zero (tolerance 0.001), the method returns early with an
             // empty result and sets no solid.
-            if (BMath.IsNotZero(qd.Value, 0.001))
+            if (qd == null || BMath.IsNotZero(qd.Value, 0.001))
             {
                 return interResult;
             }

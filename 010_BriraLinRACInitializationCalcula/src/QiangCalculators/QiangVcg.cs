@@ -30,7 +30,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
             ComponentProperty qd = CalculationManager.GetProperty(options.CurrentInstance, ProtectedStrings.Get(122), options.IsQd);
             // This check is an exact comparison with 0.0, with no tolerance. Any other value
             // returns an empty result.
-            if (!qd.Value.Equals(0.0))
+            if (qd == null || !qd.Value.Equals(0.0))
             {
                 return interResult;
             }
