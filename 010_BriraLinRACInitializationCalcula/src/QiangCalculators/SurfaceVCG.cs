@@ -26,8 +26,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
                                 new DoubleExpression
                                   (() => this.GetMyCalc(c.ParentComponent)?[CommonComponentParameterNames.IsInside] == true
                                            ? this.GetVgpLength(c) *
-                                             this.GetMyComponentResult(c.ParentComponent.Owner.Parent)
-                                               .Results[CommonComponentParameterNames.A].Values[0] : 0));
+                                             (this.GetMyComponentResult(c.ParentComponent.Owner.Parent)
+                                               ?.Results[CommonComponentParameterNames.A].Values[0] ?? 0) : 0));
     }
     /// <summary>
     /// Perimeter scaled by 1/1000 minus the first VC's invalid line length, e.g. 15000/1000 - 3
