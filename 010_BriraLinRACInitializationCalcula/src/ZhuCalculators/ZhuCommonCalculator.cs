@@ -222,7 +222,15 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 
             double dgd;
 
-            hcsse = NumberConvert(this.GetNullableValue(banType,MagicResourceCodePart.HOU_DU).FormattedValue);
+            if (res.FormattedValue == "1")
+            {
+                hcsse = NumberConvert(this.GetNullableValue(banType,MagicResourceCodePart.HOU_DU).FormattedValue);
+            }
+            else
+            {
+                ModelInstance rootInst = DomainUtil.FindRoot(this._domain, this._currentInstance);
+                hcsse = NumberConvert(this.GetNullableValue(rootInst.GetComponent().Code, MagicResourceCodePart.HOU_DU).FormattedValue);
+            }
 
             if (IsCyclicQiang(inst))
             {
@@ -240,7 +248,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
                     //- ｜ （标准层高 + 板厚 - 主肢帽头模数尺寸hzb）％标准层高模数修正系数 - 标准层高模数修正系数 ｜
                     //此时单根杆上端与墙体管线底面交点模数与单根杆最高处模数保持同步变化
                     dgd = Operation((bzcg + hcsse - GetZhuHzb()), bzcg + hcsse - GetZhuHzb(),
-                        (bzcg + hcsse - GetZhuHzb()) % (bzcg * bcgxs), (bzcg + hcsse - GetZhuHzb()) % (bzcg * bcgxs));
+                        (bzcg + hcsse - GetZhuHzb()) % (bcgxs), (bzcg + hcsse - GetZhuHzb()) % (bcgxs));
                 }
             }
             else
