@@ -36,9 +36,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
 
             var weight = masterPart.Parametric.AffectedFaces().Sum(i => i.Area);
             double textLength = 0;
-            foreach (var rnd in masterPart.Parametric.AffectedFaces())
+            foreach (var rnd in masterPart.Parametric.AffectedFaces().Cast<GeoSweeping>())
             {
-                textLength += (rnd.Area * textLength / weight);
+                textLength += (rnd.Area * rnd.SimpleLine.EndPos.EuclideanDistance(rnd.SimpleLine.StartPos) / weight);
             }
             // These constants are also used as exact-match filters on a sweep's first parameter,
             // not only as sizes.

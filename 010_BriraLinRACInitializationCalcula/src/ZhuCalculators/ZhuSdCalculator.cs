@@ -50,9 +50,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuCalculators
                 {
                     var weight = ps.Parametric.AffectedFaces().Sum(i => i.Area);
                     var partLength = 0;
-                    foreach (var rnd in ps.Parametric.AffectedFaces())
+                    foreach (var rnd in ps.Parametric.AffectedFaces().Cast<GeoSweeping>())
                     {
-                        partLength += (int)(rnd.Area * partLength / weight);
+                        partLength += (int)(rnd.Area * rnd.SimpleLine.EndPos.EuclideanDistance(rnd.SimpleLine.StartPos) / weight);
                     }
                     if (partLength > 0)
                     {
