@@ -40,9 +40,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             // parameter. Later steps use that thickness to build the room outline.
             var calVolume = GetVolumeOfFloors(floorOfAll, out var thickness);
 
-            // A positive composite volume short-circuits all room-based correction. Only zero or
-            // negative volumes fall through to the room logic.
-            if (calVolume > 0)                             //地面复合有体积.直接使用该体积参与计算.
+            // A zero or negative composite volume short-circuits all room-based correction. Only
+            // positive volumes fall through to the room logic.
+            if (calVolume <= 0)                            //地面复合无体积.直接返回该体积.
             {
                 return ToCreateInterResult(calVolume);
             }
