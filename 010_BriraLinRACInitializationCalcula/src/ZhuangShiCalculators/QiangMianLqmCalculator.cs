@@ -92,19 +92,21 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                             var smSum = 0.0;
                             for (var faceLoop = 0; faceLoop < f.EdgeLoops.Size; faceLoop++)
                             {
-                                var sharpEdge = 0.0;
+                                var sharpEdge = 1.0;
+                                var loopSum = 0.0;
 
                                 if (faceLoop != 0)      //存在两个面.表示该表面存在开洞的情况
-                                    sharpEdge = 1;
+                                    sharpEdge = -1;
 
                                 for (var edgeLoop = 0; edgeLoop < f.EdgeLoops.GetItem(faceLoop).Size; edgeLoop++)
                                 {
                                     var planeLine = f.EdgeLoops.GetItem(faceLoop).GetItem(edgeLoop).ToOfType<IEdge>();
 
                                     //获取选择表面的平面元素..点位{0,0},{1,0},{1,1},{0,1}
-                                    smSum += (sharpEdge * planeLine.Evaluate(1.0).Y) * planeLine.Evaluate(0.0).X -
-                                             (sharpEdge * planeLine.Evaluate(0.0).Y) * planeLine.Evaluate(1.0).X;
+                                    loopSum += planeLine.Evaluate(1.0).Y * planeLine.Evaluate(0.0).X -
+                                               planeLine.Evaluate(0.0).Y * planeLine.Evaluate(1.0).X;
                                 }
+                                smSum += sharpEdge * Math.Abs(loopSum);
                             }
                             double area = Math.Abs(smSum * 0.5);
                             var maxZ = GetMaxZ(f.Triangulate().Vertices);
