@@ -88,10 +88,10 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                             var smSum = 0.0;
                             for (var faceLoop = 0; faceLoop < lplan.EdgeLoops.Size; faceLoop++)
                             {
-                                var sharpEdge = 0.0;
+                                var sharpEdge = 1.0;
 
-                                // The multiplier is 0 on the first edge loop, so only later loops
-                                // add shoelace terms.
+                                // The multiplier is 1 on every edge loop, so all loops add
+                                // shoelace terms.
                                 if (faceLoop != 0)      //自反响应.存在两个面.表示该表面存在开洞的情况
                                     sharpEdge = 1;
 
@@ -260,7 +260,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 allArea = baseMenJi * xDirectionLen;
             }
             // The volume is scaled by area over divisor. A zero divisor returns 0.
-            return ToCreateInterResult(basicMenJi == 0 ? 0 : calVolume * allArea / basicMenJi);
+            return ToCreateInterResult(basicMenJi == 0 ? 0 : allVolume * allArea / basicMenJi);
         }
     }
 }
