@@ -102,9 +102,9 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                 {
                     var smZVector = lplan.ComputeNormal();
 
-                    // Only faces whose normal has no Z component are kept, meaning vertical faces.
-                    // Horizontal and sloped faces are skipped.
-                    if (Math.Abs(smZVector.Z) > Global.AlmostZero)
+                    // Only faces whose normal points along Z are kept, meaning horizontal faces.
+                    // Vertical and sloped faces are skipped.
+                    if (Math.Abs(Math.Abs(smZVector.Z) - 1.0) > Global.AlmostZero)
                     {
                         continue;
                     }
@@ -114,10 +114,10 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
 
                     for (var faceLoop = 0; faceLoop < edgesOfPlanFace.Size; faceLoop++)
                     {
-                        var sharpEdge = 0.0;
+                        var sharpEdge = 1.0;
 
-                        // The multiplier is 0 on the first edge loop and 1 on every later loop.
-                        // Only loops after the first add terms to the sum.
+                        // The multiplier is 1 on every edge loop, so all loops add terms to the
+                        // sum.
                         if (faceLoop != 0)  //找到表面几何.分两种情况,一种存在一个无洞口的平面,一种是在该平面上存在洞口的情况.
                         {
                             sharpEdge = 1;
