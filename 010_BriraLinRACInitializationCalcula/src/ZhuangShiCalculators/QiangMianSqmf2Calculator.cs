@@ -78,14 +78,15 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
                             var planeLine = face_0.EdgeLoops.GetItem(0).GetItem(0).ToOfType<IEdge>();
                             var values_0 = TransformCurveGeometriesToCoords(transform, planeLine.AsCurve());
                             z_0 = z_1;
+                            proArea = 0;
                             for (var segmentLoop = 0; segmentLoop < values_0.Count; segmentLoop++)
                             {
                                 var idx = segmentLoop + 1;
                                 // Pairs each point with the next and wraps the last point back to
                                 // index 0, closing the polygon.
                                 IList<IXYZ> pts = new List<IXYZ> { values_0[idx - 1], values_0[idx % values_0.Count] };
-                                // proArea is not reset per face, so each matching face adds the
-                                // running total.
+                                // proArea is reset per face, so each matching face adds only its
+                                // own projection.
                                 proArea += points.ProjectionArea(pts);
                             }
                             // The comparison is made between the first two reference points, not
