@@ -168,7 +168,8 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             {
                 // The entered area is replaced only when it is strictly below the minimum; an area
                 // equal to the minimum is kept.
-                if (result.PropertyValues[ModelStatics.MianJi] < minMianji)
+                double mianji;
+                if (nums > 0 && result.PropertyValues.TryGetValue(ModelStatics.MianJi, out mianji) && mianji < minMianji)
                 {
                     // The largest room area is shared evenly among the subtracted solids. For
                     // example, a 24.0 room area with 2 kept solids gives 12.0.
