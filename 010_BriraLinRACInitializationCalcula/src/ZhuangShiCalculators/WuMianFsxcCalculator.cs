@@ -118,7 +118,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             // Without a Wall entry the entered area is kept unchanged.
             if (generalDic.Wall != null)
             {
-                if (result.PropertyValues[ModelStatics.MianJi] < minMianji)
+                if (result.PropertyValues.TryGetValue(ModelStatics.MianJi, out double mianji) && mianji < minMianji)
                 {       
                     // A below-minimum area is replaced by the largest wall perimeter, rounded to 6
                     // decimal places.
