@@ -68,5 +68,23 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
 
             Assert.Equal(0.0, result.Value, 6);
         }
+
+        [Theory]
+        [InlineData("PJXC", "Wall", ComponentType.WuMianZhuangShi)]
+        [InlineData("FSXC", "Wall", ComponentType.WuMianZhuangShi)]
+        [InlineData("NJXC", "Wall", ComponentType.WuMianZhuangShi)]
+        [InlineData("BWV", "Room", ComponentType.NeiFangMianZhuangShi)]
+        public void RoofFinishWithAMinimumFactorKeepsItsMeasuresWithoutAnArea(string code, string factor, ComponentType type)
+        {
+            // The factors name a component to take a minimum area from; the result holds no area to
+            // compare, so it keeps its volume and length and gets no area.
+            var finish = _model.Component("W-1", type);
+            var options = new CalculatorOptions { ModelInstance = finish };
+            options.FactorDictionary[factor] = finish.ComponentDefine;
+
+            var result = _model.Factory.GetProduct(ComponentType.WuMianZhuangShi, code).Calculate(options);
+
+            Assert.Equal(new[] { "Volume", "ChangDu" }, result.PropertyValues.Keys);
+        }
     }
 }

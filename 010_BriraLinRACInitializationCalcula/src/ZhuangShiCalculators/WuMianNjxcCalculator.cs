@@ -122,7 +122,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             {
                 // The area is replaced only when strictly below the minimum. The replacement is
                 // not divided by any count here.
-                if (result.PropertyValues[ModelStatics.MianJi] < minMianji)
+                if (result.PropertyValues.TryGetValue(ModelStatics.MianJi, out double mianji) && mianji < minMianji)
                 {
                     result.PropertyValues[ModelStatics.MianJi] = Math.Round((this.GetMaxWallArea(calculatorOptions, generalDic)), 6);
                 }
@@ -131,7 +131,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             {
                 // Without a wall dependency, the room path reads generalDic.Room.Id, so a Room
                 // entry is expected here.
-                if (result.PropertyValues[ModelStatics.MianJi] < minMianji)
+                if (result.PropertyValues.TryGetValue(ModelStatics.MianJi, out double mianji) && mianji < minMianji)
                 {
                     result.PropertyValues[ModelStatics.MianJi] = Math.Round(GetMaxRoomBoundedArea(calculatorOptions, generalDic), 6);
                 }

@@ -118,7 +118,7 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             // always kept.
             if (generalDic.Wall != null)
             {
-                if (result.PropertyValues[ModelStatics.MianJi] < minMianji)
+                if (result.PropertyValues.TryGetValue(ModelStatics.MianJi, out double mianji) && mianji < minMianji)
                 {
                     // A below-minimum area is replaced by the largest wall perimeter, not by an
                     // area.
