@@ -43,7 +43,7 @@ namespace BriraLin.RAC.ParameterCalculators.MenChuangCalculators {
             foreach (var component in components) {
                 // The reveal rule code "洞边" selects reveal openings; otherwise the key is built
                 // from the counter.
-                var ins = (c.Value == "洞边") ? "oe-reveal" : "2f9f63c5-3378-4efd-a6b8-fe1aa9e2d216-000d0bc6" + i;
+                var ins = (c != null && c.Value == "洞边") ? "oe-reveal" : "2f9f63c5-3378-4efd-a6b8-fe1aa9e2d216-000d0bc6" + i;
                 var isAdded = false;
 
                 foreach (var instance in SelIndex.OPENING.GetModelElement(extra: ins)) {
