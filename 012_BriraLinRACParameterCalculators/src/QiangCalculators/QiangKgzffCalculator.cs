@@ -65,8 +65,11 @@ namespace BriraLin.RAC.ParameterCalculators.QiangCalculators {
                     }
                 }
             }
+            if (insideComp == null) {
+                return false;
+            }
             // From the panel's element the code goes to its super component and then to that
-            // family instance's host wall; insideComp must have been found, or this line throws.
+            // family instance's host wall.
             var containingWallOfDoor = ((FamilyInstance)Document.Instance.RvtDoc.GetElement(Document.Instance.RvtDoc.GetElement(insideComp.Id.ToString()).SuperComponentId)).Host as Wall;
             foreach (var item in containingWallOfDoor.GetSketch().Profile.GetItem()) {
                 // Dimensions and location are written only when a sketch profile edge starts at
