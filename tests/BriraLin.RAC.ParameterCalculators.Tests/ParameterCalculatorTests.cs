@@ -87,6 +87,20 @@ namespace BriraLin.RAC.ParameterCalculators.Tests
         }
 
         [Fact]
+        public void A_fixed_surrounding_area_is_counted_on_each_face_within_the_rule_range()
+        {
+            // W-high has six faces: each counts the rule's fixed area 2.5 on range D21 and side D16.
+            var rule = new ProjectParameterRuleItem { Component = StandInModel.Component("walls.xml", "W-high") };
+            rule.Parameters.Add(new RuleParameter("LBMJ", "2.5"));
+            rule.Parameters.Add(new RuleParameter("D21", "3"));
+            rule.Parameters.Add(new RuleParameter("D16", "1"));
+
+            Assert.True(Calculator(ComponentType.CeBiModel, "LTCGJ").Calculate(rule, new InterResult(), new CalculatorOptions()));
+            Assert.Equal(6 * 2.5, rule.RuleParaValue, 6);
+            Assert.Equal(Enumerable.Repeat(new[] { 3.0, 1.0 }, 6).SelectMany(r => r), rule.RangeResult);
+        }
+
+        [Fact]
         public void The_level_bottom_face_is_exported_to_the_result_on_its_side()
         {
             var rule = new ProjectParameterRuleItem { Component = StandInModel.Component("walls.xml", "W-high") };

@@ -36,9 +36,9 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
             }
             if (LBMJZQD)
             {
-                FaceRangeRes(calcRule, Faces, LBMJ, D16, (face) =>
+                FaceRangeRes(calcRule, Faces, D21, D16, (face) =>
                 {
-                    return Database.GetPipeSuroundingSurface(face);
+                    return LBMJ;
                 });
                 return true;
             }
