@@ -173,9 +173,9 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
 
             if (tempX != 0)
             {
-                // A table value of 188.65 becomes 188.65/1000000/2, which rounds to 0.00, so every
-                // non-zero table entry is stored as zero.
-                tempX = Math.Round((tempX/1000000/2), 2);
+                // A table value of 188.65 becomes 188.65/1000000/2, kept unrounded so small
+                // values are not lost.
+                tempX = tempX/1000000/2;
             }
             result.SetValue(BIMYzbhhHypertextName, tempX);
 
