@@ -67,9 +67,9 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.ZiDingYiAdapters
                         props = new ProfessionProperty(Path.Split('.')[0], ReinforceLineTypes.自定义点, ReinforceLineLevels.属性列表, "结构类型", "框架柱、梁", false, false, ProfessionPropertyType.String);
                         break;
                     case "TL":
-                        // TL maps to 屋面框架梁 here, not to a stair label, so keep this pairing if the
-                        // codes are reordered.
-                        props = new ProfessionProperty(Path.Split('.')[0], ReinforceLineTypes.自定义点, ReinforceLineLevels.属性列表, "结构类型", "屋面框架梁", false, false, ProfessionPropertyType.String);
+                        // TL maps to the stair beam label 梯梁, so keep this pairing if the codes are
+                        // reordered.
+                        props = new ProfessionProperty(Path.Split('.')[0], ReinforceLineTypes.自定义点, ReinforceLineLevels.属性列表, "结构类型", "梯梁", false, false, ProfessionPropertyType.String);
                         break;
                     case "W":
                         props = new ProfessionProperty(Path.Split('.')[0], ReinforceLineTypes.自定义点, ReinforceLineLevels.属性列表, "结构类型", "墙", false, false, ProfessionPropertyType.String);
