@@ -347,7 +347,7 @@ namespace BriraLin.RAC.Progress.Server
             {
                 // Steps is the 1-based current step, so Steps = 3 updates StepInfoList[2]; the
                 // list must hold at least Steps entries.
-                if (this.Progressable.Steps > 1)
+                if (this.Progressable.Steps >= 1)
                 {
                     if (e.ProgressPercentage == (int)ProgressStatus.Start)
                     {
