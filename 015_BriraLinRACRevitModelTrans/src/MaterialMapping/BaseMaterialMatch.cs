@@ -64,8 +64,8 @@ namespace BriraLin.RAC.RevitModelTrans.MaterialMapping
                 materialName = "";
                 if (rule is FamilyNameMappingRule)
                 {
-                    // The family-name kind is resolved from the first rule of this mapping type,
-                    // not from the rule being evaluated.
+                    // The family-name kind is resolved from the first family-name rule of this
+                    // mapping type, not from the rule being evaluated.
                     materialName = MatchByFamilyName((FamilyNameMappingRule)rule, GetFamilyNameType());
                 }
                 else if (rule is InstancePropertyMappingRule)
@@ -173,7 +173,7 @@ namespace BriraLin.RAC.RevitModelTrans.MaterialMapping
             // NameValue options are preferred; if none match the family name, FamilyName options
             // are used instead.
             var familyNameType = FamilyNameType.NameValue;
-            if (GetFamilyNameOptions((FamilyNameMappingRule)mComponentType.MappingRules.FirstOrDefault(rule => rule.Taxonomy == MappingType.ToString()),
+            if (GetFamilyNameOptions(mComponentType.MappingRules.OfType<FamilyNameMappingRule>().FirstOrDefault(rule => rule.Taxonomy == MappingType.ToString()),
                     familyNameType.ToString())
                 .Count <= 0)
             {
