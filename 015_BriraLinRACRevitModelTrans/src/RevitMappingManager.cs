@@ -24,8 +24,8 @@ namespace BriraLin.RAC.RevitModelTrans
   #region IRevitMappingManager
 
   /// <summary>
-  /// Shared policy means _createdModelInstances is one list for the whole container and keeps
-  /// growing across RevitMapping calls.
+  /// Shared policy means _createdModelInstances is one list for the whole container; it is
+  /// cleared at the start of each RevitMapping call.
   /// </summary>
   [PartCreationPolicy(CreationPolicy.Shared)]
   [Export(typeof(IRevitMappingManager))]
@@ -122,6 +122,7 @@ namespace BriraLin.RAC.RevitModelTrans
     /// </summary>
     public void RevitMapping(IList<ElementMappingResult> revitMappingResults, IList<CombineMappingResult> combineMappingResults)
     {
+      _createdModelInstances.Clear();
       foreach (CombineMappingResult combineMapping in combineMappingResults)
       {
         ElementMappingResult mainMapping = combineMapping.RevitMappingResult;
@@ -144,8 +145,7 @@ namespace BriraLin.RAC.RevitModelTrans
         mainMapping.ModelInstance.State = InstanceState.Imported;
       }
 
-      // Results without a define or an instance are skipped here, but ConnectionOfInstances still
-      // receives the full unfiltered list.
+      // Results without a define or an instance are skipped here and in ConnectionOfInstances.
       var createdMappingResults = revitMappingResults.Where(result =>
         result.ModelDefine != null && result.ModelInstance != null).ToList();
 
@@ -175,7 +175,7 @@ namespace BriraLin.RAC.RevitModelTrans
 
       _revitModelManager.SetSpacesToRooms(createdMappingResults);
 
-      ConnectionOfInstances(revitMappingResults);
+      ConnectionOfInstances(createdMappingResults);
 
       MaterialCreator(createdMappingResults);
 
