@@ -119,14 +119,14 @@ namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
 
 
 
-                translateProperty.Biaojie.BanbzBd.projectSpecification = ICSectionProperty.Isauc;
+                translateProperty.Biaojie.BanbzBd.projectSpecification = isectionproerty.Isauc;
 
 
 
 
                 // With an empty Isauc, the text verdicts (正确/错误) are filled. Otherwise only the
                 // OK/NG result fields are set and the overall verdict is blanked.
-                if (ICSectionProperty.Isauc == "")
+                if (isectionproerty.Isauc == "")
                 {
                     if ((isectionproerty.Ish == isectionproerty.Isr))
                     {
@@ -229,7 +229,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
                 ///配筋表
                 translateProperty.Biaojie.JdRebar.jdrebar = ICSectionProperty.Ishj;
 
-                translateProperty.Biaojie.BanbzBd.projectSpecification = ICSectionProperty.Isauc;
+                translateProperty.Biaojie.BanbzBd.projectSpecification = isectionproerty.Isauc;
 
 
                 ///点击截面验算后，Excel表格里的验算结果和破坏形态对应错误了。 
