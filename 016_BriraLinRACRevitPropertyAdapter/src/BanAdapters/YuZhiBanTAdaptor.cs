@@ -314,9 +314,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
                     {
                         System.Type sectionPropertyType = typeof(ICSectionProperty);
 
-                        System.Reflection.PropertyInfo ISKxmlInfo = sectionPropertyType.GetProperty("CalLabResJob", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+                        System.Reflection.PropertyInfo ISKxmlInfo = sectionPropertyType.GetProperty("CalLabResJob", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
 
-                        var tmpGetValue = ISKxmlInfo.GetValue(sectionPropertyType, null);
+                        var tmpGetValue = ISKxmlInfo.GetValue(isectionproerty, null);
                         ISKxml = (string)tmpGetValue;
                         var userMirrorInfo = sectionPropertyType.GetProperty("CalLabResJobNoNeed", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
                         var NoNeedAsString = userMirrorInfo.GetValue(sectionPropertyType, null).ToString();
