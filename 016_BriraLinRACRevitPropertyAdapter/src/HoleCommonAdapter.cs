@@ -19,7 +19,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter
         /// <returns></returns>
         protected double GetHoleTopHeight(IElement f)
         {
-            // Everything is measured on the host element, not on the hole itself; an element with
+            // The height is measured on the hole itself, but only when it has a host; an element with
             // no host, or a host that is the element itself, gives 0.
             var element = GetHostElement(f);
 
@@ -28,7 +28,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter
             {
                 // Passing null asks for the bounding box without a view, so the result is the same
                 // for every view.
-                var box = element.get_BoundingBox(null);
+                var box = f.get_BoundingBox(null);
                 if (box == null)
                 {
                     return 0;
@@ -73,7 +73,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter
             // 通用
             if (element != null)
             {
-                var box = element.get_BoundingBox(null);
+                var box = f.get_BoundingBox(null);
                 if (box == null)
                 {
                     return 0;
