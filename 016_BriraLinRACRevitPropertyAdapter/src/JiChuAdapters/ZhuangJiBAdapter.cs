@@ -59,8 +59,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
                 Mark = StringCache.GetString(f.MarkInView),
                 LocationLine = f.GetParameterAsString(ElePara.COLUMN_LOCATION_LINE),
                 ConrDeepth = u.ConvertToMillimeter(),
-                MaxGapSize = PropertiesHelper.SmallThanConvert(m, ""),
-                AdjustHeight = PropertiesHelper.IntegralConvert(m, l, "高"),
+                MaxGapSize = PropertiesHelper.SmallThanConvert(k, ""),
+                AdjustHeight = PropertiesHelper.IntegralConvert(k, l, "高"),
                 SectionSize = BoardHelper.GetL_Sec(r.ConvertToMillimeter(), t.ConvertToMillimeter()),
                 ConrEtab = f.GetParameterAsString(ElePara.COLUMN_ADJUST_STAND)
             };
