@@ -53,9 +53,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Add throws if Name_Height is already a key. On this path HeightDepth keeps
-                // whatever value the last adapter wrote.
+                // Add throws if Name_Height is already a key. On this path HeightDepth is set to 0.
                 compProps.Add(Name_Height, string.Empty);
+                LouTiBhsAdapter.HeightDepth = 0;
             }
             if (!string.IsNullOrEmpty(diameter))
             {
@@ -66,6 +66,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             else
             {
                 compProps[Name_Diameter] = "";
+                LouTiBhsAdapter.Diamete = 0;
             }
             // Volume = h·π·(d/2)². With h = 2000 and d = 800 (divided by 1000, so 2 and 0.8), this
             // is 2·π·0.16 ≈ 1.0053.
