@@ -47,8 +47,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Add throws on a duplicate key. With an empty height, the previous element's
-                // HeightDepth is used.
+                // Add throws on a duplicate key. With an empty height, the volume is left empty.
                 compProps.Add(Name_Height, string.Empty);
             }
             if (!string.IsNullOrEmpty(diameter))
@@ -59,13 +58,19 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // With an empty diameter, the volume uses the last shared Diamete, which may be 1
-                // if BN, BBK or BT ran before.
+                // With an empty diameter, the volume is left empty.
                 compProps[Name_Diameter] = "";
             }
             // For h = 1500 and d = 1000: 1.5·π·0.25 ≈ 1.178.
-            decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
-            compProps[Name_Volume] = v.ToString();
+            if (!string.IsNullOrEmpty(height) && !string.IsNullOrEmpty(diameter))
+            {
+                decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+                compProps[Name_Volume] = v.ToString();
+            }
+            else
+            {
+                compProps[Name_Volume] = string.Empty;
+            }
             // These calls only move the shared backfill and soil values between static fields.
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);
