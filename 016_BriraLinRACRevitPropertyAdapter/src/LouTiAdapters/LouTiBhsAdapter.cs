@@ -38,8 +38,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 }
                 else
                 {
-                    // Depth is reported as the absolute value, but HeightDepth stays negative, so
-                    // the volume comes out negative.
+                    // Depth is reported as the absolute value; HeightDepth stays negative, so
+                    // the volume uses its absolute value.
                     compProps[Name_Depth] =(0-value).ToString();
                     HeightDepth = value / 1000;
                 }
@@ -58,12 +58,13 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Diamete is not reset, so the previous diameter still affects the volume.
+                // Diamete is reset, so no earlier diameter affects the volume.
                 compProps[Name_Diameter] = "";
+                Diamete = 0;
             }
             // Height and diameter are in metres after dividing by 1000. For h = 2000 and d = 800:
             // 2·π·0.16 ≈ 1.005.
-            decimal v = HeightDepth * (decimal)System.Math.PI * (Diamete/2)*(Diamete/2);
+            decimal v = System.Math.Abs(HeightDepth) * (decimal)System.Math.PI * (Diamete/2)*(Diamete/2);
             compProps[Name_Volume] = v.ToString();
             return mappingCompProps(compProps);
         }
