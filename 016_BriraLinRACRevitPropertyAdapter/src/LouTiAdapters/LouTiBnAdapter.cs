@@ -37,16 +37,17 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 else
                 {
                     compProps[Name_Depth] = (0 - value).ToString();
-                    // A negative height becomes a positive depth, but the stored HeightDepth and
-                    // the volume stay negative.
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    // A negative height becomes a positive depth, and the stored HeightDepth and
+                    // the volume use that positive depth.
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else
             {
-                // This throws if Name_Height is already present. An empty height reuses the shared
-                // HeightDepth.
+                // This throws if Name_Height is already present. An empty height sets the shared
+                // HeightDepth to zero.
                 compProps.Add(Name_Height, string.Empty);
+                LouTiBhsAdapter.HeightDepth = 0;
             }
             // This overwrites the shared diameter, so later adapters that skip an empty diameter
             // will use 1.
