@@ -37,20 +37,20 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 else
                 {
                     compProps[Name_Depth] = (0 - value).ToString();
-                    // Depth is the absolute value. HeightDepth stays negative, and so does the
-                    // volume.
+                    // Depth is the absolute value. HeightDepth stays negative; the volume uses
+                    // the absolute value.
                     LouTiBhsAdapter.HeightDepth = value / 1000;
                 }
             }
             else
             {
-                // This throws on a duplicate key. An empty height reuses the last shared value.
+                // This throws on a duplicate key. An empty height gives a zero volume.
                 compProps.Add(Name_Height, string.Empty);
             }
             // This overwrites the shared Diamete, which other adapters may read.
             LouTiBhsAdapter.Diamete = 1;
             // With h = 800 the result is 0.8·π·0.25 ≈ 0.628.
-            decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+            decimal v = System.Math.Abs(value) / 1000 * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
             compProps[Name_Volume] = v.ToString();
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);
