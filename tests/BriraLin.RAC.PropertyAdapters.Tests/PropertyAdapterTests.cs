@@ -146,6 +146,40 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
 
             Assert.Equal(new[] { "B=120", "XLH=3" }, codes);
         }
+
+        /// <summary>A family element whose parameters are the given texts.</summary>
+        private static IElement Family(params string[] namesAndTexts)
+        {
+            var parameters = new List<IParameter>();
+            for (int i = 0; i < namesAndTexts.Length; i += 2)
+            {
+                string name = namesAndTexts[i], text = namesAndTexts[i + 1];
+                var definition = Fake<IDefinition>.Of(new Dictionary<string, Func<object[], object>> { ["get_Name"] = a => name });
+                parameters.Add(Fake<IParameter>.Of(new Dictionary<string, Func<object[], object>>
+                {
+                    ["get_HasValue"] = a => true,
+                    ["get_StorageType"] = a => StorageType.String,
+                    ["get_Definition"] = a => definition,
+                    ["AsString"] = a => text,
+                }));
+            }
+            return Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["get_Parameters"] = a => parameters,
+                ["get_Document"] = a => null,
+            });
+        }
+
+        [Fact]
+        public void AStairPilesVolumeIsPositiveForANegativeHeightAndKeepsNoEarlierDiameter()
+        {
+            var factory = Compose.Factory<IRevitPropertyAdapterFactory>(typeof(RevitPropertyAdapter.BasePropAdapter), typeof(TestRevitPropertyAdapterFactory),
+                Compose.Definitions(new PropertyItem { TypeId = ComponentType.LouTi, Code = "DGD", Name = "体积" }));
+            var adapter = factory.GetProduct(ComponentType.LouTi, "DGD");
+
+            Assert.Equal(0.9 * Math.PI * 0.09, adapter.GetComponentProp(Family("高度", "-900", "直径", "600")).Value, 6);
+            Assert.Equal(0.0, adapter.GetComponentProp(Family("高度", "1000", "直径", "")).Value, 6);
+        }
     }
 
     public class ProfessionPropertyAdapterTests

@@ -40,15 +40,16 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 else
                 {
                     // A negative height is reported as a positive depth, e.g. -900 becomes "900".
-                    // HeightDepth keeps -0.9, so the volume is negative.
+                    // HeightDepth stores 0.9, so the volume is positive.
                     compProps[Name_Depth] = (0 - value).ToString();
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else
             {
                 // This throws ArgumentException if Name_Height is already in the dictionary.
-                // HeightDepth keeps the value from an earlier call.
+                // HeightDepth is reset to 0.
+                LouTiBhsAdapter.HeightDepth = 0;
                 compProps.Add(Name_Height, string.Empty);
             }
             if (!string.IsNullOrEmpty(diameter))
@@ -59,9 +60,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // If the diameter is empty, Diamete is not reset, so the volume uses the diameter
-                // of the previous element.
+                // If the diameter is empty, Diamete is reset to 0.
                 compProps[Name_Diameter] = "";
+                LouTiBhsAdapter.Diamete = 0;
             }
             // With h = 1000 and d = 600 this gives 1·π·0.09 ≈ 0.2827.
             decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);

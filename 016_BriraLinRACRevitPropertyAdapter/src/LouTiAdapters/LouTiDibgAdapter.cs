@@ -49,9 +49,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Add fails if the key already exists. When the height is empty, the earlier
-                // HeightDepth is reused in the volume.
+                // Add fails if the key already exists. When the height is empty, HeightDepth is
+                // set to 0.
                 compProps.Add(Name_Height, string.Empty);
+                LouTiBhsAdapter.HeightDepth = 0;
             }
             if (!string.IsNullOrEmpty(diameter))
             {
@@ -61,9 +62,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // An empty diameter leaves the shared Diamete from the last element in place, and
-                // the volume uses it.
+                // An empty diameter resets the shared Diamete to 0.
                 compProps[Name_Diameter] = "";
+                LouTiBhsAdapter.Diamete = 0;
             }
             // For example, h = 3000 and d = 500 become 3 and 0.5, and the volume is 3·π·0.0625 ≈
             // 0.589.
