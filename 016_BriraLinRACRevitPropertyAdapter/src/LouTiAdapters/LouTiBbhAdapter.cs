@@ -45,10 +45,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 else
                 {
                     // A negative height is stored as a positive depth, e.g. -1500 becomes a depth
-                    // of "1500". The shared value keeps the sign, so the volume below is negative
-                    // too.
+                    // of "1500". The shared value takes that positive depth, so the volume below
+                    // is positive too.
                     compProps[Name_Depth] = (0 - value).ToString();
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else

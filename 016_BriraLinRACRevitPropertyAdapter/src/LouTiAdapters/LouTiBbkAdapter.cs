@@ -37,9 +37,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 else
                 {
                     compProps[Name_Depth] = (0 - value).ToString();
-                    // The depth is shown as positive, while the value used for the volume stays
-                    // negative.
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    // The depth is shown as positive, and so is the value used for the volume.
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else

@@ -39,10 +39,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 }
                 else
                 {
-                    // A negative height becomes a positive depth, while HeightDepth keeps the sign
-                    // for the volume.
+                    // A negative height becomes a positive depth, and HeightDepth takes that
+                    // positive depth for the volume.
                     compProps[Name_Depth] = (0 - value).ToString();
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else

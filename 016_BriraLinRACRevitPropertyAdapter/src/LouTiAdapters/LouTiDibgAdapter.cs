@@ -41,10 +41,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 }
                 else
                 {
-                    // A negative height becomes a positive depth string. The shared HeightDepth
-                    // stays negative, so the volume is negative.
+                    // A negative height becomes a positive depth string and a positive shared
+                    // HeightDepth.
                     compProps[Name_Depth] = (0 - value).ToString();
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else
