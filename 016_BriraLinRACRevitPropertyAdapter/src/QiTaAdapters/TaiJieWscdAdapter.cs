@@ -25,7 +25,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
             // Takes the first solid and keeps faces whose normal at UV (0,0) points along +Y and
             // whose origin has Y above 0. Among them it picks the one whose normal has the largest
             // Z and returns its origin Z, or 0 if none remain.
-            double lineoff = (from face in (f as RvtDB.FamilyInstance).get_Geometry(new RvtDef.Options()).ToEnumerable<RvtDB.GeometryObject>().OfType<RvtDB.Solid>().FirstOrDefault().Faces.ToEnumerable()
+            RvtDB.FamilyInstance fi = f as RvtDB.FamilyInstance;
+            RvtDB.Solid solid = fi == null ? null : fi.get_Geometry(new RvtDef.Options()).ToEnumerable<RvtDB.GeometryObject>().OfType<RvtDB.Solid>().FirstOrDefault();
+            double lineoff = solid == null ? 0 : (from face in solid.Faces.ToEnumerable()
                               where Math.Abs((face.ComputeNormal(new RvtDef.UV(0, 0)) as RvtDef.XYZ).Y - 1) < 0.00001 && (face as RvtDB.PlanarFace).Origin.Y > 0
                               orderby (face.ComputeNormal(new RvtDef.UV(0, 0)) as RvtDef.XYZ).Z descending
                               select (face as RvtDB.PlanarFace).Origin.Z).FirstOrDefault();
