@@ -40,10 +40,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
             prop.IntName = Check(ConstInt.UE5, () => GetIntName(f, this.GetXinJianBuWei(f)));
             prop.ComponentCode = GetIFC(() => GetComponentCode(f)).ToString();
 
-            // Name and standard code here start from the short IFC name, not the long name used by
-            // the other column adapters.
-            prop.Name = Check(CreateTypeString(StructStair.G), () => GetIfcName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
-            prop.StandardCode = Check(ErrorConstants.GZG, () => GetIfcName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
+            // Name and standard code here start from the long name, as in the other column adapters.
+            prop.Name = Check(CreateTypeString(StructStair.G), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
+            prop.StandardCode = Check(ErrorConstants.GZG, () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
 
             // A height that rounds to 0.000 after conversion counts as missing.
             prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight(f)), ConvertLengthType.Length), 3);
