@@ -39,7 +39,7 @@ namespace BriraLin.RAC.TableCalculators
             var C = Math.Pow(A + B, 2);
             var D = Math.Pow(A - B, 2);
 
-            return (Math.PI * (A + B)) * ((C + D) / C);
+            return (Math.PI * (A + B)) * (1 + 3 * (D / C) / (10 + Math.Sqrt(4 - 3 * (D / C))));
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace BriraLin.RAC.TableCalculators
             var prop = table.AnalysisProperty[propertyName];
             // Math.Abs keeps the result non-negative even when the formula value is negative. When
             // count is true it is scaled by TableCount, so 2.5 with a count of 4 gives 10.
-            return Math.Abs(prop.GetFormulaValue().ConvertValueType(false) * (count ? table.TableCount : 1));
+            return prop == null ? 0 : Math.Abs(prop.GetFormulaValue().ConvertValueType(false) * (count ? table.TableCount : 1));
         }
     }
 }
