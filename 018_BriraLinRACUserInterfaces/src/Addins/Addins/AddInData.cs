@@ -136,7 +136,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.Addins
                 {
                     CultureInfo ci;
                     string enumReady = revitEnum.BasicVersionFormat(strver,out ci);
-                    RevitVersion ver = enumReady.ToUpper().Substring(0, 9) == "AUTOCAD_M_" ? Addin.StringToRevitVersion(enumReady.ToUpper().Substring(9), ci) : Addin.StringToRevitVersion(enumReady.ToUpper(), ci);
+                    RevitVersion ver = enumReady.ToUpper().StartsWith("AUTOCAD_M_", StringComparison.Ordinal) ? Addin.StringToRevitVersion(enumReady.ToUpper().Substring("AUTOCAD_M_".Length), ci) : Addin.StringToRevitVersion(enumReady.ToUpper(), ci);
                     versions.Add(ver);
                 }
             }
