@@ -163,5 +163,35 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
                 Assert.Equal((area.LevelId, area.AreaScheme.Id), (copy.LevelId, copy.AreaScheme.Id));
             }
         }
+
+        /// <summary>
+        /// 建筑面积 as a structural floor with an equipment layer, in a project without the layer's floor type: the
+        /// command stops, its transaction rolled back with the floor it had made.
+        /// </summary>
+        [Fact]
+        public void AFinishFloorWithoutTheEquipmentLayerTypeLeavesNoFloorAndNoOpenTransaction()
+        {
+            using (var project = new StandInProject(@"<model title='Equipment' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <floorType id='FT' name='地面-1-楼板' thickness='120'/>
+  <view type='AreaPlan' level='L1' name='建筑面积 1F'/>
+  <area id='A1' level='L1' name='建筑面积'><loop>0,0 6000,0 6000,4000 0,4000</loop></area>
+</model>"))
+            {
+                ModelingEntity.FinishFloorCreate = true;
+                try
+                {
+                    Assert.Equal(Result.Succeeded, new FinishFloor().Run(project));
+                }
+                finally
+                {
+                    ModelingEntity.FinishFloorCreate = false;
+                }
+
+                Assert.False(project.Document.IsModifiable);
+                Assert.Empty(new FilteredElementCollector(project.Document).OfClass(typeof(Floor)));
+            }
+        }
     }
 }

@@ -55,9 +55,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             AreaBoundaryInfo boundaryInfo = new AreaBoundaryInfo(area);
             Level level = (Level)document.GetElement(area.LevelId);
             List<EdgeArray> list = new List<EdgeArray>();
-            // Every early return after Start leaves this transaction uncommitted and never rolled
-            // back, so the created floors are not kept.
-            Transaction transaction = new Transaction(document, "在指定楼层创建带楼板楼地面面层");
+            // Every early return after Start leaves this transaction uncommitted; disposing it
+            // rolls it back, so the created floors are not kept.
+            using (Transaction transaction = new Transaction(document, "在指定楼层创建带楼板楼地面面层"))
             if (transaction.Start() == TransactionStatus.Started)
             {
                 // A floor type named "地面-1-楼板" is preferred; otherwise the document's default
@@ -140,8 +140,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                 }
                                 // The equipment layer's top sits at the layer height above the
                                 // offset. For example, height 0.5 and thickness 0.1 give an offset
-                                // of 0.4 plus the level offset, so the slab spans 0.4 to 0.5.
-                                parameter.Set(ModelingEntity.GetEquipmentLayerHeight() - ModelingEntity.GetEquipmentLayerThickness() + AreaFloorSettings.GetLevelOffset(document));
+                                // of 0.5 plus the level offset, so the slab spans 0.4 to 0.5.
+                                parameter.Set(ModelingEntity.GetEquipmentLayerHeight() + AreaFloorSettings.GetLevelOffset(document));
                                 List<Floor> list3 = new List<Floor>();
                                 list3.Add(floor);
                                 list3.Add(floor2);
