@@ -105,11 +105,15 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         return Result.Failed;
                     }
 
+                    uiDoc.Document.Regenerate();
                     t0.Commit();
                 }
+                else
+                {
+                    return Result.Failed;
+                }
             }
-            // The regeneration and the success message run even if the transaction did not start.
-            uiDoc.Document.Regenerate();
+            // The success message runs only after the transaction has been committed.
             // 平面图已创建，谢谢使用！
             TaskDialog.Show(LanguageItem.Hint, LanguageItem.IDS_AreaCreated_Compliment);
             return Result.Succeeded;
