@@ -160,7 +160,15 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
             // With a selection type not covered above, the filter stays null and any element can
             // be picked.
-            var references = uidoc.Selection.PickObjects(ObjectType.Element, filter, "请选择要放置房间的图元：");
+            IList<Reference> references;
+            try
+            {
+                references = uidoc.Selection.PickObjects(ObjectType.Element, filter, "请选择要放置房间的图元：");
+            }
+            catch (Autodesk.Revit.Exceptions.OperationCanceledException)
+            {
+                return;
+            }
 
             // Each pick replaces the earlier list for that type instead of adding to it.
             if (viewModel.SelectionType == SelectionType.墙)
@@ -205,8 +213,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             }
             else if (viewModel.SelectionType == SelectionType.底板面)
             {
-                // Only this branch catches cancellation. A cancelled PickObjects above is not
-                // handled here and passes to the caller.
+                // This branch also catches cancellation during its own processing. A cancelled
+                // PickObjects above returns early where it is called.
                 try
                 {
                     foreach (var r in references)
