@@ -170,20 +170,20 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 {
                     Core.DB.Component.Infos.ModelComponentView gouZaozhuView = gouZaoZhuViews[i];
 
-                    // LampName is parsed as an element id here, so it must hold a numeric id.
+                    // LampId is parsed as an element id here, so it must hold a numeric id.
                     // int.Parse throws on anything else, and the outer catch turns that into
                     // Failed.
-                    FamilySymbol ChosedFamilySymbol = _doc.GetElement(new ElementId(int.Parse((gouZaoZhuViews[i].LampName)))) as FamilySymbol;
+                    FamilySymbol ChosedFamilySymbol = _doc.GetElement(new ElementId(int.Parse((gouZaoZhuViews[i].LampId)))) as FamilySymbol;
                     ElementId basisElementId = new ElementId(int.Parse(gouZaozhuView.SourceId));
                     IList<ElementId> ids = new List<ElementId>() { basisElementId };
                     // The source element is deleted before the component is rebuilt. A view whose
-                    // deletion removes no curve element is skipped, and the deletion is not
-                    // undone.
-                    IList<CurveElement> curveElements = this._doc.Delete(ids).OfType<CurveElement>().ToList();
+                    // source element is not a curve element is skipped and nothing is deleted.
+                    IList<CurveElement> curveElements = ids.Select(id => this._doc.GetElement(id)).OfType<CurveElement>().ToList();
                     if (curveElements.Count <= 0)
                     {
                         continue;
                     }
+                    this._doc.Delete(ids);
 
                     if (this.Creator == null)
                     {
