@@ -148,22 +148,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         {
                             viewModel.Progress.UpdateProgress(p, t, i);
                         };
-                        // Placement runs on a worker thread inside trans. Meanwhile, the current
-                        // thread polls below so that progress updates and cancellation can still
-                        // be seen.
-                        Thread thread = new Thread(() => UIEnvironment.TransactLogAction(trans, action));
-                        thread.Start();
+                        // Placement runs on the current thread inside trans, as the host API
+                        // requires.
+                        UIEnvironment.TransactLogAction(trans, action);
                         if (viewModel.Progress.IsCancelled)
                             throw new OperationCanceledException();
-                        // This is a busy wait. Sleep(0) only yields the rest of the time slice.
-                        while (thread.IsAlive)
-                        {
-                            Thread.Sleep(0);
-                        }
-                        // Join is skipped after a cancel. The thread has already ended by this
-                        // point because the poll loop waits on IsAlive.
-                        if (!viewModel.Progress.IsCancelled)
-                            thread.Join();
                         // Every added instance keeps its X and Y and is dropped onto this single
                         // elevation.
                         double originAbs = DoubleUtil.MMToFeet(originHeight);
@@ -286,7 +275,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     foreach (var tran_view in views)
                     {
                         if (viewModel.Progress.IsCancelled)
+                        {
                             action5();
+                            return;
+                        }
 
                         double value = tran_view.GenerateLevel;
 
@@ -319,7 +311,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     {
                         var tran_view = views[i];
                         if (viewModel.Progress.IsCancelled)
+                        {
                             action5();
+                            return;
+                        }
 
                         // integer counts passes across all views. Placement stops once it passes
                         // rangeValue, and the loop is skipped when there is only one view.
@@ -360,10 +355,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             }
                         }
                         int num = (int)d5;
+                        int firstNew = AddedInstances.Count;
                         for (int k = 1; k <= num; k++)
                         {
                             if (viewModel.Progress.IsCancelled)
+                            {
                                 action5();
+                                return;
+                            }
                             integer = integer + 1;
                             // integer is read when the dispatched action runs. Invoke is
                             // synchronous, so the slider shows the current pass.
@@ -378,17 +377,20 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             (p, tr, cax) => viewModel.Progress.UpdateProgress(p, tr, cax));
                             UIEnvironment.TransactGroupLogAction(transGroup, () => AddInstancesToCorrectSpace(tran_view.ViewId.ToString()));
                         }
-                        foreach (var item in AddedInstances)
+                        foreach (var item in AddedInstances.Skip(firstNew))
                         {
                             if (viewModel.Progress.IsCancelled)
+                            {
                                 action5();
+                                return;
+                            }
                             try
                             {
                                 LocationPoint location = item.Location as LocationPoint;
                                 XYZ p = location.Point;
                                 // Instances are re-levelled only for this combination of level
-                                // choice and host-code setting. Every instance added so far is
-                                // moved again to the current view's level plus the extra offset.
+                                // choice and host-code setting. Every instance added for this
+                                // view is moved to the current view's level plus the extra offset.
                                 if (view.CheckLevelSelect() == 1 && view.CheckHostModelcode() == 2)
                                 {
                                     item.MoveTo(new XYZ(p.X, p.Y, DoubleUtil.MMToFeet(tran_view.GenerateLevel + view.CheckExtraOffset(view.ParentElement, view.NeedOffset))));
