@@ -48,9 +48,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             bool isLoadSuccessful = true;
             try
             {
-                // The check passes the full path as the family name, so it matches only when a
-                // family is named exactly like the path string.
-                if (!IsExistFamily(document, familyPath))
+                // The family name is taken from the file name, without folder or extension.
+                var familyName = System.IO.Path.GetFileNameWithoutExtension(familyPath);
+                if (!IsExistFamily(document, familyName))
                 {
                     MyLogManager.GetCurrentClassLogger().Debug(
                         "即将开始加载族文件： {0}", familyPath);
@@ -98,7 +98,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
                     // Returns false when the family still cannot be found by this name after the
                     // load, even if the commit succeeded.
-                    if (!IsExistFamily(document, familyPath))
+                    if (!IsExistFamily(document, familyName))
                         return false;
                 }
             }
