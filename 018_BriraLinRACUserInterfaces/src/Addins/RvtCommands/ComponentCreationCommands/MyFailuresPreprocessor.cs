@@ -95,10 +95,6 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // failure together.
             if (!(criticalErrors))
             {
-                foreach (var warning1 in containsWarnings)
-                {
-                    failuresAccessor.DeleteWarning(warning1);
-                }
                 foreach (var item in duplicateWarnings)
                 {
                     failuresAccessor.DeleteWarning(item);
