@@ -185,7 +185,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 
                 if (intersectElement == null)
                 {
-                    return;
+                    this.Document.Delete(copyElementIds);
+                    continue;
                 }
             
                 // One record per line element id; a repeated element adds its curves and crossing
