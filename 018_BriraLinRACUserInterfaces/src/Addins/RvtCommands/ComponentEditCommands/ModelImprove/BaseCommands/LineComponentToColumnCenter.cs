@@ -42,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                 // zero-length piece.
                 var points = intersectElements
                     .Select(el => this.GetGeometryElementCurveIntersects(el.ToElement(this.RvtDocument), line))
-                    .SelectMany(p => p.Where(origin => !origin.Equals(line.GetEndPoint(0)) && !origin.Equals(line.GetEndPoint(1))))
+                    .SelectMany(p => p.Where(origin => !origin.IsAlmostEqualTo(line.GetEndPoint(0)) && !origin.IsAlmostEqualTo(line.GetEndPoint(1))))
                     .ToList();
                 // A line with no inner crossing is left as it is.
                 if (points.Any()) {
