@@ -99,10 +99,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                             return new { num, num2 };
                         });
                         // Without the flag, a point is kept only if its parameter on the line
-                        // matches a boundary parameter for all three axes.
-                        return points2.Where(p => flag || list.All(bound => {
+                        // matches a boundary parameter for any axis, within the short curve tolerance.
+                        return points2.Where(p => flag || list.Any(bound => {
                             var parameter = line.Project(p).Parameter;
-                            return parameter == bound.num || bound.num2.Equals(parameter);
+                            var tolerance = this.RvtDocument.Application.ShortCurveTolerance;
+                            return Math.Abs(parameter - bound.num) < tolerance || Math.Abs(bound.num2 - parameter) < tolerance;
                         }));
                     })
                     .Distinct()
