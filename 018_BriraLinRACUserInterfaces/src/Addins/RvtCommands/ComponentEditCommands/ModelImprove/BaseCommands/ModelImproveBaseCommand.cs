@@ -38,10 +38,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                 }
                 // Linked instances whose document is not loaded give null and are skipped.
                 var array = this.RvtDocument.AsEnumerable<RevitLinkInstance>().Select(a => a.GetLinkDocument()).Where(a => !a.IsNull()).ToArray<Document>();
-                if (!array.Any()) {
+                if (!array.Any() || !list.Any()) {
                     return list.Select(a => a.ToElement(this.RvtDocument)).ToList();
                 }
-                // First() throws when no host member was found and a loaded link exists.
+                // The first host member is the reference for matching linked members.
                 var first = list.First<Component>();
                 foreach (var document2 in array) {
                     // The code of each linked component is changed by Then(first) before the
