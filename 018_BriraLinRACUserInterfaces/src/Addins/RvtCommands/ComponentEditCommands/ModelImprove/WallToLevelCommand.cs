@@ -91,7 +91,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 			{
 				var heightTypeParameter = wallType.LookupParameter("高度类型"); // 结构中指定的参数名
 															  // 检查当前族类型是否参数可修改--------------------
-				if (heightTypeParameter.GetValueString() != "修改墙顶部高度")
+				if (heightTypeParameter != null && heightTypeParameter.GetValueString() != "修改墙顶部高度")
 				{
 					Transaction transaction1 = new Transaction(doc);
 					transaction1.Start("Check Wall " + heightTypeParameter.GetValueString());
@@ -134,9 +134,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 				// 1.1.调整指定"高度类型"参数为"修改墙顶部高度"
 				var transaction1 = new Transaction(doc);
 				transaction1.Start("Fix Wall Height Type");
-				heightTypeParameter.SetValueString("修改墙顶部高度");
+				heightTypeParameter?.SetValueString("修改墙顶部高度");
 
-				if (heightTypeParameter.GetValueString() == "修改墙顶部高度")
+				if (heightTypeParameter != null && heightTypeParameter.GetValueString() == "修改墙顶部高度")
 				{
 					transaction1.Commit();
 				}
