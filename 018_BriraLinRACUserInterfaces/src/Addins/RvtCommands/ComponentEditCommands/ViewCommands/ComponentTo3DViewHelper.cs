@@ -40,11 +40,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         /// <returns></returns>
         public static IDictionary<string, View> GetAllPlanNames(Document doc)
         {
-            // Views without a level are skipped. ToDictionary throws if two views share a name.
+            // Views without a level are skipped. When two views share a name, the first in view type order is kept.
             return (from View view in doc.CreateCollector().OfClass(typeof(View)).ToElements()
                     where ViewTypes.Contains(view.ViewType) && view.GenLevel != null
                     orderby view.ViewType
-                    select view).ToDictionary(p => p.Name);
+                    select view).GroupBy(p => p.Name).ToDictionary(g => g.Key, g => g.First());
         }
 
         /// <summary>
@@ -177,9 +177,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
         public static IList<ElementId> GetWallsByStackedWall(Wall wall, Document doc)
         {
             IList<Element> elements = doc.CreateCollector().OfClass(typeof(Wall)).ToElements();
-            // Walls are matched by type id, so every wall of the same type is returned, the given
-            // wall included.
-            return elements.Where(element => element.GetTypeId() == wall.GetTypeId())
+            // Walls are matched by their stacked wall owner, so only the member walls of the given
+            // stacked wall are returned.
+            return elements.Where(element => ((Wall)element).StackedWallOwnerId == wall.Id)
                 .Select(element => element.Id).ToList();
         }
 
