@@ -78,10 +78,11 @@ namespace BriraLin.RAC.UserInterfaces
                             else if (address.Length == 4)
                             {
                                 // Four segments: segment 2 must hold at least two ':'-separated
-                                // parts, read as IP, port and transport.
+                                // parts, read as IP, port and, when present, transport.
                                 PortItem.Ip = address[2].Split(':')[0];
                                 PortItem.Port = address[2].Split(':')[1];
-                                PortItem.Wc = address[2].Split(':')[2];
+                                if (address[2].Split(':').Length > 2)
+                                    PortItem.Wc = address[2].Split(':')[2];
                             }
                             // Set whenever no exception was thrown, even if the address matched
                             // neither shape.
