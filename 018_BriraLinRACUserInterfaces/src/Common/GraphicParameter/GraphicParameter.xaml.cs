@@ -165,15 +165,15 @@ namespace BriraLin.RAC.UserInterfaces.Common.GraphicParameter
         }
 
         /// <summary>
-        /// Attaching a handler builds the slide first, so a JitPath already set gets loaded when a
+        /// Attaching a handler also builds the slide, so a JitPath already set gets loaded when a
         /// listener subscribes.
         /// </summary>
         public event RoutedEventHandler JitLoaded
         {
             add
             {
-                InitDalvoTec();
                 base.AddHandler(JitLoadedEvent, value);
+                InitDalvoTec();
             }
             remove
             {
