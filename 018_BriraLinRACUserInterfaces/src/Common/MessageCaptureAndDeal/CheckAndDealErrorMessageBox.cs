@@ -20,6 +20,11 @@ namespace BriraLin.RAC.UserInterfaces.Common.MessageCaptureAndDeal
         readonly CreateAnTimerWithHandleFunction timerToCheckAndDealWindow;
 
         /// <summary>
+        /// Win32 left-button-up message
+        /// </summary>
+        private const int WM_LBUTTONUP = 0x0202;
+
+        /// <summary>
         /// 错误信息
         /// </summary>
         ErrorInformation errorInfo;
@@ -85,9 +90,10 @@ namespace BriraLin.RAC.UserInterfaces.Common.MessageCaptureAndDeal
                 // in hand.
                 ErrorMessageDeal.Instance.Receive(capturedMessage);
                 
-                // Finds the dialog's OK button by its caption and sends it a mouse-down message to
-                // close the dialog.
+                // Finds the dialog's OK button by its caption and sends it a mouse-down and a
+                // mouse-up message to close the dialog.
                 var result = ButtonHandle.SendMessage(ButtonHandle.FindWindowEx(ptr, IntPtr.Zero, null, MsgStaticString.OkButton), ConstantClass.WM_LBUTTONDOWN, (IntPtr)ConstantClass.WM_LBUTTONDOWN, IntPtr.Zero);
+                result = ButtonHandle.SendMessage(ButtonHandle.FindWindowEx(ptr, IntPtr.Zero, null, MsgStaticString.OkButton), WM_LBUTTONUP, IntPtr.Zero, IntPtr.Zero);
 
                 WindowsFunc.ShowErrorNotice();        
 
