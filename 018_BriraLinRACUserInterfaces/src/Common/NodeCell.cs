@@ -40,9 +40,9 @@ namespace BriraLin.RAC.UserInterfaces.Common
              {
                  var nc = s as NodeCell;
 
-                 // Toggles only when the cell is a descendant of the clicked element, per WPF's
-                 // IsDescendantOf.
-                 if (nc != null && nc.IsDescendantOf((DependencyObject)e.OriginalSource))
+                 // Toggles only when the clicked element is inside the cell, per WPF's
+                 // IsAncestorOf.
+                 if (nc != null && nc.IsAncestorOf((DependencyObject)e.OriginalSource))
                      nc.IsCollapsed = !nc.IsCollapsed;
              }));
         }
