@@ -12,7 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar
     public partial class StepInfo : NotificationObject
     {
         readonly IList<StepInfo> _stepList;
-        private StepStatus _status = StepStatus.InProgress;
+        private StepStatus _status = StepStatus.Processing;
         private string _shortDescription;
         private string _toolTip;
 
