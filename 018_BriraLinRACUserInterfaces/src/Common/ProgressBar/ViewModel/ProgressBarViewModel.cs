@@ -195,6 +195,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar.ViewModel
             BackgroundWorker = new BackgroundWorker() { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             BackgroundWorker.DoWork += BackgroundWorker_DoWork;
             BackgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;
+            BackgroundWorker.ProgressChanged += ProgressChangedMethod;
             BackgroundWorker.ProgressChanged += BackgroundWorker_ProgressChanged;
             // Ticks every second on a thread-pool thread and rewrites UseTime with the elapsed
             // time.
@@ -409,8 +410,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.ProgressBar.ViewModel
 
         private void ProgressChangedMethod(object sender, ProgressChangedEventArgs e)
         {
-            // This is the only place CurrentValue is set, and it is not subscribed in the
-            // constructor.
+            // This is the only place CurrentValue is set; it is subscribed in the constructor
+            // ahead of the other progress handler.
             this.CurrentValue = e.ProgressPercentage;
         }
     }
