@@ -268,9 +268,10 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
                 };
                 UIHostApplication.Instance.Application.ViewActivated += handler;
             }
-            finally
+            catch
             {
                 UIApplicationIdling.Instance.IsWaitContextIdling = false;
+                throw;
             }
         }
 
@@ -292,9 +293,10 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
                 };
                 UIHostApplication.Instance.Application.ViewActivated += handler;
             }
-            finally
+            catch
             {
                 UIApplicationIdling.Instance.IsWaitContextIdling = false;
+                throw;
             }
         }
 
