@@ -142,7 +142,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Themes
 
         private TreeViewItem GetParentTreeViewItem(TreeViewItem treeViewItem)
         {
-            return VisualTreeHelper.GetParent(treeViewItem) as TreeViewItem;
+            return ItemsControl.ItemsControlFromItemContainer(treeViewItem) as TreeViewItem;
         }
 
         private TreeViewLinePanel GetChildDottedLine(TreeViewItem treeViewItem)
@@ -157,7 +157,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Themes
 
         private ItemPosition GetItemPosition(TreeViewItem treeViewItem)
         {
-            // This uses the direct visual parent only, so an item placed inside an ItemsPresenter
+            // This uses the owning items control, so only an item not hosted by a TreeViewItem
             // counts as Root.
             if (!(GetParentTreeViewItem(treeViewItem) is TreeViewItem))
                 return ItemPosition.Root;
