@@ -300,6 +300,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
                 // has been created.
                 WindowUtils.SetWindowLong(helper.Handle);
                 var parent = WindowUtils.SetTheWindowLocatedAtDrawAreaUpLeft();
+                if (parent.Width <= 0 || parent.Height <= 0) return;
                 window.Width = parent.Width;
                 window.Height = parent.Height;
                 // This changes only the local copy after Top has been read from it, so it has no
