@@ -216,10 +216,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
         {
             #region 目的： 筛选具有包含关系的数据，并按照长度增序排列
 
-            // Keeps only results whose Key strictly contains another result's Key. With keys "A",
-            // "AB" and "ABC" this keeps "AB" and "ABC" and drops "A". A lone result is always
-            // dropped. The survivors are ordered by KeyLenth, ascending.
-            results = results.Where(result => results.FirstOrDefault(result2 => result.Key.Contains(result2.Key) && result.Key.Length > result2.Key.Length) != null)
+            // Drops results whose Key is strictly contained in another result's Key. With keys "A",
+            // "AB" and "ABC" this keeps "ABC" and drops "A" and "AB". A lone result is always
+            // kept. The survivors are ordered by KeyLenth, ascending.
+            results = results.Where(result => results.FirstOrDefault(result2 => result2.Key.Contains(result.Key) && result2.Key.Length > result.Key.Length) == null)
                       .OrderBy(data => data.KeyLenth).ToList();
 
             #endregion 目的： 筛选具有包含关系的数据，并按照长度增序排列
@@ -286,9 +286,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConversionRule
 
                 if (mergedResults.Count == 0)
                 {
-                    // Brick needs one result, but block needs more than one before the brick/block
-                    // branch is taken.
-                    if (results.Count(result => result.Name == _reservedWallBrickType) > 0 || results.Count(result => result.Name == _reservedWallBlockType) > 1)
+                    // One brick or one block result is enough for the brick/block branch to be
+                    // taken.
+                    if (results.Count(result => result.Name == _reservedWallBrickType) > 0 || results.Count(result => result.Name == _reservedWallBlockType) > 0)
                     {
                         mergedResults = results.Where(result => result.Name == _reservedWallBrickType || result.Name == _reservedWallBlockType).ToList();
                     }
