@@ -657,6 +657,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         private void CreateDuplicate(string value)
         {
             var selectedNode = FindSelectPlan();
+            if (selectedNode == null)
+            {
+                return;
+            }
             var planNode = new PlanTreeNode(value, selectedNode.FilePath, selectedNode.FileName, selectedNode.DatabaseName,
                 selectedNode.LastModifyTime, selectedNode.IsProjectApplied, this.isFileOpened, true);
 
@@ -681,6 +685,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
                 return;
             }
             var selectedNode = FindSelectPlan();
+            if (selectedNode == null)
+            {
+                return;
+            }
             // Deleting the applied plan clears the project-applied state and disables the plan
             // buttons.
             if (selectedNode.IsProjectApplied)
@@ -743,7 +751,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
                     {
                         foreach (var item in PlanTreeData)
                         {
-                            if (item.Caption.Equals(this.planTreeData.FirstOrDefault(it => it.IsSelected == true).Caption))
+                            if (item.Caption.Equals(this.planTreeData.FirstOrDefault(it => it.IsSelected == true)?.Caption))
                             {
                                 planNode = new PlanTreeNode(item.Caption, item.FilePath, item.FileName, item.DatabaseName, item.LastModifyTime, false, item.IsFileOpened, item.IsSelected);
                             }
@@ -797,7 +805,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
             {
                 data = new ComponentMappingData();
             }
-            data.LocalSave(this.FindSelectPlan().Caption, dic);
+            var selectedPlan = this.FindSelectPlan();
+            if (selectedPlan == null)
+            {
+                return;
+            }
+            data.LocalSave(selectedPlan.Caption, dic);
 
             using (var tx = this.RevitModelMgr.NewTransaction())
             {
@@ -829,8 +842,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
                 tx.Commit();
             }
 
-            // Once the loop finishes, whichever node now sits first becomes the selection.
-            this.planTreeData.FirstOrDefault().ToSelectedPlan();
+            // Once the loop finishes, the applied node becomes the selection.
+            (this.planTreeData.FirstOrDefault(it => it.IsProjectApplied) ?? this.planTreeData.FirstOrDefault()).ToSelectedPlan();
         }
 
         /// <summary>
@@ -855,7 +868,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
                 data = docData.DocDataObject as ComponentMappingData ?? new ComponentMappingData();
             }
 
-            data.LocalSave(this.FindSelectPlan().Caption, dic);
+            var selectedPlan = this.FindSelectPlan();
+            if (selectedPlan != null)
+            {
+                data.LocalSave(selectedPlan.Caption, dic);
+            }
 
 
             using (var tx = this.RevitModelMgr.NewTransaction())
