@@ -8,6 +8,7 @@ using BriraLin.RAC.Loader;
 using BriraLin.RAC.Tests;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.DataService;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.Models;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanManagement.ViewModels;
 using Xunit;
 
 namespace BriraLin.RAC.UserInterfaces.Modeling.Tests
@@ -50,6 +51,23 @@ namespace BriraLin.RAC.UserInterfaces.Modeling.Tests
             Assert.Equal(new[] { "框架柱" }, addIn.Model.ModelMappingData.ComponentMappingRule.RuleItems.Select(r => r.RevitKey));
             Assert.Equal("框架柱", addIn.Get<MappingPlanService>().LoadFromFile(file).ComponentMappingRule.RuleItems.Single().RevitKey);
             Assert.Same(data, CtxHelper.GetData<ComponentMappingData>(session));
+        }
+
+        [Fact]
+        public void ANameGivenToThePlanNameBoxShowsAndEnablesItsConfirm()
+        {
+            // The rename window puts the old name in the box; duplicating, the user types one into the empty box.
+            var name = new NewPlanNameViewModel();
+            string changed = null;
+            var refreshed = 0;
+            name.PropertyChanged += (s, e) => changed = e.PropertyName;
+            name.ConfirmCommand.CanExecuteChanged += (s, e) => refreshed++;
+
+            name.PlanName = "柱梁方案";
+
+            Assert.Equal("PlanName", changed);
+            Assert.Equal(1, refreshed);
+            Assert.True(name.ConfirmCommand.CanExecute(null));
         }
     }
 }

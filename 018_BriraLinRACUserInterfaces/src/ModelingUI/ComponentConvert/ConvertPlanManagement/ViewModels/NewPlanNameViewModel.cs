@@ -35,7 +35,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
         public string PlanName
         {
             get { return _planName; }
-            set { _planName = value; }
+            set
+            {
+                _planName = value;
+                RaisePropertyChanged(() => PlanName);
+                var confirm = ConfirmCommand as DelegateCommand<object>;
+                if (confirm != null) confirm.RaiseCanExecuteChanged();
+            }
         }
 
         #endregion
