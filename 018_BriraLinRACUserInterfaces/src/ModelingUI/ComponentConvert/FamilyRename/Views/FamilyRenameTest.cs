@@ -54,7 +54,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
 
         private ICollection<ElementId> GetElementTypeIds()
         {
-            // Ids of every ElementType, used by GetElementTypes as an exclusion list.
+            // Ids of every ElementType in the document.
             var fec = new FilteredElementCollector(_document);
             fec.OfClass(typeof(ElementType));
             return fec.ToElementIds().ToList();
@@ -69,9 +69,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
 
         public IDictionary<ElementId, ElementType> GetElementTypes()
         {
-            // Since all ElementType ids are excluded first, this query keeps nothing unless
-            // ElementTypes appear beyond that list.
-            var query = from e in GetCollector(GetElementTypeIds()).ToElements()
+            // Only ElementTypes are collected, and invalid ones are skipped.
+            var query = from e in GetCollector().WhereElementIsElementType().ToElements()
                         where
                             e.IsValidObject
                             && e is ElementType
@@ -204,7 +203,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.FamilyRename.V
 
         public IEnumerable<FamilyItemViewModel> GetAllItems()
         {
-            return CreateItems(new FilteredElementCollector(_document).OfClass(typeof(Element)).ToElements(), RenameMode.SimpleA);
+            return CreateItems(new FilteredElementCollector(_document).WherePasses(new LogicalOrFilter(new ElementIsElementTypeFilter(false), new ElementIsElementTypeFilter(true))).ToElements(), RenameMode.SimpleA);
         }
 
         public IEnumerable<FamilyItemViewModel> GetItems(IList<ModelInstance> instances)
