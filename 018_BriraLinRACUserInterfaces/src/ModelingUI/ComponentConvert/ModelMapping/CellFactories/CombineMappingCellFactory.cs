@@ -12,7 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.C
     /// </summary>
     internal class CombineMappingCellFactory : CellFactory
     {
-        private readonly IDictionary<string,CombineMainModelViewModel> combineMapDic;
+        private readonly IDictionary<string,CombineMainModelViewModel> combineMapDic = new Dictionary<string, CombineMainModelViewModel>();
 
         public override void CreateCellContent(C1FlexGrid grid, System.Windows.Controls.Border cell, CellRange range)
         {
@@ -41,11 +41,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.C
             var column = grid.Columns[range.Column];
 
             //设置单条cell的值
-            var cellText = combineItem.MainConstructName;
+            var cellText = combineItem != null ? combineItem.MainConstructName : null;
             // The row's data model is overwritten with the main component of the matching combined
             // mapping before the text is bound.
             var dataMap = combineMappingGridCell.TextBlock.DataContext as DataMapModel;
-            if (dataMap != null)
+            if (dataMap != null && combineItem != null)
             {
                 dataMap.ComponentId = combineItem.MainComponentType;
                 dataMap.NewComponentId = combineItem.MainComponentType;
@@ -60,6 +60,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.C
         //获取分组所对应的组合构件
         private CombineMainModelViewModel GetCombineMainModelViewModel(GroupRow groupRow)
         {
+            if (groupRow == null || groupRow.Group == null)
+            {
+                return null;
+            }
             string name = (string)groupRow.Group.Name;
             // Matches by MappedElementName; with several matches the first in dictionary order
             // wins, and with none the result is null.
