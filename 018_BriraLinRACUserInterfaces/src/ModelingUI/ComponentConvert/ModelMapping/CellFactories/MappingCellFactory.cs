@@ -35,7 +35,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.C
 					var name = file.ComponentFile.OriginalModelNameWithExtension;
 					// Matching is by exact name including extension. All matching items are given
 					// the same Materials reference as the first file.
-					var itemsForUpdate = cellRange.GetData().OfType<ViewModels.ModelMapItemViewModel>().Where(i => i.ComponentFile.OriginalModelNameWithExtension == name);
+					var itemsForUpdate = groupRow.GetCellRange().GetData().OfType<ViewModels.ModelMapItemViewModel>().Where(i => i.ComponentFile.OriginalModelNameWithExtension == name);
 
 					foreach (var item in itemsForUpdate)
 					{
@@ -52,7 +52,10 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.C
         private ViewModels.ModelMapItemViewModel GetModelMapItemViewModel(GroupRow groupRow)
 		{
 			if (groupRow.HasChildren)
-				return GetModelMapItemViewModel((GroupRow)groupRow.GetSubRows()[0]);
+			{
+				var firstRow = groupRow.GetSubRows()[0];
+				return firstRow is GroupRow ? GetModelMapItemViewModel((GroupRow)firstRow) : firstRow.DataItem as ViewModels.ModelMapItemViewModel;
+			}
 			else
 				return (ViewModels.ModelMapItemViewModel)groupRow.DataItem;
 		}
