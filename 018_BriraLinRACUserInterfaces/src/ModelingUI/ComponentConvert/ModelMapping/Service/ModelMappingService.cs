@@ -188,7 +188,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.S
         //将所有匹配构件放置到默认构件对象的下拉选项中
         private void SetAllMatchItemToTheItem(ModelMapItemViewModel item, BuiltInCategory category)
         {
-            item.CategoryItems = GetAllMatchItemByBuiltInCategory(category);
+            item.CategoryItems = GetAllMatchItemByBuiltInCategory(category).ToList();
         }
 
         //将配置文件中默认构建选项放入默认构件对象的下拉选项中，并且默认选中第一个
@@ -264,7 +264,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.S
                 // Each matched element gets the catalogue entry whose id equals the saved
                 // componentId. A null result means the id is no longer in the catalogue, so the
                 // saved name and id are rebuilt into a new entry.
-                var categoryItem = categoryItems.Find((i) => { return i.CategoryId == item.mappingItem.componentId; });
+                var categoryItem = categoryItems.FirstOrDefault((i) => { return i.CategoryId == item.mappingItem.componentId; });
                 item.modelMapItem.CategoryItem = categoryItem;
 
                 //新建的构件
@@ -309,8 +309,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.S
                 else
                     return null;
 
-                // Expects every exported item to have a selected CategoryItem. A null selection
-                // throws here.
+                // Items with no selected CategoryItem are left out of the export.
+                if (item.CategoryItem == null)
+                    return null;
                 mappingItem.componentId = item.CategoryItem.CategoryId;
                 mappingItem.componentName = item.CategoryItem.CategoryName;
 
