@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.Core.Core.ModelMappingManager;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.ModelMapping.ComponentMapping;
@@ -119,6 +120,29 @@ namespace BriraLin.RAC.UserInterfaces.Modeling.Tests
 
             Assert.Equal(6, viewModel.ApplyMapping().Count);
             Assert.Empty(viewModel.ApplyMapping());
+        }
+
+        [Fact]
+        public void ConfirmingTheCategoryOfAGroupKeepsItsComponents()
+        {
+            var groups = addIn.Get<IComponentGroupManager>();
+            var dialog = addIn.Get<SetCategoryViewModel>();
+            dialog.Initilize(null, true);
+            var group = dialog.SelectedComponentGroup;
+            var components = group.Components;
+            group.Components = groups.ComponentClasses.Values.First().Take(2).ToList();
+            dialog.SelectedCategoryItem = dialog.CategoryItemList.FirstOrDefault() ?? new ModelingUI.ComponentConvert.ModelMapping.Models.CategoryItem { ComponentId = group.Components[0].TypeId };
+            try
+            {
+                dialog.ConfirmCommand.Execute(null);
+
+                Assert.True(dialog.DialogResult);
+                Assert.Equal(2, groups.Groups[group.ComponentGroupID].Components.Count);
+            }
+            finally
+            {
+                group.Components = components;
+            }
         }
 
         private class Tolerance : System.Collections.Generic.IEqualityComparer<double>

@@ -158,8 +158,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ModelMapping.V
                         }
                         // Copies the selected group's components into a new list so the saved
                         // group keeps its own list.
-                        group.Components = new List<RevitComponent>();
-                        group.Components.AddRange(SelectedComponentGroup.Components);
+                        group.Components = new List<RevitComponent>(SelectedComponentGroup.Components);
 
                         ComponentType componentType = ComponentType.OTHER;
                         if (SelectedCategoryItem != null)
