@@ -182,6 +182,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
                                           points.Where(it => !it.Point.IsAlmostEqualTo(tmpPoint)).Select(it => it.Point)
                                       where onlyPoint.DistanceTo(tmpPoint) < 5000
                                       where onlyPoint.DistanceTo(tmpPoint) > 100
+                                      where !over.Contains(onlyPoint)
                                       orderby Math.Abs(tmpPoint.X - onlyPoint.X) + (1000 * Math.Abs(tmpPoint.Y - onlyPoint.Y))
                                       select onlyPoint).FirstOrDefault();
 
@@ -204,6 +205,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
                                           where onlyPoint.DistanceTo(nextPoint) < 5000
                                           where onlyPoint.DistanceTo(nextPoint) > 100
                                           where !pointBuffer.Contains(onlyPoint)
+                                          where !over.Contains(onlyPoint)
                                           orderby Math.Abs(nextPoint.X - onlyPoint.X) +
                                                   (1000 * Math.Abs(nextPoint.Y - onlyPoint.Y))
                                           select onlyPoint).FirstOrDefault();
@@ -236,23 +238,25 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
             }
 
             //从大到小
-            foreach(var item in pointsGroup.OrderByDescending(it => it.Key))
+            var orderedGroups = pointsGroup.OrderByDescending(it => it.Key).ToList();
+            foreach(var item in orderedGroups)
             {
                 foreach(var point in item.Value)
                 {
                     result.AddLast(point);
                 }
 
-                // ElementAt uses dictionary order, not the descending order of this loop. A
+                // The next chain is taken in the same descending order as this loop. A
                 // bridging pair is added when the next chain's last point lies within 5000 units
                 // of this chain's first point.
-                if(cx + 1 != pointsGroup.Count &&
-                   pointsGroup.ElementAt(cx + 1).Value.Last.Value.DistanceTo(item.Value.First.Value) < 5000)
+                if(cx + 1 != pointsGroup.Count && item.Value.Count > 0 &&
+                   orderedGroups[cx + 1].Value.Count > 0 &&
+                   orderedGroups[cx + 1].Value.Last.Value.DistanceTo(item.Value.First.Value) < 5000)
                 {
-                    result.AddLast(pointsGroup.ElementAt(cx + 1).Value.First.Value);
+                    result.AddLast(orderedGroups[cx + 1].Value.First.Value);
                     result.AddLast(item.Value.Last.Value);
-                    ++cx;
                 }
+                ++cx;
             }
             return result.ToList(); //返回排序好的点线段集合
         }
@@ -355,10 +359,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
                 // The arc's end point is inserted straight after the pair, which shifts every
                 // later index by one.
                 result2.Insert(i + 1, arc.GetEndPoint(1));
-                // This simplifies to half the arc length, truncated, and that amount is added to
-                // the index step. An arc 0.8 long adds nothing, while one 10 long skips 5 more
-                // entries.
-                i += ( int ) (Math.PI * arc.Radius * (arc.Length / (2 * Math.PI * arc.Radius)));
+                // Step past the inserted point and extend the bound to cover it.
+                i += 1;
+                ++j;
             }
 
             return result2;
@@ -371,12 +374,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
         {
             var parameter = curve.Project(point).Parameter;
 
-            // Rotating the tangent in the curve's plane by (angle to the normal minus 90 degrees)
+            // Rotating the tangent in the curve's plane by 90 degrees
             // gives the direction returned for the point.
-            var radian = (curve.ComputeDerivatives(parameter, false).BasisY).AngleOnPlaneTo(curve.Normal, curve.Normal);
+            var radian = Math.PI;
 
             var perpendicularDirection = BuildingCoderUtilities.RotateOnPlane(curve.ComputeDerivatives(parameter, false)
-                                         .BasisY.Normalize().ToXYZ(), curve.Normal, radian - Math.PI / 2);
+                                         .BasisX.Normalize().ToXYZ(), curve.Normal, radian - Math.PI / 2);
 
             return perpendicularDirection;
         }
