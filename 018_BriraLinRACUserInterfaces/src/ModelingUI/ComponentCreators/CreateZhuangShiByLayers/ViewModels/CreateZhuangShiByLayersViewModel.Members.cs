@@ -36,7 +36,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
                 {
                     var node = new TreeNodeViewModel { Name = define.Name, Data = define, IsDefineState = true, IsCanChecked = true, ContextMenu = TreeViewContextMenu };
                     root.AddChild(node);
-                    root.AddChild(0, new RoomNodeDataViewModel(_allRooms, node));
+                    root.AddChild(new RoomNodeDataViewModel(_allRooms, node));
                 }
             }
             RaisePropertyChanged(() => BimGroupTree);

@@ -495,9 +495,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
             node.ContextMenu = TreeViewContextMenu;
             RoomNodeDataViewModel tNode = new RoomNodeDataViewModel(_allRooms, node);
             BimGroupTree[0].AddChild(node);
-            // The room node is inserted at index 0 of the root, while the define node is appended
-            // at the end.
-            BimGroupTree[0].AddChild(0, tNode);
+            // The define node is appended at the end, and the room node is inserted directly after
+            // it.
+            BimGroupTree[0].AddChild(BimGroupTree[0].Children.IndexOf(node) + 1, tNode);
 
             if (removeDefine != null)
             {
@@ -533,7 +533,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.CreateZhuangS
         {
             TreeNodeViewModel delNode = null;
             // When a child node such as a room or a component is selected, the define that owns it
-            // is the one deleted. This assumes _selectedNode is not null.
+            // is the one deleted. Nothing is deleted when no node is selected.
+            if (_selectedNode == null)
+                return;
             if (_selectedNode.Data is ZhuangShiDefine)
             {
                 delNode = _selectedNode;
