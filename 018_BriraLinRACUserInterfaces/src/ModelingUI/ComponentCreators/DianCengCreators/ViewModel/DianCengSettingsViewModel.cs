@@ -154,7 +154,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.DianCengCreat
             if (_dianCengLevels != null && SelectedDianCengLevel != null)
             {
                 if (MessageBox.Show("确定要删除该垫层吗？", "提示", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes)
-                    DianCengLevels.RemoveAt(SelectedDianCengLevel.DianCengOrder - 1);
+                {
+                    DianCengLevels.Remove(SelectedDianCengLevel);
+                    // The layers below move up, so each order stays the layer's place in the list.
+                    for (int i = 0; i < DianCengLevels.Count; i++)
+                        DianCengLevels[i].DianCengOrder = i + 1;
+                }
             }
         }
 
