@@ -114,10 +114,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
                     case RuleCodes.支模结构热过梁:
                         var houDu = item.RefWallThicknessInFeet;
                         var kuaiDu = item.LayoutInfo.Width;
-                        // Thickness and width are converted from millimetres to feet in place
-                        // through ref, while Height and the other lengths are copied without
-                        // conversion.
-                        UseFeetUtils.MilimeterToFeet(ref houDu);
+                        // Width is converted from millimetres to feet in place through ref; the
+                        // thickness is already in feet, while Height and the other lengths are
+                        // copied without conversion.
                         UseFeetUtils.MilimeterToFeet(ref kuaiDu);
                         this.LayoutInfos.Add(new GuoLiangChuangTaiLayoutInfo
                         {
@@ -220,7 +219,6 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
                     var houdu = targetOpeningInfos[0].RefWallThicknessInFeet;
                     //转换成英尺
                     UseFeetUtils.MilimeterToFeet(ref useKuanDu);
-                    UseFeetUtils.MilimeterToFeet(ref houdu);
                     string boName = string.Empty;
                     // The loop keeps the last BianHao, and since Count is 1 here that is the one
                     // opening's code.
@@ -238,7 +236,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
                         OpeningName = boName
                     });
                 }
-                else//有不在同一洞口构件上
+                else if (targetOpeningInfos.Any())//有不在同一洞口构件上
                 {
                     // Starting at 0 means segments whose first point lies below zero are never
                     // chosen unless one sits at exactly zero; with the >= test, equal heights all
@@ -262,7 +260,6 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
                             var houdu = targetOpeningInfos[0].RefWallThicknessInFeet;
                             //转换成英尺
                             UseFeetUtils.MilimeterToFeet(ref useKuanDu);
-                            UseFeetUtils.MilimeterToFeet(ref houdu);
                             this.LayoutInfos.Add(new GuoLiangChuangTaiLayoutInfo
                             {
                                 Angle = RuleViewModel.ArithmeticTool.GetRotationAngle(WallCurve),
