@@ -13,6 +13,7 @@ using BriraLin.RAC.Core.Core.ComponentManager;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Service;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Utilities;
 using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.Models;
+using BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuangTaiCreators.ViewModels;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
 using BriraLin.RvtWrapper.Core.Utilities;
@@ -125,6 +126,22 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             ModelInstance sill = Assert.Single(components.GetComponentInstances(ComponentType.YaDing));
             Assert.Equal(("CT1", "窗台 200x60"), (sill.ComponentDef.Name, ((IFamilyInstance)sill.Instance).Symbol.Name));
             Assert.Equal(new[] { 4150L, -100L, 840L, 5850L, 100L, 900L }, Box(sill));
+        }
+
+        [Fact]
+        public void TheSizeWindowConfirmsTheFirstHeightOfTheRuleItOffers()
+        {
+            provider.ActiveModel.AutoLayoutDataManager.GuoLiangRuleDatas = new List<GuoLiangChuangTaiRuleData>
+            {
+                new GuoLiangChuangTaiRuleData { Height = 120, Length = 250, BianHao = "GL1", Material = "C20", IsSelected = true },
+            };
+            var size = new SetGuoLiangChuangTaiSizeViewModel(provider);
+            size.Initilize(ComponentType.GuoLiang);
+
+            size.ConfirmCommand.Execute(null);
+
+            Assert.Equal(120, size.SelectedHeight);
+            Assert.True(size.DialogResult);
         }
     }
 }

@@ -192,8 +192,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
                 return;
             }
             // Zero counts as "nothing chosen", so a height of exactly 0 in the list can never be
-            // confirmed. Initilize fills SelectedLength and not SelectedHeight, so this check
-            // stops until the user picks a height.
+            // confirmed. Initilize fills SelectedHeight with the first entry of the list.
             if (this.HeightAndLengthList.Any() && this.SelectedHeight == 0)
             {
                 MessageBoxUtil.ShowError("尺寸值设置不完整，请重新输入!");
@@ -233,6 +232,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.GuoLiangChuan
             if (HeightAndLengthList.Any() && HeightAndLengthList.Any())
             {
                 SelectedLength = HeightAndLengthList.First();
+                SelectedHeight = HeightAndLengthList.First();
             }
             // No BianHao is chosen by default, so SelectedBianHao stays null until the user picks
             // one, and ExecuteSave does not check it.
