@@ -301,11 +301,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
             {
                 if(ShallShowAllLevels)
                 {
-                   // Selecting "all" narrows the list to the levels already checked rather than
-                   // widening it. Clearing the flag leaves FilteredLevels unchanged, because only
-                   // the true case is handled.
-                   FilteredLevels= from level in levels
-                                    where level.IsChecked
+                   // Selecting "all" widens the list to every level. Clearing the flag restores
+                   // the list of levels above 0.3.
+                   FilteredLevels= levels;
+                }
+                else if (levels != null)
+                {
+                   FilteredLevels = from level in levels
+                                    where level.MinElevation > 0.3
                                     select level;
                 }
             }
@@ -357,9 +360,9 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                 // The scheme is looked up or created inside the "CreateAreaPlan" transaction
                 // (Revit makes a scheme only in a transaction).
                 var areaScheme = asFilter();
-                // Every level in filteredLevels gets a view, whether or not its IsChecked is set.
+                // Only levels in filteredLevels whose IsChecked is set get a view.
                 // If loadLevels has not run, filteredLevels is null and the loop throws.
-                foreach (var levelInfo in filteredLevels)
+                foreach (var levelInfo in filteredLevels.Where(l => l.IsChecked))
                 {
                     // First() throws when the level has been removed from the document since
                     // loadLevels ran. The check happens inside the open transaction.
