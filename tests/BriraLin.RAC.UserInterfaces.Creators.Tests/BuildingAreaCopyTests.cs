@@ -103,5 +103,19 @@ namespace BriraLin.RAC.UserInterfaces.Creators.Tests
             copy.TargetLayer = copy.TargetLayers.Single(t => t.DataEntity.Name == "2F");
             Assert.Equal(new[] { "A", "B" }, copy.SourceBuildingAreas.Select(i => i.BuildingAreaName));
         }
+
+        [Fact]
+        public void ASourceListBrowsedAgainClearsTheSourceTheTargetAndTheAreasShown()
+        {
+            var copy = new CopyBuildingAreasViewModel();
+            copy.SourceLayer = new SourceLevelViewModel(new List<BuildingAreaInfoViewModel> { Info(a), Info(b) }, new List<TargetLevelViewModel>()) { HostLayer = storeys[0] };
+            copy.TargetLayer = copy.TargetLayers.Single(t => t.DataEntity.Name == "3F");
+
+            // The storey selector bound to the new list sets no source.
+            copy.SourceLayer = null;
+
+            Assert.Null(copy.TargetLayer);
+            Assert.Null(copy.SourceBuildingAreas);
+        }
     }
 }

@@ -75,6 +75,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
             set
             {
                 _sourceLayer = value;
+                if (_sourceLayer == null)
+                {
+                    TargetLayer = null;
+                    return;
+                }
 
                 // Selecting a source level resets the area list to all of its areas before any
                 // target filter applies.
@@ -134,7 +139,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                     _targetLayer = value;
                     // Requires SourceLayer to be set; a concrete target narrows the list to the
                     // areas filtered for that level.
-                    _sourceBuildingAreas = SourceLayer.FilteredBuildingAreasAt(_targetLayer.Id);
+                    _sourceBuildingAreas = SourceLayer != null ? SourceLayer.FilteredBuildingAreasAt(_targetLayer.Id) : null;
                 }
                 this.RaisePropertyChanged("SourceBuildingAreas");
             }
