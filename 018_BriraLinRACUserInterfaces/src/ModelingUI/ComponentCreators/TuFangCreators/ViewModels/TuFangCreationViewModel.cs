@@ -33,6 +33,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.TuFangCreator
             // The command takes the dialog Window as parameter but only sets DialogResult; the
             // view decides whether to close.
             OnOkCommand = new DelegateCommand<Window>(DoOnOkOperation);
+            DoOnLoadingOperation();
         }
 
         /// <summary>
