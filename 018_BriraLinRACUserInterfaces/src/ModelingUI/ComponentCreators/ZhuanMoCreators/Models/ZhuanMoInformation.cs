@@ -53,13 +53,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             // this list also indexes faceLocationInfos.
             var xs = LocationInfos.Select(a => a.LocationFace.GetPlane().XVec.ToXYZ()).ToList();
             // The smallest angle between the constraint face's X axis and any location face's X
-            // axis; it is later passed as the width argument, so the screen width becomes this
-            // angle plus 20.
+            // axis.
             var matchXs = xs.Select(a => constraintFace.GetPlane().XVec.AngleBetween(a.ToVector()))
                 .OrderBy(a => a).First();
-            // The predicate compares against xs[0], so the result is always 0 and the first
-            // location face is the one matched.
-            var index = xs.FindIndex(a => a.IsAlmostEqualTo(xs[0]));
+            // The location face whose X axis gives that smallest angle is the one matched.
+            var index = xs.FindIndex(a => constraintFace.GetPlane().XVec.AngleBetween(a.ToVector()) == matchXs);
             // The last location's curve faces are adjusted with the same index before that curve
             // builds the sketch plane below.
             GeometryUtil.AdjustCurvesCopied(index, faceLocationInfos.Last().FaceCurves);
@@ -69,7 +67,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             // sized and placed.
             DocumentService.Instance.CurrentDocument.RepeatTransactions(
                 () => CurveUtilForComScripting.CreateSketchPlane(document, faceLocationInfos.Last().Locations.LocationCurve),
-                () => ResetPlacementToFaceCore(resultFamilyInstance, matchedLocationInfo.FaceCurves[0], matchedLocationInfo.Locations.LocationFace as IPlanarFace, matchXs)
+                () => ResetPlacementToFaceCore(resultFamilyInstance, matchedLocationInfo.FaceCurves[0], matchedLocationInfo.Locations.LocationFace as IPlanarFace, this.ZhuanMoWidth)
                 );
 
             return resultFamilyInstance;
