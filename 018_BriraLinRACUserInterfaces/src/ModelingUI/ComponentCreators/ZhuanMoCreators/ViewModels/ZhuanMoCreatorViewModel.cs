@@ -203,7 +203,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             // Reversal is applied only when First has a value, and the changed curve and the
             // distances A and B are passed only when CurvesIsChanged; otherwise null and 0 go in.
             return CreateZhuanMoModel(model.ToInstance(), zhuanMoInformation.Location.Item3, zhuanMoInformation.DirectionVector,
-                                      zhuanMoInformation.First.Value, angle, direction, moveDist,
+                                      zhuanMoInformation.First.HasValue && zhuanMoInformation.First.Value, angle, direction, moveDist,
                                       zhuanMoInformation.First.HasValue ? zhuanMoInformation.IsCurveReversed : false,
                                       zhuanMoInformation.CurvesIsChanged ? zhuanMoInformation.Curve : null,
                                       zhuanMoInformation.CurvesIsChanged ? zhuanMoInformation.DistanceA : 0,
@@ -229,13 +229,14 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             var length = zhuanMoInformations.Count;
             int count = 0;
             IList<Element> failuedIds = null;
+            Autodesk.Revit.DB.Transaction trans = null;
             try
             {
                 // Snapshot of ids added to the document before this transaction starts; a curve in
                 // this list is edited in place rather than copied.
                 IList<ElementId> changedIds = document.GetElementIdsOfAddedElements().ToList();
 
-                var trans =
+                trans =
                     new Autodesk.Revit.DB.Transaction(
                         BriraLin.RvtWrapper.Adapters.Adapter.UnWrapDocument(document),
                         "根据转约定义和实例创建转模模型");
@@ -262,8 +263,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                 // The flag passed to ChangeEnd is true when First.Value and
                                 // IsCurveReversed differ, and false when they match. For example,
                                 // First true with not reversed gives true, and First false with
-                                // reversed gives false.
-                                if (z.First.Value)
+                                // reversed gives true.
+                                if (z.First == true)
                                 {
                                     if (!z.IsCurveReversed)
                                     {
@@ -284,13 +285,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                     {
                                         z.Curve.ChangeEnd(document,
                                                               z.Location.Item3,
-                                                              false);
+                                                              true);
                                     }
                                     else
                                     {
                                         z.Curve.ChangeEnd(document,
                                                               z.Location.Item3,
-                                                              true);
+                                                              false);
                                     }
                                 }
                             }
@@ -341,7 +342,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                 // With First true the model moves from Location.Item3 by a zero
                                 // vector; otherwise it moves from the curve's start point to
                                 // Location.Item3.
-                                if (z.First.Value)
+                                if (z.First == true)
                                 {
                                     _revitModelManager.TryMoveModel(
                                         new Guid(z.CurveId.IntegerValue.ToString()), z.Location.Item3.toRevitPoint(),
@@ -371,7 +372,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                 p => z.Definition.TheComponentInstanceID != null && p.Members != null && p.Members.Keys.OfType<ModelInstance>().Any(q => q.GUID.ToString() == z.Definition.TheComponentInstanceID.Value));
 
                             // Dictionary.Add throws on a duplicate key; the catch below then
-                            // returns false without committing or disposing the transaction.
+                            // rolls back and disposes the transaction and returns false.
                             owner.Members.Add(zhuanMoInstance.ToRevitSelfElement(),
                                               z.ZhuanMoInstance.HandOrientation.toRevitVector());
                         }
@@ -404,6 +405,12 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             catch (Exception ex)
             {
                 // Any failure leaves FailedIds unchanged and reports only false to the caller.
+                if (trans != null && trans.IsValidObject)
+                {
+                    if (trans.HasStarted() && !trans.HasEnded())
+                        trans.RollBack();
+                    trans.Dispose();
+                }
                 return false;
             }
 
@@ -695,6 +702,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
             {
                 // RetryTransaction may run the delegate more than once; AutoCreatingQueues caches
                 // its result, so a retry reuses the first queue.
+                _autoCreatingQueues = null;
                 DocumentHelper.RetryTransaction(delegate
                 {
                     var transaction = new Autodesk.Revit.DB.Transaction(DocumentHelper.getDocument(CreationApplication.ActiveDocument()), "讨厌的轴向转动对象");
@@ -774,8 +782,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
         private bool _isHandedCreating;
         
         /// <summary>
-        /// Computed only once per view model instance; because the export is shared, later calls
-        /// return the first selection's queue. The parameter is not used.
+        /// Computed once per auto creation run; retries within that run reuse the same queue.
+        /// The parameter is not used.
         /// </summary>
         private IList<ElementId> AutoCreatingQueues(bool b)
         {
