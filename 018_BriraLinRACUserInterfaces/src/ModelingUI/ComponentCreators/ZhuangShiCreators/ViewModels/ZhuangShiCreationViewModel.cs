@@ -264,7 +264,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
         {
             RegisterNewComponentCommand((type) =>
             {
-                ModelDefineDisplay d = new ModelDefineDisplay(type, "新建风管" + _qiangQunDefines.Count, "新建风管");
+                ModelDefineDisplay d = new ModelDefineDisplay(ComponentType.ZS_QiangQun, "新建风管" + _qiangQunDefines.Count, "新建风管");
                 _qiangQunDefines.Add(d);
                 this.SelectedQiangQunDefine = d;
             });
@@ -276,7 +276,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
         {
             RegisterNewComponentCommand((type) =>
             {
-                ModelDefineDisplay d = new ModelDefineDisplay(type, "新建风管" + _tiJiaoDefines.Count, "新建风管");
+                ModelDefineDisplay d = new ModelDefineDisplay(ComponentType.ZS_TiJiao, "新建风管" + _tiJiaoDefines.Count, "新建风管");
                 _tiJiaoDefines.Add(d);
                 this.SelectedTiJiaoDefine = d;
             });
@@ -325,13 +325,17 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
         {
             // DragMove only works while the left mouse button is pressed; otherwise WPF throws
             // InvalidOperationException.
-            win.DragMove();
+            if (Mouse.LeftButton == MouseButtonState.Pressed)
+            {
+                win.DragMove();
+            }
 
         }
 
         private void OnMouseEnter(Window win)
         {
-            win.DragMove();
+            if (Mouse.LeftButton == MouseButtonState.Pressed)
+                win.DragMove();
         }
 
         /// <summary>
