@@ -60,6 +60,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
                 case 1: //第一种方法创建
                    // Mode 1 waits until the window becomes visible before creating. Mode 2 creates
                    // at once, and any other mode value does nothing.
+                   this.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(FangJianAutoCreationView_IsVisibleChanged);
                    this.IsVisibleChanged += new DependencyPropertyChangedEventHandler(FangJianAutoCreationView_IsVisibleChanged);
                     break;
                 case 2: //修改
