@@ -113,7 +113,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.SplitLevel.Prog
                    this._progressChangedEvent(this, new ProgressChangedEventArgs(count, "总共处理 " + count + " 个构件！"));
                    // WorkCompleted has a private setter and is never assigned here, so it is null
                    // unless set elsewhere.
-                   this.WorkCompleted();
+                   if (this.WorkCompleted != null) this.WorkCompleted();
                });
         }
 
