@@ -149,7 +149,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.SplitLevel.Prog
                         a.ResumeWarningResolution();
                         // Runs on both success and failure so the caller always learns the job
                         // ended.
-                        WorkCompleted();
+                        WorkCompleted?.Invoke();
                     }
                 });
         }
