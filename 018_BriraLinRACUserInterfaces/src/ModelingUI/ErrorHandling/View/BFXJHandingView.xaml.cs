@@ -22,8 +22,11 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ErrorHandling.View
         public BFXJHandingView()
         {
             InitializeComponent();
-            BFXJHandingViewModel.DeleteCommond.RaiseCanExecuteChanged();
-            BFXJHandingViewModel.DeleteIntersectsCommond.RaiseCanExecuteChanged();
+            if (BFXJHandingViewModel != null)
+            {
+                BFXJHandingViewModel.DeleteCommond.RaiseCanExecuteChanged();
+                BFXJHandingViewModel.DeleteIntersectsCommond.RaiseCanExecuteChanged();
+            }
         }
 
         /// <summary>
