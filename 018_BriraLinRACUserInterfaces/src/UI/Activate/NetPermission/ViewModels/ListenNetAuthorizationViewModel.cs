@@ -207,9 +207,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.ViewModels
         {
             var requestContent = new RuleInfoContent();
             // Rows with Id 0 have no server entry yet, and rows with an Id greater than 0 already
-            // exist on the server. Both filters only pick rules whose matching row has IsEnabled
-            // false or null.
-            var addRules = bindingRules.Where(t => rules.Any(tt => tt.Code == t.Code && !tt.IsEnabled.GetValueOrDefault() && tt.Id == 0)).ToList();
+            // exist on the server. The add filter picks rules whose matching row has IsEnabled
+            // true, and the remove filter those whose matching row has IsEnabled false or null.
+            var addRules = bindingRules.Where(t => rules.Any(tt => tt.Code == t.Code && tt.IsEnabled.GetValueOrDefault() && tt.Id == 0)).ToList();
             var removeRules = bindingRules.Where(t => rules.Any(tt => tt.Code == t.Code && !tt.IsEnabled.GetValueOrDefault() && tt.Id > 0)).ToList();
             // Both groups go out in one request. The server has to tell them apart by Id (0 versus
             // a value greater than 0).
