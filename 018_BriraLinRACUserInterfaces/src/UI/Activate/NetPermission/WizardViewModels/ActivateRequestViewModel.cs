@@ -651,6 +651,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.WizardViewModels
         {
             if (AccountType.Equals(ActivatePermissionType.RequestType_User))
             {
+                PrivatePhoneTips = string.Empty;
                 return;
             }
             if (string.IsNullOrEmpty(privatePhone))
@@ -695,6 +696,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.WizardViewModels
         {
             if (AccountType.Equals(ActivatePermissionType.RequestType_User))
             {
+                ExtensionPhoneTips = string.Empty;
                 return;
             }
             if (string.IsNullOrEmpty(extensionPhone))
