@@ -201,9 +201,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.NetPermission.WizardViewModels
         /// </summary>
         void Copy()
         {
-            // A null RegisterCode, before it has been set, makes SetText throw; the clipboard can
-            // also throw when another process holds it.
-            Clipboard.SetText(RegisterCode);
+            // Nothing is copied before RegisterCode has been set, or while another process holds
+            // the clipboard.
+            if (RegisterCode == null)
+            {
+                return;
+            }
+            try
+            {
+                Clipboard.SetText(RegisterCode);
+            }
+            catch (System.Runtime.InteropServices.ExternalException)
+            {
+            }
         }
 
         void ShowInfo()
