@@ -622,7 +622,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
             {
                 NameTips = ApplyActivateLang.contract_EmptyTip;
             }
-            else if (!IsAllNumberString(value))
+            else if (IsAllNumberString(value))
             {
                 NameTips = ApplyActivateLang.contract_OnlySupportWordAndLetterTip;
             }
@@ -1370,9 +1370,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
         /// </summary>
         private bool IsAllNumber(string value)
         {
-            // The pattern is the digits of uint.MaxValue followed by any single character, matched
-            // anywhere in the value. So ordinary numbers such as "12345" get the format tip.
-            return System.Text.RegularExpressions.Regex.IsMatch(value, uint.MaxValue.ToString() + ".");
+            // The value must consist of digits only; length is checked before this is called.
+            return System.Text.RegularExpressions.Regex.IsMatch(value, "^[0-9]+$");
         }
 
         //QQTips
