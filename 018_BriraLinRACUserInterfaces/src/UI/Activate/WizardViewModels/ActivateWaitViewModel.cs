@@ -48,7 +48,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
 
         public void Cancel()
         {
-            IsEnable = true;
+            if (!ActiveBgWorker.IsBusy) IsEnable = true;
             // Cancellation only sets a flag; the running DoWork notices it through
             // AsynInfoDisplayer, and only while it is waiting on a service call.
             ActiveBgWorker.CancelAsync();
@@ -103,6 +103,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Activate.WizardViewModels
         {
             // RunWorkerAsync throws InvalidOperationException if the worker is already busy, so
             // starting a second activation while one is running fails.
+            IsEnable = false;
             ActiveBgWorker.RunWorkerAsync();
         }
         
