@@ -90,5 +90,15 @@ namespace BriraLin.RAC.UserInterfaces.Calculation.Tests
             filter.ComponentFilter.ComponentClassFilter[wallClass] = false;
             Assert.Empty(manager.GetFilteredComponents(filter));
         }
+
+        [Fact]
+        public void TheStatisticsGridToggleBeforeTheDialogsComponentTreeIsBuiltChangesNothing()
+        {
+            var dialog = new CalculateAllViewModel(null, new CalculationManager(), null, null);
+
+            BriraLin.RAC.Core.Common.CollapseState.StatisticsShowGridChecked(true);
+
+            Assert.Null(dialog.ComponentTreeList);
+        }
     }
 }

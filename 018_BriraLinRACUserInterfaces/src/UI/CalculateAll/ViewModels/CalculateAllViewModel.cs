@@ -714,6 +714,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.CalculateAll.ViewModels
         /// </summary>
         void CollapseState_OnStatisticsShowGridCheckedHandle(bool ShowGrid)
         {
+            if (this.ComponentTreeList == null)
+            {
+                return;
+            }
             if (ShowGrid)
             {
                 this.ComponentSelectAllCommandExecute();
