@@ -342,7 +342,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent.ViewModels
             {
                 // Removes from the character before "{" through the fourth character after "}",
                 // e.g. "a {c}1234" leaves "a".
-                return str.Remove(start_index - 1, last_index - start_index + 5);
+                return str.Remove(start_index - 1, last_index - start_index + 6);
             }
             else
             {
