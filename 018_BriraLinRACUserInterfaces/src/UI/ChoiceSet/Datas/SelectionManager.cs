@@ -139,9 +139,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Datas
                             // added as null.
                             if (selectedInstanceId == null) continue;
                             ModelInstance modelInstance = workspace.InstanceMap.GetInstance(selectedInstanceId);
-                            // GetInstance may return null here; it is added unchecked, and a null
-                            // entry would make the later x.SyncId dedupe throw.
-                            instances.Add(modelInstance);
+                            // GetInstance may return null here; such entries are skipped so the
+                            // later x.SyncId dedupe never meets a null.
+                            if (modelInstance.IsNotNull())
+                            {
+                                instances.Add(modelInstance);
+                            }
                         }
                         catch (Exception ex)
                         {
