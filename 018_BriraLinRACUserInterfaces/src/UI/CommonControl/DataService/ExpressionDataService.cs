@@ -83,7 +83,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService
                     PropertyGroup = EnumPropertyGroup.Null,
                     PropertyGroupSub = PropertyGroupManager.GetPropertyGroupNameByKey((PropertyGroupID)(ulong)field.ParentID),
                     HasDetail = true,
-                    DetailItems = null,
+                    DetailItems = new List<string>(),
                     Photo = field.IMAGEURL,
                     IsFromProject = true,
                     EConverter = null,
@@ -138,9 +138,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService
                         var dic = ProjInfoManager.GetDicByCategoryCode(item.UIOptions.UIDataSource);
                         foreach (var dicObj in dic)
                         {
-                            // DetailItems is set to null in the initializer above, so adding here
-                            // relies on the PropertyData setter or on something else supplying a
-                            // list.
+                            // DetailItems starts as an empty list in the initializer above, so the
+                            // values are added to it directly.
                             pd.DetailItems.Add(dicObj.Value);
                          }
                         break;
@@ -432,7 +431,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.DataService
                     PropertyGroup = EnumPropertyGroup.Null,
                     PropertyGroupSub = PropertyGroupManager.GetPropertyGroupNameByKey((PropertyGroupID)(ulong)field.ParentID),
                     HasDetail = true,
-                    DetailItems = null,
+                    DetailItems = new List<string>(),
                     Photo = field.IMAGEURL,
                     IsFromProject = true,
                     EConverter = null,
