@@ -251,9 +251,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                 }
                 else
                 {
-                    // Range mode assumes Values already holds a List<object> whose elements are
+                    // Range mode assumes Values already holds a list whose elements are
                     // all ReqValue. A null Values or any other element type throws here.
-                    List<ReqValue> reqValues = ((List<object>)selectedProItem.Values).Cast<ReqValue>().ToList();
+                    List<ReqValue> reqValues = ((System.Collections.IEnumerable)selectedProItem.Values).Cast<ReqValue>().ToList();
                     // A missing selection, the "Unknown" entry and an empty label all count as an
                     // open bound. The field is set directly, so PropertyChanged is not raised for
                     // this change.
@@ -340,8 +340,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
             //值：范围(过滤条件)
             if (selectedProItem.IsRange)
             {
-                // The Double branch still parses each value with int.Parse, so a non-integer text
-                // such as "2.5" throws a FormatException.
+                // The Double branch parses each value with double.Parse, so a fractional text
+                // such as "2.5" is kept as it is.
                 if (selectedProItem.IType == InterfaceType.Double)//double值：最大值最小值
                 {
                     // The three fixed entries come first: "Unknown" with no Value means an open
@@ -372,7 +372,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         //数据值的拆分
                         var valuesobj = from ins in selectModelInstances
                                         from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values
-                                        select int.Parse(pro.ToString());//转化为整数
+                                        select double.Parse(pro.ToString());//转化为数值
 
                         // Each distinct value is added in ascending order. Before a value, a "整除n"
                         // entry is added for every n from GetChairAndDivide that is smaller than
@@ -408,7 +408,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                     }
                     else {
                         // Selected instances are grouped by the text of the property value. That
-                        // text must parse as an int, or int.Parse throws.
+                        // text must parse as a number, or double.Parse throws.
                         var selectedModelInstancesGroup = from i in selectedModelInstances 
                                                           group i by new
                                                           {
@@ -417,7 +417,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                                                           select new
                                                           {
                                                               Name=g.Key.Name,
-                                                              Value=int.Parse(g.Key.Name)
+                                                              Value=double.Parse(g.Key.Name)
                                                           };
                         //加入数据条件，根据selectedProItem.Text
                         var ss = selectedModelInstancesGroup.Distinct().OrderBy(m => m.Name);
