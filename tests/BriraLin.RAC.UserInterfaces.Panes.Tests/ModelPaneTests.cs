@@ -64,5 +64,19 @@ namespace BriraLin.RAC.UserInterfaces.Panes.Tests
             var selected = host.ActiveUIDocument.Selection.GetElementIds().Single();
             Assert.Equal(slab.Element.UniqueId, model.RevitDocument.GetElement(selected).UniqueId);
         }
+
+        [Fact]
+        public void ASelectedIdWhoseElementIsGoneIsPassedOverWhenTheHiddenCategoriesAreListed()
+        {
+            var document = model.RevitDocument;
+            var wall = new Autodesk.Revit.DB.FilteredElementCollector(document).OfClass(typeof(Autodesk.Revit.DB.Wall)).FirstElement();
+            var info = new BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper.ShowHideInfo(document, document.ActiveView);
+            var collection = new BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Models.OperateCollection();
+
+            info.AddElements(new[] { wall.Id, new Autodesk.Revit.DB.ElementId(987654) }, null);
+            info.FillOperateCollection(collection);
+
+            Assert.Contains(wall.Category.Name, collection.OperateValue);
+        }
     }
 }

@@ -200,7 +200,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.Helper
             // HiddenCategories.
             foreach (var ele in ShowIds)
             {
-                AddHiddenCategory(m_document.GetElement(ele).Category);
+                var element = m_document.GetElement(ele);
+                if (element != null)
+                {
+                    AddHiddenCategory(element.Category);
+                }
             }
 
             foreach (var cat in ShowCategories)
