@@ -343,6 +343,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
             else {
                 // Same link-and-check flow as SelectChangedEventHandler, applied without a node
                 // parameter.
+                if (document == null) {
+                    return;
+                }
                 Transaction t = new Transaction(document, "Highlight elements");
                 t.Start();
                 List<ModelInstance> neoList = ModelTreeManager.LinkByBimModel(document,
