@@ -105,7 +105,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
             LogicalOrFilter filter2 = new LogicalOrFilter(new ElementFilter[] { new ElementCategoryFilter(BuiltInCategory.INVALID), new ElementClassFilter(typeof(ReferencePlane)), new ElementClassFilter(typeof(RevitLinkInstance)) });
             // Each flag on option picks or drops one filter step. ahdq chooses between the two
             // type filter sets, and ahdr chooses linked or non-linked elements.
-            var source = from ele in elementsCollector.WhereElementIsNotElementType().WherePasses(option.ahdq ? ElementLevelFilterCollection.AllElementTypeFilters : ElementLevelFilterCollection.ElementTypeFilters).WherePasses(option.ahdr ? ElementLevelFilterCollection.RvtLinkFilters : ElementLevelFilterCollection.NotRvtLinkFilters).WherePasses(option.ahds ? null : filter2).WherePasses(option.ahdt ? null : filter).WherePasses(option.ahdu ? null : ExcludedElementFilter).WherePasses(option.ahdv ? null : ExcludedSystemFilter).ToElements() orderby ele.Category.Name select ele;
+            elementsCollector.WhereElementIsNotElementType().WherePasses(option.ahdq ? ElementLevelFilterCollection.AllElementTypeFilters : ElementLevelFilterCollection.ElementTypeFilters).WherePasses(option.ahdr ? ElementLevelFilterCollection.RvtLinkFilters : ElementLevelFilterCollection.NotRvtLinkFilters);
+            if (!option.ahds) elementsCollector.WherePasses(filter2);
+            if (!option.ahdt) elementsCollector.WherePasses(filter);
+            if (!option.ahdu) elementsCollector.WherePasses(ExcludedElementFilter);
+            if (!option.ahdv) elementsCollector.WherePasses(ExcludedSystemFilter);
+            var source = from ele in elementsCollector.ToElements() orderby ele.Category.Name select ele;
             foreach (var category in (from element in source
                                      group element by element.Category).OrderBy(delegate (IGrouping<Category, Element> x)
                                      {
