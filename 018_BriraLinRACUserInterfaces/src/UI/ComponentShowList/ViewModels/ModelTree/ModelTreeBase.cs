@@ -113,14 +113,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
                 }
             }
 
-			// The same element list is reused here. Only instances whose type is a RevitLinkType
-			// end up in the links branch.
-			AddRvtLinksFromElements(cdSheetCategoryNode, elements);
+			// Link instances from the active view are collected here. Only instances whose type is
+			// a RevitLinkType end up in the links branch.
+			AddRvtLinksFromElements(cdSheetCategoryNode, GetElements(RvtLinksFilter, FilterOption.ActiveView, false));
             #endregion
         }
 
 		/// <summary>
-		/// Builds the "Revit链接" node by grouping import instances by their link type, with one
+		/// Builds the "Revit链接" node by grouping link instances by their link type, with one
 		/// child per link type. UncheckedSubElements is keyed by link document title and maps each
 		/// instance id to true.
 		/// </summary>
@@ -139,7 +139,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 				if (link is RevitLinkType)
 				{
 
-					Document doc = (ele as ImportInstance).Document;
+					Document doc = (ele as RevitLinkInstance).GetLinkDocument();
 					if (doc != null && link.Category != null)
 					{
 						// A link document is added to LoadedRvtLinks only when its category is not
@@ -327,7 +327,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
                 IList<Document> loadedLinks = TreeCommon.LoadedRvtLinks;
                 foreach (Document doc in loadedLinks)
                 {
-                    Element link = TreeCommon.CurrentDocument.GetElement(doc.LatestPathName);
+                    Element link = new FilteredElementCollector(TreeCommon.CurrentDocument).OfClass(typeof(RevitLinkInstance)).FirstOrDefault(e => doc.Equals(((RevitLinkInstance)e).GetLinkDocument()));
                     RevitLinkInstance Instance = link as RevitLinkInstance;
                     Transform transform = Instance.GetTransform();
                     foreach (Element element in (isExclude) ? doc.GetElements(option, new ElementFilterCollection(filter, true)) : doc.GetElements(option, filter))
@@ -363,7 +363,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
         {
             // An element with an owner view other than the current view counts as belonging to
             // another view.
-            if (element.OwnerViewId != null && element.OwnerViewId != TreeCommon.CurrentView.Id)
+            if (element.OwnerViewId != null && element.OwnerViewId != ElementId.InvalidElementId && element.OwnerViewId != TreeCommon.CurrentView.Id)
                 return true;
             else
                 return false;
