@@ -59,9 +59,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 			ModelTreeNode[] temp = new ModelTreeNode[TreeItems.Count];
 			CategoryTreeNode cdSheetCategoryNode = null;
 
-			// TreeItems is copied to an array so this loop is not affected if the collection
-			// changes. This first pass only locates the drawings node among the top-level items.
-			TreeItems.CopyTo(temp, 0);
+			// The branches under TreeItems are copied to an array so this loop is not affected if the collection
+			// changes. This first pass only locates the drawings node among the branches under the top-level items.
+			temp = TreeItems.SelectMany(t => t.Children.Cast<ModelTreeNode>()).ToArray();
 			foreach (ModelTreeNode ele in temp)
 			{
 				CategoryTreeNode CTele = ele as CategoryTreeNode;
@@ -73,7 +73,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 			}
 
 			temp = new ModelTreeNode[TreeItems.Count];
-			TreeItems.CopyTo(temp, 0);
+			temp = TreeItems.SelectMany(t => t.Children.Cast<ModelTreeNode>()).ToArray();
 			foreach (ModelTreeNode ele in temp)
 			{
 				CategoryTreeNode CTele = ele as CategoryTreeNode;
@@ -115,7 +115,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.ModelTree
 									|| g == BuiltInCategory.OST_Levels
 									)
 								{
-									if ((ele2 as DatumPlane).IsExtentsAlongViewDirVisible(TreeCommon.CurrentView))
+									if (ele2 is DatumPlane && (ele2 as DatumPlane).IsExtentsAlongViewDirVisible(TreeCommon.CurrentView))
 									{
 										(child2 as ViewModels.TreeNode.ModelTreeNode).TreeItemEffectsValid = Effects.Visable;
 									}
