@@ -37,7 +37,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode
             result.元素ID = element.Id.IntegerValue;
             result.元素Id2 = element.Category.Name;
             result.对象名称3 = element.Category.Name;
-            result.对象类型 = element.Document.GetElement(element.GetTypeId()).get_Parameter(BuiltInParameter.UNIFORMAT_CODE).AsValueString();
+            result.对象类型 = element.Document.GetElement(element.GetTypeId())?.get_Parameter(BuiltInParameter.UNIFORMAT_CODE)?.AsValueString();
             var level = element.Document.GetElement(element.LevelId);
             result.外部标高 = level != null ? level.Name : "";
             if (element.GetType() == typeof(Level))
@@ -85,6 +85,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels.TreeNode
         {
             foreach (var element in elements)
             {
+                if (element.Category == null)
+                    continue;
                 var node = new ModelTreeNode();
 
                 var ccId = GetBriraLinCategoryId(element);
