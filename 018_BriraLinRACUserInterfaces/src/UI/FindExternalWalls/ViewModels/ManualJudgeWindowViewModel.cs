@@ -1,6 +1,7 @@
 #region Using
 using System;
 using System.ComponentModel.Composition;
+using System.Diagnostics;
 using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
@@ -34,7 +35,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         #region Properities
 
         /// <summary>
-        /// Read-only; nothing in this class assigns it.
+        /// Read-only; GetTheEditModel sets it to the main window of the current process.
         /// </summary>
         public IntPtr RevitHandle => revitHandle;
 
@@ -108,6 +109,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.ViewModels
         public bool? GetTheEditModel()
         {
             //设置窗口显示的父窗体
+            revitHandle = Process.GetCurrentProcess().MainWindowHandle;
             var intPtr = new WindowInteropHelper(Window)
             { Owner = revitHandle };// 这里的作用只是为了保证拥有者窗体处理的方式
             // Owner is set before showing so the dialog belongs to the host window. ShowDialog
