@@ -221,7 +221,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
         {
             var qdgzData = _qdgzData;
             //取消状态为正常并且该集合已存在
-            if (qdgzData != null && !qdgzData.ContainsKey(statistics.UniqueId.StringValue))
+            if (qdgzData == null)
                 return false;
 
             qdgzData[statistics.UniqueId.StringValue] = new List<MethodItemQdModelCollection>();
@@ -291,6 +291,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
             {
                 var methodItemDeService = new MethodItemDeService();
                 //已有的归类先删掉，等下再重新计算添加
+                list.Remove(collection);
                 var firstOrDefault = collection.MethodItemModels.FirstOrDefault(obj => obj.ForeignKey == statistics.UniqueId.StringValue);
                 if (firstOrDefault != null)
                 {
@@ -687,6 +688,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                     if (qdHideFilter.ContainsKey(a))
                     {
                         qdHideFilter[a] = false;
+                    }
+                    if (deHideFilter.ContainsKey(a))
+                    {
                         deHideFilter[a] = false;
                     }
                 });
@@ -775,12 +779,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                     // key.
                     if (Resources.DefaultQdLayerText == qdLayerFilter.First())
                     {
-                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => filterLinkLayer.Any(a => a.Value.Count == 1 && a.Value.Keys.First() == Resources.DefaultQdLayerText)).ToList();
+                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => qdLayerFilter.Contains(m.Layer) && filterLinkLayer.Any(a => a.Value.Count == 1 && a.Value.Keys.First() == Resources.DefaultQdLayerText)).ToList();
                     }
                     else
                     {
                         RemoveLayerDefault(qdgzData);
-                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => filterLinkLayer.Where(a => a.Value.Count != 1 || a.Value.Keys.First() != Resources.DefaultQdLayerText).Any(l => qdLayerFilter.Contains(l.Value.Keys.First()))).ToList();
+                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => qdLayerFilter.Contains(m.Layer) && filterLinkLayer.Where(a => a.Value.Count != 1 || a.Value.Keys.First() != Resources.DefaultQdLayerText).Any(l => qdLayerFilter.Contains(l.Value.Keys.First()))).ToList();
                     }
                 }
                 else
@@ -804,8 +808,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
 
                     var labels = qdCategoryFilter.Where(l => l != Resources.PictureLabel).ToList();
                     // With exactly one non-picture label, its names are applied without dropping
-                    // rows. With zero or several labels, rows are first cut down to title and
-                    // region rows whose label is selected.
+                    // rows. With zero or several labels, rows are first cut down to picture, title
+                    // and region rows whose label is selected.
                     if (labels.Count == 1)
                     {
                         var label = labels.First();
@@ -824,7 +828,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                     }
                     else
                     {
-                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => (m.IsTitleLabel && labels.Contains(Resources.TitleLabel)) || (m.IsRegionLabel && labels.Contains(Resources.RegionLabel))).ToList();
+                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => (m.IsPictureLabel && qdCategoryFilter.Contains(Resources.PictureLabel)) || (m.IsTitleLabel && labels.Contains(Resources.TitleLabel)) || (m.IsRegionLabel && labels.Contains(Resources.RegionLabel))).ToList();
 
                         foreach (var label in labels)
                         {
@@ -855,9 +859,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                         .ForEach(m => m.Layer = Resources.DefaultQdLayerText);
                 }
 
-                // Each quota sum key gives matching Gcmc rows the key's value and all other rows
+                // Each quota sum key gives matching Gcmc rows the key's value and all non-sum rows
                 // the opposite value. Because the keys are applied in turn, the last key in the
-                // map decides the other rows.
+                // map decides the non-sum rows.
                 foreach (var key in qdHideFilter.Keys)
                 {
                     bool value = qdHideFilter[key];
@@ -865,11 +869,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                     {
                         case "QDGCLHJ":
                             IsShown(m => m.Gcmc == key, qdgzData.MethodItemModels, value);
-                            IsShown(m => m.Gcmc != key, qdgzData.MethodItemModels, !value);
+                            IsShown(m => m.Gcmc != "QDGCLHJ" && m.Gcmc != "DBGCLHJ", qdgzData.MethodItemModels, !value);
                             break;
                         case "DBGCLHJ":
                             IsShown(m => m.Gcmc == key, qdgzData.MethodItemModels, value);
-                            IsShown(m => m.Gcmc != key, qdgzData.MethodItemModels, !value);
+                            IsShown(m => m.Gcmc != "QDGCLHJ" && m.Gcmc != "DBGCLHJ", qdgzData.MethodItemModels, !value);
                             break;
                     }
                 }
@@ -905,7 +909,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                     else
                     {
                         RemoveLayerDefault(qdgzData);
-                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => filterLinkLayer.Where(a => a.Value.Count != 1 || a.Value.Keys.First() != Resources.DefaultQdLayerText).Any(l => qdLayerFilter.Contains(l.Value.Keys.First()))).ToList();
+                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => qdLayerFilter.Contains(m.Layer) && filterLinkLayer.Where(a => a.Value.Count != 1 || a.Value.Keys.First() != Resources.DefaultQdLayerText).Any(l => qdLayerFilter.Contains(l.Value.Keys.First()))).ToList();
                     }
                 }
                 else
@@ -935,7 +939,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                     }
                     else
                     {
-                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => (m.IsTitleLabel && labels.Contains(Resources.TitleLabel)) || (m.IsRegionLabel && labels.Contains(Resources.RegionLabel))).ToList();
+                        qdgzData.MethodItemModels = qdgzData.MethodItemModels.Where(m => (m.IsPictureLabel && qdCategoryFilter.Contains(Resources.PictureLabel)) || (m.IsTitleLabel && labels.Contains(Resources.TitleLabel)) || (m.IsRegionLabel && labels.Contains(Resources.RegionLabel))).ToList();
 
                         foreach (var label in labels)
                         {
@@ -988,8 +992,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.MethodWork
                             }
                             break;
                         default:
-                            // Any other key, including the QD columns and quota keys copied in by
-                            // SetFilter, is applied as a column flag by name.
+                            // Any other key, including the QD columns, is applied as a column
+                            // flag by name.
                             IsShown(key, deHideFilter[key], qdgzData.MethodItemModels);
                             break;
                     }
