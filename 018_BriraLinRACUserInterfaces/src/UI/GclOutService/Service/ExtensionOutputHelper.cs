@@ -173,8 +173,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GclOutService.Service
             if (month == 12)
             {
                 DateTime _date_31 = DateTime.Parse(Years.ToString() + "/" + month + "/31 00:00:00");
-                weeks = GetWeekNumber(_beforeDate) + 1;
-                weeks = weeks + GetWeekNumber(_date_31) + 1;
+                weeks = GetWeekNumber(_date_31) + weeks;
             }
             else
             {
