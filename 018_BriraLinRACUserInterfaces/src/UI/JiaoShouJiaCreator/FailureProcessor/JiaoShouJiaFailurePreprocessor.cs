@@ -28,9 +28,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.FailureProcessor
             // failures.
             if (TryAgain && _offendingElements.NotEmpty())
             {
-                // _offendingElements is the same list object as FailedIds, so this appends the
-                // list to itself and doubles its entries before the clear below empties both.
-                FailedIds.AddRange(_offendingElements);
+                // _offendingElements is a copy of FailedIds, so only ids not already held are
+                // appended, and the clear below leaves FailedIds intact.
+                FailedIds.AddRange(_offendingElements.Where(id => !FailedIds.Contains(id)).ToList());
                 failuresAccessor.DeleteElements(_offendingElements);
                 _offendingElements.Clear();
                 // Rolling back discards the transaction, so the caller can read TryAgain and
@@ -66,7 +66,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.FailureProcessor
                                                      var removedElementlist = FailedIds;
                                                      if (removedElementlist != null)
                                                      {
-                                                         _offendingElements = removedElementlist;
+                                                         _offendingElements = new List<ElementId>(removedElementlist);
                                                      }
                                                      // The warning is deleted even when there are no ids
                                                      // to remove, so it never reaches the user.
