@@ -131,12 +131,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             foreach (var boundary in selectedBoundary)
             {
                 var startPoint = (boundary.GeometryCurve as Line).Origin;
-                var endPoint = startPoint + (boundary.GeometryCurve as Line).Direction;
-                if (result.ContainsKey(startPoint))
+                var endPoint = (boundary.GeometryCurve as Line).GetEndPoint(1);
+                if (!result.ContainsKey(startPoint))
                 {
                     result[startPoint] = new int[] { 1, 1 };
                 }
-                if (result.ContainsKey(endPoint))
+                if (!result.ContainsKey(endPoint))
                 {
                     result[endPoint] = new int[] { 1, 1 };
                 }
@@ -145,7 +145,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             foreach (var boundary in selectedBoundary)
             {
                 var startPoint = (boundary.GeometryCurve as Line).Origin;
-                var endPoint = startPoint + (boundary.GeometryCurve as Line).Direction;
+                var endPoint = (boundary.GeometryCurve as Line).GetEndPoint(1);
                 if (result.ContainsKey(startPoint))
                 {
                     result[startPoint][0] = result[startPoint][0] + 1;
@@ -181,7 +181,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 {
                     var curveToModify = selectedBoundary.FirstOrDefault(a =>
                     {
-                        var point = (a.GeometryCurve as Line).Origin + (a.GeometryCurve as Line).Direction;
+                        var point = (a.GeometryCurve as Line).GetEndPoint(1);
                         return point.DistanceTo(item.Key) < 1e-2;
                     });
                     if (curveToModify != null)
@@ -236,7 +236,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             // The sketch plane is horizontal through the origin (normal +Z). A new sketch plane is
             // created on every call.
             var sketchPlane = SketchPlane.Create(this.SelectionChangedWatcher.ActiveUIDocument.Document, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, XYZ.Zero));
-            var result = this.SelectionChangedWatcher.ActiveUIDocument.Document.Create.NewModelCurve(Line.CreateUnbound(startPoint, direction), sketchPlane);
+            var result = this.SelectionChangedWatcher.ActiveUIDocument.Document.Create.NewModelCurve(Line.CreateBound(startPoint, startPoint + direction), sketchPlane);
             this.ExecuteExtentCommand(this.SelectionChangedWatcher.ActiveUIDocument);
             return result.GeometryCurve;
         }
@@ -438,12 +438,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             foreach (var boundary in selectedBoundary)
             {
                 var startPoint = (boundary.GeometryCurve as Line).Origin;
-                var endPoint = startPoint + (boundary.GeometryCurve as Line).Direction;
-                if (result.ContainsKey(startPoint))
+                var endPoint = (boundary.GeometryCurve as Line).GetEndPoint(1);
+                if (!result.ContainsKey(startPoint))
                 {
                     result[startPoint] = new int[] { 1, 1 };
                 }
-                if (result.ContainsKey(endPoint))
+                if (!result.ContainsKey(endPoint))
                 {
                     result[endPoint] = new int[] { 1, 1 };
                 }
@@ -451,7 +451,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             foreach (var boundary in selectedBoundary)
             {
                 var startPoint = (boundary.GeometryCurve as Line).Origin;
-                var endPoint = startPoint + (boundary.GeometryCurve as Line).Direction;
+                var endPoint = (boundary.GeometryCurve as Line).GetEndPoint(1);
                 if (result.ContainsKey(startPoint))
                 {
                     result[startPoint][0] = result[startPoint][0] + 1;
@@ -482,7 +482,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 {
                     var curveToModify = selectedBoundary.FirstOrDefault(a =>
                     {
-                        var point = (a.GeometryCurve as Line).Origin + (a.GeometryCurve as Line).Direction;
+                        var point = (a.GeometryCurve as Line).GetEndPoint(1);
                         return point.DistanceTo(item.Key) < 1e-2;
                     });
                     if (curveToModify != null)
@@ -504,21 +504,27 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
         private void OnClosed(System.Windows.Window win)
         {
             // The flag is raised for the whole close sequence and lowered only at the end. An
-            // exception from ExecuteTrimAll or RollBack leaves it set to true.
+            // exception from RollBack leaves it set to true.
             RevitModelManager.IsBackgroundProcess = true;
-            using (Transaction trans = new Transaction(this.SelectionChangedWatcher.ActiveUIDocument.Document, "DeleteAreaBoundary"))
+            try
             {
-                trans.Start();
-                this.ExecuteTrimAll();
-                trans.Commit();
+                using (Transaction trans = new Transaction(this.SelectionChangedWatcher.ActiveUIDocument.Document, "DeleteAreaBoundary"))
+                {
+                    trans.Start();
+                    this.ExecuteTrimAll();
+                    trans.Commit();
+                }
             }
-            // Rolling back the group undoes every transaction committed since
-            // IntializeModifyWindow, including the DeleteAreaBoundary one just above. That inner
-            // transaction must be committed and closed before this call, because Revit will not
-            // roll back a group while a transaction is still open.
-            this.TransactionGroupForReverse.RollBack();
-            this.TransactionGroupForReverse.Dispose();
-            RevitModelManager.IsBackgroundProcess = false;
+            finally
+            {
+                // Rolling back the group undoes every transaction committed since
+                // IntializeModifyWindow, including the DeleteAreaBoundary one just above. That inner
+                // transaction must be committed and closed before this call, because Revit will not
+                // roll back a group while a transaction is still open.
+                this.TransactionGroupForReverse.RollBack();
+                this.TransactionGroupForReverse.Dispose();
+                RevitModelManager.IsBackgroundProcess = false;
+            }
         }
 
         /// <summary>
@@ -638,15 +644,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
         private void SetBoundaryLinesByWall()
         {
             // Aggregate has no seed, so an empty selection throws InvalidOperationException. Each
-            // fold step builds a new box and adds the view direction to both corners again.
+            // fold step builds a new box enclosing both boxes, and the view direction is added to
+            // both corners once afterwards.
             var boundingBox = SelectionChangedWatcher.SelectedModelCurve.Select(a => a.get_BoundingBox(null)).Aggregate((BoundingBoxXYZ min, BoundingBoxXYZ max) =>
                 {
                     return new BoundingBoxXYZ()
                     {
-                        Max = max.Max + this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.ViewDirection,
-                        Min = min.Min + this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.ViewDirection
+                        Max = new XYZ(Math.Max(min.Max.X, max.Max.X), Math.Max(min.Max.Y, max.Max.Y), Math.Max(min.Max.Z, max.Max.Z)),
+                        Min = new XYZ(Math.Min(min.Min.X, max.Min.X), Math.Min(min.Min.Y, max.Min.Y), Math.Min(min.Min.Z, max.Min.Z))
                     };
                 });
+            boundingBox.Max = boundingBox.Max + this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.ViewDirection;
+            boundingBox.Min = boundingBox.Min + this.SelectionChangedWatcher.ActiveUIDocument.ActiveView.ViewDirection;
             Solid solid = new SolidFromBoundsBuilder(boundingBox).Build();
             var floorQuery = new FloorInstanceQuery();
             // A null result from the slab query ends the command with OperationCanceledException.
@@ -705,9 +714,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             foreach (var curveLoop in curveLoops)
             {
                 Dictionary<double, Line> resultLineCollection = new Dictionary<double, Line>();
-                // The edges are tested in parallel, so writes to the shared dictionary go through
-                // the lock. Dictionary is not thread-safe.
-                Parallel.ForEach(curveLoop.Cast<Curve>(), c =>
+                // The edges are tested one by one on the calling thread. Writes to the shared
+                // dictionary still go through the lock.
+                foreach (var c in curveLoop.Cast<Curve>())
                 {
                     var topFace = viewFaces.FirstOrDefault(b =>
                     {
@@ -736,13 +745,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                         Line line = c.CreateReversed() as Line;
                         lock (resultLineCollection)
                         {
-                            resultLineCollection.Add(line.ApproximateLength, line);
+                            if (!resultLineCollection.ContainsKey(line.ApproximateLength))
+                            {
+                                resultLineCollection.Add(line.ApproximateLength, line);
+                            }
                         }
                     }
-                });
+                }
                 // Lines are keyed by their length, so the shortest edge that matched a view face
-                // becomes the loop's reference line. Two matching edges of equal length make Add
-                // throw, and a loop with no matching edge makes First throw.
+                // becomes the loop's reference line. Of two matching edges of equal length the
+                // first is kept, and a loop with no matching edge makes First throw.
                 dictionaryCurveLoop.Add(curveLoop, resultLineCollection.OrderBy(a => a.Key).First().Value);
             }
 
