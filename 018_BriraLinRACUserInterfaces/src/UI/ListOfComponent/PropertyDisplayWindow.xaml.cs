@@ -53,13 +53,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent
                     }
                     else
                     {
-                        // When no ToolTip object is present, a new one is created with this
-                        // control as its content and opened at once.
+                        // When no ToolTip object is present, a new one is created with the
+                        // current row's description (its name when it has none) as its content
+                        // and opened at once.
                         base.ToolTip = null;
                         base.ToolTip = new ToolTip()
                         {
                             IsOpen = true,
-                            Content = this
+                            Content = row.Description ?? row.Name
                         };
                     }
                 }
