@@ -60,9 +60,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Services
             {
                 string bimCategory = defines.Parent.Parent.Code;
                 string defaultFamilyName = defines.Parent.Parent.Name;
-                // The indexer throws when the category code has no entry in the configuration.
-                DefaultFamilyType familyType = DefaultFamilyTypeConfig.Instance.DefaultDictionary[bimCategory];     // 电气中的族类型
-                if (familyType.LinkRevit == true)                       // 存在族类型就加载
+                // A category code with no entry in the configuration falls back to showing all types.
+                DefaultFamilyType familyType;
+                DefaultFamilyTypeConfig.Instance.DefaultDictionary.TryGetValue(bimCategory, out familyType);     // 电气中的族类型
+                if (familyType != null && familyType.LinkRevit == true)                       // 存在族类型就加载
                 {
                     var dictionary = GetAllElementType(doc);            // 寻找所有的族类型
                     string revitCategory = familyType.RevitCategory.ToString();  // 根据构建类型寻找 RevitCategory 
@@ -132,7 +133,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Services
 
             // The configuration entries are scanned in parallel; the shared dictionary is locked
             // on write, and matched types go into a ConcurrentBag.
-            Parallel.ForEach(DefaultFamilyTypeConfig.Instance.DefaultDictionary.Values, familyType =>
+            Parallel.ForEach(DefaultFamilyTypeConfig.Instance.DefaultDictionary.Values.Distinct(), familyType =>
             {
                 if (familyType.LinkRevit == true)
                 {
@@ -227,10 +228,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Services
                     }
 
                     // 取得默认族类型
-                    otherElementType.RemoveAll(c => c.Id.IntegerValue == familyEtype.Id.IntegerValue);
+                    otherElementType.RemoveAll(c => c.Id.IntegerValue == familyEtype.Id.IntegerValue || c.Id.IntegerValue == detaultElementType.Id.IntegerValue);
                     otherElementType.Insert(0, detaultElementType);
-                    otherElementTypeModel.RemoveAll(c => c.Id.IntegerValue == familyEtype.Id.IntegerValue);
+                    if (detaultElementType.Id.IntegerValue != familyEtype.Id.IntegerValue)
+                    {
+                        otherElementType.Add(familyEtype);
+                    }
+                    otherElementTypeModel.RemoveAll(c => c.Id.IntegerValue == familyEtype.Id.IntegerValue || c.Id.IntegerValue == detaultElementTypeModel.Id.IntegerValue);
                     otherElementTypeModel.Insert(0, detaultElementTypeModel);
+                    if (detaultElementTypeModel.Id.IntegerValue != familyEtype.Id.IntegerValue)
+                    {
+                        otherElementTypeModel.Add(familyEtype);
+                    }
 
                     inm += 1;
                 }
@@ -246,10 +255,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Services
                 {
                     if (def != null && awaitToolElementType.Category.Name == "管道类型")
                     {
-                        string dataValue = def.Parameters.Parameters[awaitToolElementType.Name].Value;
-                        // int.Parse throws when the stored value is not numeric, and the parameter
-                        // indexer throws when the type name has no entry.
-                        int connectionIndexValue = int.Parse(dataValue);
+                        string dataValue = null;
+                        try
+                        {
+                            dataValue = def.Parameters.Parameters[awaitToolElementType.Name].Value;
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        // A type name with no parameter entry, or a stored value that is not
+                        // numeric, skips this type.
+                        int connectionIndexValue;
+                        if (!int.TryParse(dataValue, out connectionIndexValue))
+                        {
+                            return;
+                        }
 
                         if (awaitToolElementType.Foreign_Element != 0 && connectionIndexValue.Equals(0))
                         {
