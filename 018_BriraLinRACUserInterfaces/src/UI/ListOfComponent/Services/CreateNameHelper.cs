@@ -50,8 +50,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Services
                 // supplies the current counter.
                 var existBim = existNameDef.BimComponents.Where(bim => bim.Name.Contains(formatedName)).OrderBy(bim => bim.Name).Last();
                 PropertyMap existMap = existBim.Parameters.PropertyValues.Where(p => p.Name == BimPropertyPackage.Instance.GetName(defines.GetLocationLinearParamterName())).FirstOrDefault();
-                string paramValue = existMap.Value as string;
-                if (paramValue == null) paramValue = existMap.Value.ToString();
+                string paramValue = existMap?.Value as string;
+                if (paramValue == null) paramValue = existMap?.Value?.ToString() ?? "0";
                 // The leading token of the stored parameter value is parsed as Int16 and raised by
                 // one, so "006-a" becomes "007"; values past Int16.MaxValue throw.
                 finalName = formatedName + (Convert.ToInt16(paramValue.Split(new string[] { "-", "_" }, StringSplitOptions.RemoveEmptyEntries)[0]) + 1).ToString("D3");
@@ -99,8 +99,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.Services
             {
                 var existBim = existNameDef.BimComponents.Where(bim => bim.Name.Contains(formatedName)).OrderBy(bim => bim.Name).Last();
                 PropertyMap existMap = existBim.Parameters.PropertyValues.Where(p => p.Name == BimPropertyPackage.Instance.GetName(defines.GetLocationLinearParamterName())).FirstOrDefault();
-                string paramValue = existMap.Value as string;
-                if (paramValue == null) paramValue = existMap.Value.ToString();
+                string paramValue = existMap?.Value as string;
+                if (paramValue == null) paramValue = existMap?.Value?.ToString() ?? "0";
                 finalName = formatedName + (Convert.ToInt16(paramValue.Split(new string[] { "-", "_" }, StringSplitOptions.RemoveEmptyEntries)[0]) + 1).ToString("D3");
             }
             else
