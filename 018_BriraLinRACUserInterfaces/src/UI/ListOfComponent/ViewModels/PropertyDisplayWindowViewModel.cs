@@ -439,7 +439,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent.ViewModels
          }
          catch (Exception exp)
          {
-
+            HinstMsg = exp.Message;
          }
       }
 
