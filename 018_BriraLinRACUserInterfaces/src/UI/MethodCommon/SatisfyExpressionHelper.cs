@@ -175,7 +175,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
 						retList.Add(forLoopDeclareVar[j].ToString());
 
 						// A '-' followed by '5' keeps the '-' and skips the '5'.
-						if ((forLoopDeclareVar[j] == '-') && (forLoopDeclareVar[j + 1] == '5'))
+						if ((forLoopDeclareVar[j] == '-') && (j + 1 < forLoopDeclareVar.Length) && (forLoopDeclareVar[j + 1] == '5'))
 						{
 							j++;
 						}
@@ -186,7 +186,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
 								// When a 'D' is followed by ',' (or an 'E' by ';'), everything
 								// collected so far is replaced by the display text at the same
 								// index, and copying continues after it.
-								if (retList.Last() == "D" && forLoopDeclareVar[j + 1] == ',')
+								if (retList.Last() == "D" && j + 1 < forLoopDeclareVar.Length && forLoopDeclareVar[j + 1] == ',')
 								{
 									var actualParameter = _formulaExpreDisplayList[i];
 									retList.Clear();
@@ -196,7 +196,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon
 								}
 								else
 								{
-									if (retList.Last() == "E" && forLoopDeclareVar[j + 1] == ';')
+									if (retList.Last() == "E" && j + 1 < forLoopDeclareVar.Length && forLoopDeclareVar[j + 1] == ';')
 									{
 										var actualParameter = _formulaExpreDisplayList[i];
 										retList.Clear();
