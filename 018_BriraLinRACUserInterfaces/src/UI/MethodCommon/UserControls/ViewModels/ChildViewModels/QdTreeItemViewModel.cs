@@ -57,14 +57,25 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.Ch
         }
 
         /// <summary>
-        /// Never assigned in this class, so QdItemsView stays null and does not follow QdItems.
+        /// Built over QdItems when first read, and rebuilt when QdItems is replaced.
         /// </summary>
         private ListCollectionView _qdItemsView;
 
         /// <summary>
         /// 树节点(章)的清单项
         /// </summary>
-        public ListCollectionView QdItemsView { get { return _qdItemsView; } }
+        public ListCollectionView QdItemsView
+        {
+            get
+            {
+                if (_qdItemsView == null || _qdItemsView.SourceCollection != QdItems)
+                {
+                    _qdItemsView = new ListCollectionView(QdItems);
+                }
+
+                return _qdItemsView;
+            }
+        }
 
         /// <summary>
         /// 添加子节点(章)
