@@ -143,8 +143,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                 this.SelectedDeChapterOwndDeItems.SortDescriptions.Add(new SortDescription("OwnerShip", ListSortDirection.Ascending));
                 this._isActiveDeDb = true;
                 // The backing field is written directly and ProfessionList is raised by hand. The
-                // Sys case below swaps in a new collection without raising again, so the UI keeps
-                // showing the three-item list.
+                // Sys case below swaps in a new collection through the setter, which raises again.
                 this._professionList = new ObservableCollection<string> { "设备费","主材费","辅材费" };
                 this.RaisePropertyChanged(() => this.ProfessionList);
                 //如果是专业界面则变灰
@@ -152,7 +151,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                 {
                     case OwnerShip.Sys:
                         this._isActiveDeDb = false;
-                        this._professionList = new ObservableCollection<string>();
+                        this.ProfessionList = new ObservableCollection<string>();
                         break;
                     case OwnerShip.Glf:
                         this._isActiveDeDb = false;
@@ -242,7 +241,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                                     {
                                         case OwnerShip.Sys:
                                             this._isActiveDeDb = false;
-                                            this._professionList = new ObservableCollection<string>();
+                                            this.ProfessionList = new ObservableCollection<string>();
                                             break;
                                         case OwnerShip.Glf:
                                             this._isActiveDeDb = false;
@@ -356,7 +355,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                                     {
                                         case OwnerShip.Sys:
                                             this._isActiveDeDb = false;
-                                            this._professionList = new ObservableCollection<string>();
+                                            this.ProfessionList = new ObservableCollection<string>();
                                             break;
                                         case OwnerShip.Glf:
                                             this._isActiveDeDb = false;
