@@ -48,9 +48,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
 
         public void Refresh(ChapterItemType itemType, string currentSelectedOwnerShip)
         {
-            // The stored selected ownership is passed as the ownership to load, and the new value
+            // The stored ownership is passed as the ownership to load, and the new value
             // is passed as the selection to compare against.
-            this.UpdateDeZyItems(itemType, this._currentComponentType, this._currentSelectedOwnerShip, currentSelectedOwnerShip);
+            this.UpdateDeZyItems(itemType, this._currentComponentType, this._currentOwnerShip, currentSelectedOwnerShip);
         }
 
         public DeZyItemsViewModel()
