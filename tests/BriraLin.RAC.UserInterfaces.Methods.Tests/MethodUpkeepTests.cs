@@ -3,6 +3,9 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using BriraLin.Framework.Database;
+using BriraLin.RAC.Core.DB.MethodOfWork.ChapterItem.Qd;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels;
+using BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels.ChildViewModels;
 using BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService;
 using Xunit;
 
@@ -40,6 +43,19 @@ namespace BriraLin.RAC.UserInterfaces.Methods.Tests
                     File.Delete(path);
                 }
             }
+        }
+
+        [Fact]
+        public void AnotherBillItemsWorkContentComesInANewListSoTheShownLinesChange()
+        {
+            var panel = new WorkContentControlViewModel();
+            panel.WorkContentChangedHandle(new QdItemViewModel(new ItemQd { WorkContent = "调制砂浆#砌砖" }));
+            var shown = panel.WorkContentItems;
+
+            panel.WorkContentChangedHandle(new QdItemViewModel(new ItemQd { WorkContent = "运输" }));
+
+            Assert.NotSame(shown, panel.WorkContentItems);
+            Assert.Equal(new[] { "运输" }, panel.WorkContentItems);
         }
     }
 }

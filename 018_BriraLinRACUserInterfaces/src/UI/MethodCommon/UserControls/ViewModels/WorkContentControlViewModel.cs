@@ -51,9 +51,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
             // The old content is cleared first, so a blank selection leaves the panel empty
             // instead of showing the previous item.
             WorkContent = string.Empty;
-            // The list is cleared in place and keeps the same instance, so the setter's
-            // notification is not raised here.
-            WorkContentItems.Clear();
+            // A new empty list is assigned through the setter, so the shown lines are cleared.
+            WorkContentItems = new List<string>();
 
             // qdItem must not be null, since it is dereferenced before any check.
             if (string.IsNullOrWhiteSpace(qdItem.WorkContent)) return;
@@ -61,10 +60,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
             // are dropped.
             var items = qdItem.WorkContent.Split('#').Where(str => !string.IsNullOrWhiteSpace(str));
 
-            WorkContentItems.AddRange(items);
-            // The notification is raised by hand because the list was changed in place without
-            // going through the setter.
-            RaisePropertyChanged("WorkContentItems");
+            // A new list instance is assigned through the setter, which raises the notification.
+            WorkContentItems = items.ToList();
         }
 
     }
