@@ -102,7 +102,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
 
         /// <summary>
         /// Empty search text clears the selection and warns instead of searching. A null result
-        /// clears both the selection and the list; otherwise the first hit becomes the selection.
+        /// clears the selection and keeps the list; otherwise the first hit becomes the selection.
         /// </summary>
         private void searchCommand_Execute()
         {
@@ -112,16 +112,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                 var searchResult = search.SearchTextByUnitWork(m_SearchText, m_ProjectFeatureDatas);
                 if (searchResult == null)
                 {
-                    m_SelectedFeature = null;
-                    m_ProjectFeatureDatas = null;
+                    SelectedFeature = null;
+                    this.RaisePropertyChanged("ProjectFeatureDatas");
                     MessageBox.Show("该名称不存在，请输入有效名称！", "系统提示", MessageBoxButton.OK, MessageBoxImage.Question);
                 }
                 else
                 {
-                    // Fields are set directly, so no change notification reaches the view from
-                    // this method.
-                    m_SelectedFeature = searchResult[0];
-                    m_ProjectFeatureDatas = m_ProjectFeatureDatas;
+                    // The selection and list are raised so the view shows the hit.
+                    SelectedFeature = searchResult[0];
+                    this.RaisePropertyChanged("ProjectFeatureDatas");
                 }
             }
             else
