@@ -76,7 +76,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.CellFactorys
                     // into the cell does not flow back through this binding.
                     Binding binding = new Binding();
                     binding.Mode = BindingMode.OneWay;
-                    binding.Path = new PropertyPath(flex.Columns[range.Col].Binding);
+                    binding.Path = new PropertyPath(flex.Columns[range.Col].Binding.Path.Path);
                     dataGridCell.SetBinding(BriraLin.GUI.Widgets.DataGridCell.ValueProperty, binding);
                     // Cells are read-only by default, and only the "AddtlContentsTD" column is
                     // opened for editing.
