@@ -155,7 +155,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation
             {
                 cfg.TempWorkFilterKeys.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).ForEach(x =>
                 {
-                    FilterKeys.Add(x);
+                    if (!FilterKeys.Contains(x)) FilterKeys.Add(x);
                 });
             }
             // DialogResult is false while syncing. It becomes null if the local group sync fails
