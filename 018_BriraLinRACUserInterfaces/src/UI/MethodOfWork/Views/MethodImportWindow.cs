@@ -97,9 +97,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
                         row.TopBorderThickness = new Thickness(0);
                         row.BottomBorderThickness = new Thickness(0);
                     }
-                    // SelectedRow is null when the selection is cleared, and this line would then
-                    // throw.
-                    qdMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
+                    // SelectedRow is null when the selection is cleared, and no row is marked then.
+                    if (qdMethodGrid.SelectedRow != null)
+                        qdMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
                 };
                 deMethodGrid.SelectionChanged += delegate
                 {
@@ -108,7 +108,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
                         row.TopBorderThickness = new Thickness(0);
                         row.BottomBorderThickness = new Thickness(0);
                     }
-                    deMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
+                    if (deMethodGrid.SelectedRow != null)
+                        deMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
                 };
 
         }
@@ -132,13 +133,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
             {
                 // Widens the selection to columns 0 and 1 of the selected row; this raises
                 // SelectionChanged again, but the second pass selects the same range.
-                deMethodGrid.Select(new CellRange(deMethodGrid.SelectedRow.Index, 0, deMethodGrid.SelectedRow.Index, 1));
+                if (deMethodGrid.SelectedRow != null)
+                    deMethodGrid.Select(new CellRange(deMethodGrid.SelectedRow.Index, 0, deMethodGrid.SelectedRow.Index, 1));
                 foreach (Row row in deMethodGrid.Rows)
                 {
                     row.TopBorderThickness = new Thickness(0);
                     row.BottomBorderThickness = new Thickness(0);
                 }
-                deMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
+                if (deMethodGrid.SelectedRow != null)
+                    deMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
             };
         }
         #endregion
@@ -179,7 +182,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
                     r.TopBorderThickness = new Thickness(0);
                     r.BottomBorderThickness = new Thickness(0);
                 }
-                qdMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
+                if (qdMethodGrid.SelectedRow != null)
+                    qdMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
             };
             deMethodGrid.SelectionChanged += delegate
             {
@@ -188,14 +192,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.Views
                     r.TopBorderThickness = new Thickness(0);
                     r.BottomBorderThickness = new Thickness(0);
                 }
-                deMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
+                if (deMethodGrid.SelectedRow != null)
+                    deMethodGrid.SelectedRow.BottomBorderThickness = new Thickness(0, 0, 0, 1);
             };
             ViewModel.PropertyChanged += delegate
             {
-                if (ViewModel.SelectedQdProjectFeatures != null)
+                if (ViewModel.SelectedQdProjectFeatures != null && ViewModel.SelectedQdProjectFeatures.Any())
                 {
-                    // Only the first project-feature entry is shown; an empty non-null list would
-                    // throw here.
+                    // Only the first project-feature entry is shown.
                     projectFeatures.DataContext = ViewModel.SelectedQdProjectFeatures[0];
                 }
             };
