@@ -112,7 +112,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Interfaces
             // stored values 5003 and 5010 it is 5011.
             int theId = 5000;
             if (this.DataProvider==null)
-                return theId;
+                return theId + 1;
             // Only qd method id values are scanned, so this numbering is shared by every handler
             // that calls it.
             var list = this.DataProvider.List_DataOptionAttrs(
