@@ -142,10 +142,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
 
         public MethodDataQdDe()
         {
+            EditCommand = new DelegateCommand(EditCommandExecute);
         }
 
         public MethodDataQdDe(MethodItemDe item) : base(item)
         {
+            EditCommand = new DelegateCommand(EditCommandExecute);
         }
 
         /// <summary>
@@ -157,10 +159,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
             MethodItemDe = item;
             MethodItemDe.OrderInChapter = i;
             SatisfyExpressionDataChanged += DeMethodItemDataChanged;
+            EditCommand = new DelegateCommand(EditCommandExecute);
         }
 
         public MethodDataQdDe(ItemDe i, string ch) : base(i, ch)
         {
+            EditCommand = new DelegateCommand(EditCommandExecute);
         }
 
         public override bool Equals(object obj)
