@@ -168,9 +168,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
                 // LoadSameTypeMethodDatas.
                 var remove = CurrentMethodManager.LoadMethodDatas(_modelInstance).Where(data => data is MethodDataQdPreview).ToList();
                     remove = remove.Where(data => methodDatas.All(d => data.GetOutputMethodName() != d.GetOutputMethodName())).ToList();
-                // If any removed method was a "qdgcl" output, the marker is reset even when the
-                // new list also saves one.
-                if (remove.Any(d => d.GetOutputMethodName().StartsWith("qdgcl")))
+                // If any removed method was a "qdgcl" output, the marker is reset only when the
+                // new list saves none.
+                if (remove.Any(d => d.GetOutputMethodName().StartsWith("qdgcl")) && !methodDatas.Any(d => d.GetOutputMethodName().StartsWith("qdgcl")))
                 {
                     hasQdgcl = false;
                 }
