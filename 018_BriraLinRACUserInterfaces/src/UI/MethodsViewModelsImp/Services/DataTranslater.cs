@@ -144,7 +144,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services
                     // Rows with a non-zero CalType, or a Major that does not include this method's
                     // Major, keep the cost they came with. Major is called without a null check,
                     // so it must be set on every MethodDataQd that reaches this line.
-                    if (methodDataQd.CalType != 0 || !methodDataQd.Major.Contains(m.Major)) continue;
+                    if (methodDataQd.CalType == 0 && methodDataQd.Major.Contains(m.Major))
                     {
                         // Runs against an empty item list, so the calculation only sees this row
                         // (selfData) and cannot resolve references to other stored items.
@@ -379,7 +379,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services
                     var methodDataDe = loadData;
                     // Major must be non-null on every MethodDataDe row, because Contains is called
                     // on it directly.
-                    if (methodDataDe.CalType != 0 || !methodDataDe.Major.Contains(m.Major)) continue;
+                    if (methodDataDe.CalType == 0 && methodDataDe.Major.Contains(m.Major))
                     {
                         var hsArithCalculate = new ArithCalculate(methodMgr, methodData)
                             {
