@@ -137,5 +137,18 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
 
             Assert.Equal("墙优先于柱", page.PriorityDetial);
         }
+
+        [Fact]
+        public void TheDeductionRuleListShowsARuleItemBoundToNoNode()
+        {
+            // A rule item with IdReference 0 (no node): its record names the id without a node name.
+            var rules = addIn.Get<IRuleManager>();
+            rules.DedRule.Items[900] = new DeductionRuleItem { Id = 900, RuleId = rules.DedRule.Key, DeductTypeId = Core.DB.Component.Types.ComponentType.Chuang, IdReference = 0, Level1 = "1F", UnitName = "樘" };
+            var service = addIn.Container.GetExportedValue<UserInterfaces.UI.ProjectWizard.CalculationRule.DataService.Core.IDeductionRuleDataService>("Qd_De");
+
+            var records = service.GetRuleDatas(Core.DB.Component.Types.ComponentType.Chuang, false).SelectMany(r => r.RuleExecutionRecord);
+
+            Assert.Equal("表达式来源 : Id = 0 ", records.Single(r => r.Describe == "1F|樘").ExpString);
+        }
     }
 }

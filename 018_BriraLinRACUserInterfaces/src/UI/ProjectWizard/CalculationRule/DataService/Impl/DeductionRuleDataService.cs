@@ -108,9 +108,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
             foreach (var elem in masks)
             {
                 var words = elem.Split('|');
-                // Everything before the last '|' is the level prefix without its trailing '|', so
-                // "A|C|m" gives level "A|C" and unit "m".
-                var level = string.Format("{0}", string.Join("|", words.Take(words.Length - 1)));
+                // Everything before the last '|' is the level prefix with its trailing '|', so
+                // "A|C|m" gives level "A|C|" and unit "m".
+                var level = string.Format("{0}", string.Concat(words.Take(words.Length - 1).Select(w => w + "|")));
                 levels.Add(level);
                 units.Add(words.Last());
             }
@@ -276,7 +276,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                                                             {
                                                                 TekId = 0,
                                                                 ExpString = "表达式来源 : " + string.Join(",", from d in g1
-                                                                                                           let name = CalRuleManage.NodeRepository.Nodes.First(n => n.Key == d.IdReference).Value.name
+                                                                                                           let name = CalRuleManage.NodeRepository.Nodes.Where(n => n.Key == d.IdReference).Select(n => n.Value.name).FirstOrDefault()
                                                                                                            select "Id = " + d.IdReference + " " + (!string.IsNullOrEmpty(name)
                                                                                                           ? "名称 : " + name : "")),
                                                                 Describe = g1.Key,
@@ -411,13 +411,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 var expr = WarpApp.GetNewExpression(a);
                 expr.ParseSqlExpression();
                 // When overwriting was confirmed, all project rules are cleared and the save rerun
-                // once without the check before this first expression is generated; the flag is
-                // reset so this happens only once.
+                // once without the check before this first expression is generated; the rerun
+                // generates every expression, so this call returns after it.
                 if (bedel)
                 {
                     ClearData();
                     Save(datas, false);
-                    bedel = false;
+                    return;
                 }
                 WarpApp.GeneratorComponents(L4.Node, false, expr);
                 //刷新构件分组树节点上的规则名
@@ -537,9 +537,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                     }
 
                     //删除分组树上的组合构件
-                    var remodelTeklist = remodelDeducInfo.RuleItems.First(p => p.IdReference != null && p.IdReference > 0).ExpressionString;
+                    var remodelTeklist = remodelDeducInfo.RuleItems.First(p => p.IdReference != null && p.IdReference > 0).IdReference;
 
-                    var remodel = GroupManager.RequestManager.RevitModelService.GetRevitModelById(int.Parse(remodelTeklist.Split('|')[1]));
+                    var remodel = GroupManager.RequestManager.RevitModelService.GetRevitModelById(remodelTeklist.Value);
                     List<int> ids = new List<int>();
 
                     ids = GroupManager.GetRevitModelsAsync().Result.Where(p => p.Description == remodel.Description && p.Level1 == remodel.Level1).Select(p => p.Id).ToList();
