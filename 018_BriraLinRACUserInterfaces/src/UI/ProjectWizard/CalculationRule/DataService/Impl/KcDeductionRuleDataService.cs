@@ -99,9 +99,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 return list;
             }
 
-            // Only big class and type are compared here; smallClass is not used on this path.
+            // Big class, small class and type are compared here.
             return (from item in GetRuleDatas(type, false)
-                    where item.OStatus != Mode.Delete && item.BigClass == bigClass && item.ComponentType == type
+                    where item.OStatus != Mode.Delete && item.BigClass == bigClass && item.SmallClass == smallClass && item.ComponentType == type
                     select item).ToList<DeductionRuleData>();
         }
 
@@ -204,9 +204,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 // Stored name has the form "Big-Small:Filter", e.g. "Wall-Brick:Opening"; the read
                 // paths split on ':' and keep the part after it.
                 string text = dedRule.BigClass + '-' + dedRule.SmallClass + ':' + dedRule.FilterName;
-                // The id is checked across every allowed component type, not just this node's
-                // type, so an Insert whose id already exists anywhere is handled as an Update.
-                bool flag = DeductionRuleExists(dedRule.DedId);
+                // The id is checked within this node's type, so an Insert whose id already
+                // exists there is handled as an Update.
+                bool flag = CalRuleManage.QtyRule[node.TypeID].DeductionRules.ContainsKey(dedRule.DedId);
                 if (dedRule.OStatus == Mode.Insert && !flag)
                 {
                     id = CalRuleManage.QtyRule[node.TypeID].AddDeductionRule(node.TypeID, dedRule.DedId, 1, dedRule.FilterName, 1, 0, text, 1);
@@ -214,8 +214,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 }
                 else if (dedRule.OStatus == Mode.Update || ((dedRule.OStatus == Mode.Insert) && flag))
                 {
-                    // This indexes the node's own type; an id found only under another type during
-                    // the existence check would throw KeyNotFoundException here.
+                    // This indexes the node's own type, the same type used in the existence check.
                     var dedruleitem = CalRuleManage.QtyRule[node.TypeID].DeductionRules[dedRule.DedId];
                     dedruleitem.RuleName = dedRule.FilterName;
                     dedruleitem.GCRuleItemName = text;
