@@ -51,7 +51,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
         /// </summary>
         public void OutputExport(string filePath)
         {
-            OutputExportHandler(false);
+            OutputExportHandler(true);
         }
         [SuppressMessage("Microsoft.Reliability", "CA2000:Dispose objects before losing scope", Justification = "impl object should be disposed")]
         /// <summary>
