@@ -574,7 +574,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                         ComponentSelectionWindow selectwindow = new ComponentSelectionWindow();
                         selectwindow.Owner = win;
                         selectwindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-                        if (DialogResult != null && (bool)DialogResult == false)
+                        if (selectwindow.ShowDialog() == false)
                         {
                             return;
                         }
@@ -594,8 +594,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
         /// </summary>
         private void DeleteAttriCombination()
         {
-            // Checked combinations are deleted through the data service only. The bound collection
-            // itself is not changed here.
+            // Checked combinations are deleted through the data service and removed from the bound
+            // collection.
             IList items= this.AttributeCombineFlexDatas.Where(m => m.IsCheckRow).ToList();
             foreach (ProjOutputFlexData data in items)
             {
@@ -605,12 +605,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                 }
 
                 this.BasicTranslateDataService.Delete(data);
+                this.AttributeCombineFlexDatas.Remove(data);
             }
             // The service never ends up with zero combinations. An empty store is given one
             // default row for the current IfBIMOrEveryOperation.
             if (this.BasicTranslateDataService.AllCombinationCount() == 0)
             {
-                this.BasicTranslateDataService.AddProjOutputFlex(new ProjOutputFlexData() { IfBIMOrEveryOperation = this.ifBIMOrEveryOperation });
+                ProjOutputFlexData defaultData = new ProjOutputFlexData() { IfBIMOrEveryOperation = this.ifBIMOrEveryOperation };
+                this.BasicTranslateDataService.AddProjOutputFlex(defaultData);
+                this.AttributeCombineFlexDatas.Add(defaultData);
             }
         }
 
