@@ -228,10 +228,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                     break;
                 case ComponentType.ArchOpening:
                     string[] hostTypeIdArray = new string[] {"ST_N_WLDK_NQ", "ST_N_WLDK_WQ", "ST_N_WLDK_AX_NQ", "ST_N_WLDK_AX_WQ", "ST_N_WLDK_BX_NQ", "ST_N_WLDK_BX_WQ", "ST_YB_WLDK_NQ", "ST_YB_WLDK_WQ" };
-                    // TypeId.ToString() gives the enum member name, so this is true only when that
-                    // name equals one of the listed strings. When it matches, the cap is 2
+                    // This is true only when the identification type (Sxlx) equals one of the
+                    // listed strings. When it matches, the cap is 2
                     // segments; otherwise it is 1.
-                    bool isWall = hostTypeIdArray.Any(t => t == TypeId.ToString());
+                    bool isWall = hostTypeIdArray.Any(t => t == Sxlx);
                     string[] values8 = null;
                     if (isWall)
                     {
