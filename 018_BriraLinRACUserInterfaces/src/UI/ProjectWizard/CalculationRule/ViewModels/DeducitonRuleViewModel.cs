@@ -350,10 +350,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             IList<DedTreeNode> DedTreeNodes = new List<DedTreeNode>();
             if (isQd)
             {
-                // The ID "2" node is inserted at index 0 of the live tree only when the requested
-                // type differs from the tree's own root type. Each such call inserts it again.
+                // The ID "2" node is moved to index 0 of the live tree only when the requested
+                // type differs from the tree's own root type. It stays in the tree only once.
                 if (isInitialized && compType != ComponentType.QD)
                 {
+                    QdTreeData.Remove(dedTreeNode);
                     QdTreeData.Insert(0, dedTreeNode);
                     DedTreeNodes = QdTreeData;
                 }
@@ -362,6 +363,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             {
                 if (isInitialized && compType != ComponentType.DE)
                 {
+                    DeTreeData.Remove(dedTreeNode);
                     DeTreeData.Insert(0, dedTreeNode);
                     DedTreeNodes = DeTreeData;
                 }
