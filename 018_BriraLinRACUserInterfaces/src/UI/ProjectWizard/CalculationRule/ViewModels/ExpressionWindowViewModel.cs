@@ -201,6 +201,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             // container first.
             CurrentComponent = currentComponent;
             CalculatorFormula = calculatorFormula;
+            _expressionViewModel.Initialize(calculatorFormula, null, null);
             _isLoadPromptShow = isLoadPromptShow;
         }
 
