@@ -534,12 +534,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                     ComponentType type = item.ComponentType;
 
                     // A stored entry matches on equal code and type. Pillar rebar has an extra
-                    // rule: a tree code ending in "g" also matches a stored code ending in "gj",
-                    // provided the types match. For example, node code "xg" of type PillarBar
-                    // matches stored code "xgj".
+                    // rule: a tree code ending in "g" also matches the stored code formed by
+                    // appending "j" to it, provided the types match. For example, node code "xg"
+                    // of type PillarBar matches stored code "xgj".
                     var datar = re.FirstOrDefault(o =>
                       ( (codeer == o.Code && type == o.ComponentType)
-                      || (codeer.EndsWith("g")&&o.Code.EndsWith("gj")&&type==o.ComponentType&&type==ComponentType.PillarBar)
+                      || (codeer.EndsWith("g")&&o.Code == codeer + "j"&&type==o.ComponentType&&type==ComponentType.PillarBar)
                       ));
 
                     if (datar != null)
