@@ -335,8 +335,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
                     XElement QProperty = new XElement("QProperty");
                     XElement InfoPropertys = new XElement("InfoPropertys");
                     XElement InfoPropertysValue = new XElement("InfoPropertysValue");
-                    // WallNames and sum are computed but never written. QuantityResult and the
-                    // other quantity elements here are emitted empty.
+                    QuantityResult.Value = sum.ToString();
+                    InfoPropertysValue.Value = WallNames;
+                    // sum goes to QuantityResult and WallNames to InfoPropertysValue. The other
+                    // quantity elements here are emitted empty.
                     structWall.Add(QZuoJiaCode, QZuoJiaName, QCaoJiaCode, QuantityResult, QuantityName, ObjCount, PropToJson, QProperty, InfoPropertys, InfoPropertysValue);
                     McGroup.Add(structWall);
                 }
