@@ -12,8 +12,9 @@ using System.Xml.Linq;
 namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
 {
     /// <summary>
-    /// These writers build default rule files. The lists below are static and are never cleared, so
-    /// each call appends to what earlier calls added and later files grow with repeated entries.
+    /// These writers build default rule files. The lists below are static; kcList is cleared before
+    /// each writer fills it and kcRuleList before the parameter writer fills it, while the other lists
+    /// keep what earlier calls added.
     /// </summary>
     public class XmlWriter
     {
@@ -24,9 +25,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
         static IList<ProjectParameterRuleItem> wallRuleList = new List<ProjectParameterRuleItem>();//当前墙参数设置表List
      
         /// <summary>
-        /// This writes only the KcCalculationRule section, built from the whole accumulated kcList.
-        /// wallList and holeList are filled but not written, and each call adds three more rules to
-        /// every list.
+        /// This writes only the KcCalculationRule section, built from this call's kcList.
+        /// wallList and holeList are filled but not written; kcList is refilled on each call, while
+        /// wallList and holeList gain three more rules per call.
         /// </summary>
         public static void CreateDedRuleXml(string path)
         {
@@ -39,6 +40,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
             ProjectDeductionRule kcProjectDedEnt2 = new ProjectDeductionRule();
             kcProjectDedEnt2.ProDedKey = System.Enum.GetName(typeof(TechnologyKey), TechnologyKey.TechnologyConsider);
             kcProjectDedEnt2.ProDedRuleName = "CCC";
+            kcList.Clear();
             kcList.Add(kcProjectDedEnt);
             kcList.Add(kcProjectDedEnt1);
             kcList.Add(kcProjectDedEnt2);
@@ -174,6 +176,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
             ProjectDeductionRule projectDedEnt2 = new ProjectDeductionRule();
             projectDedEnt2.ProDedKey = System.Enum.GetName(typeof(TechnologyKey), TechnologyKey.TechnologyConsider);
             projectDedEnt2.ProDedRuleName = "CCC";
+            kcList.Clear();
             kcList.Add(projectDedEnt);
             kcList.Add(projectDedEnt1);
             kcList.Add(projectDedEnt2);
@@ -204,7 +207,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
         /// <summary>
         /// This writes the parameter file: WallThick items go directly under the root and all other
         /// kcRuleList items go under KcCalculation. wallRuleList is filled but not written, and
-        /// because kcRuleList is static, earlier calls' items are written again.
+        /// kcRuleList is cleared first, so only this call's items are written.
         /// </summary>
         public static void CreateParamRuleXml(string path)
         {
@@ -267,6 +270,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.XmlDatas
             ProjectParameterRuleItem wallAimParamRuleItem3 = new ProjectParameterRuleItem();
             wallAimParamRuleItem3.ParamName = "WallAim";
             wallAimParamRuleItem3.ParamRule = ((int)CalculationUtils.WallQuantityAimTechnologyRule).ToString();
+            kcRuleList.Clear();
             kcRuleList.Add(kc_calculationParamRuleItem);
             kcRuleList.Add(kc_calMeasuresParamRuleItem);
             kcRuleList.Add(kc_direction1ParamRuleItem);
