@@ -453,6 +453,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculatorMode.ViewModels
                                 break;
                             default: break;
                         }
+                        var proJectInfos = ProJectInfoConfigManager.ReadProConfig(Models.ProJectInfoConfigManager.SETTINGS);
+                        if (IsQdMode)
+                        {
+                            proJectInfos.CalMode = CalMode.QdMode.ToString();
+                        }
+                        ProJectInfoConfigManager.UpdateProConfig(Models.ProJectInfoConfigManager.SETTINGS, proJectInfos);
                     }
                     else
                     {
