@@ -54,8 +54,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard
             // Setting DialogResult is only allowed while the window is shown with ShowDialog;
             // otherwise it throws.
             this.DialogResult = false;
-            // The window is only hidden, because MEF shares one instance; since the close is not
-            // cancelled, the base class decides whether it still closes.
+            // The window is only hidden, because MEF shares one instance; the close is
+            // cancelled so the same instance can be shown again.
+            e.Cancel = true;
             this.Hide();
         }
 
