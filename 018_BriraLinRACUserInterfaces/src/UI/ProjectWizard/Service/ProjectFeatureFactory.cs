@@ -69,8 +69,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service
                         case ProjectFeatureType.ConstructionGroupsUnChecked:
                             btn.Background = new ImageBrush(new BitmapImage(new Uri("/BriraLin.RAC.UserInterface;component/Images/checker_uncheck.png", UriKind.Relative)));
                             break;
-                        // Enum values not listed here leave the button with no background brush,
-                        // so the Opacity line below would throw on a null Background.
+                        // Enum values not listed here leave the button with no background brush.
                         default:
                             break;
                     }
@@ -139,7 +138,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service
                                         #region 恢复
 
                                         //使用ProjInfoManager中项设置子项勾选状态
-                                        if (viewmodel.ProjInfoManager != null)
+                                        if (viewmodel.ProjInfoManager != null && viewmodel.ProjInfoManager.ProjectInfo != null)
                                         {
                                             foreach (var pfs in viewmodel.SelectedItem.ChildNode)
                                             {
@@ -183,7 +182,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.Service
                 btn.Width = 50;
                 btn.Height = 25;
                 // Brush Opacity runs from 0 to 1, so 50 is the same as fully opaque.
-                btn.Background.Opacity = 50; 
+                if (btn.Background != null)
+                    btn.Background.Opacity = 50; 
                 btn.Click += ButtonClickEvent;
                 // The tooltip text comes from the shared view model's Tip, which is null when
                 // there is no view model.
