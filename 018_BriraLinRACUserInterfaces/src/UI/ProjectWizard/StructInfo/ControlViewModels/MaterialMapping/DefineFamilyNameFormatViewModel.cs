@@ -70,8 +70,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             AddCommand = new DelegateCommand(AddCommandExecuted, () => CanAddCommand);
             DeleteCommand = new DelegateCommand(DeleteCommandExecuted, () => CanDeleteCommand);
             // Confirm uses the same condition as Add, so it is enabled only while a list box item
-            // is selected. CanExecuteChanged is never raised for Add or Confirm here, so their
-            // enabled state depends on the command manager re-querying.
+            // is selected. CanExecuteChanged is raised for Add and Confirm whenever the list box
+            // selection changes.
             ConfirmCommand = new DelegateCommand(ConfirmCommandExecuted, () => CanAddCommand);
             CancelCommand = new DelegateCommand(CancelCommandExecuted);
             ListBoxDoubleClickCommand = new DelegateCommand(ListBoxMouseButtonEventArgsExecuted);
@@ -159,6 +159,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             {
                 _listBoxSelectedItem = value;
                 RaisePropertyChanged(() => ListBoxSelectedItem);
+                ((DelegateCommand)AddCommand).RaiseCanExecuteChanged();
+                ((DelegateCommand)ConfirmCommand).RaiseCanExecuteChanged();
             }
         }
 
@@ -169,6 +171,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             {
                 _flexGridSelectedIndex = value;
                 RaisePropertyChanged(()=>FlexGridSelectedIndex);
+                OnDeleteCommandButtonStatusChanged();
+                OnMoveUpCommandButtonStatusChanged();
+                OnMoveDownCommandButtonStatusChanged();
             }
         }
 
