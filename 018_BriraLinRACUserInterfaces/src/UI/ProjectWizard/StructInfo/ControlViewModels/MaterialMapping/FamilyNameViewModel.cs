@@ -148,7 +148,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         {
             get {
                 // Moving down needs an item below; the last index is Count - 1.
-                if (NameFormatItems.Count <= 1 || SelectedIndex >= NameFormatItems.Count - 1)
+                if (NameFormatItems.Count <= 1 || SelectedIndex < 0 || SelectedIndex >= NameFormatItems.Count - 1)
                 {
                     return false;
                 }
