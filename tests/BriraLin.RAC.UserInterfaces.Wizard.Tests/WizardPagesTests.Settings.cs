@@ -91,5 +91,28 @@ namespace BriraLin.RAC.UserInterfaces.Wizard.Tests
             models.CheckRevitModelOrCreate(document);
             return models;
         }
+
+        [Fact]
+        public void ARowAddedInPlaceOfADeletedOneOnTheInstancePropertyTabIsSavedBesideTheRowKeptAndThenEdited()
+        {
+            var rules = new MaterialMappingRules();
+            var instanceRule = new InstancePropertyMappingRule { Level = 1 };
+            instanceRule.RuleItems.Add(new PropertyMappingRuleItem { PropertyName = "材质" });
+            instanceRule.RuleItems.Add(new PropertyMappingRuleItem { PropertyName = "结构材质" });
+            rules.Add(instanceRule);
+            var tab = new InstanceAndTypePropertyViewModel();
+            tab.InitData(rules, MaterialSourceType.InstanceProperty);
+
+            tab.PropertyDatas[0].IsSelected = true;
+            tab.DeleteCommand.Execute(null);
+            tab.AddCommand.Execute(null);
+            tab.PropertyDatas[1].PropertyName = "面层材质";
+            tab.SaveData();
+            Assert.Equal(new[] { "结构材质", "面层材质" }, rules.MappingDatas.Select(d => d.PropertyName));
+
+            tab.PropertyDatas[1].PropertyName = "装饰材质";
+            tab.SaveData();
+            Assert.Equal(new[] { "结构材质", "装饰材质" }, rules.MappingDatas.Select(d => d.PropertyName));
+        }
     }
 }

@@ -273,14 +273,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
                if (PropertyDatas[index].Id == null)
                {
                    // Rows without an Id are matched by position among this source type's stored
-                   // rows, ordered by SortIndex.
+                   // rows, ordered by SortIndex; a stored rule with an Id there keeps its own row.
                    var datas = _mappingRules.MappingDatas.Where(d => d.MaterialSourceType == _materialSourceType.ToString()).
                        OrderBy(d => d.SortIndex).ToList<PropertyMappingRuleItem>();
-                   if (index < datas.Count)
+                   if (index < datas.Count && datas[index].Id == null)
                    {
-                      // This assigns into a copied list, not into MappingDatas, so the stored rule
-                      // at that position is left as it was.
-                      datas[index] = PropertyDatas[index].SaveData();
+                      // The stored rule at that position is replaced in MappingDatas itself.
+                      int storedIndex = _mappingRules.MappingDatas.IndexOf(datas[index]);
+                      _mappingRules.MappingDatas[storedIndex] = PropertyDatas[index].SaveData();
                    }
                    else
                    {
