@@ -281,15 +281,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
                     persistentControlViewModel.ExcelAddProjectStructInfo();
                     persistentControlViewModel.WaitForCompletion();
                 }
-                catch
+                catch (Exception ex)
                 {
-                    // Any failure in opening or importing is reported as the file being in use,
-                    // whatever the real cause.
-                    MessageBox.Show("文件被占用，导入Excel文件失败！");
+                    // Any failure in opening or importing is reported with its real cause, and
+                    // nothing is saved.
+                    MessageBox.Show("导入Excel文件失败！" + ex.Message);
+                    return;
                 }
                 
-                // Runs even when the import failed, so the save reflects whatever state the tables
-                // were left in.
+                // Runs only when the import succeeded, so the save reflects the imported tables.
                 UpdateToProject();
             }
         }
