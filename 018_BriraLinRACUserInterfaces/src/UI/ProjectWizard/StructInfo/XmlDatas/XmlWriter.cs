@@ -17,8 +17,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.XmlDatas
         /// </summary>
         public static void CreateXml(string fileName, ObservableCollection<TongMaterialViewModel> List, ObservableCollection<QiTiMaterialViewModel> List2, ObservableCollection<JiaoDaoFangFaViewModel> List3)
         {
-            // Every failure is swallowed, including a null collection or an unwritable path, so
-            // the caller gets no sign that the save did not happen.
+            // Every failure, including a null collection or an unwritable path, is passed on to
+            // the caller, so a save that did not happen is not taken for success.
             try
             {
 
@@ -51,6 +51,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.XmlDatas
             }
             catch
             {
+                throw;
 
             }
         }
