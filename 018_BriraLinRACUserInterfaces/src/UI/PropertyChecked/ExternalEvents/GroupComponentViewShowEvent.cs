@@ -42,7 +42,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ExternalEvents
             CombinationComponentShowWindow groupView = null;
 
            // The lambda captures the variable groupView, not its current null value, so it sees
-           // the window assigned before BeginInvoke runs.
+           // the window assigned before the action runs.
            var action = new Action(()=> {
 
                 groupView.IncomingDisplayerInstances = MixedInstances;
@@ -75,12 +75,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ExternalEvents
 
             groupView = new CombinationComponentShowWindow(RevitModelManager, GroupInstance, PropertyCheckedPaneViewModel);
 
-            // BeginInvoke runs the action asynchronously, so Execute returns to Revit before the
-            // dialog closes; the final 0 is the async state object and is not read.
-            var result = action.BeginInvoke(e =>
-            {
-                this.OnActionCompleted(e, action, groupView);
-            }, 0);
+            // The action runs on the Revit thread that created the window, so Execute returns to
+            // Revit after the dialog closes.
+            action();
 
         }
 
