@@ -81,8 +81,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked
                     var colums = C1FlexGrid1.GetCellData(line.Index, 2, true).ToString();
                     var rows = C1FlexGrid1.GetCellData(line.Index, 3, true).ToString();
 
-                    // A row that passes both checks is added twice, once for the name and once for
-                    // the description.
+                    // A row that passes either check is added once, checked on the name first and
+                    // on the description otherwise.
                     if (pub.JuageSepRepeat(colums))
                     {
                         var propertyCheckConfiguration =new  PropertyCheckConfiguration()
@@ -96,7 +96,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked
                         propertyDescription += rows;
                     }
 
-                    if (pub.JuageSepRepeat(rows))
+                    else if (pub.JuageSepRepeat(rows))
                     {
                         var propertyCheckConfiguration1 = new PropertyCheckConfiguration()
                         {
