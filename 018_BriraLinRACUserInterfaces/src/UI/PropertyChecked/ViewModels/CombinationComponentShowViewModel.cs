@@ -34,6 +34,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
         /// </summary>
         int _SelectedIndex = -1;
 
+        private readonly List<ElementId> _createdShapeIds = new List<ElementId>();
+
         public int SelectedIndex
         {
             get
@@ -58,9 +60,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             if (GroupInstanceMembers.Count == 0) return;
 
             // The candidate sequence keeps a member only if its Instance id is the current
-            // element's id or appears in some member's ListInstance. SelectedIndex counts
-            // positions in this filtered sequence, not in GroupInstanceMembers, so an index past
-            // its end makes ElementAt throw.
+            // element's id or appears in some member's ListInstance. SelectedIndex is the list's
+            // position in GroupInstanceMembers; the member there is taken only if it is a
+            // candidate.
             DisplayerInstance instance = GroupInstanceMembers.Where(i => GroupInstanceMembers.Where(m => m.Instance.Id == Element.Id).Select(li => li.Instance.Id).ToList().Union(
                                                                             GroupInstanceMembers.SelectMany(me => me.ListInstance.Select(m => m.Id))
                                                                         ).Contains(i.Instance.Id)).FirstOrDefault();
@@ -71,7 +73,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             {
                 instance = GroupInstanceMembers.Where(i => GroupInstanceMembers.Where(m => m.Instance.Id == Element.Id).Select(li => li.Instance.Id).ToList().Union(
                                                                            GroupInstanceMembers.SelectMany(me => me.ListInstance.Select(m => m.Id))
-                                                                       ).Contains(i.Instance.Id)).ElementAt(SelectedIndex);
+                                                                       ).Contains(i.Instance.Id)).FirstOrDefault(i => i == GroupInstanceMembers[SelectedIndex]);
             }
             SelectedInstance = instance;
         }
@@ -173,8 +175,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
 
             if (instances.Contains(msg))
             {
-                // The index comes from the full list but is later applied to the filtered
-                // sequence. The two agree only when every earlier member passes the filter.
+                // The index is the bound item's position in the list the view shows.
                 this.SelectedIndex = instances.IndexOf(msg);
             }
 
@@ -189,7 +190,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             if (SelectedIndex == -1) { instance = null; }
             if (SelectedIndex != -1)
             {
-                instance = instances.Where(i => instances.SelectMany(m => m.ListInstance.Select(li => li.Id)).Contains(i.Instance.Id)).ElementAt(SelectedIndex);
+                instance = instances.Where(i => instances.SelectMany(m => m.ListInstance.Select(li => li.Id)).Contains(i.Instance.Id)).FirstOrDefault(i => i == instances[SelectedIndex]);
             }
             SelectedInstance = instance;
         }
@@ -220,8 +221,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             Document document = this.Document;
             Element element = null;
 
-            // Every non-type DirectShape in the document is deleted, not only those this dialog
-            // created. Only one set of preview shapes is shown at a time.
+            // Only the DirectShapes this dialog created are deleted. Only one set of preview
+            // shapes is shown at a time.
             DeleteCashElements();
 
             try
@@ -248,6 +249,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
                             // separately.
                             DirectShape ds = DirectShape.CreateElement(document, new ElementId(BuiltInCategory.OST_GenericModel));
                             ds.SetShape(new GeometryObject[] { solid });
+                            _createdShapeIds.Add(ds.Id);
                             trans.Commit();//必须commit才会在视图中显示，并且是叠加形式显示
                         }
                     }
@@ -268,17 +270,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
 
                                 if (sp1 == null)
                                 {
-                                    // The plane passes through the origin with basis vectors (0,
-                                    // h, h) and (0, 1, 0). For h = 3.0, the first vector is (0, 3,
-                                    // 3).
-                                    sp1 = SketchPlane.Create(document, Plane.CreateByOriginAndBasis(new XYZ(0, 0, 0), new XYZ(0, height, height), new XYZ(0, 1, 0)));
+                                    // The plane is horizontal at Z = h. For h = 3.0, it passes
+                                    // through (0, 0, 3).
+                                    sp1 = SketchPlane.Create(document, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, height)));
 
                                     view.SketchPlane = sp1;
                                     view.ShowActiveWorkPlane();
                                 }
                                 else
                                 {
-                                    sp1 = SketchPlane.Create(document, Plane.CreateByOriginAndBasis(new XYZ(0, 0, 0), new XYZ(0, height, height), new XYZ(0, 1, 0)));
+                                    sp1 = SketchPlane.Create(document, Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, height)));
                                     view.SketchPlane = sp1;
                                     view.ShowActiveWorkPlane();
                                     view.CropBoxVisible = false;
@@ -314,8 +315,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             Document document = this.Document;
             ICollection<ElementId> collects = new FilteredElementCollector(document)
                 .OfClass(typeof(DirectShape))
-                .WhereElementIsNotElementType().ToElementIds();
+                .WhereElementIsNotElementType().ToElementIds()
+                .Where(id => _createdShapeIds.Contains(id)).ToList();
 
+            _createdShapeIds.Clear();
             if (collects.Count() <= 0) { return; }
 
             // The group wraps the delete so it appears as a single named step in the undo list.
@@ -339,6 +342,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
         /// </summary>
         public void Clear()
         {
+            // The preview shapes this dialog made are deleted when it closes.
+            if (_createdShapeIds.Count > 0) { DeleteCashElements(); }
             this.Document = null;
             this.Element = null;
             this.PropertyCheckedPaneViewModel = null;
