@@ -122,11 +122,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             {
                 ismix = value;
                 this.RaisePropertyChanged("IsMix");
+                this.RaisePropertyChanged("IsEnable");
             }
         }
 
         /// <summary>
-        /// This is the inverse of IsMix, but setting IsMix does not raise a change for IsEnable.
+        /// This is the inverse of IsMix; setting IsMix also raises a change for IsEnable.
         /// </summary>
         public bool IsEnable { get { return !this.ismix; } }
 
@@ -153,6 +154,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
             set
             {
                 _selectedItem = value;
+                ((DelegateCommand)this.AddMethodsCommand).RaiseCanExecuteChanged();
                 // Setting null still stores the value but raises no change notification, so bound
                 // views keep showing the previous row. AddMethodsCommand will still see the null.
                 if (value == null) return;
