@@ -132,9 +132,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail
             // parameters further down.
             List<MethodDetailData> dataSource = MethodWorkUtility.MergeTimeNodes(allTimeNodes, mainData, methodItem.MTIF0041, methodItem.MTIF0042);
             // Rows are grouped by name, start time and duration, so identical tasks collapse into
-            // one report row. Year, month and day are each taken with their own Min or Max, so the
-            // printed begin and end need not be a real date: rows dated 2023-12-28 and 2024-01-03
-            // give a begin of year 2023, month 1, day 3.
+            // one report row. Begin and end take year, month and day together from the earliest and
+            // latest row of the group, so the printed dates are always real dates.
             var srcData = from ap in dataSource
                           orderby ap.MD_PLANSTART
                           group ap by new
@@ -150,12 +149,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail
                                   MD_STARTTIME = temp.Key.MD_STARTTIME,
                                   MD_LENGTHOFTIME = temp.Key.MD_LENGTHOFTIME,
                                   MD_STATUSMAP = "",
-                                  BeginYear = temp.Min(p => p.MD_YEAR),
-                                  BeginMonth = temp.Min(p => p.MD_MONTH),
-                                  BeginDay = temp.Min(p => p.MD_DATE),
-                                  EndYear = temp.Max(p => p.MD_YEAR),
-                                  EndMonth = temp.Max(p => p.MD_MONTH),
-                                  EndDay = temp.Max(p => p.MD_DATE),
+                                  BeginYear = temp.OrderBy(p => p.MD_YEAR).ThenBy(p => p.MD_MONTH).ThenBy(p => p.MD_DATE).First().MD_YEAR,
+                                  BeginMonth = temp.OrderBy(p => p.MD_YEAR).ThenBy(p => p.MD_MONTH).ThenBy(p => p.MD_DATE).First().MD_MONTH,
+                                  BeginDay = temp.OrderBy(p => p.MD_YEAR).ThenBy(p => p.MD_MONTH).ThenBy(p => p.MD_DATE).First().MD_DATE,
+                                  EndYear = temp.OrderBy(p => p.MD_YEAR).ThenBy(p => p.MD_MONTH).ThenBy(p => p.MD_DATE).Last().MD_YEAR,
+                                  EndMonth = temp.OrderBy(p => p.MD_YEAR).ThenBy(p => p.MD_MONTH).ThenBy(p => p.MD_DATE).Last().MD_MONTH,
+                                  EndDay = temp.OrderBy(p => p.MD_YEAR).ThenBy(p => p.MD_MONTH).ThenBy(p => p.MD_DATE).Last().MD_DATE,
                               };
             // Only the first table of this set is registered with the report at the end, so the
             // grouped rows must land in Tables[0].
@@ -173,7 +172,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail
             string SQL_USER_NAME      = ConfigHelper.GetValue(config, fc => fc.Settings.Database, eu => eu.SqlUserName);
             string SQL_USER_PASSWORD  = ConfigHelper.GetValue(config, fc => fc.Settings.Database, eu => eu.SqlUserPassword);
             //数据库连接
-            IDbConnection dbConnection = new SqlConnection(string.Format(@"Data Source={0},{1}\SQLEXPRESS;Initial Catalog={2};Integrated Security=False;User ID={3};Password={4};Connect Timeout=60;pooling=true;min pool size=200;max pool size=10000;packet size=8192;Encrypt=false;Application Name=BIMWay", SQL_HOST_OR_IP, SQL_PORT, SQL_CATALOG, SQL_USER_NAME, SQL_USER_PASSWORD));
+            IDbConnection dbConnection = new SqlConnection(string.Format(@"Data Source={0}\SQLEXPRESS,{1};Initial Catalog={2};Integrated Security=False;User ID={3};Password={4};Connect Timeout=60;pooling=true;min pool size=200;max pool size=10000;packet size=8192;Encrypt=false;Application Name=BIMWay", SQL_HOST_OR_IP, SQL_PORT, SQL_CATALOG, SQL_USER_NAME, SQL_USER_PASSWORD));
             // The report pulls its own queries through this connection; the grouped task rows are
             // handed over separately with RegData.
             _stiReport.ReportDataSource = dbConnection;
