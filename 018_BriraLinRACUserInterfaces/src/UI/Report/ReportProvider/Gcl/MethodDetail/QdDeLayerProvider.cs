@@ -33,15 +33,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail
             // instance rather than one left over from an earlier report.
             QUnitOfWork.ResetInstance();
             GclReportDataTable data = new GclReportDataTable();
-            // Requires a project-file data block. If none is returned, FirstOrDefault yields null
-            // and reading BinContent throws before any report is built.
-            byte[] bts = db.GetRACDataObject<IList<DataBlock>>(GClOutDataType.DataType_ProjectFile, DataScopeDegree.DataScopeDegree_Self).FirstOrDefault(d => d.DataType == GClOutDataType.DataType_ProjectFile)
-                        .BinContent;
+            // Reads the project-file data block. If none is returned, no template is saved and the
+            // layout already in the working folder, or the bundled one, is used.
+            DataBlock block = db.GetRACDataObject<IList<DataBlock>>(GClOutDataType.DataType_ProjectFile, DataScopeDegree.DataScopeDegree_Self).FirstOrDefault(d => d.DataType == GClOutDataType.DataType_ProjectFile);
+            byte[] bts = block == null ? null : block.BinContent;
             StiReport rpt = new StiReport();
 
             // Writes the template bytes from the project file into the client working folder as
             // "<TableName>.mrt". The File.Exists check further down reads that same path.
-            FileOperator.Instance.SaveRptFileInClientModel(bts, data.TableName + ".mrt", data.TableName);
+            if (bts != null)
+                FileOperator.Instance.SaveRptFileInClientModel(bts, data.TableName + ".mrt", data.TableName);
             // Columns are added only while the table is empty. Their order must match the argument
             // order of data.Rows.Add below, because rows are added positionally.
             if (data.Columns.Count == 0)
@@ -218,7 +219,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail
                                 it.UnitPeriod += y.UnitPeriod;
                             });
 
-                            it.MethodItemModelAll[j] = it;
+                            item.MethodItemModelAll[j] = it;
                             if (model1.Parent1 == null)
                             {
                                 // At the root level, the sorted children get the same period,
