@@ -45,17 +45,17 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 else
                 {
                     // A negative height is stored as a positive depth, e.g. -1500 becomes a depth
-                    // of "1500". The shared value keeps the sign, so the volume below is negative
-                    // too.
+                    // of "1500". The shared value takes that positive depth, so the volume below
+                    // is positive too.
                     compProps[Name_Depth] = (0 - value).ToString();
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else
             {
-                // Add throws if Name_Height is already a key. On this path HeightDepth keeps
-                // whatever value the last adapter wrote.
+                // Add throws if Name_Height is already a key. On this path HeightDepth is set to 0.
                 compProps.Add(Name_Height, string.Empty);
+                LouTiBhsAdapter.HeightDepth = 0;
             }
             if (!string.IsNullOrEmpty(diameter))
             {
@@ -66,6 +66,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             else
             {
                 compProps[Name_Diameter] = "";
+                LouTiBhsAdapter.Diamete = 0;
             }
             // Volume = h·π·(d/2)². With h = 2000 and d = 800 (divided by 1000, so 2 and 0.8), this
             // is 2·π·0.16 ≈ 1.0053.

@@ -37,16 +37,16 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 else
                 {
                     compProps[Name_Depth] = (0 - value).ToString();
-                    // The depth is shown as positive, while the value used for the volume stays
-                    // negative.
-                    LouTiBhsAdapter.HeightDepth = value / 1000;
+                    // The depth is shown as positive, and so is the value used for the volume.
+                    LouTiBhsAdapter.HeightDepth = (0 - value) / 1000;
                 }
             }
             else
             {
-                // This throws if the key already exists. An empty height reuses the shared
-                // HeightDepth.
+                // This throws if the key already exists. An empty height sets the shared
+                // HeightDepth to zero.
                 compProps.Add(Name_Height, string.Empty);
+                LouTiBhsAdapter.HeightDepth = 0;
             }
             // This overwrites the shared diameter for later adapters that leave it unchanged on
             // empty input.
