@@ -68,9 +68,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                         {
                             
                             // GetRow returns null for a row that was never written, and GetCell
-                            // returns null for an empty cell, so a blank row or empty first cell
-                            // before the header throws here instead of being skipped.
-                            if (sheet.GetRow(rowseach).GetCell(0).ToString() != "项目号")
+                            // returns null for an empty cell; such a blank row or empty first cell
+                            // before the header is skipped like any other non-header row.
+                            if (sheet.GetRow(rowseach) == null || sheet.GetRow(rowseach).GetCell(0) == null ||
+                                sheet.GetRow(rowseach).GetCell(0).ToString() != "项目号")
                             {
                                 rowseach++;
                                 // The header must appear within the first 200 rows; otherwise the
@@ -85,8 +86,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
 
                     //读取表头
                     DeFenHuanSuanModel itme1 = new DeFenHuanSuanModel();
-                    // Project holds the header text itself, so every item built from this sheet
-                    // carries that header string, not a project code.
+                    // Project holds the header text itself; items built from this sheet take the
+                    // project code from the first column of their own row.
                     itme1.Project= sheet.GetRow(rowseach).GetCell(0).ToString();
                     //验证输入Excel文件内容完整性
                     if (sheet.GetRow(rowseach).GetCell(1).ToString() != "项目名称" ||
@@ -106,29 +107,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                         DeFenHuanSuanModel item = new DeFenHuanSuanModel();
                          // A row with an empty first column ends the whole report with null, not
                          // only this sheet.
-                         if (row.GetCell(0) == null)
+                         if (row == null || row.GetCell(0) == null)
                             return null;
                         
                         if (row.GetCell(0).ToString().Equals(""))
                             return null;
                         item = new DeFenHuanSuanModel();
-                        item.Project = itme1.Project;
-                            item.BID = row.GetCell(2).ToString();
-                        item.Type = row.GetCell(3).ToString();
-                        item.Module = row.GetCell(4).ToString();
-                        item.Unit = row.GetCell(5).ToString();
-                        item.Contenet = row.GetCell(6).ToString();
-                        item.Level = row.GetCell(7).ToString();
-                        item.Contenets = row.GetCell(8).ToString();
-                        item.Element = row.GetCell(9).ToString();
+                        item.Project = row.GetCell(0).ToString();
+                            item.BID = Convert.ToString(row.GetCell(2));
+                        item.Type = Convert.ToString(row.GetCell(3));
+                        item.Module = Convert.ToString(row.GetCell(4));
+                        item.Unit = Convert.ToString(row.GetCell(5));
+                        item.Contenet = Convert.ToString(row.GetCell(6));
+                        item.Level = Convert.ToString(row.GetCell(7));
+                        item.Contenets = Convert.ToString(row.GetCell(8));
+                        item.Element = Convert.ToString(row.GetCell(9));
                         //获取成果测试算量
                         while (true)
                         {
-                            // isEnd is post-incremented, so the first probe reads the row right
-                            // after the header (isEnd becomes 1), the next reads one further
+                            // isEnd is pre-incremented, so the first probe reads the row right
+                            // after the current item (isEnd becomes 1), the next reads one further
                             // (isEnd becomes 2). The branch conditions below depend on this value
                             // after the increment.
-                            IRow RowNum = sheet.GetRow(rowseach + 1 + isEnd++);
+                            IRow RowNum = sheet.GetRow(rowseach + 1 + ++isEnd);
                             if (RowNum != null)
                             {//判断工作表是否结束，结束的判断依据是BID的内容结束，如果不满足判断读取出错
                                 // A row missing both BID and element right after the first probe
@@ -152,6 +153,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                                     // int.Parse, so a non-integer or empty text throws
                                     // FormatException.
                                     modelList.Add(item);//在检索到下一个BID未改变时，应有两行，只有这几行有算量
+                                    rowseach += isEnd + 1;
                                     isEnd = 0;
                                     item.Quantity = int.Parse(RowNum.GetCell(10).ToString()); //读取下一行数据
                                     // Moves the outer loop index relative to rowseach; since isEnd
