@@ -99,6 +99,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                 IList<DataRow> layerDatarows =new List<DataRow>();
                 MergeMethodWork.MergeMethodItems(0, layerMethodTempInfoModels, dbOperator, adminUnitHistorys, layers, retAllList, out layerDatarows);
                 // CopyToDataTable throws InvalidOperationException when layerDatarows is empty.
+                if (layerDatarows == null || layerDatarows.Count == 0)
+                {
+                    return report;
+                }
                 qDTable = layerDatarows.CopyToDataTable();
             }
             #endregion
@@ -181,6 +185,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                                 qDTable.Columns.RemoveAt(column - 4);
                                 qDTable.Columns.RemoveAt(column - 4);
                                 qDTable.Columns.RemoveAt(column - 4);
+                                rowSums.RemoveRange(column - 4, 3);
                                 --column;
                             }
                         }
