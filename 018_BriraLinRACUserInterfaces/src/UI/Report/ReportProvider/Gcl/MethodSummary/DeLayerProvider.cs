@@ -161,9 +161,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                     });
                 } 
 
-                // The same ordering is applied a second time, so the list is sorted twice with an
-                // identical comparison.
-                group.Details.Sort(compareDetailItem);
+                // The same tag ordering is applied a second time with a stable sort that also puts
+                // each tag's subtotal after its other rows.
+                group.Details = group.Details.OrderBy(u => u.DetailTag == "其他" ? 1 : 0).ThenBy(u => u.DetailTag, StringComparer.Ordinal).ThenBy(u => u.DetailName.Contains("小计") ? 1 : 0).ToList();
                 var ccount = group.Details.Count();
                 for (int i = 0; i < ccount; i++)
                 {
@@ -222,7 +222,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                 (ReportObj.Pages[0].Components.Cast<StiComponent>()
                     .Single(c => c is StiText && c.Name == "projectPerson" + item.ProjectName)
                     as StiText).Text =
-                    dataWork.FindByCondition<UserClass>(u => u.UserId == item.ProjectPersonId).SingleOrDefault().RealName;
+                    dataWork.FindByCondition<UserClass>(u => u.UserId == item.ProjectPersonId).Select(u => u.RealName).SingleOrDefault() ?? string.Empty;
             }
             return ReportObj;
         }
