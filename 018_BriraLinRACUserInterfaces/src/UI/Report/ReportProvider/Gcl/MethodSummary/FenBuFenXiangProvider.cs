@@ -74,9 +74,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                 var txArr = tx.ToArray();
                 double totalArea = 0;
                 int totalWeight = 0;
-                // Only the first txArr.Length items are summed; if there are more figure types
-                // than items, modelArr[m] throws. Each area counts twice, e.g. 3.5 becomes 7.
-                for (int m = 0; m < txArr.Length; m++)
+                // Every item of the layer is summed. Each area counts twice, e.g. 3.5 becomes 7.
+                for (int m = 0; m < modelArr.Length; m++)
                 {
                     totalArea += (modelArr[m].TotalArea * 2);
                     if (modelArr[m].TotalWeightKG != null)
