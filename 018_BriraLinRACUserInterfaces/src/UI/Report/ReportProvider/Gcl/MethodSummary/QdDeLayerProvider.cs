@@ -227,10 +227,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                         row["COLUMN50"] = numberFormatHelper.ConvertTo(calcResult.ValueDZCXCOEF, UINameConst.GclZfType);
                         row["COLUMN51"] = numberFormatHelper.ConvertTo(calcResult.ValueDZCXHJ, UINameConst.GclZfType);
 
-                        // The table is added to the list once for each row written, so a layer
-                        // with several items shows up several times in tables and is registered
-                        // that many times.
-                        tables.Add(table);
+                        // The table is added to the list only with its first row, so a layer
+                        // with several items appears once in tables and is registered once.
+                        if (!tables.Contains(table)) tables.Add(table);
                         table.Rows.Add(row);
 
 
@@ -257,7 +256,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                         row["COLUMN5"] = numberFormatHelper.ConvertTo(calcResult.ValueZCFHJ, UINameConst.GclZfType);
                         row["COLUMN6"] = numberFormatHelper.ConvertTo(calcResult.ValueGLFHJ, UINameConst.GclZfType);
                         row["COLUMN7"] = numberFormatHelper.ConvertTo(calcResult.ValueYSHJ, UINameConst.GclZfType);
-                        tables.Add(table);
+                        if (!tables.Contains(table)) tables.Add(table);
                         table.Rows.Add(row);
 
                         #endregion
@@ -283,7 +282,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                         row["COLUMN5"] = numberFormatHelper.ConvertTo(calcResult.ValueQDFHJ, UINameConst.GclZfType);
                         row["COLUMN6"] = numberFormatHelper.ConvertTo(calcResult.ValueDZCXHJ, UINameConst.GclZfType);
                         row["COLUMN7"] = numberFormatHelper.ConvertTo(calcResult.ValueJSHJ, UINameConst.GclZfType);
-                        tables.Add(table);
+                        if (!tables.Contains(table)) tables.Add(table);
                         table.Rows.Add(row);
 
                         #endregion
