@@ -82,8 +82,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodSummary
                 report.Dictionary.Variables.Add($"pound{index - 1}", MathUtil.FromKG2LB(totalWeight).ToString("f2"));
                 report.Dictionary.Variables.Add($"kg{index - 1}", totalWeight.ToString());
                 report.Dictionary.Variables.Add($"area{index - 1}", totalArea.ToString("f2"));
-                // This adds the same variable name once per layer.
-                report.Dictionary.Variables.Add("cutwithhsl", null);
+                // This adds the variable name only once, on the first layer.
+                if (report.Dictionary.Variables["cutwithhsl"] == null)
+                    report.Dictionary.Variables.Add("cutwithhsl", null);
                 index++;
             }
 
