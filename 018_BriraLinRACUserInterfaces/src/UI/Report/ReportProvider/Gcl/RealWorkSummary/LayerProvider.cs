@@ -52,7 +52,7 @@ on ral2.w_dx_id=l.id left join gcl_base_item work
 on ral.parent_dx_id=work.id  
 where  g.parent_id=1 and l.is_right_name<>'' and work.is_use=1  
 union 
-select prop_system.gcl_prop_system_id,gcl_item_id,gcl_item_name,work.id,work.gcl_item_name,l.id ,l.is_right_name
+select g.gcl_prop_system_id,gcl_item_id,gcl_item_name,work.id,work.gcl_item_name,l.id ,l.is_right_name
  from gcl_prop_system g left join 
 gcl_corp_sysetm_ralation_work_and_layer r
 on r.parent_dx_id=g.gcl_prop_system_id left join
@@ -167,18 +167,18 @@ on r.parent_dx_id=work.id  where l.is_right_name<>'' and work.is_use=1  ";
             }
             //工程量
             var dt = NewProvider.GetData(report, "RealWorkSummaryLayer");
-            // Fields are read by column name from the query's select list. That list repeats id
-            // and gcl_item_name, so several properties read the same named column.
+            // Fields are read by position in the query's select list. That list repeats id
+            // and gcl_item_name, so each property reads its own column ordinal.
             var realWorkSummaryLayers = (from p in dt.AsDataView().ToTable().AsEnumerable()
                                                                   select new BriraLin.RAC.Core.DataEntity.ProjectDataEntity.RealWorkSummaryLayer
                                                                   {
-                                                                      MiddleProSystemId = p.Field<string>("major_id"),
-                                                                      ComponentId = p.Field<string>("id"),
-                                                                      ComponentName = p.Field<string>("gcl_item_name"),
-                                                                      WorkId = p.Field<string>("id"),
-                                                                      WorkName = p.Field<string>("gcl_item_name"),
-                                                                      LayerIds = p.Field<string>("id"),
-                                                                      LayerNames = p.Field<string>("is_right_name")
+                                                                      MiddleProSystemId = p.Field<string>(0),
+                                                                      ComponentId = p.Field<string>(1),
+                                                                      ComponentName = p.Field<string>(2),
+                                                                      WorkId = p.Field<string>(3),
+                                                                      WorkName = p.Field<string>(4),
+                                                                      LayerIds = p.Field<string>(5),
+                                                                      LayerNames = p.Field<string>(6)
                                                                   }).ToList<BriraLin.RAC.Core.DataEntity.ProjectDataEntity.RealWorkSummaryLayer>();
             // Rows whose conversion appears among the worksDic values keep their own layer. The
             // others are joined on work id to the query rows and take the layer names from there.
