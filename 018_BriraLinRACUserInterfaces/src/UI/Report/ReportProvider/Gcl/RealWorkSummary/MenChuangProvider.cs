@@ -164,8 +164,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkSumma
             }
             item.ThroughWallWidth *= 1.3;
             // The count is the total area divided by the area of one unit. A zero width or height
-            // gives an infinite or NaN value, which the later cast to int does not guard against.
-            double num2 = item.Area / (item.Width * item.Height);
+            // gives a count of zero.
+            double num2 = (item.Width * item.Height) != 0.0 ? item.Area / (item.Width * item.Height) : 0.0;
             if (item.Id != Guid.Empty)
             {
                 item.Note = "ID:" + item.Id.ToString();
