@@ -218,35 +218,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.RealWorkSumma
             int rowIndex = 0;
             foreach (var reportObjectItem in reportObjectItemCollection)
             {
-                // The row is one slot wider than the column list and is pre-filled with the
-                // project name so unwritten cells repeat it.
-                var rowObj = ArrayFactory.Create((resultColCount + 5), reportObjectItem.ProjectName);
-                var index = 1;
-                foreach (var cv in reportObjectItem.ItemCollection)
+                foreach (var cv in reportObjectItem.ItemCollection.DefaultIfEmpty())
                 {
-                    // Each conversion item writes its value at the current index and its layer
-                    // values right after it, so several items in one unit shift later items to the
-                    // right.
-                    rowObj[index] = cv.Conversion;
-                    if (cv.Result == null)
+                    // The row is one slot wider than the column list and is pre-filled with the
+                    // project name so unwritten cells repeat it.
+                    var rowObj = ArrayFactory.Create((resultColCount + 5), reportObjectItem.ProjectName);
+                    var index = 1;
+                    // Each conversion item gets its own row, writing its value at the current
+                    // index and its layer values right after it.
+                    if (cv != null)
                     {
+                        rowObj[index] = cv.Conversion;
+                        if (cv.Result != null)
+                        {
+                            foreach (var kvp in cv.Result)
+                            {
+                                rowObj[++index] = kvp.Value.ToString("f3");
+                            }
+                        }
                         ++index;
-                        continue;
                     }
-                    foreach (var kvp in cv.Result)
-                    {
-                        rowObj[++index] = kvp.Value.ToString("f3");
-                    }
-                    ++index;
+                    // The finished amount is the sum over all conversion items of every layer value,
+                    // formatted to three decimals.
+                    rowObj[index] = reportObjectItem.ItemCollection.Sum(conversionItem => conversionItem.Total).ToString("f3");
+                    rowObj[index + 1] = reportObjectItem.Unit;
+                    // Each row goes into both tables, and the shared row key counter advances on
+                    // every insert, so keys never repeat across tables.
+                    ds.DataSource.InsertRow(ds.Encoding, "VariableTable", (rowIndex++).ToString(), rowObj);
+                    ds.DataSource.InsertRow(ds.Encoding, "DataTable", (rowIndex++).ToString(), rowObj);
                 }
-                // The finished amount is the sum over all conversion items of every layer value,
-                // formatted to three decimals.
-                rowObj[index] = reportObjectItem.ItemCollection.Sum(conversionItem => conversionItem.Total).ToString("f3");
-                rowObj[index + 1] = reportObjectItem.Unit;
-                // Each unit row goes into both tables, and the shared row key counter advances on
-                // every insert, so keys never repeat across tables.
-                ds.DataSource.InsertRow(ds.Encoding, "VariableTable", (rowIndex++).ToString(), rowObj);
-                ds.DataSource.InsertRow(ds.Encoding, "DataTable", (rowIndex++).ToString(), rowObj);
             }
             var rowObj1 = ArrayFactory.Create((resultColCount + 4), "");
             rowObj1[0] = "合计";
