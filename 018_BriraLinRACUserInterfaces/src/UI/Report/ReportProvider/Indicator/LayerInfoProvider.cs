@@ -88,9 +88,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Indicator
             // string; that string must therefore be an OleDb one.
             LayerInfoTable.FillTable();
 
-            // Only a table with this name is added to the data set, not the filled dictionary
-            // table's rows.
-            generalDataSet.Tables.Add(LayerInfoTable.Name);
+            // The filled dictionary table is added to the data set under its name.
+            LayerInfoTable.TableName = LayerInfoTable.Name;
+            generalDataSet.Tables.Add(LayerInfoTable);
 
             report.RegData(generalDataSet);
 
