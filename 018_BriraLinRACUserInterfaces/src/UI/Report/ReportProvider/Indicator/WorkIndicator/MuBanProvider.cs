@@ -62,7 +62,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Indicator.WorkInd
 
             string ReportName = "建筑工程量";
             string ProjectName = Current.Project.Name;
-            string ProjectLocation = Current.Project.Name;
+            string ProjectLocation = Current.ProjectLocation.Name;
 
             string pathology = Current.Configuration.ModelPathologyID;
             ModelInterface modelInterface = Current.UIApplication.InnerComponentManager.CreateComponent<ModelInterface>();
