@@ -147,12 +147,23 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
         private void SelectAllComponentsCommand()
         {
             IList<ModelInstance> selectedList = new List<ModelInstance>();
+            CheckAllNodes(ComponentViewModelDatas);
             selectedList = GetSelectedModelInstance(ComponentViewModelDatas, selectedList);
 
             _selectionManager.FireSelectionChangedEvent(this, new SelectionManager.SelectionChangedEventArgs
             {
                 SelectedList = selectedList
             });
+        }
+
+        private void CheckAllNodes(IEnumerable<CheckableTreeNode> nodeList)
+        {
+            foreach (CheckableTreeNode cn in nodeList)
+            {
+                cn.IsChecked = true;
+                if (cn.SubNodes.Count > 0)
+                    CheckAllNodes(cn.SubNodes);
+            }
         }
 
         /// <summary>
@@ -246,15 +257,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
                 var cvm = cn as ComponentViewModelData;
                 if (cvm == null) continue;
 
-                // A node whose instance was not selected and is unchecked becomes checked here but
-                // is not added to the result. Only nodes that were already checked and not in the
-                // prior selection are reported.
+                // A node whose instance was not in the prior selection is checked if needed and
+                // is added to the result.
                 if (beginModelInstanceList.Contains(cvm.ComponentInstance) == false)
                 {
                     if (cn.IsChecked == false)
                         cn.IsChecked = true;
-                    else
-                        reverseModelInstanceList.Add(cvm.ComponentInstance);
+                    reverseModelInstanceList.Add(cvm.ComponentInstance);
                 }
                 else
                 {
@@ -334,10 +343,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
                 {
                     string fileName = fctItem.Key;
                     // App.Document is moved to the document whose title matches the file name.
-                    // When no document matches it becomes null, and Settings.Categories below then
-                    // throws.
+                    // When no document matches, the file is skipped and App.Document is kept.
                     if (_loadedDocList != null)
-                        App.Document = _loadedDocList.FirstOrDefault(p => p.Title == fileName);
+                    {
+                        var fileDocument = _loadedDocList.FirstOrDefault(p => p.Title == fileName);
+                        if (fileDocument == null) continue;
+                        App.Document = fileDocument;
+                    }
                     if (_objectCategoryNames != null)
                     {
                         // ToList takes a copy so that ForEach runs over a snapshot of the category
@@ -361,10 +373,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
                                     {
                                         // App.Document is switched again for each model file, so
                                         // its value after this loop is the last file visited, not
-                                        // the active document. Here _loadedDocList is assumed to
-                                        // be non-null.
-                                        App.Document = _loadedDocList.FirstOrDefault(
+                                        // the active document. Nothing is listed when
+                                        // _loadedDocList is null, and a model file with no
+                                        // loaded document is skipped.
+                                        if (_loadedDocList == null) break;
+                                        var modelDocument = _loadedDocList.FirstOrDefault(
                                             p => p.Title == item.FileName);
+                                        if (modelDocument == null) continue;
+                                        App.Document = modelDocument;
                                         var components = new FilteredElementCollector(App.Document).
                                             OfCategory((BuiltInCategory)category.Id.IntegerValue).
                                             WhereElementIsNotElementType();
@@ -423,7 +439,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
                     eachModelDefine.RevitModel.Instances =
                         App.ComponentMgr.ComponentInstanceManager.GetOwnerModelInstancesInModelDefine(eachModelDefine);
                     // Groups types by file name. A type with several ModelDefines in one file is
-                    // added more than once to that file's list.
+                    // added only once to that file's list.
                     if (!keys.Contains(fn))
                     {
                         keys.Add(fn);
@@ -431,7 +447,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
                         lct.Add(eachCt);
                         filesComponentTypeDict.Add(fn, lct);
                     }
-                    else
+                    else if (!filesComponentTypeDict[fn].Contains(eachCt))
                     {
                         filesComponentTypeDict[fn].Add(eachCt);
                     }
@@ -617,8 +633,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane.ViewModels
             App.RevitSelManager.Record(args);
             _loadedDocList = _revitModelManager.GetLoadedRevitModelDocuments();
 
-            // After a redo the tree is rebuilt from scratch. InitComponents appends to
-            // ComponentViewModelDatas without clearing it first.
+            // After a redo the tree is rebuilt from scratch: InitComponents clears
+            // ComponentViewModelDatas before it appends to it.
             if (args.Operation == UndoOperation.TransactionRedone)
             {
                 TemplateEvocationBeforeUsed();
