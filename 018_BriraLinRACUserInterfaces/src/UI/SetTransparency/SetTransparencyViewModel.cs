@@ -135,11 +135,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.SetTransparency
                     catch
                     { }
 
-                    // This returns from the whole method, not just the loop: the group is left
-                    // neither assimilated nor rolled back, later elements are skipped and
-                    // DialogResult stays unset.
+                    // This returns from the whole method, not just the loop: the group is rolled
+                    // back, later elements are skipped and DialogResult stays unset.
                     if (_RvtModelObj == null)
+                    {
+                        tg.RollBack();
                         return;
+                    }
 
 
                     // Each element has its own transaction, so a failure rolls back only that
