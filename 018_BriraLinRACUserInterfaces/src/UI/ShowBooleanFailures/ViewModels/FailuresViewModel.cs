@@ -61,8 +61,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
                         this.FailuresView.Hide();
                         int num = 0;
                         // Waits up to about eleven seconds, on the UI thread, for the bottom
-                        // position to be filled in. If it is still null after that, reading .Value
-                        // below throws InvalidOperationException.
+                        // position to be filled in. If it is still null after that, the dialog is
+                        // shown again and nothing else happens.
                         while (!this.SelectedFailureItem.OneSolidInfo.FailurePosition.BottomPosition.HasValue)
                         {
                             Thread.Sleep(1000);
@@ -71,6 +71,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ShowBooleanFailures.ViewModels
                                 break;
                             }
                             num++;
+                        }
+                        if (!this.SelectedFailureItem.OneSolidInfo.FailurePosition.BottomPosition.HasValue)
+                        {
+                            this.FailuresView.Show();
+                            return;
                         }
                         BriraLin.RAC.Core.Core.XYZ position;
                         // The element location is only the default. A zero-length bottom position
