@@ -32,9 +32,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.CellFactorys
 
             if (dataViewModel.Texts[range.Col] == "实际工时")
             {
-                // If any bound row has a first text other than "总计", the cell is emptied and no
+                // If this row's first text is "总计", the cell is emptied and no
                 // editor is shown.
-                if ((from am in grid.Rows where (am.DataItem as StatisticsDataViewModel) != null where ((am.DataItem as StatisticsDataViewModel).Texts[0] != "总计") select am).Any())
+                if (dataViewModel.Texts[0] == "总计")
                 {
                     cell.Child = null;
                     return;
