@@ -65,13 +65,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.CellFactorys
             bdr.Height = double.NaN;
 
             GroupRow dsRow = grid.Rows[rng.Row] as GroupRow;
-            // rowData is null when the row is not a GroupRow, and the next condition dereferences
-            // it without a check.
+            // rowData is null when the row is not a GroupRow, and such a row takes the plain
+            // background below.
             RealWorkItemData rowData = GetRowDataRealWorkItem(dsRow);
 
             bool isComputCol = rigthComputColumn(rng.Column, rng);
 
-            if (rowData.ProjectType != ProjectType.ReportValue && isComputCol)
+            if (rowData != null && rowData.ProjectType != ProjectType.ReportValue && isComputCol)
             {
                 // Sum over nullable values skips nulls and gives 0, not null, for an empty set, so
                 // the null test below only guards the type.

@@ -54,15 +54,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.CellFactorys
             bdr.Height = double.NaN;
 
             GroupRow dsRow = grid.Rows[rng.Row] as GroupRow;
-            // rowData is null when the row is not a GroupRow, and the next condition dereferences
-            // it without a check.
+            // rowData is null when the row is not a GroupRow, and such a row takes the plain
+            // background below.
             WorkItemData rowData = GetRowDataWorkItem(dsRow);
 
             bool isComputCol = rigthComputColumn(rng.Column, rng);
 
             // Report-value rows and non-computed columns get no content and are shaded WhiteSmoke
             // in the else branch.
-            if (rowData.ProjectType != ProjectType.ReportValue && isComputCol)
+            if (rowData != null && rowData.ProjectType != ProjectType.ReportValue && isComputCol)
             {
                 decimal PlanNum = rowData.InEntity.Sum(data => data.PlanNum);
 
