@@ -161,8 +161,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
         public void TreeViewsInit(IStatisticsFilter statistisFilter)
         {
             StatisticsFilter = statistisFilter;
-            // The handlers attach to static events, so calling this again adds them again and each
-            // change then runs them more than once.
+            // The handlers attach to static events; any handler this instance attached earlier is
+            // removed first, so each runs once per change.
+            LayerCheckableNode.SomethingChanged -= new System.Action(LayerCheckableNodeOnSomethingChanged);
             LayerCheckableNode.SomethingChanged += new System.Action(LayerCheckableNodeOnSomethingChanged);
             LayerNodes = new ObservableCollection<LayerCheckableNode>();
             // Keys are sorted so each list appears in ascending order regardless of dictionary
@@ -183,6 +184,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
             }
             // This handler is attached before the name nodes are made, so every IsChecked set in
             // the loop below rebuilds the code list, once per name.
+            ComponentNameCheckableNode.SomethingChanged -= new System.Action(ComponentNameCheckableNodeOnSomethingChanged);
             ComponentNameCheckableNode.SomethingChanged += new System.Action(ComponentNameCheckableNodeOnSomethingChanged);
             ComponentNameNodes = new ObservableCollection<ComponentNameCheckableNode>();
             foreach (KeyValuePair<string, string> pair in StatisticsFilter.ComponentNames.OrderBy(x => x.Key))
@@ -201,8 +203,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
             }
             ComponentBhNodes = new ObservableCollection<ComponentBhCheckableNode>();
             _searchBhNodes = new ObservableCollection<ComponentBhCheckableNode>();
-            // Here every code is listed, whatever names are checked; the filtering by checked
-            // names first happens on a name change.
+            // Every code is kept for search, but only codes whose name is checked are listed.
             foreach (KeyValuePair<string, string> pair in StatisticsFilter.ComponentBhs.OrderBy(x => x.Key))
             {
                 var newNode = new ComponentBhCheckableNode();
@@ -215,7 +216,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.FilterViewModels
                 {
                     newNode.IsChecked = false;
                 }
-                ComponentBhNodes.Add(newNode);
+                var nameNode = ComponentNameNodes.FirstOrDefault(x => x.Name == pair.Value);
+                if (nameNode != null && nameNode.IsChecked)
+                {
+                    ComponentBhNodes.Add(newNode);
+                }
                 _searchBhNodes.Add(newNode);
             }
         }
