@@ -26,7 +26,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
             }
             set {
                 if (this._Bh != value) {
-                    this.Set<string>("_Bh", ref this._Bh, value);
+                    this.Set<string>("Bh", ref this._Bh, value);
                 }
             }
         }
@@ -55,10 +55,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
             }
             set {
                 if (this._Work != value) {
-                    // The property name passed here is the field name, while Work_Amount is raised
+                    // The property name passed here is Work, while Work_Amount is raised
                     // as well so bindings on the derived amount refresh together with the raw
                     // text.
-                    this.Set<string>("_Work", ref this._Work, value);
+                    this.Set<string>("Work", ref this._Work, value);
                     this.InvokePropertyChanged("Work_Amount");
                 }
             }
