@@ -161,12 +161,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
         }
 
         /// <summary>
-        /// Items are appended unchanged and duplicates are kept. CommitNew is called after the
-        /// backing list has already grown.
+        /// Items are appended unchanged and duplicates are kept. The backing list does not raise
+        /// change notifications, so the view is refreshed after it has grown.
         /// </summary>
         public void AddWorkItems(List<RealWorkItemData> _WorkItems) {
             OriginalWorkItems.AddRange(_WorkItems);
-            WorkItems.CommitNew();
+            WorkItems.Refresh();
         }
         private List<RealWorkItemData> _OriginalWorkItems = new List<RealWorkItemData>();
 

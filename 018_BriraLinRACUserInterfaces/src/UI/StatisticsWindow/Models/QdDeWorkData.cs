@@ -147,8 +147,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
         /// </summary>
         public void AddWorkItems(List<WorkItemData> _WorkItems) {
             OriginalWorkItems.AddRange(_WorkItems);
-            // CommitNew is called after the list has already been modified.
-            WorkItemDatas.CommitNew();
+            // The list does not raise change notifications, so the view is refreshed after it has been modified.
+            WorkItemDatas.Refresh();
         }
         private List<WorkItemData> _OriginalWorkItems = new List<WorkItemData>();
 
