@@ -237,7 +237,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
                         RuleToInstances.Add(data);
                     }
                 }
-                else
+                else if (item.AssociationInstances.Count == 0)
                     RuleToInstances.Add(new RealWorkItemData(item, "-"));
 
                 if (item.AssociationInstances.Count > 0)
@@ -251,8 +251,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
                         RuleToInstances.Add(data);
                     }
                 }
-                else
-                    RuleToInstances.Add(new RealWorkItemData(item, "-"));
             }
         }
         #endregion
