@@ -15,7 +15,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Service
     {
         /// <summary>
         /// isExpands maps a row's data item to a state: 1 means collapsed and 0 means expanded. A
-        /// newly seen item is stored with its row index and starts collapsed.
+        /// newly seen item is stored as collapsed and starts collapsed.
         /// </summary>
         public static void UpdateFlexGrid(IDictionary<object, int> isExpands, C1FlexGrid itemGrid, object datas)
         {
@@ -33,7 +33,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Service
                     object source = collection[gr.Index];
                     if (!isExpands.Keys.Contains(source))
                     {
-                        isExpands.Add(source, gr.Index);
+                        isExpands.Add(source, 1);
                         gr.IsCollapsed = true;
                     }
                     else if (isExpands[source] == 1)
@@ -64,9 +64,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Service
                     object source = collection[gr.Index];
                     if (isExpands.Keys.Contains(source) == false)
                     {
-                        // On first sight the stored value is the row index, so UpdateFlexGrid
-                        // treats it as 1 (collapsed) only when the index happens to be 1.
-                        isExpands.Add(source, gr.Index);
+                        // On first sight the item is recorded as 1 (collapsed), matching
+                        // how UpdateFlexGrid reads it.
+                        isExpands.Add(source, 1);
                     }
                     else
                     {
