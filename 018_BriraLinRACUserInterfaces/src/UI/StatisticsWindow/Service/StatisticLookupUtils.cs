@@ -19,6 +19,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Service
         /// </summary>
         private static readonly CheckComponentExternalEvent checkComponentEvt = new CheckComponentExternalEvent();
         private static readonly Autodesk.Revit.UI.ExternalEvent extCheck = Autodesk.Revit.UI.ExternalEvent.Create(checkComponentEvt);
+        static StatisticLookupUtils()
+        {
+        }
         //调用以触发静态初始化，创建外部事件
         public static void InitExternalEvent()
         {
