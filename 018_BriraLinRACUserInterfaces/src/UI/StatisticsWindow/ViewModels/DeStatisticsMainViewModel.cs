@@ -45,7 +45,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
             #endregion
 
             // Runs Completing, then UpdateAction, then the caller's callback, in that order; in
-            // the background path all three run off the UI thread.
+            // the deferred path all three are queued to the calling thread's context.
             Action workComplete = () =>
             {
                 workBook.Completing();
@@ -53,8 +53,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                 c();
             };
             // The option string must match the UI option text exactly; only that value runs the
-            // work on the calling thread behind a progress window, any other value runs it on a
-            // thread-pool task.
+            // work on the calling thread behind a progress window, any other value queues it to
+            // the calling thread's context as a task.
             if (DeWorkViewModel.SelectedWayOption == "国内模型计算")
             {
                 this.StatisticsFilterWithoutCalculation(workComplete);
@@ -67,9 +67,22 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
 
         public void StatisticsFilterWithCalculation(Action action)
         {
-            // The task is not awaited and its exceptions are not observed here, so a failure in
-            // workComplete shows no error box and the caller's callback never runs.
-            Task.Factory.StartNew(action);
+            // The task runs on the calling thread's synchronization context when one exists, and
+            // a failure in the action is shown in an error box.
+            var scheduler = System.Threading.SynchronizationContext.Current != null
+                ? System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext()
+                : System.Threading.Tasks.TaskScheduler.Default;
+            Task.Factory.StartNew(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    ErrorHandler.ShowErrorMessageBox(ex);
+                }
+            }, System.Threading.CancellationToken.None, System.Threading.Tasks.TaskCreationOptions.None, scheduler);
         }
 
         public void StatisticsFilterWithoutCalculation(Action action)
