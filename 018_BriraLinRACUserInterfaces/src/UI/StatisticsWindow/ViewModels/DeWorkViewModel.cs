@@ -221,7 +221,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                     DataTable dataTable = builder.GetAllRevitData();
 
                     // With DX equal to "All" no calculation rule is passed. If DX is not "All" and
-                    // AreaType is not "S", data stays null and the grid is given an empty source.
+                    // AreaType is neither "S" nor "A", data stays null and the grid is given an empty source.
                     if (this.StatisticsManager.StatisticsData.DX == "All")
                     {
                         // The predicate leaves out method items whose number starts with 'g'. It
@@ -231,6 +231,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                     else if (this.StatisticsManager.StatisticsData.AreaType == "S")
                     {
                         CalculationRules rule = new StructAreaCalculationRules();
+                        data = StatisticsCalculation.PrepareDatasOfDataTable(dataTable, DeWorkData.DepartMentID, DeWorkData.UDWData, DeWorkData.GongXuID, DeWorkData.ID, rule, item => item.MethodNum[0] != 'g', this.StatisticsManager.StatisticsData.RediscoveredKeys);
+                    }
+                    else if (this.StatisticsManager.StatisticsData.AreaType == "A")
+                    {
+                        CalculationRules rule = new ArchAreaCalculationRules();
                         data = StatisticsCalculation.PrepareDatasOfDataTable(dataTable, DeWorkData.DepartMentID, DeWorkData.UDWData, DeWorkData.GongXuID, DeWorkData.ID, rule, item => item.MethodNum[0] != 'g', this.StatisticsManager.StatisticsData.RediscoveredKeys);
                     }
 
@@ -297,7 +302,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                 {
                     ICdataNew = StatisticsCalculation.CalculationDataOfDataTable(ICdata, dataTable, DeWorkData.DepartMentID, DeWorkData.UDWData, DeWorkData.GongXuID, DeWorkData.ID, null, item => item.MethodNum[0] != 'g', this.StatisticsManager.StatisticsData.RediscoveredKeys);
                     // The cast assumes CalculationDataOfDataTable returns an ObservableCollection.
-                    // If neither branch runs, the list stays as it was, but the encoding below is
+                    // If no branch runs, the list stays as it was, but the encoding below is
                     // still refreshed from the current DeWorkData.
                     DeWorkDatas = (ObservableCollection<DeWorkData>)ICdataNew;
                     WorkItemDatasInDeWork = new ListCollectionView(DeWorkDatas);
@@ -311,7 +316,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                     WorkItemDatasInDeWork = new ListCollectionView(DeWorkDatas);
                     DeWorkData = DeWorkDatas.FirstOrDefault();
                 }
-                // Runs on every call, even when neither rule branch matched, and needs
+                else if (this.StatisticsManager.StatisticsData.AreaType == "A")
+                {
+                    CalculationRules rule = new ArchAreaCalculationRules();
+                    ICdataNew = StatisticsCalculation.CalculationDataOfDataTable(ICdata, dataTable, DeWorkData.DepartMentID, DeWorkData.UDWData, DeWorkData.GongXuID, DeWorkData.ID, rule, item => item.MethodNum[0] != 'g', this.StatisticsManager.StatisticsData.RediscoveredKeys);
+                    DeWorkDatas = (ObservableCollection<DeWorkData>)ICdataNew;
+                    WorkItemDatasInDeWork = new ListCollectionView(DeWorkDatas);
+                    DeWorkData = DeWorkDatas.FirstOrDefault();
+                }
+                // Runs on every call, even when no rule branch matched, and needs
                 // DingDeControl to be set.
                 DingDeControl.BaseWork.setEncodeByWorkData(DeWorkData);
             }
@@ -373,7 +386,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                 ICollection<DeWorkData> ICdataNew = new ObservableCollection<DeWorkData>();
                 CalculationRules r = null;
 
-                // Unlike the other paths, this one also handles AreaType "A" with architectural
+                // Like the other rule paths, this one also handles AreaType "A" with architectural
                 // rules. If no branch matches, r stays null, which is the same as the "All" case.
                 if (this.StatisticsManager.StatisticsData.DX == "All")
                 {
