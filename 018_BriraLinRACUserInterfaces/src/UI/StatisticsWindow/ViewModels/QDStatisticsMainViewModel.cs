@@ -73,14 +73,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         void UpdateComponentEnableAndRedraw(Action workComplete)
         {
             // An empty list is passed in, and the parts collected from the available statistics
-            // source are not used in the callback.
+            // source drive the enable update in the callback.
             BriraLin.RAC.UserInterfaces.Common.Extensions.CollectionViewSourceExtensions.CollectSelectedModelInstance(
                 RevitUIState.AvaliableStatisticsSource, new List<ModelInstance>(), (parts) =>
                     {
-                        // The caller's follow-up runs before UpdateEnableComplete, so it sees the
-                        // state before that completion step.
-                        workComplete();             
+                        // The caller's follow-up runs after UpdateEnableComplete, so it sees the
+                        // state after that completion step.
+                        UpdateComponentEnable(parts);
                         UpdateEnableComplete();
+                        workComplete();             
                     });
         }
 
