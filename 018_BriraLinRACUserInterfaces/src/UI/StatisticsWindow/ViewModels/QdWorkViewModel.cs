@@ -119,6 +119,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
             {
                 if (_qdWorkDatas == value) return;
                 _qdWorkDatas = value;
+                RaisePropertyChanged("QdWorkDatas");
                
             }
         }      
@@ -204,6 +205,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
             {
                 if (_deWorkDatas == value) return;
                 _deWorkDatas = value;
+                RaisePropertyChanged("DeWorkDatas");
                
             }
         }
@@ -385,6 +387,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                 UpdateQdViewModel(_mergedQdWorkResult.ItemCollection, qdWorkDatas);
 
                 //二次分组为定额界面数据
+                QdDeWorkItemDatas.Clear();
                 UpdateQdDeViewModel(_mergedQdWorkResult.ItemCollection, deWorkDatas);
 
                 // new int() is 0. The value is reset to 1 before each use below.
