@@ -318,12 +318,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
 
 		private void ClearSelectedResults()
 		{
-			// ToList takes a snapshot of the selected entries, so RealWorkData can be reassigned
-			// below without enumerating a list that is being replaced.
+			// ToList takes a snapshot of the selected entries before their results are removed
+			// below.
 			var realWorks = RealWorkProcesser.RealWorkData.Where(realWork => realWork.IsSelected).ToList();
-			// RemoveResults returns only the list it was given, so after this call RealWorkData
-			// holds just the entries that were selected; with nothing selected it becomes empty.
-			RealWorkProcesser.RealWorkData = RemoveResults(realWorks);
+			// RemoveResults clears results of the selected entries in place; RealWorkData keeps
+			// every entry, selected or not.
+			RemoveResults(realWorks);
 			UpdateRealWorkViewModel();
 		}
 
