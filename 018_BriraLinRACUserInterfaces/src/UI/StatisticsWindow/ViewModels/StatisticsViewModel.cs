@@ -302,11 +302,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
         {
             //等待两秒  解决 datagrid 不刷新的问题
             var timer = new System.Timers.Timer(2000) { AutoReset = false };
-            // The body runs on a thread-pool thread about two seconds after Confirm, not on the UI
-            // thread, so every read and write below happens off the dispatcher; AutoReset is
+            // The timer fires on a thread-pool thread about two seconds after Confirm, and the body
+            // is sent back to the dispatcher of the thread that handled the click; AutoReset is
             // false, so it fires once per click.
+            var dispatcher = Dispatcher.CurrentDispatcher;
             timer.Elapsed += (sender, e) =>
                              {
+                                 dispatcher.Invoke(new Action(() =>
+                                 {
                                  // Dropping the local reference does not stop or dispose the
                                  // timer; it has already fired once and will not fire again.
                                  timer = null;
@@ -426,6 +429,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                                          MessageBoxButton.OK, MessageBoxImage.Information);
 
                                  }
+                                 }));
                              };
 
             // Each click starts its own timer, so two quick clicks queue two runs; the second sees
