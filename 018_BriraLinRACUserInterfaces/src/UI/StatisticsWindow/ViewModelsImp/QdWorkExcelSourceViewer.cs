@@ -38,6 +38,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
             // The grid source is cleared before rebuilding so that repeated calls do not append
             // duplicate summary rows.
             this.quantityStatisticsViewModel.summaryGridViewSource.Clear(); 
+            this.quantityStatisticsViewModel.DynamicColumns.Clear();
 
             #endregion
 
@@ -57,8 +58,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
                 && theFifthColumnValues != null)
             {
                 // The second list is left out of this count check. The inner loop reads the third
-                // to fifth lists by column position j up to the second list's count, so those
-                // lists need at least that many entries.
+                // to fifth lists by row position i, so those lists need one entry per row.
                 if (theFirstColumnValues.Count == theThirdColumnValues.Count
                     && theThirdColumnValues.Count == theForthColumnValues.Count
                     && theForthColumnValues.Count == theFifthColumnValues.Count)
@@ -80,9 +80,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
                         dictionary.Add("componentName", theFirstColumnValues.ElementAt(i));
                         for (int j = 0; j < theSecondColumnValues.Count; j++)
                         {
-                            // Values are taken by column index j, not row index i, so each row
-                            // receives the same set of quantities per column.
-                            dictionary.Add(theSecondColumnValues.ElementAt(j), new QuantityDoubleModel(theThirdColumnValues.ElementAt(j), theForthColumnValues.ElementAt(j), theFifthColumnValues.ElementAt(j)));
+                            // Values are taken by row index i, so each row receives its own
+                            // quantities, keyed by the trimmed header text.
+                            dictionary.Add(theSecondColumnValues.ElementAt(j).Trim(), new QuantityDoubleModel(theThirdColumnValues.ElementAt(i), theForthColumnValues.ElementAt(i), theFifthColumnValues.ElementAt(i)));
                         }
 
                         this.quantityStatisticsViewModel.summaryGridViewSource.Add(anExpandoObjet);
