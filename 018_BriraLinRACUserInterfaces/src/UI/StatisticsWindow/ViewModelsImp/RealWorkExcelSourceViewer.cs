@@ -33,6 +33,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
         {
             //数据清除操作
             this.realWorkViewModel.summaryGridViewSource.Clear();
+            this.realWorkViewModel.DynamicColumns.Clear();
 
             #region 显示表头 以及中的数据
 
@@ -45,8 +46,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
                 && theSecondColumnValues != null
                 && theThirdColumnValues != null)
             {
-                // The inner loop indexes the third list by column position j up to the second
-                // list's count, so the third list needs at least that many entries.
+                // The inner loop indexes the third list by row position i, so the third list needs
+                // one entry per row.
                 if (theFirstColumnValues != null
                     && theSecondColumnValues != null
                     && theThirdColumnValues != null
@@ -67,9 +68,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
                         dictionary.Add("WorkItemName", theFirstColumnValues.ElementAt(i));
                         for (int j = 0; j < theSecondColumnValues.Count; j++)
                         {
-                            // Values are taken by column index j, so every row gets the same value
-                            // under a given column.
-                            dictionary.Add(theSecondColumnValues.ElementAt(j), theThirdColumnValues.ElementAt(j));
+                            // Values are taken by row index i, so each row receives its own value,
+                            // keyed by the trimmed header text.
+                            dictionary.Add(theSecondColumnValues.ElementAt(j).Trim(), theThirdColumnValues.ElementAt(i));
                         }
 
                         this.realWorkViewModel.summaryGridViewSource.Add(anExpandoObjet);
