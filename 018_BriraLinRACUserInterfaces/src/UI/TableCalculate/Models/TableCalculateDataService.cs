@@ -51,9 +51,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.Models
         /// </summary>
         private IList<ComponentParameter> GetParameterListByZhuangJiType(ComponentJmxz jmxz)
         {
-            // The jmxz argument is ignored, so every shape gets the JiaoGouLong list, which comes
-            // from GetComponentParameterList(0, 0).
-            IList<ComponentParameter> parameters = componentParameterListMap[ZhuangJiType.JiaoGouLong];
+            // The jmxz argument is ignored; the only shape offered is the sub-rack, so the
+            // ZiJiGui list is returned.
+            IList<ComponentParameter> parameters = componentParameterListMap[ZhuangJiType.ZiJiGui];
 
             return parameters;
         }
