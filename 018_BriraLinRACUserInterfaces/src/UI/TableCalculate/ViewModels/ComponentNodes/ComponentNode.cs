@@ -354,6 +354,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNode
                     {
                         if (prop.AutoCalcProperty.WhoDecide.HasValue)
                         {
+                            if (prop.AutoCalcProperty.WhoDecide.Value != WhoDecideFlag.UserDefine)
+                            {
+                                TableInstance.ParameterList.Add(parm);
+                            }
                             //如果为自定义取值，那么则需要从继续CustomParams属性中查找出计算后的值来作为参数值
                             if (prop.AutoCalcProperty.WhoDecide.Value == WhoDecideFlag.UserDefine)
                             {
@@ -365,8 +369,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNode
                                 {
                                     parm.ParameterValue = customParam.ParameterValue;
                                 }
-                                // When WhoDecide is set, only UserDefine parameters are passed on;
-                                // those with other flags are dropped from the record.
+                                // UserDefine parameters are passed on here; those with other
+                                // flags are added above.
                                 TableInstance.ParameterList.Add(parm);
 
 
