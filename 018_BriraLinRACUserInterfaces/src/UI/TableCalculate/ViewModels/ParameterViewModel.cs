@@ -107,6 +107,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
                         }
 
                     });
+                    TableParameterInputViewModel.NotExplicitParameterNames = builder.ToString();
                 }
             }
             else
