@@ -193,7 +193,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
                 {
                     // A leaf whose component type has a null Children collection cannot take
                     // children.
-                    if ( ( SelectedNode as ComponentTypeNode).ComponentType.Children == null )
+                    if ( !( SelectedNode is ComponentTypeNode ) || ( SelectedNode as ComponentTypeNode).ComponentType.Children == null )
                         return false;
                     return true;
                 }
@@ -208,7 +208,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
                 if ( CanEdit )
                 {
                      // A type with an empty ParentId is a root and is never offered for deletion.
-                     if( ( SelectedNode as ComponentTypeNode ).ComponentType.ParentId != Guid.Empty )
+                     if( SelectedNode is ComponentTypeNode && ( SelectedNode as ComponentTypeNode ).ComponentType.ParentId != Guid.Empty )
                          return true;
                     return false;
                 }
@@ -447,7 +447,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
                     Workspace.CurrentComponentType = node.ComponentType;
                 }
             }
-            if ( this.SelectedNode != null )
+            if ( this.SelectedNode != null && node != null )
             {
                 // The type is registered in the catalog before children are added to it.
                 if( !ComponentTypeCatalog.Instance.IsExistComponent( node.ComponentType ))
@@ -525,9 +525,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
             var existingSameNamedTypes =
                 from o in QDataContext.ComponentTypeDb.ComponentTypes
                 where o.BelongTo == belongToType.Id
-                orderby o.Name
                 let serialStr = o.Name.Contains("-") ? o.Name.Split( '-' )[1] : "0"
                 let serialNum = Convert.ToInt32(serialStr)
+                orderby serialNum, o.Name
                 select
                     new {
                         Type = o, O = o.Name, SerialNum = serialNum
@@ -557,6 +557,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels
                         foreach ( var subNode in elemDatas )
                         {
                             ComponentTypeNode currentNode = this.ComponentTypes.Where( t => t.Name == subNode.ComponentType.Name ).FirstOrDefault();
+                            if ( currentNode == null )
+                                continue;
                             this.ComponentTypes.Remove( currentNode );
                             ComponentTypeCatalog.Instance.RemoveComponent( currentNode.ComponentType );
                         }
