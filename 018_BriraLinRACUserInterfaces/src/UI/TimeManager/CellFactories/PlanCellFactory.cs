@@ -38,8 +38,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.CellFactories
                 return;
             }
 
-            // index counts every column, while unitIndex counts only those drawn, so the two can
-            // differ once a named column is skipped.
+            // index counts every column, while unitIndex counts only those without a plan name, so
+            // the two can differ once a named column is skipped.
             foreach (PlanSingleColumn singleColumn in columns)
             {
                 index = index + 1;
@@ -60,6 +60,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.CellFactories
                     unitIndex = unitIndex + 1;
                  
                    
+                }
+                else if (String.IsNullOrEmpty(singleColumn.PlanName))
+                {
+                    unitIndex = unitIndex + 1;
                 }
             }
                 }
