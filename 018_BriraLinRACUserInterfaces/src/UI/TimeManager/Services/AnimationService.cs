@@ -180,6 +180,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Services
             _animationStage = AnimationStageEnum.StartAnimation;
             if (isFromStartDate)
             {
+                if (_curTime == DateTime.MinValue)
+                {
+                    _curTime = datetime;
+                }
                 _animationStartDate = DeleteTimeByDay(_curTime);
                 // This is the number of seconds from today's midnight to the start day. It is
                 // negative when the start day is already past, and the timer interval is then
@@ -397,12 +401,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Services
         /// </summary>
         private DateTime GetTimespanToViewOnAnimation()
         {
-            // The step is added and then cut back to midnight, so any fraction of a day is lost on
-            // each tick. Starting at midnight with times 1.5, the result is the next midnight plus
-            // one day. With times below 1, the date never advances.
+            // The returned date is cut back to midnight, but the full time is kept for the next
+            // step, so fractions of a day add up across ticks and times below 1 still advance.
             var datetime = _lastDateTime.AddDays(times);
             DateTime currentDateTime = DeleteTimeByDay(datetime);
-            _lastDateTime = currentDateTime;
+            _lastDateTime = datetime;
             return currentDateTime;
         }
 
@@ -470,8 +473,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Services
         /// </summary>
         private void Flush(Document doc)
         {
-            // Re-enable the timer first, because the checks above may have stopped it.
-            _timer.Enabled = true;
+            // Re-enable the timer first unless the run has finished, because the checks above may have stopped it.
+            if (!AllFinished)
+            {
+                _timer.Enabled = true;
+            }
             OperateAnimationData(doc, GetAnimationDataByTime(_curTime), doc.ActiveView);
         }
 
@@ -771,9 +777,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Services
         {
             // Re-read the view scale on every tick, so zooming during playback changes the speed.
             times = (double)_revitUIApplication.ActiveUIDocument.ActiveGraphicalView.Scale / 50.00;
-            _lastDateTime = GetTimespanToViewOnAnimation();
+            var currentDateTime = GetTimespanToViewOnAnimation();
 
-            _curTime = _lastDateTime;
+            _curTime = currentDateTime;
             SetTimerIntervalAndAnimationStage(_curTime);
             CheckWheterIsOverOrReverseMode(_curTime);
             // This marks that a new frame is waiting for the Idling handler.
@@ -789,9 +795,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Services
         /// <param name="m"></param>
         private bool IsHiddenInReverseMode(AnimationData m)
         {
-            // In reverse the bounds run from OverTime to EndTime, so the range is empty unless
-            // OverTime is no later than EndTime.
-            return (_curTime >= m.OverTime && _curTime <= m.EndTime);
+            // As in forward playback, an item is hidden from its EndTime through its OverTime,
+            // inclusive.
+            return (_curTime >= m.EndTime && _curTime <= m.OverTime);
         }
 
         /// <summary>
