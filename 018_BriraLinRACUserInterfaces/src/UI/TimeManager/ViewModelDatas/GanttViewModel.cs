@@ -76,10 +76,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas
                         Actualcomplete = a.RealEndTime,
                         RealCost = a.TotalCost,
                         Num = num++,
-                        State = (int)(a.RealEndTime.Month - DateTime.Now.Month) > 0 ?
-                       "未开始" : (int)(a.RealEndTime.Month - DateTime.Now.Month) < 0 ?
-                       "已完成" : (double)(DateTime.Now.Day - a.PlanStartTime.Day - (double)(a.PlanEndTime.Day - a.PlanStartTime.Day) / 3) >= 0 ?
-                       "滞后" : (double)(DateTime.Now.Day - a.PlanStartTime.Day - (double)(a.PlanEndTime.Day - a.PlanStartTime.Day) / 3) < 0 ?
+                        State = (a.RealEndTime.Year * 12 + a.RealEndTime.Month) - (DateTime.Now.Year * 12 + DateTime.Now.Month) > 0 ?
+                       "未开始" : (a.RealEndTime.Year * 12 + a.RealEndTime.Month) - (DateTime.Now.Year * 12 + DateTime.Now.Month) < 0 ?
+                       "已完成" : ((DateTime.Now - a.PlanStartTime).TotalDays - (a.PlanEndTime - a.PlanStartTime).TotalDays / 3) >= 0 ?
+                       "滞后" : ((DateTime.Now - a.PlanStartTime).TotalDays - (a.PlanEndTime - a.PlanStartTime).TotalDays / 3) < 0 ?
                        "进行中" : "未知"
                     });
 
