@@ -209,10 +209,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModelDatas
                 {
                     return this.totalCost;
                 }
-                // With components attached, the stored value is ignored and the plain average is
-                // returned. For example, costs of 100, 200 and 600 give 300. The setter's change
+                // With components attached, the stored value is ignored and the plain sum is
+                // returned. For example, costs of 100, 200 and 600 give 900. The setter's change
                 // notification does not reflect this computed value.
-                var cost = this.AttachedIntances.Select(a => a.TotalCost).Average();
+                var cost = this.AttachedIntances.Select(a => a.TotalCost).Sum();
                 return cost;
 
             }
