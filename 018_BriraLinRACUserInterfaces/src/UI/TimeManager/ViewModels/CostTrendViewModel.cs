@@ -53,7 +53,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
             _timePointPlanCost = InitDataSourceTimePoints(PlanDataSource, false);
             _timePointReportCost = InitDataSourceTimePoints(ReportDataSource, false);
 
-            _costTrendData = new ChartData();
+            CostTrendData = new ChartData();
         }
 
         /// <summary>
