@@ -90,7 +90,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow
             double curCount = _customSetIndex;
             // With 4 stages and index 3 this returns 75. Before StartAnimation the list is null,
             // and this line throws.
-            return System.Convert.ToInt32(curCount * 100 / allCount);
+            return allCount == 0 ? 0 : System.Convert.ToInt32(curCount * 100 / allCount);
         }
 
         //开始动画
@@ -214,18 +214,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow
         private void NextStage()
         {
             AllFinished = false;
-            // Reaching the end stops the timer; the transaction below then runs with a null stage
-            // and changes nothing.
-            if (_customSetIndex == _displacementElements.Count)
-            {
-                AllFinished = true;
-                MTimer.Stop();
-            }
             // After a percentage jump the index points at the last revealed stage, so it moves one
             // ahead before revealing.
             if (_changeEnum.HasFlag(ParcentValueChangeEnum.CustomChange))
             {
                 _customSetIndex++;
+            }
+            // Reaching the end stops the timer; the transaction below then runs with a null stage
+            // and changes nothing.
+            if (_customSetIndex >= _displacementElements.Count)
+            {
+                AllFinished = true;
+                MTimer.Stop();
             }
             _changeEnum = ParcentValueChangeEnum.NextStep;
 
@@ -312,6 +312,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow
                 {
                     UiApp.ActiveUIDocument.Document.Delete(dis.Id);
                 }
+                _displacementElements.Clear();
 
                 tr2.Commit();
 
@@ -340,6 +341,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow
                     // ids are read from that set.
                     UiApp.ActiveUIDocument.Document.Delete(_currentDisplacementElement.Id);
                 }
+                _displacementElements.Clear();
 
                 MTimer.Stop();
                
