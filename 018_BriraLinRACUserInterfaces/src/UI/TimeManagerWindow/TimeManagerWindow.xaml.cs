@@ -79,15 +79,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow
             if ((tempKeys & ModifierKeys.Control) != 0)
             {
                 // Wheel up zooms in: each notch cuts the X scale by 0.05 and the Y scale by 0.02,
-                // e.g. X goes from 1 to 0.95.
+                // e.g. X goes from 1 to 0.95, but never below 0.05 and 0.02.
                 if (e.Delta>0)
                 {
                     // Batch both axis changes and the scrollbar update into one redraw.
                     Chart.BeginUpdate();
                     //横坐标
-                    Chart.View.AxisX.Scale = Chart.View.AxisX.Scale - 0.05;
+                    Chart.View.AxisX.Scale = Math.Max(Chart.View.AxisX.Scale - 0.05, 0.05);
                     //纵坐标
-                    Chart.View.AxisY.Scale = Chart.View.AxisY.Scale - 0.02;
+                    Chart.View.AxisY.Scale = Math.Max(Chart.View.AxisY.Scale - 0.02, 0.02);
                     ScrollBarVisibility();
                     Chart.EndUpdate();
                 }
