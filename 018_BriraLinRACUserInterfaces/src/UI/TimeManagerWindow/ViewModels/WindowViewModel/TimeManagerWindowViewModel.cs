@@ -619,11 +619,10 @@ public IComponentGroupManager GroupManager
                 }
             }
             // Second pass compacts the other stages by dropping the null slots left above. Stages
-            // are matched by Name, so with duplicate names a stage sharing the selected name is
-            // left uncompacted and keeps its nulls.
+            // are matched by reference, so a stage sharing the selected name is still compacted.
             foreach (TimeManagerDataViewModel current3 in this.TimeManagerDataViewModels)
             {
-                if (!current3.Name.Equals(this.TimeManagerSelectItem.Name))
+                if (!object.ReferenceEquals(current3, this.TimeManagerSelectItem))
                 {
                     IList<ModelInstance> list = new List<ModelInstance>(current3.ComponentList.Where(modelInstance => modelInstance != null));
                     current3.ComponentList.Clear();
@@ -1035,7 +1034,9 @@ public IComponentGroupManager GroupManager
             this.RaisePropertyChanged(new string[]
             {
         "CanTimeManagerWindow",
-        "CanGantt"
+        "CanGantt",
+        "CanStatisticsAndAnimation",
+        "CanMoveDown"
             });
             this.UpdateGanttData();
         }
@@ -1086,6 +1087,7 @@ public IComponentGroupManager GroupManager
             }
             this.TimeManagerVisibility = Visibility.Hidden;
             MessageBoxResult messageBoxResult = MessageBox.Show("发现有构件被选中，是否需要放入时间管理？", "时间管理", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
+            this.TimeManagerVisibility = Visibility.Visible;
             if (messageBoxResult != MessageBoxResult.Yes)
             {
                 return;
@@ -1157,7 +1159,7 @@ public IComponentGroupManager GroupManager
             var datViewModel = new GanttViewModel();
             datViewModel.InitGanttData(this.TimeManagerDataViewModels);
             GanttData = datViewModel.GanttData;
-            RaisePropertyChanged("GanttViewModelOverridesDefaultStyle");
+            RaisePropertyChanged("OverridesDefaultStyle");
         }
         
         /// <summary>
