@@ -444,8 +444,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             foreach (var id in newDeMehtodTemplate.Ids)
             {
                 // Each imported template id is looked up in the items loaded from the same file;
-                // if none matches, sourceItem is null and the copy constructor receives null.
+                // if none matches, the id is skipped.
                 var sourceItem = newMethodItems.FirstOrDefault(item => item.MethodItemId == id);
+                if (sourceItem == null) continue;
                 var item = new DeMethodDeItem(sourceItem);
                 item.MethodItemId = sourceItem.MethodItemId;
                 // The id copied from the source is overwritten at once with a fresh id from the

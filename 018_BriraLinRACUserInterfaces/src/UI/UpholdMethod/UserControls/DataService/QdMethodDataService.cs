@@ -556,6 +556,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
             foreach (int id in template.Ids)
             {
                 QdMethodQdItem item = methodQdItems.FirstOrDefault(i => i.MethodItemId == id);
+                if (item == null) continue;
                 QdMethodQdItem qdItem = new QdMethodQdItem(item);
                 qdItem.MethodItemId = CurrentMethodTemplateMgr.GetNextMethodItemId(true);
                 this.AddQdMethodQdItem(qdItem);
