@@ -207,7 +207,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
                 Directory.CreateDirectory(path);
             }
 
-            var methodDbFilePath = Path.Combine(CoreSetting.UserFolder, StringTable.VRHasSaveUpadateModelFile, fileName);
+            var methodDbFilePath = Path.Combine(path, fileName);
             // The using block closes the Access connection once the save returns, including when
             // SaveAutoMethod throws.
             using (var machineDbOperator = new DbOperator(methodDbFilePath, null, null, DbCategory.Mdb))
