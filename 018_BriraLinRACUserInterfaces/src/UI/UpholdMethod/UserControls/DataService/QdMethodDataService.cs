@@ -681,7 +681,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.DataService
         public void DeNumberTextChangedHandle(string deBianHaoText, QdMethodDeItemViewModel selectedItem)
         {
             CalDbData calDb = CalDbDataManager.GetActiveDbData(false);
-            var itemDe = calDb.GetChapterItemManager(BriraLin.RAC.Core.Core.MethodOfWorkManager.ChapterItemType.Qd).GetItem(deBianHaoText);
+            var itemDe = calDb.GetChapterItemManager(BriraLin.RAC.Core.Core.MethodOfWorkManager.ChapterItemType.De).GetItem(deBianHaoText);
             if (itemDe != null)
             {
                 // The old quota item is removed and a new one is added with the same Id and
