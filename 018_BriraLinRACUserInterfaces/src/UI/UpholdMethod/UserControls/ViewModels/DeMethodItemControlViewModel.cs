@@ -164,7 +164,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
                 RelatedComponent = SelectedTemplate.ComponentName,
                 Unit = deItemModel.Unit,
                 //获取该属性值判断添加项:自定义------自由库(该属性为CS)  收藏夹----数据库(该属性为CC)
-                IsFromFriend = !(AddMethodItemWindow as DeMethodsWindow).ViewModel.DeItemsViewModel.IsActiveDeDb,
+                IsFromFriend = !IsActiveDeDb,
             };
 
             DeMethodDeItemViewModel deMethodDeItemViewModel = new DeMethodDeItemViewModel(deMethodDeItem);

@@ -309,7 +309,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
                 Name = deItemModel.Name,
                 NumberText = deItemModel.NumberText,
                 MethodItemId = this.MethodItemSelectedItem.MethodItemId,
-                IsFromFriend = !(this.AddMethodItemWindow as BriraLin.RAC.UserInterfaces.UI.MethodCommon.QdMethodsWindow).ViewModel.DeItemsViewModel.IsActiveDeDb
+                IsFromFriend = !this.IsActiveDeDb
             };
             var deItemViewModel = new QdMethodDeItemViewModel(qdMethodDeItemModel);
             QdMethodDataService.AddQdMethodDeItem(deItemViewModel.QdMethodDeItem);
