@@ -270,9 +270,13 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
             var result = win.ShowDialog();
             if (result.HasValue && result.Value)
             {
-                // Only the display name changes, and it keeps the row's existing Id as its prefix.
-                // This method does not write anything to the project data.
-                this.SelectedFeatureItem.FeatureName = string.Format("{0}. {1}", this.SelectedFeatureItem.Id, win.AddMethodFeatureViewModel.SelectedFeature.Feature);
+                // The row takes the chosen feature and keeps its existing Id as its prefix. The row
+                // wraps the stored record, so the record changes with it.
+                var selectedFeature = win.AddMethodFeatureViewModel.SelectedFeature;
+                this.SelectedFeatureItem.FeatureName = string.Format("{0}. {1}", this.SelectedFeatureItem.Id, selectedFeature.Feature);
+                this.SelectedFeatureItem.FeatureId = selectedFeature.FeatureId;
+                this.SelectedFeatureItem.MergeCondition = selectedFeature.MergeCondition;
+                this.SelectedFeatureItem.Variable = selectedFeature.FeatureVariable.Variable;
             }
         }
 
