@@ -314,10 +314,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
             var deItemViewModel = new QdMethodDeItemViewModel(qdMethodDeItemModel);
             QdMethodDataService.AddQdMethodDeItem(deItemViewModel.QdMethodDeItem);
             // The whole list is reloaded rather than the single item appended, so the new quota
-            // item lands in its place under its bill item. The selection then points at the new
-            // view model instance, not at one from the reloaded list.
+            // item lands in its place under its bill item. The selection then points at the
+            // matching instance from the reloaded list.
             this.MethodItemFlexDatas = this.QdMethodDataService.GetMethodItems(this.CurrentTreeNode.ComponentTypeId, this.SelectedTemplate.MethodName);
-            this.MethodItemSelectedItem = deItemViewModel;
+            this.MethodItemSelectedItem = this.MethodItemFlexDatas.OfType<QdMethodDeItemViewModel>().FirstOrDefault(a => a.QdMethodDeItem == deItemViewModel.QdMethodDeItem) ?? deItemViewModel;
             this.RefreshButtonStatus();
         }
 
