@@ -59,11 +59,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.Views
         /// <param name="e"></param>
         private void OnTreeNodeChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            // The name check is skipped during an import and runs only while a mode switch is in
+            // The name check is skipped during an import and while a mode switch is in
             // progress.
             if (!DeUpholdMethodViewModel.IsImport)
             {
-                if(DeUpholdMethodViewModel.IsRadioButtonChanged)
+                if(!DeUpholdMethodViewModel.IsRadioButtonChanged)
                 {
                     // Reselecting the node that is already current only gives the tree focus back.
                     if (e.NewValue == DeUpholdMethodViewModel.CurrentTreeNode)
