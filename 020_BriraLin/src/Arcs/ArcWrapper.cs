@@ -64,13 +64,13 @@ namespace Arcs
         /// <returns>Return new instance of BriraLin.RvtWrapper.Core.DB.IArc.</returns>
         public static BriraLin.RvtWrapper.Core.DB.IArc CreateFromThreePoints(object p0, object p1, object p2)
         {
-            // The three points are passed in order: start, a point on the arc, then end.
+            // The host takes the two ends first, then the point on the arc.
             var xYZ = BriraLin.RvtWrapper.Convert.getRevitObject(p0) as Autodesk.Revit.DB.XYZ;
             var xYZ2 = BriraLin.RvtWrapper.Convert.getRevitObject(p1) as Autodesk.Revit.DB.XYZ;
             var xYZ3 = BriraLin.RvtWrapper.Convert.getRevitObject(p2) as Autodesk.Revit.DB.XYZ;
             // If the converted wrapper does not implement IArc, the "as" cast returns null instead
             // of throwing.
-            var coreObj = BriraLin.RvtWrapper.Convert.getWrapperObject(Autodesk.Revit.DB.Arc.Create(xYZ, xYZ2, xYZ3)) as BriraLin.RvtWrapper.Core.DB.IArc;
+            var coreObj = BriraLin.RvtWrapper.Convert.getWrapperObject(Autodesk.Revit.DB.Arc.Create(xYZ, xYZ3, xYZ2)) as BriraLin.RvtWrapper.Core.DB.IArc;
             return coreObj;
         }
 
