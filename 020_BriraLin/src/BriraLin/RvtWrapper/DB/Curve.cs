@@ -213,9 +213,8 @@ namespace CurveArrayWrappers
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-            // Enumerates the Revit array directly, so items come back as unwrapped Revit curves,
-            // unlike GetItem.
-            return ((RevitApi.CurveArray) this.InternalObject).GetEnumerator();                
+            // Enumerates the Revit array, wrapping each item as ICurve, like GetItem.
+            return ((RevitApi.CurveArray) this.InternalObject).Cast<RevitApi.Curve>().Select(c => c.Wrap<ICurve>()).GetEnumerator();
         }
 
         public bool IsEmpty

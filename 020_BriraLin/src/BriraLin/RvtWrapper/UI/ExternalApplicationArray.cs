@@ -31,8 +31,8 @@ namespace BriraLin.RvtWrapper.UI
     public virtual Core.UI.IExternalApplicationArrayIterator ReverseIterator() { return new ExternalApplicationArrayIterator(GetRevitArray.ReverseIterator()) as Core.UI.IExternalApplicationArrayIterator; }
     public virtual System.Collections.IEnumerator GetEnumerator()
     {
-      // Yields the raw Revit items, not ExternalApplication wrappers, unlike get_Item.
-      return GetRevitArray.GetEnumerator();
+      // Yields ExternalApplication wrappers, like get_Item.
+      return GetRevitArray.Cast<Autodesk.Revit.UI.IExternalApplication>().Select(app => new ExternalApplication(app) as Core.UI.IIExternalApplication).GetEnumerator();
     }
     /// <summary>
     /// The item must be this project's ExternalApplication; any other Core implementation throws
