@@ -129,6 +129,16 @@ namespace BriraLin.RvtWrapper.Tests
         }
 
         [Fact]
+        public void ACurveAppendedToANewCurveArrayIsReadBackByIndexAndEnumeration()
+        {
+            var curves = creation.NewCurveArray();
+            curves.Append(creation.NewLineBound(new XYZ(0, 0, 0), new XYZ(10, 0, 0)));
+            Assert.Equal(1, curves.Size);
+            Assert.Equal(10.0, curves.GetItem(0).Length, 9);
+            Assert.Equal(10.0, Assert.Single(curves.Cast<ICurve>()).Length, 9);
+        }
+
+        [Fact]
         public void WrappersOfOneElementAreEqual()
         {
             var wall = Of(BuiltInCategory.OST_Walls)[0];

@@ -7,8 +7,8 @@ using BriraLin.RvtWrapper.Core.DB;
 namespace BriraLin.RvtWrapper.DB
 {
     /// <summary>
-    /// Keeps a wrapped copy of the curves taken at construction, while Append, Size and IsEmpty go
-    /// straight to the Revit array.
+    /// Keeps a wrapped copy of the curves taken at construction and extended by Append, while Size
+    /// and IsEmpty go straight to the Revit array.
     /// </summary>
     internal class CurveArray : APIObject, ICurveArray
     {
@@ -25,8 +25,7 @@ namespace BriraLin.RvtWrapper.DB
         public CurveArray(Autodesk.Revit.DB.CurveArray curveArray)
             : base(curveArray)
         {
-            // Filled once here, so curves appended later show in Size but never in GetItem or the
-            // enumerator.
+            // Filled here, then extended by Append so GetItem and the enumerator match Size.
             _objects = new List<ICurve>();
             foreach(Autodesk.Revit.DB.Curve c in RvtCurveArray)
             {
@@ -59,12 +58,12 @@ namespace BriraLin.RvtWrapper.DB
         public void Append(ICurve item)
         {
             RvtCurveArray.Append((item as Curve).RvtCurve);
+            _objects.Add(item);
         }
 
         public ICurve GetItem(int index)
         {
-            // Indexes the snapshot, not the Revit array, so an index valid for Size may still
-            // throw after an Append.
+            // Indexes the wrapped copy, not the Revit array.
             return _objects[index];
         }
     }
