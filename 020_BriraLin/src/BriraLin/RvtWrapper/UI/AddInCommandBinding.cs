@@ -7,7 +7,7 @@ namespace BriraLin.RvtWrapper.UI
     public partial class AddInCommandBinding : IAddInCommandBinding
     {
         /// <summary>
-        /// Each field keeps the subscriber given to the matching event. The host event calls the
+        /// Each field keeps the subscribers given to the matching event. The host event calls the
         /// private forwarding method, which relays to this field.
         /// </summary>
         private EventHandler<CanExecuteEventArgs> _canExecuteHandler;
@@ -26,15 +26,17 @@ namespace BriraLin.RvtWrapper.UI
         {
             add
             {
-                // The field is reassigned on every add, so only the most recent subscriber is
-                // kept.
-                _canExecuteHandler = value;
+                // Subscribers are combined in the field, and the host forwarder is attached
+                // only once.
+                _canExecuteHandler += value;
+                RevitAddInCommandBinding.CanExecute -= _handleCanExecute;
                 RevitAddInCommandBinding.CanExecute += _handleCanExecute;
             }
             remove
             {
-                _canExecuteHandler = value;
-                RevitAddInCommandBinding.CanExecute -= _handleCanExecute;
+                _canExecuteHandler -= value;
+                if (_canExecuteHandler == null)
+                    RevitAddInCommandBinding.CanExecute -= _handleCanExecute;
             }
         }
 
@@ -42,13 +44,15 @@ namespace BriraLin.RvtWrapper.UI
         {
             add
             {
-                _executedHandler = value;
+                _executedHandler += value;
+                RevitAddInCommandBinding.Executed -= _handleExecuted;
                 RevitAddInCommandBinding.Executed += _handleExecuted;
             }
             remove
             {
-                _executedHandler = value;
-                RevitAddInCommandBinding.Executed -= _handleExecuted;
+                _executedHandler -= value;
+                if (_executedHandler == null)
+                    RevitAddInCommandBinding.Executed -= _handleExecuted;
             }
         }
 
@@ -56,13 +60,15 @@ namespace BriraLin.RvtWrapper.UI
         {
             add
             {
-                _beforeExecutedHandler = value;
+                _beforeExecutedHandler += value;
+                RevitAddInCommandBinding.BeforeExecuted -= _handleBeforeExecuted;
                 RevitAddInCommandBinding.BeforeExecuted += _handleBeforeExecuted;
             }
             remove
             {
-                _beforeExecutedHandler = value;
-                RevitAddInCommandBinding.BeforeExecuted -= _handleBeforeExecuted;
+                _beforeExecutedHandler -= value;
+                if (_beforeExecutedHandler == null)
+                    RevitAddInCommandBinding.BeforeExecuted -= _handleBeforeExecuted;
             }
         }
 
