@@ -21,9 +21,10 @@ namespace BriraLin.RvtWrapper.UI
         public static IRevitCommandId LookupCommandId(string commandName) {
           
                 var name = commandName;
-                // The native lookup result is wrapped as returned; callers should check for a
-                // failed lookup before relying on the wrapper's members.
-                return new RevitCommandId(Autodesk.Revit.UI.RevitCommandId.LookupCommandId(name));
+                // The native lookup result is wrapped when found, and a failed lookup returns null;
+                // callers should check for a failed lookup before relying on the wrapper's members.
+                var nativeId = Autodesk.Revit.UI.RevitCommandId.LookupCommandId(name);
+                return nativeId == null ? null : new RevitCommandId(nativeId);
         }
 
         /// <summary>
