@@ -30,9 +30,8 @@ namespace BriraLin.RAC.ExtensionService.Impl.InstallInfo.AddIn
         /// <param name="fileName">*.addin</param>
         public void Load(string fileName)
         {
-            // The stream is opened with OpenOrCreate, so a missing path does not throw at open.
-            // Deserializing the resulting empty file throws instead.
-            using (FileStream myFileStream = new FileStream(fileName, FileMode.OpenOrCreate))
+            // The stream is opened read-only with Open, so a missing path throws at open.
+            using (FileStream myFileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 XmlSerializer deserz = new XmlSerializer(typeof(RevitAddIns));
                 // Repeated Load calls append to the same list. Nothing is cleared between files.
