@@ -135,7 +135,10 @@ namespace BriraLin.RAC.ExtensionService.Impl
                         return new LogUploadState(p);
                     }));
 
-                    var logs = GetLogInfos().ToList();
+                    var logInfos = GetLogInfos();
+                    if (logInfos == null)
+                        return true;
+                    var logs = logInfos.ToList();
                     // When the log source has entries, their newest date replaces the one taken
                     // from the query rows.
                     if (logs.Count > 0)
@@ -209,8 +212,8 @@ namespace BriraLin.RAC.ExtensionService.Impl
 
         IList<LogUploadState> GetLogInfos()
         {
-            // Any failure is logged and treated as an empty list. With an empty list no row
-            // matches, so nothing uploads.
+            // Any failure is logged and returned as null, so callers can skip the pass without
+            // moving the upload marker.
             try
             {
                 return Timing.Timing.GetLogInfo();
@@ -218,7 +221,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
             catch (Exception ex)
             {
                 Timing.Timing.Write(ex.ToString());
-                return new List<LogUploadState>();
+                return null;
             }
         }
 
@@ -400,11 +403,15 @@ or (c.getter = '@_POSITION' and Name='INSTALL_POSITION')");
                 if (dt.Rows.Count > 0)
                 {
                     // The query returned rows, so the last row is never null here. Its
-                    // ModifiedTime becomes the marker regardless of whether any log matched.
+                    // ModifiedTime becomes the marker regardless of whether any log matched,
+                    // unless the pass stops at the cap before reaching it.
                     var row = dt.AsEnumerable().LastOrDefault();
                     var lastUploadLogDate = row.Field<DateTime>("ModifiedTime");
                     var logQueue = new Queue<LogUploadState>(from p in dt.AsEnumerable() select new LogUploadState(p));
-                    var logs = GetLogInfos().ToList();
+                    var logInfos = GetLogInfos();
+                    if (logInfos == null)
+                        return 0;
+                    var logs = logInfos.ToList();
                     var adapter = new UserBehaviorsDataOperatorClientAdapter
                     {
                         OperatorClient = base.CreateClient<IProcDataOperator>()
@@ -421,6 +428,8 @@ or (c.getter = '@_POSITION' and Name='INSTALL_POSITION')");
                             count++;
                         }
                     }
+                    if (logQueue.Count > 0)
+                        lastUploadLogDate = dt.Rows[dt.Rows.Count - logQueue.Count - 1].Field<DateTime>("ModifiedTime");
                     // Unlike SendLogsToServer, the marker is written after every non-empty pass,
                     // even when nothing was uploaded.
                     localOperator = GetLocalDbOperator();
