@@ -437,7 +437,7 @@ namespace ByteConversion
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CopySingleArrayToUInt64Array(Single[] values, Int32 offset, Int32 count, UInt64[] result, Int32 index)
         {
-            Buffer.BlockCopy(values, offset, result, index * 8, count * 4);
+            Buffer.BlockCopy(values, offset * 4, result, index * 8, count * 4);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -463,14 +463,17 @@ namespace ByteConversion
                 String[] parts = BitConverter.ToString(data).ToUpper().Split('-');
                 hex = "";
 
-                for (Int32 i = 0; i < parts.Length / 4; i++)
+                for (Int32 i = 0; i < (parts.Length + 3) / 4; i++)
                 {
                     if (i != 0)
                     {
                         hex += "-";
                     }
 
-                    hex += parts[i * 4] + parts[(i * 4) + 1] + parts[(i * 4) + 2] + parts[(i * 4) + 3];
+                    for (Int32 j = i * 4; j < (i * 4) + 4 && j < parts.Length; j++)
+                    {
+                        hex += parts[j];
+                    }
                 }
             }
             else
