@@ -24,14 +24,15 @@ namespace SystemInfo
         /// </summary>
         public struct OsInfo
         {
-            public uint ProcessorArchitecture;
-            public uint Reserved;
-            public nuint PageSize;
+            public ushort ProcessorArchitecture;
+            public ushort Reserved;
+            public uint PageSize;
             public nuint MinimumAppAddress;
             public nuint MaximumAppAddress;
-            public uint ActiveProcessorMask;
+            public nuint ActiveProcessorMask;
             public uint NumberOfProcessors;
             public uint ProcessorType;
+            public uint AllocationGranularity;
             public ushort ProcessorLevel;
             public ushort ProcessorRevision;
         }
@@ -425,13 +426,16 @@ namespace SystemInfo
                         try
                         {
                             capacity += long.Parse(module[StringResources.StringTable.p0Y3m7CUSe(12492)].ToString());
-                            memoryType = module[StringResources.StringTable.p0Y3m7CUSe(12512)].ToString();
+                            if (module[StringResources.StringTable.p0Y3m7CUSe(12512)] != null)
+                            {
+                                memoryType = module[StringResources.StringTable.p0Y3m7CUSe(12512)].ToString();
+                            }
                         }
                         catch (Exception)
                         {
-                            // A module whose capacity or type fails to parse or convert stops the
+                            // A module whose capacity fails to parse stops the
                             // whole loop. Capacity keeps the sum of the modules read so far, and
-                            // memoryType keeps the last one that succeeded.
+                            // memoryType keeps the last non-null type read.
                             break;
                         }
                     }
