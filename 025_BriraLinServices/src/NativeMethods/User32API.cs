@@ -35,10 +35,10 @@ namespace BriraLin.Services.NativeMethods
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern bool IsWindowVisible(HandleRef hwnd);
 
-		[DllImport("user32.dll", ExactSpelling=true, SetLastError=true,CallingConvention = CallingConvention.StdCall)]
+		[DllImport("user32.dll", ExactSpelling=false, SetLastError=true,CallingConvention = CallingConvention.StdCall)]
 		public static extern IntPtr FindWindow(String lpClassName, String lpWindowName);
 
-		[DllImport("user32.dll", ExactSpelling = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		[DllImport("user32.dll", ExactSpelling = false, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		public static extern IntPtr FindWindowEx(HandleRef parentHandle, HandleRef childAfter, String className, String windowTitle);
 
 		[DllImport("user32.dll", ExactSpelling = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
@@ -50,8 +50,13 @@ namespace BriraLin.Services.NativeMethods
 		[DllImport("user32.dll", ExactSpelling = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 		public static extern IntPtr GetTopWindow(IntPtr hWnd);
 
-		[DllImport("user32.dll", ExactSpelling = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-		public static extern IntPtr WindowFromPoint(long xPoint, long yPoint);
+		[DllImport("user32.dll", EntryPoint = "WindowFromPoint", ExactSpelling = true, SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+		private static extern IntPtr WindowFromPointNative(long point);
+
+		public static IntPtr WindowFromPoint(long xPoint, long yPoint)
+		{
+			return WindowFromPointNative(((long)(int)yPoint << 32) | (uint)(int)xPoint);
+		}
 
 		[DllImport("user32.dll")]
 		public static extern int SendMessage(IntPtr hWnd, int wMsg, IntPtr lParam, string wParam);
