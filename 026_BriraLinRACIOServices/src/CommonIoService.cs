@@ -192,7 +192,7 @@ namespace BriraLin.RAC.IOServices
 
             mmd.MappingPlanMgr = RevitModelMgr.MappingPlanMgr;
 
-            if (RevitModelMgr.FamilyNameMgr != null)
+            if (RevitModelMgr.FamilyNameMgr != null && RevitModelMgr.FamilyNameMgr.ClassCollection != null)
             {
                 // A new list is built, so adding or removing classes through the rule leaves the
                 // manager's collection unchanged, but both lists hold the same class objects.
