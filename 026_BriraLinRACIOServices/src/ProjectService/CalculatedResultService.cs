@@ -85,6 +85,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
             dbOperator.Open();
             ProjectDataService.DBScriptContainer.CreateCalculatedResultTables(dbOperator);
             var transaction = dbOperator.BeginTransaction();
+            bool committed = false;
             try
             {
                 // Four passes cover every table pair: model/BoQ elements crossed with Qd/De bills;
@@ -94,13 +95,18 @@ namespace BriraLin.RAC.IOServices.ProjectService
                 SaveInstanceCalculatedResult(revitModel, dbOperator, false, true);
                 SaveInstanceCalculatedResult(revitModel, dbOperator, false, false);
                 transaction.Commit();
+                committed = true;
+                dbOperator.Connection.Close();
                 // The copy overwrites an existing result file; it happens inside the try so a copy
-                // failure also rolls back and is logged.
+                // failure is also logged.
                 File.Copy(tmpFile, filePath, true);
             }
             catch
             {
-                transaction.Rollback();
+                if (!committed)
+                {
+                    transaction.Rollback();
+                }
                 FrameworkSetting.Logger.Error("保存计算结果详细信息失败");
             }
             finally
@@ -259,9 +265,8 @@ namespace BriraLin.RAC.IOServices.ProjectService
             //加载计算因子
             try
             {
-                // "Result" is the table name given to the dataset, which is what the ORDER BY
-                // alias refers to.
-                string commandText = string.Format("SELECT * FROM ({0}) ORDER BY [Result].[CalculatorCode] DESC", tableName);
+                // "Result" is the SQL alias of the table, which is what the ORDER BY refers to.
+                string commandText = string.Format("SELECT * FROM {0} AS [Result] ORDER BY [Result].[CalculatorCode] DESC", tableName);
 
                 DataSet set = dbOperator.ExecuteDataSet(commandText, "Result");
                 if (set.Tables.Count != 0)
@@ -297,7 +302,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
             tableName = typeName + objectType + @"_InterResult";
             try
             {
-                string commandText1 = string.Format("SELECT * FROM ({0}) ORDER BY [Result].[CalculatorCode] DESC", tableName);
+                string commandText1 = string.Format("SELECT * FROM {0} AS [Result] ORDER BY [Result].[CalculatorCode] DESC", tableName);
                 DataSet set1 = dbOperator.ExecuteDataSet(commandText1, "Result");
                 if (set1.Tables.Count != 0)
                 {

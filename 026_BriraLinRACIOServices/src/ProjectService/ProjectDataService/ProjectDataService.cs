@@ -62,6 +62,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // All save steps share one transaction, so the temporary database ends up either
             // complete or rolled back.
             IDbTransaction trans = _dbOperator.BeginTransaction();
+            bool committed = false;
             try
             {
                 SaveProjectVersion();
@@ -108,6 +109,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 SaveZhuangShiDefine();
 
                 trans.Commit();
+                committed = true;
 
                 // The target file is overwritten only after the commit succeeds. If any save step
                 // throws, the existing project file is left untouched.
@@ -115,9 +117,12 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             }
             catch
             {
-                // The transaction is rolled back and the exception rethrown, so the caller sees
-                // every save failure. The copy step is skipped in that case.
-                trans.Rollback();
+                // The transaction is rolled back unless it was already committed, and the
+                // exception rethrown, so the caller sees every save failure.
+                if (!committed)
+                {
+                    trans.Rollback();
+                }
                 throw;
             }
             finally
