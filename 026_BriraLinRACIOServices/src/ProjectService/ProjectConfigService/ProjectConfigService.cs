@@ -49,25 +49,26 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectConfigService
             {
                 // This blocks the calling thread for 100 ms before the single retry.
                 System.Threading.Thread.Sleep(100);
-                // The retry happens only when the file already exists. If the first attempt failed
-                // and no file is there, the method returns without retrying and without telling
-                // the user.
-                if (File.Exists(filePath))
+                // The retry runs whether or not the file exists. It writes a temporary file first
+                // and replaces an existing file only after that write is complete.
+                try
                 {
-                    File.Delete(filePath);
-                    try
+                    // The text is built again from the same ProjectConfig rather than reused
+                    // from the first attempt.
+                    string tempPath = filePath + ".tmp";
+                    File.WriteAllText(tempPath, ProjectConfigHelper.Context(ProjectConfig));
+                    if (File.Exists(filePath))
                     {
-                        // The text is built again from the same ProjectConfig rather than reused
-                        // from the first attempt.
-                        File.WriteAllText(filePath, ProjectConfigHelper.Context(ProjectConfig));
+                        File.Delete(filePath);
                     }
-                    catch (Exception ex)
-                    {
-                        // The full exception text, including the stack trace, goes to the user.
-                        // Nothing is rethrown, so the caller cannot tell whether the save
-                        // succeeded.
-                        MessageBox.Show(ex.ToString());
-                    }
+                    File.Move(tempPath, filePath);
+                }
+                catch (Exception ex)
+                {
+                    // The full exception text, including the stack trace, goes to the user.
+                    // Nothing is rethrown, so the caller cannot tell whether the save
+                    // succeeded.
+                    MessageBox.Show(ex.ToString());
                 }
             }
         }
