@@ -343,6 +343,40 @@ namespace BriraLin.RAC.IOServices.Tests
             }
         }
 
+        /// <summary>
+        /// A project file written before the floors kept their view range (its floor table has no view-range columns).
+        /// </summary>
+        [Fact]
+        public void AProjectFileWhoseFloorsHaveNoViewRangeOpensWithItsFloors()
+        {
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                Guid[] floors;
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var levels = new FilteredElementCollector(session.Document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
+                    var storeys = levels.Select(l => new Layer { Id = Guid.NewGuid(), RvtId = l.Id.IntegerValue.ToString(), Name = l.Name, Level = l.Elevation * 304.8, Height = 3000 }).ToList();
+                    model.ProjLayerMgr.ModifyAllLayers(storeys);
+                    floors = storeys.Select(l => l.Id).ToArray();
+                    Assert.True(session.Document.Save());
+                }
+                using (var db = new DbOperator(Path.Combine(_folder, "demo.bimc"), null, null, DbCategory.SQLite))
+                {
+                    db.Open();
+                    db.ExecuteSQL("CREATE TABLE OldLayer AS SELECT Id, RvtId, Name, Level, Height, Area, ConnectAmount, StandardLayer, Instruction, IsBase FROM ProjectLayer");
+                    db.ExecuteSQL("DROP TABLE ProjectLayer");
+                    db.ExecuteSQL("ALTER TABLE OldLayer RENAME TO ProjectLayer");
+                }
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    Assert.Equal(floors, model.ProjLayerMgr.Layers.Select(l => l.Id));
+                }
+            }
+        }
+
         [Fact]
         public void AProjectFileOfANewerVersionIsRefused()
         {

@@ -140,10 +140,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService {
         /// 加载工程楼层参数数据源
         /// </summary>
         private void LoadProjectLayer() {
-            // Load needs both the base columns and the view-range columns. If a view-range column
-            // is missing from the table, the select itself may fail before the try block below is
-            // reached.
-            DataSet ds = this.ReadTableData("select Id, RvtId, Name, Level, Height, Area, ConnectAmount, StandardLayer, Instruction, IsBase, TopClipPlaneLevel ,CutPlaneLevel ,BottomClipPlaneLevel ,ViewDepthPlaneLevel ,TopClipPlaneOffset ,CutPlaneOffset ,BottomClipPlaneOffset ,ViewDepthPlaneOffset ,ViewDisplayStyle ,ViewUnderlay from ProjectLayer");
+            // Load reads every column the table has. If the view-range columns are missing from
+            // the table, the try block below handles the absent columns.
+            DataSet ds = this.ReadTableData("select * from ProjectLayer");
             if (null == ds || ds.Tables.Count == 0) {
                 return;
             }
