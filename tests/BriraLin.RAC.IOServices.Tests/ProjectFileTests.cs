@@ -344,6 +344,35 @@ namespace BriraLin.RAC.IOServices.Tests
         }
 
         /// <summary>
+        /// A group made and kept before any member was added to it (its members are saved as an empty text).
+        /// </summary>
+        [Fact]
+        public void AGroupWithoutMembersComesBackWhenTheDocumentIsOpenedAgain()
+        {
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                Guid groupId;
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var level = new FilteredElementCollector(session.Document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).First();
+                    var storey = new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = level.Name, Height = 3000 };
+                    model.ProjLayerMgr.ModifyAllLayers(new List<Layer> { storey });
+                    var group = model.ModelComponentManager.CreateGroupDefine("组1", storey.Id);
+                    model.ModelComponentManager.AddGroupDefine(group);
+                    groupId = group.Id;
+                    Assert.True(session.Document.Save());
+                }
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    Assert.Empty(model.ModelComponentManager.GetGroupDefine(groupId).Members);
+                }
+            }
+        }
+
+        /// <summary>
         /// A project file written before the floors kept their view range (its floor table has no view-range columns).
         /// </summary>
         [Fact]

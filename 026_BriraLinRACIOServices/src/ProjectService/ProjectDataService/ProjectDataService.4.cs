@@ -275,7 +275,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     Id = new Guid(Convert.ToString(dataRow[FieldName_Group_Id])),
                     RvtId = Convert.ToString(dataRow[FieldName_Group_RvtId]),
                     LinkInstanceId = Convert.ToString(dataRow[FieldName_Group_LinkInstanceId]),
-                    Members = Convert.ToString(dataRow[FieldName_Group_Member]).Split(',').Select(guidStr => new Guid(guidStr)).ToList()
+                    Members = Convert.ToString(dataRow[FieldName_Group_Member]).Split(',').Where(guidStr => !string.IsNullOrEmpty(guidStr)).Select(guidStr => new Guid(guidStr)).ToList()
                 };
                 _model.ModelComponentManager.AddGroupDefine(groupDefine);
             }
