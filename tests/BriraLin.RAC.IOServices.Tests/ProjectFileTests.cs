@@ -406,6 +406,37 @@ namespace BriraLin.RAC.IOServices.Tests
             }
         }
 
+        /// <summary>
+        /// The statistics filter set to take one task (施工任务) of the project.
+        /// </summary>
+        [Fact]
+        public void ATaskTimeFilterComesBackOnItsTaskWhenTheDocumentIsOpenedAgain()
+        {
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var stage = model.ComponentTimeManager.CreateComponentTime();
+                    stage.Name = "主体";
+                    var statistics = model.StatisticsFilterManager;
+                    statistics.Option.UseTimeFilter = true;
+                    statistics.Option.TimeFilterOption.FilterType = TimeFilterType.Task;
+                    ((TaskTimeFilter)statistics.GetTimeFilter(TimeFilterType.Task)).TaskFilter[stage] = true;
+                    Assert.True(session.Document.Save());
+                }
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var stage = model.ComponentTimeManager.ComponentTimes.Single();
+                    var filter = ((TaskTimeFilter)model.StatisticsFilterManager.GetTimeFilter(TimeFilterType.Task)).TaskFilter;
+                    Assert.Same(stage, filter.Single().Key);
+                    Assert.True(filter[stage]);
+                }
+            }
+        }
+
         [Fact]
         public void AProjectFileOfANewerVersionIsRefused()
         {

@@ -327,7 +327,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 {
                     parameters = new IDbDataParameter[]
                     {
-                        this._dbOperator.ParameterCreator.GetParameter( DataBaseDefine.COL_TASK_ID              ,item.Key.Id.ToString()),
+                        this._dbOperator.ParameterCreator.GetParameter( DataBaseDefine.COL_TASK_ID              ,this._model.ComponentTimeManager.ComponentTimes.IndexOf(item.Key).ToString()),
                         this._dbOperator.ParameterCreator.GetParameter( DataBaseDefine.COL_ISSELECTED,          (item.Value ? 1 : 0).ToString())                    
                     };
 
@@ -486,14 +486,19 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 timefilter = new TaskTimeFilter();
                 foreach (DataRow row in dsTask.Tables[0].Rows)
                 {
-                    Guid key = new Guid(Convert.ToString(row[DataBaseDefine.COL_TASK_ID]));
+                    string taskId = Convert.ToString(row[DataBaseDefine.COL_TASK_ID]);
+                    var times = this._model.ComponentTimeManager.ComponentTimes;
+                    int index;
                     bool value = (Convert.ToInt32(row[DataBaseDefine.COL_ISSELECTED]) == 1) ? true : false;
-                    // Task ids are matched against tasks that are already loaded, so
+                    // Task positions are matched against tasks that are already loaded, so
                     // LoadComponentTime has to run before this method.
-                    ComponentTime componentTime = this._model.ComponentTimeManager.GetComponentTime(key);
+                    ComponentTime componentTime = int.TryParse(taskId, out index) && index >= 0 && index < times.Count ? times[index] : null;
 
 
-                    (timefilter as TaskTimeFilter).TaskFilter[componentTime] = value;
+                    if (componentTime != null)
+                    {
+                        (timefilter as TaskTimeFilter).TaskFilter[componentTime] = value;
+                    }
                 }
             }
 
