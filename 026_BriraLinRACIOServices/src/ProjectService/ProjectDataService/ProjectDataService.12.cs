@@ -197,11 +197,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             }
 
             #endregion
-            // Unlike LoadInstanceMethodDe, this returns the largest id itself rather than one past
-            // it, or 1 when nothing was listed. For ids 2 and 9 it returns 9. The missing-table
-            // and empty-set exits also return 1, even after combinations have already been added
-            // to the manager.
-            return swlDic.Count == 0 ? 1 : swlDic.Last().Key;
+            // Like LoadInstanceMethodDe, this returns one past the largest id, or 1 when nothing
+            // was listed. For ids 2 and 9 it returns 10. The missing-table and empty-set exits
+            // also return 1, even after combinations have already been added to the manager.
+            return swlDic.Count == 0 ? 1 : swlDic.Last().Key + 1;
         }
 
         /// <summary>

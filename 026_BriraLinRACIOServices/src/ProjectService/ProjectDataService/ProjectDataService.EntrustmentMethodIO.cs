@@ -428,9 +428,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // DE rows attach to QD items by Id and keep table order.
                 qdItems[deItem.Id].DeItems.Add(deItem);
             }
-            // This returns the highest node id itself, not one past it. With nodes 3 and 9 it
-            // returns 9, and 1 when there are none. showId is not involved in this method.
-            return methodInNodes.Count == 0 ? 1 : methodInNodes.Last().Key;
+            // This returns one past the highest node id. With nodes 3 and 9 it
+            // returns 10, and 1 when there are none. showId is not involved in this method.
+            return methodInNodes.Count == 0 ? 1 : methodInNodes.Last().Key + 1;
         }
 
         /// <summary>
