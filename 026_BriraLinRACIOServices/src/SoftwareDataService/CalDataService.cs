@@ -70,7 +70,7 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
 
             QuantitiesCombination combo = dbData.OutputRuleMgr.DefaultQuantitiesCombination;
 
-            int unitColumnOrd = outputRuleReader.GetOrdinal("UNIT");
+            int unitColumnOrd = linker.IsColumnExist("TBL_OUTPUTRULE", "unit") ? outputRuleReader.GetOrdinal("UNIT") : -1;
 
             do
             {
@@ -108,6 +108,7 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 // The UNIT column is read as a string, then an int, then a bool, so any of these
                 // three storage types is accepted. If all three reads fail, the last exception
                 // escapes the loop.
+                if (unitColumnOrd >= 0)
                 try
                 {
                     item.IsAttributeCombination = Convert.ToBoolean(outputRuleReader.GetString(unitColumnOrd));
