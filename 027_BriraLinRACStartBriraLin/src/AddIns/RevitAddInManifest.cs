@@ -43,7 +43,7 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
         /// </summary>
         public void Load(string fileName)
         {
-            using (var stream = new FileStream(fileName, FileMode.OpenOrCreate))
+            using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {
                 var xmlSerial = new XmlSerializer(typeof(RevitAddIns));
                 var revitAddIns = xmlSerial.Deserialize(stream) as RevitAddIns;
