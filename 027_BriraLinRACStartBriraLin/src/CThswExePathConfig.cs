@@ -61,8 +61,10 @@ namespace BriraLin.RAC.StartBriraLin
                 string dirpath = IsWindow64() ? "\\BriraLinRAC.Addin\\x86\\" : "\\BriraLinRAC.Addin\\x64\\";
                 allpath = filePath + dirpath + str1;
             }
-            // LoadFrom throws if neither candidate file exists, so resolution fails with an
-            // exception and does not return null.
+            // When neither candidate file exists, null is returned so that normal
+            // probing can continue.
+            if (!File.Exists(allpath))
+                return null;
             return System.Reflection.Assembly.LoadFrom(allpath);
         }
     }
