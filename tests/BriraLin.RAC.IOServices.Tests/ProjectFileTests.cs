@@ -343,6 +343,100 @@ namespace BriraLin.RAC.IOServices.Tests
             }
         }
 
+        /// <summary>
+        /// A group made and kept before any member was added to it (its members are saved as an empty text).
+        /// </summary>
+        [Fact]
+        public void AGroupWithoutMembersComesBackWhenTheDocumentIsOpenedAgain()
+        {
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                Guid groupId;
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var level = new FilteredElementCollector(session.Document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).First();
+                    var storey = new Layer { Id = Guid.NewGuid(), RvtId = level.Id.IntegerValue.ToString(), Name = level.Name, Height = 3000 };
+                    model.ProjLayerMgr.ModifyAllLayers(new List<Layer> { storey });
+                    var group = model.ModelComponentManager.CreateGroupDefine("组1", storey.Id);
+                    model.ModelComponentManager.AddGroupDefine(group);
+                    groupId = group.Id;
+                    Assert.True(session.Document.Save());
+                }
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    Assert.Empty(model.ModelComponentManager.GetGroupDefine(groupId).Members);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A project file written before the floors kept their view range (its floor table has no view-range columns).
+        /// </summary>
+        [Fact]
+        public void AProjectFileWhoseFloorsHaveNoViewRangeOpensWithItsFloors()
+        {
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                Guid[] floors;
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var levels = new FilteredElementCollector(session.Document).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToList();
+                    var storeys = levels.Select(l => new Layer { Id = Guid.NewGuid(), RvtId = l.Id.IntegerValue.ToString(), Name = l.Name, Level = l.Elevation * 304.8, Height = 3000 }).ToList();
+                    model.ProjLayerMgr.ModifyAllLayers(storeys);
+                    floors = storeys.Select(l => l.Id).ToArray();
+                    Assert.True(session.Document.Save());
+                }
+                using (var db = new DbOperator(Path.Combine(_folder, "demo.bimc"), null, null, DbCategory.SQLite))
+                {
+                    db.Open();
+                    db.ExecuteSQL("CREATE TABLE OldLayer AS SELECT Id, RvtId, Name, Level, Height, Area, ConnectAmount, StandardLayer, Instruction, IsBase FROM ProjectLayer");
+                    db.ExecuteSQL("DROP TABLE ProjectLayer");
+                    db.ExecuteSQL("ALTER TABLE OldLayer RENAME TO ProjectLayer");
+                }
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    Assert.Equal(floors, model.ProjLayerMgr.Layers.Select(l => l.Id));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The statistics filter set to take one task (施工任务) of the project.
+        /// </summary>
+        [Fact]
+        public void ATaskTimeFilterComesBackOnItsTaskWhenTheDocumentIsOpenedAgain()
+        {
+            using (AclService.GrantForTest(AclService.MeasureKey, AclService.TheFilterKey))
+            {
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var stage = model.ComponentTimeManager.CreateComponentTime();
+                    stage.Name = "主体";
+                    var statistics = model.StatisticsFilterManager;
+                    statistics.Option.UseTimeFilter = true;
+                    statistics.Option.TimeFilterOption.FilterType = TimeFilterType.Task;
+                    ((TaskTimeFilter)statistics.GetTimeFilter(TimeFilterType.Task)).TaskFilter[stage] = true;
+                    Assert.True(session.Document.Save());
+                }
+
+                using (var session = new Session())
+                {
+                    var model = session.Open(_path);
+                    var stage = model.ComponentTimeManager.ComponentTimes.Single();
+                    var filter = ((TaskTimeFilter)model.StatisticsFilterManager.GetTimeFilter(TimeFilterType.Task)).TaskFilter;
+                    Assert.Same(stage, filter.Single().Key);
+                    Assert.True(filter[stage]);
+                }
+            }
+        }
+
         [Fact]
         public void AProjectFileOfANewerVersionIsRefused()
         {
