@@ -20,13 +20,13 @@ namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
         /// </summary>
         public override IElement Show(ModelInstance f)
         {
-          QiTaMianInstance aa = f as QiTaMianInstance;
-          QiTaMianModel a = new QiTaMianModel ();
-          a.Create(aa);
-          a.GetLineModels();
+          QiTaMianInstance instance = f as QiTaMianInstance;
+          QiTaMianModel model = new QiTaMianModel ();
+          model.Create(instance);
+          model.GetLineModels();
           // The lines come from a second GetLineModels call; the result of the call just before is
           // not used.
-          IElement e = ControlDimensionWhenSketch(aa,this.DocumentWrapper, lineModel: a.GetLineModels());
+          IElement e = ControlDimensionWhenSketch(instance,this.DocumentWrapper, lineModel: model.GetLineModels());
           return e;
         }
     }

@@ -23,22 +23,22 @@ namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
         /// </summary>
         public override IElement Show(ModelInstance f)
         {
-            QiangQunInstance aa = f as QiangQunInstance;
+            QiangQunInstance instance = f as QiangQunInstance;
             IElement e;
             // The cast at 27 yields null for a non-QiangQun instance, so this line throws a
             // NullReferenceException rather than falling through.
-            if (aa.Link == "1" || aa.Link == null)
+            if (instance.Link == "1" || instance.Link == null)
             {
-                QiangQunModel a = new QiangQunModel();
-                a.Create(aa);
+                QiangQunModel model = new QiangQunModel();
+                model.Create(instance);
                 // Set after Create, so this value of y only affects what later reads it, such as
                 // GetLineModels, not Create itself.
-                a.y = 0.009;
+                model.y = 0.009;
                 // The != true test treats a DistributeModel of false or null the same, so both
                 // flatten the lines to Z = 0. Only true keeps them at their height.
                 if (RacDocumentHelper.Instance.CurrentRacModel.DistributeModel != true)
                 {
-                    List<LineModel> line = a.GetLineModels();
+                    List<LineModel> line = model.GetLineModels();
                     line.ForEach(linePoint =>
                     {
                         // Mutates the points inside the returned list, so the sketch is drawn at Z
@@ -47,57 +47,57 @@ namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
                         linePoint.End.Z = 0;
                     });
 
-                    e = ControlDimensionWhenSketch(aa, this.DocumentWrapper, lineModel: line);
+                    e = ControlDimensionWhenSketch(instance, this.DocumentWrapper, lineModel: line);
                 }
                 else
                 {
-                    e = ControlDimensionWhenSketch(aa, this.DocumentWrapper, lineModel: a.GetLineModels());
+                    e = ControlDimensionWhenSketch(instance, this.DocumentWrapper, lineModel: model.GetLineModels());
                 }
 
             }
-            else if (aa.Link == "2")
+            else if (instance.Link == "2")
             {
-                DoubleQiangQunModel a = new DoubleQiangQunModel();
-                a.Create(aa);
+                DoubleQiangQunModel model = new DoubleQiangQunModel();
+                model.Create(instance);
                 // The result is discarded; the lines actually drawn come from the later
                 // GetLineModels call in the chosen branch.
-                a.GetLineModels();
+                model.GetLineModels();
                 if (RacDocumentHelper.Instance.CurrentRacModel.DistributeModel != true)
                 {
-                    List<LineModel> line = a.GetLineModels();
+                    List<LineModel> line = model.GetLineModels();
                     line.ForEach(linePoint =>
                     {
                         linePoint.Start.Z = 0;
                         linePoint.End.Z = 0;
                     });
 
-                    e = ControlDimensionWhenSketch(aa, this.DocumentWrapper, lineModel: line);
+                    e = ControlDimensionWhenSketch(instance, this.DocumentWrapper, lineModel: line);
                 }
                 else
                 {
-                    e = ControlDimensionWhenSketch(aa, this.DocumentWrapper, lineModel: a.GetLineModels());
+                    e = ControlDimensionWhenSketch(instance, this.DocumentWrapper, lineModel: model.GetLineModels());
                 }
 
             }
             else
             {
-                DoubleTransQiangQunModel a = new DoubleTransQiangQunModel();
-                a.Create(aa);
-                a.GetLineModels();
+                DoubleTransQiangQunModel model = new DoubleTransQiangQunModel();
+                model.Create(instance);
+                model.GetLineModels();
                 if (RacDocumentHelper.Instance.CurrentRacModel.DistributeModel != true)
                 {
-                    List<LineModel> line = a.GetLineModels();
+                    List<LineModel> line = model.GetLineModels();
                     line.ForEach(linePoint =>
                     {
                         linePoint.Start.Z = 0;
                         linePoint.End.Z = 0;
                     });
 
-                    e = ControlDimensionWhenSketch(aa, this.DocumentWrapper, lineModel: line);
+                    e = ControlDimensionWhenSketch(instance, this.DocumentWrapper, lineModel: line);
                 }
                 else
                 {
-                    e = ControlDimensionWhenSketch(aa, this.DocumentWrapper, lineModel: a.GetLineModels());
+                    e = ControlDimensionWhenSketch(instance, this.DocumentWrapper, lineModel: model.GetLineModels());
                 }
             }
 

@@ -23,38 +23,38 @@ namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
         /// </summary>
         public override IElement Show(ModelInstance f)
         {
-            TiJiaoInstance aa = f as TiJiaoInstance;
+            TiJiaoInstance instance = f as TiJiaoInstance;
             IElement e;
 
-            if (aa.Link == "0" || aa.Link == null)
+            if (instance.Link == "0" || instance.Link == null)
             {
-                TiJiaoModel a = new TiJiaoModel(aa);
-                a.Create(aa);
+                TiJiaoModel model = new TiJiaoModel(instance);
+                model.Create(instance);
                 // Here == false is used, unlike the != true test for wainscots, so a null
                 // DistributeModel falls to the sketch branch rather than the extrusion.
                 if (RacDocumentHelper.Instance.CurrentRacModel.DistributeModel == false)
                 {
                     // GetProfile items 0 and 1 are cast to double[,] and paired with
                     // sketchPlanePoint1 as the profile for one extrusion.
-                    e = ControlDimensionWhenExtrudeFromProfile(aa, this.DocumentWrapper, a.sketchPlanePoint1, (double[,])a.GetProfile()[0], (double[,])a.GetProfile()[1]);
+                    e = ControlDimensionWhenExtrudeFromProfile(instance, this.DocumentWrapper, model.sketchPlanePoint1, (double[,])model.GetProfile()[0], (double[,])model.GetProfile()[1]);
                 }
                 else
                 {
-                    e = ControlDimensionWhenSketch(aa, this.DocumentWrapper, lineModel: a.GetLineModels());
+                    e = ControlDimensionWhenSketch(instance, this.DocumentWrapper, lineModel: model.GetLineModels());
                 }
 
 
             }
             else
             {
-                DoubleTransTiJiaoModel a = new DoubleTransTiJiaoModel(aa);
-                a.Create(aa);
-                IElement b = ControlDimensionWhenExtrudeFromProfile(aa, this.DocumentWrapper, a.sketchPlanePoint1, (double[,])a.GetProfile()[0], (double[,])a.GetProfile()[1]);
+                DoubleTransTiJiaoModel model = new DoubleTransTiJiaoModel(instance);
+                model.Create(instance);
+                IElement firstSolid = ControlDimensionWhenExtrudeFromProfile(instance, this.DocumentWrapper, model.sketchPlanePoint1, (double[,])model.GetProfile()[0], (double[,])model.GetProfile()[1]);
                 // The second extrusion uses items 2 and 3 with sketchPlanePoint2, so this profile
                 // must hold at least four entries.
-                IElement c = ControlDimensionWhenExtrudeFromProfile(aa, this.DocumentWrapper, a.sketchPlanePoint2, (double[,])a.GetProfile()[2], (double[,])a.GetProfile()[3]);
+                IElement secondSolid = ControlDimensionWhenExtrudeFromProfile(instance, this.DocumentWrapper, model.sketchPlanePoint2, (double[,])model.GetProfile()[2], (double[,])model.GetProfile()[3]);
                 // The two solids are merged so the caller gets back a single element.
-                e = ControlDimensionWhenSolidUnion(b, c);
+                e = ControlDimensionWhenSolidUnion(firstSolid, secondSolid);
             }
 
             return e;

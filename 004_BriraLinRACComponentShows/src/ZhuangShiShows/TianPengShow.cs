@@ -22,11 +22,11 @@ namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
         /// </summary>
         public override IElement Show(ModelInstance f)
         {
-            TianPengInstance aa = f as TianPengInstance;
-            TianPengModel a = new TianPengModel();
-            a.Create(aa);
+            TianPengInstance instance = f as TianPengInstance;
+            TianPengModel model = new TianPengModel();
+            model.Create(instance);
             // ModelArea is read only after Create has run on the instance.
-            IElement e = ControlDimensionWhenExtrude(aa, this.DocumentWrapper, a.ModelArea);
+            IElement e = ControlDimensionWhenExtrude(instance, this.DocumentWrapper, model.ModelArea);
             return e;
         }
     }
