@@ -26,8 +26,7 @@ namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
           model.GetLineModels();
           // The lines come from a second GetLineModels call; the result of the call just before is
           // not used.
-          IElement e = ControlDimensionWhenSketch(instance,this.DocumentWrapper, lineModel: model.GetLineModels());
-          return e;
+          return ControlDimensionWhenSketch(instance,this.DocumentWrapper, lineModel: model.GetLineModels());
         }
     }
 }

@@ -26,8 +26,7 @@ namespace BriraLin.RAC.ComponentShows.ZhuangShiShows
             TianPengModel model = new TianPengModel();
             model.Create(instance);
             // ModelArea is read only after Create has run on the instance.
-            IElement e = ControlDimensionWhenExtrude(instance, this.DocumentWrapper, model.ModelArea);
-            return e;
+            return ControlDimensionWhenExtrude(instance, this.DocumentWrapper, model.ModelArea);
         }
     }
 }
