@@ -261,30 +261,26 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
             IProject prj = RevitModelManager.GetProjectInfo();
             // The setting is cloned so that callers can edit the copy without changing the
             // project's stored parameters. A missing entry makes Clone throw.
-            ProjectTclSetting prjpara = (ProjectTclSetting)prj.ProjectParameters.Find(item => item.Name == "桩长设置").Clone();
-            return prjpara;
+            return (ProjectTclSetting)prj.ProjectParameters.Find(item => item.Name == "桩长设置").Clone();
         }
 
         protected ProjectJdffSetting GetJdffSetting(ComponentDefine define)
         {
             IProject prj = RevitModelManager.GetProjectInfo();
-            ProjectJdffSetting prjpara = (ProjectJdffSetting)prj.ProjectParameters.Find(item => item.Name == "桩计算方法").Clone();
-            return prjpara;
+            return (ProjectJdffSetting)prj.ProjectParameters.Find(item => item.Name == "桩计算方法").Clone();
         }
 
 
         protected ProjectKzdjSetting GetKzdjSetting(ComponentDefine define)
         {
             IProject prj = RevitModelManager.GetProjectInfo();
-            ProjectKzdjSetting prjpara = (ProjectKzdjSetting)prj.ProjectParameters.Find(item => item.Name == "框支柱带加腋梁设置").Clone();
-            return prjpara;
+            return (ProjectKzdjSetting)prj.ProjectParameters.Find(item => item.Name == "框支柱带加腋梁设置").Clone();
         }
 
         protected ProjectQtclSetting GetQtclSetting(ComponentDefine define)
         {
             IProject prj = RevitModelManager.GetProjectInfo();
-            ProjectQtclSetting prjpara = (ProjectQtclSetting)prj.ProjectParameters.Find(item => item.Name == "其他材料设置").Clone();
-            return prjpara;
+            return (ProjectQtclSetting)prj.ProjectParameters.Find(item => item.Name == "其他材料设置").Clone();
         }
 
         /// <summary>
