@@ -15,18 +15,14 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 		public bool Equals(IFace f, IFace i)
 		{
 			IList<double> areas = f.Triangulate().Areas();
-			bool result;
 			foreach (double q in i.Triangulate().Areas())
 			{
-				bool flag = areas.Any((double s) => s.IsSame(q, 0.01));
-				if (flag)
+				if (areas.Any((double s) => s.IsSame(q, 0.01)))
 				{
-					result = true;
-					return result;
+					return true;
 				}
 			}
-			result = false;
-			return result;
+			return false;
 		}
 
 		/// <summary>
