@@ -21,8 +21,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
         {
             // The value from the parent component takes priority over the component's own value
             // and the fixed default.
-            var o = this.GetFromPre(i);
-            if (o == null)
+            var parentValue = this.GetFromPre(i);
+            if (parentValue == null)
             {
                 var val = GetCompPropValue(i, Category.PurchaseSpec.LaCongWeiZhiName);
                 if (val != null)
@@ -62,8 +62,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
                     IsCanEdit = false,
                     ValueType = typeof(string)
                 };
-                // Fills prop from the parent value o.
-                OnValueListChange(o, prop);
+                // Fills prop from the parent value parentValue.
+                OnValueListChange(parentValue, prop);
                 return prop;
             }
         }

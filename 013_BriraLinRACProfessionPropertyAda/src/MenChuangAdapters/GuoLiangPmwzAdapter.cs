@@ -32,8 +32,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
         {
             // Unlike the other GuoLiang adapters, this one checks a stock value under ShuXingName
             // instead of calling GetFromPre; a non-null result makes the property read-only.
-            var u = GetFromStockValue(Category.PurchaseSpec.ShuXingName);
-            if (u == null)
+            var stockValue = GetFromStockValue(Category.PurchaseSpec.ShuXingName);
+            if (stockValue == null)
             {
                 // With no stock value, the component's own value comes first, then the fixed
                 // default.
@@ -80,9 +80,9 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
                         LookUpTypeName = typeof(GuoLiangPmwzAdapter).FullName,
                     }
                 };
-                // Fills prop from the stock value u; prop is returned as OnValueListChange leaves
+                // Fills prop from the stock value stockValue; prop is returned as OnValueListChange leaves
                 // it.
-                OnValueListChange(u, prop);
+                OnValueListChange(stockValue, prop);
                 return prop;
             }
         }

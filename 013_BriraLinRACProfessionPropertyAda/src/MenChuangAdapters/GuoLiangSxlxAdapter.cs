@@ -21,8 +21,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
         {
             // The value from the parent component takes priority; only when GetFromPre returns
             // null is the component's own value or the fixed default used.
-            var o = this.GetFromPre(i);
-            if (o == null)
+            var parentValue = this.GetFromPre(i);
+            if (parentValue == null)
             {
                 var val = GetCompPropValue(i, Category.PurchaseSpec.ShuXingName);
                 if (val != null)
@@ -64,8 +64,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
                     IsCanEdit = false,
                     ValueType = typeof(string)
                 };
-                // Fills prop from the parent value o.
-                OnValueListChange(o, prop);
+                // Fills prop from the parent value parentValue.
+                OnValueListChange(parentValue, prop);
                 return prop;
             }
         }

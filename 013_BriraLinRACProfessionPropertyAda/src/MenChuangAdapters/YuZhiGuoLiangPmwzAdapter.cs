@@ -33,8 +33,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
         {
             // The stock value is looked up under ShuXingName, not under PingMianWeiZhiName; a
             // non-null result sends the method to the inherited, read-only branch.
-            var u = GetFromStockValue(Category.PurchaseSpec.ShuXingName);
-            if (u == null)
+            var stockValue = GetFromStockValue(Category.PurchaseSpec.ShuXingName);
+            if (stockValue == null)
             {
                 // With no stock value, the component's own value comes first and the fixed default
                 // is used only when that is null too.
@@ -82,9 +82,9 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.MenChuangAdapters
                         LookUpTypeName = typeof(YuZhiGuoLiangPmwzAdapter).FullName,
                     },
                 };
-                // Fills prop from the stock value u; prop is returned as OnValueListChange leaves
+                // Fills prop from the stock value stockValue; prop is returned as OnValueListChange leaves
                 // it.
-                OnValueListChange(u, prop);
+                OnValueListChange(stockValue, prop);
                 return prop;
             }
         }
