@@ -18,10 +18,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LiangAdapters
             if (!ElemHelper.IsElementInRightCategory(f, "C50015")) { return null; }
 
             TranslateProperty prop = new TranslateProperty();
-            double i = this.ci(f, "地梁宽度");
+            double width = this.ci(f, "地梁宽度");
             // Twice the cover thickness plus the width plus 0.01, then scaled. Example: cover 0.02
             // and width 0.3 give (0.04+0.3+0.01)*0.95238*0.01 ≈ 0.003333.
-            prop.Value = (this.ca(f, "保护层厚度") * 2 + i + 0.01) * 0.9523809523809526 * 0.01;
+            prop.Value = (this.ca(f, "保护层厚度") * 2 + width + 0.01) * 0.9523809523809526 * 0.01;
             return prop;
 
         }

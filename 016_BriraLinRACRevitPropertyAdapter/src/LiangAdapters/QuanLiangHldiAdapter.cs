@@ -20,8 +20,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LiangAdapters
             TranslateProperty prop = new TranslateProperty();
             // The slab thickness is passed through unchanged, with no cover or scaling, unlike the
             // Liang HLDI formula.
-            double i = this.ci(f, "板厚");
-            prop.Value = i;
+            double slabThickness = this.ci(f, "板厚");
+            prop.Value = slabThickness;
             return prop;
         }
     }
