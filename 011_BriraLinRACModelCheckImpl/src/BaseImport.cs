@@ -187,9 +187,9 @@ var curve = mappingInfo.BaseAuditFunctionHandle.GetLocationCurve(revitElement);
 
 // Lengths are compared in meters; a curve of 2.0 after one of 3.0 is skipped, one of 3.0 is kept
 // and becomes the new result.
-var temp = UnitUtils.ConvertFromInternalUnits(curve.Length, DisplayUnitType.DUT_METERS);
+var curveLength = UnitUtils.ConvertFromInternalUnits(curve.Length, DisplayUnitType.DUT_METERS);
 
-if (temp < length)
+if (curveLength < length)
 
 {
 
@@ -199,7 +199,7 @@ continue;
 
 
 
-length = temp;
+length = curveLength;
 
 
 
@@ -438,18 +438,18 @@ var elements = this.RevitModelManager.GetElementByRevitId(instance.Document, ins
 
 
 
-var bol = true;
+var fromType = true;
 
 if (ishas)
 
 {
 
-bol = false;
+fromType = false;
 
 }
 
 // ishas true passes false to the lookup, and ishas false passes true.
-return elements[0].GetIGroupManager().GetValue(instance.ComponentDefine.GetMetaData(), "ID_PARAM_IFC_PREDEFINETYPE", bol);
+return elements[0].GetIGroupManager().GetValue(instance.ComponentDefine.GetMetaData(), "ID_PARAM_IFC_PREDEFINETYPE", fromType);
 
 
 
@@ -557,11 +557,11 @@ foreach (var modelInstance in instances)
 var componentDefine = modelInstance.ComponentDefine;
 
 // Instances whose format is none of the three groups are left out of every check.
-var infor = this.RevitModelManager.CheckIsStructurate(componentDefine);
+var format = this.RevitModelManager.CheckIsStructurate(componentDefine);
 
 
 
-if (infor == StructurateFormat.StrModel)
+if (format == StructurateFormat.StrModel)
 
 {
 
@@ -569,7 +569,7 @@ strModelList.Add(modelInstance);
 
 }
 
-else if (infor == StructurateFormat.SecondaryMemberModel)
+else if (format == StructurateFormat.SecondaryMemberModel)
 
 {
 
@@ -577,7 +577,7 @@ secondaryMemberModelList.Add(modelInstance);
 
 }
 
-else if (infor == StructurateFormat.NonStrModel)
+else if (format == StructurateFormat.NonStrModel)
 
 {
 
