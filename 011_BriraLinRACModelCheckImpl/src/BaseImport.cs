@@ -333,11 +333,7 @@ if (parameter != null)
 
 var value = parameter.AsDouble();
 
-var dut = DisplayUnitType.DUT_METERS;
-
-
-
-offset = UnitUtils.ConvertFromInternalUnits(value, dut);
+offset = UnitUtils.ConvertFromInternalUnits(value, DisplayUnitType.DUT_METERS);
 
 }
 
@@ -479,15 +475,9 @@ var typeGUid = instance.ComponentDefine.Id;
 
 
 
-var components =
-
-this.RevitModelManager.GetIntersectComponent(instance).Where(
+return this.RevitModelManager.GetIntersectComponent(instance).Where(
 
 o => o.ComponentDefine.Id == typeGUid && instance.Layer != null && o.Layer.Id == instance.Layer.Id).ToList();
-
-
-
-return components;
 
 
 
