@@ -22,12 +22,12 @@ namespace BriraLin.RAC.TableCalculators.JiChuCalculators
         {
             var length = GetLENGTH(table); // 长度
             var width = GetWIDTH(table);   // 宽度
-            var thinkness = GetTHICKNESS(table); // 厚度
-            var mass = table.TableCount * length * width * thinkness;
-            var volume = table.TableCount * length * width * thinkness;
+            var thickness = GetTHICKNESS(table); // 厚度
+            var mass = table.TableCount * length * width * thickness;
+            var volume = table.TableCount * length * width * thickness;
             // Perimeter times thickness: length 3, width 2, thickness 1 and count 1 give 2 × 5 × 1
             // = 10.
-            var surfaceArea = 2 * (length + width) * table.TableCount * thinkness;
+            var surfaceArea = 2 * (length + width) * table.TableCount * thickness;
 
             // The conversion happens after the totals, so only the values handed to GetSc are in
             // millimetres.

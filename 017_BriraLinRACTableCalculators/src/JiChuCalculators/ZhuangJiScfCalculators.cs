@@ -22,11 +22,11 @@ namespace BriraLin.RAC.TableCalculators.JiChuCalculators
         {
             var length = GetLENGTH(table); // 长度
             var width = GetWIDTH(table);   // 宽度
-            var thinkness = GetTHICKNESS(table); // 厚度
-            var mass = table.TableCount * length * width * thinkness;
-            var volume = table.TableCount * length * width * thinkness;
+            var thickness = GetTHICKNESS(table); // 厚度
+            var mass = table.TableCount * length * width * thickness;
+            var volume = table.TableCount * length * width * thickness;
             // Perimeter times thickness: length 4, width 1, thickness 0.5 and count 1 give 5.
-            var surfaceArea = 2 * (length + width) * table.TableCount * thinkness;
+            var surfaceArea = 2 * (length + width) * table.TableCount * thickness;
 
             // The conversion must come after the totals, because they rely on the unconverted feet
             // values.

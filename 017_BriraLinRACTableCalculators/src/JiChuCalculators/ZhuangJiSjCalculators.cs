@@ -22,11 +22,11 @@ namespace BriraLin.RAC.TableCalculators.JiChuCalculators
         {
             var length = GetLENGTH(table); // 长度
             var width = GetWIDTH(table);   // 宽度
-            var thinkness = GetTHICKNESS(table); // 厚度
-            var mass = table.TableCount * length * width * thinkness;
-            var volume = table.TableCount * length * width * thinkness;
+            var thickness = GetTHICKNESS(table); // 厚度
+            var mass = table.TableCount * length * width * thickness;
+            var volume = table.TableCount * length * width * thickness;
             // Perimeter times thickness: length 3, width 2, thickness 1 and count 2 give 20.
-            var surfaceArea = 2 * (length + width) * table.TableCount * thinkness;
+            var surfaceArea = 2 * (length + width) * table.TableCount * thickness;
 
             // The totals above are already fixed in feet, and only the lengths passed on are
             // converted.

@@ -22,15 +22,15 @@ namespace BriraLin.RAC.TableCalculators.JiChuCalculators
         {
             var length = GetLENGTH(table); // 长度
             var width = GetWIDTH(table);   // 宽度
-            var thinkness = GetTHICKNESS(table); // 厚度
+            var thickness = GetTHICKNESS(table); // 厚度
 
             // 质量
-            var mass = table.TableCount * length * width * thinkness;
+            var mass = table.TableCount * length * width * thickness;
             // 体积
-            var volume = table.TableCount * length * width * thinkness;
+            var volume = table.TableCount * length * width * thickness;
             // Side area is 2 × (thickness + width) × length, times TableCount. Thickness 1, width
             // 2, length 3 and count 1 give 18.
-            var surfaceArea = 2 * (thinkness + width) * table.TableCount * length;
+            var surfaceArea = 2 * (thickness + width) * table.TableCount * length;
 
             // The totals above must be computed before this conversion, because they use the
             // values still in feet.

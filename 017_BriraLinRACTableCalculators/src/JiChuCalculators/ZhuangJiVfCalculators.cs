@@ -23,14 +23,14 @@ namespace BriraLin.RAC.TableCalculators.JiChuCalculators
             var length = GetLENGTH(table); // 长度
             var width = GetWIDTH(table);   // 宽度
             var height = GetHEIGHT(table); // 高度
-            var thinkness = GetTHICKNESS(table); // 厚度
-            var mass = table.TableCount * length * width * thinkness;
+            var thickness = GetTHICKNESS(table); // 厚度
+            var mass = table.TableCount * length * width * thickness;
             var volume = table.TableCount * length * width * height;
-            var surfaceArea = 2 * (thinkness + width) * table.TableCount * length;
+            var surfaceArea = 2 * (thickness + width) * table.TableCount * length;
             // The solid area is 4·t·h minus the 4·t² counted twice at corners. With h = 3 and t =
             // 0.5 this gives 6 − 1 = 5 per instance.
             var solidArea = table.TableCount *
-                ((height * 4 * thinkness) - (4 * thinkness * thinkness));
+                ((height * 4 * thickness) - (4 * thickness * thickness));
 
             // Length, width and height are converted only after every total has used their feet
             // values.
