@@ -22,9 +22,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         {
             // This group reads through LouTiToAdapter, not LouTiTyAdapter; moving a key to the
             // other helper changes which helper resolves it.
-            var resTy = new LouTiToAdapter();
+            var helper = new LouTiToAdapter();
             // "PTBBH" must equal the export key above so the registered dimension is the one read.
-            return resTy.GetProp(f, "PTBBH");
+            return helper.GetProp(f, "PTBBH");
         }
     }
     /// <summary>
@@ -42,9 +42,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Uses LouTiToAdapter, new on each call.
-            var resTy = new LouTiToAdapter();
+            var helper = new LouTiToAdapter();
             // Keep "PBT" in step with the export attribute of this class.
-            return resTy.GetProp(f, "PBT");
+            return helper.GetProp(f, "PBT");
         }
     }
     /// <summary>
@@ -62,9 +62,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Uses LouTiToAdapter, new on each call.
-            var resTy = new LouTiToAdapter();
+            var helper = new LouTiToAdapter();
             // "LGBH" must match the export key exactly.
-            return resTy.GetProp(f, "LGBH");
+            return helper.GetProp(f, "LGBH");
         }
     }
     /// <summary>
@@ -82,10 +82,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Uses LouTiToAdapter, new on each call.
-            var resTy = new LouTiToAdapter();
+            var helper = new LouTiToAdapter();
             // "LH" is a separate key from "L", which goes through the other helper; the two must
             // not be swapped.
-            return resTy.GetProp(f, "LH");
+            return helper.GetProp(f, "LH");
         }
     }
     /// <summary>
@@ -103,9 +103,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Uses LouTiToAdapter, new on each call.
-            var resTy = new LouTiToAdapter();
+            var helper = new LouTiToAdapter();
             // "FSBH" must match the export key of this class.
-            return resTy.GetProp(f, "FSBH");
+            return helper.GetProp(f, "FSBH");
         }
     }
 }

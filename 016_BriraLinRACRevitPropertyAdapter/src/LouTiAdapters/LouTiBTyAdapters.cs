@@ -23,12 +23,12 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // A new LouTiTyAdapter is built on every call, so no helper state carries over between
             // elements; this matches the NonShared creation policy, which gives each import its
             // own adapter instance.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // The key "L" must match the key in the ComponentExport attribute above, since that
             // attribute is how this class is registered for the stair dimension; if one is renamed
             // without the other, the value is read for a different dimension than the one
             // registered.
-            return resTy.GetProp(f, "L");
+            return helper.GetProp(f, "L");
         }
     }
 
@@ -48,10 +48,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         {
             // Fresh helper per call; no state is shared with other stair adapters or earlier
             // elements.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // "TKL" has to stay identical to the export key of this class, or the registered
             // dimension and the dimension actually read will differ.
-            return resTy.GetProp(f, "TKL");
+            return helper.GetProp(f, "TKL");
         }
     }
 
@@ -71,10 +71,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         {
             // Same pattern as the other LouTiTyAdapter-based keys: only the key string differs
             // between these classes.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // Keep "B" in step with the export attribute; a second class exported under "B" for
             // the same component type would make two adapters for one key.
-            return resTy.GetProp(f, "B");
+            return helper.GetProp(f, "B");
         }
     }
 
@@ -93,9 +93,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // A new helper per call keeps reads for different elements independent.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // The string passed here must equal the "H" export key above.
-            return resTy.GetProp(f, "H");
+            return helper.GetProp(f, "H");
         }
     }
 
@@ -114,9 +114,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Built per call, like the others in this file.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // "PTL" must match this class's export key exactly, including case.
-            return resTy.GetProp(f, "PTL");
+            return helper.GetProp(f, "PTL");
         }
     }
 
@@ -135,9 +135,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Each call creates its own helper instance.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // "B1" is a separate key from "B"; it must not be merged with or confused for it.
-            return resTy.GetProp(f, "B1");
+            return helper.GetProp(f, "B1");
         }
     }
 
@@ -156,9 +156,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Each call creates its own helper instance.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // "H1" is a separate key from "H" and must match the export attribute.
-            return resTy.GetProp(f, "H1");
+            return helper.GetProp(f, "H1");
         }
     }
 
@@ -177,10 +177,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Each call creates its own helper instance.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // "PTKL" differs from "TKL" only by its prefix; both keys must keep their own export
             // attribute and string.
-            return resTy.GetProp(f, "PTKL");
+            return helper.GetProp(f, "PTKL");
         }
     }
 
@@ -199,9 +199,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Each call creates its own helper instance.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // "B2" must match this class's export key exactly.
-            return resTy.GetProp(f, "B2");
+            return helper.GetProp(f, "B2");
         }
     }
 
@@ -220,9 +220,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
         public TranslateProperty GetComponentProp(IElement f)
         {
             // Each call creates its own helper instance.
-            var resTy = new LouTiTyAdapter();
+            var helper = new LouTiTyAdapter();
             // "H2" must match this class's export key exactly.
-            return resTy.GetProp(f, "H2");
+            return helper.GetProp(f, "H2");
         }
     }
 }

@@ -26,9 +26,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
         {
             // The profile is the same one the JMXZ adapter uses, but this adapter exports its
             // extruded shape.
-            var arrayPwConduit = WallTopProfile(f);
+            var profile = WallTopProfile(f);
 
-            if (arrayPwConduit != null)
+            if (profile != null)
             {
                 var result = new TranslateProperty();
 
@@ -36,7 +36,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
 
                 // The extruded shape, not the base profile, is what gets converted into the PMXZ
                 // geometry.
-                result.Value = arrayPwConduit.ExtrudedShape.ToGeometryShape();
+                result.Value = profile.ExtrudedShape.ToGeometryShape();
 
                 return result;
             }
