@@ -29,7 +29,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             var runs = element.GetStairsRuns();
             // Joins the run styles with "&" in run order. With styles A and B this gives "A&B";
             // one run gives its style alone. Aggregate with no seed throws when there are no runs.
-            var str = runs
+            var joinedStyles = runs
                 .Select(id => (IStairsRun)element.Document.GetElement(id))
                 .Select(run => run.StairsRunStyle)
                 .Select(style => style.ToString())
@@ -37,7 +37,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
 
             // The joined styles are written into the "TreadnosingProfile" property before
             // base.GetComponentProp is called.
-            element.SetProperty("TreadnosingProfile", str);
+            element.SetProperty("TreadnosingProfile", joinedStyles);
 
             return base.GetComponentProp(f);
         }
