@@ -24,14 +24,14 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
         {
             // Example: 2.229 * 2.229 = 4.968441; with perimeter 2 and area difference 0.5 the
             // result is 4.968441 * 2 * 0.5 = 4.968441.
-            var ret = 2.229 * 2.229 * FS(f, "周长") * (ZFS(f, "周长范围", "外面积") - GetSectionFaceArea(f));
+            var result = 2.229 * 2.229 * FS(f, "周长") * (ZFS(f, "周长范围", "外面积") - GetSectionFaceArea(f));
 			// Clamps negatives to zero, so a section area larger than the outer area never yields
 			// a negative quantity.
-			if (ret < 0) ret = 0;
-            TranslateProperty tp = new TranslateProperty();
-            tp.Result = ret;
-            tp.RuleName = "断桥";
-            return tp;
+			if (result < 0) result = 0;
+            TranslateProperty prop = new TranslateProperty();
+            prop.Result = result;
+            prop.RuleName = "断桥";
+            return prop;
         }
 
         #endregion

@@ -26,11 +26,11 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
         {
             // Plain difference with no clamp; a second material larger than the first gives a
             // negative result, e.g. 3 - 5 = -2.
-            var ret = FS(f, "第一种材料") - FS(f, "第二种材料");
-            TranslateProperty tp = new TranslateProperty();
-            tp.Result = ret;
-            tp.RuleName = "金属幕墙";
-            return tp;
+            var result = FS(f, "第一种材料") - FS(f, "第二种材料");
+            TranslateProperty prop = new TranslateProperty();
+            prop.Result = result;
+            prop.RuleName = "金属幕墙";
+            return prop;
         }
 
         #endregion
