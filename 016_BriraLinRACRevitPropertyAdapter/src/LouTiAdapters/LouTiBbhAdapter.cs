@@ -70,8 +70,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             // Volume = h·π·(d/2)². With h = 2000 and d = 800 (divided by 1000, so 2 and 0.8), this
             // is 2·π·0.16 ≈ 1.0053.
-            decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
-            compProps[Name_Volume] = v.ToString();
+            decimal volume = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+            compProps[Name_Volume] = volume.ToString();
             return mappingCompProps(compProps);
         }
     }

@@ -52,8 +52,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // empty input.
             LouTiBhsAdapter.Diamete = 1;
             // With h = 1200 the result is 1.2·π·0.25 ≈ 0.9425.
-            decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
-            compProps[Name_Volume] = v.ToString();
+            decimal volume = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+            compProps[Name_Volume] = volume.ToString();
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);
             return mappingCompProps(compProps);

@@ -64,8 +64,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // For h = 1500 and d = 1000: 1.5·π·0.25 ≈ 1.178.
             if (!string.IsNullOrEmpty(height) && !string.IsNullOrEmpty(diameter))
             {
-                decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
-                compProps[Name_Volume] = v.ToString();
+                decimal volume = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+                compProps[Name_Volume] = volume.ToString();
             }
             else
             {

@@ -64,8 +64,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             // Height and diameter are in metres after dividing by 1000. For h = 2000 and d = 800:
             // 2·π·0.16 ≈ 1.005.
-            decimal v = System.Math.Abs(HeightDepth) * (decimal)System.Math.PI * (Diamete/2)*(Diamete/2);
-            compProps[Name_Volume] = v.ToString();
+            decimal volume = System.Math.Abs(HeightDepth) * (decimal)System.Math.PI * (Diamete/2)*(Diamete/2);
+            compProps[Name_Volume] = volume.ToString();
             return mappingCompProps(compProps);
         }
         #region

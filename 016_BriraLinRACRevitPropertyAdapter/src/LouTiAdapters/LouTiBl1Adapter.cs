@@ -51,20 +51,20 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // Sub-parts 1 to 3 must each return "高度" and "直径". A missing key throws
             // KeyNotFoundException, and an empty or non-numeric value throws FormatException.
             Dictionary<string, string> compbl1Props = GetComponentSubClassPropValueDictionary(f,1);
-            decimal valueScissorBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
+            decimal heightBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
             decimal diameterBl1 = System.Convert.ToDecimal(compbl1Props["直径"])/1000;
             // For sub-part h = 1000 and d = 600: π·0.09 ≈ 0.283 m³.
-            decimal vBl1 = valueScissorBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
+            decimal volumeBl1 = heightBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
             Dictionary<string, string> compbl2Props = GetComponentSubClassPropValueDictionary(f,2);
-            decimal valueScissorBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
+            decimal heightBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
             decimal diameterBl2 = System.Convert.ToDecimal(compbl2Props["直径"]) / 1000;
-            decimal vBl2 = valueScissorBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
+            decimal volumeBl2 = heightBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
             Dictionary<string, string> compbl3Props = GetComponentSubClassPropValueDictionary(f,3);
-            decimal valueScissorBl3 = System.Convert.ToDecimal(compbl3Props["高度"]) / 1000;
+            decimal heightBl3 = System.Convert.ToDecimal(compbl3Props["高度"]) / 1000;
             decimal diameterBl3 = System.Convert.ToDecimal(compbl3Props["直径"]) / 1000;
-            decimal vBl3 = valueScissorBl3 * (decimal)System.Math.PI * (diameterBl3 / 2) * (diameterBl3 / 2);
+            decimal volumeBl3 = heightBl3 * (decimal)System.Math.PI * (diameterBl3 / 2) * (diameterBl3 / 2);
             // The volume uses only the sub-parts and does not read the shared static fields.
-            compProps[Name_Volume] = (vBl1 + vBl2 + vBl3).ToString();
+            compProps[Name_Volume] = (volumeBl1 + volumeBl2 + volumeBl3).ToString();
             // These only forward the shared backfill and soil values.
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);

@@ -51,16 +51,16 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // Sub-parts 1 and 2 must both have numeric "高度" and "直径". Empty values throw instead
             // of being treated as zero.
             Dictionary<string, string> compbl1Props = GetComponentSubClassPropValueDictionary(f,1);
-            decimal valueScissorBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
+            decimal heightBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
             decimal diameterBl1 = System.Convert.ToDecimal(compbl1Props["直径"])/1000;
             // For h = 2000 and d = 500: 2·π·0.0625 ≈ 0.393.
-            decimal vBl1 = valueScissorBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
+            decimal volumeBl1 = heightBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
             Dictionary<string, string> compbl2Props = GetComponentSubClassPropValueDictionary(f,2);
-            decimal valueScissorBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
+            decimal heightBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
             decimal diameterBl2 = System.Convert.ToDecimal(compbl2Props["直径"]) / 1000;
-            decimal vBl2 = valueScissorBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
+            decimal volumeBl2 = heightBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
             // Sub-part 3 is not included here.
-            compProps[Name_Volume] = (vBl1 + vBl2).ToString();
+            compProps[Name_Volume] = (volumeBl1 + volumeBl2).ToString();
             // Shared static values only. The returned result does not change.
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);

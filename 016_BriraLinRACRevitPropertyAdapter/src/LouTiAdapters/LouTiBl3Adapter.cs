@@ -50,21 +50,21 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // Sub-parts 1, 2 and 3 must exist and have numeric "高度" and "直径", or the lookup or
             // parsing throws.
             Dictionary<string, string> compbl1Props = GetComponentSubClassPropValueDictionary(f,1);
-            decimal valueScissorBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
+            decimal heightBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
             decimal diameterBl1 = System.Convert.ToDecimal(compbl1Props["直径"])/1000;
             // Each sub-part gives h·π·(d/2)², in metres. For h = 1500 and d = 400: 1.5·π·0.04 ≈
             // 0.188.
-            decimal vBl1 = valueScissorBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
+            decimal volumeBl1 = heightBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
             Dictionary<string, string> compbl2Props = GetComponentSubClassPropValueDictionary(f,2);
-            decimal valueScissorBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
+            decimal heightBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
             decimal diameterBl2 = System.Convert.ToDecimal(compbl2Props["直径"]) / 1000;
-            decimal vBl2 = valueScissorBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
+            decimal volumeBl2 = heightBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
             Dictionary<string, string> compbl3Props = GetComponentSubClassPropValueDictionary(f,3);
-            decimal valueScissorBl3 = System.Convert.ToDecimal(compbl3Props["高度"]) / 1000;
+            decimal heightBl3 = System.Convert.ToDecimal(compbl3Props["高度"]) / 1000;
             decimal diameterBl3 = System.Convert.ToDecimal(compbl3Props["直径"]) / 1000;
-            decimal vBl3 = valueScissorBl3 * (decimal)System.Math.PI * (diameterBl3 / 2) * (diameterBl3 / 2);
+            decimal volumeBl3 = heightBl3 * (decimal)System.Math.PI * (diameterBl3 / 2) * (diameterBl3 / 2);
             // The total does not depend on the shared static height or diameter.
-            compProps[Name_Volume] = (vBl1 + vBl2 + vBl3).ToString();
+            compProps[Name_Volume] = (volumeBl1 + volumeBl2 + volumeBl3).ToString();
             // This moves the shared backfill value into LouTiDibgAdapter, and the soil value stays
             // the same.
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);

@@ -49,16 +49,16 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // Sub-parts 1 and 2 must supply numeric "高度" and "直径". A missing or empty value
             // throws.
             Dictionary<string, string> compbl1Props = GetComponentSubClassPropValueDictionary(f,1);
-            decimal valueScissorBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
+            decimal heightBl1 = System.Convert.ToDecimal(compbl1Props["高度"]) / 1000;
             decimal diameterBl1 = System.Convert.ToDecimal(compbl1Props["直径"])/1000;
             // For h = 1000 and d = 800: π·0.16 ≈ 0.503.
-            decimal vBl1 = valueScissorBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
+            decimal volumeBl1 = heightBl1 * (decimal)System.Math.PI * (diameterBl1 / 2) * (diameterBl1 / 2);
             Dictionary<string, string> compbl2Props = GetComponentSubClassPropValueDictionary(f,2);
-            decimal valueScissorBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
+            decimal heightBl2 = System.Convert.ToDecimal(compbl2Props["高度"]) / 1000;
             decimal diameterBl2 = System.Convert.ToDecimal(compbl2Props["直径"]) / 1000;
-            decimal vBl2 = valueScissorBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
+            decimal volumeBl2 = heightBl2 * (decimal)System.Math.PI * (diameterBl2 / 2) * (diameterBl2 / 2);
             // The shared static fields are not used for this total.
-            compProps[Name_Volume] = (vBl1 + vBl2).ToString();
+            compProps[Name_Volume] = (volumeBl1 + volumeBl2).ToString();
             // These only pass along the shared static values.
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);

@@ -50,8 +50,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             // This overwrites the shared Diamete, which other adapters may read.
             LouTiBhsAdapter.Diamete = 1;
             // With h = 800 the result is 0.8·π·0.25 ≈ 0.628.
-            decimal v = System.Math.Abs(value) / 1000 * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
-            compProps[Name_Volume] = v.ToString();
+            decimal volume = System.Math.Abs(value) / 1000 * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+            compProps[Name_Volume] = volume.ToString();
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);
             return mappingCompProps(compProps);

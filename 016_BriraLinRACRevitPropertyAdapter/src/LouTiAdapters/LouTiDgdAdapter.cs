@@ -65,8 +65,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
                 LouTiBhsAdapter.Diamete = 0;
             }
             // With h = 1000 and d = 600 this gives 1·π·0.09 ≈ 0.2827.
-            decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
-            compProps[Name_Volume] = v.ToString();
+            decimal volume = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+            compProps[Name_Volume] = volume.ToString();
             // This pushes the DIGD backfill value into LouTiDibgAdapter's static field. The order
             // of these two calls does not matter, because they touch different fields.
             LouTiDibgAdapter.CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);

@@ -68,8 +68,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             // For example, h = 3000 and d = 500 become 3 and 0.5, and the volume is 3·π·0.0625 ≈
             // 0.589.
-            decimal v = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
-            compProps[Name_Volume] = v.ToString();
+            decimal volume = LouTiBhsAdapter.HeightDepth * (decimal)System.Math.PI * (LouTiBhsAdapter.Diamete / 2) * (LouTiBhsAdapter.Diamete / 2);
+            compProps[Name_Volume] = volume.ToString();
             // This copies LouTiDigdAdapter.HuiTianTuMiShiDu into this class's own static field.
             CallBack(f, LouTiDigdAdapter.HuiTianTuMiShiDu);
             LouTiDgdAdapter.CallBack(f, LouTiDgdAdapter.JiChiChiLiCengChiLiTuZhiFenLei);
