@@ -84,21 +84,21 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
                             // The para code is the text before the first '}' in the define
                             // expression, so that text has to be an integer or the whole method
                             // returns empty.
-                            int r = Convert.ToInt32(comptype.StrComponentDefineExpr.Split('}')[0]);
+                            int paraCode = Convert.ToInt32(comptype.StrComponentDefineExpr.Split('}')[0]);
                             foreach (var item in RevitModelManager.CompParaCodeRelationStandardList)
                             {
-                                if (item.ParaCode == r)
+                                if (item.ParaCode == paraCode)
                                 {
                                     string standard = item.CompTypeCode;
                                     // Codes are compared after trimming, so stray spaces on either
                                     // side still match.
-                                    var t = this.ComponentGroupManager.Components.Keys.Where(x => x.ComponentTypeCode.Trim() == standard.Trim()).FirstOrDefault();
-                                    if (t != null)
+                                    var componentClass = this.ComponentGroupManager.Components.Keys.Where(x => x.ComponentTypeCode.Trim() == standard.Trim()).FirstOrDefault();
+                                    if (componentClass != null)
                                     {
                                         // Removes three characters starting at index 2, so the
                                         // code must be at least five characters long; for example
                                         // "AB123CD" becomes "ABCD".
-                                        strCode = t.ComponentTypeCode.Remove(2, 3);
+                                        strCode = componentClass.ComponentTypeCode.Remove(2, 3);
                                         return strCode;
                                     }
 
@@ -122,8 +122,8 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
                                     // The code is whatever sits inside the first parentheses of
                                     // the part after ':'; "X:name(Q1)" gives "Q1". With no '(' the
                                     // index throws and the result is empty.
-                                    var temp = mapdefines[1].Split('(');
-                                    strCode = temp[1].TrimEnd(')');
+                                    var nameParts = mapdefines[1].Split('(');
+                                    strCode = nameParts[1].TrimEnd(')');
                                     return strCode;
 
                                 }
