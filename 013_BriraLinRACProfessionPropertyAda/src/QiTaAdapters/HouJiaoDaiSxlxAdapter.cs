@@ -27,11 +27,11 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.QiTaAdapters
         {
             // Display name and key are both QiTa.SXLX, and the value type is string. The last
             // three arguments are all empty strings.
-            ProfessionProperty p = new ProfessionProperty(QiTa.SXLX, QiTa.SXLX, typeof(String), "", "", "");
+            ProfessionProperty prop = new ProfessionProperty(QiTa.SXLX, QiTa.SXLX, typeof(String), "", "", "");
             // Marked read-only, so the property is shown but cannot be edited.
-            p.IsOnlyRead = true;
+            prop.IsOnlyRead = true;
            
-            return p;
+            return prop;
         }
     }
 }
