@@ -19,27 +19,27 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
         /// </summary>
         public override ProfessionProperty GetComponentProp(ComponentDefine i)
         {
-            object _prop;
+            object prop;
             try
             {
-                _prop = control._typePropDictionary[(long)GGType.Qiangance];
+                prop = control._typePropDictionary[(long)GGType.Qiangance];
             }
             catch
             {
                 // Runs only when the primary lookup throws. A missing alternate key throws again,
                 // out of this handler.
-                _prop = control._typePropDictionary[(long)GGType.JianLiQiang];
+                prop = control._typePropDictionary[(long)GGType.JianLiQiang];
                 // Clears all other entries, so afterwards the dictionary holds only the primary
                 // key with the fallback value.
                 control._typePropDictionary.Clear();
-                control._typePropDictionary[(long)GGType.Qiangance] = _prop;
+                control._typePropDictionary[(long)GGType.Qiangance] = prop;
             }
             // A stored null passes both lookups, so it is checked here.
-            if (_prop == null)
+            if (prop == null)
             {
                 throw new Exception(ComponentType.BanJLQuLuan.ToString() + ": " + GGType.JianLiQiang.ToString() + "+" + GGType.Qiangance.ToString() + "属性定义为空");
             }
-            return _prop as ProfessionProperty;
+            return prop as ProfessionProperty;
         }
     }
 }

@@ -20,28 +20,28 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
         public override ProfessionProperty GetComponentProp(ComponentDefine i)
         {
 
-            object _prop;
+            object prop;
             try
             {
-                _prop = control._typePropDictionary[(long)GGType.LouChengBanWuDingBan];
+                prop = control._typePropDictionary[(long)GGType.LouChengBanWuDingBan];
             }
             catch
             {
                 // If this alternate key is also absent, the exception is not caught and reaches
                 // the caller.
-                _prop = control._typePropDictionary[(long)GGType.BanLouChengWuDing];
+                prop = control._typePropDictionary[(long)GGType.BanLouChengWuDing];
                 // Removes every entry, then stores the fallback under the primary key so later
                 // calls skip the fallback.
                 control._typePropDictionary.Clear();
-                control._typePropDictionary[(long)GGType.LouChengBanWuDingBan] = _prop;
+                control._typePropDictionary[(long)GGType.LouChengBanWuDingBan] = prop;
             }
-            if (_prop == null)
+            if (prop == null)
             {
                 throw new Exception(ComponentType.BanJLQuLuan.ToString() + ": " + GGType.BanLouChengWuDing.ToString() + "+" + GGType.LouChengBanWuDingBan.ToString() + "属性定义为空");
             }
             // If the stored object is not a ProfessionProperty, "as" yields null instead of
             // throwing.
-            return _prop as ProfessionProperty;
+            return prop as ProfessionProperty;
         }
     }
 }

@@ -20,27 +20,27 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
         public override ProfessionProperty GetComponentProp(ComponentDefine i)
         {
 
-            object _prop;
+            object prop;
             try
             {
-                _prop = control._typePropDictionary[(long)GGType.ShuangXiang];
+                prop = control._typePropDictionary[(long)GGType.ShuangXiang];
             }
             catch
             {
                 // Reached when the primary lookup throws. If the alternate key is missing too,
                 // that exception leaves the method uncaught.
-                _prop = control._typePropDictionary[(long)GGType.DanXiang];
+                prop = control._typePropDictionary[(long)GGType.DanXiang];
                 // Drops every other entry, leaving only the primary key, so the next call hits the
                 // primary lookup directly.
                 control._typePropDictionary.Clear();
-                control._typePropDictionary[(long)GGType.ShuangXiang] = _prop;
+                control._typePropDictionary[(long)GGType.ShuangXiang] = prop;
             }
             // Either key may hold a null value. The error message names both keys.
-            if (_prop == null)
+            if (prop == null)
             {
                 throw new Exception(ComponentType.BanJLQuLuan.ToString() + ": " + GGType.DanXiang.ToString() + "+" + GGType.ShuangXiang.ToString() + "属性定义为空");
             }
-            return _prop as ProfessionProperty;
+            return prop as ProfessionProperty;
         }
     }
 }

@@ -20,27 +20,27 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
         public override ProfessionProperty GetComponentProp(ComponentDefine i)
         {
 
-            object _prop;
+            object prop;
             try
             {
-                _prop = control._typePropDictionary[(long)GGType.JianLiQiang];
+                prop = control._typePropDictionary[(long)GGType.JianLiQiang];
             }
             catch
             {
                 // If this alternate read fails as well, the exception escapes, since nothing
                 // catches it here.
-                _prop = control._typePropDictionary[(long)GGType.BanJianLiQiang];
+                prop = control._typePropDictionary[(long)GGType.BanJianLiQiang];
                 // Clears all entries. Only the primary key remains, now holding the value copied
                 // from the alternate key.
                 control._typePropDictionary.Clear();
-                control._typePropDictionary[(long)GGType.JianLiQiang] = _prop;
+                control._typePropDictionary[(long)GGType.JianLiQiang] = prop;
             }
-            if (_prop == null)
+            if (prop == null)
             {
                 throw new Exception(ComponentType.ShuXuanBan.ToString() + ": " + GGType.BanJianLiQiang.ToString() + "+" + GGType.JianLiQiang.ToString() + "属性定义为空");
             }
             // Yields null without throwing when the value is some other type.
-            return _prop as ProfessionProperty;
+            return prop as ProfessionProperty;
         }
     }
 }

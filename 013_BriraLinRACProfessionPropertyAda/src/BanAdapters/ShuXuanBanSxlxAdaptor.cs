@@ -20,27 +20,27 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
         public override ProfessionProperty GetComponentProp(ComponentDefine i)
         {
 
-            object _prop;
+            object prop;
             try
             {
-                _prop = control._typePropDictionary[(long)GGType.Qiangance];
+                prop = control._typePropDictionary[(long)GGType.Qiangance];
             }
             catch
             {
                 // Reached only when the primary read throws. A second failure here propagates to
                 // the caller.
-                _prop = control._typePropDictionary[(long)GGType.DanXiang];
+                prop = control._typePropDictionary[(long)GGType.DanXiang];
                 // Empties the whole dictionary, so any other type keys are lost before the primary
                 // key is stored again.
                 control._typePropDictionary.Clear();
-                control._typePropDictionary[(long)GGType.Qiangance] = _prop;
+                control._typePropDictionary[(long)GGType.Qiangance] = prop;
             }
             // Catches a null value stored under either key.
-            if (_prop == null)
+            if (prop == null)
             {
                 throw new Exception(ComponentType.ShuXuanBan.ToString() + ": " + GGType.DanXiang.ToString() + "+" + GGType.Qiangance.ToString() + "属性定义为空");
             }
-            return _prop as ProfessionProperty;
+            return prop as ProfessionProperty;
         }
     }
 }
