@@ -45,9 +45,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
                 // empty parameter gives an empty or default string rather than an omitted
                 // property.
                 string width = GetBuiltValueString(f, new List<BuiltInParameter> { BuiltInParameter.WIDTH });
-                string astratum = GetBuiltValueString(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_COMMENTS });
+                string comments = GetBuiltValueString(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_COMMENTS });
                 Set(prop, ParamGroup.BaseProps, PName.DC, width);
-                Set(prop, ParamGroup.BaseProps, PName.DCYSD, astratum);
+                Set(prop, ParamGroup.BaseProps, PName.DCYSD, comments);
                 // DCYG is always the fixed text "-0.2", whatever the element holds.
                 Set(prop, ParamGroup.BaseProps, PName.DCYG, "-0.2");
             

@@ -31,9 +31,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
 
             // No precision snapping is done here, unlike the pit adapters, so the raw parameter
             // value is stored.
-            double tValue = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
+            double topElevation = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
 
-             Set(prop, ParamGroup.BaseProps, PName.TPD1, tValue);
+             Set(prop, ParamGroup.BaseProps, PName.TPD1, topElevation);
 			 
             return prop;
         }

@@ -30,9 +30,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
             TranslateProperty prop = new TranslateProperty();
 
             // The raw parameter value is stored without a null or range check.
-            double tValue = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
+            double topElevation = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
 
-             Set(prop, ParamGroup.BaseProps, PName.TPD2, tValue);
+             Set(prop, ParamGroup.BaseProps, PName.TPD2, topElevation);
 			 
             return prop;
         }

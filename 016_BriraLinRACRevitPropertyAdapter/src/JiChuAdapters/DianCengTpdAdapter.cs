@@ -31,9 +31,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
 
             // Reads the structural top elevation; TPD1, TPD2, WSCD, WSCD1 and WSCD2 read this same
             // parameter and differ only in the property name they write.
-            double tValue = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
+            double topElevation = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
 
-             Set(prop, ParamGroup.BaseProps, PName.TPD, tValue);
+             Set(prop, ParamGroup.BaseProps, PName.TPD, topElevation);
 			 
             return prop;
         }

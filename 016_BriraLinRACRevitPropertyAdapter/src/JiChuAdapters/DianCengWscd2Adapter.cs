@@ -30,9 +30,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
             TranslateProperty prop = new TranslateProperty();
 
             // The value is passed through unchanged from the structural top-elevation parameter.
-            double wValue = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
+            double topElevation = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
 
-             Set(prop, ParamGroup.BaseProps, PName.WSCD2, wValue);
+             Set(prop, ParamGroup.BaseProps, PName.WSCD2, topElevation);
 			 
             return prop;
         }

@@ -31,9 +31,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.JiChuAdapters
 
             // Whatever GetBuiltValueDouble returns for a missing parameter is stored without any
             // check.
-            double wValue = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
+            double topElevation = GetBuiltValueDouble(f, new List<BuiltInParameter> { BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP });
 
-             Set(prop, ParamGroup.BaseProps, PName.WSCD, wValue);
+             Set(prop, ParamGroup.BaseProps, PName.WSCD, topElevation);
 			 
             return prop;
         }
