@@ -25,15 +25,15 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
 
             // Falls back to an empty ConstructType when the model has no above/below-ground split
             // entry.
-            ConstructType comtypeadp = new ConstructType();
+            ConstructType constructType = new ConstructType();
 
             //区分地上地下的特殊处理
             if (RevitModelManager.ModelParams.ContainsKey("DIFFER_DSDX_KEY".ToLower()))
-                comtypeadp = RevitModelManager.ModelParams["DIFFER_DSDX_KEY".ToLower()] as ConstructType;
+                constructType = RevitModelManager.ModelParams["DIFFER_DSDX_KEY".ToLower()] as ConstructType;
 
             // The default is looked up by the property code; a null value in the model
             // parameter makes the cast produce null and this line throws.
-            prop.Text = comtypeadp.ParameterExpr[prop.Code] == null ? null : comtypeadp.ParameterExpr[prop.Code];
+            prop.Text = constructType.ParameterExpr[prop.Code] == null ? null : constructType.ParameterExpr[prop.Code];
 
 
             return prop;

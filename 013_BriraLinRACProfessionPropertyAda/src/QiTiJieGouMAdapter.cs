@@ -33,15 +33,15 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter
 
             // An empty ConstructType is used when the above/below-ground key is absent, so the
             // default then comes from that empty object.
-            ConstructType ct = new ConstructType();
+            ConstructType constructType = new ConstructType();
 
             //区分地上地下的特殊处理
             if (RevitModelManager.ModelParams.ContainsKey("DIFFER_DSDX_KEY".ToLower()))
-                ct = RevitModelManager.ModelParams["DIFFER_DSDX_KEY".ToLower()] as ConstructType;
+                constructType = RevitModelManager.ModelParams["DIFFER_DSDX_KEY".ToLower()] as ConstructType;
 
             // The property code is the key. If the model parameter is not a ConstructType, the
             // "as" cast yields null and this line throws.
-            prop.Text = ct.ParameterExpr[prop.Code] == null ? null : ct.ParameterExpr[prop.Code];
+            prop.Text = constructType.ParameterExpr[prop.Code] == null ? null : constructType.ParameterExpr[prop.Code];
 
 
             return prop;
