@@ -48,22 +48,22 @@ namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
             double diguanzl = 7850 * banDongProperty.Dgdtji / 1000000000;
 
             // -------------强制日志1-----------------
-            string loginfo_dgd1 = "";
+            string logText = "";
             // The whole block, including the formula and parameter text written into the
             // calculation cells, runs only when Level is 2. At other levels the cells are left as
             // they were.
             if (Level == 2)
             {
                 string revitversion = PubFunc.GetRevitVersionNumer().ToString();
-                loginfo_dgd1 = loginfo_dgd1 + "revitversion        = " + revitversion + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "dgd                 = " + dgd + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "Banhd               = " + banDongProperty.Banhd + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "GetGangJinMiDu      = " + banDongProperty.GetGangJinMiDu() + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "diguansd            = " + diguansd + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "GetDGDTongChang     = " + banDongProperty.GetDGDTongChang() + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "GetDGDRongZhongLiang= " + banDongProperty.GetDGDRongZhongLiang() + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "押型件质量           = " + diguanzl + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "Dgdtji               = " + banDongProperty.Dgdtji + Environment.NewLine;
+                logText = logText + "revitversion        = " + revitversion + Environment.NewLine;
+                logText = logText + "dgd                 = " + dgd + Environment.NewLine;
+                logText = logText + "Banhd               = " + banDongProperty.Banhd + Environment.NewLine;
+                logText = logText + "GetGangJinMiDu      = " + banDongProperty.GetGangJinMiDu() + Environment.NewLine;
+                logText = logText + "diguansd            = " + diguansd + Environment.NewLine;
+                logText = logText + "GetDGDTongChang     = " + banDongProperty.GetDGDTongChang() + Environment.NewLine;
+                logText = logText + "GetDGDRongZhongLiang= " + banDongProperty.GetDGDRongZhongLiang() + Environment.NewLine;
+                logText = logText + "押型件质量           = " + diguanzl + Environment.NewLine;
+                logText = logText + "Dgdtji               = " + banDongProperty.Dgdtji + Environment.NewLine;
       
                 // The formula and parameter text must be set on the shared calculation cells
                 // before the log lines below read them back. If these assignments were moved after
@@ -81,35 +81,35 @@ namespace BriraLin.RAC.RevitPropertyAdapter.BanAdapters
                 ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_CELIANB).TxtMethodFormula = "GetDGDRongZhongLiang";
                 ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_HUNGNINGTUTIJIAO).TxtMethodParam = "";
 
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtValue1 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtMethodFormula + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtValue2 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtMethodParam + Environment.NewLine;
+                logText = logText + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtValue1 + Environment.NewLine;
+                logText = logText + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtMethodFormula + Environment.NewLine;
+                logText = logText + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtValue2 + Environment.NewLine;
+                logText = logText + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtMethodParam + Environment.NewLine;
                 // The result is logged as JSON of TxtValue2, so a non-scalar value appears in full
                 // instead of as its type name.
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtValue2)+ Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtValue1 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtMethodFormula + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtValue2 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtMethodParam + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtValue2) + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtValue1 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtMethodFormula + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtValue2 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtMethodParam + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtValue2) + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtValue1 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtMethodFormula + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtValue2 + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtMethodParam + Environment.NewLine;
-                loginfo_dgd1 = loginfo_dgd1 + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtValue2) + Environment.NewLine;
+                logText = logText + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREB).TxtValue2)+ Environment.NewLine;
+                logText = logText + Environment.NewLine;
+                logText = logText + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtValue1 + Environment.NewLine;
+                logText = logText + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtMethodFormula + Environment.NewLine;
+                logText = logText + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtValue2 + Environment.NewLine;
+                logText = logText + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtMethodParam + Environment.NewLine;
+                logText = logText + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_BIGMEASUREH).TxtValue2) + Environment.NewLine;
+                logText = logText + Environment.NewLine;
+                logText = logText + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtValue1 + Environment.NewLine;
+                logText = logText + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtMethodFormula + Environment.NewLine;
+                logText = logText + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtValue2 + Environment.NewLine;
+                logText = logText + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtMethodParam + Environment.NewLine;
+                logText = logText + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANSD).TxtValue2) + Environment.NewLine;
+                logText = logText + Environment.NewLine;
+                logText = logText + "TxtValue1               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtValue1 + Environment.NewLine;
+                logText = logText + "TxtMethodFormula        = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtMethodFormula + Environment.NewLine;
+                logText = logText + "TxtValue2               = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtValue2 + Environment.NewLine;
+                logText = logText + "TxtMethodParam          = " + ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtMethodParam + Environment.NewLine;
+                logText = logText + "TxtValueResult          = " + JsonHelper.ObjToJson(ComponentCalPropertyPower.GetCalPropertyCell(CalPropertyType.CALPROPTYPE_DIGUANMM).TxtValue2) + Environment.NewLine;
 
                 // The trace is built as one string and written in a single Debug call, so its
                 // lines stay together in the log.
-                LogHelper.Debug(loginfo_dgd1);
+                LogHelper.Debug(logText);
             }
             // -------------强制日志1-----------------
 
