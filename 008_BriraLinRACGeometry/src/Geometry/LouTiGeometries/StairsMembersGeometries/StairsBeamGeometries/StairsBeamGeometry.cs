@@ -438,8 +438,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         {
             if (beamSolid != null)
             {
-                bool flag = bottomFaces != null;
-                if (flag)
+                if (bottomFaces != null)
                 {
                     StairsBeamsSideFaceSolid = (StairsBeamsSideFaceSolid != null) ? StairsBeamsSideFaceSolid.UnionSolid(beamSolid) : beamSolid.Clone();
                     StairsBeamsBottomFaceSolid = (StairsBeamsBottomFaceSolid != null) ? StairsBeamsBottomFaceSolid.UnionSolid(faceSolid) : faceSolid.Clone();
@@ -447,8 +446,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                     // two do not share an instance.
                     StairsBeamsTopFaceSolid = (StairsBeamsTopFaceSolid != null) ? StairsBeamsTopFaceSolid.UnionSolid(faceSolid.Clone()) : faceSolid.Clone();
                 }
-                bool flag2 = StairsBeamsVolumeSolid != null;
-                if (flag2)
+                if (StairsBeamsVolumeSolid != null)
                 {
                     // The pair is unioned first and then merged into the existing volume; Clone
                     // leaves the callers' solids as they were.

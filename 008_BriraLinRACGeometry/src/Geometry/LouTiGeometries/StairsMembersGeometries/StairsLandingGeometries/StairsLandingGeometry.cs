@@ -128,8 +128,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
       // The count of faces classified along the top direction chooses which way the probe copy is
       // shifted below.
       ExtrusionAnalyzerServices.FaceClassification(list[0], this._landingTopDir, Tolerance.Angle, out IList<IFace> faces);
-      bool flag = faces.Count < 2;
-      if (flag) {
+      if (faces.Count < 2) {
         // The copy is moved one vertex tolerance against the top direction. The connectivity test
         // then asks whether the part still touches itself after a shift of that size.
         ISolid solid = SolidtUtils.Copy(list[0]);
@@ -148,8 +147,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               out IList<IFace> faces2);
           // Ten faces is the threshold. Below it the copy is appended, which keeps list[0]. At or
           // above it the copy is inserted at index 0 and becomes the analysed solid.
-          bool flag2 = faces2.Count < 10;
-          if (flag2) {
+          if (faces2.Count < 10) {
             SolidtUtils.Translate(ref solid, this._landingTopDir.Negate(), Tolerance.Vertex);
             list.Add(solid);
           } else {
@@ -164,8 +162,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         // This mirrors the branch above, but the probe shift runs along the top direction instead
         // of against it.
         SolidtUtils.Translate(ref solid, this._landingTopDir, Tolerance.Vertex);
-        bool flag3 = SolidtUtils.IsConnectedSolid(list[0], solid);
-        if (flag3) {
+        if (SolidtUtils.IsConnectedSolid(list[0], solid)) {
           list.Add(solid);
         } else {
           SolidtUtils.Translate(ref solid, this._landingTopDir.Negate(), Tolerance.Vertex);
@@ -173,8 +170,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               this._landingTopDir,
               Tolerance.Angle,
               out IList<IFace> faces3);
-          bool flag4 = faces3.Count < 10;
-          if (flag4) {
+          if (faces3.Count < 10) {
             // The copy ends one tolerance up from the original. Appending means it does not affect
             // list[0].
             SolidtUtils.Translate(ref solid, this._landingTopDir, Tolerance.Vertex);
@@ -215,8 +211,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
       ExtrusionAnalyzerServices.FaceClassification(list[0], this._landingTopDir, Tolerance.Angle, out faces);
       // Exactly two classified faces are treated as a plain slab. The first face is top, the
       // second is bottom, and both also count as sides.
-      bool flag9 = faces.Count == 2;
-      if (flag9) {
+      if (faces.Count == 2) {
         // Sort key: an edge whose midpoint tangent is perpendicular to the top direction is keyed
         // by its length, and any other edge is keyed 0. Sorting is ascending, so First returns a
         // 0-keyed edge when one exists. "as Line" gives null when that edge is not a straight
@@ -297,12 +292,10 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
     /// PrepareAnalysisData reads only the first merged solid.
     /// </summary>
     public void AnalysisStairsLanding(IList<StairsMemberInfo> monolithicSolids) {
-      bool flag = monolithicSolids == null;
-      if (flag) {
+      if (monolithicSolids == null) {
         throw Exceptions.ApiUsage;
       }
-      bool flag2 = monolithicSolids.Count == 0;
-      if (flag2) {
+      if (monolithicSolids.Count == 0) {
         throw Exceptions.ApiUsage;
       }
       UnionMonolithicSolids(monolithicSolids);
@@ -314,8 +307,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
     /// frame are built.
     /// </summary>
     public void AnalysisStairsLanding(MonolithicRunGeometry stairRunGeometry) {
-      bool flag = stairRunGeometry == null;
-      if (flag) {
+      if (stairRunGeometry == null) {
         throw Exceptions.ApiUsage;
       }
       XYZ bottomSideDirection = stairRunGeometry.BottomSideDirection;
@@ -341,13 +333,11 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         ISolid solid,
         Action<List<IFace>> analysisValidFace,
         Action<IFace> analysisValidBottomFace) {
-      bool flag = directFaces.Count == 1;
-      if (flag) {
+      if (directFaces.Count == 1) {
         analysisValidFace(directFaces);
         analysisValidBottomFace(directFace);
       } else {
-        bool flag2 = directFaces.Count > 1;
-        if (flag2) {
+        if (directFaces.Count > 1) {
           // The two curves returned by this call are not used afterwards.
           SolidtUtils.MoveBottomUntilFaceEdge(solid, this._landingTopDir, Tolerance.Vertex, out Curve curve, out Curve curve2);
           IFace iFace = ExtrusionAnalyzerServices.IsPointedMoveFace(SolidtUtils.Copy(solid),
@@ -358,8 +348,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               out ISolid solid2);
           // If no face is hit after the move, the given faces are reported unchanged, the same as
           // in the single-face case.
-          bool flag3 = iFace == null;
-          if (flag3) {
+          if (iFace == null) {
             analysisValidFace(directFaces);
             analysisValidBottomFace(directFace);
           } else {
@@ -381,8 +370,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               // The part's own pointed faces are added after the hits from the other parts, so
               // both end up in one reported group.
               list4.AddRange(ExtrusionAnalyzerServices.IsPointedFace(solid3, this._landingTopDir.Negate(), null));
-              bool flag4 = list4.Count > 0;
-              if (flag4) {
+              if (list4.Count > 0) {
                 analysisValidFace(list4.ToList<IFace>());
                 foreach (ISolid solid4 in list) {
                   ExtrusionAnalyzerServices.IsPointedFace(solid4, this._landingTopDir, iFace);
@@ -408,8 +396,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
       ExtrusionAnalyzerServices.IsPointedAllFace(solid, findDirection.Negate(), directFace, out ISolid solid2);
       ExtrusionAnalyzerServices.FindFacesFromDir(solid2, out IList<IFace> faces, out IList<IFace> sides, out IList<IFace> bottoms);
       ExtrusionAnalyzerServices.FindFace(solid2, this._landingTopDir.Negate(), Tolerance.Angle, out IList<IFace> faces2);
-      bool flag = faces2.Count == 0;
-      if (flag) {
+      if (faces2.Count == 0) {
         this.BoundingBoxUntilTopFace(directFace, faces2.ToList(), solid, analysisValidFace, analysisValidBottomFace);
       } else {
         bool flag2 = false;
@@ -424,21 +411,17 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               out ExtrusionFaceRelation extrusionFaceRelation);
           // ExtrusionFaceRelation is tested as a bit flag, so any relation that includes
           // FaceOverlap counts as a hit.
-          bool flag4 = flag3 && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None;
-          if (flag4) {
+          if (flag3 && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None) {
             analysisValidFace(faces2.ToList());
             analysisValidBottomFace(directFace);
             flag2 = true;
             break;
           }
-          bool flag5 = ExtrusionAnalyzerServices.FaceNextFaces(solid2, face, faces, out List<IFace> list);
-          bool flag6 = flag5;
-          if (flag6) {
+          if (ExtrusionAnalyzerServices.FaceNextFaces(solid2, face, faces, out List<IFace> list)) {
             ExtrusionAnalyzerServices.IsPointedFace(solid2, this._landingTopDir.Negate(), face, out List<IFace> list2);
             // An empty or null-led result moves on to the next candidate face and does not end the
             // search.
-            bool flag7 = list2.Count == 0 || list2[0] == null;
-            if (flag7) {
+            if (list2.Count == 0 || list2[0] == null) {
               continue;
             }
             analysisValidFace(list2.ToList<IFace>());
@@ -455,14 +438,11 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                   out ExtrusionFaceRelation extrusionFaceRelation2);
               // Neighbours that are the same as the candidate, or overlap it, are skipped. Only
               // distinct neighbours are tested for being parallel.
-              bool flag10 = flag9 && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None;
-              if (flag10) {
+              if (flag9 && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None) {
                 continue;
               }
-              bool flag11 = ExtrusionAnalyzerServices.IsParallel(face, solid2, iface, ref list3, base.XyTolerance, base.ZTolerance);
-              if (flag11) {
-                bool flag12 = list3.Contains(face);
-                if (flag12) {
+              if (ExtrusionAnalyzerServices.IsParallel(face, solid2, iface, ref list3, base.XyTolerance, base.ZTolerance)) {
+                if (list3.Contains(face)) {
                   analysisValidBottomFace(face);
                   analysisValidFace(list3.ToList<IFace>());
                   flag8 = true;
@@ -470,12 +450,10 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                 }
               }
             }
-            bool flag13 = flag8;
-            if (flag13) {
+            if (flag8) {
               // The candidate itself is also added when a parallel match was found and the face is
               // valid against the downward direction.
-              bool flag14 = ExtrusionUtils.IsValidFace(face, this._landingTopDir.Negate(), base.XyTolerance, base.ZTolerance);
-              if (flag14) {
+              if (ExtrusionUtils.IsValidFace(face, this._landingTopDir.Negate(), base.XyTolerance, base.ZTolerance)) {
                 analysisValidFace(new List<IFace>() { face });
               }
             }
@@ -483,8 +461,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
             break;
           }
         }
-        bool flag15 = !flag2;
-        if (flag15) {
+        if (!flag2) {
           this.AnalysisTopFace(directFace, solid2, analysisValidFace, analysisValidBottomFace);
         }
       }
@@ -496,13 +473,11 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
 
     private void BoundingBoxUntilBottomFace(IFace directFace, List<IFace> directFaces, ISolid solid,
         Action<List<IFace>> analysisValidFace, Action<IFace> analysisValidBottomFace) {
-      bool flag = directFaces.Count == 1;
-      if (flag) {
+      if (directFaces.Count == 1) {
         analysisValidFace(directFaces);
         analysisValidBottomFace(directFace);
       } else {
-        bool flag2 = directFaces.Count > 1;
-        if (flag2) {
+        if (directFaces.Count > 1) {
           SolidtUtils.MoveBottomUntilFaceEdge(solid, this._landingTopDir.Negate(), Tolerance.Vertex, out Curve curve, out Curve curve2);
           IFace iFace = ExtrusionAnalyzerServices.IsPointedMoveFace(SolidtUtils.Copy(solid),
               this._landingTopDir,
@@ -510,8 +485,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               base.XyTolerance,
               base.ZTolerance,
               out ISolid solid2);
-          bool flag3 = iFace == null;
-          if (flag3) {
+          if (iFace == null) {
             analysisValidFace(directFaces);
             analysisValidBottomFace(directFace);
           } else {
@@ -529,8 +503,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                                      where m != null
                                      select m).ToList()).SelectMany(m => m).SelectMany(m => m).ToList<IFace>();
                 list3.AddRange(ExtrusionAnalyzerServices.IsPointedFace(solid3, this._landingTopDir, null));
-                bool flag4 = list3.Count > 0;
-                if (flag4) {
+                if (list3.Count > 0) {
                   analysisValidFace(list3.ToList<IFace>());
                   foreach (ISolid solid4 in list) {
                     ExtrusionAnalyzerServices.IsPointedFace(solid4, this._landingTopDir, iFace);
@@ -553,8 +526,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
       ExtrusionAnalyzerServices.IsPointedAllFace(solid, findDirection, directFace, out ISolid solid2);
       ExtrusionAnalyzerServices.FindFacesFromDir(solid2, out IList<IFace> faces, out IList<IFace> sides, out IList<IFace> bottoms);
       ExtrusionAnalyzerServices.FindFace(solid2, this._landingTopDir, Tolerance.Angle, out IList<IFace> faces2);
-      bool flag = faces2.Count == 0;
-      if (flag) {
+      if (faces2.Count == 0) {
         this.BoundingBoxUntilBottomFace(directFace, faces2.ToList(), solid, analysisValidFace, analysisValidBottomFace);
       } else {
         // Every face pointed at from each face of faces2 is flattened into one list, and null
@@ -579,19 +551,15 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                 base.XyTolerance,
                 base.ZTolerance,
                 out extrusionFaceRelation);
-            bool flag3 = flag2 && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None;
-            if (flag3) {
+            if (flag2 && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None) {
               analysisValidFace(list.ToList<IFace>());
               analysisValidBottomFace(directFace);
               isAnalysisedFace = true;
               break;
             }
-            bool flag4 = ExtrusionAnalyzerServices.FaceNextFaces(solid2, iface, faces, out list4);
-            bool flag5 = flag4;
-            if (flag5) {
+            if (ExtrusionAnalyzerServices.FaceNextFaces(solid2, iface, faces, out list4)) {
               ExtrusionAnalyzerServices.IsPointedFace(solid2, this._landingTopDir, iface, out IList<IFace> list5);
-              bool flag6 = list5.Count == 0 || list5[0] == null;
-              if (flag6) {
+              if (list5.Count == 0 || list5[0] == null) {
                 continue;
               }
               analysisValidFace(list5.ToList<IFace>());
@@ -603,14 +571,11 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                     base.XyTolerance,
                     base.ZTolerance,
                     out ExtrusionFaceRelation extrusionFaceRelation2);
-                bool flag8 = flag7 && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None;
-                if (flag8) {
+                if (flag7 && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None) {
                   continue;
                 }
-                bool flag9 = ExtrusionAnalyzerServices.IsParallel(iface, solid2, iface2, ref list3, base.XyTolerance, base.ZTolerance);
-                if (flag9) {
-                  bool flag10 = list3.Contains(iface);
-                  if (flag10) {
+                if (ExtrusionAnalyzerServices.IsParallel(iface, solid2, iface2, ref list3, base.XyTolerance, base.ZTolerance)) {
+                  if (list3.Contains(iface)) {
                     analysisValidBottomFace(iface);
                     analysisValidFace(list3.ToList<IFace>());
                     isAnalysisedFace = true;
@@ -626,8 +591,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               break;
             }
           }
-          bool flag12 = isAnalysisedFace;
-          if (!flag12) {
+          if (!isAnalysisedFace) {
             AnalysisBottomFace(directFace, solid2, analysisValidFace, analysisValidBottomFace);
             break;
           }
