@@ -190,13 +190,13 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
       // validity-checked footprint, then the whole solid. The first one reported available is
       // used.
       ISolid solidFootprint = SolidtUtils.GetSolidFootprint2(list[0], Tolerance.Vertex, Tolerance.Angle, this._landingTopDir, base.SolidValid);
-      SolidtUtils.IsAvailableSolid(solidFootprint, out bool flag5, out bool flag6);
-      if (flag5) {
+      SolidtUtils.IsAvailableSolid(solidFootprint, out bool footprintAvailable, out bool footprintValid);
+      if (footprintAvailable) {
         this.LandingFootprintSolid = SolidtUtils.Copy(solidFootprint);
       } else {
         ISolid solidFootprintWithValid = SolidtUtils.GetSolidFootprintWithValid(list[0], Tolerance.Vertex, Tolerance.Angle, this._landingTopDir);
-        SolidtUtils.IsAvailableSolid(solidFootprintWithValid, out bool flag7, out bool flag8);
-        if (flag7) {
+        SolidtUtils.IsAvailableSolid(solidFootprintWithValid, out bool validFootprintAvailable, out bool validFootprintValid);
+        if (validFootprintAvailable) {
           this.LandingFootprintSolid = SolidtUtils.Copy(solidFootprintWithValid);
         } else {
           // When neither footprint is usable, the whole solid stands in as the footprint. The
@@ -399,11 +399,11 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
       if (faces2.Count == 0) {
         this.BoundingBoxUntilTopFace(directFace, faces2.ToList(), solid, analysisValidFace, analysisValidBottomFace);
       } else {
-        bool flag2 = false;
-        // Only the first face that resolves the search is used. Both exits set flag2, so the
+        bool resolved = false;
+        // Only the first face that resolves the search is used. Both exits set resolved, so the
         // recursion below happens only when no face resolved it.
         foreach (IFace face in faces2) {
-          bool flag3 = ExtrusionAnalyzerServices.CheckFaceRelation(directFace,
+          bool related = ExtrusionAnalyzerServices.CheckFaceRelation(directFace,
               face,
               this._landingTopDir.Negate(),
               base.XyTolerance,
@@ -411,10 +411,10 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               out ExtrusionFaceRelation extrusionFaceRelation);
           // ExtrusionFaceRelation is tested as a bit flag, so any relation that includes
           // FaceOverlap counts as a hit.
-          if (flag3 && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None) {
+          if (related && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None) {
             analysisValidFace(faces2.ToList());
             analysisValidBottomFace(directFace);
-            flag2 = true;
+            resolved = true;
             break;
           }
           if (ExtrusionAnalyzerServices.FaceNextFaces(solid2, face, faces, out List<IFace> list)) {
@@ -425,12 +425,12 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               continue;
             }
             analysisValidFace(list2.ToList<IFace>());
-            bool flag8 = false;
+            bool parallelMatched = false;
 
             List<IFace> list3 = new List<IFace>();
             analysisValidBottomFace(directFace);
             foreach (IFace iface in list) {
-              bool flag9 = ExtrusionAnalyzerServices.CheckFaceRelation(iface,
+              bool neighbourRelated = ExtrusionAnalyzerServices.CheckFaceRelation(iface,
                   face,
                   this._landingTopDir.Negate(),
                   base.XyTolerance,
@@ -438,30 +438,30 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                   out ExtrusionFaceRelation extrusionFaceRelation2);
               // Neighbours that are the same as the candidate, or overlap it, are skipped. Only
               // distinct neighbours are tested for being parallel.
-              if (flag9 && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None) {
+              if (neighbourRelated && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None) {
                 continue;
               }
               if (ExtrusionAnalyzerServices.IsParallel(face, solid2, iface, ref list3, base.XyTolerance, base.ZTolerance)) {
                 if (list3.Contains(face)) {
                   analysisValidBottomFace(face);
                   analysisValidFace(list3.ToList<IFace>());
-                  flag8 = true;
+                  parallelMatched = true;
                   break;
                 }
               }
             }
-            if (flag8) {
+            if (parallelMatched) {
               // The candidate itself is also added when a parallel match was found and the face is
               // valid against the downward direction.
               if (ExtrusionUtils.IsValidFace(face, this._landingTopDir.Negate(), base.XyTolerance, base.ZTolerance)) {
                 analysisValidFace(new List<IFace>() { face });
               }
             }
-            flag2 = true;
+            resolved = true;
             break;
           }
         }
-        if (!flag2) {
+        if (!resolved) {
           this.AnalysisTopFace(directFace, solid2, analysisValidFace, analysisValidBottomFace);
         }
       }
@@ -545,13 +545,13 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
           IList<IFace> list4 = null;
           foreach (IFace iface in list.Where(delegate (IFace m) { return m != null; })) {
             ExtrusionFaceRelation extrusionFaceRelation;
-            bool flag2 = ExtrusionAnalyzerServices.CheckFaceRelation(directFace,
+            bool related = ExtrusionAnalyzerServices.CheckFaceRelation(directFace,
                 iface,
                 this._landingTopDir,
                 base.XyTolerance,
                 base.ZTolerance,
                 out extrusionFaceRelation);
-            if (flag2 && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None) {
+            if (related && (extrusionFaceRelation & ExtrusionFaceRelation.FaceOverlap) > ExtrusionFaceRelation.None) {
               analysisValidFace(list.ToList<IFace>());
               analysisValidBottomFace(directFace);
               isAnalysisedFace = true;
@@ -565,13 +565,13 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
               analysisValidFace(list5.ToList<IFace>());
               analysisValidBottomFace(directFace);
               foreach (IFace iface2 in list4) {
-                bool flag7 = ExtrusionAnalyzerServices.CheckFaceRelation(iface2,
+                bool neighbourRelated = ExtrusionAnalyzerServices.CheckFaceRelation(iface2,
                     iface,
                     this._landingTopDir,
                     base.XyTolerance,
                     base.ZTolerance,
                     out ExtrusionFaceRelation extrusionFaceRelation2);
-                if (flag7 && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None) {
+                if (neighbourRelated && (extrusionFaceRelation2 & (ExtrusionFaceRelation.FaceSame | ExtrusionFaceRelation.FaceOverlap)) > ExtrusionFaceRelation.None) {
                   continue;
                 }
                 if (ExtrusionAnalyzerServices.IsParallel(iface, solid2, iface2, ref list3, base.XyTolerance, base.ZTolerance)) {
