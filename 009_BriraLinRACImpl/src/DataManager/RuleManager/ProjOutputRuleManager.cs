@@ -203,8 +203,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     return !item.Deleted && item.IsValid;
                 }).ToList();
                 string sxlx = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
-                string text = sxlx;
-                IList<QuantitiesCombinationItem> list2 = list1.Where(i =>i.TypeCode == text).ToList();
+                IList<QuantitiesCombinationItem> list2 = list1.Where(i =>i.TypeCode == sxlx).ToList();
                 results = list2.ToList();
             }
             else
@@ -214,8 +213,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     return !item.Deleted && item.IsValid;
                 }).ToList();
                 string text2 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c); // 通过相关构件查找对应的《清单量类型编码》
-                string text3 = text2;
-                IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == text3).ToList();
+                IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == text2).ToList();
                 results = list4.ToList();
             }
             return results;
@@ -315,14 +313,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     return !item.Deleted && item.IsValid;
                 }).ToList();
                 string text = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c);
-                string text2 = text;
                 QuantitiesCombinationItem quantitiesCombinationItem = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                                                                      {
                                                                          return !item.Deleted && item.IsValid;
                                                                      }).Concat(
                 list.Where(i =>
                 {
-                    return i.TypeCode == text2;
+                    return i.TypeCode == text;
                 }).ToList()
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
@@ -355,14 +352,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     return !item.Deleted && item.IsValid;
                 }).ToList();
                 string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
-                string text4 = text3;
                 QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
                 list2.Where(i =>
                 {
-                    return i.TypeCode == text4;
+                    return i.TypeCode == text3;
                 }).ToList()
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
@@ -505,14 +501,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     return !item.Deleted && item.IsValid;
                 }).ToList();
                 string text1 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c); //通过构件属性locateByComponent确定这个工程量的类型
-                string text2 = text1; 
                 QuantitiesCombinationItem quantitiesCombinationItem1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
                     list1.Where(i =>
                     {
-                        return i.TypeCode == text2;
+                        return i.TypeCode == text1;
                     }).ToList()
                     ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                     {
@@ -527,12 +522,11 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     return !item.Deleted && item.IsValid;
                 }).ToList();
                 string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c);
-                string text4 = text3;
                 IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
-                list2.Where(i => i.TypeCode == text4).ToList()
+                list2.Where(i => i.TypeCode == text3).ToList()
                 ).ToList().Where(delegate (QuantitiesCombinationItem i)
                 {
                     AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
@@ -563,12 +557,11 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return !item.Deleted && item.IsValid;
             }).ToList();
             string text5 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
-            string text6 = text5;
             QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).Concat(
-                list4.Where(i => i.TypeCode == text6)
+                list4.Where(i => i.TypeCode == text5)
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
                     return i.Code == e;
@@ -581,12 +574,11 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 return !item.Deleted && item.IsValid;
             }).ToList();
             string text7 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
-            string text8 = text7;
             IList<QuantitiesCombinationItem> list6 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).Concat(
-                list5.Where(i => i.TypeCode == text8)
+                list5.Where(i => i.TypeCode == text7)
                 ).ToList().Where(delegate (QuantitiesCombinationItem i)
                 {
                     AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
