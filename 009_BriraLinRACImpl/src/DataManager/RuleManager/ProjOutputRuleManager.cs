@@ -181,28 +181,28 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         {
         }
 
-        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c,bool e)
+        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType type,bool isQd)
         {
-            return GetOutputRules(c, e, null);
+            return GetOutputRules(type, isQd, null);
         }
 
-        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType c, bool e, string f)
+        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentType type, bool isQd, string typeClass)
         {
             List<QuantitiesCombinationItem> results = new List<QuantitiesCombinationItem>();
 
-            // Checked before anything else; the type code lookups read c.
-            if (c == null)
+            // Checked before anything else; the type code lookups read type.
+            if (type == null)
                 throw new ApplicationException("传入参数为空");
 
             // True uses the qtll type code for the component and false the qdll one. Both filter
             // DeQuantitiesCombination to items that are live and valid.
-            if (e)
+            if (isQd)
             {
                 IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item => 
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string sxlx = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
+                string sxlx = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
                 IList<QuantitiesCombinationItem> list2 = list1.Where(i =>i.TypeCode == sxlx).ToList();
                 results = list2.ToList();
             }
@@ -212,7 +212,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text2 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c); // 通过相关构件查找对应的《清单量类型编码》
+                string text2 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type); // 通过相关构件查找对应的《清单量类型编码》
                 IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == text2).ToList();
                 results = list4.ToList();
             }
@@ -221,15 +221,15 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
         /// <summary>
         /// The first define type with a non-empty result wins, in the order GetComponentDefineTypes
-        /// yields them. A null c or no match returns null rather than an empty list.
+        /// yields them. A null define or no match returns null rather than an empty list.
         /// </summary>
-        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentDefine c, bool e)
+        public IList<QuantitiesCombinationItem> GetOutputRules(ComponentDefine define, bool isQd)
         {
-            if (c != null)
+            if (define != null)
             {
-                foreach (ComponentDefineType current in c.GetComponentDefineTypes())
+                foreach (ComponentDefineType current in define.GetComponentDefineTypes())
                 {
-                    IList<QuantitiesCombinationItem> outputRules = this.GetOutputRules(current, e);
+                    IList<QuantitiesCombinationItem> outputRules = this.GetOutputRules(current, isQd);
                     if (outputRules != null && outputRules.Count > 0)
                     {
                         return outputRules;
@@ -239,25 +239,25 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             return null;
         }
 
-        public IList<QuantitiesCombinationItem> GetOutputRules(ModelInstance c, bool e)
+        public IList<QuantitiesCombinationItem> GetOutputRules(ModelInstance instance, bool isQd)
         {
-            // c must not be null. When no define has c's TypeId, the null define passes on and the
+            // instance must not be null. When no define has instance's TypeId, the null define passes on and the
             // result is null.
-            ComponentDefine[] componentDefines = c.GetComponentDefines();
-            ComponentDefine defineByType = componentDefines.FirstOrDefault((ComponentDefine i) => i.TypeId == c.ComponentType);
-            return this.GetOutputRules(defineByType, e);
+            ComponentDefine[] componentDefines = instance.GetComponentDefines();
+            ComponentDefine defineByType = componentDefines.FirstOrDefault((ComponentDefine i) => i.TypeId == instance.ComponentType);
+            return this.GetOutputRules(defineByType, isQd);
         }
 
-        public IList<QuantitiesCombinationItem> GetAttributeCombination(ComponentType c, bool e)
+        public IList<QuantitiesCombinationItem> GetAttributeCombination(ComponentType type, bool isQd)
         {
-            return this.GetOutputRules(c, e);
+            return this.GetOutputRules(type, isQd);
         }
 
-        public int GetNextBasicConversionNumber(ComponentType c)
+        public int GetNextBasicConversionNumber(ComponentType type)
         {
             // Default used when the component type has no live basic conversion items yet.
             int result = 1;
-            if (c == null)
+            if (type == null)
                 throw new ApplicationException("传入参数为空");
             IList<BasicConversionItem> basicConversionItem = this.BasicConversion.Items.Values.SelectMany(l => l).ToList();
             try
@@ -266,7 +266,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                                        where !i.Deleted
                                        select i).ToList();
                 basicConversionItem = (from i in basicConversionItem
-                                       where i.TypeCode == ((int)c).ToString()
+                                       where i.TypeCode == ((int)type).ToString()
                                        select i).ToList();
                 basicConversionItem = (from i in basicConversionItem
                                        orderby i.Number
@@ -282,37 +282,37 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             return result;
         }
 
-        public IList<BasicConversionItem> GetAllBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
+        public IList<BasicConversionItem> GetAllBasicConversionItems(ComponentType type, QuantitiesCombinationItem item)
         {
-            // A null c returns live items of every type. The e argument is not used in the filter.
-            return this.BasicConversion.Items.Values.SelectMany(l => l).Where(i => !i.Deleted && (c == null || i.TypeCode == ((int)c).ToString())).ToList();
+            // A null type returns live items of every type. The item argument is not used in the filter.
+            return this.BasicConversion.Items.Values.SelectMany(l => l).Where(i => !i.Deleted && (type == null || i.TypeCode == ((int)type).ToString())).ToList();
         }
 
-        public IList<BasicConversionItem> GetSelectedBasicConversionItems(ComponentType c, QuantitiesCombinationItem e)
+        public IList<BasicConversionItem> GetSelectedBasicConversionItems(ComponentType type, QuantitiesCombinationItem item)
         {
-            return this.GetAllBasicConversionItems(c, e);
+            return this.GetAllBasicConversionItems(type, item);
         }
 
-        public void ModifyQuantitiesCombinationItem(ComponentType c,QuantitiesCombinationItem e, bool f)
+        public void ModifyQuantitiesCombinationItem(ComponentType type,QuantitiesCombinationItem combinationItem, bool isQd)
         {
             // The code must be unique across every item in the list, including items already
             // marked Deleted. The item being edited is skipped only by reference, so an equal copy
             // of it still counts as a clash.
-            if (this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where((QuantitiesCombinationItem i) => !object.ReferenceEquals(i, e) && i.Code == e.Code).ToList<QuantitiesCombinationItem>().Count > 0)
+            if (this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where((QuantitiesCombinationItem i) => !object.ReferenceEquals(i, combinationItem) && i.Code == combinationItem.Code).ToList<QuantitiesCombinationItem>().Count > 0)
             {
                 throw new ApplicationException("该编码已存在");
             }
             #region 通过传入构件局部变量c，判断出首需要修改的工程量规则属于工程量还是定额量
-            // f selects the type code source. True looks it up through qtllLocateByComponentGuid
+            // isQd selects the type code source. True looks it up through qtllLocateByComponentGuid
             // and false through qdllLocateByComponentGuid. Both branches read and write
             // DeQuantitiesCombination.
-            if (f)
+            if (isQd)
             {
                 IList<QuantitiesCombinationItem> list = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c);
+                string text = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
                 QuantitiesCombinationItem quantitiesCombinationItem = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                                                                      {
                                                                          return !item.Deleted && item.IsValid;
@@ -323,13 +323,13 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }).ToList()
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
-                    return i.Code == e.Code;
+                    return i.Code == combinationItem.Code;
                 }); 
                 //工程量修改规则：修改Name和Note的值
                 if (quantitiesCombinationItem != null)
                 {
-                    quantitiesCombinationItem.Name = e.Name;
-                    quantitiesCombinationItem.Note = e.Note;
+                    quantitiesCombinationItem.Name = combinationItem.Name;
+                    quantitiesCombinationItem.Note = combinationItem.Note;
                     return;
                 }
                 // With no live match, a new item is created under the type code found for the
@@ -337,9 +337,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 quantitiesCombinationItem = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
                 quantitiesCombinationItem.TypeCode = text;
                 quantitiesCombinationItem.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateTypeNameByTypeCode(text);
-                quantitiesCombinationItem.Code = e.Code;
-                quantitiesCombinationItem.Name = e.Name;
-                quantitiesCombinationItem.Note = e.Note;
+                quantitiesCombinationItem.Code = combinationItem.Code;
+                quantitiesCombinationItem.Name = combinationItem.Name;
+                quantitiesCombinationItem.Note = combinationItem.Note;
                 quantitiesCombinationItem.Unit = "";
                 this.DeQuantitiesCombination.AddItem(quantitiesCombinationItem);
             }
@@ -351,7 +351,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
+                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
                 QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
@@ -362,65 +362,65 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }).ToList()
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
-                    return i.Code == e.Code;
+                    return i.Code == combinationItem.Code;
                 });
                 // Same rule as the other branch: a live match keeps its type fields and takes only
-                // Name and Note from e.
+                // Name and Note from combinationItem.
                 if (quantitiesCombinationItem2 != null)
                 {
-                    quantitiesCombinationItem2.Name = e.Name;
-                    quantitiesCombinationItem2.Note = e.Note;
+                    quantitiesCombinationItem2.Name = combinationItem.Name;
+                    quantitiesCombinationItem2.Note = combinationItem.Note;
                     return;
                 }
                 // The new item's type code and name come from the qdll lookups.
                 quantitiesCombinationItem2 = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
                 quantitiesCombinationItem2.TypeCode = text3;
                 quantitiesCombinationItem2.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateTypeNameByTypeCode(text3);
-                quantitiesCombinationItem2.Code = e.Code;
-                quantitiesCombinationItem2.Name = e.Name;
-                quantitiesCombinationItem2.Note = e.Note;
+                quantitiesCombinationItem2.Code = combinationItem.Code;
+                quantitiesCombinationItem2.Name = combinationItem.Name;
+                quantitiesCombinationItem2.Note = combinationItem.Note;
                 quantitiesCombinationItem2.Unit = "";
                 this.DeQuantitiesCombination.AddItem(quantitiesCombinationItem2);
                 #endregion
             }
         }
 
-        public void ModifyBasicConversionItem(ComponentType c, BasicConversionItem e)
+        public void ModifyBasicConversionItem(ComponentType type, BasicConversionItem item)
         {
-            if (e == null)
+            if (item == null)
             {
                 throw new NullReferenceException("无关联的基本换算项");
             }
             // Uniqueness is checked across all basic conversion items, deleted ones included. The
             // passed item itself is skipped by reference only.
-            if (this.BasicConversion.Items.Values.SelectMany(l => l).Where((BasicConversionItem i) => i.Code == e.Code && !object.ReferenceEquals(i, e)).ToList<BasicConversionItem>().Count > 0)
+            if (this.BasicConversion.Items.Values.SelectMany(l => l).Where((BasicConversionItem i) => i.Code == item.Code && !object.ReferenceEquals(i, item)).ToList<BasicConversionItem>().Count > 0)
             {
                 throw new ApplicationException("该编码已存在");
             }
-            // After the uniqueness check, the only item that can still match this code is e
-            // itself. So a match means e is already in the list and its fields are written back
-            // onto it; no match means a new item is built from e and added.
+            // After the uniqueness check, the only item that can still match this code is item
+            // itself. So a match means item is already in the list and its fields are written back
+            // onto it; no match means a new item is built from item and added.
             BasicConversionItem basicConversionItem = this.BasicConversion.Items.Values.SelectMany(l => l).Where(delegate (BasicConversionItem i)
             {
-                return i.Code == e.Code;
+                return i.Code == item.Code;
             }).ToList<BasicConversionItem>().FirstOrDefault<BasicConversionItem>();
             if (basicConversionItem != null)
             {
-                basicConversionItem.Code = e.Code;
-                basicConversionItem.Title = e.Title;
-                basicConversionItem.ConversionValue = e.ConversionValue;
-                basicConversionItem.Unit = e.Unit;
-                basicConversionItem.Note = e.Note;
-                basicConversionItem.Remark = e.Remark;
+                basicConversionItem.Code = item.Code;
+                basicConversionItem.Title = item.Title;
+                basicConversionItem.ConversionValue = item.ConversionValue;
+                basicConversionItem.Unit = item.Unit;
+                basicConversionItem.Note = item.Note;
+                basicConversionItem.Remark = item.Remark;
                 return;
             }
             basicConversionItem = new BasicConversionItem(this.BasicConversion);
-            basicConversionItem.Code = e.Code;
-            basicConversionItem.Title = e.Title;
-            basicConversionItem.ConversionValue = e.ConversionValue;
-            basicConversionItem.Unit = e.Unit;
-            basicConversionItem.Note = e.Note;
-            basicConversionItem.Remark = e.Remark;
+            basicConversionItem.Code = item.Code;
+            basicConversionItem.Title = item.Title;
+            basicConversionItem.ConversionValue = item.ConversionValue;
+            basicConversionItem.Unit = item.Unit;
+            basicConversionItem.Note = item.Note;
+            basicConversionItem.Remark = item.Remark;
             // Goes through AddItem rather than Items.Add, unlike the quantity combination branch.
             this.BasicConversion.AddItem(basicConversionItem);
         }
@@ -439,11 +439,11 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             DeQuantitiesCombination.ClearOutputItems();
         }
 
-        public bool DeleteBasicConversionItem(ComponentType c,string e)
+        public bool DeleteBasicConversionItem(ComponentType type,string uid)
         {
-            // Refuses deletion while a live basic conversion item of this component type carries e
-            // as its ConversionUID. A null c widens the check to all types.
-            if (this.GetAllBasicConversionItems(c, null).Where(i => i.ConversionUID == e).ToList().Count > 0)
+            // Refuses deletion while a live basic conversion item of this component type carries uid
+            // as its ConversionUID. A null type widens the check to all types.
+            if (this.GetAllBasicConversionItems(type, null).Where(i => i.ConversionUID == uid).ToList().Count > 0)
             {
                 throw new ApplicationException("该项已有关联，不能删除");
             }
@@ -454,8 +454,8 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
              where !i.Deleted
              select i).ToList().OfType<AttributeValueItemAssemble>().ToList())
             {
-                // Any child whose LabourHourUID equals e blocks the deletion.
-                if (current.AttrChildren.Where((QuantitiesCombinationItem i) => i.LabourHourUID == e).ToList<QuantitiesCombinationItem>().Count > 0)
+                // Any child whose LabourHourUID equals uid blocks the deletion.
+                if (current.AttrChildren.Where((QuantitiesCombinationItem i) => i.LabourHourUID == uid).ToList<QuantitiesCombinationItem>().Count > 0)
                 {
                     throw new ApplicationException("该项已有关联，不能删除");
                 }
@@ -469,14 +469,14 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // BasicConversionUID. Links under any other key do not block.
                 if ((from i in current2.Details
                      where !i.Deleted
-                     select i).ToList().Where(i => i.LinkedUID == e && i.LinkKey == BasicConversionDetailKey.BasicConversionUID).ToList().Count > 0)
+                     select i).ToList().Where(i => i.LinkedUID == uid && i.LinkKey == BasicConversionDetailKey.BasicConversionUID).ToList().Count > 0)
                 {
                     throw new ApplicationException("该项已有关联，不能删除");
                 }
             }
             // The lookup by UID also finds items already flagged Deleted. Flagging one again still
             // returns true.
-            BasicConversionItem deletedItem = this.BasicConversion.Items.Values.SelectMany(l => l).FirstOrDefault(i => i.UID == e);
+            BasicConversionItem deletedItem = this.BasicConversion.Items.Values.SelectMany(l => l).FirstOrDefault(i => i.UID == uid);
             if (deletedItem == null)
             {
                 // False means no item has this UID. All reference checks above have passed by
@@ -488,19 +488,19 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
         }
 
         /// <summary>
-        /// e is a rule code and f picks the qtll or qdll type code, as in
+        /// code is a rule code and isQd picks the qtll or qdll type code, as in
         /// ModifyQuantitiesCombinationItem. Deletion is a soft flag and returns true once no live
         /// rule refers to the code.
         /// </summary>
-        public bool DeleteAttrCombineItem(ComponentType c,string e,bool f)
+        public bool DeleteAttrCombineItem(ComponentType type,string code,bool isQd)
         {
-            if (f)
+            if (isQd)
             {
                 IList<QuantitiesCombinationItem> list1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text1 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c); //通过构件属性locateByComponent确定这个工程量的类型
+                string text1 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type); //通过构件属性locateByComponent确定这个工程量的类型
                 QuantitiesCombinationItem quantitiesCombinationItem1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
@@ -511,7 +511,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     }).ToList()
                     ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                     {
-                        return i.Code == e;
+                        return i.Code == code;
                     });
                 // The flag is set before the reference scan, so the rule being removed is not
                 // counted as referring to itself.
@@ -521,7 +521,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(c);
+                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
                 IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
@@ -530,9 +530,9 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 ).ToList().Where(delegate (QuantitiesCombinationItem i)
                 {
                     AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
-                    // A reference is any expression text containing e as a substring. Code "A1" is
+                    // A reference is any expression text containing code as a substring. Code "A1" is
                     // therefore also found inside "A12".
-                    return assemble != null && assemble.ExprString != null && assemble.ExprString.IndexOf(e) > -1;
+                    return assemble != null && assemble.ExprString != null && assemble.ExprString.IndexOf(code) > -1;
                 }).ToList();
                 // The loop exits on its first element. The message gives how many rules refer to
                 // the code and names the first of them.
@@ -556,7 +556,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string text5 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
+            string text5 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
             QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
@@ -564,7 +564,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 list4.Where(i => i.TypeCode == text5)
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
-                    return i.Code == e;
+                    return i.Code == code;
                 });
             // Same order as the other branch: flag first, then scan the remaining live rules.
             if (quantitiesCombinationItem2 != null)
@@ -573,7 +573,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string text7 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(c);
+            string text7 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
             IList<QuantitiesCombinationItem> list6 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
@@ -584,7 +584,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
                     // Substring match on ExprString, as above. Items that are not
                     // AttributeValueItemAssemble or have no expression never block.
-                    return assemble != null && assemble.ExprString != null && assemble.ExprString.IndexOf(e) > -1;
+                    return assemble != null && assemble.ExprString != null && assemble.ExprString.IndexOf(code) > -1;
                 }).ToList();
             foreach (QuantitiesCombinationItem current2 in list6)
             {
