@@ -212,8 +212,8 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text2 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type); // 通过相关构件查找对应的《清单量类型编码》
-                IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == text2).ToList();
+                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type); // 通过相关构件查找对应的《清单量类型编码》
+                IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == typeCode).ToList();
                 results = list4.ToList();
             }
             return results;
@@ -312,14 +312,14 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
+                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
                 QuantitiesCombinationItem quantitiesCombinationItem = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                                                                      {
                                                                          return !item.Deleted && item.IsValid;
                                                                      }).Concat(
                 list.Where(i =>
                 {
-                    return i.TypeCode == text;
+                    return i.TypeCode == typeCode;
                 }).ToList()
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
@@ -335,8 +335,8 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // With no live match, a new item is created under the type code found for the
                 // component, with its type name looked up from that code and an empty unit.
                 quantitiesCombinationItem = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
-                quantitiesCombinationItem.TypeCode = text;
-                quantitiesCombinationItem.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateTypeNameByTypeCode(text);
+                quantitiesCombinationItem.TypeCode = typeCode;
+                quantitiesCombinationItem.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateTypeNameByTypeCode(typeCode);
                 quantitiesCombinationItem.Code = combinationItem.Code;
                 quantitiesCombinationItem.Name = combinationItem.Name;
                 quantitiesCombinationItem.Note = combinationItem.Note;
@@ -351,14 +351,14 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
+                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
                 QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
                 list2.Where(i =>
                 {
-                    return i.TypeCode == text3;
+                    return i.TypeCode == typeCode;
                 }).ToList()
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
@@ -374,8 +374,8 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 }
                 // The new item's type code and name come from the qdll lookups.
                 quantitiesCombinationItem2 = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
-                quantitiesCombinationItem2.TypeCode = text3;
-                quantitiesCombinationItem2.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateTypeNameByTypeCode(text3);
+                quantitiesCombinationItem2.TypeCode = typeCode;
+                quantitiesCombinationItem2.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateTypeNameByTypeCode(typeCode);
                 quantitiesCombinationItem2.Code = combinationItem.Code;
                 quantitiesCombinationItem2.Name = combinationItem.Name;
                 quantitiesCombinationItem2.Note = combinationItem.Note;
@@ -500,14 +500,14 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text1 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type); //通过构件属性locateByComponent确定这个工程量的类型
+                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type); //通过构件属性locateByComponent确定这个工程量的类型
                 QuantitiesCombinationItem quantitiesCombinationItem1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
                     list1.Where(i =>
                     {
-                        return i.TypeCode == text1;
+                        return i.TypeCode == typeCode;
                     }).ToList()
                     ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                     {
@@ -521,12 +521,12 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string text3 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
+                string scanTypeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
                 IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
                 }).Concat(
-                list2.Where(i => i.TypeCode == text3).ToList()
+                list2.Where(i => i.TypeCode == scanTypeCode).ToList()
                 ).ToList().Where(delegate (QuantitiesCombinationItem i)
                 {
                     AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
@@ -556,12 +556,12 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string text5 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
+            string qdllTypeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
             QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).Concat(
-                list4.Where(i => i.TypeCode == text5)
+                list4.Where(i => i.TypeCode == qdllTypeCode)
                 ).ToList().FirstOrDefault((QuantitiesCombinationItem i) =>
                 {
                     return i.Code == code;
@@ -573,12 +573,12 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string text7 = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
+            string qdllScanTypeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
             IList<QuantitiesCombinationItem> list6 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
             }).Concat(
-                list5.Where(i => i.TypeCode == text7)
+                list5.Where(i => i.TypeCode == qdllScanTypeCode)
                 ).ToList().Where(delegate (QuantitiesCombinationItem i)
                 {
                     AttributeValueItemAssemble assemble = i as AttributeValueItemAssemble;
