@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Geometry.Geometry.ZhuGeometries;
 
 namespace BriraLin.RAC.Geometry.Core {
@@ -54,9 +55,9 @@ namespace BriraLin.RAC.Geometry.Core {
       get {
         // These seven type codes are the decoration types; the list must change here if a
         // decoration type is added.
-        return (int)this.ComponentType == 50061 || (int)this.ComponentType == 50060 || (int)this.ComponentType == 50059 ||
-               (int)this.ComponentType == 50062 || (int)this.ComponentType == 50058 || (int)this.ComponentType == 50057 ||
-               (int)this.ComponentType == 50063;
+        return this.ComponentType == ComponentType.QiangMian || this.ComponentType == ComponentType.QiangQun || this.ComponentType == ComponentType.TiJiao ||
+               this.ComponentType == ComponentType.QiTaMian || this.ComponentType == ComponentType.TianPeng || this.ComponentType == ComponentType.DiMian ||
+               this.ComponentType == ComponentType.WuMian;
       }
     }
 
