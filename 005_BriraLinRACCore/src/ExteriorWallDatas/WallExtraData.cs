@@ -122,8 +122,7 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
         private IArc GetReversedArc(ICreationApplication creationApp, IArc arc, double elevation)
         {
             XYZ ixyz = this.ProjectToPlane(arc.Center, creationApp.NewTransformTranslation(new XYZ(0.0, 0.0, elevation)));
-            IArc reversedArc = creationApp.NewArc(ixyz, arc.Radius, arc.GetEndParameter(0), arc.GetEndParameter(1), arc.YDirection.Multiply(-1.0).Normalize(), arc.XDirection);
-            return reversedArc;
+            return creationApp.NewArc(ixyz, arc.Radius, arc.GetEndParameter(0), arc.GetEndParameter(1), arc.YDirection.Multiply(-1.0).Normalize(), arc.XDirection);
         }
 
         /// <summary>

@@ -192,8 +192,7 @@ namespace BriraLin.RAC.Geometry.Geometry {
                     stringBuilder.Append(outputList[i]);
             }
             stringBuilder.Append(ModelInstance.DefineByType.ToString());
-            int shapeId = StringUtil.GetHashCodeByBDF(stringBuilder.ToString());
-            return shapeId;
+            return StringUtil.GetHashCodeByBDF(stringBuilder.ToString());
         }
 
         #region 炸组

@@ -78,8 +78,7 @@ namespace  BriraLin.RAC.Geometry.Core.ZhuGeometries
         {
             // Regions are grouped by the owning component ID, so one group may hold regions from
             // several ZhuBan items.
-            IList<ZhuBanLevelRegionGroup> rt = regions.GroupBy(t => t.ZhuBan.BelongedComponentID).Select(t => new ZhuBanLevelRegionGroup(t)).ToList();
-            return rt;
+            return regions.GroupBy(t => t.ZhuBan.BelongedComponentID).Select(t => new ZhuBanLevelRegionGroup(t)).ToList();
         }
     }
 }

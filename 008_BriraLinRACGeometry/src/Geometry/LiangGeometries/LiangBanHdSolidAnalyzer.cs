@@ -112,8 +112,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LiangGeometries
             {
                 return null;
             }
-            var projectSolidAnalyzer = new ProjectSolidAnalyzer(originalLiangHdSolid, liangCenter);
-            return projectSolidAnalyzer;
+            return new ProjectSolidAnalyzer(originalLiangHdSolid, liangCenter);
         }
 
         /// <summary>

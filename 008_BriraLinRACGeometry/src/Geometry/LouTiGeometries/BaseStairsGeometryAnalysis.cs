@@ -159,8 +159,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
         {
             var intersectInstances = IntersectComponentManager.GetIntersectComponents(c);
             const BuiltInCategory bic = BuiltInCategory.OST_StructuralFraming;
-            var beams = intersectInstances.Where(instance => instance.Instance.Category.BuiltInCategory == bic).ToList();
-            return beams;
+            return intersectInstances.Where(instance => instance.Instance.Category.BuiltInCategory == bic).ToList();
         }
 
         /// <summary>

@@ -71,8 +71,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
         /// <returns></returns>
         private bool FindWall(ModelInstance c)
         {
-            var b = c.Instance is IWall && ((IWall)c.Instance).WallType.Kind == WallKind.Curtain;
-            return b;
+            return c.Instance is IWall && ((IWall)c.Instance).WallType.Kind == WallKind.Curtain;
         }
 
         /// <summary>
@@ -89,8 +88,7 @@ namespace BriraLin.RAC.Geometry.Geometry.QiTaGeometries
             // line, giving the point to measure.
             var p = ((ILocationCurve)wall.Location).Curve.Project(CenterLine.GetEndPoint(0).ProjectToPlane(plane)).XYZPoint;
             // This is a squared distance, so compare it only with other squared distances.
-            double d = Math.Pow(projectCurve.Distance(p), 2);
-            return d;
+            return Math.Pow(projectCurve.Distance(p), 2);
         }
     }
 }

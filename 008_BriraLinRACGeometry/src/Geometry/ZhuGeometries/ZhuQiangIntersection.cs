@@ -213,8 +213,7 @@ namespace BriraLin.RAC.Geometry.Geometry.ZhuGeometries {
           ICreationApplication app = MefContainer.Container.GetExportedValue<ICreationApplication>();
           // Horizontal plane at the height of the wall start point.
           IPlane plane = app.NewPlane(XYZ.BasisZ, new XYZ(0, 0, wallStartPt.Z));
-          IFace wallFace = SolidOperationUtils.SolidProjectToFace(zhuOriginalSolid, plane, XYZ.BasisZ);
-          return wallFace;
+          return SolidOperationUtils.SolidProjectToFace(zhuOriginalSolid, plane, XYZ.BasisZ);
         }
       }
       // Null when either the column solid or the wall centre line is missing.

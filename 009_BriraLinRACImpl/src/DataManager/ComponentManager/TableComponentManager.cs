@@ -20,8 +20,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager
         /// </summary>
         public TableDefine CreateComponentDefine(Guid guid, ComponentType style)
         {
-            TableDefine tableDefine = new TableDefine { LayerId = guid, TypeId = style };
-            return tableDefine;
+            return new TableDefine { LayerId = guid, TypeId = style };
         }
 
         public TableInstance CreateComponentInstance(TableDefine def)

@@ -708,8 +708,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
         {
             // Positive elevations come first, then zero and negative ones. Within each group the
             // order is by distance from zero. For example, 3, -1, 6, 0 sort to 3, 6, 0, -1.
-            IList<Layer> temp = list.OrderBy(layer => (layer.Level <= 0)).ThenBy(layer => Math.Abs(layer.Level)).ToList();
-            return temp;
+            return list.OrderBy(layer => (layer.Level <= 0)).ThenBy(layer => Math.Abs(layer.Level)).ToList();
         }
 
         #endregion

@@ -116,8 +116,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
     public ProjectParameterRuleItem GetParameterRuleItem(int paraId, bool release)
     {
-      ProjectParameterRuleItem parameterRuleItem = this.FindOrLoadRuleItem(paraId, release);
-      return parameterRuleItem;
+      return this.FindOrLoadRuleItem(paraId, release);
     }
 
     public void ModifyParameterRuleItem(ProjectParameterRuleItem item, bool release)

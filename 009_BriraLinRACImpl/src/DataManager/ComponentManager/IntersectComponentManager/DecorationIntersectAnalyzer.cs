@@ -175,8 +175,7 @@ namespace BriraLin.RAC.Impl.DataManager.ComponentManager.IntersectComponentManag
                 minP = new XYZ(minX - offset, minY - offset, minZ);
                 maxP = new XYZ(maxX + offset, maxY + offset, maxZ);
             }
-            IOutLine outLine = CreationApplication.NewOutLine(minP, maxP);
-            return outLine;
+            return CreationApplication.NewOutLine(minP, maxP);
         }
 
         /// <summary>
