@@ -197,7 +197,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
             get
             {
                 var solid = CurrentInstance == null || CurrentInstance.Instance == null ? null : CurrentInstance.Solid;
-                return solid == null ? 0.0 : solid.Volume * 304.8 * 304.8 * 304.8;
+                return solid == null ? 0.0 : solid.Volume * MmPerFoot * MmPerFoot * MmPerFoot;
             }
         }
 

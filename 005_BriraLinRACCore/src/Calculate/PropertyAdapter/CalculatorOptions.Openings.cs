@@ -21,7 +21,7 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                     return own ?? 0.0;
                 }
                 var box = CurrentInstance.Solid == null ? null : CurrentInstance.Solid.GetBoundingBox();
-                return box == null ? 0.0 : (box.Max.Z - box.Min.Z) * 304.8;
+                return box == null ? 0.0 : (box.Max.Z - box.Min.Z) * MmPerFoot;
             }
         }
 
@@ -39,8 +39,8 @@ namespace BriraLin.RAC.Core.Calculate.PropertyAdapter
                 {
                     return 0.0;
                 }
-                var width = System.Math.Max(box.Max.X - box.Min.X, box.Max.Y - box.Min.Y) * 304.8;
-                return width * (box.Max.Z - box.Min.Z) * 304.8;
+                var width = System.Math.Max(box.Max.X - box.Min.X, box.Max.Y - box.Min.Y) * MmPerFoot;
+                return width * (box.Max.Z - box.Min.Z) * MmPerFoot;
             }
         }
 

@@ -58,7 +58,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get
             {
                 var box = SolidBox();
-                return box == null ? 0.0 : box.Min.Z * 304.8;
+                return box == null ? 0.0 : box.Min.Z * MmPerFoot;
             }
         }
 
@@ -68,7 +68,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get
             {
                 var box = SolidBox();
-                return box == null ? 0.0 : (box.Max.Z - box.Min.Z) * 304.8;
+                return box == null ? 0.0 : (box.Max.Z - box.Min.Z) * MmPerFoot;
             }
         }
 
@@ -78,7 +78,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get
             {
                 var box = SolidBox();
-                return box == null ? (double?)null : box.Max.X * 304.8;
+                return box == null ? (double?)null : box.Max.X * MmPerFoot;
             }
         }
 
@@ -88,7 +88,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
             get
             {
                 var box = SolidBox();
-                return box == null ? (double?)null : box.Max.Y * 304.8;
+                return box == null ? (double?)null : box.Max.Y * MmPerFoot;
             }
         }
 

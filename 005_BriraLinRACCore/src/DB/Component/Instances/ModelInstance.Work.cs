@@ -13,7 +13,7 @@ namespace BriraLin.RAC.Core.DB.Component.Instances
         /// </summary>
         public double prj_level_position_z
         {
-            get { return Level == null ? 0 : Level.Elevation * 304.8; }
+            get { return Level == null ? 0 : Level.Elevation * MmPerFoot; }
         }
 
         /// <summary>
