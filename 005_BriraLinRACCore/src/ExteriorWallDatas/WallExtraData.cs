@@ -146,9 +146,9 @@ namespace BriraLin.RAC.Core.ExteriorWallDatas
             ITransform plane3D = creationApp.NewTransformTranslation(new XYZ(0.0, 0.0, elevation));
             XYZ xyz = new XYZ(point.X, point.Y, point.Z);
             xyz = xyz.Subtract(origin);
-            double num = xyz.DotProduct(plane3D.BasisX);
-            double num2 = xyz.DotProduct(plane3D.BasisY);
-            return new XYZ(num, num2, 0.0);
+            double x = xyz.DotProduct(plane3D.BasisX);
+            double y = xyz.DotProduct(plane3D.BasisY);
+            return new XYZ(x, y, 0.0);
         }
 
         /// <summary>

@@ -51,9 +51,9 @@ namespace BriraLin.RAC.Core.RevitUtilities
         public static XYZ ProjectToPlane(this XYZ c, IPlane e)
         {
             XYZ xYZ = c - e.Origin;
-            double num = xYZ.DotProduct(e.Normal);
-            XYZ xYZ1 = xYZ - (e.Normal * num);
-            return e.Origin + xYZ1;
+            double distance = xYZ.DotProduct(e.Normal);
+            XYZ projected = xYZ - (e.Normal * distance);
+            return e.Origin + projected;
         }
 
         public static double MinAngleBetweenVector(this XYZ c, XYZ e)

@@ -32,14 +32,14 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
 
             // Looked up by the same id as the instance; a result that is not an InstancePropertyMap is
             // passed on as null.
-            object obj = PropertyManager.GetInstancePropertyMap(modifyInstProfPrty.RvtIdOrGuid, true);
+            object propertyMap = PropertyManager.GetInstancePropertyMap(modifyInstProfPrty.RvtIdOrGuid, true);
 
             var prffProprty = PropertyManager.GetProperty(instance, modifyInstProfPrty.ProfessionPropertyType);
             if (prffProprty != null)
             {
                 // Writes the old value back; the stored view mode is passed inverted and the last
                 // argument is always false.
-                RevitModelManager.SetInstanceProfessionProperty(obj as InstancePropertyMap, prffProprty.Code, modifyInstProfPrty.OldValue, !modifyInstProfPrty.ViewMode, false);
+                RevitModelManager.SetInstanceProfessionProperty(propertyMap as InstancePropertyMap, prffProprty.Code, modifyInstProfPrty.OldValue, !modifyInstProfPrty.ViewMode, false);
             }
         }
 
@@ -54,13 +54,13 @@ namespace BriraLin.RAC.Impl.UndoRedo.Executor
                 return;
             }
 
-            object obj = PropertyManager.GetInstancePropertyMap(modifyInstProfPrty.RvtIdOrGuid, true);
+            object propertyMap = PropertyManager.GetInstancePropertyMap(modifyInstProfPrty.RvtIdOrGuid, true);
 
             var prffProprty = PropertyManager.GetProperty(instance, modifyInstProfPrty.ProfessionPropertyType);
             if (prffProprty != null)
             {
                 // Writes the new value; arguments mirror Undo except for the value.
-                RevitModelManager.SetInstanceProfessionProperty(obj as InstancePropertyMap, prffProprty.Code, modifyInstProfPrty.NewValue, !modifyInstProfPrty.ViewMode, false);
+                RevitModelManager.SetInstanceProfessionProperty(propertyMap as InstancePropertyMap, prffProprty.Code, modifyInstProfPrty.NewValue, !modifyInstProfPrty.ViewMode, false);
             }
 
         }

@@ -184,10 +184,10 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                     continue;
                 var first = xYZs.First();
                 var second = xYZs.Last();
-                var num = first.DistanceTo(second);
+                var length = first.DistanceTo(second);
                 // Segments of 3 mm or less are skipped; 3.0 / 304.8 converts 3 mm to feet, about
                 // 0.0098.
-                if (num <= 3.0 / 304.8)
+                if (length <= 3.0 / 304.8)
                     continue;
                 // Height and width are taken from the first beam only, so all beams in the list
                 // are treated as one size.
