@@ -415,19 +415,19 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
                     departureBackOff -= DepartureExtensionDistance;
                 }
 
-                var item = CreateNormalRunGeometry(runResult, new[] { preStepSolid }, arrivalBackOff,
+                var runGeometry = CreateNormalRunGeometry(runResult, new[] { preStepSolid }, arrivalBackOff,
                                                    departureBackOff);
-                _allNormalRunGeometries.Add(item);
+                _allNormalRunGeometries.Add(runGeometry);
                 // The current step becomes the previous step before the landing is built, so each
                 // landing copies the solid the next run will start from.
                 preStepSolid = ele;
 
-                var item2 = CreateStairsLandingGeometry(preStepSolid.Copy(),
+                var landingGeometry = CreateStairsLandingGeometry(preStepSolid.Copy(),
                                                         IsCloseLanding ? -arrivalBackOff : arrivalBackOff);
-                _allLanding.Add(item2);
+                _allLanding.Add(landingGeometry);
                 if (IsCloseLanding)
                 {
-                    _stairsLandingsGeometry.Add(item2);
+                    _stairsLandingsGeometry.Add(landingGeometry);
                 }
                 #endregion
 
@@ -446,7 +446,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
                 // Each support uses the same runResult solids as the run.
                 // CreateStairsSupportGeometry needs exactly one floor solid and exactly one
                 // non-floor solid among them, or Single throws.
-                var newStringer = CreateStairsSupportGeometry(runResult, item, item2, StairsAddInData.Width);
+                var newStringer = CreateStairsSupportGeometry(runResult, runGeometry, landingGeometry, StairsAddInData.Width);
                 _allStairsSupports.Add(newStringer);
             }
         }

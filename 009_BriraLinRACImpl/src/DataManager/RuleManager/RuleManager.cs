@@ -76,11 +76,11 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
 
             foreach (var item in _quantityRule)
             {
-                foreach (var item2 in item.Value.Items.Values)
+                foreach (var ruleItem in item.Value.Items.Values)
                 {
-                    if (item2.Name == prop.Name && IsMatchedQuantityRuleItem(data, item2) == true)
+                    if (ruleItem.Name == prop.Name && IsMatchedQuantityRuleItem(data, ruleItem) == true)
                     {
-                        list.Add(item2);
+                        list.Add(ruleItem);
                     }
                 }
             }

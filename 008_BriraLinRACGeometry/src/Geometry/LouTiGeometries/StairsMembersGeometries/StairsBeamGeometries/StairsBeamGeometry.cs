@@ -409,9 +409,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
             }
             foreach (var face in list)
             {
-                var item2 = CommonShareMethod.CreateVolume(face.PointList);
-                var item3 = item2.UnionSolid(boundarySolid.Clone());
-                this.UnionBeamSolids(item3, item3.Clone());
+                var faceVolume = CommonShareMethod.CreateVolume(face.PointList);
+                var unitedSolid = faceVolume.UnionSolid(boundarySolid.Clone());
+                this.UnionBeamSolids(unitedSolid, unitedSolid.Clone());
             }
             AnalysisBeamGroups(beamGroups, boundarySolid, results);
             if (results == null || results.Count <= 0)
