@@ -30,57 +30,57 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     QuantitiesCombination temp = new QuantitiesCombination();
                     temp.Title = "清单计算公式";
 
-                    QuantitiesCombinationItem item = new QuantitiesCombinationItem(temp);
-                    item.TypeCode = RuleDataClass.CA62_MULTIPLICATION;
-                    item.TypeName = "乘(*)";
-                    item.Code = RuleDataClass.CODE_MULTIPLICATION;
-                    item.Name = "乘(*)";
-                    item.Unit = "";
+                    QuantitiesCombinationItem multiplyItem = new QuantitiesCombinationItem(temp);
+                    multiplyItem.TypeCode = RuleDataClass.CA62_MULTIPLICATION;
+                    multiplyItem.TypeName = "乘(*)";
+                    multiplyItem.Code = RuleDataClass.CODE_MULTIPLICATION;
+                    multiplyItem.Name = "乘(*)";
+                    multiplyItem.Unit = "";
 
-                    QuantitiesCombinationItem item1 = new QuantitiesCombinationItem(temp);
-                    item1.TypeCode = RuleDataClass.CA63_DIVIDE;
-                    item1.TypeName = "除(/)";
-                    item1.Code = RuleDataClass.CODE_DIVIDE;
-                    item1.Name = "除(/)";
-                    item1.Unit = "";
+                    QuantitiesCombinationItem divideItem = new QuantitiesCombinationItem(temp);
+                    divideItem.TypeCode = RuleDataClass.CA63_DIVIDE;
+                    divideItem.TypeName = "除(/)";
+                    divideItem.Code = RuleDataClass.CODE_DIVIDE;
+                    divideItem.Name = "除(/)";
+                    divideItem.Unit = "";
 
-                    QuantitiesCombinationItem item2 = new QuantitiesCombinationItem(temp);
-                    item2.TypeCode = RuleDataClass.CA64_LEFT_BRACKET;
-                    item2.TypeName = "左括号";
-                    item2.Code = RuleDataClass.CODE_LEFT_BRACKET;
-                    item2.Name = "左本括号";
-                    item2.Unit = "";
+                    QuantitiesCombinationItem leftBracketItem = new QuantitiesCombinationItem(temp);
+                    leftBracketItem.TypeCode = RuleDataClass.CA64_LEFT_BRACKET;
+                    leftBracketItem.TypeName = "左括号";
+                    leftBracketItem.Code = RuleDataClass.CODE_LEFT_BRACKET;
+                    leftBracketItem.Name = "左本括号";
+                    leftBracketItem.Unit = "";
 
-                    QuantitiesCombinationItem item3 = new QuantitiesCombinationItem(temp);
-                    item3.TypeCode = RuleDataClass.CA65_RIGHT_BRACKET;
-                    item3.TypeName = "右括号";
-                    item3.Code = RuleDataClass.CODE_RIGHT_BRACKET;
-                    item3.Name = "右本括号";
-                    item3.Unit = "";
+                    QuantitiesCombinationItem rightBracketItem = new QuantitiesCombinationItem(temp);
+                    rightBracketItem.TypeCode = RuleDataClass.CA65_RIGHT_BRACKET;
+                    rightBracketItem.TypeName = "右括号";
+                    rightBracketItem.Code = RuleDataClass.CODE_RIGHT_BRACKET;
+                    rightBracketItem.Name = "右本括号";
+                    rightBracketItem.Unit = "";
 
-                    QuantitiesCombinationItem item4 = new QuantitiesCombinationItem(temp);
-                    item4.TypeCode = RuleDataClass.CA66_PLUS;
-                    item4.TypeName = "加(+)";
-                    item4.Code = RuleDataClass.CODE_PLUS;
-                    item4.Name = "加(+)";
-                    item4.Unit = "";
+                    QuantitiesCombinationItem plusItem = new QuantitiesCombinationItem(temp);
+                    plusItem.TypeCode = RuleDataClass.CA66_PLUS;
+                    plusItem.TypeName = "加(+)";
+                    plusItem.Code = RuleDataClass.CODE_PLUS;
+                    plusItem.Name = "加(+)";
+                    plusItem.Unit = "";
 
-                    QuantitiesCombinationItem item5 = new QuantitiesCombinationItem(temp);
-                    item5.TypeCode = RuleDataClass.CA67_MIMUS;
-                    item5.TypeName = "减(-)";
-                    item5.Code = RuleDataClass.CODE_MIMUS;
-                    item5.Name = "减(-)";
-                    item5.Unit = "";
+                    QuantitiesCombinationItem minusItem = new QuantitiesCombinationItem(temp);
+                    minusItem.TypeCode = RuleDataClass.CA67_MIMUS;
+                    minusItem.TypeName = "减(-)";
+                    minusItem.Code = RuleDataClass.CODE_MIMUS;
+                    minusItem.Name = "减(-)";
+                    minusItem.Unit = "";
 
                     // The six operator items are added in a fixed order: multiply, divide, left
                     // bracket, right bracket, plus, minus.
-                    temp.AddItem(item);
-                    temp.AddItem(item1);
-                    temp.AddItem(item2);
-                    temp.AddItem(item3);
+                    temp.AddItem(multiplyItem);
+                    temp.AddItem(divideItem);
+                    temp.AddItem(leftBracketItem);
+                    temp.AddItem(rightBracketItem);
 
-                    temp.AddItem(item4);
-                    temp.AddItem(item5);
+                    temp.AddItem(plusItem);
+                    temp.AddItem(minusItem);
 
                     m_QuantitiesCombination = temp;
                 }
@@ -103,55 +103,55 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                     QuantitiesCombination temp = new QuantitiesCombination();
                     temp.Title = "定额计算公式";
 
-                    QuantitiesCombinationItem item = new QuantitiesCombinationItem(temp);
-                    item.TypeCode = RuleDataClass.CA62_MULTIPLICATION;
-                    item.TypeName = "乘(*)";
-                    item.Code = RuleDataClass.CODE_MULTIPLICATION;
-                    item.Name = "乘(*)";
-                    item.Unit = "";
+                    QuantitiesCombinationItem multiplyItem = new QuantitiesCombinationItem(temp);
+                    multiplyItem.TypeCode = RuleDataClass.CA62_MULTIPLICATION;
+                    multiplyItem.TypeName = "乘(*)";
+                    multiplyItem.Code = RuleDataClass.CODE_MULTIPLICATION;
+                    multiplyItem.Name = "乘(*)";
+                    multiplyItem.Unit = "";
 
-                    QuantitiesCombinationItem item1 = new QuantitiesCombinationItem(temp);
-                    item1.TypeCode = RuleDataClass.CA63_DIVIDE;
-                    item1.TypeName = "除(/)";
-                    item1.Code = RuleDataClass.CODE_DIVIDE;
-                    item1.Name = "除(/)";
-                    item1.Unit = "";
+                    QuantitiesCombinationItem divideItem = new QuantitiesCombinationItem(temp);
+                    divideItem.TypeCode = RuleDataClass.CA63_DIVIDE;
+                    divideItem.TypeName = "除(/)";
+                    divideItem.Code = RuleDataClass.CODE_DIVIDE;
+                    divideItem.Name = "除(/)";
+                    divideItem.Unit = "";
 
-                    QuantitiesCombinationItem item2 = new QuantitiesCombinationItem(temp);
-                    item2.TypeCode = RuleDataClass.CA64_LEFT_BRACKET;
-                    item2.TypeName = "左括号";
-                    item2.Code = RuleDataClass.CODE_LEFT_BRACKET;
-                    item2.Name = "左本括号";
-                    item2.Unit = "";
+                    QuantitiesCombinationItem leftBracketItem = new QuantitiesCombinationItem(temp);
+                    leftBracketItem.TypeCode = RuleDataClass.CA64_LEFT_BRACKET;
+                    leftBracketItem.TypeName = "左括号";
+                    leftBracketItem.Code = RuleDataClass.CODE_LEFT_BRACKET;
+                    leftBracketItem.Name = "左本括号";
+                    leftBracketItem.Unit = "";
 
-                    QuantitiesCombinationItem item3 = new QuantitiesCombinationItem(temp);
-                    item3.TypeCode = RuleDataClass.CA65_RIGHT_BRACKET;
-                    item3.TypeName = "右括号";
-                    item3.Code = RuleDataClass.CODE_RIGHT_BRACKET;
-                    item3.Name = "右本括号";
-                    item3.Unit = "";
+                    QuantitiesCombinationItem rightBracketItem = new QuantitiesCombinationItem(temp);
+                    rightBracketItem.TypeCode = RuleDataClass.CA65_RIGHT_BRACKET;
+                    rightBracketItem.TypeName = "右括号";
+                    rightBracketItem.Code = RuleDataClass.CODE_RIGHT_BRACKET;
+                    rightBracketItem.Name = "右本括号";
+                    rightBracketItem.Unit = "";
 
-                    QuantitiesCombinationItem item4 = new QuantitiesCombinationItem(temp);
-                    item4.TypeCode = RuleDataClass.CA66_PLUS;
-                    item4.TypeName = "加(+)";
-                    item4.Code = RuleDataClass.CODE_PLUS;
-                    item4.Name = "加(+)";
-                    item4.Unit = "";
+                    QuantitiesCombinationItem plusItem = new QuantitiesCombinationItem(temp);
+                    plusItem.TypeCode = RuleDataClass.CA66_PLUS;
+                    plusItem.TypeName = "加(+)";
+                    plusItem.Code = RuleDataClass.CODE_PLUS;
+                    plusItem.Name = "加(+)";
+                    plusItem.Unit = "";
 
-                    QuantitiesCombinationItem item5 = new QuantitiesCombinationItem(temp);
-                    item5.TypeCode = RuleDataClass.CA67_MIMUS;
-                    item5.TypeName = "减(-)";
-                    item5.Code = RuleDataClass.CODE_MIMUS;
-                    item5.Name = "减(-)";
-                    item5.Unit = "";
+                    QuantitiesCombinationItem minusItem = new QuantitiesCombinationItem(temp);
+                    minusItem.TypeCode = RuleDataClass.CA67_MIMUS;
+                    minusItem.TypeName = "减(-)";
+                    minusItem.Code = RuleDataClass.CODE_MIMUS;
+                    minusItem.Name = "减(-)";
+                    minusItem.Unit = "";
 
-                    temp.AddItem(item);
-                    temp.AddItem(item1);
-                    temp.AddItem(item2);
-                    temp.AddItem(item3);
+                    temp.AddItem(multiplyItem);
+                    temp.AddItem(divideItem);
+                    temp.AddItem(leftBracketItem);
+                    temp.AddItem(rightBracketItem);
 
-                    temp.AddItem(item4);
-                    temp.AddItem(item5);
+                    temp.AddItem(plusItem);
+                    temp.AddItem(minusItem);
 
                     m_deQuantitiesCombination = temp;
                 }
