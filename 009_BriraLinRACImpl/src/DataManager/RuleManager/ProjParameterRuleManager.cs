@@ -129,7 +129,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
       // Listeners are told only after both the save and the cache update have finished.
       if (handler == null)
         return;
-      handler((object) this, new RuleItemModifyEventArgs { ModifiedRuleItemId = item.Id, Mode = release ? Mode.Mode_Qd : Mode.Mode_De });
+      handler(this, new RuleItemModifyEventArgs { ModifiedRuleItemId = item.Id, Mode = release ? Mode.Mode_Qd : Mode.Mode_De });
     }
 
     public void Clear(bool release)
