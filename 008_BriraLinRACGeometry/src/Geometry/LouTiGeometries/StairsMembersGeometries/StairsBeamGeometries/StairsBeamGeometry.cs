@@ -184,10 +184,10 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                     continue;
                 var first = xYZs.First();
                 var second = xYZs.Last();
-                var num = first.DistanceTo(second);
+                var length = first.DistanceTo(second);
                 // Segments of 3 mm or less are skipped; 3.0 / 304.8 converts 3 mm to feet, about
                 // 0.0098.
-                if (num <= 3.0 / 304.8)
+                if (length <= 3.0 / 304.8)
                     continue;
                 // Height and width are taken from the first beam only, so all beams in the list
                 // are treated as one size.
@@ -409,9 +409,9 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
             }
             foreach (var face in list)
             {
-                var item2 = CommonShareMethod.CreateVolume(face.PointList);
-                var item3 = item2.UnionSolid(boundarySolid.Clone());
-                this.UnionBeamSolids(item3, item3.Clone());
+                var faceVolume = CommonShareMethod.CreateVolume(face.PointList);
+                var unitedSolid = faceVolume.UnionSolid(boundarySolid.Clone());
+                this.UnionBeamSolids(unitedSolid, unitedSolid.Clone());
             }
             AnalysisBeamGroups(beamGroups, boundarySolid, results);
             if (results == null || results.Count <= 0)
@@ -438,8 +438,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
         {
             if (beamSolid != null)
             {
-                bool flag = bottomFaces != null;
-                if (flag)
+                if (bottomFaces != null)
                 {
                     StairsBeamsSideFaceSolid = (StairsBeamsSideFaceSolid != null) ? StairsBeamsSideFaceSolid.UnionSolid(beamSolid) : beamSolid.Clone();
                     StairsBeamsBottomFaceSolid = (StairsBeamsBottomFaceSolid != null) ? StairsBeamsBottomFaceSolid.UnionSolid(faceSolid) : faceSolid.Clone();
@@ -447,8 +446,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
                     // two do not share an instance.
                     StairsBeamsTopFaceSolid = (StairsBeamsTopFaceSolid != null) ? StairsBeamsTopFaceSolid.UnionSolid(faceSolid.Clone()) : faceSolid.Clone();
                 }
-                bool flag2 = StairsBeamsVolumeSolid != null;
-                if (flag2)
+                if (StairsBeamsVolumeSolid != null)
                 {
                     // The pair is unioned first and then merged into the existing volume; Clone
                     // leaves the callers' solids as they were.
