@@ -67,7 +67,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
                     }
                 }
 
-                ProductTree pt = c.Request.Product as ProductTree;
+                ProductTree pt = c.Request.Product;
                 ProductTree parent = pt != null ? pt.Parent as ProductTree : null;
                 if (pt != null && pt.FamilyInfo != null)
                 {

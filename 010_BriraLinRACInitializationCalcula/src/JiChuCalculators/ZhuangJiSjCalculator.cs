@@ -59,7 +59,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
                         wallDistance = GetDisToWall(c);
                     }
                 }
-                ProductTree pt = c.Request.Product as ProductTree;
+                ProductTree pt = c.Request.Product;
                 ProductTree parent = pt != null ? pt.Parent as ProductTree : null;
                 if (pt != null && pt.FamilyInfo != null)
                 {

@@ -19,7 +19,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         public InterResult Calculate(CalculatorOptions options)
         {
             var result = new InterResult(CalculatorKeys.Cs);
-            var hd = RevitModel.ComponentPropertyMgr.GetProperty((ComponentInstance)options.CurrentInstance, PropertyDefines.SlDhd, options.IsQd);
+            var hd = RevitModel.ComponentPropertyMgr.GetProperty(options.CurrentInstance, PropertyDefines.SlDhd, options.IsQd);
             // The comparison is exact: only a thickness of exactly 0.0 triggers the rule lookup.
             // Any set thickness leaves the result empty.
             if (hd != null && hd.Value.Equals(0.0))

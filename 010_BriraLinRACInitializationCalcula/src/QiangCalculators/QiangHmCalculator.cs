@@ -20,7 +20,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         public InterResult Calculate(CalculatorOptions options)
         {
             var result = new InterResult(CalculatorKeys.Hm);
-            var hd = RevitModel.ComponentPropertyMgr.GetProperty((ComponentInstance)options.CurrentInstance, PropertyDefines.SlDhd, options.IsQd);
+            var hd = RevitModel.ComponentPropertyMgr.GetProperty(options.CurrentInstance, PropertyDefines.SlDhd, options.IsQd);
             // Equals(0.0) is an exact comparison, so a tiny non-zero thickness skips the rule. A
             // set thickness leaves the result without a value.
             if (hd != null && hd.Value.Equals(0.0))

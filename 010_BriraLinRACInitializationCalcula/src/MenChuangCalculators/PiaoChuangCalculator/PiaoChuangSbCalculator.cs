@@ -118,10 +118,10 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             var doc = runner.Document;
             // Defaults apply when a parameter is unset: groove width 6, start 15, end 15, depth
             // 10.
-            var gla = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBGROOVEL, (double)6); //槽宽（开槽深度）
-            var grow = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBIGROOVES, (double) 15); //起槽位置
-            var glen = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBGROOVEE, (double) 15); //收槽位置
-            var gdep = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBGROOVED, (double) 10); //槽深
+            var gla = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBGROOVEL, 6); //槽宽（开槽深度）
+            var grow = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBIGROOVES, 15); //起槽位置
+            var glen = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBGROOVEE, 15); //收槽位置
+            var gdep = CalcUtils.GetParameterValue(c, ComponentEnumPule.SBGROOVED, 10); //槽深
             var material = CalcUtils.GetParameterEnum(c, ComponentEnumPule.MATERIALS); //材质
 
             //开槽前后位置距离起始位置的距离
@@ -230,7 +230,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
 
             //工艺槽排板用的实体---工艺槽排板以2mm为高度基准
-            if (!material.EqualsAnySafe((long) 12))
+            if (!material.EqualsAnySafe(12))
             {
 
 
