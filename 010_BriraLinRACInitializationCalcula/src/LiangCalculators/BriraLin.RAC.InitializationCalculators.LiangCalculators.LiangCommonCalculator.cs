@@ -79,8 +79,7 @@ namespace BriraLin.RAC.InitializationCalculators.LiangCalculators
                     {
                         var getBoundingBoxMax = e.GetBoundingBoxMax();
                         var getBoundingBoxMin = e.GetBoundingBoxMin();
-                        var result= getBoundingBoxMax.DistanceTo(getBoundingBoxMin);
-                        return result;
+                        return getBoundingBoxMax.DistanceTo(getBoundingBoxMin);
 
                     }
                 }

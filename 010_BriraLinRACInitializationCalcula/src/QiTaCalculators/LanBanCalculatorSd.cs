@@ -33,8 +33,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             {
                 return null;
             }
-            InterResult interRst = FilterLanBan(facesLst, c);
-            return interRst;
+            return FilterLanBan(facesLst, c);
         }
 
         /// <summary>
@@ -212,8 +211,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 var planFace = planFaceLst.Where(item => string.Equals(item.SquareBy(), distance)).FirstOrDefault();
                 Vector3 vectorCoor = planFace.EdgeLoops.GetItem(0).GetShortVertex().Value;
 
-                Vector3 pVector3 = new Vector3(vectorCoor.X + 50, vectorCoor.Y - 50, vectorCoor.Z - 45);
-                return pVector3;
+                return new Vector3(vectorCoor.X + 50, vectorCoor.Y - 50, vectorCoor.Z - 45);
             }
             return new Vector3(0, 0, 0);
         }

@@ -33,8 +33,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             {
                 return null;
             }
-            InterResult interRst = FilterLanBan(facesLst, c);
-            return interRst;
+            return FilterLanBan(facesLst, c);
         }
 
         /// <summary>
@@ -259,8 +258,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 Vector3 vectorCoor = planFace.EdgeLoops.GetItem(0).GetShortVertex().Value;
 
                 // The shortest face's vertex is shifted by +50 in X, -50 in Y and -45 in Z.
-                Vector3 pVector3 = new Vector3(vectorCoor.X + 50, vectorCoor.Y - 50, vectorCoor.Z - 45);
-                return pVector3;
+                return new Vector3(vectorCoor.X + 50, vectorCoor.Y - 50, vectorCoor.Z - 45);
             }
             return new Vector3(0, 0, 0);
 

@@ -35,8 +35,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             {
                 return null;
             }
-            InterResult interRst = FilterLanBan(facesLst, c);
-            return interRst;
+            return FilterLanBan(facesLst, c);
         }
 
         /// <summary>
@@ -197,8 +196,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
                 var planFace = planFaceLst.Where(item => string.Equals(item.SquareBy(), distance)).FirstOrDefault();
                 Vector3 vectorCoor = planFace.EdgeLoops.GetItem(0).GetShortVertex().Value;
 
-                Vector3 pVector3 = vectorCoor;
-                return pVector3;
+                return vectorCoor;
             }
             return new Vector3(0, 0, 0);
         }

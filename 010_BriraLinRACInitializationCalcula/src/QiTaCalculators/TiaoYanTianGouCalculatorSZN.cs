@@ -38,8 +38,7 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             }
             // The base-class overload combines all adjusted children. An empty list still goes
             // through it.
-            var data = Calculate(list, c);
-            return data;
+            return Calculate(list, c);
         }
     }
 }
