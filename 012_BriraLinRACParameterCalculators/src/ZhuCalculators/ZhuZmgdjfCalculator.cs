@@ -63,8 +63,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
         }
         static double? GetFacadePaintingCost(ModelInstance mi)
         {
-            var dualValue = mi.GetPropertyValue<double?>("ZMGDJ", "公共");
-            return dualValue;
+            return mi.GetPropertyValue<double?>("ZMGDJ", "公共");
         }
         #region 按照默认造价逻辑计算造价
         /// <summary>
