@@ -95,22 +95,22 @@ namespace BriraLin.RAC.InitializationCalculators.LanGanFuShouCalculators
                             {
                                 // Grade 3 writes bar slot 1, any other grade slot 2; the inner
                                 // block writes the next slot with the same values.
-                                int num = seismicGrade.Value == 3 ? 1 : 2;
-                                result.GetParam(seismicGradeParamId, num).Value = lastSeismicGradeCount;
-                                result.GetParam(ParamIdHelper.SunHeYuanBan1HouDu, num).Value =
+                                int barSlot = seismicGrade.Value == 3 ? 1 : 2;
+                                result.GetParam(seismicGradeParamId, barSlot).Value = lastSeismicGradeCount;
+                                result.GetParam(ParamIdHelper.SunHeYuanBan1HouDu, barSlot).Value =
                                         this.GetGangTaoParamValue(result, c.ParamIds[0], 0, qsgzd);
-                                result.GetParam(ParamIdHelper.SunHeYuanBan2HouDu, num).Value =
+                                result.GetParam(ParamIdHelper.SunHeYuanBan2HouDu, barSlot).Value =
                                         this.GetGangTaoParamValue(result, c.ParamIds[1], 0, qsgzd);
-                                result.GetParam(ParamIdHelper.SunHeYuanBan3HouDu, num).Value =
+                                result.GetParam(ParamIdHelper.SunHeYuanBan3HouDu, barSlot).Value =
                                         this.GetGangTaoParamValue(result, c.ParamIds[2], 0, qsgzd);
                                 if (result.GetParam(ParamIdHelper.TiaoJinZuKuanShiFouYouJiaDaErHouBianHua, i).Value == 3)
                                 {
-                                    result.GetParam(seismicGradeParamId, (num + 1)).Value = lastSeismicGradeCount;
-                                    result.GetParam(ParamIdHelper.SunHeYuanBan1HouDu, (num + 1)).Value =
+                                    result.GetParam(seismicGradeParamId, (barSlot + 1)).Value = lastSeismicGradeCount;
+                                    result.GetParam(ParamIdHelper.SunHeYuanBan1HouDu, (barSlot + 1)).Value =
                                             this.GetGangTaoParamValue(result, c.ParamIds[0], 0, qsgzd);
-                                    result.GetParam(ParamIdHelper.SunHeYuanBan2HouDu, (num + 1)).Value =
+                                    result.GetParam(ParamIdHelper.SunHeYuanBan2HouDu, (barSlot + 1)).Value =
                                             this.GetGangTaoParamValue(result, c.ParamIds[1], 0, qsgzd);
-                                    result.GetParam(ParamIdHelper.SunHeYuanBan3HouDu, (num + 1)).Value =
+                                    result.GetParam(ParamIdHelper.SunHeYuanBan3HouDu, (barSlot + 1)).Value =
                                             this.GetGangTaoParamValue(result, c.ParamIds[2], 0, qsgzd);
                                 }
                             }
