@@ -25,8 +25,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         public InterResult Calculate(CalculatorOptions options)
         {
             var text= RevitModel.ProjInfoMgr.GetProjectInfoText(CalculatorKeys.QiangH);
-            double d = Convert.ToDouble(text);
-            return new InterResult(CalculatorKeys.SlHQB, d);
+            double wallHeight = Convert.ToDouble(text);
+            return new InterResult(CalculatorKeys.SlHQB, wallHeight);
         }
     }
 }

@@ -22,13 +22,13 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         {
             double value = 0.0;
             var text = RevitModel.ProjInfoMgr.GetProjectInfoText(CalculatorKeys.QiangH);
-            double d = Convert.ToDouble(text);
+            double wallHeight = Convert.ToDouble(text);
             var size = CalculationManager.GetProperty(options.CurrentInstance, CalculatorKeys.Hm, options.IsQd);
             if (size != null)
             {
                 // The value is clamped at zero. For example, Hm 3000 with a setting of 3200 gives
                 // 0, and Hm 3500 gives 300.
-                value = Math.Max(0, size.Value - d);
+                value = Math.Max(0, size.Value - wallHeight);
             }
 
             return new InterResult(CalculatorKeys.SlHQC, value);
