@@ -27,7 +27,7 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
             double width = c.GetElementPropertyValue(f, (int)V3_Stair_ADW_A.enumSw.Sw);
             string Stbztc = c.GetElementPropertyValue(f, (int)V3_Stair_ADW_A.enumStbztc.Stbztc);
             // Only 0, the no-platform case, takes the first branch.
-            int ss = Stbztc == "单向休息平台" ? 1 : (Stbztc == "双向休息平台" ? 2 : 0);
+            int platformKind = Stbztc == "单向休息平台" ? 1 : (Stbztc == "双向休息平台" ? 2 : 0);
             double td = c.BaseServices.RetDocSrv.GetElement(
                 c.GetElementPropertyValue(f, (int)V3_Stair_ADW_A.enumTopConstraint.TopConstraint) as string).GetPropertyValue("Elevation");
             BriraLin.RvtWrapper.Core.DB.IElement fi = c.BaseServices.RetDocSrv.GetElement(c.GetElementPropertyValue(f,
@@ -42,7 +42,7 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
             height = (td - bd) * 1000 + height;
             c.SetPropertyValue("Height", height);
             double htg;
-            if (ss == 0)
+            if (platformKind == 0)
             {
                 double k = height / width;
                 // Yields infinity when height is 0.
@@ -64,11 +64,11 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
             }
             else
             {
-                double arr1 = height / 1000.0;
-                double value2 = width / 1000.0;
+                double rise = height / 1000.0;
+                double widthInMetres = width / 1000.0;
                 // One-way platforms scale the slope ratio by 1.5, as in the TZ calculator.
-                double k = (arr1 / value2) * (ss == 1 ? 1.5 : 1);
-                htg = ((1 + Math.Sqrt(1 + 4 * k * k)) / k - 1) / 4 * value2*value2;
+                double k = (rise / widthInMetres) * (platformKind == 1 ? 1.5 : 1);
+                htg = ((1 + Math.Sqrt(1 + 4 * k * k)) / k - 1) / 4 * widthInMetres*widthInMetres;
             }
             // Divides by 1000000 to bring width × htg into the output scale.
             return c.SetPropertyValue("Area", width * htg/1000000);

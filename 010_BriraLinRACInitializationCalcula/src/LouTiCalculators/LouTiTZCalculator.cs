@@ -30,7 +30,7 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
             string Stbztc = f.GetPropertyValue(V3_Stair_ADW_A.enumStbztc.Stbztc) as string;
             // One-way platform is 1, two-way is 2, anything else 0; only 1 changes the slope
             // factor below.
-            int ss = Stbztc == "单向休息平台" ? 1 : (Stbztc == "双向休息平台" ? 2 : 0);
+            int platformKind = Stbztc == "单向休息平台" ? 1 : (Stbztc == "双向休息平台" ? 2 : 0);
             double width = f.GetPropertyValue(V3_Stair_ADW_A.enumSw.Sw);
             double td = c.BaseServices.RetDocSrv.GetElement(c.GetElementPropertyValue(f,
                 (int)V3_Stair_ADW_A.enumTopConstraint.TopConstraint) as string).GetPropertyValue("Elevation");
@@ -64,16 +64,16 @@ namespace BriraLin.RAC.InitializationCalculators.LouTiCalculators
 
             // Multiplying and dividing by 1000 leaves the value unchanged apart from
             // floating-point rounding.
-            double arr1 = (td - baseHeight) * 1000 / 1000.0;
-            double value2 = width / 1000.0;
+            double rise = (td - baseHeight) * 1000 / 1000.0;
+            double widthInMetres = width / 1000.0;
             // Rise over width, scaled by 1.5 for a one-way platform; a zero rise makes k zero and
             // the next division infinite.
-            double k = (arr1 / value2) * (ss == 1 ? 1.5 : 1);
-            double result = ((1 + Math.Sqrt(1 + 4 * k * k)) / k - 1) / 4 * value2;
+            double k = (rise / widthInMetres) * (platformKind == 1 ? 1.5 : 1);
+            double result = ((1 + Math.Sqrt(1 + 4 * k * k)) / k - 1) / 4 * widthInMetres;
             InterResult ir = c.SetPropertyValue("Area", result);
             // Length uses the Area as formatted and parsed back, not the unrounded result.
-            double aa = double.Parse(ir.ValueReflectWithoutType);
-            ir = c.SetPropertyValue("Length",Math.Sqrt(aa+ Math.Pow(width,2)));
+            double area = double.Parse(ir.ValueReflectWithoutType);
+            ir = c.SetPropertyValue("Length",Math.Sqrt(area+ Math.Pow(width,2)));
             return ir;
         }
     }
