@@ -39,26 +39,26 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             var height = c.TempView3D.SectionBox.Max.Z - c.TempView3D.SectionBox.Min.Z;
             var _direction = new Vector3D(0, 0, 1);
 
-            IPlane plane2 = null;
+            IPlane locatingPlane = null;
             if (com.IsOut())
             {
                 var document2 = com.Document;
                 // An outside component gets a horizontal plane placed ten times SDS2 below its
                 // location.
-                plane2 = document2.Create.NewPlane(geometry - _direction * width2 * 10, _direction);
+                locatingPlane = document2.Create.NewPlane(geometry - _direction * width2 * 10, _direction);
             }
             else
             {
                 // An inside component uses the border plane named by the direction, placement mode
                 // and BootOFF3 keys plus "洞口".
-                plane2 = com.GetBorderPlane(Utils.XLOrderByMethod(EProperty.水平方向, EProperty.水平放置模式, EProperty.BootOFF3) + "洞口", Direction.FaceForward);
+                locatingPlane = com.GetBorderPlane(Utils.XLOrderByMethod(EProperty.水平方向, EProperty.水平放置模式, EProperty.BootOFF3) + "洞口", Direction.FaceForward);
             }
             var basegeo = c.GeometryProvider.GetBaseGeometry(com);
-            var result2 = basegeo.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane2.Normal));
-            if (result2.Count() == 0)
+            var perpendicularPlanes = basegeo.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(locatingPlane.Normal));
+            if (perpendicularPlanes.Count() == 0)
                 return new FailResult("未找到与定位夹面垂直的面计算相应的点位置");
-            var s2 = result2.First();
-            var element = new IElement(s2.Reference.ElementId);
+            var perpendicularPlane = perpendicularPlanes.First();
+            var element = new IElement(perpendicularPlane.Reference.ElementId);
             if(element.IsInvalid())
                 return new FailResult("未找到与定位夹面垂直的面计算相应的点位置");
 

@@ -37,28 +37,28 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             // The section box height caps each ray and the proximity accepted from it.
             var height = c.TempView3D.SectionBox.Max.Z - c.TempView3D.SectionBox.Min.Z;
             var _direction = new Vector3D(0, 0, 1);
-            IPlane plane2 = null;
+            IPlane locatingPlane = null;
             if (com.IsOut())
             {
                 var document2 = com.Document;
                 // An outside component gets a horizontal plane placed ten times SDS below its
                 // location.
-                plane2 = document2.Create.NewPlane(geometry - _direction * width1 * 10, _direction);
+                locatingPlane = document2.Create.NewPlane(geometry - _direction * width1 * 10, _direction);
             }
             else
             {
                 // An inside component uses the border plane named by the direction, placement mode
                 // and TOPOFF1 keys plus "洞口".
-                plane2 = com.GetBorderPlane(Utils.XLOrderByMethod(EProperty.水平方向, EProperty.水平放置模式, EProperty.TOPOFF1) + "洞口", Direction.FaceForward);
+                locatingPlane = com.GetBorderPlane(Utils.XLOrderByMethod(EProperty.水平方向, EProperty.水平放置模式, EProperty.TOPOFF1) + "洞口", Direction.FaceForward);
             }
             var basegeo = c.GeometryProvider.GetBaseGeometry(com);
-            var result2 = basegeo.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane2.Normal));
+            var perpendicularPlanes = basegeo.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(locatingPlane.Normal));
             // Unlike the Vc and Sc calculators, a missing face or an invalid element here returns
             // null rather than a FailResult.
-            if (result2.Count() == 0)
+            if (perpendicularPlanes.Count() == 0)
                 return null;
-            var s2 = result2.First();
-            var element = new IElement(s2.Reference.ElementId);
+            var perpendicularPlane = perpendicularPlanes.First();
+            var element = new IElement(perpendicularPlane.Reference.ElementId);
             if (element.IsInvalid())
                 return null;
 
