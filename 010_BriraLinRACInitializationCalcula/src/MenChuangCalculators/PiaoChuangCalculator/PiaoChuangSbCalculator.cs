@@ -48,11 +48,11 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             if (g == null)
                 return inter;
 
-            var d1 = g.GetLength();
-            var d2 = g.GetThickness();
+            var length = g.GetLength();
+            var thickness = g.GetThickness();
             // The cuboid takes length, thickness and height in that order; CreateGrooveSolid reads
             // them back as board.Length, board.Width and board.Height.
-            var solid = runner.Document.SolidCreator.CreateCuboidSolid( d1, d2 , g.GetHeight());
+            var solid = runner.Document.SolidCreator.CreateCuboidSolid( length, thickness , g.GetHeight());
             inter.AddModelInstance(c);
             c.GeometryResult = solid;
             var form = g.MyFConfig;
@@ -96,11 +96,11 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
             {
                 // The groove solid is a separate result in GEOMETRY_IDX1; the plain cuboid stays
                 // in GeometryResult.
-                var solid1 = CreateGrooveSolid(c, g, new Cuboid(solid, d1, d2, g.GetHeight()));
-                if (solid1 != null)
+                var grooveSolid = CreateGrooveSolid(c, g, new Cuboid(solid, length, thickness, g.GetHeight()));
+                if (grooveSolid != null)
                 {
                     inter.AddModelInstance(c, DbIdxEnum.GEOMETRY_IDX1);
-                    c.GeometryResult1 = solid1;
+                    c.GeometryResult1 = grooveSolid;
                 }
             }
 
@@ -262,8 +262,8 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                   
                     // The slot piece widths come from the work's data reference map. A missing
                     // "slot.width.max" or "slot.width.min" key throws from the dictionary lookup.
-                    var val1 = CalcUtils.GetParameterValue(c, c.Work.GetDataReferenceMap()["slot.width.max"]);
-                    var val2 = CalcUtils.GetParameterValue(c, c.Work.GetDataReferenceMap()["slot.width.min"]);
+                    var maxSlotWidth = CalcUtils.GetParameterValue(c, c.Work.GetDataReferenceMap()["slot.width.max"]);
+                    var minSlotWidth = CalcUtils.GetParameterValue(c, c.Work.GetDataReferenceMap()["slot.width.min"]);
                    
 
                     // The length to fill with slot pieces is the board length minus a groove width
@@ -271,54 +271,54 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
                     var wid = board.Length - gla*2;
                     ISolid solid7 = null;
                     
-                    var list1 = new List<ISolid>();
+                    var slotPieces = new List<ISolid>();
                     int start = 0;
-                    // Lays down whole pieces of width val1 in the -Y direction. For wid = 88 and
-                    // val1 = 20 this gives 4 pieces covering 80. A val1 of 0 or less never ends
+                    // Lays down whole pieces of width maxSlotWidth in the -Y direction. For wid = 88 and
+                    // maxSlotWidth = 20 this gives 4 pieces covering 80. A maxSlotWidth of 0 or less never ends
                     // the loop.
-                    while ((start+1)*val1<=wid)
+                    while ((start+1)*maxSlotWidth<=wid)
                     {
-                        var solidA = doc.SolidCreator.CreateCuboidSolid(val1, gdep ,h).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,-start*(val1),0)));
-                        list1.Add(solidA);
+                        var piece = doc.SolidCreator.CreateCuboidSolid(maxSlotWidth, gdep ,h).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,-start*(maxSlotWidth),0)));
+                        slotPieces.Add(piece);
                         start++;
                     }
                   
-                    var start2=  Math.Floor(wid / val1);
+                    var wholePieceCount=  Math.Floor(wid / maxSlotWidth);
 
                    
-                    // A remainder of at least val2 becomes one narrower piece. For 88 - 80 = 8
-                    // with val2 = 5, an 8-wide piece goes at -80.
-                    if (wid-start2* val1>=val2)
+                    // A remainder of at least minSlotWidth becomes one narrower piece. For 88 - 80 = 8
+                    // with minSlotWidth = 5, an 8-wide piece goes at -80.
+                    if (wid-wholePieceCount* maxSlotWidth>=minSlotWidth)
                     {
-                        var solidA2 = doc.SolidCreator.CreateCuboidSolid(wid - start2 * val1, gdep,h).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0, -start2 * (val1), 0)));
-                        list1.Add(solidA2);
+                        var remainderPiece = doc.SolidCreator.CreateCuboidSolid(wid - wholePieceCount * maxSlotWidth, gdep,h).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0, -wholePieceCount * (maxSlotWidth), 0)));
+                        slotPieces.Add(remainderPiece);
                     }
                     else
                     {
                      
-                        // A remainder below val2 is not used alone: it is combined with the last
-                        // whole piece as two halves of (wid - start1*val1). list1[Count-1] throws
+                        // A remainder below minSlotWidth is not used alone: it is combined with the last
+                        // whole piece as two halves of (wid - lastWholePiece*maxSlotWidth). slotPieces[Count-1] throws
                         // when no whole piece fits.
-                        var start1 = start2-1;
-                        ISolid solidA2 = null;
-                        if (wid - start2 * val1 != 0)
+                        var lastWholePiece = wholePieceCount-1;
+                        ISolid remainderPiece = null;
+                        if (wid - wholePieceCount * maxSlotWidth != 0)
                         {
-                             solidA2 = doc.SolidCreator.CreateCuboidSolid((wid - start1 * val1) / 2, gdep,h).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0, -start1 * (val1), 0)));
+                             remainderPiece = doc.SolidCreator.CreateCuboidSolid((wid - lastWholePiece * maxSlotWidth) / 2, gdep,h).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0, -lastWholePiece * (maxSlotWidth), 0)));
                         }
                         // A copy of the last piece is pushed 2*gdep down in Z before everything is
                         // unioned.
-                        list1.Add(list1[list1.Count-1].CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,0,-gdep*2))));
-                        var listA = TTSolidUtils.Merge(list1, BooleanOperationsType.Union);
-                        list1.Clear();
-                        list1.Add(listA);
-                        if (solidA2 != null)
+                        slotPieces.Add(slotPieces[slotPieces.Count-1].CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,0,-gdep*2))));
+                        var mergedPieces = TTSolidUtils.Merge(slotPieces, BooleanOperationsType.Union);
+                        slotPieces.Clear();
+                        slotPieces.Add(mergedPieces);
+                        if (remainderPiece != null)
                         {
-                            list1.Add(solidA2);
-                            list1.Add(solidA2.CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,0,-gdep * 2))));
+                            slotPieces.Add(remainderPiece);
+                            slotPieces.Add(remainderPiece.CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,0,-gdep * 2))));
                         
-                            var listA1 = TTSolidUtils.Merge(list1, BooleanOperationsType.Union);
-                            list1.Clear();
-                            list1.Add(listA1);
+                            var mergedWithRemainder = TTSolidUtils.Merge(slotPieces, BooleanOperationsType.Union);
+                            slotPieces.Clear();
+                            slotPieces.Add(mergedWithRemainder);
                         }
                         
 
@@ -329,7 +329,7 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators.PiaoChuang
 
                     // The merged pieces are shifted so they start one groove width inside the
                     // board edge and sit gdep up.
-                    solid7 = TTSolidUtils.Merge(list1, BooleanOperationsType.Union).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,-board.Length/2+gla,gdep)));
+                    solid7 = TTSolidUtils.Merge(slotPieces, BooleanOperationsType.Union).CreateTransform(doc.TransformCreater.CreateTranslation(new Point3D(0,-board.Length/2+gla,gdep)));
                    
                     
                    
