@@ -57,9 +57,9 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators {
                         // Zero gradient with nonzero thickness gives a vertical path from the
                         // origin straight up by the thickness.
                         if(q == 0) {
-                            double s = e.GetProp(BanProps.SlabThickness).Value;
+                            double thickness = e.GetProp(BanProps.SlabThickness).Value;
                             a = new XYZ(0, 0, 0);
-                            g2 = new XYZ(0, 0, s);
+                            g2 = new XYZ(0, 0, thickness);
                         } else {
                             // With a gradient, the path runs from (-g*q/1000, 0, 0) to (g*q/1000,
                             // 0, g), so the top is offset 2*g*q/1000 in X from the base. Example:
@@ -145,9 +145,9 @@ namespace BriraLin.RAC.InitializationCalculators.BanCalculators {
                         XYZ a;
                         XYZ g2;
                         if(q == 0) {
-                            double s = e.GetProp(BanProps.SlabThickness).Value;
+                            double thickness = e.GetProp(BanProps.SlabThickness).Value;
                             a = new XYZ(0, 0, 0);
-                            g2 = new XYZ(0, 0, s);
+                            g2 = new XYZ(0, 0, thickness);
                         } else {
                             a = new XYZ(-g * q / 1000, 0, 0);
                             g2 = new XYZ(g * q / 1000, 0, g);

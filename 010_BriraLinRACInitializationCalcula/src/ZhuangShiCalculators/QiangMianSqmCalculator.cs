@@ -53,19 +53,19 @@ namespace BriraLin.RAC.InitializationCalculators.ZhuangShiCalculators
             var polysMake = new List<List<IXYZ>> { displayPolyURefLine.ToList() };
             // The reference axes are lower-cased before comparison, so the GlobalV constants must
             // be lower case to match.
-            var y = wallSelected.GetRefHorizAxis().ToLower();
+            var axis = wallSelected.GetRefHorizAxis().ToLower();
             // For the listed horizontal references, the polyline is rebuilt only when the vertical
             // reference is top or bottom. Any other horizontal reference always rebuilds it.
-            var isRightPosition = (y == GlobalV.Right || y == GlobalV.Left || y == GlobalV.Front ||
-                                   y == GlobalV.fRef || y == GlobalV.bRef || y == GlobalV.rRef || y == GlobalV.lRef);
+            var isRightPosition = (axis == GlobalV.Right || axis == GlobalV.Left || axis == GlobalV.Front ||
+                                   axis == GlobalV.fRef || axis == GlobalV.bRef || axis == GlobalV.rRef || axis == GlobalV.lRef);
             if (!isRightPosition)
             {
                 polysMake = MakeUpPolylineList(displayPolyURefLine, wallsOfAll, wallSelected);
             }
             else
             {
-                y = wallSelected.GetRefVertiAxis().ToLower();
-                if (y == GlobalV.Top || y == GlobalV.Bottom)
+                axis = wallSelected.GetRefVertiAxis().ToLower();
+                if (axis == GlobalV.Top || axis == GlobalV.Bottom)
                 {
                     polysMake = MakeUpPolylineList(displayPolyURefLine, wallsOfAll, wallSelected);
                 }

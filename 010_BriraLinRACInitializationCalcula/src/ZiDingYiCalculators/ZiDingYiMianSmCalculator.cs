@@ -28,15 +28,15 @@ namespace BriraLin.RAC.InitializationCalculators.ZiDingYiCalculators
             var sm = 0.0d;
             // The null-conditional FirstOrDefault turns a null or empty query into null. Only the
             // first face and first point are used.
-            var h = c.Component.Query<IFace>()?.FirstOrDefault();
-            var b = c.Component.Query<IRevitPoint>()?.FirstOrDefault();
+            var face = c.Component.Query<IFace>()?.FirstOrDefault();
+            var point = c.Component.Query<IRevitPoint>()?.FirstOrDefault();
             // If either piece is missing, sm stays 0.0 and no exception is thrown.
-            if (h != null && b != null)
+            if (face != null && point != null)
             {
-                var h1 = LengthFunctionHelper.GetMainLength(c);
+                var mainLength = LengthFunctionHelper.GetMainLength(c);
                 // The point's Z is treated as degrees and turned into radians before multiplying.
                 // Example: main length 2.0 and Z 90 give 2.0 * 90 * π / 180 ≈ 3.1416.
-                sm = h1 * b.Z * Math.PI / 180;
+                sm = mainLength * point.Z * Math.PI / 180;
             }
             result.AddOrUpdateProperty(P_GUESS1, sm);
             return result;
