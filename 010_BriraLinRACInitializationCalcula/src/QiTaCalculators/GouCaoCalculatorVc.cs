@@ -40,11 +40,11 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             var baseGeometry = c.GeometryProvider.GetBaseGeometry(component);
             // A candidate face is kept only if its element has type flag 1 and the face
             // normal is perpendicular to the plane normal.
-            var result = baseGeometry.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane.Normal));
-            if (result.Count() == 0)
+            var perpendicularPlanes = baseGeometry.Gets<IPlane>().Where(e => new IElement(e.Reference.ElementId).GetIntProperty(EProperty.水平及垂直梁和板类型) == 1 & e.Normal.IsPerpendicularityVector(plane.Normal));
+            if (perpendicularPlanes.Count() == 0)
                 return new FailResult("未找到与定位夹面垂直的面计算相应的点位置");
-            var s = result.First();
-            var element = new IElement(s.Reference.ElementId);
+            var perpendicularPlane = perpendicularPlanes.First();
+            var element = new IElement(perpendicularPlane.Reference.ElementId);
             if (element.IsInvalid())
                 return new FailResult("未找到与定位夹面垂直的面计算相应的点位置");
 
