@@ -72,40 +72,40 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
         private static void GetPropertyValueBIMKcCgsp(dynamic eleContext, InterResult fobj, CalculatorOptions options,
                                                       string names, string names1, string hypertextName)
         {
-            double tempValue = 0;
+            double totalCount = 0;
             foreach (dynamic holeElement in options.HoleList)
             {
                 if (names.Contains(holeElement.FamilyTypeName))
                 {
                     if (!names1.Contains(holeElement.FamilyTypeName))
                     {
-                        tempValue = tempValue + 1;
+                        totalCount = totalCount + 1;
                     }
                     else
                     {
-                        dynamic numberof = holeElement.HostObj.insert_To_Element_Ids_size();
+                        dynamic insertedCount = holeElement.HostObj.insert_To_Element_Ids_size();
 
-                        double tochich = 0;
-                        for (int j = 0; j < numberof; j++)
+                        double matchedCount = 0;
+                        for (int j = 0; j < insertedCount; j++)
                         {
                             int id = holeElement.HostObj.gethintouch_H_E_I_E(j);
                             dynamic items = options.InputApp.RaCApplication.FindElement(id, ComponentType.Roofs);
                             string targetName = items.FamilyTypeName;
                             if (names.Contains(targetName))
                             {
-                                tochich = tochich + 1;
+                                matchedCount = matchedCount + 1;
                             }
                         }
-                        tempValue = tempValue + tochich;
+                        totalCount = totalCount + matchedCount;
                     }
                 }
             }
              // The count is written unrounded as a double.
-             fobj.SetValue(hypertextName, tempValue);
+             fobj.SetValue(hypertextName, totalCount);
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
                 options.SetMessageToUI(eleContext, " 对于族: " + Family + " 类型:  " + Type + "  构件 该构件Id为:" + eleContext.Id +
-                                                   "依据安装扣减超宽/高声 \r\n算出 "+ hypertextName+ " 的值为:" + tempValue);
+                                                   "依据安装扣减超宽/高声 \r\n算出 "+ hypertextName+ " 的值为:" + totalCount);
             }
         }
 

@@ -36,41 +36,41 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
         private static void GetPropertyValueBIMGLKcCgsp(dynamic eleContext, InterResult fobj, CalculatorOptions options,
                                                         string names, string names1)
         {
-            double tempValue = 0;
+            double totalCount = 0;
             foreach (dynamic holeElement in options.HoleList)
             {
                 if (names.Contains(holeElement.FamilyTypeName))
                 {
                     if (!names1.Contains(holeElement.FamilyTypeName))
                     {
-                        tempValue = tempValue + 1;
+                        totalCount = totalCount + 1;
                     }
                     else
                     {
                         // An opening with no inserted elements adds zero, not one.
-                        dynamic numberof = holeElement.HostObj.insert_To_Element_Ids_size();
+                        dynamic insertedCount = holeElement.HostObj.insert_To_Element_Ids_size();
 
-                        double tochich = 0;
-                        for (int j = 0; j < numberof; j++)
+                        double matchedCount = 0;
+                        for (int j = 0; j < insertedCount; j++)
                         {
                             int id = holeElement.HostObj.gethintouch_H_E_I_E(j);
                             dynamic items = options.InputApp.RaCApplication.FindElement(id, ComponentType.Roofs);
                             string targetName = items.FamilyTypeName;
                             if (names.Contains(targetName))
                             {
-                                tochich = tochich + 1;
+                                matchedCount = matchedCount + 1;
                             }
                         }
-                        tempValue = tempValue + tochich;
+                        totalCount = totalCount + matchedCount;
                     }
                 }
             }
             // Writes under the same property name as the ceiling count calculator.
-            fobj.SetValue("超高扣减总个数", Math.Round(tempValue, 2));
+            fobj.SetValue("超高扣减总个数", Math.Round(totalCount, 2));
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
                 options.SetMessageToUI(eleContext, " 对于族: " + Family + " 类型:  " + Type + "  构件 该构件Id为:" + eleContext.Id +
-                                                   "依据保温板超高声 \r\n算出 超高扣减总个数  的值为:" + tempValue);
+                                                   "依据保温板超高声 \r\n算出 超高扣减总个数  的值为:" + totalCount);
             }
         }
 

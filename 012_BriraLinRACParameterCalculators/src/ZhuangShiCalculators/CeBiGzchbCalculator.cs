@@ -72,9 +72,9 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                     else
                     {
                         double msHolArea = 0;
-                        dynamic numberof = holeElement.HostObj.insert_To_Element_Ids_size();
+                        dynamic insertedCount = holeElement.HostObj.insert_To_Element_Ids_size();
 
-                        for (int j = 0; j < numberof; j++)
+                        for (int j = 0; j < insertedCount; j++)
                         {
                             int id = holeElement.HostObj.gethintouch_H_E_I_E(j);
                             dynamic items = options.InputApp.RaCApplication.FindElement(id, ComponentType.Roofs);
@@ -91,10 +91,10 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                     tempValue = Math.Round((Convert.ToDouble(msArea)/1000), 2);
 
                     msAreaAll = msAreaAll + tempValue;
-                    double vulue = tempValue*
+                    double weightedValue = tempValue*
                                    FENVOVELCommonLibrary.GetVariationShapeSolid(holeElement)/
                                    100;
-                    gareaChgdAll = gareaChgdAll + vulue;
+                    gareaChgdAll = gareaChgdAll + weightedValue;
                 }
             }
             string value = FENVOVELCommonFunctions.NumberRounding(gareaChgdAll, 2);

@@ -92,9 +92,9 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                     {
                         double msHolArea = 0;
 
-                        dynamic numberof = holeElement.HostObj.insert_To_Element_Ids_size();
+                        dynamic insertedCount = holeElement.HostObj.insert_To_Element_Ids_size();
 
-                        for (int j = 0; j < numberof; j++)
+                        for (int j = 0; j < insertedCount; j++)
                         {
                             int id = holeElement.HostObj.gethintouch_H_E_I_E(j);
                             dynamic items = options.InputApp.RaCApplication.FindElement(id,ComponentType.Roofs);
@@ -125,10 +125,10 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                     msAreaAll = msAreaAll + tempValue;
                     // Weighted by the variation percentage divided by 100. For example 4.0 at 25
                     // gives 1.0.
-                    double vulue = tempValue*
+                    double weightedValue = tempValue*
                                    FENVOVELCommonLibrary.GetVariationShapeSolid(holeElement)/
                                    100;
-                    gareaChgdAll = gareaChgdAll + vulue;
+                    gareaChgdAll = gareaChgdAll + weightedValue;
                 }
             }
             string tempValue1 = FENVOVELCommonFunctions.NumberRounding(gareaChgdAll, 2);

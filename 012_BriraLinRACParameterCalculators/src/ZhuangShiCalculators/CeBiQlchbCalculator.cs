@@ -35,7 +35,7 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
         private static void GetPropertyValueBIMTCKcCgsp(dynamic eleContext, InterResult fobj, CalculatorOptions options,
                                                         string names, string names1)
         {
-            double tempValue = 0;
+            double totalCount = 0;
             // Each opening of a type in names but not in names1 counts as one. Types in names1
             // instead count the inserted elements whose type is in names, so zero inserts add
             // nothing.
@@ -45,13 +45,13 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                 {
                     if (!names1.Contains(holeElement.FamilyTypeName))
                     {
-                        tempValue = tempValue + 1;
+                        totalCount = totalCount + 1;
                     }
                     else
                     {
-                        dynamic numberof = holeElement.HostObj.insert_To_Element_Ids_size();
-                        double tochich = 0;
-                        for (int j = 0; j < numberof; j++)
+                        dynamic insertedCount = holeElement.HostObj.insert_To_Element_Ids_size();
+                        double matchedCount = 0;
+                        for (int j = 0; j < insertedCount; j++)
                         {
                             int id = holeElement.HostObj.gethintouch_H_E_I_E(j);
                             // Inserted elements are looked up as roofs here, while the area
@@ -60,19 +60,19 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                             string targetName = items.FamilyTypeName;
                             if (names.Contains(targetName))
                             {
-                                tochich = tochich + 1;
+                                matchedCount = matchedCount + 1;
                             }
                         }
-                        tempValue = tempValue + tochich;
+                        totalCount = totalCount + matchedCount;
                     }
                 }
             }
             // Counts are whole numbers, so the rounding does not change the value.
-            fobj.SetValue("超高扣减总个数", Math.Round(tempValue, 2));
+            fobj.SetValue("超高扣减总个数", Math.Round(totalCount, 2));
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
                 options.SetMessageToUI(eleContext, " 对于族: " + Family + " 类型:  " + Type + "  构件 该构件Id为:" + eleContext.Id +
-                                                   "依据天花超高声 \r\n算出 超高扣减总个数  的值为:" + tempValue);
+                                                   "依据天花超高声 \r\n算出 超高扣减总个数  的值为:" + totalCount);
             }
         }
 

@@ -33,41 +33,41 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
         private static void GetPropertyValueBIMTAKcCgsp(dynamic eleContext, InterResult fobj, CalculatorOptions options,
                                                         string names)
         {
-            double tempValue = 0;
+            double totalCount = 0;
             foreach (dynamic holeElement in options.HoleList)
             {
                 if (names.Contains(holeElement.FamilyTypeName))
                 {
                     dynamic ele = holeElement.Properties;
 
-                    double tochich = 0;
+                    double elementCount = 0;
                     // Per element: 4 columns give 16, 6 give 24, 8 give 32, and any other value
                     // gives 40, so unlisted counts are treated as 10 columns.
                     if (Convert.ToDouble(ele.Item("塔柱个数").Value) == 4)
                     {
-                        tochich = tochich + 4 * 4;
+                        elementCount = elementCount + 4 * 4;
                     }
                     else if (Convert.ToDouble(ele.Item("塔柱个数").Value) == 6)
                     {
-                        tochich = tochich + 6 * 4;
+                        elementCount = elementCount + 6 * 4;
                     }
                     else if (Convert.ToDouble(ele.Item("塔柱个数").Value) == 8)
                     {
-                        tochich = tochich + 8 * 4;
+                        elementCount = elementCount + 8 * 4;
                     }
                     else
                     {
-                        tochich = tochich + 10 * 4;
+                        elementCount = elementCount + 10 * 4;
                     }
 
-                    tempValue = tempValue + tochich;
+                    totalCount = totalCount + elementCount;
                 }
             }
-            fobj.SetValue("超高扣减总个数", Math.Round(tempValue, 2));
+            fobj.SetValue("超高扣减总个数", Math.Round(totalCount, 2));
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
                 options.SetMessageToUI(eleContext, " 对于族: " + Family + " 类型:  " + Type + "  构件 该构件Id为:" + eleContext.Id +
-                                                   "依据超高扣减个数声 \r\n算出 超高扣减总个数  的值为:" + tempValue);
+                                                   "依据超高扣减个数声 \r\n算出 超高扣减总个数  的值为:" + totalCount);
             }
         }
 

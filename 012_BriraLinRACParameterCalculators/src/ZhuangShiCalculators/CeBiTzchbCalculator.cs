@@ -33,40 +33,40 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
         private static void GetPropertyValueBIMTZKcCgsp(dynamic eleContext, InterResult fobj, CalculatorOptions options,
                                                         string names)
         {
-            double tempValue = 0;
+            double totalCount = 0;
             foreach (dynamic holeElement in options.HoleList)
             {
                 if (names.Contains(holeElement.FamilyTypeName))
                 {
                     dynamic ele = holeElement.Properties;
                    
-                    double tochich = 0;
+                    double elementCount = 0;
                     // Per element: 4 rays give 24, 6 give 36, 8 give 48, and any other value,
                     // including a missing or odd count, gives 60.
                     if (Convert.ToDouble(ele.Item("射线个数").Value) == 4)
                     {
-                        tochich = tochich + 4*6;
+                        elementCount = elementCount + 4*6;
                     }
                     else if (Convert.ToDouble(ele.Item("射线个数").Value) == 6)
                     {
-                        tochich = tochich + 4*9;
+                        elementCount = elementCount + 4*9;
                     }
                     else if (Convert.ToDouble(ele.Item("射线个数").Value) == 8)
                     {
-                        tochich = tochich + 4*12;
+                        elementCount = elementCount + 4*12;
                     }
                     else
                     {
-                        tochich = tochich + 4*15;
+                        elementCount = elementCount + 4*15;
                     }
-                    tempValue = tempValue + tochich;
+                    totalCount = totalCount + elementCount;
                 }
             }
-            fobj.SetValue("超高扣减总个数", Math.Round(tempValue, 2));
+            fobj.SetValue("超高扣减总个数", Math.Round(totalCount, 2));
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
                 options.SetMessageToUI(eleContext, " 对于族: " + Family + " 类型:  " + Type + "  构件 该构件Id为:" +eleContext.Id+
-                                                   "依据超高扣减个数声 \r\n算出 超高扣减总个数  的值为:" + tempValue);
+                                                   "依据超高扣减个数声 \r\n算出 超高扣减总个数  的值为:" + totalCount);
             }
         }
 

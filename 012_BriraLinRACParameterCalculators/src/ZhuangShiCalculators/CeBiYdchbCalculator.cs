@@ -84,9 +84,9 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                         // For listed host types, area comes from each element inserted into the
                         // host whose type is also in names, not from the opening itself.
                         double msHolArea = 0;
-                        dynamic numberof = holeElement.HostObj.insert_To_Element_Ids_size();
+                        dynamic insertedCount = holeElement.HostObj.insert_To_Element_Ids_size();
                        
-                        for (int j = 0; j < numberof; j++)
+                        for (int j = 0; j < insertedCount; j++)
                         {
                             int id = holeElement.HostObj.gethintouch_H_E_I_E(j);
                             dynamic items = options.InputApp.Application.FindElement(id,ComponentType.Floor);
