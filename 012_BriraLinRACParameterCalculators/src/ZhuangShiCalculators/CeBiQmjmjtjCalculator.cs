@@ -67,122 +67,122 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
             const int txThickness = 20;
             result.RemoveThickness();
             result.AddThickness(txThickness);
-            string name1 = GetHostThicknessProString(eleContext);
-            double tempX;
+            string hostThickness = GetHostThicknessProString(eleContext);
+            double area;
             // Converts the bottom-face height to an int, then uses its decimal string to look up a
             // position in the height list.
             int highValue = Convert.ToInt32(FENVOVELCommonLibrary.GetWallBottomFaceHeight(eleContext));
-            string name2 =
+            string heightList =
                     "4000,2600,2500,2400,2300,2200,2100,2000,1900,1800,1700,1600,1500,1400,1300,1200,1100,1000,900,800,700,600,500,400,300,200,100,0";
             // The position in the height list plus one chooses the case. Heights not in the list
             // go to default and yield zero, assuming FindValue returns -1 on a miss.
-            int value = FindValue(highValue.ToString(), name2) + 1;
+            int value = FindValue(highValue.ToString(), heightList) + 1;
             switch (value)
             {
                 case 1: //头条
                     // Each case has two values: the first when the host thickness text contains
                     // "9mm", the second otherwise.
-                    tempX = name1.Contains("9mm") ? 188.65 : 196.67;
+                    area = hostThickness.Contains("9mm") ? 188.65 : 196.67;
                     break;
                 case 2: //2
-                    tempX = name1.Contains("9mm") ? 173.55 : 181.67;
+                    area = hostThickness.Contains("9mm") ? 173.55 : 181.67;
                     break;
                 case 3: //3
-                    tempX = name1.Contains("9mm") ? 165.37 : 173.49;
+                    area = hostThickness.Contains("9mm") ? 165.37 : 173.49;
                     break;
                 case 4: //4
-                    tempX = name1.Contains("9mm") ? 157.21 : 165.31;
+                    area = hostThickness.Contains("9mm") ? 157.21 : 165.31;
                     break;
                 case 5:
-                    tempX = name1.Contains("9mm") ? 148.97 : 157.11;
+                    area = hostThickness.Contains("9mm") ? 148.97 : 157.11;
                     break;
                 case 6:
-                    tempX = name1.Contains("9mm") ? 140.79 : 148.93;
+                    area = hostThickness.Contains("9mm") ? 140.79 : 148.93;
                     break;
                 case 7:
-                    tempX = name1.Contains("9mm") ? 132.63 : 140.74;
+                    area = hostThickness.Contains("9mm") ? 132.63 : 140.74;
                     break;
                 case 8:
-                    tempX = name1.Contains("9mm") ? 124.51 : 132.57;
+                    area = hostThickness.Contains("9mm") ? 124.51 : 132.57;
                     break;
                 case 9:
-                    tempX = name1.Contains("9mm") ? 116.25 : 124.39;
+                    area = hostThickness.Contains("9mm") ? 116.25 : 124.39;
                     break;
                 case 10:
-                    tempX = name1.Contains("9mm") ? 108.11 : 116.21;
+                    area = hostThickness.Contains("9mm") ? 108.11 : 116.21;
                     break;
                 case 11:
-                    tempX = name1.Contains("9mm") ? 99.93 : 108.05;
+                    area = hostThickness.Contains("9mm") ? 99.93 : 108.05;
                     break;
                 case 12:
-                    tempX = name1.Contains("9mm") ? 91.75 : 99.89;
+                    area = hostThickness.Contains("9mm") ? 91.75 : 99.89;
                     break;
                 case 13:
-                    tempX = name1.Contains("9mm") ? 83.59 : 91.69;
+                    area = hostThickness.Contains("9mm") ? 83.59 : 91.69;
                     break;
                 case 14:
-                    tempX = name1.Contains("9mm") ? 75.49 : 83.83;
+                    area = hostThickness.Contains("9mm") ? 75.49 : 83.83;
                     break;
                 case 15:
-                    tempX = name1.Contains("9mm") ? 67.31 : 75.43;
+                    area = hostThickness.Contains("9mm") ? 67.31 : 75.43;
                     break;
                 case 16:
                     // From case 16 on, the values no longer fall with height; the table is used as
                     // it stands.
-                    tempX = name1.Contains("9mm") ? 26.33 : 34.45;
+                    area = hostThickness.Contains("9mm") ? 26.33 : 34.45;
                     break;
                 case 17:
-                    tempX = name1.Contains("9mm") ? 33.54 : 41.64;
+                    area = hostThickness.Contains("9mm") ? 33.54 : 41.64;
                     break;
                 case 18:
-                    tempX = name1.Contains("9mm") ? 41.06 : 49.16;
+                    area = hostThickness.Contains("9mm") ? 41.06 : 49.16;
                     break;
                 case 19:
-                    tempX = name1.Contains("9mm") ? 49.24 : 57.33;
+                    area = hostThickness.Contains("9mm") ? 49.24 : 57.33;
                     break;
                 case 20:
-                    tempX = name1.Contains("9mm") ? 57.39 : 65.50;
+                    area = hostThickness.Contains("9mm") ? 57.39 : 65.50;
                     break;
                 case 21:
-                    tempX = name1.Contains("9mm") ? 206.71 : 214.81;
+                    area = hostThickness.Contains("9mm") ? 206.71 : 214.81;
                     break;
                 case 22:
-                    tempX = name1.Contains("9mm") ? 239.66 : 247.76;
+                    area = hostThickness.Contains("9mm") ? 239.66 : 247.76;
                     break;
                 case 23:
-                    tempX = name1.Contains("9mm") ? 255.65 : 263.76;
+                    area = hostThickness.Contains("9mm") ? 255.65 : 263.76;
                     break;
                 case 24:
-                    tempX = name1.Contains("9mm") ? 71.55 : 79.67;
+                    area = hostThickness.Contains("9mm") ? 71.55 : 79.67;
                     break;
                 case 25:
-                    tempX = name1.Contains("9mm") ? 222.39 : 230.49;
+                    area = hostThickness.Contains("9mm") ? 222.39 : 230.49;
                     break;
                 case 26: //最大值
-                    tempX = name1.Contains("9mm") ? 255.65 : 263.76;
+                    area = hostThickness.Contains("9mm") ? 255.65 : 263.76;
                     break;
                 // Height 0 is the 28th list entry, yet it maps to case 27; how FindValue counts
                 // positions is not shown here.
                 case 27:
-                    tempX = 0;
+                    area = 0;
                     break;
                 default:
-                    tempX = 0;
+                    area = 0;
                     break;
             }
 
-            if (tempX != 0)
+            if (area != 0)
             {
                 // A table value of 188.65 becomes 188.65/1000000/2, kept unrounded so small
                 // values are not lost.
-                tempX = tempX/1000000/2;
+                area = area/1000000/2;
             }
-            result.SetValue(BIMYzbhhHypertextName, tempX);
+            result.SetValue(BIMYzbhhHypertextName, area);
 
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
                 options.SetMessageToUI(eleContext, " 对于族: " + Family + " 类型:  " + Type + "  构件 该构件Id为:" + eleContext.Id +
-                    " 算出 \r\n圆柱面积 的值为:" + tempX);
+                    " 算出 \r\n圆柱面积 的值为:" + area);
             }
         }
 
@@ -210,19 +210,19 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
         /// </summary>
         public static void SetPropertyValueBIMYzlf(dynamic eleContext, InterResult fobj, CalculatorOptions options)
         {
-            string name1 = GetHostThicknessProString(eleContext), name2;
+            string hostThickness = GetHostThicknessProString(eleContext), heightList;
             int highValue = Convert.ToInt32(FENVOVELCommonLibrary.GetWallBottomFaceHeight(eleContext));
             if (highValue <= 500)
             {
-                name2 =
+                heightList =
                         "4000,2600,2500,2400,2300,2200,2100,2000,1900,1800,1700,1600,1500,1400,1300,1200,1100,1000,900,800,700,600,500";
             }
             else
             {
-                name2 =
+                heightList =
                         "4000,2600,2500,2400,2300,2200,2100,2000,1900,1800,1700,1600,1500,1400,1300,1200,1100,1000,900,800,700,600,500,400,300,200,100,0";
             }
-            int value = FindValue(highValue.ToString(), name2) + 1;
+            int value = FindValue(highValue.ToString(), heightList) + 1;
             double targetValue1 = 0, targetValue2 = 0;
             switch (value)
             {
@@ -342,18 +342,18 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
             {
                 targetWallProsName = "Cylinder_area";
             }
-            double tempX = Math.Round(eleContext.Properties.Item(targetWallProsName).Value, 2);
+            double cylinderArea = Math.Round(eleContext.Properties.Item(targetWallProsName).Value, 2);
             double tempValue;
-            if (name1.Contains("9mm"))
+            if (hostThickness.Contains("9mm"))
             {
                 // Subtracts the element's cylinder area from a fixed full area chosen by
                 // thickness, then converts and halves. For example (256976.54 -
                 // 56976.54)/1000000/2 = 0.1.
-                tempValue = Math.Round(((256976.54) - tempX)/1000000/2, 2);
+                tempValue = Math.Round(((256976.54) - cylinderArea)/1000000/2, 2);
             }
             else
             {
-                tempValue = Math.Round(((264976.54) - tempX)/1000000/2, 2);
+                tempValue = Math.Round(((264976.54) - cylinderArea)/1000000/2, 2);
             }
             // A negative remainder is recomputed from the height, π, twice the host thickness plus
             // 30 mm, and the area difference, then reduced by 15 or 18 per thousand depending on
@@ -363,8 +363,8 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                 tempValue = Math.Round((Convert.ToDouble(highValue.ToString())/1000)*Math.PI*
                                        ((Convert.ToDouble(FENVOVELCommonLibrary.GetHostPFThickness(eleContext)) + 30)/
                                         1000)*2 +
-                                       (tempX/1000000) - (256976.54/1000000), 2);
-                if (name1.Contains("9mm"))
+                                       (cylinderArea/1000000) - (256976.54/1000000), 2);
+                if (hostThickness.Contains("9mm"))
                 {
                     tempValue = Math.Round((tempValue - (tempValue/1000)*15), 2);
                 }
