@@ -131,12 +131,12 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
                     gareaChgdAll = gareaChgdAll + weightedValue;
                 }
             }
-            string tempValue1 = FENVOVELCommonFunctions.NumberRounding(gareaChgdAll, 2);
-            fobj.SetValue(hypertextName, tempValue1);
+            string roundedTotal = FENVOVELCommonFunctions.NumberRounding(gareaChgdAll, 2);
+            fobj.SetValue(hypertextName, roundedTotal);
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
                 options.SetMessageToUI(eleContext, " 对于族: " + Family + " 类型:  " + Type + "  构件 该构件Id为:" + eleContext.Id +
-                                                   "依据工程龙骨超宽声 \r\n算出 算出 " + hypertextName+ " 的值为:" + tempValue1);
+                                                   "依据工程龙骨超宽声 \r\n算出 算出 " + hypertextName+ " 的值为:" + roundedTotal);
             }
         }
 

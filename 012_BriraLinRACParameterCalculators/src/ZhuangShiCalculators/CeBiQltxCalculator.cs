@@ -95,10 +95,10 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuangShiCalculators
         {
             // Polyline length from the element geometry, rounded to two decimals before the unit
             // conversion, so rounding happens in the source unit.
-            double tempX = new ArxFacade(eleContext).GetPlineLength();
+            double polylineLength = new ArxFacade(eleContext).GetPlineLength();
 
             double valueToSet;
-            valueToSet = UnitConvert(GeometryUtils.MilliMeter2Feet, Math.Round(tempX, 2));
+            valueToSet = UnitConvert(GeometryUtils.MilliMeter2Feet, Math.Round(polylineLength, 2));
             result.SetValue(BIMQltxQjHypertextName, valueToSet);
             if (options.RunMode == RuleItemRunMode.RunByItem)
             {
