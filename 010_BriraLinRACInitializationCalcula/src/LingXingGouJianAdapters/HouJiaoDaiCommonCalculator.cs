@@ -38,13 +38,13 @@ namespace BriraLin.RAC.InitializationCalculators.LingXingGouJianAdapters
             var faces = xzh_houjiao_dai?.GetSolid().Faces;
             var modelInstances = GetBottomModelInstances(faces, option.DocumentGuid);
             var fzts = modelInstances.Select(instance => instance.GetSolid().Faces).ToList();
-            var faces1 = GetFacesGreaterThanZeroOnlyTwoWithParallelNormals(fzts);
+            var facePair = GetFacesGreaterThanZeroOnlyTwoWithParallelNormals(fzts);
             double area = 0.00;
             // Area stays zero unless exactly two qualifying faces are found; the two areas are
             // summed, not averaged.
-            if (faces1.Count == 2)
+            if (facePair.Count == 2)
             {
-                area= faces1.Sum(i => CalculationHelper.CalcFaceProperty(i, CalculateFaceItemType.Area));
+                area= facePair.Sum(i => CalculationHelper.CalcFaceProperty(i, CalculateFaceItemType.Area));
             }
             // Converted to the option's units, then rounded to six decimal places.
             return Math.Round(UnitConvertHelper.ConvertArea(area, option.Units, 2), 6);
@@ -164,11 +164,11 @@ namespace BriraLin.RAC.InitializationCalculators.LingXingGouJianAdapters
             var faces = xzh_houjiao_dai.GetSolid().Faces;
             var modelInstances = GetBottomModelInstances(faces, option.DocumentGuid);
             var fzts = modelInstances.Select(instance => instance.GetSolid().Faces).ToList();
-            var faces1 = GetFacesGreaterThanZeroOnlyTwoWithParallelNormals(fzts);
+            var facePair = GetFacesGreaterThanZeroOnlyTwoWithParallelNormals(fzts);
             double area = 0.00;
-            if (faces1.Count == 2)
+            if (facePair.Count == 2)
             {
-                area = faces1.Sum(i => CalculationHelper.CalcFaceProperty(i, CalculateFaceItemType.Area));
+                area = facePair.Sum(i => CalculationHelper.CalcFaceProperty(i, CalculateFaceItemType.Area));
             }
             return Math.Round(UnitConvertHelper.ConvertArea(area, option.Units, 2), 6);
         }
@@ -191,11 +191,11 @@ namespace BriraLin.RAC.InitializationCalculators.LingXingGouJianAdapters
             // bottom area uses parallel normals.
             var modelInstances = GetModelInstances(faces);
             var fzts = modelInstances.Select(instance => instance.GetSolid().Faces).ToList();
-            var faces1 = GetFacesGreaterThanZeroOnlyTwoWithUnParallelNormals(fzts);
+            var facePair = GetFacesGreaterThanZeroOnlyTwoWithUnParallelNormals(fzts);
             double area = 0.00;
-            if (faces1.Count == 2)
+            if (facePair.Count == 2)
             {
-                area = faces1.Sum(i => CalculationHelper.CalcFaceProperty(i, CalculateFaceItemType.Area));
+                area = facePair.Sum(i => CalculationHelper.CalcFaceProperty(i, CalculateFaceItemType.Area));
             }
             return Math.Round(UnitConvertHelper.ConvertArea(area, option.Units, 2), 6);
         }
@@ -284,10 +284,10 @@ namespace BriraLin.RAC.InitializationCalculators.LingXingGouJianAdapters
             var fzts = modelInstances.Select(instance => instance.GetSolid().Faces).ToList();
             // Volume comes from a solid rebuilt from the two chosen faces only, not from the strip
             // solid itself.
-            var faces1 = GetFacesGreaterThanZeroOnlyTwoWithUnParallelNormals(fzts);
-            if (faces1.Count == 2)
+            var facePair = GetFacesGreaterThanZeroOnlyTwoWithUnParallelNormals(fzts);
+            if (facePair.Count == 2)
             {
-                var solid = GetSolid(faces1);
+                var solid = GetSolid(facePair);
 
                 // Unlike the area helpers, the converted volume is not rounded here;
                 // HouJiaoDaiQcCalculator rounds it.

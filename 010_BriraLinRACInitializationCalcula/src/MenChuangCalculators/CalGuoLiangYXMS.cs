@@ -76,10 +76,10 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                     // not counted twice.
                     fiSet.ForEach(arg =>
                     {
-                        var s1 = (arg as Wrapper.SpecialFamilyInstance);
-                        if (s1.Calculator == null)
+                        var specialInstance = (arg as Wrapper.SpecialFamilyInstance);
+                        if (specialInstance.Calculator == null)
                         {
-                            checkfi.Add(s1);
+                            checkfi.Add(specialInstance);
                         }
                     });
                     component_PropertiesList.SetValue(0, (checkfi.Sum(item => item.SymbolicRepCount)).ToString());

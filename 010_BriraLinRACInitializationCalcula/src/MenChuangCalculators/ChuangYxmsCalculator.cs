@@ -43,8 +43,8 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                     // merged members are counted once, through their own calculator.
                     fiSet.ForEach(arg =>
                     {
-                        var s1 = (arg as Wrapper.SpecialFamilyInstance);
-                        if (s1.Calculator==null)
+                        var specialInstance = (arg as Wrapper.SpecialFamilyInstance);
+                        if (specialInstance.Calculator==null)
                         {
                             checkfi.Add(arg);
                         }
@@ -75,10 +75,10 @@ namespace BriraLin.RAC.InitializationCalculators.MenChuangCalculators
                         List<Wrapper.IFamilyInstance> checkfi = new List<Wrapper.IFamilyInstance>();
                         fiSet.ForEach(arg =>
                         {
-                            var s1 = (arg as Wrapper.SpecialFamilyInstance);
+                            var specialInstance = (arg as Wrapper.SpecialFamilyInstance);
                             // Only instances without their own Calculator contribute area,
                             // matching the count rule above.
-                            if (s1.Calculator==null)
+                            if (specialInstance.Calculator==null)
                             {
                                 arg.GetFace().ForEach(arg1 =>
                                 {

@@ -29,9 +29,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
             // +Y. Otherwise the stored FESW border plane is used.
             if (component.IsOut())
             {
-                var point1 = geometry - direction * width / 2;
+                var planeOrigin = geometry - direction * width / 2;
                 var document = component.Document;
-                plane = document.Create.NewPlane(point1, direction);
+                plane = document.Create.NewPlane(planeOrigin, direction);
             }
             else
             {

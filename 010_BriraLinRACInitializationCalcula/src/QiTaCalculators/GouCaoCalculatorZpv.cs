@@ -16,15 +16,15 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
         {
             var component = c.Element;
             // Surfaces are gathered on both the front and back faces, so both sides are cleared.
-            var surfaces = c.TempView3D.GetSurface(component, Direction.FaceForward);
-            var surfaces1 = c.TempView3D.GetSurface(component, -Direction.FaceForward);
+            var frontSurfaces = c.TempView3D.GetSurface(component, Direction.FaceForward);
+            var backSurfaces = c.TempView3D.GetSurface(component, -Direction.FaceForward);
 
             // Each delete runs only when surfaces were found, so an empty list is never passed to
             // Delete.
-            if (surfaces.Count > 0)
-                c.TempView3D.Delete(surfaces);
-            if (surfaces1.Count > 0)
-                c.TempView3D.Delete(surfaces1);
+            if (frontSurfaces.Count > 0)
+                c.TempView3D.Delete(frontSurfaces);
+            if (backSurfaces.Count > 0)
+                c.TempView3D.Delete(backSurfaces);
 
             return null;
         }

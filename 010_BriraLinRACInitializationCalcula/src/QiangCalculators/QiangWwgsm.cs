@@ -45,8 +45,8 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
                                 {
                                     // Each support solid is extended up to the mesh faces before
                                     // subtraction, so the part touching the faces is removed too.
-                                    var childSolid2 = childSolid.ExtendSolidByFacesToNewSolid(options.OriginalFaces, true, 0.00328083989501312);
-                                    BooleanOperationsUtils.ExecuteBooleanOperationModifyingOriginalSolid(options.CurrentSolid, childSolid2, BooleanOperationsType.Difference);
+                                    var extendedChildSolid = childSolid.ExtendSolidByFacesToNewSolid(options.OriginalFaces, true, 0.00328083989501312);
+                                    BooleanOperationsUtils.ExecuteBooleanOperationModifyingOriginalSolid(options.CurrentSolid, extendedChildSolid, BooleanOperationsType.Difference);
                                 }
                             }
                             // Value is only set when full mesh covering applies; otherwise the
