@@ -24,11 +24,11 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsDingLiang(ModelInstance currentInstance, ModelInstance deductInstance)
         {
-            var prop1 = RevitModel.ComponentPropertyMgr.GetProperty(currentInstance, PropertyName.QC, true);
-            var prop2 = RevitModel.ComponentPropertyMgr.GetProperty(deductInstance, PropertyName.QC, true);
+            var wallQc = RevitModel.ComponentPropertyMgr.GetProperty(currentInstance, PropertyName.QC, true);
+            var beamQc = RevitModel.ComponentPropertyMgr.GetProperty(deductInstance, PropertyName.QC, true);
             // A beam counts only when the wall's QC value does not exceed the beam's; either value
             // missing rules the beam out.
-            if (prop1 == null || prop2 == null || prop1.Value > prop2.Value)
+            if (wallQc == null || beamQc == null || wallQc.Value > beamQc.Value)
             {
                 return false;
             }
@@ -39,16 +39,16 @@ namespace BriraLin.RAC.InitializationCalculators.QiangCalculators
             {
                 return false;
             }
-            var curve1 = qiang.CenterLine;
-            var curve2 = liang.CenterLine;
-            if (curve1 == null || curve2 == null)
+            var wallCenterLine = qiang.CenterLine;
+            var beamCenterLine = liang.CenterLine;
+            if (wallCenterLine == null || beamCenterLine == null)
             {
                 return false;
             }
             // Both center lines are compared on the horizontal plane through the origin, so height
             // differences do not matter.
             var plane = CreationApplication.NewPlane(XYZ.BasisZ, XYZ.Zero);
-            return curve1.IsCurveParallelOnPlane(curve2, plane);
+            return wallCenterLine.IsCurveParallelOnPlane(beamCenterLine, plane);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public InterResult Calculate(CalculatorOptions options)
