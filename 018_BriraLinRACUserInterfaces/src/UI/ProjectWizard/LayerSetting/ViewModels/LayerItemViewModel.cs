@@ -377,7 +377,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
             get { return levelBottomShowString; }
             set
             {
-                double num = 0;
+                double enteredValue = 0;
                 // An empty entry only re-raises the notification, so the binding shows the stored
                 // string again.
                 if (string.IsNullOrEmpty(value))
@@ -385,11 +385,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                     RaisePropertyChanged(() => this.LevelBottomShowString);
                     return;
                 }
-                if (!double.TryParse(Convert.ToString(value).Trim(), out num))
+                if (!double.TryParse(Convert.ToString(value).Trim(), out enteredValue))
                 {
                     MessageWindow.Show("楼层底部标高只能输入数字\r\n请重新输入楼层底部标高!");
                 }
-                else if (System.Math.Abs(num) <= 1.0)
+                else if (System.Math.Abs(enteredValue) <= 1.0)
                 {
                     MessageWindow.Show("楼层底部标高不能小于0.001米\r\n请重新输入楼层底部标高!");
                 }
@@ -412,17 +412,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
             get { return levelTopShowString; }
             set
             {
-                double num = 0;
+                double enteredValue = 0;
                 if (string.IsNullOrEmpty(value))
                 {
                     RaisePropertyChanged(() => this.LevelTopShowString);
                     return;
                 }
-                if (!double.TryParse(Convert.ToString(value).Trim(), out num))
+                if (!double.TryParse(Convert.ToString(value).Trim(), out enteredValue))
                 {
                     MessageWindow.Show("楼层顶部标高只能输入数字\r\n请重新输入楼层顶部标高!");
                 }
-                else if (System.Math.Abs(num) <= 1.0)
+                else if (System.Math.Abs(enteredValue) <= 1.0)
                 {
                     MessageWindow.Show("楼层顶部标高不能小于0.001米!\r\n请重新输入楼层顶部标高!");
                 }
@@ -465,35 +465,35 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
             {
                 MessageWindow.Show("楼层高度不能小于0.001米\r\n请重新输入楼层顶部标高和楼层底部标高!");
                 double minAllowHeight = ProjectInfo.GetInstance().MinAllowHeight;
-                // num is MinAllowHeight plus half the gap between the stored height and
+                // correctedHeight is MinAllowHeight plus half the gap between the stored height and
                 // MinAllowHeight; for example a minimum of 0.5 and a height of 2.5 give 0.5 + 1.0
                 // = 1.5.
-                double num = minAllowHeight + System.Math.Round((this.levelHeight - minAllowHeight) / 2.0, 3);
+                double correctedHeight = minAllowHeight + System.Math.Round((this.levelHeight - minAllowHeight) / 2.0, 3);
                 // The branch depends on whether the element's own height, CurrentLevmUp minus
                 // CurrentLevmBottom, is greater than the stored height.
                 if (this.CurrentLevmUp - this.CurrentLevmBottom > levelHeight)
                 {
-                    if (System.Math.Round((this.levelBottom - this.levelHeight + num), 3) < ProjectInfo.GetInstance().MaxAllowHeight)
+                    if (System.Math.Round((this.levelBottom - this.levelHeight + correctedHeight), 3) < ProjectInfo.GetInstance().MaxAllowHeight)
                     {
-                        // -levelHeight + levelHeight cancels out, so this is levelTop - num after
+                        // -levelHeight + levelHeight cancels out, so this is levelTop - correctedHeight after
                         // GetValidity(3).
-                        this.levelBottom = (this.levelTop - this.levelHeight + this.levelHeight - num).GetValidity(3);
+                        this.levelBottom = (this.levelTop - this.levelHeight + this.levelHeight - correctedHeight).GetValidity(3);
                         RaisePropertyChanged(() => LevelBottom);
                         levelBottomShowString = System.Math.Round((levelBottom * 3.28084), 3).ToString();
                         this.RaisePropertyChanged(() => LevelBottomShowString);
-                        this.levelTop = (this.levelBottom + num).GetValidity(3);
+                        this.levelTop = (this.levelBottom + correctedHeight).GetValidity(3);
                         RaisePropertyChanged(() => LevelTop);
                         levelTopShowString = System.Math.Round((levelTop * 3.28084), 3).ToString();
                         this.RaisePropertyChanged(() => LevelTopShowString);
                     }
                 }
-                else if (System.Math.Round((this.levelTop - this.levelHeight + num), 3) < ProjectInfo.GetInstance().MaxAllowHeight)
+                else if (System.Math.Round((this.levelTop - this.levelHeight + correctedHeight), 3) < ProjectInfo.GetInstance().MaxAllowHeight)
                 {
-                    this.levelTop = (this.levelBottom + this.levelHeight - num).GetValidity(3);
+                    this.levelTop = (this.levelBottom + this.levelHeight - correctedHeight).GetValidity(3);
                     RaisePropertyChanged(() => LevelTop);
                     levelTopShowString = System.Math.Round((levelTop * 3.28084), 3).ToString();
                     this.RaisePropertyChanged(() => LevelTopShowString);
-                    this.levelBottom = (this.levelTop - num).GetValidity(3);
+                    this.levelBottom = (this.levelTop - correctedHeight).GetValidity(3);
                     RaisePropertyChanged(() => LevelBottom);
                     levelBottomShowString = System.Math.Round((levelBottom * 3.28084), 3).ToString();
                     this.RaisePropertyChanged(() => LevelBottomShowString);
@@ -503,29 +503,29 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
             {
                 // The message gives 250 m while the check uses MaxAllowHeight.
                 MessageWindow.Show("楼层高度不能大于250米\r\n请重新输入楼层顶部标高和楼层底部标高!");
-                double minAllowHeight2 = ProjectInfo.GetInstance().MinAllowHeight;
-                double num2 = minAllowHeight2 + System.Math.Round((this.levelHeight - minAllowHeight2) / 2.0, 3);
+                double minAllowHeight = ProjectInfo.GetInstance().MinAllowHeight;
+                double correctedHeight = minAllowHeight + System.Math.Round((this.levelHeight - minAllowHeight) / 2.0, 3);
                 if (this.CurrentLevmUp - this.CurrentLevmBottom > this.levelHeight)
                 {
-                    if (System.Math.Round((this.levelBottom + this.levelHeight - num2), 3) >= ProjectInfo.GetInstance().MinAllowHeight)
+                    if (System.Math.Round((this.levelBottom + this.levelHeight - correctedHeight), 3) >= ProjectInfo.GetInstance().MinAllowHeight)
                     {
-                        this.levelBottom = this.levelTop - this.levelHeight + this.levelHeight - num2;
+                        this.levelBottom = this.levelTop - this.levelHeight + this.levelHeight - correctedHeight;
                         RaisePropertyChanged(() => LevelBottom);
                         levelBottomShowString = System.Math.Round((levelBottom * 3.28084), 3).ToString();
                         this.RaisePropertyChanged(() => LevelBottomShowString);
-                        this.levelTop = this.levelBottom + num2;
+                        this.levelTop = this.levelBottom + correctedHeight;
                         RaisePropertyChanged(() => LevelTop);
                         levelTopShowString = System.Math.Round((levelTop * 3.28084), 3).ToString();
                         this.RaisePropertyChanged(() => LevelTopShowString);
                     }
                 }
-                else if (System.Math.Round((this.levelBottom - this.levelHeight + num2), 3) >= ProjectInfo.GetInstance().MinAllowHeight)
+                else if (System.Math.Round((this.levelBottom - this.levelHeight + correctedHeight), 3) >= ProjectInfo.GetInstance().MinAllowHeight)
                 {
-                    this.levelBottom = this.levelTop + this.levelHeight - num2;
+                    this.levelBottom = this.levelTop + this.levelHeight - correctedHeight;
                     RaisePropertyChanged(() => LevelBottom);
                     levelBottomShowString = System.Math.Round((levelBottom * 3.28084), 3).ToString();
                     this.RaisePropertyChanged(() => LevelBottomShowString);
-                    this.levelTop = this.levelBottom + num2;
+                    this.levelTop = this.levelBottom + correctedHeight;
                     RaisePropertyChanged(() => LevelTop);
                     levelTopShowString = System.Math.Round((levelTop * 3.28084), 3).ToString();
                     this.RaisePropertyChanged(() => LevelTopShowString);
@@ -566,15 +566,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
             {
                 if (this.levelName != value)
                 {
-                    string text = this.levelName;
+                    string previousName = this.levelName;
                     // Convert.ToString(null) gives an empty string, so a null name ends up empty
                     // here instead of failing.
                     this.levelName = Convert.ToString(value).Trim();
-                    int num;
-                    if (int.TryParse(levelName, out num))
+                    int numericName;
+                    if (int.TryParse(levelName, out numericName))
                     {
                         MessageWindow.Show("楼层尺寸标注只能输入字母和中文!");
-                        levelName = text;
+                        levelName = previousName;
                         this.LevelToolTip = string.Empty;
                         RaisePropertyChanged(() => this.LevelName);
                         return;
@@ -584,7 +584,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                     if (levelName == string.Empty)
                     {
                         this.LevelToolTip = string.Empty;
-                        if (this.levelName == text)
+                        if (this.levelName == previousName)
                         {
                             RaisePropertyChanged(() => this.LevelName);
                             return;
@@ -596,9 +596,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                     {
                         // When no storey type exists for the mark, the tooltip shows the type
                         // found by GetLevelTypeByCounterMark and IsDescriptionLevelType is set.
-                        bool flag = SupportAreaSettingServiceClient.GetInstance().LevelTypeIsExistsByMark(this.levelName);
+                        bool levelTypeExists = SupportAreaSettingServiceClient.GetInstance().LevelTypeIsExistsByMark(this.levelName);
                         this.levelMark = levelName;
-                        if (flag == false)
+                        if (levelTypeExists == false)
                         {
                             LevelToolTip = SupportAreaSettingEngine.GetInstance().GetLevelTypeByCounterMark(this.levelName);
                             this.IsDescriptionLevelType = true;
