@@ -331,14 +331,14 @@ public IComponentGroupManager GroupManager
         {
             get
             {
-                bool flag = false;
+                bool canMoveDown = false;
                 if (TimeManagerDataViewModels != null)
                 {
                     // Moving down needs a valid selection that is not the last row; for 3 rows
                     // only indexes 0 and 1 qualify.
-                    flag = (TimeManagerSelectedIndex >= 0 && TimeManagerSelectedIndex < TimeManagerDataViewModels.Count - 1);
+                    canMoveDown = (TimeManagerSelectedIndex >= 0 && TimeManagerSelectedIndex < TimeManagerDataViewModels.Count - 1);
                 }
-                return flag;
+                return canMoveDown;
             }
         }
 
@@ -486,11 +486,11 @@ public IComponentGroupManager GroupManager
         /// </summary>
         public void AddRowCommandExecute()
         {
-            string text = this.GetNewName();
+            string newName = this.GetNewName();
             TimeManagerDataViewModel timeManagerDataViewModel;
             timeManagerDataViewModel = new TimeManagerDataViewModel
             {
-                Name = text
+                Name = newName
             };
             // Each row is subscribed so edits to its fields rebuild the Gantt chart;
             // DeleteRowCommandExecute unsubscribes it.
@@ -504,28 +504,28 @@ public IComponentGroupManager GroupManager
         /// <returns></returns>
         private string GetNewName()
         {
-            var num = 0;
+            var largestNumber = 0;
             foreach (TimeManagerDataViewModel variable in TimeManagerDataViewModels)
             {
-                int num_1;
+                int stageNumber;
                
                 if (!string.IsNullOrEmpty(variable.Name))
                 {
                     // Only names of the form 阶段 followed by an integer count; other names are
                     // ignored. Example: 阶段2 and 阶段7 give 阶段8; an empty list gives 阶段1.
-                    if (variable.Name.StartsWith("阶段") && int.TryParse(variable.Name.Substring("阶段".Length).Trim(), out num_1))
+                    if (variable.Name.StartsWith("阶段") && int.TryParse(variable.Name.Substring("阶段".Length).Trim(), out stageNumber))
                     {
-                        if (num_1 > num)
+                        if (stageNumber > largestNumber)
                         {
-                            num = num_1;
+                            largestNumber = stageNumber;
                         }
                     }
                 }
             }
             // Uses the largest number plus one, not the count, so deleting rows never reissues a
             // name still in use.
-            num++;
-            return string.Format("{0}{1}", "阶段", num);
+            largestNumber++;
+            return string.Format("{0}{1}", "阶段", largestNumber);
         }
 
         /// <summary>
@@ -555,7 +555,7 @@ public IComponentGroupManager GroupManager
                 RevitAPIUtils.SelectionClear(this.UiDoc.Selection);
                 this.UiDoc.RefreshActiveView();
                 IList<Autodesk.Revit.DB.Reference> list = this.UiDoc.Selection.PickObjects(ObjectType.Element, "请选择构件");
-                List<ModelInstance> list2 = new List<ModelInstance>();
+                List<ModelInstance> selectedInstances = new List<ModelInstance>();
                 if (list != null)
                 {
                     foreach (Reference current in list)
@@ -566,12 +566,12 @@ public IComponentGroupManager GroupManager
                             ModelInstance modelInstance = this.RevitModelManager.ActiveRevitModel.ModelComponentManager.GetModelInstance(RvtWrapperUtils.WapperElement(element));
                             if (modelInstance != null)
                             {
-                                list2.Add(modelInstance);
+                                selectedInstances.Add(modelInstance);
                             }
                         }
                     }
                 }
-                this.SetSelectComponent(list2);
+                this.SetSelectComponent(selectedInstances);
                 this.SetSelectedComponentData();
             }
             catch (Exception)
@@ -683,8 +683,8 @@ public IComponentGroupManager GroupManager
             // The dialog is filled from the grid's current columns; after OK, every unchecked
             // column name becomes hidden.
             viewModel.InitTreeDataList(timeManagerWindow.TimeFlexGrid.Columns);
-            bool? flag = selectColumn.ShowDialog();
-            if (flag.HasValue && flag.Value)
+            bool? dialogResult = selectColumn.ShowDialog();
+            if (dialogResult.HasValue && dialogResult.Value)
             {
                 List<string> list = new List<string>();
                 foreach (SelectColumnListBoxViewModel current in viewModel.ListBoxViewModels)
@@ -967,8 +967,8 @@ public IComponentGroupManager GroupManager
                 return;
             }
             viewModel.InitData(source.ToList<string>());
-            bool? flag = statisticsByStage.ShowDialog();
-            if (flag.HasValue && flag.Value)
+            bool? dialogResult = statisticsByStage.ShowDialog();
+            if (dialogResult.HasValue && dialogResult.Value)
             {
                 source = viewModel.GetSelectedStage();
                 this._statisticsSelectedComponentInstanceList = new List<ModelInstance>();
@@ -1003,8 +1003,8 @@ public IComponentGroupManager GroupManager
                 return;
             }
             //判断是否有实例
-            bool flag = this.TimeManagerDataViewModels.Any((TimeManagerDataViewModel a) => a.ComponentList.Count > 0);
-            if (!flag)
+            bool hasInstances = this.TimeManagerDataViewModels.Any((TimeManagerDataViewModel a) => a.ComponentList.Count > 0);
+            if (!hasInstances)
             {
                 MessageBox.Show("没有实例数据", "时间管理", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
@@ -1202,24 +1202,24 @@ public IComponentGroupManager GroupManager
         /// <returns></returns>
         private bool JuageData()
         {
-            // Judge_1 tracks unique stage names, Judge_2 tracks that every stage has at least one
+            // namesAreUnique tracks unique stage names, noStageIsEmpty tracks that every stage has at least one
             // element. Each flag, once false, stays false and skips its own check.
-            bool Judge_1 = true;
-            bool Judge_2 = true;
+            bool namesAreUnique = true;
+            bool noStageIsEmpty = true;
             foreach (TimeManagerDataViewModel dataViewModel in TimeManagerDataViewModels)
             {
                 if (dataViewModel == null)
                 {
                     continue;
                 }
-                if (Judge_2)
+                if (noStageIsEmpty)
                 {
                     if (dataViewModel.ComponentList.Count == 0)
                     {
-                        Judge_2 = false;
+                        noStageIsEmpty = false;
                     }
                 }
-                if (Judge_1)
+                if (namesAreUnique)
                 {
                     // Counts every stage with this name, including itself, so any count other than
                     // 1 means a duplicate. This is quadratic in the stage count but stops running
@@ -1227,12 +1227,12 @@ public IComponentGroupManager GroupManager
                     var list = TimeManagerDataViewModels.Where(i => i.Name.Equals(dataViewModel.Name)).ToList();
                     if (list.Count != 1)
                     {
-                        Judge_1 = false;
+                        namesAreUnique = false;
                     }
                 }
                 // The loop breaks only when both faults have been seen, so the message can report
                 // both at once.
-                if (Judge_2 || Judge_1)
+                if (noStageIsEmpty || namesAreUnique)
                 {
                     continue;
                 }
@@ -1240,18 +1240,18 @@ public IComponentGroupManager GroupManager
             }
             // Any failure shows one message and blocks saving; an empty stage list passes and
             // saves nothing.
-            if (!Judge_2 || !Judge_1)
+            if (!noStageIsEmpty || !namesAreUnique)
             {
-                string text;
-                if (!Judge_2 && !Judge_1)
+                string message;
+                if (!noStageIsEmpty && !namesAreUnique)
                 {
-                    text = "存在阶段重名和空阶段";
+                    message = "存在阶段重名和空阶段";
                 }
                 else
                 {
-                    text = (!Judge_2) ? "存在空阶段" : "存在阶段重名";
+                    message = (!noStageIsEmpty) ? "存在空阶段" : "存在阶段重名";
                 }
-                MessageBox.Show(text, "时间管理");
+                MessageBox.Show(message, "时间管理");
                 return false;
             }
             return true;
