@@ -370,7 +370,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                                                    ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values.Count > 0
                                                    select ins;
                         //数据值的拆分
-                        var valuesobj = from ins in selectModelInstances
+                        var numericValues = from ins in selectModelInstances
                                         from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values
                                         select double.Parse(pro.ToString());//转化为数值
 
@@ -379,20 +379,20 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         // the value and divides it exactly. For example, with a value of 12 and n
                         // values 2 and 5, only "整除2" is added, and a later value of 8 adds "整除2"
                         // again, so the same entry can repeat.
-                        valuesobj.Distinct().OrderBy(m => m).ToList().ForEach(
+                        numericValues.Distinct().OrderBy(m => m).ToList().ForEach(
                           item =>
                           {
                               //加入过滤条件，根据selectedProItem.Text
-                              foreach (var obj in this.GetChairAndDivide(selectedProItem.Text))
+                              foreach (var divisor in this.GetChairAndDivide(selectedProItem.Text))
                               {
-                                  if (item > obj)
+                                  if (item > divisor)
                                   {
-                                      if (item % obj == 0)
+                                      if (item % divisor == 0)
                                       {
                                           valueSource.Add(new ValueItem()
                                           {
-                                              Item = string.Format("整除{0}", obj.ToString()),
-                                              Value = obj
+                                              Item = string.Format("整除{0}", divisor.ToString()),
+                                              Value = divisor
                                           });
                                       }
                                   }
@@ -423,17 +423,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         var ss = selectedModelInstancesGroup.Distinct().OrderBy(m => m.Name);
                         foreach (var si in ss)
                         {
-                            foreach (var obj in this.GetChairAndDivide(selectedProItem.Text))
+                            foreach (var divisor in this.GetChairAndDivide(selectedProItem.Text))
                             {
                                 // In this branch any n smaller than the value is added, whether or
                                 // not it divides the value exactly, and it is repeated for every
                                 // group.
-                                if (si.Value > obj)
+                                if (si.Value > divisor)
                                 {
                                     valueSource.Add(new ValueItem()
                                     {
-                                        Item = string.Format("自由整除{0}", obj.ToString()),
-                                        Value = obj
+                                        Item = string.Format("自由整除{0}", divisor.ToString()),
+                                        Value = divisor
                                     });
                                 }
                             }
@@ -470,19 +470,19 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
 
                     if (isUnLock)
                     {
-                        var obj = from s in GetInstances(compLayers, compClass)
+                        var instancesWithValue = from s in GetInstances(compLayers, compClass)
                                   where
                                     s.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values.Count > 0
                                   select s;
 
                         //数据值的拆分
-                        var valuesobj = from ins in obj
+                        var numericValues = from ins in instancesWithValue
                                         from pro in ins.GetPropertyInstance(selectedProItem.InstanceProperty)["ByComponentType"].Values
                                         select int.Parse(pro.ToString());
 
                         //加入过滤条件，根据selectedProItem.Text
 
-                        valuesobj.Distinct().OrderBy(m => m).ToList().ForEach(
+                        numericValues.Distinct().OrderBy(m => m).ToList().ForEach(
                             item =>
                             {
                                 foreach (var ins in this.GetChairAndDivide(selectedProItem.Text))
@@ -523,14 +523,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         var ss = selectedModelInstancesGroup.Distinct().OrderBy(m => m.Name);
                         foreach (var si in ss)
                         {
-                            foreach (var obj in this.GetChairAndDivide(selectedProItem.Text))
+                            foreach (var divisor in this.GetChairAndDivide(selectedProItem.Text))
                             {
-                                if (si.Value > obj)
+                                if (si.Value > divisor)
                                 {
                                     valueSource.Add(new ValueItem()
                                     {
-                                        Item = string.Format("自由整除{0}", obj.ToString()),
-                                        Value = obj
+                                        Item = string.Format("自由整除{0}", divisor.ToString()),
+                                        Value = divisor
                                     });
                                 }
                             }
@@ -705,28 +705,28 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         });
                         // GetPara is called again for each check and each read. An element is used
                         // only if it has the parameter with a value.
-                        var obj = from s in selectedElement
+                        var elementsWithValue = from s in selectedElement
                                   where s.GetPara(selectedParaItem.Text) != null
                                   where s.GetPara(selectedParaItem.Text).HasValue == true
                                   select s;
                         //获取对应的参数的值
-                        var valuesobj = from s in obj
+                        var numericValues = from s in elementsWithValue
                                         let ss = s.GetPara(selectedParaItem.Text).Value
                                         select double.Parse(ss.ToString());
-                        valuesobj.Distinct().OrderBy(m => m).ToList().ForEach(
+                        numericValues.Distinct().OrderBy(m => m).ToList().ForEach(
                               item =>
                               {
                                   //加入过滤条件，根据selectedProItem.Text
-                                  foreach (var objs in this.GetChairAndDivide(selectedParaItem.Text))
+                                  foreach (var divisor in this.GetChairAndDivide(selectedParaItem.Text))
                                   {
-                                      if (item > objs)
+                                      if (item > divisor)
                                       {
-                                          if (item % objs == 0)
+                                          if (item % divisor == 0)
                                           {
                                               values.Add(new ValueItem()
                                               {
-                                                  Item = string.Format("整除{0}", objs.ToString()),
-                                                  Value = objs
+                                                  Item = string.Format("整除{0}", divisor.ToString()),
+                                                  Value = divisor
                                               });
                                           }
                                       }
@@ -766,12 +766,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                         });
                         //选择的元素
 
-                        var obj = from s in selectedElement
+                        var elementsWithValue = from s in selectedElement
                                   where s.GetPara(selectedParaItem.Text) != null
                                   where s.GetPara(selectedParaItem.Text).HasValue == true
                                   select s;
                         //获取对应的参数的值
-                        var selectValues = from s in obj
+                        var selectValues = from s in elementsWithValue
                                            let ss = s.GetPara(selectedParaItem.Text).Value
                                            select int.Parse(ss.ToString());
 
@@ -781,18 +781,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                                item =>
                                {
                                    //加入过滤条件，根据selectedProItem.Text
-                                   foreach (var objs in this.GetChairAndDivide(selectedParaItem.Text))
+                                   foreach (var divisor in this.GetChairAndDivide(selectedParaItem.Text))
                                    {
                                        //当属性值大于选项时
-                                       if (item > objs)
+                                       if (item > divisor)
                                        {
                                            //属性值对于选项取整
-                                           if (item % objs == 0)
+                                           if (item % divisor == 0)
                                            {
                                                values.Add(new ValueItem()
                                                {
-                                                   Item = string.Format("整除{0}", objs.ToString()),
-                                                   Value = objs
+                                                   Item = string.Format("整除{0}", divisor.ToString()),
+                                                   Value = divisor
                                                });
                                            }
                                        }
