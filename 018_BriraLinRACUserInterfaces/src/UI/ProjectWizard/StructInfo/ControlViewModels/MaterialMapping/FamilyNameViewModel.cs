@@ -192,17 +192,17 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
         {
             // Swaps the selected item with the one above it. SelectedIndex is not changed here, so
             // it still points at the old position, which now holds the other item.
-            NameFormatItemViewModel item1 = NameFormatItems[SelectedIndex - 1];
+            NameFormatItemViewModel itemAbove = NameFormatItems[SelectedIndex - 1];
             NameFormatItems[SelectedIndex - 1] = NameFormatItems[SelectedIndex];
-            NameFormatItems[SelectedIndex] = item1;
+            NameFormatItems[SelectedIndex] = itemAbove;
             IsChanged = true;
         }
 
         void MoveDown(object obj)
         {
-            NameFormatItemViewModel item1 = NameFormatItems[SelectedIndex + 1];
+            NameFormatItemViewModel itemBelow = NameFormatItems[SelectedIndex + 1];
             NameFormatItems[SelectedIndex + 1] = NameFormatItems[SelectedIndex];
-            NameFormatItems[SelectedIndex] = item1;
+            NameFormatItems[SelectedIndex] = itemBelow;
             IsChanged = true;
         }
 
