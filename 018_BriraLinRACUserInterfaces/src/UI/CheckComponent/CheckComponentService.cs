@@ -251,21 +251,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
                     // it.
                     dynamic rvtUi = ((dynamic)RevitLoader.Utility.App).rvtUi;
 
-                    object obj =
+                    object hostControl =
                         rvtUi.Services.Host.GetType().InvokeMember("HostControl", System.Reflection.BindingFlags.GetProperty,
                         null, rvtUi.Services.Host, null);
 
                     // Each reflected step is skipped when the previous lookup returns null, so a
                     // missing host control or list view does nothing.
-                    if (obj != null)
+                    if (hostControl != null)
                     {
-                        object obj2 = obj.GetType().InvokeMember("RListView", System.Reflection.BindingFlags.GetProperty,
-                        null, obj, null);
+                        object listView = hostControl.GetType().InvokeMember("RListView", System.Reflection.BindingFlags.GetProperty,
+                        null, hostControl, null);
 
-                        if (obj2 != null)
+                        if (listView != null)
                         {
-                            obj2.GetType().InvokeMember("UpdateItems", System.Reflection.BindingFlags.InvokeMethod,
-                            null, obj2, new object[] { true });
+                            listView.GetType().InvokeMember("UpdateItems", System.Reflection.BindingFlags.InvokeMethod,
+                            null, listView, new object[] { true });
                         }
                     }
                 });

@@ -217,16 +217,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
         /// </summary>
         private bool Confirm_Enable(ItemFeature feature)
         {
-            bool flag = true;
+            bool isEnabled = true;
             if (feature == null)
             {
-                flag = false;
+                isEnabled = false;
             }
             else
             {
-                flag = true;
+                isEnabled = true;
             }
-            return flag;
+            return isEnabled;
         }
 
 

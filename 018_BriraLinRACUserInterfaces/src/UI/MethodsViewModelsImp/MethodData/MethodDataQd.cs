@@ -229,14 +229,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
                             IsReadOnly = true
 
                         };
-                        MethodPropertyBasicData item3 = new MethodPropertyBasicData();
+                        MethodPropertyBasicData referencedValue = new MethodPropertyBasicData();
 
                         // The referenced field may be an expression, so it is evaluated against
                         // the current work package and the available quantity rows.
-                        item3.SetExpressionOrValue("Value", refInfo.Field, WorkPackageViewModel.WorkPackage, CalculationPanelViewModel.AvailableQuantityTable.Results.OfType<WorkPackageDataRow>());
+                        referencedValue.SetExpressionOrValue("Value", refInfo.Field, WorkPackageViewModel.WorkPackage, CalculationPanelViewModel.AvailableQuantityTable.Results.OfType<WorkPackageDataRow>());
 
                         
-                        pr.PropertyValue = item3;
+                        pr.PropertyValue = referencedValue;
 
 
                         // The merged result is cast because MergeQDreference can return another

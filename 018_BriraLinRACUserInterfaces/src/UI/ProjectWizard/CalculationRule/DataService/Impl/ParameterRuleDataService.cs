@@ -182,27 +182,27 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 int id = -1;
                 // The prefix comes from the manager's current Rcoi, not from the rule or node, so
                 // all rules saved in one pass share the same big and small class text.
-                string str = CalRuleManage.Rcoi.BCName + "-" + CalRuleManage.Rcoi.SCName + ":" + paraRule.Name;
-                bool flag = false;
+                string ruleItemName = CalRuleManage.Rcoi.BCName + "-" + CalRuleManage.Rcoi.SCName + ":" + paraRule.Name;
+                bool ruleExists = false;
                 // The existence check looks only at this node's type, and the lookup below uses
                 // the same type.
-                foreach (int dedRuleCount in CalRuleManage.PrmRule[node.TypeID].ParameterRules.AsParallel<KeyValuePair<int, int>>().Select(src => src.Key))
+                foreach (int ruleParamId in CalRuleManage.PrmRule[node.TypeID].ParameterRules.AsParallel<KeyValuePair<int, int>>().Select(src => src.Key))
                 {
-                    if (dedRuleCount == paraRule.ParamId)
+                    if (ruleParamId == paraRule.ParamId)
                     {
-                        flag = true;
+                        ruleExists = true;
                         break;
                     }
                 }
-                if ((paraRule.OStatus == Mode.Insert) && !flag)
+                if ((paraRule.OStatus == Mode.Insert) && !ruleExists)
                 {
-                    id = CalRuleManage.PrmRule[node.TypeID].AddParameterRule(node.TypeID, paraRule.ParamId, 1, paraRule.Name, 1, 0, str, paraRule.CalculateType, paraRule.Props);
+                    id = CalRuleManage.PrmRule[node.TypeID].AddParameterRule(node.TypeID, paraRule.ParamId, 1, paraRule.Name, 1, 0, ruleItemName, paraRule.CalculateType, paraRule.Props);
                 }
-                else if ((paraRule.OStatus == Mode.Update) || ((paraRule.OStatus == Mode.Insert) && flag))
+                else if ((paraRule.OStatus == Mode.Update) || ((paraRule.OStatus == Mode.Insert) && ruleExists))
                 {
                     ParameterRule ruleToUpdate = CalRuleManage.PrmRule[node.TypeID].ParameterRules[paraRule.ParamId];
                     ruleToUpdate.RuleName = paraRule.Name;
-                    ruleToUpdate.GCRuleItemName = str;
+                    ruleToUpdate.GCRuleItemName = ruleItemName;
                     // Existing items are cleared so the rule is rebuilt from the current data.
                     ruleToUpdate.ClearParameterRuleItems();
                     id = paraRule.ParamId;
