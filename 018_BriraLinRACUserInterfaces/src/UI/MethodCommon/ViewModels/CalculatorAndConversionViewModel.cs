@@ -212,14 +212,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             ExpressionViewModel expressionViewModel = this.FormulaViewModel;
             // RevitData is reset to null before opening the editor so that a result from a
             // previous session cannot be mistaken for a new one.
-            bool? flag = null;
-            expressionViewModel.RevitData = flag;
+            expressionViewModel.RevitData = null;
             expressionViewModel.Initialize(ExpressionValueType.Formual, this.CurrentComponent, this.ConversionFormula, UserMode.Standard);
             this.FormulaViewModel.Data = "验证公式";
             ExpressionViewModel formulaViewModel = this.FormulaViewModel;
             System.Collections.Generic.IList<string> strings = new System.Collections.Generic.List<string>();
-            System.Collections.Generic.IList<ConversionData> conversionDatas = this.ConversionDatas;
-            foreach (ConversionData conversionData in conversionDatas)
+            foreach (ConversionData conversionData in this.ConversionDatas)
             {
                 if (conversionData.IsSelected)
                 {
@@ -277,9 +275,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             // the manager's own objects.
             if (System.Linq.Enumerable.Any<string>(RAC.UserInterfaces.ViewModels.ViewModelHelper.CurrentSXLXZL, (string a) => this.Sxlx == a) && !string.IsNullOrEmpty(this.ConversionFormula))
             {
-                IList<ConversionData> conversionDatas = this.ConversionDatas;
-                ReadOnlyCollection<ConversionData> readOnlyCollection = new ReadOnlyCollection<ConversionData>(conversionDatas);
-                readOnlyCollection2 = readOnlyCollection;
+                readOnlyCollection2 = new ReadOnlyCollection<ConversionData>(this.ConversionDatas);
             }
             else
             {
@@ -297,8 +293,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                         EnteredParameterScalar = a.EnteredParameterScalar,
                         IsSelected = a.IsSelected
                     }).ToList<ConversionData>();
-                IList<ConversionData> list2 = source;
-                readOnlyCollection2 = new ReadOnlyCollection<ConversionData>(list2);
+                readOnlyCollection2 = new ReadOnlyCollection<ConversionData>(source);
             }
             this.ConversionDatas = readOnlyCollection2;
             // The stored component formula is loaded after the list is set, and the conflict check
