@@ -268,14 +268,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             this.CurrentComponent = componentType;
             var componentClass = this.ComponentGroupManager.GetComponent(componentType);
             this.ComponentName = componentClass == null ? componentName : componentClass.Name;
-            ReadOnlyCollection<ConversionData> readOnlyCollection2;
+            ReadOnlyCollection<ConversionData> conversionDatas;
             // When the current Sxlx is in ViewModelHelper.CurrentSXLXZL and a conversion formula
             // already exists, the existing ConversionDatas are kept as they are; otherwise fresh
             // copies are built from the model manager, so toggling IsSelected here never touches
             // the manager's own objects.
             if (System.Linq.Enumerable.Any<string>(RAC.UserInterfaces.ViewModels.ViewModelHelper.CurrentSXLXZL, (string a) => this.Sxlx == a) && !string.IsNullOrEmpty(this.ConversionFormula))
             {
-                readOnlyCollection2 = new ReadOnlyCollection<ConversionData>(this.ConversionDatas);
+                conversionDatas = new ReadOnlyCollection<ConversionData>(this.ConversionDatas);
             }
             else
             {
@@ -293,9 +293,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                         EnteredParameterScalar = a.EnteredParameterScalar,
                         IsSelected = a.IsSelected
                     }).ToList<ConversionData>();
-                readOnlyCollection2 = new ReadOnlyCollection<ConversionData>(source);
+                conversionDatas = new ReadOnlyCollection<ConversionData>(source);
             }
-            this.ConversionDatas = readOnlyCollection2;
+            this.ConversionDatas = conversionDatas;
             // The stored component formula is loaded after the list is set, and the conflict check
             // only reports; it changes no selection.
             this.LoadCalculatorFormula();
