@@ -181,11 +181,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodHandlers
         {
             // ToList() runs the save for every checked entry before Any() is checked. Without it,
             // Any() would stop at the first success and skip the rest.
-            bool flag = methodDatas.Where(data => data.IsGx()).Select(data => data is MethodDataQdPreview || data is MethodDataDePreview ? SaveMethodDatasHandler.SaveMethodDataPreview(modelInstance, data, true) : SaveMethodDatasHandler.SaveMethodDataInstance(modelInstance, data, true)).ToList().Any(r => r);
+            bool anySaved = methodDatas.Where(data => data.IsGx()).Select(data => data is MethodDataQdPreview || data is MethodDataDePreview ? SaveMethodDatasHandler.SaveMethodDataPreview(modelInstance, data, true) : SaveMethodDatasHandler.SaveMethodDataInstance(modelInstance, data, true)).ToList().Any(r => r);
             // Unchecked entries are removed from the caller's list in place, after the checked
             // ones have been saved.
             methodDatas.RemoveAll(data => !data.IsGx());
-            return flag;
+            return anySaved;
         }
         /// <summary>
         /// 保存方法信息

@@ -84,7 +84,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
         {
             // Display numbers are 1-based and follow list order, so a new row at the end gets
             // count + 1, e.g. 3 existing rows give number 4.
-            int num = MethodTemplateFlexDatas.Count + 1;
+            int newNumber = MethodTemplateFlexDatas.Count + 1;
             var tempComponent = ComponentGroupManager.GetComponent(CurrentTreeNode.ComponentTypeId);
 
             #region 防止构件名称相同丢失
@@ -112,7 +112,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
                 IsParam = (MethodMode == MethodMode.MethodMode_Parameter),
                 PropType = propType
             };
-            var tempVm = new DeTemplateViewModel(tempDeMethodTemplate) { Number = num };
+            var tempVm = new DeTemplateViewModel(tempDeMethodTemplate) { Number = newNumber };
             tempVm.ComponentName = tempComponent.Name;
             // The view model goes into both the node's item list and the grid source so that
             // reselecting the node later shows it again; removing from only one would leave them
@@ -148,10 +148,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
         protected override void DoDuplicateTemplateCommand()
         {
             // The copy is numbered as the next row, the same way a new template is numbered.
-            int num = MethodTemplateFlexDatas.Count + 1;
+            int newNumber = MethodTemplateFlexDatas.Count + 1;
             var tempDeclst = DeMethodDataService.DuplicateMethodTemplate(MethodTemplateSelectedItem.DeMethodTemplate,
                 _duplicateNumber);
-            tempDeclst.Number = num;
+            tempDeclst.Number = newNumber;
             CurrentTreeNode.NodeToItems.Add(tempDeclst);
             MethodTemplateFlexDatas.Add(tempDeclst);
             MethodTemplateSelectedItem = tempDeclst;

@@ -155,12 +155,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels
                 }
                 // Numbers are recomputed from 1 on every load, which closes any gaps left by
                 // earlier deletes.
-                var num = 1;
+                var number = 1;
                 foreach (var item in CurrentTreeNode.NodeToItems)
                 {
-                    item.Number = num;
+                    item.Number = number;
                     MethodTemplateFlexDatas.Add(item);
-                    num++;
+                    number++;
                 }
                 MethodTemplateSelectedItem = MethodTemplateFlexDatas.FirstOrDefault();
                 RefreshButtonStatus();

@@ -203,21 +203,21 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                 int id = -1;
                 // Stored name has the form "Big-Small:Filter", e.g. "Wall-Brick:Opening"; the read
                 // paths split on ':' and keep the part after it.
-                string text = dedRule.BigClass + '-' + dedRule.SmallClass + ':' + dedRule.FilterName;
+                string ruleItemName = dedRule.BigClass + '-' + dedRule.SmallClass + ':' + dedRule.FilterName;
                 // The id is checked within this node's type, so an Insert whose id already
                 // exists there is handled as an Update.
-                bool flag = CalRuleManage.QtyRule[node.TypeID].DeductionRules.ContainsKey(dedRule.DedId);
-                if (dedRule.OStatus == Mode.Insert && !flag)
+                bool ruleExists = CalRuleManage.QtyRule[node.TypeID].DeductionRules.ContainsKey(dedRule.DedId);
+                if (dedRule.OStatus == Mode.Insert && !ruleExists)
                 {
-                    id = CalRuleManage.QtyRule[node.TypeID].AddDeductionRule(node.TypeID, dedRule.DedId, 1, dedRule.FilterName, 1, 0, text, 1);
+                    id = CalRuleManage.QtyRule[node.TypeID].AddDeductionRule(node.TypeID, dedRule.DedId, 1, dedRule.FilterName, 1, 0, ruleItemName, 1);
                     dedRule.OStatus = Mode.Null;
                 }
-                else if (dedRule.OStatus == Mode.Update || ((dedRule.OStatus == Mode.Insert) && flag))
+                else if (dedRule.OStatus == Mode.Update || ((dedRule.OStatus == Mode.Insert) && ruleExists))
                 {
                     // This indexes the node's own type, the same type used in the existence check.
                     var dedruleitem = CalRuleManage.QtyRule[node.TypeID].DeductionRules[dedRule.DedId];
                     dedruleitem.RuleName = dedRule.FilterName;
-                    dedruleitem.GCRuleItemName = text;
+                    dedruleitem.GCRuleItemName = ruleItemName;
                     // Existing items are cleared so the rule is rebuilt from the current data
                     // rather than merged with old items.
                     dedruleitem.ClearDeductionRuleItems();
