@@ -677,7 +677,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.ViewModels {
 					SelectionManager.Selection.DSelected -= ChoiceSetPane.Selected;
 					SelectionManager = null;
 				}
-                ChoiceSetPane.flag = 1;
+                ChoiceSetPane.viewActivated = 1;
                 SelectionManager = (SelectionManager)ChoiceSetPaneDCA.UserContext.UIApplication.SelectionManager;
 				SelectionManager.Selection.DSelected += ChoiceSetPane.Selected;
 				// The tree shows the choice sets of the project the view belongs to.

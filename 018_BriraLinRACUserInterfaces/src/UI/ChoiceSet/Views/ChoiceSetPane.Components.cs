@@ -18,7 +18,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ChoiceSet.Views
         /// <summary>
         /// Set when the pane's view was activated (its selection manager was replaced).
         /// </summary>
-        public int flag;
+        public int viewActivated;
 
         /// <summary>
         /// The components selected (the grid's rows when no set is shown).
