@@ -51,9 +51,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.SelectComponentsPane
         /// Disabling works by showing GrayPanel over the content; this assumes the panel is
         /// declared above the controls it covers.
         /// </summary>
-        public void SetPaneEnable(bool flag)
+        public void SetPaneEnable(bool enable)
         {
-            if (flag == true)
+            if (enable == true)
             {
                 this.GrayPanel.Visibility = System.Windows.Visibility.Hidden;
             }

@@ -189,10 +189,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentShowList.ViewModels {
             return dockablePane.IsShown();
         }
 
-        public void PaneShowOrHide(bool flag) {
+        public void PaneShowOrHide(bool show) {
             UiHelper helper = new UiHelper();
 
-            if (flag) {
+            if (show) {
                 helper.Show();
             }
             else {

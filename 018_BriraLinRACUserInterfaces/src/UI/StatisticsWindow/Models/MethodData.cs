@@ -141,8 +141,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.Models
             return this.IsNumberOrEmpty(this.Work);
         }
         private bool IsNumberOrEmpty(string text) {
-            double num;
-            return string.IsNullOrEmpty(text) || double.TryParse(text, out num);
+            double parsed;
+            return string.IsNullOrEmpty(text) || double.TryParse(text, out parsed);
         }
 
         /// <summary>
