@@ -674,7 +674,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 var result = BooleanOperationsUtils.ExecuteBooleanOperation(solid2.First() as Solid, solid, BooleanOperationsType.Intersect);
                 return new Tuple<Floor, Solid>(a, result);
             });
-            var result1 = intersectedSlabs.Select(a =>
+            var slabsByOverlap = intersectedSlabs.Select(a =>
             {
                 var volume = a.Item2.Volume;
                 return new Tuple<Floor, double>(a.Item1, volume);
@@ -684,7 +684,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             performanceCounter.CountTimeSpan("get first");
             // Slabs are ordered by the volume they share with the selection box, so the first one
             // overlaps the selection most. First throws when the query returned no slabs.
-            var firstSlab = result1.First();
+            var firstSlab = slabsByOverlap.First();
 
 
             var viewSketchPlane = ViewSketchPlane.CreateFromLayOut(this.SelectionChangedWatcher.ActiveUIDocument.Document,

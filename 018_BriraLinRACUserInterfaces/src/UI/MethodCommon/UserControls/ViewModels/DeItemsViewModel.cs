@@ -466,14 +466,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                         // Rows of the sort-grid view type are always matched on their number, whatever
                         // property was asked for. Other types are read by reflection, so an
                         // unknown property name throws.
-                        object obj = dicType.Contains("BriraLin.RAC.Core.DB.Component.Views.ViewVirtualChapterComponentSortGridUI") == false
+                        object propertyValue = dicType.Contains("BriraLin.RAC.Core.DB.Component.Views.ViewVirtualChapterComponentSortGridUI") == false
                             ? m.GetType().GetProperty(property).GetValue(m, null)
                             : ((DeItemViewModel)m).NumberText;
                         //如果属性的值不为null，使用属性的值进行比较;如果属性的值为null就使用Unit的值进行比较
                         //如果匹配成功则返回true显示行
-                        if (obj != null)
+                        if (propertyValue != null)
                         {
-                            if (obj.ToString().ToLower().Contains(searchConditionList[i]) == true)
+                            if (propertyValue.ToString().ToLower().Contains(searchConditionList[i]) == true)
                             {
                                 return true;
                             }
@@ -505,11 +505,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                 {
                     for(int i = 0;i < propertyList.Length;i++)
                     {
-                        object obj = m.GetType().GetProperty(propertyList[i]).GetValue(m, null);
+                        object propertyValue = m.GetType().GetProperty(propertyList[i]).GetValue(m, null);
 
-                        if (obj != null)
+                        if (propertyValue != null)
                         {
-                            if(obj.ToString().ToLower().Contains(searchConditionList[i]) == true)
+                            if(propertyValue.ToString().ToLower().Contains(searchConditionList[i]) == true)
                             {
                                 return true;
                             }
