@@ -384,10 +384,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModels
                                      // Enum values are saved as their integer form, so renumbering
                                      // ExpanderType, TimeMode or TimeFilterType changes what saved
                                      // settings mean.
-                                     userModel.ExpanderType = (int)timeFilterViewModel.ExpanderType;
+                                     userModel.ExpanderType = timeFilterViewModel.ExpanderType;
 
-                                     userModel.TimeMode = (int)timeFilterViewModel.TimeMode;
-                                     userModel.TimeFilterType = (int)timeFilterViewModel.TimeFilterType;
+                                     userModel.TimeMode = timeFilterViewModel.TimeMode;
+                                     userModel.TimeFilterType = timeFilterViewModel.TimeFilterType;
 
                                      userModel.IsDeactivated = timeFilterViewModel.IsDeactivated;
                                      userModel.IsComponentSelected = timeFilterViewModel.IsComponentSelected;

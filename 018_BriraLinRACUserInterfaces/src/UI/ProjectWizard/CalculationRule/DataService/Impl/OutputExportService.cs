@@ -73,7 +73,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                     // Each row's category is looked up in the active Revit document. This needs an
                     // open document that contains the category, because the Id is read straight
                     // from the result with no null check.
-                    int categoryId = (int)Category.GetCategory(RuleCommonData.RevitController.RevitApp.ActiveUIDocument.Document, paramItem.Category).Id.IntegerValue;
+                    int categoryId = Category.GetCategory(RuleCommonData.RevitController.RevitApp.ActiveUIDocument.Document, paramItem.Category).Id.IntegerValue;
 
 
                     // The entity rows are filtered by the literal "T" and by the numeric id of the
