@@ -160,8 +160,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
             {
                 // Active means the window exists, is visible and holds focus; a shown window
                 // without focus counts as inactive.
-                bool isActivated = this.CurrentWindow != null && this.CurrentWindow.IsVisible && this.CurrentWindow.IsActive;
-                return isActivated;
+                return this.CurrentWindow != null && this.CurrentWindow.IsVisible && this.CurrentWindow.IsActive;
             }
         }
         

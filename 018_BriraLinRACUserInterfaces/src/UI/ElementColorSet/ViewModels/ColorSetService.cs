@@ -149,8 +149,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
         /// <returns></returns>
         private IList<IElement> NeedModifyList(IList<IElement> resultList)
         {
-            IList<IElement> needModify = new List<IElement>();
-            return needModify;
+            return new List<IElement>();
         }
     }
 }

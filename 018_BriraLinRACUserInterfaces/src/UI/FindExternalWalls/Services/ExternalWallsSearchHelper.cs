@@ -32,8 +32,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
                 if (RevitModelManager == null)
                     return null;
 
-                IModelComponentManager componentManager = RevitModelManager.GetManager<IModelComponentManager>();
-                return componentManager;
+                return RevitModelManager.GetManager<IModelComponentManager>();
             }
         }
 

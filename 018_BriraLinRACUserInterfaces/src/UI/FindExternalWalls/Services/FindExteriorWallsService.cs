@@ -85,8 +85,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Services
             // needs a level-based active view.
             var levelInfo = doc.ActiveView.GenLevel;
             // Returns null when no project layer was created from this Revit level.
-            Layer layer = RevitModelManager.ActiveRevitModel.ProjLayerMgr.Layers.FirstOrDefault(a => a.RvtId == levelInfo.Id.IntegerValue.ToString());
-            return layer;
+            return RevitModelManager.ActiveRevitModel.ProjLayerMgr.Layers.FirstOrDefault(a => a.RvtId == levelInfo.Id.IntegerValue.ToString());
         }
 
         /// <summary>

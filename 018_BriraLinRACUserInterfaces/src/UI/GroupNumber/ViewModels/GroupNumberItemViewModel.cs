@@ -127,8 +127,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.GroupNumber.ViewModels
         {
             get
             {
-                string res = null;
-                return res;
+                return null;
             }
         }
         #endregion

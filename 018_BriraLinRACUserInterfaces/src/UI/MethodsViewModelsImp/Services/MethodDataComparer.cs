@@ -11,8 +11,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.Services
     {
         public int Compare(MethodDataBase x, MethodDataBase y)
         {
-            var result = x.ID.CompareTo(y.ID);
-            return result;
+            return x.ID.CompareTo(y.ID);
         }
     }
 }

@@ -12,8 +12,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Models
             get
             {
                 // Always returns null, so a bound image shows no icon.
-                string iconPath = null;
-                return iconPath;
+                return null;
             }
 
         }

@@ -133,8 +133,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.DataServi
                             SmallClass = e2.SmallClass,
                         }).ToList<DeductionRuleData>();
             }
-            IList<DeductionRuleData> datas = RMDataManage.GetDeductionRules(type);
-            return datas;
+            return RMDataManage.GetDeductionRules(type);
         }
 
         #region Private methods
