@@ -109,44 +109,44 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
             var projectInfoItems = _projInfoValueManager.GetProjectInfoItems("DZ_ZC");
             // Each range covers exactly five codes, one per row, and sorting by code puts row N at
             // index N.
-            var list = projectInfoItems.Where(x => x.InfoCode >= 7000 && x.InfoCode < 7005)
+            var nameItems = projectInfoItems.Where(x => x.InfoCode >= 7000 && x.InfoCode < 7005)
                                        .OrderBy(x => x.InfoCode)
                                        .ToList();
-            var list1 = projectInfoItems.Where(x => x.InfoCode >= 6000 && x.InfoCode < 6005)
+            var diameterItems = projectInfoItems.Where(x => x.InfoCode >= 6000 && x.InfoCode < 6005)
                                         .OrderBy(x => x.InfoCode)
                                         .ToList();
-            var list2 = projectInfoItems.Where(x => x.InfoCode >= 6200 && x.InfoCode < 6205)
+            var depthItems = projectInfoItems.Where(x => x.InfoCode >= 6200 && x.InfoCode < 6205)
                                        .OrderBy(x => x.InfoCode)
                                        .ToList();
-            var list3 = projectInfoItems.Where(x => x.InfoCode >= 6400 && x.InfoCode < 6405)
+            var wetItems = projectInfoItems.Where(x => x.InfoCode >= 6400 && x.InfoCode < 6405)
                                        .OrderBy(x => x.InfoCode)
                                        .ToList();
-            var list4 = projectInfoItems.Where(x => x.InfoCode >= 6500 && x.InfoCode < 6505)
+            var rockItems = projectInfoItems.Where(x => x.InfoCode >= 6500 && x.InfoCode < 6505)
                                        .OrderBy(x => x.InfoCode)
                                        .ToList();
             // Stored names are used only when all five are present; otherwise every name falls
             // back to the defaults below.
-            if (list.Count == 5)
+            if (nameItems.Count == 5)
             {
                 #region 赋值
-                StratumItems.AddNewItem(new StratumItemViewModel(0) { Name = list[0].ProValue });
-                StratumItems.AddNewItem(new StratumItemViewModel(1) { Name = list[1].ProValue });
-                StratumItems.AddNewItem(new StratumItemViewModel(2) { Name = list[2].ProValue });
-                StratumItems.AddNewItem(new StratumItemViewModel(3) { Name = list[3].ProValue });
-                StratumItems.AddNewItem(new StratumItemViewModel(4) { Name = list[4].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(0) { Name = nameItems[0].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(1) { Name = nameItems[1].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(2) { Name = nameItems[2].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(3) { Name = nameItems[3].ProValue });
+                StratumItems.AddNewItem(new StratumItemViewModel(4) { Name = nameItems[4].ProValue });
 
                 // Each of the other four fields is filled only when its own range is complete, so
                 // a partial range leaves that field at its default for every row.
                 StratumItems.OfType<StratumItemViewModel>().ForEach(x =>
                 {
-                    if (list1.Count == 5)
-                        x.DiaHs = list1[x.Id].ProValue;//"Diameter" 直径
-                    if (list2.Count == 5)
-                        x.DeepHs = list2[x.Id].ProValue;
-                    if (list3.Count == 5)
-                        x.WetHs = list3[x.Id].ProValue=="是";
-                    if (list4.Count == 5)
-                        x.IsRock = list4[x.Id].ProValue == "是";
+                    if (diameterItems.Count == 5)
+                        x.DiaHs = diameterItems[x.Id].ProValue;//"Diameter" 直径
+                    if (depthItems.Count == 5)
+                        x.DeepHs = depthItems[x.Id].ProValue;
+                    if (wetItems.Count == 5)
+                        x.WetHs = wetItems[x.Id].ProValue=="是";
+                    if (rockItems.Count == 5)
+                        x.IsRock = rockItems[x.Id].ProValue == "是";
                 });
                 #endregion
             }
@@ -165,14 +165,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.ProjectFeature.ViewModels
                 {
                     // Runs after the defaults so stored diameters, depths and flags still apply
                     // when the names were incomplete.
-                    if (list1.Count == 5)
-                        x.DiaHs = list1[x.Id].ProValue;//"Diameter" 直径
-                    if (list2.Count == 5)
-                        x.DeepHs = list2[x.Id].ProValue;
-                    if (list3.Count == 5)
-                        x.WetHs = list3[x.Id].ProValue == "是";
-                    if (list4.Count == 5)
-                        x.IsRock = list4[x.Id].ProValue == "是";
+                    if (diameterItems.Count == 5)
+                        x.DiaHs = diameterItems[x.Id].ProValue;//"Diameter" 直径
+                    if (depthItems.Count == 5)
+                        x.DeepHs = depthItems[x.Id].ProValue;
+                    if (wetItems.Count == 5)
+                        x.WetHs = wetItems[x.Id].ProValue == "是";
+                    if (rockItems.Count == 5)
+                        x.IsRock = rockItems[x.Id].ProValue == "是";
                 });
                 #endregion
             }
