@@ -554,13 +554,13 @@ public IComponentGroupManager GroupManager
             {
                 RevitAPIUtils.SelectionClear(this.UiDoc.Selection);
                 this.UiDoc.RefreshActiveView();
-                IList<Autodesk.Revit.DB.Reference> list = this.UiDoc.Selection.PickObjects(ObjectType.Element, "请选择构件");
+                IList<Autodesk.Revit.DB.Reference> pickedReferences = this.UiDoc.Selection.PickObjects(ObjectType.Element, "请选择构件");
                 List<ModelInstance> selectedInstances = new List<ModelInstance>();
-                if (list != null)
+                if (pickedReferences != null)
                 {
-                    foreach (Reference current in list)
+                    foreach (Reference pickedReference in pickedReferences)
                     {
-                        Element element = this.UiDoc.Document.GetElement(current);
+                        Element element = this.UiDoc.Document.GetElement(pickedReference);
                         if (element != null)
                         {
                             ModelInstance modelInstance = this.RevitModelManager.ActiveRevitModel.ModelComponentManager.GetModelInstance(RvtWrapperUtils.WapperElement(element));
@@ -593,42 +593,42 @@ public IComponentGroupManager GroupManager
                 this.TimeManagerSelectItem.ComponentList.Clear();
                 return;
             }
-            IList<ModelInstance> enumerable = componentInstances.ToList<ModelInstance>();
+            IList<ModelInstance> instances = componentInstances.ToList<ModelInstance>();
             // The selected stage is emptied first, so re-picking replaces its members rather than
             // appending to them.
             this.TimeManagerSelectItem.ComponentList.Clear();
-            foreach (ModelInstance current in enumerable)
+            foreach (ModelInstance instance in instances)
             {
-                if (current != null)
+                if (instance != null)
                 {
                     // An element belongs to at most one stage: any earlier stage holding the same
                     // RvtId loses it. The slot is set to null instead of removed so the index loop
                     // stays valid while scanning.
-                    foreach (TimeManagerDataViewModel current2 in this.TimeManagerDataViewModels)
+                    foreach (TimeManagerDataViewModel stage in this.TimeManagerDataViewModels)
                     {
-                        for (int i = 0; i < current2.ComponentList.Count; i++)
+                        for (int i = 0; i < stage.ComponentList.Count; i++)
                         {
-                            ModelInstance modelInstance = current2.ComponentList[i];
-                            if (modelInstance != null && modelInstance.RvtId.Equals(current.RvtId))
+                            ModelInstance modelInstance = stage.ComponentList[i];
+                            if (modelInstance != null && modelInstance.RvtId.Equals(instance.RvtId))
                             {
-                                current2.ComponentList[i] = null;
+                                stage.ComponentList[i] = null;
                             }
                         }
                     }
-                    this.TimeManagerSelectItem.ComponentList.Add(current);
+                    this.TimeManagerSelectItem.ComponentList.Add(instance);
                 }
             }
             // Second pass compacts the other stages by dropping the null slots left above. Stages
             // are matched by reference, so a stage sharing the selected name is still compacted.
-            foreach (TimeManagerDataViewModel current3 in this.TimeManagerDataViewModels)
+            foreach (TimeManagerDataViewModel stage in this.TimeManagerDataViewModels)
             {
-                if (!object.ReferenceEquals(current3, this.TimeManagerSelectItem))
+                if (!object.ReferenceEquals(stage, this.TimeManagerSelectItem))
                 {
-                    IList<ModelInstance> list = new List<ModelInstance>(current3.ComponentList.Where(modelInstance => modelInstance != null));
-                    current3.ComponentList.Clear();
-                    foreach (ModelInstance current4 in list)
+                    IList<ModelInstance> remainingInstances = new List<ModelInstance>(stage.ComponentList.Where(modelInstance => modelInstance != null));
+                    stage.ComponentList.Clear();
+                    foreach (ModelInstance instance in remainingInstances)
                     {
-                        current3.ComponentList.Add(current4);
+                        stage.ComponentList.Add(instance);
                     }
                 }
             }
@@ -686,15 +686,15 @@ public IComponentGroupManager GroupManager
             bool? dialogResult = selectColumn.ShowDialog();
             if (dialogResult.HasValue && dialogResult.Value)
             {
-                List<string> list = new List<string>();
-                foreach (SelectColumnListBoxViewModel current in viewModel.ListBoxViewModels)
+                List<string> hiddenColumns = new List<string>();
+                foreach (SelectColumnListBoxViewModel column in viewModel.ListBoxViewModels)
                 {
-                    if (!current.IsCheck)
+                    if (!column.IsCheck)
                     {
-                        list.Add(current.Name);
+                        hiddenColumns.Add(column.Name);
                     }
                 }
-                this.HideColumns = list;
+                this.HideColumns = hiddenColumns;
             }
         }
 
@@ -808,10 +808,10 @@ public IComponentGroupManager GroupManager
             {
                 transaction.Start();
                 ICollection<Element> ids = new Collection<Element>();
-                foreach (ModelInstance current in modelInstancesList)
+                foreach (ModelInstance instance in modelInstancesList)
                 {
                     // Elements deleted from the document since being added to a stage are skipped.
-                    Element element = this.UiDoc.Document.GetElement(current.RvtId);
+                    Element element = this.UiDoc.Document.GetElement(instance.RvtId);
                     if (element != null)
                     {
                         ids.Add(element);
@@ -844,14 +844,14 @@ public IComponentGroupManager GroupManager
             MessageBoxResult messageBoxResult = MessageBox.Show("确认要删除选中构件实例吗？", "时间管理", MessageBoxButton.OKCancel, MessageBoxImage.Question);
             if (messageBoxResult == MessageBoxResult.OK)
             {
-                System.Collections.IList list = a as System.Collections.IList;
-                if (list == null)
+                System.Collections.IList selectedRows = a as System.Collections.IList;
+                if (selectedRows == null)
                 {
                     return;
                 }
-                foreach (object current in list)
+                foreach (object row in selectedRows)
                 {
-                    SelectedComponentViewModel selectedComponentViewModel = current as SelectedComponentViewModel;
+                    SelectedComponentViewModel selectedComponentViewModel = row as SelectedComponentViewModel;
                     if (selectedComponentViewModel != null)
                     {
                         this.TimeManagerSelectItem.ComponentList.Remove(selectedComponentViewModel.ComponentInstance);
@@ -879,17 +879,17 @@ public IComponentGroupManager GroupManager
                 this.ViewAndGroupInitialize();
                 return;
             }
-            foreach (ModelInstance current in this.TimeManagerSelectItem.ComponentList)
+            foreach (ModelInstance instance in this.TimeManagerSelectItem.ComponentList)
             {
                 SelectedComponentViewModel selectedComponentViewModel;
                 selectedComponentViewModel = new SelectedComponentViewModel();
-                ComponentClass component = this.GroupManager.GetComponent(current.ComponentDef.TypeId);
+                ComponentClass component = this.GroupManager.GetComponent(instance.ComponentDef.TypeId);
                 if (component != null)
                 {
                     selectedComponentViewModel.ComponentClassName = component.Name;
                     selectedComponentViewModel.ComponentGroupName = this.GroupManager.GetGroup(component.GroupId).GroupName;
-                    selectedComponentViewModel.ComponentInstance = current;
-                    ComponentProperty property = this.RevitModelManager.ActiveRevitModel.ComponentPropertyMgr.GetProperty(current, CommonBuiltInInstanceProperties.InstanceName, true);
+                    selectedComponentViewModel.ComponentInstance = instance;
+                    ComponentProperty property = this.RevitModelManager.ActiveRevitModel.ComponentPropertyMgr.GetProperty(instance, CommonBuiltInInstanceProperties.InstanceName, true);
                     if (property != null)
                     {
                         selectedComponentViewModel.ComponentInstanceName = property.Text;
@@ -932,15 +932,15 @@ public IComponentGroupManager GroupManager
         /// <param name="a"></param>
         private void SelectedInstanceMouseClickCommandExecute(object a)
         {
-            System.Collections.IList list = a as System.Collections.IList;
-            if (list != null)
+            System.Collections.IList selectedRows = a as System.Collections.IList;
+            if (selectedRows != null)
             {
                 // Delete is enabled only while at least one row is selected in the list.
-                this.CanSelectedInstanceDelete = (list.Count != 0);
+                this.CanSelectedInstanceDelete = (selectedRows.Count != 0);
                 this._selectedComponentInstanceList = new List<ModelInstance>();
-                foreach (object current in list)
+                foreach (object row in selectedRows)
                 {
-                    SelectedComponentViewModel selectedComponentViewModel = current as SelectedComponentViewModel;
+                    SelectedComponentViewModel selectedComponentViewModel = row as SelectedComponentViewModel;
                     if (selectedComponentViewModel != null)
                     {
                         this._selectedComponentInstanceList.Add(selectedComponentViewModel.ComponentInstance);
@@ -972,15 +972,15 @@ public IComponentGroupManager GroupManager
             {
                 source = viewModel.GetSelectedStage();
                 this._statisticsSelectedComponentInstanceList = new List<ModelInstance>();
-                foreach (TimeManagerDataViewModel current in this.TimeManagerDataViewModels)
+                foreach (TimeManagerDataViewModel stage in this.TimeManagerDataViewModels)
                 {
                     // Stages are matched by name, so duplicate names are all included together;
                     // empty stages add nothing.
-                    if (source.Contains(current.Name) && current.ComponentList.Count != 0)
+                    if (source.Contains(stage.Name) && stage.ComponentList.Count != 0)
                     {
-                        foreach (ModelInstance current2 in current.ComponentList)
+                        foreach (ModelInstance instance in stage.ComponentList)
                         {
-                            this._statisticsSelectedComponentInstanceList.Add(current2);
+                            this._statisticsSelectedComponentInstanceList.Add(instance);
                         }
                     }
                 }
