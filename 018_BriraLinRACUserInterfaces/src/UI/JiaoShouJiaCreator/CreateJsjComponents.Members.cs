@@ -24,8 +24,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator
         /// </summary>
         private bool SelectModelInstanceToUnload(IList<ModelInstance> instances, string layerName, string componentName)
         {
-            string text = string.Format("{0}的{1}已有{2}个构件，是否卸载后重新创建？", layerName, componentName, instances.Count);
-            if (MessageBox.Show(text, "脚手架", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+            string question = string.Format("{0}的{1}已有{2}个构件，是否卸载后重新创建？", layerName, componentName, instances.Count);
+            if (MessageBox.Show(question, "脚手架", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
             {
                 return false;
             }

@@ -98,18 +98,18 @@ namespace BriraLin.RAC.UserInterfaces.UI.ElementColorSet.ViewModels
             _componentTypes.Clear();
             // One row per component type of the project's components; rooms (space components) are
             // skipped and never shown.
-            foreach (var current in ModelComponentManager.GetAllComponentInstances().GroupBy(i => i.ComponentType).OrderBy(g => (int)g.Key))
+            foreach (var typeGroup in ModelComponentManager.GetAllComponentInstances().GroupBy(i => i.ComponentType).OrderBy(g => (int)g.Key))
             {
-                if (current.Key != ComponentType.FangJian)
+                if (typeGroup.Key != ComponentType.FangJian)
                 {
                     ColorSetItemViewModel one = new ColorSetItemViewModel();
-                    one.Description = GetDescription(current.Key);
-                    _componentTypes[one.Description] = current.Key;
+                    one.Description = GetDescription(typeGroup.Key);
+                    _componentTypes[one.Description] = typeGroup.Key;
                     // Every category starts ticked, so OK applies all colours unless the user
                     // clears some.
                     one.IsSelect = true;
                     one.SetColorType = NeedSetColorType.ComponentCategory;
-                    one.Color = GetColor(current.Key);
+                    one.Color = GetColor(typeGroup.Key);
                     setItemVms.Add(one);
                 }
                 else

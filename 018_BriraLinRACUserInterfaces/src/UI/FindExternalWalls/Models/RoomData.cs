@@ -123,8 +123,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
             }
             //状态为已输入墙编码时，不参与计算
             // 获取已编码的值
-            string str = PropertyManager.GetPropertyValue(this.wallInstance, this.wallInstance.GetCategory(), CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanMask);
-            if (!string.IsNullOrEmpty(str))
+            string wallCode = PropertyManager.GetPropertyValue(this.wallInstance, this.wallInstance.GetCategory(), CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanMask);
+            if (!string.IsNullOrEmpty(wallCode))
             {
                 // A non-empty code means the values were already entered, so the recorded exterior
                 // flag ("是") is used and the wall is marked manual, which keeps
@@ -132,7 +132,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
                 this.isExterior = PropertyManager.GetPropertyStringValue(this.wallInstance, this.wallInstance.GetCategory(), CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanExterior) == "是";
            
                 // Only the code "0" marks the wall as opened; any other code clears isOpen.
-                this.isOpen = str == "0";
+                this.isOpen = wallCode == "0";
                 // Setting IsUnmade makes IsOutWallByName and IsOutWallByFunction return early for
                 // this wall.
                 this.IsUnmade = true;
@@ -172,12 +172,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.FindExternalWalls.Models
             }
             bool value;
 
-            string str = PropertyManager.GetPropertyValue(
+            string storedExterior = PropertyManager.GetPropertyValue(
                 this.wallInstance, this.wallInstance.GetCategory(), CommonPropertyManager.ProjectPropertyDefine.Pro_WallLuanExterior);
 
             // Only "True" or "False" (any case) decides the wall; an empty or other value leaves
             // it open for later checks.
-            if (bool.TryParse(str,out value))
+            if (bool.TryParse(storedExterior,out value))
             {
                 this.isExterior = value;
                 this.IsUnmade = true;

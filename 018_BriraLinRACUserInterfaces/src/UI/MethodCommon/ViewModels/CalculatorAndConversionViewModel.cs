@@ -344,16 +344,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                         string name = propertyData.PropertyName;
                         return item.Name == name && item.Unit == name;
                     });
-                    foreach (ConversionData current in this.ConversionDatas.Where((ConversionData item) => item != conversionData))
+                    foreach (ConversionData other in this.ConversionDatas.Where((ConversionData item) => item != conversionData))
                     {
-                        current.IsSelected = false;
+                        other.IsSelected = false;
                     }
                 }
                 else if (this.ConversionDatas.Any((ConversionData c) => c.IsSelected))
                 {
-                    foreach (ConversionData current in this.ConversionDatas.Where((ConversionData item) => item.IsSelected))
+                    foreach (ConversionData selected in this.ConversionDatas.Where((ConversionData item) => item.IsSelected))
                     {
-                        current.IsSelected = false;
+                        selected.IsSelected = false;
                     }
                 }
                 else

@@ -315,9 +315,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.MethodData
                 // MethodDatas.
                 CompViewModel.IsDirty = false;
 
-                foreach (MethodDataBase current in MethodDatas.Where(x => UIFactoryHelper.MethodDataIsModel(x)).ToArray())
+                foreach (MethodDataBase modelData in MethodDatas.Where(x => UIFactoryHelper.MethodDataIsModel(x)).ToArray())
                 {
-                    MergeSubComponent(current);
+                    MergeSubComponent(modelData);
                 }
 
                 ReCalculation();

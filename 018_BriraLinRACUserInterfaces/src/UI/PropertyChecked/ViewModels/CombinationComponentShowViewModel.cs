@@ -262,9 +262,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
 
                             // Only views open in the UI are changed. A view that is not open keeps
                             // its own work plane and visibility.
-                            foreach (UIView current in new UIDocument(document).GetOpenUIViews())
+                            foreach (UIView openView in new UIDocument(document).GetOpenUIViews())
                             {
-                                View view = document.GetElement(current.ViewId) as View;
+                                View view = document.GetElement(openView.ViewId) as View;
 
                                 SketchPlane sp1 = view.SketchPlane;
 
