@@ -838,13 +838,13 @@ public IComponentGroupManager GroupManager
         /// <summary>
         /// 构件实例删除命令执行
         /// </summary>
-        /// <param name="a"></param>
-        private void SelectedInstanceDeleteCommandExecute(object a)
+        /// <param name="selectedItems"></param>
+        private void SelectedInstanceDeleteCommandExecute(object selectedItems)
         {
             MessageBoxResult messageBoxResult = MessageBox.Show("确认要删除选中构件实例吗？", "时间管理", MessageBoxButton.OKCancel, MessageBoxImage.Question);
             if (messageBoxResult == MessageBoxResult.OK)
             {
-                System.Collections.IList selectedRows = a as System.Collections.IList;
+                System.Collections.IList selectedRows = selectedItems as System.Collections.IList;
                 if (selectedRows == null)
                 {
                     return;
@@ -929,10 +929,10 @@ public IComponentGroupManager GroupManager
         /// <summary>
         /// 构件实例列表鼠标点击命令执行
         /// </summary>
-        /// <param name="a"></param>
-        private void SelectedInstanceMouseClickCommandExecute(object a)
+        /// <param name="selectedItems"></param>
+        private void SelectedInstanceMouseClickCommandExecute(object selectedItems)
         {
-            System.Collections.IList selectedRows = a as System.Collections.IList;
+            System.Collections.IList selectedRows = selectedItems as System.Collections.IList;
             if (selectedRows != null)
             {
                 // Delete is enabled only while at least one row is selected in the list.
