@@ -110,7 +110,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
         /// <summary>
         /// The height top minus bottom, before it is rounded.
         /// </summary>
-        public double LevelHeigh2TT { get; set; }
+        public double UnroundedLevelHeight { get; set; }
 
         /// <summary>
         /// Whether the mark names a storey type no storey has yet.

@@ -448,8 +448,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
         /// </summary>
         public void SetJiChuCengHeigh()
         {
-            this.LevelHeigh2TT = this.levelTop - this.levelBottom;
-            this.levelHeight = System.Math.Round(this.LevelHeigh2TT, 3);
+            this.UnroundedLevelHeight = this.levelTop - this.levelBottom;
+            this.levelHeight = System.Math.Round(this.UnroundedLevelHeight, 3);
             doubleHeight =  (levelHeight.GetValidity(3) * 3.28084);
             levelHeightShowString = System.Math.Round(doubleHeight, 3).ToString();
             this.RaisePropertyChanged(() => LevelHeightShowString);
@@ -460,8 +460,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
         /// </summary>
         public void SetDingCengHeigh()
         {
-            this.LevelHeigh2TT = this.levelTop - this.levelBottom;
-            if (System.Math.Round(this.LevelHeigh2TT, 3) < ProjectInfo.GetInstance().MinAllowHeight)
+            this.UnroundedLevelHeight = this.levelTop - this.levelBottom;
+            if (System.Math.Round(this.UnroundedLevelHeight, 3) < ProjectInfo.GetInstance().MinAllowHeight)
             {
                 MessageWindow.Show("楼层高度不能小于0.001米\r\n请重新输入楼层顶部标高和楼层底部标高!");
                 double minAllowHeight = ProjectInfo.GetInstance().MinAllowHeight;
@@ -499,7 +499,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                     this.RaisePropertyChanged(() => LevelBottomShowString);
                 }
             }
-            else if (System.Math.Round(this.LevelHeigh2TT, 3) > ProjectInfo.GetInstance().MaxAllowHeight)
+            else if (System.Math.Round(this.UnroundedLevelHeight, 3) > ProjectInfo.GetInstance().MaxAllowHeight)
             {
                 // The message gives 250 m while the check uses MaxAllowHeight.
                 MessageWindow.Show("楼层高度不能大于250米\r\n请重新输入楼层顶部标高和楼层底部标高!");
@@ -541,10 +541,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.LayerSetting.ViewModels
                     // Height forced to MinAllowHeight; for example a bottom of 10 and a minimum of
                     // 0.5 give a top of 10.5.
                     this.levelTop = this.levelBottom + ProjectInfo.GetInstance().MinAllowHeight;
-                    this.levelHeight = this.LevelHeigh2TT = this.levelTop - this.levelBottom;
-                    this.levelHeight = System.Math.Round(this.LevelHeigh2TT, 3);
+                    this.levelHeight = this.UnroundedLevelHeight = this.levelTop - this.levelBottom;
+                    this.levelHeight = System.Math.Round(this.UnroundedLevelHeight, 3);
                 }
-                this.levelHeight = System.Math.Round(this.LevelHeigh2TT, 3);
+                this.levelHeight = System.Math.Round(this.UnroundedLevelHeight, 3);
             }
 
             // Heights from the correction branches are rounded here as well, so the displayed
