@@ -82,7 +82,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
         }
 
         /// <summary>The walls of the view drawn with the given surface transparency.</summary>
-        private static void ChangeOpacity3dView1EideWall(Document document, View view, int transparency)
+        private static void ChangeWallTransparency(Document document, View view, int transparency)
         {
             if (view == null) return;
             var settings = new OverrideGraphicSettings();

@@ -589,8 +589,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             var view3d = this.SelectionChangedWatcher.ActiveUIDocument.Document.GetDefault3DView();
             // Transparency 0 is applied to both the active view and the default 3D view, so the
             // walls look the same in both while the dialog is open.
-            ChangeOpacity3dView1EideWall(uidoc, viewPlan, 0);
-            ChangeOpacity3dView1EideWall(uidoc, view3d, 0);
+            ChangeWallTransparency(uidoc, viewPlan, 0);
+            ChangeWallTransparency(uidoc, view3d, 0);
         }
 
         /// <summary>
