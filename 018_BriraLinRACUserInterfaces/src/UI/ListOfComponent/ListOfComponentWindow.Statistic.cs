@@ -34,6 +34,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent
         /// <summary>
         /// The scale of the last component list made.
         /// </summary>
-        public static Matrix DeviceMetrics2 { get; private set; }
+        public static Matrix LastDeviceMetrics { get; private set; }
     }
 }

@@ -36,7 +36,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ListOfComponent
             // The view model is looked up on each mode change, because DataContext is still unset
             // while the constructor runs.
             this.methodControl.ModeChanged += (sender, e) => ViewModel.SetTextBoxModel(methodControl.Mode);
-            DeviceMetrics2 = this.DeviceMetrics;
+            LastDeviceMetrics = this.DeviceMetrics;
         }
 
         #region “常用工具”位置设置
