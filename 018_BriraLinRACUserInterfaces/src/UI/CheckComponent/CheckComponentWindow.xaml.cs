@@ -181,8 +181,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.CheckComponent
 
 		void ScrollViewer_HorizontalOffsetChanged( object sender, EventArgs e )
 		{
-			string s = ( ( ScrollViewer ) sender ).HorizontalOffset.ToString();
-			Console.WriteLine( s );
+			string offset = ( ( ScrollViewer ) sender ).HorizontalOffset.ToString();
+			Console.WriteLine( offset );
 		}
 
 		void BimWindowBase_Loaded( object sender, RoutedEventArgs e )

@@ -377,12 +377,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             // CanMoveUp guarantees index > 0 before this runs, so newIndex is at least 0.
             var index = FlexGridSelectedIndex;
             var newIndex = index - 1;
-            var o = Items[index];
+            var movedItem = Items[index];
             // The row is removed before it is reinserted, so newIndex refers to positions in the
             // shortened list. For example, moving from 2 to 1 in a 3-row grid inserts at 1 out of
             // 2 rows.
             Items.RemoveAt(index);
-            Items.Insert(newIndex, o);
+            Items.Insert(newIndex, movedItem);
             // The selection follows the moved row so the user can press Up or Down again.
             FlexGridSelectedIndex = newIndex;
             OnDeleteCommandButtonStatusChanged();
@@ -398,9 +398,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ControlViewMod
             // Count - 1 and stays within range for Insert.
             var index = FlexGridSelectedIndex;
             var newIndex = index + 1;
-            var o = Items[index];
+            var movedItem = Items[index];
             Items.RemoveAt(index);
-            Items.Insert(newIndex, o);
+            Items.Insert(newIndex, movedItem);
             FlexGridSelectedIndex = newIndex;
             OnDeleteCommandButtonStatusChanged();
             OnMoveUpCommandButtonStatusChanged();

@@ -39,14 +39,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.UpholdMethod.UserControls.ViewModels.Me
                     // Only the text after the first dot is kept, so editing "3.厚度" stores "厚度";
                     // text with no dot is stored whole and the id is never changed through this
                     // setter.
-                    int num = value.IndexOf('.');
-                    if (num < 0)
+                    int dotIndex = value.IndexOf('.');
+                    if (dotIndex < 0)
                     {
                         QdMethodFeature.Feature = value;
                     }
                     else
                     {
-                        QdMethodFeature.Feature = value.Substring(num + 1, value.Length - num - 1);
+                        QdMethodFeature.Feature = value.Substring(dotIndex + 1, value.Length - dotIndex - 1);
                     }
                 }
                 catch
