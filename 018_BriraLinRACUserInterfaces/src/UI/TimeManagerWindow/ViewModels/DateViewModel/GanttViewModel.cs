@@ -54,9 +54,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManagerWindow.ViewModels.DateViewMo
                     GanttData.Children.Add(series);
                 }
 
-                foreach (DataSeries variable in GanttData.Children)
+                foreach (DataSeries series in GanttData.Children)
                 {
-                    variable.SymbolSize = new Size(25, 25);
+                    series.SymbolSize = new Size(25, 25);
                 }
             }
         }

@@ -505,15 +505,15 @@ public IComponentGroupManager GroupManager
         private string GetNewName()
         {
             var largestNumber = 0;
-            foreach (TimeManagerDataViewModel variable in TimeManagerDataViewModels)
+            foreach (TimeManagerDataViewModel stage in TimeManagerDataViewModels)
             {
                 int stageNumber;
                
-                if (!string.IsNullOrEmpty(variable.Name))
+                if (!string.IsNullOrEmpty(stage.Name))
                 {
                     // Only names of the form 阶段 followed by an integer count; other names are
                     // ignored. Example: 阶段2 and 阶段7 give 阶段8; an empty list gives 阶段1.
-                    if (variable.Name.StartsWith("阶段") && int.TryParse(variable.Name.Substring("阶段".Length).Trim(), out stageNumber))
+                    if (stage.Name.StartsWith("阶段") && int.TryParse(stage.Name.Substring("阶段".Length).Trim(), out stageNumber))
                     {
                         if (stageNumber > largestNumber)
                         {
