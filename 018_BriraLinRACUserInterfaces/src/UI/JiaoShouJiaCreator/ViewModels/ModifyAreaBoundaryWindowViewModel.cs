@@ -413,10 +413,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 curveArray.Append(curve.GeometryCurve);
             }
             var wallFilter = new ElementClassFilter(typeof(Wall));
-            // Only the first dependent wall is fetched, and only to decide whether to go on. The
-            // variable is named floor but holds a wall.
-            var floor = this.SelectionChangedWatcher.ActiveUIDocument.Document.GetDependElementOfLayer(LayersWithLocationWatcher.CurrentCurrentLayerStruture.ExternalWall, wallFilter).FirstOrDefault();
-            if (floor != null)
+            // Only the first dependent wall is fetched, and only to decide whether to go on.
+            var firstWall = this.SelectionChangedWatcher.ActiveUIDocument.Document.GetDependElementOfLayer(LayersWithLocationWatcher.CurrentCurrentLayerStruture.ExternalWall, wallFilter).FirstOrDefault();
+            if (firstWall != null)
             {
                 // Lines that do not close a loop make no floor (Revit refuses them): nothing to trim.
                 try
