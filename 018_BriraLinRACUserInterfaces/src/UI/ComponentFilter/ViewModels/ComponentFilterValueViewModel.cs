@@ -420,15 +420,15 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                                                               Value=double.Parse(g.Key.Name)
                                                           };
                         //加入数据条件，根据selectedProItem.Text
-                        var ss = selectedModelInstancesGroup.Distinct().OrderBy(m => m.Name);
-                        foreach (var si in ss)
+                        var orderedGroups = selectedModelInstancesGroup.Distinct().OrderBy(m => m.Name);
+                        foreach (var valueGroup in orderedGroups)
                         {
                             foreach (var divisor in this.GetChairAndDivide(selectedProItem.Text))
                             {
                                 // In this branch any n smaller than the value is added, whether or
                                 // not it divides the value exactly, and it is repeated for every
                                 // group.
-                                if (si.Value > divisor)
+                                if (valueGroup.Value > divisor)
                                 {
                                     valueSource.Add(new ValueItem()
                                     {
@@ -439,9 +439,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                             }
                             valueSource.Add(new ValueItem()
                             {
-                                Item = si.Name,
-                                Value = si.Value,
-                                 DataContext= new TValue(si.Value.ToString(), si.Value, si.Value)
+                                Item = valueGroup.Name,
+                                Value = valueGroup.Value,
+                                 DataContext= new TValue(valueGroup.Value.ToString(), valueGroup.Value, valueGroup.Value)
                             });
                         }
                     }
@@ -520,12 +520,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                                                               Name = g.Key.Name,
                                                               Value = int.Parse(g.Key.Name)
                                                           };
-                        var ss = selectedModelInstancesGroup.Distinct().OrderBy(m => m.Name);
-                        foreach (var si in ss)
+                        var orderedGroups = selectedModelInstancesGroup.Distinct().OrderBy(m => m.Name);
+                        foreach (var valueGroup in orderedGroups)
                         {
                             foreach (var divisor in this.GetChairAndDivide(selectedProItem.Text))
                             {
-                                if (si.Value > divisor)
+                                if (valueGroup.Value > divisor)
                                 {
                                     valueSource.Add(new ValueItem()
                                     {
@@ -536,9 +536,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ComponentFilter.ViewModels
                             }
                             valueSource.Add(new ValueItem()
                             {
-                                Item = si.Name,
-                                Value = si.Value,
-                                DataContext = new TValue(si.Value.ToString(), si.Value, si.Value)
+                                Item = valueGroup.Name,
+                                Value = valueGroup.Value,
+                                DataContext = new TValue(valueGroup.Value.ToString(), valueGroup.Value, valueGroup.Value)
                             });
                         }
                     

@@ -224,8 +224,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
             };
             // ShowDialog returns a nullable bool; closing or cancelling the dialog yields false,
             // so the method returns without doing anything else.
-            var rs = openDialog.ShowDialog().Value;
-            if (!rs)
+            var confirmed = openDialog.ShowDialog().Value;
+            if (!confirmed)
                 return;
         }
 
@@ -240,8 +240,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                 Filter = FileExtensionTypeExtension.GetFileExtensionSource(FileExtensionType.Excel),
                 FileName = "用户注册码生成规则"
             };
-            var rs = openDialog.ShowDialog().Value;
-            if (!rs)
+            var confirmed = openDialog.ShowDialog().Value;
+            if (!confirmed)
                 return;
         }
     }

@@ -291,11 +291,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                         if (result.Count == 1)
                         {
 
-                            var tmp = result[0];
+                            var onlyRow = result[0];
                             OutputVolumeCalcServices.NotifyOrigDataChanged(result[0], new List<ProjOutputFlexData>() { selectedItem }, null);
                             // The backing field is assigned here, so the SelectedItem setter below
                             // sees an equal value and does not raise SelectedItem again.
-                            selectedItem = tmp;
+                            selectedItem = onlyRow;
 
                         }
                     }
@@ -565,10 +565,10 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.ViewModel
                     {
                         // A node with no stored entry is added only when its type satisfies
                         // CurrentComponent. Otherwise the node shows no row at all.
-                        var ss = this.CreateOriginalForQd(item);
-                        if (this.SatisfyCurrComponentType(ss.Type, this.CurrentComponent))
+                        var originalRow = this.CreateOriginalForQd(item);
+                        if (this.SatisfyCurrComponentType(originalRow.Type, this.CurrentComponent))
                         {
-                            result.Add(ss);
+                            result.Add(originalRow);
                         }
 
                     }
