@@ -301,31 +301,31 @@ namespace BriraLin.RAC.UserInterfaces.UI.CommonControl.ViewModels
             {
                 // With nothing picked yet, the first root of the tree stands in for the selection;
                 // leaves are returned as they are.
-                var ok = _selectedMiddleItem;
+                var item = _selectedMiddleItem;
 
-                if (ok == null)
+                if (item == null)
                 {
-                    ok = MiddleTreeDatas[0];
-                    return ok;
+                    item = MiddleTreeDatas[0];
+                    return item;
 
                 }
 
-                if (ok.IsLeaf)
+                if (item.IsLeaf)
                 {
-                    return ok;
+                    return item;
                 }
                 // A branch resolves to a leaf by always following its first child, so picking a
                 // branch acts as picking its first leaf underneath.
                 while (true)
                 {
-                    ok = (ok as MiddleTreeNode).NodeToItems[0];
-                    if (ok == null)
+                    item = (item as MiddleTreeNode).NodeToItems[0];
+                    if (item == null)
                     {
                         return null;
                     }
-                    if (ok.IsLeaf == true)
+                    if (item.IsLeaf == true)
                     {
-                        return ok;
+                        return item;
                     }
                 }
             }
