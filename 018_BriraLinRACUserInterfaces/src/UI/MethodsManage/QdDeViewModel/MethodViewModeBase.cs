@@ -336,12 +336,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
             // of -1 or other content makes the cast or the indexer throw.
             var tabControl = (TabControl)(OwnerWindow.Content);
             var item = (TabItem)tabControl.Items[tabControl.SelectedIndex];
-            var result = item.Header;
+            var tabHeader = item.Header;
             string componentTypeName="";
             // User types take their name from the header of the selected tab. Every other type
             // takes the group description from ComponentGroupManager.
             if (componentType == ComponentType.ZiDingYiDian || componentType == ComponentType.ZiDingYiXian || componentType == ComponentType.ZiDingYiMian)
-                componentTypeName = result.ToString();
+                componentTypeName = tabHeader.ToString();
             else
                 componentTypeName = ComponentGroupManager.GetComponent(componentType).Name;
             return componentTypeName;
