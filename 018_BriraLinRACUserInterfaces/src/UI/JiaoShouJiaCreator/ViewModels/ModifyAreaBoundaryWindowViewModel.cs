@@ -413,10 +413,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 curveArray.Append(curve.GeometryCurve);
             }
             var wallFilter = new ElementClassFilter(typeof(Wall));
-            // Only the first dependent wall is fetched, and only to decide whether to go on. The
-            // variable is named floor but holds a wall.
-            var floor = this.SelectionChangedWatcher.ActiveUIDocument.Document.GetDependElementOfLayer(LayersWithLocationWatcher.CurrentCurrentLayerStruture.ExternalWall, wallFilter).FirstOrDefault();
-            if (floor != null)
+            // Only the first dependent wall is fetched, and only to decide whether to go on.
+            var firstWall = this.SelectionChangedWatcher.ActiveUIDocument.Document.GetDependElementOfLayer(LayersWithLocationWatcher.CurrentCurrentLayerStruture.ExternalWall, wallFilter).FirstOrDefault();
+            if (firstWall != null)
             {
                 // Lines that do not close a loop make no floor (Revit refuses them): nothing to trim.
                 try
@@ -589,8 +588,8 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             var view3d = this.SelectionChangedWatcher.ActiveUIDocument.Document.GetDefault3DView();
             // Transparency 0 is applied to both the active view and the default 3D view, so the
             // walls look the same in both while the dialog is open.
-            ChangeOpacity3dView1EideWall(uidoc, viewPlan, 0);
-            ChangeOpacity3dView1EideWall(uidoc, view3d, 0);
+            ChangeWallTransparency(uidoc, viewPlan, 0);
+            ChangeWallTransparency(uidoc, view3d, 0);
         }
 
         /// <summary>
@@ -674,7 +673,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
                 var result = BooleanOperationsUtils.ExecuteBooleanOperation(solid2.First() as Solid, solid, BooleanOperationsType.Intersect);
                 return new Tuple<Floor, Solid>(a, result);
             });
-            var result1 = intersectedSlabs.Select(a =>
+            var slabsByOverlap = intersectedSlabs.Select(a =>
             {
                 var volume = a.Item2.Volume;
                 return new Tuple<Floor, double>(a.Item1, volume);
@@ -684,7 +683,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.JiaoShouJiaCreator.ViewModels
             performanceCounter.CountTimeSpan("get first");
             // Slabs are ordered by the volume they share with the selection box, so the first one
             // overlaps the selection most. First throws when the query returned no slabs.
-            var firstSlab = result1.First();
+            var firstSlab = slabsByOverlap.First();
 
 
             var viewSketchPlane = ViewSketchPlane.CreateFromLayOut(this.SelectionChangedWatcher.ActiveUIDocument.Document,
