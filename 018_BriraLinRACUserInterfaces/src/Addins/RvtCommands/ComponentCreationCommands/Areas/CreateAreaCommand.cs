@@ -54,7 +54,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             }
             AreaBoundaryInfo boundaryInfo = new AreaBoundaryInfo(area);
             Level level = (Level)document.GetElement(area.LevelId);
-            List<EdgeArray> list = new List<EdgeArray>();
+            List<EdgeArray> openingEdges = new List<EdgeArray>();
             // Every early return after Start leaves this transaction uncommitted; disposing it
             // rolls it back, so the created floors are not kept.
             using (Transaction transaction = new Transaction(document, "在指定楼层创建带楼板楼地面面层"))
@@ -62,7 +62,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 // A floor type named "地面-1-楼板" is preferred; otherwise the document's default
                 // floor type is used.
-                FloorType floorType = new FilteredElementCollector(document).OfClass(typeof(FloorType)).Cast<FloorType>().FirstOrDefault((FloorType floorType2) => floorType2.get_Parameter(BuiltInParameter.SYMBOL_NAME_PARAM).AsString() == "地面-1-楼板");
+                FloorType floorType = new FilteredElementCollector(document).OfClass(typeof(FloorType)).Cast<FloorType>().FirstOrDefault((FloorType candidate) => candidate.get_Parameter(BuiltInParameter.SYMBOL_NAME_PARAM).AsString() == "地面-1-楼板");
                 if (floorType == null)
                 {
                     floorType = document.GetElement(document.GetDefaultElementTypeId(ElementTypeGroup.FloorType)) as FloorType;
@@ -75,15 +75,15 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 // and a standalone finish floor built from the area boundary.
                 if (ModelingEntity.FinishFloorCreate)
                 {
-                    IList<IList<BoundarySegment>> list2 = area.GetBoundarySegments(new SpatialElementBoundaryOptions());
-                    if (list2.Count == 0)
+                    IList<IList<BoundarySegment>> boundaryLoops = area.GetBoundarySegments(new SpatialElementBoundaryOptions());
+                    if (boundaryLoops.Count == 0)
                     {
                         return false;
                     }
                     CurveArray curveArray = new CurveArray();
                     // Only the first boundary loop is used, so inner loops (holes) are ignored on
                     // this path.
-                    foreach (BoundarySegment item in list2[0])
+                    foreach (BoundarySegment item in boundaryLoops[0])
                     {
                         curveArray.Append(item.Curve);
                     }
@@ -103,36 +103,36 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             }
                             // The same level offset is applied to both floors created here.
                             parameter.Set(AreaFloorSettings.GetLevelOffset(document));
-                            FloorType floorType2 = new FilteredElementCollector(document).OfClass(typeof(FloorType)).Cast<FloorType>().FirstOrDefault((FloorType floorType3) => floorType3.get_Parameter(BuiltInParameter.SYMBOL_NAME_PARAM).AsString() == "地面-1-机电层");
-                            if (floorType2 == null)
+                            FloorType equipmentFloorType = new FilteredElementCollector(document).OfClass(typeof(FloorType)).Cast<FloorType>().FirstOrDefault((FloorType candidate) => candidate.get_Parameter(BuiltInParameter.SYMBOL_NAME_PARAM).AsString() == "地面-1-机电层");
+                            if (equipmentFloorType == null)
                             {
                                 return false;
                             }
-                            CurveArray curveArray2 = document.Application.Create.NewCurveArray();
+                            CurveArray reversedCurveArray = document.Application.Create.NewCurveArray();
                             // Each segment is rebuilt as a straight line with its end points
                             // swapped, reversing the loop; any arc in the boundary becomes a
                             // chord.
                             for (int i = 0; i < curveArray.Size; i++)
                             {
                                 Curve curve = document.Application.Create.NewLine(curveArray.get_Item(i).GetEndPoint(1), curveArray.get_Item(i).GetEndPoint(0), true);
-                                curveArray2.Append(curve);
+                                reversedCurveArray.Append(curve);
                             }
-                            Floor floor2 = document.Create.NewFloor(curveArray2, floorType2, level, false);
-                            if (floor2 == null)
+                            Floor equipmentFloor = document.Create.NewFloor(reversedCurveArray, equipmentFloorType, level, false);
+                            if (equipmentFloor == null)
                             {
                                 document.Delete(floor.Id);
                                 return false;
                             }
                             else
                             {
-                                parameter = floor2.get_Parameter(BuiltInParameter.FLOOR_DEFAULT_THICKNESS_PARAM);
+                                parameter = equipmentFloor.get_Parameter(BuiltInParameter.FLOOR_DEFAULT_THICKNESS_PARAM);
                                 if (parameter == null)
                                 {
                                     document.Delete(floor.Id);
                                     return false;
                                 }
                                 parameter.Set(ModelingEntity.GetEquipmentLayerThickness());
-                                parameter = floor2.get_Parameter(BuiltInParameter.LEVEL_OFFSET_PARAM);
+                                parameter = equipmentFloor.get_Parameter(BuiltInParameter.LEVEL_OFFSET_PARAM);
                                 if (parameter == null)
                                 {
                                     document.Delete(floor.Id);
@@ -142,17 +142,17 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                 // offset. For example, height 0.5 and thickness 0.1 give an offset
                                 // of 0.5 plus the level offset, so the slab spans 0.4 to 0.5.
                                 parameter.Set(ModelingEntity.GetEquipmentLayerHeight() + AreaFloorSettings.GetLevelOffset(document));
-                                List<Floor> list3 = new List<Floor>();
-                                list3.Add(floor);
-                                list3.Add(floor2);
-                                foreach (Floor cutFloor in list3)
+                                List<Floor> cutFloors = new List<Floor>();
+                                cutFloors.Add(floor);
+                                cutFloors.Add(equipmentFloor);
+                                foreach (Floor cutFloor in cutFloors)
                                 {
                                     // Both floors receive the area's void cut.
                                     InstanceVoidCutUtils.AddInstanceVoidCut(document, cutFloor, area);
                                 }
                                 // Links the floor, the equipment floor and the area through their
                                 // BDID_BB values in a single saved record.
-                                ModelInstance modelInstance = GenerateModelInstance(floor.get_BimParameter("BDID_BB").ToString(), floor2.get_BimParameter("BDID_BB").ToString(), area.get_BimParameter("BDID_BB").ToString());
+                                ModelInstance modelInstance = GenerateModelInstance(floor.get_BimParameter("BDID_BB").ToString(), equipmentFloor.get_BimParameter("BDID_BB").ToString(), area.get_BimParameter("BDID_BB").ToString());
                                 if (modelInstance != null)
                                 {
                                     modelInstance.Save();
@@ -171,12 +171,12 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     // parameter holding the area's BDID_BB, and later filtered to the area's
                     // level.
                     List<Floor> collection = new FilteredElementCollector(document).OfClass(typeof(Floor)).Cast<Floor>().Where((Floor floor) => floor.get_BimParameter("BDID_DATA_BUILDINGDEC_PLACE_ROOM") != null && floor.get_BimParameter("BDID_DATA_BUILDINGDEC_PLACE_ROOM").ToString() == area.get_BimParameter("BDID_BB").ToString()).ToList();
-                    List<Floor> list4 = new List<Floor>();
-                    foreach (Floor item2 in collection)
+                    List<Floor> levelFloors = new List<Floor>();
+                    foreach (Floor existingFloor in collection)
                     {
-                        if (item2.get_Parameter(BuiltInParameter.LEVEL_PARAM).AsElementId() == area.LevelId)
+                        if (existingFloor.get_Parameter(BuiltInParameter.LEVEL_PARAM).AsElementId() == area.LevelId)
                         {
-                            list4.Add(item2);
+                            levelFloors.Add(existingFloor);
                         }
                     }
                     // An area with neither an outer nor an inner boundary gets no floor.
@@ -186,25 +186,25 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     }
                     // With no existing floor on the level, the floor is created with a 0.0
                     // argument; otherwise -1.0 is passed, and the home-type flag differs to match.
-                    if (list4.Count == 0)
+                    if (levelFloors.Count == 0)
                     {
-                        Floor floor3 = CreateFloors(document, boundaryInfo, floorType, level, 0.0, list);
-                        if (floor3 == null)
+                        Floor newFloor = CreateFloors(document, boundaryInfo, floorType, level, 0.0, openingEdges);
+                        if (newFloor == null)
                         {
                             return false;
                         }
                         else
                         {
-                            Parameter parameter2 = floor3.get_Parameter(BuiltInParameter.LEVEL_OFFSET_PARAM);
-                            if (parameter2 == null)
+                            Parameter offsetParameter = newFloor.get_Parameter(BuiltInParameter.LEVEL_OFFSET_PARAM);
+                            if (offsetParameter == null)
                             {
                                 return false;
                             }
-                            parameter2.Set(AreaFloorSettings.GetLevelOffset(document));
-                            InstanceVoidCutUtils.AddInstanceVoidCut(document, floor3, area);
+                            offsetParameter.Set(AreaFloorSettings.GetLevelOffset(document));
+                            InstanceVoidCutUtils.AddInstanceVoidCut(document, newFloor, area);
                             // 在这里添加Hone
-                            SetHomeTypeForFloor(floor3, false);
-                            ModelInstance mInstance = BriraLin.RAC.Core.RevitUtilities.ModelInstanceUtils.GenerateModelInstance(floor3.get_BimParameter("BDID_BB").ToString(), area.get_BimParameter("BDID_BB").ToString());
+                            SetHomeTypeForFloor(newFloor, false);
+                            ModelInstance mInstance = BriraLin.RAC.Core.RevitUtilities.ModelInstanceUtils.GenerateModelInstance(newFloor.get_BimParameter("BDID_BB").ToString(), area.get_BimParameter("BDID_BB").ToString());
                             if (mInstance != null)
                             {
                                 mInstance.Save();
@@ -213,23 +213,23 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     }
                     else
                     {
-                        Floor floor4 = CreateFloors(document, boundaryInfo, floorType, level, -1.0, list);
-                        if (floor4 == null)
+                        Floor newFloor = CreateFloors(document, boundaryInfo, floorType, level, -1.0, openingEdges);
+                        if (newFloor == null)
                         {
                             return false;
                         }
                         else
                         {
-                            Parameter parameter3 = floor4.get_Parameter(BuiltInParameter.LEVEL_OFFSET_PARAM);
-                            if (parameter3 == null)
+                            Parameter offsetParameter = newFloor.get_Parameter(BuiltInParameter.LEVEL_OFFSET_PARAM);
+                            if (offsetParameter == null)
                             {
                                 return false;
                             }
-                            parameter3.Set(AreaFloorSettings.GetLevelOffset(document));
-                            InstanceVoidCutUtils.AddInstanceVoidCut(document, floor4, area);
+                            offsetParameter.Set(AreaFloorSettings.GetLevelOffset(document));
+                            InstanceVoidCutUtils.AddInstanceVoidCut(document, newFloor, area);
                             // 在这里添加Hone
-                            SetHomeTypeForFloor(floor4, true);
-                            ModelInstance mInstance = BriraLin.RAC.Core.RevitUtilities.ModelInstanceUtils.GenerateModelInstance(floor4.get_BimParameter("BDID_BB").ToString(), area.get_BimParameter("BDID_BB").ToString());
+                            SetHomeTypeForFloor(newFloor, true);
+                            ModelInstance mInstance = BriraLin.RAC.Core.RevitUtilities.ModelInstanceUtils.GenerateModelInstance(newFloor.get_BimParameter("BDID_BB").ToString(), area.get_BimParameter("BDID_BB").ToString());
                             if (mInstance != null)
                             {
                                 mInstance.Save();
