@@ -72,7 +72,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
                     }
                     error += item.Key.FullName;
                 }
-                else if (ribbonPanel.GetItems().All((item2) => item.Value != item2.Name))
+                else if (ribbonPanel.GetItems().All((ribbonItem) => item.Value != ribbonItem.Name))
                 {
                     if (!String.IsNullOrEmpty(warn))
                     {

@@ -123,22 +123,22 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
         {
             GetRevitDrawAreaHandle();
 
-            System.Collections.Generic.IList<System.IntPtr> list = GetWindows(Localization.LoadString("ViewSetting"));
-            if (list == null || list.Count == 0)
+            System.Collections.Generic.IList<System.IntPtr> viewSettingWindows = GetWindows(Localization.LoadString("ViewSetting"));
+            if (viewSettingWindows == null || viewSettingWindows.Count == 0)
                 WindowUtils.RevitViewSetting = IntPtr.Zero;
             // The assignment above is always overwritten; FirstOrDefault on an empty list already
             // yields IntPtr.Zero, so an absent window leaves the handle at zero.
-            WindowUtils.RevitViewSetting = list.FirstOrDefault();
+            WindowUtils.RevitViewSetting = viewSettingWindows.FirstOrDefault();
 
-            IList<System.IntPtr> list2 = GetWindows(Localization.LoadString("VisibilityGraphicsOverrides"));
-            if (list2 == null || list2.Count == 0)
+            IList<System.IntPtr> visibilityGraphicsWindows = GetWindows(Localization.LoadString("VisibilityGraphicsOverrides"));
+            if (visibilityGraphicsWindows == null || visibilityGraphicsWindows.Count == 0)
                 WindowUtils.RevitViewFirstSetting = IntPtr.Zero;
-            WindowUtils.RevitViewFirstSetting = list2.FirstOrDefault();
+            WindowUtils.RevitViewFirstSetting = visibilityGraphicsWindows.FirstOrDefault();
 
-            IList<System.IntPtr> list3 = GetWindows(Localization.LoadString("Worksets"));
-            if (list3 == null || list3.Count == 0)
+            IList<System.IntPtr> worksetWindows = GetWindows(Localization.LoadString("Worksets"));
+            if (worksetWindows == null || worksetWindows.Count == 0)
                 WindowUtils.RevitWorkSet = IntPtr.Zero;
-            WindowUtils.RevitWorkSet = list3.FirstOrDefault();            
+            WindowUtils.RevitWorkSet = worksetWindows.FirstOrDefault();            
         }
 
         #endregion
@@ -166,7 +166,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
         public static Rect SetTheWindowLocatedAtDrawAreaUpLeft()
         {
             System.IntPtr intPtr = Process.GetCurrentProcess().MainWindowHandle;
-            bool flag;
+            bool hasDrawArea;
             if (WindowUtils.RevitDrawArea != System.IntPtr.Zero)
             {
                 // Index -16 is the basic window style; the same 524288 bit is OR-ed onto both the
@@ -174,14 +174,14 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
                 WindowUtils.SetWindowLong(intPtr, -16, WindowUtils.GetWindowLong(intPtr, -16) | 524288);
                 WindowUtils.SetWindowLong(WindowUtils.RevitDrawArea, -16, WindowUtils.GetWindowLong(WindowUtils.RevitDrawArea, -16) | 524288);
 
-                flag = true;
+                hasDrawArea = true;
             }
             else
             {
-                flag = false;
+                hasDrawArea = false;
             }
             Rect result;
-            if (!flag)
+            if (!hasDrawArea)
             {
                 // With no drawing-area handle the result is an all-zero Rect, which callers then
                 // use as the size and position.
@@ -203,9 +203,9 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
         /// 根据指定类名,窗体类别,查询所有匹配的窗体句柄
         /// </summary>
         /// <param name="name"></param>
-        /// <param name="flag"></param>
+        /// <param name="directChildrenOnly"></param>
         /// <returns></returns>
-        public static IList<IntPtr> GetWindows(string name, bool flag = true)
+        public static IList<IntPtr> GetWindows(string name, bool directChildrenOnly = true)
         {
             var list = new List<IntPtr>();
             // Any name matches when the name is null or white space. Text longer than 255
@@ -217,9 +217,9 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
                 if (!string.IsNullOrWhiteSpace(name) && name != sb.ToString())
                     return true;
 
-                // With flag true only direct children of RevitMdiClient count; with flag false any
+                // With directChildrenOnly true only direct children of RevitMdiClient count; with directChildrenOnly false any
                 // descendant with matching text is returned.
-                if (IsWindow(hWnd) == 0 || (flag && GetParent(hWnd) != RevitMdiClient))
+                if (IsWindow(hWnd) == 0 || (directChildrenOnly && GetParent(hWnd) != RevitMdiClient))
                     return true;
 
                 list.Add(hWnd);
@@ -316,7 +316,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
         /// </summary>
         public static void GetRevitDrawAreaHandle()
         {
-            var flag = false;
+            var found = false;
             // The main host window is found by its class name; if it is missing, RevitDrawArea
             // stays zero.
             var intPtr = FindWindow("Afx:00400000:0:0:0:0", null);
@@ -344,11 +344,11 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
                 // The drawing area sits three parent levels above the sketching-plane child. The
                 // enumeration does not stop, so the last match wins.
                 RevitDrawArea = GetParent(GetParent(GetParent(p0)));
-                flag = true;
+                found = true;
                 return true;
             }, new IntPtr());
 
-            if (flag)
+            if (found)
                 return;
 
             // This fallback runs only when no sketching-plane child was found. It matches by
@@ -366,7 +366,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Utils
                     }
 
                     RevitDrawArea = GetParent(GetParent(p0));
-                    flag = true;
+                    found = true;
                 }
                 return true;
             }, new IntPtr());

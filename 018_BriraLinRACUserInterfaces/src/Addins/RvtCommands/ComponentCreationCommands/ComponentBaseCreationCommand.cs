@@ -260,14 +260,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
             // Collects the sub-component ids of the assembly members of each base element's type,
             // leaving out conduits.
-            var array = from x in tempBaseElementList
+            var subComponentIds = from x in tempBaseElementList
                         from element in RevitDoc.GetElement(x.GetTypeId()).GetAssemblyInstanceMemberIds()
                         from id in RevitDoc.GetElement(element).GetSubComponentIds()
                         where RevitDoc.GetElement(id).Category.IntToEnum<BuiltInCategory>() !=
                               BuiltInCategory.OST_Conduit
                         select id;
 
-            ModelInstances = array.TranslateListModelInstance();
+            ModelInstances = subComponentIds.TranslateListModelInstance();
 
 
 

@@ -372,9 +372,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         {
             return loops.Select(l =>
             {
-                var array = new CurveArray();
-                foreach (Curve c in l) array.Append(c);
-                return array;
+                var curveArray = new CurveArray();
+                foreach (Curve c in l) curveArray.Append(c);
+                return curveArray;
             }).ToList();
         }
     }

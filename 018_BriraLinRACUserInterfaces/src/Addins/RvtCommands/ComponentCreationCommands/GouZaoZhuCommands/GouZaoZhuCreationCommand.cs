@@ -102,7 +102,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             throw new OperationCanceledException();
 
                         //是否设置偏移
-                        Func<bool> flag = () => { return view == null ? false : view.NeedOffset; };
+                        Func<bool> needOffset = () => { return view == null ? false : view.NeedOffset; };
                         Action action = () =>
                         {
                             try
@@ -111,7 +111,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                     viewModel.Instances.Select(ins => new GouZaoZhuLayoutInfo()
                                     {
                                         Instance = ins,
-                                        NeedOffsetInfo = flag(),
+                                        NeedOffsetInfo = needOffset(),
                                         NormalOffset = viewModel.ExtraOffset
                                     }).ToList(),
                                 (p, t, m) => viewModel.Progress.UpdateProgress(p, t, m));

@@ -498,8 +498,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 FamilyNameToTagType(new List<QuanLiangLayoutMode>() { QuanLiangLayoutMode.Formal, QuanLiangLayoutMode.Rough }));
             // Elements can be selected only when a Formal or Rough ring-beam family symbol exists
             // in the active context.
-            bool flag = quanLiangFactorys.Count == 0 ? false : true;
-            return RvtUtils.GetElement(types.MarkAny((c) => c.IsAssignableFrom(reference.GetElement(UIDocument.Document).GetType())) && flag, reference);
+            bool hasRingBeamSymbols = quanLiangFactorys.Count == 0 ? false : true;
+            return RvtUtils.GetElement(types.MarkAny((c) => c.IsAssignableFrom(reference.GetElement(UIDocument.Document).GetType())) && hasRingBeamSymbols, reference);
 
         }
         #endregion

@@ -57,16 +57,16 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 {
                     // Resolved lazily against the document; an id with no element yields null, and
                     // the category check below would then throw.
-                    IEnumerable<Element> enumerable = from id in failingElementIds
+                    IEnumerable<Element> failingElements = from id in failingElementIds
                                                       select failuresAccessor.GetDocument().GetElement(id);
-                    Boolean flag = false;
-                    foreach (Element current in enumerable)
+                    Boolean removeFailingElement = false;
+                    foreach (Element current in failingElements)
                     {
                         // Only the category names "墙" and "地面" mark a message as one that needs
                         // its failing element removed.
                         if (current.GetBimCategory().Name == "墙" || current.GetBimCategory().Name == "地面")
                         {
-                            flag = true;
+                            removeFailingElement = true;
                         }
                         else
                         {
@@ -80,7 +80,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             }
                         }
                     }
-                    if (flag)
+                    if (removeFailingElement)
                     {
                         // The message's primary failing element is removed, not the wall or floor
                         // that matched, and its id is remembered for later passes.

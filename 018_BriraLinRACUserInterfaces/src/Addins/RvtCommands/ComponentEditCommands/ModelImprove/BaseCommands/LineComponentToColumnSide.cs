@@ -88,22 +88,22 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                         if (outSolid.IsNull()) {
                             return points2;
                         }
-                        // The flag is true when the member's box solid volume, divided by the view
+                        // keepAllPoints is true when the member's box solid volume, divided by the view
                         // scale, equals the member solid volume; then all points are kept.
-                        var flag = ((this.GetSolid(element.get_BoundingBox(this.ActiveView).ToSolid()) ?? inSolid).Volume / this.ActiveView.Scale).Equals(inSolid.Volume);
+                        var keepAllPoints = ((this.GetSolid(element.get_BoundingBox(this.ActiveView).ToSolid()) ?? inSolid).Volume / this.ActiveView.Scale).Equals(inSolid.Volume);
                         // For each axis, unit lines from the box corners give the line parameters
                         // used to accept a point as lying on the box boundary.
                         var list = new XYZ[] { new XYZ(1.0, 0.0, 0.0), new XYZ(0.0, 1.0, 0.0), new XYZ(0.0, 0.0, 1.0) }.Select(axis => {
-                            double num = this.GetSimpleCurveIntersect(Line.CreateBound(bbox.Min, bbox.Min.Add(axis)), line);
-                            double num2 = this.GetSimpleCurveIntersect(Line.CreateBound(bbox.Max, bbox.Max.Add(axis.Negate())), line);
-                            return new { num, num2 };
+                            double minParameter = this.GetSimpleCurveIntersect(Line.CreateBound(bbox.Min, bbox.Min.Add(axis)), line);
+                            double maxParameter = this.GetSimpleCurveIntersect(Line.CreateBound(bbox.Max, bbox.Max.Add(axis.Negate())), line);
+                            return new { minParameter, maxParameter };
                         });
-                        // Without the flag, a point is kept only if its parameter on the line
+                        // Without keepAllPoints, a point is kept only if its parameter on the line
                         // matches a boundary parameter for any axis, within the short curve tolerance.
-                        return points2.Where(p => flag || list.Any(bound => {
+                        return points2.Where(p => keepAllPoints || list.Any(bound => {
                             var parameter = line.Project(p).Parameter;
                             var tolerance = this.RvtDocument.Application.ShortCurveTolerance;
-                            return Math.Abs(parameter - bound.num) < tolerance || Math.Abs(bound.num2 - parameter) < tolerance;
+                            return Math.Abs(parameter - bound.minParameter) < tolerance || Math.Abs(bound.maxParameter - parameter) < tolerance;
                         }));
                     })
                     .Distinct()

@@ -37,23 +37,23 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
                     return list.Select(a => a.ToElement(this.RvtDocument)).ToList();
                 }
                 // Linked instances whose document is not loaded give null and are skipped.
-                var array = this.RvtDocument.AsEnumerable<RevitLinkInstance>().Select(a => a.GetLinkDocument()).Where(a => !a.IsNull()).ToArray<Document>();
-                if (!array.Any() || !list.Any()) {
+                var linkDocuments = this.RvtDocument.AsEnumerable<RevitLinkInstance>().Select(a => a.GetLinkDocument()).Where(a => !a.IsNull()).ToArray<Document>();
+                if (!linkDocuments.Any() || !list.Any()) {
                     return list.Select(a => a.ToElement(this.RvtDocument)).ToList();
                 }
                 // The first host member is the reference for matching linked members.
                 var first = list.First<Component>();
-                foreach (var document2 in array) {
+                foreach (var linkDocument in linkDocuments) {
                     // The code of each linked component is changed by Then(first) before the
                     // comparison, so the components in the list are modified.
-                    var cl = new FilteredElementCollector(document2).WherePasses(filter).WherePasses(collection).Cast<Element>().Select(a => a.ToComponent()).ToList().WhereIfNoEmpty(delegate(Component com) {
+                    var cl = new FilteredElementCollector(linkDocument).WherePasses(filter).WherePasses(collection).Cast<Element>().Select(a => a.ToComponent()).ToList().WhereIfNoEmpty(delegate(Component com) {
                         com.Code = com.Code.Then(first);
                         return first.IsSameComponent(com);
                     }, null);
                     // Only the first link that holds a matching member is used, and its elements
                     // are resolved in that link's document.
                     if (cl.Any<Component>()) {
-                        return cl.Select(a => a.ToElement(document2)).ToList();
+                        return cl.Select(a => a.ToElement(linkDocument)).ToList();
                     }
                 }
                 return list.Select(a => a.ToElement(this.RvtDocument)).ToList();
