@@ -82,7 +82,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.AnalysisService
                             {
                                 value = providedInstance.ComponentSets.FindChildrenByCode(needProvider,
                                     match.Groups["id1"].Value, type, false)
-                                         .Sum(obj => obj.GetProperty(match.Groups["name"].Value) ?? default(double));
+                                         .Sum(child => child.GetProperty(match.Groups["name"].Value) ?? default(double));
                             }
                             else
                             {
@@ -94,8 +94,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.AnalysisService
                                                                                                    match.Groups["id1"].
                                                                                                        Value, type)
                                             .Sum(
-                                                obj =>
-                                                obj.GetProperty(match.Groups["name"].Value) ??
+                                                child =>
+                                                child.GetProperty(match.Groups["name"].Value) ??
                                                 default(double));
                             }
                             return GetResultValue(ref doubleResult, value, roundFormat, string.Format("{0}{1}", needProvider, mode.Value));
@@ -264,7 +264,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.AnalysisService
                             {
                                 value = providedInstance.ComponentSets.FindChildrenByCode(needProvider,
                                     match.Groups["id1"].Value, type, false)
-                                         .Sum(obj => obj.GetProperty(match.Groups["name"].Value) ?? default(double));
+                                         .Sum(child => child.GetProperty(match.Groups["name"].Value) ?? default(double));
                             }
                             else
                             {
@@ -274,8 +274,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.AnalysisService
                                                                                                    match.Groups["id1"].
                                                                                                        Value, type)
                                             .Sum(
-                                                obj =>
-                                                obj.GetProperty(match.Groups["name"].Value) ??
+                                                child =>
+                                                child.GetProperty(match.Groups["name"].Value) ??
                                                 default(double));
                             }
                             return GetResultValue(ref doubleResult, value, roundFormat, string.Format("{0}{1}", needProvider, mode.Value));

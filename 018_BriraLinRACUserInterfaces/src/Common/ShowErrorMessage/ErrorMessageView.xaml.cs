@@ -353,25 +353,25 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage
         /// <summary>
         /// Handles the result of locating an element
         /// </summary>
-        /// <param name="val">result index</param>
-        private void applyOrNotApplyTransparency(int val)
+        /// <param name="resultIndex">result index</param>
+        private void applyOrNotApplyTransparency(int resultIndex)
         {
             // Values here are already shifted: zero or more and -3 close the window for good, -4
             // and -1 or -5 report why nothing was shown, and any other value does nothing.
-            if (val >= 0 || val == -3)
+            if (resultIndex >= 0 || resultIndex == -3)
             {
                 this.closeCompletely = true;
                 this.Close();
             }
-            else if (val == -4)
+            else if (resultIndex == -4)
             {
                 System.Windows.MessageBox.Show(BriraLin.RAC.UserInterfaces.Properties.NotificationStrings.NoElementElevatedError);
             }
-            else if (val == -1)
+            else if (resultIndex == -1)
             {
                 System.Windows.MessageBox.Show(BriraLin.RAC.UserInterfaces.Properties.NotificationStrings.NoElementForPassInModelError);
             }
-            else if (val == -5)
+            else if (resultIndex == -5)
             {
                 System.Windows.MessageBox.Show(BriraLin.RAC.UserInterfaces.Properties.NotificationStrings.NoElementForPassInModelError);
             }

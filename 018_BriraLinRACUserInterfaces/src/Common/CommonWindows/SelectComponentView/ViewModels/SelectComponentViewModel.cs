@@ -198,8 +198,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.V
         /// <summary>
         /// 执行全部选择命令
         /// </summary>
-        /// <param name="obj"></param>
-        private void ExecuteSelectAllCommand(ComponentTreeNode obj)
+        /// <param name="node"></param>
+        private void ExecuteSelectAllCommand(ComponentTreeNode node)
         {
             // Category nodes themselves are not ticked here, only their children.
             foreach (var nd in ComponentTreeDatas.SelectMany(x => x.Children))
@@ -211,8 +211,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.V
         /// <summary>
         /// 执行全清命令
         /// </summary>
-        /// <param name="obj"></param>
-        private void ExecuteRemoveAllCommand(ComponentTreeNode obj)
+        /// <param name="node"></param>
+        private void ExecuteRemoveAllCommand(ComponentTreeNode node)
         {
             foreach (var nd in ComponentTreeDatas.SelectMany(x => x.Children))
             {
@@ -223,8 +223,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.V
         /// <summary>
         /// 执行确认命令
         /// </summary>
-        /// <param name="obj"></param>
-        private void ExecuteConfirmCommand(ComponentTreeNode obj)
+        /// <param name="node"></param>
+        private void ExecuteConfirmCommand(ComponentTreeNode node)
         {
             var result = SelectedComponentTypes;
 
@@ -241,8 +241,8 @@ namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.V
         /// <summary>
         /// 执行取消命令
         /// </summary>
-        /// <param name="obj"></param>
-        private void ExecuteCancelCommand(ComponentTreeNode obj)
+        /// <param name="node"></param>
+        private void ExecuteCancelCommand(ComponentTreeNode node)
         {
             // The backing field is written directly, so no change notification is raised for
             // SelectedComponents here.
@@ -255,27 +255,27 @@ namespace BriraLin.RAC.UserInterfaces.Common.CommonWindows.SelectComponentView.V
         /// <summary>
         /// 执行选择命令
         /// </summary>
-        /// <param name="obj"></param>
-        private void ExecuteCheckedCommand(ComponentTreeNode obj)
+        /// <param name="node"></param>
+        private void ExecuteCheckedCommand(ComponentTreeNode node)
         {
             // The CheckBox passes its own node as CommandParameter; by the time the command runs,
             // the two-way binding has already stored the new IsChecked, which is then copied to
             // every direct child.
-            Debug.Assert(obj != null);
+            Debug.Assert(node != null);
 
-            foreach (var nd in obj.Children)
+            foreach (var nd in node.Children)
             {
                 // Only one level down is updated; a leaf has no children, so ticking it changes
                 // nothing else.
-                nd.IsChecked = obj.IsChecked;
+                nd.IsChecked = node.IsChecked;
             }
         }
 
         /// <summary>
         /// 执行反选命令
         /// </summary>
-        /// <param name="obj"></param>
-        private void ExecuteReverseCommand(ComponentTreeNode obj)
+        /// <param name="node"></param>
+        private void ExecuteReverseCommand(ComponentTreeNode node)
         {
             foreach (var i in ComponentTreeDatas)
             {
