@@ -33,7 +33,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
         }
         private IList<XYZ> GetLayoutPoints(ICurve curve, XYZ wallDir, double halfThick, double halfWidth)
         {
-            double val = 0d;
+            double inwardShift = 0d;
             ICurve curveClone = curve.Clone();
             // The clone is extended backward by halfWidth at its start, so the points are taken
             // from a curve longer than the input.
@@ -45,13 +45,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
             // are within 1.0 of each other a single midpoint is returned, otherwise two points.
             if (!CommonHelper.IsEqualDoubleFromFSW(halfWidth + halfThick - 2.0 * halfWidth, 0.0, 1.0))
             {
-                // val is the gap between the length and its cut value with one digit kept, so a
+                // inwardShift is the gap between the length and its cut value with one digit kept, so a
                 // length of 1234.56 gives a shift of about 0.06 inward from each end.
-                val = Math.Abs(curveClone.Length - CommonHelper.EnsureAndCutDouble(curveClone.Length, 1));
+                inwardShift = Math.Abs(curveClone.Length - CommonHelper.EnsureAndCutDouble(curveClone.Length, 1));
                 result = new List<XYZ>
                 {
-                    startPoint.Add(wallDir.Normalize().Multiply(val)),
-                    endPoint.Subtract(wallDir.Normalize().Multiply(val))
+                    startPoint.Add(wallDir.Normalize().Multiply(inwardShift)),
+                    endPoint.Subtract(wallDir.Normalize().Multiply(inwardShift))
                 };
             }
             else

@@ -102,26 +102,26 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuangShiCrea
             _createFangJianDefine = new DelegateCommand(AddFangJianDefine);
         }
 
-        private void OnClosing(Window obj)
+        private void OnClosing(Window window)
         {
             // Closing replaces the manager's ModuleManager with a fresh one, discarding the
             // definition controller this window filled.
             _revitModelManager.ModuleManager = new ModuleManager();
         }
 
-        private void OnMouseEnter(Window obj)
+        private void OnMouseEnter(Window window)
         {
             // A null window argument is ignored, since the binding may pass no parameter.
-            if (obj == null) return;
-            obj.Opacity = 1;
+            if (window == null) return;
+            window.Opacity = 1;
         }
 
-        private void OnMouseLeave(Window obj)
+        private void OnMouseLeave(Window window)
         {
-            if (obj == null) return;
+            if (window == null) return;
             // The window fades to 60% opacity while the mouse is outside it and returns to full
             // opacity on re-entry.
-            obj.Opacity = 0.6;
+            window.Opacity = 0.6;
         }
 
         private void OnChecked()
