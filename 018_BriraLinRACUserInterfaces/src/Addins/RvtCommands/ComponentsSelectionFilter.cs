@@ -99,7 +99,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands
           
           // The element is resolved through the current UI document, not the reference's own
           // document, so the reference must come from that document.
-          Element elem = (Element) ProjectContext.CurrentUIDocument.Document.GetElement(refer.ElementId);
+          Element elem = ProjectContext.CurrentUIDocument.Document.GetElement(refer.ElementId);
           FamilyInstance fi = elem as FamilyInstance;
           ComponentType currentComponentType = EntityHelper.GetComponentType(fi);
           // The same rules as AllowElement apply, so element and reference picks accept the same

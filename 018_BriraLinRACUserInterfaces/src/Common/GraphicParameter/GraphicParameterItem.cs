@@ -40,7 +40,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.GraphicParameter
         /// </summary>
         public override bool Equals(object obj)
         {
-            if (obj is GraphicParameterItem && object.Equals(((GraphicParameterItem)obj).ParameterCode, (string)this.paraName))
+            if (obj is GraphicParameterItem && object.Equals(((GraphicParameterItem)obj).ParameterCode, this.paraName))
                 return true;
             else
                 return false;

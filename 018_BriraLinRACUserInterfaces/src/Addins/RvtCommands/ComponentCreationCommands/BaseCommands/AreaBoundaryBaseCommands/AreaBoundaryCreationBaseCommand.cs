@@ -400,7 +400,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     {
                         CurLayer = CurrentLayer,
                         CurLegendComponent = null,
-                        Id = (int)myCurve.Id.IntegerValue,
+                        Id = myCurve.Id.IntegerValue,
                         IndexNumber = index1,
                         LineLength = exteriorWallData1.Length,
                         EndPointX = exteriorWallData1.HigherOrRightPt.X,
