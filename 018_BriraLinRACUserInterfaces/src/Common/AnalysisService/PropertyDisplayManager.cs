@@ -92,16 +92,14 @@ namespace BriraLin.RAC.UserInterfaces.Common.AnalysisService
             double numberCalculater;
             if(_property is StatisticsProperty)
             {
-                string finalStatisticValue = _analysisExpService.AnalysisStatisticsExpression(_property.GetExpression(), false, "", out numberCalculater);
-                return finalStatisticValue;
+                return _analysisExpService.AnalysisStatisticsExpression(_property.GetExpression(), false, "", out numberCalculater);
             }
 
             var providedInterResult = _property.Result;
             if (providedInterResult == null) return null;
             if (_property.ComplexEnums == null)
             {
-                string calculatedValue = _analysisExpService.AnalysisExpression(_property.GetExpression(), false, "", out numberCalculater);
-                return calculatedValue;
+                return _analysisExpService.AnalysisExpression(_property.GetExpression(), false, "", out numberCalculater);
             }
 
             string resultFinalString = "";

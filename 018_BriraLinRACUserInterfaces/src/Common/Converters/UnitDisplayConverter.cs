@@ -172,11 +172,9 @@ namespace BriraLin.RAC.UserInterfaces.Common.Converters
 
         public string DisplayUnitValue(string userChangedDisplayUnit, double standardValue, int count = 0)
         {
-            double doubleTemp = standardValue;
             // userChangedDisplayUnit is not used; only the value and the decimal count decide the
             // output.
-            string strTemp = GetshortString(doubleTemp, count);
-            return strTemp;
+            return GetshortString(standardValue, count);
         }
 
         /// <summary>
@@ -189,8 +187,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Converters
         {
             // The key is passed as the second argument, so only the symbol it maps to selects a
             // case.
-            double returnValue = GetValueFromUnit(strBaseUnit[userDisplayUnit], userDisplayUnit, standardValue);
-            return returnValue;
+            return GetValueFromUnit(strBaseUnit[userDisplayUnit], userDisplayUnit, standardValue);
         }
 
         #endregion
@@ -344,8 +341,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Converters
             double returnValue = ConvertStandardValueToUnit(key, standardValue, strExternalUnit);
             // The decimal count is chosen from the key rather than from its symbol, so keys such
             // as 长度 fall to the default of 2.
-            string returnUnitStr = DisplayUnitValue(key, returnValue, shortMaxLen(key, 2));
-            return returnUnitStr;
+            return DisplayUnitValue(key, returnValue, shortMaxLen(key, 2));
         }
 
         /// <summary>
@@ -355,8 +351,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Converters
         /// <returns>返回外部单位中的外部单位</returns>
         public string GetDisplayUnit(string key)
         {
-            string strExternalUnit = strBaseUnit[key];
-            return strExternalUnit;
+            return strBaseUnit[key];
         }
 
         /// <summary>
@@ -367,8 +362,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.Converters
         /// <returns></returns>
         public double OrginalValueToDisplayValue(double orginal, string @base)
         {
-            double doubleTemp = GetStandardValueFromUnit(@base, orginal);
-            return doubleTemp;
+            return GetStandardValueFromUnit(@base, orginal);
         }
 
         /// <summary>

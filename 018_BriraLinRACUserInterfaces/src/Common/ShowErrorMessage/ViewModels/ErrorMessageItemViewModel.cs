@@ -234,8 +234,7 @@ namespace BriraLin.RAC.UserInterfaces.Common.ShowErrorMessage.ViewModels
                 }
                 else if (Childs != null && Childs.Count > 0)
                 {
-                    var result = Childs.Any(it => it.IsRepairEnable);
-                    return result;
+                    return Childs.Any(it => it.IsRepairEnable);
                 }
                 else
                 {

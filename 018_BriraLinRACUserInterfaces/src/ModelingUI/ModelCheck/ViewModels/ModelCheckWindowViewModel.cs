@@ -467,8 +467,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ModelCheck.ViewModels
         private bool haveCheckLayerInfo()
         {
             // The value is fixed at true and does not depend on any layer selection.
-            var result = true;
-            return result;
+            return true;
         }
 
         /// <summary>

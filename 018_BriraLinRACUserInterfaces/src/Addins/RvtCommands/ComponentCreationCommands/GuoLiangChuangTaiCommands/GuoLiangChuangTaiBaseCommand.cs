@@ -102,8 +102,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             // Adding the flipped end width shifts the point back by that width along the wall.
             var direction = normalVector.Add(layoutInfo.EndWidth.FlipDirection());
             var newPoint = layoutInfo.IntersectPoint.Add(direction);
-            var instance = document.NewFamilyInstance(newPoint, symbol, StructuralType.NonStructural).ToFamilyInstance();
-            return instance;
+            return document.NewFamilyInstance(newPoint, symbol, StructuralType.NonStructural).ToFamilyInstance();
         }
 
         private void PerformWithAllLayoutInfos(Action<int, int, string> action)
@@ -130,8 +129,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
         private IList<IFamilyInstance> CreatInstanceByLayout(IWall wall)
         {
-            var instanceList = new List<IFamilyInstance>();
-            return instanceList;
+            return new List<IFamilyInstance>();
         }
 
         public override void RaiseIsCancelled()

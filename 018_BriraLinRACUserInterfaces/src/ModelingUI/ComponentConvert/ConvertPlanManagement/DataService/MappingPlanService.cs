@@ -68,8 +68,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentConvert.ConvertPlanMan
                     }
                 }
             }
-            IList<PlanTreeNode> allNodes= new List<PlanTreeNode>() { rootNode };
-            return allNodes;
+            return new List<PlanTreeNode>() { rootNode };
         }
 
         /// <summary>

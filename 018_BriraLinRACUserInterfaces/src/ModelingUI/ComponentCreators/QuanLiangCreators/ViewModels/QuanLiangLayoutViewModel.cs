@@ -710,8 +710,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
             {
                 IList<ViewQuanLiangLayoutInfo> infoLists;
                 // Only the count is returned; the traversed info list is discarded.
-                var count = CommonProvider.WallQuanLiangTraversalProvider.TraversalQuanLiangInfo(out infoLists);
-                return count; 
+                return CommonProvider.WallQuanLiangTraversalProvider.TraversalQuanLiangInfo(out infoLists);
             }, null, EnumCallerType.Model_UI);
         }
 

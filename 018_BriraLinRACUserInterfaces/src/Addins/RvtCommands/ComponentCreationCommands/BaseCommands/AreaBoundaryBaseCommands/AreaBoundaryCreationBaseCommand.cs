@@ -810,8 +810,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             var legendComponentIds = excLibrary.Where(u => u.UniqueId != Guid.Empty).Select(u => doc.GetElement(u.UniqueId.ToString()).Id).ToList();
             // Removes the lines that belong to legend components, so they are neither sorted nor
             // converted.
-            IList<CurveElement> modelCurves = modelCurveList.Where(u => !legendComponentIds.Contains(u.Id)).ToList();
-            return modelCurves;
+            return modelCurveList.Where(u => !legendComponentIds.Contains(u.Id)).ToList();
         }
         #endregion
 
