@@ -42,8 +42,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
         private void BadCurvesErrors(IEnumerable<FailureMessageAccessor> failures,
             FailuresAccessor failuresAccessor, out bool criticalErrors)
         {
-            bool failureTest1;
-            bool failureTest2 = false;
+            bool isAddinOverlap;
+            bool hasValidAdditionalId = false;
             criticalErrors = false;
             var containsWarnings = new List<FailureMessageAccessor>();
             var duplicateWarnings = new List<FailureMessageAccessor>();
@@ -51,18 +51,18 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             {
                 // Only add-in overlap failures of this definition id may be removed; every other
                 // failure marks the batch as critical.
-                failureTest1 = failuresAccessor.IsFailureAddin(warning) &&
+                isAddinOverlap = failuresAccessor.IsFailureAddin(warning) &&
                                warning.GetFailureDefinitionId() ==
                                BuiltInFailures.OverlapFailures.DimensionMutuallyConstrained;
 
                 var aditionalDataList = warning.GetAdditionalElementIds();
                 if (aditionalDataList.Count == 0)
                 {
-                    failureTest2 = false;
+                    hasValidAdditionalId = false;
                 }
                 else
                 {
-                    failureTest2 = false;
+                    hasValidAdditionalId = false;
                     // A warning goes into the first group if any of its additional ids is
                     // something other than the invalid-id string "-1". Otherwise, including when
                     // it has no ids, it goes into the second group.
@@ -70,14 +70,14 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     {
                         if (name != "-1")
                         {
-                            failureTest2 = true;
+                            hasValidAdditionalId = true;
                         }
                     }
                 }
 
-                if (failureTest1)
+                if (isAddinOverlap)
                 {
-                    if (failureTest2)
+                    if (hasValidAdditionalId)
                     {
                         containsWarnings.Add(warning);
                     }

@@ -93,17 +93,17 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 															  // 检查当前族类型是否参数可修改--------------------
 				if (heightTypeParameter != null && heightTypeParameter.GetValueString() != "修改墙顶部高度")
 				{
-					Transaction transaction1 = new Transaction(doc);
-					transaction1.Start("Check Wall " + heightTypeParameter.GetValueString());
+					Transaction heightTypeTransaction = new Transaction(doc);
+					heightTypeTransaction.Start("Check Wall " + heightTypeParameter.GetValueString());
 					heightTypeParameter.SetValueString("修改墙顶部高度");
 
 					if (heightTypeParameter.GetValueString() == "修改墙顶部高度")
 					{
-						transaction1.Commit();
+						heightTypeTransaction.Commit();
 					}
 					else
 					{
-						transaction1.RollBack();
+						heightTypeTransaction.RollBack();
 					}
 				}
 			}
@@ -167,34 +167,34 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.M
 				{
 
 					// 2.2. Modify the ConstrainProperty to current Level
-					var transaction2 = new Transaction(doc);
-					transaction2.Start("Fix Wall " + constrainProperty.Name);
+					var topLevelTransaction = new Transaction(doc);
+					topLevelTransaction.Start("Fix Wall " + constrainProperty.Name);
 					constrainProperty.SetValue(wallWrapper, levelTop, null);
 
 					// The level ids are compared so the commit happens only when the wall's top
 					// constraint really points at the level.
 					if (levelTop.Id == ConvertToId(constrainProperty.GetValue(wallWrapper, null)))
 					{
-						transaction2.Commit();
+						topLevelTransaction.Commit();
 					}
 					else
 					{
-						transaction2.RollBack();
+						topLevelTransaction.RollBack();
 					}
 
 					// 2.3. 修改墙顶的顶偏移高度
-					var transaction3 = new Transaction(doc);
-					transaction3.Start("Modify Wall Offset Height");
+					var topOffsetTransaction = new Transaction(doc);
+					topOffsetTransaction.Start("Modify Wall Offset Height");
 					// The offset is recomputed against the level so the absolute top stays the
 					// same, for example 3200 - 3000 = 200.
 					topOffsetParameter.Set(levelNewHeight - levelTop.Elevation);
 					if (topOffsetParameter.AsDouble() == levelNewHeight - levelTop.Elevation)
 					{
-						transaction3.Commit();
+						topOffsetTransaction.Commit();
 					}
 					else
 					{
-						transaction3.RollBack();
+						topOffsetTransaction.RollBack();
 					}
 				}
 				else

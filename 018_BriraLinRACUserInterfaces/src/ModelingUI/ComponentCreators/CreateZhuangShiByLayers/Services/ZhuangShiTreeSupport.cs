@@ -237,8 +237,8 @@ namespace BriraLin.RAC.Modeling.Core.ModelingComponent.Creators
         /// </summary>
         public static ZhuangShiDefineStore ComponentDefineManager(this IModelComponentManager manager)
         {
-            var manager2 = MefContainer.Container == null ? null : MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
-            var model = manager2 == null ? null : manager2.RevitModels.FirstOrDefault(m => m != null && m.ModelComponentManager == manager);
+            var revitModelManager = MefContainer.Container == null ? null : MefContainer.Container.GetExportedValueOrDefault<IRevitModelManager>();
+            var model = revitModelManager == null ? null : revitModelManager.RevitModels.FirstOrDefault(m => m != null && m.ModelComponentManager == manager);
             return new ZhuangShiDefineStore(model == null || model.ZhuangShiDefineManager == null ? null : model.ZhuangShiDefineManager.ZhuangShiDefines);
         }
 

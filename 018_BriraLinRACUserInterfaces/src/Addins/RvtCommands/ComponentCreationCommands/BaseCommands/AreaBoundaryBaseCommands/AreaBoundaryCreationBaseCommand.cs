@@ -464,25 +464,25 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     trans.SetFailureHandlingOptions(tblo);
                     // The storey bottom and top values and the two endpoint Z values are written
                     // as text. SetValueString reads the text in the display units of the document.
-                    var paramater = doc.GetElement(tempWall.Id).LookupParameter("常量名称");                    
+                    var layerBottomParameter = doc.GetElement(tempWall.Id).LookupParameter("常量名称");                    
                     
-                    paramater?.SetValueString(CurrentLayer.LayerBottomValue.ToString());
-                    var parameter1 = doc.GetElement(tempWall.Id).LookupParameter("参照名称");                   
-                    parameter1?.SetValueString(CurrentLayer.LayerTopValue.ToString());
+                    layerBottomParameter?.SetValueString(CurrentLayer.LayerBottomValue.ToString());
+                    var layerTopParameter = doc.GetElement(tempWall.Id).LookupParameter("参照名称");                   
+                    layerTopParameter?.SetValueString(CurrentLayer.LayerTopValue.ToString());
 
-                    var parameter2 = doc.GetElement(tempWall.Id).LookupParameter("关联参数1");                    
-                    parameter2?.SetValueString(exteriorWallData1.LowerOrLeftPt.Z.ToString());
-                    var parameter3 = doc.GetElement(tempWall.Id).LookupParameter("关联参数2");                    
-                    parameter3?.SetValueString(exteriorWallData1.HigherOrRightPt.Z.ToString());
+                    var lowerPointZParameter = doc.GetElement(tempWall.Id).LookupParameter("关联参数1");                    
+                    lowerPointZParameter?.SetValueString(exteriorWallData1.LowerOrLeftPt.Z.ToString());
+                    var higherPointZParameter = doc.GetElement(tempWall.Id).LookupParameter("关联参数2");                    
+                    higherPointZParameter?.SetValueString(exteriorWallData1.HigherOrRightPt.Z.ToString());
 
-                    var anotherparameter = doc.GetElement(tempWall.Id).LookupParameter("无连接高度");                   
+                    var unconnectedHeightParameter = doc.GetElement(tempWall.Id).LookupParameter("无连接高度");                   
 
                     //特殊情况处理，对已经放置的墙进行修改
                     //处理白模墙墙底高于楼层的问题
                     
                     if (CurrentLayer.LayerBottomValue == exteriorWallData1.LowerOrLeftPt.Z)
                     {                       
-                        anotherparameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
+                        unconnectedHeightParameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
                         //获得墙的信息
                         WallExtraData wallExtraData = new WallExtraData();
                         //底高度和顶高度单位统一
@@ -540,7 +540,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     }
                     else if (CurrentLayer.LayerTopValue == exteriorWallData1.HigherOrRightPt.Z)
                     {                       
-                        anotherparameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
+                        unconnectedHeightParameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
                         WallExtraData wallExtraData = new WallExtraData();
                         //底高度和顶高度单位统一
                         wallExtraData.Top = CurrentLayer.LayerTopValue;
