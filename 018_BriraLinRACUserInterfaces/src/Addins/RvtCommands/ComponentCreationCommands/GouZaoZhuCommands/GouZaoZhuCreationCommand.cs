@@ -249,7 +249,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 view.Show();
 
                 double integer = 0;
-                Action action5 = () =>
+                Action cancelLayout = () =>
                 {
 
                     // This handler is used on cancel during the range loop. It rolls back the
@@ -276,7 +276,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     {
                         if (viewModel.Progress.IsCancelled)
                         {
-                            action5();
+                            cancelLayout();
                             return;
                         }
 
@@ -304,15 +304,15 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 {
                     // This relies on views being ordered from highest level first to lowest level
                     // last.
-                    double dd1 = views.Last().GenerateLevel;//最低楼层
-                    double dd2 = views.First().GenerateLevel;//最高楼层
-                    double d3 = dd2 - dd1;//总的range
+                    double lowestLevel = views.Last().GenerateLevel;//最低楼层
+                    double highestLevel = views.First().GenerateLevel;//最高楼层
+                    double levelSpan = highestLevel - lowestLevel;//总的range
                     for (int i = 0; i < views.Count(); i++)
                     {
                         var tran_view = views[i];
                         if (viewModel.Progress.IsCancelled)
                         {
-                            action5();
+                            cancelLayout();
                             return;
                         }
 
@@ -322,45 +322,45 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
                         // A zero span would make the proportional split below divide by zero, so
                         // the loop stops instead.
-                        if (d3 == 0) break;
+                        if (levelSpan == 0) break;
 
-                        double d33 = tran_view.GenerateLevel;
-                        double d4 = d33 - dd1;//净高度
-                        double d5 = 0;
-                        double d6 = 0;
+                        double viewLevel = tran_view.GenerateLevel;
+                        double heightAboveLowest = viewLevel - lowestLevel;//净高度
+                        double passShare = 0;
+                        double passRemainder = 0;
 
                         // Levels are compared after truncation to whole millimetres. A view at the
                         // lowest level always gets exactly one pass.
-                        int a1 = (int)d33;
-                        int a2 = (int)dd1;
-                        if (a1 == a2)
+                        int viewLevelMm = (int)viewLevel;
+                        int lowestLevelMm = (int)lowestLevel;
+                        if (viewLevelMm == lowestLevelMm)
                         {
-                            d5 = 1;
-                            d6 = 0;
+                            passShare = 1;
+                            passRemainder = 0;
                         }
                         else
                         {
                             // Each view gets a share of rangeValue in proportion to its height
                             // above the lowest level. For example, with rangeValue 3, a top level
-                            // of 6000 and a bottom of 0 (d3 = 6000), a view at 3000 gives d5 = 1.5
-                            // and d6 = 3000, so it gets one pass. The top view gives d5 = 3 and d6
-                            // = 0, so it gets three passes.
-                            d5 = (rangeValue * d4) / d3;//除以总数---数目占比
-                            d6 = (rangeValue * d4) % d3;//除以总数---余物
+                            // of 6000 and a bottom of 0 (levelSpan = 6000), a view at 3000 gives
+                            // passShare = 1.5 and passRemainder = 3000, so it gets one pass. The top
+                            // view gives passShare = 3 and passRemainder = 0, so it gets three passes.
+                            passShare = (rangeValue * heightAboveLowest) / levelSpan;//除以总数---数目占比
+                            passRemainder = (rangeValue * heightAboveLowest) % levelSpan;//除以总数---余物
                             // The remainder adds one extra pass only when its rounded-up value
                             // equals the whole span.
-                            if (Math.Ceiling(d6) == d3)
+                            if (Math.Ceiling(passRemainder) == levelSpan)
                             {
-                                d5 = d5 + 1;
+                                passShare = passShare + 1;
                             }
                         }
-                        int num = (int)d5;
+                        int passCount = (int)passShare;
                         int firstNew = AddedInstances.Count;
-                        for (int k = 1; k <= num; k++)
+                        for (int k = 1; k <= passCount; k++)
                         {
                             if (viewModel.Progress.IsCancelled)
                             {
-                                action5();
+                                cancelLayout();
                                 return;
                             }
                             integer = integer + 1;
@@ -381,7 +381,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                         {
                             if (viewModel.Progress.IsCancelled)
                             {
-                                action5();
+                                cancelLayout();
                                 return;
                             }
                             try
