@@ -62,13 +62,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                 try
                                 {
                                     //删除所有名称中包含自定义
-                                    for (var num = all3DView.Count - 1; num > -1; num--)
+                                    for (var index = all3DView.Count - 1; index > -1; index--)
                                     {
-                                        if (all3DView[num].Name != "{3D}" && all3DView[num].Name.Contains("自定义"))
+                                        if (all3DView[index].Name != "{3D}" && all3DView[index].Name.Contains("自定义"))
                                         {
                                             try
                                             {
-                                                doc.Delete(all3DView[num].Id);
+                                                doc.Delete(all3DView[index].Id);
                                             }
                                             catch (Exception e)
                                             {

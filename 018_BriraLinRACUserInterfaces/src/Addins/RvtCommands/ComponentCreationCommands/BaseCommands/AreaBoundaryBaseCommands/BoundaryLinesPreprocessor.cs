@@ -60,11 +60,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     IEnumerable<Element> failingElements = from id in failingElementIds
                                                       select failuresAccessor.GetDocument().GetElement(id);
                     Boolean removeFailingElement = false;
-                    foreach (Element current in failingElements)
+                    foreach (Element failingElement in failingElements)
                     {
                         // Only the category names "墙" and "地面" mark a message as one that needs
                         // its failing element removed.
-                        if (current.GetBimCategory().Name == "墙" || current.GetBimCategory().Name == "地面")
+                        if (failingElement.GetBimCategory().Name == "墙" || failingElement.GetBimCategory().Name == "地面")
                         {
                             removeFailingElement = true;
                         }
@@ -73,10 +73,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             // An element deleted on an earlier pass that fails again is deleted
                             // here and dropped from the tracking list, so each id is tracked at
                             // most once.
-                            if (this.deletedElementIds.Contains(current.Id))
+                            if (this.deletedElementIds.Contains(failingElement.Id))
                             {
-                                failuresAccessor.DeleteElement(current.Id);
-                                this.deletedElementIds.Remove(current.Id);
+                                failuresAccessor.DeleteElement(failingElement.Id);
+                                this.deletedElementIds.Remove(failingElement.Id);
                             }
                         }
                     }
