@@ -170,13 +170,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
 
                             foreach (var curve in segement.Value)
                             {
-                                // b stays 0 whenever a top level exists, so the height comes only
-                                // from level elevations. With no top level, a equals j and the
-                                // height comes only from b.
-                                double a, b = 0;
+                                // hostTopHeight stays 0 whenever a top level exists, so the height
+                                // comes only from level elevations. With no top level, topElevation
+                                // equals bottomElevation and the height comes only from hostTopHeight.
+                                double topElevation, hostTopHeight = 0;
                                 if (topLeveId != null)
                                 {
-                                    a = Convert.ToDouble(_cachedDocument.GetElement(topLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
+                                    topElevation = Convert.ToDouble(_cachedDocument.GetElement(topLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
                                 }
                                 else
                                 {
@@ -184,20 +184,20 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                                     // and "顶部结合高度" parameters of the curve's host element, in
                                     // metres (the host answers feet). If both are zero or absent,
                                     // FirstOrDefault is null and AsDouble throws.
-                                    b = _cachedDocument.GetElement(curve.GetNativeElementId()).GetParameters(ParameterKeyStringConstants.TopConstraintHeight).Concat(_cachedDocument.GetElement(curve.GetNativeElementId()).
+                                    hostTopHeight = _cachedDocument.GetElement(curve.GetNativeElementId()).GetParameters(ParameterKeyStringConstants.TopConstraintHeight).Concat(_cachedDocument.GetElement(curve.GetNativeElementId()).
                                                                                  GetParameters("顶部结合高度")).FirstOrDefault(s => s.AsDouble() != 0).AsDouble() * 0.3048;
-                                    a = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
+                                    topElevation = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
                                 }
-                                double j = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
+                                double bottomElevation = Convert.ToDouble(_cachedDocument.GetElement(bottomLeveId).GetParameters("立面").FirstOrDefault().AsValueString());
                                 // Height per curve is (top - bottom) / 1000 + b, the elevations read
                                 // as the levels show them (mm). For example, a top of "3000" and a
                                 // bottom of "0" give 3.0. Add throws if two curves in one segment
                                 // share a native element id.
-                                boundaryParameterToDouble.Add(curve.GetNativeElementId(), (a - j) / 1000 + b);
+                                boundaryParameterToDouble.Add(curve.GetNativeElementId(), (topElevation - bottomElevation) / 1000 + hostTopHeight);
                                 // Elevation per curve is the top elevation, or the bottom one when
                                 // there is no top level, divided by 1000. It is the base that
                                 // layer offsets are added to.
-                                boundaryParameterToElevation.Add(curve.GetNativeElementId(), a / 1000);
+                                boundaryParameterToElevation.Add(curve.GetNativeElementId(), topElevation / 1000);
                             }
 
                             //分段
