@@ -112,16 +112,16 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 int defim = instanceList.Value.Count%15;
                 for (int i = 0; i < pile; i++)
                 {
-                    var se1 = instanceList.Value.Skip(i*15).Take(15);
-                    InstanceUnJoinHelper.UnJoin(doc, se1);
+                    var batch = instanceList.Value.Skip(i*15).Take(15);
+                    InstanceUnJoinHelper.UnJoin(doc, batch);
                     id += 15;
                     updater(id, _allLayoutCount, "正在自动布置中");
                 }
 
                 // Handles the remainder; when the count is a multiple of 15, defim is 0, an empty
                 // batch is passed and progress is still reported.
-                var se2 = instanceList.Value.Skip(pile*15).Take(defim);
-                InstanceUnJoinHelper.UnJoin(doc, se2);
+                var remainderBatch = instanceList.Value.Skip(pile*15).Take(defim);
+                InstanceUnJoinHelper.UnJoin(doc, remainderBatch);
                 id += defim;
                 updater(id, _allLayoutCount, "正在自动布置中");
             }

@@ -90,8 +90,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             if (localFace.IsPlanar)
             {
                 // The face normal sets the direction used to order the floor outlines below.
-                var localFace2 = localFace.GetFace()as PlanarFace;
-                var normal = localFace2.FaceNormal;
+                var planarFace = localFace.GetFace()as PlanarFace;
+                var normal = planarFace.FaceNormal;
                 var localArray = localFace.GetEdges();
                 var pickFilter = new SelectByClassAndCategory(typeof(Floor));
                 Reference reftopFace = null;
@@ -127,13 +127,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     var sketchEnd = endFloor.GetSketch();
                     var curveLoop = sketch.Profile;
                     var curveLoop2 = sketch2.Profile;
-                    var curveLoop3 = sketchEnd.Profile;
+                    var endCurveLoop = sketchEnd.Profile;
                     // If two picks share an identical outline, the set keeps one copy, so fewer
                     // than three layers can result.
                     var set = new HashSet<Profile>();
                     set.Add(new Profile(curveLoop));
                     set.Add(new Profile(curveLoop2));
-                    set.Add(new Profile(curveLoop3));
+                    set.Add(new Profile(endCurveLoop));
                     var set1 = SetEdge.Acquire(set, normal);
                     var LocalinFloor = SetFloor.Acquire(set1, normal);
                     UndersetLayer = LocalinFloor.UnderlyLayer;
