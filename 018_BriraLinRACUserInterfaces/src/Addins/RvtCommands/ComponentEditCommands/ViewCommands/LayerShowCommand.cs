@@ -78,10 +78,10 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     transaction.Start();
                                     // FirstOrDefault returns null when no 3D view family type
                                     // exists, so vft3DThreeD.Id would throw.
-                                    var v1 = View3D.CreateIsometric(doc, vft3DThreeD.Id);
+                                    var probeView = View3D.CreateIsometric(doc, vft3DThreeD.Id);
 
                                     //判断是否已经有相同的名字
-                                    if (v1.Name.Contains("*") || vi.Name.Contains("*"))
+                                    if (probeView.Name.Contains("*") || vi.Name.Contains("*"))
                                     {
                                         //重新建立视图名，并创建
                                         ++i;
@@ -93,7 +93,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     }
                                     transaction.Commit();
                                     transaction.Start();
-                                    doc.Delete(v1.Id);
+                                    doc.Delete(probeView.Id);
                                     // This keeps the new view for the transfer-dictionary call and
                                     // the plane dialog after the loop.
                                     new3DView = vi;

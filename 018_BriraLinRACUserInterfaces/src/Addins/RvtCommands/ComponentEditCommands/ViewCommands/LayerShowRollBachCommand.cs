@@ -86,11 +86,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     var vft3DThreeD = doc.LookupElements<ViewFamilyType>().ToList().FirstOrDefault(vft => vft.ViewFamily == ViewFamily.ThreeDimensional);
 
                                     transaction.Start();
-                                    var v1 = View3D.CreateIsometric(doc, vft3DThreeD.Id);
+                                    var probeView = View3D.CreateIsometric(doc, vft3DThreeD.Id);
                                     // An asterisk in either name is treated as a duplicate name. A
                                     // new view is created under the lengthened prefix, and the
                                     // loop starts again.
-                                    if (v1.Name.Contains("*") || vi.Name.Contains("*"))
+                                    if (probeView.Name.Contains("*") || vi.Name.Contains("*"))
                                     {
                                         //重新建立视图名，并创建
                                         ++i;
@@ -104,7 +104,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     transaction.Start();
                                     // The probe view is only used for the name check and is
                                     // removed here.
-                                    doc.Delete(v1.Id);
+                                    doc.Delete(probeView.Id);
 
                                     //如果储存到新三维视图中
                                     if (layerShowSetting.StorageNewView.IsChecked == true)
