@@ -42,8 +42,8 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ModelCommands
                     FreeCSV.InitFamilyTypeCSV<String[]>(doc, csvFile);
 
                     // 组装构件（柱钢骨）
-                    String csvFile7 = filesPath + "AssemblyPart.csv";
-                    FreeCSV.InitAssemblyPartCSV<ArrayList>(doc, csvFile7);
+                    String assemblyPartCsvFile = filesPath + "AssemblyPart.csv";
+                    FreeCSV.InitAssemblyPartCSV<ArrayList>(doc, assemblyPartCsvFile);
 
 
                     // Revit通用族检查.

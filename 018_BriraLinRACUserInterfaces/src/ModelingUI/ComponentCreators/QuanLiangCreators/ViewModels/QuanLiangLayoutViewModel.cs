@@ -720,21 +720,21 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.QuanLiangCrea
         /// </summary>
         private IList<double> SetColTraveValue()
         {
-            double a1 = 0;
-            double a2 = 0;
-            double b1 = 0;
-            double b2 = 0;
-            double c = 0;
+            double traverseLength = 0;
+            double traverseLength2 = 0;
+            double traverseKPLength = 0;
+            double traverseKPLength2 = 0;
+            double originalLength = 0;
             CommonHandleHelper.HandleHelper.CommonHandle(() =>
             {
                 var BatchQuanLiang = CommonProvider.QuanLiangLayoutProvider;
-                a1 = BatchQuanLiang.QuanLiangLengthColTrave;
-                a2 = BatchQuanLiang.QuanLiangLengthColTrave2;
-                b1 = BatchQuanLiang.QuanLiangLengthColTraveKP;
-                b2 = BatchQuanLiang.QuanLiangLengthColTraveKP2;
-                c = BatchQuanLiang.OrigionGonJinLength;
+                traverseLength = BatchQuanLiang.QuanLiangLengthColTrave;
+                traverseLength2 = BatchQuanLiang.QuanLiangLengthColTrave2;
+                traverseKPLength = BatchQuanLiang.QuanLiangLengthColTraveKP;
+                traverseKPLength2 = BatchQuanLiang.QuanLiangLengthColTraveKP2;
+                originalLength = BatchQuanLiang.OrigionGonJinLength;
             }, null, EnumCallerType.Model_UI);
-            return new List<double> { a1, a2, b1, b2, c };
+            return new List<double> { traverseLength, traverseLength2, traverseKPLength, traverseKPLength2, originalLength };
         }
 
         #endregion
