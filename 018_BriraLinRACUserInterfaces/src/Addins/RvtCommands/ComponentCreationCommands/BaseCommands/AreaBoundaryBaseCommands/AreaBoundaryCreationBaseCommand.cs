@@ -596,8 +596,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             continue;
                         }
                         blockFirstWallDatas.Add("block_wall_" + tempWall.Id, wallExtraData);
-                        var curveData2 = exteriorWallData1.LowerOrLeftPt.CreateLineWith(exteriorWallData1.HigherOrRightPt);
-                        wallExtraData.CurveData = curveData2;
+                        wallExtraData.CurveData = exteriorWallData1.LowerOrLeftPt.CreateLineWith(exteriorWallData1.HigherOrRightPt);
                         wallExtraData.WallTypeId = tempWall.GetTypeId();
                         var instance3dWall = FindWallInDict(changeWalls, wallExtraData);
                         if (instance3dWall == null)
