@@ -331,8 +331,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentEditor.ComponentSelect
                         // Otherwise the node's component-level instances are replaced by the
                         // instances of its unchecked children, and children's instances are taken
                         // out again.
-                        var c1 = ComponentInstances.Where(i => !(i.Layer != null && i.CalcType == CalcType.ComponentSelect && item.CompareTo(i.Layer.Id, GetGroupGuid(i, GroupManager.ComponentClassesByTypes), i.ComponentType)));
-                        ComponentInstances = c1.Concat(GetInstances(RevitModelManager.Layers, item.Children.Except(item.Children.Where(a => a.IsChecked == true)).OfType<ComponentTree>())).Except(unloadedInsts).ToList();
+                        var keptInstances = ComponentInstances.Where(i => !(i.Layer != null && i.CalcType == CalcType.ComponentSelect && item.CompareTo(i.Layer.Id, GetGroupGuid(i, GroupManager.ComponentClassesByTypes), i.ComponentType)));
+                        ComponentInstances = keptInstances.Concat(GetInstances(RevitModelManager.Layers, item.Children.Except(item.Children.Where(a => a.IsChecked == true)).OfType<ComponentTree>())).Except(unloadedInsts).ToList();
                     }
                 }
             }
