@@ -62,13 +62,13 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                 try
                                 {
                                     //删除所有名称中包含自定义
-                                    for (var num = all3DView.Count - 1; num > -1; num--)
+                                    for (var index = all3DView.Count - 1; index > -1; index--)
                                     {
-                                        if (all3DView[num].Name != "{3D}" && all3DView[num].Name.Contains("自定义"))
+                                        if (all3DView[index].Name != "{3D}" && all3DView[index].Name.Contains("自定义"))
                                         {
                                             try
                                             {
-                                                doc.Delete(all3DView[num].Id);
+                                                doc.Delete(all3DView[index].Id);
                                             }
                                             catch (Exception e)
                                             {
@@ -86,11 +86,11 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     var vft3DThreeD = doc.LookupElements<ViewFamilyType>().ToList().FirstOrDefault(vft => vft.ViewFamily == ViewFamily.ThreeDimensional);
 
                                     transaction.Start();
-                                    var v1 = View3D.CreateIsometric(doc, vft3DThreeD.Id);
+                                    var probeView = View3D.CreateIsometric(doc, vft3DThreeD.Id);
                                     // An asterisk in either name is treated as a duplicate name. A
                                     // new view is created under the lengthened prefix, and the
                                     // loop starts again.
-                                    if (v1.Name.Contains("*") || vi.Name.Contains("*"))
+                                    if (probeView.Name.Contains("*") || vi.Name.Contains("*"))
                                     {
                                         //重新建立视图名，并创建
                                         ++i;
@@ -104,7 +104,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     transaction.Start();
                                     // The probe view is only used for the name check and is
                                     // removed here.
-                                    doc.Delete(v1.Id);
+                                    doc.Delete(probeView.Id);
 
                                     //如果储存到新三维视图中
                                     if (layerShowSetting.StorageNewView.IsChecked == true)
