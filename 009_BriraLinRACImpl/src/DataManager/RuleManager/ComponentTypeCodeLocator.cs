@@ -1,12 +1,12 @@
 using BriraLin.RAC.Core.DB.Component.Types;
 
-namespace Request_Raf_Coreieratemp
+namespace BriraLin.RAC.Impl.DataManager.RuleManager
 {
     /// <summary>
     /// The type codes of the output rules' items, by component: the component type's number, for the bill
     /// quantities (qdll) and the quota quantities (qtll) alike.
     /// </summary>
-    public static class Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI
+    public static class ComponentTypeCodeLocator
     {
         public static string qtllLocateByComponentGuid(ComponentType component)
         {

@@ -202,7 +202,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string sxlx = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
+                string sxlx = ComponentTypeCodeLocator.qtllLocateByComponentGuid(type); //通过当前构件的ID查找当前系统表【Qtll】中的相关字段
                 IList<QuantitiesCombinationItem> list2 = list1.Where(i =>i.TypeCode == sxlx).ToList();
                 results = list2.ToList();
             }
@@ -212,7 +212,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type); // 通过相关构件查找对应的《清单量类型编码》
+                string typeCode = ComponentTypeCodeLocator.qdllLocateByComponentGuid(type); // 通过相关构件查找对应的《清单量类型编码》
                 IList<QuantitiesCombinationItem> list4 = list3.Where(i => i.TypeCode == typeCode).ToList();
                 results = list4.ToList();
             }
@@ -312,7 +312,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
+                string typeCode = ComponentTypeCodeLocator.qtllLocateByComponentGuid(type);
                 QuantitiesCombinationItem quantitiesCombinationItem = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                                                                      {
                                                                          return !item.Deleted && item.IsValid;
@@ -336,7 +336,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // component, with its type name looked up from that code and an empty unit.
                 quantitiesCombinationItem = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
                 quantitiesCombinationItem.TypeCode = typeCode;
-                quantitiesCombinationItem.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateTypeNameByTypeCode(typeCode);
+                quantitiesCombinationItem.TypeName = ComponentTypeCodeLocator.qtllLocateTypeNameByTypeCode(typeCode);
                 quantitiesCombinationItem.Code = combinationItem.Code;
                 quantitiesCombinationItem.Name = combinationItem.Name;
                 quantitiesCombinationItem.Note = combinationItem.Note;
@@ -351,7 +351,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
+                string typeCode = ComponentTypeCodeLocator.qdllLocateByComponentGuid(type);
                 QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
@@ -375,7 +375,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 // The new item's type code and name come from the qdll lookups.
                 quantitiesCombinationItem2 = new QuantitiesCombinationItem(this.DeQuantitiesCombination);
                 quantitiesCombinationItem2.TypeCode = typeCode;
-                quantitiesCombinationItem2.TypeName = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateTypeNameByTypeCode(typeCode);
+                quantitiesCombinationItem2.TypeName = ComponentTypeCodeLocator.qdllLocateTypeNameByTypeCode(typeCode);
                 quantitiesCombinationItem2.Code = combinationItem.Code;
                 quantitiesCombinationItem2.Name = combinationItem.Name;
                 quantitiesCombinationItem2.Note = combinationItem.Note;
@@ -500,7 +500,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string typeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type); //通过构件属性locateByComponent确定这个工程量的类型
+                string typeCode = ComponentTypeCodeLocator.qtllLocateByComponentGuid(type); //通过构件属性locateByComponent确定这个工程量的类型
                 QuantitiesCombinationItem quantitiesCombinationItem1 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
@@ -521,7 +521,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
                 {
                     return !item.Deleted && item.IsValid;
                 }).ToList();
-                string scanTypeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qtllLocateByComponentGuid(type);
+                string scanTypeCode = ComponentTypeCodeLocator.qtllLocateByComponentGuid(type);
                 IList<QuantitiesCombinationItem> list3 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
                 {
                     return !item.Deleted && item.IsValid;
@@ -556,7 +556,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string qdllTypeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
+            string qdllTypeCode = ComponentTypeCodeLocator.qdllLocateByComponentGuid(type);
             QuantitiesCombinationItem quantitiesCombinationItem2 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
@@ -573,7 +573,7 @@ namespace BriraLin.RAC.Impl.DataManager.RuleManager
             {
                 return !item.Deleted && item.IsValid;
             }).ToList();
-            string qdllScanTypeCode = Request_Raf_Coreieratemp.Request_Raf_Core_Plan_FilesAPI_EBS_ENTPWBS_HostServiceAPI.qdllLocateByComponentGuid(type);
+            string qdllScanTypeCode = ComponentTypeCodeLocator.qdllLocateByComponentGuid(type);
             IList<QuantitiesCombinationItem> list6 = this.DeQuantitiesCombination.Items.Values.SelectMany(l => l).Where(item =>
             {
                 return !item.Deleted && item.IsValid;
