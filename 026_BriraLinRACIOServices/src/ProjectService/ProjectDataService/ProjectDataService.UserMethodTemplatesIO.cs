@@ -28,15 +28,15 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 			{
 				IDbDataParameter[] parameters = new IDbDataParameter[9]
 				{
-					_dbOperator.ParameterCreator.GetParameter("bh", (object)data.BianHao),
-					_dbOperator.ParameterCreator.GetParameter("material", (object)data.Material),
-					_dbOperator.ParameterCreator.GetParameter("wallThickMore", (object)data.WallThickMore),
-					_dbOperator.ParameterCreator.GetParameter("wallThickLess", (object)data.WallThickLess),
-					_dbOperator.ParameterCreator.GetParameter("openingWideMore", (object)data.OpeningWideMore),
-					_dbOperator.ParameterCreator.GetParameter("openingWideLess", (object)data.OpeningWideLess),
-					_dbOperator.ParameterCreator.GetParameter("height", (object)data.Height),
-					_dbOperator.ParameterCreator.GetParameter("length", (object)data.Length),
-					_dbOperator.ParameterCreator.GetParameter("isSelected", (object)data.IsSelected)
+					_dbOperator.ParameterCreator.GetParameter("bh", data.BianHao),
+					_dbOperator.ParameterCreator.GetParameter("material", data.Material),
+					_dbOperator.ParameterCreator.GetParameter("wallThickMore", data.WallThickMore),
+					_dbOperator.ParameterCreator.GetParameter("wallThickLess", data.WallThickLess),
+					_dbOperator.ParameterCreator.GetParameter("openingWideMore", data.OpeningWideMore),
+					_dbOperator.ParameterCreator.GetParameter("openingWideLess", data.OpeningWideLess),
+					_dbOperator.ParameterCreator.GetParameter("height", data.Height),
+					_dbOperator.ParameterCreator.GetParameter("length", data.Length),
+					_dbOperator.ParameterCreator.GetParameter("isSelected", data.IsSelected)
 				};
 				_dbOperator.ExecuteSQL(insertSql, parameters);
 			}
@@ -70,15 +70,15 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 				}
 				IDbDataParameter[] parameters = new IDbDataParameter[9]
 				{
-					_dbOperator.ParameterCreator.GetParameter("techDescription", (object)((MethodTemplateBase)template).Description),
-					_dbOperator.ParameterCreator.GetParameter("component", (object)((MethodTemplateBase)template).ComponentName),
-					_dbOperator.ParameterCreator.GetParameter("createdDate", (object)((MethodTemplateBase)template).CreatedDate.ToString()),
-					_dbOperator.ParameterCreator.GetParameter("methodName", (object)((MethodTemplateBase)template).Name),
-					_dbOperator.ParameterCreator.GetParameter("propType", (object)((MethodTemplateBase)template).PropType),
-					_dbOperator.ParameterCreator.GetParameter("lstId", (object)idList),
-					_dbOperator.ParameterCreator.GetParameter("qdDb", (object)template.QdDbName),
-					_dbOperator.ParameterCreator.GetParameter("judgeCondition", (object)((MethodTemplateBase)template).JudgeCondition),
-					_dbOperator.ParameterCreator.GetParameter("isDefault", (((MethodTemplateBase)template).IsDefault ? 2 : ((MethodTemplateBase)template).IsParam ? 1 : 0).ToString())
+					_dbOperator.ParameterCreator.GetParameter("techDescription", template.Description),
+					_dbOperator.ParameterCreator.GetParameter("component", template.ComponentName),
+					_dbOperator.ParameterCreator.GetParameter("createdDate", template.CreatedDate.ToString()),
+					_dbOperator.ParameterCreator.GetParameter("methodName", template.Name),
+					_dbOperator.ParameterCreator.GetParameter("propType", template.PropType),
+					_dbOperator.ParameterCreator.GetParameter("lstId", idList),
+					_dbOperator.ParameterCreator.GetParameter("qdDb", template.QdDbName),
+					_dbOperator.ParameterCreator.GetParameter("judgeCondition", template.JudgeCondition),
+					_dbOperator.ParameterCreator.GetParameter("isDefault", (template.IsDefault ? 2 : template.IsParam ? 1 : 0).ToString())
 				};
 				_dbOperator.ExecuteSQL("insert into RevitModel_UserQdMethodTemplate(createdDate,methodName,component,lstId,judgeCondition,propType,techDescription,qdDb,isDefault) values(@createdDate,@methodName,@component,@lstId,@judgeCondition,@propType,@techDescription,@qdDb,@isDefault)", parameters);
 			}
@@ -100,13 +100,13 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 					QdMethodQdItem qdMethodQdItem = methodTemplateManager.GetQdMethodQdItem(id);
 					IDbDataParameter[] parameters = new IDbDataParameter[8]
 					{
-						_dbOperator.ParameterCreator.GetParameter("methodName", (object)qdMethodQdItem.MethodName),
-						_dbOperator.ParameterCreator.GetParameter("methodItemId", (object)qdMethodQdItem.MethodItemId.ToString()),
-						_dbOperator.ParameterCreator.GetParameter("numText", (object)qdMethodQdItem.NumberText),
-						_dbOperator.ParameterCreator.GetParameter("name", (object)qdMethodQdItem.Name),
-						_dbOperator.ParameterCreator.GetParameter("unit", (object)qdMethodQdItem.Unit),
-						_dbOperator.ParameterCreator.GetParameter("info", (object)qdMethodQdItem.Expression),
-						_dbOperator.ParameterCreator.GetParameter("relatedComponent", (object)qdMethodQdItem.RelatedComponent),
+						_dbOperator.ParameterCreator.GetParameter("methodName", qdMethodQdItem.MethodName),
+						_dbOperator.ParameterCreator.GetParameter("methodItemId", qdMethodQdItem.MethodItemId.ToString()),
+						_dbOperator.ParameterCreator.GetParameter("numText", qdMethodQdItem.NumberText),
+						_dbOperator.ParameterCreator.GetParameter("name", qdMethodQdItem.Name),
+						_dbOperator.ParameterCreator.GetParameter("unit", qdMethodQdItem.Unit),
+						_dbOperator.ParameterCreator.GetParameter("info", qdMethodQdItem.Expression),
+						_dbOperator.ParameterCreator.GetParameter("relatedComponent", qdMethodQdItem.RelatedComponent),
 						_dbOperator.ParameterCreator.GetParameter("itType", "0")
 					};
 					_dbOperator.ExecuteSQL("insert into RevitModel_UserQdMethodQdItem(methodName,methodItemId,numText,name,unit,info,relatedComponent,itType) values(@methodName,@methodItemId,@numText,@name,@unit,@info,@relatedComponent,@itType)", parameters);
@@ -130,16 +130,16 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 					{
 						IDbDataParameter[] parameters = new IDbDataParameter[10]
 						{
-							_dbOperator.ParameterCreator.GetParameter("methodItemId", (object)deItem.MethodItemId.ToString()),
-							_dbOperator.ParameterCreator.GetParameter("relatedItemId", (object)deItem.Id.ToString()),
-							_dbOperator.ParameterCreator.GetParameter("numText", (object)deItem.NumberText),
-							_dbOperator.ParameterCreator.GetParameter("name", (object)deItem.Name),
-							_dbOperator.ParameterCreator.GetParameter("unit", (object)deItem.Unit),
-							_dbOperator.ParameterCreator.GetParameter("info", (object)deItem.Expression),
-							_dbOperator.ParameterCreator.GetParameter("codeConversions", (object)deItem.CodeConversions),
-							_dbOperator.ParameterCreator.GetParameter("assignedConversion", (object)deItem.AssignedConversion),
-							_dbOperator.ParameterCreator.GetParameter("itType", (object)(deItem.IsFromFriend ? "2" : "1")),
-							_dbOperator.ParameterCreator.GetParameter("csType", (object)(deItem.IsCs ? 1.ToString() : 0.ToString()))
+							_dbOperator.ParameterCreator.GetParameter("methodItemId", deItem.MethodItemId.ToString()),
+							_dbOperator.ParameterCreator.GetParameter("relatedItemId", deItem.Id.ToString()),
+							_dbOperator.ParameterCreator.GetParameter("numText", deItem.NumberText),
+							_dbOperator.ParameterCreator.GetParameter("name", deItem.Name),
+							_dbOperator.ParameterCreator.GetParameter("unit", deItem.Unit),
+							_dbOperator.ParameterCreator.GetParameter("info", deItem.Expression),
+							_dbOperator.ParameterCreator.GetParameter("codeConversions", deItem.CodeConversions),
+							_dbOperator.ParameterCreator.GetParameter("assignedConversion", deItem.AssignedConversion),
+							_dbOperator.ParameterCreator.GetParameter("itType", deItem.IsFromFriend ? "2" : "1"),
+							_dbOperator.ParameterCreator.GetParameter("csType", deItem.IsCs ? 1.ToString() : 0.ToString())
 						};
 						_dbOperator.ExecuteSQL("insert into RevitModel_UserQdMethodDeItem(methodItemId,relatedItemId,numText,name,unit,info,codeConversions,assignedConversion,itType,csType) values(@methodItemId,@relatedItemId,@numText,@name,@unit,@info,@codeConversions,@assignedConversion,@itType,@csType)", parameters);
 					}
@@ -169,13 +169,13 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 						IDbDataParameter[] parameters = new IDbDataParameter[8]
 						{
 							_dbOperator.ParameterCreator.GetParameter("id", featureIndex.ToString()),
-							_dbOperator.ParameterCreator.GetParameter("methodItemId", (object)feature.MethodItemId.ToString()),
-							_dbOperator.ParameterCreator.GetParameter("itemWJZH", (object)feature.Id.ToString()),
-							_dbOperator.ParameterCreator.GetParameter("feature", (object)feature.Feature),
-							_dbOperator.ParameterCreator.GetParameter("variable", (object)feature.Variable),
-							_dbOperator.ParameterCreator.GetParameter("mergeCondition", (object)feature.MergeCondition),
-							_dbOperator.ParameterCreator.GetParameter("isOut", (object)feature.IsOut),
-							_dbOperator.ParameterCreator.GetParameter("featureId", (object)feature.FeatureId.ToString())
+							_dbOperator.ParameterCreator.GetParameter("methodItemId", feature.MethodItemId.ToString()),
+							_dbOperator.ParameterCreator.GetParameter("itemWJZH", feature.Id.ToString()),
+							_dbOperator.ParameterCreator.GetParameter("feature", feature.Feature),
+							_dbOperator.ParameterCreator.GetParameter("variable", feature.Variable),
+							_dbOperator.ParameterCreator.GetParameter("mergeCondition", feature.MergeCondition),
+							_dbOperator.ParameterCreator.GetParameter("isOut", feature.IsOut),
+							_dbOperator.ParameterCreator.GetParameter("featureId", feature.FeatureId.ToString())
 						};
 						_dbOperator.ExecuteSQL("insert into RevitModel_UserQdMethodFeature(id,methodItemId,itemWJZH,feature,variable,mergeCondition,isOut,featureId) values(@id,@methodItemId,@itemWJZH,@feature,@variable,@mergeCondition,@isOut,@featureId)", parameters);
 					}
@@ -207,17 +207,17 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 				}
 				IDbDataParameter[] parameters = new IDbDataParameter[11]
 				{
-					_dbOperator.ParameterCreator.GetParameter("techDescription", (object)((MethodTemplateBase)template).Description),
-					_dbOperator.ParameterCreator.GetParameter("component", (object)((MethodTemplateBase)template).ComponentName),
-					_dbOperator.ParameterCreator.GetParameter("createdDate", (object)((MethodTemplateBase)template).CreatedDate.ToString()),
-					_dbOperator.ParameterCreator.GetParameter("methodName", (object)((MethodTemplateBase)template).Name),
-					_dbOperator.ParameterCreator.GetParameter("propType", (object)((MethodTemplateBase)template).PropType),
-					_dbOperator.ParameterCreator.GetParameter("lstId", (object)idList),
-					_dbOperator.ParameterCreator.GetParameter("judgeCondition", (object)((MethodTemplateBase)template).JudgeCondition),
-					_dbOperator.ParameterCreator.GetParameter("materials", (object)template.Materials),
-					_dbOperator.ParameterCreator.GetParameter("reference", (object)template.Reference),
-					_dbOperator.ParameterCreator.GetParameter("note", (object)template.Note),
-					_dbOperator.ParameterCreator.GetParameter("isDefault", (((MethodTemplateBase)template).IsDefault ? 2 : ((MethodTemplateBase)template).IsParam ? 1 : 0).ToString())
+					_dbOperator.ParameterCreator.GetParameter("techDescription", template.Description),
+					_dbOperator.ParameterCreator.GetParameter("component", template.ComponentName),
+					_dbOperator.ParameterCreator.GetParameter("createdDate", template.CreatedDate.ToString()),
+					_dbOperator.ParameterCreator.GetParameter("methodName", template.Name),
+					_dbOperator.ParameterCreator.GetParameter("propType", template.PropType),
+					_dbOperator.ParameterCreator.GetParameter("lstId", idList),
+					_dbOperator.ParameterCreator.GetParameter("judgeCondition", template.JudgeCondition),
+					_dbOperator.ParameterCreator.GetParameter("materials", template.Materials),
+					_dbOperator.ParameterCreator.GetParameter("reference", template.Reference),
+					_dbOperator.ParameterCreator.GetParameter("note", template.Note),
+					_dbOperator.ParameterCreator.GetParameter("isDefault", (template.IsDefault ? 2 : template.IsParam ? 1 : 0).ToString())
 				};
 				_dbOperator.ExecuteSQL("insert into RevitModel_UserDeMethodTemplate(createdDate,methodName,component,lstId,judgeCondition,propType,techDescription,materials,reference,note,isDefault) values(@createdDate,@methodName,@component,@lstId,@judgeCondition,@propType,@techDescription,@materials,@reference,@note,@isDefault)", parameters);
 			}
@@ -238,14 +238,14 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 					DeMethodDeItem deItem = methodTemplateManager.GetDeMethodDeItem(id);
 					IDbDataParameter[] parameters = new IDbDataParameter[10]
 					{
-						_dbOperator.ParameterCreator.GetParameter("methodItemId", (object)deItem.MethodItemId.ToString()),
-						_dbOperator.ParameterCreator.GetParameter("numText", (object)deItem.NumberText),
-						_dbOperator.ParameterCreator.GetParameter("name", (object)deItem.Name),
-						_dbOperator.ParameterCreator.GetParameter("unit", (object)deItem.Unit),
-						_dbOperator.ParameterCreator.GetParameter("info", (object)deItem.Expression),
-						_dbOperator.ParameterCreator.GetParameter("codes", (object)deItem.CodeConversions),
-						_dbOperator.ParameterCreator.GetParameter("assignedCsDef", (object)deItem.AssignedConversion),
-						_dbOperator.ParameterCreator.GetParameter("relatedComponent", (object)deItem.RelatedComponent),
+						_dbOperator.ParameterCreator.GetParameter("methodItemId", deItem.MethodItemId.ToString()),
+						_dbOperator.ParameterCreator.GetParameter("numText", deItem.NumberText),
+						_dbOperator.ParameterCreator.GetParameter("name", deItem.Name),
+						_dbOperator.ParameterCreator.GetParameter("unit", deItem.Unit),
+						_dbOperator.ParameterCreator.GetParameter("info", deItem.Expression),
+						_dbOperator.ParameterCreator.GetParameter("codes", deItem.CodeConversions),
+						_dbOperator.ParameterCreator.GetParameter("assignedCsDef", deItem.AssignedConversion),
+						_dbOperator.ParameterCreator.GetParameter("relatedComponent", deItem.RelatedComponent),
 						_dbOperator.ParameterCreator.GetParameter("itType", (deItem.IsFromFriend ? "2" : ((int)deItem.Mode == 0) ? "1" : "0")),
 						_dbOperator.ParameterCreator.GetParameter("csType", (deItem.IsCs ? 1.ToString() : 0.ToString()))
 					};
@@ -266,7 +266,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 			{
 				IDbDataParameter[] parameters = new IDbDataParameter[1]
 				{
-					_dbOperator.ParameterCreator.GetParameter("id", (object)layer.Id.ToString())
+					_dbOperator.ParameterCreator.GetParameter("id", layer.Id.ToString())
 				};
 				_dbOperator.ExecuteSQL("insert into RevitModel_Task_ConditionInfo_Layers (LayersId) values (@id)", parameters);
 			}
@@ -274,9 +274,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 			{
 				IDbDataParameter[] defineParameters = new IDbDataParameter[3]
 				{
-					_dbOperator.ParameterCreator.GetParameter("id", (object)define.Id.ToString()),
+					_dbOperator.ParameterCreator.GetParameter("id", define.Id.ToString()),
 					_dbOperator.ParameterCreator.GetParameter("type", ((int)define.ComponentType).ToString()),
-					_dbOperator.ParameterCreator.GetParameter("name", (object)define.Name)
+					_dbOperator.ParameterCreator.GetParameter("name", define.Name)
 				};
 				_dbOperator.ExecuteSQL("insert into RevitModel_Task_ConditionInfo_IfcEntity (IfcId,IfcComponent,IfcName) values (@id,@type,@name)", defineParameters);
 				// Each property row reuses its definition's Id as IfcId. That Id is the only link
@@ -285,11 +285,11 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 				{
 					IDbDataParameter[] propertyParameters = new IDbDataParameter[5]
 					{
-						_dbOperator.ParameterCreator.GetParameter("id", (object)define.Id.ToString()),
-						_dbOperator.ParameterCreator.GetParameter("code", (object)((ComponentProperty)property).Code),
-						_dbOperator.ParameterCreator.GetParameter("value", (object)((ComponentProperty)property).Value),
-						_dbOperator.ParameterCreator.GetParameter("text", (object)((ComponentProperty)property).Text),
-						_dbOperator.ParameterCreator.GetParameter("isFromText", (object)property.IsValueFromText)
+						_dbOperator.ParameterCreator.GetParameter("id", define.Id.ToString()),
+						_dbOperator.ParameterCreator.GetParameter("code", property.Code),
+						_dbOperator.ParameterCreator.GetParameter("value", property.Value),
+						_dbOperator.ParameterCreator.GetParameter("text", property.Text),
+						_dbOperator.ParameterCreator.GetParameter("isFromText", property.IsValueFromText)
 					};
 					_dbOperator.ExecuteSQL("insert into RevitModel_Task_ConditionInfo_Property (IfcId,PropertyCode,PropertyValue,ValueText,IsValueFromText) values (@id,@code,@value,@text,@isFromText)", propertyParameters);
 				}

@@ -199,7 +199,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     // registered with the model.
                     this.CommonIoService.LoadQdMethodTemplate(_dbOperator, delegate(QdMethodTemplate template)
                     {
-                        ((QdMethodTemplate)template).InitId();
+                        template.InitId();
                         AddQdMethodTemplate(template);
                     });
                     this.CommonIoService.LoadQdMethodQdItem(_dbOperator, AddQdMethodQdItem);
@@ -217,18 +217,18 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     {
                         // This replacement also drops the "&&". For example,
                         // "ModelIndependentComponent&&X" becomes "IsModelInstanceX".
-                        string str = string.Equals(((MethodTemplateBase)template).PropType, "ModelInstance") 
+                        string str = string.Equals(template.PropType, "ModelInstance") 
                             ? "IsModelInstance" : "IsTableInstance";
-                        ((MethodTemplateBase)template).JudgeCondition = ((MethodTemplateBase)template).JudgeCondition.Replace(
+                        template.JudgeCondition = template.JudgeCondition.Replace(
                             "ModelIndependentComponent&&", str);
                     }
                     // The same rewrite is applied to table-instance DE templates.
                     IList<DeMethodTemplate> de = this._model.MethodTemplateManager.GetDeMethodTemplate(ComponentType.TableInstance);
                     foreach (DeMethodTemplate template2 in de)
                     {
-                        string str2 = string.Equals(((MethodTemplateBase)template2).PropType, "ModelInstance") 
+                        string str2 = string.Equals(template2.PropType, "ModelInstance") 
                             ? "IsModelInstance" : "IsTableInstance";
-                        ((MethodTemplateBase)template2).JudgeCondition = ((MethodTemplateBase)template2).JudgeCondition.Replace(
+                        template2.JudgeCondition = template2.JudgeCondition.Replace(
                             "ModelIndependentComponent&&", str2);
                     }
                     // This runs after the template rewrite, so it is the last thing loaded.
