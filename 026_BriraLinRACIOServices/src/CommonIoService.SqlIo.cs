@@ -165,7 +165,7 @@ namespace BriraLin.RAC.IOServices
             int ordinalIsOut = reader.GetOrdinal(QdMethodFeature.COLUMN_IS_OUT);
             do
             {
-                string str = string.Empty;
+                string featureName = string.Empty;
                 // Only the part after the first '.' is kept, e.g. "Wall.Thickness" becomes
                 // "Thickness" and "a.b.c" becomes "b.c". A value with no '.' is kept whole, and an
                 // empty value becomes an empty string.
@@ -175,11 +175,11 @@ namespace BriraLin.RAC.IOServices
 
                     if (i < 0)
                     {
-                        str = reader[QdMethodFeature.COLUMN_FEATURE].ToString();
+                        featureName = reader[QdMethodFeature.COLUMN_FEATURE].ToString();
                     }
                     else
                     {
-                        str = reader[QdMethodFeature.COLUMN_FEATURE].ToString().Substring(i + 1,
+                        featureName = reader[QdMethodFeature.COLUMN_FEATURE].ToString().Substring(i + 1,
                                                                       reader[QdMethodFeature.COLUMN_FEATURE].ToString()
                                                                           .Length - i - 1);
                     }
@@ -188,7 +188,7 @@ namespace BriraLin.RAC.IOServices
                 {
                     MethodItemId = Convert.ToInt32(reader[QdMethodQdItem.COLUMN_METHOD_ITEM_ID]),
                     Id = Convert.ToInt32(reader[QdMethodFeature.COLUMN_ID]),
-                    Feature = str,
+                    Feature = featureName,
                     Variable = reader[QdMethodFeature.COLUMN_VARIABLE].ToString(),
                     MergeCondition = reader[QdMethodFeature.COLUMN_MERGE_CONDITION].ToString(),
                     FeatureId = Convert.ToInt32(reader[QdMethodFeature.COLUMN_FEATURE_ID]),

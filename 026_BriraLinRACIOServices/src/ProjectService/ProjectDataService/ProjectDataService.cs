@@ -217,19 +217,19 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     {
                         // This replacement also drops the "&&". For example,
                         // "ModelIndependentComponent&&X" becomes "IsModelInstanceX".
-                        string str = string.Equals(template.PropType, "ModelInstance") 
+                        string instanceCheck = string.Equals(template.PropType, "ModelInstance") 
                             ? "IsModelInstance" : "IsTableInstance";
                         template.JudgeCondition = template.JudgeCondition.Replace(
-                            "ModelIndependentComponent&&", str);
+                            "ModelIndependentComponent&&", instanceCheck);
                     }
                     // The same rewrite is applied to table-instance DE templates.
                     IList<DeMethodTemplate> de = this._model.MethodTemplateManager.GetDeMethodTemplate(ComponentType.TableInstance);
-                    foreach (DeMethodTemplate template2 in de)
+                    foreach (DeMethodTemplate template in de)
                     {
-                        string str2 = string.Equals(template2.PropType, "ModelInstance") 
+                        string instanceCheck = string.Equals(template.PropType, "ModelInstance") 
                             ? "IsModelInstance" : "IsTableInstance";
-                        template2.JudgeCondition = template2.JudgeCondition.Replace(
-                            "ModelIndependentComponent&&", str2);
+                        template.JudgeCondition = template.JudgeCondition.Replace(
+                            "ModelIndependentComponent&&", instanceCheck);
                     }
                     // This runs after the template rewrite, so it is the last thing loaded.
                     LoadZhuangShiDefine();
@@ -378,17 +378,17 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _model.AddLinkInstanceIds = new List<string>();
             foreach (DataRow row in set.Tables[0].Rows)
             {
-                string str = Convert.ToString(row["Guid"]);
+                string linkGuid = Convert.ToString(row["Guid"]);
                 // Convert.ToString returns an empty string for DBNull, so this check does not
                 // filter empty ids.
-                if (str != null)
+                if (linkGuid != null)
                 {
-                    var link = _model.CreateOrGetLinkRevitModel(str);
+                    var link = _model.CreateOrGetLinkRevitModel(linkGuid);
                     if (link != null && !_model.LinkRevitModels.Contains(link))
                     {
                         _model.LinkRevitModels.Add(link);
                     }
-                    _model.AddLinkInstanceIds.Add(str);
+                    _model.AddLinkInstanceIds.Add(linkGuid);
                 }
             }
         }
