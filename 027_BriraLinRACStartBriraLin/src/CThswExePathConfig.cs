@@ -28,7 +28,7 @@ namespace BriraLin.RAC.StartBriraLin
             return true;
         }
 
-        public static bool IsWindow64()
+        public static bool Is32BitOperatingSystem()
         {
             return !Environment.Is64BitOperatingSystem;
         }
@@ -39,7 +39,7 @@ namespace BriraLin.RAC.StartBriraLin
         /// </summary>
         static System.Reflection.Assembly ResolveEventHandler(object sender, ResolveEventArgs args)
         {
-            string str1 = args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
+            string dllFileName = args.Name.Substring(0, args.Name.IndexOf(",")) + ".dll";
             string filePath = System.Reflection.Assembly.GetExecutingAssembly().Location;
             string relativePath = "\\EXE\\Start.exe";
             if (filePath.Contains(relativePath))
@@ -53,13 +53,13 @@ namespace BriraLin.RAC.StartBriraLin
 
             }
 
-            string allpath = filePath + relativePath + str1;
+            string allpath = filePath + relativePath + dllFileName;
             if (!File.Exists(allpath))
             {
-                // The x86 folder is used when IsWindow64 returns true, that is, on a 32-bit OS.
+                // The x86 folder is used when Is32BitOperatingSystem returns true, that is, on a 32-bit OS.
                 // Otherwise the x64 folder is used.
-                string dirpath = IsWindow64() ? "\\BriraLinRAC.Addin\\x86\\" : "\\BriraLinRAC.Addin\\x64\\";
-                allpath = filePath + dirpath + str1;
+                string dirpath = Is32BitOperatingSystem() ? "\\BriraLinRAC.Addin\\x86\\" : "\\BriraLinRAC.Addin\\x64\\";
+                allpath = filePath + dirpath + dllFileName;
             }
             // When neither candidate file exists, null is returned so that normal
             // probing can continue.

@@ -69,16 +69,16 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
                 // The resolved path is written back into the shared data, so the next call starts
                 // from this result.
                 this._addInData.Assembly = StartSetting.GetAddInAssemblyPath(revitProduct.Version.ToString(), this._addInData.Assembly);
-                string str = this.PreInstallAddin();
+                string tempManifestPath = this.PreInstallAddin();
                 if ((this._addInData.Folder & FolderFlag.AllUsersAddInFolder) != 0)
                 {
-                    this.CopyAddinToSpecifyFolder(revitProduct.AllUsersAddInFolder, str);
+                    this.CopyAddinToSpecifyFolder(revitProduct.AllUsersAddInFolder, tempManifestPath);
                 }
                 if ((this._addInData.Folder & FolderFlag.CurrentUserAddInFolder) != 0)
                 {
-                    this.CopyAddinToSpecifyFolder(revitProduct.CurrentUserAddInFolder, str);
+                    this.CopyAddinToSpecifyFolder(revitProduct.CurrentUserAddInFolder, tempManifestPath);
                 }
-                File.Delete(str);
+                File.Delete(tempManifestPath);
             }
         }
 
@@ -99,20 +99,20 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             {
                 revitAddInApplication.Assembly = this._addInData.Assembly;
             }
-            string str = Path.Combine(Path.GetTempPath(), string.Concat(Path.GetRandomFileName(), ".addin"));
-            if (File.Exists(str))
+            string tempManifestPath = Path.Combine(Path.GetTempPath(), string.Concat(Path.GetRandomFileName(), ".addin"));
+            if (File.Exists(tempManifestPath))
             {
-                File.Delete(str);
+                File.Delete(tempManifestPath);
             }
             try
             {
-                revitAddInManifest.SaveAs(str);
+                revitAddInManifest.SaveAs(tempManifestPath);
             }
             catch
             {
                 throw new Exception("安装插件失败！");
             }
-            return str;
+            return tempManifestPath;
         }
 
         /// <summary>
@@ -125,8 +125,8 @@ namespace BriraLin.RAC.StartBriraLin.AddIns
             {
                 Directory.CreateDirectory(targetPath);
             }
-            string str = Path.Combine(targetPath, Path.ChangeExtension(Path.GetFileName(this._addInData.AddinPath), ".addin"));
-            File.Copy(tempPath, str, true);
+            string targetFile = Path.Combine(targetPath, Path.ChangeExtension(Path.GetFileName(this._addInData.AddinPath), ".addin"));
+            File.Copy(tempPath, targetFile, true);
         }
 
         /// <summary>
