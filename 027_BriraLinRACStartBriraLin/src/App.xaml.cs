@@ -81,7 +81,7 @@ namespace BriraLin.RAC.StartBriraLin
                 viewModel.ShowSomeMsg();
                 return;
             }
-            SplashWindow window2 = new SplashWindow();
+            SplashWindow splashWindow = new SplashWindow();
 			#region 启动project初始化后有显示Revit工具
 			// Only the first argument is used; an empty argument list yields null, which
 			// GetRevitFileName maps to an empty string.
@@ -97,19 +97,19 @@ namespace BriraLin.RAC.StartBriraLin
 				}
 				// If the window has no SplashViewModel as its data context, no main window is set
 				// or shown.
-				if (window2.DataContext != null)
+				if (splashWindow.DataContext != null)
 				{
-					var viewModel2 = window2.DataContext as SplashViewModel;
-					if (viewModel2 != null)
+					var splashViewModel = splashWindow.DataContext as SplashViewModel;
+					if (splashViewModel != null)
 					{
-						viewModel2.RevitFileName = revitFileName;
-						SetMainWindow(window2);
+						splashViewModel.RevitFileName = revitFileName;
+						SetMainWindow(splashWindow);
 					}
 				}
 			}
 			else
 			{
-				SetMainWindow(window2);
+				SetMainWindow(splashWindow);
 			}
 			#endregion
 		}

@@ -146,10 +146,10 @@ namespace BriraLin.RAC.StartBriraLin.Utils
         /// <returns></returns>
         private static string GetProductFullName(string installPath)
         {
-            string[] u1 = installPath.Split(new[] {@"\", "/"}, StringSplitOptions.RemoveEmptyEntries);
-            var length = u1.Length;
+            string[] pathParts = installPath.Split(new[] {@"\", "/"}, StringSplitOptions.RemoveEmptyEntries);
+            var length = pathParts.Length;
             if (length > 0)
-                return string.Format("Autodesk {0}", u1[length - 1]);
+                return string.Format("Autodesk {0}", pathParts[length - 1]);
             return string.Empty;
         }
 
@@ -160,8 +160,8 @@ namespace BriraLin.RAC.StartBriraLin.Utils
         /// <returns></returns>
         private static string GetRevitInPath(string productName)
         {
-            var u1 =  Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            return Path.Combine(u1, "Autodesk", "Revit", productName, "Journals", "Revit.ini");
+            var appDataFolder =  Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            return Path.Combine(appDataFolder, "Autodesk", "Revit", productName, "Journals", "Revit.ini");
         }
 
         /// <summary>
@@ -223,11 +223,11 @@ namespace BriraLin.RAC.StartBriraLin.Utils
             {
                 // A value containing "=" splits into more than two parts and that entry is
                 // dropped.
-                var u1 = file.Split(new []{"="},StringSplitOptions.RemoveEmptyEntries);
+                var keyAndValue = file.Split(new []{"="},StringSplitOptions.RemoveEmptyEntries);
                 
-                if (u1.Length == 2)
+                if (keyAndValue.Length == 2)
                 {
-                    var filePath = u1[1];
+                    var filePath = keyAndValue[1];
                     // Existing entries already matching a sample path are dropped so samples are
                     // not listed twice.
                     if (samples.Paths.FirstOrDefault(fullPath => fullPath.Contains(filePath)) == null)
