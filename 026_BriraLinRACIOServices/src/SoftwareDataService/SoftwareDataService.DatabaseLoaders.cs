@@ -214,11 +214,11 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
             {
                 // QD mode reads only output rules and chapter items from its own calculation
                 // database.
-                string tmpFileName2 = string.Format("CalDb_{0}.db", templateName);
-                string path2 = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.QdCalDbFolder, tmpFileName2);
-                if (File.Exists(path2))
+                string calDbFileName = string.Format("CalDb_{0}.db", templateName);
+                string calDbPath = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.QdCalDbFolder, calDbFileName);
+                if (File.Exists(calDbPath))
                 {
-                    using (var db = new DbOperator(path2, null, null, DbCategory.SQLite))
+                    using (var db = new DbOperator(calDbPath, null, null, DbCategory.SQLite))
                     {
                         db.Open();
                         CalDataServicer.LoadOutputRules(db, calDbData);
@@ -266,13 +266,13 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                 }
             }
             //默认条件文件
-            string tmpFileName3 = string.Format("DefaultCondition_{0}.db", templateName);
+            string defaultConditionFileName = string.Format("DefaultCondition_{0}.db", templateName);
             // Default deduction and parameter rules are read in both modes, after the
             // mode-specific data.
-            string path3 = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.UserDefaultMethodStartModelPosition, tmpFileName3);
-            if (File.Exists(path3))
+            string defaultConditionPath = Path.Combine(CoreSetting.RulesFolder, CostInitialConstant.UserDefaultMethodStartModelPosition, defaultConditionFileName);
+            if (File.Exists(defaultConditionPath))
             {
-                using (var db = new DbOperator(path3, null, null, DbCategory.SQLite))
+                using (var db = new DbOperator(defaultConditionPath, null, null, DbCategory.SQLite))
                 {
                     db.Open();
                     CalDataServicer.LoadDefaultDeductionRule(db, calDbData);

@@ -102,7 +102,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // Next free sequence number: one past the largest id listed in the quantity-method
             // sequence column, or 1 when no instance listed any. With ids 3, 7 and 12 this gives
             // 13. Because the dictionary is sorted, Last() is the largest key.
-            var deMethodSequence2 = qdMethodInstanceDic.Count == 0 ? 1 : qdMethodInstanceDic.Last().Key + 1;
+            var nextSequence = qdMethodInstanceDic.Count == 0 ? 1 : qdMethodInstanceDic.Last().Key + 1;
             var deItemTableName = string.Format(TableNames.MethodItemSpNameFormat, methodInsSpName);
             if (!_dbOperator.IsTableExist(deItemTableName))
             {
@@ -110,30 +110,30 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // With no item table, instances stay loaded without items. Both the display number
                 // and the returned value become max(showId, next sequence), and GetNextShowId is
                 // never called.
-                return showId = Math.Max(showId, deMethodSequence2);
+                return showId = Math.Max(showId, nextSequence);
             }
             var selectMethodItemSql = string.Format("SELECT * FROM {0}", deItemTableName);
             insSet = _dbOperator.ExecuteDataSet(selectMethodItemSql, TableNames.DataSetName);
-            if (insSet.Tables.Count == 0) return showId = Math.Max(showId, deMethodSequence2);
+            if (insSet.Tables.Count == 0) return showId = Math.Max(showId, nextSequence);
             foreach (DataRow methodItemRow in insSet.Tables[0].Rows)
             {
-                var deMIDe = GetMethodItemDe(methodItemRow, deItemTableName);
+                var deItem = GetMethodItemDe(methodItemRow, deItemTableName);
                 // An item row is attached to the instance whose quantity-method sequence lists the
                 // item's Id. If no instance lists it, the indexer throws KeyNotFoundException and
                 // the remaining rows are not loaded.
-                qdMethodInstanceDic[deMIDe.Id].AddMethodItem(deMIDe);
+                qdMethodInstanceDic[deItem.Id].AddMethodItem(deItem);
                 // An item counts as in use only when its Id also appears in some instance's
                 // design-method sequence. Being listed only in the quantity-method sequence is not
                 // enough.
-                deMIDe.IsInUse = deMethodInstanceDic.ContainsKey(deMIDe.Id);
+                deItem.IsInUse = deMethodInstanceDic.ContainsKey(deItem.Id);
             }
             #endregion
             // The display number starts at the larger of the sequence number and the caller's
             // value, so it never moves backwards across repeated loads. GetNextShowId then
             // advances it past the loaded instances. The return value is the sequence number, not
             // the display number.
-            showId = GetNextShowId(qdMethodInstanceDic.Values, Math.Max(deMethodSequence2, showId));
-            return deMethodSequence2;
+            showId = GetNextShowId(qdMethodInstanceDic.Values, Math.Max(nextSequence, showId));
+            return nextSequence;
         }
 
         /// <summary>
@@ -165,9 +165,9 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 };
                 _model.DeMethodManager.AddMethodSwlOnLoad(method);
                 // Combination objects are indexed by the design-method sequence column, not the
-                // quantity one. The local variable's name does not match this.
-                var qdMethodSequence = insRow[TableNames.DeMethodSequenceColumn].ToString();
-                foreach (var key in qdMethodSequence.Split(','))
+                // quantity one.
+                var deMethodSequence = insRow[TableNames.DeMethodSequenceColumn].ToString();
+                foreach (var key in deMethodSequence.Split(','))
                 {
                     int id;
                     if (int.TryParse(key, out id))
@@ -190,10 +190,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             {
                 // Combination items are read with the design-method item reader, so each item
                 // table must have every column GetMethodItemDe reads.
-                var qdMIQd = GetMethodItemDe(methodItemRow, swlItemSpName);
+                var swlItem = GetMethodItemDe(methodItemRow, swlItemSpName);
                 // As with design methods, an item whose Id no combination lists makes the indexer
                 // throw.
-                swlDic[qdMIQd.Id].AddMethodItem(qdMIQd);
+                swlDic[swlItem.Id].AddMethodItem(swlItem);
             }
 
             #endregion
