@@ -314,13 +314,12 @@ namespace BriraLin.RAC.IOServices.ProjectService
                         result.Value = row.IsNull("Value") ? 0 : Convert.ToDouble(row["Value"]);
                         result.Text = Convert.ToString(row["Text"]);
                         result.Express = row.IsNull("Express") ? string.Empty : Convert.ToString(row["Express"]);
-                        var tmpResult = result;
                         // Intermediate rows whose ID has no loaded parent are skipped silently.
                         if (!analysisProperties.ContainsKey(id))
                         {
                             continue;
                         }
-                        analysisProperties[id].InterResults.Add(tmpResult);
+                        analysisProperties[id].InterResults.Add(result);
                     }
                 }
             }

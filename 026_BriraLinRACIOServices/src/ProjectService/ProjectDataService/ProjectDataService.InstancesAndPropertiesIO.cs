@@ -44,8 +44,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // resolves a ComponentTime when this column is non-empty.
                 timeString = table.ComponentTime != null ? table.ComponentTime.Id.ToString() : string.Empty;
 
-                string value1 = table.Id.ToString();
-                idPara = _dbOperator.ParameterCreator.GetParameter("DBCompInsID", value1);
+                idPara = _dbOperator.ParameterCreator.GetParameter("DBCompInsID", table.Id.ToString());
                 IDbDataParameter defIdPara = _dbOperator.ParameterCreator.GetParameter("DBCompDefID", table.ComponentDef.Id.ToString());
                 IDbDataParameter timeIdPara = _dbOperator.ParameterCreator.GetParameter("DBTMID", timeString);
                 IDbDataParameter TMCountPara = _dbOperator.ParameterCreator.GetParameter("TMCount", table.Count.ToString());
