@@ -133,13 +133,13 @@ namespace BriraLin.RAC.IOServices.ProjectService
             string prefix = typeName + objectType;
 
             string clearData = "DELETE FROM " + prefix + "_AnalysisProperty";
-            string clearData1 = "DELETE FROM " + prefix + "_InterResult";
+            string clearInterResultData = "DELETE FROM " + prefix + "_InterResult";
             try
             {
                 // Both tables are emptied first so that rows from an earlier save are not
                 // duplicated; if clearing fails, this pass writes nothing.
                 dbOperator.ExecuteSQL(clearData, null);
-                dbOperator.ExecuteSQL(clearData1, null);
+                dbOperator.ExecuteSQL(clearInterResultData, null);
             }
             catch
             {
@@ -151,7 +151,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
             try
             {
                 string sql = "INSERT INTO " + prefix + @"_AnalysisProperty ([ID],[ObjectGuid],[CalculatorCode],[Value],[Text]) VALUES (@ID,@ObjectGuid,@CalculatorCode,@Value,@Text)";
-                string sql1 = "INSERT INTO " + prefix + @"_InterResult ([ID],[CalculatorCode],[Value],[Text],[Express]) VALUES (@ID,@CalculatorCode,@Value,@Text,@Express)";
+                string interResultSql = "INSERT INTO " + prefix + @"_InterResult ([ID],[CalculatorCode],[Value],[Text],[Express]) VALUES (@ID,@CalculatorCode,@Value,@Text,@Express)";
 
 
                 ICollection<InstancePropertyMap> data = revitModel.ComponentPropertyMgr.GetInstancePropertyMaps(isModel);
@@ -176,7 +176,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
 
                         foreach (var interResult in analysisProperty.InterResults)
                         {
-                            var parameters1 = new IDbDataParameter[]
+                            var interResultParameters = new IDbDataParameter[]
                             {
                                 dbOperator.ParameterCreator.GetParameter("ID",id),
                                 dbOperator.ParameterCreator.GetParameter("CalculatorCode",interResult.Code),
@@ -184,7 +184,7 @@ namespace BriraLin.RAC.IOServices.ProjectService
                                 dbOperator.ParameterCreator.GetParameter("Text",interResult.Text),
                                 dbOperator.ParameterCreator.GetParameter("Express",interResult.Express),
                             };
-                            dbOperator.ExecuteSQL(sql1, parameters1);
+                            dbOperator.ExecuteSQL(interResultSql, interResultParameters);
                         }
                     }
                 }
@@ -302,11 +302,11 @@ namespace BriraLin.RAC.IOServices.ProjectService
             tableName = typeName + objectType + @"_InterResult";
             try
             {
-                string commandText1 = string.Format("SELECT * FROM {0} AS [Result] ORDER BY [Result].[CalculatorCode] DESC", tableName);
-                DataSet set1 = dbOperator.ExecuteDataSet(commandText1, "Result");
-                if (set1.Tables.Count != 0)
+                string commandText = string.Format("SELECT * FROM {0} AS [Result] ORDER BY [Result].[CalculatorCode] DESC", tableName);
+                DataSet set = dbOperator.ExecuteDataSet(commandText, "Result");
+                if (set.Tables.Count != 0)
                 {
-                    foreach (DataRow row in set1.Tables[0].Rows)
+                    foreach (DataRow row in set.Tables[0].Rows)
                     {
                         Guid id = new Guid(Convert.ToString(row["ID"]));
 
