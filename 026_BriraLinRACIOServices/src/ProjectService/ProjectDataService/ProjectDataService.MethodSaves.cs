@@ -363,7 +363,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             // instances. The fixed 'SwlBusiness' layer keeps this delete from touching the rows
             // that the definition and instance passes wrote.
             sql = @"DELETE FROM MethodItem_Qd WHERE Layer='SwlBusiness'";
-            var sql2 = @"INSERT INTO MethodItem_Qd(
+            var sqlMethodItem = @"INSERT INTO MethodItem_Qd(
                                 Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
                                 RelationProperty,MeasureExpression,MeasureUnit,Alias,Code,Density,DensityType,ThickExpression,
                                 OffsetTopExpression,OffsetButtonExpression,OffsetLeftExpression,OffsetRightExpression,ExlcudeVoidVol,
@@ -375,7 +375,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                                 @ExlcudeVoidArea,@ExlcudeVoidGirth,@DeClassificationCode,@IsCutElement,@BuildStrategyGuid,@MaterialName)";
             _dbOperator.ExecuteSQL(sql);
             sql = @"DELETE FROM MethodItem_De WHERE Layer='SwlBusiness'";
-            var sql3 = @"INSERT INTO MethodItem_De(
+            var sqlMethodItemDe = @"INSERT INTO MethodItem_De(
                                 Layer,Id,Name,CalcRuleGuid,DefineGuid,Priority,Conversions,QuantityExpression,
                                 RelationProperty,OffsetExpression,DeMethodType,DeMethodStyle,IsCutElement,MaterialName,
                                 ProjectName,CiBie,MingChen,DanJia,DanWei,DeMethodExpression,DeMethodProps,BuildStrategyGuid)
@@ -385,7 +385,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                                 @ProjectName,@CiBie,@MingChen,@DanJia,@DanWei,@DeMethodExpression,@DeMethodProps,@BuildStrategyGuid)";
             _dbOperator.ExecuteSQL(sql);
             // 数据库写入数据
-            var sql1 = @"INSERT INTO MethodSwl(
+            var sqlMethodSwl = @"INSERT INTO MethodSwl(
                             ComponentName,Name,Expression,PropExpression,Conversions,GroupNumber,UsedMethodItems
                         )VALUES(
                             @ComponentName,@Name,@Expression,@PropExpression,@Conversions,@GroupNumber,@CurrentMethodItems)";
@@ -413,21 +413,21 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                     _dbOperator.ParameterCreator.GetParameter("CurrentMethodItems",
                         usedMethodItems)
                 };
-                _dbOperator.ExecuteSQL(sql1, parameters);
+                _dbOperator.ExecuteSQL(sqlMethodSwl, parameters);
                 // No geometry rows are written for cut components. Only the Qd items and their De
                 // items are stored.
                 foreach (var methodItem in methodSwl.GetCurrentMethodItems())
                 {
                     var methodItemQd = (MethodItemQd)methodItem;
                     var parameterMethodItems = GetDbDataParameters(methodItemQd);
-                    _dbOperator.ExecuteSQL(sql2, MethodParameters(sql2, "SwlBusiness", null, parameterMethodItems));
+                    _dbOperator.ExecuteSQL(sqlMethodItem, MethodParameters(sqlMethodItem, "SwlBusiness", null, parameterMethodItems));
                     _dbOperator.ExecuteSQL(UpdateMethodItemQd, parameterMethodItems);
 
                     foreach (var methodItemDe in methodItemQd.DeItems)
                     {
                         var parameterMethodItemDe = GetDbDataParameters(methodItemDe);
                         parameterMethodItemDe[0].Value = methodItemQd.Id.ToString();
-                        _dbOperator.ExecuteSQL(sql3, MethodParameters(sql3, "SwlBusiness", null, parameterMethodItemDe));
+                        _dbOperator.ExecuteSQL(sqlMethodItemDe, MethodParameters(sqlMethodItemDe, "SwlBusiness", null, parameterMethodItemDe));
                         _dbOperator.ExecuteSQL(UpdateMethodItemDe, parameterMethodItemDe);
                     }
                 }
