@@ -418,19 +418,19 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                     // @@TYPEID@@ token is replaced with the numeric component type. Each row's
                     // first column becomes one choice. The check is case-sensitive, so "select" is
                     // treated as literal text.
-                    var t = row["PickList"].ToString();
-                    if (t.StartsWith("Select"))
+                    var pickList = row["PickList"].ToString();
+                    if (pickList.StartsWith("Select"))
                     {
-                        t = t.Replace("@@TYPEID@@", Convert.ToInt32(item.TypeId).ToString());
-                        DataSet rowSet = linker.ExecuteDataSet(t, CommandType.Text);
+                        pickList = pickList.Replace("@@TYPEID@@", Convert.ToInt32(item.TypeId).ToString());
+                        DataSet rowSet = linker.ExecuteDataSet(pickList, CommandType.Text);
                         // If the query returns no table, PickList is left as the PropertyItem
                         // default instead of an empty list.
                         if (rowSet.Tables.Count != 0)
                         {
                             item.PickList = new List<string>();
-                            foreach (DataRow s in rowSet.Tables[0].Rows)
+                            foreach (DataRow choiceRow in rowSet.Tables[0].Rows)
                             {
-                                item.PickList.Add(s[0].ToString());
+                                item.PickList.Add(choiceRow[0].ToString());
                             }
                         }
                     }
@@ -439,7 +439,7 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                         // Literal choices are separated by '|' or '?'. Empty pieces are dropped,
                         // so for example "A||B?" gives ["A", "B"].
                         item.PickList =
-                            t.Split(new[] {'|', '?'}, StringSplitOptions.RemoveEmptyEntries)
+                            pickList.Split(new[] {'|', '?'}, StringSplitOptions.RemoveEmptyEntries)
                                 .ToList();
                     }
                     // Only properties whose component class was loaded by the query above are
@@ -491,11 +491,11 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
                     };
                     // The pile class is looked up again for every row. If it was not loaded, every
                     // extra pile property is skipped.
-                    var c = _groupManager.GetComponent(ZhuangJiComponentType) as ZhuangJiClass;
-                    if (c == null) continue;
-                    if (!c.AddedProperties.ContainsKey(item.SubType))
-                        c.AddedProperties[item.SubType] = new List<ZhuangJiPropertyItem>();
-                    c.AddedProperties[item.SubType].Add(item);
+                    var pileClass = _groupManager.GetComponent(ZhuangJiComponentType) as ZhuangJiClass;
+                    if (pileClass == null) continue;
+                    if (!pileClass.AddedProperties.ContainsKey(item.SubType))
+                        pileClass.AddedProperties[item.SubType] = new List<ZhuangJiPropertyItem>();
+                    pileClass.AddedProperties[item.SubType].Add(item);
                 }
             }
             #endregion
