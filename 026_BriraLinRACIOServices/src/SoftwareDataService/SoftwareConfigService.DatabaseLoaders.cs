@@ -43,7 +43,7 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService
         /// The component type code used for piles. It selects the ZhuangJiClass variant and is the
         /// lookup key for the extra pile properties.
         /// </summary>
-        private const ComponentType ZhuangJiComponentType = (ComponentType) 50005;
+        private const ComponentType ZhuangJiComponentType = ComponentType.ZhuangJi;
 
         private readonly ICalDbDataManager _calDbDataManager;
         private readonly IRuleManager _calRuleManager;
