@@ -292,8 +292,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             _model.DeMethodManager.SetNextMethodItemShowId(ssTableId);
 
 
-            var sweDeId = LoadMethodSwlDe();
-            _model.DeMethodManager.SetNextSwlMethodItemId(sweDeId);
+            var nextSwlItemId = LoadMethodSwlDe();
+            _model.DeMethodManager.SetNextSwlMethodItemId(nextSwlItemId);
 
 
             LoadFailedInstance(false);

@@ -49,10 +49,10 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 IDbDataParameter timeIdPara = _dbOperator.ParameterCreator.GetParameter("DBTMID", timeString);
                 IDbDataParameter TMCountPara = _dbOperator.ParameterCreator.GetParameter("TMCount", table.Count.ToString());
 
-                IDbDataParameter[] prarms = new IDbDataParameter[4] { idPara, defIdPara, timeIdPara, TMCountPara };
+                IDbDataParameter[] parameters = new IDbDataParameter[4] { idPara, defIdPara, timeIdPara, TMCountPara };
 
                 string sql = DBScriptContainer.GetTableInstanceScript(DBScriptContainer.SqlTableInstanceType.eInsert);
-                _dbOperator.ExecuteSQL(sql, prarms);
+                _dbOperator.ExecuteSQL(sql, parameters);
             }
         }
 
@@ -107,7 +107,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
 
             string membersString;
-            IDbDataParameter[] prarms;
+            IDbDataParameter[] parameters;
 
             foreach (GroupInstance group in _model.ModelComponentManager.GetAllGroupInstance())
             {
@@ -116,7 +116,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // an empty member list round-trips as an empty list.
                 membersString = string.Join(",", group.Members);
 
-                prarms = new IDbDataParameter[4]
+                parameters = new IDbDataParameter[4]
                             {_dbOperator.ParameterCreator.GetParameter("DBCompInsID", group.Id.ToString()),
                              _dbOperator.ParameterCreator.GetParameter("RvtElementID", group.RvtId),
                              _dbOperator.ParameterCreator.GetParameter("DBCompDefID", group.GroupDefine.Id.ToString()),
@@ -124,7 +124,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
                 string sqlInsert = DBScriptContainer.GetTableGroupScript(DBScriptContainer.SqlGroupType.eInsert);
 
-                _dbOperator.ExecuteSQL(sqlInsert, prarms);
+                _dbOperator.ExecuteSQL(sqlInsert, parameters);
             }
         }
 
@@ -166,7 +166,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             string interID;
             List<string> idsList;
             string interIDs;
-            IDbDataParameter[] prarms;
+            IDbDataParameter[] parameters;
 
             foreach (IntersectComponents inter in _model.IntersectComponentManager.GetAllIntersectComponents())
             {
@@ -177,13 +177,13 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
                 // LoadIntersectComponents splits on ';', so both sides must change together.
                 interIDs = string.Join(";", idsList);
 
-                prarms = new IDbDataParameter[2]
+                parameters = new IDbDataParameter[2]
                             {_dbOperator.ParameterCreator.GetParameter("InterID", interID),
                              _dbOperator.ParameterCreator.GetParameter("InterCompIDs", interIDs)};
 
                 string sqlInsert = DBScriptContainer.GetIntersectInstanceScript(DBScriptContainer.SqlIntersectType.eInsert);
 
-                _dbOperator.ExecuteSQL(sqlInsert, prarms);
+                _dbOperator.ExecuteSQL(sqlInsert, parameters);
             }
         }
 
@@ -400,12 +400,12 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
             string sqlClean = DBScriptContainer.GetPropertyShowScript(DBScriptContainer.SqlPropertyShowType.eClean);
             _dbOperator.ExecuteSQL(sqlClean, null);
 
-            IDbDataParameter[] prarms;
+            IDbDataParameter[] parameters;
             // Only modified show settings are stored. A code absent from the table keeps its
             // default after load.
             foreach (KeyValuePair<int, bool> item in _model.PropertyShowManager.GetAllModifiedPropertyShow())
             {
-                prarms = new IDbDataParameter[2]
+                parameters = new IDbDataParameter[2]
                             {
                                 _dbOperator.ParameterCreator.GetParameter("CODE", item.Key),
                                 _dbOperator.ParameterCreator.GetParameter("Show", item.Value ? 1 : 0),
@@ -413,7 +413,7 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
                 string sqlInsert = DBScriptContainer.GetPropertyShowScript(DBScriptContainer.SqlPropertyShowType.eInsert);
 
-                _dbOperator.ExecuteSQL(sqlInsert, prarms);
+                _dbOperator.ExecuteSQL(sqlInsert, parameters);
             }
         }
 

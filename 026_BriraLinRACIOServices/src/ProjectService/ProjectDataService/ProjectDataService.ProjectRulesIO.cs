@@ -188,8 +188,8 @@ namespace BriraLin.RAC.IOServices.ProjectService.ProjectDataService
 
             if (!_model.ProjOutputRuleMgr.DeQuantitiesCombination.Items.ContainsKey("工程量项组合"))
                 _model.ProjOutputRuleMgr.DeQuantitiesCombination.Items["工程量项组合"] = new List<QuantitiesCombinationItem>();
-            var ItemList = _model.ProjOutputRuleMgr.DeQuantitiesCombination.Items["工程量项组合"];
-            var item = ItemList.FirstOrDefault(c => String.Equals(c.Name, quantitiesCombinationItemCreator.Name));
+            var combinationItems = _model.ProjOutputRuleMgr.DeQuantitiesCombination.Items["工程量项组合"];
+            var item = combinationItems.FirstOrDefault(c => String.Equals(c.Name, quantitiesCombinationItemCreator.Name));
             // It is matched by name, so a saved item already named "标高_填充物(添加)" stays and no
             // second copy is added.
             if (item == null)
