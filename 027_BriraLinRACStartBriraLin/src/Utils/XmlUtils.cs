@@ -11,7 +11,7 @@ namespace BriraLin.RAC.StartBriraLin.Utils
         /// </summary>
         public static T Deserialize(string path)
         {
-            var t = default(T);
+            var result = default(T);
             try
             {
                 if (File.Exists(path))
@@ -19,14 +19,14 @@ namespace BriraLin.RAC.StartBriraLin.Utils
                     using (var reader = new StreamReader(path))
                     {
                         var serializer = new XmlSerializer(typeof(T));
-                        t = serializer.Deserialize(reader) as T;
+                        result = serializer.Deserialize(reader) as T;
                     }
                 }
             }
             catch (Exception)
             {
             }
-            return t;
+            return result;
         }
 
 
@@ -36,7 +36,7 @@ namespace BriraLin.RAC.StartBriraLin.Utils
         /// </summary>
         public static bool Serialize(T source, string path)
         {
-            var md = true;
+            var succeeded = true;
             try
             {
                 var directoryPath = Path.GetDirectoryName(path);
@@ -62,9 +62,9 @@ namespace BriraLin.RAC.StartBriraLin.Utils
             }
             catch (Exception)
             {
-                md = false;
+                succeeded = false;
             }
-            return md;
+            return succeeded;
         }
 
     }
