@@ -39,8 +39,8 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
             {
                 // Walls that pass are added in base-list order, and duplicates in the base list
                 // stay duplicated.
-                bool flag= IsCalculableWall(ew);//该外墙是否符合计算条件
-                if (flag)
+                bool isCalculable= IsCalculableWall(ew);//该外墙是否符合计算条件
+                if (isCalculable)
                 {
                     list.Add(ew);
                 }
