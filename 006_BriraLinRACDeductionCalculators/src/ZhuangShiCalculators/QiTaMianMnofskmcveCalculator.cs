@@ -41,11 +41,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 							if(containerMaterial.Brep.Edges.Count == 0) continue;
 
 							SideType? containerSideType = null;
-							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
+							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
 							{
 								containerSideType = SideType.面4;
 							}
-							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
+							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
 							{
 								containerSideType = SideType.面5;
 							}
@@ -73,7 +73,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                             containerSideType |= SideType.面1;
                                             // An X difference between the edge ends beyond the
                                             // distance tolerance classes the edge as running along X.
-                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > (double)Constant.力学计算精度.距离精度;
+                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > Constant.力学计算精度.距离精度;
                                             if (isX)
                                             {
                                                 switch (x)
@@ -396,7 +396,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                             containerSideType |= SideType.面1;
 
                                             ///通过坐标方向判断侧面的坐标方向。
-                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > (double)Constant.力学计算精度.距离精度;
+                                            bool isX = Math.Abs(item.Curve.PointAtStartPoint.X - item.Curve.PointAtEndPoint.X) > Constant.力学计算精度.距离精度;
                                             if (isX)
                                             {
                                                 var series = from brep in containerMaterial.Brep.BrepShells where brep.Count > 0 select brep;

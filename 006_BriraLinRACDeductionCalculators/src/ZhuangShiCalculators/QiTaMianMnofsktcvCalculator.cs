@@ -40,11 +40,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
 							SideType? containerSideType = null;
 							///通过标高判断侧面功能类型。
-							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
+							if(Math.Abs(containerMaterial.Levels[0].Z - i.DeductInfo().Component.p_Height) < Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是顶面的标高
 							{
 								containerSideType = SideType.面4;
 							}
-							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < (double)Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
+							else if(Math.Abs(containerMaterial.Levels[1].Z - i.DeductInfo().Component.p_RelativeToBase.p_OffsetZ) < Constant.力学计算精度.距离精度)//标高中指定Z坐标值是不是底面的标高
 							{
 								containerSideType = SideType.面5;
 							}
