@@ -71,7 +71,7 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
                         if ((wallInf.BottomLevel != anl.ModelInstance.BottomLevel() && wallInf.TopLevel == anl.ModelInstance.BottomLevel()) ||
                             (wallInf.TopLevel != anl.ModelInstance.TopLevel() && wallInf.BottomLevel == anl.ModelInstance.TopLevel()))
                         {
-                            anl.DerivedDatas.Add("次梁托扣长度", ((double)(anl.ModelInstance.TopLevel() - anl.ModelInstance.BottomLevel())).FootToM().ToString());
+                            anl.DerivedDatas.Add("次梁托扣长度", (anl.ModelInstance.TopLevel() - anl.ModelInstance.BottomLevel()).FootToM().ToString());
                         }
                     }
                 }
@@ -128,7 +128,7 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
                                     anl.DerivedDatas.Add(
                                         "次梁托扣长度",
                                         Math.Round(
-                                            ((double)(doorInf.RightDown().Y - doorInf.LeftUp().Y)).FootToM(),
+                                            (doorInf.RightDown().Y - doorInf.LeftUp().Y).FootToM(),
                                             3).ToString());
                                 }
                             }

@@ -85,7 +85,7 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
                         {
                             // Here the beam's own height is used, top level minus bottom level,
                             // converted from feet to metres and not rounded.
-                            anl.DerivedDatas.Add("梁托扣长度", ((double)(anl.ModelInstance.TopLevel() - anl.ModelInstance.BottomLevel())).FootToM().ToString());
+                            anl.DerivedDatas.Add("梁托扣长度", (anl.ModelInstance.TopLevel() - anl.ModelInstance.BottomLevel()).FootToM().ToString());
                         }
                     }
                 }
@@ -144,7 +144,7 @@ namespace BriraLin.RAC.DeductionCalculators.LouTiCalculators
                                     anl.DerivedDatas.Add(
                                         "梁托扣长度",
                                         Math.Round(
-                                            ((double)(doorInf.RightDown().Y - doorInf.LeftUp().Y)).FootToM(),
+                                            (doorInf.RightDown().Y - doorInf.LeftUp().Y).FootToM(),
                                             3).ToString());
                                 }
                             }
