@@ -65,7 +65,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
                 else {
                     //判定是否是砌体,对应仅扣减原始的构件
                     //判定是体积还是体积/面积
-                    if ((int)i.CurrentCalERule.WorkAttrType == (int)SpaceUnitType.E) {
+                    if (i.CurrentCalERule.WorkAttrType == (int)SpaceUnitType.E) {
                         returnComponent.SetValCondition(CalculateConstant.DeductionInAmountDual, (() => { return inValueAmount; }));
                         returnComponent.SetValCondition(CalculateConstant.DeductionInAmount, (() => {
                             // Net amount = host amount minus own deduction, e.g. 10 - 4 = 6.

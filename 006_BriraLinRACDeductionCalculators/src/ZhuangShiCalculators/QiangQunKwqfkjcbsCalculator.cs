@@ -79,7 +79,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
-            return i.ComponentInstances.Where(x => (int)x.ComponentType == (int)Core.DB.Database.ComponentType.SJ_ZQN).ToArray();
+            return i.ComponentInstances.Where(x => (int)x.ComponentType == Core.DB.Database.ComponentType.SJ_ZQN).ToArray();
         }
     }
 
