@@ -18,8 +18,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvkgzvCalculator : BaseQiangCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
             var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvkgzvDeductInstance(hostInstance);
-            return list;
+            return DeductionUtil.GetNvkgzvDeductInstance(hostInstance);
         }
 
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {

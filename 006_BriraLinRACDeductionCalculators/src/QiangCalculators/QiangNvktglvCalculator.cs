@@ -18,8 +18,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
             var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvktglvDeductInstance(hostInstance);
-            return list;
+            return DeductionUtil.GetNvktglvDeductInstance(hostInstance);
         }
 
 

@@ -22,8 +22,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvktlvCalculator : BaseQiangCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
             var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvktlvDeductInstance(hostInstance);
-            return list;
+            return DeductionUtil.GetNvktlvDeductInstance(hostInstance);
         }
 
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {

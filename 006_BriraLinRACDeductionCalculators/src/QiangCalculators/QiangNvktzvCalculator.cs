@@ -20,8 +20,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
             var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvktzvDeductInstance(hostInstance);
-            return list;
+            return DeductionUtil.GetNvktzvDeductInstance(hostInstance);
         }
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
             var returnComponent = i.Component as Component;

@@ -17,8 +17,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvkxbvCalculator : BaseDeductionCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
             var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvkxbvDeductInstance(hostInstance);
-            return list;
+            return DeductionUtil.GetNvkxbvDeductInstance(hostInstance);
         }
     }
 }

@@ -20,8 +20,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
             var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvkzglvDeductInstance(hostInstance);
-            return list;
+            return DeductionUtil.GetNvkzglvDeductInstance(hostInstance);
         }
 
         /// <summary>

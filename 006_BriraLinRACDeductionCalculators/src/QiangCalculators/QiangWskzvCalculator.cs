@@ -20,8 +20,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions options)
         {
-            var list = new List<ModelInstance> {options.HostComponent.Components.DownInstance};
-            return list;
+            return new List<ModelInstance> {options.HostComponent.Components.DownInstance};
         }
     }
 }

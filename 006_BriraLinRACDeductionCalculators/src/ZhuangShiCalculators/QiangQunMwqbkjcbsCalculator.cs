@@ -33,8 +33,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
 			// Always returns a new empty list, so no model part is selected for deduction under
 			// this rule code.
-			IList<ModelInstance> mis = new List<ModelInstance>();
-			return mis;
+			return new List<ModelInstance>();
 		}
 
 		public override void DedcutCompoent(CalculatorOptions i, InterResult o)

@@ -64,8 +64,7 @@ namespace BriraLin.RAC.Stuff.Common
 
         public object Clone()
         {
-            var copy = new GeneralMaterial(Brep.Clone(), Levels[0].Z, Levels[1].Z, Volume);
-            return copy;
+            return new GeneralMaterial(Brep.Clone(), Levels[0].Z, Levels[1].Z, Volume);
         }
 
         /// <summary>Runs the outline the other way.</summary>
