@@ -128,11 +128,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                             psrect = psrect.Cut(psrect2);
                                                                             if (psrect != null && psrect.Count() > 0)
                                                                             {
-                                                                                foreach (var item2 in psrect)
+                                                                                foreach (var piece in psrect)
                                                                                 {
-                                                                                    if (item2.Height > 0)
+                                                                                    if (piece.Height > 0)
                                                                                     {
-                                                                                        o.Add(item2);
+                                                                                        o.Add(piece);
                                                                                     }
                                                                                 }
                                                                             }
@@ -186,11 +186,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                             psrect = psrect.Cut(psrect2);
                                                                             if (psrect != null && psrect.Count() > 0)
                                                                             {
-                                                                                foreach (var item2 in psrect)
+                                                                                foreach (var piece in psrect)
                                                                                 {
-                                                                                    if (item2.Height > 0)
+                                                                                    if (piece.Height > 0)
                                                                                     {
-                                                                                        o.Add(item2);
+                                                                                        o.Add(piece);
                                                                                     }
                                                                                 }
                                                                             }
@@ -275,11 +275,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                             psrect = psrect.Cut(psrect2);
                                                                             if (psrect != null && psrect.Count() > 0)
                                                                             {
-                                                                                foreach (var item2 in psrect)
+                                                                                foreach (var piece in psrect)
                                                                                 {
-                                                                                    if (item2.Height > 0)
+                                                                                    if (piece.Height > 0)
                                                                                     {
-                                                                                        o.Add(item2);
+                                                                                        o.Add(piece);
                                                                                     }
                                                                                 }
                                                                             }
@@ -332,11 +332,11 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                                                             psrect = psrect.Cut(psrect2);
                                                                             if (psrect != null && psrect.Count() > 0)
                                                                             {
-                                                                                foreach (var item2 in psrect)
+                                                                                foreach (var piece in psrect)
                                                                                 {
-                                                                                    if (item2.Height > 0)
+                                                                                    if (piece.Height > 0)
                                                                                     {
-                                                                                        o.Add(item2);
+                                                                                        o.Add(piece);
                                                                                     }
                                                                                 }
                                                                             }
