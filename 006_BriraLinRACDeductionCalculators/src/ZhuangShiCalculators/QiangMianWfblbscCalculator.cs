@@ -189,17 +189,17 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                    // Each share is added once. For example, a bucket with 2 keys gives GL/2 on
                    // each key.
                    {
-                       foreach (var item2 in huifen11Dictionary)
+                       foreach (var bucket in huifen11Dictionary)
                        {
-                           foreach (var item3 in item2.Value)
+                           foreach (var entry in bucket.Value)
                            {
-                               if ( hash.ContainsKey( item3.Key ) )
+                               if ( hash.ContainsKey( entry.Key ) )
                                {
-                                   hash[item3.Key] += item1.Value / item2.Value.Count;
+                                   hash[entry.Key] += item1.Value / bucket.Value.Count;
                                }
                                else
                                {
-                                   hash.Add( item3.Key, item1.Value / item2.Value.Count );
+                                   hash.Add( entry.Key, item1.Value / bucket.Value.Count );
                                }
                            }
                        }
