@@ -67,13 +67,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             var roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
             // List.Find returns null when no instance has both this model id and the
             // RoomVoAirDefault type, and that null is what reaches GetAttribute.
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             // Room height drives every deduction region below, and it is parsed once per call. A
             // later change to the room's attribute within this call is not seen.
             var roomHeight = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
             // The WallHuaWu instance is matched on the room's model id, not on a slab or finish
             // id. Its model id feeds a geometry input for every hit found below.
-            var facadeInstance = i.Instances.Find(obj => obj.Type == ComponentType.WallHuaWu && obj.ModelId == (roomModelId));
+            var facadeInstance = i.Instances.Find(instance => instance.Type == ComponentType.WallHuaWu && instance.ModelId == (roomModelId));
 
             // These finish pieces are the candidates tested against every external slab side face.
             // An empty list records no intersections, and only the inputs reset below are
@@ -195,9 +195,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // here.
             var roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
             // Find yields null if no RoomVoAirDefault instance carries this model id.
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             var roomHeight = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
-            var facadeInstance = i.Instances.Find(obj => obj.Type == ComponentType.WallHuaWu && obj.ModelId == (roomModelId));
+            var facadeInstance = i.Instances.Find(instance => instance.Type == ComponentType.WallHuaWu && instance.ModelId == (roomModelId));
 
             // These are the candidate finish pieces. With an empty list no regions are recorded.
             var list = QiTaMianQuickDoCalc.GetQiQiangQTKZWhsfq(this, i, o);
@@ -298,9 +298,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // An empty SpatialElementGeometryResults throws here, since index 0 is read
             // unconditionally.
             var roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             var roomHeight = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
-            var facadeInstance = i.Instances.Find(obj => obj.Type == ComponentType.WallHuaWu && obj.ModelId == (roomModelId));
+            var facadeInstance = i.Instances.Find(instance => instance.Type == ComponentType.WallHuaWu && instance.ModelId == (roomModelId));
 
             // Candidates are gathered by the shared helper used by every finish calculator here,
             // so this key differs from its siblings only in its export key.
@@ -393,9 +393,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             var option = i.GetOption<OQTWidth>();
             // The room is read from the first spatial result, so an empty list throws.
             var roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             var roomHeight = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
-            var facadeInstance = i.Instances.Find(obj => obj.Type == ComponentType.WallHuaWu && obj.ModelId == (roomModelId));
+            var facadeInstance = i.Instances.Find(instance => instance.Type == ComponentType.WallHuaWu && instance.ModelId == (roomModelId));
 
             // Candidates come from the shared helper. An empty result leaves only the reset
             // inputs.
@@ -487,9 +487,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             var option = i.GetOption<OQTWidth>();
             // An empty spatial result list throws at index 0.
             var roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             var roomHeight = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
-            var facadeInstance = i.Instances.Find(obj => obj.Type == ComponentType.WallHuaWu && obj.ModelId == (roomModelId));
+            var facadeInstance = i.Instances.Find(instance => instance.Type == ComponentType.WallHuaWu && instance.ModelId == (roomModelId));
 
             var list = QiTaMianQuickDoCalc.GetQiQiangQTKZWhsfq(this, i, o);
 
@@ -576,9 +576,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             var option = i.GetOption<OQTWidth>();
             // An empty spatial result list throws at index 0.
             var roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             var roomHeight = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
-            var facadeInstance = i.Instances.Find(obj => obj.Type == ComponentType.WallHuaWu && obj.ModelId == (roomModelId));
+            var facadeInstance = i.Instances.Find(instance => instance.Type == ComponentType.WallHuaWu && instance.ModelId == (roomModelId));
 
             var list = QiTaMianQuickDoCalc.GetQiQiangQTKZWhsfq(this, i, o);
 
@@ -686,7 +686,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             this.gsInputRes = new List<GeometryServiceInput>();
 
             string roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             // The room height is the default for every selected piece unless the option path below
             // replaces it.
             double height = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
@@ -728,9 +728,9 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // The deduction step reads room height afresh and does not use the parent option
             // height chosen in GetDeductComponents.
             var roomModelId = Convert.ToString(i.SpatialElementGeometryResults[0].Properties["RoomModelId"]);
-            var roomInstance = i.Instances.Find(obj => obj.ModelId == roomModelId && obj.Type == ComponentType.RoomVoAirDefault);
+            var roomInstance = i.Instances.Find(instance => instance.ModelId == roomModelId && instance.Type == ComponentType.RoomVoAirDefault);
             var roomHeight = Convert.ToDouble(this.GetAttribute(roomInstance, LevelProperty.RoomHeigh));
-            var facadeInstance = i.Instances.Find(obj => obj.Type == ComponentType.WallHuaWu && obj.ModelId == (roomModelId));
+            var facadeInstance = i.Instances.Find(instance => instance.Type == ComponentType.WallHuaWu && instance.ModelId == (roomModelId));
 
             var list = QiTaMianQuickDoCalc.GetQiQiangQTKZWhsfq(this, i, o);
 
