@@ -114,20 +114,20 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
                                if (nearResult.Length > 0)
                                {
-                                   var temp1 = from m in nearResult
+                                   var emptyWallNeighbours = from m in nearResult
                                                where m.GetFinishComponentType() == (int)ComponentType.KONGQIANGMIANWF
                                                    || m.Name.Contains("空墙")
                                                select m;
-                                   if (temp1.Any())
+                                   if (emptyWallNeighbours.Any())
                                    {
                                        zjkczjlx3[ComponentType.WALL] = (zjkczjlx3.ContainsKey(ComponentType.WALL) ? zjkczjlx3[ComponentType.WALL] : 0) + item.Volume;
                                        continue;
                                    }
-                                   var temp4 = from m in nearResult
+                                   var finishNeighbours = from m in nearResult
                                                where m.GetFinishComponentType() == (int)ComponentType.QIANGMIANWF
                                                select m;
                                    //内部高度
-                                   var innerHeight = (from m in temp4
+                                   var innerHeight = (from m in finishNeighbours
                                                       select m.GetByType<QiangMianWfInstance>()
                                                            .Cast<QiangMianWfInstance>()
                                                            .Sum(s => s.InteriorHeight)
@@ -139,7 +139,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
                                    // The thickness is ThicknessLayer1 + ThicknessLayer2 per
                                    // finish, and equal per-finish sums are counted once.
-                                   var wallFinishThickness = (from m in temp4
+                                   var wallFinishThickness = (from m in finishNeighbours
                                                               select m.GetByType<QiangMianWfInstance>()
                                                            .Cast<QiangMianWfInstance>()
                                                            .Sum(s => s.ThicknessLayer1 + s.ThicknessLayer2)

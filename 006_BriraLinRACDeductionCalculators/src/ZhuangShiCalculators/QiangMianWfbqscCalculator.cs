@@ -86,28 +86,28 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                     // A neighbour that is an empty-wall finish, or has "空墙" in its
                                     // name, makes the whole wall an unapplied rule, recorded by
                                     // volume.
-                                    var temp1 = from m in nearResult
+                                    var emptyWallNeighbours = from m in nearResult
                                                 where m.GetFinishComponentType() == (int)ComponentType.KONGQIANGMIANWF
                                                     || m.Name.Contains( "空墙" )
                                                 select m;
-                                    if (temp1.Any())
+                                    if (emptyWallNeighbours.Any())
                                     {
                                         //未做扣除的规则
                                         AddVolume( zjkczjlx3, ComponentType.WALL, item.Volume );
                                         continue;
                                     }
-                                    var temp4 = from m in nearResult
+                                    var finishNeighbours = from m in nearResult
                                                 where m.GetFinishComponentType() == (int)ComponentType.QIANGMIANWF
                                                 select m;
                                     //内部高度
-                                    var innerHeight = ( from m in temp4
+                                    var innerHeight = ( from m in finishNeighbours
                                                         select m.GetByType<QiangMianWfInstance>()
                                                               .Cast<QiangMianWfInstance>()
                                                               .Sum( s => s.InteriorHeight )
                                                       ).Distinct().Sum();
 
                                     //踢脚线高度
-                                    var kcTjx = (from m in temp4
+                                    var kcTjx = (from m in finishNeighbours
                                                 where m.GetKcTjxComponentType() != 0
                                                 select m.GetByType<TiJiaoXianInstance>()
                                                       .Cast<TiJiaoXianInstance>()
@@ -115,7 +115,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                             .Distinct().Sum();
 
 
-                                    var wallFinishThickness = (from m in temp4
+                                    var wallFinishThickness = (from m in finishNeighbours
                                                                select m.GetByType<QiangMianWfInstance>()
                                                                       .Cast<QiangMianWfInstance>()
                                                                       .Sum(s => s.Thickness)).Distinct().Sum();
