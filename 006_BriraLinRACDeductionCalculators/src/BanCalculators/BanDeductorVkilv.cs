@@ -46,17 +46,17 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
                 // one warning.
                 foreach (var s in deductIds)
                 {
-                    int temp1 = 0;
+                    int deductId = 0;
 
                     // Items that fail to parse are reported as warnings and skipped, so one bad ID
                     // does not drop the others.
-                    if (int.TryParse(s, out temp1))
+                    if (int.TryParse(s, out deductId))
                     {
-                        deductInstances.Add(CompFactory.GetModel(this.Option.ProjectID, temp1));
+                        deductInstances.Add(CompFactory.GetModel(this.Option.ProjectID, deductId));
                     }
                     else
                     {
-                        //错误信息，temp1不能转成int
+                        //错误信息，deductId不能转成int
                         i.ResultBase.SetError(CalErrorType.Warning, "GetDeductComponents", s);
                     }
                 }
