@@ -31,9 +31,9 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
         /// </summary>
         private bool HasNoExcludedMaterial(ModelInstance i)
         {
-            var m1 = i.MaterialName;
+            var materialName = i.MaterialName;
 
-            return !G400B.Any(m1.Contains);
+            return !G400B.Any(materialName.Contains);
         }
     }
 }
