@@ -45,7 +45,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
     public static class OutlineExtensions
     {
-        private const double MmPerFoot = 304.8;
+        private const double MmPerFoot = GeometryUtils.Feet2MilliMeter;
 
         /// <summary>The outlines as polygons in plan (mm).</summary>
         public static PathsD ConvertOutLineInfoToPolygon(this IEnumerable<Line3d> outlines)
@@ -274,7 +274,7 @@ namespace BriraLin.RAC.DeductionCalculators
 
     public partial class BaseDeductionCalculator
     {
-        private const double MmPerFootOfFinishes = 304.8;
+        private const double MmPerFootOfFinishes = GeometryUtils.Feet2MilliMeter;
 
         private readonly Dictionary<Guid, Line3d> _outlines = new Dictionary<Guid, Line3d>();
 
