@@ -17,7 +17,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKGZV")]
     public class QiangNvkgzvCalculator : BaseQiangCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
             return DeductionUtil.GetNvkgzvDeductInstance(hostInstance);
         }
 

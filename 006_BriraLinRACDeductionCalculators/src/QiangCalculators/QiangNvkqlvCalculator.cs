@@ -20,7 +20,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
 
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
 
             // The component is cast with "as", so a non-ModelInstance reaches the utility as null.
             return DeductionUtil.GetNvkqlvDeductInstance(hostInstance);

@@ -20,7 +20,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
         /// Registered under NVKTBV; deducted elements are filtered by related quota name.
         /// </summary>
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
             var list = DeductionUtil.GetNvktbvDeductInstance(hostInstance);
             //去掉钢筋的扣减
             list = list.Where(l => {

@@ -17,7 +17,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvktglvCalculator : BaseDeductionCalculator, IDeductionCalculator {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
             return DeductionUtil.GetNvktglvDeductInstance(hostInstance);
         }
 

@@ -21,7 +21,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKTLV")]
     public class QiangNvktlvCalculator : BaseQiangCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
             return DeductionUtil.GetNvktlvDeductInstance(hostInstance);
         }
 

@@ -19,7 +19,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvktzvCalculator : BaseDeductionCalculator, IDeductionCalculator {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
             return DeductionUtil.GetNvktzvDeductInstance(hostInstance);
         }
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {

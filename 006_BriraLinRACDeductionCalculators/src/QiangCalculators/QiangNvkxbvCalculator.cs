@@ -16,7 +16,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKXBV")]
     public class QiangNvkxbvCalculator : BaseDeductionCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
             return DeductionUtil.GetNvkxbvDeductInstance(hostInstance);
         }
     }

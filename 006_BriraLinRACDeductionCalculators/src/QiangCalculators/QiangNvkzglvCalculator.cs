@@ -19,7 +19,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvkzglvCalculator : BaseDeductionCalculator, IDeductionCalculator {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
+            var hostInstance = i.Component;
             return DeductionUtil.GetNvkzglvDeductInstance(hostInstance);
         }
 
