@@ -30,7 +30,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
         /// </summary>
         protected ISolid ExtensionZhuSolid(ModelInstance instance, IList<IFace> faces, ISolid solid)
         {
-            var ss = instance.GetTotalSegmentSolid();
+            var segmentSolid = instance.GetTotalSegmentSolid();
             // Faces with an area of 1 or less are skipped.
             foreach (var face in faces.Where(face => face.Area > 1))
             {
@@ -40,31 +40,31 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
                     ISolid d;
                     var ca = edge.AsCurveInFace(face);
                     if (ca == null) continue;
-                    var s1 = ca.Length();
+                    var edgeLength = ca.Length();
                     // Only edges whose reference face is this same face are processed.
-                    var b = tmpFace == face;
-                    if (!b) continue;
+                    var onSameFace = tmpFace == face;
+                    if (!onSameFace) continue;
                     // The default extension distance is 10% of the edge length, for example 0.1 ×
                     // 3 = 0.3.
-                    var s3 = s1 * 0.1;
+                    var extensionDistance = edgeLength * 0.1;
                     if (face.Area > 0 && tmpFace.Area > 0)
                     {
-                        var s2 = face.Area < tmpFace.Area ? face.Area : tmpFace.Area;
+                        var smallerArea = face.Area < tmpFace.Area ? face.Area : tmpFace.Area;
                         // When both faces have area, the distance becomes 5% of the smaller area
                         // divided by the edge length. For example, 0.05 × 6 / 3 = 0.1.
-                        s3 = s2 * 0.05 / s1;
+                        extensionDistance = smallerArea * 0.05 / edgeLength;
                     }
                     // The distance has a floor of 200 mm, expressed in feet because 304.8 mm make
                     // one foot.
-                    if (s3 < 200 / 304.8)
-                        s3 = 200 / 304.8;
-                    if (!ExtensionFace(face, solid, s3, out d))
+                    if (extensionDistance < 200 / 304.8)
+                        extensionDistance = 200 / 304.8;
+                    if (!ExtensionFace(face, solid, extensionDistance, out d))
                     {
                         var tmpf = CreateAssistFace(face, solid);
                         // If the assist face lies more than 5000 units from the face origin, it is
                         // moved back 5000 units against the normal.
-                        var g = tmpf.Location.Origin.DistanceTo(face.Location().Origin);
-                        if (g > 5000)
+                        var assistOffset = tmpf.Location.Origin.DistanceTo(face.Location().Origin);
+                        if (assistOffset > 5000)
                         {
                             tmpf = tmpf.CreateTranslate(face.Location().Normal * -5000);
                         }
@@ -75,11 +75,11 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
                     // The union becomes the working solid for the next edge, so the extensions
                     // accumulate in edge order.
                     d = d.CreateUnion(solid);
-                    ss = ss.CreateIntersection(d);
+                    segmentSolid = segmentSolid.CreateIntersection(d);
                     solid = d;
                 }
             }
-            solid = ss.CreateUnion(solid);
+            solid = segmentSolid.CreateUnion(solid);
             return solid;
         }
 
