@@ -42,10 +42,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 // Negative-area faces count as voids only when no edge of the
                                 // flattened material has a nonzero radius. With any curved edge,
                                 // nothing is subtracted.
-                                var temp = from face in item where face.Boundaries[0].Area < 0 where target.Brep.Edges.Where(p=>p.Curve.Radius!=0).Count() == 0 select face;
-                                if(temp.Count()>0){
-                                    foreach(var item1 in temp){
-                                        totalvalumein += Math.Abs(item1.Boundaries[0].Area * target.Height);
+                                var voidFaces = from face in item where face.Boundaries[0].Area < 0 where target.Brep.Edges.Where(p=>p.Curve.Radius!=0).Count() == 0 select face;
+                                if(voidFaces.Count()>0){
+                                    foreach(var voidFace in voidFaces){
+                                        totalvalumein += Math.Abs(voidFace.Boundaries[0].Area * target.Height);
                                     }
                                 }
                             }

@@ -44,10 +44,10 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                             if(item.Count > 0){
                                 // A face whose first boundary has negative signed area is treated
                                 // as a void. For example, area -0.5 with height 3 subtracts 1.5.
-                                var temp = from face in item where face.Boundaries[0].Area < 0 select face;
-                                if(temp.Count()>0){
-                                    foreach(var item1 in temp){
-                                        totalvalumein += Math.Abs(item1.Boundaries[0].Area * target.Height);
+                                var voidFaces = from face in item where face.Boundaries[0].Area < 0 select face;
+                                if(voidFaces.Count()>0){
+                                    foreach(var voidFace in voidFaces){
+                                        totalvalumein += Math.Abs(voidFace.Boundaries[0].Area * target.Height);
                                     }
                                 }
                             }
