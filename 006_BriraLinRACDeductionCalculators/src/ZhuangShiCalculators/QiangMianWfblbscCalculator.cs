@@ -27,13 +27,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
        public override IList<ModelInstance> GetDeductComponents( CalculatorOptions option )
        {
            //获取存在墙面的图元
-           var temp = (from m in option.SelectModels
+           var walls = (from m in option.SelectModels
                       where m.ComponentType == ComponentType.WALL
                       select m ).ToList();
 
            // This is diagnostic logging only. The inner line logs the wall's own finish type again
            // for every CreatedBy_Op entry.
-           temp.ForEach(s =>
+           walls.ForEach(s =>
                {
                    option.Log(HtmlLog.HtmlColor.Green, string.Format("获取到的墙体构件 名称{0} 类型{1}  创建处{2}",s.Name,s.ComponentType,s.CreatedBy_App));
                    option.Log(HtmlLog.HtmlColor.Green, string.Format("上导入的条数{0}",s.CreatedBy_Op.Count));
