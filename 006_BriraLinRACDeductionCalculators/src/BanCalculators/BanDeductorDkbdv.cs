@@ -66,9 +66,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 	{
 		public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
 		{
-			IList<ModelInstance> tDeductInstances = base.GetDeductComponents(i);
-
-			return tDeductInstances;
+			return base.GetDeductComponents(i);
 		}
 	}
 
@@ -79,9 +77,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 	{
 		public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
 		{
-			IList<ModelInstance> tDeductInstances = base.GetDeductComponents(i);
-
-			return tDeductInstances;
+			return base.GetDeductComponents(i);
 		}
 	}
 
@@ -92,9 +88,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 	{
 		public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
 		{
-			IList<ModelInstance> tDeductInstances = base.GetDeductComponents(i);
-
-			return tDeductInstances;
+			return base.GetDeductComponents(i);
 		}
 	}
 }

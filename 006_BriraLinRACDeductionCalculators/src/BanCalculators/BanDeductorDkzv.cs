@@ -21,9 +21,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 		/// </summary>
 		public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
 		{
-			IList<ModelInstance> tDeductInstances = base.GetDeductComponents(i);
-
-			return tDeductInstances;
+			return base.GetDeductComponents(i);
 		}
 	}
 }

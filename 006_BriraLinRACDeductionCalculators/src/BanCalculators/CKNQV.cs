@@ -22,9 +22,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 	{
 		public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
 		{
-			IList<ModelInstance> tDeductInstances = base.GetDeductComponents(i);
-			
-			return tDeductInstances;
+			return base.GetDeductComponents(i);
 		}
 	}
 
@@ -43,9 +41,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 			IList<ModelInstance> tCkwqVHostIstF = i.Host.GetMembers(ModelElementType.BODY_FLOOR);
 			IList<ModelInstance> tCkwqVHostIstK = i.Host.GetMembers(ModelElementType.BODY_KING);
 
-			IList<ModelInstance> tDeductInstances = Only_Dedcution_worked2(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
-
-			return tDeductInstances;
+			return Only_Dedcution_worked2(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
 		}
 
 		/// <summary>
@@ -127,9 +123,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 			IList<ModelInstance> tCkwqVHostIstF = i.Host.GetMembers(ModelElementType.BODY_FLOOR);
 			IList<ModelInstance> tCkwqVHostIstK = i.Host.GetMembers(ModelElementType.BODY_KING);
 
-			IList<ModelInstance> tDeductInstances = Only_Dedcution_worked2(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
-			
-			return tDeductInstances;
+			return Only_Dedcution_worked2(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
 		}
 
 		private bool Only_Dedcution_worked(ModelInstance i)

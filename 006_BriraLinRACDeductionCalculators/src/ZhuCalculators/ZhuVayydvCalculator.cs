@@ -22,9 +22,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
             var rvtInstants = from a in i.RevitOutModelInstances.OfType<ModelRvtArchnitecturWallInstance>()
                               where a.IsDeleted == false && a.ComponentType == ComponentType.建筑墙体_一般
                               select a;
-            List<ModelInstance> comInstants = rvtInstants.Cast<ModelInstance>().ToList();
-
-            return comInstants;
+            return rvtInstants.Cast<ModelInstance>().ToList();
         }
         public override void DedcutCompoent(CalculatorOptions i, InterResult o)
         {
