@@ -41,7 +41,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 			IList<ModelInstance> tCkwqVHostIstF = i.Host.GetMembers(ModelElementType.BODY_FLOOR);
 			IList<ModelInstance> tCkwqVHostIstK = i.Host.GetMembers(ModelElementType.BODY_KING);
 
-			return Only_Dedcution_worked2(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
+			return GetBodyMembersInFloorOrKing(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 		/// <summary>
 		/// BODY를 기준으로한 명백한 CKWQ
 		/// </summary>
-		private IList<ModelInstance> Only_Dedcution_worked2(IList<ModelInstance> i, IList<ModelInstance> j, IList<ModelInstance> k)
+		private IList<ModelInstance> GetBodyMembersInFloorOrKing(IList<ModelInstance> i, IList<ModelInstance> j, IList<ModelInstance> k)
 		{
 			// The result can hold duplicates. A member whose Identity matches in both j and k is
 			// added twice, and one reached through several BODY hosts is added once per host.
@@ -123,7 +123,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 			IList<ModelInstance> tCkwqVHostIstF = i.Host.GetMembers(ModelElementType.BODY_FLOOR);
 			IList<ModelInstance> tCkwqVHostIstK = i.Host.GetMembers(ModelElementType.BODY_KING);
 
-			return Only_Dedcution_worked2(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
+			return GetBodyMembersInFloorOrKing(tCkwqVHostIst, tCkwqVHostIstF, tCkwqVHostIstK);
 		}
 
 		private bool Only_Dedcution_worked(ModelInstance i)
@@ -148,7 +148,7 @@ namespace BriraLin.RAC.DeductionCalculators.BanCalculators
 		/// members) × (j + k). For example, 10 members against 20 + 5 entries takes up to 250
 		/// comparisons.
 		/// </summary>
-		private IList<ModelInstance> Only_Dedcution_worked2(IList<ModelInstance> i, IList<ModelInstance> j, IList<ModelInstance> k)
+		private IList<ModelInstance> GetBodyMembersInFloorOrKing(IList<ModelInstance> i, IList<ModelInstance> j, IList<ModelInstance> k)
 		{
 			var tDeductInstances = new List<ModelInstance>();
 
