@@ -17,9 +17,8 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKGZV")]
     public class QiangNvkgzvCalculator : BaseQiangCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvkgzvDeductInstance(hostInstance);
-            return list;
+            var hostInstance = i.Component;
+            return DeductionUtil.GetNvkgzvDeductInstance(hostInstance);
         }
 
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {

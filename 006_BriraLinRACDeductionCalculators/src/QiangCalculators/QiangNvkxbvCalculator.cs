@@ -16,9 +16,8 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "NVKXBV")]
     public class QiangNvkxbvCalculator : BaseDeductionCalculator, IDeductionCalculator {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvkxbvDeductInstance(hostInstance);
-            return list;
+            var hostInstance = i.Component;
+            return DeductionUtil.GetNvkxbvDeductInstance(hostInstance);
         }
     }
 }

@@ -19,9 +19,8 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvkzglvCalculator : BaseDeductionCalculator, IDeductionCalculator {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvkzglvDeductInstance(hostInstance);
-            return list;
+            var hostInstance = i.Component;
+            return DeductionUtil.GetNvkzglvDeductInstance(hostInstance);
         }
 
         /// <summary>

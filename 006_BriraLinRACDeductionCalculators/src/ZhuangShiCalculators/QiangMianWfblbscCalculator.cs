@@ -27,13 +27,13 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
        public override IList<ModelInstance> GetDeductComponents( CalculatorOptions option )
        {
            //获取存在墙面的图元
-           var temp = (from m in option.SelectModels
+           var walls = (from m in option.SelectModels
                       where m.ComponentType == ComponentType.WALL
                       select m ).ToList();
 
            // This is diagnostic logging only. The inner line logs the wall's own finish type again
            // for every CreatedBy_Op entry.
-           temp.ForEach(s =>
+           walls.ForEach(s =>
                {
                    option.Log(HtmlLog.HtmlColor.Green, string.Format("获取到的墙体构件 名称{0} 类型{1}  创建处{2}",s.Name,s.ComponentType,s.CreatedBy_App));
                    option.Log(HtmlLog.HtmlColor.Green, string.Format("上导入的条数{0}",s.CreatedBy_Op.Count));
@@ -114,20 +114,20 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
                                if (nearResult.Length > 0)
                                {
-                                   var temp1 = from m in nearResult
+                                   var emptyWallNeighbours = from m in nearResult
                                                where m.GetFinishComponentType() == (int)ComponentType.KONGQIANGMIANWF
                                                    || m.Name.Contains("空墙")
                                                select m;
-                                   if (temp1.Any())
+                                   if (emptyWallNeighbours.Any())
                                    {
                                        zjkczjlx3[ComponentType.WALL] = (zjkczjlx3.ContainsKey(ComponentType.WALL) ? zjkczjlx3[ComponentType.WALL] : 0) + item.Volume;
                                        continue;
                                    }
-                                   var temp4 = from m in nearResult
+                                   var finishNeighbours = from m in nearResult
                                                where m.GetFinishComponentType() == (int)ComponentType.QIANGMIANWF
                                                select m;
                                    //内部高度
-                                   var innerHeight = (from m in temp4
+                                   var innerHeight = (from m in finishNeighbours
                                                       select m.GetByType<QiangMianWfInstance>()
                                                            .Cast<QiangMianWfInstance>()
                                                            .Sum(s => s.InteriorHeight)
@@ -139,7 +139,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
 
                                    // The thickness is ThicknessLayer1 + ThicknessLayer2 per
                                    // finish, and equal per-finish sums are counted once.
-                                   var wallFinishThickness = (from m in temp4
+                                   var wallFinishThickness = (from m in finishNeighbours
                                                               select m.GetByType<QiangMianWfInstance>()
                                                            .Cast<QiangMianWfInstance>()
                                                            .Sum(s => s.ThicknessLayer1 + s.ThicknessLayer2)
@@ -189,17 +189,17 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                    // Each share is added once. For example, a bucket with 2 keys gives GL/2 on
                    // each key.
                    {
-                       foreach (var item2 in huifen11Dictionary)
+                       foreach (var bucket in huifen11Dictionary)
                        {
-                           foreach (var item3 in item2.Value)
+                           foreach (var entry in bucket.Value)
                            {
-                               if ( hash.ContainsKey( item3.Key ) )
+                               if ( hash.ContainsKey( entry.Key ) )
                                {
-                                   hash[item3.Key] += item1.Value / item2.Value.Count;
+                                   hash[entry.Key] += item1.Value / bucket.Value.Count;
                                }
                                else
                                {
-                                   hash.Add( item3.Key, item1.Value / item2.Value.Count );
+                                   hash.Add( entry.Key, item1.Value / bucket.Value.Count );
                                }
                            }
                        }
