@@ -36,23 +36,23 @@ namespace BriraLin.Services.NativeMethods
             }
             // Cleared first so that repeated calls do not add duplicates.
             this.windowHandles.Clear();
-            User32API.EnumThreadWindowsCallback enumCallback = delegate(IntPtr patamPhWnd, IntPtr patamIPar)
+            User32API.EnumThreadWindowsCallback enumCallback = delegate(IntPtr hWnd, IntPtr lParam)
             {
-                if (!IsWindow(patamPhWnd))
+                if (!IsWindow(hWnd))
                 {
                     return true;
                 }
-                UInt32 num;
-                User32API.GetWindowThreadProcessId(new HandleRef(null, patamPhWnd), out num);
+                UInt32 processId;
+                User32API.GetWindowThreadProcessId(new HandleRef(null, hWnd), out processId);
                 // The window can be destroyed between the two checks; enumeration then stops and
                 // keeps what it has so far.
-                if (!IsWindow(patamPhWnd))
+                if (!IsWindow(hWnd))
                 {
                     return false;
                 }
-                if ((num == this.ProcessId) && this.IsMainWindow(patamPhWnd))
+                if ((processId == this.ProcessId) && this.IsMainWindow(hWnd))
                 {
-                    this.windowHandles.Add(patamPhWnd);
+                    this.windowHandles.Add(hWnd);
                 }
                 return true;
             };
@@ -68,26 +68,26 @@ namespace BriraLin.Services.NativeMethods
 			}
 
 			this.mainWindowHandles.Clear();
-			User32API.EnumThreadWindowsCallback enumCallback = delegate(IntPtr patamPhWnd, IntPtr patamIPar)
+			User32API.EnumThreadWindowsCallback enumCallback = delegate(IntPtr hWnd, IntPtr lParam)
 			{
-				if (!IsWindow(patamPhWnd))
+				if (!IsWindow(hWnd))
 				{
 					return true;
 				}
 
 				uint processID;
-				User32API.GetWindowThreadProcessId(new HandleRef(null, patamPhWnd), out processID);
+				User32API.GetWindowThreadProcessId(new HandleRef(null, hWnd), out processID);
 
-				if (!IsWindow(patamPhWnd))
+				if (!IsWindow(hWnd))
 				{
 					return false;
 				}
 
 				if (processID == ProcessId)
 				{
-					if (IsMainWindow(patamPhWnd))
+					if (IsMainWindow(hWnd))
 					{
-						this.mainWindowHandles.Add(patamPhWnd);
+						this.mainWindowHandles.Add(hWnd);
 					}
 				}
 				return true;
@@ -106,9 +106,9 @@ namespace BriraLin.Services.NativeMethods
 		{
 			this.mainWindowHandle = new IntPtr(0);
 
-			User32API.EnumThreadWindowsCallback enumCallback = delegate(IntPtr patamPhWnd, IntPtr patamIPar)
+			User32API.EnumThreadWindowsCallback enumCallback = delegate(IntPtr hWnd, IntPtr lParam)
 			{
-				if (!IsWindow(patamPhWnd))
+				if (!IsWindow(hWnd))
 				{
 					return true;
 				}
@@ -118,16 +118,16 @@ namespace BriraLin.Services.NativeMethods
 				GW cmdBack = GW.hWndNext;
 
 				uint processId;
-				uint threadId = User32API.GetWindowThreadProcessId(new HandleRef(null, patamPhWnd), out processId);
+				uint threadId = User32API.GetWindowThreadProcessId(new HandleRef(null, hWnd), out processId);
 
-				if (!IsWindow(patamPhWnd))
+				if (!IsWindow(hWnd))
 				{
 					return false;
 				}
 
-				if (processId == this.ProcessId && User32API.IsWindowVisible(new HandleRef(null, patamPhWnd)))
+				if (processId == this.ProcessId && User32API.IsWindowVisible(new HandleRef(null, hWnd)))
 				{
-					var hWndDes = patamPhWnd;
+					var hWndDes = hWnd;
 					do 
 					{
 						if (IsMainWindow(hWndDes))
