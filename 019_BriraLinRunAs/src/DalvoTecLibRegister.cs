@@ -54,9 +54,9 @@ namespace BriraLin.RunAs
             try
             {
                 // A 64-bit system takes the x64 control, anything else takes the x86 control.
-                int os = Services.Services.GetOSBit();
+                int osBit = Services.Services.GetOSBit();
                 string file = DalvoTecLibRegister.FindPlatformFile(
-                    os == 64 ? @"x64\TVisualCom4.x64" : @"x86\TVisualCom4.ocx");
+                    osBit == 64 ? @"x64\TVisualCom4.x64" : @"x86\TVisualCom4.ocx");
                 if (File.Exists(file) == false)
                     throw new Exception(string.Format("图形控件文件不存在：\n{0}", file));
 
@@ -96,11 +96,11 @@ namespace BriraLin.RunAs
                 bool result = false;
                 // Registration is judged only by whether this CLSID key exists under
                 // HKEY_CLASSES_ROOT; its contents are not checked.
-                RegistryKey register = Registry.ClassesRoot.OpenSubKey(
+                RegistryKey clsidKey = Registry.ClassesRoot.OpenSubKey(
                     string.Format(@"CLSID\{0}\", @"{9976AF34-DA3B-4BFB-ACAD-C183E0CCB97F}"));
-                if (register != null)
+                if (clsidKey != null)
                 {
-                    register.Close();
+                    clsidKey.Close();
                     result = true;
                 }
                 return result;
