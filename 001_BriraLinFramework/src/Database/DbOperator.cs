@@ -84,17 +84,17 @@ namespace BriraLin.Framework.Database
 
             // Returns the first creator whose category matches, so if two exports claim the same
             // category, registration order decides.
-            IDbClassCreator _dbClassCreator = DbClassCreators.Creators.Find((IDbClassCreator var) =>
+            IDbClassCreator dbClassCreator = DbClassCreators.Creators.Find((IDbClassCreator creator) =>
             {
-                return var.DbCategory == dbCategory;
+                return creator.DbCategory == dbCategory;
             });
 
-            if (_dbClassCreator == null)
+            if (dbClassCreator == null)
             {
                 throw new Exception($"DbOperator.GetDbClassCreatorDefault指定处理类型{dbCategory.ToString()}无法找到相应的处理程序！");
             }
 
-            return _dbClassCreator;
+            return dbClassCreator;
 
         }
         
@@ -290,52 +290,52 @@ namespace BriraLin.Framework.Database
         {
             this.BeginTransaction();
 
-            int _result = this.ExecuteSQL(sql, parameters);
+            int affectedRows = this.ExecuteSQL(sql, parameters);
 
             this.Commit();
 
-            return _result;
+            return affectedRows;
         }
 
         public int ExecuteTransaction(string sql, System.Collections.Generic.IList<IDbDataParameter[]> parametersList)
         {
             this.BeginTransaction();
 
-            int _result = 0;
+            int affectedRows = 0;
 
             // Returns the sum of affected rows over all parameter sets, e.g. three sets each
             // touching 2 rows give 6.
             foreach (var parameters in parametersList)
             {
-                _result += this.ExecuteSQL(sql, parameters);
+                affectedRows += this.ExecuteSQL(sql, parameters);
             }
 
             this.Commit();
 
-            return _result;
+            return affectedRows;
         }
 
         public int ExecuteTransaction(System.Collections.Generic.IList<string> sqlScripts)
         {
             this.BeginTransaction();
 
-            int _result = 0;
+            int affectedRows = 0;
 
             foreach (var sql in sqlScripts)
             {
-                _result += this.ExecuteSQL(sql);
+                affectedRows += this.ExecuteSQL(sql);
             }
 
             this.Commit();
 
-            return _result;
+            return affectedRows;
         }
 
         public int ExecuteTransaction(System.Collections.Generic.IDictionary<string, System.Collections.Generic.IList<IDbDataParameter[]>> sqlsDictionary)
         {
             this.BeginTransaction();
 
-            int _result = 0;
+            int affectedRows = 0;
 
             // Dictionary enumeration order is not guaranteed to follow insertion order, so
             // statements that depend on one another should not rely on it.
@@ -343,14 +343,14 @@ namespace BriraLin.Framework.Database
             {
                 foreach (var item in kv.Value)
                 {
-                    _result += this.ExecuteSQL(kv.Key, item);
+                    affectedRows += this.ExecuteSQL(kv.Key, item);
                 }
 
             }
 
             this.Commit();
 
-            return _result;
+            return affectedRows;
         }
 
         /// <summary>
