@@ -432,14 +432,12 @@ namespace BriraLin.Framework.Database
         /// </summary>
         public void CreateFile(string path, DbCategory dbCategory = DbCategory.SQLite)
         {
-            IDbClassCreator _dbClassCreator = this.GetDbClassCreator(dbCategory);
-            _dbClassCreator.CreateFile(path);
+            this.GetDbClassCreator(dbCategory).CreateFile(path);
         }
 
         public static void CreateDatabase(string path, DbCategory dbCategory)
         {
-            IDbClassCreator _dbClassCreator = GetDbClassCreatorDefault(dbCategory);
-            _dbClassCreator.CreateFile(path);
+            GetDbClassCreatorDefault(dbCategory).CreateFile(path);
         }
 
         /// <summary>
