@@ -15,24 +15,24 @@ namespace BriraLin.Framework.Logger
         /// Set once in the constructor and never replaced, so every call on this instance goes to
         /// the same named log4net logger.
         /// </summary>
-        private readonly ILog fw;
+        private readonly ILog log;
 
         /// <summary>
         /// The name picks the log4net logger, and with it the levels and appenders that apply to it
         /// in the configuration.
         /// </summary>
-        public Logger(string n)
+        public Logger(string name)
         {
-            fw = LogManager.GetLogger(n);
+            log = LogManager.GetLogger(name);
         }
 
         /// <summary>
         /// Uses the type's full name as the logger name, the same logger the string constructor
         /// would return for that name.
         /// </summary>
-        public Logger(Type n)
+        public Logger(Type type)
         {
-            fw = LogManager.GetLogger(n);
+            log = LogManager.GetLogger(type);
         }
 
         /// <summary>
@@ -41,317 +41,317 @@ namespace BriraLin.Framework.Logger
         /// </summary>
         public bool IsDebugEnabled
         {
-            get { return fw.IsDebugEnabled; }
+            get { return log.IsDebugEnabled; }
         }
 
         public bool IsErrorEnabled
         {
-            get { return fw.IsErrorEnabled; }
+            get { return log.IsErrorEnabled; }
         }
 
         public bool IsFatalEnabled
         {
-            get { return fw.IsFatalEnabled; }
+            get { return log.IsFatalEnabled; }
         }
 
         public bool IsInfoEnabled
         {
-            get { return fw.IsInfoEnabled; }
+            get { return log.IsInfoEnabled; }
         }
 
         public bool IsWarnEnabled
         {
-            get { return fw.IsWarnEnabled; }
+            get { return log.IsWarnEnabled; }
         }
 
-        public void Debug(object n)
+        public void Debug(object message)
         {
-            fw.Debug(n);
+            log.Debug(message);
         }
 
-        public void Debug(object n, Exception o)
+        public void Debug(object message, Exception exception)
         {
-            fw.Debug(n, o);
+            log.Debug(message, exception);
         }
 
         /// <summary>
         /// The overloads with a fixed number of arguments pass through to the matching log4net
         /// overloads, so no params array is allocated on those calls.
         /// </summary>
-        public void DebugFormat(Exception n, string o, params object[] args)
+        public void DebugFormat(Exception exception, string format, params object[] args)
         {
-            fw.DebugFormat(n, o, args);
+            log.DebugFormat(exception, format, args);
         }
 
-        public void DebugFormat(Exception n, string o, object s)
+        public void DebugFormat(Exception exception, string format, object arg0)
         {
-            fw.DebugFormat(n, o, s);
+            log.DebugFormat(exception, format, arg0);
         }
 
-        public void DebugFormat(Exception n, string o, object s, object @as)
+        public void DebugFormat(Exception exception, string format, object arg0, object arg1)
         {
-            fw.DebugFormat(n, o, s, @as);
+            log.DebugFormat(exception, format, arg0, arg1);
         }
 
-        public void DebugFormat(Exception n, string o, object s, object @as, object by)
+        public void DebugFormat(Exception exception, string format, object arg0, object arg1, object arg2)
         {
-            fw.DebugFormat(n, o, s, @as, by);
+            log.DebugFormat(exception, format, arg0, arg1, arg2);
         }
 
-        public void DebugFormat(string n, object o)
+        public void DebugFormat(string format, object arg0)
         {
-            fw.DebugFormat(n, o);
+            log.DebugFormat(format, arg0);
         }
 
-        public void DebugFormat(string n, params object[] args)
+        public void DebugFormat(string format, params object[] args)
         {
-            fw.DebugFormat(n, args);
+            log.DebugFormat(format, args);
         }
 
         /// <summary>
         /// The format provider controls how numbers and dates in the arguments are written, for
         /// example the decimal separator.
         /// </summary>
-        public void DebugFormat(IFormatProvider n, string o, params object[] args)
+        public void DebugFormat(IFormatProvider provider, string format, params object[] args)
         {
-            fw.DebugFormat(n, o, args);
+            log.DebugFormat(provider, format, args);
         }
 
-        public void DebugFormat(string n, object o, object s)
+        public void DebugFormat(string format, object arg0, object arg1)
         {
-            fw.DebugFormat(n, o, s);
+            log.DebugFormat(format, arg0, arg1);
         }
 
-        public void DebugFormat(string n, object o, object s, object @as)
+        public void DebugFormat(string format, object arg0, object arg1, object arg2)
         {
-            fw.DebugFormat(n, o, s, @as);
+            log.DebugFormat(format, arg0, arg1, arg2);
         }
 
-        public void Error(object n)
+        public void Error(object message)
         {
-            fw.Error(n);
+            log.Error(message);
         }
 
-        public void Error(object n, Exception o)
+        public void Error(object message, Exception exception)
         {
-            fw.Error(n, o);
+            log.Error(message, exception);
         }
 
-        public void ErrorFormat(Exception n, string o, params object[] args)
+        public void ErrorFormat(Exception exception, string format, params object[] args)
         {
-            fw.ErrorFormat(n, o, args);
+            log.ErrorFormat(exception, format, args);
         }
 
-        public void ErrorFormat(Exception n, string o, object s)
+        public void ErrorFormat(Exception exception, string format, object arg0)
         {
-            fw.ErrorFormat(n, o, s);
+            log.ErrorFormat(exception, format, arg0);
         }
 
-        public void ErrorFormat(Exception n, string o, object s, object @as)
+        public void ErrorFormat(Exception exception, string format, object arg0, object arg1)
         {
-            fw.ErrorFormat(n, o, s, @as);
+            log.ErrorFormat(exception, format, arg0, arg1);
         }
 
-        public void ErrorFormat(Exception n, string o, object s, object @as, object by)
+        public void ErrorFormat(Exception exception, string format, object arg0, object arg1, object arg2)
         {
-            fw.ErrorFormat(n, o, s, @as, by);
+            log.ErrorFormat(exception, format, arg0, arg1, arg2);
         }
 
-        public void ErrorFormat(string n, object o)
+        public void ErrorFormat(string format, object arg0)
         {
-            fw.ErrorFormat(n, o);
+            log.ErrorFormat(format, arg0);
         }
 
-        public void ErrorFormat(string n, params object[] args)
+        public void ErrorFormat(string format, params object[] args)
         {
-            fw.ErrorFormat(n, args);
+            log.ErrorFormat(format, args);
         }
 
-        public void ErrorFormat(IFormatProvider n, string o, params object[] args)
+        public void ErrorFormat(IFormatProvider provider, string format, params object[] args)
         {
-            fw.ErrorFormat(n, o, args);
+            log.ErrorFormat(provider, format, args);
         }
 
-        public void ErrorFormat(string n, object o, object s)
+        public void ErrorFormat(string format, object arg0, object arg1)
         {
-            fw.ErrorFormat(n, o, s);
+            log.ErrorFormat(format, arg0, arg1);
         }
 
-        public void ErrorFormat(string n, object o, object s, object @as)
+        public void ErrorFormat(string format, object arg0, object arg1, object arg2)
         {
-            fw.ErrorFormat(n, o, s, @as);
+            log.ErrorFormat(format, arg0, arg1, arg2);
         }
 
-        public void Fatal(object n)
+        public void Fatal(object message)
         {
-            fw.Fatal(n);
+            log.Fatal(message);
         }
 
-        public void Fatal(object n, Exception o)
+        public void Fatal(object message, Exception exception)
         {
-            fw.Fatal(n, o);
+            log.Fatal(message, exception);
         }
 
-        public void FatalFormat(Exception n, string o, params object[] args)
+        public void FatalFormat(Exception exception, string format, params object[] args)
         {
-            fw.FatalFormat(n, o, args);
+            log.FatalFormat(exception, format, args);
         }
 
-        public void FatalFormat(Exception n, string o, object s)
+        public void FatalFormat(Exception exception, string format, object arg0)
         {
-            fw.FatalFormat(n, o, s);
+            log.FatalFormat(exception, format, arg0);
         }
 
-        public void FatalFormat(Exception n, string o, object s, object @as)
+        public void FatalFormat(Exception exception, string format, object arg0, object arg1)
         {
-            fw.FatalFormat(n, o, s, @as);
+            log.FatalFormat(exception, format, arg0, arg1);
         }
 
-        public void FatalFormat(Exception n, string o, object s, object @as, object by)
+        public void FatalFormat(Exception exception, string format, object arg0, object arg1, object arg2)
         {
-            fw.FatalFormat(n, o, s, @as, by);
+            log.FatalFormat(exception, format, arg0, arg1, arg2);
         }
 
-        public void FatalFormat(string n, object o)
+        public void FatalFormat(string format, object arg0)
         {
-            fw.FatalFormat(n, o);
+            log.FatalFormat(format, arg0);
         }
 
         /// <summary>
         /// Implemented explicitly, so this overload can only be called through an ILogger reference
         /// and not on a variable typed as Logger.
         /// </summary>
-        void ILogger.FatalFormat(string n, params object[] args)
+        void ILogger.FatalFormat(string format, params object[] args)
         {
-            fw.FatalFormat(n, args);
+            log.FatalFormat(format, args);
         }
 
         /// <summary>
         /// Also explicit, so the same rule applies: call it through ILogger.
         /// </summary>
-        void ILogger.FatalFormat(IFormatProvider n, string o, params object[] args)
+        void ILogger.FatalFormat(IFormatProvider provider, string format, params object[] args)
         {
-            fw.FatalFormat(n, o, args);
+            log.FatalFormat(provider, format, args);
         }
 
-        public void FatalFormat(string n, object o, object s)
+        public void FatalFormat(string format, object arg0, object arg1)
         {
-            fw.FatalFormat(n, o, s);
+            log.FatalFormat(format, arg0, arg1);
         }
 
-        public void FatalFormat(string n, object o, object s, object @as)
+        public void FatalFormat(string format, object arg0, object arg1, object arg2)
         {
-            fw.FatalFormat(n, o, s, @as);
+            log.FatalFormat(format, arg0, arg1, arg2);
         }
 
-        public void Info(object n)
+        public void Info(object message)
         {
-            fw.Info(n);
+            log.Info(message);
         }
 
-        public void Info(object n, Exception o)
+        public void Info(object message, Exception exception)
         {
-            fw.Info(n, o);
+            log.Info(message, exception);
         }
 
-        public void InfoFormat(Exception n, string o, params object[] args)
+        public void InfoFormat(Exception exception, string format, params object[] args)
         {
-            fw.InfoFormat(n, o, args);
+            log.InfoFormat(exception, format, args);
         }
 
-        public void InfoFormat(Exception n, string o, object s)
+        public void InfoFormat(Exception exception, string format, object arg0)
         {
-            fw.InfoFormat(n, o, s);
+            log.InfoFormat(exception, format, arg0);
         }
 
-        public void InfoFormat(Exception n, string o, object s, object @as)
+        public void InfoFormat(Exception exception, string format, object arg0, object arg1)
         {
-            fw.InfoFormat(n, o, s, @as);
+            log.InfoFormat(exception, format, arg0, arg1);
         }
 
-        public void InfoFormat(Exception n, string o, object s, object @as, object by)
+        public void InfoFormat(Exception exception, string format, object arg0, object arg1, object arg2)
         {
-            fw.InfoFormat(n, o, s, @as, by);
+            log.InfoFormat(exception, format, arg0, arg1, arg2);
         }
 
-        public void InfoFormat(string n, object o)
+        public void InfoFormat(string format, object arg0)
         {
-            fw.InfoFormat(n, o);
+            log.InfoFormat(format, arg0);
         }
 
-        public void InfoFormat(string n, params object[] args)
+        public void InfoFormat(string format, params object[] args)
         {
-            fw.InfoFormat(n, args);
+            log.InfoFormat(format, args);
         }
 
-        public void InfoFormat(IFormatProvider n, string o, params object[] args)
+        public void InfoFormat(IFormatProvider provider, string format, params object[] args)
         {
-            fw.InfoFormat(n, o, args);
+            log.InfoFormat(provider, format, args);
         }
 
-        public void InfoFormat(string n, object o, object s)
+        public void InfoFormat(string format, object arg0, object arg1)
         {
-            fw.InfoFormat(n, o, s);
+            log.InfoFormat(format, arg0, arg1);
         }
 
-        public void InfoFormat(string n, object o, object s, object @as)
+        public void InfoFormat(string format, object arg0, object arg1, object arg2)
         {
-            fw.InfoFormat(n, o, s, @as);
+            log.InfoFormat(format, arg0, arg1, arg2);
         }
 
-        public void Warn(object n)
+        public void Warn(object message)
         {
-            fw.Warn(n);
+            log.Warn(message);
         }
 
-        public void Warn(object n, Exception o)
+        public void Warn(object message, Exception exception)
         {
-            fw.Warn(n, o);
+            log.Warn(message, exception);
         }
 
-        public void WarnFormat(Exception n, string o, params object[] args)
+        public void WarnFormat(Exception exception, string format, params object[] args)
         {
-            fw.WarnFormat(n, o, args);
+            log.WarnFormat(exception, format, args);
         }
 
-        public void WarnFormat(Exception n, string o, object s)
+        public void WarnFormat(Exception exception, string format, object arg0)
         {
-            fw.WarnFormat(n, o, s);
+            log.WarnFormat(exception, format, arg0);
         }
 
-        public void WarnFormat(Exception n, string o, object s, object @as)
+        public void WarnFormat(Exception exception, string format, object arg0, object arg1)
         {
-            fw.WarnFormat(n, o, s, @as);
+            log.WarnFormat(exception, format, arg0, arg1);
         }
 
-        public void WarnFormat(Exception n, string o, object s, object @as, object by)
+        public void WarnFormat(Exception exception, string format, object arg0, object arg1, object arg2)
         {
-            fw.WarnFormat(n, o, s, @as, by);
+            log.WarnFormat(exception, format, arg0, arg1, arg2);
         }
 
-        public void WarnFormat(string n, object o)
+        public void WarnFormat(string format, object arg0)
         {
-            fw.WarnFormat(n, o);
+            log.WarnFormat(format, arg0);
         }
 
-        public void WarnFormat(string n, params object[] args)
+        public void WarnFormat(string format, params object[] args)
         {
-            fw.WarnFormat(n, args);
+            log.WarnFormat(format, args);
         }
 
-        public void WarnFormat(IFormatProvider n, string o, params object[] args)
+        public void WarnFormat(IFormatProvider provider, string format, params object[] args)
         {
-            fw.WarnFormat(n, o, args);
+            log.WarnFormat(provider, format, args);
         }
 
-        public void WarnFormat(string n, object o, object s)
+        public void WarnFormat(string format, object arg0, object arg1)
         {
-            fw.WarnFormat(n, o, s);
+            log.WarnFormat(format, arg0, arg1);
         }
 
-        public void WarnFormat(string n, object o, object s, object @as)
+        public void WarnFormat(string format, object arg0, object arg1, object arg2)
         {
-            fw.WarnFormat(n, o, s, @as);
+            log.WarnFormat(format, arg0, arg1, arg2);
         }
 
         /// <summary>
