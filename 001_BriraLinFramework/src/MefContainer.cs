@@ -46,8 +46,7 @@ namespace BriraLin.Framework
     /// </summary>
     private static AssemblyCatalog ContainerCatalogStartWith(string partialName)
     {
-      var appdomain = AppDomain.CurrentDomain;
-      foreach (var assembly in appdomain.GetAssemblies())
+      foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
       {
         if (assembly.GetName().Name.IndexOf(partialName) == 0)
         {
@@ -62,8 +61,7 @@ namespace BriraLin.Framework
     /// </summary>
     private static AssemblyCatalog ContainerCatalogContain(string partialName)
     {
-      var appdomain = AppDomain.CurrentDomain;
-      foreach (var assembly in appdomain.GetAssemblies())
+      foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
       {
         if (assembly.GetName().Name.IndexOf(partialName) != -1)
         {

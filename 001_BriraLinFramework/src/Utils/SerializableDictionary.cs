@@ -89,8 +89,7 @@ namespace BriraLin.Framework.Utils
         writer.WriteEndElement();
 
         writer.WriteStartElement("value");
-        TValue value = this[key];
-        valueSerializer.Serialize(writer, value);
+        valueSerializer.Serialize(writer, this[key]);
         writer.WriteEndElement();
 
         writer.WriteEndElement();
