@@ -8,19 +8,19 @@ namespace BriraLin.GclZaojiaAPI.DB
         /// <summary>
         /// Values within Epsilon (0.001) of zero, inclusive, count as zero.
         /// </summary>
-        static bool IsZero( this double val, double esp = Epsilon )
+        static bool IsZero( this double value, double epsilon = Epsilon )
         {
-            return Math.Abs( val ) <= esp;
+            return Math.Abs( value ) <= epsilon;
         }
 
-        public static bool IsNotZero( this double val, double esp = Epsilon )
+        public static bool IsNotZero( this double value, double epsilon = Epsilon )
         {
-            return !IsZero( val, esp );
+            return !IsZero( value, epsilon );
         }
 
-        public static bool IsEqual( this double val, double val2, double esp = Epsilon )
+        public static bool IsEqual( this double value, double other, double epsilon = Epsilon )
         {
-            return Math.Abs( val - val2 ) <= esp;
+            return Math.Abs( value - other ) <= epsilon;
         }
 
 
