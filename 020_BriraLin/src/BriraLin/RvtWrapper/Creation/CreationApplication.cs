@@ -156,8 +156,7 @@ namespace BriraLin.RvtWrapper.Creation
             {
                 Autodesk.Revit.DB.Reference val = Autodesk.Revit.DB.Reference.ParseFromStableRepresentation(
                     docInner.RvtDocument, referString);
-                Reference val_ = new Reference(val);
-                return val_;
+                return new Reference(val);
             }
 
             return null;
@@ -684,8 +683,7 @@ namespace BriraLin.RvtWrapper.Creation
         {
             // The transaction is only constructed here. Starting, committing and disposing it stay
             // with the caller.
-            Transaction transaction = new Transaction(document);
-            return transaction;
+            return new Transaction(document);
         }
 
         /// <summary>
@@ -700,8 +698,7 @@ namespace BriraLin.RvtWrapper.Creation
         /// 
         public ITransaction NewTransaction(IDocument document, string name)
         {
-            Transaction transaction = new Transaction(document, name);
-            return transaction;
+            return new Transaction(document, name);
         }
 
         /// <summary>

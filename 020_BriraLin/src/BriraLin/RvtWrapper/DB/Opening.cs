@@ -37,8 +37,7 @@ namespace BriraLin.RvtWrapper.DB
             get
             {
                 var pts = RevitOpening.BoundaryRect.ToList();
-                var res = pts.Select(xyz => new XYZ(xyz.X, xyz.Y, xyz.Z)).ToList();
-                return res;
+                return pts.Select(xyz => new XYZ(xyz.X, xyz.Y, xyz.Z)).ToList();
             }
         }
 

@@ -46,8 +46,7 @@ namespace BriraLin.RvtWrapper.UI
             var revitRibbonItems = RevitRibbonPanel.GetItems();
             // Each call builds new wrapper objects, so callers get a fresh list that does not
             // track later additions to the panel.
-            var ribbonItems = revitRibbonItems.Select(ribbonItem => new RibbonItem(ribbonItem)).ToList<IRibbonItem>();
-            return ribbonItems;
+            return revitRibbonItems.Select(ribbonItem => new RibbonItem(ribbonItem)).ToList<IRibbonItem>();
         }
     
         public void AddSeparator()      {     RevitRibbonPanel.AddSeparator();      }
@@ -57,8 +56,7 @@ namespace BriraLin.RvtWrapper.UI
             // The cast requires ribbonItemData to be this library's RibbonItemData; any other
             // IRibbonItemData implementation throws InvalidCastException before Revit is called.
             var button = RevitRibbonPanel.AddItem(((RibbonItemData) ribbonItemData).RevitPushButtonData);
-            var ribbonItem = new RibbonItem(button);
-            return ribbonItem;
+            return new RibbonItem(button);
         }
 
         public IList<IRibbonItem> AddStackedItems(IRibbonItemData ribbonItemData1, IRibbonItemData ribbonItemData2, IRibbonItemData ribbonItemData3)
@@ -70,8 +68,7 @@ namespace BriraLin.RvtWrapper.UI
                     ((RibbonItemData)ribbonItemData1).RevitPushButtonData,
                     ((RibbonItemData)ribbonItemData2).RevitPushButtonData,
                     ((RibbonItemData)ribbonItemData3).RevitPushButtonData);
-            var ribbonItems = revitRibbonItems.Select(ribbonItem => new RibbonItem(ribbonItem)).ToList<IRibbonItem>();
-            return ribbonItems;
+            return revitRibbonItems.Select(ribbonItem => new RibbonItem(ribbonItem)).ToList<IRibbonItem>();
         }
 
         public IList<IRibbonItem> AddStackedItems(IRibbonItemData ribbonItemData1, IRibbonItemData ribbonItemData2)
@@ -80,8 +77,7 @@ namespace BriraLin.RvtWrapper.UI
                 RevitRibbonPanel.AddStackedItems(
                     ((RibbonItemData)ribbonItemData1).RevitPushButtonData,
                     ((RibbonItemData)ribbonItemData2).RevitPushButtonData);
-            var ribbonItems = revitRibbonItems.Select(ribbonItem => new RibbonItem(ribbonItem)).ToList<IRibbonItem>();
-            return ribbonItems;
+            return revitRibbonItems.Select(ribbonItem => new RibbonItem(ribbonItem)).ToList<IRibbonItem>();
         }
 
         /// <summary>
@@ -109,8 +105,7 @@ namespace BriraLin.RvtWrapper.UI
             }
             // Equality and GetHashCode both defer to the wrapped Revit panel, keeping the two
             // consistent for use as dictionary keys.
-            var result = RevitRibbonPanel.Equals(other.RevitRibbonPanel);
-            return result;
+            return RevitRibbonPanel.Equals(other.RevitRibbonPanel);
         }
         public override int GetHashCode()
         {

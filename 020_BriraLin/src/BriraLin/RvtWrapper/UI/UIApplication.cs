@@ -53,8 +53,7 @@ namespace BriraLin.RvtWrapper.UI
             {
                 var revitApplication = RevitUiApplication.Application;
                 // A new wrapper is created on every read, so repeated reads give distinct objects.
-                var application = new Application(revitApplication);
-                return application;
+                return new Application(revitApplication);
             }
         }
 

@@ -39,8 +39,7 @@ namespace BriraLin.RvtWrapper.Utilities
         {
             // The default of 7 digits keeps metre results at sub-micron precision, e.g. 10 ft
             // becomes 3.048.
-            var value = Math.Round(feet * 0.3048, digits, MidpointRounding.AwayFromZero);
-            return value;
+            return Math.Round(feet * 0.3048, digits, MidpointRounding.AwayFromZero);
         }
 
         public double MeterTo(double meter , int digits = 7)
