@@ -154,9 +154,9 @@ namespace BriraLin.RvtWrapper.Creation
             Document docInner = doc as Document;
             if (docInner != null)
             {
-                Autodesk.Revit.DB.Reference val = Autodesk.Revit.DB.Reference.ParseFromStableRepresentation(
+                Autodesk.Revit.DB.Reference revitReference = Autodesk.Revit.DB.Reference.ParseFromStableRepresentation(
                     docInner.RvtDocument, referString);
-                return new Reference(val);
+                return new Reference(revitReference);
             }
 
             return null;
@@ -496,8 +496,8 @@ namespace BriraLin.RvtWrapper.Creation
             // The wrapper type is translated to its host counterpart first, because the host
             // filter only matches host element classes. What happens for an unmapped type depends
             // on BimTypesAndRevitTypesMatcher.
-            var t = BimTypesAndRevitTypesMatcher.GetRevitType(type);
-            return new ElementClassFilter(t);
+            var revitType = BimTypesAndRevitTypesMatcher.GetRevitType(type);
+            return new ElementClassFilter(revitType);
         }
 
         /// <summary>
@@ -514,8 +514,8 @@ namespace BriraLin.RvtWrapper.Creation
         {
             // This uses the same type translation as the overload above; inverted only flips the
             // match.
-            var t = BimTypesAndRevitTypesMatcher.GetRevitType(type);
-            return new ElementClassFilter(t, inverted);
+            var revitType = BimTypesAndRevitTypesMatcher.GetRevitType(type);
+            return new ElementClassFilter(revitType, inverted);
         }
 
         /// <summary>

@@ -20,8 +20,8 @@ namespace BriraLin.RvtWrapper.DB
             _objects = new System.Collections.Generic.List<BriraLin.RvtWrapper.Core.DB.IEdge>();
             // The snapshot is taken here; edges added to the Revit array later are not seen by
             // GetItem or enumeration, though Size and IsEmpty still read the live array.
-            foreach (object obj in RvtEdgeArray)
-                _objects.Add(new Edge((Autodesk.Revit.DB.Edge)obj));
+            foreach (object edge in RvtEdgeArray)
+                _objects.Add(new Edge((Autodesk.Revit.DB.Edge)edge));
         }
 
 

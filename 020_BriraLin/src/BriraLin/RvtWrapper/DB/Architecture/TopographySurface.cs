@@ -22,9 +22,9 @@ namespace BriraLin.RvtWrapper.DB.Architecture
         {
             // Copies each wrapper point into a native Revit XYZ, which the Revit Create call
             // requires.
-            var p = (from s in points select new Autodesk.Revit.DB.XYZ(s.X, s.Y, s.Z)).ToList();
+            var revitPoints = (from point in points select new Autodesk.Revit.DB.XYZ(point.X, point.Y, point.Z)).ToList();
 
-            return new TopographySurface(Autodesk.Revit.DB.Architecture.TopographySurface.Create((document as Document).Owner, p));
+            return new TopographySurface(Autodesk.Revit.DB.Architecture.TopographySurface.Create((document as Document).Owner, revitPoints));
         }
 
         public IList<XYZ> GetBoundaryPoints()
