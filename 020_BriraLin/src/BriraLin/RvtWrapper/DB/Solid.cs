@@ -30,7 +30,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				return Utils.Wrap<BriraLin.RvtWrapper.Core.DB.IEdgeArray>(((Autodesk.Revit.DB.Solid) this.RvtSolid).Edges);
+				return Utils.Wrap<BriraLin.RvtWrapper.Core.DB.IEdgeArray>(this.RvtSolid.Edges);
 			}
         }
 
@@ -38,7 +38,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				return Utils.Wrap<BriraLin.RvtWrapper.Core.DB.IFaceArray>(((Autodesk.Revit.DB.Solid) this.RvtSolid).Faces);
+				return Utils.Wrap<BriraLin.RvtWrapper.Core.DB.IFaceArray>(this.RvtSolid.Faces);
 			}
         }
 
@@ -46,7 +46,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				return ((Autodesk.Revit.DB.Solid) this.RvtSolid).SurfaceArea;
+				return this.RvtSolid.SurfaceArea;
 			}
         }
 
@@ -54,26 +54,25 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				return ((Autodesk.Revit.DB.Solid) this.RvtSolid).Volume;
+				return this.RvtSolid.Volume;
 			}
         }
 
         public BriraLin.RvtWrapper.Core.DB.XYZ ComputeCentroid()
         {
-			return ((Autodesk.Revit.DB.Solid) this.RvtSolid).ComputeCentroid().ToXYZ();
+			return this.RvtSolid.ComputeCentroid().ToXYZ();
         }
 
         public BriraLin.RvtWrapper.Core.DB.IBoundingBoxXYZ GetBoundingBox()
         {
-			return new BriraLin.RvtWrapper.DB.BoundingBoxXYZ(((Autodesk.Revit.DB.Solid) this.RvtSolid).GetBoundingBox() as Autodesk.Revit.DB.BoundingBoxXYZ);
+			return new BriraLin.RvtWrapper.DB.BoundingBoxXYZ(this.RvtSolid.GetBoundingBox());
         }
 
         public BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersection IntersectWithCurve(BriraLin.RvtWrapper.Core.DB.ICurve curve, BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersectionOptions options)
         {
             // Both arguments must be this layer's Curve and SolidCurveIntersectionOptions.
             return
-				(BriraLin.RvtWrapper.Core.DB.ISolidCurveIntersection)
-					new SolidCurveIntersection(((Autodesk.Revit.DB.Solid)this.RvtSolid).IntersectWithCurve(
+					new SolidCurveIntersection(this.RvtSolid.IntersectWithCurve(
                             (curve as Curve).RvtCurve, (options as SolidCurveIntersectionOptions).RvtSolidCurveIntersectionOptions));
         }
 
