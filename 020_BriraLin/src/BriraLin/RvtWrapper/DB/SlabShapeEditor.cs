@@ -27,7 +27,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             get
             {
-				return ((Autodesk.Revit.DB.SlabShapeEditor) this.GetRvtSlabShapeEditor()).IsEnabled;
+				return this.GetRvtSlabShapeEditor().IsEnabled;
             }
         }
 
@@ -35,19 +35,19 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Each call returns a new wrapper around the vertex Revit creates, so two calls never
             // share a wrapper instance.
-            return (BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex)new BriraLin.RvtWrapper.DB.SlabShapeVertex((Autodesk.Revit.DB.SlabShapeVertex)((Autodesk.Revit.DB.SlabShapeEditor)this.GetRvtSlabShapeEditor()).DrawPoint(point.ToRevitXYZ()));
+            return new BriraLin.RvtWrapper.DB.SlabShapeVertex(this.GetRvtSlabShapeEditor().DrawPoint(point.ToRevitXYZ()));
         }
 
         public BriraLin.RvtWrapper.Core.DB.ISlabShapeCreaseArray DrawSplitLine(BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex vertex1, BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex vertex2)
         {
 			// Both vertices must be this library's SlabShapeVertex; any other implementation makes
 			// the cast yield null and the call throw.
-			return (BriraLin.RvtWrapper.Core.DB.ISlabShapeCreaseArray)((Autodesk.Revit.DB.SlabShapeEditor) this.GetRvtSlabShapeEditor()).DrawSplitLine((vertex1 as SlabShapeVertex).GetRvtSlabShapeVertex(), (vertex2 as SlabShapeVertex).GetRvtSlabShapeVertex());
+			return (BriraLin.RvtWrapper.Core.DB.ISlabShapeCreaseArray)this.GetRvtSlabShapeEditor().DrawSplitLine((vertex1 as SlabShapeVertex).GetRvtSlabShapeVertex(), (vertex2 as SlabShapeVertex).GetRvtSlabShapeVertex());
         }
 
         public void Enable()
         {
-			((Autodesk.Revit.DB.SlabShapeEditor) this.GetRvtSlabShapeEditor()).Enable();
+			this.GetRvtSlabShapeEditor().Enable();
         }
 
         /// <summary>
@@ -56,12 +56,12 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public void ModifySubElement(BriraLin.RvtWrapper.Core.DB.ISlabShapeCrease crease, double elevationAbove)
         {
-			((Autodesk.Revit.DB.SlabShapeEditor) this.GetRvtSlabShapeEditor()).ModifySubElement((crease as SlabShapeCrease).RvtSlabShapeCrease, elevationAbove);
+			this.GetRvtSlabShapeEditor().ModifySubElement((crease as SlabShapeCrease).RvtSlabShapeCrease, elevationAbove);
         }
 
         public void ModifySubElement(BriraLin.RvtWrapper.Core.DB.ISlabShapeVertex vertex, double zValue)
         {
-			((Autodesk.Revit.DB.SlabShapeEditor) this.GetRvtSlabShapeEditor()).ModifySubElement((vertex as SlabShapeVertex).GetRvtSlabShapeVertex(), zValue);
+			this.GetRvtSlabShapeEditor().ModifySubElement((vertex as SlabShapeVertex).GetRvtSlabShapeVertex(), zValue);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace BriraLin.RvtWrapper.DB
 			get
 			{
 				// A fresh XYZ wrapper is built on every read.
-				return ((Autodesk.Revit.DB.SlabShapeVertex) this.GetRvtSlabShapeVertex()).Position.ToXYZ();
+				return this.GetRvtSlabShapeVertex().Position.ToXYZ();
 			}
         }
 
@@ -38,7 +38,7 @@ namespace BriraLin.RvtWrapper.DB
 			{
 				// Relies on the library's vertex type enum matching Revit's numeric values one for
 				// one.
-				return (BriraLin.RvtWrapper.Core.DB.SlabShapeVertexType)((Autodesk.Revit.DB.SlabShapeVertex) this.GetRvtSlabShapeVertex()).VertexType;
+				return (BriraLin.RvtWrapper.Core.DB.SlabShapeVertexType)this.GetRvtSlabShapeVertex().VertexType;
 			}
         }
     }

@@ -32,7 +32,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				return ((Autodesk.Revit.DB.SpatialElement) this.RvtSpatialElement).Area;
+				return this.RvtSpatialElement.Area;
 			}
         }
 
@@ -40,7 +40,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			get
 			{
-				return ((Autodesk.Revit.DB.SpatialElement) this.RvtSpatialElement).Perimeter;
+				return this.RvtSpatialElement.Perimeter;
 			}
         }
 
@@ -50,7 +50,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public IList<IList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>> GetBoundarySegments()
         {
-			return ((Autodesk.Revit.DB.SpatialElement)this.RvtSpatialElement).GetBoundarySegments().Select(delegate(System.Collections.Generic.IList<Autodesk.Revit.DB.BoundarySegment> part) { return part.Select(delegate(Autodesk.Revit.DB.BoundarySegment item) { return new BoundarySegment(item); }).ToList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>(); }).ToList<IList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>>();
+			return this.RvtSpatialElement.GetBoundarySegments().Select(delegate(System.Collections.Generic.IList<Autodesk.Revit.DB.BoundarySegment> part) { return part.Select(delegate(Autodesk.Revit.DB.BoundarySegment item) { return new BoundarySegment(item); }).ToList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>(); }).ToList<IList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>>();
         }
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace BriraLin.RvtWrapper.DB
         {
 			// Copied eagerly with ToList, so later changes to the room are not reflected in the
 			// returned lists.
-			return ((Autodesk.Revit.DB.SpatialElement)this.RvtSpatialElement).GetBoundarySegments((options as SpatialElementBoundaryOptions).RvtSpatialElementBoundaryOptions).Select(delegate(System.Collections.Generic.IList<Autodesk.Revit.DB.BoundarySegment> part) { return part.Select(delegate(Autodesk.Revit.DB.BoundarySegment item) { return new BoundarySegment(item); }).ToList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>(); }).ToList<IList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>>();
+			return this.RvtSpatialElement.GetBoundarySegments((options as SpatialElementBoundaryOptions).RvtSpatialElementBoundaryOptions).Select(delegate(System.Collections.Generic.IList<Autodesk.Revit.DB.BoundarySegment> part) { return part.Select(delegate(Autodesk.Revit.DB.BoundarySegment item) { return new BoundarySegment(item); }).ToList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>(); }).ToList<IList<BriraLin.RvtWrapper.Core.DB.IBoundarySegment>>();
         }
     }
 }
