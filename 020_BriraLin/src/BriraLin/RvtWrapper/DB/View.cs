@@ -107,7 +107,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Each id's ReferenceValue must hold a Revit ElementId, otherwise the cast throws;
             // ToList is needed because the Revit method takes an ICollection, not a lazy sequence.
-            RvtView.HideElements(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId)x.ToRvtDb_ElementId()).ToList());
+            RvtView.HideElements(elementIds.Select(x => x.ToRvtDb_ElementId()).ToList());
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public void UnhideElements(ICollection<IElementId> elementIds)
         {
-            RvtView.UnhideElements(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId) x.ToRvtDb_ElementId()).ToList());
+            RvtView.UnhideElements(elementIds.Select(x => x.ToRvtDb_ElementId()).ToList());
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Each call returns a new wrapper around the settings Revit returns; editing it does
             // not change the view until it is passed to SetCategoryOverrides.
-            return new OverrideGraphicSettings(RvtView.GetCategoryOverrides((global::Autodesk.Revit.DB.ElementId)categoryId.ToRvtDb_ElementId()));
+            return new OverrideGraphicSettings(RvtView.GetCategoryOverrides(categoryId.ToRvtDb_ElementId()));
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <param name="elementId">The element id.</param>
         public IOverrideGraphicSettings GetElementOverrides(IElementId elementId)
         {
-            return new OverrideGraphicSettings(RvtView.GetElementOverrides((global::Autodesk.Revit.DB.ElementId)elementId.ToRvtDb_ElementId()));
+            return new OverrideGraphicSettings(RvtView.GetElementOverrides(elementId.ToRvtDb_ElementId()));
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // The settings must be this library's OverrideGraphicSettings class so that its Revit
             // object can be unwrapped; other implementations throw InvalidCastException.
-            RvtView.SetCategoryOverrides((global::Autodesk.Revit.DB.ElementId)categoryId.ToRvtDb_ElementId(), ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
+            RvtView.SetCategoryOverrides(categoryId.ToRvtDb_ElementId(), ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <param name="settings">The graphics overrides applied to the element in the current view.</param>
         public void SetElementOverrides(IElementId elementId, IOverrideGraphicSettings settings)
         {
-            RvtView.SetElementOverrides((global::Autodesk.Revit.DB.ElementId)elementId.ToRvtDb_ElementId(), ((OverrideGraphicSettings) settings).RvtOverrideGraphicSettings);
+            RvtView.SetElementOverrides(elementId.ToRvtDb_ElementId(), ((OverrideGraphicSettings) settings).RvtOverrideGraphicSettings);
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <param name="settings">The graphics overrides applied to the elements matching the filter in the current view.</param>
         public void SetFilterOverrides(IElementId filterId, IOverrideGraphicSettings settings)
         {
-            RvtView.SetFilterOverrides((global::Autodesk.Revit.DB.ElementId)filterId.ToRvtDb_ElementId(), ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
+            RvtView.SetFilterOverrides(filterId.ToRvtDb_ElementId(), ((OverrideGraphicSettings)settings).RvtOverrideGraphicSettings);
         }
 
         /// <summary>
@@ -181,7 +181,7 @@ namespace BriraLin.RvtWrapper.DB
         /// </param>
         public void SetFilterVisibility(IElementId filterId, bool visible)
         {
-            RvtView.SetFilterVisibility((global::Autodesk.Revit.DB.ElementId)filterId.ToRvtDb_ElementId(), visible);
+            RvtView.SetFilterVisibility(filterId.ToRvtDb_ElementId(), visible);
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace BriraLin.RvtWrapper.DB
         /// <returns>True if the elements in the view that match the filter criteria are visible, False if not.</returns>
         public bool GetFilterVisibility(IElementId filterId)
         {
-            return RvtView.GetFilterVisibility((global::Autodesk.Revit.DB.ElementId)filterId.ToRvtDb_ElementId());
+            return RvtView.GetFilterVisibility(filterId.ToRvtDb_ElementId());
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace BriraLin.RvtWrapper.DB
         {
             // Every id is converted before the Revit call, so a single id whose ReferenceValue is
             // not a Revit ElementId fails the whole call before anything is isolated.
-            RvtView.IsolateElementsTemporary(elementIds.Select(x => (global::Autodesk.Revit.DB.ElementId)x.ToRvtDb_ElementId()).ToList());
+            RvtView.IsolateElementsTemporary(elementIds.Select(x => x.ToRvtDb_ElementId()).ToList());
         }
 
         #endregion
