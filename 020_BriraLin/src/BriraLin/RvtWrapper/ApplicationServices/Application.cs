@@ -64,7 +64,7 @@ namespace BriraLin.RvtWrapper.ApplicationServices
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BRWC.DB.IDocument NewFamilyDocument(string familyTemplateFilename)
 		{
-            return (BRWC.DB.IDocument)new BRW.DB.Document(this.RvtApplication.NewFamilyDocument(familyTemplateFilename));
+            return new BRW.DB.Document(this.RvtApplication.NewFamilyDocument(familyTemplateFilename));
 		}
 
 		/// <summary>
@@ -74,7 +74,7 @@ namespace BriraLin.RvtWrapper.ApplicationServices
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public BRWC.DB.IDocument NewProjectDocument(string templateFile)
 		{
-            return (BRWC.DB.IDocument)new BRW.DB.Document(this.RvtApplication.NewProjectDocument(templateFile));
+            return new BRW.DB.Document(this.RvtApplication.NewProjectDocument(templateFile));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

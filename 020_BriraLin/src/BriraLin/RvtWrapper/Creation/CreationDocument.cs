@@ -79,7 +79,7 @@ namespace BriraLin.RvtWrapper.Creation
         public IFamilyInstance NewFamilyInstance(XYZ location, IFamilySymbol symbol, StructuralType structuralType)
         {
             return new BriraLin.RvtWrapper.DB.FamilyInstance(
-                (RvtDocument as global::Autodesk.Revit.Creation.ItemFactoryBase).NewFamilyInstance(
+                RvtDocument.NewFamilyInstance(
                     XYZExtern.ToRevitXYZ(location),
                     (symbol as BriraLin.RvtWrapper.DB.FamilySymbol).RvtFamilySymbol,
                     (Autodesk.Revit.DB.Structure.StructuralType)structuralType)

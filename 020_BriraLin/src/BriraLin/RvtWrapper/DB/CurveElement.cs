@@ -61,7 +61,7 @@ namespace CurveElementFilters
         }
 
         internal RevitApi.CurveElementFilter GetRevitFilter(){
-            return (RevitApi.CurveElementFilter)filteringObject;
+            return filteringObject;
         }
 
         internal void SetRevitFilter(RevitApi.CurveElementFilter value) {

@@ -44,14 +44,14 @@ namespace BriraLin.RvtWrapper.DB
 			// A null or deleted group yields null rather than an empty list, so callers must check
 			// for null.
 			if (RvtGroup == null || !RvtGroup.IsValidObject)
-				return (IList<IElementId>)null;
+				return null;
 			IList<Autodesk.Revit.DB.ElementId> rvtMemberIds = RvtGroup.GetMemberIds();
-			IList<IElementId> elementIdList = (IList<IElementId>)new List<IElementId>();
+			IList<IElementId> elementIdList = new List<IElementId>();
 			// Each Revit id is wrapped one by one; an empty group gives an empty list.
 			using (IEnumerator<Autodesk.Revit.DB.ElementId> enumerator = rvtMemberIds.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
-					elementIdList.Add((IElementId)new BriraLin.RvtWrapper.DB.ElementId(enumerator.Current));
+					elementIdList.Add(new BriraLin.RvtWrapper.DB.ElementId(enumerator.Current));
 			}
 			return elementIdList;
 		}
@@ -63,8 +63,8 @@ namespace BriraLin.RvtWrapper.DB
 		public ICollection<IElementId> UngroupMembers()
 		{
 			if (RvtGroup == null || !RvtGroup.IsValidObject)
-				return (ICollection<IElementId>)null;
-			return (ICollection<IElementId>)RvtGroup.UngroupMembers().Select<Autodesk.Revit.DB.ElementId, IElementId>((Func<Autodesk.Revit.DB.ElementId, IElementId>)(rvtElementId => (IElementId)new BriraLin.RvtWrapper.DB.ElementId(rvtElementId))).ToList<IElementId>();
+				return null;
+			return RvtGroup.UngroupMembers().Select<Autodesk.Revit.DB.ElementId, IElementId>(rvtElementId => new BriraLin.RvtWrapper.DB.ElementId(rvtElementId)).ToList<IElementId>();
 		}
 	}
 }

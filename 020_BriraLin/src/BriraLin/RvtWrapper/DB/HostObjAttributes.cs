@@ -29,7 +29,7 @@ namespace BriraLin.RvtWrapper.DB
 		/// </summary>
 		public ICompoundStructure GetCompoundStructure()
 		{
-			return (ICompoundStructure)new CompoundStructure(RvtHostObjAttributes.GetCompoundStructure());
+			return new CompoundStructure(RvtHostObjAttributes.GetCompoundStructure());
 		}
 
 		/// <summary>

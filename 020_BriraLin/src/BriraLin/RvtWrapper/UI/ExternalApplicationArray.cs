@@ -27,8 +27,8 @@ namespace BriraLin.RvtWrapper.UI
     /// Each call gives a new iterator wrapper over a fresh Revit iterator, so separate iterations
     /// do not share position.
     /// </summary>
-    public virtual Core.UI.IExternalApplicationArrayIterator ForwardIterator() { return new ExternalApplicationArrayIterator(GetRevitArray.ForwardIterator()) as Core.UI.IExternalApplicationArrayIterator; }
-    public virtual Core.UI.IExternalApplicationArrayIterator ReverseIterator() { return new ExternalApplicationArrayIterator(GetRevitArray.ReverseIterator()) as Core.UI.IExternalApplicationArrayIterator; }
+    public virtual Core.UI.IExternalApplicationArrayIterator ForwardIterator() { return new ExternalApplicationArrayIterator(GetRevitArray.ForwardIterator()); }
+    public virtual Core.UI.IExternalApplicationArrayIterator ReverseIterator() { return new ExternalApplicationArrayIterator(GetRevitArray.ReverseIterator()); }
     public virtual System.Collections.IEnumerator GetEnumerator()
     {
       // Yields ExternalApplication wrappers, like get_Item.
@@ -44,7 +44,7 @@ namespace BriraLin.RvtWrapper.UI
     /// Each read builds a new wrapper, so two reads of one index give different wrapper objects
     /// over the same Revit application.
     /// </summary>
-    public virtual Core.UI.IIExternalApplication get_Item(int index) { return new ExternalApplication(GetRevitArray.get_Item(index)) as Core.UI.IIExternalApplication; }
+    public virtual Core.UI.IIExternalApplication get_Item(int index) { return new ExternalApplication(GetRevitArray.get_Item(index)); }
     public virtual void set_Item(int index, Core.UI.IIExternalApplication value) { GetRevitArray.set_Item(index, ((BriraLin.RvtWrapper.UI.ExternalApplication)value).GetRevitApplication); }
     public virtual bool IsEmpty { get { return GetRevitArray.IsEmpty; } }
     public virtual int Size { get { return GetRevitArray.Size; } }

@@ -27,7 +27,7 @@ namespace BriraLin.RvtWrapper.Utilities
             foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetCuttingSolids((Rvt.Element)Convert.getRevitObject(c)))
             {
                 ElementId id = new ElementId(rvtId);
-                list.Add((IElementId)id);
+                list.Add(id);
             }
             return list;
         }
@@ -42,7 +42,7 @@ namespace BriraLin.RvtWrapper.Utilities
             foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetSolidsBeingCut((Rvt.Element)Convert.getRevitObject(c)))
             {
                 ElementId id = new ElementId(rvtId);
-                list.Add((IElementId)id);
+                list.Add(id);
             }
             return list;
         }

@@ -30,12 +30,12 @@ namespace BriraLin.RvtWrapper.DB.Architecture
         public IList<XYZ> GetBoundaryPoints()
         {
             // Each returned point is a new wrapper XYZ copied from the native coordinates.
-            return (from p in (this as TopographySurface).Owner.GetBoundaryPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
+            return (from p in this.Owner.GetBoundaryPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
         }
 
         public IList<XYZ> GetPoints()
         {
-            return (from p in (this as TopographySurface).Owner.GetPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
+            return (from p in this.Owner.GetPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
         }
 
         /// <summary>

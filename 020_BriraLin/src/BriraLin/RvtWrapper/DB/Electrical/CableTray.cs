@@ -63,7 +63,7 @@ namespace BriraLin.RvtWrapper.DB.Electrical
         {
             // Creates the tray in the native document from p1 to p2 on the given level, then maps
             // the result back to the wrapper type through RvtWrapperHelpers.
-            return (BriraLin.RvtWrapper.Core.DB.Electrical.ICableTray)RvtWrapperHelpers.ToExtRvt((Autodesk.Revit.DB.Electrical.CableTray)Autodesk.Revit.DB.Electrical.CableTray.Create(pDocument.ToRvtType(), typeId.ToRvtType(), p1.ToRvtType(), p2.ToRvtType(), levelId.ToRvtType()));
+            return (BriraLin.RvtWrapper.Core.DB.Electrical.ICableTray)RvtWrapperHelpers.ToExtRvt(Autodesk.Revit.DB.Electrical.CableTray.Create(pDocument.ToRvtType(), typeId.ToRvtType(), p1.ToRvtType(), p2.ToRvtType(), levelId.ToRvtType()));
         }
 
         /// <inheritdoc />
