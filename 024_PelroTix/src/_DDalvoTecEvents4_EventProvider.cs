@@ -30,7 +30,7 @@ namespace PelroTix
 			// A failing HRESULT surfaces as an exception before m_ConnectionPoint is set, so the
 			// next add retries Init.
 			m_ConnectionPointContainer.FindConnectionPoint(ref IID_Event, out pCP);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pCP;
+			m_ConnectionPoint = pCP;
 		
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
