@@ -57,9 +57,9 @@ namespace BriraLin.RAC.Progress.Server.Progress
                     isCanceled = value;
                     if (isCanceled)
                     {
-                        (WindowManager.CurrentMainWindow as Window).Dispatcher.Invoke((Action)delegate
+                        WindowManager.CurrentMainWindow.Dispatcher.Invoke((Action)delegate
                         {
-                            (WindowManager.CurrentMainWindow as Window).Close();
+                            WindowManager.CurrentMainWindow.Close();
                         });
                     }
                 }
@@ -73,7 +73,7 @@ namespace BriraLin.RAC.Progress.Server.Progress
         public void CancelByView()
         {
             new ProgressBackClientProxy().Cancel();
-            (WindowManager.CurrentMainWindow as Window).Close();
+            WindowManager.CurrentMainWindow.Close();
         }
     }
 }
