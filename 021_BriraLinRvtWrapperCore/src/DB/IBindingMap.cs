@@ -4,8 +4,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 {
 	public interface IBindingMap : IAPIObject, IDisposable
 	{
-		bool Insert(IDefinition p0, IBinding p1, BuiltInParameterGroup p2);
-		bool ReInsert(IDefinition p0, IBinding p1, BuiltInParameterGroup p2);
-		bool Contains(IDefinition p0);
+		bool Insert(IDefinition definition, IBinding binding, BuiltInParameterGroup group);
+		bool ReInsert(IDefinition definition, IBinding binding, BuiltInParameterGroup group);
+		bool Contains(IDefinition definition);
 	}
 }

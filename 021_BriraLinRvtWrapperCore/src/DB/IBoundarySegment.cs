@@ -3,7 +3,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IBoundarySegment
 	{
 		ICurve Curve { get; }
-		IElement GetElement(IDocument p0);
+		IElement GetElement(IDocument doc);
 		/// <summary>
 		/// The curve of the segment (the same curve as Curve).
 		/// </summary>

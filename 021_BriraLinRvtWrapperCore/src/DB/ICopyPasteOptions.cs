@@ -2,6 +2,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 {
 	public interface ICopyPasteOptions
 	{
-		void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler p0);
+		void SetDuplicateTypeNamesHandler(IDuplicateTypeNamesHandler handler);
 	}
 }

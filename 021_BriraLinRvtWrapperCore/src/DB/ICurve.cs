@@ -16,29 +16,29 @@ namespace BriraLin.RvtWrapper.Core.DB
 		double Period { get; }
 		IReference Reference { get; }
 		ICurve Clone();
-		ITransform ComputeDerivatives(double p0, bool p1);
-		double ComputeNormalizedParameter(double p0);
-		double ComputeRawParameter(double p0);
-		ICurve CreateTransformed(ITransform p0);
+		ITransform ComputeDerivatives(double position, bool normalized);
+		double ComputeNormalizedParameter(double param);
+		double ComputeRawParameter(double param);
+		ICurve CreateTransformed(ITransform viewTransform);
 		ICurve CreateReversed();
-		ICurve CreateOffset(double p0, XYZ p1);
+		ICurve CreateOffset(double offsetDist, XYZ referenceVector);
 		double Distance(XYZ p0);
-		XYZ Evaluate(double p0, bool p1);
-		double GetEndParameter(int p0);
-		XYZ GetEndPoint(int p0);
-		IReference GetEndPointReference(int p0);
-		SetComparisonResult Intersect(ICurve p0);
+		XYZ Evaluate(double param, bool normalized);
+		double GetEndParameter(int endIndex);
+		XYZ GetEndPoint(int index);
+		IReference GetEndPointReference(int index);
+		SetComparisonResult Intersect(ICurve curve);
 		/// <summary>
 		/// The out overload also returns the individual intersection points, beyond the overall
 		/// comparison result.
 		/// </summary>
-		SetComparisonResult Intersect(ICurve p0, out IIntersectionResultArray p1);
-		bool IsInside(double p0);
-		bool IsInside(double p0, out int p1);
+		SetComparisonResult Intersect(ICurve curve, out IIntersectionResultArray resultArray);
+		bool IsInside(double parameter);
+		bool IsInside(double parameter, out int isAtEndPoint);
 		/// <summary>
 		/// Turns the curve into a bounded one between the two given parameters.
 		/// </summary>
-		void MakeBound(double p0, double p1);
+		void MakeBound(double parameter0, double parameter1);
 		void MakeUnbound();
 		IIntersectionResult Project(XYZ p0);
 		IList<XYZ> Tessellate();

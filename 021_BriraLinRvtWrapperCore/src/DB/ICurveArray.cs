@@ -14,6 +14,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 
 		void Append(ICurve p0);
 
-		ICurve GetItem(int p0);
+		ICurve GetItem(int index);
 	}
 }

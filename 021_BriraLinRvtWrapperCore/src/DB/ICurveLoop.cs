@@ -9,18 +9,18 @@ namespace BriraLin.RvtWrapper.Core.DB
 	/// </summary>
 	public interface ICurveLoop : IEnumerable<ICurve>, IEnumerable, IDisposable
 	{
-		void Append(ICurve p0);
+		void Append(ICurve curve);
 		double GetExactLength();
 		IPlane GetPlane();
-		double GetRectangularHeight(IPlane p0);
-		double GetRectangularWidth(IPlane p0);
+		double GetRectangularHeight(IPlane plane);
+		double GetRectangularWidth(IPlane plane);
 		bool HasPlane();
 		/// <summary>
 		/// Orientation is judged against the given direction vector, so the answer depends on it.
 		/// </summary>
-		bool IsCounterclockwise(XYZ p0);
+		bool IsCounterclockwise(XYZ normal);
 		bool IsOpen();
-		bool IsRectangular(IPlane p0);
+		bool IsRectangular(IPlane plane);
 		void Flip();
 	}
 }

@@ -11,6 +11,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsEmpty { get; }
 		int Size { get; }
-		IEdge GetItem(int p0);
+		IEdge GetItem(int index);
 	}
 }

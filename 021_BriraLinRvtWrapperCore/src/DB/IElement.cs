@@ -23,11 +23,11 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// <summary>
 		/// The overload without options takes no geometry settings from the caller.
 		/// </summary>
-		IGeometryElement get_Geometry(IOptions p0);
+		IGeometryElement get_Geometry(IOptions options);
 		IGeometryElement get_Geometry();
-		IParameter get_Parameter(BuiltInParameter p0);
-		IParameter get_Parameter(string p0);
-		IParameter get_Parameter(IDefinition p0);
+		IParameter get_Parameter(BuiltInParameter builtInParameter);
+		IParameter get_Parameter(string name);
+		IParameter get_Parameter(IDefinition definition);
 		/// <summary>
 		/// The parameters of the element with the given name (a name may be shared by several).
 		/// </summary>
@@ -36,19 +36,19 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// The first parameter of the element with the given name, or null.
 		/// </summary>
 		IParameter LookupParameter(string name);
-		IBoundingBoxXYZ get_BoundingBox(IView p0);
+		IBoundingBoxXYZ get_BoundingBox(IView view);
 		IElementId GetTypeId();
-		bool CanBeHidden(IView p0);
-		bool IsHidden(IView p0);
+		bool CanBeHidden(IView view);
+		bool IsHidden(IView view);
 		/// <summary>
 		/// The flag chooses which kind of material ids are returned.
 		/// </summary>
-		ICollection<IElementId> GetMaterialIds(bool p0);
-		ICollection<IElementId> GetGeneratingElementIds(IGeometryObject p0);
-		IGeometryObject GetGeometryObjectFromReference(IReference p0);
+		ICollection<IElementId> GetMaterialIds(bool paint);
+		ICollection<IElementId> GetGeneratingElementIds(IGeometryObject geomObject);
+		IGeometryObject GetGeometryObjectFromReference(IReference reference);
 		ICollection<IElementId> GetValidTypes();
-		IEntity GetEntity(ISchema p0);
-		void SetEntity(IEntity p0);
-		bool Equals(IElement p0);
+		IEntity GetEntity(ISchema schema);
+		void SetEntity(IEntity entity);
+		bool Equals(IElement other);
 	}
 }

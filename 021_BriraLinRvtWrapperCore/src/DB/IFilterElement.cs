@@ -7,6 +7,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	/// </summary>
 	public interface IFilterElement : IElement, IDisposable
 	{
-		bool IsNameUnique(string p0);
+		bool IsNameUnique(string name);
 	}
 }

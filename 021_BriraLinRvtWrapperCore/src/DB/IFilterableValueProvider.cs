@@ -6,13 +6,13 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFilterableValueProvider
 	{
 		bool IsValidObject { get; }
-		double GetDoubleValue(IElement p0);
-		IElementId GetElementIdValue(IElement p0);
-		int GetIntegerValue(IElement p0);
-		string GetStringValue(IElement p0);
-		bool IsDoubleValueSupported(IElement p0);
-		bool IsElementIdValueSupported(IElement p0);
-		bool IsIntegerValueSupported(IElement p0);
-		bool IsStringValueSupported(IElement p0);
+		double GetDoubleValue(IElement element);
+		IElementId GetElementIdValue(IElement element);
+		int GetIntegerValue(IElement element);
+		string GetStringValue(IElement element);
+		bool IsDoubleValueSupported(IElement element);
+		bool IsElementIdValueSupported(IElement element);
+		bool IsIntegerValueSupported(IElement element);
+		bool IsStringValueSupported(IElement element);
 	}
 }

@@ -10,6 +10,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsEmpty { get; }
 		int Size { get; }
-		ILeader get_Item(int p0);
+		ILeader get_Item(int index);
 	}
 }

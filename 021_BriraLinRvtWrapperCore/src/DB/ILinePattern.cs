@@ -10,6 +10,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 		bool IsValidObject { get; }
 		string Name { get; set; }
 		IList<ILinePatternSegment> GetSegments();
-		void SetSegments(IList<ILinePatternSegment> p0);
+		void SetSegments(IList<ILinePatternSegment> lineSegs);
 	}
 }

@@ -8,6 +8,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface ILinePatternElement : IElement, IDisposable
 	{
 		ILinePattern GetLinePattern();
-		void SetLinePattern(ILinePattern p0);
+		void SetLinePattern(ILinePattern newLinePattern);
 	}
 }

@@ -8,8 +8,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface ILocationCurve : ILocation, IAPIObject, IDisposable
 	{
 		ICurve Curve { get; set; }
-		IElementArray get_ElementsAtJoin(int p0);
-		JoinType get_JoinType(int p0);
-		void set_JoinType(int p0, JoinType p1);
+		IElementArray get_ElementsAtJoin(int endIndex);
+		JoinType get_JoinType(int endIndex);
+		void set_JoinType(int endIndex, JoinType value);
 	}
 }

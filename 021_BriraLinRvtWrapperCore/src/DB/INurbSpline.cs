@@ -14,6 +14,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 		bool IsRational { get; }
 		IList<double> Knots { get; set; }
 		IList<double> Weights { get; }
-		void SetControlPointsAndWeights(IList<XYZ> p0, IList<double> p1);
+		void SetControlPointsAndWeights(IList<XYZ> ctrlPoints, IList<double> weights);
 	}
 }

@@ -21,15 +21,15 @@ namespace BriraLin.RvtWrapper.Core.UI
 			get; }
 		int Size {
 			get; }
-		void Append(IIExternalApplication p0);
+		void Append(IIExternalApplication item);
 		void Clear();
 		IExternalApplicationArrayIterator ForwardIterator();
 		/// <summary>
 		/// Index access goes through get_Item and set_Item, with no indexer.
 		/// </summary>
-		IIExternalApplication get_Item(int p0);
-		void Insert(IIExternalApplication p0, int p1);
+		IIExternalApplication get_Item(int index);
+		void Insert(IIExternalApplication item, int index);
 		IExternalApplicationArrayIterator ReverseIterator();
-		void set_Item(int p0, IIExternalApplication p1);
+		void set_Item(int index, IIExternalApplication value);
 	}
 }

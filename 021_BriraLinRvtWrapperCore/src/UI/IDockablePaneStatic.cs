@@ -6,12 +6,12 @@ namespace BriraLin.RvtWrapper.Core.UI {
         /// The U1 attribute marshals the bool return as one byte.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        bool PaneIsBuiltIn(DockablePaneId p0);
+        bool PaneIsBuiltIn(DockablePaneId id);
 
         [return: MarshalAs(UnmanagedType.U1)]
-        bool PaneIsRegistered(DockablePaneId p0);
+        bool PaneIsRegistered(DockablePaneId id);
 
         [return: MarshalAs(UnmanagedType.U1)]
-        bool PaneExists(DockablePaneId p0);
+        bool PaneExists(DockablePaneId id);
     }
 }

@@ -6,6 +6,6 @@ namespace BriraLin.RvtWrapper.Core.UI {
         /// <summary>
         /// The provider fills the given data when the pane is set up.
         /// </summary>
-        void SetupDockablePane(IDockablePaneProviderData p0);
+        void SetupDockablePane(IDockablePaneProviderData data);
     }
 }

@@ -7,8 +7,8 @@ namespace BriraLin.RvtWrapper.Core.UI {
         /// <summary>
         /// Startup and shutdown each receive the controlled application and return a result.
         /// </summary>
-        Result OnStartup(IUIControlledApplication p0);
+        Result OnStartup(IUIControlledApplication application);
 
-        Result OnShutdown(IUIControlledApplication p0);
+        Result OnShutdown(IUIControlledApplication application);
     }
 }

@@ -5,12 +5,12 @@ namespace BriraLin.RvtWrapper.Core.UI {
     public interface IRibbonPanel {
         IList<IRibbonItem> GetItems();
         void AddSeparator();
-        IRibbonItem AddItem(IRibbonItemData p0);
+        IRibbonItem AddItem(IRibbonItemData ribbonItemData);
         /// <summary>
         /// Stacked items come in twos or threes only, one overload for each.
         /// </summary>
-        IList<IRibbonItem> AddStackedItems(IRibbonItemData p0, IRibbonItemData p1, IRibbonItemData p2);
-        IList<IRibbonItem> AddStackedItems(IRibbonItemData p0, IRibbonItemData p1);
+        IList<IRibbonItem> AddStackedItems(IRibbonItemData ribbonItemData1, IRibbonItemData ribbonItemData2, IRibbonItemData ribbonItemData3);
+        IList<IRibbonItem> AddStackedItems(IRibbonItemData ribbonItemData1, IRibbonItemData ribbonItemData2);
         void AddSlideOut();
         /// <summary>
         /// The U1 attribute marshals the bool return as one byte.

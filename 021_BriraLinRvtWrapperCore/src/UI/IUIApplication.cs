@@ -16,6 +16,6 @@ namespace BriraLin.RvtWrapper.Core.UI {
         /// <summary>
         /// The string is the path of the document to open.
         /// </summary>
-        IUIDocument OpenAndActivateDocument(string p0);
+        IUIDocument OpenAndActivateDocument(string documentPath);
     }
 }

@@ -24,8 +24,8 @@ namespace BriraLin.RvtWrapper.Core.UI {
     }
 
     public interface IRevitCommandIdStatic {
-        IRevitCommandId LookupCommandId(string p0);
-        IRevitCommandId LookupPostableCommandId(PostableCommand p0);
+        IRevitCommandId LookupCommandId(string commandName);
+        IRevitCommandId LookupPostableCommandId(PostableCommand postableCommand);
     }
 
 }

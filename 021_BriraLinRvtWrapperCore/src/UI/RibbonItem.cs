@@ -9,7 +9,7 @@ namespace BriraLin.RvtWrapper.Core.UI {
         /// Contextual help is read and replaced through methods, not a property.
         /// </summary>
         IContextualHelp GetContextualHelp();
-        void SetContextualHelp(IContextualHelp p0);
+        void SetContextualHelp(IContextualHelp contextualHelp);
         RibbonItemType ItemType {
             get;
         }
@@ -59,7 +59,7 @@ namespace BriraLin.RvtWrapper.Core.UI {
     /// </summary>
     public interface IRibbonItemData {
         IContextualHelp GetContextualHelp();
-        void SetContextualHelp(IContextualHelp p0);
+        void SetContextualHelp(IContextualHelp contextualHelp);
         ImageSource ToolTipImage {
             get;
             set;

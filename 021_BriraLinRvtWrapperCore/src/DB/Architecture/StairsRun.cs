@@ -65,7 +65,7 @@ namespace BriraLin.RvtWrapper.Core.DB.Architecture {
 		/// <summary>
 		/// The option picks which line of the run the returned reference follows.
 		/// </summary>
-		IReference GetNumberSystemReference(StairsNumberSystemReferenceOption p0);
+		IReference GetNumberSystemReference(StairsNumberSystemReferenceOption referenceOption);
 		IList<IElementId> GetRightSupports();
 		IStairs GetStairs();
 		ICurveLoop GetStairsPath();

@@ -21,6 +21,6 @@ namespace BriraLin.RvtWrapper.Core.DB.Electrical {
 		/// <summary>
 		/// Lets callers check a rung spacing before assigning RungSpace.
 		/// </summary>
-		bool IsValidRungSpace(double p0);
+		bool IsValidRungSpace(double rungSpace);
 	}
 }

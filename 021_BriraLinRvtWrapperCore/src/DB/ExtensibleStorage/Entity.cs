@@ -25,18 +25,18 @@ namespace BriraLin.RvtWrapper.Core.DB.ExtensibleStorage {
         /// Each operation can address a field either by field object or by field name.
         /// </summary>
         void Clear(IField p0);
-        void Clear(string p0);
+        void Clear(string fieldName);
         TFieldType Get<TFieldType>(IField p0);
-        TFieldType Get<TFieldType>(string p0);
+        TFieldType Get<TFieldType>(string fieldName);
         /// <summary>
         /// Overloads taking a display unit type are for reading or writing values in a given unit.
         /// </summary>
         TFieldType Get<TFieldType>(IField p0, DisplayUnitType p1);
         TFieldType Get<TFieldType>(string p0, DisplayUnitType p1);
         bool IsValid();
-        void Set<TFieldType>(IField p0, TFieldType p1);
-        void Set<TFieldType>(string p0, TFieldType p1);
-        void Set<TFieldType>(IField p0, TFieldType p1, DisplayUnitType p2);
-        void Set<TFieldType>(string p0, TFieldType p1, DisplayUnitType p2);
+        void Set<TFieldType>(IField @field, TFieldType value);
+        void Set<TFieldType>(string fieldName, TFieldType value);
+        void Set<TFieldType>(IField @field, TFieldType value, DisplayUnitType displayUnits);
+        void Set<TFieldType>(string fieldName, TFieldType value, DisplayUnitType displayUnits);
     }
 }

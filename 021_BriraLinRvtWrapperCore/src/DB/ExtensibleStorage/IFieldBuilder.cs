@@ -7,6 +7,6 @@ namespace BriraLin.RvtWrapper.Core.DB.ExtensibleStorage {
         /// Setters return the builder, so calls can be chained.
         /// </summary>
         IFieldBuilder SetDocumentation(string p0);
-        IFieldBuilder SetUnitType(UnitType p0);
+        IFieldBuilder SetUnitType(UnitType unitType);
     }
 }

@@ -32,9 +32,9 @@ namespace BriraLin.RvtWrapper.Core.DB.ExtensibleStorage {
         /// Setters return the builder, so calls can be chained.
         /// </summary>
         ISchemaBuilder SetDocumentation(string p0);
-        ISchemaBuilder SetReadAccessLevel(AccessLevel p0);
+        ISchemaBuilder SetReadAccessLevel(AccessLevel readAccess);
         ISchemaBuilder SetSchemaName(string p0);
         ISchemaBuilder SetVendorId(string p0);
-        ISchemaBuilder SetWriteAccessLevel(AccessLevel p0);
+        ISchemaBuilder SetWriteAccessLevel(AccessLevel writeAccess);
     }
 }

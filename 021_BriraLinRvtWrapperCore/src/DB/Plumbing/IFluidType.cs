@@ -10,10 +10,10 @@ namespace BriraLin.RvtWrapper.Core.DB.Plumbing {
 		/// <summary>
 		/// Temperatures are looked up and removed by their double value.
 		/// </summary>
-		void AddTemperature(IFluidTemperature p0);
+		void AddTemperature(IFluidTemperature target);
 		void ClearAllTemperatures();
 		IFluidTemperatureSetIterator GetFluidTemperatureSetIterator();
-		IFluidTemperature GetTemperature(double p0);
-		void RemoveTemperature(double p0);
+		IFluidTemperature GetTemperature(double target);
+		void RemoveTemperature(double target);
     }
 }

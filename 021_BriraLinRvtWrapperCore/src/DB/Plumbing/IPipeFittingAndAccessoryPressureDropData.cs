@@ -18,6 +18,6 @@ namespace BriraLin.RvtWrapper.Core.DB.Plumbing {
 		/// <summary>
 		/// Sets the entity used by default for this pressure drop data.
 		/// </summary>
-		void SetDefaultEntity(IEntity p0);
+		void SetDefaultEntity(IEntity entity);
 	}
 }
