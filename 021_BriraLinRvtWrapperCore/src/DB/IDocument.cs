@@ -33,25 +33,25 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// <summary>
 		/// Elements can be found by id, by unique-id string or by reference.
 		/// </summary>
-		IElement GetElement(IElementId p0);
-		IElement GetElement(string p0);
-		IElement GetElement(IReference p0);
+		IElement GetElement(IElementId id);
+		IElement GetElement(string uniqueId);
+		IElement GetElement(IReference reference);
 		ICollection<IElement> GetAllElements();
-		ICollection<IElementId> Delete(IElementId p0);
+		ICollection<IElementId> Delete(IElementId elementId);
 		/// <summary>
 		/// Returns every id removed, which may include ids beyond those passed in.
 		/// </summary>
-		ICollection<IElementId> Delete(ICollection<IElementId> p0);
+		ICollection<IElementId> Delete(ICollection<IElementId> elementIds);
 		void Regenerate();
-		bool IsEqual(IDocument p0);
-		bool Export(string p0, string p1, IIFCExportOptions p2);
-		bool Export(string p0, string p1, ICollection<IElementId> p2, ISATExportOptions p3);
-		IElementId Import(string p0, ISATImportOptions p1, IView p2);
-		void SaveAs(string p0);
+		bool IsEqual(IDocument other);
+		bool Export(string folder, string name, IIFCExportOptions options);
+		bool Export(string folder, string name, ICollection<IElementId> views, ISATExportOptions options);
+		IElementId Import(string file, ISATImportOptions options, IView view);
+		void SaveAs(string filepath);
 		void Save();
-		bool LoadFamily(string p0, out IFamily p1);
-		bool LoadFamilySymbol(string p0, string p1);
-		IPlanTopology get_PlanTopology(ILevel p0);
-		IDocument EditFamily(IFamily p0);
+		bool LoadFamily(string filename, out IFamily family);
+		bool LoadFamilySymbol(string filename, string name);
+		IPlanTopology get_PlanTopology(ILevel level);
+		IDocument EditFamily(IFamily family);
 	}
 }

@@ -11,16 +11,16 @@ namespace BriraLin.RvtWrapper.Core.DB
 		double ApproximateLength { get; }
 		IReference Reference { get; }
 		ICurve AsCurve();
-		ICurve AsCurveFollowingFace(IFace p0);
-		ITransform ComputeDerivatives(double p0);
-		XYZ Evaluate(double p0);
-		IUV EvaluateOnFace(double p0, IFace p1);
-		IReference GetEndPointReference(int p0);
+		ICurve AsCurveFollowingFace(IFace face);
+		ITransform ComputeDerivatives(double parameter);
+		XYZ Evaluate(double parameter);
+		IUV EvaluateOnFace(double parameter, IFace face);
+		IReference GetEndPointReference(int index);
 		/// <summary>
 		/// The index picks one of the faces that meet at this edge.
 		/// </summary>
-		IFace GetFace(int p0);
+		IFace GetFace(int index);
 		IList<XYZ> Tessellate();
-		IList<IUV> TessellateOnFace(IFace p0);
+		IList<IUV> TessellateOnFace(IFace face);
 	}
 }

@@ -14,26 +14,26 @@ namespace BriraLin.RvtWrapper.Core.DB
 		bool IsTwoSided { get; }
 		IElementId MaterialElementId { get; }
 		IReference Reference { get; }
-		ITransform ComputeDerivatives(IUV p0);
-		XYZ ComputeNormal(IUV p0);
-		XYZ Evaluate(IUV p0);
-		bool get_IsCyclic(int p0);
-		double get_Period(int p0);
+		ITransform ComputeDerivatives(IUV point);
+		XYZ ComputeNormal(IUV point);
+		XYZ Evaluate(IUV point);
+		bool get_IsCyclic(int direction);
+		double get_Period(int direction);
 		IList<IFace> GetRegions();
 		IList<ICurveLoop> GetEdgesAsCurveLoops();
-		SetComparisonResult Intersect(ICurve p0);
-		SetComparisonResult Intersect(ICurve p0, out IIntersectionResultArray p1);
-		FaceIntersectionFaceResult Intersect(IFace p0, out ICurve p1);
+		SetComparisonResult Intersect(ICurve curve);
+		SetComparisonResult Intersect(ICurve curve, out IIntersectionResultArray results);
+		FaceIntersectionFaceResult Intersect(IFace face, out ICurve resultCurve);
 		IBoundingBoxUV GetBoundingBox();
-		bool IsInside(IUV p0);
-		bool IsInside(IUV p0, out IIntersectionResult p1);
-		IIntersectionResult Project(XYZ p0);
+		bool IsInside(IUV point);
+		bool IsInside(IUV point, out IIntersectionResult intersectionResult);
+		IIntersectionResult Project(XYZ point);
 		IMesh Triangulate();
 		/// <summary>
 		/// The number passed controls how finely the face is triangulated.
 		/// </summary>
-		IMesh Triangulate(double p0);
-		bool IsEqual(IFace p0);
+		IMesh Triangulate(double levelOfDetail);
+		bool IsEqual(IFace other);
 		/// <summary>
 		/// How the face is turned: up, down, upright (an elevation face) or inclined (along a stair's index).
 		/// </summary>

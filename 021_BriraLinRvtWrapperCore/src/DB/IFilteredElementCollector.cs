@@ -8,22 +8,22 @@ namespace BriraLin.RvtWrapper.Core.DB
 	/// </summary>
 	public interface IFilteredElementCollector : IDisposable
 	{
-		IFilteredElementCollector WherePasses(IElementFilter p0);
-		IFilteredElementCollector OfClass(Type p0);
+		IFilteredElementCollector WherePasses(IElementFilter filter);
+		IFilteredElementCollector OfClass(Type type);
 		IFilteredElementCollector WhereElementIsElementType();
 		IFilteredElementCollector WhereElementIsNotElementType();
-		IFilteredElementCollector OfCategory(BuiltInCategory p0);
+		IFilteredElementCollector OfCategory(BuiltInCategory category);
 		/// <summary>
 		/// The given ids are removed from the result.
 		/// </summary>
-		IFilteredElementCollector Excluding(ICollection<IElementId> p0);
-		IFilteredElementCollector OwnedByView(IElementId p0);
+		IFilteredElementCollector Excluding(ICollection<IElementId> idsToExclude);
+		IFilteredElementCollector OwnedByView(IElementId viewId);
 		IList<IElement> ToElements();
 		ICollection<IElementId> ToElementIds();
 		/// <summary>
 		/// Combining two collectors gives their intersection or union.
 		/// </summary>
-		IFilteredElementCollector IntersectWith(IFilteredElementCollector p0);
-		IFilteredElementCollector UnionWith(IFilteredElementCollector p0);
+		IFilteredElementCollector IntersectWith(IFilteredElementCollector other);
+		IFilteredElementCollector UnionWith(IFilteredElementCollector other);
 	}
 }

@@ -54,11 +54,11 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool Close(bool bSave) => RvtDocument.Close(bSave);
 
-        public IElement GetElement(IElementId p0) => Utils.Wrap<IElement>(RvtDocument.GetElement(Convert.getRevitObject(p0) as DB.ElementId));
+        public IElement GetElement(IElementId id) => Utils.Wrap<IElement>(RvtDocument.GetElement(Convert.getRevitObject(id) as DB.ElementId));
 
-        public IElement GetElement(string p0) => Utils.Wrap<IElement>(RvtDocument.GetElement(p0));
+        public IElement GetElement(string uniqueId) => Utils.Wrap<IElement>(RvtDocument.GetElement(uniqueId));
 
-        public IElement GetElement(IReference p0) => Utils.Wrap<IElement>(RvtDocument.GetElement(Convert.getRevitObject(p0) as DB.Reference));
+        public IElement GetElement(IReference reference) => Utils.Wrap<IElement>(RvtDocument.GetElement(Convert.getRevitObject(reference) as DB.Reference));
 
         /// <summary>
         /// Every element of the document: its types and its instances.
@@ -66,36 +66,36 @@ namespace BriraLin.RvtWrapper.DB
         public ICollection<IElement> GetAllElements() => new DB.FilteredElementCollector(RvtDocument).WhereElementIsElementType()
             .UnionWith(new DB.FilteredElementCollector(RvtDocument).WhereElementIsNotElementType()).ToElements().Select(x => Utils.Wrap<IElement>(x)).ToList();
 
-        public ICollection<IElementId> Delete(IElementId p0) => RvtDocument.Delete(Convert.getRevitObject(p0) as DB.ElementId).Select(x => Utils.Wrap<IElementId>(x)).ToList();
+        public ICollection<IElementId> Delete(IElementId elementId) => RvtDocument.Delete(Convert.getRevitObject(elementId) as DB.ElementId).Select(x => Utils.Wrap<IElementId>(x)).ToList();
 
-        public ICollection<IElementId> Delete(ICollection<IElementId> p0) => RvtDocument.Delete(p0.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList()).Select(x => Utils.Wrap<IElementId>(x)).ToList();
+        public ICollection<IElementId> Delete(ICollection<IElementId> elementIds) => RvtDocument.Delete(elementIds.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList()).Select(x => Utils.Wrap<IElementId>(x)).ToList();
 
         public void Regenerate() => RvtDocument.Regenerate();
 
-        public bool IsEqual(IDocument p0) => ReferenceEquals(RvtDocument, Convert.getRevitObject(p0));
+        public bool IsEqual(IDocument other) => ReferenceEquals(RvtDocument, Convert.getRevitObject(other));
 
-        public bool Export(string p0, string p1, IIFCExportOptions p2) => RvtDocument.Export(p0, p1, Convert.getRevitObject(p2) as DB.IFCExportOptions);
+        public bool Export(string folder, string name, IIFCExportOptions options) => RvtDocument.Export(folder, name, Convert.getRevitObject(options) as DB.IFCExportOptions);
 
-        public bool Export(string p0, string p1, ICollection<IElementId> p2, ISATExportOptions p3) => RvtDocument.Export(p0, p1, p2.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList(), Convert.getRevitObject(p3) as DB.SATExportOptions);
+        public bool Export(string folder, string name, ICollection<IElementId> views, ISATExportOptions options) => RvtDocument.Export(folder, name, views.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList(), Convert.getRevitObject(options) as DB.SATExportOptions);
 
-        public IElementId Import(string p0, ISATImportOptions p1, IView p2) => Utils.Wrap<IElementId>(RvtDocument.Import(p0, Convert.getRevitObject(p1) as DB.SATImportOptions, Convert.getRevitObject(p2) as DB.View));
+        public IElementId Import(string file, ISATImportOptions options, IView view) => Utils.Wrap<IElementId>(RvtDocument.Import(file, Convert.getRevitObject(options) as DB.SATImportOptions, Convert.getRevitObject(view) as DB.View));
 
-        public void SaveAs(string p0) => RvtDocument.SaveAs(p0);
+        public void SaveAs(string filepath) => RvtDocument.SaveAs(filepath);
 
         public void Save() => RvtDocument.Save();
 
-        public bool LoadFamily(string p0, out IFamily p1)
+        public bool LoadFamily(string filename, out IFamily family)
         {
-            var result = RvtDocument.LoadFamily(p0, out var rvtp1);
-            p1 = Utils.Wrap<IFamily>(rvtp1);
+            var result = RvtDocument.LoadFamily(filename, out var rvtFamily);
+            family = Utils.Wrap<IFamily>(rvtFamily);
             return result;
         }
 
-        public bool LoadFamilySymbol(string p0, string p1) => RvtDocument.LoadFamilySymbol(p0, p1);
+        public bool LoadFamilySymbol(string filename, string name) => RvtDocument.LoadFamilySymbol(filename, name);
 
-        public IPlanTopology get_PlanTopology(ILevel p0) => Utils.Wrap<IPlanTopology>(RvtDocument.get_PlanTopology(Convert.getRevitObject(p0) as DB.Level));
+        public IPlanTopology get_PlanTopology(ILevel level) => Utils.Wrap<IPlanTopology>(RvtDocument.get_PlanTopology(Convert.getRevitObject(level) as DB.Level));
 
-        public IDocument EditFamily(IFamily p0) => Utils.Wrap<IDocument>(RvtDocument.EditFamily(Convert.getRevitObject(p0) as DB.Family));
+        public IDocument EditFamily(IFamily family) => Utils.Wrap<IDocument>(RvtDocument.EditFamily(Convert.getRevitObject(family) as DB.Family));
 
         public void Dispose() => RvtDocument.Dispose();
     }

@@ -31,20 +31,20 @@ namespace BriraLin.RvtWrapper.DB
 
         public ICurve AsCurve() => Utils.Wrap<ICurve>(RvtEdge.AsCurve());
 
-        public ICurve AsCurveFollowingFace(IFace p0) => Utils.Wrap<ICurve>(RvtEdge.AsCurveFollowingFace(Convert.getRevitObject(p0) as DB.Face));
+        public ICurve AsCurveFollowingFace(IFace face) => Utils.Wrap<ICurve>(RvtEdge.AsCurveFollowingFace(Convert.getRevitObject(face) as DB.Face));
 
-        public ITransform ComputeDerivatives(double p0) => Utils.Wrap<ITransform>(RvtEdge.ComputeDerivatives(p0));
+        public ITransform ComputeDerivatives(double parameter) => Utils.Wrap<ITransform>(RvtEdge.ComputeDerivatives(parameter));
 
-        public XYZ Evaluate(double p0) => Utils.Convert(RvtEdge.Evaluate(p0));
+        public XYZ Evaluate(double parameter) => Utils.Convert(RvtEdge.Evaluate(parameter));
 
-        public IUV EvaluateOnFace(double p0, IFace p1) => Utils.Wrap<IUV>(RvtEdge.EvaluateOnFace(p0, Convert.getRevitObject(p1) as DB.Face));
+        public IUV EvaluateOnFace(double parameter, IFace face) => Utils.Wrap<IUV>(RvtEdge.EvaluateOnFace(parameter, Convert.getRevitObject(face) as DB.Face));
 
-        public IReference GetEndPointReference(int p0) => Utils.Wrap<IReference>(RvtEdge.GetEndPointReference(p0));
+        public IReference GetEndPointReference(int index) => Utils.Wrap<IReference>(RvtEdge.GetEndPointReference(index));
 
-        public IFace GetFace(int p0) => Utils.Wrap<IFace>(RvtEdge.GetFace(p0));
+        public IFace GetFace(int index) => Utils.Wrap<IFace>(RvtEdge.GetFace(index));
 
         public IList<XYZ> Tessellate() => RvtEdge.Tessellate().Select(x => Utils.Convert(x)).ToList();
 
-        public IList<IUV> TessellateOnFace(IFace p0) => RvtEdge.TessellateOnFace(Convert.getRevitObject(p0) as DB.Face).Select(x => Utils.Wrap<IUV>(x)).ToList();
+        public IList<IUV> TessellateOnFace(IFace face) => RvtEdge.TessellateOnFace(Convert.getRevitObject(face) as DB.Face).Select(x => Utils.Wrap<IUV>(x)).ToList();
     }
 }

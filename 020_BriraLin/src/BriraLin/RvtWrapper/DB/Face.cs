@@ -37,54 +37,54 @@ namespace BriraLin.RvtWrapper.DB
 
         public IReference Reference => Utils.Wrap<IReference>(RvtFace.Reference);
 
-        public ITransform ComputeDerivatives(IUV p0) => Utils.Wrap<ITransform>(RvtFace.ComputeDerivatives(Convert.getRevitObject(p0) as DB.UV));
+        public ITransform ComputeDerivatives(IUV point) => Utils.Wrap<ITransform>(RvtFace.ComputeDerivatives(Convert.getRevitObject(point) as DB.UV));
 
-        public XYZ ComputeNormal(IUV p0) => Utils.Convert(RvtFace.ComputeNormal(Convert.getRevitObject(p0) as DB.UV));
+        public XYZ ComputeNormal(IUV point) => Utils.Convert(RvtFace.ComputeNormal(Convert.getRevitObject(point) as DB.UV));
 
-        public XYZ Evaluate(IUV p0) => Utils.Convert(RvtFace.Evaluate(Convert.getRevitObject(p0) as DB.UV));
+        public XYZ Evaluate(IUV point) => Utils.Convert(RvtFace.Evaluate(Convert.getRevitObject(point) as DB.UV));
 
-        public bool get_IsCyclic(int p0) => RvtFace.get_IsCyclic(p0);
+        public bool get_IsCyclic(int direction) => RvtFace.get_IsCyclic(direction);
 
-        public double get_Period(int p0) => RvtFace.get_Period(p0);
+        public double get_Period(int direction) => RvtFace.get_Period(direction);
 
         public IList<IFace> GetRegions() => RvtFace.GetRegions().Select(x => Utils.Wrap<IFace>(x)).ToList();
 
         public IList<ICurveLoop> GetEdgesAsCurveLoops() => RvtFace.GetEdgesAsCurveLoops().Select(x => Utils.Wrap<ICurveLoop>(x)).ToList();
 
-        public SetComparisonResult Intersect(ICurve p0) => (SetComparisonResult)RvtFace.Intersect(Convert.getRevitObject(p0) as DB.Curve);
+        public SetComparisonResult Intersect(ICurve curve) => (SetComparisonResult)RvtFace.Intersect(Convert.getRevitObject(curve) as DB.Curve);
 
-        public SetComparisonResult Intersect(ICurve p0, out IIntersectionResultArray p1)
+        public SetComparisonResult Intersect(ICurve curve, out IIntersectionResultArray results)
         {
-            var result = (SetComparisonResult)RvtFace.Intersect(Convert.getRevitObject(p0) as DB.Curve, out var rvtp1);
-            p1 = Utils.Wrap<IIntersectionResultArray>(rvtp1);
+            var result = (SetComparisonResult)RvtFace.Intersect(Convert.getRevitObject(curve) as DB.Curve, out var rvtResults);
+            results = Utils.Wrap<IIntersectionResultArray>(rvtResults);
             return result;
         }
 
-        public FaceIntersectionFaceResult Intersect(IFace p0, out ICurve p1)
+        public FaceIntersectionFaceResult Intersect(IFace face, out ICurve resultCurve)
         {
-            var result = (FaceIntersectionFaceResult)RvtFace.Intersect(Convert.getRevitObject(p0) as DB.Face, out var rvtp1);
-            p1 = Utils.Wrap<ICurve>(rvtp1);
+            var result = (FaceIntersectionFaceResult)RvtFace.Intersect(Convert.getRevitObject(face) as DB.Face, out var rvtResultCurve);
+            resultCurve = Utils.Wrap<ICurve>(rvtResultCurve);
             return result;
         }
 
         public IBoundingBoxUV GetBoundingBox() => Utils.Wrap<IBoundingBoxUV>(RvtFace.GetBoundingBox());
 
-        public bool IsInside(IUV p0) => RvtFace.IsInside(Convert.getRevitObject(p0) as DB.UV);
+        public bool IsInside(IUV point) => RvtFace.IsInside(Convert.getRevitObject(point) as DB.UV);
 
-        public bool IsInside(IUV p0, out IIntersectionResult p1)
+        public bool IsInside(IUV point, out IIntersectionResult intersectionResult)
         {
-            var result = RvtFace.IsInside(Convert.getRevitObject(p0) as DB.UV, out var rvtp1);
-            p1 = Utils.Wrap<IIntersectionResult>(rvtp1);
+            var result = RvtFace.IsInside(Convert.getRevitObject(point) as DB.UV, out var rvtIntersectionResult);
+            intersectionResult = Utils.Wrap<IIntersectionResult>(rvtIntersectionResult);
             return result;
         }
 
-        public IIntersectionResult Project(XYZ p0) => Utils.Wrap<IIntersectionResult>(RvtFace.Project(Utils.Convert(p0)));
+        public IIntersectionResult Project(XYZ point) => Utils.Wrap<IIntersectionResult>(RvtFace.Project(Utils.Convert(point)));
 
         public IMesh Triangulate() => Utils.Wrap<IMesh>(RvtFace.Triangulate());
 
-        public IMesh Triangulate(double p0) => Utils.Wrap<IMesh>(RvtFace.Triangulate(p0));
+        public IMesh Triangulate(double levelOfDetail) => Utils.Wrap<IMesh>(RvtFace.Triangulate(levelOfDetail));
 
-        public bool IsEqual(IFace p0) => RvtFace.Equals(Convert.getRevitObject(p0));
+        public bool IsEqual(IFace other) => RvtFace.Equals(Convert.getRevitObject(other));
 
         // How far a normal may lean off the vertical (or the horizontal) and still count as it.
         private const double TurnTolerance = 1e-6;

@@ -30,27 +30,27 @@ namespace BriraLin.RvtWrapper.DB
         {
         }
 
-        public IFilteredElementCollector WherePasses(IElementFilter p0) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.WherePasses(Convert.getRevitObject(p0) as DB.ElementFilter));
+        public IFilteredElementCollector WherePasses(IElementFilter filter) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.WherePasses(Convert.getRevitObject(filter) as DB.ElementFilter));
 
-        public IFilteredElementCollector OfClass(Type p0) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.OfClass(p0));
+        public IFilteredElementCollector OfClass(Type type) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.OfClass(type));
 
         public IFilteredElementCollector WhereElementIsElementType() => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.WhereElementIsElementType());
 
         public IFilteredElementCollector WhereElementIsNotElementType() => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.WhereElementIsNotElementType());
 
-        public IFilteredElementCollector OfCategory(BuiltInCategory p0) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.OfCategory((DB.BuiltInCategory)p0));
+        public IFilteredElementCollector OfCategory(BuiltInCategory category) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.OfCategory((DB.BuiltInCategory)category));
 
-        public IFilteredElementCollector Excluding(ICollection<IElementId> p0) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.Excluding(p0.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList()));
+        public IFilteredElementCollector Excluding(ICollection<IElementId> idsToExclude) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.Excluding(idsToExclude.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList()));
 
-        public IFilteredElementCollector OwnedByView(IElementId p0) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.OwnedByView(Convert.getRevitObject(p0) as DB.ElementId));
+        public IFilteredElementCollector OwnedByView(IElementId viewId) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.OwnedByView(Convert.getRevitObject(viewId) as DB.ElementId));
 
         public IList<IElement> ToElements() => RvtFilteredElementCollector.ToElements().Select(x => Utils.Wrap<IElement>(x)).ToList();
 
         public ICollection<IElementId> ToElementIds() => RvtFilteredElementCollector.ToElementIds().Select(x => Utils.Wrap<IElementId>(x)).ToList();
 
-        public IFilteredElementCollector IntersectWith(IFilteredElementCollector p0) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.IntersectWith(Convert.getRevitObject(p0) as DB.FilteredElementCollector));
+        public IFilteredElementCollector IntersectWith(IFilteredElementCollector other) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.IntersectWith(Convert.getRevitObject(other) as DB.FilteredElementCollector));
 
-        public IFilteredElementCollector UnionWith(IFilteredElementCollector p0) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.UnionWith(Convert.getRevitObject(p0) as DB.FilteredElementCollector));
+        public IFilteredElementCollector UnionWith(IFilteredElementCollector other) => Utils.Wrap<IFilteredElementCollector>(RvtFilteredElementCollector.UnionWith(Convert.getRevitObject(other) as DB.FilteredElementCollector));
 
         public void Dispose() => RvtFilteredElementCollector.Dispose();
     }
