@@ -12,12 +12,12 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		int Size { get; }
 		bool IsEmpty { get; }
-		IDefinitionGroup get_Item(string p0);
-		IDefinitionGroup Create(string p0);
+		IDefinitionGroup get_Item(string name);
+		IDefinitionGroup Create(string name);
 		/// <summary>
 		/// Returned as a single byte so the bool marshals as a one-byte value.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		bool Contains(IDefinitionGroup p0);
+		bool Contains(IDefinitionGroup definitionGroup);
 	}
 }

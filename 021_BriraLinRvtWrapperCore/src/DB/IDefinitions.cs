@@ -12,7 +12,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		int Size { get; }
 		bool IsEmpty { get; }
-		IDefinition get_Item(string p0);
+		IDefinition get_Item(string name);
 		/// <summary>
 		/// The guid is passed by reference, so the callee can read or assign it.
 		/// </summary>
@@ -23,6 +23,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// Returned as a single byte so the bool marshals as a one-byte value.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		bool Contains(IDefinition p0);
+		bool Contains(IDefinition definition);
 	}
 }

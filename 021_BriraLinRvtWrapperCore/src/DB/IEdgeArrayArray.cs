@@ -11,6 +11,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsEmpty { get; }
 		int Size { get; }
-		IEdgeArray GetItem(int p0);
+		IEdgeArray GetItem(int index);
 	}
 }

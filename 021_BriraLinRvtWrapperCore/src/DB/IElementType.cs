@@ -9,7 +9,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IElementType : IElement, IDisposable
 	{
 		string TypeName { set; }
-		IElementType Duplicate(string p0);
+		IElementType Duplicate(string name);
 		ICollection<IElementId> GetSimilarTypes();
 	}
 }

@@ -11,8 +11,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsEmpty { get; }
 		int Size { get; }
-		void Append(IFace p0);
-		IFace get_Item(int p0);
+		void Append(IFace face);
+		IFace get_Item(int index);
 		void Clear();
 	}
 }

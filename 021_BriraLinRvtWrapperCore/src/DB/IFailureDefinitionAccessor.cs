@@ -13,8 +13,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 		FailureSeverity GetSeverity();
 		IList<FailureResolutionType> GetApplicableResolutionTypes();
 		string GetDescriptionText();
-		string GetResolutionCaption(FailureResolutionType p0);
-		void SetDefaultResolutionType(FailureResolutionType p0);
+		string GetResolutionCaption(FailureResolutionType type);
+		void SetDefaultResolutionType(FailureResolutionType type);
 		FailureResolutionType GetDefaultResolutionType();
 		/// <summary>
 		/// Returned as a single byte so the bool marshals as a one-byte value.
@@ -25,7 +25,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// Returned as a single byte so the bool marshals as a one-byte value.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
-		bool IsResolutionApplicable(FailureResolutionType p0);
+		bool IsResolutionApplicable(FailureResolutionType type);
 
 		bool IsValidObject { get; }
 	}

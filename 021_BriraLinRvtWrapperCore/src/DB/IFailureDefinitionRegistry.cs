@@ -8,7 +8,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	/// </summary>
 	public interface IFailureDefinitionRegistry : IDisposable
 	{
-		IFailureDefinitionAccessor FindFailureDefinition(IFailureDefinitionId p0);
+		IFailureDefinitionAccessor FindFailureDefinition(IFailureDefinitionId id);
 		IList<IFailureDefinitionAccessor> ListAllFailureDefinitions();
 
 		bool IsValidObject { get; }

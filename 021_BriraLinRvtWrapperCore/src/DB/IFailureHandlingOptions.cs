@@ -9,7 +9,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsValidObject { get; }
 		IFailuresPreprocessor GetFailuresPreprocessor();
-		IFailureHandlingOptions SetClearAfterRollback(bool p0);
-		IFailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor p0);
+		IFailureHandlingOptions SetClearAfterRollback(bool clearAfterRollback);
+		IFailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor preprocessor);
 	}
 }

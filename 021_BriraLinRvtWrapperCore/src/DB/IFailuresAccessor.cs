@@ -8,9 +8,9 @@ namespace BriraLin.RvtWrapper.Core.DB
 	/// </summary>
 	public interface IFailuresAccessor : IDisposable
 	{
-		void DeleteWarning(IFailureMessageAccessor p0);
+		void DeleteWarning(IFailureMessageAccessor failure);
 		void DeleteAllWarnings();
 		IList<IFailureMessageAccessor> GetFailureMessages();
-		IList<IFailureMessageAccessor> GetFailureMessages(FailureSeverity p0);
+		IList<IFailureMessageAccessor> GetFailureMessages(FailureSeverity severity);
 	}
 }

@@ -24,7 +24,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		bool CanFlipHand { get; }
 		XYZ FacingOrientation { get; }
 		IGeometryElement GetOriginalGeometry();
-		IGeometryElement GetOriginalGeometry(IOptions p0);
+		IGeometryElement GetOriginalGeometry(IOptions options);
 		ICollection<IElementId> GetSubComponentIds();
 		bool FlipFacing();
 		bool FlipHand();

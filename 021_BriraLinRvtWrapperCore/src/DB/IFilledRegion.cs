@@ -10,6 +10,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsMasking { get; }
 		IList<ICurveLoop> GetBoundaries();
-		void SetLineStyleId(IElementId p0);
+		void SetLineStyleId(IElementId lineStyleId);
 	}
 }

@@ -8,6 +8,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFilterCategoryRule : IFilterRule
 	{
 		ICollection<IElementId> GetCategories();
-		bool SetCategories(ICollection<IElementId> p0);
+		bool SetCategories(ICollection<IElementId> categories);
 	}
 }

@@ -6,6 +6,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFilterInverseRule : IFilterRule
 	{
 		IFilterRule GetInnerRule();
-		void SetInnerRule(IFilterRule p0);
+		void SetInnerRule(IFilterRule innerRule);
 	}
 }

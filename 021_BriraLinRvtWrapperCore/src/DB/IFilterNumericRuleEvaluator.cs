@@ -6,7 +6,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFilterNumericRuleEvaluator
 	{
 		bool IsValidObject { get; }
-		bool Evaluate(int p0, int p1);
-		bool Evaluate(double p0, double p1, double p2);
+		bool Evaluate(int value, int ruleValue);
+		bool Evaluate(double value, double ruleValue, double epsilon);
 	}
 }

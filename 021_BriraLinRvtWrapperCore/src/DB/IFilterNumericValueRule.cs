@@ -6,6 +6,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFilterNumericValueRule : IFilterValueRule, IFilterRule
 	{
 		IFilterNumericRuleEvaluator GetEvaluator();
-		void SetEvaluator(IFilterNumericRuleEvaluator p0);
+		void SetEvaluator(IFilterNumericRuleEvaluator evaluator);
 	}
 }

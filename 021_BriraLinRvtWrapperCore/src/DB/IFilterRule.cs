@@ -6,6 +6,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFilterRule
 	{
 		bool IsValidObject { get; }
-		bool ElementPasses(IElement p0);
+		bool ElementPasses(IElement element);
 	}
 }

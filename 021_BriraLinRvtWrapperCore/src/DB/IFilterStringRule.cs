@@ -7,7 +7,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		string RuleString { get; set; }
 
-		void SetEvaluator(IFilterStringRuleEvaluator p0);
+		void SetEvaluator(IFilterStringRuleEvaluator evaluator);
 
 		IFilterStringRuleEvaluator GetEvaluator();
 	}

@@ -6,6 +6,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFilterStringRuleEvaluator
 	{
 		bool IsValidObject { get; }
-		bool Evaluate(string p0, string p1, bool p2);
+		bool Evaluate(string value, string ruleValue, bool caseSensitive);
 	}
 }

@@ -8,8 +8,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IFootPrintRoof : IRoofBase, IHostObject, IElement, IDisposable
 	{
 		ICurtainGridSet CurtainGrids { get; }
-		void set_DefinesSlope(IModelCurve p0, bool p1);
-		void set_Offset(IModelCurve p0, double p1);
-		void set_SlopeAngle(IModelCurve p0, double p1);
+		void set_DefinesSlope(IModelCurve curve, bool value);
+		void set_Offset(IModelCurve curve, double value);
+		void set_SlopeAngle(IModelCurve curve, double value);
 	}
 }

@@ -10,6 +10,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IGeometryElement : IGeometryObject, IAPIObject, IDisposable, IEnumerable<IGeometryObject>, IEnumerable
 	{
 		IBoundingBoxXYZ GetBoundingBox();
-		IGeometryElement GetTransformed(ITransform p0);
+		IGeometryElement GetTransformed(ITransform transform);
 	}
 }

@@ -10,9 +10,9 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// coordinates.
 		/// </summary>
 		IGeometryElement GetInstanceGeometry();
-		IGeometryElement GetInstanceGeometry(ITransform p0);
+		IGeometryElement GetInstanceGeometry(ITransform transform);
 		IGeometryElement GetSymbolGeometry();
-		IGeometryElement GetSymbolGeometry(ITransform p0);
+		IGeometryElement GetSymbolGeometry(ITransform transform);
 		ITransform Transform { get; }
 		IElement Symbol { get; }
 	}

@@ -10,7 +10,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		IElementId GraphicsStyleId { get; }
 		bool IsElementGeometry { get; }
 		Visibility Visibility { get; }
-		bool IsEquals(IGeometryObject p0);
+		bool IsEquals(IGeometryObject other);
 		int GetHashCode();
 	}
 }

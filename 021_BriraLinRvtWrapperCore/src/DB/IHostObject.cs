@@ -8,6 +8,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// <summary>
 		/// The four flags choose which kinds of inserts are returned.
 		/// </summary>
-		IList<IElementId> FindInserts(bool p0, bool p1, bool p2, bool p3);
+		IList<IElementId> FindInserts(bool addRectOpenings, bool includeShadows, bool includeEmbeddedWalls, bool includeSharedEmbeddedInserts);
 	}
 }

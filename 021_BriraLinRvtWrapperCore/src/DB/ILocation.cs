@@ -7,7 +7,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	/// </summary>
 	public interface ILocation : IAPIObject, IDisposable
 	{
-		bool Move(XYZ p0);
-		bool Rotate(ILine p0, double p1);
+		bool Move(XYZ translation);
+		bool Rotate(ILine axis, double angle);
 	}
 }

@@ -20,13 +20,13 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// <summary>
 		/// Returns the ids of the systems produced by the split.
 		/// </summary>
-		ICollection<IElementId> DivideSystem(IDocument p0);
+		ICollection<IElementId> DivideSystem(IDocument document);
 		IList<int> GetCriticalPathSectionNumbers();
 		int GetPhysicalNetworksNumber();
 		/// <summary>
 		/// Check this before calling DivideSystem.
 		/// </summary>
 		bool IsSystemDividable();
-		void Remove(ICollection<IElementId> p0);
+		void Remove(ICollection<IElementId> elementIds);
 	}
 }

@@ -10,7 +10,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		int NumTriangles { get; }
 		IList<XYZ> Vertices { get; }
-		IMesh get_Transformed(ITransform p0);
-		IMeshTriangle get_Triangle(int p0);
+		IMesh get_Transformed(ITransform transform);
+		IMeshTriangle get_Triangle(int index);
 	}
 }

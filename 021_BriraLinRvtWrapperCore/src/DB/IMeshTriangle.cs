@@ -7,7 +7,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	/// </summary>
 	public interface IMeshTriangle : IAPIObject, IDisposable
 	{
-		uint get_Index(int p0);
-		XYZ get_Vertex(int p0);
+		uint get_Index(int index);
+		XYZ get_Vertex(int index);
 	}
 }

@@ -8,7 +8,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IOutLine : IDisposable
 	{
 		bool IsEmpty { get; }
-		bool ContainsOtherOutline(IOutLine p0, double p1);
-		bool Intersects(IOutLine p0, double p1);
+		bool ContainsOtherOutline(IOutLine other, double tolerance);
+		bool Intersects(IOutLine other, double tolerance);
 	}
 }

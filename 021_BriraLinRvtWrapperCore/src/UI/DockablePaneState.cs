@@ -21,7 +21,7 @@ namespace BriraLin.RvtWrapper.Core.UI {
         /// <summary>
         /// The floating rectangle is changed through this method, since its property is read-only.
         /// </summary>
-        void SetFloatingRectangle(IRectangle p0);
+        void SetFloatingRectangle(IRectangle rectangle);
         bool IsValidObject {
             get;
         }

@@ -12,6 +12,6 @@ namespace BriraLin.RvtWrapper.Core.DB.Electrical {
 			get; }
 		CableTrayShape ShapeType {
 			get; }
-		bool IsValidBendMultiplier(double p0);
+		bool IsValidBendMultiplier(double multiplier);
 	}
 }

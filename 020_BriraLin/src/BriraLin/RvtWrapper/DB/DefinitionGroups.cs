@@ -24,11 +24,11 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsEmpty => RvtDefinitionGroups.Size == 0;
 
-        public IDefinitionGroup get_Item(string p0) => Utils.Wrap<IDefinitionGroup>(RvtDefinitionGroups.get_Item(p0));
+        public IDefinitionGroup get_Item(string name) => Utils.Wrap<IDefinitionGroup>(RvtDefinitionGroups.get_Item(name));
 
-        public IDefinitionGroup Create(string p0) => Utils.Wrap<IDefinitionGroup>(RvtDefinitionGroups.Create(p0));
+        public IDefinitionGroup Create(string name) => Utils.Wrap<IDefinitionGroup>(RvtDefinitionGroups.Create(name));
 
-        public bool Contains(IDefinitionGroup p0) => RvtDefinitionGroups.Contains(Convert.getRevitObject(p0) as DB.DefinitionGroup);
+        public bool Contains(IDefinitionGroup definitionGroup) => RvtDefinitionGroups.Contains(Convert.getRevitObject(definitionGroup) as DB.DefinitionGroup);
 
         public void Dispose() => RvtDefinitionGroups = null;
 

@@ -24,7 +24,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsEmpty => RvtDefinitions.Size == 0;
 
-        public IDefinition get_Item(string p0) => Utils.Wrap<IDefinition>(RvtDefinitions.get_Item(p0));
+        public IDefinition get_Item(string name) => Utils.Wrap<IDefinition>(RvtDefinitions.get_Item(name));
 
         public IDefinition Create(string definitionName, ParameterType parameterType, bool isVisible, ref Guid guid) => Utils.Wrap<IDefinition>(RvtDefinitions.Create(definitionName, (DB.ParameterType)parameterType, isVisible, ref guid));
 
@@ -32,7 +32,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public IDefinition Create(string definitionName, ParameterType parameterType) => Utils.Wrap<IDefinition>(RvtDefinitions.Create(definitionName, (DB.ParameterType)parameterType));
 
-        public bool Contains(IDefinition p0) => RvtDefinitions.Contains(Convert.getRevitObject(p0) as DB.Definition);
+        public bool Contains(IDefinition definition) => RvtDefinitions.Contains(Convert.getRevitObject(definition) as DB.Definition);
 
         public void Dispose() => RvtDefinitions = null;
 

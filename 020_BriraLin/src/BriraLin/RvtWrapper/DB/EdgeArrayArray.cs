@@ -29,7 +29,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public int Size => RvtEdgeArrayArray.Size;
 
-        public IEdgeArray GetItem(int p0) => Utils.Wrap<IEdgeArray>(RvtEdgeArrayArray.get_Item(p0));
+        public IEdgeArray GetItem(int index) => Utils.Wrap<IEdgeArray>(RvtEdgeArrayArray.get_Item(index));
 
         public System.Collections.IEnumerator GetEnumerator() => RvtEdgeArrayArray.Cast<object>().Select(x => Convert.getWrapperObject(x)).GetEnumerator();
 

@@ -32,7 +32,7 @@ namespace BriraLin.RvtWrapper.DB
             set { RvtElementType.Name = value; }
         }
 
-        public IElementType Duplicate(string p0) => Utils.Wrap<IElementType>(RvtElementType.Duplicate(p0));
+        public IElementType Duplicate(string name) => Utils.Wrap<IElementType>(RvtElementType.Duplicate(name));
 
         public ICollection<IElementId> GetSimilarTypes() => RvtElementType.GetSimilarTypes().Select(x => Utils.Wrap<IElementId>(x)).ToList();
     }

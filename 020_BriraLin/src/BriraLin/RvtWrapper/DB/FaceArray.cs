@@ -29,9 +29,9 @@ namespace BriraLin.RvtWrapper.DB
 
         public int Size => RvtFaceArray.Size;
 
-        public void Append(IFace p0) => RvtFaceArray.Append(Convert.getRevitObject(p0) as DB.Face);
+        public void Append(IFace face) => RvtFaceArray.Append(Convert.getRevitObject(face) as DB.Face);
 
-        public IFace get_Item(int p0) => Utils.Wrap<IFace>(RvtFaceArray.get_Item(p0));
+        public IFace get_Item(int index) => Utils.Wrap<IFace>(RvtFaceArray.get_Item(index));
 
         public void Clear() => RvtFaceArray.Clear();
 

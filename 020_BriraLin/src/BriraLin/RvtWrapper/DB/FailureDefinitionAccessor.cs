@@ -35,14 +35,14 @@ namespace BriraLin.RvtWrapper.DB
 
         public string GetDescriptionText() => RvtFailureDefinitionAccessor.GetDescriptionText();
 
-        public string GetResolutionCaption(FailureResolutionType p0) => RvtFailureDefinitionAccessor.GetResolutionCaption((DB.FailureResolutionType)p0);
+        public string GetResolutionCaption(FailureResolutionType type) => RvtFailureDefinitionAccessor.GetResolutionCaption((DB.FailureResolutionType)type);
 
-        public void SetDefaultResolutionType(FailureResolutionType p0) => RvtFailureDefinitionAccessor.SetDefaultResolutionType((DB.FailureResolutionType)p0);
+        public void SetDefaultResolutionType(FailureResolutionType type) => RvtFailureDefinitionAccessor.SetDefaultResolutionType((DB.FailureResolutionType)type);
 
         public FailureResolutionType GetDefaultResolutionType() => (FailureResolutionType)RvtFailureDefinitionAccessor.GetDefaultResolutionType();
 
         public bool HasResolutions() => RvtFailureDefinitionAccessor.HasResolutions();
 
-        public bool IsResolutionApplicable(FailureResolutionType p0) => RvtFailureDefinitionAccessor.IsResolutionApplicable((DB.FailureResolutionType)p0);
+        public bool IsResolutionApplicable(FailureResolutionType type) => RvtFailureDefinitionAccessor.IsResolutionApplicable((DB.FailureResolutionType)type);
     }
 }

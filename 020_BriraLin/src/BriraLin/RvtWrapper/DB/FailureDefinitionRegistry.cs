@@ -27,7 +27,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsValidObject => RvtFailureDefinitionRegistry.IsValidObject;
 
-        public IFailureDefinitionAccessor FindFailureDefinition(IFailureDefinitionId p0) => Utils.Wrap<IFailureDefinitionAccessor>(RvtFailureDefinitionRegistry.FindFailureDefinition(Convert.getRevitObject(p0) as DB.FailureDefinitionId));
+        public IFailureDefinitionAccessor FindFailureDefinition(IFailureDefinitionId id) => Utils.Wrap<IFailureDefinitionAccessor>(RvtFailureDefinitionRegistry.FindFailureDefinition(Convert.getRevitObject(id) as DB.FailureDefinitionId));
 
         public IList<IFailureDefinitionAccessor> ListAllFailureDefinitions() => RvtFailureDefinitionRegistry.ListAllFailureDefinitions().Select(x => Utils.Wrap<IFailureDefinitionAccessor>(x)).ToList();
     }

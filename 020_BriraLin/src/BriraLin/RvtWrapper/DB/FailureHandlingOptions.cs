@@ -29,9 +29,9 @@ namespace BriraLin.RvtWrapper.DB
 
         public IFailuresPreprocessor GetFailuresPreprocessor() => (RvtFailureHandlingOptions.GetFailuresPreprocessor() as FailuresPreprocessorAdapter)?.Preprocessor;
 
-        public IFailureHandlingOptions SetClearAfterRollback(bool p0) => Utils.Wrap<IFailureHandlingOptions>(RvtFailureHandlingOptions.SetClearAfterRollback(p0));
+        public IFailureHandlingOptions SetClearAfterRollback(bool clearAfterRollback) => Utils.Wrap<IFailureHandlingOptions>(RvtFailureHandlingOptions.SetClearAfterRollback(clearAfterRollback));
 
-        public IFailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor p0) => Utils.Wrap<IFailureHandlingOptions>(RvtFailureHandlingOptions.SetFailuresPreprocessor(p0 == null ? null : new FailuresPreprocessorAdapter(p0)));
+        public IFailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor preprocessor) => Utils.Wrap<IFailureHandlingOptions>(RvtFailureHandlingOptions.SetFailuresPreprocessor(preprocessor == null ? null : new FailuresPreprocessorAdapter(preprocessor)));
 
         /// <summary>
         /// The host's preprocessor interface over a preprocessor of the wrapper layer: the host's

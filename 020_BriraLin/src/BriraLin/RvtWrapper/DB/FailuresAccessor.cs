@@ -25,12 +25,12 @@ namespace BriraLin.RvtWrapper.DB
 
         public DB.FailuresAccessor RvtFailuresAccessor => (DB.FailuresAccessor)RvtAPIObject;
 
-        public void DeleteWarning(IFailureMessageAccessor p0) => RvtFailuresAccessor.DeleteWarning(Convert.getRevitObject(p0) as DB.FailureMessageAccessor);
+        public void DeleteWarning(IFailureMessageAccessor failure) => RvtFailuresAccessor.DeleteWarning(Convert.getRevitObject(failure) as DB.FailureMessageAccessor);
 
         public void DeleteAllWarnings() => RvtFailuresAccessor.DeleteAllWarnings();
 
         public IList<IFailureMessageAccessor> GetFailureMessages() => RvtFailuresAccessor.GetFailureMessages().Select(x => Utils.Wrap<IFailureMessageAccessor>(x)).ToList();
 
-        public IList<IFailureMessageAccessor> GetFailureMessages(FailureSeverity p0) => RvtFailuresAccessor.GetFailureMessages((DB.FailureSeverity)p0).Select(x => Utils.Wrap<IFailureMessageAccessor>(x)).ToList();
+        public IList<IFailureMessageAccessor> GetFailureMessages(FailureSeverity severity) => RvtFailuresAccessor.GetFailureMessages((DB.FailureSeverity)severity).Select(x => Utils.Wrap<IFailureMessageAccessor>(x)).ToList();
     }
 }

@@ -55,7 +55,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public IGeometryElement GetOriginalGeometry() => Utils.Wrap<IGeometryElement>(RvtFamilyInstance.GetOriginalGeometry());
 
-        public IGeometryElement GetOriginalGeometry(IOptions p0) => Utils.Wrap<IGeometryElement>(RvtFamilyInstance.GetOriginalGeometry(Convert.getRevitObject(p0) as DB.Options));
+        public IGeometryElement GetOriginalGeometry(IOptions options) => Utils.Wrap<IGeometryElement>(RvtFamilyInstance.GetOriginalGeometry(Convert.getRevitObject(options) as DB.Options));
 
         public ICollection<IElementId> GetSubComponentIds() => RvtFamilyInstance.GetSubComponentIds().Select(x => Utils.Wrap<IElementId>(x)).ToList();
 

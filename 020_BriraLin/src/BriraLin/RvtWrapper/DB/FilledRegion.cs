@@ -29,6 +29,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public IList<ICurveLoop> GetBoundaries() => RvtFilledRegion.GetBoundaries().Select(x => Utils.Wrap<ICurveLoop>(x)).ToList();
 
-        public void SetLineStyleId(IElementId p0) => RvtFilledRegion.SetLineStyleId(Convert.getRevitObject(p0) as DB.ElementId);
+        public void SetLineStyleId(IElementId lineStyleId) => RvtFilledRegion.SetLineStyleId(Convert.getRevitObject(lineStyleId) as DB.ElementId);
     }
 }

@@ -34,6 +34,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public ICollection<IElementId> GetCategories() => RvtFilterCategoryRule.GetCategories().Select(x => Utils.Wrap<IElementId>(x)).ToList();
 
-        public bool SetCategories(ICollection<IElementId> p0) => RvtFilterCategoryRule.SetCategories(p0.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList());
+        public bool SetCategories(ICollection<IElementId> categories) => RvtFilterCategoryRule.SetCategories(categories.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList());
     }
 }

@@ -32,6 +32,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public IFilterRule GetInnerRule() => Utils.Wrap<IFilterRule>(RvtFilterInverseRule.GetInnerRule());
 
-        public void SetInnerRule(IFilterRule p0) => RvtFilterInverseRule.SetInnerRule(Convert.getRevitObject(p0) as DB.FilterRule);
+        public void SetInnerRule(IFilterRule innerRule) => RvtFilterInverseRule.SetInnerRule(Convert.getRevitObject(innerRule) as DB.FilterRule);
     }
 }

@@ -27,8 +27,8 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsValidObject => RvtFilterNumericRuleEvaluator.IsValidObject;
 
-        public bool Evaluate(int p0, int p1) => RvtFilterNumericRuleEvaluator.Evaluate(p0, p1);
+        public bool Evaluate(int value, int ruleValue) => RvtFilterNumericRuleEvaluator.Evaluate(value, ruleValue);
 
-        public bool Evaluate(double p0, double p1, double p2) => RvtFilterNumericRuleEvaluator.Evaluate(p0, p1, p2);
+        public bool Evaluate(double value, double ruleValue, double epsilon) => RvtFilterNumericRuleEvaluator.Evaluate(value, ruleValue, epsilon);
     }
 }

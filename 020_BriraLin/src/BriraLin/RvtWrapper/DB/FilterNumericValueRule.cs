@@ -27,6 +27,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public IFilterNumericRuleEvaluator GetEvaluator() => Utils.Wrap<IFilterNumericRuleEvaluator>(RvtFilterNumericValueRule.GetEvaluator());
 
-        public void SetEvaluator(IFilterNumericRuleEvaluator p0) => RvtFilterNumericValueRule.SetEvaluator(Convert.getRevitObject(p0) as DB.FilterNumericRuleEvaluator);
+        public void SetEvaluator(IFilterNumericRuleEvaluator evaluator) => RvtFilterNumericValueRule.SetEvaluator(Convert.getRevitObject(evaluator) as DB.FilterNumericRuleEvaluator);
     }
 }

@@ -27,6 +27,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsValidObject => RvtFilterRule.IsValidObject;
 
-        public bool ElementPasses(IElement p0) => RvtFilterRule.ElementPasses(Convert.getRevitObject(p0) as DB.Element);
+        public bool ElementPasses(IElement element) => RvtFilterRule.ElementPasses(Convert.getRevitObject(element) as DB.Element);
     }
 }

@@ -36,7 +36,7 @@ namespace BriraLin.RvtWrapper.DB
             set { RvtFilterStringRule.RuleString = value; }
         }
 
-        public void SetEvaluator(IFilterStringRuleEvaluator p0) => RvtFilterStringRule.SetEvaluator(Convert.getRevitObject(p0) as DB.FilterStringRuleEvaluator);
+        public void SetEvaluator(IFilterStringRuleEvaluator evaluator) => RvtFilterStringRule.SetEvaluator(Convert.getRevitObject(evaluator) as DB.FilterStringRuleEvaluator);
 
         public IFilterStringRuleEvaluator GetEvaluator() => Utils.Wrap<IFilterStringRuleEvaluator>(RvtFilterStringRule.GetEvaluator());
     }

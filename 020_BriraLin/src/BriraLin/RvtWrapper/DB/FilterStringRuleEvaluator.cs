@@ -27,6 +27,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsValidObject => RvtFilterStringRuleEvaluator.IsValidObject;
 
-        public bool Evaluate(string p0, string p1, bool p2) => RvtFilterStringRuleEvaluator.Evaluate(p0, p1, p2);
+        public bool Evaluate(string value, string ruleValue, bool caseSensitive) => RvtFilterStringRuleEvaluator.Evaluate(value, ruleValue, caseSensitive);
     }
 }

@@ -27,10 +27,10 @@ namespace BriraLin.RvtWrapper.DB
 
         public ICurtainGridSet CurtainGrids => Utils.Wrap<ICurtainGridSet>(RvtFootPrintRoof.CurtainGrids);
 
-        public void set_DefinesSlope(IModelCurve p0, bool p1) => RvtFootPrintRoof.set_DefinesSlope(Convert.getRevitObject(p0) as DB.ModelCurve, p1);
+        public void set_DefinesSlope(IModelCurve curve, bool value) => RvtFootPrintRoof.set_DefinesSlope(Convert.getRevitObject(curve) as DB.ModelCurve, value);
 
-        public void set_Offset(IModelCurve p0, double p1) => RvtFootPrintRoof.set_Offset(Convert.getRevitObject(p0) as DB.ModelCurve, p1);
+        public void set_Offset(IModelCurve curve, double value) => RvtFootPrintRoof.set_Offset(Convert.getRevitObject(curve) as DB.ModelCurve, value);
 
-        public void set_SlopeAngle(IModelCurve p0, double p1) => RvtFootPrintRoof.set_SlopeAngle(Convert.getRevitObject(p0) as DB.ModelCurve, p1);
+        public void set_SlopeAngle(IModelCurve curve, double value) => RvtFootPrintRoof.set_SlopeAngle(Convert.getRevitObject(curve) as DB.ModelCurve, value);
     }
 }

@@ -27,7 +27,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public IBoundingBoxXYZ GetBoundingBox() => Utils.Wrap<IBoundingBoxXYZ>(RvtGeometryElement.GetBoundingBox());
 
-        public IGeometryElement GetTransformed(ITransform p0) => Utils.Wrap<IGeometryElement>(RvtGeometryElement.GetTransformed(Convert.getRevitObject(p0) as DB.Transform));
+        public IGeometryElement GetTransformed(ITransform transform) => Utils.Wrap<IGeometryElement>(RvtGeometryElement.GetTransformed(Convert.getRevitObject(transform) as DB.Transform));
 
         public IEnumerator<IGeometryObject> GetEnumerator() => RvtGeometryElement.Cast<object>().Select(x => Utils.Wrap<IGeometryObject>(x)).GetEnumerator();
 

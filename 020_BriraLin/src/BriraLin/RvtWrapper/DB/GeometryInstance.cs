@@ -31,10 +31,10 @@ namespace BriraLin.RvtWrapper.DB
 
         public IGeometryElement GetInstanceGeometry() => Utils.Wrap<IGeometryElement>(RvtGeometryInstance.GetInstanceGeometry());
 
-        public IGeometryElement GetInstanceGeometry(ITransform p0) => Utils.Wrap<IGeometryElement>(RvtGeometryInstance.GetInstanceGeometry(Convert.getRevitObject(p0) as DB.Transform));
+        public IGeometryElement GetInstanceGeometry(ITransform transform) => Utils.Wrap<IGeometryElement>(RvtGeometryInstance.GetInstanceGeometry(Convert.getRevitObject(transform) as DB.Transform));
 
         public IGeometryElement GetSymbolGeometry() => Utils.Wrap<IGeometryElement>(RvtGeometryInstance.GetSymbolGeometry());
 
-        public IGeometryElement GetSymbolGeometry(ITransform p0) => Utils.Wrap<IGeometryElement>(RvtGeometryInstance.GetSymbolGeometry(Convert.getRevitObject(p0) as DB.Transform));
+        public IGeometryElement GetSymbolGeometry(ITransform transform) => Utils.Wrap<IGeometryElement>(RvtGeometryInstance.GetSymbolGeometry(Convert.getRevitObject(transform) as DB.Transform));
     }
 }

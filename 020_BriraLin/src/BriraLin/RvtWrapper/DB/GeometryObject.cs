@@ -37,7 +37,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public Visibility Visibility => (Visibility)RvtGeometryObject.Visibility;
 
-        public bool IsEquals(IGeometryObject p0) => RvtGeometryObject.Equals(Convert.getRevitObject(p0));
+        public bool IsEquals(IGeometryObject other) => RvtGeometryObject.Equals(Convert.getRevitObject(other));
 
         /// <summary>
         /// Wrappers of one host geometry object are equal, as the hash code says.

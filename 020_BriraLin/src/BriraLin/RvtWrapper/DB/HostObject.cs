@@ -25,6 +25,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public DB.HostObject RvtHostObject => (DB.HostObject)RvtElement;
 
-        public IList<IElementId> FindInserts(bool p0, bool p1, bool p2, bool p3) => RvtHostObject.FindInserts(p0, p1, p2, p3).Select(x => Utils.Wrap<IElementId>(x)).ToList();
+        public IList<IElementId> FindInserts(bool addRectOpenings, bool includeShadows, bool includeEmbeddedWalls, bool includeSharedEmbeddedInserts) => RvtHostObject.FindInserts(addRectOpenings, includeShadows, includeEmbeddedWalls, includeSharedEmbeddedInserts).Select(x => Utils.Wrap<IElementId>(x)).ToList();
     }
 }

@@ -25,8 +25,8 @@ namespace BriraLin.RvtWrapper.DB
 
         public DB.Location RvtLocation => (DB.Location)RvtAPIObject;
 
-        public bool Move(XYZ p0) => RvtLocation.Move(Utils.Convert(p0));
+        public bool Move(XYZ translation) => RvtLocation.Move(Utils.Convert(translation));
 
-        public bool Rotate(ILine p0, double p1) => RvtLocation.Rotate(Convert.getRevitObject(p0) as DB.Line, p1);
+        public bool Rotate(ILine axis, double angle) => RvtLocation.Rotate(Convert.getRevitObject(axis) as DB.Line, angle);
     }
 }

@@ -43,7 +43,7 @@ namespace BriraLin.RvtWrapper.DB
 
         public int SectionsCount => RvtMEPSystem.SectionsCount;
 
-        public ICollection<IElementId> DivideSystem(IDocument p0) => RvtMEPSystem.DivideSystem(Convert.getRevitObject(p0) as DB.Document).Select(x => Utils.Wrap<IElementId>(x)).ToList();
+        public ICollection<IElementId> DivideSystem(IDocument document) => RvtMEPSystem.DivideSystem(Convert.getRevitObject(document) as DB.Document).Select(x => Utils.Wrap<IElementId>(x)).ToList();
 
         public IList<int> GetCriticalPathSectionNumbers() => RvtMEPSystem.GetCriticalPathSectionNumbers();
 
@@ -51,6 +51,6 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsSystemDividable() => RvtMEPSystem.IsSystemDividable();
 
-        public void Remove(ICollection<IElementId> p0) => RvtMEPSystem.Remove(p0.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList());
+        public void Remove(ICollection<IElementId> elementIds) => RvtMEPSystem.Remove(elementIds.Select(x => Convert.getRevitObject(x) as DB.ElementId).ToList());
     }
 }

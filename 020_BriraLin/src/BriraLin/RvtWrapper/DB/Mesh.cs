@@ -29,8 +29,8 @@ namespace BriraLin.RvtWrapper.DB
 
         public IList<XYZ> Vertices => RvtMesh.Vertices.Select(x => Utils.Convert(x)).ToList();
 
-        public IMesh get_Transformed(ITransform p0) => Utils.Wrap<IMesh>(RvtMesh.get_Transformed(Convert.getRevitObject(p0) as DB.Transform));
+        public IMesh get_Transformed(ITransform transform) => Utils.Wrap<IMesh>(RvtMesh.get_Transformed(Convert.getRevitObject(transform) as DB.Transform));
 
-        public IMeshTriangle get_Triangle(int p0) => Utils.Wrap<IMeshTriangle>(RvtMesh.get_Triangle(p0));
+        public IMeshTriangle get_Triangle(int index) => Utils.Wrap<IMeshTriangle>(RvtMesh.get_Triangle(index));
     }
 }

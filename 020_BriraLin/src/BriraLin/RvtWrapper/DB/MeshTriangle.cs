@@ -25,8 +25,8 @@ namespace BriraLin.RvtWrapper.DB
 
         public DB.MeshTriangle RvtMeshTriangle => (DB.MeshTriangle)RvtAPIObject;
 
-        public UInt32 get_Index(int p0) => RvtMeshTriangle.get_Index(p0);
+        public UInt32 get_Index(int index) => RvtMeshTriangle.get_Index(index);
 
-        public XYZ get_Vertex(int p0) => Utils.Convert(RvtMeshTriangle.get_Vertex(p0));
+        public XYZ get_Vertex(int index) => Utils.Convert(RvtMeshTriangle.get_Vertex(index));
     }
 }

@@ -32,8 +32,8 @@ namespace BriraLin.RvtWrapper.DB
 
         public bool IsEmpty => RvtOutline.IsEmpty;
 
-        public bool ContainsOtherOutline(IOutLine p0, double p1) => RvtOutline.ContainsOtherOutline(Convert.getRevitObject(p0) as DB.Outline, p1);
+        public bool ContainsOtherOutline(IOutLine other, double tolerance) => RvtOutline.ContainsOtherOutline(Convert.getRevitObject(other) as DB.Outline, tolerance);
 
-        public bool Intersects(IOutLine p0, double p1) => RvtOutline.Intersects(Convert.getRevitObject(p0) as DB.Outline, p1);
+        public bool Intersects(IOutLine other, double tolerance) => RvtOutline.Intersects(Convert.getRevitObject(other) as DB.Outline, tolerance);
     }
 }

@@ -29,11 +29,11 @@ namespace BriraLin.RvtWrapper.UI
 
         public Core.UI.DockablePaneId Id => new Core.UI.DockablePaneId(RvtDockablePane.Id.Guid);
 
-        public bool PaneIsBuiltIn(Core.UI.DockablePaneId p0) => Autodesk.Revit.UI.DockablePane.PaneIsBuiltIn(new Autodesk.Revit.UI.DockablePaneId(p0.Guid));
+        public bool PaneIsBuiltIn(Core.UI.DockablePaneId id) => Autodesk.Revit.UI.DockablePane.PaneIsBuiltIn(new Autodesk.Revit.UI.DockablePaneId(id.Guid));
 
-        public bool PaneIsRegistered(Core.UI.DockablePaneId p0) => Autodesk.Revit.UI.DockablePane.PaneIsRegistered(new Autodesk.Revit.UI.DockablePaneId(p0.Guid));
+        public bool PaneIsRegistered(Core.UI.DockablePaneId id) => Autodesk.Revit.UI.DockablePane.PaneIsRegistered(new Autodesk.Revit.UI.DockablePaneId(id.Guid));
 
-        public bool PaneExists(Core.UI.DockablePaneId p0) => Autodesk.Revit.UI.DockablePane.PaneExists(new Autodesk.Revit.UI.DockablePaneId(p0.Guid));
+        public bool PaneExists(Core.UI.DockablePaneId id) => Autodesk.Revit.UI.DockablePane.PaneExists(new Autodesk.Revit.UI.DockablePaneId(id.Guid));
 
         public string GetTitle() => RvtDockablePane.GetTitle();
 

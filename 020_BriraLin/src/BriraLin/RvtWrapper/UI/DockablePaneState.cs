@@ -41,6 +41,6 @@ namespace BriraLin.RvtWrapper.UI
             set { RvtDockablePaneState.DockPosition = (Autodesk.Revit.UI.DockPosition)value; }
         }
 
-        public void SetFloatingRectangle(Core.UI.IRectangle p0) => RvtDockablePaneState.SetFloatingRectangle(Convert.getRevitObject(p0) as DB.Rectangle);
+        public void SetFloatingRectangle(Core.UI.IRectangle rectangle) => RvtDockablePaneState.SetFloatingRectangle(Convert.getRevitObject(rectangle) as DB.Rectangle);
     }
 }

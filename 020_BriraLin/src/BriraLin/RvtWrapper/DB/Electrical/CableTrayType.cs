@@ -35,6 +35,6 @@ namespace BriraLin.RvtWrapper.DB.Electrical
 
         public Core.DB.Electrical.CableTrayShape ShapeType => (Core.DB.Electrical.CableTrayShape)RvtCableTrayType.ShapeType;
 
-        public bool IsValidBendMultiplier(double p0) => RvtCableTrayType.IsValidBendMultiplier(p0);
+        public bool IsValidBendMultiplier(double multiplier) => RvtCableTrayType.IsValidBendMultiplier(multiplier);
     }
 }
