@@ -7,6 +7,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		ICategory this[BuiltInCategory p0] { get; }
 		ICategory this[string p0] { get; }
-		ICategory NewSubcategory(ICategory p0, string p1);
+		ICategory NewSubcategory(ICategory parentCategory, string name);
 	}
 }

@@ -4,6 +4,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 {
 	public interface ICategorySet : IAPIObject, IDisposable
 	{
-		bool Insert(ICategory p0);
+		bool Insert(ICategory category);
 	}
 }

@@ -8,18 +8,18 @@ namespace BriraLin.RvtWrapper.Core.DB
 		EndCapCondition EndCap { get; set; }
 		bool IsVerticallyCompound { get; }
 		int LayerCount { get; }
-		bool DeleteLayer(int p0);
-		MaterialFunctionAssignment GetLayerFunction(int p0);
+		bool DeleteLayer(int layerIdx);
+		MaterialFunctionAssignment GetLayerFunction(int layerIdx);
 		IList<ICompoundStructureLayer> GetLayers();
-		double GetLayerWidth(int p0);
+		double GetLayerWidth(int layerIdx);
 		int GetFirstCoreLayerIndex();
 		int GetLastCoreLayerIndex();
 		bool IsVerticallyHomogeneous();
-		bool IsCoreLayer(int p0);
-		double GetOffsetForLocationLine(WallLocationLine p0);
-		void SetLayers(IList<ICompoundStructureLayer> p0);
-		void SetLayerWidth(int p0, double p1);
-		IList<int> GetRegionsAssociatedToLayer(int p0);
-		IBoundingBoxUV GetRegionEnvelope(int p0);
+		bool IsCoreLayer(int layerIdx);
+		double GetOffsetForLocationLine(WallLocationLine locationLine);
+		void SetLayers(IList<ICompoundStructureLayer> layers);
+		void SetLayerWidth(int layerIdx, double width);
+		IList<int> GetRegionsAssociatedToLayer(int layerIdx);
+		IBoundingBoxUV GetRegionEnvelope(int regionId);
 	}
 }

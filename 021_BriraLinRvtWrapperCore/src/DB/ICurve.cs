@@ -22,7 +22,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		ICurve CreateTransformed(ITransform viewTransform);
 		ICurve CreateReversed();
 		ICurve CreateOffset(double offsetDist, XYZ referenceVector);
-		double Distance(XYZ p0);
+		double Distance(XYZ point);
 		XYZ Evaluate(double param, bool normalized);
 		double GetEndParameter(int endIndex);
 		XYZ GetEndPoint(int index);
@@ -40,7 +40,7 @@ namespace BriraLin.RvtWrapper.Core.DB
 		/// </summary>
 		void MakeBound(double parameter0, double parameter1);
 		void MakeUnbound();
-		IIntersectionResult Project(XYZ p0);
+		IIntersectionResult Project(XYZ point);
 		IList<XYZ> Tessellate();
 		/// <summary>
 		/// Whether the curve lies in a sketch's plane as a 2D curve (a host's curves are 3D), and whether a 2D

@@ -11,8 +11,8 @@ namespace BriraLin.RvtWrapper.Core.DB
 		bool IsEmpty { get; }
 		int Size { get; }
 		void Clear();
-		bool Contains(IDocument p0);
-		int Erase(IDocument p0);
-		bool Insert(IDocument p0);
+		bool Contains(IDocument document);
+		int Erase(IDocument document);
+		bool Insert(IDocument document);
 	}
 }

@@ -8,6 +8,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	public interface IHostObjAttributes : IElementType, IElement, IDisposable
 	{
 		ICompoundStructure GetCompoundStructure();
-		void SetCompoundStructure(ICompoundStructure p0);
+		void SetCompoundStructure(ICompoundStructure structure);
 	}
 }

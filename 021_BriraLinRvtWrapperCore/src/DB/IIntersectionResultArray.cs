@@ -10,6 +10,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsEmpty { get; }
 		int Size { get; }
-		IIntersectionResult get_Item(int p0);
+		IIntersectionResult get_Item(int index);
 	}
 }

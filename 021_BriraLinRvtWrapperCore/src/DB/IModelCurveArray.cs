@@ -11,6 +11,6 @@ namespace BriraLin.RvtWrapper.Core.DB
 	{
 		bool IsEmpty { get; }
 		int Size { get; }
-		void Append(IModelCurve p0);
+		void Append(IModelCurve modelCurve);
 	}
 }

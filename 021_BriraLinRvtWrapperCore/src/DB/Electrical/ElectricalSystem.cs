@@ -114,12 +114,12 @@ namespace BriraLin.RvtWrapper.Core.DB.Electrical {
         /// <summary>
         /// Returns a bool, unlike RemoveFromCircuit, which returns nothing.
         /// </summary>
-        bool AddToCircuit(IElementSet p0);
+        bool AddToCircuit(IElementSet elementSet);
         void DisconnectPanel();
-        void RemoveFromCircuit(IElementSet p0);
+        void RemoveFromCircuit(IElementSet elementSet);
         /// <summary>
         /// The panel is given as a family instance, and DisconnectPanel detaches it again.
         /// </summary>
-        void SelectPanel(IFamilyInstance p0);
+        void SelectPanel(IFamilyInstance panel);
     }
 }

@@ -25,9 +25,9 @@ namespace BriraLin.RvtWrapper.DB
         /// </summary>
         public ICategory this[BuiltInCategory c] => new Category(RevitCategories.get_Item((Autodesk.Revit.DB.BuiltInCategory)c));
 
-        public ICategory NewSubcategory(ICategory c, string d)
+        public ICategory NewSubcategory(ICategory parentCategory, string name)
         {
-            return new Category(RevitCategories.NewSubcategory((RvtCategory)((Category)c).RvtAPIObject, d));
+            return new Category(RevitCategories.NewSubcategory((RvtCategory)((Category)parentCategory).RvtAPIObject, name));
         }
 
         public ICategory this[string c] => new Category(RevitCategories.get_Item(c));

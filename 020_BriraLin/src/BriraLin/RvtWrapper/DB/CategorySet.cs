@@ -16,9 +16,9 @@ namespace BriraLin.RvtWrapper.DB
         /// The argument must be a Category wrapper, since the cast to Category fails for any other
         /// ICategory implementation.
         /// </summary>
-        public bool Insert(ICategory c)
+        public bool Insert(ICategory category)
         {
-            var rvtCategory = ((Category)c).RvtAPIObject as RvtCategory;
+            var rvtCategory = ((Category)category).RvtAPIObject as RvtCategory;
             return RevitCategories.Insert(rvtCategory);
         }
         

@@ -52,9 +52,9 @@ namespace BriraLin.RvtWrapper.DB
         public bool IsVerticallyCompound => _structure.IsVerticallyCompound;
         public int LayerCount => _structure.LayerCount;
 
-        public bool DeleteLayer(int c) => _structure.DeleteLayer(c);
+        public bool DeleteLayer(int layerIdx) => _structure.DeleteLayer(layerIdx);
 
-        public MaterialFunctionAssignment GetLayerFunction(int c) => (MaterialFunctionAssignment) _structure.GetLayerFunction(c);
+        public MaterialFunctionAssignment GetLayerFunction(int layerIdx) => (MaterialFunctionAssignment) _structure.GetLayerFunction(layerIdx);
 
         /// <summary>
         /// Each Revit layer is wrapped in a new proxy, so the returned list is a fresh copy.
@@ -64,24 +64,24 @@ namespace BriraLin.RvtWrapper.DB
             return _structure.GetLayers().Select(r => new CompoundStructureLayer(r)).ToList<ICompoundStructureLayer>();
         }
 
-        public double GetLayerWidth(int c) => _structure.GetLayerWidth(c);
+        public double GetLayerWidth(int layerIdx) => _structure.GetLayerWidth(layerIdx);
 
         public int GetFirstCoreLayerIndex() => _structure.GetFirstCoreLayerIndex();
         public int GetLastCoreLayerIndex() => _structure.GetLastCoreLayerIndex();
 
         public bool IsVerticallyHomogeneous() => _structure.IsVerticallyHomogeneous();
 
-        public bool IsCoreLayer(int c) => _structure.IsCoreLayer(c);
+        public bool IsCoreLayer(int layerIdx) => _structure.IsCoreLayer(layerIdx);
 
-        public double GetOffsetForLocationLine(WallLocationLine c) => _structure.GetOffsetForLocationLine((Autodesk.Revit.DB.WallLocationLine) c);
+        public double GetOffsetForLocationLine(WallLocationLine locationLine) => _structure.GetOffsetForLocationLine((Autodesk.Revit.DB.WallLocationLine) locationLine);
 
         /// <summary>
         /// Every layer must be a CompoundStructureLayer, because the cast to that type fails
         /// for any other implementation.
         /// </summary>
-        public void SetLayers(IList<ICompoundStructureLayer> c) => _structure.SetLayers(c.Select(layer => ((CompoundStructureLayer)layer).RvtCompoundStructureLayer).ToList());
+        public void SetLayers(IList<ICompoundStructureLayer> layers) => _structure.SetLayers(layers.Select(layer => ((CompoundStructureLayer)layer).RvtCompoundStructureLayer).ToList());
 
-        public void SetLayerWidth(int c, double d) => _structure.SetLayerWidth(c, d);
+        public void SetLayerWidth(int layerIdx, double width) => _structure.SetLayerWidth(layerIdx, width);
 
         /// <summary>
         /// The field is set to null after disposal, so later member calls throw
@@ -93,12 +93,12 @@ namespace BriraLin.RvtWrapper.DB
             _structure = null;
         }
 
-        public IList<int> GetRegionsAssociatedToLayer(int c) => _structure.GetRegionsAssociatedToLayer(c);
+        public IList<int> GetRegionsAssociatedToLayer(int layerIdx) => _structure.GetRegionsAssociatedToLayer(layerIdx);
 
         /// <summary>
         /// This is a direct cast, so the Revit return value must itself implement IBoundingBoxUV or
         /// the cast throws.
         /// </summary>
-        public IBoundingBoxUV GetRegionEnvelope(int c) => (IBoundingBoxUV) _structure.GetRegionEnvelope(c);
+        public IBoundingBoxUV GetRegionEnvelope(int regionId) => (IBoundingBoxUV) _structure.GetRegionEnvelope(regionId);
     }
 }

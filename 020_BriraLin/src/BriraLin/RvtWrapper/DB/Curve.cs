@@ -53,11 +53,11 @@ namespace BriraLin.RvtWrapper.DB
             return ((RevitApi.Curve)this.InternalObject).CreateTransformed((RevitApi.Transform)((APIObject)viewTransform).InternalObject).Wrap<ICurve>();
         }
 
-        public double Distance(XYZ p)
+        public double Distance(XYZ point)
         {
             // The wrapper point is copied into a new Revit XYZ, so the Revit call never sees the
             // caller's object.
-            return ((RevitApi.Curve)this.InternalObject).Distance(new RevitApi.XYZ(p.X, p.Y, p.Z));
+            return ((RevitApi.Curve)this.InternalObject).Distance(new RevitApi.XYZ(point.X, point.Y, point.Z));
         }
 
         public XYZ Evaluate(double param, bool normalized)
@@ -108,9 +108,9 @@ namespace BriraLin.RvtWrapper.DB
             ((RevitApi.Curve)this.InternalObject).MakeUnbound();
         }
 
-        public IIntersectionResult Project(XYZ p)
+        public IIntersectionResult Project(XYZ point)
         {
-            return ((RevitApi.Curve)this.InternalObject).Project(new RevitApi.XYZ(p.X, p.Y, p.Z)).Wrap<IIntersectionResult>();
+            return ((RevitApi.Curve)this.InternalObject).Project(new RevitApi.XYZ(point.X, point.Y, point.Z)).Wrap<IIntersectionResult>();
         }
 
         public IList<XYZ> Tessellate()

@@ -31,16 +31,16 @@ namespace BriraLin.RvtWrapper.DB {
         public void Clear() {
             RvtDocumentSet.Clear();
         }
-        public bool Contains(IDocument c) {
+        public bool Contains(IDocument document) {
             // Arguments must be this assembly's Document wrapper; any other IDocument makes the
             // cast yield null and the call throw.
-            return RvtDocumentSet.Contains((c as Document).RvtDocument);
+            return RvtDocumentSet.Contains((document as Document).RvtDocument);
         }
-        public int Erase(IDocument c) {
-            return RvtDocumentSet.Erase((c as Document).RvtDocument);
+        public int Erase(IDocument document) {
+            return RvtDocumentSet.Erase((document as Document).RvtDocument);
         }
-        public bool Insert(IDocument c) {
-            return RvtDocumentSet.Insert((c as Document).RvtDocument);
+        public bool Insert(IDocument document) {
+            return RvtDocumentSet.Insert((document as Document).RvtDocument);
         }
         public IEnumerator GetEnumerator() {
             // Each enumeration builds fresh Document wrappers, so two passes never return the same

@@ -36,9 +36,9 @@ namespace BriraLin.RvtWrapper.DB
 		/// Writes the unwrapped structure back to the type; changes made to a wrapped structure
 		/// apply only after this call.
 		/// </summary>
-		public void SetCompoundStructure(ICompoundStructure c)
+		public void SetCompoundStructure(ICompoundStructure structure)
 		{
-			RvtHostObjAttributes.SetCompoundStructure(CompoundStructure.GetRvtItem(c));
+			RvtHostObjAttributes.SetCompoundStructure(CompoundStructure.GetRvtItem(structure));
 		}
 	}
 }

@@ -50,11 +50,11 @@ namespace BriraLin.RvtWrapper.DB
         }
 
         /// <summary>
-        /// Throws ArgumentOutOfRangeException unless 0 &lt;= i &lt; Size.
+        /// Throws ArgumentOutOfRangeException unless 0 &lt;= index &lt; Size.
         /// </summary>
-        public IIntersectionResult get_Item(int i)
+        public IIntersectionResult get_Item(int index)
         {
-            return results[i];
+            return results[index];
         }
     }
 }

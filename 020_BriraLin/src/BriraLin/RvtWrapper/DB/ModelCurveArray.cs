@@ -44,9 +44,9 @@ namespace BriraLin.RvtWrapper.DB
             get { return _list.Count; }
         }
 
-        public void Append(IModelCurve c)
+        public void Append(IModelCurve modelCurve)
         {
-            _list.Add(c);
+            _list.Add(modelCurve);
         }
 
         public IEnumerator<IModelCurve> GetEnumerator()

@@ -24,11 +24,11 @@ namespace BriraLin.RvtWrapper.DB
             ReferenceIntersector_ = new Autodesk.Revit.DB.ReferenceIntersector((ElementId)c, (RA.FindReferenceTarget)d, ((View3D)e).RvtView3D);
         }
 
-        public IList<IReferenceWithContext> Find(Core.DB.XYZ c, Core.DB.XYZ d)
+        public IList<IReferenceWithContext> Find(Core.DB.XYZ origin, Core.DB.XYZ direction)
         {
             // Each Revit hit is wrapped in turn, so the returned list keeps Revit's order and
             // count; no hits gives an empty list.
-            return ReferenceIntersector_.Find(c.ToRevitXYZ(), d.ToRevitXYZ()).Select(i => new ReferenceWithContext(i)).ToList<IReferenceWithContext>();
+            return ReferenceIntersector_.Find(origin.ToRevitXYZ(), direction.ToRevitXYZ()).Select(i => new ReferenceWithContext(i)).ToList<IReferenceWithContext>();
         }
     }
 }

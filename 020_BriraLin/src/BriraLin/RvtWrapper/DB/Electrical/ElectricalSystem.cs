@@ -336,9 +336,9 @@ namespace BriraLin.RvtWrapper.DB.Electrical
         /// library's ElementSet; any other IElementSet implementation fails the cast. The result is
         /// whatever the native call returns.
         /// </summary>
-        public bool AddToCircuit(IElementSet c)
+        public bool AddToCircuit(IElementSet elementSet)
         {
-            return this.ToRevitElectricalSystem().AddToCircuit(((ElementSet)c.rebase()).fix());
+            return this.ToRevitElectricalSystem().AddToCircuit(((ElementSet)elementSet.rebase()).fix());
         }
 
         public void DisconnectPanel()
@@ -349,18 +349,18 @@ namespace BriraLin.RvtWrapper.DB.Electrical
         /// <summary>
         /// Same unwrapping rule as AddToCircuit: the argument must be this library's ElementSet.
         /// </summary>
-        public void RemoveFromCircuit(IElementSet c)
+        public void RemoveFromCircuit(IElementSet elementSet)
         {
-            this.ToRevitElectricalSystem().RemoveFromCircuit(((ElementSet)c.rebase()).fix());
+            this.ToRevitElectricalSystem().RemoveFromCircuit(((ElementSet)elementSet.rebase()).fix());
         }
 
         /// <summary>
         /// The panel must be this library's FamilyInstance wrapper so it can be unwrapped to the
         /// native instance.
         /// </summary>
-        public void SelectPanel(IFamilyInstance c)
+        public void SelectPanel(IFamilyInstance panel)
         {
-            this.ToRevitElectricalSystem().SelectPanel(((FamilyInstance)c.rebase()).fix());
+            this.ToRevitElectricalSystem().SelectPanel(((FamilyInstance)panel.rebase()).fix());
         }
     }
 }
