@@ -5,7 +5,7 @@ namespace BriraLin.RvtWrapper.Core.Creation
     /// <summary>
     /// Shared creation contract: both ICreationDocument and IFamilyItemFactory extend it, so a
     /// member added here must be implemented by every factory of either kind. Parameters are
-    /// positional (p0, p1, ...), so the declared types alone tell overloads apart; two members with
+    /// positional, so the declared types alone tell overloads apart; two members with
     /// the same parameter types in the same order would collide.
     /// </summary>
     public interface IItemFactoryBase
