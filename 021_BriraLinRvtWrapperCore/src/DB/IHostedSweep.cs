@@ -14,14 +14,14 @@ namespace BriraLin.RvtWrapper.Core.DB
 		bool VerticalFlipped { get; }
 		double VerticalOffset { get; set; }
 		void AddSegment(IReference p0);
-		ICurve get_ReferenceCurve(IReference p0);
-		double GetEndPointParameter(IReference p0, int p1);
+		ICurve get_ReferenceCurve(IReference targetRef);
+		double GetEndPointParameter(IReference targetRef, int endIdx);
 		void HorizontalFlip();
-		void RemoveSegment(IReference p0);
+		void RemoveSegment(IReference targetRef);
 		/// <summary>
 		/// Returns whether the end parameter was applied.
 		/// </summary>
-		bool SetEndPointParameter(IReference p0, int p1, double p2);
+		bool SetEndPointParameter(IReference targetRef, int endIdx, double param);
 		void VerticalFlip();
 	}
 }

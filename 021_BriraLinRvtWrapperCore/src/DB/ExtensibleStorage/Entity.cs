@@ -24,15 +24,15 @@ namespace BriraLin.RvtWrapper.Core.DB.ExtensibleStorage {
         /// <summary>
         /// Each operation can address a field either by field object or by field name.
         /// </summary>
-        void Clear(IField p0);
+        void Clear(IField @field);
         void Clear(string fieldName);
-        TFieldType Get<TFieldType>(IField p0);
+        TFieldType Get<TFieldType>(IField @field);
         TFieldType Get<TFieldType>(string fieldName);
         /// <summary>
         /// Overloads taking a display unit type are for reading or writing values in a given unit.
         /// </summary>
-        TFieldType Get<TFieldType>(IField p0, DisplayUnitType p1);
-        TFieldType Get<TFieldType>(string p0, DisplayUnitType p1);
+        TFieldType Get<TFieldType>(IField @field, DisplayUnitType displayUnits);
+        TFieldType Get<TFieldType>(string fieldName, DisplayUnitType displayUnits);
         bool IsValid();
         void Set<TFieldType>(IField @field, TFieldType value);
         void Set<TFieldType>(string fieldName, TFieldType value);

@@ -31,6 +31,6 @@ namespace BriraLin.RvtWrapper.Core.DB.ExtensibleStorage {
         Type ValueType {
             get;
         }
-        bool CompatibleDisplayUnitType(DisplayUnitType p0);
+        bool CompatibleDisplayUnitType(DisplayUnitType type);
     }
 }

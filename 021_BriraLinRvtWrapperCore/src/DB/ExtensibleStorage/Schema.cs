@@ -30,7 +30,7 @@ namespace BriraLin.RvtWrapper.Core.DB.ExtensibleStorage {
 		/// <summary>
 		/// Fields can be fetched one at a time by name or all at once.
 		/// </summary>
-		IField GetField(string p0);
+		IField GetField(string name);
 		IList<IField> ListFields();
 		/// <summary>
 		/// Read and write access are checked separately, matching the two access levels.
