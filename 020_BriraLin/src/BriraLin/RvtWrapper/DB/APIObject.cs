@@ -22,9 +22,9 @@ namespace BriraLin.RvtWrapper.DB
             }
         }
 
-        internal APIObject(Autodesk.Revit.DB.APIObject c)
+        internal APIObject(Autodesk.Revit.DB.APIObject apiObject)
         {
-            this.rvtAPIObject = c;
+            this.rvtAPIObject = apiObject;
         }
 
         /// <summary>

@@ -15,8 +15,8 @@ namespace BriraLin.RvtWrapper.DB
         /// This filter is faster than the more general namesake
         ///      filter but is only applicable for these elements.
         /// </remarks>
-        public AreaFilter(Autodesk.Revit.DB.AreaFilter c)
-            : base(c)
+        public AreaFilter(Autodesk.Revit.DB.AreaFilter areaFilter)
+            : base(areaFilter)
         {
         }
         #endregion

@@ -26,9 +26,9 @@ namespace BriraLin.RvtWrapper.DB
         }
         #region Public Functions
         /// <summary>Constructs a new BoundarySegment.</summary>
-        public BoundarySegment(Autodesk.Revit.DB.BoundarySegment c)
+        public BoundarySegment(Autodesk.Revit.DB.BoundarySegment boundarySegment)
         {
-            this.RvtBoundarySegment = c;
+            this.RvtBoundarySegment = boundarySegment;
         }
 
         public BriraLin.RvtWrapper.Core.DB.ICurve GetCurve()

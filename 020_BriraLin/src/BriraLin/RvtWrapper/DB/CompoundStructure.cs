@@ -24,14 +24,14 @@ namespace BriraLin.RvtWrapper.DB
                 _structure = value;
             }
         }
-        public CompoundStructure(RvtCompoundStructure c)
+        public CompoundStructure(RvtCompoundStructure structure)
         {
-            RvtCompoundStructure = c;
+            RvtCompoundStructure = structure;
         }
 
-        internal static RvtCompoundStructure GetRvtItem(ICompoundStructure c)
+        internal static RvtCompoundStructure GetRvtItem(ICompoundStructure structure)
         {
-            return c == null ? null : ((CompoundStructure)c).RvtCompoundStructure;
+            return structure == null ? null : ((CompoundStructure)structure).RvtCompoundStructure;
         }
 
         /// <summary>

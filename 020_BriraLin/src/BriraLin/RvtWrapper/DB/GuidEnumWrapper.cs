@@ -17,18 +17,18 @@ namespace BriraLin.RvtWrapper.DB
 			private set { this.m_guidEnum = value; }
 		}
 
-		internal GuidEnumWrapper(GuidEnum c)
+		internal GuidEnumWrapper(GuidEnum guidEnum)
 		{
-			this.RvtItem = c;
+			this.RvtItem = guidEnum;
 		}
 
 		/// <summary>
 		/// Public entry point for callers without Revit types: builds the Revit GuidEnum from a
 		/// plain Guid.
 		/// </summary>
-		public GuidEnumWrapper(Guid c)
+		public GuidEnumWrapper(Guid guid)
 		{
-			this.RvtItem = new GuidEnum(c);
+			this.RvtItem = new GuidEnum(guid);
 		}
 
 		public Guid Guid

@@ -14,9 +14,9 @@ namespace BriraLin.RvtWrapper.DB
         {
         }
 
-        public IntersectionResult(Autodesk.Revit.DB.IntersectionResult c)
+        public IntersectionResult(Autodesk.Revit.DB.IntersectionResult intersectionResult)
         {
-            RvtIntersectionResult = c;
+            RvtIntersectionResult = intersectionResult;
         }
 
         public double Distance

@@ -17,9 +17,9 @@ namespace BriraLin.RvtWrapper.DB
             private set { ReferenceWithContext_ = value; }
         }
 
-        public ReferenceWithContext(RA.ReferenceWithContext c)
+        public ReferenceWithContext(RA.ReferenceWithContext referenceWithContext)
         {
-            ReferenceWithContext_ = c;
+            ReferenceWithContext_ = referenceWithContext;
         }
 
         public double Proximity { get { return ReferenceWithContext_.Proximity; } }

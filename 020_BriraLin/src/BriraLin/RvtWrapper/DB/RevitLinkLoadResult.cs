@@ -18,9 +18,9 @@ namespace BriraLin.RvtWrapper.DB
             private set { RevitLinkLoadResult_ = value; }
         }
 
-        public RevitLinkLoadResult(RvtOut.RevitLinkLoadResult c)
+        public RevitLinkLoadResult(RvtOut.RevitLinkLoadResult revitLinkLoadResult)
         {
-            RevitLinkLoadResult_ = c;
+            RevitLinkLoadResult_ = revitLinkLoadResult;
         }
 
         public void Dispose()

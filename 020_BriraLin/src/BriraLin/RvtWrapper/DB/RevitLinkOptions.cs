@@ -18,15 +18,15 @@ namespace BriraLin.RvtWrapper.DB
             private set { RevitLinkOptions_ = value; }
         }
 
-        public RevitLinkOptions(RvtOut.RevitLinkOptions c)
+        public RevitLinkOptions(RvtOut.RevitLinkOptions revitLinkOptions)
         {
-            RevitLinkOptions_ = c;
+            RevitLinkOptions_ = revitLinkOptions;
         }
 
-        public RevitLinkOptions(bool c)
+        public RevitLinkOptions(bool relative)
         {
             // The flag is passed straight to the Revit constructor, which gives it its meaning.
-            RevitLinkOptions_ = new RvtOut.RevitLinkOptions(c);
+            RevitLinkOptions_ = new RvtOut.RevitLinkOptions(relative);
         }
 
         public void Dispose()

@@ -18,9 +18,9 @@ namespace BriraLin.RvtWrapper.DB
         /// <summary>
         /// Holds the host result without copying it, so validity follows the host object.
         /// </summary>
-        internal SolidCurveIntersection(DB.SolidCurveIntersection c)
+        internal SolidCurveIntersection(DB.SolidCurveIntersection intersection)
         {
-            _rvtSolidCurveIntersection = c;
+            _rvtSolidCurveIntersection = intersection;
         }
 
         public IEnumerator<ICurve> GetEnumerator()

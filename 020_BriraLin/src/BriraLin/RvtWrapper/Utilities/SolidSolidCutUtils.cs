@@ -16,15 +16,15 @@ namespace BriraLin.RvtWrapper.Utilities
     public class SolidSolidCutUtils : ISolidSolidCutUtils
     {
         /// <summary>
-        /// Returns the ids of the solids that cut c, each wrapped as an IElementId, in a new list
+        /// Returns the ids of the solids that cut element, each wrapped as an IElementId, in a new list
         /// that the caller owns.
         /// </summary>
-        public ICollection<IElementId> GetCuttingSolids(IElement c)
+        public ICollection<IElementId> GetCuttingSolids(IElement element)
         {
             List<IElementId> list = new List<IElementId>();
-            // c is cast directly to the host element, so it must be backed by one or the cast
+            // element is cast directly to the host element, so it must be backed by one or the cast
             // throws.
-            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetCuttingSolids((Rvt.Element)Convert.getRevitObject(c)))
+            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetCuttingSolids((Rvt.Element)Convert.getRevitObject(element)))
             {
                 ElementId id = new ElementId(rvtId);
                 list.Add(id);
@@ -33,13 +33,13 @@ namespace BriraLin.RvtWrapper.Utilities
         }
 
         /// <summary>
-        /// Mirror of GetCuttingSolids: returns the ids of the solids that c cuts, wrapped the same
+        /// Mirror of GetCuttingSolids: returns the ids of the solids that element cuts, wrapped the same
         /// way.
         /// </summary>
-        public ICollection<IElementId> GetSolidsBeingCut(IElement c)
+        public ICollection<IElementId> GetSolidsBeingCut(IElement element)
         {
             List<IElementId> list = new List<IElementId>();
-            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetSolidsBeingCut((Rvt.Element)Convert.getRevitObject(c)))
+            foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetSolidsBeingCut((Rvt.Element)Convert.getRevitObject(element)))
             {
                 ElementId id = new ElementId(rvtId);
                 list.Add(id);

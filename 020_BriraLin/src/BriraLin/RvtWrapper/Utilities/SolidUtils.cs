@@ -19,9 +19,9 @@ namespace BriraLin.RvtWrapper.Utilities
         /// Each volume the host separates out is wrapped in a new Solid, and the caller owns the
         /// returned list.
         /// </summary>
-        public IList<ISolid> SplitVolumes(ISolid c)
+        public IList<ISolid> SplitVolumes(ISolid solid)
         {
-            IList<Rvt.Solid> rvtSolids = Rvt.SolidUtils.SplitVolumes((Rvt.Solid)Convert.getRevitObject(c));
+            IList<Rvt.Solid> rvtSolids = Rvt.SolidUtils.SplitVolumes((Rvt.Solid)Convert.getRevitObject(solid));
             return rvtSolids.Select(rvtSolid => (ISolid) new Solid(rvtSolid)).ToList();
         }
 

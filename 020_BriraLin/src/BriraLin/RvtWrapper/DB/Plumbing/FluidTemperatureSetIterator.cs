@@ -14,7 +14,7 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
         /// <summary>
         /// The native iterator is taken as given and is never disposed here.
         /// </summary>
-        internal FluidTemperatureSetIterator(Autodesk.Revit.DB.Plumbing.FluidTemperatureSetIterator c) { NativeIterator = c; }
+        internal FluidTemperatureSetIterator(Autodesk.Revit.DB.Plumbing.FluidTemperatureSetIterator iterator) { NativeIterator = iterator; }
 
         /// <summary>
         /// Reports only whether a native iterator is held, not whether the underlying Revit object

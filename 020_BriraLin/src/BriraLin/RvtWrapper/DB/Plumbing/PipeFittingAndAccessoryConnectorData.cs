@@ -16,7 +16,7 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
 
         internal ARPL.PipeFittingAndAccessoryConnectorData NativeConnectorData { get { return this.nativeConnectorData; } private set { this.nativeConnectorData = value; } }
 
-        internal PipeFittingAndAccessoryConnectorData(ARPL.PipeFittingAndAccessoryConnectorData c) { this.nativeConnectorData = c; }
+        internal PipeFittingAndAccessoryConnectorData(ARPL.PipeFittingAndAccessoryConnectorData connectorData) { this.nativeConnectorData = connectorData; }
 
         public double Angle { get { return this.nativeConnectorData.Angle; } }
 
