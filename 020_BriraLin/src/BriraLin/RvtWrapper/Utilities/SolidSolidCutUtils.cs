@@ -26,8 +26,7 @@ namespace BriraLin.RvtWrapper.Utilities
             // throws.
             foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetCuttingSolids((Rvt.Element)Convert.getRevitObject(element)))
             {
-                ElementId id = new ElementId(rvtId);
-                list.Add(id);
+                list.Add(new ElementId(rvtId));
             }
             return list;
         }
@@ -41,8 +40,7 @@ namespace BriraLin.RvtWrapper.Utilities
             List<IElementId> list = new List<IElementId>();
             foreach (Rvt.ElementId rvtId in Rvt.SolidSolidCutUtils.GetSolidsBeingCut((Rvt.Element)Convert.getRevitObject(element)))
             {
-                ElementId id = new ElementId(rvtId);
-                list.Add(id);
+                list.Add(new ElementId(rvtId));
             }
             return list;
         }

@@ -48,8 +48,7 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
         {
             // The native lookup result is wrapped as is, so a missing temperature shows up as a
             // wrapper around null.
-            ARDB.Plumbing.FluidTemperature rr = this.NativeFluidType.GetTemperature(target);
-            return new FluidTemperature(rr);
+            return new FluidTemperature(this.NativeFluidType.GetTemperature(target));
         }
 
         public void RemoveTemperature(double target)

@@ -27,8 +27,7 @@ namespace BriraLin.RvtWrapper.DB.Plumbing
             get
             {
                 // The getter builds a new wrapper on every read.
-                ARDB.Plumbing.PipeType rr = this.NativePipe.PipeType;
-                return new DB.Plumbing.PipeType(rr);
+                return new DB.Plumbing.PipeType(this.NativePipe.PipeType);
             }
             // Any other IPipeType implementation makes the cast throw before the native pipe
             // changes.
