@@ -19,8 +19,7 @@ namespace AxPelroTix
 
 		public virtual void DblClick() 
 		{
-			System.EventArgs e = new System.EventArgs();
-			parent.RaiseOnDblClick(parent, e);
+			parent.RaiseOnDblClick(parent, new System.EventArgs());
 		}
 
 		public virtual void EditChanged(string sName, string sValue, ref int bContinue) 
