@@ -349,12 +349,12 @@ namespace BriraLin.RvtWrapper.Creation
             // The direct cast inside the query throws InvalidCastException for any layer of
             // another implementation. Layer order is kept, so the first list item becomes the
             // first layer passed to the host.
-            List<Autodesk.Revit.DB.CompoundStructureLayer> res =
+            List<Autodesk.Revit.DB.CompoundStructureLayer> rvtLayers =
                 (from layer in inLayers select ((CompoundStructureLayer) layer).RvtCompoundStructureLayer).ToList();
 
             return
                 new CompoundStructure(
-                    Autodesk.Revit.DB.CompoundStructure.CreateSimpleCompoundStructure(res));
+                    Autodesk.Revit.DB.CompoundStructure.CreateSimpleCompoundStructure(rvtLayers));
         }
 
         /// <summary>
@@ -549,10 +549,10 @@ namespace BriraLin.RvtWrapper.Creation
             // up with fewer operands than the caller passed. If every item is dropped, an empty
             // list reaches LogicalOrFilter.
             IEnumerable<ElementFilter> filters = elementFilters.OfType<ElementFilter>();
-            IList<Autodesk.Revit.DB.ElementFilter> res =
+            IList<Autodesk.Revit.DB.ElementFilter> rvtFilters =
                 (from filter in filters select filter.RevitElementFilter).ToList();
 
-            return new LogicalOrFilter(res);
+            return new LogicalOrFilter(rvtFilters);
         }
 
         /// <summary>
@@ -595,9 +595,9 @@ namespace BriraLin.RvtWrapper.Creation
             // This has the same dropping behaviour as NewOrFilter: unusable filters vanish without
             // an error, and an AND over fewer operands matches more elements than intended.
             IEnumerable<ElementFilter> filters = elementFilters.OfType<ElementFilter>();
-            IList<Autodesk.Revit.DB.ElementFilter> res =
+            IList<Autodesk.Revit.DB.ElementFilter> rvtFilters =
                 (from filter in filters select filter.RevitElementFilter).ToList();
-            return new LogicalAndFilter(res);
+            return new LogicalAndFilter(rvtFilters);
         }
 
         /// <summary>
@@ -1268,25 +1268,25 @@ namespace BriraLin.RvtWrapper.Creation
             // OfType drops null and foreign curves without error, so the wall profile may contain
             // fewer curves than the caller supplied. The order of the remaining curves is kept.
             IEnumerable<Curve> curves = profile.OfType<Curve>();
-            List<Autodesk.Revit.DB.Curve> temp = (from i in curves select i.RvtCurve).ToList();
+            List<Autodesk.Revit.DB.Curve> rvtCurves = (from i in curves select i.RvtCurve).ToList();
             ElementId wallTypeIdTemp = wallTypeId as ElementId;
             ElementId levelIdTemp = levelId as ElementId;
 
             // Only an empty remainder is rejected here; a profile that lost some curves is still
             // sent to the host.
-            if (docInner == null || wallTypeIdTemp == null || levelIdTemp == null || temp.Count == 0)
+            if (docInner == null || wallTypeIdTemp == null || levelIdTemp == null || rvtCurves.Count == 0)
             {
                 return null;
             }
 
-            Autodesk.Revit.DB.Wall res = Autodesk.Revit.DB.Wall.Create(
-                docInner.RvtDocument, temp, wallTypeIdTemp.RvtElementId, levelIdTemp.RvtElementId, structural);
+            Autodesk.Revit.DB.Wall rvtWall = Autodesk.Revit.DB.Wall.Create(
+                docInner.RvtDocument, rvtCurves, wallTypeIdTemp.RvtElementId, levelIdTemp.RvtElementId, structural);
 
             // The host result is checked for null so that callers get null rather than a wrapper
             // around nothing.
-            if (res != null)
+            if (rvtWall != null)
             {
-                return new Wall(res);
+                return new Wall(rvtWall);
             }
 
             return null;
@@ -1316,13 +1316,13 @@ namespace BriraLin.RvtWrapper.Creation
                 return null;
             }
 
-            Autodesk.Revit.DB.Wall res = Autodesk.Revit.DB.Wall.Create(
+            Autodesk.Revit.DB.Wall rvtWall = Autodesk.Revit.DB.Wall.Create(
                 docInner.RvtDocument, curveTemp.RvtCurve,
                 wallTypeIdTemp.RvtElementId, levelIdTemp.RvtElementId, height, offset, flip, structural);
 
-            if(res != null)
+            if(rvtWall != null)
             {
-                return new Wall(res);
+                return new Wall(rvtWall);
             }
 
             return null;
@@ -1431,9 +1431,9 @@ namespace BriraLin.RvtWrapper.Creation
 
             // The direction is copied component by component into a host XYZ instead of going
             // through XYZExtern as other methods do.
-            var temp = new Autodesk.Revit.DB.XYZ(direction.X, direction.Y, direction.Z);
+            var rvtDirection = new Autodesk.Revit.DB.XYZ(direction.X, direction.Y, direction.Z);
             Autodesk.Revit.DB.ExtrusionAnalyzer result = Autodesk.Revit.DB.ExtrusionAnalyzer.Create(
-                    solidTemp.RvtSolid, planeTemp.RvtPlane, temp);
+                    solidTemp.RvtSolid, planeTemp.RvtPlane, rvtDirection);
 
             // A null host result becomes null rather than an empty analyzer wrapper.
             if (result != null)
