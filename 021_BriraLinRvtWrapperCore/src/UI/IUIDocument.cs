@@ -28,7 +28,7 @@ namespace BriraLin.RvtWrapper.Core.UI
         /// <summary>
         /// 显示图元
         /// </summary>
-        void ShowElements(IElement e);
+        void ShowElements(IElement element);
 
         /// <summary>
         /// 显示元素

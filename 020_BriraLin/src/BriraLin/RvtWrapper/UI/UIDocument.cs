@@ -26,7 +26,7 @@ namespace BriraLin.RvtWrapper.UI
 
         public Core.UI.IUIApplication Application => Utils.Wrap<Core.UI.IUIApplication>(RvtUIDocument.Application);
 
-        public void ShowElements(IElement e) => RvtUIDocument.ShowElements(Convert.getRevitObject(e) as DB.Element);
+        public void ShowElements(IElement element) => RvtUIDocument.ShowElements(Convert.getRevitObject(element) as DB.Element);
 
         public void ShowElements(IElementId id) => RvtUIDocument.ShowElements(Convert.getRevitObject(id) as DB.ElementId);
 
