@@ -16,7 +16,7 @@ namespace BriraLin.RAC.Progress.Server
     {
         private bool isConfigPartLoaded;
 
-        public static void SimpleLog(string o)
+        public static void SimpleLog(string message)
         {
 
         }
