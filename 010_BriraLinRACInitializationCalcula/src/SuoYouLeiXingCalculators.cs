@@ -21,7 +21,7 @@ namespace BriraLin.RAC.InitializationCalculators
     /// Exported through MEF as an initialization calculator for component type 50069 under the key
     /// "ZWXX"; NonShared gives each import its own instance.
     /// </summary>
-    [ComponentExport(typeof(IInitializationCalculator), (ComponentType)50069, "ZWXX")]
+    [ComponentExport(typeof(IInitializationCalculator), ComponentType.SuoYouLeiXing, "ZWXX")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class SuoYouLeiXingCalculators : BaseCalculator, IInitializationCalculator
     {

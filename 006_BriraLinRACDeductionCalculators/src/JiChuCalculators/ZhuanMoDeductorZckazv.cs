@@ -13,7 +13,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZCKAZV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZCKAZV")]
     public class ZhuanMoDeductorZckazv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
         // Methods

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// Exported for component type 50008 under code "ZCKZJV". Selection of deducted items is
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZCKZJV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZCKZJV")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuanMoDeductorZckzjv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// Registered through MEF as the deduction calculator for component type 50008 under code
     /// "ZCKZMFBH". NonShared gives every import its own instance.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZCKZMFBH")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZCKZMFBH")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuanMoDeductorZckzmfbh : BaseDeductionCalculator, IDeductionCalculator
     {

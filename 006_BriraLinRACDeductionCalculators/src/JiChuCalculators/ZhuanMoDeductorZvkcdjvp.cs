@@ -15,7 +15,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// the base selection of deducted items with a protective-length filter.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKCDJVP")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKCDJVP")]
     public class ZhuanMoDeductorZvkcdjvp : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
         // Methods

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKDJV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKDJV")]
     public class ZhuanMoDeductorZvkdjv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
         // Methods

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// inherited from the base class.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKFBV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKFBV")]
     public class ZhuanMoDeductorZvkfbv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
         // Methods

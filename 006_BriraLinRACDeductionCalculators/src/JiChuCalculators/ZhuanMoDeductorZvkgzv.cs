@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// Exported for component type 50008 under code "ZVKGZV". Selection of deducted items is
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKGZV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKGZV")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuanMoDeductorZvkgzv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKKJVA")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKKJVA")]
     public class ZhuanMoDeductorZvkkjva : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
         // Methods

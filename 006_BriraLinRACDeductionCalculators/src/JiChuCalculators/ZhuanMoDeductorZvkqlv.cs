@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// Exported for component type 50008 under code "ZVKQLV". Selection of deducted items is
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKQLV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKQLV")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuanMoDeductorZvkqlv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {

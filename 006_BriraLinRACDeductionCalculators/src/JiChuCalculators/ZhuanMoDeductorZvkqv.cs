@@ -13,7 +13,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKQV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKQV")]
     public class ZhuanMoDeductorZvkqv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {
         // Methods

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// Exported for component type 50008 under code "ZVKZTV". Selection of deducted items is
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKZTV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKZTV")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuanMoDeductorZvkztv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {

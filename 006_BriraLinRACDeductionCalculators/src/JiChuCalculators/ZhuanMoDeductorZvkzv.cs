@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.JiChuCalculators
     /// Exported for component type 50008 under code "ZVKZV". Selection of deducted items is
     /// inherited from BaseZhuanMoDeductionCalculators.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50008, "ZVKZV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.ZhuanMo, "ZVKZV")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class ZhuanMoDeductorZvkzv : BaseZhuanMoDeductionCalculators, IDeductionCalculator
     {

@@ -17,7 +17,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     /// 水卡扣量计算器——扣墙
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKBV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKBV")]
     public class QuanLiangSkbvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
     }
@@ -27,7 +27,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     /// span.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKXBV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKXBV")]
     public class QuanLiangSkxbvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         /// <summary>
@@ -61,7 +61,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     /// Deducts only fittings whose placement point falls inside their host's bottom face.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKWTQV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKWTQV")]
     public class QuanLiangSkwtqvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
@@ -118,7 +118,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKTLV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKTLV")]
     public class QuanLiangSktlvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         /// <summary>
@@ -141,7 +141,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKTQLV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKTQLV")]
     public class QuanLiangSktqlvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         /// <summary>
@@ -162,7 +162,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKTGLV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKTGLV")]
     public class QuanLiangSktglvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         /// <summary>
@@ -183,7 +183,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKTLBV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKTLBV")]
     public class QuanLiangSktlbvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         /// <summary>
@@ -207,7 +207,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     /// Uses the base calculator behaviour unchanged.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKGZV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKGZV")]
     public class QuanLiangSkgzvCalculator : BaseDeductionCalculator, IDeductionCalculator
     {
     }
@@ -216,7 +216,7 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     /// Deducts the solid shared with the host and derives the thickness from that shared solid.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKBTCB")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKBTCB")]
     public class QuanLiangSkbtcbCalculator : BaseDeductionCalculator, IDeductionCalculator
     {
         /// <summary>
@@ -270,13 +270,13 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKLTV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKLTV")]
     public class QuanLiangSkltvCalculator : BaseDeductionCalculator, IDeductionCalculator
     {
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKTSXV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKTSXV")]
     public class QuanLiangSktsxvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         /// <summary>
@@ -297,13 +297,13 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKAZV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKAZV")]
     public class QuanLiangSkazvCalculator : BaseDeductionCalculator, IDeductionCalculator
     {
     }
 
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50017, "SKCGLV")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.QuanLiang, "SKCGLV")]
     public class QuanLiangSkcglvCalculator : LiangDeductionCalculator, IDeductionCalculator
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// instance.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50026, "WWNAFAZG")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "WWNAFAZG")]
     public class QiangWWNAFAZGCalculator : BaseQiangCalculator, IDeductionCalculator
     {
     }

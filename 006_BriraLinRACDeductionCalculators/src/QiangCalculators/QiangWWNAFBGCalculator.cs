@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// Registered for component type 50026 under the step code "WWNAFBG"; the body is empty, so all
     /// deduction rules come from BaseQiangCalculator. NonShared gives each import its own instance.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50026, "WWNAFBG")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "WWNAFBG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class QiangWWNAFBGCalculator : BaseQiangCalculator, IDeductionCalculator
     {

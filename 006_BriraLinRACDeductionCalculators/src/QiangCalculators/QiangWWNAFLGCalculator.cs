@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// Registered for component type 50026 under the step code "WWNAFLG"; the body is empty, so all
     /// deduction rules come from BaseQiangCalculator. NonShared gives each import its own instance.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50026, "WWNAFLG")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "WWNAFLG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class QiangWWNAFLGCalculator : BaseQiangCalculator, IDeductionCalculator
     {

@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// all deduction rules come from BaseQiangCalculator. NonShared gives each import its own
     /// instance.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50026, "WWNAFQLG")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "WWNAFQLG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class QiangWWNAFQLGCalculator : BaseQiangCalculator, IDeductionCalculator
     {

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// Exported under component type 50026 with step code "WWNAFZG"; the body is empty, so every
     /// deduction rule is inherited from BaseQiangCalculator.
     /// </summary>
-    [Core.Calculate.PropertyAdapter.ComponentExport(typeof(Core.Calculate.PropertyAdapter.IDeductionCalculator),(ComponentType)50026,"WWNAFZG")]
+    [Core.Calculate.PropertyAdapter.ComponentExport(typeof(Core.Calculate.PropertyAdapter.IDeductionCalculator),ComponentType.Qiang,"WWNAFZG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class QiangWWNAFZGCalculator : BaseQiangCalculator, Core.Calculate.PropertyAdapter.IDeductionCalculator
     {

@@ -13,7 +13,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// instance.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50026, "WWNAFZHG")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "WWNAFZHG")]
     public class QiangWWNAFZHGCalculator : BaseQiangCalculator, IDeductionCalculator
     {
 

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// deduction rule comes from BaseQiangCalculator, one instance per import.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50026, "WWWAFBG")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "WWWAFBG")]
     public class QiangWwwafbgCalculator : BaseQiangCalculator, IDeductionCalculator
     {
     }

@@ -11,7 +11,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// differs from the code, and only the exported string is used for lookup.
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50026, "WWWAFGZG")]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.Qiang, "WWWAFGZG")]
     public class QiangWwwafgzgCalculator : BaseQiangCalculator, IDeductionCalculator
     {
     }

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// Exported under "MNTFACDC" with no overrides, so all deduction behaviour comes from the base
     /// class.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50059, "MNTFACDC"), PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "MNTFACDC"), PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfacdcCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
     }

@@ -18,7 +18,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// MEF exports this calculator for component type 50059 under the key "MNTFACMCC". NonShared
     /// means each import gets its own instance, so no state carries over between calculations.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50059, "MNTFACMCC"), PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "MNTFACMCC"), PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfacmccCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
         /// <summary>

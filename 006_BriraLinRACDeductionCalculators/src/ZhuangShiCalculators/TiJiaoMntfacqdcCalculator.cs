@@ -18,7 +18,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// MEF export for component type 50059 under the key "MNTFACQDC". A new instance is created per
     /// import.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator),  (ComponentType)50059,"MNTFACQDC"),PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator),  ComponentType.TiJiao,"MNTFACQDC"),PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfacqdcCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
         /// <summary>

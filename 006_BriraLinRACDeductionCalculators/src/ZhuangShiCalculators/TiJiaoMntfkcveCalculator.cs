@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// Exported under "MNTFKCVE" with no overrides, so all deduction behaviour comes from the base
     /// class.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50059, "MNTFKCVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "MNTFKCVE"), PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfkcveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
     }

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// Exported under "MNTFKDVE" with no overrides, so all deduction behaviour comes from the base
     /// class.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50059, "MNTFKDVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "MNTFKDVE"), PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfkdveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
     }

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// Exported under "MNTFKLTV". It derives from BaseDeductionCalculator, not the ZhuangShi base,
     /// so no grade dispatch applies.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50059, "MNTFKLTV"), PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "MNTFKLTV"), PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfkltvCalculator : BaseDeductionCalculator, IDeductionCalculator
     {
     }

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// Exported under "MNTFKMCVE" with no overrides, so all deduction behaviour comes from the base
     /// class.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50059, "MNTFKMCVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "MNTFKMCVE"), PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfkmcveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
     }

@@ -8,7 +8,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// Exported under "MNTFKQDVE" with no overrides, so all deduction behaviour comes from the base
     /// class.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType)50059, "MNTFKQDVE"), PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TiJiao, "MNTFKQDVE"), PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfkqdveCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
     }

@@ -18,7 +18,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// MEF export for component type 50059 under the key "MNTFKTCV". A new instance is created per
     /// import.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator),  (ComponentType)50059,"MNTFKTCV"),PartCreationPolicy(CreationPolicy.NonShared)]
+    [ComponentExport(typeof(IDeductionCalculator),  ComponentType.TiJiao,"MNTFKTCV"),PartCreationPolicy(CreationPolicy.NonShared)]
     public class TiJiaoMntfktcvCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {
         /// <summary>

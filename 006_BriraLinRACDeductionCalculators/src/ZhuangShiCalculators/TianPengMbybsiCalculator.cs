@@ -12,7 +12,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
     /// MEF export for component type 50058 under the key "MBYBSI". A new instance is created per
     /// import.
     /// </summary>
-    [ComponentExport(typeof(IDeductionCalculator), (ComponentType) 50058, "MBYBSI") ]
+    [ComponentExport(typeof(IDeductionCalculator), ComponentType.TianPeng, "MBYBSI") ]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public class TianPengMbybsiCalculator : BaseZhuangShiDeductionCalculator, IDeductionCalculator
     {

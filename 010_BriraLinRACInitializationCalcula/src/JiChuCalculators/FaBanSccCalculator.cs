@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// calculations.
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50004, "SCC")]
+    [ComponentExportAttribute(typeof(IInitializationCalculator), ComponentType.FaBan, "SCC")]
     public class FaBanSccCalculator : BaseCalculator, IInitializationCalculator
     {
         /// <summary>

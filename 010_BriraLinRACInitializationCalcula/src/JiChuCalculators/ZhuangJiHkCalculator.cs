@@ -10,7 +10,7 @@ using System.Linq;
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "Hk")]
+    [ComponentExportAttribute(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "Hk")]
     public class ZhuangJiHkCalculator : BaseCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)

@@ -14,7 +14,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// Key "SC" under component type 50005. The defaults match FaBanSccCalculator, and the
     /// calculator also fills in derived values.
     /// </summary>
-    [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "SC")]
+    [ComponentExportAttribute(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "SC")]
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
     public class ZhuangJiScCalculator : BaseCalculator, IInitializationCalculator
     {

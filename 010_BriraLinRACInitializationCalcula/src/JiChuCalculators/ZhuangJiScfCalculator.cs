@@ -12,7 +12,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
     /// the model.
     /// </summary>
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
-    [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "SCf")]
+    [ComponentExportAttribute(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "SCf")]
     public class ZhuangJiScfCalculator : BaseCalculator, IInitializationCalculator
     {
         public InterResult Calculate(CalculatorOptions c)

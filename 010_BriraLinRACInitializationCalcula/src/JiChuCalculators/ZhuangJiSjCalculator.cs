@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {
-    [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "Sj")]
+    [ComponentExportAttribute(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "Sj")]
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
     public class ZhuangJiSjCalculator : BaseCalculator, IInitializationCalculator
     {

@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 构造柱-B类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50013, "B")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.GouZaoZhu, "B")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class GouZaoZhuBAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

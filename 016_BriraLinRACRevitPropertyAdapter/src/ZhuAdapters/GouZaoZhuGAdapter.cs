@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 构造柱-G类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50013, "G")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.GouZaoZhu, "G")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class GouZaoZhuGAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

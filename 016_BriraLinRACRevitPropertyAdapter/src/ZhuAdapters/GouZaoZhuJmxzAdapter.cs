@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 构造柱-JMXZ类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50013, "JMXZ")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.GouZaoZhu, "JMXZ")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class GouZaoZhuJmxzAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

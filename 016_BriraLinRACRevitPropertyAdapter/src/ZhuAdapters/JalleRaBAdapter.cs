@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-B类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "B")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "B")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaBAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

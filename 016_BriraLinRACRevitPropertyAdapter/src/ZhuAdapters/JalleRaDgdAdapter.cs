@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-DGD类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "DGD")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "DGD")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaDgdAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

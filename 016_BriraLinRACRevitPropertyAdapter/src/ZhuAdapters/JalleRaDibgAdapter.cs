@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-DIBG类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "DIBG")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "DIBG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaDibgAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-G类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "G")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "G")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaGAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-H类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "H")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "H")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaHAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

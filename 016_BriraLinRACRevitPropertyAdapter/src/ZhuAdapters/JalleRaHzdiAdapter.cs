@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-HZDI类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "HZDI")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "HZDI")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaHzdiAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-JMXZ类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "JMXZ")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "JMXZ")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaJmxzAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

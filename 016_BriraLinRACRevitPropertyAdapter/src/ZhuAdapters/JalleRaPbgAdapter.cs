@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
     /// <summary>
     /// 暗柱-PBG类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50012, "PBG")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.JalleRa, "PBG")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class JalleRaPbgAdapter : ZhuCommonAdapter, IRevitPropertyAdapter
     {

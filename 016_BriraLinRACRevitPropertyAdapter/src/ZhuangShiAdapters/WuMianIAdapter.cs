@@ -20,7 +20,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuangShiAdapters
     /// <summary>
     /// 装饰专业屋面-I类型的适配器
     /// </summary>
-    [ComponentExport(typeof(IRevitPropertyAdapter), (ComponentType)50063, "I")]
+    [ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.WuMian, "I")]
     [PartCreationPolicy(CreationPolicy.NonShared)]
     public partial class WuMianIAdapter : BasePropAdapter, IRevitPropertyAdapter
     {
