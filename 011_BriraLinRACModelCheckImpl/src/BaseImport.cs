@@ -187,9 +187,9 @@ var curve = mappingInfo.BaseAuditFunctionHandle.GetLocationCurve(revitElement);
 
 // Lengths are compared in meters; a curve of 2.0 after one of 3.0 is skipped, one of 3.0 is kept
 // and becomes the new result.
-var temp = UnitUtils.ConvertFromInternalUnits(curve.Length, DisplayUnitType.DUT_METERS);
+var curveLength = UnitUtils.ConvertFromInternalUnits(curve.Length, DisplayUnitType.DUT_METERS);
 
-if (temp < length)
+if (curveLength < length)
 
 {
 
@@ -199,7 +199,7 @@ continue;
 
 
 
-length = temp;
+length = curveLength;
 
 
 
@@ -333,11 +333,7 @@ if (parameter != null)
 
 var value = parameter.AsDouble();
 
-var dut = DisplayUnitType.DUT_METERS;
-
-
-
-offset = UnitUtils.ConvertFromInternalUnits(value, dut);
+offset = UnitUtils.ConvertFromInternalUnits(value, DisplayUnitType.DUT_METERS);
 
 }
 
@@ -438,18 +434,18 @@ var elements = this.RevitModelManager.GetElementByRevitId(instance.Document, ins
 
 
 
-var bol = true;
+var fromType = true;
 
 if (ishas)
 
 {
 
-bol = false;
+fromType = false;
 
 }
 
 // ishas true passes false to the lookup, and ishas false passes true.
-return elements[0].GetIGroupManager().GetValue(instance.ComponentDefine.GetMetaData(), "ID_PARAM_IFC_PREDEFINETYPE", bol);
+return elements[0].GetIGroupManager().GetValue(instance.ComponentDefine.GetMetaData(), "ID_PARAM_IFC_PREDEFINETYPE", fromType);
 
 
 
@@ -479,15 +475,9 @@ var typeGUid = instance.ComponentDefine.Id;
 
 
 
-var components =
-
-this.RevitModelManager.GetIntersectComponent(instance).Where(
+return this.RevitModelManager.GetIntersectComponent(instance).Where(
 
 o => o.ComponentDefine.Id == typeGUid && instance.Layer != null && o.Layer.Id == instance.Layer.Id).ToList();
-
-
-
-return components;
 
 
 
@@ -557,11 +547,11 @@ foreach (var modelInstance in instances)
 var componentDefine = modelInstance.ComponentDefine;
 
 // Instances whose format is none of the three groups are left out of every check.
-var infor = this.RevitModelManager.CheckIsStructurate(componentDefine);
+var format = this.RevitModelManager.CheckIsStructurate(componentDefine);
 
 
 
-if (infor == StructurateFormat.StrModel)
+if (format == StructurateFormat.StrModel)
 
 {
 
@@ -569,7 +559,7 @@ strModelList.Add(modelInstance);
 
 }
 
-else if (infor == StructurateFormat.SecondaryMemberModel)
+else if (format == StructurateFormat.SecondaryMemberModel)
 
 {
 
@@ -577,7 +567,7 @@ secondaryMemberModelList.Add(modelInstance);
 
 }
 
-else if (infor == StructurateFormat.NonStrModel)
+else if (format == StructurateFormat.NonStrModel)
 
 {
 

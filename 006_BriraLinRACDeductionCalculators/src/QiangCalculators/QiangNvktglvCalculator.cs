@@ -17,9 +17,8 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvktglvCalculator : BaseDeductionCalculator, IDeductionCalculator {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvktglvDeductInstance(hostInstance);
-            return list;
+            var hostInstance = i.Component;
+            return DeductionUtil.GetNvktglvDeductInstance(hostInstance);
         }
 
 

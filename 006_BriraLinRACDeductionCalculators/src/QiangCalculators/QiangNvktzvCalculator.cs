@@ -19,9 +19,8 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators {
     public class QiangNvktzvCalculator : BaseDeductionCalculator, IDeductionCalculator {
 
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i) {
-            var hostInstance = i.Component as ModelInstance;
-            var list = DeductionUtil.GetNvktzvDeductInstance(hostInstance);
-            return list;
+            var hostInstance = i.Component;
+            return DeductionUtil.GetNvktzvDeductInstance(hostInstance);
         }
         public override void DedcutCompoent(CalculatorOptions i, InterResult o) {
             var returnComponent = i.Component as Component;

@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
 {
-    [ComponentExportAttribute(typeof(IInitializationCalculator), (ComponentType)50005, "Sj")]
+    [ComponentExportAttribute(typeof(IInitializationCalculator), ComponentType.ZhuangJi, "Sj")]
     [System.ComponentModel.Composition.PartCreationPolicy(System.ComponentModel.Composition.CreationPolicy.NonShared)]
     public class ZhuangJiSjCalculator : BaseCalculator, IInitializationCalculator
     {
@@ -59,7 +59,7 @@ namespace BriraLin.RAC.InitializationCalculators.JiChuCalculators
                         wallDistance = GetDisToWall(c);
                     }
                 }
-                ProductTree pt = c.Request.Product as ProductTree;
+                ProductTree pt = c.Request.Product;
                 ProductTree parent = pt != null ? pt.Parent as ProductTree : null;
                 if (pt != null && pt.FamilyInfo != null)
                 {

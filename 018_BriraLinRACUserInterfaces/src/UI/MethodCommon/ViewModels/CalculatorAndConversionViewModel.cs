@@ -212,14 +212,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             ExpressionViewModel expressionViewModel = this.FormulaViewModel;
             // RevitData is reset to null before opening the editor so that a result from a
             // previous session cannot be mistaken for a new one.
-            bool? flag = null;
-            expressionViewModel.RevitData = flag;
+            expressionViewModel.RevitData = null;
             expressionViewModel.Initialize(ExpressionValueType.Formual, this.CurrentComponent, this.ConversionFormula, UserMode.Standard);
             this.FormulaViewModel.Data = "验证公式";
             ExpressionViewModel formulaViewModel = this.FormulaViewModel;
             System.Collections.Generic.IList<string> strings = new System.Collections.Generic.List<string>();
-            System.Collections.Generic.IList<ConversionData> conversionDatas = this.ConversionDatas;
-            foreach (ConversionData conversionData in conversionDatas)
+            foreach (ConversionData conversionData in this.ConversionDatas)
             {
                 if (conversionData.IsSelected)
                 {
@@ -270,16 +268,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
             this.CurrentComponent = componentType;
             var componentClass = this.ComponentGroupManager.GetComponent(componentType);
             this.ComponentName = componentClass == null ? componentName : componentClass.Name;
-            ReadOnlyCollection<ConversionData> readOnlyCollection2;
+            ReadOnlyCollection<ConversionData> conversionDatas;
             // When the current Sxlx is in ViewModelHelper.CurrentSXLXZL and a conversion formula
             // already exists, the existing ConversionDatas are kept as they are; otherwise fresh
             // copies are built from the model manager, so toggling IsSelected here never touches
             // the manager's own objects.
             if (System.Linq.Enumerable.Any<string>(RAC.UserInterfaces.ViewModels.ViewModelHelper.CurrentSXLXZL, (string a) => this.Sxlx == a) && !string.IsNullOrEmpty(this.ConversionFormula))
             {
-                IList<ConversionData> conversionDatas = this.ConversionDatas;
-                ReadOnlyCollection<ConversionData> readOnlyCollection = new ReadOnlyCollection<ConversionData>(conversionDatas);
-                readOnlyCollection2 = readOnlyCollection;
+                conversionDatas = new ReadOnlyCollection<ConversionData>(this.ConversionDatas);
             }
             else
             {
@@ -297,10 +293,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                         EnteredParameterScalar = a.EnteredParameterScalar,
                         IsSelected = a.IsSelected
                     }).ToList<ConversionData>();
-                IList<ConversionData> list2 = source;
-                readOnlyCollection2 = new ReadOnlyCollection<ConversionData>(list2);
+                conversionDatas = new ReadOnlyCollection<ConversionData>(source);
             }
-            this.ConversionDatas = readOnlyCollection2;
+            this.ConversionDatas = conversionDatas;
             // The stored component formula is loaded after the list is set, and the conflict check
             // only reports; it changes no selection.
             this.LoadCalculatorFormula();
@@ -349,16 +344,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.ViewModels
                         string name = propertyData.PropertyName;
                         return item.Name == name && item.Unit == name;
                     });
-                    foreach (ConversionData current in this.ConversionDatas.Where((ConversionData item) => item != conversionData))
+                    foreach (ConversionData other in this.ConversionDatas.Where((ConversionData item) => item != conversionData))
                     {
-                        current.IsSelected = false;
+                        other.IsSelected = false;
                     }
                 }
                 else if (this.ConversionDatas.Any((ConversionData c) => c.IsSelected))
                 {
-                    foreach (ConversionData current in this.ConversionDatas.Where((ConversionData item) => item.IsSelected))
+                    foreach (ConversionData selected in this.ConversionDatas.Where((ConversionData item) => item.IsSelected))
                     {
-                        current.IsSelected = false;
+                        selected.IsSelected = false;
                     }
                 }
                 else

@@ -29,16 +29,16 @@ namespace BriraLin.RvtWrapper.DB
 		/// </summary>
 		public ICompoundStructure GetCompoundStructure()
 		{
-			return (ICompoundStructure)new CompoundStructure(RvtHostObjAttributes.GetCompoundStructure());
+			return new CompoundStructure(RvtHostObjAttributes.GetCompoundStructure());
 		}
 
 		/// <summary>
 		/// Writes the unwrapped structure back to the type; changes made to a wrapped structure
 		/// apply only after this call.
 		/// </summary>
-		public void SetCompoundStructure(ICompoundStructure c)
+		public void SetCompoundStructure(ICompoundStructure structure)
 		{
-			RvtHostObjAttributes.SetCompoundStructure(CompoundStructure.GetRvtItem(c));
+			RvtHostObjAttributes.SetCompoundStructure(CompoundStructure.GetRvtItem(structure));
 		}
 	}
 }

@@ -331,14 +331,14 @@ public IComponentGroupManager GroupManager
         {
             get
             {
-                bool flag = false;
+                bool canMoveDown = false;
                 if (TimeManagerDataViewModels != null)
                 {
                     // Moving down needs a valid selection that is not the last row; for 3 rows
                     // only indexes 0 and 1 qualify.
-                    flag = (TimeManagerSelectedIndex >= 0 && TimeManagerSelectedIndex < TimeManagerDataViewModels.Count - 1);
+                    canMoveDown = (TimeManagerSelectedIndex >= 0 && TimeManagerSelectedIndex < TimeManagerDataViewModels.Count - 1);
                 }
-                return flag;
+                return canMoveDown;
             }
         }
 
@@ -486,11 +486,11 @@ public IComponentGroupManager GroupManager
         /// </summary>
         public void AddRowCommandExecute()
         {
-            string text = this.GetNewName();
+            string newName = this.GetNewName();
             TimeManagerDataViewModel timeManagerDataViewModel;
             timeManagerDataViewModel = new TimeManagerDataViewModel
             {
-                Name = text
+                Name = newName
             };
             // Each row is subscribed so edits to its fields rebuild the Gantt chart;
             // DeleteRowCommandExecute unsubscribes it.
@@ -504,28 +504,28 @@ public IComponentGroupManager GroupManager
         /// <returns></returns>
         private string GetNewName()
         {
-            var num = 0;
-            foreach (TimeManagerDataViewModel variable in TimeManagerDataViewModels)
+            var largestNumber = 0;
+            foreach (TimeManagerDataViewModel stage in TimeManagerDataViewModels)
             {
-                int num_1;
+                int stageNumber;
                
-                if (!string.IsNullOrEmpty(variable.Name))
+                if (!string.IsNullOrEmpty(stage.Name))
                 {
                     // Only names of the form 阶段 followed by an integer count; other names are
                     // ignored. Example: 阶段2 and 阶段7 give 阶段8; an empty list gives 阶段1.
-                    if (variable.Name.StartsWith("阶段") && int.TryParse(variable.Name.Substring("阶段".Length).Trim(), out num_1))
+                    if (stage.Name.StartsWith("阶段") && int.TryParse(stage.Name.Substring("阶段".Length).Trim(), out stageNumber))
                     {
-                        if (num_1 > num)
+                        if (stageNumber > largestNumber)
                         {
-                            num = num_1;
+                            largestNumber = stageNumber;
                         }
                     }
                 }
             }
             // Uses the largest number plus one, not the count, so deleting rows never reissues a
             // name still in use.
-            num++;
-            return string.Format("{0}{1}", "阶段", num);
+            largestNumber++;
+            return string.Format("{0}{1}", "阶段", largestNumber);
         }
 
         /// <summary>
@@ -554,24 +554,24 @@ public IComponentGroupManager GroupManager
             {
                 RevitAPIUtils.SelectionClear(this.UiDoc.Selection);
                 this.UiDoc.RefreshActiveView();
-                IList<Autodesk.Revit.DB.Reference> list = this.UiDoc.Selection.PickObjects(ObjectType.Element, "请选择构件");
-                List<ModelInstance> list2 = new List<ModelInstance>();
-                if (list != null)
+                IList<Autodesk.Revit.DB.Reference> pickedReferences = this.UiDoc.Selection.PickObjects(ObjectType.Element, "请选择构件");
+                List<ModelInstance> selectedInstances = new List<ModelInstance>();
+                if (pickedReferences != null)
                 {
-                    foreach (Reference current in list)
+                    foreach (Reference pickedReference in pickedReferences)
                     {
-                        Element element = this.UiDoc.Document.GetElement(current);
+                        Element element = this.UiDoc.Document.GetElement(pickedReference);
                         if (element != null)
                         {
                             ModelInstance modelInstance = this.RevitModelManager.ActiveRevitModel.ModelComponentManager.GetModelInstance(RvtWrapperUtils.WapperElement(element));
                             if (modelInstance != null)
                             {
-                                list2.Add(modelInstance);
+                                selectedInstances.Add(modelInstance);
                             }
                         }
                     }
                 }
-                this.SetSelectComponent(list2);
+                this.SetSelectComponent(selectedInstances);
                 this.SetSelectedComponentData();
             }
             catch (Exception)
@@ -593,42 +593,42 @@ public IComponentGroupManager GroupManager
                 this.TimeManagerSelectItem.ComponentList.Clear();
                 return;
             }
-            IList<ModelInstance> enumerable = componentInstances.ToList<ModelInstance>();
+            IList<ModelInstance> instances = componentInstances.ToList<ModelInstance>();
             // The selected stage is emptied first, so re-picking replaces its members rather than
             // appending to them.
             this.TimeManagerSelectItem.ComponentList.Clear();
-            foreach (ModelInstance current in enumerable)
+            foreach (ModelInstance instance in instances)
             {
-                if (current != null)
+                if (instance != null)
                 {
                     // An element belongs to at most one stage: any earlier stage holding the same
                     // RvtId loses it. The slot is set to null instead of removed so the index loop
                     // stays valid while scanning.
-                    foreach (TimeManagerDataViewModel current2 in this.TimeManagerDataViewModels)
+                    foreach (TimeManagerDataViewModel stage in this.TimeManagerDataViewModels)
                     {
-                        for (int i = 0; i < current2.ComponentList.Count; i++)
+                        for (int i = 0; i < stage.ComponentList.Count; i++)
                         {
-                            ModelInstance modelInstance = current2.ComponentList[i];
-                            if (modelInstance != null && modelInstance.RvtId.Equals(current.RvtId))
+                            ModelInstance modelInstance = stage.ComponentList[i];
+                            if (modelInstance != null && modelInstance.RvtId.Equals(instance.RvtId))
                             {
-                                current2.ComponentList[i] = null;
+                                stage.ComponentList[i] = null;
                             }
                         }
                     }
-                    this.TimeManagerSelectItem.ComponentList.Add(current);
+                    this.TimeManagerSelectItem.ComponentList.Add(instance);
                 }
             }
             // Second pass compacts the other stages by dropping the null slots left above. Stages
             // are matched by reference, so a stage sharing the selected name is still compacted.
-            foreach (TimeManagerDataViewModel current3 in this.TimeManagerDataViewModels)
+            foreach (TimeManagerDataViewModel stage in this.TimeManagerDataViewModels)
             {
-                if (!object.ReferenceEquals(current3, this.TimeManagerSelectItem))
+                if (!object.ReferenceEquals(stage, this.TimeManagerSelectItem))
                 {
-                    IList<ModelInstance> list = new List<ModelInstance>(current3.ComponentList.Where(modelInstance => modelInstance != null));
-                    current3.ComponentList.Clear();
-                    foreach (ModelInstance current4 in list)
+                    IList<ModelInstance> remainingInstances = new List<ModelInstance>(stage.ComponentList.Where(modelInstance => modelInstance != null));
+                    stage.ComponentList.Clear();
+                    foreach (ModelInstance instance in remainingInstances)
                     {
-                        current3.ComponentList.Add(current4);
+                        stage.ComponentList.Add(instance);
                     }
                 }
             }
@@ -683,18 +683,18 @@ public IComponentGroupManager GroupManager
             // The dialog is filled from the grid's current columns; after OK, every unchecked
             // column name becomes hidden.
             viewModel.InitTreeDataList(timeManagerWindow.TimeFlexGrid.Columns);
-            bool? flag = selectColumn.ShowDialog();
-            if (flag.HasValue && flag.Value)
+            bool? dialogResult = selectColumn.ShowDialog();
+            if (dialogResult.HasValue && dialogResult.Value)
             {
-                List<string> list = new List<string>();
-                foreach (SelectColumnListBoxViewModel current in viewModel.ListBoxViewModels)
+                List<string> hiddenColumns = new List<string>();
+                foreach (SelectColumnListBoxViewModel column in viewModel.ListBoxViewModels)
                 {
-                    if (!current.IsCheck)
+                    if (!column.IsCheck)
                     {
-                        list.Add(current.Name);
+                        hiddenColumns.Add(column.Name);
                     }
                 }
-                this.HideColumns = list;
+                this.HideColumns = hiddenColumns;
             }
         }
 
@@ -808,10 +808,10 @@ public IComponentGroupManager GroupManager
             {
                 transaction.Start();
                 ICollection<Element> ids = new Collection<Element>();
-                foreach (ModelInstance current in modelInstancesList)
+                foreach (ModelInstance instance in modelInstancesList)
                 {
                     // Elements deleted from the document since being added to a stage are skipped.
-                    Element element = this.UiDoc.Document.GetElement(current.RvtId);
+                    Element element = this.UiDoc.Document.GetElement(instance.RvtId);
                     if (element != null)
                     {
                         ids.Add(element);
@@ -838,20 +838,20 @@ public IComponentGroupManager GroupManager
         /// <summary>
         /// 构件实例删除命令执行
         /// </summary>
-        /// <param name="a"></param>
-        private void SelectedInstanceDeleteCommandExecute(object a)
+        /// <param name="selectedItems"></param>
+        private void SelectedInstanceDeleteCommandExecute(object selectedItems)
         {
             MessageBoxResult messageBoxResult = MessageBox.Show("确认要删除选中构件实例吗？", "时间管理", MessageBoxButton.OKCancel, MessageBoxImage.Question);
             if (messageBoxResult == MessageBoxResult.OK)
             {
-                System.Collections.IList list = a as System.Collections.IList;
-                if (list == null)
+                System.Collections.IList selectedRows = selectedItems as System.Collections.IList;
+                if (selectedRows == null)
                 {
                     return;
                 }
-                foreach (object current in list)
+                foreach (object row in selectedRows)
                 {
-                    SelectedComponentViewModel selectedComponentViewModel = current as SelectedComponentViewModel;
+                    SelectedComponentViewModel selectedComponentViewModel = row as SelectedComponentViewModel;
                     if (selectedComponentViewModel != null)
                     {
                         this.TimeManagerSelectItem.ComponentList.Remove(selectedComponentViewModel.ComponentInstance);
@@ -879,17 +879,17 @@ public IComponentGroupManager GroupManager
                 this.ViewAndGroupInitialize();
                 return;
             }
-            foreach (ModelInstance current in this.TimeManagerSelectItem.ComponentList)
+            foreach (ModelInstance instance in this.TimeManagerSelectItem.ComponentList)
             {
                 SelectedComponentViewModel selectedComponentViewModel;
                 selectedComponentViewModel = new SelectedComponentViewModel();
-                ComponentClass component = this.GroupManager.GetComponent(current.ComponentDef.TypeId);
+                ComponentClass component = this.GroupManager.GetComponent(instance.ComponentDef.TypeId);
                 if (component != null)
                 {
                     selectedComponentViewModel.ComponentClassName = component.Name;
                     selectedComponentViewModel.ComponentGroupName = this.GroupManager.GetGroup(component.GroupId).GroupName;
-                    selectedComponentViewModel.ComponentInstance = current;
-                    ComponentProperty property = this.RevitModelManager.ActiveRevitModel.ComponentPropertyMgr.GetProperty(current, CommonBuiltInInstanceProperties.InstanceName, true);
+                    selectedComponentViewModel.ComponentInstance = instance;
+                    ComponentProperty property = this.RevitModelManager.ActiveRevitModel.ComponentPropertyMgr.GetProperty(instance, CommonBuiltInInstanceProperties.InstanceName, true);
                     if (property != null)
                     {
                         selectedComponentViewModel.ComponentInstanceName = property.Text;
@@ -929,18 +929,18 @@ public IComponentGroupManager GroupManager
         /// <summary>
         /// 构件实例列表鼠标点击命令执行
         /// </summary>
-        /// <param name="a"></param>
-        private void SelectedInstanceMouseClickCommandExecute(object a)
+        /// <param name="selectedItems"></param>
+        private void SelectedInstanceMouseClickCommandExecute(object selectedItems)
         {
-            System.Collections.IList list = a as System.Collections.IList;
-            if (list != null)
+            System.Collections.IList selectedRows = selectedItems as System.Collections.IList;
+            if (selectedRows != null)
             {
                 // Delete is enabled only while at least one row is selected in the list.
-                this.CanSelectedInstanceDelete = (list.Count != 0);
+                this.CanSelectedInstanceDelete = (selectedRows.Count != 0);
                 this._selectedComponentInstanceList = new List<ModelInstance>();
-                foreach (object current in list)
+                foreach (object row in selectedRows)
                 {
-                    SelectedComponentViewModel selectedComponentViewModel = current as SelectedComponentViewModel;
+                    SelectedComponentViewModel selectedComponentViewModel = row as SelectedComponentViewModel;
                     if (selectedComponentViewModel != null)
                     {
                         this._selectedComponentInstanceList.Add(selectedComponentViewModel.ComponentInstance);
@@ -967,20 +967,20 @@ public IComponentGroupManager GroupManager
                 return;
             }
             viewModel.InitData(source.ToList<string>());
-            bool? flag = statisticsByStage.ShowDialog();
-            if (flag.HasValue && flag.Value)
+            bool? dialogResult = statisticsByStage.ShowDialog();
+            if (dialogResult.HasValue && dialogResult.Value)
             {
                 source = viewModel.GetSelectedStage();
                 this._statisticsSelectedComponentInstanceList = new List<ModelInstance>();
-                foreach (TimeManagerDataViewModel current in this.TimeManagerDataViewModels)
+                foreach (TimeManagerDataViewModel stage in this.TimeManagerDataViewModels)
                 {
                     // Stages are matched by name, so duplicate names are all included together;
                     // empty stages add nothing.
-                    if (source.Contains(current.Name) && current.ComponentList.Count != 0)
+                    if (source.Contains(stage.Name) && stage.ComponentList.Count != 0)
                     {
-                        foreach (ModelInstance current2 in current.ComponentList)
+                        foreach (ModelInstance instance in stage.ComponentList)
                         {
-                            this._statisticsSelectedComponentInstanceList.Add(current2);
+                            this._statisticsSelectedComponentInstanceList.Add(instance);
                         }
                     }
                 }
@@ -1003,8 +1003,8 @@ public IComponentGroupManager GroupManager
                 return;
             }
             //判断是否有实例
-            bool flag = this.TimeManagerDataViewModels.Any((TimeManagerDataViewModel a) => a.ComponentList.Count > 0);
-            if (!flag)
+            bool hasInstances = this.TimeManagerDataViewModels.Any((TimeManagerDataViewModel a) => a.ComponentList.Count > 0);
+            if (!hasInstances)
             {
                 MessageBox.Show("没有实例数据", "时间管理", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
@@ -1202,24 +1202,24 @@ public IComponentGroupManager GroupManager
         /// <returns></returns>
         private bool JuageData()
         {
-            // Judge_1 tracks unique stage names, Judge_2 tracks that every stage has at least one
+            // namesAreUnique tracks unique stage names, noStageIsEmpty tracks that every stage has at least one
             // element. Each flag, once false, stays false and skips its own check.
-            bool Judge_1 = true;
-            bool Judge_2 = true;
+            bool namesAreUnique = true;
+            bool noStageIsEmpty = true;
             foreach (TimeManagerDataViewModel dataViewModel in TimeManagerDataViewModels)
             {
                 if (dataViewModel == null)
                 {
                     continue;
                 }
-                if (Judge_2)
+                if (noStageIsEmpty)
                 {
                     if (dataViewModel.ComponentList.Count == 0)
                     {
-                        Judge_2 = false;
+                        noStageIsEmpty = false;
                     }
                 }
-                if (Judge_1)
+                if (namesAreUnique)
                 {
                     // Counts every stage with this name, including itself, so any count other than
                     // 1 means a duplicate. This is quadratic in the stage count but stops running
@@ -1227,12 +1227,12 @@ public IComponentGroupManager GroupManager
                     var list = TimeManagerDataViewModels.Where(i => i.Name.Equals(dataViewModel.Name)).ToList();
                     if (list.Count != 1)
                     {
-                        Judge_1 = false;
+                        namesAreUnique = false;
                     }
                 }
                 // The loop breaks only when both faults have been seen, so the message can report
                 // both at once.
-                if (Judge_2 || Judge_1)
+                if (noStageIsEmpty || namesAreUnique)
                 {
                     continue;
                 }
@@ -1240,18 +1240,18 @@ public IComponentGroupManager GroupManager
             }
             // Any failure shows one message and blocks saving; an empty stage list passes and
             // saves nothing.
-            if (!Judge_2 || !Judge_1)
+            if (!noStageIsEmpty || !namesAreUnique)
             {
-                string text;
-                if (!Judge_2 && !Judge_1)
+                string message;
+                if (!noStageIsEmpty && !namesAreUnique)
                 {
-                    text = "存在阶段重名和空阶段";
+                    message = "存在阶段重名和空阶段";
                 }
                 else
                 {
-                    text = (!Judge_2) ? "存在空阶段" : "存在阶段重名";
+                    message = (!noStageIsEmpty) ? "存在空阶段" : "存在阶段重名";
                 }
-                MessageBox.Show(text, "时间管理");
+                MessageBox.Show(message, "时间管理");
                 return false;
             }
             return true;

@@ -22,20 +22,20 @@ namespace BriraLin.RvtWrapper.DB.Architecture
         {
             // Copies each wrapper point into a native Revit XYZ, which the Revit Create call
             // requires.
-            var p = (from s in points select new Autodesk.Revit.DB.XYZ(s.X, s.Y, s.Z)).ToList();
+            var revitPoints = (from point in points select new Autodesk.Revit.DB.XYZ(point.X, point.Y, point.Z)).ToList();
 
-            return new TopographySurface(Autodesk.Revit.DB.Architecture.TopographySurface.Create((document as Document).Owner, p));
+            return new TopographySurface(Autodesk.Revit.DB.Architecture.TopographySurface.Create((document as Document).Owner, revitPoints));
         }
 
         public IList<XYZ> GetBoundaryPoints()
         {
             // Each returned point is a new wrapper XYZ copied from the native coordinates.
-            return (from p in (this as TopographySurface).Owner.GetBoundaryPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
+            return (from p in this.Owner.GetBoundaryPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
         }
 
         public IList<XYZ> GetPoints()
         {
-            return (from p in (this as TopographySurface).Owner.GetPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
+            return (from p in this.Owner.GetPoints() select new XYZ(p.X, p.Y, p.Z)).ToList();
         }
 
         /// <summary>

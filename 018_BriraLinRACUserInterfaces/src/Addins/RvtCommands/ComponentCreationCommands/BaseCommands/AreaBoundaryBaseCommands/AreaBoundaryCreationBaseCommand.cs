@@ -400,7 +400,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     {
                         CurLayer = CurrentLayer,
                         CurLegendComponent = null,
-                        Id = (int)myCurve.Id.IntegerValue,
+                        Id = myCurve.Id.IntegerValue,
                         IndexNumber = index1,
                         LineLength = exteriorWallData1.Length,
                         EndPointX = exteriorWallData1.HigherOrRightPt.X,
@@ -464,25 +464,25 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     trans.SetFailureHandlingOptions(tblo);
                     // The storey bottom and top values and the two endpoint Z values are written
                     // as text. SetValueString reads the text in the display units of the document.
-                    var paramater = doc.GetElement(tempWall.Id).LookupParameter("常量名称");                    
+                    var layerBottomParameter = doc.GetElement(tempWall.Id).LookupParameter("常量名称");                    
                     
-                    paramater?.SetValueString(CurrentLayer.LayerBottomValue.ToString());
-                    var parameter1 = doc.GetElement(tempWall.Id).LookupParameter("参照名称");                   
-                    parameter1?.SetValueString(CurrentLayer.LayerTopValue.ToString());
+                    layerBottomParameter?.SetValueString(CurrentLayer.LayerBottomValue.ToString());
+                    var layerTopParameter = doc.GetElement(tempWall.Id).LookupParameter("参照名称");                   
+                    layerTopParameter?.SetValueString(CurrentLayer.LayerTopValue.ToString());
 
-                    var parameter2 = doc.GetElement(tempWall.Id).LookupParameter("关联参数1");                    
-                    parameter2?.SetValueString(exteriorWallData1.LowerOrLeftPt.Z.ToString());
-                    var parameter3 = doc.GetElement(tempWall.Id).LookupParameter("关联参数2");                    
-                    parameter3?.SetValueString(exteriorWallData1.HigherOrRightPt.Z.ToString());
+                    var lowerPointZParameter = doc.GetElement(tempWall.Id).LookupParameter("关联参数1");                    
+                    lowerPointZParameter?.SetValueString(exteriorWallData1.LowerOrLeftPt.Z.ToString());
+                    var higherPointZParameter = doc.GetElement(tempWall.Id).LookupParameter("关联参数2");                    
+                    higherPointZParameter?.SetValueString(exteriorWallData1.HigherOrRightPt.Z.ToString());
 
-                    var anotherparameter = doc.GetElement(tempWall.Id).LookupParameter("无连接高度");                   
+                    var unconnectedHeightParameter = doc.GetElement(tempWall.Id).LookupParameter("无连接高度");                   
 
                     //特殊情况处理，对已经放置的墙进行修改
                     //处理白模墙墙底高于楼层的问题
                     
                     if (CurrentLayer.LayerBottomValue == exteriorWallData1.LowerOrLeftPt.Z)
                     {                       
-                        anotherparameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
+                        unconnectedHeightParameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
                         //获得墙的信息
                         WallExtraData wallExtraData = new WallExtraData();
                         //底高度和顶高度单位统一
@@ -540,7 +540,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                     }
                     else if (CurrentLayer.LayerTopValue == exteriorWallData1.HigherOrRightPt.Z)
                     {                       
-                        anotherparameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
+                        unconnectedHeightParameter?.SetValueString((CurrentLayer.LayerTopValue - CurrentLayer.LayerBottomValue).ToString());
                         WallExtraData wallExtraData = new WallExtraData();
                         //底高度和顶高度单位统一
                         wallExtraData.Top = CurrentLayer.LayerTopValue;
@@ -596,8 +596,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                             continue;
                         }
                         blockFirstWallDatas.Add("block_wall_" + tempWall.Id, wallExtraData);
-                        var curveData2 = exteriorWallData1.LowerOrLeftPt.CreateLineWith(exteriorWallData1.HigherOrRightPt);
-                        wallExtraData.CurveData = curveData2;
+                        wallExtraData.CurveData = exteriorWallData1.LowerOrLeftPt.CreateLineWith(exteriorWallData1.HigherOrRightPt);
                         wallExtraData.WallTypeId = tempWall.GetTypeId();
                         var instance3dWall = FindWallInDict(changeWalls, wallExtraData);
                         if (instance3dWall == null)
@@ -810,8 +809,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
             var legendComponentIds = excLibrary.Where(u => u.UniqueId != Guid.Empty).Select(u => doc.GetElement(u.UniqueId.ToString()).Id).ToList();
             // Removes the lines that belong to legend components, so they are neither sorted nor
             // converted.
-            IList<CurveElement> modelCurves = modelCurveList.Where(u => !legendComponentIds.Contains(u.Id)).ToList();
-            return modelCurves;
+            return modelCurveList.Where(u => !legendComponentIds.Contains(u.Id)).ToList();
         }
         #endregion
 

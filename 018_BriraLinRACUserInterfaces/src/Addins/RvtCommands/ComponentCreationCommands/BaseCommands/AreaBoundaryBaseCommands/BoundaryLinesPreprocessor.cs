@@ -57,30 +57,30 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentCreationComman
                 {
                     // Resolved lazily against the document; an id with no element yields null, and
                     // the category check below would then throw.
-                    IEnumerable<Element> enumerable = from id in failingElementIds
+                    IEnumerable<Element> failingElements = from id in failingElementIds
                                                       select failuresAccessor.GetDocument().GetElement(id);
-                    Boolean flag = false;
-                    foreach (Element current in enumerable)
+                    Boolean removeFailingElement = false;
+                    foreach (Element failingElement in failingElements)
                     {
                         // Only the category names "墙" and "地面" mark a message as one that needs
                         // its failing element removed.
-                        if (current.GetBimCategory().Name == "墙" || current.GetBimCategory().Name == "地面")
+                        if (failingElement.GetBimCategory().Name == "墙" || failingElement.GetBimCategory().Name == "地面")
                         {
-                            flag = true;
+                            removeFailingElement = true;
                         }
                         else
                         {
                             // An element deleted on an earlier pass that fails again is deleted
                             // here and dropped from the tracking list, so each id is tracked at
                             // most once.
-                            if (this.deletedElementIds.Contains(current.Id))
+                            if (this.deletedElementIds.Contains(failingElement.Id))
                             {
-                                failuresAccessor.DeleteElement(current.Id);
-                                this.deletedElementIds.Remove(current.Id);
+                                failuresAccessor.DeleteElement(failingElement.Id);
+                                this.deletedElementIds.Remove(failingElement.Id);
                             }
                         }
                     }
-                    if (flag)
+                    if (removeFailingElement)
                     {
                         // The message's primary failing element is removed, not the wall or floor
                         // that matched, and its id is remembered for later passes.
