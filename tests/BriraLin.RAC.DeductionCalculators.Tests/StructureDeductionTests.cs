@@ -1,4 +1,8 @@
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RAC.DeductionCalculators.LiangCalculators;
 using Xunit;
 
 namespace BriraLin.RAC.DeductionCalculators.Tests
@@ -85,6 +89,29 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
             // The window's 1500 x 200 (wall) x 200 inside L1 comes off once (the stand-in cuts it
             // 0.001 ft deeper than the wall's 200 mm).
             Assert.Equal(2000.0 * 250.0 * 200.0 - 1500.0 * (200.0 + 0.3048) * 200.0, result.Value, 0);
+        }
+
+        [Fact]
+        public void SmallColumnVolumeIsTakenFourTimesAsALargeOneIs()
+        {
+            var column = new ModelInstance { AnalysisStatus = new AnalysisStatus() };
+            column.AnalysisStatus.SetResult("体积补充系数", new InterResult(0.0));
+            column.AnalysisStatus.SetResult("模扳倾斜挠度附加面积", new InterResult(0.0));
+            var result = new InterResult();
+            result.QuantityUnit.Volume = 0.2;
+
+            new Liang().Cgmb(new CalculatorOptions(column, null, new PropertyItem { Name = "柱子" }), result);
+
+            // Below 0.25 as at 0.25 and above, the column's volume is taken four times: 0.8, not -0.4.
+            Assert.Equal(0.8, result.QuantityUnit.Volume, 6);
+        }
+
+        private class Liang : LiangDeductionCalculator
+        {
+            public void Cgmb(CalculatorOptions options, InterResult result)
+            {
+                CgmbCalculator(0, options, result);
+            }
         }
     }
 }

@@ -123,10 +123,10 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                 {
                     // 0.125 / 0.5 is 0.25, so dividing by it multiplies by 4, and the difference
                     // equals -3 times the volume. For example, V=0.2 gives a difference of -0.6
-                    // and a new V of -0.4.
+                    // and a new V of 0.8.
                     var cha1 = interResult.QuantityUnit.Volume - interResult.QuantityUnit.Volume / (0.125 / 0.5);
 
-                    interResult.QuantityUnit.Volume += cha1;
+                    interResult.QuantityUnit.Volume -= cha1;
                 }
                 else
                 {
