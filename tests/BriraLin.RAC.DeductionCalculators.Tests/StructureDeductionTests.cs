@@ -1,8 +1,10 @@
+using BriraLin.Framework;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.DeductionCalculators.LiangCalculators;
+using BriraLin.RAC.DeductionCalculators.QiangCalculators;
 using Xunit;
 
 namespace BriraLin.RAC.DeductionCalculators.Tests
@@ -104,6 +106,15 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
 
             // Below 0.25 as at 0.25 and above, the column's volume is taken four times: 0.8, not -0.4.
             Assert.Equal(0.8, result.QuantityUnit.Volume, 6);
+        }
+
+        [Fact]
+        public void Nq1WallTglvCodeFindsItsCalculator()
+        {
+            var factory = MefContainer.Container.GetExportedValue<IDeductionCalculatorFactory>();
+
+            // The wall's NQ1 codes are NQ1K and the quantity, as its siblings' (NQ1KTGV, NQ1KTZTV).
+            Assert.IsType<QiangNq1KtglvCalculator>(factory.GetProduct(ComponentType.Q_NQ1, "NQ1KTGLV"));
         }
 
         private class Liang : LiangDeductionCalculator

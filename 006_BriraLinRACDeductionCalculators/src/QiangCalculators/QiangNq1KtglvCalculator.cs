@@ -24,7 +24,7 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
 
-    [BriraLin.RAC.Core.Calculate.PropertyAdapter.ComponentExportAttribute(typeof(IDeductionCalculator), ComponentType.Q_NQ1, "NQK1TGLV")]
+    [BriraLin.RAC.Core.Calculate.PropertyAdapter.ComponentExportAttribute(typeof(IDeductionCalculator), ComponentType.Q_NQ1, "NQ1KTGLV")]
 
     public class QiangNq1KtglvCalculator : BaseQiangCalculator, IDeductionCalculator
     {
