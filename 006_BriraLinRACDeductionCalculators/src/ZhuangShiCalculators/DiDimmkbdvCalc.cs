@@ -132,20 +132,20 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                                 var targetDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(
                                     targetDoorOpeningCurve);
                                 // A new joined surface is built for each opening, always from
-                                // surface[0]. The result is appended to surface, but that list is
-                                // not read again after this loop.
+                                // surface[0]. The result joins the surfaces whose areas are
+                                // deducted below.
                                 var originJoindCurve = i.Context.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
                                 var targetJoindCurve =
                                     i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
+                                noSolidSurface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
                 }
             }
             // Order matters. Solid deductions fill o.ResCompoents, the next call then processes
-            // that result, and open-surface areas are subtracted last.
+            // that result, and surface areas are subtracted last.
             PropertyCalUtil.DedcutCompoentAndPolysFromSolids(i, closedSolid, o);
             PropertyCalUtil.DedcutCompoentAndPolys(i, o.ResCompoents, new List<ComponentInstance>());
             PropertyCalUtil.DedcutAreaFromSurfaces(i, noSolidSurface, o, DeductionType.DeductionArea);
