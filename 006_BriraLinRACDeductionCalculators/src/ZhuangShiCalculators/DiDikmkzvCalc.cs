@@ -146,12 +146,12 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                                 var targetDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(
                                     targetDoorOpeningCurve);
                                 // As in the floor calculator, each extended surface is rebuilt
-                                // from surface[0] and appended to the surface list.
+                                // from surface[0] and joins the surfaces whose areas are deducted.
                                 var originJoindCurve = i.Context.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
                                 var targetJoindCurve =
                                     i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
+                                noSolidSurface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
@@ -164,7 +164,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                     closedSolid.Add(solidss[0]);
 
             }
-            // Solids are deducted first, then the resulting components, then open-surface areas.
+            // Solids are deducted first, then the resulting components, then surface areas.
             // Later calls read o.ResCompoents as filled by the first call.
             PropertyCalUtil.DedcutCompoentAndPolysFromSolids(i, closedSolid, o);
             PropertyCalUtil.DedcutCompoentAndPolys(i, o.ResCompoents, new List<ComponentInstance>());
@@ -540,14 +540,14 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                                     hostLinePlaneCurve, originDoorOpeningSurface, adjList);
                                 var targetDoorOpeningSurface = i.Context.GeoFactory.CreateSurface(
                                     targetDoorOpeningCurve);
-                                // Each extended shape is built from surface[0] and appended to
-                                // surface.
+                                // Each extended shape is built from surface[0] and joins the
+                                // surfaces whose areas are deducted.
                                 var originJoindCurve = i.Context.GeoFactory.CreateSurface(surface[0].GetSurfaceCurve());
 
                                 var targetJoindCurve =
                                     i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
+                                noSolidSurface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
@@ -682,7 +682,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators {
                                 var targetJoindCurve =
                                     i.Context.GeoFactory.CreatePolygonalSurfaceByOriginHoleAndTargetHole(
                                         originJoindCurve, originDoorOpeningSurface, targetDoorOpeningSurface);
-                                surface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
+                                noSolidSurface.Add(i.Context.GeoFactory.CreateSurface(targetJoindCurve));
                             }
                         }
                     }
