@@ -192,4 +192,66 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
                 .Calculate(new CalculatorOptions { ModelInstance = finish }, 1.0));
         }
     }
+
+    /// <summary>
+    /// Calculators handed components of a stand-in model as the engine hands them: a door taking its slot
+    /// count from its wall, a column's foundations matched by their colour, an other face with a width option.
+    /// </summary>
+    [Collection("MefContainer")]
+    public class ModelDeductionTests : HandlerModel
+    {
+        // A wall W1 6000 long (x 0..6000 at y 0), 200 thick, 3000 high, carrying Rkdx 1 (ft), with a 900 x 2100
+        // door D1 at x 3000 that has no panel type and no slot distances; a column C1 and a foundation J1 whose
+        // colour is 66,244,66; an other face Q1 20 thick (y 7990..8010) with the width option OQTWidth 200, in
+        // a room R1 3000 high, and part of no other piece.
+        private const string Model = @"<model title='Model' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <wallType id='WT' name='墙 200' width='200'/>
+  <wallType id='QT' name='饰面 20' width='20'/>
+  <family name='单扇门' category='OST_Doors'>
+    <symbol id='D' name='900x2100'><param name='宽度' value='900' type='length'/><param name='高度' value='2100' type='length'/></symbol>
+  </family>
+  <family name='混凝土-矩形-柱' category='OST_StructuralColumns'>
+    <symbol id='C4' name='400x400'><param name='b' value='400' type='length'/><param name='h' value='400' type='length'/></symbol>
+  </family>
+  <family name='独立基础' category='OST_StructuralFoundation'>
+    <symbol id='J' name='1200x1200'><param name='b' value='1200' type='length'/><param name='h' value='1200' type='length'/></symbol>
+  </family>
+  <wall id='W1' type='WT' level='L1' topLevel='L2' start='0,0' end='6000,0' mark='W1'>
+    <param name='Rkdx' value='1' type='double'/>
+  </wall>
+  <door id='D1' type='D' host='W1' level='L1' at='3000,0' sill='0' mark='D1'/>
+  <column id='C1' type='C4' level='L1' topLevel='L2' at='3000,5000' mark='C1'/>
+  <column id='J1' type='J' level='L1' topLevel='L1' topOffset='600' at='3000,5000' mark='J1'>
+    <param name='颜色' value='66,244,66'/>
+  </column>
+  <wall id='Q1' type='QT' level='L1' topLevel='L2' start='0,8000' end='6000,8000' mark='Q1'>
+    <param name='OQTWidth' value='200' type='double'/>
+  </wall>
+  <room id='R1' level='L1' name='客厅' number='101' height='3000' mark='R1'><loop>0,8000 6000,8000 6000,12000 0,12000</loop></room>
+</model>";
+
+        public ModelDeductionTests() : base(Model)
+        {
+        }
+
+        [Fact]
+        public void ColumnFindsAFoundationOfTheMatchingColour()
+        {
+            var column = Map("C1", ComponentType.Zhu);
+            var element = Map("J1", ComponentType.JiChu).Instance;
+            var foundation = new BriraLin.RAC.DeductionCalculators.ZhuCalculators.ModelRvtStructuralFoundationInstance
+            {
+                ComponentDef = new ComponentDefine { TypeId = ComponentType.JiChu },
+                Instance = element,
+            };
+            MefContainer.Container.GetExportedValue<IRevitModelManager>().CurrentModel.ModelComponentManager.AddComponentInstance(foundation);
+            var factory = MefContainer.Container.GetExportedValue<IDeductionCalculatorFactory>();
+
+            var components = factory.GetProduct(ComponentType.Zhu, "VKTJV").GetDeductComponents(new CalculatorOptions { ModelInstance = column });
+
+            Assert.Contains(foundation, components);
+        }
+    }
 }

@@ -40,7 +40,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuCalculators
                 return true;
             // A null parameter collection counts as no match, and the colour value is compared as
             // exact text.
-            return i.ParameterCollection != null && i.ParameterCollection.Any(kvp => string.Equals("颜色", kvp.Key) && string.Equals("66260,244,66", kvp.Value.ToString()));
+            return i.ParameterCollection != null && i.ParameterCollection.Any(kvp => string.Equals("颜色", kvp.Key) && string.Equals("66,244,66", kvp.Value.ToString()));
         }
     }
 }
