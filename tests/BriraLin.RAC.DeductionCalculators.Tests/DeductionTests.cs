@@ -237,6 +237,20 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         }
 
         [Fact]
+        public void SlotCountWithoutPanelTypeComesFromTheWallsRkdx()
+        {
+            Map("W1", ComponentType.Qiang);
+            var door = Map("D1", ComponentType.Men);
+            var factory = MefContainer.Container.GetExportedValue<IDeductionCalculatorFactory>();
+
+            var result = factory.GetProduct(ComponentType.NQKQDVE, "NQKQDVE")
+                .Calculate(new CalculatorOptions(door, null, new BriraLin.RAC.Core.DB.Property.PropertyItem("NQKQDVE")), 1.0);
+
+            // The door's 900 mm along x reaches the wall's Rkdx of 1 ft: two slots.
+            Assert.Equal(2.0, result.Value);
+        }
+
+        [Fact]
         public void ColumnFindsAFoundationOfTheMatchingColour()
         {
             var column = Map("C1", ComponentType.Zhu);

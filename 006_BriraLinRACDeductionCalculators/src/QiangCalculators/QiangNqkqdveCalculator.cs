@@ -37,11 +37,11 @@ namespace BriraLin.RAC.DeductionCalculators.QiangCalculators
                 //基材数量
                 o.Value = Constants.Numerical.One;
                 // Both distances are parsed before the panel type is checked, so they are read
-                // even when the fallback branch ends up being used.
+                // even when the fallback branch ends up being used; a missing one reads as 0.
                 var rkdx = i.WrapReflector.GetParameter(i.OperationObject, "X轴开槽特征距离");
                 var rkdg = i.WrapReflector.GetParameter(i.OperationObject, "Z轴开槽特征距离");
-                x = Convert.ToDouble(rkdx.AsValueString());
-                y = Convert.ToDouble(rkdg.AsValueString());
+                x = Convert.ToDouble(rkdx?.AsValueString());
+                y = Convert.ToDouble(rkdg?.AsValueString());
                 if (jccl != null)
                 {
                     // A panel type other than XX, HH or XH leaves the count at one.
