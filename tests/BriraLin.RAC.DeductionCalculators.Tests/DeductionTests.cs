@@ -267,5 +267,17 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
 
             Assert.Contains(foundation, components);
         }
+
+        [Fact]
+        public void OtherFaceWithAWidthOptionAndNoParentKeepsItsArea()
+        {
+            var face = Map("Q1", ComponentType.QiTaMian);
+            Map("R1", ComponentType.FangJian);
+
+            var result = Calculate(ComponentType.QiTaMian, "KWOFKJCBS", face, 6000.0 * 3000.0);
+
+            // No parent piece: the room's height stands, and no slab takes anything off.
+            Assert.Equal(6000.0 * 3000.0, result.Value);
+        }
     }
 }

@@ -663,7 +663,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
         public override IList<ModelInstance> GetDeductComponents(CalculatorOptions i)
         {
             // The option's presence, not its value, decides whether heights come from the parent's
-            // stored option.
+            // stored option, when a parent is found.
             var option = i.GetOption<OQTWidth>();
             ModelInstance parentInstance = null;
             // Only the first parent found upward through the QiQiangOfdnsx relation is used. With
@@ -693,7 +693,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // The short list is built relative to the parent piece found above.
             var shortList = QiTaMianQuickDoCalc.GetQiQiangQTKSMBBQ(this, i, parentInstance);
 
-            if (option != null)
+            if (option != null && parentInstance != null)
             {
                 // The parent's stored height replaces the room height. Writing it onto each
                 // selected piece keeps later steps reading the same height as the inputs built
