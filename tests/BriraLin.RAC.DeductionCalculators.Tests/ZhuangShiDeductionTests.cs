@@ -1,4 +1,6 @@
+using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
 using Xunit;
 
 namespace BriraLin.RAC.DeductionCalculators.Tests
@@ -39,6 +41,23 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
 
             // No side projection given: the physical quantity is the one door's area, taken once.
             Assert.Equal(900.0 * 2100.0, result.ShiWuGongChengLiang, 0);
+        }
+
+        [Fact]
+        public void SkirtOpeningElevationTakesTheDownwardOpeningWidthTimesTheSkirtHeight()
+        {
+            var skirt = Map("S1", ComponentType.QiangQun);
+            var door = Map("D1", ComponentType.Men);
+            door.AnalysisStatus = door.AnalysisStatus ?? new AnalysisStatus();
+            door.AnalysisStatus.SetResult("QDKWidth", new InterResult(1000.0));
+            door.AnalysisStatus.SetResult("DDKWidth", new InterResult(500.0));
+            door.AnalysisStatus.SetResult("EOpenDownDirectlyWidth", new InterResult(200.0));
+            door.AnalysisStatus.SetResult("EOpenDownDirectlyHeight", new InterResult(300.0));
+
+            var result = Calculate(ComponentType.MNQFK, "MNQFKMCVE", skirt, 6000.0 * 150.0);
+
+            // Each opening width times the skirt's height (150), plus the door's area once.
+            Assert.Equal((1000.0 + 500.0 + 200.0) * 150.0 + 900.0 * 2100.0, result.ShiWuGongChengLiang, 0);
         }
     }
 }

@@ -48,8 +48,8 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
             // For example, with a wall height of 3.0 and a width of 1.2, the area is 3.6.
             double sshu = i.MQHeight * i.QDKWidth; //门窗洞口尺寸
             double sshuA = i.MQHeight * i.DDKWidth;
-            // The E value is added directly as an area term, not multiplied by the height.
-            double result = sshu + sshuA + i.EOpenDownDirectlyHeight;
+            // The downward (E) opening counts like the others: its width times the wall height.
+            double result = sshu + sshuA + i.MQHeight * i.EOpenDownDirectlyWidth;
             
             // With factor 0 the bill figure is 0. With factor 1, for example, 4.4 rounds up to 5.
             o.TongYongGongChengLiang = Math.Ceiling(result * fu);
