@@ -78,6 +78,31 @@ namespace BriraLin.RAC.Geometry.Tests
             Assert.Equal(1200.0 * 2400.0 * 100.0 * Mm * Mm * Mm, landing.StairsLandingsVolumeSolid.Volume, 9);
         }
 
+        [Fact]
+        public void ARunOfAStairWithTwoLandingsTakesItsTreadHeightFromItsFirstRunsRisers()
+        {
+            // 3000 high in 18 risers: three runs of 6 risers over 5 treads of 280 along X, 1200 wide, with a landing
+            // 1200 deep and 100 thick after each of the first two.
+            using (var model = new StandInModel(@"<model title='Stairs' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <level id='L2' name='2F' elevation='3000'/>
+  <stairs id='S1' level='L1' topLevel='L2' risers='18' treadDepth='280' mark='LT-1'>
+    <run start='0,0' end='1400,0' width='1200' base='0' top='1000'/>
+    <landing base='1000' thickness='100'><loop>1400,-600 2600,-600 2600,600 1400,600</loop></landing>
+    <run start='2600,0' end='4000,0' width='1200' base='1000' top='2000'/>
+    <landing base='2000' thickness='100'><loop>4000,-600 5200,-600 5200,600 4000,600</loop></landing>
+    <run start='5200,0' end='6600,0' width='1200' base='2000' top='3000'/>
+  </stairs>
+</model>"))
+            {
+                var run = (ITiDuanGeometry)model.Geometries.GetGeometry(model.Map("LT-1", ComponentType.TiDuan));
+
+                Assert.Equal(6, run.RiserNumber);
+                // The height less the landing's thickness over half the first run's risers.
+                Assert.Equal((3000.0 - 100.0) / 3, run.ThreadHeight, 6);
+            }
+        }
+
         private class Tolerance : System.Collections.Generic.IEqualityComparer<double>
         {
             private readonly double _tolerance;

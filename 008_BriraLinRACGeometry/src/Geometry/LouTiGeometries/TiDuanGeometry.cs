@@ -368,9 +368,11 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             if (landingIds != null && landingIds.Count == 2)
             {
                 var RiserHeight = this.Height - LandingThickness;
-                if (this.RiserNumber != 0)
+                // RiserNumber is set only at the end of the analysis, so the first run's risers it takes are read here.
+                var riserNumber = stair.FirstRun().ActualRisersNumber;
+                if (riserNumber != 0)
                 {
-                    return RiserHeight / (this.RiserNumber / 2);
+                    return RiserHeight / (riserNumber / 2);
                 }
             }
             //无休息区
