@@ -103,6 +103,29 @@ namespace BriraLin.RAC.Geometry.Tests
             }
         }
 
+        [Fact]
+        public void ALandingTakenFromARunLooksTheWayTheRunGoes()
+        {
+            // One run of 8 treads of 280 going back along X (from 2240 to 0), 1200 wide, 1500 high in 9 risers.
+            using (var model = new StandInModel(@"<model title='Stairs' units='mm'>
+  <level id='L1' name='1F' elevation='0'/>
+  <stairs id='S1' level='L1' height='1500' risers='9' treadDepth='280' mark='LT-1'>
+    <run start='2240,0' end='0,0' width='1200' base='0' top='1500'/>
+  </stairs>
+</model>"))
+            {
+                var options = MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Creation.ICreationApplication>().NewOptions();
+                var solid = model.Document.GetAllElements().OfType<IStairsRun>().Single().get_Geometry(options).OfType<ISolid>().Single();
+                var run = new Geometry.LouTiGeometries.StairsMembersGeometries.StairsRunGeometries.MonolithicRunGeometry(solid, 0.0, 280.0 * Mm, 1200.0 * Mm);
+                run.AnalysisStairsRun();
+                var landing = new Geometry.LouTiGeometries.StairsMembersGeometries.StairsLandingGeometries.StairsLandingGeometry();
+
+                landing.AnalysisStairsLanding(run);
+
+                Assert.Equal(new[] { -1.0, 0.0, 0.0 }, new[] { landing.LandingDirection.X, landing.LandingDirection.Y, landing.LandingDirection.Z }, new Tolerance(1e-9));
+            }
+        }
+
         private class Tolerance : System.Collections.Generic.IEqualityComparer<double>
         {
             private readonly double _tolerance;

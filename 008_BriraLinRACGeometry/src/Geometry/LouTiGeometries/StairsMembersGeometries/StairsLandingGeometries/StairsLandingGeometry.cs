@@ -318,7 +318,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries.StairsMembersGeometries
     }
 
     private XYZ AnalysisLandingDirection(XYZ topDirection, XYZ bottomSideDirection, XYZ sideDirection) {
-      XYZ xyz = topDirection;
+      XYZ xyz = sideDirection;
       XYZ c = xyz.Negate();
       return topDirection.CrossProduct(c).Normalize();
     }
