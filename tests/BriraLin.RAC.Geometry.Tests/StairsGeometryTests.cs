@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
@@ -123,6 +124,54 @@ namespace BriraLin.RAC.Geometry.Tests
                 landing.AnalysisStairsLanding(run);
 
                 Assert.Equal(new[] { -1.0, 0.0, 0.0 }, new[] { landing.LandingDirection.X, landing.LandingDirection.Y, landing.LandingDirection.Z }, new Tolerance(1e-9));
+            }
+        }
+
+        [Fact]
+        public void ASketchedStairWithOpenLandingsKeepsItsOpeningLandingOnceItsPlanesAreSet()
+        {
+            // Three steps, each an upright solid: the first a wall on a slab, the second cutting the wall off the slab
+            // (and a slab of its own), the third cutting that slab off the second (in feet).
+            using (new StandInModel(@"<model title='Stairs' units='mm'><level id='L1' name='1F' elevation='0'/></model>"))
+            {
+                var creation = MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Creation.ICreationApplication>();
+                var extrusions = MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Utilities.IGeometryCreationUtilities>();
+                var booleans = MefContainer.Container.GetExportedValue<BriraLin.RvtWrapper.Core.Utilities.IBooleanOperationsUtils>();
+                Func<double, double, double, double, double, double, ISolid> box = (x0, y0, z0, x1, y1, z1) =>
+                {
+                    var corners = new[] { new XYZ(x0, y0, z0), new XYZ(x1, y0, z0), new XYZ(x1, y1, z0), new XYZ(x0, y1, z0) };
+                    var loop = creation.NewCurveLoop(corners.Select((c, i) => (ICurve)creation.NewLineBound(c, corners[(i + 1) % 4])).ToList());
+                    return extrusions.CreateExtrusionGeometry(new[] { loop }, XYZ.BasisZ, z1 - z0);
+                };
+                Func<ISolid, Geometry.LouTiGeometries.StairsStep> step = solid => new Geometry.LouTiGeometries.StairsStep
+                {
+                    SolidList = new System.Collections.Generic.List<Geometry.LouTiGeometries.StepSolid> { new Geometry.LouTiGeometries.StepSolid(solid) }
+                };
+                var stairs = new Geometry.LouTiGeometries.SketchStairsGeometryAnalysis
+                {
+                    StairsAddInData = new Geometry.LouTiGeometries.StairsAddInData
+                    {
+                        StairsDirctionArrival = "Front",
+                        StairsDirctionDeparture = "Back",
+                        StepList = new System.Collections.Generic.List<Geometry.LouTiGeometries.StairsStep>
+                        {
+                            step(booleans.ExecuteBooleanOperation(box(0, 0, 0, 4, 2, 0.5), box(0, 0, 0, 0.5, 2, 5), BooleanOperationsType.Union)),
+                            step(booleans.ExecuteBooleanOperation(box(0.5, -1, -1, 1, 3, 6), box(0.5, 3, -1, 4, 5, -0.5), BooleanOperationsType.Union)),
+                            step(box(-1, 3, -2, 5, 3.5, 7))
+                        }
+                    }
+                };
+                MefContainer.Container.SatisfyImportsOnce(stairs);
+                stairs.AnalysisStair();
+
+                stairs.SetBasePlane();
+
+                // The opening landing, on the first step and under the first support's faces, and a landing after each run.
+                var landings = (Geometry.LouTiGeometries.StairsMembersGeometries.StairsLandingGeometries.StairsLandingGeometries)stairs.StairsLandingsGeometry;
+                Assert.Equal(3, landings.Count);
+                Assert.False(landings[0].GeometryIsClose);
+                Assert.Equal(4 * 2 * 0.5 + 0.5 * 2 * 4.5, landings[0].StepSolid.Volume, 9);
+                Assert.NotEmpty(landings[0].AllTopFaces);
             }
         }
 

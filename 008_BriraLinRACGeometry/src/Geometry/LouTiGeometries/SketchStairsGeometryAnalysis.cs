@@ -265,8 +265,8 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 
 
             // The public collections are refilled from the working lists, replacing whatever
-            // SetBasePlane placed in them. The landing collection is rebuilt from _allLanding, so
-            // the opening landing added directly to it is not kept.
+            // SetBasePlane placed in them. The landing collection is rebuilt from _allLanding,
+            // which starts with the opening landing when the landings are open.
             _stairsRunsGeometry.Clear();
             _allNormalRunGeometries.ToList().ForEach(_stairsRunsGeometry.Add);
 
@@ -380,6 +380,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
                 {
                     var landing = CreateStairsLandingGeometry(preStepSolid.Copy(), arrivalBackOff);
                     _stairsLandingsGeometry.Add(landing);
+                    _allLanding.Add(landing);
                     landing.GeometryIsClose = false;
                     aa = 1;
                 }
