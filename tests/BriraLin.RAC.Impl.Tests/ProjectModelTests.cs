@@ -275,5 +275,25 @@ namespace BriraLin.RAC.Impl.Tests
             Assert.Equal("桩1", ((ModelDefineParm)first[1]).Name);
             Assert.Equal(new[] { "桩1" }, methods.GetAllInstancesWithoutMethod(false).Cast<ModelDefineParm>().Select(p => p.Name));
         }
+
+        /// <summary>
+        /// A summary method loaded with a project whose method's table is no longer in the model is
+        /// still loaded, its table id left as it came.
+        /// </summary>
+        [Fact]
+        public void ASummaryMethodOfAMethodWhoseTableIsGoneStillLoads()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var methods = _manager.CurrentModel.QdMethodManager;
+            var gone = Guid.NewGuid();
+            methods.AddMethodInstance(new MethodInstance { InstanceGuid = gone }, false);
+            var swl = new MethodSwl { Name = "体积", SettingID = gone };
+
+            methods.AddMethodSwlOnLoad(swl);
+
+            Assert.Same(swl, methods.GetAllMethodSwl().Single());
+            Assert.Equal(Guid.Empty, swl.TableId);
+        }
     }
 }

@@ -537,19 +537,30 @@ namespace BriraLin.RAC.Impl.DataManager.MethodOfWorkManager
 
             // The method instance is looked up in the dictionary that matches the object's IsAuto
             // flag, by comparing SettingID with InstanceGuid. If several entries match, the last one
-            // enumerated sets TableId. If none matches, TableId keeps its incoming value.
+            // enumerated sets TableId. If none matches, or the matching instance's table is no
+            // longer in the model, TableId keeps its incoming value.
             foreach (var table in customMethodInstanceDic)
             {
                 if (methodSwl.SettingID == table.Value.InstanceGuid && !methodSwl.IsAuto)
                 {
-                    methodSwl.TableId = tableComponentManager.GetComponentInstance(table.Value.InstanceGuid).Id;
+                    var tableInstance = tableComponentManager.GetComponentInstance(table.Value.InstanceGuid);
+                    if (tableInstance == null)
+                    {
+                        continue;
+                    }
+                    methodSwl.TableId = tableInstance.Id;
                 }
             }
             foreach (var table in autoMethodInstanceDic)
             {
                 if (methodSwl.SettingID == table.Value.InstanceGuid && methodSwl.IsAuto)
                 {
-                    methodSwl.TableId = tableComponentManager.GetComponentInstance(table.Value.InstanceGuid).Id;
+                    var tableInstance = tableComponentManager.GetComponentInstance(table.Value.InstanceGuid);
+                    if (tableInstance == null)
+                    {
+                        continue;
+                    }
+                    methodSwl.TableId = tableInstance.Id;
                 }
             }
 
