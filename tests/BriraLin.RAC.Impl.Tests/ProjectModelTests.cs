@@ -13,6 +13,7 @@ using BriraLin.RAC.Core.DB.Common;
 using BriraLin.RAC.Core.DB.Component.Instances;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.MethodOfWork.Method;
+using BriraLin.RAC.Core.DB.Property;
 using BriraLin.RAC.Impl.CalculateEngine;
 using BriraLin.RvtWrapper.Core.Creation;
 using BriraLin.RvtWrapper.Core.DB;
@@ -294,6 +295,38 @@ namespace BriraLin.RAC.Impl.Tests
 
             Assert.Same(swl, methods.GetAllMethodSwl().Single());
             Assert.Equal(Guid.Empty, swl.TableId);
+        }
+
+        /// <summary>
+        /// The building area of each storey counts the components of the schedule that stand on it,
+        /// not those of the other storeys; so does the building area read into one storey.
+        /// </summary>
+        [Fact]
+        public void EachStoreysBuildingAreaCountsItsOwnComponents()
+        {
+            var document = Open();
+            _manager.CheckRevitModelOrCreate(document);
+            var model = _manager.CurrentModel;
+            var components = model.ModelComponentManager;
+            var walls = document.GetAllElements().OfType<IWall>().OrderBy(w => w.Id.IntegerValue).ToList();
+            var storeys = new[] { new Layer(Guid.NewGuid(), "1F"), new Layer(Guid.NewGuid(), "2F") };
+            var areas = new List<ModelInstance>();
+            for (var i = 0; i < storeys.Length; i++)
+            {
+                model.ProjLayerMgr.Layers.Add(storeys[i]);
+                var define = components.CreateComponentDefine("建筑面积" + (i + 1), storeys[i].Id, ComponentType.JianZhuMianJi);
+                areas.Add(components.CreateComponentInstance(walls[i].UniqueId, define));
+                components.AddComponentInstance(areas[i]);
+                model.Profile.ScheduleModel.Properties.Add(new StatisticsProperty("面积") { Name = "面积", BelongView = TypeView.Project.ToString(), IsChecked = true, Component = define });
+            }
+
+            model.ProjLayerMgr.GetBuildingAreaFromProject();
+
+            Assert.Equal(new[] { 1.0, 1.0 }, storeys.Select(s => s.Area));
+
+            model.ProjLayerMgr.GetBuildingAreaFromProject(storeys[1]);
+
+            Assert.Equal(new[] { areas[1].Id.ToString() }, storeys[1].BuildingAreaId.Keys);
         }
     }
 }

@@ -383,7 +383,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                  select instance).ToList();
 
 
-            instances_tmp = instances_tmp.Where(instance => instance.IsDeleted == false).ToList();
+            instances_tmp = instances_tmp.Where(instance => instance.IsDeleted == false && instance.HostLayerId == layer.Id).ToList();
 
             //排序
             var clusterRule = (revit.Profile.SortRule as ClusterSortRule);
@@ -579,7 +579,7 @@ namespace BriraLin.RAC.Impl.DataManager.ProjectManager
                      select instance).ToList();
 
 
-                instances_tmp = instances_tmp.Where(instance => instance.IsDeleted == false).ToList();
+                instances_tmp = instances_tmp.Where(instance => instance.IsDeleted == false && instance.HostLayerId == layer.Id).ToList();
 
                 //排序
                 var clusterRule = (revit.Profile.SortRule as ClusterSortRule);
