@@ -39,5 +39,18 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
             calculator.Calculate(asked);
             Assert.Equal(6000.0, (double)asked.Node.LXL.Value, 6);
         }
+
+        [Fact]
+        public void AGrooveWithoutItsScIsLeftWithout()
+        {
+            // B-1 taken as a groove whose SDS2 and offset are set and whose SC is not.
+            var options = new CalculatorOptions { ModelInstance = _model.Component("B-1", ComponentType.GouCao) };
+            options.Element.SetProperty("SDS2", 100.0 / 304.8);
+            options.Element.SetProperty("OrientationOff", 0.0);
+
+            Assert.Null(_model.Factory.GetProduct(ComponentType.GouCao, "SC").Calculate(options));
+            Assert.Equal(int.MaxValue, options.Element.GetDoubleProperty("SC"));
+            Assert.Empty(options.TempView3D.Curves);
+        }
     }
 }

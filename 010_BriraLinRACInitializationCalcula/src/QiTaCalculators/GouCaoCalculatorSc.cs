@@ -18,9 +18,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
         public InterResult Calculate(CalculatorOptions c)
         {
             var scProp = c.Element.GetDoubleProperty(Property.Sc);
-            // Calculation runs only when Sc is at least Int32.MaxValue. Any smaller stored value
-            // is left as it is.
-            if (scProp < Int32.MaxValue)
+            // Calculation runs only when Sc is set. An unset Sc (Int32.MaxValue) is left as it is,
+            // as an unset SDS2 is below.
+            if (scProp >= Int32.MaxValue)
                 return null;
 
 
