@@ -52,5 +52,18 @@ namespace BriraLin.RAC.InitializationCalculators.Tests
             Assert.Equal(int.MaxValue, options.Element.GetDoubleProperty("SC"));
             Assert.Empty(options.TempView3D.Curves);
         }
+
+        [Fact]
+        public void AGrooveWithoutItsSdIsLeftWithout()
+        {
+            // B-1 taken as a groove whose SDS and offset are set and whose SD is not.
+            var options = new CalculatorOptions { ModelInstance = _model.Component("B-1", ComponentType.GouCao) };
+            options.Element.SetProperty("SDS", 100.0 / 304.8);
+            options.Element.SetProperty("OrientationOff", 0.0);
+
+            Assert.Null(_model.Factory.GetProduct(ComponentType.GouCao, "SD").Calculate(options));
+            Assert.Equal(int.MaxValue, options.Element.GetDoubleProperty("SD"));
+            Assert.Empty(options.TempView3D.Curves);
+        }
     }
 }

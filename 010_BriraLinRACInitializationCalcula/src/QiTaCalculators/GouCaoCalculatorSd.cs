@@ -18,9 +18,9 @@ namespace BriraLin.RAC.InitializationCalculators.QiTaCalculators
         public InterResult Calculate(CalculatorOptions c)
         {
             var sdprop = c.Element.GetDoubleProperty(Property.Sd);
-            // Calculation runs only when Sd is at least Int32.MaxValue. Any smaller stored value
-            // is left as it is.
-            if (sdprop < Int32.MaxValue)
+            // Calculation runs only when Sd is set. An unset Sd (Int32.MaxValue) is left as it is,
+            // as an unset SDS is below.
+            if (sdprop >= Int32.MaxValue)
                 return null;
 
             
