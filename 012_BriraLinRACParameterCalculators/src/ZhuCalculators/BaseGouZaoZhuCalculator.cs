@@ -261,10 +261,9 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
         {
             object widthValue;
             object heightValue;
-            // Both values are read from the same parameter, so the width and height used here are
-            // equal.
-            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.STRUCTURAL_SECTION_SHAPE, out widthValue);
-            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.STRUCTURAL_SECTION_SHAPE, out heightValue);
+            // The section's width and depth are read from the type's width and depth parameters.
+            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.WIDTH, out widthValue);
+            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.SYMBOL_DEPTH_PARAM, out heightValue);
             var meter_width = ValueConvert.GetImperialToMetric((double)widthValue);
             var meter_height = ValueConvert.GetImperialToMetric((double)heightValue);
             var service = ContextDevent.Current.Kctx.ToolsKit().StirrupComponentLocationService();
@@ -294,8 +293,8 @@ namespace BriraLin.RAC.ParameterCalculators.ZhuCalculators
         {
             object widthValue;
             object heightValue;
-            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.STRUCTURAL_SECTION_SHAPE, out widthValue);
-            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.STRUCTURAL_SECTION_SHAPE, out heightValue);
+            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.WIDTH, out widthValue);
+            model_instance.GetInstanceTypeData().GetParameterValue(BuiltInParameter.SYMBOL_DEPTH_PARAM, out heightValue);
 
             var meter_width = ValueConvert.GetImperialToMetric((double)widthValue);
             var meter_height = ValueConvert.GetImperialToMetric((double)heightValue);
