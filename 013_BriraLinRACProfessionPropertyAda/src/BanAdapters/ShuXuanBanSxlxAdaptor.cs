@@ -23,7 +23,7 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
             object prop;
             try
             {
-                prop = control._typePropDictionary[(long)GGType.Qiangance];
+                prop = control._typePropDictionary[(long)GGType.ShuangXiang];
             }
             catch
             {
@@ -33,12 +33,12 @@ namespace BriraLin.RAC.ProfessionPropertyAdapter.BanAdapters
                 // Empties the whole dictionary, so any other type keys are lost before the primary
                 // key is stored again.
                 control._typePropDictionary.Clear();
-                control._typePropDictionary[(long)GGType.Qiangance] = prop;
+                control._typePropDictionary[(long)GGType.ShuangXiang] = prop;
             }
             // Catches a null value stored under either key.
             if (prop == null)
             {
-                throw new Exception(ComponentType.ShuXuanBan.ToString() + ": " + GGType.DanXiang.ToString() + "+" + GGType.Qiangance.ToString() + "属性定义为空");
+                throw new Exception(ComponentType.ShuXuanBan.ToString() + ": " + GGType.DanXiang.ToString() + "+" + GGType.ShuangXiang.ToString() + "属性定义为空");
             }
             return prop as ProfessionProperty;
         }
