@@ -180,6 +180,15 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
             Assert.Equal(0.9 * Math.PI * 0.09, adapter.GetComponentProp(Family("高度", "-900", "直径", "600")).Value, 6);
             Assert.Equal(0.0, adapter.GetComponentProp(Family("高度", "1000", "直径", "")).Value, 6);
         }
+
+        [Fact]
+        public void AStairPileWithAnEmptyHeightHasAZeroVolume()
+        {
+            var factory = Compose.Factory<IRevitPropertyAdapterFactory>(typeof(RevitPropertyAdapter.BasePropAdapter), typeof(TestRevitPropertyAdapterFactory),
+                Compose.Definitions(new PropertyItem { TypeId = ComponentType.LouTi, Code = "BBH", Name = "体积" }));
+
+            Assert.Equal(0.0, factory.GetProduct(ComponentType.LouTi, "BBH").GetComponentProp(Family("高度", "", "直径", "600")).Value, 6);
+        }
     }
 
     public class ProfessionPropertyAdapterTests

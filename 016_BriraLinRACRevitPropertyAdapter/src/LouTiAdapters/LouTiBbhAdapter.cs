@@ -53,8 +53,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Add throws if Name_Height is already a key. On this path HeightDepth is set to 0.
-                compProps.Add(Name_Height, string.Empty);
+                // An empty height stays empty. On this path HeightDepth is set to 0.
+                compProps[Name_Height] = string.Empty;
                 LouTiBhsAdapter.HeightDepth = 0;
             }
             if (!string.IsNullOrEmpty(diameter))

@@ -43,9 +43,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // This throws if the key already exists. An empty height sets the shared
+                // An empty height stays empty and sets the shared
                 // HeightDepth to zero.
-                compProps.Add(Name_Height, string.Empty);
+                compProps[Name_Height] = string.Empty;
                 LouTiBhsAdapter.HeightDepth = 0;
             }
             // This overwrites the shared diameter for later adapters that leave it unchanged on

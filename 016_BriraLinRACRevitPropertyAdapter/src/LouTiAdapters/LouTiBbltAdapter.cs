@@ -47,8 +47,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Add throws on a duplicate key. With an empty height, the volume is left empty.
-                compProps.Add(Name_Height, string.Empty);
+                // With an empty height, the volume is left empty.
+                compProps[Name_Height] = string.Empty;
             }
             if (!string.IsNullOrEmpty(diameter))
             {

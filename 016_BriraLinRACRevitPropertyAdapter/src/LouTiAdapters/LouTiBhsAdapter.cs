@@ -46,8 +46,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Fails if the key is already present. If it is empty, HeightDepth is set to 0.
-                compProps.Add(Name_Height, string.Empty);
+                // If it is empty, HeightDepth is set to 0.
+                compProps[Name_Height] = string.Empty;
                 HeightDepth = 0;
             }
             if (!string.IsNullOrEmpty(diameter))

@@ -46,7 +46,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                compProps.Add(Name_Height, string.Empty);
+                compProps[Name_Height] = string.Empty;
             }
             // Sub-parts 1 to 3 must each return "高度" and "直径". A missing key throws
             // KeyNotFoundException, and an empty or non-numeric value throws FormatException.

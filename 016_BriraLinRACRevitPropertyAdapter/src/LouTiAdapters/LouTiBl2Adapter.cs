@@ -45,8 +45,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // This throws if the key already exists.
-                compProps.Add(Name_Height, string.Empty);
+                // An empty height stays empty.
+                compProps[Name_Height] = string.Empty;
             }
             // Sub-parts 1 and 2 must both have numeric "高度" and "直径". Empty values throw instead
             // of being treated as zero.

@@ -44,8 +44,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Duplicate keys throw ArgumentException.
-                compProps.Add(Name_Height, string.Empty);
+                // An empty height stays empty.
+                compProps[Name_Height] = string.Empty;
             }
             // Sub-parts 1, 2 and 3 must exist and have numeric "高度" and "直径", or the lookup or
             // parsing throws.

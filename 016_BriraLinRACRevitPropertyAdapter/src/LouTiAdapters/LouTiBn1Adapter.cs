@@ -43,8 +43,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // This throws if the key is already present.
-                compProps.Add(Name_Height, string.Empty);
+                // An empty height stays empty.
+                compProps[Name_Height] = string.Empty;
             }
             // Sub-parts 1 and 2 must supply numeric "高度" and "直径". A missing or empty value
             // throws.

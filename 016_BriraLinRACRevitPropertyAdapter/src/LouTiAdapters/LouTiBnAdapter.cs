@@ -44,9 +44,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // This throws if Name_Height is already present. An empty height sets the shared
+                // An empty height stays empty and sets the shared
                 // HeightDepth to zero.
-                compProps.Add(Name_Height, string.Empty);
+                compProps[Name_Height] = string.Empty;
                 LouTiBhsAdapter.HeightDepth = 0;
             }
             // This overwrites the shared diameter, so later adapters that skip an empty diameter

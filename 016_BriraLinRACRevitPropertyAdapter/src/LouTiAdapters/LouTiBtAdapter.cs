@@ -44,8 +44,8 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // This throws on a duplicate key. An empty height gives a zero volume.
-                compProps.Add(Name_Height, string.Empty);
+                // An empty height gives a zero volume.
+                compProps[Name_Height] = string.Empty;
             }
             // This overwrites the shared Diamete, which other adapters may read.
             LouTiBhsAdapter.Diamete = 1;

@@ -47,10 +47,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // This throws ArgumentException if Name_Height is already in the dictionary.
+                // An empty height stays empty.
                 // HeightDepth is reset to 0.
                 LouTiBhsAdapter.HeightDepth = 0;
-                compProps.Add(Name_Height, string.Empty);
+                compProps[Name_Height] = string.Empty;
             }
             if (!string.IsNullOrEmpty(diameter))
             {

@@ -49,9 +49,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.LouTiAdapters
             }
             else
             {
-                // Add fails if the key already exists. When the height is empty, HeightDepth is
+                // When the height is empty, HeightDepth is
                 // set to 0.
-                compProps.Add(Name_Height, string.Empty);
+                compProps[Name_Height] = string.Empty;
                 LouTiBhsAdapter.HeightDepth = 0;
             }
             if (!string.IsNullOrEmpty(diameter))
