@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using Xunit;
+
+namespace BriraLin.RAC.PropertyAdapters.Tests
+{
+    /// <summary>
+    /// The adapter MEF exports for the component type and code (taken from the container, not through a
+    /// factory, whose cache is shared by the other test classes that run beside these).
+    /// </summary>
+    internal static class Adapters
+    {
+        public static IRevitPropertyAdapter Of(ComponentType type, string code)
+        {
+            var container = new CompositionContainer(new AssemblyCatalog(typeof(RevitPropertyAdapter.BasePropAdapter).Assembly));
+            container.ComposeExportedValue(Compose.Definitions());
+            return container.GetExports<IRevitPropertyAdapter, IComponentMetadata>().Single(e => e.Metadata.ComponentType == type && e.Metadata.Code == code).Value;
+        }
+    }
+
+    public class ZhuAdapterTests
+    {
+        /// <summary>A column made of the material named "C30", with the unique id "U1".</summary>
+        private static IElement Column()
+        {
+            var materialId = Fake<IElementId>.Of(new Dictionary<string, Func<object[], object>>());
+            var material = Fake<IElement>.Of(new Dictionary<string, Func<object[], object>> { ["get_Name"] = a => "C30" });
+            var document = Fake<IDocument>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["GetElement"] = a => ReferenceEquals(a[0], materialId) ? material : null,
+            });
+            return Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["get_Document"] = a => document,
+                ["get_UniqueId"] = a => "U1",
+                ["GetMaterialIds"] = a => new List<IElementId> { materialId },
+            });
+        }
+
+        [Theory]
+        [InlineData(ComponentType.GouZaoZhu, "B")]
+        public void AColumnsMaterialIsTheNameOfItsMaterial(ComponentType type, string code)
+        {
+            Assert.Equal("C30", Adapters.Of(type, code).GetComponentProp(Column()).Material);
+        }
+
+    }
+}
