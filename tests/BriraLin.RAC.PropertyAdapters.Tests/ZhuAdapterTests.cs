@@ -46,6 +46,7 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
 
         [Theory]
         [InlineData(ComponentType.GouZaoZhu, "B")]
+        [InlineData(ComponentType.JalleRa, "B")]
         public void AColumnsMaterialIsTheNameOfItsMaterial(ComponentType type, string code)
         {
             Assert.Equal("C30", Adapters.Of(type, code).GetComponentProp(Column()).Material);
