@@ -47,6 +47,7 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         [Theory]
         [InlineData(ComponentType.GouZaoZhu, "B")]
         [InlineData(ComponentType.JalleRa, "B")]
+        [InlineData(ComponentType.JalleRa, "HZDI")]
         public void AColumnsMaterialIsTheNameOfItsMaterial(ComponentType type, string code)
         {
             Assert.Equal("C30", Adapters.Of(type, code).GetComponentProp(Column()).Material);
