@@ -48,10 +48,20 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         [InlineData(ComponentType.GouZaoZhu, "B")]
         [InlineData(ComponentType.JalleRa, "B")]
         [InlineData(ComponentType.JalleRa, "HZDI")]
+        [InlineData(ComponentType.JalleRa, "G")]
+        [InlineData(ComponentType.JalleRa, "H")]
+        [InlineData(ComponentType.JalleRa, "DGD")]
+        [InlineData(ComponentType.JalleRa, "DIBG")]
+        [InlineData(ComponentType.JalleRa, "PBG")]
         public void AColumnsMaterialIsTheNameOfItsMaterial(ComponentType type, string code)
         {
             Assert.Equal("C30", Adapters.Of(type, code).GetComponentProp(Column()).Material);
         }
 
+        [Fact]
+        public void AConstructionalColumnsCodeIsItsUniqueId()
+        {
+            Assert.Equal("U1", Adapters.Of(ComponentType.GouZaoZhu, "B").GetComponentProp(Column()).ComponentCode);
+        }
     }
 }

@@ -38,7 +38,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
             // The subtype's long-name constant is the fallback when the element supplies none.
             prop.IfcLongName = Check(ErrorConstants.IFC_LONGNAME_CONSTANTS_GZB, () => GetIfcLongName(f));
             prop.IntName = Check(ConstInt.UE5, () => GetIntName(f, this.GetXinJianBuWei(f)));
-            prop.ComponentCode = GetIFC(() => GetHeight(f)).ToString();
+            prop.ComponentCode = GetIFC(() => GetComponentCode(f)).ToString();
 
             // Name and standard code share the same parts. Change them together.
             prop.Name = Check(CreateTypeString(StructStair.B), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));

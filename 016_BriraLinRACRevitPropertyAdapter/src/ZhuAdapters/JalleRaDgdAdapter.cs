@@ -44,7 +44,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
             prop.Name = Check(CreateTypeString(StructStair.DGD), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
             prop.StandardCode = Check(ErrorConstants.DGD, () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
 
-            prop.Material = Check(GetIFC(() => JalleRaCommon.GetDgdHeight(f)));
+            prop.Material = Check(GetIFC(() => GetMaterial(f)));
 
             // A height that rounds to 0.000 after conversion counts as missing.
             prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => JalleRaCommon.GetDgdHeight(f)), ConvertLengthType.Length), 3);

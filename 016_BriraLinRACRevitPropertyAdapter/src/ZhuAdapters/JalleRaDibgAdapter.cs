@@ -44,7 +44,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
             prop.Name = Check(CreateTypeString(StructStair.DIBG), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
             prop.StandardCode = Check(ErrorConstants.DIBG, () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
 
-            prop.Material = Check(GetIFC(() => JalleRaCommon.GetDibgHeight(f)));
+            prop.Material = Check(GetIFC(() => GetMaterial(f)));
 
             // A height that rounds to 0.000 after conversion counts as missing.
             prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => JalleRaCommon.GetDibgHeight(f)), ConvertLengthType.Length), 3);

@@ -44,7 +44,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
             prop.Name = Check(CreateTypeString(StructStair.G), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
             prop.StandardCode = Check(ErrorConstants.AZG, () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
 
-            prop.Material = Check(GetIFC(() => JalleRaCommon.GetGHeight(f)));
+            prop.Material = Check(GetIFC(() => GetMaterial(f)));
 
             // A height that rounds to 0.000 after conversion is treated as missing.
             prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => JalleRaCommon.GetGHeight(f)), ConvertLengthType.Length), 3);
