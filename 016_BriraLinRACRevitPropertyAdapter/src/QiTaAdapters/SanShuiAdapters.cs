@@ -98,9 +98,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters {
 		[ComponentExport(typeof(IRevitPropertyAdapter), ComponentType.SanShui, "D"), PartCreationPolicy(CreationPolicy.NonShared)]
 		public class SanShuiDAdapter : QiTaCommonAdapter, IRevitPropertyAdapter {
 			public TranslateProperty GetComponentProp(IElement f) {
-				// No target field name is passed here, unlike the other weight adapters in this
-				// class.
-				return GetComponentPropByTwoMultiple(f, "CH_T_width", "CH_T_height", divideWhat: 1000000);
+				return GetComponentPropByTwoMultiple(f, "CH_T_width", "CH_T_height", "长度", tmepFieldName: "钢筋总重", divideWhat: 1000000);
 			}
 		}
 		/// <summary>
