@@ -33,10 +33,10 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
                                    select edge.AsCurve())
                               select curve.Length).Sum();
 
-            // Unlike BK, the area here also goes through the foot-to-millimetre length conversion.
+            // Unlike BK, the area here is converted from square feet to square millimetres.
             return new TranslateProperty
             {
-                DbBgarea = Toolkit.ConvertFootToMillimeter(uparea),
+                DbBgarea = uparea * 304.8 * 304.8,
                 DbBglen = Toolkit.ConvertFootToMillimeter(upperim),
                 DbHeight = f.GetParameters("SD 构件高度", p => Toolkit.ConvertFootToMillimeter(p as double?)),
                 DbPqx = f.GetParameters("SD 小盖板前侧处理选项", p => p.ToString().ToUpper()),
