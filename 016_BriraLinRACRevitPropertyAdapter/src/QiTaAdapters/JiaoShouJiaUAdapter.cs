@@ -56,12 +56,9 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
                     properties.Add((0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000).ToString(), "GROSSUJSJXJZNZJGGZZL");
                     properties.Add((0.44 / 3 * 0.2134).ToString(), "GROSSUJSJDCZZMZJZZZMJ");
                     properties.Add((0.05 * 3.14 * Math.Pow(0.44 / 206265, 2) * 1 * 6400).ToString(), "GROSSUJSJDCZZMZJGGZZL");
-                    // Operator precedence applies as written. "* +0.39" multiplies the 6750 term
-                    // by 0.39 rather than adding it, and the 6000 term is multiplied by the
-                    // trailing Math.Pow and 40 factors. The total is therefore dominated by 8.1 *
-                    // 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.44 * 3 * 0.2134
-                    // ≈ 11.68.
-                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 * +0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 * Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
+                    // The total adds up every term, the two small mass-style terms included:
+                    // about 12.01.
+                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 + 0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 + Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
                     
                     return properties;
                 }
@@ -78,7 +75,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
                     // still uses 0.44 * 3.
                     properties.Add((0.39 / 3 * 0.2134).ToString(), "GROSSUJSJDCZZMZJZZZMJ");
                     properties.Add((0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6400).ToString(), "GROSSUJSJDCZZMZJGGZZL");
-                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 * +0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 * Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
+                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 + 0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 + Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
 
                     return properties;
 
@@ -95,7 +92,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
                     properties.Add((0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000).ToString(), "GROSSUJSJXJZNZJGGZZL");
                     properties.Add((0.39 / 3 * 0.2134).ToString(), "GROSSUJSJDCZZMZJZZZMJ");
                     properties.Add((0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6400).ToString(), "GROSSUJSJDCZZMZJGGZZL");
-                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 * +0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 * Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
+                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 + 0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 + Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
                     
                     return properties;
 
@@ -124,7 +121,7 @@ namespace BriraLin.RAC.RevitPropertyAdapter.QiTaAdapters
                     properties.Add((0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000).ToString(), "GROSSUJSJXJZNZJGGZZL");
                     properties.Add((0.39 / 3 * 0.2134).ToString(), "GROSSUJSJDCZZMZJZZZMJ");
                     properties.Add((0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6400).ToString(), "GROSSUJSJDCZZMZJGGZZL");
-                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 * +0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 * Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
+                    properties.Add((8.1 * 3.14 * 0.3134 + 8.1 / 3.14 * 0.3134 + 0.59 * 6 * 0.6134 + 0.05 * 3.14 * Math.Pow(0.59 / 206265, 2) * 1 * 6750 + 0.39 * 3 * 0.2134 + 0.05 * 3.14 * Math.Pow(0.39 / 206265, 2) * 1 * 6000 + Math.Pow(0.39 / 3, 2) * 3.14 / 4 * 40 + 0.44 * 3 * 0.2134).ToString(), "GROSSUJSJZZBM");
 
 
                     return properties;
