@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
+using System.Linq;
+using BriraLin.RAC.Core.Calculate.PropertyAdapter;
+using BriraLin.RAC.Core.DB.Component.Types;
+using BriraLin.RAC.Core.DB.Property;
+using BriraLin.RvtWrapper.Core.DB;
+using Xunit;
+
+namespace BriraLin.RAC.PropertyAdapters.Tests
+{
+    /// <summary>
+    /// The adapter MEF exports for the component type and code (taken from the container, not through a
+    /// factory, whose cache is shared by the other test classes that run beside these).
+    /// </summary>
+    internal static class Adapters
+    {
+        public static IRevitPropertyAdapter Of(ComponentType type, string code)
+        {
+            var container = new CompositionContainer(new AssemblyCatalog(typeof(RevitPropertyAdapter.BasePropAdapter).Assembly));
+            container.ComposeExportedValue(Compose.Definitions());
+            return container.GetExports<IRevitPropertyAdapter, IComponentMetadata>().Single(e => e.Metadata.ComponentType == type && e.Metadata.Code == code).Value;
+        }
+    }
+
+    public class ZhuAdapterTests
+    {
+        /// <summary>A column made of the material named "C30", with the unique id "U1".</summary>
+        private static IElement Column()
+        {
+            var materialId = Fake<IElementId>.Of(new Dictionary<string, Func<object[], object>>());
+            var material = Fake<IElement>.Of(new Dictionary<string, Func<object[], object>> { ["get_Name"] = a => "C30" });
+            var document = Fake<IDocument>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["GetElement"] = a => ReferenceEquals(a[0], materialId) ? material : null,
+            });
+            return Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["get_Document"] = a => document,
+                ["get_UniqueId"] = a => "U1",
+                ["GetMaterialIds"] = a => new List<IElementId> { materialId },
+            });
+        }
+
+        [Theory]
+        [InlineData(ComponentType.GouZaoZhu, "B")]
+        [InlineData(ComponentType.JalleRa, "B")]
+        [InlineData(ComponentType.JalleRa, "HZDI")]
+        [InlineData(ComponentType.JalleRa, "G")]
+        [InlineData(ComponentType.JalleRa, "H")]
+        [InlineData(ComponentType.JalleRa, "DGD")]
+        [InlineData(ComponentType.JalleRa, "DIBG")]
+        [InlineData(ComponentType.JalleRa, "PBG")]
+        public void AColumnsMaterialIsTheNameOfItsMaterial(ComponentType type, string code)
+        {
+            Assert.Equal("C30", Adapters.Of(type, code).GetComponentProp(Column()).Material);
+        }
+
+        [Fact]
+        public void AConstructionalColumnsCodeIsItsUniqueId()
+        {
+            Assert.Equal("U1", Adapters.Of(ComponentType.GouZaoZhu, "B").GetComponentProp(Column()).ComponentCode);
+        }
+    }
+
+    public class SanShuiAdapterTests
+    {
+        [Fact]
+        public void ASteelBackRibsWeightTakesItsLength()
+        {
+            var parameters = new Dictionary<string, IParameter> { ["CH_T_width"] = Length(200), ["CH_T_height"] = Length(300), ["长度"] = Length(1000) };
+            var rib = Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["get_Parameter"] = a => a[0] is string name && parameters.ContainsKey(name) ? parameters[name] : null,
+                ["get_Document"] = a => null,
+            });
+
+            TranslateProperty weight = Adapters.Of(ComponentType.SanShui, "D").GetComponentProp(rib);
+
+            Assert.Equal(60, weight.Value, 6);
+            Assert.Equal("钢筋总重", weight.Name);
+        }
+
+        private static IParameter Length(double millimetres)
+        {
+            var definition = Fake<IDefinition>.Of(new Dictionary<string, Func<object[], object>> { ["get_ParameterType"] = a => ParameterType.Length });
+            return Fake<IParameter>.Of(new Dictionary<string, Func<object[], object>>
+            {
+                ["get_HasValue"] = a => true,
+                ["get_StorageType"] = a => StorageType.Double,
+                ["get_Definition"] = a => definition,
+                ["AsDouble"] = a => millimetres / 304.8,
+            });
+        }
+    }
+}
