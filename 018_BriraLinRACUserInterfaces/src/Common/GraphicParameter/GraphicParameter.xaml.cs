@@ -199,13 +199,13 @@ namespace BriraLin.RAC.UserInterfaces.Common.GraphicParameter
         static void OnSelectedParameterChanged(DependencyObject dp, DependencyPropertyChangedEventArgs e)
         {
             var elem = (dp as GraphicParameter);
-            if (e.NewValue != null && ((string)e.NewValue).Substring(7) != null)
+            if (e.NewValue != null && ((GraphicParameterItem)e.NewValue).ParameterValue != null)
             {
-                elem.dalvoTec.get_Item(0).set_Value((string)e.NewValue);
+                elem.dalvoTec.get_Item(0).set_Value(((GraphicParameterItem)e.NewValue).ParameterValue);
             }
-            else if (e.OldValue != null && ((string)e.OldValue).Substring(7) != null)
+            else if (e.OldValue != null && ((GraphicParameterItem)e.OldValue).ParameterValue != null)
             {
-                elem.dalvoTec.get_Item(0).set_Value((string)e.OldValue);
+                elem.dalvoTec.get_Item(0).set_Value(((GraphicParameterItem)e.OldValue).ParameterValue);
             }
             elem.dalvoTec.Refresh();
         }
