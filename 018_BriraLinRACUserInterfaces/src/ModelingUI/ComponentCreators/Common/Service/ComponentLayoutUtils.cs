@@ -53,8 +53,8 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.Common.Servic
             var newArcCenter = smallCenter;
 
             //为了让弧朝外，必须有此判断，否则弧有可能朝向里面, 见通用构件->弧窗
-            newArc = newArcCenter.DistanceTo(newArcCenter + p1CenterVector.Normalize().Value.Multiply(0.1)) <
-                     newArcCenter.DistanceTo(newArcCenter - p1CenterVector.Normalize().Value.Multiply(0.1)) ? newArc :
+            newArc = center.DistanceTo(maxPoint) <
+                     center.DistanceTo(middlePointShared) ? newArc :
                      GeometryExtension.CreateArc(p1, p2, maxPoint);
 
             // If the outward check fails, the arc runs through maxPoint on the big circle instead
