@@ -371,7 +371,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
                     foreach (var layer in targetLayers)
                     {
                         //复制
-                        if (DialogResult == false)
+                        if (DialogResult != true)
                         {
                             var allBuildingAreaInfos = BuildingAreaInfosWithLayers.GetByLayerWithShareParameters(layer.DataEntity);
                             // A target level that already holds an area mapped to this instance is
@@ -506,7 +506,7 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.JianZhuMianji
         }
         private void InitializeCancelCommands()
         {
-            // False here also switches Confirm into copy mode if it runs afterwards.
+            // Confirm copies whether or not this ran before it.
             CancelCommand = new DelegateCommand(() => { DialogResult = false; });
         }
 
