@@ -17,12 +17,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.TuFangCreator
     {
         /// <summary>
         /// MEF sets this property on composition, so the view's DataContext is the imported view
-        /// model; there is no getter, so the view model is read back from DataContext only.
+        /// model, its result cleared for this window (the view model is shared); there is no
+        /// getter, so the view model is read back from DataContext only.
         /// </summary>
         [Import]
         public TuFangCreationViewModel TuFangCreationViewModel
         {
-            set { DataContext = value; }
+            set { DataContext = value; value.DialogResult = null; }
         }
 
         /// <summary>
