@@ -203,9 +203,9 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                 // down comes from the rounded extent.
                                 vi.SetSectionBox(new XYZ(x0, y0, z0), new XYZ(x1, y1, z1));
 
-                                // Eye direction (1,-1,1), origin at the origin, and forward
+                                // Eye direction (1,-1,1), up direction Z, and forward
                                 // direction (1,1,0) give an isometric-style orientation.
-                                vi.SetOrientation(new ViewOrientation3D(new XYZ(1, -1, 1), new XYZ(0, 0, 0), new XYZ(1, 1, 0)));  //是isoview 
+                                vi.SetOrientation(new ViewOrientation3D(new XYZ(1, -1, 1), new XYZ(0, 0, 1), new XYZ(1, 1, 0)));  //是isoview 
                                 var leaveNo = GlobalConfig.DecimalPlaceValue;
                                 // The crop box corners are rounded to
                                 // GlobalConfig.DecimalPlaceValue places.

@@ -130,7 +130,7 @@ namespace BriraLin.RAC.UserInterfaces.Addins.RvtCommands.ComponentEditCommands.V
                                     vi.SetSectionBox(minBox, maxBox);//=设置剖面框
                                     // Eye direction (1,-1,1) with forward direction (1,1,0) gives
                                     // an isometric-style orientation.
-                                    vi.SetOrientation(new ViewOrientation3D(new XYZ(1, -1, 1), new XYZ(0, 0, 0), new XYZ(1, 1, 0)));  //是isoview
+                                    vi.SetOrientation(new ViewOrientation3D(new XYZ(1, -1, 1), new XYZ(0, 0, 1), new XYZ(1, 1, 0)));  //是isoview
                                     var leaveNo = GlobalConfig.DecimalPlaceValue;
                                     // The crop box corners are the extent rounded to
                                     // GlobalConfig.DecimalPlaceValue places.
