@@ -122,9 +122,12 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         [Fact]
         public void ASteelWeightIsTheProductOfItsParametersOverTheDivisor()
         {
-            var bracket = Element(new Dictionary<string, IParameter> { ["CH_T_width"] = Length(200), ["CH_T_height"] = Length(300) });
+            var bracket = Element(new Dictionary<string, IParameter> { ["CH_T_width"] = Length(200), ["CH_T_height"] = Length(300), ["长度"] = Length(1000) });
 
-            Assert.Equal(0.06, Factory().GetProduct(ComponentType.SanShui, "D").GetComponentProp(bracket).Value, 6);
+            TranslateProperty weight = Factory().GetProduct(ComponentType.SanShui, "D").GetComponentProp(bracket);
+
+            Assert.Equal(60, weight.Value, 6);
+            Assert.Equal("钢筋总重", weight.Name);
         }
 
         [Fact]

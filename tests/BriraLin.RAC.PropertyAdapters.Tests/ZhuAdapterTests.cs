@@ -64,35 +64,4 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
             Assert.Equal("U1", Adapters.Of(ComponentType.GouZaoZhu, "B").GetComponentProp(Column()).ComponentCode);
         }
     }
-
-    public class SanShuiAdapterTests
-    {
-        [Fact]
-        public void ASteelBackRibsWeightTakesItsLength()
-        {
-            var parameters = new Dictionary<string, IParameter> { ["CH_T_width"] = Length(200), ["CH_T_height"] = Length(300), ["长度"] = Length(1000) };
-            var rib = Fake<IElement>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["get_Parameter"] = a => a[0] is string name && parameters.ContainsKey(name) ? parameters[name] : null,
-                ["get_Document"] = a => null,
-            });
-
-            TranslateProperty weight = Adapters.Of(ComponentType.SanShui, "D").GetComponentProp(rib);
-
-            Assert.Equal(60, weight.Value, 6);
-            Assert.Equal("钢筋总重", weight.Name);
-        }
-
-        private static IParameter Length(double millimetres)
-        {
-            var definition = Fake<IDefinition>.Of(new Dictionary<string, Func<object[], object>> { ["get_ParameterType"] = a => ParameterType.Length });
-            return Fake<IParameter>.Of(new Dictionary<string, Func<object[], object>>
-            {
-                ["get_HasValue"] = a => true,
-                ["get_StorageType"] = a => StorageType.Double,
-                ["get_Definition"] = a => definition,
-                ["AsDouble"] = a => millimetres / 304.8,
-            });
-        }
-    }
 }
