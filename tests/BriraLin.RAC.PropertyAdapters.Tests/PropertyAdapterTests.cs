@@ -122,9 +122,12 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         [Fact]
         public void ASteelWeightIsTheProductOfItsParametersOverTheDivisor()
         {
-            var bracket = Element(new Dictionary<string, IParameter> { ["CH_T_width"] = Length(200), ["CH_T_height"] = Length(300) });
+            var bracket = Element(new Dictionary<string, IParameter> { ["CH_T_width"] = Length(200), ["CH_T_height"] = Length(300), ["长度"] = Length(1000) });
 
-            Assert.Equal(0.06, Factory().GetProduct(ComponentType.SanShui, "D").GetComponentProp(bracket).Value, 6);
+            TranslateProperty weight = Factory().GetProduct(ComponentType.SanShui, "D").GetComponentProp(bracket);
+
+            Assert.Equal(60, weight.Value, 6);
+            Assert.Equal("钢筋总重", weight.Name);
         }
 
         [Fact]
@@ -179,6 +182,15 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
 
             Assert.Equal(0.9 * Math.PI * 0.09, adapter.GetComponentProp(Family("高度", "-900", "直径", "600")).Value, 6);
             Assert.Equal(0.0, adapter.GetComponentProp(Family("高度", "1000", "直径", "")).Value, 6);
+        }
+
+        [Fact]
+        public void AStairPileWithAnEmptyHeightHasAZeroVolume()
+        {
+            var factory = Compose.Factory<IRevitPropertyAdapterFactory>(typeof(RevitPropertyAdapter.BasePropAdapter), typeof(TestRevitPropertyAdapterFactory),
+                Compose.Definitions(new PropertyItem { TypeId = ComponentType.LouTi, Code = "BBH", Name = "体积" }));
+
+            Assert.Equal(0.0, factory.GetProduct(ComponentType.LouTi, "BBH").GetComponentProp(Family("高度", "", "直径", "600")).Value, 6);
         }
     }
 

@@ -38,13 +38,13 @@ namespace BriraLin.RAC.RevitPropertyAdapter.ZhuAdapters
             // The subtype's long-name constant is the fallback when the element supplies none.
             prop.IfcLongName = Check(ErrorConstants.IFC_LONGNAME_CONSTANTS_GZB, () => GetIfcLongName(f));
             prop.IntName = Check(ConstInt.UE5, () => GetIntName(f, this.GetXinJianBuWei(f)));
-            prop.ComponentCode = GetIFC(() => GetHeight(f)).ToString();
+            prop.ComponentCode = GetIFC(() => GetComponentCode(f)).ToString();
 
             // Name and standard code share the same parts. Change them together.
             prop.Name = Check(CreateTypeString(StructStair.B), () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
             prop.StandardCode = Check(ErrorConstants.GZB, () => GetIfcLongName(f) + GetIntName(f, this.GetXinJianBuWei(f)));
 
-            prop.Material = Check(GetIFC(() => GetHeight(f)));
+            prop.Material = Check(GetIFC(() => GetMaterial(f)));
 
             // A height that rounds to 0.000 after conversion counts as missing.
             prop.Height = Math.Round(UnitConvert.UnitConvert.InternalUnitConvertToHaoMiByAutoMatch(GetIFC(() => GetHeight(f)), ConvertLengthType.Length), 3);
