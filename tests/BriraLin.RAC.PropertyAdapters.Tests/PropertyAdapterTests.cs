@@ -46,6 +46,7 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         }
     }
 
+    [Collection("MefContainer")]
     public class RevitPropertyAdapterTests
     {
         private const double Feet = 304.8;
@@ -194,6 +195,7 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         }
     }
 
+    [Collection("MefContainer")]
     public class ProfessionPropertyAdapterTests
     {
         private static IProfessionPropertyAdapterFactory Factory()

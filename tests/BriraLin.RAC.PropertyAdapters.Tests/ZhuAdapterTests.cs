@@ -25,6 +25,7 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         }
     }
 
+    [Collection("MefContainer")]
     public class ZhuAdapterTests
     {
         /// <summary>A column made of the material named "C30", with the unique id "U1".</summary>
