@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.Composition;
-using System.ComponentModel.Composition.Hosting;
-using System.Linq;
 using BriraLin.RAC.Core.Calculate.PropertyAdapter;
 using BriraLin.RAC.Core.DB.Component.Types;
 using BriraLin.RAC.Core.DB.Property;
@@ -11,23 +8,15 @@ using Xunit;
 
 namespace BriraLin.RAC.PropertyAdapters.Tests
 {
-    /// <summary>
-    /// The adapter MEF exports for the component type and code (taken from the container, not through a
-    /// factory, whose cache is shared by the other test classes that run beside these).
-    /// </summary>
-    internal static class Adapters
-    {
-        public static IRevitPropertyAdapter Of(ComponentType type, string code)
-        {
-            var container = new CompositionContainer(new AssemblyCatalog(typeof(RevitPropertyAdapter.BasePropAdapter).Assembly));
-            container.ComposeExportedValue(Compose.Definitions());
-            return container.GetExports<IRevitPropertyAdapter, IComponentMetadata>().Single(e => e.Metadata.ComponentType == type && e.Metadata.Code == code).Value;
-        }
-    }
-
     [Collection("MefContainer")]
     public class ZhuAdapterTests
     {
+        private static IRevitPropertyAdapter Adapter(ComponentType type, string code)
+        {
+            return Compose.Factory<IRevitPropertyAdapterFactory>(typeof(RevitPropertyAdapter.BasePropAdapter), typeof(TestRevitPropertyAdapterFactory),
+                Compose.Definitions()).GetProduct(type, code);
+        }
+
         /// <summary>A column made of the material named "C30", with the unique id "U1".</summary>
         private static IElement Column()
         {
@@ -56,13 +45,13 @@ namespace BriraLin.RAC.PropertyAdapters.Tests
         [InlineData(ComponentType.JalleRa, "PBG")]
         public void AColumnsMaterialIsTheNameOfItsMaterial(ComponentType type, string code)
         {
-            Assert.Equal("C30", Adapters.Of(type, code).GetComponentProp(Column()).Material);
+            Assert.Equal("C30", Adapter(type, code).GetComponentProp(Column()).Material);
         }
 
         [Fact]
         public void AConstructionalColumnsCodeIsItsUniqueId()
         {
-            Assert.Equal("U1", Adapters.Of(ComponentType.GouZaoZhu, "B").GetComponentProp(Column()).ComponentCode);
+            Assert.Equal("U1", Adapter(ComponentType.GouZaoZhu, "B").GetComponentProp(Column()).ComponentCode);
         }
     }
 }
