@@ -475,12 +475,13 @@ namespace BriraLin.RAC.Utility.Helper
         }
 
         /// <summary>
-        /// Moves the element of the component of the id by the difference of the points.
+        /// Moves the element of the component on the element of the id by the difference of the points.
         /// </summary>
-        public static void TryMoveModel(this IRevitModelManager manager, Guid componentId, WrapperXYZ from, WrapperXYZ to)
+        public static void TryMoveModel(this IRevitModelManager manager, string elementId, WrapperXYZ from, WrapperXYZ to)
         {
             var components = Components;
-            var instance = components == null ? null : components.GetComponentInstance(componentId);
+            var host = components == null || manager.Document == null ? null : manager.Document.GetAllElements().FirstOrDefault(e => e.Id.IntegerValue.ToString() == elementId);
+            var instance = host == null ? null : components.GetModelInstances(host.UniqueId).FirstOrDefault();
             var element = instance == null ? null : components.GetRevitElement(instance);
             if (element != null && element.Location != null)
             {

@@ -345,13 +345,13 @@ namespace BriraLin.RAC.UserInterfaces.ModelingUI.ComponentCreators.ZhuanMoCreato
                                 if (z.First == true)
                                 {
                                     _revitModelManager.TryMoveModel(
-                                        new Guid(z.CurveId.IntegerValue.ToString()), z.Location.Item3.toRevitPoint(),
+                                        z.CurveId.IntegerValue.ToString(), z.Location.Item3.toRevitPoint(),
                                         CreationApplication.Create().NewXYZ());
                                 }
                                 else
                                 {
                                     _revitModelManager.TryMoveModel(
-                                        new Guid(z.CurveId.IntegerValue.ToString()), ((ILine)z.Curve)
+                                        z.CurveId.IntegerValue.ToString(), ((ILine)z.Curve)
                                                                                           .GetEndPoint(0),
                                         z.Location.Item3);
                                 }
