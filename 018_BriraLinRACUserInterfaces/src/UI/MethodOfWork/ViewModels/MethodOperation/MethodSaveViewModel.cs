@@ -247,11 +247,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodOfWork.ViewModels.MethodOperation
             }
         }
         /// <summary>
-        /// 做法视图模型
+        /// 做法视图模型: the method shown, handed in by the window's opener before a save.
         /// </summary>
         public IMethod MethodViewModel
         {
             get { return methodViewModel; }
+            set { methodViewModel = value; }
         }
 
 
