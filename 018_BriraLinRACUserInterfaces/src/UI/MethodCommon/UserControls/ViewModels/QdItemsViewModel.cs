@@ -173,8 +173,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
         }
 
         /// <summary>
-        /// The property is looked up by name through reflection. An unknown name, a
-        /// non-QdItemViewModel item or a non-string value gives -1, which means no match.
+        /// The property is looked up by name through reflection; a table suffix after a dot
+        /// ("NumberText.2") is not part of the name, as the items keep one number each. An unknown
+        /// name, a non-QdItemViewModel item or a non-string value gives -1, which means no match.
         /// </summary>
         private static int IndexOfPropertyText(string propertyName, object item, string keyword, StringComparison comparison)
         {
@@ -184,7 +185,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodCommon.UserControls.ViewModels
                 return -1;
             }
 
-            var property = typeof(QdItemViewModel).GetProperty(propertyName);
+            var property = typeof(QdItemViewModel).GetProperty(propertyName.Split('.')[0]);
             if (property == null)
             {
                 return -1;
