@@ -393,7 +393,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsManage.QdDeViewModel
         {
             ExecuteOnSelectedFeature(() =>
             {
-                QdFeatures.Add(new QdFeatureItem() { Items = QdFeature.Items, DeItems = QdFeature.DeItems, Name = QdFeature.Name });
+                // The copy gets its own item and norm lists, so rows added to or removed from it
+                // leave the source feature's lists as they were.
+                QdFeatures.Add(new QdFeatureItem() { Items = QdFeature.Items.Clone() as ObservableCollection<QdTemplateItem>, DeItems = QdFeature.DeItems.Clone() as ObservableCollection<DeTemplateItem>, Name = QdFeature.Name });
                 QdFeature = QdFeatures.Count > 0 ? QdFeatures[0] : null;
             });
         }
