@@ -287,7 +287,6 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModel
         private void BindingItem_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             this.TypeInfo();
-            this.DisplayModeRelationCommand.Update(true);
         }
 
         protected override void OnLeavingFromSameTypeMode()
