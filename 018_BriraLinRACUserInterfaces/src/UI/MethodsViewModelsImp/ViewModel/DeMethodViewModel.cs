@@ -291,10 +291,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModel
 
         protected override void OnLeavingFromSameTypeMode()
         {
+            base.OnLeavingFromSameTypeMode();
             this.DeMethodsControlViewModel.UnRegisterRelationMethods(this, this.ReSetSelectedMethod);
         }
         protected override void OnGoingToSameTypeMode()
         {
+            base.OnGoingToSameTypeMode();
             //由该View触发关联清单的模式切换
             this.DeMethodsControlViewModel.RegisterRelationMethods(this, this.ReSetSelectedMethod);
             this.TypeInfo();

@@ -96,12 +96,14 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModel
 
         protected override void OnLeavingFromSameTypeMode()
         {
+            base.OnLeavingFromSameTypeMode();
             // Nulling the operator on leaving same-type mode means QdMethodsControlViewModel
             // returns null in relation and all modes, so bindings to it must accept null.
             this._qdMethodsOperator = null;
         }
         protected override void OnGoingToSameTypeMode()
         {
+            base.OnGoingToSameTypeMode();
             // Only a previewer that implements IQdMethodsOperator is used; any other previewer, or
             // none, leaves the operator null after this cast.
             this._qdMethodsOperator = this._methodPreviewer as IQdMethodsOperator;
