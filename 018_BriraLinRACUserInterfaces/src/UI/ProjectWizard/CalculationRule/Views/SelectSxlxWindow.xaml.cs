@@ -19,6 +19,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
         [Import]
         public SelectSxlxViewModel ViewModel { get; set; }
 
+        /// <summary>
+        /// The dialog the "IsEnabled" path last showed; while it is open, both paths bring it to the front.
+        /// </summary>
+        private static IView openedView;
+
         static SelectSxlxWindow()
         {
             // The same SelectSxlxCommand gets two registrations, one keyed "IsEnabled" and one
@@ -27,11 +32,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
             {
                 if(obj is Type)
                 {
-                    // The dialog is built fresh from the Type passed as the parameter; a parameter
-                    // that is not a Type does nothing.
-                    IView view = Activator.CreateInstance((Type)obj) as IView;
+                    // A dialog still open is taken again; otherwise one is built fresh from the Type
+                    // passed as the parameter. A parameter that is not a Type does nothing.
+                    IView view = openedView != null && openedView.IsOpened ? openedView : Activator.CreateInstance((Type)obj) as IView;
                     if (view is Window && !view.IsOpened)
                     {
+                        openedView = view;
                         // IsCancelled is reset before the dialog opens so that state from an
                         // earlier run does not carry over.
                         ExpressionWizardHelper.Instance.SelectSxlxViewModel.IsCancelled = false;
@@ -57,7 +63,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.CalculationRule.Views
             {
                 if (obj is Type)
                 {
-                    IView view = Activator.CreateInstance((Type)obj) as IView;
+                    IView view = openedView;
                     if (view is Window && view.IsOpened
                         && view.Title == "转化公式")
                     {
