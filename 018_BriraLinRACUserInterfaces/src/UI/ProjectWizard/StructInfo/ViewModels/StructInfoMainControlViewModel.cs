@@ -140,9 +140,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
             // The tables are read from the project's structure settings.
             StructInfoControlViewModel.InitData();
 
-            // Only raises a notification; useMaterialMapping itself is not read from the stored
-            // setting here.
-            this.RaisePropertyChanged(() => this.UseMaterialMapping);
+            // The flag is read from the stored setting, which raises its notifications and those
+            // of both visibilities.
+            this.UseMaterialMapping = mapSettings[StructInfoConstants.userMaterialMapping];
         }
 
         /// <summary>
@@ -151,10 +151,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.ProjectWizard.StructInfo.ViewModels
         public void SaveData()
         {
             // Saves the structure settings first and the material mapping second, whichever
-            // control is visible.
+            // control is visible, then the choice between them into the stored setting InitData reads.
             this.StructInfoControlViewModel.UpdateToProject();
 
             MaterialMappingViewModel.SaveData();
+            RevitModelMgr.CurrentModel.MapSettingDict[StructInfoConstants.userMaterialMapping] = this.UseMaterialMapping;
         }
     }
 }
