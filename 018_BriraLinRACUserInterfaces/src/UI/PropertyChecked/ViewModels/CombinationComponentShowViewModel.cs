@@ -219,7 +219,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
         private void SetPreviewControl(IList<Solid> originSolids, int num = -1)
         {
             Document document = this.Document;
-            Element element = null;
+            Element element = (this.Element as BriraLin.RvtWrapper.DB.Element)?.RvtElement;
 
             // Only the DirectShapes this dialog created are deleted. Only one set of preview
             // shapes is shown at a time.
@@ -287,7 +287,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.PropertyChecked.ViewModels
 
                                 // Set for every open view, whichever branch ran above.
                                 view.CropBoxVisible = false;
-                                foreach (Element item in new FilteredElementCollector(document, element.Id).WhereElementIsElementType())
+                                foreach (Element item in new FilteredElementCollector(document, view.Id).WhereElementIsElementType())
                                 {
                                     // The matching element is unhidden and every other element
                                     // type from the collector is hidden in this view.
