@@ -181,12 +181,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.SetTransparency
 
         private void ExecuteSelectComponentCommand()
         {
-            SetTransparencyView view = new SetTransparencyView();
+            SetTransparencyView view = new SetTransparencyView { ViewModel = new SetTransparencyViewModel() };
             view.ViewModel.Transparency = Transparency;
 
-            // This hands the same UIApplication to this instance only; the new view's own view
-            // model is not initialized.
-            this.Initialize(_app);
+            // The new view's own view model gets the same UIApplication, which its confirm command
+            // needs.
+            view.ViewModel.Initialize(_app);
 
             Common.BimWindowBase.EnsureLocation(view, App.MainWindow);
             if (view.ShowDialog() == false)
