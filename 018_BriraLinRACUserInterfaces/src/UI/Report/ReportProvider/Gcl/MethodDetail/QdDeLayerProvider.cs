@@ -155,10 +155,11 @@ namespace BriraLin.RAC.UserInterfaces.UI.Report.ReportProvider.Gcl.MethodDetail
                     {
                         var it = item.MethodItemModelAll[j];
 
-                        var model1 = item;
-                        // Climbs to the nearest ancestor whose list has an entry at index j,
-                        // stopping at the root. Indexing model1.MethodItemModelAll[j] below
-                        // assumes the list found this way is long enough.
+                        var model1 = item.Parent1 ?? item;
+                        // Starts at the parent and climbs to the nearest ancestor whose list has
+                        // an entry at index j, stopping at the root; a root item is its own
+                        // model1. Indexing model1.MethodItemModelAll[j] below assumes the list
+                        // found this way is long enough.
                         while (model1.MethodItemModelAll.Count <= j && model1.Parent1!=null )
                         {
                             model1 = model1.Parent1;
