@@ -89,9 +89,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.StatisticsWindow.ViewModelsImp
                         //获取MethodItemBase对应的WorkItemList
                         if (aMethodItemBase.WorkItemList != null)
                         {
-                            // Assignment shares the source item's list, so the AddRange at the
-                            // merge step appends into the first item's own WorkItemList.
-                            aMethodItemSummaryWrap.WorkItemList = aMethodItemBase.WorkItemList;
+                            // A copy of the source item's list, so the AddRange at the merge
+                            // step appends into the summary and leaves the item's own list as it is.
+                            aMethodItemSummaryWrap.WorkItemList = aMethodItemBase.WorkItemList.ToList();
                         }
 
 
