@@ -361,13 +361,12 @@ namespace BriraLin.RAC.UserInterfaces.UI.TableCalculate.ViewModels.ComponentNode
                             //如果为自定义取值，那么则需要从继续CustomParams属性中查找出计算后的值来作为参数值
                             if (prop.AutoCalcProperty.WhoDecide.Value == WhoDecideFlag.UserDefine)
                             {
-                                // This searches the same Parameters collection by the same name,
-                                // so it normally returns a parameter with that name and copies its
-                                // value onto itself.
-                                var customParam = Parameters.FirstOrDefault(p => p.Name == prop.AutoCalcProperty.Name);
+                                // The calculated value is the result of the property row of the
+                                // same name, as CreateTableInstance sets it.
+                                var customParam = Properties.FirstOrDefault(p => p.AutoCalcProperty.Name == parm.Name);
                                 if (customParam != null)
                                 {
-                                    parm.ParameterValue = customParam.ParameterValue;
+                                    parm.ParameterValue = customParam.AutoCalcPropertyResult;
                                 }
                                 // UserDefine parameters are passed on here; those with other
                                 // flags are added above.
