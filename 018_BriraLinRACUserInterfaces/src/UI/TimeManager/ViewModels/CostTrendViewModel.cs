@@ -45,7 +45,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
             // Start and end dates are pooled into one sorted set, so each moment that begins or
             // ends a task appears once. For example, tasks spanning 1–3 and 3–5 give 1, 3, 5.
             var times = dataSource.Select(data => isSchedule ? data.PlanStartDateTime : data.ReportStartDateTime).Union(dataSource.Select(data => isSchedule ? data.PlanEndDateTime : data.ReportEndDateTime)).OrderBy(data => data).Distinct().ToList();
-            return times as IList<TimePoint>;
+            return times.Select(time => new TimePoint { Time = time }).ToList();
         }
 
         public void InitCostTrendData(IList<AnimationFlexGridData> PlanDataSource, IList<AnimationFlexGridData> ReportDataSource, DateTime planStartDate, DateTime planEndDate)
