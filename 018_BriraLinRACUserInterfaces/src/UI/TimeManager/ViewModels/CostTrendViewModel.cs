@@ -50,7 +50,7 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.ViewModels
 
         public void InitCostTrendData(IList<AnimationFlexGridData> PlanDataSource, IList<AnimationFlexGridData> ReportDataSource, DateTime planStartDate, DateTime planEndDate)
         {
-            _timePointPlanCost = InitDataSourceTimePoints(PlanDataSource, false);
+            _timePointPlanCost = InitDataSourceTimePoints(PlanDataSource, true);
             _timePointReportCost = InitDataSourceTimePoints(ReportDataSource, false);
 
             CostTrendData = new ChartData();
