@@ -287,15 +287,16 @@ namespace BriraLin.RAC.UserInterfaces.UI.MethodsViewModelsImp.ViewModel
         private void BindingItem_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             this.TypeInfo();
-            this.DisplayModeRelationCommand.Update(true);
         }
 
         protected override void OnLeavingFromSameTypeMode()
         {
+            base.OnLeavingFromSameTypeMode();
             this.DeMethodsControlViewModel.UnRegisterRelationMethods(this, this.ReSetSelectedMethod);
         }
         protected override void OnGoingToSameTypeMode()
         {
+            base.OnGoingToSameTypeMode();
             //由该View触发关联清单的模式切换
             this.DeMethodsControlViewModel.RegisterRelationMethods(this, this.ReSetSelectedMethod);
             this.TypeInfo();
