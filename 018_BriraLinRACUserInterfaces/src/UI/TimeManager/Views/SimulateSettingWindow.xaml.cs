@@ -31,8 +31,9 @@ namespace BriraLin.RAC.UserInterfaces.UI.TimeManager.Views {
             this.SettingWindowViewModel.TimeSpan = filter_num;
             // Rounds AnimationFrame up to a whole multiple of the step counted in whole days, with
             // integer division throughout; e.g. 172800 s is 2 days, so AnimationFrame 7 gives ceil(3.5)
-            // = 4, times 2 = 8.
-            this.SettingWindowViewModel.AnimationFrame = Convert.ToInt32(Math.Ceiling((double)SettingWindowViewModel.AnimationFrame / Convert.ToDouble(filter_num / 60/60/24)) * (filter_num / 60/60/24));
+            // = 4, times 2 = 8. A step below one whole day has no such multiple and leaves it as it is.
+            if (filter_num / 60/60/24 != 0)
+                this.SettingWindowViewModel.AnimationFrame = Convert.ToInt32(Math.Ceiling((double)SettingWindowViewModel.AnimationFrame / Convert.ToDouble(filter_num / 60/60/24)) * (filter_num / 60/60/24));
             this.TimeSpanTextBox.Text = this.SettingWindowViewModel.TimeSpan.ToString();
 
             // Mirrors the recomputed frame count into its text box.
