@@ -139,6 +139,13 @@ namespace BriraLin.RvtWrapper.Tests
         }
 
         [Fact]
+        public void ARegionEnvelopeOfAWallTypeSpansItsLayer()
+        {
+            var envelope = ((IWall)Of(BuiltInCategory.OST_Walls)[0]).WallType.GetCompoundStructure().GetRegionEnvelope(0);
+            Assert.Equal(200, (envelope.Max.U - envelope.Min.U) * 304.8, 6);
+        }
+
+        [Fact]
         public void WrappersOfOneElementAreEqual()
         {
             var wall = Of(BuiltInCategory.OST_Walls)[0];

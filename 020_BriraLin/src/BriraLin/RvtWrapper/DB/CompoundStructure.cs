@@ -96,9 +96,8 @@ namespace BriraLin.RvtWrapper.DB
         public IList<int> GetRegionsAssociatedToLayer(int layerIdx) => _structure.GetRegionsAssociatedToLayer(layerIdx);
 
         /// <summary>
-        /// This is a direct cast, so the Revit return value must itself implement IBoundingBoxUV or
-        /// the cast throws.
+        /// The Revit box is wrapped in a new BoundingBoxUV that shares it.
         /// </summary>
-        public IBoundingBoxUV GetRegionEnvelope(int regionId) => (IBoundingBoxUV) _structure.GetRegionEnvelope(regionId);
+        public IBoundingBoxUV GetRegionEnvelope(int regionId) => new BoundingBoxUV(_structure.GetRegionEnvelope(regionId));
     }
 }
