@@ -385,7 +385,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
             string createSql =
              @"CREATE TABLE Message
                 (
-	                [Id][INTEGER] NOT NULL CONSTRAINT  PRIMARY KEY AUTOINCREMENT,
+	                [Id][INTEGER] NOT NULL PRIMARY KEY AUTOINCREMENT,
 	                [ProjectName][NCHAR](200) NULL,
 	                [Size] [NCHAR](1000) NULL,
 	                [LayerCount][NCHAR](1000) NULL,
@@ -415,7 +415,7 @@ namespace BriraLin.RAC.ExtensionService.Impl
             //建立表的语句
             string createSql =
         @"CREATE TABLE UseCommand(
-	        [Id][INTEGER] NOT NULL CONSTRAINT  PRIMARY KEY AUTOINCREMENT,
+	        [Id][INTEGER] NOT NULL PRIMARY KEY AUTOINCREMENT,
 	        [CommandName][NCHAR](200) NULL,
 	        [Date][Datetime] NULL)
              ";
