@@ -90,7 +90,8 @@ namespace ServiceChannelPools
                     EndpointAddress address = factory.Endpoint.Address;
                     string addressText = address.ToString();
                     addressText = addressText.Replace("service-cloud.api.example:443", partner.DataUrl).Replace(":443/UserBehaviorsService.svc", "/UserBehaviorsService.svc").Replace(":810/UserBehaviorsService.svc", "/UserBehaviorsService.svc");
-                    addressText = string.Format("{0}netTcpLoc", ServiceBaseAddress);
+                    if (string.IsNullOrEmpty(partner.DataUrl))
+                        addressText = string.Format("{0}netTcpLoc", ServiceBaseAddress);
                     address = new EndpointAddress(addressText);
                     factory.Endpoint.Address = address;
                 }
