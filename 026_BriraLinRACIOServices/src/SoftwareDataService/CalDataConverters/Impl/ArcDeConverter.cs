@@ -26,7 +26,11 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Impl
                     i =>
                     {
                         if (CalDbData.EconomicTargets != null && CalDbData.EconomicTargets.Any())
+                        {
                             CalDbData.EconomicTargets.ForEach(eco => AmendCalDbData(i, eco.ColumnName, eco.ConvertValue));
+                            // Once set, this model skips every later Convert call.
+                            i.EpsilonModifier = true;
+                        }
                     });
             }
             #endregion
@@ -42,7 +46,7 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Impl
                 // the current culture, so null or non-numeric text throws.
                 double? val = colValue == string.Empty ? null : (double?)double.Parse(colValue);
 
-                // An unlisted column name changes no field, but the flag below is still set.
+                // An unlisted column name changes no field.
                 switch (colName)
                 {
                     case "结构楼板平米指标":
@@ -70,8 +74,6 @@ namespace BriraLin.RAC.IOServices.SoftwareDataService.CalDataConverters.Impl
                         basicConvert.StructVolumeBeam = val;
                         break;
                 }
-                // Once set, this model skips every later target and every later Convert call.
-                basicConvert.EpsilonModifier = true;
             }
         }
     }
