@@ -19,14 +19,17 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         // A strip foundation T1 (a wall of the type "条基 600", whose name has no "*") 6000 long,
         // 600 wide, 500 high; a lintel L1 (250 x 200) 2000 long over an opening, and a beam B2 of
         // the same section overlapping its second half; a wall W4 under L1 with a 1500 x 1500
-        // window N2 whose top 200 mm L1 takes.
+        // window N2 whose top 200 mm L1 takes; a ring beam Q1 (250 x 120) 4000 long whose second
+        // half a 120 mm slab F1 covers.
         private const string Model = @"<model title='Structure' units='mm'>
   <level id='L1' name='1F' elevation='0'/>
   <level id='L2' name='2F' elevation='3000'/>
   <wallType id='TJ' name='条基 600' width='600'/>
   <wallType id='WT' name='墙 200' width='200'/>
+  <floorType id='FT' name='楼板 120' thickness='120'/>
   <family name='混凝土-矩形梁' category='OST_StructuralFraming'>
     <symbol id='B' name='250x200'><param name='b' value='250' type='length'/><param name='h' value='200' type='length'/></symbol>
+    <symbol id='BQ' name='250x120'><param name='b' value='250' type='length'/><param name='h' value='120' type='length'/></symbol>
   </family>
   <family name='推拉窗' category='OST_Windows'>
     <symbol id='N' name='1500x1500'><param name='宽度' value='1500' type='length'/><param name='高度' value='1500' type='length'/></symbol>
@@ -36,6 +39,8 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
   <beam id='B2' type='B' level='L2' start='1000,3000' end='3000,3000' mark='B2'/>
   <wall id='W4' type='WT' level='L1' topLevel='L2' start='0,3000' end='2000,3000' mark='W4'/>
   <window id='N2' type='N' host='W4' level='L1' at='1000,3000' sill='1500' mark='N2'/>
+  <beam id='Q1' type='BQ' level='L2' start='10000,0' end='14000,0' mark='Q1'/>
+  <floor id='F1' type='FT' level='L2' offset='0' mark='F1'><loop>12000,-1000 16000,-1000 16000,1000 12000,1000</loop></floor>
 </model>";
 
         public StructureDeductionTests() : base(Model)
@@ -94,6 +99,20 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
         }
 
         [Fact]
+        public void RingBeamLosesTheSlabInsideItNotItself()
+        {
+            var beam = Map("Q1", ComponentType.RingBeam);
+            var slab = Map("F1", ComponentType.Ban);
+            var result = new InterResult();
+            result.QuantityUnit.Volume = 4000.0 * 250.0 * 120.0;
+
+            new Liang().DeductSlab(new CalculatorOptions { HostModelInstance = beam, DaleSuccessDeductCompoentInstances = slab }, result);
+
+            // F1 covers Q1's second 2000 mm: that half comes off, not the whole beam.
+            Assert.Equal(2000.0 * 250.0 * 120.0, result.QuantityUnit.Volume, 0);
+        }
+
+        [Fact]
         public void SmallColumnVolumeIsTakenFourTimesAsALargeOneIs()
         {
             var column = new ModelInstance { AnalysisStatus = new AnalysisStatus() };
@@ -122,6 +141,11 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
             public void Cgmb(CalculatorOptions options, InterResult result)
             {
                 CgmbCalculator(0, options, result);
+            }
+
+            public void DeductSlab(CalculatorOptions options, InterResult result)
+            {
+                DeductBanHdSolid(options, result);
             }
         }
     }

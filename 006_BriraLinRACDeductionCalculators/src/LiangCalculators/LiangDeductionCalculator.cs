@@ -466,10 +466,9 @@ namespace BriraLin.RAC.DeductionCalculators.LiangCalculators
                 return;
             }
 
-            // The source generator takes on the target's normal and raw instance before
-            // intersecting. This mutates the deducted component's generator.
+            // The source generator takes on the target's normal before intersecting; it keeps its
+            // own raw instance, so the deducted component is intersected with the host.
             sourceGen.Normal = targetGen.Normal;
-            sourceGen.RawInstance = targetGen.RawInstance;
 
             var result = options.Service.RhinoDotNet.BrepUnion(new[] { sourceGen.SolidGenerator.Result}, new[] { targetGen.SolidGenerator.Result }, BooleanOperationsType.Intersect, 0.0);
 
