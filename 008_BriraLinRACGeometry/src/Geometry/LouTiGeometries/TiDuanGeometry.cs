@@ -49,11 +49,14 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
 
             // The order matters. Top faces gate SetStairsFaces, and SideFaces feed StandardLength.
             // RunWidth and StandardLength feed ThreadWidth, while Height and LandingThickness feed
-            // ThreadHeight.
+            // ThreadHeight. ThreadHeight and RiserNumber feed the front faces, so they are set before
+            // SetStairsFaces as well.
             this.SetStairsTopFaces(geoEle);
             this.SetStairsLenghtAndWidth(geoEle);
             this.SetStairsHeight(geoEle);
             this.SetStairsLandingThickness(geoEle);
+            this.SetStairsThreadHeight(geoEle);
+            this.SetStairsRunDimensions();
             this.SetStairsFaces(geoEle);
             this.SetStairsWholeVolumn(geoEle);
             this.SetStairsBottomProjectionSolid();
@@ -284,10 +287,11 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             {
                 return new List<IFace>();
             }
-            // The level is the lowest face Z plus half the risers times one riser height.
+            // The level is the lowest face Z plus half the risers times one riser height (in mm,
+            // so it is taken back to feet).
             // RiserNumber / 2 is integer division, so 17 risers count as 8.
             var minFace = c.Min(t => (t.GetVertexAtPoint(2).Z));
-            var ceilingHeight = minFace + this.ThreadHeight * (this.RiserNumber / 2);
+            var ceilingHeight = minFace + this.ThreadHeight / MeasureUtils.MM_UNIT * (this.RiserNumber / 2);
 
             var newC = c.Where(t => t.GetVertexAtPoint(2).Z >= ceilingHeight).ToList();
             // A face is returned only when exactly two faces lie at or above that level, and then
@@ -368,7 +372,7 @@ namespace BriraLin.RAC.Geometry.Geometry.LouTiGeometries
             if (landingIds != null && landingIds.Count == 2)
             {
                 var RiserHeight = this.Height - LandingThickness;
-                // RiserNumber is set only at the end of the analysis, so the first run's risers it takes are read here.
+                // RiserNumber is not yet set when this first runs, so the first run's risers it takes are read here.
                 var riserNumber = stair.FirstRun().ActualRisersNumber;
                 if (riserNumber != 0)
                 {
