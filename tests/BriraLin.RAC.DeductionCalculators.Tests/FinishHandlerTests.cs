@@ -67,9 +67,11 @@ namespace BriraLin.RAC.DeductionCalculators.Tests
             var result = Calculate(ComponentType.QiTaMian, "KWOFKBTCB", face, 6000.0 * 3000.0);
 
             // The slab's outer side at y 8000 crosses the face: the face's region met is the room's height
-            // (level 2 less level 1); the face's own area stays.
+            // (level 2 less level 1); the face's own area stays. The slab's side goes to the piece made for
+            // the hit, not to the face's own faces.
             Assert.Equal(3000.0 - 0.0, Convert.ToDouble(face.Attributes["IntersectedRegion"]), 6);
             Assert.Equal(6000.0 * 3000.0, result.Value);
+            Assert.Empty(face.SurfacePolylineDic);
         }
 
         [Fact]

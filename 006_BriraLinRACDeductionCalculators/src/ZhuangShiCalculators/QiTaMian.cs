@@ -131,7 +131,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 Guid = guid, 
                                 IsGenerated = instance.IsGenerated, 
                                 Type = instance.Type, 
-                                SurfacePolylineDic = instance.SurfacePolylineDic, 
+                                SurfacePolylineDic = new Dictionary<string, SurfacePolyline>(instance.SurfacePolylineDic), 
                                 Properties = instance.Properties, 
                                 SpacialRelationPolylineDic = instance.SpacialRelationPolylineDic
                             };
@@ -243,7 +243,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 Guid = guid, 
                                 IsGenerated = instance.IsGenerated, 
                                 Type = instance.Type, 
-                                SurfacePolylineDic = instance.SurfacePolylineDic, 
+                                SurfacePolylineDic = new Dictionary<string, SurfacePolyline>(instance.SurfacePolylineDic), 
                                 Properties = instance.Properties, 
                                 SpacialRelationPolylineDic = instance.SpacialRelationPolylineDic
                             };
@@ -343,7 +343,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 Guid = guid, 
                                 IsGenerated = instance.IsGenerated, 
                                 Type = instance.Type, 
-                                SurfacePolylineDic = instance.SurfacePolylineDic, 
+                                SurfacePolylineDic = new Dictionary<string, SurfacePolyline>(instance.SurfacePolylineDic), 
                                 Properties = instance.Properties, 
                                 SpacialRelationPolylineDic = instance.SpacialRelationPolylineDic
                             };
@@ -436,7 +436,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 Guid = guid, 
                                 IsGenerated = instance.IsGenerated, 
                                 Type = instance.Type, 
-                                SurfacePolylineDic = instance.SurfacePolylineDic, 
+                                SurfacePolylineDic = new Dictionary<string, SurfacePolyline>(instance.SurfacePolylineDic), 
                                 Properties = instance.Properties, 
                                 SpacialRelationPolylineDic = instance.SpacialRelationPolylineDic
                             };
@@ -527,7 +527,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 Guid = guid, 
                                 IsGenerated = instance.IsGenerated, 
                                 Type = instance.Type, 
-                                SurfacePolylineDic = instance.SurfacePolylineDic, 
+                                SurfacePolylineDic = new Dictionary<string, SurfacePolyline>(instance.SurfacePolylineDic), 
                                 Properties = instance.Properties, 
                                 SpacialRelationPolylineDic = instance.SpacialRelationPolylineDic
                             };
@@ -616,7 +616,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 Guid = guid, 
                                 IsGenerated = instance.IsGenerated, 
                                 Type = instance.Type, 
-                                SurfacePolylineDic = instance.SurfacePolylineDic, 
+                                SurfacePolylineDic = new Dictionary<string, SurfacePolyline>(instance.SurfacePolylineDic), 
                                 Properties = instance.Properties, 
                                 SpacialRelationPolylineDic = instance.SpacialRelationPolylineDic
                             };
@@ -770,7 +770,7 @@ namespace BriraLin.RAC.DeductionCalculators.ZhuangShiCalculators
                                 Guid = guid, 
                                 IsGenerated = instance.IsGenerated, 
                                 Type = instance.Type, 
-                                SurfacePolylineDic = instance.SurfacePolylineDic, 
+                                SurfacePolylineDic = new Dictionary<string, SurfacePolyline>(instance.SurfacePolylineDic), 
                                 Properties = instance.Properties, 
                                 SpacialRelationPolylineDic = instance.SpacialRelationPolylineDic
                             };
